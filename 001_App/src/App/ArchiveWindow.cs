@@ -1,0 +1,294 @@
+/*
+ * Turns an archive read from the meter into a table and shows it in the tab and grid for its
+ * archive type, also keeping the table in a fixed slot of Tables. LoadArchive is the only entry
+ * point. It selects the tab for the type and fills the grid through RefreshArchiveTab when rows
+ * exist. When the archive is empty or null during an automatic refresh, it hides the grid and
+ * appends a note to the filePath text instead. Setup archive types also fill MeterGrid, and type 5
+ * stores its combined table through Publisher; after each automatic refresh the collected text is
+ * handed to SaveArchiveLog.
+ */
+using System;
+using System.Data;
+using System.Windows;
+using System.Windows.Controls;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Enums;
+using CommonCore.Properties;
+
+namespace App
+{
+#pragma warning disable IDE0044
+    public sealed partial class ArchiveWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
+    {
+
+        /// <summary>
+        /// Owning window that supplies Paths.DataPath and ShowMessage; the setup-table save is
+        /// skipped while it is null.
+        /// </summary>
+        private MainWindow archiveModel;
+        private PARAM.ArchiveStructure archive;
+        public SqliteStore Publisher;
+        /// <summary>
+        /// Set on every LoadArchive call before the archive is checked, so it is true even after a
+        /// null or empty archive.
+        /// </summary>
+        public bool IsContentLoaded;
+        /// <summary>
+        /// Holds accumulated report text; LoadArchive only ever appends to it, one note per empty
+        /// or missing archive seen during an automatic refresh.
+        /// </summary>
+        private string filePath;
+		internal System.Windows.Controls.TabControl ArchiveTabs;
+		internal System.Windows.Controls.TabItem ArchiveType1Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType1Grid;
+		internal System.Windows.Controls.TabItem ArchiveType3Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType3Grid;
+		internal System.Windows.Controls.TabItem AlarmsTab;
+		internal System.Windows.Controls.DataGrid AlarmsGrid;
+		internal System.Windows.Controls.TabItem ArchiveType9Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType9Grid;
+		internal System.Windows.Controls.TabItem ArchiveType0Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType0Grid;
+		internal System.Windows.Controls.TabItem ArchiveType6Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType6Grid;
+		internal System.Windows.Controls.TabItem ArchiveType7Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType7Grid;
+		internal System.Windows.Controls.TabItem ArchiveType2Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType2Grid;
+		internal System.Windows.Controls.TabItem ArchiveType8Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType8Grid;
+		internal System.Windows.Controls.TabItem ArchiveType10Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType10Grid;
+		internal System.Windows.Controls.TabItem ArchiveTab;
+		internal System.Windows.Controls.DataGrid ArchiveGrid;
+		internal System.Windows.Controls.TabItem ArchiveType5Tab;
+		internal System.Windows.Controls.DataGrid ConfigGrid;
+		internal System.Windows.Controls.DataGrid MeterGrid;
+		internal System.Windows.Controls.TabItem ArchiveType13Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType13Grid;
+		internal System.Windows.Controls.TabItem ArchiveType14Tab;
+		internal System.Windows.Controls.DataGrid ArchiveType14Grid;
+		internal System.Windows.Controls.TabItem AboutTab;
+		internal System.Windows.Controls.DataGrid AboutGrid;
+		/// <summary>
+		/// The number in each table name is the ARCHIVETYPE value that fills it: type 4 is shown in
+		/// the alarms tab, type 11 in ArchiveTab and type 15 in AboutTab.
+		/// </summary>
+		private System.Data.DataTable archiveType1Table;
+		private System.Data.DataTable archiveType3Table;
+		private System.Data.DataTable archiveType4Table;
+		private System.Data.DataTable archiveType9Table;
+		private System.Data.DataTable archiveType0Table;
+		private System.Data.DataTable archiveType6Table;
+		private System.Data.DataTable archiveType7Table;
+		private System.Data.DataTable archiveType2Table;
+		private System.Data.DataTable archiveType8Table;
+        private System.Data.DataTable archiveType10Table;
+        private System.Data.DataTable archiveType11Table;
+        private System.Data.DataTable archiveType5Table;
+        private System.Data.DataTable archiveType13Table;
+        private System.Data.DataTable archiveType14Table;
+        private System.Data.DataTable archiveType15Table;
+        /// <summary>
+        /// Setup-archive part built from type 5 or 251 and shown in MeterGrid.
+        /// </summary>
+        private System.Data.DataTable combinedTable;
+
+        /// <summary>
+        /// Grids and TabItems are indexed by ArchiveTabs.SelectedIndex, so their order must match
+        /// the tab order; Tables instead uses the fixed slot that the switch assigns to each type.
+        /// </summary>
+        private DataGrid[] Grids;
+		public DataTable[] Tables;
+		private TabItem[] TabItems;
+		/// <summary>
+		/// Gates the grid refresh flag, the empty-archive notes and the final log save.
+		/// </summary>
+		public bool AutoRefresh;
+
+
+		public void LoadArchive(PARAM.ArchiveStructure newArchive, ARCHIVETYPE archiveType)
+		{
+			IsContentLoaded = true;
+			archive = newArchive;
+            try
+			{
+				if (archive != null)
+				{
+					// Example: 40 rows with AutoRefresh on gives true; 40 rows with it off, or 0
+					// rows, gives false, and that flag is what RefreshArchiveTab and SaveTable
+					// receive.
+					bool refreshGrid = archive.Rows.Count != 0 && AutoRefresh;
+					// Selected first so that the later SelectedIndex lookups reach this type's
+					// grid and tab.
+					SelectArchiveTab(archiveType);
+					// An empty archive leaves the previously stored table and grid contents in
+					// place.
+					if (archive.Rows.Count > 0)
+					{
+						switch (archiveType)
+						{
+						// Every case follows the same pattern: convert the archive, store the
+						// table in its slot, then refresh the matching grid and tab.
+						case (ARCHIVETYPE)1:
+							archiveType1Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[0] = archiveType1Table;
+							RefreshArchiveTab(archiveType1Table, ArchiveType1Grid, ArchiveType1Tab, refreshGrid);
+							break;
+						case (ARCHIVETYPE)3:
+							archiveType3Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[1] = archiveType3Table;
+							RefreshArchiveTab(archiveType3Table, ArchiveType3Grid, ArchiveType3Tab, refreshGrid);
+							break;
+						case (ARCHIVETYPE)4:
+							archiveType4Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[2] = archiveType4Table;
+							RefreshArchiveTab(archiveType4Table, AlarmsGrid, AlarmsTab, refreshGrid);
+							break;
+						case (ARCHIVETYPE)9:
+							archiveType9Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[3] = archiveType9Table;
+							RefreshArchiveTab(archiveType9Table, ArchiveType9Grid, ArchiveType9Tab, refreshGrid);
+							break;
+						case (ARCHIVETYPE)0:
+							archiveType0Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[4] = archiveType0Table;
+							RefreshArchiveTab(archiveType0Table, ArchiveType0Grid, ArchiveType0Tab, refreshGrid);
+							break;
+						case (ARCHIVETYPE)6:
+							archiveType6Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[5] = archiveType6Table;
+							RefreshArchiveTab(archiveType6Table, ArchiveType6Grid, ArchiveType6Tab, refreshGrid);
+							break;
+						case (ARCHIVETYPE)7:
+							archiveType7Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[6] = archiveType7Table;
+							RefreshArchiveTab(archiveType7Table, ArchiveType7Grid, ArchiveType7Tab, refreshGrid);
+							break;
+						case (ARCHIVETYPE)2:
+							archiveType2Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[7] = archiveType2Table;
+							RefreshArchiveTab(archiveType2Table, ArchiveType2Grid, ArchiveType2Tab, refreshGrid);
+							// Type 2 also hands the raw archive structure to LoadArchiveData after
+							// the grid is refreshed.
+							LoadArchiveData(archive);
+							break;
+						case (ARCHIVETYPE)8:
+							archiveType8Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[8] = archiveType8Table;
+							RefreshArchiveTab(archiveType8Table, ArchiveType8Grid, ArchiveType8Tab, refreshGrid);
+							break;
+		                case (ARCHIVETYPE)10:
+		                    archiveType10Table = PARAM.SetDataTableFromArchiveStructure(archive);
+		                    Tables[9] = archiveType10Table;
+		                    RefreshArchiveTab(archiveType10Table, ArchiveType10Grid, ArchiveType10Tab, refreshGrid);
+		                    break;
+		                case (ARCHIVETYPE)11:
+		                    archiveType11Table = PARAM.SetDataTableFromArchiveStructure(archive);
+		                    Tables[10] = archiveType11Table;
+		                    RefreshArchiveTab(archiveType11Table, ArchiveGrid, ArchiveTab, refreshGrid);
+		                    break;
+		                case (ARCHIVETYPE)5:
+		                // Type 251 shares the conversion and slot 11 with type 5, but it binds the
+		                // grid and tags the header instead of calling RefreshArchiveTab, and it is
+		                // never saved.
+		                case (ARCHIVETYPE)251:
+		                    archiveType5Table = PARAM.SetDataTableFromArchiveStructure(archive);
+		                    Tables[11] = archiveType5Table;
+		                    combinedTable = PARAM.SetDataTableFromArchiveStructure_SetupArchive_part(archive);
+		                    if (archiveType == (ARCHIVETYPE)5)
+		                    {
+		                        RefreshArchiveTab(archiveType5Table, ConfigGrid, ArchiveType5Tab, refreshGrid);
+		                        combinedTable = PARAM.SetDataTableFromArchiveStructure_SetupArchive_part(archive);
+		                    }
+		                    if ((int)archiveType == 251)
+		                    {
+		                        ((TextBlock)ArchiveType5Tab.Header).Tag = StringLookup.Get(-434669996);
+		                        BindArchiveGrid(archiveType5Table, ConfigGrid, ArchiveType5Tab);
+		                    }
+		                    // The detail grid is bound and shown for both setup types.
+		                    MeterGrid.ItemsSource = new DataView(combinedTable);
+		                    MeterGrid.Visibility = Visibility.Visible;
+		                    // The first setup row is selected and the selection handler is then
+		                    // called directly, with ConfigGrid as the sender and no event args.
+		                    ConfigGrid.SelectedIndex = 0;
+		                    if (archiveType == (ARCHIVETYPE)5 && archiveModel != null)
+		                    {
+		                        // Only a type 5 archive with an owning window is saved, and the
+		                        // refreshGrid flag is passed through to the store.
+		                        Publisher.SaveTable(archiveModel.Paths.DataPath, StringLookup.Get(-434669955), combinedTable, refreshGrid);
+		                    }
+		                    OnSelectionFilterChanged(ConfigGrid, null);
+		                    break;
+						case (ARCHIVETYPE)13:
+							archiveType13Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[12] = archiveType13Table;
+							RefreshArchiveTab(archiveType13Table, ArchiveType13Grid, ArchiveType13Tab, refreshGrid);
+							break;
+						case (ARCHIVETYPE)14:
+							archiveType14Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[14] = archiveType14Table;
+							RefreshArchiveTab(archiveType14Table, ArchiveType14Grid, ArchiveType14Tab, refreshGrid);
+							break;
+						case (ARCHIVETYPE)15:
+							archiveType15Table = PARAM.SetDataTableFromArchiveStructure(archive);
+							Tables[15] = archiveType15Table;
+							RefreshArchiveTab(archiveType15Table, AboutGrid, AboutTab, refreshGrid);
+							break;
+						}
+					}
+					// Runs for empty archives as well as filled ones.
+					ApplyLicenseState();
+					if (archive.Rows.Count == 0 && AutoRefresh)
+					{
+						((TextBlock)((TabItem)ArchiveTabs.SelectedItem).Header).Text = GetSelectedArchiveName().Split(new char[] {
+							'('
+						})[0].TrimEnd();
+						// Only the grid is collapsed; the tab itself stays as it was.
+						Grids[ArchiveTabs.SelectedIndex].Visibility = Visibility.Collapsed;
+						if (archiveType == (ARCHIVETYPE)5)
+						{
+							MeterGrid.Visibility = Visibility.Collapsed;
+						}
+						// Appends a note built from the trimmed archive name and the sNemaData
+						// resource.
+						filePath = filePath + GetSelectedArchiveName() + StringLookup.Get(-434671531) + CommonCore.Properties.Resources.sArchiv.ToLower() + CommonCore.Properties.Resources.sNemaData + StringLookup.Get(-434669979);
+	                }
+					else
+					{
+						// With AutoRefresh off and an empty archive, neither the tab nor the grid
+						// visibility is changed.
+						if (archive.Rows.Count > 0)
+						{
+							TabItems[ArchiveTabs.SelectedIndex].Visibility = Visibility.Visible;
+						}
+					}
+					if (archive.Rows.Count > 0)
+					{
+						Grids[ArchiveTabs.SelectedIndex].Visibility = Visibility.Visible;
+					}
+				}
+				else if (AutoRefresh)
+				{
+					// For a null archive, the tab is selected and the sNeexistuje note appended
+					// only during an automatic refresh; otherwise only IsContentLoaded and archive
+					// change.
+					SelectArchiveTab(archiveType);
+                    filePath = filePath + GetSelectedArchiveName() + StringLookup.Get(-434671531) + CommonCore.Properties.Resources.sArchiv.ToLower() + CommonCore.Properties.Resources.sNeexistuje + StringLookup.Get(-434669979);
+				}
+            }
+            catch (Exception ex)
+			{
+				// Any failure in conversion or UI binding is reported as a message, and execution
+				// continues to the log save below.
+				archiveModel.ShowMessage(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
+			}
+			if (AutoRefresh)
+			{
+				// Sits outside the try block, so the log is saved even after a reported failure.
+				SaveArchiveLog(archiveModel.Paths.DataPath, true);
+			}
+		}
+	}
+#pragma warning restore IDE0044
+}

@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO.Ports;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using CommonCore;
+using Telves.Comms.Core;
+using Telves.Comms.Core.Communication;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Devices;
+using Telves.Comms.Core.Drivers;
+
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
+
+namespace App.Configuration
+{
+    public sealed partial class CommunicationWindow : Window, IComponentConnector
+    {
+        private async Task<DeviceConnection> LoadDriverAsync()
+        {
+            ContentDT contentDT = new ContentDT();
+            contentDT.destinationDT = Client.qw;
+            contentDT.typeNameDT = TYPE_NAME_DT.TYPE_ELGAS_II;
+            DataRow dataRow = AppState.aya.Rows[clf];
+            Dictionary<string, object> driverParams = new Dictionary<string, object>
+            {
+                { "UsingLongFrame", false },
+                { "TypeCommunication", (string)dataRow.Field<string>("TypeCommunication") == "Indirecta" ? CommunicationInterfaceType.InDirectCommunicationInterface : CommunicationInterfaceType.DirectCommunicationInterface },
+                { "Concentrator", dataRow.Field<string>("Concentrator") },
+                { "CommunicationPort", int.Parse(dataRow.Field<string>("CommunicationPort") ?? "") },
+                { "BaudRate", dataRow.Field<int>("BaudRate") },
+                { "StationAddress", dataRow.Field<string>("StationAddress") },
+                { "DataBitsSerial", (ushort)dataRow.Field<int>("DataBits") },
+                { "ParitySerial", (byte)(Parity)dataRow.Field<int>("Parity") },
+                { "Date", string.Empty },
+                { "PowerReadingFrequency", (ushort)801 },
+                { "Protocolo", CommonParam.selectProtocolFromString(AppState.aya.Rows[clf].Field<string>("Protocolo")) },
+
+                { "Version", dataRow.Field<int>("makeVersion") },
+                { "MakeCode", dataRow.Field<int>("ModelCode") },
+                { "SerialKeyType", (KeyManager.EnumKey)AppState.ayc.Rows[0].Field<int>("EnableKeys") },
+                { "EmisorID", AppState.ayc.Rows[0].Field<bool>("Separatordetestipy") },
+                { "SerialSetting", AppState.azz },
+                { "CargarSiguiente", false },
+                { "SourcePasswordKey", (EnumSourcePasswordsKeys)AppState.ayc.Rows[0].Field<int>("UserTypePasswordKey") },
+                { "DestinationPasswordKey", (EnumSourcePasswordsKeys)AppState.ayc.Rows[0].Field<int>("DeviceTypePasswordKey") },
+                { "passwordlevel1", AppState.bkt("UserTypePasswordKey") },
+                { "passwordlevel2", AppState.bkt("DeviceTypePasswordKey") },
+                { "DT", contentDT },
+                { "userRequest", new UserRequest(cou) },
+            };
+            // This reads the TypeCommunication entry already stored above, so it has to be added
+            // after the dictionary is built.
+            driverParams.Add("PathFromFile", driverParams["TypeCommunication"].ToString() != "Indirecta" ? AppState.azg + @"\SC2JAMP\COMERCIAL_2023.json" : AppState.azg + @"\SC2JAMP\COMERCIAL_2012.json");
+
+            // Create a new driver instance with the specified parameters.
+            IDeviceDriver driver = new Telves.Comms.Driver.DriverBase().Create(driverParams);
+            return new DeviceConnection
+            {
+                Driver = driver,
+                Channel = ((ElgasIIDriver)driver).GetChannel()
+            };
+        }
+
+        private sealed class QueueContext
+        {
+            public CommunicationWindow owner;
+            public int value;
+
+            internal void CaptureValue()
+            {
+                // When brt is set, value keeps what it held before, which is 0 on a fresh
+                // instance.
+                if (!owner.AppState.bkp(owner.commentBox, default(ViewModes.FieldKind)).brt)
+                {
+                    value = (int)owner.AppState.bkp(owner.commentBox, default(ViewModes.FieldKind)).bru;
+                }
+            }
+        }
+
+        private sealed class GridRefresher
+        {
+            public ActualStructure structure;
+            public DataTable dataTable;
+            public DateTime timestamp;
+            public TextCopier owner;
+
+            internal void Refresh()
+            {
+                CommunicationWindow window = owner.cxl.owner;
+                window.progressWindow.Title = window.BuildStatusReport(structure.ActualInformation);
+                window.progressWindow.ValuesGrid.ItemsSource = dataTable.DefaultView;
+                // Removing the handler before adding it keeps exactly one ColorizeRow
+                // subscription, so repeated refreshes don't colour each row several times.
+                window.progressWindow.ValuesGrid.LoadingRow -= window.ColorizeRow;
+                window.progressWindow.ValuesGrid.LoadingRow += window.ColorizeRow;
+                window.progressWindow.AddChartPoints(structure, timestamp);
+            }
+        }
+
+        private sealed class TypeFilter
+        {
+            public Enums.TYP typeToMatch;
+            public Func<OBJEKTDATA, bool> predicate;
+
+            internal bool Matches(OBJEKTDATA item)
+            {
+                // With a one-element set this is a plain equality test against typeToMatch.
+                return Enums.In<Enums.TYP>(item.Typ, new Enums.TYP[] { typeToMatch });
+            }
+        }
+
+        private sealed class SubCommandReader
+        {
+            public SUB_COMMAND subCommand;
+            public CommunicationWindow owner;
+
+            internal void ReadSubCommand()
+            {
+                // This throws if nothing is selected, or if the item's Tag is not a boxed
+                // SUB_COMMAND.
+                subCommand = (SUB_COMMAND)((ComboBoxItem)owner.ArgumentCombo.SelectedItem).Tag;
+            }
+        }
+
+        /// <summary>
+        /// Holds the command arguments so Execute can run ExecuteCommand without taking any
+        /// parameters.
+        /// </summary>
+        private sealed class ReadDataClosure
+        {
+            public CommunicationWindow owner;
+            public COMMAND command;
+            public SUB_COMMAND subCommand;
+            public object[] parameters;
+            public DeviceConnection context;
+
+            internal structReadData Execute()
+            {
+                return owner.ExecuteCommand(command, subCommand, parameters, context);
+            }
+        }
+
+        private sealed class PortContext
+        {
+            public CommunicationWindow owner;
+            public int value;
+
+            internal void CaptureValue()
+            {
+                if (!owner.AppState.bkp(owner.valueBox, default(ViewModes.FieldKind)).brt)
+                {
+                    value = (int)owner.AppState.bkp(owner.valueBox, default(ViewModes.FieldKind)).bru;
+                }
+            }
+        }
+
+        private sealed class RecordContext
+        {
+            public CommunicationWindow owner;
+            public uint stationId;
+            public StationPanel station;
+
+            internal void FindStation()
+            {
+                // The first matching panel wins; station stays null when none matches, and
+                // children that are not StationPanel are skipped.
+                for (int i = 0; i < owner.cos.Children.Count; i++)
+                {
+                    StationPanel panel = owner.cos.Children[i] as StationPanel;
+                    // This compares with the decimal text of the id, so 42 matches "42" but not
+                    // "042".
+                    if (panel != null && panel.stationVC == stationId.ToString())
+                    {
+                        station = panel;
+                        break;
+                    }
+                }
+            }
+        }
+
+        private sealed class NameMatcher
+        {
+            public string nameFragment;
+
+            internal bool ContainsName(string name)
+            {
+                // The match is ordinal and case-sensitive.
+                return name.Contains(nameFragment);
+            }
+        }
+
+        private sealed class CheckBoxContext
+        {
+            public CheckBox checkBox;
+            public bool isChecked;
+
+            internal void UpdateChecked()
+            {
+                // An indeterminate (null) state counts as unchecked.
+                if (checkBox.IsChecked == true)
+                {
+                    isChecked = true;
+                }
+                else
+                {
+                    isChecked = false;
+                }
+            }
+        }
+    }
+}

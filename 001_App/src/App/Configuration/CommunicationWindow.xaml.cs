@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows;
+using Telves.Comms.Core.Communication;
+using Telves.Comms.Core.Drivers;
+using Telves.Comms.Core.Drivers.ElgasII;
+using Telves.Comms.Driver.Communication;
+
+namespace App.Configuration
+{
+    public sealed partial class CommunicationWindow : Window
+    {
+        internal Task<List<DeviceConnection>> ScanDevicesAsync()
+        {
+            var stateMachine = new CollectRecordsStateMachine();
+            stateMachine.builder = AsyncTaskMethodBuilder<List<DeviceConnection>>.Create();
+            stateMachine.owner = this;
+            stateMachine.state = -1;
+            // Start runs the body on this thread up to the first incomplete await; state -1 marks
+            // not yet started.
+            stateMachine.builder.Start(ref stateMachine);
+            return stateMachine.builder.Task;
+        }
+
+        internal DeviceConnection CreateConnection(TcpSocket socket)
+        {
+            // DeviceConnection is a value type, so the caller receives its own copy.
+            var connection = default(DeviceConnection);
+            ICommunicationChannel channel;
+            IDeviceDriver driver = ResolveDriver(out channel, socket);
+            connection.Channel = channel;
+            connection.Driver = driver;
+            return connection;
+        }
+
+        internal void OnWindowLoaded(object sender)
+        {
+            var stateMachine = new AsyncBatchRunner();
+            // With a void builder, an exception escaping the body is raised on the captured
+            // synchronization context, not returned to the caller.
+            stateMachine.builder = AsyncVoidMethodBuilder.Create();
+            stateMachine.owner = this;
+            stateMachine.result = sender;
+            stateMachine.state = -1;
+            stateMachine.builder.Start(ref stateMachine);
+        }
+
+        private void ProcessSocketAsync(TcpSocket socket)
+        {
+            var stateMachine = new SocketProcessingStateMachine();
+            stateMachine.Builder = AsyncVoidMethodBuilder.Create();
+            stateMachine.Owner = this;
+            stateMachine.Socket = socket;
+            stateMachine.State = -1;
+            // Nothing is returned, so callers cannot await completion or see failures.
+            stateMachine.Builder.Start(ref stateMachine);
+        }
+
+        private Task<structReadData> ReadDataAsync(COMMAND command, SUB_COMMAND subCommand, object[] parameters, DeviceConnection connection)
+        {
+            var closure = new ReadDataClosure();
+            closure.owner = this;
+            closure.command = command;
+            closure.subCommand = subCommand;
+            closure.parameters = parameters;
+            closure.context = connection;
+            // StartNew schedules on TaskScheduler.Current, which is the thread pool unless called
+            // from inside a task running under another scheduler.
+            return Task.Factory.StartNew<structReadData>(closure.Execute);
+        }
+    }
+}

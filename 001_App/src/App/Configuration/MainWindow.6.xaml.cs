@@ -1,0 +1,732 @@
+using AHoHASP.HASP;
+using CommonCore.Properties;
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Media;
+using Telves.Comms.Core;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.Devices;
+using Telves.Comms.Core.Drivers;
+using Telves.Comms.Core.Drivers.ElgasII;
+
+namespace App.Configuration
+{
+	public sealed partial class MainWindow : Window
+	{
+		public delegate void ActionCallback();
+
+		public struct NamedCount
+		{
+			public string Text;
+
+			public int Number;
+		}
+
+		public struct ResultPair
+		{
+			public bool IsSuccess;
+
+			public object Payload;
+		}
+
+		public struct PasswordInfo
+		{
+			public string Password;
+
+			public ushort PasswordId;
+		}
+
+		private sealed partial class CommandStateMachine : IAsyncStateMachine
+		{
+			[DebuggerHidden]
+			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+			{
+			}
+		}
+
+		[Serializable]
+		private sealed class DelegateCache
+		{
+			public static readonly DelegateCache Instance = new DelegateCache();
+
+			public static Func<OBJEKTCISLODATA, bool> ObjectNumberFilter;
+
+			public static Func<ZARIZENIDATA, bool> DeviceDataFilter;
+
+			public static Func<int, bool> PositiveIntFilter;
+
+			public static Func<byte, bool> ByteValueFilter;
+
+			public static Func<byte, bool> ByteFlagFilter;
+
+			public static Func<FileInfo, bool> FileFilter;
+
+			public static Func<FileInfo, DateTime> FileDateSelector;
+
+			public static Func<char, bool> CharFilter;
+
+			public static Func<FileInfo, DateTime> FileDateKeySelector;
+
+			internal bool IsSupportedDeviceData(ZARIZENIDATA deviceData)
+			{
+				bool result = Enums.In(((OBJEKTDATA)deviceData).Typ, (Enums.TYP)149);
+				return result;
+			}
+
+			internal bool IsPositive(int value)
+			{
+				// Zero and negative values are rejected.
+				bool result = value >= 1;
+				return result;
+			}
+
+			internal DateTime GetCreationTime(FileInfo fileInfo)
+			{
+				DateTime result = fileInfo.CreationTime;
+				return result;
+			}
+		}
+
+		private sealed class CommandDispatch
+		{
+			public MainWindow Owner;
+
+			public COMMAND Command;
+
+			public SUB_COMMAND SubCommand;
+
+			public object[] Parameters;
+
+			internal structReadData InvokeRead()
+			{
+				structReadData result = Owner.ExecuteCommand(Command, SubCommand, Parameters);
+				return result;
+			}
+		}
+
+		private sealed class ErrorDispatch
+		{
+			public MainWindow Owner;
+
+			public string Message;
+
+			internal void ShowMessageDialog()
+			{
+				MessageDialog messageDialog = new MessageDialog(Owner, Message, 1);
+				Owner.ConfigureDialogWindow(messageDialog);
+				messageDialog.ShowDialog();
+			}
+		}
+
+		private sealed class LicenseCheckState
+		{
+			public MainWindow Owner;
+
+			public bool IsLicensed;
+
+			internal void CheckLicense()
+			{
+				// IsLicensed is only ever raised to true here, never cleared. It needs both a
+				// factory key and a ticked licence check in an open maintenance window.
+				if (HaspInfo.jeTovarniKlic)
+				{
+					MaintenanceWindow maintenanceWindow = Owner.ayw;
+					if (maintenanceWindow != null && maintenanceWindow.LicenseCheck.IsChecked == true)
+					{
+						IsLicensed = true;
+					}
+				}
+			}
+		}
+
+		private sealed class ConfirmDispatch
+		{
+			public MainWindow Owner;
+
+			public string Message;
+
+			public MessageBoxResult Result;
+
+			public bool DontAskAgain;
+
+			internal void ShowPromptDialog()
+			{
+				MessageDialog messageDialog = new MessageDialog(Owner, Message, 2);
+				Owner.ConfigureDialogWindow(messageDialog);
+				messageDialog.ShowDialog();
+				// The dialog result is read only after ShowDialog returns, once the dialog has
+				// closed.
+				Result = messageDialog.Result.idu;
+				DontAskAgain = messageDialog.Result.idv;
+			}
+		}
+
+		private sealed class DriverInitContext
+		{
+			public MainWindow Owner;
+
+			public structReadData ReadData;
+
+			internal void InitializeDriver()
+			{
+				Owner.RefreshStatusOnUi();
+				try
+				{
+					// Fills Owner.channel through the out parameter. The cast throws
+					// InvalidCastException if the created driver is not an ElgasIIDriver.
+					Owner.ActiveDriver = Owner.CreateDeviceDriver(out Owner.channel, ReadData.device);
+					((ElgasIIDriver)Owner.ActiveDriver).requestFactory.elgasIIDevice.RaiseException = true;
+				}
+				catch (Exception)
+				{
+					throw;
+				}
+			}
+		}
+
+		private sealed class ListSelectionContext
+		{
+			public MainWindow Owner;
+
+			public int Index;
+
+			internal void HighlightSelectedItem()
+			{
+				// Every item is reset to black first so that only the new selection ends up green.
+				// All items must be ListViewItem instances.
+				for (int i = 0; i < Owner.ayy.jsm.Items.Count; i++)
+				{
+					((ListViewItem)Owner.ayy.jsm.Items[i]).Foreground = new SolidColorBrush(Colors.Black);
+				}
+				Owner.ayy.jsm.SelectedIndex = Index;
+				Owner.ayy.jsg.Content = ResourceStrings.jj(-103252367) + Index;
+				// Index must be a valid position. Otherwise SelectedItem is null and the next line
+				// throws.
+				ListViewItem listViewItem = (ListViewItem)Owner.ayy.jsm.SelectedItem;
+				listViewItem.Foreground = new SolidColorBrush(Colors.Green);
+				listViewItem.BringIntoView();
+			}
+		}
+
+		private sealed class ReadDataStateMachine : IAsyncStateMachine
+		{
+			public int State;
+
+			public AsyncTaskMethodBuilder<structReadData> Builder;
+
+			public structReadData Input;
+
+			public MainWindow Driver;
+
+			private structReadData ReadResult;
+
+			private MODULYINFO ModuleInfo;
+
+			private string StoragePath;
+
+			private structReadData FetchResult;
+
+			private TaskAwaiter<structReadData> Awaiter;
+
+			void IAsyncStateMachine.MoveNext()
+			{
+				// State 0 means resuming after the command-2 await; any other value is a fresh
+				// start. The state machine ends at -2, whether it succeeds or fails.
+				int num = State;
+				structReadData structReadData;
+				try
+				{
+					TaskAwaiter<structReadData> awaiter = default(TaskAwaiter<structReadData>);
+					bool awaited;
+					if (num == 0)
+					{
+						awaiter = Awaiter;
+						Awaiter = default(TaskAwaiter<structReadData>);
+						State = -1;
+						awaited = true;
+					}
+					else
+					{
+						ReadResult = default(structReadData);
+						// With no device in Input, a command-2 round trip first supplies the read
+						// data. Otherwise Input is passed straight on. Both paths then issue
+						// command 35.
+						awaited = Input.device == null;
+						if (awaited)
+						{
+							awaiter = Driver.ExecuteCommandAsync((COMMAND)2, (SUB_COMMAND)0, null).GetAwaiter();
+							// If the fetch is still pending, the awaiter is stored and MoveNext
+							// returns. The builder calls MoveNext again with State 0 when the
+							// fetch completes.
+							if (!awaiter.IsCompleted)
+							{
+								State = 0;
+								Awaiter = awaiter;
+								ReadDataStateMachine stateMachine = this;
+								Builder.AwaitUnsafeOnCompleted(ref awaiter, ref stateMachine);
+								return;
+							}
+						}
+					}
+					if (awaited)
+					{
+						FetchResult = awaiter.GetResult();
+						ReadResult = FetchResult;
+						FetchResult = default(structReadData);
+						ReadResult = Driver.ReadDeviceData(ReadResult, (COMMAND)35, (SUB_COMMAND)0, null);
+					}
+					else
+					{
+						ReadResult = Driver.ReadDeviceData(Input, (COMMAND)35, (SUB_COMMAND)0, null);
+					}
+					// Throws InvalidCastException if the command-35 result holds any other type.
+					// The exception faults the returned task through SetException.
+					ModuleInfo = (MODULYINFO)ReadResult.dataObject;
+					StoragePath = ResourceStrings.jj(-103282520) + Driver.DataFolder + Driver.BuildFileName(TYPE_NAME_DT.DATE_TIME, ReadResult.souborDT.treeStructure) + ResourceStrings.jj(-103282504);
+					// The tree structure and the module data are each written only when present. A
+					// read that yields neither still returns ReadResult unchanged.
+					if (ReadResult.souborDT.treeStructure != null)
+					{
+						Driver.Navigation.sl(StoragePath, ResourceStrings.jj(-103266786));
+						Driver.Navigation.so(StoragePath, ReadResult.souborDT.treeStructure);
+					}
+					if (ModuleInfo.Data != null)
+					{
+						Driver.Navigation.sl(StoragePath, ResourceStrings.jj(-103282510));
+						Driver.Navigation.sr(StoragePath, ReadResult.constParam, ((EntityFabric)ModuleInfo).Serialize().ToArray());
+					}
+					structReadData = ReadResult;
+				}
+				catch (Exception ex)
+				{
+					State = -2;
+					// Fields are cleared on both exits so a finished state machine holds no read
+					// data or path.
+					ReadResult = default(structReadData);
+					ModuleInfo = null;
+					StoragePath = null;
+					Builder.SetException(ex);
+					return;
+				}
+				State = -2;
+				ReadResult = default(structReadData);
+				ModuleInfo = null;
+				StoragePath = null;
+				Builder.SetResult(structReadData);
+			}
+
+			[DebuggerHidden]
+			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+			{
+			}
+		}
+
+		private sealed class DeviceEventHandlers
+		{
+			public ElgasIIDevice Device;
+
+			public MainWindow Owner;
+
+			public MyProgressChangedEventArgs EventArgs;
+
+			public EventReturn Return;
+
+			public object Sender;
+
+			internal void UpdateSecurityVisibility()
+			{
+				// The icons are only ever made visible here, never hidden. An icon shown for one
+				// device stays visible after this runs for another.
+				if (Device.Kryptuj)
+				{
+					Owner.WarningIcon.Visibility = Visibility.Visible;
+				}
+				if (Device.InformaceZabezpeceniPristroj.UrovenBezpecosti == Enums.UROVEN_BEZPECNOSTI.PASSWORD)
+				{
+					Owner.ErrorIcon.Visibility = Visibility.Visible;
+				}
+				if (Device.InformaceZabezpeceniPristroj.UrovenBezpecosti == Enums.UROVEN_BEZPECNOSTI.UNDEFINE)
+				{
+					Owner.InfoIcon.Visibility = Visibility.Visible;
+				}
+			}
+
+			internal void PromptForDataObject()
+			{
+				bool flag = true;
+				dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd editDialog = new dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd(Owner, CalibrationModels.WindowMode.Default, (string)EventArgs.DataObject, 1);
+				bool? flag2 = editDialog.ShowDialog();
+				if (flag2.GetValueOrDefault() == flag & flag2.HasValue)
+				{
+					EventArgs.DataObject = editDialog.result.hdi;
+					Return = EventReturn.YES;
+				}
+			}
+
+			internal void ResolvePassword()
+			{
+				bool flag = true;
+				// The dialog is shown only when no password is cached and IsDataSaved is set. In
+				// every other case the cached Session password and id are sent, even an empty
+				// password.
+				if (Owner.Session.Password == string.Empty && Owner.IsDataSaved)
+				{
+					// With a demo key the empty password and id 801 are sent and cached, so later
+					// requests skip the dialog.
+					if (Owner.HasDemoKey())
+					{
+						EventArgs.DataObject = new Password_ID(string.Empty, 801);
+						Owner.Session.Password = string.Empty;
+						Owner.Session.PasswordId = 801;
+						Return = EventReturn.YES;
+						return;
+					}
+					LoginDialog loginDialog = new LoginDialog(Owner);
+					bool? flag2 = loginDialog.ShowDialog();
+					// Equivalent to ShowDialog() == true. A false or null result leaves DataObject
+					// and Return as they were.
+					if (flag2.GetValueOrDefault() == flag & flag2.HasValue)
+					{
+						// Convert.ToUInt16 throws if the selected Tag is not a number in 0..65535.
+						EventArgs.DataObject = new Password_ID(loginDialog.hdp.Password, Convert.ToUInt16(((ComboBoxItem)loginDialog.hdo.SelectedValue).Tag));
+						Owner.Session.Password = loginDialog.hdp.Password;
+						Owner.Session.PasswordId = Convert.ToUInt16(((ComboBoxItem)loginDialog.hdo.SelectedItem).Tag);
+						Return = EventReturn.YES;
+						return;
+					}
+				}
+				else
+				{
+					EventArgs.DataObject = new Password_ID(Owner.Session.Password, Owner.Session.PasswordId);
+					Return = EventReturn.YES;
+				}
+			}
+
+			internal void ResolvePasswordWithOptions()
+			{
+				bool flag = true;
+				bool flag2 = false;
+				bool flag3 = false;
+				bool flag5;
+				string text;
+				LoginDialog loginDialog;
+				bool? flag4;
+				bool flag6;
+				// A factory key fixes the session id at 0. As a result, only the password can
+				// still be missing and asked for.
+				if (HaspInfo.jeTovarniKlic)
+				{
+					flag2 = false;
+					Owner.PgpSessionId = new ushort?(0);
+				}
+				if ((!Owner.PgpSessionId.HasValue || !Owner.isPgpPasswordSet) && Owner.IsDataSaved)
+				{
+					text = string.Empty;
+					if (!Owner.PgpSessionId.HasValue)
+					{
+						// flag2 and flag3 tell the dialog which fields to ask for. Only those
+						// fields are copied back into Owner.
+						flag2 = true;
+					}
+					if (!Owner.isPgpPasswordSet)
+					{
+						flag3 = true;
+					}
+					if (Owner.HasDemoKey())
+					{
+						EventArgs.DataObject = new Password_ID(string.Empty, 801);
+						Return = EventReturn.YES;
+						return;
+					}
+					loginDialog = new LoginDialog(Owner, true, CommonCore.Properties.Resources.sZadejteHeslo + ResourceStrings.jj(-103268089) + CommonCore.Properties.Resources.sStorage, flag2, flag3);
+					flag4 = loginDialog.ShowDialog();
+					if (flag4.GetValueOrDefault() == flag & flag4.HasValue)
+					{
+						flag5 = flag2;
+						if (flag5)
+						{
+							Owner.PgpSessionId = new ushort?(Convert.ToUInt16(((ComboBoxItem)loginDialog.hdo.SelectedValue).Tag));
+						}
+						flag6 = flag3;
+						if (flag6)
+						{
+							Owner.SetPgpPassword(loginDialog.hdp.Password);
+							text = loginDialog.hdp.Password;
+						}
+						else
+						{
+							text = Owner.FooterText;
+						}
+						EventArgs.DataObject = new Password_ID(text, Convert.ToUInt16(((ComboBoxItem)loginDialog.hdo.SelectedValue).Tag));
+					}
+					else
+					{
+						// A cancelled dialog yields a null DataObject rather than leaving the
+						// incoming value.
+						EventArgs.DataObject = null;
+					}
+				}
+				else
+				{
+					EventArgs.DataObject = new Password_ID(Owner.FooterText, Owner.PgpSessionId.Value);
+				}
+			}
+
+			internal void PromptDateTime()
+			{
+				bool flag = true;
+				string tiskni = string.Empty;
+				dje_q6NL2DRF2G6KKDQVHLWBEMS8U4T9MAUPPK874FTCNY6X2RNC8P48Q_ejd dateTimeDialog;
+				bool? flag2;
+				// The current device time is pre-filled only when the sender is an ElgasIIDriver.
+				// Otherwise the dialog opens with an empty string.
+				if (Sender is ElgasIIDriver)
+				{
+					tiskni = Owner.FormatDateShort(((ElgasIIDriver)Sender).requestFactory.elgasIIDevice.TimeDevice.GetDateTime());
+				}
+				dateTimeDialog = new dje_q6NL2DRF2G6KKDQVHLWBEMS8U4T9MAUPPK874FTCNY6X2RNC8P48Q_ejd(Owner, true, tiskni);
+				flag2 = dateTimeDialog.ShowDialog();
+				if (flag2.GetValueOrDefault() == flag & flag2.HasValue)
+				{
+					EventArgs.DataObject = dateTimeDialog.Result.cch;
+					Return = EventReturn.YES;
+				}
+			}
+
+			internal void ShowDataObjectLabel()
+			{
+				Label obj = Owner.StatusLabel;
+				obj.Content = EventArgs.DataObject;
+			}
+		}
+
+		private sealed class FileNameMatcher
+		{
+			public string Pattern;
+
+			internal bool MatchesPattern(FileInfo fileInfo)
+			{
+				string name = fileInfo.Name;
+				bool contains = name.Contains(Pattern);
+				return contains;
+			}
+		}
+
+		private sealed class WindowCentering
+		{
+			public Window Window;
+
+			internal void CenterWindow()
+			{
+				double primaryScreenWidth = SystemParameters.PrimaryScreenWidth;
+				double primaryScreenHeight = SystemParameters.PrimaryScreenHeight;
+				double width = Window.Width;
+				double height = Window.Height;
+				// Centres on the primary screen only. For example, a 1920x1080 screen and an
+				// 800x600 window give Left 560 and Top 240. An unset Width or Height is NaN and
+				// makes both results NaN.
+				Window.Left = primaryScreenWidth / 2.0 - width / 2.0;
+				Window.Top = primaryScreenHeight / 2.0 - height / 2.0;
+			}
+		}
+
+		private sealed class GridRowContext
+		{
+			public FrameworkElementFactory CellTemplate;
+
+			public DataGrid Grid;
+
+			internal void HookClickHandler()
+			{
+				FrameworkElementFactory frameworkElementFactory = CellTemplate;
+				RoutedEvent clickEvent = ButtonBase.ClickEvent;
+				// The handler is attached to the factory, so every element created from the
+				// template gets it. A click in any row clears the grid's row details template.
+				frameworkElementFactory.AddHandler(clickEvent, new RoutedEventHandler(OnRowButtonClick));
+			}
+
+			internal void OnRowButtonClick(object sender, RoutedEventArgs e)
+			{
+				Grid.RowDetailsTemplate = null;
+			}
+		}
+
+		public sealed class ElapsedTimer
+		{
+			private Stopwatch stopwatch = new Stopwatch();
+
+			public ElapsedTimer()
+			{
+			}
+
+			public void Measure(bool start)
+			{
+				// A start while the stopwatch is already running only logs a message; timing is
+				// not restarted. A stop while it is idle also just logs.
+				if (start && !stopwatch.IsRunning)
+				{
+					stopwatch.Reset();
+					stopwatch.Start();
+					Console.WriteLine(ResourceStrings.jj(-103282665));
+				}
+				else if (start)
+				{
+					Console.WriteLine(ResourceStrings.jj(-103282618));
+				}
+				else if (stopwatch.IsRunning)
+				{
+					stopwatch.Stop();
+					Console.WriteLine(string.Format(ResourceStrings.jj(-103282241), stopwatch.ElapsedMilliseconds));
+				}
+				else
+				{
+					Console.WriteLine(ResourceStrings.jj(-103282232));
+				}
+			}
+		}
+
+		[StructLayout(LayoutKind.Auto)]
+		private struct ReportLayout
+		{
+			public StringBuilder Buffer;
+
+			public int Start;
+
+			public int Length;
+		}
+
+		private sealed class MouseAsyncState : IAsyncStateMachine
+		{
+			public int State;
+
+			public AsyncVoidMethodBuilder Builder;
+
+			public object Sender;
+
+			public MouseButtonEventArgs EventArgs;
+
+			public MainWindow Owner;
+
+			private TaskAwaiter<bool> Awaiter;
+
+			void IAsyncStateMachine.MoveNext()
+			{
+				int num = State;
+				try
+				{
+					TaskAwaiter<bool> awaiter;
+					if (num == 0)
+					{
+						awaiter = Awaiter;
+						Awaiter = default(TaskAwaiter<bool>);
+						State = -1;
+						awaiter.GetResult();
+					}
+					else if (Owner.MainDetail != null)
+					{
+						awaiter = Owner.MainDetail.flb().GetAwaiter();
+						if (!awaiter.IsCompleted)
+						{
+							State = 0;
+							Awaiter = awaiter;
+							MouseAsyncState stateMachine = this;
+							Builder.AwaitUnsafeOnCompleted(ref awaiter, ref stateMachine);
+							return;
+						}
+						awaiter.GetResult();
+					}
+					Owner.ShowSplashAndClose();
+				}
+				catch (Exception exception)
+				{
+					State = -2;
+					Builder.SetException(exception);
+					return;
+				}
+				State = -2;
+				Builder.SetResult();
+			}
+
+			[DebuggerHidden]
+			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+			{
+			}
+		}
+
+		private sealed class CloseConfirmStateMachine : IAsyncStateMachine
+		{
+			public int State;
+
+			public AsyncVoidMethodBuilder Builder;
+
+			public object Sender;
+
+			public CancelEventArgs EventArgs;
+
+			public MainWindow Owner;
+
+			private TaskAwaiter<bool> Awaiter;
+
+			void IAsyncStateMachine.MoveNext()
+			{
+				int num = State;
+				try
+				{
+					TaskAwaiter<bool> awaiter;
+					if (num == 0)
+					{
+						awaiter = Awaiter;
+						Awaiter = default(TaskAwaiter<bool>);
+						State = -1;
+						awaiter.GetResult();
+					}
+					else
+					{
+						// Closing is cancelled up front. The flag is cleared only after the
+						// optional flb step finishes or is skipped.
+						EventArgs.Cancel = true;
+						// The flb step runs only when MainDetail exists, dre is set and the key is
+						// not a factory key.
+						if (Owner.MainDetail != null && Owner.MainDetail.dre && !HaspInfo.jeTovarniKlic)
+						{
+							awaiter = Owner.MainDetail.flb().GetAwaiter();
+							if (!awaiter.IsCompleted)
+							{
+								State = 0;
+								Awaiter = awaiter;
+								CloseConfirmStateMachine stateMachine = this;
+								Builder.AwaitUnsafeOnCompleted(ref awaiter, ref stateMachine);
+								return;
+							}
+							awaiter.GetResult();
+						}
+					}
+					EventArgs.Cancel = false;
+				}
+				catch (Exception exception)
+				{
+					State = -2;
+					Builder.SetException(exception);
+					return;
+				}
+				State = -2;
+				Builder.SetResult();
+			}
+
+			[DebuggerHidden]
+			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+			{
+			}
+		}
+	}
+}

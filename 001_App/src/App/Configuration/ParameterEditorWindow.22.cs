@@ -1,0 +1,95 @@
+using System.Threading.Tasks;
+using System.Windows;
+using Telves.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.Drivers;
+using Telves.Comms.Core.Enums;
+
+namespace App.Configuration
+{
+	public sealed partial class ParameterEditorWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+	{
+		#region Methods
+		[System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0"), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), System.Diagnostics.DebuggerNonUserCode]
+		void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target)
+		{
+			switch (connectionId)
+			{
+			case 105:
+				((System.Windows.Controls.CheckBox)target).Checked += new System.Windows.RoutedEventHandler(this.OnBitCheckChanged);
+				((System.Windows.Controls.CheckBox)target).Unchecked += new System.Windows.RoutedEventHandler(this.OnBitCheckChanged);
+				break;
+			}
+		}
+
+		private bool MatchesPrimaryAddress(OBJEKTCISLODATA item)
+		{
+			return ((OBJEKTDATA)item).Typ == TYP.TERMOMETR && ((CITACPREPDATA)item).AdresaDatPrepoctu.TypCisloObjekt == this.Filter.Primary;
+		}
+
+		private bool MatchesSecondaryAddress(OBJEKTCISLODATA item)
+		{
+			return ((OBJEKTDATA)item).Typ == TYP.TERMOMETR && ((CITACPREPDATA)item).AdresaDatPrepoctu.TypCisloObjekt == this.Filter.Secondary;
+		}
+
+		private bool MatchesPressureAddress(OBJEKTCISLODATA item)
+		{
+			return ((OBJEKTDATA)item).Typ == TYP.MANOMETR && ((ANALOGDATA)item).VolaniOZP == (this.Filter.Primary != null ? this.Filter.Primary.AdresaDatTlaku.TypCisloObjekt : null);
+		}
+
+		private bool MatchesTemperatureAddress(OBJEKTCISLODATA item)
+		{
+			return ((OBJEKTDATA)item).Typ == TYP.MANOMETR && ((ANALOGDATA)item).VolaniOZP == (this.Filter.Primary != null ? this.Filter.Primary.AdresaDatTeploty.TypCisloObjekt : null);
+		}
+
+		private async Task<TLAKELGASDATA> AddGasDeviceAsync(TYP? selectedType)
+		{
+			CommSetupWindow selectionDialog = new CommSetupWindow(this.hostWindow, selectedType);
+			bool cancelled = false;
+			TLAKELGASDATA node = null;
+			if (selectionDialog.ShowDialog() == true)
+			{
+				byte address = this.FindFreeDeviceAddress(selectionDialog.Options.Port);
+				node = (TLAKELGASDATA)((OBJEKTDATA)this.Tree.SystemData).OwnerTreeNodeStructure.Add(selectionDialog.Options.DeviceType, 0);
+				((ZARIZENIDATA)node).Bit_PORT = selectionDialog.Options.Port;
+				((DISPLAYDATA)node).Adresa = address;
+				if (((OBJEKTDATA)node).OwnerTreeNodeStructure.Nodes.Count > 0 && ((OBJEKTDATA)node).OwnerTreeNodeStructure.Nodes[0].Tag is VELICINADATA)
+				{
+					((VELICINADATA)((OBJEKTDATA)node).OwnerTreeNodeStructure.Nodes[0].Tag).Bit_VelicinaMetrolog = selectionDialog.Options.MetrologicalQuantity;
+				}
+				this.RefreshAll();
+				if (!selectionDialog.Options.ReadAfterAdd)
+				{
+					return node;
+				}
+				structReadData readResult = await this.ReadDataAsync(this.ActionButton969);
+				if (readResult.dataObject == TYPEERRORCOMMUNICATION.NoError)
+				{
+					this.Tree.SelectedNode = ((OBJEKTDATA)node).OwnerTreeNodeStructure;
+					this.Items[0] = ((DISPLAYDATA)node).Adresa;
+					this.Items[1] = selectionDialog.Options.ReadCommand;
+					structReadData secondResult = await this.ReadDataAsync(this.Items);
+					if (secondResult.dataObject == TYPEERRORCOMMUNICATION.NoError)
+					{
+						if (this.hostWindow.Mode == ViewModes.AccessLevel.PSEUDOCISTIC)
+						{
+							this.LoadAnalogItems();
+							this.DeviceList.SelectedIndex = this.DeviceList.Items.Count - 1;
+						}
+						return node;
+					}
+					cancelled = true;
+				}
+				else
+				{
+					cancelled = true;
+				}
+			}
+			if (cancelled)
+			{
+				this.TryProcessNode(((OBJEKTDATA)node).OwnerTreeNodeStructure);
+			}
+			return null;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,23 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Imaging;
+
+namespace App.Configuration
+{
+    public sealed class TransparentHitImage : Image
+    {
+        protected override System.Windows.Media.HitTestResult HitTestCore(System.Windows.Media.PointHitTestParameters hitTestParameters)
+        {
+            var bitmap = (BitmapSource)Source;
+            // This scales the layout point to bitmap pixels, which assumes the bitmap fills the
+            // control.
+            int pixelPositionX = (int)(hitTestParameters.HitPoint.X / ActualWidth * bitmap.PixelWidth);
+            int pixelPositionY = (int)(hitTestParameters.HitPoint.Y / ActualHeight * bitmap.PixelHeight);
+            var pixel = new byte[4];
+            bitmap.CopyPixels(new Int32Rect(pixelPositionX, pixelPositionY, 1, 1), pixel, 4, 0);
+            // Byte 3 is read as alpha. Nearly transparent pixels return null, so clicks fall
+            // through.
+            return pixel[3] < 10 ? null : new System.Windows.Media.PointHitTestResult(this, hitTestParameters.HitPoint);
+        }
+    }
+}

@@ -1,0 +1,214 @@
+namespace App.Configuration {
+    using System;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Input;
+    using System.Windows.Markup;
+
+    /// Zadani noveho S/N, adresy nebo koeficientu
+    public sealed class ValueEntryWindow : Window, IComponentConnector {
+        /// Odkaz na hlavni okno
+        private MainWindow mainWindow;
+
+        /// Datovy typ 0-obecny, 1-NovySN, 2-NovaAdr, 3-Kalibrace
+        private CalibrationModels.WindowMode mode;
+
+        /// Typ zadavane hodnoty 0-S/N, 1-koeficient
+        private int valueKind;
+
+        internal TextBlock promptLabel;
+
+        internal TextBox valueBox;
+
+        /// OK
+        internal Button confirmButton;
+
+        /// Cancel
+        internal Button cancelButton;
+
+        /// Vysledek dialogu
+        public EntryResult result = new EntryResult();
+
+        /// _contentLoaded hlidac
+        private bool contentLoaded;
+
+        /// Konstruktor
+        /// mainWindow: hlavni okno
+        /// mode: datovy typ
+        /// prompt: text vyzvy, pri null dle datoveho typu
+        /// valueKind: typ zadavane hodnoty
+        public ValueEntryWindow(MainWindow mainWindow, CalibrationModels.WindowMode mode, string prompt, int valueKind) {
+            this.InitializeComponent();
+            this.mainWindow = mainWindow;
+            this.mainWindow.ConfigureDialogWindow(this);
+            this.mode = mode;
+            this.valueKind = valueKind;
+            bool showCancel = (this.mode == CalibrationModels.WindowMode.Obecny);
+            if (showCancel) {
+                this.cancelButton.Visibility = System.Windows.Visibility.Visible;
+            }
+
+            else {
+                this.cancelButton.Visibility = System.Windows.Visibility.Collapsed;
+            }
+
+            bool hasPrompt = (prompt != null);
+            if (hasPrompt) {
+                this.promptLabel.Text = prompt;
+            }
+
+            else {
+                this.promptLabel.Text = this.GetPromptText(this.mode);
+            }
+
+            this.confirmButton.IsEnabled = false;
+            this.valueBox.Focus();
+        }
+
+        /// Konverze textu dle typu
+        /// mode: datovy typ
+        private string GetPromptText(CalibrationModels.WindowMode mode) {
+            string text = string.Empty;
+            CalibrationModels.WindowMode current;
+            CalibrationModels.WindowMode requested = mode;
+            current = requested;
+            switch (current) {
+            case CalibrationModels.WindowMode.SN:
+                text = CommonCore.Properties.Resources.sZadejteVyrobniCisloM;
+                break;
+
+            case CalibrationModels.WindowMode.Adres:
+                text = CommonCore.Properties.Resources.sNovaAdresaM;
+                break;
+
+            case CalibrationModels.WindowMode.Kalibrace:
+                text = ResourceStrings.jj(-103240750);
+                break;
+            }
+
+            string promptText = text;
+            return promptText;
+        }
+
+        /// .
+        /// sender: odesilatel
+        /// e: argumenty udalosti
+        private void OnValueTextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e) {
+            bool isEmpty = this.valueBox.Text.Length == 0;
+            if (isEmpty) {
+                this.confirmButton.IsEnabled = false;
+            }
+
+            int kind;
+            int selectedKind = this.valueKind;
+            kind = selectedKind;
+            if (kind == 0) {
+                bool isValidSerial = !this.mainWindow.ValidateTextInput(this.valueBox, ViewModes.FieldKind.Integer).brt;
+                if (isValidSerial) {
+                    this.result.serialNumber = ((uint)(this.mainWindow.ValidateTextInput(this.valueBox, ViewModes.FieldKind.Integer).bru));
+                    this.confirmButton.IsEnabled = true;
+                }
+            }
+
+            else if ((kind == 1)) {
+                bool isValidMultiplier = !this.mainWindow.ValidateTextInput(this.valueBox, ViewModes.FieldKind.Decimal).brt;
+                if (isValidMultiplier) {
+                    this.result.multiplier = ((float)(this.mainWindow.ValidateTextInput(this.valueBox, ViewModes.FieldKind.Decimal).bru));
+                    this.confirmButton.IsEnabled = true;
+                }
+            }
+        }
+
+        /// Potvrzeni zmeny
+        private void Confirm() {
+            this.DialogResult = new System.Nullable<bool>(true);
+            this.Close();
+        }
+
+        /// Potvrzeni noveho SN pomoci ENTER
+        /// sender: odesilatel
+        /// e: argumenty klavesy
+        private void OnValueKeyDown(object sender, System.Windows.Input.KeyEventArgs e) {
+            bool isEnter = (e.Key == System.Windows.Input.Key.Return) && this.confirmButton.IsEnabled;
+            if (isEnter) {
+                this.Confirm();
+            }
+        }
+
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent() {
+            if (this.contentLoaded) {
+                return;
+            }
+
+            this.contentLoaded = true;
+            System.Uri resourceLocater = new System.Uri(ResourceStrings.jj(-103240881), System.UriKind.Relative);
+            System.Windows.Application.LoadComponent(this, resourceLocater);
+        }
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
+            int id;
+            int requestedId = connectionId;
+            id = requestedId;
+            switch (id) {
+            case 1:
+                ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(delegate (object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
+                });
+                break;
+
+            case 2:
+                ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(delegate (object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
+                    this.Close();
+                });
+                break;
+
+            case 3:
+                this.promptLabel = ((TextBlock)(target));
+                break;
+
+            case 4:
+                this.valueBox = ((TextBox)(target));
+                this.valueBox.KeyDown += new System.Windows.Input.KeyEventHandler(this.OnValueKeyDown);
+                this.valueBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.OnValueTextChanged);
+                break;
+
+            case 5:
+                this.confirmButton = ((Button)(target));
+                this.confirmButton.Click += new System.Windows.RoutedEventHandler(delegate (object sender, System.Windows.RoutedEventArgs e) {
+                    this.Confirm();
+                });
+                break;
+
+            case 6:
+                this.cancelButton = ((Button)(target));
+                this.cancelButton.Click += new System.Windows.RoutedEventHandler(delegate (object sender, System.Windows.RoutedEventArgs e) {
+                    this.Close();
+                });
+                break;
+
+            default:
+                this.contentLoaded = true;
+                break;
+            }
+        }
+
+        /// Vysledek dialogu
+        public sealed class EntryResult {
+            /// S/N
+            public uint serialNumber;
+
+            /// Koeficient
+            public float multiplier;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace App.Configuration
+{
+    /// <summary>
+    /// Interakční logika pro dje_ExportRunning1Window.xaml
+    /// </summary>
+    public sealed partial class ExportProgressWindow 
+    {
+        /// <summary>
+        /// Borderless window holding only previewImage; no image is set here.
+        /// </summary>
+        public ExportProgressWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,99 @@
+/*
+ * Handles three buttons. The start button counts grid rows whose validity is 1 and, unless
+ * jeTovarniKlic is set, refuses to read when that count exceeds the allowed number of uses;
+ * otherwise it loads the available devices and reads each one. The reset and read-selected buttons
+ * connect to the device behind the grid selection and read only that device. pendingItems always
+ * holds the devices of the current run.
+ */
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows;
+using Telves.Comms.Core.Drivers;
+using Telves.Comms.Core.Drivers.ElgasII;
+
+namespace App
+{
+    public sealed partial class MainWindow2 : Window
+    {
+        private async void ConnectButton_Click(object sender, RoutedEventArgs e)
+        {
+            SearchTextBox.Text = string.Empty;
+
+            try
+            {
+                var command = GetCommand();
+                var subCommand = GetSubCommand();
+
+                // The X-data command is always paired with the values sub-command, whatever
+                // sub-command was selected.
+                if (command == COMMAND.READ_FCD_EH_X_DATA)
+                {
+                    subCommand = SUB_COMMAND.READ_FCD_EH_VALUES;
+                }
+
+                if (sender == StartButton)
+                {
+                    CountdownPage content = (CountdownPage)ContentHost.Content;
+                    content.IsTickEnabled = false;
+
+                    int iGood = 0;
+
+                    for (int iRow = 0; iRow < host.myTable.Rows.Count; iRow++)
+                    {
+                        // Field<int> throws on DBNull or a non-int value, which sends control to
+                        // the catch below.
+                        if (host.myTable.Rows[iRow].Field<int>("validity") == 1)
+                        {
+                            iGood++;
+                        }
+                    }
+
+                    // For example, 5 valid rows with NumberOfUse 4 take this branch, and no device
+                    // is read.
+                    if (!AHoHASP.HASP.HaspInfo.jeTovarniKlic && iGood > host.dsHaspResponse.NumberOfUse)
+                    {
+                        AppendLog(archiveFolder, string.Empty);
+                    }
+                    else
+                    {
+                        var drivers = await LoadAvailableDriversAsync();
+
+                        pendingItems = drivers;
+
+                        for (int i = 0; i < pendingItems.Count; i++)
+                        {
+                            // When checked, reads are started without awaiting, so they overlap;
+                            // otherwise each device finishes before the next one starts.
+                            if (IsCheckBoxChecked(ShowErrorsCheckBox))
+                                ReadDataAsync(command, subCommand, null, pendingItems[i]);
+                            else
+                                await ReadDataAsync(command, subCommand, null, pendingItems[i]);
+                        }
+                    }
+                }
+
+                if (sender == ResetButton || sender == ReadSelectedButton)
+                {
+                    // SelectedIndex is -1 when no row is selected.
+                    messageCounter = MainDataGrid.SelectedIndex;
+
+                    DeviceEntry selectedDriver = await ConnectAsync();
+
+                    pendingItems = new List<DeviceEntry>();
+                    pendingItems.Add(selectedDriver);
+
+                    // Reset ignores the chosen command and always reads X-data values.
+                    if (sender == ResetButton)
+                        await ReadDataAsync(COMMAND.READ_FCD_EH_X_DATA, SUB_COMMAND.READ_FCD_EH_VALUES, null, pendingItems[0]);
+                    else
+                        await ReadDataAsync(command, subCommand, null, pendingItems[0]);
+                }
+            }
+            catch (Exception ex)
+            {
+                host.HandleException(ex, true);
+            }
+        }
+    }
+}

@@ -1,0 +1,272 @@
+using System;
+using System.Data;
+using System.Net;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using CommonCore;
+using Telves.Comms.Core.Communication;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+using Telves.Comms.Core.Drivers.ElgasII;
+using Telves.Comms.Core.Enums;
+using Telves.Comms.Driver.Channels;
+using Telves.Comms.Driver.Communication;
+using CommonResources = CommonCore.Properties.Resources;
+
+namespace App {
+
+    public sealed partial class MainWindow2 : Window {
+
+        internal bool IsModuleVersion111(structReadData readData, TYP type) {
+            PARAM.OBJEKTDATA device = FindDeviceData(readData.souborDT.treeStructure, type);
+            if (device != null && ((PARAM.ZARIZENIDATA)device).ModulInfo != null) {
+                if (((PARAM.ZARIZENIDATA)device).ModulInfo is PARAM.PARAM_EXT1 && ((PARAM.PARAM_EXT1)((PARAM.ZARIZENIDATA)device).ModulInfo).iVerzeSW == 1.11) {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        internal void ApplyElgasTypeName(StationItem item, bool useTypeName) {
+            if (useTypeName) {
+                ((ElgasIIDriver)item.Driver).requestFactory.elgasIIDevice.souborDT.typeNameDT = TYPE_NAME_DT.USER;
+            } else {
+                ((ElgasIIDriver)item.Driver).requestFactory.elgasIIDevice.souborDT.typeNameDT = TYPE_NAME_DT.NONE;
+                ((ElgasIIDriver)item.Driver).requestFactory.elgasIIDevice.souborDT.nameDT = null;
+            }
+        }
+
+        internal void AppendLog(string message, string label) {
+            ConsoleLogger logger = new ConsoleLogger();
+            logger.OwnerWindow = this;
+            logger.Label = label;
+            logger.Message = message;
+            Application.Current.Dispatcher.Invoke(new Action(logger.Append));
+        }
+
+        internal void AppendStatus(string message, string searchText) {
+            StatusLogger logger = new StatusLogger();
+            logger.OwnerWindow = this;
+            logger.SearchText = searchText;
+            logger.Message = message;
+            Application.Current.Dispatcher.Invoke(new Action(logger.WriteLogEntry));
+        }
+
+        internal void SaveArchive(uint archiveId, string deviceName, SUB_COMMAND subCommand, structReadData readData) {
+            PARAM.ArchiveStructure archive;
+            DataTable setupTable;
+            if (readData.error != null && readData.error is NackException && ((NackException)readData.error).Code == TYPEERRORCOMMUNICATION.NACK || readData.error != null) {
+                UpdateProgress(archiveId, CommonResources.sPreruseno + StringTable.Get(-434660875), 0u);
+            }
+            UpdateProgress(archiveId, CommonResources.sAktualizaceDB + StringTable.Get(-434660896), 80u);
+            archive = null;
+            if (CalculationHelpers.OemVersion == OEM_Version.Extended) {
+                archive = PARAM.CreateArchiveStructureFromDT(readData.souborDT, CommonParam.preved_SUB_COMMAND_Na_ARCHIVTYPE(subCommand), new DateTime(DateTime.MinValue.Ticks), new DateTime(DateTime.MaxValue.Ticks), false, false);
+            } else {
+                archive = PARAM.CreateArchiveStructureFromDT(readData.souborDT, CommonParam.preved_SUB_COMMAND_Na_ARCHIVTYPE(subCommand), false);
+            }
+            if (archive.Rows.Count > 0) {
+                DataTable table = PARAM.SetDataTableFromArchiveStructure(archive);
+                setupTable = new DataTable();
+                if (subCommand == SUB_COMMAND.SETUP_ARCHIVE) {
+                    setupTable = PARAM.SetDataTableFromArchiveStructure_SetupArchive_part(archive);
+                }
+                ArchiveGridBuilder.ShowArchive(CalculationHelpers.GetArchiveTitle(subCommand), table, setupTable, StringTable.Get(-434692032) + deviceName, StringTable.Get(-434692032) + deviceName, CalculationHelpers.ArchiveFolder, deviceName);
+            }
+            UpdateProgress(archiveId, CommonResources.sDokonceno, 0u);
+        }
+
+        private void OnExportTableClick(object sender, RoutedEventArgs e) {
+            DataTable table = new DataTable();
+            table = ((DataView)MainDataGrid.ItemsSource).Table;
+            CalculationHelpers.ExportTable(StringTable.Get(-434687858), table, StringTable.Get(-434687820) + CalculationHelpers.FormatTimestamp(DateTime.Now));
+        }
+
+        private void OnLoadArchiveClick(object sender, RoutedEventArgs e) {
+            DisplayMode.ImportResult result = CalculationHelpers.ImportTable(StringTable.Get(-434687858));
+            if (result.Success) {
+                MainDataGrid.ItemsSource = new DataView(result.Table);
+                MainDataGrid.SelectedIndex = 0;
+                CalculationHelpers.DeviceTable = result.Table;
+                SaveTableToXml();
+                CalculationHelpers.ApplySettings(result.Settings);
+            }
+        }
+
+        public void OnNoOpExecuted(object sender, ExecutedRoutedEventArgs e) {
+        }
+
+        public void OnCloseExecuted(object sender, ExecutedRoutedEventArgs e) {
+            Close();
+        }
+
+        private void OnPreviewKeyDownNoOp(object sender, KeyEventArgs e) {
+        }
+
+        private void SaveTableToXml() {
+            deviceTable = ((DataView)MainDataGrid.ItemsSource).Table;
+            deviceTable.TableName = StringTable.Get(-434687858);
+            deviceTable.WriteXml(CalculationHelpers.DataFolder + StringTable.Get(-434690964), XmlWriteMode.WriteSchema);
+        }
+
+        private void OnComboBoxKeyDown(object sender, KeyEventArgs e) {
+            if (e.Key != Key.Escape) {
+                ((ComboBox)sender).IsDropDownOpen = true;
+            }
+        }
+
+        private void StopAllDrivers(object sender, RoutedEventArgs e) {
+            for (int i = 0; i < pendingItems.Count; i++) {
+                if (pendingItems[i].Driver != null) {
+                    pendingItems[i].Driver.Break_Operation_Immediately((Exception)null);
+                }
+            }
+        }
+
+        internal void SetListening(bool isListening) {
+            CheckBoxBinder binder = new CheckBoxBinder();
+            binder.Owner = this;
+            binder.CheckedState = isListening;
+            Application.Current.Dispatcher.Invoke(new Action(binder.ApplyChecked));
+        }
+
+        private void StartListening() {
+            CommunicationChannelParamsBase channelParams = new TcpChannelParams();
+            if (IsCheckBoxChecked(AutoRefreshCheckBox)) {
+                UdpChannelParams udpParams = new UdpChannelParams();
+                udpParams.IP = StringTable.Get(-434660961) + GetUsageCount().ToString();
+                channelParams = udpParams;
+            }
+            CommunicationChannelFactory factory = new CommunicationChannelFactory();
+            tcpChannel = (TcpCommunicationChannel)factory.Create(channelParams, null);
+            IPHostEntry hostEntry = Dns.Resolve(IPAddress.Any.ToString());
+            if (hostEntry.AddressList.Length < 1) {
+                SetListening(false);
+                return;
+            }
+            IPAddress address = hostEntry.AddressList[0];
+            IPEndPoint endPoint = new IPEndPoint(address, GetUsageCount());
+            tcpChannel.Bind(endPoint);
+            AppendLog(CommonResources.sPoslouchaniStart + StringTable.Get(-434671496) + endPoint.ToString() + StringTable.Get(-434660978) + hostEntry.AddressList[0].ToString() + StringTable.Get(-434660935), string.Empty);
+            int backlog = GetPageSize();
+            tcpChannel.Listen(backlog);
+            AppendLog(CommonResources.sMaxFronta + StringTable.Get(-434671496) + backlog.ToString(), string.Empty);
+            while (IsCheckBoxChecked(EnableCheckBox)) {
+                ISocket socket = tcpChannel.Accept();
+                if (socket == null) {
+                    AppendLog(CommonResources.sPoslouchaniKonec + StringTable.Get(-434669380), string.Empty);
+                    break;
+                }
+                lock (socketQueue) {
+                    socketQueue.Enqueue(socket);
+                }
+                ProcessAcceptedSockets();
+            }
+        }
+
+        private void ProcessAcceptedSockets() {
+            while (socketQueue.Count > 0) {
+                ISocket socket;
+                lock (socketQueue) {
+                    socket = socketQueue.Dequeue();
+                }
+                ConnectSocket(socket);
+            }
+        }
+
+        private bool IsCheckBoxChecked(CheckBox checkBox) {
+            CheckBoxStateInvoker invoker = new CheckBoxStateInvoker();
+            invoker.CheckBox = checkBox;
+            invoker.IsChecked = false;
+            Application.Current.Dispatcher.Invoke(new Action(invoker.CaptureChecked));
+            return invoker.IsChecked;
+        }
+
+        private void OnStartStopClick(object sender, RoutedEventArgs e) {
+            if (sender == EnableCheckBox) {
+                if (QueryStatusFlag()) {
+                    StartProcessing();
+                } else {
+                    StopProcessing();
+                }
+            }
+        }
+
+        internal void StartProcessing() {
+            Application.Current.Dispatcher.Invoke(new Action(ShowWaitingStatus));
+            AppendLog(CommonResources.sCekani + StringTable.Get(-434671531) + CommonResources.sStart.ToUpper(), string.Empty);
+            Task.Factory.StartNew(new Action(RefreshStatus));
+        }
+
+        internal void StopProcessing() {
+            if (tcpChannel != null) {
+                tcpChannel.CommunicationInterface.Close();
+            }
+            Application.Current.Dispatcher.Invoke(new Action(ShowStartStatus));
+            AppendLog(CommonResources.sCekani + StringTable.Get(-434671531) + CommonResources.sStop.ToUpper(), string.Empty);
+        }
+
+        internal StationElement GetDeviceByArchiveId(uint archiveId) {
+            ChildLookup lookup = new ChildLookup();
+            lookup.Owner = this;
+            lookup.Index = archiveId;
+            lookup.Element = null;
+            Application.Current.Dispatcher.Invoke(new Action(lookup.FindStation));
+            return lookup.Element;
+        }
+
+        internal void OnModeChecked(object sender, RoutedEventArgs e) {
+            ExpandToggle.IsChecked = false;
+            SortToggle.IsChecked = false;
+            FilterToggle.IsChecked = false;
+            ScheduleToggle.IsChecked = false;
+            ((ToggleButton)sender).IsChecked = true;
+            OptionsBorder.Visibility = Visibility.Collapsed;
+            SettingsPanel.Visibility = Visibility.Collapsed;
+            ActionPanel.Visibility = Visibility.Collapsed;
+            BodyGrid.Visibility = Visibility.Collapsed;
+            RightGrid.Visibility = Visibility.Collapsed;
+            DateRangePanel.Visibility = Visibility.Collapsed;
+            FooterGrid.Visibility = Visibility.Collapsed;
+            SearchTextBox.Visibility = Visibility.Collapsed;
+            ButtonPanel.Visibility = Visibility.Collapsed;
+            ShowErrorsCheckBox.Visibility = Visibility.Collapsed;
+            LeftGrid.Visibility = Visibility.Collapsed;
+            FooterPanel.Children.Clear();
+            if (ExpandToggle.IsChecked.GetValueOrDefault()) {
+                LoadStations(true);
+                BodyGrid.Visibility = Visibility.Visible;
+            }
+            if (SortToggle.IsChecked.GetValueOrDefault()) {
+                SetupListView(HistoryListView);
+                LeftGrid.Visibility = Visibility.Visible;
+            }
+            if (FilterToggle.IsChecked.GetValueOrDefault()) {
+                ActionPanel.Visibility = Visibility.Visible;
+                SettingsPanel.Visibility = Visibility.Visible;
+                if (CommandBox.SelectedIndex == 2) {
+                    DateRangePanel.Visibility = Visibility.Visible;
+                }
+                FooterGrid.Visibility = Visibility.Visible;
+                SearchTextBox.Visibility = Visibility.Visible;
+                RightGrid.Visibility = Visibility.Visible;
+            }
+            if (ScheduleToggle.IsChecked.GetValueOrDefault()) {
+                ShowErrorsCheckBox.Visibility = Visibility.Visible;
+                ActionPanel.Visibility = Visibility.Visible;
+                OptionsBorder.Visibility = Visibility.Visible;
+                if (CommandBox.SelectedIndex == 2) {
+                    DateRangePanel.Visibility = Visibility.Visible;
+                }
+                FooterGrid.Visibility = Visibility.Visible;
+                SearchTextBox.Visibility = Visibility.Visible;
+                RightGrid.Visibility = Visibility.Visible;
+            }
+            UpdatePeriodicVisibility();
+            UpdateVisibility();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+namespace App.ParamEditor
+{
+    public sealed class AlphaHitImage : Image
+    {
+        protected override HitTestResult HitTestCore(PointHitTestParameters hitTestParameters)
+        {
+            BitmapSource zdroj = (BitmapSource)Source;
+            int x = (int)(hitTestParameters.HitPoint.X / ActualWidth * zdroj.PixelWidth);
+            int y = (int)(hitTestParameters.HitPoint.Y / ActualHeight * zdroj.PixelHeight);
+            byte[] pixel = new byte[4];
+            // This copies one 4-byte pixel and treats byte 3 as alpha. For example, a hit at X 50
+            // on a 100-wide image with 64 pixels gives x = 32.
+            zdroj.CopyPixels(new Int32Rect(x, y, 1, 1), pixel, 4, 0);
+            if (pixel[3] < 10)
+            {
+                // A null result counts as a miss, so clicks fall through to whatever lies beneath.
+                return null;
+            }
+            return new PointHitTestResult(this, hitTestParameters.HitPoint);
+        }
+    }
+}

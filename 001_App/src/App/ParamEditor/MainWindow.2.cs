@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Xml.Serialization;
+using Telves.Comms.Core.Communication;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.Devices;
+using Telves.Comms.Core.Drivers;
+using Telves.Comms.Core.Drivers.ElgasII;
+using Telves.Comms.Core.Logs;
+using Telves.Comms.Win.Channels;
+using Telves.Comms.Win.Communication;
+using DevExpress.Xpf.Core;
+using AHoHASP.HASP;
+using KeyManager;
+namespace App.ParamEditor
+{
+    public sealed partial class MainWindow : System.Windows.Window
+    {
+        internal IDeviceDriver CreateDriver(out ICommunicationChannel channel, TcpSocket socket)
+        {
+            var channelParams = this.CreateChannelParams(socket);
+            ILogger logger = null;
+
+            // The logger exists only when this setting equals 1. The same instance goes to both
+            // the channel and the driver, so both write to one file. Any other value leaves it
+            // null for both.
+            if (Controller.SettingsTable.Rows[0].Field<int>(StringLookup.Get(-787190060)) == 1)
+            {
+                logger = new TextFileLogger(Controller.ArchiveFolder + StringLookup.Get(-787183637));
+                channel = this.channelFactory.Create(channelParams, logger);
+            }
+            else
+            {
+                channel = this.channelFactory.Create(channelParams, null);
+            }
+
+            // Address, port, protocol, error limit and data length set here are defaults. The
+            // block under wow replaces all five from the devices table.
+            ElgasIIDevice device = new ElgasIIDevice()
+            {
+                Address = this.GetAddressValue(),
+                Port = this.GetPortValue()
+            };
+
+            string password = "";            
+            device.Password = password;
+            device.PasswordID = (ushort)801;
+            device.ProtocolType = this.GetProtocolType();
+            device.MaxReadingErrorsCountInLine = 3;
+            device.MaxDataLength = 1024;
+            // Every setting is read from row 0. An empty settings table throws here rather than
+            // falling back to defaults.
+            device.ID_KEY = (EnumKey)Controller.SettingsTable.Rows[0].Field<int>(StringLookup.Get(-787216030));
+            device.Kryptuj = Controller.SettingsTable.Rows[0].Field<bool>(StringLookup.Get(-787215916));
+            device.ProgramOEM = Controller.OemVersion;
+            device.smartRead = false;
+            device.souborDT = new ContentDT()
+            {
+                typeNameDT = TYPE_NAME_DT.DT_PG,
+                destinationDT = this.Settings.DestinationFolder
+            };
+            device.SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)Controller.SettingsTable.Rows[0].Field<int>(StringLookup.Get(-787215982));
+            device.SourceFactoryPasswordsKeys = (EnumSourcePasswordsKeys)Controller.SettingsTable.Rows[0].Field<int>(StringLookup.Get(-787206231));
+            device.UserAccesToSourcePasswordsKeys = Controller.ReadKeyField(StringLookup.Get(-787215982));
+            device.FactoryAccesToSourcePasswordsKeys = Controller.ReadKeyField(StringLookup.Get(-787206231));
+            device.PasswordPGP = StringLookup.Get(-787184322);
+
+            // The LogCheck box is consulted only when HaspInfo.Je_VYVOJ_CELY is true. Otherwise
+            // the UI values always apply.
+            bool wow = HaspInfo.Je_VYVOJ_CELY == true ? this.IsCheckBoxChecked(this.LogCheck) : false;
+
+            if (wow)
+            {
+                DataTable @big = this.Controller.DevicesTable;
+                int dox = 0;
+                // Only row 0 of the devices table is used. The int values are cast unchecked, so
+                // an address above 65535 or a port above 255 wraps instead of failing.
+                device.Address = (ushort)@big.Rows[dox].Field<int>(StringLookup.Get(-787214455));
+                device.Port = (byte)@big.Rows[dox].Field<int>(StringLookup.Get(-787214726));
+                device.ProtocolType = this.Controller.GetProtocolFromRow(@big, dox);
+                device.MaxReadingErrorsCountInLine = @big.Rows[dox].Field<int>(StringLookup.Get(-787214441));
+                device.MaxDataLength = @big.Rows[dox].Field<int>(StringLookup.Get(-787214759));
+            }
+            // The driver is created last because it needs the interface of the channel built
+            // above.
+            IDeviceDriver on = new DeviceDriverFactory().Create(device, channel.CommunicationInterface, logger, new UserRequest(this.HandleProgressChanged));
+            return on;
+        }
+        internal CommunicationChannelParamsBase CreateChannelParams(TcpSocket socket)
+        {
+            // Read and write share the same limit of 10000.
+            var channelParams = new TcpChannelParams(socket)
+            {
+                ReadTimeout = 10000,
+                WriteTimeout = 10000
+            };
+            return channelParams;
+        }
+        private void OnSecondaryActionClicked(object sender, RoutedEventArgs e)
+        {
+            // The grid is re-enabled as soon as StartReading returns. That happens at the reading
+            // machine's first pending await.
+            this.Controller.RootGrid.IsEnabled = false;
+            this.StartReading(sender);
+            this.Controller.RootGrid.IsEnabled = true;
+        }
+        internal Task<List<DeviceConnection>> LoadConnections()
+        {
+            RowLoaderStateMachine machine = new RowLoaderStateMachine();
+            machine.Builder = AsyncTaskMethodBuilder<List<DeviceConnection>>.Create();
+            machine.Owner = this;
+            // A State of -1 marks the machine as not started. Start runs it synchronously up to
+            // its first pending await.
+            machine.State = -1;
+            machine.Builder.Start<RowLoaderStateMachine>(ref machine);
+            return machine.Builder.Task;
+        }
+        internal DeviceConnection CreateConnection(TcpSocket socket)
+        {
+            DeviceConnection connection = new DeviceConnection();
+
+            IDeviceDriver driver = null;
+
+            ICommunicationChannel channel = null;
+
+            driver = CreateDriver(out channel, socket);
+
+            connection.Channel = channel;
+            connection.Driver = driver;
+            return connection;
+        }
+        internal void StartReading(object sender)
+        {
+            ReadDataMachine machine = new ReadDataMachine();
+            machine.Builder = AsyncVoidMethodBuilder.Create();
+            machine.Owner = this;
+            machine.Current = sender;
+            machine.State = -1;
+            machine.Builder.Start<ReadDataMachine>(ref machine);
+        }
+        private void ReadFromSocket(TcpSocket socket)
+        {
+            ReadDataStateMachine machine = new ReadDataStateMachine();
+            machine.Builder = AsyncVoidMethodBuilder.Create();
+            machine.Owner = this;
+            machine.Socket = socket;
+            machine.State = -1;
+            machine.Builder.Start<ReadDataStateMachine>(ref machine);
+        }
+        private Task<structReadData> ExecuteCommand(COMMAND command, SUB_COMMAND subCommand, object[] arguments, DeviceConnection connection)
+        {
+            CommandExecutor executor = new CommandExecutor();
+            executor.Owner = this;
+            executor.Command = command;
+            executor.SubCommand = subCommand;
+            executor.Arguments = arguments;
+            executor.Connection = connection;
+            // ReadData runs on a pool thread, using the arguments and connection captured in the
+            // executor.
+            Task<structReadData> task = Task.Factory.StartNew<structReadData>(new Func<structReadData>(executor.ReadData));
+            return task;
+        }
+    }
+}

@@ -1,0 +1,584 @@
+using System;
+using System.Windows;
+using Telves.Comms.Core;
+using Telves.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.Enums;
+
+namespace App.ParamEditor
+{
+	public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+	{
+		// 
+		// nazev_funkce: LoadFlowValues
+		// Description: Metoda pro parsovani dat z objektu PRUTOKDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt PRUTOKDATA.</param>
+		// 
+		private void LoadFlowValues(PRUTOKDATA data)
+		{
+			// PRUTOKDATA must derive from VELICINAJEDNDESETINYDATA and VELICINADIGITYFLOATDATA, or
+			// these casts throw InvalidCastException. Desetiny serves as the combo index, so the
+			// items must follow its values from 0.
+			LoadObject(data);
+			UnitsTextBox.Text = ((VELICINAJEDNDESETINYDATA)data).Jednotky;
+			DecimalsCombo.SelectedIndex = (int)((VELICINAJEDNDESETINYDATA)data).Desetiny;
+			// When UmiUpravyUS_JednoTlacitko is set, the display digit is shown; otherwise the
+			// basic digit is shown.
+			if (ParamTree.ConstParam.UmiUpravyUS_JednoTlacitko)
+			{
+				System.Windows.Controls.TextBox result = DigitsTextBox;
+				float num = ((VELICINADIGITYFLOATDATA)data).DigitZobrazeni;
+				// float.ToString uses the current culture, so 0.5 shows as "0,5" where the decimal
+				// separator is a comma.
+				result.Text = num.ToString();
+			}
+			else
+			{
+				System.Windows.Controls.TextBox result2 = DigitsTextBox;
+				float num = ((VELICINADIGITYFLOATDATA)data).DigitZakladni;
+				result2.Text = num.ToString();
+			}
+			LoadInputOptions(data);
+			SetUnitButtons(((OBJEKTDATA)data).Typ, data.TypJednotky);
+		}
+
+		// 
+		// nazev_funkce: LoadFlowPreparation
+		// Description: Metoda pro parsovani dat z objektu PRUTOKPREPDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt PRUTOKPREPDATA.</param>
+		// 
+		private void LoadFlowPreparation(PRUTOKPREPDATA data)
+		{
+			LoadObject(data);
+			DecimalsCombo.SelectedIndex = (int)((VELICINAJEDNDESETINYDATA)data).Desetiny;
+			UnitsTextBox.Text = ((VELICINAJEDNDESETINYDATA)data).Jednotky;
+			System.Windows.Controls.TextBox result = DigitsTextBox;
+			float num = ((VELICINADIGITYFLOATDATA)data).DigitZakladni;
+			result.Text = num.ToString();
+			// Every combo in this file gets its Tag before PopulateComboBox fills it. After that
+			// comes the address selection, then UpdateValueLabels. Keep that order.
+			SourceCombo.Tag = TYP.PRUTOK_PREP_POP;
+			PopulateComboBox(0, data, SourceCombo);
+			SelectMatchingAddressType(SourceCombo, data.AdresaDatPrutoku_CitacePrep);
+			UpdateValueLabels(SourceCombo);
+			UnitsTextBox.Text = ((VELICINAJEDNDESETINYDATA)data).Jednotky;
+		}
+
+		// 
+		// nazev_funkce: LoadFtpClientSettings
+		// Description: Metoda pro parsovani dat z objektu FTPKLIENTDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt FTPKLIENTDATA.</param>
+		// 
+		private void LoadFtpClientSettings(FTPKLIENTDATA data)
+		{
+			LoadObject(data);
+			System.Windows.Controls.TextBox textBox = AddressTextBox;
+			string iPAdresa = data.IPAdresa;
+			string text = StringLookup.ws(-787205610);
+			int iPPort = data.IPPort;
+			// The port is appended after the separator as an integer, so port 2121 becomes "2121".
+			// All address boxes in this file use the same separator lookup and share this form.
+			textBox.Text = iPAdresa + text + iPPort;
+			UserNameTextBox.Text = data.UzivatelskeJmeno;
+			PasswordTextBox.Text = data.UzivatelskeHeslo;
+			NameTextBox3.Text = data.Cesta;
+			FileNameTextBox.Text = data.NazevSouboru;
+			TimeInNameCheckBox.IsChecked = data.Bit_CasVeJmene;
+			ClientLabel.Content = StringLookup.ws(-787172594);
+			ModelCombo.SelectedIndex = (int)data.FormatStruktury;
+			InstantValuesCheckBox.IsChecked = data.Bit_OkamziteHodnoty;
+			DataArchiveCheckBox.IsChecked = data.Bit_DatovyArchiv;
+			DailyArchiveCheckBox.IsChecked = data.Bit_DenniArchiv;
+			MonthlyArchiveCheckBox.IsChecked = data.Bit_MesicniArchiv;
+			BillingArchiveCheckBox.IsChecked = data.Bit_FakturacniArchiv;
+			BinaryArchiveCheckBox.IsChecked = data.Bit_BinarniArchiv;
+			SelectComboItemByTag(ConstantECombo, data.Depth_Day);
+			SelectComboItemByTag(ConstantFCombo, data.Depth_Hour);
+			SelectComboItemByTag(ConstantGCombo, data.Depth_Minute);
+			// ValidateName runs last, after the path and file name boxes hold the loaded values.
+			ValidateName();
+		}
+
+		// 
+		// nazev_funkce: LoadHttpClientSettings
+		// Description: Metoda pro parsovani dat z objektu HTTPKLIENTDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt HTTPKLIENTDATA.</param>
+		// 
+		private void LoadHttpClientSettings(HTTPKLIENTDATA data)
+		{
+			LoadObject(data);
+			System.Windows.Controls.TextBox textBox = AddressTextBox;
+			string iPAdresa = data.IPAdresa;
+			string text = StringLookup.ws(-787205610);
+			int iPPort = data.IPPort;
+			textBox.Text = iPAdresa + text + iPPort;
+			UserNameTextBox.Text = data.UzivatelskeJmeno;
+			PasswordTextBox.Text = data.UzivatelskeHeslo;
+			NameTextBox3.Text = data.UzivatelskaAplikace;
+			ClientLabel.Content = StringLookup.ws(-787172358);
+			InstantValuesCheckBox.IsChecked = data.Bit_OkamziteHodnoty;
+			DataArchiveCheckBox.IsChecked = data.Bit_DatovyArchiv;
+			DailyArchiveCheckBox.IsChecked = data.Bit_DenniArchiv;
+			OperationLogCheckBox.IsChecked = data.Bit_LogOperaci;
+			TimeSyncCheckBox.IsChecked = data.Bit_CasSynchronizace;
+			CommandsCheckBox.IsChecked = data.Bit_Prikazy;
+		}
+
+		// 
+		// nazev_funkce: LoadDaesClientSettings
+		// Description: Metoda pro parsovani dat z objektu DAESUNGKLIENTDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt DAESUNGKLIENTDATA.</param>
+		// 
+		private void LoadDaesClientSettings(DAESUNGKLIENTDATA data)
+		{
+			LoadObject(data);
+			CityGasProtocolCheckBox.IsChecked = data.Bit_ProtokolCityGAS;
+			System.Windows.Controls.TextBox textBox = AddressTextBox;
+			string iPAdresa = data.IPAdresa;
+			string text = StringLookup.ws(-787205610);
+			int iPPort = data.IPPort;
+			textBox.Text = iPAdresa + text + iPPort;
+			// Each label is the lookup text followed by the sIPport resource. The box below it
+			// uses the same address, separator and port form as AddressTextBox.
+			QdtAddressLabel.Content = StringLookup.ws(-787172378) + CommonCore.Properties.Resources.sIPport;
+			System.Windows.Controls.TextBox textBox2 = QdtAddressTextBox;
+			string iPAdresaQDT = data.IPAdresaQDT;
+			string text2 = StringLookup.ws(-787205610);
+			int iPPortQDT = data.IPPortQDT;
+			textBox2.Text = iPAdresaQDT + text2 + iPPortQDT;
+			BsAddressLabel.Content = StringLookup.ws(-787172397) + CommonCore.Properties.Resources.sIPport;
+			System.Windows.Controls.TextBox textBox3 = BsAddressTextBox;
+			string iPAdresaBS = data.IPAdresaBS;
+			string text3 = StringLookup.ws(-787205610);
+			int iPPortBS = data.IPPortBS;
+			textBox3.Text = iPAdresaBS + text3 + iPPortBS;
+			Lwm2mAddressLabel.Content = StringLookup.ws(-787172391) + CommonCore.Properties.Resources.sIPport;
+			System.Windows.Controls.TextBox textBox4 = Lwm2mAddressTextBox;
+			string iPAdresaLWM2M = data.IPAdresaLWM2M;
+			string text4 = StringLookup.ws(-787205610);
+			int num = data.IPPortLWM2M;
+			textBox4.Text = iPAdresaLWM2M + text4 + num;
+			SerialTextBox.Text = data.LGUSerial;
+			InstantValuesCheckBox.IsChecked = data.Bit_OkamziteHodnoty;
+			DataArchiveCheckBox.IsChecked = data.Bit_DatovyArchiv;
+			DailyArchiveCheckBox.IsChecked = data.Bit_DenniArchiv;
+			OperationLogCheckBox.IsChecked = data.Bit_LogOperaci;
+			TimeSyncCheckBox.IsChecked = data.Bit_CasSynchronizace;
+			CommandsCheckBox.IsChecked = data.Bit_Prikazy;
+			SelectComboItemByTag(ConstantECombo, data.Depth_Day);
+			SelectComboItemByTag(ConstantFCombo, data.Depth_Hour);
+			SelectComboItemByTag(ConstantGCombo, data.Depth_Minute);
+		}
+
+		// 
+		// nazev_funkce: LoadTimeSyncSettings
+		// Description: Metoda pro parsovani dat z objektu SYNCHRCASUDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt SYNCHRCASUDATA.</param>
+		// 
+		internal void LoadTimeSyncSettings(SYNCHRCASUDATA data)
+		{
+			LoadObject(data);
+			for (int i = 0; i < RegionCodeCombo.Items.Count; i++)
+			{
+				// Items without a Tag are skipped, and the first match wins. When nothing matches,
+				// the previous selection stays. Every item must be a ComboBoxItem, and
+				// Convert.ToByte throws for a tag that is not numeric or lies outside 0 to 255.
+				if (((System.Windows.Controls.ComboBoxItem)RegionCodeCombo.Items[i]).Tag != null && Convert.ToByte(((System.Windows.Controls.ComboBoxItem)RegionCodeCombo.Items[i]).Tag) == data.Mod)
+				{
+					RegionCodeCombo.SelectedIndex = i;
+					break;
+				}
+			}
+			IpAddress1TextBox.Text = data.IPAdresa1;
+			IpAddress2TextBox.Text = data.IPAdresa2;
+			PhoneNumberTextBox.Text = data.TelefonniCislo;
+		}
+
+		// 
+		// nazev_funkce: LoadTimerSettings
+		// Description: Metoda pro parsovani dat z objektu TIMERDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt TIMERDATA.</param>
+		// 
+		private void LoadTimerSettings(TIMERDATA data)
+		{
+			// This sets SelectedObject and calls RefreshObjectView instead of LoadObject. Indexes
+			// 0, 1 and 2 go to the count-bit, set-bit and output combos. Only the count-bit combo
+			// uses SelectMatchingAddressType.
+			SelectedObject = data;
+			RefreshObjectView();
+			CountBitCombo.Tag = TYP.TIMER;
+			PopulateComboBox(0, data, CountBitCombo);
+			SelectMatchingAddressType(CountBitCombo, data.AdresaBituCitani);
+			SetBitCombo.Tag = TYP.TIMER;
+			PopulateComboBox(1, data, SetBitCombo);
+			SelectAddressTypeOrDefault(SetBitCombo, data.AdresaBituNastaveni);
+			OutputCombo.Tag = TYP.TIMER;
+			PopulateComboBox(2, data, OutputCombo);
+			SelectAddressTypeOrDefault(OutputCombo, data.AdresaVystupu);
+			// Each control value serves as a combo index, so the item order must follow the value
+			// order from 0.
+			ChannelOneCombo.SelectedIndex = Convert.ToInt32(data.timerControlMod);
+			ChannelTwoCombo.SelectedIndex = Convert.ToInt32(data.timerControlNahoruDolu);
+			ChannelThreeCombo.SelectedIndex = (int)data.timerControlCitani;
+			OverflowTextBox.Text = data.Preteceni.ToString();
+			ChannelFourCombo.SelectedIndex = (int)data.timerControlNulovani;
+			MapLabelCombo.SelectedIndex = Convert.ToInt32(data.timerControlStopSamospusteni);
+			UpdateTimerItems((TIMERDATA)SelectedObject);
+		}
+
+		// 
+		// nazev_funkce: LoadDsfgClientSettings
+		// Description: Metoda pro parsovani dat z objektu DSFGKLIENTDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt DSFGKLIENTDATA.</param>
+		// 
+		private void LoadDsfgClientSettings(DSFGKLIENTDATA data)
+		{
+			LoadObject(data);
+			Codeword1TextBox.Text = data.Codeword1;
+			Codeword2TextBox.Text = data.Codeword2;
+			DsfgModeCombo.SelectedIndex = (int)data.Bit_Rezim;
+			DsfgSignatureCombo.SelectedIndex = (int)data.Bit_TypPodpisu;
+			// All four boxes are set to white so that no background from an earlier load carries
+			// over.
+			InstanceAddress1TextBox.Background = System.Windows.Media.Brushes.White;
+			InstanceAddress0TextBox.Background = System.Windows.Media.Brushes.White;
+			InstanceAddress2TextBox.Background = System.Windows.Media.Brushes.White;
+			InstanceAddress3TextBox.Background = System.Windows.Media.Brushes.White;
+			// Trim('\0') strips NUL padding from both ends, so an all-NUL slot shows as an empty
+			// box. Indexes 0 to 3 must exist in instE_addresses and ZentraleID, and indexes 0 and
+			// 1 in archGroupNames.
+			InstanceAddress1TextBox.Text = data.instE_addresses[1].ToString().Trim('\0');
+			InstanceAddress0TextBox.Text = data.instE_addresses[0].ToString().Trim('\0');
+			InstanceAddress2TextBox.Text = data.instE_addresses[2].ToString().Trim('\0');
+			InstanceAddress3TextBox.Text = data.instE_addresses[3].ToString().Trim('\0');
+			CentralId1TextBox.Text = data.ZentraleID[1];
+			CentralId0TextBox.Text = data.ZentraleID[0];
+			CentralId2TextBox.Text = data.ZentraleID[2];
+			CentralId3TextBox.Text = data.ZentraleID[3];
+			BusIdTextBox.Text = data.busIdentification;
+			ArchiveGroup1TextBox.Text = data.archGroupNames[0];
+			ArchiveGroup2TextBox.Text = data.archGroupNames[1];
+			CrcSeedTextBox.Text = string.Format(StringLookup.ws(-787172412), data.CRC_seed.ToString(StringLookup.ws(-787204492)));
+			MaxPacketSizeTextBox.Text = data.GPRS_maxPaketSize.ToString();
+			InstanceAddress1TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172427));
+			InstanceAddress0TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172446));
+			InstanceAddress2TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172433));
+			InstanceAddress3TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172460));
+			CentralId1TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172479));
+			CentralId0TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172466));
+			CentralId2TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172741));
+			CentralId3TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172768));
+			Codeword1TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172755));
+			Codeword2TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172773));
+			BusIdTextBox.ToolTip = hostWindow.ihw(string.Empty);
+			ArchiveGroup1TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172799));
+			ArchiveGroup2TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172786));
+			DsfgModeCombo.ToolTip = hostWindow.ihw(StringLookup.ws(-787172805));
+			DsfgSignatureCombo.ToolTip = hostWindow.ihw(StringLookup.ws(-787172832));
+			CrcSeedTextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172819));
+			MaxPacketSizeTextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172643));
+			// MaxLength limits only what the user types. Because it is set after Text, longer
+			// stored values stay untouched: a 20-character central ID still shows in full, but no
+			// more can be typed into it.
+			InstanceAddress1TextBox.MaxLength = 1;
+			InstanceAddress0TextBox.MaxLength = 1;
+			InstanceAddress2TextBox.MaxLength = 1;
+			InstanceAddress3TextBox.MaxLength = 1;
+			CentralId1TextBox.MaxLength = 16;
+			CentralId0TextBox.MaxLength = 16;
+			CentralId2TextBox.MaxLength = 16;
+			CentralId3TextBox.MaxLength = 16;
+			Codeword1TextBox.MaxLength = 41;
+			Codeword2TextBox.MaxLength = 41;
+			BusIdTextBox.MaxLength = 12;
+			ArchiveGroup1TextBox.MaxLength = 40;
+			ArchiveGroup2TextBox.MaxLength = 40;
+			CrcSeedTextBox.MaxLength = 4;
+			MaxPacketSizeTextBox.MaxLength = 4;
+		}
+
+		// 
+		// nazev_funkce: LoadDlmsServerSettings
+		// Description: Metoda pro parsovani dat z objektu DLMSSERVERDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt DLMSSERVERDATA.</param>
+		// 
+		private void LoadDlmsServerSettings(DLMSSERVERDATA data)
+		{
+			// hpi is called with OnScheduledTimeChanged before any control is filled, and hph with
+			// the same handler after the last one. Keep every assignment between these two calls.
+			dateTimeEditor.hpi(OnScheduledTimeChanged);
+			MappingLabel.ToolTip = hostWindow.ihw(CommonCore.Properties.Resources.sMapaVolani);
+			ContactLabel.ToolTip = hostWindow.ihw(CommonCore.Properties.Resources.sMapaVolani);
+			LoadObject(data);
+			channel0Radio.Content = CommonCore.Properties.Resources.sPush + StringLookup.ws(-787196236);
+			channel1Radio.Content = CommonCore.Properties.Resources.sPush + StringLookup.ws(-787196253);
+			channel2Radio.Content = CommonCore.Properties.Resources.sPush + StringLookup.ws(-787172662);
+			channel3Radio.Content = CommonCore.Properties.Resources.sPush + StringLookup.ws(-787172687);
+			MappingCombo.SelectedIndex = 0;
+			ContactTextBox.Text = string.Empty;
+			// The defaults set just above stay when no map entry has Bit_Profil equal to
+			// selectedChannel. The break leaves only the inner loop, so when several
+			// VOLANIMAPADATA items match, the last one wins.
+			foreach (VOLANIMAPADATA item in hostWindow.hux.ListOfVeliciny(PredicateCache.Instance.IsTypeSet89))
+			{
+				for (int i = 0; i < item.MapaHodnot.Count; i++)
+				{
+					bool flag = item.MapaHodnot[i].Bit_Profil == selectedChannel;
+					if (flag)
+					{
+						MappingCombo.SelectedIndex = Convert.ToInt32(item.MapaHodnot[i].Bit_Kanal);
+						ContactTextBox.Text = item.MapaHodnot[i].KomunikacniKontakt;
+						break;
+					}
+				}
+			}
+			// selectedChannel indexes pushSetupData directly, so it must lie within that array or
+			// IndexOutOfRangeException is thrown.
+			StartDelayTextBox.Text = data.pushSetupData[selectedChannel].startDelay.ToString();
+			RepetitionDelayTextBox.Text = data.pushSetupData[selectedChannel].repetitionDelay.ToString();
+			RetriesTextBox.Text = data.pushSetupData[selectedChannel].numberOfRetries.ToString();
+			Cf51CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF51;
+			Cf61CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF61;
+			Cf62CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF62;
+			Cf63CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF63;
+			Cf64CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF64;
+			Cf65CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF65;
+			// Only the else branch shows Cf64Panel. The Cf64 and Cf65 check boxes are filled in
+			// either case.
+			if (!hostWindow.iej(ParamTree))
+			{
+				Cf51Label.Content = StringLookup.ws(-787172680);
+				Cf61Label.Content = StringLookup.ws(-787172699);
+				Cf62Label.Content = StringLookup.ws(-787172718);
+				Cf63Label.Content = StringLookup.ws(-787172705);
+				Cf64Panel.Visibility = Visibility.Collapsed;
+			}
+			else
+			{
+				Cf51Label.Content = StringLookup.ws(-787172732);
+				Cf61Label.Content = StringLookup.ws(-787173007);
+				Cf62Label.Content = StringLookup.ws(-787172994);
+				Cf63Label.Content = StringLookup.ws(-787173013);
+				Cf64Panel.Visibility = Visibility.Visible;
+			}
+			AssocEnabledCheckBox.IsChecked = Convert.ToBoolean(data.IM_assocEnabled);
+			PermissionTextBox.Text = data.IM_assocLockSetup.permission.ToString(StringLookup.ws(-787204217));
+			// The box is checked exactly when the raw schedule is 0. The schedule editor is
+			// enabled first and disabled only in that case. The date is still formatted into the
+			// editor when the raw value is 0.
+			NoScheduleCheckBox.IsChecked = data.IM_assocLockSetup.scheduled_timeRaw == 0u;
+			ScheduleBox.IsEnabled = true;
+			bool? isChecked = NoScheduleCheckBox.IsChecked;
+			if (isChecked.GetValueOrDefault() == true && isChecked.HasValue)
+			{
+				ScheduleBox.IsEnabled = false;
+			}
+			DateTime dateTime = data.IM_assocLockSetup.scheduled_time.GetDateTime();
+			dateTimeEditor.hpf.Text = hostWindow.iiu(dateTime);
+			PresetDurationTextBox.Text = data.IM_assocLockSetup.preset_duration_s.ToString();
+			OrphanedThresholdTextBox.Text = data.orphanedThreshold.ToString();
+			HighThresholdTextBox.Text = data.frameCounterThresholds.high_threshold.ToString();
+			LowThresholdTextBox.Text = data.frameCounterThresholds.low_threshold.ToString();
+			dateTimeEditor.hph(OnScheduledTimeChanged);
+		}
+
+		// 
+		// nazev_funkce: LoadModbusDeviceSettings
+		// Description: Metoda pro parsovani dat z objektu PRISTROJMODBUSDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt PRISTROJMODBUSDATA.</param>
+		// 
+		private void LoadModbusDeviceSettings(PRISTROJMODBUSDATA data)
+		{
+			SelectedObject = data;
+			RefreshObjectView();
+			// The address is used as the item index, so the items must start at address 0; address
+			// 3 selects the fourth item.
+			IndexCombo.SelectedIndex = (int)((DISPLAYDATA)data).Adresa;
+			for (int i = 0; i < SpeedCombo.Items.Count; i++)
+			{
+				// This follows the same rule as the region loop: the first Tag equal to
+				// RychlostRS232 wins, and no match keeps the old selection. For example, a tag
+				// "9600" matches a stored 9600.
+				if (((System.Windows.Controls.ComboBoxItem)SpeedCombo.Items[i]).Tag != null && Convert.ToInt32(((System.Windows.Controls.ComboBoxItem)SpeedCombo.Items[i]).Tag) == data.RychlostRS232)
+				{
+					SpeedCombo.SelectedIndex = i;
+					break;
+				}
+			}
+			// The numeric enum value is the index, so item order must follow the StopBits and
+			// Parity values from 0.
+			FactorCombo.SelectedIndex = (int)(byte)data.StopBits;
+			StepCombo.SelectedIndex = (int)(byte)data.Parity;
+			DeviceCombo.SelectedIndex = (int)data.Option;
+			TimeoutLabel.Content = CommonCore.Properties.Resources.sTimeOut + StringLookup.ws(-787173040);
+			TimeoutTextBox.Text = data.Timeout.ToString();
+		}
+
+		// 
+		// nazev_funkce: LoadElcor2Settings
+		// Description: Metoda pro parsovani dat z objektu ELCOR2DATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt ELCOR2DATA.</param>
+		// 
+		private void LoadElcor2Settings(ELCOR2DATA data)
+		{
+			SelectedObject = data;
+			RefreshObjectView();
+			Address1TextBox.Text = data.Adresa1.ToString();
+			DisplayAddressTextBox.Text = ((DISPLAYDATA)data).Adresa.ToString();
+			for (int i = 0; i < SpeedBackupCombo.Items.Count; i++)
+			{
+				if (((System.Windows.Controls.ComboBoxItem)SpeedBackupCombo.Items[i]).Tag != null && Convert.ToInt32(((System.Windows.Controls.ComboBoxItem)SpeedBackupCombo.Items[i]).Tag) == data.RychlostRS232)
+				{
+					SpeedBackupCombo.SelectedIndex = i;
+					break;
+				}
+			}
+			for (int j = 0; j < ProtocolTypeCombo.Items.Count; j++)
+			{
+				// This direct cast needs the Tag to hold a boxed PROTOCOLS or its underlying
+				// integer type, and a string Tag throws InvalidCastException. The Convert calls in
+				// the speed loops also accept numeric strings.
+				if (((System.Windows.Controls.ComboBoxItem)ProtocolTypeCombo.Items[j]).Tag != null && (PROTOCOLS)((System.Windows.Controls.ComboBoxItem)ProtocolTypeCombo.Items[j]).Tag == data.Protokol)
+				{
+					ProtocolTypeCombo.SelectedIndex = j;
+					break;
+				}
+			}
+			ModbusSlaveCombo.SelectedIndex = (int)data.IdHesla;
+			ElcorPasswordTextBox.Text = data.Heslo;
+		}
+
+		// 
+		// nazev_funkce: LoadDiagnosticsSettings
+		// Description: Metoda pro parsovani dat z objektu DIAGNOSTIKADATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt DIAGNOSTIKADATA.</param>
+		// 
+		private void LoadDiagnosticsSettings(DIAGNOSTIKADATA data)
+		{
+			LoadObject(data);
+			// UpdateDiagnostics runs before the two combos are filled. UpdateValueLabels runs only
+			// after both selections are made.
+			UpdateDiagnostics(false);
+			SourceCombo.Tag = TYP.DIAGNOSTIKA;
+			PopulateComboBox(0, data, SourceCombo);
+			SelectAddressTypeOrDefault(SourceCombo, data.AdresaDatVelicinyBin1);
+			ConversionCombo.Tag = TYP.DIAGNOSTIKA;
+			PopulateComboBox(1, data, ConversionCombo);
+			SelectAddressTypeOrDefault(ConversionCombo, data.AdresaDatVelicinyBin2);
+			ArchiveValuesCheckBox.IsChecked = data.Bit_ArchivOH;
+			UpdateValueLabels(SourceCombo);
+			UpdateValueLabels(ConversionCombo);
+		}
+
+		// 
+		// nazev_funkce: LoadObjectSettings
+		// Description: Metoda pro parsovani dat z objektu OBJEKTDATA.
+		// Parameters:
+		//	<param name="data">Vstupni parametr je objekt OBJEKTDATA.</param>
+		// 
+		private void LoadObjectSettings(OBJEKTDATA data)
+		{
+			// data must also be an OBJEKTCISLODATA at run time, or this cast throws.
+			LoadObject((OBJEKTCISLODATA)data);
+			// A Typ outside the four cases leaves address at its default and touches no panel or
+			// radio.
+			ADRESATYPCISLO address = default(ADRESATYPCISLO);
+			switch (data.Typ)
+			{
+			case TYP.ANALOG_TIME_STAT:
+			case TYP.CASOVY_ANALOG_STAT:
+				// Panels are only made visible here and never collapsed.
+				SixthPanel.Visibility = Visibility.Visible;
+				address = ((ANALOGTIMESTATDATA)data).AdresaDatVeliciny;
+				// PeakRadio and OffPeakRadio are shared: they mean min and max for analog
+				// statistics, and hourly and daily for counters. A value matching neither leaves
+				// both unchecked.
+				PeakRadio.IsChecked = (((ANALOGTIMESTATDATA)data).HodDenSpotreba == Enums.HodDenSpotreba.MinStav);
+				OffPeakRadio.IsChecked = (((ANALOGTIMESTATDATA)data).HodDenSpotreba == Enums.HodDenSpotreba.MaxStav);
+				StatisticsLabel.Text = CommonCore.Properties.Resources.sHodnota;
+				PeakRadio.Content = CommonCore.Properties.Resources.sMin;
+				OffPeakRadio.Content = CommonCore.Properties.Resources.sMax;
+				break;
+			case TYP.PULZNI_VSTUP_STAT:
+			case TYP.CAS_CITAC_STAV_STAT:
+				CounterPanel.Visibility = Visibility.Visible;
+				address = ((CITACSTATDATA)data).AdresaDatVeliciny;
+				PeakRadio.IsChecked = (((CITACSTATDATA)data).HodDenSpotreba == Enums.HodDenSpotreba.Hodinova);
+				OffPeakRadio.IsChecked = (((CITACSTATDATA)data).HodDenSpotreba == Enums.HodDenSpotreba.Denni);
+				StatisticsLabel.Text = CommonCore.Properties.Resources.sSpotreba;
+				PeakRadio.Content = CommonCore.Properties.Resources.sHodinovaS;
+				OffPeakRadio.Content = CommonCore.Properties.Resources.sDenniS;
+				// The consumption radios are set only for the counter types.
+				ConsumptionHighRadio.IsChecked = (((CITACSTATDATA)data).Spotreba == Enums.Spotreba.NekladnaBin);
+				ConsumptionMidRadio.IsChecked = (((CITACSTATDATA)data).Spotreba == Enums.Spotreba.ZakladniBin);
+				ConsumptionLowRadio.IsChecked = (((CITACSTATDATA)data).Spotreba == Enums.Spotreba.PrestupBin);
+				break;
+			}
+			SourceCombo.Tag = data.Typ;
+			PopulateComboBox(0, data, SourceCombo);
+			SelectMatchingAddressType(SourceCombo, address);
+		}
+
+		// 
+		// nazev_funkce: PopulateComboBox
+		// Description: Metoda pro naplneni listboxu na zaklade objektu.
+		// Parameters:
+		//	<param name="index">Vstupni parametr je cislo indexu.</param>
+		//	<param name="source">Vstupni parametr je objekt generickeho typu.</param>
+		//	<param name="comboBox">Vstupni parametr je objekt ComboBox.</param>
+		// 
+		private void PopulateComboBox(int index, object source, System.Windows.Controls.ComboBox comboBox)
+		{
+			// paramList is shared by every combo, so each call clears and refills it. Its items
+			// must be copied into PrimaryCombo or ModeCombo4 within this call, before the next
+			// call overwrites them.
+			paramList.Items.Clear();
+			comboBox.Items.Clear();
+			NaplnNastavComboVazby(paramList, index, (OBJEKTDATA)source, false);
+			if (comboBox == SourceCombo || comboBox == ConversionCombo || comboBox == AuxCombo1 || comboBox == AuxCombo2 || comboBox == AuxCombo3 || comboBox == CountBitCombo || comboBox == SetBitCombo || comboBox == OutputCombo)
+			{
+				FillCombo(comboBox);
+			}
+			// Only these two combos take their items from paramList. For them, source must be a
+			// SETPOINTDATA or the cast throws InvalidCastException. PrimaryCombo selects by
+			// AdresaDatVeliciny and ModeCombo4 by AdresaDatVeliciny2.
+			if (comboBox == PrimaryCombo || comboBox == ModeCombo4)
+			{
+				for (int i = 0; i < paramList.Items.Count; i++)
+				{
+					// Each paramList Tag must be an OBJEKTCISLODATA, and the new item keeps that
+					// same Tag.
+					comboBox.Items.Add(new System.Windows.Controls.ComboBoxItem
+					{
+						Content = CommonCore.CommonParam.dejNazevOznaceni((OBJEKTCISLODATA)paramList.Items[i].Tag),
+						Tag = paramList.Items[i].Tag
+					});
+				}
+				ADRESATYPCISLO adresa;
+				if (comboBox == PrimaryCombo)
+				{
+					adresa = ((SETPOINTDATA)source).AdresaDatVeliciny;
+				}
+				else
+				{
+					adresa = ((SETPOINTDATA)source).AdresaDatVeliciny2;
+				}
+				for (int j = 0; j < comboBox.Items.Count; j++)
+				{
+					SelectMatchingAddressType(comboBox, adresa);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,994 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using Telves.Comms.Core;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
+using CommonCore.Localization;
+namespace App.ParamEditor
+{
+    public sealed partial class ParameterEditorWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    {
+           //+ hlavní obsluha hodnot TextChanged ----------------
+           internal void OnFieldTextChanged(object k, TextChangedEventArgs q)
+           {
+ #pragma warning disable 0168
+               try
+               {
+
+               // Only edits typed by the user are handled here. Text that code assigns to a box
+               // that does not have focus, such as the mirrored digit field set below, raises
+               // TextChanged without being handled. That keeps the primary and secondary boxes
+               // from updating each other in a loop.
+               if (((TextBox)k).IsFocused)
+               {
+                   // Set on every focused edit, before any check. An empty or invalid entry still
+                   // marks the configuration as changed even though nothing is stored.
+                   IsDirty = true;
+
+                   // Empty units are ignored, so the object keeps its previous units while the box
+                   // is cleared and retyped. The same units box serves counters, pulse outputs and
+                   // flows.
+                   if (k == UnitsTextBox && SelectedObject is CITACDATA && UnitsTextBox.Text != string.Empty)
+                   {
+                       ((CITACDATA)SelectedObject).Jednotky = UnitsTextBox.Text;
+                       // Passes the new units on to the derived quantity at once, before the
+                       // labels below are rebuilt.
+                       ParamTree.PrepisDoOdvozeneVeliciny(SelectedObject, true);
+
+                       PrimaryLabel.Content = '[' + UnitsTextBox.Text + ']';
+                       // The secondary label reads as units per Cr1, matching the reciprocal value
+                       // in the secondary box.
+                       SecondaryLabel.Content = UnitsTextBox.Text + '/' + CommonCore.Localization.LRS.Cr1;
+                       // Called after Jednotky is set, so GetFlowUnits and ShowUnitInfo are given
+                       // the object that already carries the new units.
+                       maxFlowUnitsLabel.Content = '[' + GetFlowUnits((CITACDATA)SelectedObject) + ']';
+                       minFlowUnitsLabel.Content = maxFlowUnitsLabel.Content;
+                       ShowUnitInfo((CITACDATA)SelectedObject);
+                   }
+
+                   // For pulse outputs the labels are updated before the units are passed on to
+                   // the derived quantity. Counters do it the other way round.
+                   if (k == UnitsTextBox && SelectedObject is IMPVYSTUPDATA && UnitsTextBox.Text != string.Empty)
+                   {
+                       ((IMPVYSTUPDATA)SelectedObject).Jednotky = UnitsTextBox.Text;
+                       PrimaryLabel.Content = '[' + UnitsTextBox.Text + ']';
+                       SecondaryLabel.Content = UnitsTextBox.Text + '/' + CommonCore.Localization.LRS.Cr1;
+                       ParamTree.PrepisDoOdvozeneVeliciny(SelectedObject, true);
+                   }
+                   // Flows only store the units and pass them on. No labels are shown for them.
+                   if (k == UnitsTextBox && SelectedObject is PRUTOKDATA && UnitsTextBox.Text != string.Empty)
+                   {
+                       ((PRUTOKDATA)SelectedObject).Jednotky = UnitsTextBox.Text;
+                       ParamTree.PrepisDoOdvozeneVeliciny(SelectedObject, true);
+                   }
+
+                   // The value is parsed again on each ReadValue call. Any parse result stands
+                   // only when IsInvalid is false and the text is not empty.
+                   if (k == PrimaryTextBox && PrimaryTextBox.Text != string.Empty && hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   {
+                       ((CITACDIGITYDATA)SelectedObject).DigitZakladni = (double)hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).Value;
+                       // The two boxes hold reciprocal views of one value: 0.01 in the primary box
+                       // shows 100 in the secondary. A zero entry divides as a double and yields
+                       // infinity, not an exception.
+                       SecondaryTextBox.Text = (1.0 / (double)hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).Value).ToString();
+                       ApplyDigitValue((double)hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).Value);
+                   }
+
+                   if (k == SecondaryTextBox && SecondaryTextBox.Text != string.Empty && hostWindow.ReadValue(SecondaryTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   {
+                       ((CITACDIGITYDATA)SelectedObject).DigitZakladni = (1.0 / (double)hostWindow.ReadValue(SecondaryTextBox, AppConstants.FieldRole.Double).Value);
+                       // PrimaryTextBox must be written before ApplyDigitValue below reads it
+                       // back. ApplyDigitValue therefore gets the reciprocal as it appears in the
+                       // box, not the raw secondary entry.
+                       PrimaryTextBox.Text = (1.0 / (double)hostWindow.ReadValue(SecondaryTextBox, AppConstants.FieldRole.Double).Value).ToString();
+                       // Reads the primary box just updated above, so swapping this line with the
+                       // one before changes the value applied.
+                       ApplyDigitValue((double)hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).Value);
+                   }
+
+                   if (k == DigitsTextBox && hostWindow.ReadValue(DigitsTextBox, AppConstants.FieldRole.Float).IsInvalid == false && DigitsTextBox.Text != string.Empty)
+                   {
+                       // The digits box is stored only for flows. For any other selected type a
+                       // valid entry is dropped without effect.
+                       if (SelectedObject is PRUTOKDATA)
+                       {
+                           ((PRUTOKDATA)SelectedObject).DigitZakladni = (float)hostWindow.ReadValue(DigitsTextBox, AppConstants.FieldRole.Float).Value;
+                       }
+                   }
+
+                   // An empty serial is not stored, so clearing the box leaves the previous serial
+                   // in the object.
+                   if (k == meterSerialTextBox && meterSerialTextBox.Text != string.Empty)
+                   {
+                       ((CITACDATA)SelectedObject).VyrobniCisloPlynomeru = meterSerialTextBox.Text;
+                   }
+
+                   if (k == maxFlowTextBox && maxFlowTextBox.Text != string.Empty && hostWindow.ReadValue(maxFlowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ((CITACDATA)SelectedObject).MaxPrutok = (float)hostWindow.ReadValue(maxFlowTextBox, AppConstants.FieldRole.Float).Value;
+                   }
+
+                   if (k == minFlowTextBox && minFlowTextBox.Text != string.Empty && hostWindow.ReadValue(minFlowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ((CITACDATA)SelectedObject).MinPrutok = (float)hostWindow.ReadValue(minFlowTextBox, AppConstants.FieldRole.Float).Value;
+                   }
+
+                   if (k == runUpTimeTextBox && runUpTimeTextBox.Text != string.Empty && hostWindow.ReadValue(runUpTimeTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((CITACDATA)SelectedObject).CasRozbehDobeh = (ushort)hostWindow.ReadValue(runUpTimeTextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+
+                   if (k == replacementPressureTextBox && replacementPressureTextBox.Text != string.Empty && hostWindow.ReadValue(replacementPressureTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   {
+                       // The unit comes from the selected source's unit if the item carries one,
+                       // otherwise from the system default pressure unit.
+                       UNIT typ = default(UNIT);
+                       ANALOGDATA adresa = null;
+                       // A null Tag marks the entry with no analog source. In that case the
+                       // pressure address is cleared by Update(null).
+                       if (((ComboBoxItem)(pressureSourceCombo.SelectedItem)).Tag != null)
+                       {
+                           typ = ((ANALOGDATA)((ComboBoxItem)(pressureSourceCombo.SelectedItem)).Tag).TypJednotky;
+                           adresa = ((ANALOGDATA)((ComboBoxItem)(pressureSourceCombo.SelectedItem)).Tag);
+                       }
+                       else
+                       {
+                           typ = ParamTree.SystemData.TypTlakDefaultJednotka;
+                           adresa = null;
+                       }
+
+                       // Device value = (entry − offset) / factor, using the unit of the chosen
+                       // source. For example, with offset 0 and factor 2, an entry of 10 is stored
+                       // as 5. The result passes through a string under the current culture and is
+                       // parsed back as a float by Convert.ToSingle.
+                       string data = (((double)hostWindow.ReadValue(replacementPressureTextBox, AppConstants.FieldRole.Double).Value - Constants.OffsetJednotek[typ]) / Constants.DigitJednotek[typ]).ToString();
+                       ((KOEFPREPDATA)SelectedObject).AdresaDatTlaku.Update(adresa);
+                       ((KOEFPREPDATA)SelectedObject).NahradniTlak = Convert.ToSingle(data);
+                   }
+
+                   if (k == replacementTemperatureTextBox && replacementTemperatureTextBox.Text != string.Empty && hostWindow.ReadValue(replacementTemperatureTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   {
+                       UNIT typ = default(UNIT);
+                       ANALOGDATA adresa = null;
+                       // A null Tag marks the entry with no analog source. The temperature address
+                       // is then cleared and the system default temperature unit is used.
+                       if (((ComboBoxItem)(temperatureSourceCombo.SelectedItem)).Tag != null)
+                       {
+                           typ = ((ANALOGDATA)((ComboBoxItem)(temperatureSourceCombo.SelectedItem)).Tag).TypJednotky;
+                           adresa = ((ANALOGDATA)((ComboBoxItem)(temperatureSourceCombo.SelectedItem)).Tag);
+                       }
+                       else
+                       {
+                           typ = ParamTree.SystemData.TypTeplotaDefaultJednotka;
+                           adresa = null;
+                       }
+
+                       // Same conversion as the replacement pressure, using the temperature unit
+                       // tables. With offset 2 and factor 1, an entry of 22 is stored as 20.
+                       string data = (((double)hostWindow.ReadValue(replacementTemperatureTextBox, AppConstants.FieldRole.Double).Value - Constants.OffsetJednotek[typ]) / Constants.DigitJednotek[typ]).ToString();
+                       ((KOEFPREPDATA)SelectedObject).AdresaDatTeploty.Update(adresa);
+                       ((KOEFPREPDATA)SelectedObject).NahradniTeplota = Convert.ToSingle(data);
+                   }
+
+                   if (k == replacementCompressibilityTextBox && replacementCompressibilityTextBox.Text != string.Empty && hostWindow.ReadValue(replacementCompressibilityTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ((KOEFPREPDATA)SelectedObject).NahradniKompresibilita = (float)hostWindow.ReadValue(replacementCompressibilityTextBox, AppConstants.FieldRole.Float).Value;
+                   }
+
+                   // Modem text fields are stored even when empty, so clearing a box clears the
+                   // setting.
+                   if (k == pinTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).PIN = pinTextBox.Text;
+                   }
+
+                   if (k == IdTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).Heslo = IdTextBox.Text;
+                   }
+
+                   if (k == DescriptionTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).UzivatelskeJmeno = DescriptionTextBox.Text;
+                   }
+
+                   if (k == NameTextBox2)
+                   {
+                       // When checked, the box holds the whole init string. Otherwise it holds
+                       // only the middle part, wrapped in the stored prefix and suffix.
+                       if (rawInitCheckBox.IsChecked == true)
+                       {
+                           ((MODEMDATA)SelectedObject).SpecialInicializace = NameTextBox2.Text;
+                       }
+                       else
+                       {
+                           ((MODEMDATA)SelectedObject).SpecialInicializace = specialInitState.FirstLabel + NameTextBox2.Text + specialInitState.ThirdLabel;
+                       }
+                       // Splits the stored string back into its three parts. The next edit then
+                       // wraps the middle with a prefix and suffix that match what was just
+                       // stored.
+                       ParseInitString(((MODEMDATA)SelectedObject).SpecialInicializace, ref specialInitState.FirstLabel, ref specialInitState.SecondLabel, ref specialInitState.ThirdLabel);
+                   }
+
+                   if (k == modemInitTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).ModemInicializace = modemInitTextBox.Text;
+                   }
+
+                   if (k == dialCommandTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).ModemVytoceni = dialCommandTextBox.Text;
+                   }
+
+                   if (k == hangUpCommandTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).ModemZaveseni = hangUpCommandTextBox.Text;
+                   }
+
+                   if (k == commandModeTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).ModemPrikazovyRezim = commandModeTextBox.Text;
+                   }
+
+                   if (k == simNumberTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).ModemCisloSIM = simNumberTextBox.Text;
+                   }
+
+                   if (k == smsNumbersTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).CislaSMS = smsNumbersTextBox.Text;
+                   }
+
+                   // One entry holds both address and port. The same text is stored as the address
+                   // and also parsed for the port.
+                   if (k == AddressTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).IPAdresaAlarm = AddressTextBox.Text;
+                       ((MODEMDATA)SelectedObject).SWPortAlarm = PelmelioConvert.ParsePort(AddressTextBox.Text);
+                   }
+
+                   // Address and port are taken from one entry, as for the alarm address.
+                   if (k == registrationAddressTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).IPAdresaRegistrace = registrationAddressTextBox.Text;
+                       ((MODEMDATA)SelectedObject).SWPortRegistrace = PelmelioConvert.ParsePort(registrationAddressTextBox.Text);
+                   }
+
+                   // Each client endpoint stores the full text as its address and parses the port
+                   // from that same text.
+                   if (k == qdtAddressTextBox)
+                   {
+                       ((CYVAZAKLIENTDATA)SelectedObject).IPAdresaQDT = qdtAddressTextBox.Text;
+                       ((CYVAZAKLIENTDATA)SelectedObject).IPPortQDT = PelmelioConvert.ParsePort(qdtAddressTextBox.Text);
+                   }
+
+                   if (k == bsAddressTextBox)
+                   {
+                       ((CYVAZAKLIENTDATA)SelectedObject).IPAdresaBS = bsAddressTextBox.Text;
+                       ((CYVAZAKLIENTDATA)SelectedObject).IPPortBS = PelmelioConvert.ParsePort(bsAddressTextBox.Text);
+                   }
+
+                   if (k == lwm2mAddressTextBox)
+                   {
+                       ((CYVAZAKLIENTDATA)SelectedObject).IPAdresaLWM2M = lwm2mAddressTextBox.Text;
+                       ((CYVAZAKLIENTDATA)SelectedObject).IPPortLWM2M = PelmelioConvert.ParsePort(lwm2mAddressTextBox.Text);
+                   }
+
+                   // Only the address is stored for ping. No port is parsed.
+                   if (k == pingAddressTextBox)
+                   {
+                       ((MODEMDATA)SelectedObject).IPAdresaPing = pingAddressTextBox.Text;
+                   }
+
+                   // There is no empty-text test here, so whether an empty box changes the port
+                   // depends only on ReadValue's IsInvalid.
+                   if (k == listeningPortTextBox && hostWindow.ReadValue(listeningPortTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((MODEMDATA)SelectedObject).ListeningPort = (ushort)hostWindow.ReadValue(listeningPortTextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+
+                   // Parsed as a 32-bit unsigned value, not as text, so leading zeros are not
+                   // kept.
+                   if (k == plmnTextBox && hostWindow.ReadValue(plmnTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   {
+                       ((MODEMDATA)SelectedObject).PLMN = (uint)hostWindow.ReadValue(plmnTextBox, AppConstants.FieldRole.UInt32).Value;
+                   }
+
+                   if (k == earfcnTextBox && hostWindow.ReadValue(earfcnTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((MODEMDATA)SelectedObject).EARFCN = (ushort)hostWindow.ReadValue(earfcnTextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+
+                   // Stored as a byte, so only values 0–255 pass as valid.
+                   if (k == bandTextBox && hostWindow.ReadValue(bandTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       ((MODEMDATA)SelectedObject).band = (byte)hostWindow.ReadValue(bandTextBox, AppConstants.FieldRole.Byte).Value;
+                   }
+
+                   //Nastaveni->Vypocty
+                   if (k == barometricPressureTextBox && hostWindow.ReadValue(barometricPressureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       // Here the stored value is entry / factor + offset. With factor 2 and
+                       // offset 1, an entry of 10 is stored as 6.
+                       ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle((float)hostWindow.ReadValue(barometricPressureTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                   }
+
+                   if (k == altitudeTextBox && hostWindow.ReadValue(altitudeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       // Same form as the barometric pressure (entry / factor + offset), using the
+                       // default altitude unit.
+                       ParamTree.SystemData.Vyska = Convert.ToSingle((float)hostWindow.ReadValue(altitudeTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
+                   }
+
+                   if (k == CalorificTextBox && hostWindow.ReadValue(CalorificTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       // Same form (entry / factor + offset), using the default unit for calorific
+                       // value.
+                       ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ReadValue(CalorificTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+                   }
+
+                   if (k == HutnotaTextBox && hostWindow.ReadValue(HutnotaTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       // Stored as entered, with no unit table applied.
+                       ParamTree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ReadValue(HutnotaTextBox, AppConstants.FieldRole.Float).Value);
+                   }
+
+                   if (k == methaneTextBox && hostWindow.ReadValue(methaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.C1H4 = (float)hostWindow.ReadValue(methaneTextBox, AppConstants.FieldRole.Float).Value;
+                       // The summary is refreshed after each single component is stored, so it
+                       // always reflects the component just changed.
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == nitrogenTextBox && hostWindow.ReadValue(nitrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.N2_H2 = (float)hostWindow.ReadValue(nitrogenTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == carbonDioxideTextBox && hostWindow.ReadValue(carbonDioxideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.CO2 = (float)hostWindow.ReadValue(carbonDioxideTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == ethaneTextBox && hostWindow.ReadValue(ethaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.C2H6 = (float)hostWindow.ReadValue(ethaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == propaneTextBox && hostWindow.ReadValue(propaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.C3H8 = (float)hostWindow.ReadValue(propaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == waterTextBox && hostWindow.ReadValue(waterTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.H2O = (float)hostWindow.ReadValue(waterTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == hydrogenSulfideTextBox && hostWindow.ReadValue(hydrogenSulfideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.H2S = (float)hostWindow.ReadValue(hydrogenSulfideTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == hydrogenTextBox && hostWindow.ReadValue(hydrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.H2 = (float)hostWindow.ReadValue(hydrogenTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == carbonMonoxideTextBox && hostWindow.ReadValue(carbonMonoxideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.CO = (float)hostWindow.ReadValue(carbonMonoxideTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == oxygenTextBox && hostWindow.ReadValue(oxygenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.O2 = (float)hostWindow.ReadValue(oxygenTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == isoButaneTextBox && hostWindow.ReadValue(isoButaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.iC4H10 = (float)hostWindow.ReadValue(isoButaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == normalButaneTextBox && hostWindow.ReadValue(normalButaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.nC4H10 = (float)hostWindow.ReadValue(normalButaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == isoPentaneTextBox && hostWindow.ReadValue(isoPentaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.iC5H12 = (float)hostWindow.ReadValue(isoPentaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == normalPentaneTextBox && hostWindow.ReadValue(normalPentaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.nC5H12 = (float)hostWindow.ReadValue(normalPentaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == hexaneTextBox && hostWindow.ReadValue(hexaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.C6H14 = (float)hostWindow.ReadValue(hexaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == heptaneTextBox && hostWindow.ReadValue(heptaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.C7H16 = (float)hostWindow.ReadValue(heptaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == octaneTextBox && hostWindow.ReadValue(octaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.C8H18 = (float)hostWindow.ReadValue(octaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == nonaneTextBox && hostWindow.ReadValue(nonaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.C9H20 = (float)hostWindow.ReadValue(nonaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == decaneTextBox && hostWindow.ReadValue(decaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.C10H22 = (float)hostWindow.ReadValue(decaneTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == heliumTextBox && hostWindow.ReadValue(heliumTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.He = (float)hostWindow.ReadValue(heliumTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == argonTextBox && hostWindow.ReadValue(argonTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.Ar = (float)hostWindow.ReadValue(argonTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == referenceTemperature1TextBox && hostWindow.ReadValue(referenceTemperature1TextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       // The two extra reference temperatures are stored as entered, with no unit
+                       // table, unlike the main reference temperature below.
+                       ParamTree.SystemData.VztaznaTeplota1 = (float)hostWindow.ReadValue(referenceTemperature1TextBox, AppConstants.FieldRole.Float).Value;
+                   }
+
+                   if (k == referenceTemperature2TextBox && hostWindow.ReadValue(referenceTemperature2TextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.VztaznaTeplota2 = (float)hostWindow.ReadValue(referenceTemperature2TextBox, AppConstants.FieldRole.Float).Value;
+                   }
+
+                   //Nastaveni->Stanice
+                   if (k == stationNameTextBox)
+                   {
+                       // An empty station name is not stored, so the previous name stays.
+                       if (stationNameTextBox.Text != string.Empty)
+                       {
+                           ParamTree.SystemData.NazevStanice = stationNameTextBox.Text;
+                           // The name is replaced by its NazevStaniceJakoCesta form and written
+                           // back to the focused box. That write re-enters this handler with the
+                           // converted text. Setting Text to an unchanged value raises no
+                           // TextChanged, so the re-entry stops once the conversion leaves the
+                           // name as it is.
+                           ParamTree.SystemData.NazevStanice = ParamTree.SystemData.NazevStaniceJakoCesta;
+                           stationNameTextBox.Text = ParamTree.SystemData.NazevStanice;
+                       }
+                   }
+
+                   // The description is updated before Hodnota is assigned.
+                   if (k == ValueText && ValueText.Text != string.Empty && hostWindow.ReadValue(ValueText, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       UpdateDescription();
+                       ((SETPOINTDATA)SelectedObject).Hodnota = (float)hostWindow.ReadValue(ValueText, AppConstants.FieldRole.Float).Value;
+                   }
+
+                   if (k == TimeText && TimeText.Text != string.Empty && hostWindow.ReadValue(TimeText, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ((SETPOINTDATA)SelectedObject).CasTrvani = Convert.ToByte((float)hostWindow.ReadValue(TimeText, AppConstants.FieldRole.Float).Value);
+                   }
+
+                   // A range expression is built only when both boxes parse to a value. Editing
+                   // either box rebuilds it from the pair.
+                   if ((k == firstValueTextBox || k == secondValueTextBox) && firstValueTextBox.Text != string.Empty && hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   {
+                       if (hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).Value != null && hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).Value != null)
+                       {
+                           BuildRangeExpression((double)hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).Value, (double)hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).Value);
+                       }
+                   }
+
+                   // When the second box is edited with both values valid, the block above has
+                   // already built the expression from the same pair.
+                   if (k == secondValueTextBox && secondValueTextBox.Text != string.Empty && hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   {
+                       if (hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).Value != null && hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).Value != null)
+                       {
+                           BuildRangeExpression((double)hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).Value, (double)hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).Value);
+                       }
+                   }
+
+                   // Stored as a signed byte, so only −128 to 127 pass as valid.
+                   if (k == gmtOffsetTextBox && gmtOffsetTextBox.Text != string.Empty && hostWindow.ReadValue(gmtOffsetTextBox, AppConstants.FieldRole.SByte).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.PosunGMT = (sbyte)(hostWindow.ReadValue(gmtOffsetTextBox, AppConstants.FieldRole.SByte).Value);
+                   }
+
+                   if (k == referencePressureTextBox && referencePressureTextBox.Text != string.Empty && hostWindow.ReadValue(referencePressureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       // Stored as (entry − offset) / factor in the system's default pressure
+                       // unit. With offset 0 and factor 2, an entry of 10 is stored as 5.
+                       ParamTree.SystemData.VztaznyTlak = Convert.ToSingle(((float)hostWindow.ReadValue(referencePressureTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                   }
+
+                   if (k == referenceTemperatureTextBox && referenceTemperatureTextBox.Text != string.Empty && hostWindow.ReadValue(referenceTemperatureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       // Same form as the reference pressure, using the default temperature unit.
+                       ParamTree.SystemData.VztaznaTeplota = Convert.ToSingle(((float)hostWindow.ReadValue(referenceTemperatureTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
+                   }
+
+                   if (k == minTemperatureLimitTextBox && minTemperatureLimitTextBox.Text != string.Empty && hostWindow.ReadValue(minTemperatureLimitTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       // Uses the same default-temperature conversion as the reference
+                       // temperature.
+                       ParamTree.SystemData.MinMezTeploty = Convert.ToSingle(((float)hostWindow.ReadValue(minTemperatureLimitTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
+                   }
+
+                   if (k == activeTimeTextBox && activeTimeTextBox.Text != string.Empty && hostWindow.ReadValue(activeTimeTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       // With short pulses the entered value is stored doubled, so 50 is stored as
+                       // 100. Entries are capped at 100, so the stored value is at most 200 and
+                       // fits the byte. Without short pulses the entry is stored as entered.
+                       if (((IMPVYSTUPDATA)SelectedObject).Bit_KratkyPuls)
+                       {
+                           if ((Convert.ToByte(hostWindow.ReadValue(activeTimeTextBox, AppConstants.FieldRole.Byte).Value) > 100))
+                           {
+                               hostWindow.ShowWarning(CommonCore.Properties.Resources.sMax + ", " + CommonCore.Properties.Resources.sHodnota);
+                               // Writing "100" into the focused box re-enters this handler, which
+                               // stores 100 × 2 = 200. The outer pass then reads the box again,
+                               // now "100", and stores the same 200.
+                               activeTimeTextBox.Text = "100";
+                           }
+                           ((IMPVYSTUPDATA)SelectedObject).CasSepnuti = Convert.ToByte((byte)(hostWindow.ReadValue(activeTimeTextBox, AppConstants.FieldRole.Byte).Value) * 2);
+                       }
+                       else
+                       {
+                           ((IMPVYSTUPDATA)SelectedObject).CasSepnuti = (byte)(hostWindow.ReadValue(activeTimeTextBox, AppConstants.FieldRole.Byte).Value);
+                       }
+
+                   }
+
+                   if (k == releaseTimeTextBox && releaseTimeTextBox.Text != string.Empty && hostWindow.ReadValue(releaseTimeTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       ((IMPVYSTUPDATA)SelectedObject).CasRozepnuti = (byte)(hostWindow.ReadValue(releaseTimeTextBox, AppConstants.FieldRole.Byte).Value);
+                   }
+
+                   // The shown item is refreshed so it displays the new database id.
+                   if (k == databaseIdTextBox && databaseIdTextBox.Text != string.Empty && hostWindow.ReadValue(databaseIdTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((VELICINADATA)SelectedObject).IDVDatabazi = (ushort)hostWindow.ReadValue(databaseIdTextBox, AppConstants.FieldRole.UInt16).Value;
+                       RefreshSelectedItemDisplay();
+                   }
+
+                   if (k == address1TextBox && address1TextBox.Text != string.Empty && hostWindow.ReadValue(address1TextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       // Adresa1 is a system-wide value, so the display of the current object is
+                       // rebuilt after it changes.
+                       ParamTree.SystemData.Adresa1 = (ushort)hostWindow.ReadValue(address1TextBox, AppConstants.FieldRole.UInt16).Value;
+                       RefreshForObject(SelectedObject);
+                   }
+
+                   if (k == address2TextBox && address2TextBox.Text != string.Empty && hostWindow.ReadValue(address2TextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       // Adresa2 is also system-wide and is limited to a byte, so the display is
+                       // rebuilt.
+                       ParamTree.SystemData.Adresa2 = (byte)hostWindow.ReadValue(address2TextBox, AppConstants.FieldRole.Byte).Value;
+                       RefreshForObject(SelectedObject);
+                   }
+
+                   // This address belongs to the selected device object, not to the system data
+                   // above.
+                   if (k == deviceAddress1TextBox && deviceAddress1TextBox.Text != string.Empty && hostWindow.ReadValue(deviceAddress1TextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((ELCOR2DATA)SelectedObject).Adresa1 = (ushort)hostWindow.ReadValue(deviceAddress1TextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+
+                   if (k == deviceAddressTextBox && deviceAddressTextBox.Text != string.Empty && hostWindow.ReadValue(deviceAddressTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       ((ELCOR2DATA)SelectedObject).Adresa = (byte)hostWindow.ReadValue(deviceAddressTextBox, AppConstants.FieldRole.Byte).Value;
+                   }
+
+                   // The password is stored even when empty.
+                   if (k == devicePasswordTextBox)
+                   {
+                       ((ELCOR2DATA)SelectedObject).Heslo = devicePasswordTextBox.Text;
+                   }
+
+                   if (k == ExpressionText && ExpressionText.Text != string.Empty)
+                   {
+                       // Written to currentEquation rather than to SelectedObject. An empty
+                       // expression is not stored.
+                       currentEquation.MatVyraz = ExpressionText.Text;
+                       RefreshSelectedItemDisplay();
+                   }
+
+
+                   if (k == DurationText && DurationText.Text != string.Empty && hostWindow.ReadValue(DurationText, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       ((VELICINABINDATA)SelectedObject).CasTrvani = (byte)(hostWindow.ReadValue(DurationText, AppConstants.FieldRole.Byte).Value);
+                   }
+
+                   if (k == alarmRetryTimeoutTextBox && alarmRetryTimeoutTextBox.Text != string.Empty && hostWindow.ReadValue(alarmRetryTimeoutTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((MODEMDATA)SelectedObject).TimeoutOpakovaniAlarmu = (ushort)hostWindow.ReadValue(alarmRetryTimeoutTextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+
+                   if (k == alarmRetryCountTextBox && alarmRetryCountTextBox.Text != string.Empty && hostWindow.ReadValue(alarmRetryCountTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       ((MODEMDATA)SelectedObject).PocetOpakovaniAlarmu = (byte)(hostWindow.ReadValue(alarmRetryCountTextBox, AppConstants.FieldRole.Byte).Value);
+                   }
+
+                   if (k == pingPeriodTextBox && pingPeriodTextBox.Text != string.Empty && hostWindow.ReadValue(pingPeriodTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((MODEMDATA)SelectedObject).PeriodaPing = (ushort)hostWindow.ReadValue(pingPeriodTextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+
+                   // Range limits are stored as entered. Nothing here keeps the minimum below the
+                   // maximum.
+                   if (k == minRangeTextBox && minRangeTextBox.Text != string.Empty && hostWindow.ReadValue(minRangeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ((ANALOGDATA)SelectedObject).MinMericiRozsah = (float)hostWindow.ReadValue(minRangeTextBox, AppConstants.FieldRole.Float).Value;
+                   }
+
+                   if (k == maxRangeTextBox && maxRangeTextBox.Text != string.Empty && hostWindow.ReadValue(maxRangeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ((ANALOGDATA)SelectedObject).MaxMericiRozsah = (float)hostWindow.ReadValue(maxRangeTextBox, AppConstants.FieldRole.Float).Value;
+                   }
+
+                   // The address and port go to whichever client type is selected. Other types are
+                   // left untouched.
+                   if (k == serverAddressTextBox)
+                   {
+                       if (SelectedObject is FTPKLIENTDATA)
+                       {
+                           ((FTPKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
+                           ((FTPKLIENTDATA)SelectedObject).IPPort = PelmelioConvert.ParsePort(serverAddressTextBox.Text);
+                       }
+                       if (SelectedObject is HTTPKLIENTDATA)
+                       {
+                           ((HTTPKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
+                           ((HTTPKLIENTDATA)SelectedObject).IPPort = PelmelioConvert.ParsePort(serverAddressTextBox.Text);
+                       }
+                       if (SelectedObject is CYVAZAKLIENTDATA)
+                       {
+                           ((CYVAZAKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
+                           ((CYVAZAKLIENTDATA)SelectedObject).IPPort = PelmelioConvert.ParsePort(serverAddressTextBox.Text);
+                       }
+                   }
+
+                   if (k == userNameTextBox)
+                   {
+                       // Empty entries are ignored, so a stored user name cannot be cleared from
+                       // this box.
+                       if (userNameTextBox.Text != string.Empty)
+                       {
+                           if (SelectedObject is FTPKLIENTDATA)
+                           {
+                               ((FTPKLIENTDATA)SelectedObject).UzivatelskeJmeno = userNameTextBox.Text;
+                           }
+                           if (SelectedObject is HTTPKLIENTDATA)
+                           {
+                               ((HTTPKLIENTDATA)SelectedObject).UzivatelskeJmeno = userNameTextBox.Text;
+                           }
+                       }
+                   }
+
+                   if (k == userPasswordTextBox)
+                   {
+                       // Empty entries are ignored, so a stored password cannot be cleared from
+                       // this box.
+                       if (userPasswordTextBox.Text != string.Empty)
+                       {
+                           if (SelectedObject is FTPKLIENTDATA)
+                           {
+                               ((FTPKLIENTDATA)SelectedObject).UzivatelskeHeslo = userPasswordTextBox.Text;
+                           }
+                           if (SelectedObject is HTTPKLIENTDATA)
+                           {
+                               ((HTTPKLIENTDATA)SelectedObject).UzivatelskeHeslo = userPasswordTextBox.Text;
+                           }
+                       }
+                   }
+
+                   // The same box holds the path for FTP and the application for HTTP.
+                   if (k == NameTextBox3)
+                   {
+                       if (NameTextBox3.Text != string.Empty)
+                       {
+                           if (SelectedObject is FTPKLIENTDATA)
+                           {
+                               ((FTPKLIENTDATA)SelectedObject).Cesta = NameTextBox3.Text;
+                           }
+                           if (SelectedObject is HTTPKLIENTDATA)
+                           {
+                               ((HTTPKLIENTDATA)SelectedObject).UzivatelskaAplikace = NameTextBox3.Text;
+                           }
+                       }
+                       // Validation runs whether or not the text was stored, including when it is
+                       // empty.
+                       ValidateName();
+                   }
+
+                   if (k == fileNameTextBox)
+                   {
+                       // An empty file name is not stored.
+                       if (fileNameTextBox.Text != string.Empty)
+                       {
+                           ((FTPKLIENTDATA)SelectedObject).NazevSouboru = fileNameTextBox.Text;
+                       }
+                   }
+
+                   if (k == lguSerialTextBox)
+                   {
+                       if (lguSerialTextBox.Text != string.Empty)
+                       {
+                           ((CYVAZAKLIENTDATA)SelectedObject).LGUSerial = lguSerialTextBox.Text;
+                       }
+                   }
+
+                   if (k == timeSyncPhoneTextBox)
+                   {
+                       // Empty entries leave the stored phone number unchanged.
+                       if (timeSyncPhoneTextBox.Text != string.Empty)
+                       {
+                           ((SYNCHRCASUDATA)SelectedObject).TelefonniCislo = timeSyncPhoneTextBox.Text;
+                       }
+                   }
+
+                   if (k == timeSyncAddress1TextBox)
+                   {
+                       // Empty entries leave the stored first address unchanged.
+                       if (timeSyncAddress1TextBox.Text != string.Empty)
+                       {
+                           ((SYNCHRCASUDATA)SelectedObject).IPAdresa1 = timeSyncAddress1TextBox.Text;
+                       }
+                   }
+
+                   if (k == timeSyncAddress2TextBox)
+                   {
+                       // Empty entries leave the stored second address unchanged.
+                       if (timeSyncAddress2TextBox.Text != string.Empty)
+                       {
+                           ((SYNCHRCASUDATA)SelectedObject).IPAdresa2 = timeSyncAddress2TextBox.Text;
+                       }
+                   }
+
+                   // Stored as a byte, so 0–255.
+                   if (k == modbusTimeoutTextBox && modbusTimeoutTextBox.Text != string.Empty && hostWindow.ReadValue(modbusTimeoutTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       ((PRISTROJMODBUSDATA)SelectedObject).Timeout = (byte)(hostWindow.ReadValue(modbusTimeoutTextBox, AppConstants.FieldRole.Byte).Value);
+                   }
+
+                   #region OPTOMIOX
+                   if (k == codeword1TextBox)
+                   {
+                       if (codeword1TextBox.Text != string.Empty)
+                       {
+                           // An empty box clears the codeword, while an invalid entry leaves the
+                           // previous one in place.
+                           if (hostWindow.ReadValue(codeword1TextBox, AppConstants.FieldRole.Codeword).IsInvalid == false)
+                           {
+                               ((DSFGKLIENTDATA)SelectedObject).Codeword1 = hostWindow.ReadValue(codeword1TextBox, AppConstants.FieldRole.Codeword).Value.ToString();
+                           }
+                       }
+                       else
+                       {
+                           ((DSFGKLIENTDATA)SelectedObject).Codeword1 = string.Empty;
+                       }
+                   }
+
+                   if (k == codeword2TextBox)
+                   {
+                       // Same rule as the first codeword: empty clears it, invalid keeps the old
+                       // value.
+                       if (codeword2TextBox.Text != string.Empty)
+                       {
+                           if (hostWindow.ReadValue(codeword2TextBox, AppConstants.FieldRole.Codeword).IsInvalid == false)
+                           {
+                               ((DSFGKLIENTDATA)SelectedObject).Codeword2 = hostWindow.ReadValue(codeword2TextBox, AppConstants.FieldRole.Codeword).Value.ToString();
+                           }
+                       }
+                       else
+                       {
+                           ((DSFGKLIENTDATA)SelectedObject).Codeword2 = string.Empty;
+                       }
+                   }
+
+                   // Boxes 1–4 map to indices 0–3. Each block checks its own box, so their order
+                   // in the code does not matter.
+                   if (k == instanceAddress2TextBox && hostWindow.ReadValue(instanceAddress2TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[1] = (char)hostWindow.ReadValue(instanceAddress2TextBox, AppConstants.FieldRole.Char).Value;
+                   }
+
+                   if (k == instanceAddress1TextBox && hostWindow.ReadValue(instanceAddress1TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[0] = (char)hostWindow.ReadValue(instanceAddress1TextBox, AppConstants.FieldRole.Char).Value;
+                   }
+
+                   if (k == instanceAddress3TextBox && hostWindow.ReadValue(instanceAddress3TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[2] = (char)hostWindow.ReadValue(instanceAddress3TextBox, AppConstants.FieldRole.Char).Value;
+                   }
+
+                   if (k == instanceAddress4TextBox && hostWindow.ReadValue(instanceAddress4TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[3] = (char)hostWindow.ReadValue(instanceAddress4TextBox, AppConstants.FieldRole.Char).Value;
+                   }
+
+                   // Boxes 1–4 map to indices 0–3. The text is stored even when empty.
+                   if (k == centralId2TextBox)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[1] = centralId2TextBox.Text;
+                   }
+
+                   if (k == centralId1TextBox)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[0] = centralId1TextBox.Text;
+                   }
+
+                   if (k == centralId3TextBox)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[2] = centralId3TextBox.Text;
+                   }
+
+                   if (k == centralId4TextBox)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[3] = centralId4TextBox.Text;
+                   }
+
+                   if (k == busIdTextBox)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).busIdentification = busIdTextBox.Text;
+                   }
+
+                   // Group boxes 1 and 2 fill indices 0 and 1.
+                   if (k == archiveGroup1TextBox)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).archGroupNames[0] = archiveGroup1TextBox.Text;
+                   }
+                   if (k == archiveGroup2TextBox)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).archGroupNames[1] = archiveGroup2TextBox.Text;
+                   }
+
+                   // Read as hexadecimal into 16 bits.
+                   if (k == crcSeedTextBox && hostWindow.ReadValue(crcSeedTextBox, AppConstants.FieldRole.HexUInt16).IsInvalid == false)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).CRC_seed = (ushort)hostWindow.ReadValue(crcSeedTextBox, AppConstants.FieldRole.HexUInt16).Value;
+                   }
+                   #endregion
+
+                   #region IEC61107
+                   // Parsed as a 16-bit unsigned value, so 0–65535.
+                   if (k == maxPacketSizeTextBox && hostWindow.ReadValue(maxPacketSizeTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((DSFGKLIENTDATA)SelectedObject).GPRS_maxPaketSize = (ushort)hostWindow.ReadValue(maxPacketSizeTextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+                   #endregion
+                   // DLMS PER OBJEKT
+                   #region DLMS
+                   if (k == pushStartDelayTextBox && hostWindow.ReadValue(pushStartDelayTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].startDelay = (ushort)hostWindow.ReadValue(pushStartDelayTextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+
+                   if (k == pushRepetitionDelayTextBox && hostWindow.ReadValue(pushRepetitionDelayTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].repetitionDelay = (ushort)hostWindow.ReadValue(pushRepetitionDelayTextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+
+                   if (k == pushRetriesTextBox && hostWindow.ReadValue(pushRetriesTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].numberOfRetries = (byte)(hostWindow.ReadValue(pushRetriesTextBox, AppConstants.FieldRole.Byte).Value);
+                   }
+
+                   // Read as a hexadecimal byte.
+                   if (k == lockPermissionTextBox && hostWindow.ReadValue(lockPermissionTextBox, AppConstants.FieldRole.HexByte).IsInvalid == false)
+                   {
+                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.permission = (byte)(hostWindow.ReadValue(lockPermissionTextBox, AppConstants.FieldRole.HexByte).Value);
+                   }
+
+                   if (k == lockDurationTextBox && hostWindow.ReadValue(lockDurationTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   {
+                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.preset_duration_s = (uint)hostWindow.ReadValue(lockDurationTextBox, AppConstants.FieldRole.UInt32).Value;
+                   }
+
+                   if (k == orphanedThresholdTextBox && hostWindow.ReadValue(orphanedThresholdTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   {
+                       ((DLMSSERVERDATA)SelectedObject).orphanedThreshold = (ushort)hostWindow.ReadValue(orphanedThresholdTextBox, AppConstants.FieldRole.UInt16).Value;
+                   }
+
+                   // The high threshold is 32-bit, while the low threshold below is a single byte.
+                   if (k == frameCounterHighTextBox && hostWindow.ReadValue(frameCounterHighTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   {
+                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.high_threshold = (uint)hostWindow.ReadValue(frameCounterHighTextBox, AppConstants.FieldRole.UInt32).Value;
+                   }
+
+
+                   if (k == frameCounterLowTextBox && hostWindow.ReadValue(frameCounterLowTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   {
+                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.low_threshold = (byte)hostWindow.ReadValue(frameCounterLowTextBox, AppConstants.FieldRole.Byte).Value;
+                   }
+
+                   if (k == callContactTextBox)
+                   {
+                       // Every mapping of this type is scanned, not only the selected object.
+                       foreach (VOLANIMAPADATA model in hostWindow.Configuration.ListOfVeliciny(vb => Enums.In<TYP>(vb.Typ, new[] { TYP._VOLPROF_KONTAKTVOLANICISLAP_NAZEV })))
+                       {
+                           for (int i = 0; i < model.MapaHodnot.Count; i++)
+                           {
+                               // Only the first entry per mapping whose profile equals
+                               // selectedChannel gets the contact. Later matches in the same
+                               // mapping are skipped by the break.
+                               if (model.MapaHodnot[i].Bit_Profil == selectedChannel)
+                               {
+                                   model.MapaHodnot[i].KomunikacniKontakt = callContactTextBox.Text;
+                                   break;
+                               }
+                           }
+                       }
+                   }
+
+                   // An empty box is skipped, so the stored overflow stays.
+                   if (k == timerOverflowTextBox && timerOverflowTextBox.Text != string.Empty && hostWindow.ReadValue(timerOverflowTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   {
+                       ((TIMERDATA)SelectedObject).Preteceni = (uint)hostWindow.ReadValue(timerOverflowTextBox, AppConstants.FieldRole.UInt32).Value;
+                   }
+
+                   #endregion
+
+                   // Focus is tested again after all the updates. If it has left the box
+                   // meanwhile, ApplyTextBoxChange is not called.
+                   if (((TextBox)k).IsFocused)
+                   {
+                       ApplyTextBoxChange(k, false);
+                   }
+               }
+           }
+           catch (Exception ex)
+           {
+               // Any failure above ends up here: a cast when SelectedObject is not the type a box
+               // expects, a Convert overflow, or an index out of range. Assignments made before
+               // the throw stay, and IsDirty is already set.
+               hostWindow.ShowError(ex.Message);
+           }
+
+             // This runs outside the focus test and the try. It therefore also runs for text set
+             // by code. For a focused edit ValidateName has already run once inside, and an
+             // exception thrown from this call is not caught here.
+             if (k == NameTextBox3)
+             {
+                 ValidateName();
+             }
+         }
+    }
+}

@@ -1,0 +1,547 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using CommonCore;
+using Telves.Comms.Core;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.Enums;
+
+namespace App.ParamEditor
+{
+    /// <summary>
+    /// Interaction logic for WndSetupSoftware.xaml
+    /// </summary>
+    public sealed partial class WndSetupSoftware
+    {
+        /// <summary>
+        /// Handles Click for every option box on this screen: each branch matches the sender and
+        /// copies the box state into the parameters. Most branches cast SelectedObject to the type
+        /// that box belongs to, so a cast throws if a box is clicked while another type is
+        /// selected.
+        /// </summary>
+        private void OnOptionCheckBoxClicked(object sender, RoutedEventArgs e)
+        {
+            bool? f;
+            bool ok;
+            bool confirmed;
+
+            // Only a box that holds keyboard focus counts as a user edit; for any other sender
+            // nothing is written, IsDirty is left as it is and ReloadChecks does not run.
+            bool state = ((CheckBox) sender).IsFocused;
+            if (state)
+            {
+                // Any focused click marks the parameters dirty, even when a confirmation below is
+                // declined or no branch matches.
+                IsDirty = true;
+
+                if ((SelectedObject != null) && (SelectedObject.Typ == TYP.MODEM))
+                {
+                    if (sender == cbPoslatAlarm)
+                        ((MODEMDATA)SelectedObject).Bit_PoslatAlarm = cbPoslatAlarm.IsChecked.Value;
+
+                    if (sender == cbSkrytAplik)
+                    {
+                        f = cbSkrytAplik.IsChecked;
+                        // SMS sending follows this box, and a null state counts as unchecked. The
+                        // modem panel is refreshed here and again after the modem branch.
+                        if (f.GetValueOrDefault() == true)
+                            SetSmsSendFlag(true);
+                        else
+                            SetSmsSendFlag(false);
+
+                        RefreshModemPanel();
+                    }
+
+                    if (sender == cbInterniModem)
+                        ((MODEMDATA)SelectedObject).Bit_InterniModem = cbInterniModem.IsChecked.Value;
+
+                    if (sender == cbAlarmOpakovat)
+                    {
+                        // A null state converts to false. Repeat is stored as a timeout of 1 when
+                        // on and 0 when off.
+                        bool ch = Convert.ToBoolean(cbAlarmOpakovat.IsChecked);
+                        if (ch)
+                        {
+                            ((MODEMDATA)SelectedObject).TimeoutOpakovaniAlarmu = 1;
+                            txtInfoOpakovaniAlarmu.Text = CommonCore.Properties.Resources.sAnoZapnuto;
+                        }
+                        else
+                        {
+                            ((MODEMDATA)SelectedObject).TimeoutOpakovaniAlarmu = 0;
+                            txtInfoOpakovaniAlarmu.Text = CommonCore.Properties.Resources.sNeVypnuto;
+                        }
+                    }
+
+                    if (sender == cbOptionNB_IoT)
+                        ((MODEMDATA)SelectedObject).Bit_Option_NB_IoT = cbOptionNB_IoT.IsChecked.Value;
+
+                    // Runs after any focused click while a modem is selected, including clicks on
+                    // boxes handled outside this branch.
+                    RefreshModemPanel();
+                }
+
+                if (sender == cbIR_Kryptovat)
+                {
+                    ok = true;
+
+                    f = cbIR_Kryptovat.IsChecked;
+                    if (f.GetValueOrDefault() == true)
+                    {
+                        // Turning encryption on needs a Yes. On No the box is cleared again and no
+                        // port bit is written. Turning it off is applied without asking.
+                        confirmed = (hostWindow.ShowYesNoDialog(CommonCore.Properties.Resources.sOpravduKryptovat) ==
+                                     EventReturn.Yes);
+                        if (confirmed)
+                            ok = true;
+                        else
+                        {
+                            ok = false;
+                            cbIR_Kryptovat.IsChecked = false;
+                        }
+                    }
+
+                    if (ok)
+                    {
+                        // State.IndexK picks the port: 1 writes the IR bit, and 2 to 4 write the
+                        // bits of ports 0 to 2. Any other value writes nothing. These bits live in
+                        // ParamTree.SystemData, not in SelectedObject.
+                        if (State.IndexK == 1)
+                            ParamTree.SystemData.BitIR_Kryptovat = cbIR_Kryptovat.IsChecked.Value;
+
+                        if (State.IndexK == 2)
+                            ParamTree.SystemData.Bit_0_Kryptovat = cbIR_Kryptovat.IsChecked.Value;
+
+                        if (State.IndexK == 3)
+                            ParamTree.SystemData.Bit_1_Kryptovat = cbIR_Kryptovat.IsChecked.Value;
+
+                        if (State.IndexK == 4)
+                            ParamTree.SystemData.Bit_2_Kryptovat = cbIR_Kryptovat.IsChecked.Value;
+                    }
+                }
+
+                if (sender == cbBitIR_Logovat)
+                {
+                    ok = true;
+
+                    f = cbBitIR_Logovat.IsChecked;
+                    if (f.GetValueOrDefault() == true)
+                    {
+                        // Same confirmation rule as for encryption: on No the box is cleared and
+                        // the logging bit keeps its previous value.
+                        confirmed = (hostWindow.ShowYesNoDialog(CommonCore.Properties.Resources.sOpravduLogovat) ==
+                                     EventReturn.Yes);
+                        if (confirmed)
+                            ok = true;
+                        else
+                        {
+                            ok = false;
+                            cbBitIR_Logovat.IsChecked = false;
+                        }
+                    }
+
+                    if (ok)
+                    {
+                        if (State.IndexK == 1)
+                            ParamTree.SystemData.BitIR_Logovat = cbBitIR_Logovat.IsChecked.Value;
+
+                        if (State.IndexK == 2)
+                            ParamTree.SystemData.Bit_0_Logovat = cbBitIR_Logovat.IsChecked.Value;
+
+                        if (State.IndexK == 3)
+                            ParamTree.SystemData.Bit_1_Logovat = cbBitIR_Logovat.IsChecked.Value;
+
+                        if (State.IndexK == 4)
+                            ParamTree.SystemData.Bit_2_Logovat = cbBitIR_Logovat.IsChecked.Value;
+                    }
+                }
+
+                if (sender == cbIR)
+                {
+                    // Same IndexK-to-port mapping as for encryption and logging, but with no
+                    // confirmation.
+                    if (State.IndexK == 1)
+                        ParamTree.SystemData.BitIR_Nerozoznavat_Adresu = cbIR.IsChecked.Value;
+
+                    if (State.IndexK == 2)
+                        ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu = cbIR.IsChecked.Value;
+
+                    if (State.IndexK == 3)
+                        ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu = cbIR.IsChecked.Value;
+
+                    if (State.IndexK == 4)
+                        ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu = cbIR.IsChecked.Value;
+                }
+
+                if (sender == InvertedCheck)
+                {
+                    // Kriterium follows the box: 1 when checked and 0 when cleared. ModeCombo4 is
+                    // refilled only when checked, and the secondary panel is shown only for
+                    // criterion 0.
+                    f = InvertedCheck.IsChecked;
+                    if (f.GetValueOrDefault() == true)
+                    {
+                        ModePanel2.Visibility = Visibility.Visible;
+                        ((SETPOINTDATA)SelectedObject).Kriterium = 1;
+                        PopulateComboBox(1, SelectedObject, PrimaryCombo);
+                        PopulateComboBox(1, SelectedObject, ModeCombo4);
+                        SecondaryPanel.Visibility = Visibility.Collapsed;
+                    }
+                    else
+                    {
+                        ModePanel2.Visibility = Visibility.Collapsed;
+                        ((SETPOINTDATA)SelectedObject).Kriterium = 0;
+                        PopulateComboBox(0, SelectedObject, PrimaryCombo);
+                        SecondaryPanel.Visibility = Visibility.Visible;
+                    }
+                }
+
+                if (sender == shortPulseCheck)
+                {
+                    // The switching time is rescaled on every toggle: checking doubles it and
+                    // clearing halves it, e.g. 5 → 10 → 5. The label switches between sAktivniCas2
+                    // and sAktivniCas to match.
+                    f = shortPulseCheck.IsChecked;
+                    if (f.GetValueOrDefault() == true)
+                    {
+                        activeTimeLabel.Content = CommonCore.Properties.Resources.sAktivniCas2;
+                        ((IMPVYSTUPDATA)(SelectedObject)).Bit_KratkyPuls = true;
+                        ((IMPVYSTUPDATA)(SelectedObject)).CasSepnuti *= 2;
+                    }
+                    else
+                    {
+                        activeTimeLabel.Content = CommonCore.Properties.Resources.sAktivniCas;
+                        ((IMPVYSTUPDATA)(SelectedObject)).Bit_KratkyPuls = false;
+                        ((IMPVYSTUPDATA)(SelectedObject)).CasSepnuti /= 2;
+                    }
+                }
+
+                if (sender == noReleaseTimeCheck)
+                {
+                    f = noReleaseTimeCheck.IsChecked;
+                    // A checked box stores release time 0 and hides its field. Clearing it stores
+                    // 1 and shows the field again.
+                    if (f.GetValueOrDefault() == true)
+                    {
+                        ((IMPVYSTUPDATA)(SelectedObject)).CasRozepnuti = 0;
+                        releaseTimePanel.Visibility = Visibility.Collapsed;
+                        releaseTimeTextBox.Text = string.Empty;
+                    }
+                    else
+                    {
+                        ((IMPVYSTUPDATA)(SelectedObject)).CasRozepnuti = 1;
+                        releaseTimePanel.Visibility = Visibility.Visible;
+                        releaseTimeTextBox.Text = CommonCore.Properties.Resources.sAnoZapnuto;
+                    }
+                }
+
+                // The direction bit is set for any VELICINADATA. For a counter, derived values are
+                // recalculated before the encoder parameter is reset, and visibility is updated
+                // last from the new state.
+                if (sender == EnableCheck)
+                {
+                    ((VELICINADATA)(SelectedObject)).Bit_SmerWiegand = EnableCheck.IsChecked.Value;
+                    if (SelectedObject is CITACDATA)
+                    {
+                        RecalculateDerivedValues((CITACDATA)SelectedObject);
+                        ResetEncoderParam((CITACDATA)SelectedObject);
+                    }
+                    UpdateEncoderVisibility((VELICINADATA)(SelectedObject));
+                }
+
+                if (sender == EncoderCheckBox)
+                {
+                    // Checked selects BINCODED and cleared selects LOWLEVELCODED. Only VstupM and
+                    // PRUTOK objects get an encoder type; other types only have their visibility
+                    // updated. Derived values are recalculated only for VstupM.
+                    bool che = Convert.ToBoolean(EncoderCheckBox.IsChecked);
+                    if (che)
+                    {
+                        if (SelectedObject.Typ == TYP.VstupM)
+                            ((CITACDATA)(SelectedObject)).TypEncoderu = TYPENKODERU.BINCODED;
+
+                        if (SelectedObject.Typ == TYP.PRUTOK)
+                            ((PRUTOKDATA)(SelectedObject)).TypEncoderu = TYPENKODERU.BINCODED;
+                    }
+                    else
+                    {
+                        if (SelectedObject.Typ == TYP.VstupM)
+                            ((CITACDATA)(SelectedObject)).TypEncoderu = TYPENKODERU.LOWLEVELCODED;
+
+                        if (SelectedObject.Typ == TYP.PRUTOK)
+                            ((PRUTOKDATA)(SelectedObject)).TypEncoderu = TYPENKODERU.LOWLEVELCODED;
+                    }
+
+                    if (SelectedObject.Typ == TYP.VstupM)
+                        RecalculateDerivedValues((CITACDATA)SelectedObject);
+
+                    UpdateEncoderVisibility((VELICINADATA)(SelectedObject));
+                }
+
+                if (sender == cbSupercompress)
+                {
+                    ((KOMPRESDATA)SelectedObject).Bit_SupeKompres = cbSupercompress.IsChecked.Value;
+                    RefreshForObject(SelectedObject);
+                }
+
+                if (sender == cbArchinOH)
+                    ((DIAGNOSTIKADATA)SelectedObject).Bit_ArchivOH = cbArchinOH.IsChecked.Value;
+
+                if (sender == cbMenuPassword)
+                    ((SYSTEMDATA)SelectedObject).Bit_ChranitMenuHeslem = cbMenuPassword.IsChecked.Value;
+
+                if (sender == cbGasHourNoLc)
+                    ((SYSTEMDATA)SelectedObject).Bit_PlynarenskaHodinaBezLC = cbGasHourNoLc.IsChecked.Value;
+
+                if (sender == cbSent_InstReadouts)
+                {
+                    // Both upload boxes set the same flag on different modems found in ParamTree,
+                    // whatever object is selected: cbSent_InstReadouts uses modem 0 and
+                    // cbSend_EventsImps uses modem 1.
+                    MODEMDATA mdm = (MODEMDATA)FindObject(ParamTree, TYP.MODEM, 0);
+                    mdm.Bit_PosilatFaktArchiv = cbSent_InstReadouts.IsChecked.Value;
+                }
+
+                if (sender == cbSend_EventsImps)
+                {
+                    MODEMDATA mdm = (MODEMDATA)FindObject(ParamTree, TYP.MODEM, 1);
+                    mdm.Bit_PosilatFaktArchiv = cbSend_EventsImps.IsChecked.Value;
+                }
+
+                if (sender == cbNemerit)
+                    ((ZARIZENIDATA)SelectedObject).Bit_Nemerit = cbNemerit.IsChecked.Value;
+
+                if (sender == cbAsynchrMsg)
+                {
+                    bool ch = Convert.ToBoolean(cbAsynchrMsg.IsChecked);
+                    // If asynchronous messages are switched on while the smallest archive period
+                    // is under 30 s, the period is raised to 30 s and passed to
+                    // PeriodMeasureChange before the bit is set. Switching off never changes the
+                    // period. The current period must be an entry of Constants.PeriodaCas, because
+                    // its index picks the text in TxtPolePeriodaArchivu; entry 5 gives the text
+                    // for the new value.
+                    if (ch == true && SelectedObject.Typ == TYP.ZARIZENI && ((ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund < 30)
+                    {
+                        hostWindow.ShowMessageDialog(string.Format(
+                            Telves.Comms.Core.ResourceString.GetString(CommonCore.Properties.Resources.sZmenaPeriodyArchivu),
+                            Telves.Comms.Core.ResourceString.GetString(
+                                Constants.TxtPolePeriodaArchivu[System.Array.IndexOf(Constants.PeriodaCas,
+                                    ((ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund)]), ((ZARIZENIDATA)SelectedObject).Nazev,
+                            Telves.Comms.Core.ResourceString.GetString(
+                                Constants.TxtPolePeriodaArchivu[5])));
+                        ((ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund = 30;
+                        PARAM.PeriodMeasureChange(SelectedObject, 30);
+                    }
+                    ((ZARIZENIDATA)SelectedObject).Bit_Asynchr_MSG = cbAsynchrMsg.IsChecked.Value;
+                }
+
+                if (sender == cbKorekceVm)
+                    ((ZARIZENIDATA)SelectedObject).Bit_KorekceVm = cbKorekceVm.IsChecked.Value;
+
+                if (sender == CountedCheck)
+                {
+                    // Has no effect unless the selected object is a ZARIZENIDATA; then the counter
+                    // options are updated and a message is shown.
+                    if (SelectedObject is ZARIZENIDATA)
+                    {
+                        UpdateCounterOptions();
+                        hostWindow.ShowMessageDialog(CommonCore.Properties.Resources.sPozorZapisPar);
+                    }
+                }
+
+                if (sender == barometricRefCheck)
+                {
+                    ok = Convert.ToBoolean(barometricRefCheck.IsChecked);
+                    if (ok)
+                        ((KOEFPREPDATA)(SelectedObject)).ModPouzitiBarRef = true;
+                    else
+                        ((KOEFPREPDATA)(SelectedObject)).ModPouzitiBarRef = false;
+                }
+
+                // Stored inverted: Bit_Nepocitat is the negation of the box state.
+                if (sender == CalculatedCheck)
+                    ((ROVNICEDATA)SelectedObject).Bit_Nepocitat = !CalculatedCheck.IsChecked.Value;
+
+                if (sender == cbCasVeJmene)
+                    ((FTPKLIENTDATA)SelectedObject).Bit_CasVeJmene = cbCasVeJmene.IsChecked.Value;
+
+                if (sender == cbOkamziteHodnoty)
+                {
+                    // The archive options apply to whichever of the three client types is
+                    // selected; any other selection writes nothing.
+                    if (SelectedObject is FTPKLIENTDATA)
+                        ((FTPKLIENTDATA)SelectedObject).Bit_OkamziteHodnoty = cbOkamziteHodnoty.IsChecked.Value;
+                    if (SelectedObject is HTTPKLIENTDATA)
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_OkamziteHodnoty = cbOkamziteHodnoty.IsChecked.Value;
+                    if (SelectedObject is DAESUNGKLIENTDATA)
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_OkamziteHodnoty = cbOkamziteHodnoty.IsChecked.Value;
+                }
+
+                if (sender == cbDatovyArchiv)
+                {
+                    if (SelectedObject is FTPKLIENTDATA)
+                        ((FTPKLIENTDATA)SelectedObject).Bit_DatovyArchiv = cbDatovyArchiv.IsChecked.Value;
+                    if (SelectedObject is HTTPKLIENTDATA)
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_DatovyArchiv = cbDatovyArchiv.IsChecked.Value;
+                    if (SelectedObject is DAESUNGKLIENTDATA)
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_DatovyArchiv = cbDatovyArchiv.IsChecked.Value;
+                }
+
+                if (sender == cbDenniArchiv)
+                {
+                    if (SelectedObject is FTPKLIENTDATA)
+                        ((FTPKLIENTDATA)SelectedObject).Bit_DenniArchiv = cbDenniArchiv.IsChecked.Value;
+                    if (SelectedObject is HTTPKLIENTDATA)
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_DenniArchiv = cbDenniArchiv.IsChecked.Value;
+                    if (SelectedObject is DAESUNGKLIENTDATA)
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_DenniArchiv = cbDenniArchiv.IsChecked.Value;
+                }
+
+                // This box and the next two cast straight to FTPKLIENTDATA, so they expect an FTP
+                // client to be selected.
+                if (sender == cbMesicniArchiv)
+                    ((FTPKLIENTDATA)SelectedObject).Bit_MesicniArchiv = cbMesicniArchiv.IsChecked.Value;
+
+                if (sender == cbFakturacniArchiv)
+                    ((FTPKLIENTDATA)SelectedObject).Bit_FakturacniArchiv = cbFakturacniArchiv.IsChecked.Value;
+
+                if (sender == cbBinarniArchiv)
+                    ((FTPKLIENTDATA)SelectedObject).Bit_BinarniArchiv = cbBinarniArchiv.IsChecked.Value;
+
+                if (sender == cbLogOperaci)
+                {
+                    if (SelectedObject is HTTPKLIENTDATA)
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_LogOperaci = cbLogOperaci.IsChecked.Value;
+                    if (SelectedObject is DAESUNGKLIENTDATA)
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_LogOperaci = cbLogOperaci.IsChecked.Value;
+                }
+
+                if (sender == cbCasSynchronizace)
+                {
+                    if (SelectedObject is HTTPKLIENTDATA)
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_CasSynchronizace = cbCasSynchronizace.IsChecked.Value;
+                    if (SelectedObject is DAESUNGKLIENTDATA)
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_CasSynchronizace = cbCasSynchronizace.IsChecked.Value;
+                }
+
+                if (sender == cbPrikazy)
+                {
+                    if (SelectedObject is HTTPKLIENTDATA)
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_Prikazy = cbPrikazy.IsChecked.Value;
+                    if (SelectedObject is DAESUNGKLIENTDATA)
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_Prikazy = cbPrikazy.IsChecked.Value;
+                }
+
+                if (sender == cbProtocolCityGAS)
+                    ((DAESUNGKLIENTDATA)SelectedObject).Bit_ProtokolCityGAS = cbProtocolCityGAS.IsChecked.Value;
+
+                // These three flags go to ParamTree.SystemData regardless of the selection.
+                if (sender == cbNewSchema)
+                    ParamTree.SystemData.Bit1_NoveSchemaVs = cbNewSchema.IsChecked.Value;
+
+                if (sender == cbExtendedDisplay)
+                    ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni = cbExtendedDisplay.IsChecked.Value;
+
+                if (sender == cbOneButton)
+                    ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem = cbOneButton.IsChecked.Value;
+
+                if (sender == cbUserOrder)
+                {
+                    // The display-order flag lives in the parameter header, and the order group is
+                    // shown only while it is set.
+                    bool ch = Convert.ToBoolean(cbUserOrder.IsChecked);
+                    if (ch)
+                    {
+                        grpOrderV.Visibility = Visibility.Visible;
+                        ParamTree.StrktParametru.Hlavicka.PoradiZobrazeniVelicinUzivatelske = true;
+                    }
+                    else
+                    {
+                        grpOrderV.Visibility = Visibility.Collapsed;
+                        ParamTree.StrktParametru.Hlavicka.PoradiZobrazeniVelicinUzivatelske = false;
+                    }
+                }
+
+                if (sender == ArchiveCheck)
+                {
+                    ((SETPOINTDATA)SelectedObject).Bit_ArchivStatus = ArchiveCheck.IsChecked.Value;
+                    UpdateDiagnosticStatus((SETPOINTDATA)SelectedObject);
+                }
+
+                if (sender == averageNoZeroCheck)
+                {
+                    bool ch = Convert.ToBoolean(averageNoZeroCheck.IsChecked);
+                    if (ch)
+                        ((ANALOGDATA)(SelectedObject)).Bit_PrumerBezNul = true;
+                    else
+                        ((ANALOGDATA)(SelectedObject)).Bit_PrumerBezNul = false;
+                }
+
+                // Also stored inverted: a checked box stores Bit_Nepretacet = false and a cleared
+                // one stores true.
+                if (sender == cbNepretacet)
+                {
+                    bool ch = Convert.ToBoolean(cbNepretacet.IsChecked);
+                    if (ch)
+                        ((CITACDATA)(SelectedObject)).Bit_Nepretacet = false;
+                    else
+                        ((CITACDATA)(SelectedObject)).Bit_Nepretacet = true;
+                }
+
+                if (sender == absPressureCheck)
+                {
+                    bool ch = Convert.ToBoolean(absPressureCheck.IsChecked);
+                    if (ch)
+                        ((ANALOGDATA)(SelectedObject)).Bit_TlakABS = true;
+                    else
+                        ((ANALOGDATA)(SelectedObject)).Bit_TlakABS = false;
+                }
+
+                if (sender == cbInverseDisplay)
+                {
+                    // Applies to every item listed in lbSignalV, not only the selected object. The
+                    // bit is chosen by State.DataSourceType, and the view is refreshed once
+                    // afterwards.
+                    foreach (ComboItemTag item in lbSignalV.Items)
+                    {
+                        OBJEKTDATA pss = (OBJEKTDATA)item.Tag;
+                        CommonParam.nastavBit(pss, State.DataSourceType, cbInverseDisplay.IsChecked.Value);
+                    }
+                    RefreshView();
+                }
+
+                // Stored as a byte: 1 when checked and 0 when cleared.
+                if (sender == cbAssociationEnable)
+                    ((DLMSSERVERDATA)(SelectedObject)).IM_assocEnabled = Convert.ToByte(cbAssociationEnable.IsChecked.Value);
+
+                // Writes only into the push setup of selectedChannel. Box CF1 maps to Bit_CF51,
+                // and CF2 to CF6 map to Bit_CF61 to Bit_CF65. Convert.ToBoolean turns a null state
+                // into false.
+                if (sender == chboxPushsetup_1_CF1) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF51 = Convert.ToBoolean(chboxPushsetup_1_CF1.IsChecked);
+                if (sender == chboxPushsetup_1_CF2) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF61 = Convert.ToBoolean(chboxPushsetup_1_CF2.IsChecked);
+                if (sender == chboxPushsetup_1_CF3) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF62 = Convert.ToBoolean(chboxPushsetup_1_CF3.IsChecked);
+                if (sender == chboxPushsetup_1_CF4) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF63 = Convert.ToBoolean(chboxPushsetup_1_CF4.IsChecked);
+                if (sender == chboxPushsetup_1_CF5) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF64 = Convert.ToBoolean(chboxPushsetup_1_CF5.IsChecked);
+                if (sender == chboxPushsetup_1_CF6) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF65 = Convert.ToBoolean(chboxPushsetup_1_CF6.IsChecked);
+
+                if (sender == cbAssociationLock)
+                {
+                    f = cbAssociationLock.IsChecked;
+                    // Locking disables the time field and stores a scheduled time of 0. Unlocking
+                    // only re-enables the field, so the stored time stays 0 until it is edited.
+                    if (f.Value)
+                    {
+                        txtAssociationLockTime.IsEnabled = false;
+                        ((DLMSSERVERDATA) (SelectedObject)).IM_assocLockSetup.scheduled_timeRaw = 0;
+                    }
+                    else
+                        txtAssociationLockTime.IsEnabled = true;
+                }
+
+                // Runs once after whichever branch matched, and also when none did.
+                ReloadChecks();
+
+            }
+        }
+    }
+}

@@ -1,0 +1,965 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.Drivers;
+using Telves.Comms.Core.Drivers.ElgasII;
+using Telves.Comms.Core.Drivers.ElgasII.ReadData;
+using Telves.Comms.Core.Enums;
+using Telves.Comms.Core.Logs;
+
+namespace App.Resources
+{
+    public sealed partial class DeviceWizardWindow : Window
+    {
+        /// <summary>
+        /// Device command and sub-command codes used by this wizard. They are passed to the driver
+        /// as they stand.
+        /// </summary>
+        private const COMMAND ReadAllCommand = (COMMAND)5;
+        private const COMMAND WriteAllCommand = (COMMAND)8;
+        private const COMMAND ReadTimestampCommand = (COMMAND)9;
+        private const COMMAND SaveVolumeCommand = (COMMAND)11;
+        private const COMMAND ResetArchiveCommand = (COMMAND)13;
+        private const COMMAND GprsRegistrationCommand = (COMMAND)35;
+        private const COMMAND ModuleInfoCommand = (COMMAND)70;
+        private const SUB_COMMAND TimestampSubCommand = (SUB_COMMAND)524288;
+        private const SUB_COMMAND ResetArchiveSubCommand = (SUB_COMMAND)5112;
+        private const TYP WindowObjectType = (TYP)48;
+        private const TYPE_NAME_DT StationNameType = (TYPE_NAME_DT)3;
+
+        private MainWindow mainWindow;
+        public AppEnums.ButtonId ScreenMode;
+        public AppEnums.WIZZARD CurrentScreen;
+        private RulesWindow rulesWindow;
+        private bool connectionEstablished;
+        public ActualStructure CurrentParameters;
+        public TreeStructure CurrentTree;
+        private AppEnums.WIZZARD[] allScreens;
+        private List<AppEnums.WIZZARD> screens;
+        private int screenIndex = 0;
+
+        public DeviceWizardWindow(MainWindow owner)
+        {
+            InitializeComponent();
+            mainWindow = owner;
+            mainWindow.ConfigureWindow(this);
+            mainWindow.LinkState = AppEnums.ConnectionState.Manual;
+            ScreenMode = AppEnums.ButtonId.Wizard;
+
+            InitializeScreens();
+        }
+
+        /// <summary>
+        /// Rebuilds the screen list from every enum member, then drops screens by culture, device
+        /// version and the selection dialog. The index is reset to 0, so the title reads step 1 of
+        /// the remaining count. For example, 14 members with the four target-culture removals give
+        /// "1 of 10".
+        /// </summary>
+        internal void InitializeScreens()
+        {
+            ScreenFilterButton.Visibility = Visibility.Collapsed;
+            // The screen filter button is shown only when the factory-key flag is set.
+            if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
+            {
+                ScreenFilterButton.Visibility = Visibility.Visible;
+            }
+
+            screenIndex = 0;
+            // Enum.GetValues returns the members sorted by value, so the wizard order follows the
+            // enum values.
+            allScreens = (AppEnums.WIZZARD[])Enum.GetValues(typeof(AppEnums.WIZZARD));
+            screens = new List<AppEnums.WIZZARD>(allScreens);
+
+            // Target-culture devices skip the compressibility, communication, service window and
+            // call window screens.
+            if (IsTargetDevice())
+            {
+                screens.Remove(AppEnums.WIZZARD.Kompresibilita);
+                screens.Remove(AppEnums.WIZZARD.Komunikace);
+                screens.Remove(AppEnums.WIZZARD.OknoServis);
+                screens.Remove(AppEnums.WIZZARD.OknoVolani);
+
+                screens = new List<AppEnums.WIZZARD>(screens.ToArray());
+            }
+
+            // The second and third date/time screens exist only for PA17x devices.
+            if (mainWindow.DeviceVersion != OEM_Version.PA17x)
+            {
+                screens.Remove(AppEnums.WIZZARD.DatumCas_2);
+                screens.Remove(AppEnums.WIZZARD.DatumCas_3);
+
+                screens = new List<AppEnums.WIZZARD>(screens.ToArray());
+            }
+
+            SelectionDialog selection = new SelectionDialog(mainWindow);
+            AppEnums.WIZZARD[] excluded = selection.GetSelectedWizards();
+
+            // The selection dialog is read in every case, but its exclusions are applied only when
+            // the device is not PA17x.
+            if (mainWindow.DeviceVersion != OEM_Version.PA17x)
+            {
+                foreach (AppEnums.WIZZARD item in excluded)
+                {
+                    screens.Remove(item);
+                }
+                screens = new List<AppEnums.WIZZARD>(screens.ToArray());
+            }
+            // The welcome case has no await, so it finishes before the tooltip and focus are set.
+            LoadScreen(AppEnums.WIZZARD.Viteje);
+            StartButton.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.GetLocalizedText003().ToUpper() +
+                ResourceLookup.jl(1752815692) + LocalizedStrings.Text33 +
+                ResourceLookup.jl(1752816639) + LocalizedStrings.Text34 +
+                ResourceLookup.jl(1752816639) + LocalizedStrings.Text35 +
+                ResourceLookup.jl(1752816639) + LocalizedStrings.Text37 +
+                ResourceLookup.jl(1752816639) + LocalizedStrings.Text36 +
+                ResourceLookup.jl(1752816639) + LocalizedStrings.Text322);
+
+            NextButton.Focus();
+        }
+
+        /// <summary>
+        /// Dispatches on the trigger, which is either a COMMAND value or the button that was
+        /// clicked. Each trigger matches at most one branch. Any exception clears
+        /// connectionEstablished and is passed to the main window's communication error handler.
+        /// Because callers discard the task, this catch is the only place those errors are
+        /// observed.
+        /// </summary>
+        private async Task RunCommandAsync(object trigger)
+        {
+            try
+            {
+                // Buttons arrive here as well as COMMAND values, so the type test must come before
+                // the unboxing cast. Unboxing a Button would throw InvalidCastException.
+                if (trigger is COMMAND && (COMMAND)trigger == ReadAllCommand)
+                {
+                    await mainWindow.ProcessAsync(true, null);
+                    // This is called twice on purpose. The first call acts on the view that exists
+                    // before the read. The second call, inside the branch, acts on the DetailPage
+                    // created from the fresh data.
+                    mainWindow.ApplyModuleFlags(mainWindow.DetailView, mainWindow.Layout.un);
+                    structReadData readData = await ReadDeviceDataAsync();
+                    mainWindow.DetailView = new DetailPage(mainWindow, readData.souborDT);
+                    // The parameter file is written and the wizard advances only when this flag is
+                    // set. Otherwise the wizard stays on the connection screen.
+                    if (mainWindow.DetailView.has.SystemData.Umi_ELCOR3)
+                    {
+                        mainWindow.ApplyModuleFlags(mainWindow.DetailView, mainWindow.Layout.un);
+                        ConnectionFactory factory = new ConnectionFactory();
+                        factory.mb(mainWindow.ConfigFile.mbf, ResourceLookup.jl(1752815996));
+                        factory.mf(mainWindow.ConfigFile.mbf, mainWindow.CurrentTreeStructure);
+                        NextButton.IsEnabled = true;
+                        // File name is active version + station name + current timestamp + a fixed
+                        // suffix, with no separators added here.
+                        string fileName = string.Concat(mainWindow.ActiveVersion,
+                            mainWindow.BuildStationName(StationNameType, readData.souborDT.treeStructure),
+                            mainWindow.FormatTimestamp(DateTime.Now),
+                            ResourceLookup.jl(1752755068));
+                        FilePar.WriteParamToFilePar(readData.souborDT.treeStructure, fileName);
+                        mainWindow.ShowStatusMessage(string.Concat(LocalizedStrings.FetchLabel193(), ResourceLookup.jl(1752817403), fileName));
+                        GoToNextScreen();
+                    }
+                }
+
+                // The rules window builds its rules before the whole tree is written to the
+                // device. Afterwards the device is read again, and CurrentTree holds what the
+                // device returned. OnSaveClicked later writes that tree.
+                if (trigger == CloseButton)
+                {
+                    ClosePopup();
+                    mainWindow.DetailView.itc(mainWindow.CurrentTreeStructure);
+
+                    object[] parameters = new object[1];
+                    parameters[0] = mainWindow.CurrentTreeStructure;
+
+                    await mainWindow.ExecuteOperationAsync(WriteAllCommand, SUB_COMMAND.Adresa, parameters);
+                    mainWindow.DetailView.hbo = false;
+                    structReadData readData = await ReadDeviceDataAsync();
+                    CurrentTree = readData.souborDT.treeStructure;
+                    GoToNextScreen();
+                }
+
+                // The time and security info stored here are what the DatumCas_1 screen shows.
+                // connectionEstablished is set only when an active view exists, and
+                // OnConnectClicked uses it to decide whether to run the full read.
+                if (trigger == ConnectButton)
+                {
+                    structReadData timestamp = await mainWindow.ExecuteOperationAsync(ReadTimestampCommand, TimestampSubCommand, null);
+                    // The casts assume the timestamp command returns an
+                    // ElgasIIReadTimestamp6CResponse. Any other object throws
+                    // InvalidCastException, which lands in the catch.
+                    mainWindow.dateTimeFabric = ((ElgasIIReadTimestamp6CResponse)timestamp.dataObject).Time;
+                    mainWindow.securedDeviceInfo = ((ElgasIIReadTimestamp6CResponse)timestamp.dataObject).InformaceZabezpeceniPristroj;
+                    if (mainWindow.ActiveView != null)
+                    {
+                        NextButton.IsEnabled = true;
+                        connectionEstablished = true;
+                    }
+                }
+
+                if (trigger == ApplyButton && ObjectComboBox.SelectedItem != null)
+                {
+                    object[] parameters = new object[3];
+                    parameters[0] = (ActualNodeStructure)((ComboBoxItem)ObjectComboBox.SelectedItem).Tag;
+                    if (!mainWindow.ValidateInput(ValueTextBox, AppEnums.ColumnType.Neg_Double).duj)
+                    {
+                        parameters[1] = (double)mainWindow.ValidateInput(ValueTextBox, AppEnums.ColumnType.Neg_Double).duk;
+                    }
+                    parameters[2] = ActualValueSetup.TYPEVALUE.ProVykresleniVProgramu;
+
+                    // The device write comes before the local update. If the write throws, the
+                    // catch runs and the cached node value keeps its old content.
+                    await mainWindow.ExecuteOperationAsync(SaveVolumeCommand, SUB_COMMAND.Adresa, parameters);
+
+                    // Nodes are matched by reference against the item's Tag, which holds the node
+                    // object taken from CurrentParameters when the counter list was built. If
+                    // CurrentParameters has been replaced since then, for example by the
+                    // diagnostics read, no node matches and the cached value is not updated.
+                    for (int i = 0; i < CurrentParameters.Nodes.Count; i++)
+                    {
+                        if ((object)CurrentParameters.Nodes[i] == ((ComboBoxItem)ObjectComboBox.SelectedItem).Tag)
+                        {
+                            CurrentParameters.Nodes[i].Value = ValueTextBox.Text;
+                        }
+                    }
+                    mainWindow.ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+                }
+
+                // The archive reset runs only after the user confirms, but the wizard advances
+                // either way.
+                if (trigger == StartButton)
+                {
+                    if (mainWindow.PromptUser(LocalizedStrings.FetchLabel171()) == EventReturn.Ok)
+                    {
+                        await mainWindow.ExecuteOperationAsync(ResetArchiveCommand, ResetArchiveSubCommand, null);
+                    }
+                    GoToNextScreen();
+                }
+            }
+            catch (Exception ex)
+            {
+                connectionEstablished = false;
+                mainWindow.HandleCommunicationError(ex, true);
+            }
+        }
+
+        /// <summary>
+        /// Every button is first reset to its default, then each screen check overrides it. Later
+        /// checks win where they touch the same button.
+        /// </summary>
+        private void UpdateNavigationButtons()
+        {
+            ConnectButton.Visibility = Visibility.Collapsed;
+            ExportButton.Visibility = Visibility.Collapsed;
+            WriteLogButton.Visibility = Visibility.Collapsed;
+            WriteConfigButton.Visibility = Visibility.Collapsed;
+            BackButton.Visibility = Visibility.Visible;
+            NextButton.Visibility = Visibility.Visible;
+            CloseButton.Visibility = Visibility.Collapsed;
+
+            BackButton.IsEnabled = true;
+            if (CurrentScreen == AppEnums.WIZZARD.Viteje)
+            {
+                BackButton.IsEnabled = false;
+                BackButton.Visibility = Visibility.Collapsed;
+            }
+            if (CurrentScreen == AppEnums.WIZZARD.Pripojeni_k_zarizeni)
+            {
+                ConnectButton.Visibility = Visibility.Visible;
+                NextButton.Visibility = Visibility.Collapsed;
+            }
+            if (CurrentScreen == AppEnums.WIZZARD.OknoVolani)
+            {
+                NextButton.Visibility = Visibility.Collapsed;
+                CloseButton.Visibility = Visibility.Visible;
+            }
+            if (CurrentScreen == AppEnums.WIZZARD.Diagnostika)
+            {
+                NextButton.Visibility = Visibility.Collapsed;
+                ExportButton.Visibility = Visibility.Visible;
+                WriteLogButton.Visibility = Visibility.Visible;
+                WriteConfigButton.Visibility = Visibility.Visible;
+                NextButton.Visibility = Visibility.Collapsed;
+                ConnectButton.Visibility = Visibility.Collapsed;
+            }
+            // This block runs last so it overrides the earlier screen blocks. Target-culture
+            // devices drop OknoVolani from the list, so ConversFactor takes over the closing role
+            // with the Close button.
+            if (IsCallOrConversionScreen())
+            {
+                NextButton.Visibility = Visibility.Collapsed;
+                ExportButton.Visibility = Visibility.Collapsed;
+                NextButton.Visibility = Visibility.Collapsed;
+                ConnectButton.Visibility = Visibility.Collapsed;
+                CloseButton.Visibility = Visibility.Visible;
+            }
+        }
+
+        public bool IsCallOrConversionScreen()
+        {
+            bool ret;
+
+            if (CurrentScreen == AppEnums.WIZZARD.OknoVolani || (CurrentScreen == AppEnums.WIZZARD.ConversFactor && IsTargetDevice()))
+            {
+                ret = true;
+            }
+            else
+            {
+                ret = false;
+            }
+
+            return ret;
+        }
+
+        private void OnBackClicked(object sender, RoutedEventArgs e)
+        {
+            GoToPreviousScreen();
+        }
+
+        private void OnNextClicked(object sender, RoutedEventArgs e)
+        {
+            GoToNextScreen();
+        }
+
+        private void OnNextCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            GoToNextScreen();
+        }
+
+        /// <summary>
+        /// The index is clamped, so on the last screen this reloads that screen. On the diagnostics
+        /// screen a reload reads the device again.
+        /// </summary>
+        public void GoToNextScreen()
+        {
+            MoveToNextIndex();
+            LoadScreen(screens[screenIndex]);
+        }
+
+        public void GoToPreviousScreen()
+        {
+            MoveToPreviousIndex();
+            LoadScreen(screens[screenIndex]);
+        }
+
+        private void MoveToNextIndex()
+        {
+            if (screenIndex < screens.Count - 1)
+            {
+                screenIndex++;
+            }
+        }
+
+        private void MoveToPreviousIndex()
+        {
+            if (screenIndex > 0)
+            {
+                screenIndex--;
+            }
+        }
+
+        /// <summary>
+        /// The task is discarded. Errors are handled inside RunCommandAsync.
+        /// </summary>
+        public void OnCommandButtonClicked(object sender, RoutedEventArgs e)
+        {
+            _ = RunCommandAsync(sender);
+        }
+
+        public void OnExportClicked(object sender, RoutedEventArgs e)
+        {
+            mainWindow.ShowStatusMessage(LocalizedStrings.GetText05());
+            mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.Wizard));
+            mainWindow.OpenDashboard();
+        }
+
+        /// <summary>
+        /// Clearing ActiveView makes a later connect step in another wizard start without a view.
+        /// </summary>
+        private void OnWindowClosed(object sender, EventArgs e)
+        {
+            mainWindow.ActiveView = null;
+        }
+
+        /// <summary>
+        /// Confirming the dialog rebuilds the whole screen list and restarts at the welcome screen,
+        /// so the current position is lost.
+        /// </summary>
+        private void OnScreenFilterClicked(object sender, RoutedEventArgs e)
+        {
+            SelectionDialog dialog = new SelectionDialog(mainWindow);
+            if (dialog.ShowDialog() == true)
+            {
+                InitializeScreens();
+            }
+        }
+
+        /// <summary>
+        /// Any key other than Escape opens the drop-down, so Escape can still close it.
+        /// </summary>
+        private void OnObjectComboBoxPreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key != Key.Escape)
+            {
+                ((ComboBox)sender).IsDropDownOpen = true;
+            }
+        }
+
+        /// <summary>
+        /// This method is async void only so the diagnostics case can await the device read. Every
+        /// other case completes synchronously. On the diagnostics screen, the title suffix and the
+        /// navigation buttons are updated only after the read finishes.
+        /// </summary>
+        internal async void LoadScreen(AppEnums.WIZZARD screen)
+        {
+            // DetailView is null until the first read-all completes, so this guard lets the
+            // welcome and connection screens load before that.
+            if (mainWindow.DetailView != null)
+            {
+                mainWindow.DetailView.hcy.Visibility = Visibility.Collapsed;
+                mainWindow.DetailView.hdx.Visibility = Visibility.Collapsed;
+                mainWindow.DetailView.ilo.Visibility = Visibility.Collapsed;
+            }
+
+            // Every region is collapsed first, so each case only has to show its own parts.
+            WelcomePanel.Visibility = Visibility.Collapsed;
+            DetailHost.Visibility = Visibility.Collapsed;
+            ContentGrid.Visibility = Visibility.Collapsed;
+            StatusText.Visibility = Visibility.Collapsed;
+            StartButton.Visibility = Visibility.Collapsed;
+            ObjectListGrid.Visibility = Visibility.Collapsed;
+            DiagnosticScroll.Visibility = Visibility.Collapsed;
+            ConfirmButton.Visibility = Visibility.Collapsed;
+            ContentHost.Visibility = Visibility.Collapsed;
+
+            // CurrentScreen is set before the switch because DisableUnavailableControls,
+            // ApplyVisibilityForScreen and UpdateNavigationButtons all branch on it.
+            CurrentScreen = screen;
+
+            TitleLabel.Content = string.Empty;
+            // The step counter is written here and the step text is appended after the switch. For
+            // screenIndex 2 of 9 screens, the title carries "3" and "9".
+            TitleLabel.Content = LocalizedStrings.LocalizedText179() + ResourceLookup.jl(1752817651) + (screenIndex + 1) +
+                ResourceLookup.jl(1752822960) + screens.Count + ResourceLookup.jl(1752816712);
+
+            switch (screen)
+            {
+                case AppEnums.WIZZARD.Viteje:
+                    WelcomePanel.Visibility = Visibility.Visible;
+                    DisableUnavailableControls();
+                    break;
+                case AppEnums.WIZZARD.Pripojeni_k_zarizeni:
+                    DetailHost.Visibility = Visibility.Visible;
+                    mainWindow.ChannelWindowInstance = new SetupWindow(mainWindow);
+                    mainWindow.ChannelWindowInstance.FirstOptionRadio.IsChecked = true;
+                    mainWindow.ChannelWindowInstance.modePanel.Visibility = Visibility.Collapsed;
+                    DetailHost.Content = mainWindow.ChannelWindowInstance.Content;
+                    break;
+                case AppEnums.WIZZARD.DatumCas_1:
+                    {
+                        DetailHost.Visibility = Visibility.Visible;
+                        FirmwareView timeView = new FirmwareView(mainWindow, mainWindow.dateTimeFabric, mainWindow.securedDeviceInfo);
+                        DetailHost.Content = timeView.Content;
+                        break;
+                    }
+                // This case and the following parameter cases dereference DetailView. DetailView
+                // is created by the read-all step after connecting, so they assume that step has
+                // already run.
+                case AppEnums.WIZZARD.DatumCas_2:
+                    ContentGrid.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.imi(mainWindow.DetailView.htp, null);
+                    ContentHost.Content = mainWindow.DetailView.Content;
+                    ContentHost.Visibility = Visibility.Visible;
+                    DisableUnavailableControls();
+                    ApplyVisibilityForScreen();
+                    break;
+                case AppEnums.WIZZARD.DatumCas_3:
+                    {
+                        ContentGrid.Visibility = Visibility.Visible;
+                        mainWindow.DetailView.ifh.Visibility = Visibility.Visible;
+                        // Looks up synchronisation object number 0. When it is absent, the status
+                        // text is shown instead of the page.
+                        SYNCHRCASUDATA sync = (SYNCHRCASUDATA)mainWindow.DetailView.has.FindObjectTypCislo(TYP.CasSynchronizacze, 0);
+                        if (sync != null)
+                        {
+                            mainWindow.DetailView.ior((SYNCHRCASUDATA)mainWindow.DetailView.has.FindObjectTypCislo(TYP.CasSynchronizacze, 0));
+                            ContentHost.Content = mainWindow.DetailView.Content;
+                            ContentHost.Visibility = Visibility.Visible;
+                            DisableUnavailableControls();
+                            ApplyVisibilityForScreen();
+                        }
+                        else
+                        {
+                            HidePopup();
+                        }
+                        break;
+                    }
+                case AppEnums.WIZZARD.ParametrySystemu:
+                    ContentGrid.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.imi(mainWindow.DetailView.htp, null);
+                    ContentHost.Content = mainWindow.DetailView.Content;
+                    ContentHost.Visibility = Visibility.Visible;
+                    DisableUnavailableControls();
+                    ApplyVisibilityForScreen();
+                    break;
+                case AppEnums.WIZZARD.ParametryPlynomeru:
+                    mainWindow.DetailView.hfw.Visibility = Visibility.Collapsed;
+                    ContentGrid.Visibility = Visibility.Visible;
+                    if (IsTargetDevice() || mainWindow.DeviceVersion == OEM_Version.PA17x)
+                    {
+                        mainWindow.DetailView.imn(mainWindow.DetailView.hfc, null);
+                        mainWindow.DetailView.hfi.Margin = new Thickness(-210, 0, 0, 0);
+                        mainWindow.DetailView.hfa.Visibility = Visibility.Visible;
+                        mainWindow.DetailView.hdx.Visibility = Visibility.Visible;
+                        mainWindow.DetailView.hdz.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.hfb.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.hcy.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.ilo.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.hfq.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.hfr.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.iyd(true, Visibility.Collapsed, string.Empty);
+                        // The loop does not break, so the last entry whose Mark contains the
+                        // lookup string is the one left selected. The same rule applies to the
+                        // counter list below.
+                        if (IsTargetDevice())
+                        {
+                            for (int i = 0; i < mainWindow.DetailView.hfj.Items.Count; i++)
+                            {
+                                if (((KeyItem)mainWindow.DetailView.hfj.Items[i]).Mark.Contains(ResourceLookup.jl(1752754950)))
+                                {
+                                    mainWindow.DetailView.hfj.SelectedIndex = i;
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        mainWindow.DetailView.imi(mainWindow.DetailView.heb, null);
+                        ApplyVisibilityForScreen();
+                    }
+
+                    ContentHost.Content = mainWindow.DetailView.Content;
+                    ContentHost.Visibility = Visibility.Visible;
+                    break;
+                case AppEnums.WIZZARD.Kompresibilita:
+                    ContentGrid.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.imi(mainWindow.DetailView.hef, null);
+                    ContentHost.Content = mainWindow.DetailView.Content;
+                    ContentHost.Visibility = Visibility.Visible;
+                    ApplyVisibilityForScreen();
+                    break;
+                case AppEnums.WIZZARD.ConversFactor:
+                    ContentGrid.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.imi(mainWindow.DetailView.hen, null);
+                    ContentHost.Content = mainWindow.DetailView.Content;
+                    ContentHost.Visibility = Visibility.Visible;
+                    DisableUnavailableControls();
+                    break;
+                case AppEnums.WIZZARD.Komunikace:
+                    ContentGrid.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.hfa.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hix.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hdz.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hdx.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.hfw.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.hyl.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.hym.IsEnabled = false;
+                    mainWindow.DetailView.hyo.IsEnabled = false;
+                    mainWindow.DetailView.hyq.IsEnabled = false;
+                    mainWindow.DetailView.imm(mainWindow.DetailView.hfx, null);
+                    ContentHost.Content = mainWindow.DetailView.Content;
+                    ContentHost.Visibility = Visibility.Visible;
+                    ClosePopup();
+                    break;
+                case AppEnums.WIZZARD.OknoServis:
+                    // ClosePopup runs before ShowRulesWindow because ShowRulesWindow clears
+                    // rulesWindow. The previously shown rules page gets its TryBuildRules call
+                    // before its reference is lost.
+                    ClosePopup();
+                    ContentGrid.Visibility = Visibility.Visible;
+                    ShowRulesWindow(TYPOKNA.OknoServis);
+                    break;
+                case AppEnums.WIZZARD.OknoVolani:
+                    ClosePopup();
+                    ContentGrid.Visibility = Visibility.Visible;
+                    ShowRulesWindow(TYPOKNA.OknoVolani);
+                    break;
+                case AppEnums.WIZZARD.UlozitObjemy:
+                    {
+                        // The list is rebuilt on every visit. Only counters with the display bit
+                        // set and at least one editable value for program display are offered.
+                        ObjectComboBox.Items.Clear();
+                        CITACDATA interruptedCounter = null;
+                        CITACDATA continuousCounter = null;
+                        ObjectListGrid.Visibility = Visibility.Collapsed;
+                        if (mainWindow.DetailView.haz.jkh != null)
+                        {
+                            interruptedCounter = mainWindow.DetailView.haz.jkh;
+                        }
+                        if (mainWindow.DetailView.haz.jki != null)
+                        {
+                            continuousCounter = mainWindow.DetailView.haz.jki;
+                        }
+                        for (int i = 0; i < CurrentParameters.Nodes.Count; i++)
+                        {
+                            if (CurrentParameters.Nodes[i].Velicina is CITACDATA)
+                            {
+                                ActualNodeStructure node = CurrentParameters.Nodes[i];
+                                CITACDATA counter = (CITACDATA)node.Velicina;
+                                if (counter.Bit_Zobrazovat && node.TypeEditActualValue(ActualValueSetup.TYPEVALUE.ProVykresleniVProgramu) > 0)
+                                {
+                                    string suffix = string.Empty;
+                                    // If one counter is both the interrupted and the continuous
+                                    // counter, the continuous suffix wins because it is assigned
+                                    // second.
+                                    if (interruptedCounter != null && interruptedCounter.Cislo == counter.Cislo)
+                                    {
+                                        suffix = string.Concat(ResourceLookup.jl(1752783567), LocalizedStrings.Text136, ResourceLookup.jl(1752816798));
+                                    }
+                                    if (continuousCounter != null && continuousCounter.Cislo == counter.Cislo)
+                                    {
+                                        suffix = string.Concat(ResourceLookup.jl(1752783567), LocalizedStrings.Text137, ResourceLookup.jl(1752816798));
+                                    }
+
+                                    ComboBoxItem item = new ComboBoxItem();
+                                    item.Content = string.Concat(mainWindow.FormatObjectName(counter), ResourceLookup.jl(1752817651), suffix);
+                                    item.Tag = node;
+                                    ObjectComboBox.Items.Add(item);
+                                }
+                            }
+                        }
+                        // When there are no counters to offer, a message is shown and the wizard
+                        // skips ahead to the next screen.
+                        if (ObjectComboBox.Items.Count == 0)
+                        {
+                            mainWindow.ShowStatusMessage(LocalizedStrings.Message047());
+                            GoToNextScreen();
+                        }
+                        else
+                        {
+                            ObjectComboBox.SelectedIndex = 0;
+
+                            if (IsTargetDevice())
+                            {
+                                for (int i = 0; i < ObjectComboBox.Items.Count; i++)
+                                {
+                                    if (((ComboBoxItem)ObjectComboBox.Items[i]).Content.ToString().Contains(ResourceLookup.jl(1752754950)))
+                                    {
+                                        ObjectComboBox.SelectedIndex = i;
+                                    }
+                                }
+                            }
+
+                            ShowNodeValue((ActualNodeStructure)((ComboBoxItem)ObjectComboBox.SelectedItem).Tag);
+                            ObjectListGrid.Visibility = Visibility.Visible;
+                        }
+                        break;
+                    }
+                case AppEnums.WIZZARD.NulovaniArchivu:
+                    StartButton.Visibility = Visibility.Visible;
+                    break;
+                case AppEnums.WIZZARD.Diagnostika:
+                    {
+                        // The GPRS registration and module info reads are layered onto the
+                        // read-all response in this order. The communication data is parsed before
+                        // the module configuration is taken from the tree.
+                        mainWindow.isLoaded = true;
+                        GprsDataBox.Text = string.Empty;
+                        ModuleConfigBox.Text = string.Empty;
+                        ActualInfoBox.Text = string.Empty;
+                        structReadData response = await mainWindow.ExecuteOperationAsync(ReadAllCommand, SUB_COMMAND.Adresa, null);
+
+                        response = mainWindow.ReadDeviceData(response, GprsRegistrationCommand, SUB_COMMAND.Adresa, null);
+                        response = mainWindow.ReadDeviceData(response, ModuleInfoCommand, SUB_COMMAND.Adresa, null);
+
+                        MemoryStream memory = response.souborDT.Get(PacketGroup.Dt_RegistraceGPRS);
+                        REGISTRACEGPRSDATA gprs = new REGISTRACEGPRSDATA(memory, 0u);
+                        GprsDataBox.Text = mainWindow.BuildGprsReport(gprs);
+
+                        response.souborDT.Parse(DT_Type.Komunikacni);
+                        string moduleConfiguration = response.souborDT.treeStructure.ZarizeniHW.KonfiguraceModulu.ToString(response.souborDT.treeStructure.SystemData.Typ);
+                        ModuleConfigBox.Text = moduleConfiguration.TrimStart();
+
+                        // This replaces CurrentParameters. Counter list items built earlier still
+                        // reference the old nodes.
+                        CurrentParameters = response.souborDT.CreateActualStructureFromContentDT(false);
+                        ActualInfoBox.Text = mainWindow.BuildStatusReport(CurrentParameters.ActualInformation);
+                        DiagnosticScroll.Visibility = Visibility.Visible;
+                        break;
+                    }
+            }
+
+            TitleLabel.Content = TitleLabel.Content?.ToString() + mainWindow.GetStepText(screen);
+            UpdateNavigationButtons();
+        }
+
+        internal void ClosePopup()
+        {
+            if (rulesWindow != null)
+            {
+                rulesWindow.TryBuildRules();
+            }
+        }
+
+        /// <summary>
+        /// The full read runs only if the timestamp step succeeded and set connectionEstablished.
+        /// </summary>
+        public async void OnConnectClicked(object sender, RoutedEventArgs e)
+        {
+            await RunCommandAsync(sender);
+            if (connectionEstablished)
+            {
+                await RunCommandAsync(ReadAllCommand);
+            }
+        }
+
+        /// <summary>
+        /// Picks the first window object of the requested type and shows it view-only. When none
+        /// exists, the status text is shown and rulesWindow stays null.
+        /// </summary>
+        private void ShowRulesWindow(TYPOKNA windowType)
+        {
+            OKNODATA found = null;
+            rulesWindow = null;
+            TreeStructure tree = mainWindow.CurrentTreeStructure;
+
+            // Items are filtered by the window type code, and the foreach casts each one to
+            // OKNODATA.
+            foreach (OKNODATA window in tree.ListOfVeliciny(item => item.Typ.In(WindowObjectType)))
+            {
+                if (window.TypOkna == windowType)
+                {
+                    found = window;
+                    break;
+                }
+            }
+
+            if (found != null)
+            {
+                RulesWindow rules = new RulesWindow(mainWindow, ref found);
+                rules.IsViewOnly = true;
+                rules.ApplyViewOnlyMode();
+                ContentHost.Content = rules.Content;
+                ContentHost.Visibility = Visibility.Visible;
+                rulesWindow = rules;
+            }
+            else
+            {
+                HidePopup();
+            }
+        }
+
+        internal void HidePopup()
+        {
+            ContentHost.Content = null;
+            mainWindow.DetailView.hix.Visibility = Visibility.Collapsed;
+            StatusText.Visibility = Visibility.Visible;
+        }
+
+        private void OnValueTextChanged(object sender, TextChangedEventArgs e)
+        {
+            try
+            {
+                // Validation runs only while the box has focus. Text set in code, as ShowNodeValue
+                // does, is not validated.
+                if (((TextBox)sender).IsFocused)
+                {
+                    _ = mainWindow.ValidateInput((TextBox)sender, AppEnums.ColumnType.Neg_Double).duj;
+                }
+            }
+            catch (Exception ex)
+            {
+                mainWindow.ShowError(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Updates both the main window's tree and CurrentParameters before returning, and callers
+        /// rely on both.
+        /// </summary>
+        internal async Task<structReadData> ReadDeviceDataAsync()
+        {
+            structReadData response = await mainWindow.ExecuteOperationAsync(ReadAllCommand, SUB_COMMAND.Adresa, null);
+
+            mainWindow.SetTreeStructure(response.souborDT.treeStructure);
+            CurrentParameters = response.souborDT.CreateActualStructureFromContentDT(false);
+
+            return response;
+        }
+
+        /// <summary>
+        /// Applies only to target-culture devices. On ConversFactor, hrx is re-enabled only while
+        /// hrw has its first entry selected.
+        /// </summary>
+        public void DisableUnavailableControls()
+        {
+            if (IsTargetDevice())
+            {
+                if (CurrentScreen == AppEnums.WIZZARD.ParametrySystemu)
+                {
+                    mainWindow.DetailView.hui.IsEnabled = false;
+                    mainWindow.DetailView.hvk.IsEnabled = false;
+                    mainWindow.DetailView.hvn.IsEnabled = false;
+                    mainWindow.DetailView.hul.IsEnabled = false;
+                    mainWindow.DetailView.hun.IsEnabled = false;
+                    mainWindow.DetailView.hup.IsEnabled = false;
+                    mainWindow.DetailView.hut.IsEnabled = false;
+                    mainWindow.DetailView.hvp.IsEnabled = false;
+                    mainWindow.DetailView.hvg.IsEnabled = false;
+                    mainWindow.DetailView.hvh.IsEnabled = false;
+                    mainWindow.DetailView.hvj.IsEnabled = false;
+                    mainWindow.DetailView.hwl.IsEnabled = false;
+                    mainWindow.DetailView.hwd.IsEnabled = false;
+                    mainWindow.DetailView.hwf.IsEnabled = false;
+                    mainWindow.DetailView.hwh.IsEnabled = false;
+                    mainWindow.DetailView.hwj.IsEnabled = false;
+                    mainWindow.DetailView.hwl.IsEnabled = false;
+                    mainWindow.DetailView.hwo.IsEnabled = false;
+                    mainWindow.DetailView.hwr.IsEnabled = false;
+                    mainWindow.DetailView.hwu.IsEnabled = false;
+                }
+                if (CurrentScreen == AppEnums.WIZZARD.ConversFactor)
+                {
+                    mainWindow.DetailView.hjq.IsEnabled = false;
+                    mainWindow.DetailView.hjt.IsEnabled = false;
+                    mainWindow.DetailView.hlg.IsEnabled = false;
+                    mainWindow.DetailView.hrw.IsEnabled = false;
+                    mainWindow.DetailView.hrx.IsEnabled = false;
+                    mainWindow.DetailView.hsa.IsEnabled = false;
+                    mainWindow.DetailView.hsb.IsEnabled = false;
+                    mainWindow.DetailView.hsd.IsEnabled = false;
+                    mainWindow.DetailView.hse.IsEnabled = false;
+
+                    if (mainWindow.DetailView.hrw.SelectedIndex == 0)
+                    {
+                        mainWindow.DetailView.hrx.IsEnabled = true;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Applies only when the device kind is Offline.
+        /// </summary>
+        public void ApplyVisibilityForScreen()
+        {
+            if (mainWindow.DeviceKindValue == AppEnums.DeviceKind.Offline)
+            {
+                if (CurrentScreen == AppEnums.WIZZARD.DatumCas_2)
+                {
+                    mainWindow.DetailView.hto.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hvo.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hve.Visibility = Visibility.Visible;
+                }
+                if (CurrentScreen == AppEnums.WIZZARD.DatumCas_3)
+                {
+                    mainWindow.DetailView.hto.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hvo.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hve.Visibility = Visibility.Collapsed;
+                }
+                if (CurrentScreen == AppEnums.WIZZARD.ParametrySystemu)
+                {
+                    mainWindow.DetailView.hto.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.hvo.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.huk.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hum.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.huo.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hur.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hwd.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hwf.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hwh.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hwj.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hwl.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hwr.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hwu.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hwx.Visibility = Visibility.Collapsed;
+                }
+                if (CurrentScreen == AppEnums.WIZZARD.ParametryPlynomeru)
+                {
+                    mainWindow.DetailView.hsi.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.ikn.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.ikp.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.ilk.Visibility = Visibility.Collapsed;
+                }
+                if (CurrentScreen == AppEnums.WIZZARD.Kompresibilita)
+                {
+                    mainWindow.DetailView.hqw.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hre.Visibility = Visibility.Collapsed;
+                }
+            }
+        }
+
+        private void OnObjectSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (ObjectComboBox.SelectedItem != null)
+            {
+                ShowNodeValue((ActualNodeStructure)((ComboBoxItem)ObjectComboBox.SelectedItem).Tag);
+            }
+        }
+
+        /// <summary>
+        /// The panel is re-enabled first so a Local-encoder counter shown earlier does not leave it
+        /// disabled. The cast holds because the list contains only CITACDATA nodes.
+        /// </summary>
+        internal void ShowNodeValue(ActualNodeStructure node)
+        {
+            ValuePanel.IsEnabled = true;
+            CITACDATA counter = (CITACDATA)node.Velicina;
+            SelectedObjectText.Text = LocalizedStrings.Text04 + ResourceLookup.jl(1752816851) + counter.VyrobniCisloPlynomeru;
+            ValueTextBox.Text = node.Value.ToString();
+            UnitLabel.Content = counter.Jednotky;
+            if (counter.TypEncoderu == TYPENKODERU.Local)
+            {
+                ValuePanel.IsEnabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Exact, case-sensitive comparison of the culture name with a looked-up string.
+        /// </summary>
+        internal bool IsTargetDevice()
+        {
+            bool ret;
+
+            if (mainWindow.Culture.Name == ResourceLookup.jl(1752801117))
+            {
+                ret = true;
+            }
+            else
+            {
+                ret = false;
+            }
+
+            return ret;
+        }
+
+        /// <summary>
+        /// The first button writes CurrentTree to a parameter file. The second exports a PDF report
+        /// of that tree with no format kind.
+        /// </summary>
+        private void OnSaveClicked(object sender, RoutedEventArgs e)
+        {
+            if (sender == WriteLogButton)
+            {
+                string fileName = mainWindow.ActiveVersion + mainWindow.BuildStationName(StationNameType, CurrentTree) +
+                    mainWindow.FormatTimestamp(DateTime.Now) + ResourceLookup.jl(1752754971);
+                FilePar.WriteParamToFilePar(CurrentTree, fileName);
+                mainWindow.NotifyFileSaved(fileName, LocalizedStrings.LocalizedString1752771303());
+            }
+            if (sender == WriteConfigButton)
+            {
+                AppEnums.FormatOptions options = default(AppEnums.FormatOptions);
+                options.Kind = AppEnums.FormatKind.None;
+                mainWindow.ExportReportToPdf(null, options, string.Empty, CurrentTree);
+            }
+        }
+
+        public delegate bool ProgressChangedHandler(object sender, MyProgressChangedEventArgs e);
+    }
+}

@@ -1,0 +1,468 @@
+using AHoHASP.HASP;
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using Telves.Comms.Core.Enums;
+using Telves.Comms.Core.DataFabric.PARAM;
+
+namespace App.Resources
+{
+  public sealed partial class MainWindow : Window
+  {
+    internal void HideStatusImages()
+    {
+      this.StatusImageOne.Visibility = Visibility.Collapsed;
+      this.StatusImageTwo.Visibility = Visibility.Collapsed;
+      this.StatusImageThree.Visibility = Visibility.Collapsed;
+    }
+
+    /// <summary>
+    /// A null page or null entries leaves the panels untouched, not reset. Otherwise each panel is
+    /// shown if any entry matches, and an empty array leaves all three collapsed before
+    /// UpdatePanelVisibility runs.
+    /// </summary>
+    internal void ApplyModuleFlags(DetailPage page, ParamEntry[] entries)
+    {
+      bool hasInput = (object) page != null && entries != null;
+      if (hasInput)
+      {
+        this.HideSecondaryPanels(page);
+        if (entries != null)
+        {
+          int index = 0;
+          while (index < entries.Length)
+          {
+            ushort id = entries[index].ue;
+            // Id 34816 alone is not enough: ud 164 shows hfz and ud 166 shows hga, and any other
+            // ud shows neither.
+            bool showSecond = id == (ushort) 34816 && entries[index].ud == (byte) 164;
+            if (showSecond)
+              page.hfz.Visibility = Visibility.Visible;
+            bool showThird = id == (ushort) 34816 && entries[index].ud == (byte) 166;
+            if (showThird)
+              page.hga.Visibility = Visibility.Visible;
+            // Ids 36864 through 36872, plus 33793, show hfy.
+            bool showFirst = id == 36864 || id == 36865 || id == 36866 || id == 36867 || id == 33793 || id == 36869 || id == 36870 || id == 36871 || id == 36872 || id == 36868;
+            if (showFirst)
+              page.hfy.Visibility = Visibility.Visible;
+            index++;
+          }
+        }
+        this.UpdatePanelVisibility(page);
+      }
+    }
+
+    public void HideSecondaryPanels(DetailPage page)
+    {
+      page.hfy.Visibility = Visibility.Collapsed;
+      page.hfz.Visibility = Visibility.Collapsed;
+      page.hga.Visibility = Visibility.Collapsed;
+    }
+
+    /// <summary>
+    /// Only the final Umi_ELCOR3 step and the type 134 and 137 branches collapse panels; hfy is
+    /// never collapsed here. The caller must reset the panels first, as ApplyModuleFlags does, or
+    /// stale visibility from an earlier page stays on.
+    /// </summary>
+    public void UpdatePanelVisibility(DetailPage page)
+    {
+      // The node type comes from CurrentTreeStructure, not from the page, so the window's current
+      // node must match the page being updated.
+      bool showFirst = this.IsType134Node(this.CurrentTreeStructure) || this.IsType137Node(this.CurrentTreeStructure);
+      if (showFirst)
+        page.hfy.Visibility = Visibility.Visible;
+      bool showSecond = this.IsType128Node(this.CurrentTreeStructure) || this.IsType134Node(this.CurrentTreeStructure);
+      if (showSecond)
+        page.hfz.Visibility = Visibility.Visible;
+      if (this.IsType134Node(this.CurrentTreeStructure))
+      {
+        page.hga.Visibility = Visibility.Collapsed;
+        if (HaspInfo.Je_VYVOJ_CELY)
+          page.hga.Visibility = Visibility.Visible;
+      }
+      if (this.IsType137Node(this.CurrentTreeStructure))
+      {
+        page.hfz.Visibility = Visibility.Collapsed;
+        page.hga.Visibility = Visibility.Collapsed;
+      }
+      // This runs after the type 137 branch, so for a type 131 node the flag re-shows hfz and hga.
+      // For a type 137 node they stay collapsed, because no branch here shows them again.
+      if (HaspInfo.Je_VYVOJ_CELY)
+      {
+        page.hfy.Visibility = Visibility.Visible;
+        if (this.IsType131Node(this.CurrentTreeStructure))
+        {
+          page.hfz.Visibility = Visibility.Visible;
+          page.hga.Visibility = Visibility.Visible;
+        }
+      }
+      // This check must stay last: when the page's system data lacks Umi_ELCOR3, it collapses hfz
+      // and hga whatever the node type, flag or module entries set above.
+      if (((OBJEKTDATA) page.has.SystemData).Umi_ELCOR3)
+        return;
+      page.hfz.Visibility = Visibility.Collapsed;
+      page.hga.Visibility = Visibility.Collapsed;
+    }
+
+    /// <summary>
+    /// These type checks cast straight to OBJEKTDATA. Any other runtime type throws
+    /// InvalidCastException, and null system data throws when Typ is read.
+    /// </summary>
+    public bool IsType131Node(TreeStructure node)
+    {
+      bool result = ((OBJEKTDATA) node.SystemData).Typ == (TYP) 131;
+      return result;
+    }
+
+    public bool IsType128Node(TreeStructure node)
+    {
+      bool result = ((OBJEKTDATA) node.SystemData).Typ == (TYP) 128;
+      return result;
+    }
+
+    public bool IsType134Node(TreeStructure node)
+    {
+      bool result = ((OBJEKTDATA) node.SystemData).Typ == (TYP) 134;
+      return result;
+    }
+
+    public bool IsType137Node(TreeStructure node)
+    {
+      bool result = ((OBJEKTDATA) node.SystemData).Typ == (TYP) 137;
+      return result;
+    }
+
+    public bool IsType133Constant(SYSTEMDATAKONST constant)
+    {
+      bool result = ((OBJEKTDATA) constant).Typ == (TYP) 133;
+      return result;
+    }
+
+    public bool IsType130Constant(SYSTEMDATAKONST constant)
+    {
+      bool result = ((OBJEKTDATA) constant).Typ == (TYP) 130;
+      return result;
+    }
+
+    public bool IsType136Constant(SYSTEMDATAKONST constant)
+    {
+      bool result = ((OBJEKTDATA) constant).Typ == (TYP) 136;
+      return result;
+    }
+
+    public bool IsType139Constant(SYSTEMDATAKONST constant)
+    {
+      bool result = ((OBJEKTDATA) constant).Typ == (TYP) 139;
+      return result;
+    }
+
+    internal string GetNodeName(TreeStructure node)
+    {
+      string name = string.Empty;
+      bool hasNode = (object) node != null;
+      if (hasNode)
+      {
+        // Takes the first child's text up to the first '(' and trims the end, so "Pump 3 (A7)"
+        // gives "Pump 3". The node needs at least one child. A null node returns an empty string.
+        name = node.Nodes[0].Text.Split('(')[0].TrimEnd();
+        // Text that is blank or starts with '(' gets a composed fallback label instead.
+        if (name == string.Empty)
+          name = LocalizedStrings.Label107 + ResourceLookup.jl(1752816712) + LocalizedStrings.LocalizedText1202;
+      }
+      return name;
+    }
+
+    /// <summary>
+    /// This is a hand-built async entry point. State -1 marks the machine as not started, and Start
+    /// runs it synchronously up to its first incomplete await. The returned task completes when the
+    /// state machine finishes.
+    /// </summary>
+    internal Task ProcessAsync(bool enabled, SYSTEMDATAKONST systemData)
+    {
+      MainWindow.ProcessAsyncState state = new MainWindow.ProcessAsyncState();
+      state.Builder = AsyncTaskMethodBuilder.Create();
+      state.Owner = this;
+      state.Enabled = enabled;
+      state.SystemData = systemData;
+      state.State = -1;
+      state.Builder.Start<MainWindow.ProcessAsyncState>(ref state);
+      return state.Builder.Task;
+    }
+
+    /// <summary>
+    /// Same pattern as ProcessAsync. The task's result is set by GetModuleInfoAsyncState.
+    /// </summary>
+    [DebuggerStepThrough]
+    [AsyncStateMachine(typeof (MainWindow.GetModuleInfoAsyncState))]
+    internal Task<MODULYINFO> GetModuleInfoAsync()
+    {
+      MainWindow.GetModuleInfoAsyncState state = new MainWindow.GetModuleInfoAsyncState();
+      state.Builder = AsyncTaskMethodBuilder<MODULYINFO>.Create();
+      state.Owner = this;
+      state.State = -1;
+      state.Builder.Start<MainWindow.GetModuleInfoAsyncState>(ref state);
+      return state.Builder.Task;
+    }
+
+    /// <summary>
+    /// Tabs are matched by Name, not by header text. pendingCount counts tabs opened through
+    /// OpenPage, and when it reaches zero the empty-tab hint is shown again.
+    /// </summary>
+    public void RemoveTab(string tabName)
+    {
+      int index = 0;
+      while (index < this.MainTabs.Items.Count)
+      {
+        if (tabName == ((TabItem) this.MainTabs.Items[index]).Name)
+        {
+          this.MainTabs.Items.Remove(this.MainTabs.Items[index]);
+          this.pendingCount--;
+          if (this.pendingCount == 0)
+            this.EmptyTabHint.Visibility = Visibility.Visible;
+          if (this.GetTabLabel(AppEnums.ButtonId.ChannelSetup) == tabName)
+            this.ChannelWindowInstance = (SetupWindow) null;
+          // Closing the device wizard tab also drops the channel setup and detail references, not
+          // just the wizard.
+          if (this.GetTabLabel(AppEnums.ButtonId.DeviceWizard) == tabName)
+          {
+            this.ActiveView = (DeviceWizardWindow) null;
+            this.ChannelWindowInstance = (SetupWindow) null;
+            this.DetailView = (DetailPage) null;
+          }
+          if (this.GetTabLabel(AppEnums.ButtonId.Details) == tabName)
+            this.DetailView = (DetailPage) null;
+        }
+        index++;
+      }
+      // After a removal the last remaining tab is selected, and an empty control keeps no
+      // selection.
+      if (this.MainTabs.Items.Count != 0)
+        this.MainTabs.SelectedIndex = this.MainTabs.Items.Count - 1;
+    }
+
+    /// <summary>
+    /// These labels must stay identical to the second argument OpenPage passes to AddTab, because
+    /// RemoveTab compares them with tab names to clear the cached windows. An unknown button
+    /// returns an empty string.
+    /// </summary>
+    public string GetTabLabel(AppEnums.ButtonId button)
+    {
+      string label;
+      switch (button)
+      {
+        case AppEnums.ButtonId.Page0:
+          label = ResourceLookup.jl(1752797170);
+          break;
+        case AppEnums.ButtonId.Page1:
+          label = ResourceLookup.jl(1752797057);
+          break;
+        case AppEnums.ButtonId.Page2:
+          label = ResourceLookup.jl(1752797074);
+          break;
+        case AppEnums.ButtonId.Page3:
+          label = ResourceLookup.jl(1752797089);
+          break;
+        case AppEnums.ButtonId.Page4:
+          label = ResourceLookup.jl(1752795205);
+          break;
+        case AppEnums.ButtonId.ChannelSetup:
+          label = ResourceLookup.jl(1752795221);
+          break;
+        case AppEnums.ButtonId.Page6:
+          label = ResourceLookup.jl(1752795233);
+          break;
+        case AppEnums.ButtonId.Page7:
+          label = ResourceLookup.jl(1752795146);
+          break;
+        case AppEnums.ButtonId.Page8:
+          label = ResourceLookup.jl(1752795161);
+          break;
+        case AppEnums.ButtonId.DeviceWizard:
+          label = ResourceLookup.jl(1752795171);
+          break;
+        case AppEnums.ButtonId.Page11:
+          label = ResourceLookup.jl(1752795187);
+          break;
+        case AppEnums.ButtonId.Details:
+          label = ResourceLookup.jl(1752795331);
+          break;
+        case AppEnums.ButtonId.Page13:
+          label = ResourceLookup.jl(1752795374);
+          break;
+        case AppEnums.ButtonId.Page14:
+          label = ResourceLookup.jl(1752795363);
+          break;
+        case AppEnums.ButtonId.Page15:
+          label = ResourceLookup.jl(1752795383);
+          break;
+        case AppEnums.ButtonId.Page16:
+          label = ResourceLookup.jl(1752795275);
+          break;
+        default:
+          label = string.Empty;
+          break;
+      }
+      return label;
+    }
+
+    /// <summary>
+    /// With no selection, -1 is mapped to 0, so the caller still gets an index even when the
+    /// control has no tabs.
+    /// </summary>
+    internal int GetSelectedTabIndex(TabControl tabs)
+    {
+      int index = tabs.SelectedIndex;
+      if (index == -1)
+        index = 0;
+      return index;
+    }
+
+    /// <summary>
+    /// The resource ids here must match those in GetTabLabel. Whatever the button, the hint is
+    /// hidden, the count goes up and the last tab is selected and focused.
+    /// </summary>
+    internal void OpenPage(AppEnums.ButtonId button, Window owner)
+    {
+      switch (button)
+      {
+        case AppEnums.ButtonId.Page0:
+          this.AddTab(LocalizedStrings.Label158, ResourceLookup.jl(1752797170), owner);
+          break;
+        case AppEnums.ButtonId.Page1:
+          this.AddTab(LocalizedStrings.Text46, ResourceLookup.jl(1752797057), owner);
+          break;
+        case AppEnums.ButtonId.Page2:
+          this.AddTab(LocalizedStrings.Label028, ResourceLookup.jl(1752797074), owner);
+          break;
+        case AppEnums.ButtonId.Page3:
+          this.AddTab(LocalizedStrings.LocalizedText081, ResourceLookup.jl(1752797089), owner);
+          break;
+        case AppEnums.ButtonId.Page4:
+          this.AddTab(LocalizedStrings.LocalizedText037, ResourceLookup.jl(1752795205), owner);
+          break;
+        case AppEnums.ButtonId.ChannelSetup:
+          this.AddTab(LocalizedStrings.LocalizedString1752771252, ResourceLookup.jl(1752795221), owner);
+          break;
+        case AppEnums.ButtonId.Page6:
+          this.AddTab(LocalizedStrings.LocalizedText68, ResourceLookup.jl(1752795233), owner);
+          break;
+        case AppEnums.ButtonId.Page7:
+          this.AddTab(LocalizedStrings.Message090() + ResourceLookup.jl(1752817651) + LocalizedStrings.LocalizedText68.ToLower(), ResourceLookup.jl(1752795146), owner);
+          break;
+        case AppEnums.ButtonId.Page8:
+          this.AddTab(LocalizedStrings.LocalizedText180, ResourceLookup.jl(1752795161), owner);
+          break;
+        case AppEnums.ButtonId.DeviceWizard:
+          this.AddTab(LocalizedStrings.LocalizedText078, ResourceLookup.jl(1752795171), owner);
+          break;
+        case AppEnums.ButtonId.Page11:
+          this.AddTab(LocalizedStrings.Label041, ResourceLookup.jl(1752795187), owner);
+          break;
+        case AppEnums.ButtonId.Details:
+          this.AddTab(LocalizedStrings.Label181, ResourceLookup.jl(1752795331), owner);
+          break;
+        case AppEnums.ButtonId.Page13:
+          this.AddTab(LocalizedStrings.Text67, ResourceLookup.jl(1752795374), owner);
+          break;
+        case AppEnums.ButtonId.Page15:
+          this.AddTab(LocalizedStrings.Text087, ResourceLookup.jl(1752795383), owner);
+          break;
+        case AppEnums.ButtonId.Page14:
+          this.AddTab(LocalizedStrings.Text143, ResourceLookup.jl(1752795363), owner);
+          break;
+        case AppEnums.ButtonId.Page16:
+          this.AddTab(LocalizedStrings.Label068, ResourceLookup.jl(1752795275), owner);
+          break;
+      }
+      this.EmptyTabHint.Visibility = Visibility.Hidden;
+      this.pendingCount++;
+      this.MainTabs.SelectedIndex = this.MainTabs.Items.Count - 1;
+      this.MainTabs.Focus();
+    }
+
+    /// <summary>
+    /// Each matched code list is checked in order, and the first match wins. A code matching none
+    /// of them, or a null cell, which Field&lt;string&gt; returns for DBNull, falls back to OBO.
+    /// The column must exist and hold strings, or Field throws.
+    /// </summary>
+    internal PROTOCOLS GetProtocol(DataTable table, int row)
+    {
+      string codeColumn = ResourceLookup.jl(1752819798);
+      bool isObo = table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795310) || table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752812108);
+      PROTOCOLS protocol;
+      if (isObo)
+      {
+        protocol = PROTOCOLS.OBO;
+      }
+      else
+      {
+        bool isOkp2 = table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795298) || table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752812128);
+        if (isOkp2)
+        {
+          protocol = PROTOCOLS.OKP2;
+        }
+        else
+        {
+          bool isVSystem = table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795319);
+          if (isVSystem)
+          {
+            protocol = PROTOCOLS.VSYSTEM100;
+          }
+          else
+          {
+            bool isMgsBox = table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795466);
+            if (isMgsBox)
+            {
+              protocol = PROTOCOLS.MGSBOX2;
+            }
+            else
+            {
+              bool isElxar = table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795484) || table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795500);
+              if (isElxar)
+              {
+                protocol = PROTOCOLS.ELXAR3M;
+              }
+              else
+              {
+                bool isElcor = table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795517) || table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795405);
+                if (isElcor)
+                {
+                  protocol = PROTOCOLS.ELCOR;
+                }
+                else
+                {
+                  bool isIsvs = table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795422) || table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795437);
+                  if (isIsvs)
+                  {
+                    protocol = PROTOCOLS.ISVS;
+                  }
+                  else
+                  {
+                    bool isEmbedded = table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795453);
+                    if (isEmbedded)
+                    {
+                      protocol = PROTOCOLS.EmbeddedVS;
+                    }
+                    else
+                    {
+                      bool isElodom = table.Rows[row].Field<string>(codeColumn) == ResourceLookup.jl(1752795440);
+                      if (isElodom)
+                        protocol = PROTOCOLS.ELODOM250;
+                      else
+                        protocol = PROTOCOLS.OBO;
+                    }
+                  }
+                }
+              }
+            }
+          }
+        }
+      }
+      return protocol;
+    }
+  }
+}

@@ -1,0 +1,489 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+
+namespace App.Resources {
+    public sealed partial class MainWindow : Window, IComponentConnector, IStyleConnector {
+
+        internal void LoadConfiguration() {
+            IsRunning = true;
+            // The grid handlers are detached while the tables are replaced so they do not fire on
+            // half-loaded data. They are reattached after the catch, so a reset also ends with
+            // them hooked up again.
+            if (ChannelWindowInstance != null) {
+                ChannelWindowInstance.RecordsGrid.UnloadingRow -= ChannelWindowInstance.OnRowLoaded;
+                ChannelWindowInstance.RecordsGrid.SelectionChanged -= ChannelWindowInstance.OnRecordSelectionChanged;
+            }
+            try {
+                // Any exception in this try, such as a missing row, a missing column or unreadable
+                // XML, is handled the same way: every table is rebuilt with defaults and written
+                // back to disk.
+                if (File.Exists(DataFolder2 + StringTable.jl(1752821028))) {
+                    LoadDeviceRecords();
+
+                    // Row 0 must exist. An empty table throws here and triggers the reset path.
+                    string text = ConfigTable.Rows[0].Field<string>("ProductVer");
+                    GetVersion();
+                    string ffTheLatest = StringTable.jl(1752795609);
+                    string sftTheLatest = StringTable.jl(1752795624);
+
+                    // A file written under an older schema may lack this column, and Field throws
+                    // for an unknown column name, hence the Contains check. An empty value keeps
+                    // the current ActiveVersion.
+                    if (ConfigTable.Columns.Contains("CesuUploadedUrlToZIP") && ConfigTable.Rows[0].Field<string>("CesuUploadedUrlToZIP") != "")
+                        ActiveVersion = ConfigTable.Rows[0].Field<string>("CesuUploadedUrlToZIP");
+
+                    // Versions are compared as integers after removing the dots, so "2.1.4"
+                    // becomes 214 and is compared with the stored text read the same way. A
+                    // version with a non-numeric part makes int.Parse throw, which lands in the
+                    // catch below and resets every table.
+                    if (int.Parse(text.Replace(".", "")) < int.Parse(ffTheLatest.Replace(".", ""))) {
+                        ResetAllTables();
+                    }
+                    // This uses the version text read before any reset. So after ResetAllTables
+                    // has rebuilt the table above, this branch can still run and rewrite the fresh
+                    // rows.
+                    if (int.Parse(text.Replace(".", "")) < int.Parse(sftTheLatest.Replace(".", ""))) {
+                        foreach (DataRow dataRow in ConfigTable.Rows) {
+                            dataRow.SetField("Active", 1);
+                            dataRow.SetField("ProductVer", GetVersion());
+                        }
+                        // DataTable.WriteXml throws when TableName is empty, so a name is set
+                        // before every write.
+                        ConfigTable.TableName = "ProdSetupLoader";
+                        // WriteSchema stores column types with the data, so a later ReadXml
+                        // restores the columns as well as the rows.
+                        ConfigTable.WriteXml(DataFolder2 + StringTable.jl(1752821028), XmlWriteMode.WriteSchema);
+                        LoadDeviceRecords();
+                    }
+                } else {
+                    CreateDeviceRecords();
+                }
+
+                if (File.Exists(DataFolder2 + StringTable.jl(1752819844))) {
+                    LoadSerialSettings();
+                } else {
+                    CreateSerialSettings();
+                }
+
+                if (File.Exists(DataFolder2 + StringTable.jl(1752799612))) {
+                    LoadExtraSettings();
+                } else {
+                    CreateExtraSettings();
+                }
+
+                if (File.Exists(DataFolder2 + StringTable.jl(1752820041))) {
+                    LoadBackupSettings();
+                } else {
+                    CreateBackupSettings();
+                }
+
+                if (File.Exists(DataFolder2 + StringTable.jl(1752821564))) {
+                    LoadDefaultEntries();
+                } else {
+                    CreateDefaultEntries();
+                }
+
+            } catch { ResetAllTables(); }
+            if (ChannelWindowInstance != null) {
+                ChannelWindowInstance.RecordsGrid.UnloadingRow += ChannelWindowInstance.OnRowLoaded;
+                ChannelWindowInstance.RecordsGrid.SelectionChanged += ChannelWindowInstance.OnRecordSelectionChanged;
+            }
+        }
+
+        /// <summary>
+        /// The tables are rebuilt and their files overwritten. The config table is then read back
+        /// from its own file so the in-memory copy matches the stored schema.
+        /// </summary>
+        void ResetAllTables() {
+            CreateDeviceRecords();
+            CreateSerialSettings();
+            CreateExtraSettings();
+            CreateBackupSettings();
+            CreateDefaultEntries();
+            LoadDeviceRecords();
+        }
+
+        /// <summary>
+        /// Clear comes before ReadXml because ReadXml adds rows to the ones already in the table
+        /// rather than replacing them.
+        /// </summary>
+        internal void LoadSerialSettings() {
+            DevicesTable.Clear();
+            DevicesTable.ReadXml(DataFolder2 + StringTable.jl(1752819844));
+        }
+        internal void LoadExtraSettings() {
+            ExtraSettings.Clear();
+            ExtraSettings.ReadXml(DataFolder2 + StringTable.jl(1752799612));
+        }
+        internal void LoadBackupSettings() {
+            AlarmsTable.Clear();
+            AlarmsTable.ReadXml(DataFolder2 + StringTable.jl(1752820041));
+        }
+        internal void LoadDeviceRecords() {
+            ConfigTable.Clear();
+            ConfigTable.ReadXml(DataFolder2 + StringTable.jl(1752821028));
+        }
+        internal void LoadHistoryTable() {
+            ArchiveTable.Clear();
+            ArchiveTable.ReadXml(DataFolder2 + StringTable.jl(1752795524));
+        }
+        internal void LoadDefaultEntries() {
+            DefaultEntries.Clear();
+            DefaultEntries.ReadXml(DataFolder2 + StringTable.jl(1752821564));
+        }
+
+        void CreateBackupSettings() {
+            AlarmsTable = new DataTable();
+            AddColumn(AlarmsTable, "COMPort", StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, "Name", StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, "ReadTimeOut", StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, "WriteTimeOut", StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, "Parity", StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, "StopBits", StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, "HandShake", StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, "DataBits", StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, "BaudRate", StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, "BocekId", StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, "Quantity", StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddBackupRow();
+            AlarmsTable.TableName = StringTable.jl(1752819881);
+            AlarmsTable.WriteXml(DataFolder2 + StringTable.jl(1752820041), XmlWriteMode.WriteSchema);
+        }
+        /// <summary>
+        /// This replaces ConfigTable with a single default row stamped with the current version and
+        /// overwrites its file.
+        /// </summary>
+        internal void CreateDeviceRecords() {
+            ConfigTable = new DataTable();
+            AddColumn(ConfigTable, StringTable.jl(1752821531), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752818847), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752818981), StringTable.jl(1752795743));
+            AddColumn(ConfigTable, StringTable.jl(1752800881), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752800878), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, "IsLateralSelect", StringTable.jl(1752795552));
+            AddColumn(ConfigTable, "Active", StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752796956), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752795748), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752821002), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, "ProductVer", StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752819183), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752819265), StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752819282), StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752819327), StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752813181), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752819204), StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752819221), StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752819234), StringTable.jl(1752795571));
+            AddColumn(ConfigTable, "CesuUploadedUrlToZIP", StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752795771), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752795652), StringTable.jl(1752795552));
+            DataRow dataRow = ConfigTable.NewRow();
+            dataRow[StringTable.jl(1752821531)] = 0;
+            dataRow[StringTable.jl(1752818847)] = 1;
+            dataRow[StringTable.jl(1752818981)] = 0;
+            dataRow[StringTable.jl(1752800881)] = 1;
+            dataRow[StringTable.jl(1752800878)] = 0;
+            dataRow["IsLateralSelect"] = 0;
+            dataRow["Active"] = 1;
+            dataRow[StringTable.jl(1752796956)] = 1;
+            dataRow[StringTable.jl(1752795748)] = 0;
+            dataRow[StringTable.jl(1752821002)] = 0;
+            // This flag is 1 only when AppDomainName equals ConfigTables.PrimaryLabels[2], and 0
+            // otherwise.
+            dataRow[StringTable.jl(1752819183)] = AppDomainName != ConfigTables.PrimaryLabels[2] ? 0 : 1;
+            dataRow[StringTable.jl(1752819265)] = "";
+            dataRow[StringTable.jl(1752819282)] = "";
+            dataRow[StringTable.jl(1752819327)] = "";
+            dataRow[StringTable.jl(1752813181)] = 0;
+            dataRow[StringTable.jl(1752819204)] = "";
+            dataRow[StringTable.jl(1752819221)] = "";
+            dataRow[StringTable.jl(1752819234)] = "";
+            dataRow["ProductVer"] = GetVersion();
+            dataRow["CesuUploadedUrlToZIP"] = "";
+            dataRow[StringTable.jl(1752795771)] = 0;
+            dataRow[StringTable.jl(1752795652)] = 0;
+            ConfigTable.Rows.Add(dataRow);
+            ConfigTable.TableName = "ProdSetupLoader";
+            ConfigTable.WriteXml(DataFolder2 + StringTable.jl(1752821028), XmlWriteMode.WriteSchema);
+        }
+        private void CreateSerialSettings() {
+            DevicesTable = new DataTable();
+            AddColumn(DevicesTable, "COMPort", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "Name", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "ReadTimeOut", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "WriteTimeOut", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "Parity", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "StopBits", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "HandShake", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "DataBits", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "BaudRate", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "BocekId", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "Quantity", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddSerialRow();
+            DevicesTable.TableName = StringTable.jl(1752819935);
+            DevicesTable.WriteXml(DataFolder2 + StringTable.jl(1752819844), XmlWriteMode.WriteSchema);
+        }
+        private void CreateExtraSettings() {
+            DevicesTable = new DataTable();
+            AddColumn(DevicesTable, "COMPort", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "Name", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "ReadTimeOut", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "WriteTimeOut", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "Parity", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "StopBits", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "HandShake", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "DataBits", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "BaudRate", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, "BocekId", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "Quantity", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddSerialRow();
+            DevicesTable.TableName = StringTable.jl(1752819935);
+            DevicesTable.WriteXml(DataFolder2 + StringTable.jl(1752799612), XmlWriteMode.WriteSchema);
+        }
+        private void CreateDefaultEntries() {
+            DefaultEntries = new DataTable();
+            AddColumn(DefaultEntries, "COMPort", StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, "Name", StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, "ReadTimeOut", StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, "WriteTimeOut", StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, "Parity", StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, "StopBits", StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, "HandShake", StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, "DataBits", StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, "BaudRate", StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, "BocekId", StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, "Quantity", StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddDefaultRows();
+            DefaultEntries.TableName = StringTable.jl(1752795668);
+            DefaultEntries.WriteXml(DataFolder2 + StringTable.jl(1752821564), XmlWriteMode.WriteSchema);
+        }
+        /// <summary>
+        /// This builds rows with Index 1 to 7, and every row is named "Buttons".
+        /// </summary>
+        internal DataTable BuildCounterTable() {
+            DataTable dataTable = new DataTable();
+            AddColumn(dataTable, "Index", StringTable.jl(1752795552));
+            AddColumn(dataTable, "Name", StringTable.jl(1752795571));
+            for (int i = 0; i < 7; i++) {
+                DataRow dataRow = dataTable.NewRow();
+                dataRow["Index"] = i + 1;
+                dataRow["Name"] = "Buttons";
+                dataTable.Rows.Add(dataRow);
+            }
+            return dataTable;
+        }
+        /// <summary>
+        /// This builds seven fixed label rows with Index 1 to 7 in the order given.
+        /// </summary>
+        internal DataTable BuildLabelTable() {
+            DataTable dataTable = new DataTable();
+            AddColumn(dataTable, "Index", StringTable.jl(1752795552));
+            AddColumn(dataTable, "Name", StringTable.jl(1752795571));
+            DataRow dataRow = dataTable.NewRow();
+            dataRow["Index"] = 1;
+            dataRow["Name"] = "EkranKart";
+            dataTable.Rows.Add(dataRow);
+            DataRow dataRow2 = dataTable.NewRow();
+            dataRow2["Index"] = 2;
+            dataRow2["Name"] = "EkranKartAyar";
+            dataTable.Rows.Add(dataRow2);
+            DataRow dataRow3 = dataTable.NewRow();
+            dataRow3["Index"] = 3;
+            dataRow3["Name"] = "EkranKartNorm";
+            dataTable.Rows.Add(dataRow3);
+            DataRow dataRow4 = dataTable.NewRow();
+            dataRow4["Index"] = 4;
+            dataRow4["Name"] = "FFAyarlama";
+            dataTable.Rows.Add(dataRow4);
+            DataRow dataRow5 = dataTable.NewRow();
+            dataRow5["Index"] = 5;
+            dataRow5["Name"] = "FinalTestKarti";
+            dataTable.Rows.Add(dataRow5);
+            DataRow dataRow6 = dataTable.NewRow();
+            dataRow6["Index"] = 6;
+            dataRow6["Name"] = "SFAyarlama";
+            dataTable.Rows.Add(dataRow6);
+            DataRow dataRow7 = dataTable.NewRow();
+            dataRow7["Index"] = 7;
+            dataRow7["Name"] = "Sf_Norm";
+            dataTable.Rows.Add(dataRow7);
+            return dataTable;
+        }
+
+        /// <summary>
+        /// DevicesTable must already have these columns. The defaults are the same as in
+        /// AddBackupRow.
+        /// </summary>
+        internal void AddSerialRow() {
+            DataRow dataRow = DevicesTable.NewRow();
+            dataRow["COMPort"] = 1;
+            dataRow["Name"] = "Name";
+            dataRow["ReadTimeOut"] = 1024;
+            dataRow["WriteTimeOut"] = 5000;
+            dataRow["Parity"] = 3;
+            dataRow["StopBits"] = "EkranKart";
+            dataRow["HandShake"] = "";
+            dataRow["DataBits"] = "COM";
+            dataRow["BaudRate"] = 38400;
+            dataRow["BocekId"] = 0;
+            dataRow["Quantity"] = 0;
+            dataRow["TestRelayWriteCmd"] = "";
+            DevicesTable.Rows.Add(dataRow);
+        }
+        internal void AddBackupRow() {
+            DataRow dataRow = AlarmsTable.NewRow();
+            dataRow["COMPort"] = 1;
+            dataRow["Name"] = "Name";
+            dataRow["ReadTimeOut"] = 1024;
+            dataRow["WriteTimeOut"] = 5000;
+            dataRow["Parity"] = 3;
+            dataRow["StopBits"] = "EkranKart";
+            dataRow["HandShake"] = "";
+            dataRow["DataBits"] = "COM";
+            dataRow["BaudRate"] = 38400;
+            dataRow["BocekId"] = 0;
+            dataRow["Quantity"] = 0;
+            dataRow["TestRelayWriteCmd"] = "";
+            AlarmsTable.Rows.Add(dataRow);
+        }
+        /// <summary>
+        /// One row is added per entry in the first dimension of ParameterTable. Each entry needs at
+        /// least 12 cells whose boxed types match these casts exactly, or unboxing throws. An empty
+        /// array leaves DefaultEntries without rows.
+        /// </summary>
+        internal void AddDefaultRows() {
+            for (int i = 0; i < ConfigTables.ParameterTable.GetLength(0); i++) {
+                DataRow dataRow = DefaultEntries.NewRow();
+                dataRow["COMPort"] = (int)ConfigTables.ParameterTable[i, 0];
+                dataRow["Name"] = (string)ConfigTables.ParameterTable[i, 1];
+                dataRow["ReadTimeOut"] = (int)ConfigTables.ParameterTable[i, 2];
+                dataRow["WriteTimeOut"] = (int)ConfigTables.ParameterTable[i, 3];
+                dataRow["Parity"] = (int)ConfigTables.ParameterTable[i, 4];
+                dataRow["StopBits"] = (string)ConfigTables.ParameterTable[i, 5];
+                dataRow["HandShake"] = (string)ConfigTables.ParameterTable[i, 6];
+                dataRow["DataBits"] = (string)ConfigTables.ParameterTable[i, 7];
+                dataRow["BaudRate"] = (int)ConfigTables.ParameterTable[i, 8];
+                dataRow["BocekId"] = (int)ConfigTables.ParameterTable[i, 9];
+                dataRow["Quantity"] = (int)ConfigTables.ParameterTable[i, 10];
+                dataRow["TestRelayWriteCmd"] = (string)ConfigTables.ParameterTable[i, 11];
+                DefaultEntries.Rows.Add(dataRow);
+            }
+        }
+
+        private void OnTabSelectionChanged(object sender, SelectionChangedEventArgs e) {
+            int i = 0;
+            // Every header is reset to the normal template first, so only the selected tab ends up
+            // with the active template. Every item must be a TabItem or the cast throws.
+            while (i < MainTabs.Items.Count) {
+                ((TabItem)MainTabs.Items[i]).HeaderTemplate = MainTabs.FindResource("NormalTabItem") as DataTemplate;
+                i++;
+            }
+            var tabItem = MainTabs.SelectedItem as TabItem;
+            if (tabItem != null) {
+                tabItem.HeaderTemplate = MainTabs.FindResource("ActiveTabItem") as DataTemplate;
+            }
+            if (MainTabs.SelectedItem != null) {
+                if (((TabItem)MainTabs.SelectedItem).Name == "FinalTestYazma") {
+                    // Only IsLateralSelect values 0, 1 and 2 check a radio button. Any other value
+                    // leaves the radios unchanged. A null cell makes Field<int> throw.
+                    if (ConfigTable.Rows[0].Field<int>("IsLateralSelect") == 0 && (SetupWindow)((TabItem)MainTabs.SelectedItem).Tag != null) {
+                        ((SetupWindow)((TabItem)MainTabs.SelectedItem).Tag).FirstOptionRadio.IsChecked = true;
+                    }
+                    if (ConfigTable.Rows[0].Field<int>("IsLateralSelect") == 1 && (SetupWindow)((TabItem)MainTabs.SelectedItem).Tag != null) {
+                        ((SetupWindow)((TabItem)MainTabs.SelectedItem).Tag).SecondOptionRadio.IsChecked = true;
+                    }
+                    if (ConfigTable.Rows[0].Field<int>("IsLateralSelect") == 2 && (SetupWindow)((TabItem)MainTabs.SelectedItem).Tag != null) {
+                        ((SetupWindow)((TabItem)MainTabs.SelectedItem).Tag).ThirdOptionRadio.IsChecked = true;
+                    }
+                }
+                // The status text is visible only on the FinalTestOkuma tab.
+                if (((TabItem)MainTabs.SelectedItem).Name == "FinalTestOkuma") {
+                    StatusText.Visibility = Visibility.Visible;
+                } else {
+                    StatusText.Visibility = Visibility.Collapsed;
+                }
+                // SelectionChanged bubbles up from selectors inside the tabs too, so RemovedItems
+                // may hold non-tab items. Only a real TabItem leaving counts.
+                if (e.RemovedItems.Count > 0 && e.RemovedItems[0] is TabItem) {
+                    // Leaving the Setup tab marks the connection window so it reloads the next
+                    // time it is used.
+                    if (((TabItem)e.RemovedItems[0]).Name == "Setup") {
+                        if (ConnectionWindowInstance != null) {
+                            ConnectionWindowInstance.IsLoadPending = true;
+                        }
+                    }
+                }
+            }
+        }
+
+        private void OnTimerToggled(object sender, RoutedEventArgs e) {
+            if (TimerCheckBox.IsChecked == true) {
+                // The handler only clicks while TriggerButton is set. Unchecking clears it, so any
+                // tick that is still queued does nothing.
+                refreshTimer.Tick += delegate (object timerSender, EventArgs timerArgs) {
+                    if (TriggerButton != null) {
+                        selectedTabIndex++;
+                        TimerCheckBox.Content = selectedTabIndex.ToString();
+                        // Raising the routed Click event runs the button's Click handlers the same
+                        // way a user click would.
+                        TriggerButton.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+                    }
+                };
+                // The repeating trigger fires every 10 seconds.
+                refreshTimer.Interval = new TimeSpan(0, 0, 10);
+                refreshTimer.Start();
+            } else {
+                refreshTimer.Stop();
+                TriggerButton = null;
+            }
+        }
+
+        private void OnExtendedToggled(object sender, RoutedEventArgs e) {
+            // IsChecked is nullable, so the indeterminate state counts as off.
+            if (ExtendedCheckBox.IsChecked == true) {
+                ExtendedMode = true;
+            } else {
+                ExtendedMode = false;
+            }
+        }
+
+        internal void OnTriggerClick(object sender, RoutedEventArgs e) {
+            ExportAsync();
+            LastSender = sender;
+            HideMenuPanels();
+            // Remembering the sender lets the repeating timer click this same button again. The
+            // cast throws if the sender is not a Button.
+            TriggerButton = (Button)sender;
+            RunAsync(sender, AppEnums.ButtonId.UpgFinalTestBoard, false);
+        }
+
+        /// <summary>
+        /// This runs the same operation as OnTriggerClick but does not record the sender, so the
+        /// timer does not repeat it.
+        /// </summary>
+        internal void OnRefreshClick(object sender, RoutedEventArgs e) {
+            ExportAsync();
+            HideMenuPanels();
+            RunAsync(sender, AppEnums.ButtonId.UpgFinalTestBoard, false);
+        }
+
+        internal void OnBreakClick(object sender, RoutedEventArgs e) {
+            // The flag is set even when no driver exists. Reloading and refocusing happen only
+            // when there is a driver to break.
+            breakPending = true;
+            if (Driver != null) {
+                Driver.Break_Operation(null);
+                ReloadAll();
+                ActiveWindow.Focus();
+            }
+        }
+    }
+}

@@ -1,0 +1,185 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Markup;
+
+namespace App.Resources
+{
+	public sealed class PasswordDialog : Window, IComponentConnector
+	{
+		public PasswordDialog(MainWindow owner, ushort length)
+		{
+			InitializeComponent();
+			mainWindow = owner;
+			mainWindow.ConfigureWindow(this);
+			OkButton.IsEnabled = false;
+			PlainTextBox.Visibility = Visibility.Hidden;
+			PromptLabel.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText1082 + StringTable.jl(1752816712) + length.ToString() + StringTable.jl(1752783567) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetText32() + StringTable.jl(1752816798);
+			PasswordInput.Focus();
+		}
+
+		public void OnCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+		{
+			Close();
+		}
+
+		public bool IsValidPassword(string text)
+		{
+			bool result = Regex.IsMatch(text, StringTable.jl(1752754168));
+			return result;
+		}
+
+		private void OnPasswordChanged(object sender, RoutedEventArgs e)
+		{
+			bool flag = IsValidPassword(PasswordInput.Password);
+			if (flag)
+			{
+				bool flag2 = PasswordInput.Password.Length == 32;
+				if (flag2)
+				{
+					OkButton.IsEnabled = true;
+				}
+				else
+				{
+					OkButton.IsEnabled = false;
+				}
+			}
+			else
+			{
+				bool flag3 = PasswordInput.Password != string.Empty;
+				if (flag3)
+				{
+					PasswordInput.Password = PasswordInput.Password.Remove(PasswordInput.Password.Length - 1);
+					SetSelection(PasswordInput, PasswordInput.Password.Length, 0);
+					PasswordInput.Focus();
+					mainWindow.ShowError(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText141());
+				}
+			}
+		}
+
+		private void SetSelection(PasswordBox box, int start, int length)
+		{
+			box.GetType().GetMethod(StringTable.jl(1752754051), BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[]
+			{
+				start,
+				length
+			});
+		}
+
+		private void OnShowPasswordChecked(object sender, RoutedEventArgs e)
+		{
+			PasswordInput.Visibility = Visibility.Collapsed;
+			PlainTextBox.Visibility = Visibility.Visible;
+			PlainTextBox.Text = PasswordInput.Password.ToUpper();
+		}
+
+		private void OnShowPasswordUnchecked(object sender, RoutedEventArgs e)
+		{
+			PasswordInput.Visibility = Visibility.Visible;
+			PlainTextBox.Visibility = Visibility.Collapsed;
+			PasswordInput.Password = PlainTextBox.Text.ToUpper();
+		}
+
+		private void OnOkClick(object sender, RoutedEventArgs e)
+		{
+			Result.Password = PasswordInput.Password;
+			DialogResult = new bool?(true);
+			Close();
+		}
+
+		private void OnWindowKeyDown(object sender, KeyEventArgs e)
+		{
+			bool flag = Keyboard.IsKeyDown(Key.Return) && OkButton.IsEnabled;
+			if (flag)
+			{
+				Result.Password = PasswordInput.Password;
+				DialogResult = new bool?(true);
+				Close();
+			}
+		}
+
+		[DebuggerNonUserCode]
+		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+		public void InitializeComponent()
+		{
+			bool flag = contentLoaded;
+			if (!flag)
+			{
+				contentLoaded = true;
+				Application.LoadComponent(this, new Uri(StringTable.jl(1752754064), UriKind.Relative));
+			}
+		}
+
+		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[DebuggerNonUserCode]
+		void IComponentConnector.Connect(int connectionId, object target)
+		{
+			int num = connectionId;
+			int num2 = num;
+			switch (num2)
+			{
+			case 1:
+				((PasswordDialog)target).KeyDown += OnWindowKeyDown;
+				break;
+			case 2:
+				((CommandBinding)target).Executed += delegate(object bindingSender, ExecutedRoutedEventArgs bindingArgs)
+				{
+				};
+				break;
+			case 3:
+				((CommandBinding)target).Executed += OnCommandExecuted;
+				break;
+			case 4:
+				PromptLabel = (Label)target;
+				break;
+			case 5:
+				PasswordInput = (PasswordBox)target;
+				PasswordInput.PasswordChanged += OnPasswordChanged;
+				break;
+			case 6:
+				PlainTextBox = (TextBox)target;
+				break;
+			case 7:
+				ShowPasswordCheck = (CheckBox)target;
+				ShowPasswordCheck.Checked += OnShowPasswordChecked;
+				ShowPasswordCheck.Unchecked += OnShowPasswordUnchecked;
+				break;
+			case 8:
+				OkButton = (Button)target;
+				OkButton.Click += OnOkClick;
+				break;
+			default:
+				contentLoaded = true;
+				break;
+			}
+		}
+
+		private MainWindow mainWindow;
+
+		internal Label PromptLabel;
+
+		internal PasswordBox PasswordInput;
+
+		internal TextBox PlainTextBox;
+
+		internal CheckBox ShowPasswordCheck;
+
+		internal Button OkButton;
+
+		private bool contentLoaded;
+
+		public PasswordDialog.PasswordResult Result = new PasswordDialog.PasswordResult();
+
+		public sealed class PasswordResult
+		{
+			public string Password;
+		}
+	}
+}

@@ -1,0 +1,306 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media;
+using AHoHASP.HASP;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Enums;
+
+namespace App.Resources
+{
+	public sealed class StartupWindow : Window, IComponentConnector
+	{
+		public StartupWindow(bool restarted)
+		{
+			Context = new MainWindow(restarted);
+			bool flag = MainApplication.StartupArgs.Length != 0 && !restarted;
+			if (flag)
+			{
+				OpenedFromFile = true;
+				Context.IsErrorSet = true;
+				Context.ErrorMessage = MainApplication.StartupArgs[0];
+				bool jeTovarniKlic = HaspInfo.jeTovarniKlic;
+				if (jeTovarniKlic)
+				{
+					Context.CurrentView = ConfigTables.DisplayMode2.Factory;
+				}
+				else
+				{
+					Context.CurrentView = ConfigTables.DisplayMode2.Standard;
+				}
+				Context.UpdateStatusVisibility(Context.CurrentView, true);
+				string extension = Path.GetExtension(MainApplication.StartupArgs[0]);
+				bool flag2 = false;
+				bool flag3 = extension == StringTable.jl(1752791192) || extension == StringTable.jl(1752791186);
+				if (flag3)
+				{
+					Context.OnRefreshClick(Context.sectionFourButtonA, null);
+					Context.Show();
+					flag2 = true;
+				}
+				bool flag4 = extension == StringTable.jl(1752800283);
+				if (flag4)
+				{
+					Context.OnRefreshClick(Context.sectionFourButtonB, null);
+					Context.Show();
+					flag2 = true;
+				}
+				bool flag5 = extension == StringTable.jl(1752791200);
+				if (flag5)
+				{
+					Context.OnRefreshClick(Context.clearFilterButton, null);
+					Context.Show();
+					flag2 = true;
+				}
+				bool flag6 = !flag2;
+				if (flag6)
+				{
+					Context.ShowError(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.FetchLabel121());
+					Application.Current.Shutdown();
+				}
+			}
+			else
+			{
+				OpenedFromFile = false;
+				Context.IsErrorSet = false;
+			}
+			Context.AppDomainName = AppDomain.CurrentDomain.FriendlyName;
+			dje_qEF88CYAYE6U9D39LCKMSNDG9NPZHST9XDH7Y3CM7UAHE2X7VE5VQ_ejd splash = new dje_qEF88CYAYE6U9D39LCKMSNDG9NPZHST9XDH7Y3CM7UAHE2X7VE5VQ_ejd();
+			bool flag7 = Context.AppDomainName == ConfigTables.PrimaryLabels[1];
+			if (flag7)
+			{
+				splash.PreviewImage.Source = (ImageSource)Context.LoadImage(StringTable.jl(1752791227));
+			}
+			bool flag8 = Context.AppDomainName == ConfigTables.PrimaryLabels[2];
+			if (flag8)
+			{
+				splash.PreviewImage.Source = (ImageSource)Context.LoadImage(StringTable.jl(1752799295));
+			}
+			bool flag9 = Context.AppDomainName == ConfigTables.PrimaryLabels[6];
+			if (flag9)
+			{
+				splash.PreviewImage.Source = (ImageSource)Context.LoadImage(StringTable.jl(1752799564));
+			}
+			bool flag10 = !OpenedFromFile;
+			if (flag10)
+			{
+				bool flag11 = !restarted;
+				if (flag11)
+				{
+					splash.Show();
+					Thread.Sleep(1800);
+				}
+			}
+			InitializeComponent();
+			WindowStartupLocation = WindowStartupLocation.CenterScreen;
+			TitleLabel.Content = Context.BaseTitle;
+			Title = Context.BaseTitle;
+			Icon = Context.DeviceImage.Source;
+			Context.LoadDeviceRecords();
+			ModeSelector.SelectionChanged -= OnModeSelectionChanged;
+			ModeSelector.SelectedIndex = Context.ConfigTable.Rows[0].Field<int>(StringTable.jl(1752800881));
+			ModeSelector.SelectionChanged += OnModeSelectionChanged;
+			splash.Close();
+			bool flag12 = Context.DeviceVersion == (OEM_Version)16;
+			if (flag12)
+			{
+				OemOption.Visibility = Visibility.Collapsed;
+			}
+			bool flag13 = Context.AppDomainName == ConfigTables.PrimaryLabels[2];
+			if (flag13)
+			{
+				Logo.Source = (ImageSource)Context.LoadImage(StringTable.jl(1752791390));
+			}
+		}
+
+		public void OnCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+		{
+		}
+
+		internal void OnModeBorderMouseDown(object sender, MouseButtonEventArgs e)
+		{
+			bool flag = sender == ModeBorderA;
+			if (flag)
+			{
+				Context.CurrentView = ConfigTables.DisplayMode2.Wizard;
+				Context.EmptyTabHint.Visibility = Visibility.Collapsed;
+				Context.ActiveView = new DeviceWizardWindow(Context);
+				Context.footerContent.Content = Context.ActiveView.Content;
+			}
+			bool flag2 = sender == ModeBorderB;
+			if (flag2)
+			{
+				Context.CurrentView = ConfigTables.DisplayMode2.Standard;
+				Context.InitializeDriverIfReady();
+			}
+			bool flag3 = sender == ModeBorderC;
+			if (flag3)
+			{
+				Context.CurrentView = ConfigTables.DisplayMode2.Factory;
+				Context.InitializeDriverIfReady();
+			}
+			Context.UpdateStatusVisibility(Context.CurrentView, true);
+			Context.Show();
+			Context.ActivationPending = true;
+			Close();
+		}
+
+		private void OnModeSelectionChanged(object sender, SelectionChangedEventArgs e)
+		{
+			bool flag = Context.PromptUser(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752770123()) == (PARAM.EventReturn)1;
+			if (flag)
+			{
+				Context.ActivationPending = true;
+				foreach (DataRow dataRow in Context.ConfigTable.Rows)
+				{
+					dataRow.SetField(StringTable.jl(1752800881), new int?(ModeSelector.SelectedIndex));
+				}
+				Context.ConfigTable.TableName = StringTable.jl(1752821023);
+				Context.ConfigTable.WriteXml(Context.DataFolder2 + StringTable.jl(1752821028), XmlWriteMode.WriteSchema);
+				new StartupWindow(true).Show();
+				Close();
+			}
+			else
+			{
+				ModeSelector.SelectionChanged -= OnModeSelectionChanged;
+				ModeSelector.SelectedIndex = Context.ConfigTable.Rows[0].Field<int>(StringTable.jl(1752800881));
+				ModeSelector.SelectionChanged += OnModeSelectionChanged;
+			}
+		}
+
+		private void OnWindowClosed(object sender, EventArgs e)
+		{
+			Context.ExitApplication();
+		}
+
+		private void OnModeSelectorPreviewKeyDown(object sender, KeyEventArgs e)
+		{
+			bool flag = e.Key != Key.Escape;
+			if (flag)
+			{
+				((ComboBox)sender).IsDropDownOpen = true;
+			}
+		}
+
+		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+		[DebuggerNonUserCode]
+		public void InitializeComponent()
+		{
+			bool flag = contentLoaded;
+			if (!flag)
+			{
+				contentLoaded = true;
+				Application.LoadComponent(this, new Uri(StringTable.jl(1752791403), UriKind.Relative));
+			}
+		}
+
+		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[DebuggerNonUserCode]
+		void IComponentConnector.Connect(int connectionId, object target)
+		{
+			int num = connectionId;
+			int num2 = num;
+			switch (num2)
+			{
+			case 1:
+				RootWindow = (StartupWindow)target;
+				RootWindow.Closed += OnWindowClosed;
+				break;
+			case 2:
+				((CommandBinding)target).Executed += OnCommandExecuted;
+				break;
+			case 3:
+				((CommandBinding)target).Executed += delegate(object bindingSender, ExecutedRoutedEventArgs bindingArgs)
+				{
+					Close();
+				};
+				break;
+			case 4:
+				ContentPanel = (StackPanel)target;
+				break;
+			case 5:
+				ModeSelector = (ComboBox)target;
+				ModeSelector.SelectionChanged += OnModeSelectionChanged;
+				ModeSelector.PreviewKeyDown += OnModeSelectorPreviewKeyDown;
+				break;
+			case 6:
+				Logo = (Image)target;
+				break;
+			case 7:
+				OemOption = (ComboBoxItem)target;
+				break;
+			case 8:
+				OptionB = (ComboBoxItem)target;
+				break;
+			case 9:
+				OptionC = (ComboBoxItem)target;
+				break;
+			case 10:
+				OptionD = (ComboBoxItem)target;
+				break;
+			case 11:
+				OptionE = (ComboBoxItem)target;
+				break;
+			case 12:
+				ModeBorderA = (Border)target;
+				ModeBorderA.MouseDown += OnModeBorderMouseDown;
+				break;
+			case 13:
+				ModeBorderB = (Border)target;
+				ModeBorderB.MouseDown += OnModeBorderMouseDown;
+				break;
+			case 14:
+				ModeBorderC = (Border)target;
+				ModeBorderC.MouseDown += OnModeBorderMouseDown;
+				break;
+			case 15:
+				TitleLabel = (Label)target;
+				break;
+			default:
+				contentLoaded = true;
+				break;
+			}
+		}
+
+		internal MainWindow Context;
+
+		internal bool OpenedFromFile;
+
+		internal StartupWindow RootWindow;
+
+		internal StackPanel ContentPanel;
+
+		internal ComboBox ModeSelector;
+
+		internal Image Logo;
+
+		internal ComboBoxItem OemOption;
+
+		internal ComboBoxItem OptionB;
+
+		internal ComboBoxItem OptionC;
+
+		internal ComboBoxItem OptionD;
+
+		internal ComboBoxItem OptionE;
+
+		internal Border ModeBorderA;
+
+		internal Border ModeBorderB;
+
+		internal Border ModeBorderC;
+
+		internal Label TitleLabel;
+
+		private bool contentLoaded;
+	}
+}

@@ -1,0 +1,64 @@
+/*
+ * Shows a topmost, screen-centred busy indicator for the main window, and reports its closing back
+ * to the owner by setting IsWaitCancelled to true.
+ */
+using System;
+using System.Windows.Controls;
+using System.Windows;
+using Obvivo.Comms.Core.Protocol.Iec;
+using Obvivo.Comms.Core.Protocol.Iec.Enums;
+using CommonCore.Properties;
+using KeyManagerIntegration;
+using Obvivo.Kalibrace.Navigator.Structures_T1;
+using Obvivo.Comms.Core.Protocol.Iec.Structures;
+using System.Xml.Serialization;
+using Obvivo.Comms.Core.KONSTANTS_ENUMS_set;
+using Obvivo.Comms.Core;
+using Obvivo.Comms.Core.Enums;
+using ChartKit;
+using ChartKit.Parameters;
+using Obvivo.Comms.Device;
+using System.Windows.Threading;
+using DevExpress.Xpf.Charts;
+using Obvivo.Kalibrace.Navigator.MyPopUp;
+using CommonCore.WPF;
+using Obvivo.Comms.Core.Protocol.Iec_T101;
+using CommonCore;
+using CommonCore.Tables;
+using DevExpress.XtraPrinting;
+using System.Diagnostics.Tracing;
+using System.Net.NetworkInformation;
+using Obvivo.Comms.Core.Models;
+using CommonCore.SmallObjects;
+
+namespace App
+{
+    /// <summary>
+    /// Interaction logic for ImportingZownForm.xaml
+    /// </summary>
+    public sealed partial class WaitWindow : Window
+    {
+        /// <summary>
+        /// Owner passed to the constructor, kept so the Closed handler can set its flag.
+        /// </summary>
+        private MainWindow mainWindow;
+
+        public WaitWindow(MainWindow owner)
+        {
+            InitializeComponent();
+            WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            Topmost = true;
+            mainWindow = owner;
+            // Applies the application-wide theme name from Global to the indicator; the named
+            // control exists only after InitializeComponent.
+            DevExpress.Xpf.Core.ThemeManager.SetThemeName(waitIndicator, Global.ThemeName);
+        }
+
+        private void OnWindowClosed(object sender, EventArgs e)
+        {
+            // Closed fires on every close, whether by the user or by code, so the flag becomes
+            // true even after a normal finish.
+            mainWindow.IsWaitCancelled = true;
+        }
+    }
+}

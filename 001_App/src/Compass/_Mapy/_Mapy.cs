@@ -1,0 +1,853 @@
+using Telves.Comms.Core;
+using Telves.Comms.Core.Enums;
+using Telves.Comms.Core.Protokol;
+using System;
+using System.Data;
+
+namespace Compass._Mapy
+{
+    /// <summary>
+    /// Base row view for map headers. IdGroup packs two fields, Velicina in bits 0–4 and Mod from
+    /// bit 5 up, so writing either one rewrites IdGroup.
+    /// </summary>
+    public class TemplateHlavniMapy : DataRowMapa
+    {
+        // Group
+        public uint IdGroup
+        {
+            get
+            {
+                // Reads a non-nullable int, so an empty cell throws instead of giving a default. A
+                // negative stored value comes back as a large uint.
+                return (uint)prvek.Field<int>("IdGroup");
+            }
+
+            set
+            {
+                // The conversion is unchecked, so a value above int.MaxValue is stored as a
+                // negative int. The getter turns it back into the same uint.
+                prvek.SetField("IdGroup", (int)value);
+            }
+        }
+        public TYP TypeMeasurand
+        {
+            get
+            {
+                // This is a non-nullable read, so an empty cell throws. A number outside the TYP
+                // members is cast through as it is.
+                return (TYP)prvek.Field<int>("TypeMeasurand");
+            }
+
+            set
+            {
+                prvek.SetField("TypeMeasurand", (int)value);
+            }
+        }
+        public TypDat Velicina
+        {
+            get
+            {
+                // Takes the low 5 bits of IdGroup. With IdGroup 71 this is 71 & 31 = 7.
+                return (TypDat)(IdGroup & 31); // 5 bitů modbus velicina
+            }
+            set
+            {
+                // Clears the low 5 bits and adds the new code, keeping the bits above. The value
+                // must be 0–31, because a larger one carries into the bits Mod reads. Example:
+                // with IdGroup 71, setting Velicina to 10 gives 64 + 10 = 74.
+                IdGroup = (IdGroup & ~31u) + (byte)value;
+            }
+        }
+
+        public byte Mod
+        {
+            get
+            {
+                // The byte cast keeps 8 bits above bit 4, more than the 3 the note names. With
+                // IdGroup 71 this is 71 >> 5 = 2.
+                return (byte)(IdGroup >> 5); // 3 bity protokolu (minzprotokol,pevny,sio)
+            }
+            set
+            {
+                // Keeps the low 5 bits and replaces everything above them with the new value, so
+                // any other bits above bit 4 are lost. Example: with IdGroup 71, setting Mod to 3
+                // gives 7 + 96 = 103.
+                IdGroup = (IdGroup & 31) + ((uint)value << 5);
+            }
+        }
+
+        public uint VisualAddress
+        {
+            get
+            {
+                // An empty cell throws here too. A negative stored value reads as a large uint.
+                return (uint)prvek.Field<int>("VisualAddress");
+            }
+
+            set
+            {
+                prvek.SetField("VisualAddress", (int)value);
+            }
+        }
+        public uint Value
+        {
+            get
+            {
+                // An empty cell throws here too. A negative stored value reads as a large uint.
+                return (uint)prvek.Field<int>("Value");
+            }
+
+            set
+            {
+                prvek.SetField("Value", (int)value);
+            }
+        }
+        public int NumberMeasurand
+        {
+            get
+            {
+                // This is a non-nullable read, so an empty cell throws.
+                return prvek.Field<int>("NumberMeasurand");
+            }
+
+            set
+            {
+                prvek.SetField("NumberMeasurand", value);
+            }
+        }
+        public int IdParameter
+        {
+            get
+            {
+                // An empty cell reads as 0. The setter always writes a number, so after a round
+                // trip the cell holds 0 and is no longer empty.
+                return prvek.Field<int?>("IdParameter") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("IdParameter", value);
+            }
+        }
+        public string Name
+        {
+            get
+            {
+                // An empty cell gives null, not an empty string.
+                return prvek.Field<string>("Name");
+            }
+
+            set
+            {
+                prvek.SetField("Name", value);
+            }
+        }
+        public string Mark
+        {
+            get
+            {
+                return prvek.Field<string>("Mark");
+            }
+
+            set
+            {
+                prvek.SetField("Mark", value);
+            }
+        }
+
+        public double Offset
+        {
+            get
+            {
+                return prvek.Field<double?>("Offset") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("Offset", value);
+            }
+        }
+        public double Digit
+        {
+            get
+            {
+                // An empty cell reads as 1, while Offset reads as 0. Writing either one back
+                // stores the number, after which DigitOffsetIsNull is false.
+                return prvek.Field<double?>("Digit") ?? 1;
+            }
+            set
+            {
+                prvek.SetField("Digit", value);
+            }
+        }
+
+        public int Address
+        {
+            get
+            {
+                return prvek.Field<int?>("Address") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Address", value);
+            }
+        }
+        public int BitNumber
+        {
+            get
+            {
+                return prvek.Field<int?>("BitNumber") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("BitNumber", value);
+            }
+        }
+        public int DeviceType
+        {
+            get
+            {
+                return prvek.Field<int?>("DeviceType") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("DeviceType", value);
+            }
+        }
+
+        public string NamePage
+        {
+            get
+            {
+                return prvek.Field<string>("NamePage");
+            }
+            set
+            {
+                prvek.SetField("NamePage", value);
+            }
+        }
+        // 3G parametry
+        public string TelephoneNumber
+        {
+            get
+            {
+                return prvek.Field<string>("TelephoneNumber");
+            }
+
+            set
+            {
+                prvek.SetField("TelephoneNumber", value);
+            }
+        }
+        public int Channel
+        {
+            get
+            {
+                return prvek.Field<int?>("Channel") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("Channel", value);
+            }
+        }
+        public int Modem
+        {
+            get
+            {
+                return prvek.Field<int?>("Modem") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("Modem", value);
+            }
+        }
+        public string Contact
+        {
+            get
+            {
+                return prvek.Field<string>("Contact");
+            }
+
+            set
+            {
+                prvek.SetField("Contact", value);
+            }
+        }
+    }
+    /// <summary>
+    /// Row of a Modbus map. It adds record count, register type, access direction and group name to
+    /// the header fields.
+    /// </summary>
+    public class TemplateModbusMapa : TemplateHlavniMapy
+    {
+        public int NumberRecords
+        {
+            get
+            {
+                return prvek.Field<int?>("NumberRecords") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("NumberRecords", value);
+            }
+        }
+        public bool ProfileOfRecords
+        {
+            get
+            {
+                // An empty cell reads as false.
+                return prvek.Field<bool?>("ProfileOfRecords") ?? false;
+            }
+
+            set
+            {
+                prvek.SetField("ProfileOfRecords", value);
+            }
+        }
+        public TYPMODBUS Type
+        {
+            get
+            {
+                // An empty cell maps to nicdef. A stored number with no matching member is cast
+                // through unchanged.
+                return (TYPMODBUS?)prvek.Field<int?>("Type") ?? TYPMODBUS.nicdef;
+            }
+
+            set
+            {
+                prvek.SetField("Type", (int)value);
+            }
+        }
+        public MODBUS_RW RW
+        {
+            get
+            {
+                // An empty cell maps to read.
+                return (MODBUS_RW?)prvek.Field<int?>("RW") ?? MODBUS_RW.read;
+            }
+
+            set
+            {
+                prvek.SetField("RW", (int)value);
+            }
+        }
+        public string Group
+        {
+            get
+            {
+                return prvek.Field<string>("Group");
+            }
+
+            set
+            {
+                prvek.SetField("Group", value);
+            }
+        }
+        public object[] ItemArray
+        {
+            get
+            {
+                // Exposes the whole row in column order. Assigning writes every column at once and
+                // skips the per-property defaults and the IdGroup packing.
+                return prvek.ItemArray;
+            }
+            set
+            {
+                prvek.ItemArray = value;
+            }
+        }
+    }
+    /// <summary>
+    /// Row of a Modbus instrument, with its own scaling and query parameters on top of the header
+    /// fields.
+    /// </summary>
+    public class TemplateModbusPristroj : TemplateHlavniMapy
+    {
+        public bool DigitOffsetIsNull
+        {
+            get
+            {
+                // This is true only when both scaling cells are empty. Digit and Offset report 1
+                // and 0 for empty cells, so this is the only way to tell an unset row from one
+                // holding those numbers.
+                return prvek.Field<double?>("Digit") == null && prvek.Field<double?>("Offset") == null;
+            }
+        }
+        public int InputMeasurand
+        {
+            get
+            {
+                return prvek.Field<int?>("InputMeasurand") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("InputMeasurand", value);
+            }
+        }
+        public int Query
+        {
+            get
+            {
+                return prvek.Field<int?>("Query") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Query", value);
+            }
+        }
+
+        public double OffsetMeasurand
+        {
+            get
+            {
+                return prvek.Field<double?>("OffsetMeasurand") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("OffsetMeasurand", value);
+            }
+        }
+        public double DigitMeasurand
+        {
+            get
+            {
+                return prvek.Field<double?>("DigitMeasurand") ?? 1;
+            }
+            set
+            {
+                prvek.SetField("DigitMeasurand", value);
+            }
+        }
+        public byte DecimalPlaceMeasurand
+        {
+            get
+            {
+                // The cast keeps only the low 8 bits, so a stored 300 reads as 44.
+                return (byte)(prvek.Field<int?>("DecimalPlaceMeasurand") ?? 0);
+            }
+
+            set
+            {
+                prvek.SetField("DecimalPlaceMeasurand", value);
+            }
+        }
+        public string UnitMeasurand
+        {
+            get
+            {
+                return prvek.Field<string>("UnitMeasurand");
+            }
+
+            set
+            {
+                prvek.SetField("UnitMeasurand", value);
+            }
+        }
+        public int AddressQuery
+        {
+            get
+            {
+                return prvek.Field<int?>("AddressQuery") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("AddressQuery", value);
+            }
+        }
+        public int FunctionCode
+        {
+            get
+            {
+                return prvek.Field<int?>("FunctionCode") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("FunctionCode", value);
+            }
+        }
+        public int LengthQuery
+        {
+            get
+            {
+                return prvek.Field<int?>("LengthQuery") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("LengthQuery", value);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Row of an SMS report definition. It does not derive from the map header, so the IdGroup
+    /// packing does not apply.
+    /// </summary>
+    public class TemplateSMS_CTR : DataRowMapa
+    {
+        public int Profile
+        {
+            get
+            {
+                return prvek.Field<int?>("Profile") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Profile", value);
+            }
+        }
+        public byte Type_SMS_CTR
+        {
+            get
+            {
+                // Reads the column named "Type". Values above 255 lose their high bits, so 260
+                // reads as 4.
+                return (byte)(prvek.Field<int?>("Type") ?? 0);
+            }
+            set
+            {
+                prvek.SetField("Type", (int)value);
+            }
+        }
+        public int Object
+        {
+            get
+            {
+                return prvek.Field<int?>("Object") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Object", value);
+            }
+        }
+        public int Frequency
+        {
+            get
+            {
+                return prvek.Field<int?>("Frequency") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Frequency", value);
+            }
+        }
+        public int Attribute
+        {
+            get
+            {
+                return prvek.Field<int?>("Attribute") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Attribute", value);
+            }
+        }
+    }
+    /// <summary>
+    /// Switching schedule row. It holds a start and a duration, each split into separate day, hour,
+    /// minute and second cells.
+    /// </summary>
+    public class TemplateSpinaci : Spinaci_Tarifni
+    {
+        public OKNO_AKCE TypeRow
+        {
+            get
+            {
+                // An empty "Type" cell means Spinace.
+                return (OKNO_AKCE?)prvek.Field<int?>("Type") ?? OKNO_AKCE.Spinace;
+            }
+            set
+            {
+                prvek.SetField("Type", (int)value);
+            }
+        }
+        public bool DST
+        {
+            get
+            {
+                return prvek.Field<bool?>("DST") ?? false;
+            }
+
+            set
+            {
+                prvek.SetField("DST", value);
+            }
+        }
+
+        #region Start pocatecni rozvrh
+        public int Start_Day
+        {
+            get
+            {
+                return prvek.Field<int?>("Start_Day") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Start_Day", value);
+            }
+        }
+        public int Start_Hour
+        {
+            get
+            {
+                return prvek.Field<int?>("Start_Hour") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Start_Hour", value);
+            }
+        }
+        public int Start_Minute
+        {
+            get
+            {
+                return prvek.Field<int?>("Start_Minute") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Start_Minute", value);
+            }
+        }
+        public int Start_Second
+        {
+            get
+            {
+                return prvek.Field<int?>("Start_Second") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Start_Second", value);
+            }
+        }
+        #endregion
+
+        #region Trvání
+        public int Duration_Day
+        {
+            get
+            {
+                return prvek.Field<int?>("Duration_Day") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Duration_Day", value);
+            }
+        }
+        public int Duration_Hour
+        {
+            get
+            {
+                return prvek.Field<int?>("Duration_Hour") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Duration_Hour", value);
+            }
+        }
+        public int Duration_Minute
+        {
+            get
+            {
+                return prvek.Field<int?>("Duration_Minute") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Duration_Minute", value);
+            }
+        }
+        public int Duration_second
+        {
+            get
+            {
+                return prvek.Field<int?>("Duration_second") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Duration_second", value);
+            }
+        }
+        #endregion
+
+    }
+    /// <summary>
+    /// Tariff plan row. IdGroup here is a plain number with no Velicina or Mod split.
+    /// </summary>
+    public class TemplateTarifni : Spinaci_Tarifni
+    {
+        public uint IdGroup
+        {
+            get
+            {
+                // As in the header, an empty cell throws rather than reading as 0.
+                return (uint)prvek.Field<int>("IdGroup");
+            }
+
+            set
+            {
+                prvek.SetField("IdGroup", (int)value);
+            }
+        }
+
+        #region Start pocatecni rozvrh
+        public int Day
+        {
+            get
+            {
+                return prvek.Field<int?>("Day") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Day", value);
+            }
+        }
+        public int Hour
+        {
+            get
+            {
+                return prvek.Field<int?>("Hour") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Hour", value);
+            }
+        }
+        public int Minute
+        {
+            get
+            {
+                return prvek.Field<int?>("Minute") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Minute", value);
+            }
+        }
+        public int Second
+        {
+            get
+            {
+                return prvek.Field<int?>("Second") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Second", value);
+            }
+        }
+        #endregion
+
+        public int Tariff
+        {
+            get
+            {
+                return prvek.Field<int?>("Tariff") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("Tariff", value);
+            }
+        }
+        public bool Active
+        {
+            get
+            {
+                return prvek.Field<bool?>("Active") ?? false;
+            }
+
+            set
+            {
+                prvek.SetField("Active", value);
+            }
+        }
+        public int TariffID
+        {
+            get
+            {
+                return prvek.Field<int?>("TariffID") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("TariffID", value);
+            }
+        }
+        public int TariffYear
+        {
+            get
+            {
+                return prvek.Field<int?>("TariffYear") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("TariffYear", value);
+            }
+        }
+        public int DefaultTarif
+        {
+            get
+            {
+                return prvek.Field<int?>("DefaultTarif") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("DefaultTarif", value);
+            }
+        }
+        public int PublicHoliday
+        {
+            get
+            {
+                return prvek.Field<int?>("PublicHoliday") ?? 0;
+            }
+            set
+            {
+                prvek.SetField("PublicHoliday", value);
+            }
+        }
+        public DateTime DateActivation
+        {
+            get
+            {
+                // An empty cell gives the current time on every read, so two reads can differ.
+                // Nothing is stored until the setter runs.
+                return prvek.Field<DateTime?>("DateActivation") ?? DateTime.Now;
+            }
+
+            set
+            {
+                prvek.SetField("DateActivation", value);
+            }
+        }
+        public int StartDay
+        {
+            get
+            {
+                return prvek.Field<int?>("StartDay") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("StartDay", value);
+            }
+        }
+        public int StartMonth
+        {
+            get
+            {
+                return prvek.Field<int?>("StartMonth") ?? 0;
+            }
+
+            set
+            {
+                prvek.SetField("StartMonth", value);
+            }
+        }
+    }
+}

@@ -1,0 +1,480 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Data;
+using Telves.Comms.Core;
+using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+
+/// <summary>
+/// Builds one grid row, from either an IModbusData item or an OBJEKTDATA object, and writes it into
+/// the passed DataRow during construction.
+/// </summary>
+internal sealed class ModbusRowMapper
+{
+
+    public TreeNodeStructure TreeNode = new TreeNodeStructure();
+
+    public RowValues PrimaryValues = new RowValues();
+    public RowValues QuickValues = new RowValues();
+
+    public ModbusRowMapper(IModbusData md, TreeNodeStructure node, DataRow q)
+    {
+        // TreeNode must be assigned before the build call, because ResolveLabel and DejOznaceni
+        // read it.
+        TreeNode = node;
+
+     
+        PrimaryValues = BuildFromBf(md);
+        FillRow(PrimaryValues, q);
+    }
+    public ModbusRowMapper(OBJEKTDATA o, TreeNodeStructure node, DataRow q)
+    {
+        TreeNode = node;
+
+        QuickValues = BuildFromParam(o);
+
+        FillRow(QuickValues, q);
+    }
+
+
+    /// <summary>
+    /// Every field is written, so a field still holding DBNull clears whatever the row held in that
+    /// column before.
+    /// </summary>
+    internal void FillRow(RowValues k, DataRow q)
+    {
+        SetCell(q, MD_Columns.Name, k.Caption);
+        SetCell(q, MD_Columns.Model, k.Alias);
+
+        SetCell(q, MD_Columns.Address, k.ParameterId);
+        SetCell(q, MD_Columns.Index, k.DatabaseId);
+        SetCell(q, MD_Columns.Mutation, k.ObjectLabel);
+
+
+        SetCell(q, MD_Columns.Output, k.TypeCode);
+        SetCell(q, MD_Columns.MutRealName, k.Number);
+        SetCell(q, MD_Columns.Const, k.ConstantValue);
+        SetCell(q, MD_Columns.DigitOfSlider, k.Digit);
+        SetCell(q, MD_Columns.ShiftOfSlider, k.Offset);
+
+        SetCell(q, MD_Columns.TypePrvekMapy, k.Flags);
+
+        SetCell(q, MD_Columns.WhereColor, k.GroupLabel);
+    }
+
+
+
+
+
+    /// <summary>
+    /// All fields start as DBNull, so any value a builder never sets reaches the grid as an empty
+    /// cell.
+    /// </summary>
+    public sealed class RowValues
+    {
+        public object Caption = DBNull.Value;
+        public object Alias = DBNull.Value;
+        public object ParameterId = DBNull.Value;
+        public object DatabaseId = DBNull.Value;
+        public object ObjectLabel = DBNull.Value;
+
+        public object TypeCode = DBNull.Value;
+        public object Number = DBNull.Value;
+        public object ConstantValue = DBNull.Value;
+        
+        public object Digit = DBNull.Value;
+        public object Offset = DBNull.Value;
+
+        public object Flags = DBNull.Value;
+
+        public object GroupLabel = DBNull.Value;
+    }
+    /// <summary>
+    /// A missing column is skipped with a console message instead of throwing. A null content is
+    /// stored as DBNull.
+    /// </summary>
+    public void SetCell(DataRow q, string columnName, object content)
+    {
+        bool isExistThisColumn = q.Table.Columns.Contains(columnName);
+
+        if (isExistThisColumn == true)
+        {
+            q[columnName] = content ?? DBNull.Value;
+        }
+        else
+        {
+            Console.WriteLine("Something is wrong in passing argument into method 'AdddToColumn'."+
+                 "name " + columnName + " is not in DataRow.");
+        }
+    }
+
+
+
+
+    /// <summary>
+    /// Returns an all-DBNull record when o is neither PRVEKMAPY nor QUICKBUTTONPRVEKMAPY.
+    /// </summary>
+    public RowValues BuildFromParam(OBJEKTDATA o)
+    {
+        bool isValidCast = false;
+        RowValues toReturn = new RowValues();
+        TypDat typDat = default(TypDat);
+
+        ADRESATYPCISLO whichPointerPassTest = default(ADRESATYPCISLO);
+       // Each while loop here runs at most once and ends in break, so it acts as an if block.
+       while (true == (o is PRVEKMAPY))
+       {
+            isValidCast = true;
+            PRVEKMAPY cast = (PRVEKMAPY)o;
+            whichPointerPassTest = cast.AdresaDat;
+
+
+
+            typDat = cast.Bit_Velicina;
+            // The type sits in the low five bits and the mode above them. For example, type 3 with
+            // mode 2 gives 3 | 64 = 67. BuildFromBf splits Length the same way.
+            toReturn.Flags = (byte)cast.Bit_Velicina | cast.Bit_Mod << 5;
+            toReturn.GroupLabel = ResourceString.GetString(Constants.TxtPoleModbusGroup[(byte)cast.Bit_Velicina]);
+
+            // This is the default caption. The switch below may overwrite it, so this assignment
+            // must stay first.
+            toReturn.Caption = ResolveLabel(typDat, cast.IdParametruVeliciny, cast.Bit_TypPrvku, string.Empty, cast.eBit_Mod);
+           
+            switch (typDat)
+            {
+                /*Vélièiny*/
+                case TypDat.Konfigurovatelny:
+                case TypDat.VelicinaZGroupDb:
+                    if (cast.eBit_Mod == 0)
+                    {
+                        toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusIdVeliciny[cast.IdParametruVeliciny]);
+                        toReturn.ParameterId = cast.IdParametruVeliciny;
+                    }
+
+                    // This check comes after the mode 0 caption, so the no-quantity caption wins
+                    // when the archive flag for the mode is off.
+                    if (HasArchiveFlag(cast) == false)
+                    {
+                        toReturn.Caption = CommonCore.Properties.Resources.sNeniVelicina;
+                    }
+
+                    break;
+                case TypDat.VelicinaKodu:
+                case TypDat.ParamVeliciny:
+                    toReturn.ParameterId = cast.IdParametruVeliciny;
+                    break;
+                case TypDat.Konstanta:
+                    if (cast.Bit_TypPrvku == 2)
+                    {
+                        toReturn.Digit = cast.Digit;
+                        toReturn.Offset = cast.Ofset;
+                    }
+                    if (cast.Bit_TypPrvku == 5)
+                    {
+                        toReturn.ConstantValue = cast.HodnotaKonstanty;
+                    }
+
+
+                    break;
+            }
+
+            break;
+          }
+        while (true == (o is QUICKBUTTONPRVEKMAPY))
+        {
+            isValidCast = true;
+
+            QUICKBUTTONPRVEKMAPY cast = (QUICKBUTTONPRVEKMAPY)o;
+            whichPointerPassTest = cast.AdresaDat;
+
+
+            
+
+
+            typDat = cast.Bit_Velicina;
+            // The page number takes the bits above the type, in the same layout as Bit_Mod.
+            toReturn.Flags = (byte)cast.Bit_Velicina | cast.Bit_Stranka << 5;
+            toReturn.GroupLabel = ResourceString.GetString(Constants.TxtPoleModbusGroup[(int)cast.Bit_TypPrvku]);
+          
+            toReturn.Caption = ResolveLabel(typDat, cast.IdParametruVeliciny, cast.Bit_TypPrvku, cast.Nazev, (PRVEKMAPY_MOD)cast.Bit_Stranka);
+            switch (typDat)
+            {
+                /*Vélièiny*/
+                case TypDat.Konfigurovatelny:
+                case TypDat.VelicinaZGroupDb:
+                if (cast.Bit_Stranka == 0)
+                {
+                    toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusIdVeliciny[cast.IdParametruVeliciny]);
+                    toReturn.ParameterId = cast.IdParametruVeliciny;
+                }
+                break;
+                case TypDat.VelicinaKodu:
+                case TypDat.ParamVeliciny:
+                case TypDat.ChanMod:
+                    toReturn.ParameterId = cast.IdParametruVeliciny;
+                    break;
+                case TypDat.Konstanta:
+                // For quick-button constants, the shown value is the data address itself.
+                toReturn.ConstantValue = (int)whichPointerPassTest.Adresa;
+                break;
+                case TypDat.Err:
+                // Example: Adresa 0x1234 gives "0x0034 =unknown 0001 0002", made of the low byte,
+                // then bits 12 and up, then bits 8 to 11.
+                toReturn.ObjectLabel = String.Format("0x{0:X4} =unknown {1:X4} {2:X4}", cast.AdresaDat.Adresa & 0xff, cast.AdresaDat.Adresa >> 12,
+                  (cast.AdresaDat.Adresa >> 8) & 0xf);
+                toReturn.ParameterId = (int)cast.AdresaDat.Adresa;
+                toReturn.TypeCode = cast.Bit_TypPrvku;
+                break;
+            }
+            
+            break;
+        }
+        // These fields are derived from the data address and are common to both object kinds. They
+        // are skipped when o matched neither kind.
+        if (true == isValidCast)
+        {
+            switch (typDat)
+            {
+                case TypDat.Konfigurovatelny:
+                case TypDat.VelicinaKodu:
+                case TypDat.VelicinaZGroupNet:
+                // Err is not listed here, so it keeps the TypeCode set in the quick-button branch.
+                toReturn.TypeCode =
+                (int)Telves.Comms.Core.DataFabric.PARAM.PrevedNaZakladniTypZnacky(whichPointerPassTest.Typ, true, true);
+                toReturn.Number = whichPointerPassTest.Cislo;
+                break;
+            }
+            switch (typDat)
+            {
+                case TypDat.Konfigurovatelny:
+                case TypDat.VelicinaZGroupDb:
+                case TypDat.VelicinaKodu:
+                case TypDat.ParamVeliciny:
+                case TypDat.VelicinaZGroupNet:
+                case TypDat.Tag:
+                // A missing object gives an empty label rather than DBNull.
+                toReturn.ObjectLabel = whichPointerPassTest.TypCisloObjekt?.Oznaceni ?? string.Empty;
+                break;
+            }
+            switch (typDat)
+            {
+                case TypDat.VelicinaZGroupDb:
+                case TypDat.ParamVeliciny:
+                case TypDat.Tag:
+                toReturn.DatabaseId = whichPointerPassTest.IdVDatabazi;
+                break;
+            }
+            switch (typDat)
+            {
+                case TypDat.SysVelicina:
+                case TypDat.SysParametr:
+                toReturn.ParameterId = (int)whichPointerPassTest.Adresa;
+                break;
+
+            }
+            // This overwrites the ResolveLabel caption, using the address as the table index
+            // instead of the parameter id.
+            switch (typDat)
+            {
+                case TypDat.SysVelicina:
+                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusSysVeliciny[(int)whichPointerPassTest.Adresa]);
+                break;
+                case TypDat.SysParametr:
+                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusIdParamSystem[(int)whichPointerPassTest.Adresa]);
+                break;
+            }
+        }
+
+
+        return toReturn;
+    }
+    /// <summary>
+    /// md.Length packs the group into bits 0 to 4 and the mode into the bits above. For example, 67
+    /// gives group 3 and mode 2.
+    /// </summary>
+    public RowValues BuildFromBf(IModbusData md)
+    {
+        PRVEKMAPY_MOD Mod = (PRVEKMAPY_MOD)(md.Length >> 5);
+        RowValues toReturn = new RowValues();
+
+        toReturn.Flags = md.Length;
+        toReturn.GroupLabel = ResourceString.GetString(Constants.TxtPoleModbusGroup[md.Length & 0x1f]);
+
+        toReturn.Caption = ResolveLabel(md.GetModbusType(), md.ParamIndex, md.SliderChanNum, md.Name, Mod);
+ 
+
+
+        switch (md.GetModbusType())
+        {
+            case TypDat.VelicinaKodu:
+            case TypDat.ParamVeliciny:
+            case TypDat.SysVelicina:
+              case TypDat.SysParametr:
+              case TypDat.ChanMod:
+              case TypDat.Err:
+                toReturn.ParameterId = md.ParamIndex;
+                break;
+        }
+        switch (md.GetModbusType())
+        {
+            case TypDat.VelicinaZGroupDb:
+                toReturn.DatabaseId = md.ikeNetID;
+                // The parameter id is filled only for items in Modbus mode.
+                bool isModbusSignal = (Mod == PRVEKMAPY_MOD.ModbusPrvek);
+                if (isModbusSignal == true)
+                    {
+                        toReturn.ParameterId = md.ParamIndex;
+                    }
+                break;
+            case TypDat.ParamVeliciny:
+            case TypDat.Tag:
+                toReturn.DatabaseId = md.ikeNetID;
+                break;
+        }
+
+        switch (md.GetModbusType())
+        {
+            case TypDat.Konfigurovatelny:
+                toReturn.TypeCode = md.SliderChanNum;
+                bool isModbusElement = (Mod == PRVEKMAPY_MOD.ModbusPrvek);
+                if (isModbusElement == true)
+                    {
+                        toReturn.ParameterId = md.ParamIndex;
+                    }
+                break;
+            case TypDat.VelicinaKodu:
+            case TypDat.VelicinaZGroupNet:
+            case TypDat.Err:
+                toReturn.TypeCode = md.SliderChanNum;
+                break;
+        }
+        switch (md.GetModbusType())
+        {
+            case TypDat.Konfigurovatelny:
+            case TypDat.VelicinaKodu:
+            case TypDat.VelicinaZGroupNet:
+                toReturn.Number = md.ikeNetID;
+                break;
+        }
+        switch (md.GetModbusType())
+        {
+            case TypDat.Konfigurovatelny:
+            case TypDat.VelicinaKodu:
+            case TypDat.VelicinaZGroupNet:
+                // This reads TreeNode, and ikeNetID is cut to its low byte.
+                toReturn.ObjectLabel = DejOznaceni((TYP)md.SliderChanNum, (byte)md.ikeNetID,
+                     ZNACKY.Zadne, TreeNode);
+
+
+                break;
+            case TypDat.Err:
+                toReturn.ObjectLabel = md.Label;
+                break;
+        }
+        switch (md.GetModbusType())
+        {
+            case TypDat.Konstanta:
+            case TypDat.KonstantaBin:
+                toReturn.ConstantValue = md.ConstValue;
+                break;
+        }
+        return toReturn;
+    }
+
+    /// <summary>
+    /// Returns false when the address object is not VELICINADATA. For a mode not listed below it
+    /// returns true.
+    /// </summary>
+    internal bool HasArchiveFlag(PRVEKMAPY par)
+    {
+        bool feedback = false;
+        bool isVELICINADATAKindOfObject = (par.AdresaDat.TypCisloObjekt is VELICINADATA);
+        if (isVELICINADATAKindOfObject == true)
+        {
+            feedback = true;
+            switch (par.Bit_Mod)
+            {
+                case (byte)PRVEKMAPY_MOD.DataModel:
+                    feedback = ((VELICINADATA)par.AdresaDat.TypCisloObjekt).Bit_ArchivDatovy;
+                    break;
+                case (byte)PRVEKMAPY_MOD.LogovaciModel:
+                    feedback = ((VELICINADATA)par.AdresaDat.TypCisloObjekt).Bit_ArchivBinarni;
+                    break;
+                case (byte)PRVEKMAPY_MOD.DennilModel:
+                    feedback = ((VELICINADATA)par.AdresaDat.TypCisloObjekt).Bit_ArchivDenni;
+                    break;
+                case (byte)PRVEKMAPY_MOD.MesicniModel:
+                    feedback = ((VELICINADATA)par.AdresaDat.TypCisloObjekt).Bit_ArchivMesicni;
+                    break;
+            }
+        }
+        return feedback;
+    }
+
+
+    /// <summary>
+    /// The index arguments go straight into the caption tables, so an out-of-range index throws. A
+    /// type not listed gives an empty string.
+    /// </summary>
+    internal string ResolveLabel(TypDat modType, int paramIndex, int sliderChanNum, string name, PRVEKMAPY_MOD mapOut)
+    {
+        switch (modType)
+        {
+            case TypDat.Konfigurovatelny:
+            case TypDat.VelicinaZGroupDb:
+                if (mapOut == PRVEKMAPY_MOD.ModbusPrvek)
+                {
+                    return ResourceString.GetString(Constants.TxtPoleModbusIdVeliciny[paramIndex]);
+                }
+                else
+                {
+                    return ResourceString.GetString(CommonCore.Properties.Resources.sIdVeliciny);
+                }
+
+            case TypDat.VelicinaKodu:
+            case TypDat.ParamVeliciny:
+                return ResourceString.GetString(Constants.TxtPoleModbusIdParamVeliciny[paramIndex]);
+            case TypDat.SysVelicina:
+                return ResourceString.GetString(Constants.TxtPoleModbusSysVeliciny[paramIndex]);
+            case TypDat.SysParametr:
+                return ResourceString.GetString(Constants.TxtPoleModbusIdParamSystem[paramIndex]);
+            case TypDat.VelicinaZGroupNet:
+            case TypDat.Tag:
+                return ResourceString.GetString(CommonCore.Properties.Resources.sIndexPrvku);
+            case TypDat.ChanMod:
+                // The choice depends on TreeNode.Tag, so TreeNode must already be set.
+                if (TreeNode.Tag.Typ == TYP.Mereni)
+                {
+                    return ResourceString.GetString(Constants.TxtPoleModbusCasVeliciny[paramIndex]);
+                }
+                else
+                {
+                    return ResourceString.GetString(CommonCore.Properties.Resources.sIdVeliciny);
+                }
+            case TypDat.Konstanta:
+            case TypDat.KonstantaBin:
+                if (TreeNode.Tag.Typ == TYP.Uzivatel || TreeNode.Tag.Typ == TYP.Mereni)
+                {
+                    return ResourceString.GetString(CommonCore.Properties.Resources.sIndexTagu);
+                }
+                else
+                {
+                    return ResourceString.GetString(CommonCore.Properties.Resources.sSysIndex);
+                }
+            case TypDat.Err:
+                // When sliderChanNum is 2, the caller's name is used. Otherwise the name comes
+                // from CTR_List, and Convert.ToUInt16 throws OverflowException for a negative
+                // paramIndex or one above 65535.
+                if (sliderChanNum != 2)
+                {
+                    return CTR_List[(int)ctrFindInd(Convert.ToUInt16(paramIndex))]._Name;
+                }
+
+                return name;
+        }
+        return string.Empty;
+    }
+
+
+}

@@ -1,0 +1,72 @@
+using System;
+using Telves.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.Enums;
+
+public sealed partial class ModuleList
+{
+    public DeviceInfo2[] Entries;
+
+    public MODULYINFO Info;
+
+    public ModuleList(MODULYINFO info)
+    {
+        this.Entries = this.LoadEntries(info);
+        this.Info = info;
+    }
+
+    public ModuleList(byte[] data)
+    {
+        MODULYINFO info = new MODULYINFO(new System.IO.MemoryStream(data));
+        this.Entries = this.LoadEntries(info);
+        this.Info = info;
+    }
+
+    internal string JoinNames()
+    {
+        string text = string.Empty;
+        int i = 0;
+        while (i < this.Entries.Length)
+        {
+            if (this.Entries[i].Name != null)
+            {
+                // Each non-null name is trimmed and followed by the separator, including the last
+                // one. An empty list gives an empty string.
+                text = text + this.Entries[i].Name.Trim() + TextLookup.jj(-103268015);
+            }
+            i++;
+        }
+        return text;
+    }
+
+    internal DeviceInfo2[] LoadEntries(MODULYINFO info)
+    {
+        // Sets Entries itself as well as returning it, so the constructor's assignment stores the
+        // same array.
+        this.Entries = new DeviceInfo2[info.Moduly.Count];
+        for (int i = 0; i < info.Moduly.Count; i++)
+        {
+            this.Entries[i].Name = info.Moduly[i].modul.moduleName;
+            this.Entries[i].Port = info.Moduly[i].Typ;
+            this.Entries[i].Channel = info.Moduly[i].Address;
+            this.Entries[i].Number = info.Moduly[i].modul.moduleID;
+            this.Entries[i].Serial = info.Moduly[i].modul.serialNo;
+            // State and Number both come from moduleID, and Kind is mapped from State.
+            this.Entries[i].State = (ModuleList.ModuleId)info.Moduly[i].modul.moduleID;
+            this.Entries[i].Kind = this.MapType(this.Entries[i].State);
+        }
+        return this.Entries;
+    }
+
+    internal bool ContainsModuleId(ModuleList.ModuleId id)
+    {
+        for (int i = 0; i < this.Entries.Length; i++)
+        {
+            // Compares against the raw moduleID kept in Number.
+            if (this.Entries[i].Number == (ushort)id)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+
+namespace a
+{
+	public sealed partial class dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd : Window, IComponentConnector, IStyleConnector
+	{
+		[DebuggerNonUserCode]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+		void IStyleConnector.Connect(int connectionId, object target)
+		{
+			if (connectionId == 91)
+			{
+				((CheckBox)target).Checked += new RoutedEventHandler(ipa);
+				((CheckBox)target).Unchecked += new RoutedEventHandler(ipa);
+			}
+		}
+
+		private async Task<bool> ConfirmAndReadAsync()
+		{
+			bool confirmed = hde && hcb.jun(string.Concat(Title, am.la(-1429794043), dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.dje_qSSBXCFW7T88NSA9PRUFV3Y2RL3_ejd, am.la(-1429779020))) == PARAM.EventReturn.OK;
+			if (!confirmed)
+			{
+				hcb.jjw.hde = false;
+				return false;
+			}
+			structReadData readData = await ilp(ilg);
+			hcb.jjw.hde = false;
+			return true;
+		}
+	}
+}
