@@ -7,8 +7,8 @@ using System.Text;
 using System.Windows;
 using App.Configuration;
 using CommonCore;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 /// <summary>
 /// Builds battery-consumption reports from archive rows: a file for JAS archives plus an

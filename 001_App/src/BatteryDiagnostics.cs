@@ -14,9 +14,9 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Controls;
-using Obvivo.Comms.Core;
-using Obvivo.Comms.Core.DataFabric.PARAM;
-using Obvivo.Comms.Core.Enums;
+using Telves.Comms.Core;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 /// <summary>
 /// Holds no data between calls apart from its configuration fields; every method works on the rows

@@ -20,7 +20,7 @@ using System.Collections.Generic;
 using App;
 
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 
 using DevExpress.XtraPrinting;

@@ -6,7 +6,7 @@ using System.IO;
 using App.Configuration;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 public sealed class DatabaseStore
 {

@@ -7,7 +7,7 @@ using Telves.Comms.Core;
 using System.Windows.Media.Imaging;
 using App.Configuration;
 using CommonCore;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 /// <summary>
 /// Reprezentuje export parametrů 

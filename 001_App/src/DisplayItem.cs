@@ -5,10 +5,10 @@
  */
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.DataFabric.PARAM;
-using Obvivo.Comms.Core.Enums;
-using Obvivo.Comms.Windows;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
+using Telves.Comms.Windows;
 
 internal sealed class DisplayItem
 {

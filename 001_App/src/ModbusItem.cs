@@ -8,10 +8,10 @@
  */
 using System;
 using System.Data;
-using Obvivo.Comms.Core;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.Enums;
-using static Obvivo.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 internal sealed class ModbusItem
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using Telves.Comms.Core;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
 /// <summary>

@@ -9,8 +9,8 @@
 using System;
 using System.IO;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Windows;
 
 /// <summary>

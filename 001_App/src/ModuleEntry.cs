@@ -6,7 +6,7 @@
  */
 using System;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Resources;

@@ -1,6 +1,6 @@
 using System;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 public sealed partial class ModuleList
 {

@@ -16,7 +16,7 @@ using System.Linq;
 using CommonCore;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 public sealed class SqliteStore
 {

@@ -8,9 +8,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Controls;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.DataFabric.PARAM;
-using Obvivo.Comms.Core.Enums;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 internal static class StatusTableBuilder
 {

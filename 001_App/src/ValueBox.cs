@@ -3,7 +3,7 @@ using System.Drawing.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Windows;
 using Telves.Comms.Core.DataFabric;
 using System.Xml.Serialization;

@@ -13,7 +13,7 @@ using System.Text;
 using System.Windows;
 using System.ComponentModel;
 using CommonCore;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using System.Data;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

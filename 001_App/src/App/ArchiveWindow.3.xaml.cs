@@ -13,14 +13,14 @@ using System.Net.Http;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Windows.PresentationHelperClasses.modulesTree;
 using ChartKit;
 using System.Data;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core;
 using CommonCore;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using Xceed.Wpf.Toolkit;
 
 namespace App {

@@ -11,8 +11,8 @@ using System.Collections.Generic;
 using System.Windows;
 
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.PelmelioII;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

@@ -12,7 +12,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using CommonCore.Properties;
 
 namespace App

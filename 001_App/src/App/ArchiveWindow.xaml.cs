@@ -5,14 +5,14 @@
  * AutoRefresh, and applies the licence state. It then either hides the archive tabs or, when
  * HaspInfo.jeTovarniKlic is set, gives every tab a warning-panel tooltip built by the MainWindow.
  */
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore;
 using CommonCore.Logger;
 using DevExpress.Xpf.Core.ConditionalFormatting;
 using System.Data;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;

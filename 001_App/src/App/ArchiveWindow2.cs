@@ -327,7 +327,7 @@ namespace App
                 // for example ArchiveType3Grid gets 3.
                 window.Tables[0] = table;
                 window.ArchiveType1Grid.Tag = (System.Object)table;
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)1, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)1, table);
             }
             
             Boolean isSecondary = sender == (System.Object)this.ExportSecondaryButton;
@@ -336,7 +336,7 @@ namespace App
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669797));
                 window.Tables[1] = table;
                 window.ArchiveType3Grid.Tag = (System.Object)table;
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)3, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)3, table);
             }
             
             Boolean isThird = sender == (System.Object)this.ExportThirdButton;
@@ -346,7 +346,7 @@ namespace App
                 window.Tables[2] = table;
                 window.AlarmsGrid.Tag = (System.Object)table;
                 // AlarmsGrid takes enum value 4 and Tables slot 2.
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)4, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)4, table);
             }
             
             Boolean isFourth = sender == (System.Object)this.ExportFourthButton;
@@ -355,7 +355,7 @@ namespace App
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669773));
                 window.Tables[3] = table;
                 window.ArchiveType9Grid.Tag = (System.Object)table;
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)9, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)9, table);
             }
             
             Boolean isSixth = sender == (System.Object)this.ExportSixthButton;
@@ -364,7 +364,7 @@ namespace App
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669788));
                 window.Tables[4] = table;
                 window.ArchiveType0Grid.Tag = (System.Object)table;
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)0, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)0, table);
             }
             
             Boolean isTenth = sender == (System.Object)this.ExportTenthButton;
@@ -373,7 +373,7 @@ namespace App
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669623));
                 window.Tables[5] = table;
                 window.ArchiveType6Grid.Tag = (System.Object)table;
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)6, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)6, table);
             }
             
             Boolean isEleventh = sender == (System.Object)this.ExportEleventhButton;
@@ -382,7 +382,7 @@ namespace App
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669572));
                 window.Tables[6] = table;
                 window.ArchiveType7Grid.Tag = (System.Object)table;
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)7, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)7, table);
             }
             
             Boolean isFifth = sender == (System.Object)this.ExportFifthButton;
@@ -391,7 +391,7 @@ namespace App
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669597));
                 window.Tables[7] = table;
                 window.ArchiveType2Grid.Tag = (System.Object)table;
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)2, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)2, table);
             }
             
             Boolean isSeventh = sender == (System.Object)this.ExportSeventhButton;
@@ -400,7 +400,7 @@ namespace App
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669673));
                 window.Tables[8] = table;
                 window.ArchiveType8Grid.Tag = (System.Object)table;
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)8, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)8, table);
             }             
             
             Boolean isEighth = sender == (System.Object)this.ExportEighthButton;
@@ -409,7 +409,7 @@ namespace App
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669637));
                 window.Tables[9] = table;
                 window.ArchiveType10Grid.Tag = (System.Object)table;
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)10, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)10, table);
             }             
             
             Boolean isTwelfth = sender == (System.Object)this.ExportTwelfthButton;
@@ -419,7 +419,7 @@ namespace App
                 window.Tables[10] = table;
                 window.ArchiveGrid.Tag = (System.Object)table;
                 // ArchiveGrid takes enum value 11 and Tables slot 10.
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)11, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)11, table);
             }             
             
             Boolean isNinth = sender == (System.Object)this.ExportNinthButton;
@@ -430,7 +430,7 @@ namespace App
                 window.ConfigGrid.Tag = (System.Object)table;
                 // Unlike the other branches, the third argument here is a separate table queried
                 // by its own key, not the same table again.
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)5, this.Service.QueryTable(this.FilePath, StringTable.Get(-434669955)));
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)5, this.Service.QueryTable(this.FilePath, StringTable.Get(-434669955)));
             }
             
             Boolean isThirteenth = sender == (System.Object)this.ExportThirteenthButton;
@@ -438,7 +438,7 @@ namespace App
             {
                 // This branch only binds: no Tables slot or grid Tag is set for it.
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669454));
-                window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)13, table);
+                window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)13, table);
             }
             
             Boolean isAll = sender == (System.Object)this.ExportAllButton;
@@ -452,7 +452,7 @@ namespace App
                 {
                     window.Tables[0] = table;
                     window.ArchiveType1Grid.Tag = (System.Object)table;
-                    window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)1, table);
+                    window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)1, table);
                 }
                 
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669797));
@@ -460,7 +460,7 @@ namespace App
                 {
                     window.Tables[1] = table;
                     window.ArchiveType3Grid.Tag = (System.Object)table;
-                    window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)3, table);
+                    window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)3, table);
                 }
                 
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669810));
@@ -468,7 +468,7 @@ namespace App
                 {
                     window.Tables[2] = table;
                     window.AlarmsGrid.Tag = (System.Object)table;
-                    window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)4, table);
+                    window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)4, table);
                 }
                 
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669773));
@@ -476,7 +476,7 @@ namespace App
                 {
                     window.Tables[3] = table;
                     window.ArchiveType9Grid.Tag = (System.Object)table;
-                    window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)9, table);
+                    window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)9, table);
                 }
                 
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669788));
@@ -484,7 +484,7 @@ namespace App
                 {
                     window.Tables[4] = table;
                     window.ArchiveType0Grid.Tag = (System.Object)table;
-                    window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)0, table);
+                    window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)0, table);
                 }
                 
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669597));
@@ -492,7 +492,7 @@ namespace App
                 {
                     window.Tables[7] = table;
                     window.ArchiveType2Grid.Tag = (System.Object)table;
-                    window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)2, table);
+                    window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)2, table);
                 }
                 
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669673));
@@ -500,7 +500,7 @@ namespace App
                 {
                     window.Tables[8] = table;
                     window.ArchiveType8Grid.Tag = (System.Object)table;
-                    window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)8, table);
+                    window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)8, table);
                 }
                 
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669637));
@@ -508,7 +508,7 @@ namespace App
                 {
                     window.Tables[9] = table;
                     window.ArchiveType10Grid.Tag = (System.Object)table;
-                    window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)10, table);
+                    window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)10, table);
                 } 
                 
                 table = this.Service.QueryTable(this.FilePath, StringTable.Get(-434669489));
@@ -516,7 +516,7 @@ namespace App
                 {
                     window.Tables[11] = table;
                     window.ConfigGrid.Tag = (System.Object)table;
-                    window.BindArchiveGrids(table, (Obvivo.Comms.Core.Enums.ARCHIVETYPE)5, this.Service.QueryTable(this.FilePath, StringTable.Get(-434669955)));
+                    window.BindArchiveGrids(table, (Telves.Comms.Core.Enums.ARCHIVETYPE)5, this.Service.QueryTable(this.FilePath, StringTable.Get(-434669955)));
                 }
             }
             
@@ -542,7 +542,7 @@ namespace App
                 // with the flag false.
                 this.structureData = System.Convert.FromBase64String((System.String)parameters.Rows[0].ItemArray[parameters.Columns.IndexOf(StringTable.Get(-434635564))]);
                 this.valueData = System.Convert.FromBase64String((System.String)parameters.Rows[0].ItemArray[parameters.Columns.IndexOf(StringTable.Get(-434635521))]);
-                this.mainWindow.selectedTree = Obvivo.Comms.Core.DataFabric.PARAM.CreateTreeStructureFromArray(this.structureData, this.valueData, false);
+                this.mainWindow.selectedTree = Telves.Comms.Core.DataFabric.PARAM.CreateTreeStructureFromArray(this.structureData, this.valueData, false);
             }             
             else
                 this.mainWindow.selectedTree = null;             
@@ -573,7 +573,7 @@ namespace App
                     // Builds a new tree from the just-decoded arrays instead of reusing the
                     // owner's selectedTree, so the window reflects this file even when no export
                     // has run.
-                    TreeViewWindow treeWindow = new TreeViewWindow(this.mainWindow, Obvivo.Comms.Core.DataFabric.PARAM.CreateTreeStructureFromArray(this.structureData, this.valueData, false));
+                    TreeViewWindow treeWindow = new TreeViewWindow(this.mainWindow, Telves.Comms.Core.DataFabric.PARAM.CreateTreeStructureFromArray(this.structureData, this.valueData, false));
                     treeWindow.Show();
                 }
             }

@@ -11,8 +11,8 @@ using System.Windows;
 using System.Data;
 using CommonCore.Properties;
 using CommonCore;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

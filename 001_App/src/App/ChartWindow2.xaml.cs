@@ -17,9 +17,9 @@ using System.Windows.Media;
 using System.Windows.Controls;
 using CommonCore;
 using System.Windows.Input;
-using Obvivo.Comms.Core.DataFabric.PARAM;
-using Obvivo.Comms.Core.Enums;
-using Obvivo.Comms.Core.DataFabric;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
+using Telves.Comms.Core.DataFabric;
 using System.Linq;
 using DevExpress.Data;
 
@@ -566,7 +566,7 @@ namespace App
         /// Finds the column named like the series whose Tag is VELICINABINDATA. An exact 0 or 1
         /// returns that tag's text; anything else, or no matching column, returns an empty string.
         /// </summary>
-        internal string GetColumnLabelText(Obvivo.Comms.Core.DataFabric.PARAM.ArchiveStructure curTable, string serieName, double value)
+        internal string GetColumnLabelText(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure curTable, string serieName, double value)
         {
             for (int i = 0; i < curTable.Columns.Count; i++)
             {

@@ -16,8 +16,8 @@ using System.Windows.Data;
 using System.Windows.Media.Imaging;
 using CommonCore;
 using CommonCore.Properties;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

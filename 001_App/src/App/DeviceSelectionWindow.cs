@@ -15,7 +15,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
 namespace App
 {

@@ -17,7 +17,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using CommonCore;
 using KeyManager;
 

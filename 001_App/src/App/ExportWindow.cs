@@ -21,12 +21,12 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Windows.Media.Animation;
 using Telves.Comms.Windows;
 using System.IO;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 
 namespace App
@@ -77,7 +77,7 @@ namespace App
 
             // DeviceRadio starts disabled and is enabled, with a warning tooltip, only when one of
             // the three HaspInfo flags is set.
-            bool da = VallaVio.HASP.HaspInfo.Je_VYVOJ_SW || VallaVio.HASP.HaspInfo.Je_OBCHODNI || VallaVio.HASP.HaspInfo.Je_TESTOVACI;
+            bool da = AHoHASP.HASP.HaspInfo.Je_VYVOJ_SW || AHoHASP.HASP.HaspInfo.Je_OBCHODNI || AHoHASP.HASP.HaspInfo.Je_TESTOVACI;
             if (da)
             {
                 DeviceRadio.IsEnabled = true;
@@ -100,7 +100,7 @@ namespace App
             // one and fills DeviceList for it.
             AllRadio.IsChecked = true;
 
-            if ((int)VallaVio.HASP.HaspInfo.RoleKlic == 1131)     // DEVELOP
+            if ((int)AHoHASP.HASP.HaspInfo.RoleKlic == 1131)     // DEVELOP
             {
                 CodeTextBox.Text = StringTable.Get(-434739023);
 

@@ -9,7 +9,7 @@
  */
 namespace App;
 
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore;
 using CommonCore.Properties;
 using Spire.DataExport.Common;
@@ -23,8 +23,8 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 
 /// <summary>

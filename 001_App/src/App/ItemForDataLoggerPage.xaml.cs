@@ -14,7 +14,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using CommonCore;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

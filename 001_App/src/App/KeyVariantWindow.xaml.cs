@@ -14,7 +14,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Diagnostics;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using System.Reflection;
 using System.Data;
 using System.Globalization;

@@ -15,7 +15,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using CommonCore.Properties;
 using DevExpress.Xpf.Core;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

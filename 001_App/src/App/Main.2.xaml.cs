@@ -31,9 +31,9 @@ namespace App
     using Telves.Comms.Core.Communication;
     using Telves.Comms.Core.Communication.TCPIP;
     using Telves.Comms.Core.DataFabric;
-    using Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.DataFabric.PARAM;
     using Telves.Comms.Core.Drivers;
-    using Telves.Comms.Core.Drivers.ElgasII;
+    using static Telves.Comms.Core.Drivers.ElgasII;
     using Telves.Comms.Core.Printing;
     using Telves.Comms.Windows.Forms;
     using Telves.Comms.Windows.Services;

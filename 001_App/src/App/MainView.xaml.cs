@@ -10,8 +10,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using CommonCore.CommonParam;
 
 namespace App

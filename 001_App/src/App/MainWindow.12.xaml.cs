@@ -18,7 +18,7 @@ using System.Windows.Controls;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric.GLOB;
 using Telves.Comms.Core.DataFabric.INSTR;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Windows;
 using System.IO;
 using Spire.DataExport.XLS;

@@ -35,8 +35,8 @@ namespace App
     using System.Xml.Serialization;
     using Telves.Comms.Core.Comms;
     using Telves.Comms.Core.Interfaces;
-    using Telves.Comms.Core.DataFabric.PARAM;
-    using Telves.Comms.Core.Enums;
+    using static Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.Enums;
     using Telves.Comms.WpfControls.CommunicationForm;
     using Telves.Comms.WpfControls.HexadecimalForm;
     using Telves.Comms.WpfControls.Messenger;
@@ -67,7 +67,7 @@ namespace App
     using IODevice.CommSABUS.OStatistics;
     using IODevice.CommSABUS.ORS485;
     using IODevice.CommSABUS.ONet;
-    using AHoHASP.HASP;
+    using static AHoHASP.HASP;
     using IODevice.CommSABUS;
     using XMLResource;
     using ChartKit.FunctionalCharts;

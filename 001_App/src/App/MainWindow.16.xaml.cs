@@ -21,9 +21,9 @@ using Microsoft.Win32;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.PelmelioII;
 using Telves.Comms.Core.Drivers.PelmelioII.ReadData;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App
     {

@@ -16,8 +16,8 @@ using System.Windows;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Driver.Channels;
 using Telves.Comms.Driver.Communication;
 

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App
 {

@@ -17,8 +17,8 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using CommonCore;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App
 {

@@ -29,7 +29,7 @@ using DevExpress.XtraReports.UI;
 using GPRSNorm;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Windows;
 using Xceed.Wpf.Toolkit;
 

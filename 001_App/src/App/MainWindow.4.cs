@@ -19,11 +19,11 @@ using System.Windows.Media.Imaging;
 using CommonCore.Properties;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.PelmelioII;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Security;
 
 namespace App

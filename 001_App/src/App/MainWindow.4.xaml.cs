@@ -20,8 +20,8 @@ namespace App
   using System.Windows;
   using System.Windows.Controls;
   using System.Runtime.CompilerServices;
-  using Telves.Comms.Core.Drivers.ElgasII;
-  using Telves.Comms.Core.Enums;
+  using static Telves.Comms.Core.Drivers.ElgasII;
+  using static Telves.Comms.Core.Enums;
   using Telves.Comms.Core.DataFabric;
 
   public sealed partial class ArchiveWindow : Window, System.Windows.Markup.IComponentConnector {

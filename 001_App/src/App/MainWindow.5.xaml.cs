@@ -20,7 +20,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using AHoHASP;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Driver.Channels;
 using FTD2XX_NET;
 using GPRSNorm;

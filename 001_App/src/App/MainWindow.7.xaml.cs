@@ -5,7 +5,7 @@
  * for that table. Each method replaces its table field, fills it, sets TableName and only then
  * writes, so the field always holds the table that was last saved.
  */
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using System.Data;
 using System.Windows;
 

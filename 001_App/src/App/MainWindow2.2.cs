@@ -10,7 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App
 {

@@ -16,7 +16,7 @@ using System.Windows.Media;
 using Microsoft.Win32;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App
 {

@@ -21,7 +21,7 @@ using Telves.Comms.Core.DeviceManagement;
 using Telves.Comms.Core.DataFabric.DEVICE;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric.INFO;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using System.ComponentModel;
 using Telves.Comms.Core.DataFabric.VB;
 using System.Data;

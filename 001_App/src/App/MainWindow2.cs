@@ -28,7 +28,7 @@ using System.Windows.Threading;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Driver;
 using Telves.Comms.Core.Communication;
 using CommonCore.DataExport;

@@ -17,9 +17,9 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Driver.Channels;
 using Telves.Comms.Driver.Communication;
 

@@ -13,7 +13,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.DataFabric;
 using Compass._Mapy;
 using System.Windows.Input;

@@ -12,7 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using CommonCore;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Microsoft.Win32;
 
 namespace App

@@ -14,9 +14,9 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Windows.WPFTools;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.SerialNumber;
 

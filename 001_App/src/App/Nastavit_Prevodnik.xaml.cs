@@ -16,7 +16,7 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media;
 using Telves.Comms.Core.Logs;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using System.IO;
 using Microsoft.Win32;
 using System.IO.Ports;
@@ -27,12 +27,12 @@ using FTD2XX_NET;
 using System.Windows.Threading;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Messaging;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Drivers.ElgIII.Struktury;
 using Telves.Comms.Core.Drivers.ElgIII.FTDI;
 using Telves.Comms.Core.Drivers;
 using System.Security.Cryptography;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using SetupSoftware.Properties;
 
 namespace App

@@ -11,9 +11,9 @@ using System.Windows;
 using System.Windows.Controls;
 using CommonCore;
 using DevExpress.Xpf.Charts;
-using Obvivo.Comms.Core;
-using static Obvivo.Comms.Core.DataFabric.PARAM;
-using static Obvivo.Comms.Core.Enums;
+using Telves.Comms.Core;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using TreeStructureNode;
 
 namespace App
@@ -208,7 +208,7 @@ namespace App
                         && pSelectedData.Parent.Typ != TYP.DATALOGGER
                         && !(pSelectedData.Parent.Typ == TYP.REGE1 && pSelectedData.Vstup == 1)
                         && !(pSelectedData.Parent.Typ == TYP.SIRIUSNG && pSelectedData.Vstup == 3)
-                        && !(Obvivo.Comms.Core.DataFabric.PARAM.ExistujeParovyCitacSmerCitac(pSelectedData, false) && pSelectedData.Vstup % 2 == 1)
+                        && !(Telves.Comms.Core.DataFabric.PARAM.ExistujeParovyCitacSmerCitac(pSelectedData, false) && pSelectedData.Vstup % 2 == 1)
                         && (pSelectedData.Vstup < pSelectedData.Parent.AttribZarizeni.PocetVstupuNamurVF
                             || pSelectedData.Vstup < pSelectedData.Parent.AttribZarizeni.PocetVstupuWiegandVF
                             || pSelectedData.Parent.Typ == TYP.ZAZNAMOVE);

@@ -9,7 +9,7 @@
  * EditValueButton_Click through CellEditEnding to RowEditEnding, which sends the write through the
  * WriteButton branch of RunActionAsync.
  */
-using VallaVio;
+using AHoHASP;
 using ChartKit;
 using DevExpress.Xpf.Charts;
 using DevExpress.Xpf.Core;
@@ -21,11 +21,11 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.Drivers;
-using Obvivo.Comms.Core.Drivers.PelmelioII;
-using Obvivo.Comms.Core.Enums;
-using static Obvivo.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App
 {
@@ -206,7 +206,7 @@ namespace App
 
             ContentDT content = new ContentDT(stream, true);
 
-            actualStructure = Obvivo.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(content, false);
+            actualStructure = Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(content, false);
 
             // ParamTree must be replaced before LoadTable, which reads it for the system label.
             mainWindow.ParamTree = content.treeStructure;
@@ -376,7 +376,7 @@ namespace App
                             // they are turned into a structure.
                             kni.souborDT.treeStructure = mainWindow.ParamTree;
 
-                            actualStructure = Obvivo.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(kni.souborDT, false);
+                            actualStructure = Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(kni.souborDT, false);
                             // A changed parameter CRC means the device's configuration changed
                             // since this view was built, so it is rebuilt too.
                             if (parameterCrc != actualStructure.ActualInformation.CRCParametru)
@@ -470,7 +470,7 @@ namespace App
                 {
                     // Column 7 of the selected row holds an OBJEKTCISLODATA whose Typ and Cislo
                     // locate the node to write; a row must be selected.
-                    var node = Obvivo.Comms.Core.DataFabric.PARAM.GetActualNodeStructure(actualStructure.Nodes, ((OBJEKTCISLODATA)((DataRowView)ValuesGrid.SelectedItem).Row.ItemArray[7]).Typ, ((OBJEKTCISLODATA)((DataRowView)ValuesGrid.SelectedItem).Row.ItemArray[7]).Cislo);
+                    var node = Telves.Comms.Core.DataFabric.PARAM.GetActualNodeStructure(actualStructure.Nodes, ((OBJEKTCISLODATA)((DataRowView)ValuesGrid.SelectedItem).Row.ItemArray[7]).Typ, ((OBJEKTCISLODATA)((DataRowView)ValuesGrid.SelectedItem).Row.ItemArray[7]).Cislo);
 
                     // Sends EditedValue for that node as a value (jakoValue) using a WRITE
                     // command.
@@ -511,7 +511,7 @@ namespace App
             mainWindow.SetStatusText(mainWindow.GetTabTitle(DisplayMode.ConfigMode.SouborPristroj));
             structReadData kni = await mainWindow.ExecuteCommandAsync(COMMAND.HW_TEST, SUB_COMMAND.U_ID, null);
             mainWindow.SetParamTree(kni.souborDT.treeStructure);
-            ActualStructure structure = Obvivo.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(kni.souborDT, false);
+            ActualStructure structure = Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(kni.souborDT, false);
             parameterCrc = structure.ActualInformation.CRCParametru;
 
             ReadingsWindow winSOX = new ReadingsWindow(mainWindow, structure);

@@ -9,12 +9,12 @@
  */
 using System.Windows;
 using CommonCore;
-using Telves.Comms.Core.DataFabric.PARAM;
-using AHoHASP.HASP;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static AHoHASP.HASP;
 using Telves.Comms.Core.DataFabric;
 using System.Windows.Controls;
 using System.Collections.Generic;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

@@ -14,8 +14,8 @@ using System.Windows;
 using System.Windows.Controls;
 using CommonCore.Properties;
 using Telves.Comms.Core;
-using Telves.Comms.Core.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App
 {

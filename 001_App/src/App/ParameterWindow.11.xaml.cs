@@ -7,7 +7,7 @@
  */
 namespace App
 {
-    using Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.DataFabric.PARAM;
     using System;
     using System.Text;
     using System.Windows;

@@ -14,16 +14,16 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Documents;
 using Pic = CommonCore.Properties.Resources;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using ChartKit;
 using System.Windows.Media.Animation;
-using Obvivo.Comms.Windows;
-using Obvivo.Comms.Core.ResourceString;
-using Obvivo.Comms.Core;
-using Obvivo.Comms.Core.Display;
-using Obvivo.Comms.Core.Enums;
-using Obvivo.Comms.Core.DataFabric.PARAM;
-using Obvivo.Comms.Core.DataFabric;
+using Telves.Comms.Windows;
+using Telves.Comms.Core.ResourceString;
+using Telves.Comms.Core;
+using Telves.Comms.Core.Display;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.DataFabric;
 
 namespace App{/// <summary>
 /// Interaction logic for ParameterWindow.xaml
@@ -114,7 +114,7 @@ List<string> lukon;
 /// id, then the enum name. For example, an enum value of 10 gives "Id = 0A" as the second entry.
 /// </summary>
 internal List<string> BuildUnitLabels(UNIT unit){List<string> retezec=new  List<string>();
-    if(unit!=0 && (int)unit!=255){retezec.Add(Obvivo.Comms.Core.ResourceString.GetJednotky(unit));}
+    if(unit!=0 && (int)unit!=255){retezec.Add(Telves.Comms.Core.ResourceString.GetJednotky(unit));}
           else{retezec.Add("");}
     // gg and zdz refer to the same list instance as retezec, so all three Add calls append to one
     // list.
@@ -137,7 +137,7 @@ return zdz;
 /// </summary>
 internal void UpdateFieldVisibility(VELICINADATA velicina){WiegandPanel.Visibility=Visibility.Collapsed;
 WiegandPanel.IsEnabled=true;
-if(Obvivo.Comms.Core.DataFabric.PARAM.Je_OEM_Pakistan(ParamTree.ConstParam.oem)){
+if(Telves.Comms.Core.DataFabric.PARAM.Je_OEM_Pakistan(ParamTree.ConstParam.oem)){
       if(velicina.Vstup==0){
             if(velicina.Typ==TYP.CitacWiegand){
                   if(velicina.Bit_SmerWiegand){

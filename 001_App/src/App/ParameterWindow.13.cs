@@ -11,9 +11,9 @@ namespace App {
     using System.Windows.Input;
     using System.Windows.Controls;
     using Telves.Comms.Core;
-    using Telves.Comms.Core.DataFabric.PARAM;
-    using Telves.Comms.Core.Enums;
-    using AHoHASP.HASP;
+    using static Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.Enums;
+    using static AHoHASP.HASP;
     using System.Windows.Markup;
     using System;
 

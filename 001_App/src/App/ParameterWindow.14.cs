@@ -11,11 +11,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using CommonCore;
-using Obvivo.Comms.Core.Enums;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.DataFabric.PARAM;
-using Obvivo.Comms.Windows.DataFabric;
-using Obvivo.Comms.Core;
+using static Telves.Comms.Core.Enums;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Windows.DataFabric;
+using Telves.Comms.Core;
 
 
 namespace App

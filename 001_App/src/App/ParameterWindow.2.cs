@@ -18,8 +18,8 @@ namespace App {
     using System.Windows.Threading;
 
     using Telves.Comms.Core.DataFabric;
-    using Telves.Comms.Core.DataFabric.PARAM;
-    using Telves.Comms.Core.Enums;
+    using static Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.Enums;
     using System.Linq;
 
     /// <summary>

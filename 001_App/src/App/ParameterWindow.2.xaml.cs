@@ -12,10 +12,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core;
-using Telves.Comms.Core.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using CommonCore;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
 
 namespace App

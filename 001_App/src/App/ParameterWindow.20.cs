@@ -10,7 +10,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App
 {

@@ -14,7 +14,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using xceedcore = Xceed.Wpf.Toolkit.Core;
 using static Telves.Comms.Core.Enums;
 using System.Windows.Media.Animation;

@@ -13,8 +13,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 namespace App {
     public sealed partial class ParameterWindow : Window, System.Windows.Markup.IStyleConnector

@@ -8,10 +8,10 @@
  */
 using System.Threading.Tasks;
 using System.Windows;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

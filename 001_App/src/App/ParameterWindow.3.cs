@@ -12,7 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using CommonCore.CommonParam;
 using PARAM = Telves.Comms.Core.DataFabric.PARAM;
 using Properties = CommonCore.Properties;

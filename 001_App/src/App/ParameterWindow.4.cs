@@ -18,7 +18,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
 using System.Windows.Media.Media3D;
 using System.Windows.Media.TextFormatting;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Core.Events;
 using Telves.Comms.Core.Protocols;

@@ -9,7 +9,7 @@
 using System;
 using Telves.Comms.Core;
 using Telves.Comms.Core.ExceptionHandling;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using DevExpress.Xpf.Grid;
 using System.Collections.ObjectModel;
 using System.Windows;

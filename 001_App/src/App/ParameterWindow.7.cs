@@ -10,9 +10,9 @@
 using Telves.Comms.Core.Tools;
 using Telves.Comms.Windows.Tools;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Windows;
 using Telves.Comms.Windows.Setup;
 using CommonCore;

@@ -14,8 +14,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

@@ -12,8 +12,8 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

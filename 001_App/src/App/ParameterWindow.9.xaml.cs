@@ -13,7 +13,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App
 {

@@ -15,10 +15,10 @@ using Microsoft.Win32;
 using CommonCore.Properties;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.PelmelioII;
 using static Telves.Comms.Core.Enums;
 
 namespace App

@@ -13,7 +13,7 @@ using System.Windows.Markup;
 using static App.StringTable;
 using System.Windows;
 using System.Windows.Controls;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 
 

@@ -15,7 +15,7 @@ using System.Windows.Documents;
 using Telves.Comms.Core;
 using Telves.Comms.Core.ADMIN;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Applications;
 using Telves.Comms.Core.RFRelation;
 using Telves.Comms.Windows;

@@ -10,8 +10,8 @@
 using System;
 using System.Windows;
 using CommonCore.Properties;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using ModuleCode = ModuleDirectory.ModuleCode;
 
 namespace App

@@ -8,7 +8,7 @@
  * from the table rows and packs the weekday flags into a bitfield; for HDO it also stores the
  * month days and on/off times, while import and save swap in or export the table.
  */
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore;
 using Compass._Mapy;
 using System;
@@ -18,8 +18,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {

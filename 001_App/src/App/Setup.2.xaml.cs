@@ -15,7 +15,7 @@ using System.Data;
 using System.Windows;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Devices;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Driver.Communication;
 
 namespace App

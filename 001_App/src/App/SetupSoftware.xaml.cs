@@ -8,7 +8,7 @@
  * fixed code. CloseTab removes tabs by name, keeps OpenedTabCount in step and drops the views tied
  * to certain monitoring tabs, which it matches through GetTabTitle.
  */
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core;

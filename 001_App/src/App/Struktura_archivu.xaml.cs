@@ -8,8 +8,8 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.DataFabric;
 using System.Windows.Input;
 using CommonCore;

@@ -17,9 +17,9 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using System.Xml;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Windows;
-using VallaVio.HASP;
+using static AHoHASP.HASP;
 
 namespace App {
     public sealed partial class ParamEditor : Window {

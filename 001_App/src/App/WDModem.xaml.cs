@@ -11,8 +11,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core;
-using Telves.Comms.Core.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App
 {

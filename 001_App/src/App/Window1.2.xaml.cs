@@ -21,8 +21,8 @@ using CommonCore;
 using KeyManager;
 using Telves.Comms.Core.DataFabric;
 using LockManager;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core;
 using ChartKit;
 using System.Security.Cryptography;
@@ -30,7 +30,7 @@ using System.Data;
 using GPRSNorm;
 using System.Windows.Controls.Ribbon;
 using System.IO.Compression;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
 namespace App 
 { 

@@ -17,11 +17,11 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using CommonCore;
-using Telves.Comms.Core.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using DevExpress.Xpf.Core;
 using CommonCore.Properties;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
 namespace App
 {

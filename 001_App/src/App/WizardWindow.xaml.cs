@@ -13,7 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Xml.Linq;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using static App.DisplayMode;
 
 namespace App

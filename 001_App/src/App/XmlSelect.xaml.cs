@@ -18,8 +18,8 @@ using System.Windows.Shapes;
 
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Windows;
 using Telves.Comms.Windows.Wizard;
 using Telves.Comms.Windows.Param;

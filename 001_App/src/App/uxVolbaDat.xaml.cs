@@ -11,7 +11,7 @@ using System;
 using System.Data;
 using System.Windows;
 using System.Windows.Controls;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using CommonCore;
 
 namespace App

@@ -8,7 +8,7 @@
  */
 using CommonCore;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Parsing;
 using System;
 using System.IO;

@@ -1,10 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Markup;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Threading.Tasks;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.DataFabric.Enums;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Core.Communication;

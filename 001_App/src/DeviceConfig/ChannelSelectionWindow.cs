@@ -1,5 +1,5 @@
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.DataFabric.Enums;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.DataFabric.Enums;
 
 namespace DeviceConfig
 {

@@ -60,7 +60,7 @@ namespace DeviceConfig
 							// A missing or excluded node adds nothing.
 							Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure signalNode = Telves.Comms.Core.DataFabric.PARAM.GetNodeStructure(
 								(System.Collections.IList)DeviceTree.Nodes,
-								(Telves.Comms.Core.DataFabric.Enums.TYP)36, (byte)1);
+								(Telves.Comms.Core.Enums.TYP)36, (byte)1);
 							if (signalNode != null && !Common.IsExcluded(signalNode.Tag))
 							{
 								if (owner.RequiresSignalCheck(DeviceTree))
@@ -266,7 +266,7 @@ namespace DeviceConfig
 		{
 			SelectFirstTypedNode();
 			Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure sourceNode = FindNode(
-				DeviceTree, (Telves.Comms.Core.DataFabric.Enums.TYP)141, 0);
+				DeviceTree, (Telves.Comms.Core.Enums.TYP)141, 0);
 			// The menu is rebuilt in mode 0 when the alternative toggle is the active one
 			// (compared by reference), otherwise in mode 1.
 			if (displayState.ActiveToggle == (object)AltViewToggle)
@@ -476,44 +476,44 @@ namespace DeviceConfig
 					// previous text.
 					if (combo.Tag != null)
 					{
-						if ((Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)60)
+						if ((Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)60)
 						{
 							SettingsLabel3.Content = UiLabels.ThresholdLabel;
 						}
-						if ((Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)33
-							|| (Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)54
-							|| (Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)46
-							|| (Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)77
-							|| (Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)78)
+						if ((Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)33
+							|| (Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)54
+							|| (Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)46
+							|| (Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)77
+							|| (Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)78)
 						{
 							SettingsLabel3.Content = UiLabels.MinimumLabel();
 							SettingsLabel4.Content = UiLabels.ValueLabel;
 						}
-						if ((Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)74)
+						if ((Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)74)
 						{
 							SettingsLabel3.Content = UiLabels.ValueLabel;
 						}
-						if ((Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)35)
+						if ((Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)35)
 						{
 							SettingsLabel3.Content = UiLabels.InputLabel();
 							SettingsLabel4.Content = UiLabels.ValueLabel;
 						}
-						if ((Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)59)
+						if ((Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)59)
 						{
 							SettingsLabel3.Content = UiLabels.LowerLabel();
 							SettingsLabel4.Content = UiLabels.UpperLabel();
 						}
-						if ((Telves.Comms.Core.DataFabric.Enums.TYP)combo.Tag
-							== (Telves.Comms.Core.DataFabric.Enums.TYP)34)
+						if ((Telves.Comms.Core.Enums.TYP)combo.Tag
+							== (Telves.Comms.Core.Enums.TYP)34)
 						{
 							SettingsLabel3.Content = UiLabels.InputLabel();
 						}

@@ -5,9 +5,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.DataFabric.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace DeviceConfig
 {

@@ -16,7 +16,7 @@ namespace DeviceConfig
         private void PopulateResults()
         {
 
-            Telves.Comms.Core.DataFabric.Enums.TYP channelType = ToChannelType((byte)displayState.SelectedType);
+            Telves.Comms.Core.Enums.TYP channelType = ToChannelType((byte)displayState.SelectedType);
 
             // The list is rebuilt from scratch on every call.
             ColumnList.Items.Clear();
@@ -24,7 +24,7 @@ namespace DeviceConfig
             {
                 // Only direct children of the root are scanned, and ANALOG and DIGITAL nodes are
                 // skipped.
-                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ != Telves.Comms.Core.DataFabric.Enums.TYP.ANALOG && ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ != Telves.Comms.Core.DataFabric.Enums.TYP.DIGITAL) //obj jsou jenom vstup, vystup
+                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ != Telves.Comms.Core.Enums.TYP.ANALOG && ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ != Telves.Comms.Core.Enums.TYP.DIGITAL) //obj jsou jenom vstup, vystup
                 {
                     if (CreateChannelRow(channelType, DeviceTree.Nodes[0].Nodes[k]).HasInputs && (PARAM.JeVolnyVstup(DeviceTree.Nodes[0].Nodes[k], channelType, -1, DeviceTree.VlastnostiParametru) != -1))
                     {
@@ -49,14 +49,14 @@ namespace DeviceConfig
                             entry.Tag = DeviceTree.Nodes[0].Nodes[k].Tag;
                             // For LCD these suffixes are appended one after another, so a node
                             // that matches several conditions gets all of them.
-                            if (channelType == Telves.Comms.Core.DataFabric.Enums.TYP.LCD)
+                            if (channelType == Telves.Comms.Core.Enums.TYP.LCD)
                             {
                                 //Vstup uz zadany
-                                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.TXTIN ||
-                                    ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.TXTINLONG)
+                                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.TXTIN ||
+                                    ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.TXTINLONG)
                                     entry.Description += Localizer.Get(857946758);
 
-                                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.TXTOUT)
+                                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.TXTOUT)
                                     entry.Description += Localizer.Get(857946872);
 
                                 if (IsTextDevice((PARAM.ZARIZENIDATA)DeviceTree.Nodes[0].Nodes[k].Tag))
@@ -65,7 +65,7 @@ namespace DeviceConfig
                                         DeviceCommands.TextLabel() +
                                         Localizer.Get(857960147);
 
-                                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.TYPCELL)
+                                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.TYPCELL)
                                 {
                                     // On TYPCELL nodes, inputs 0 and 1 get the value label and
                                     // every later input gets the text label.
@@ -87,22 +87,22 @@ namespace DeviceConfig
                                 // FUNCTION only for inputs 0 to 3 and MULTISTATE only for inputs 0
                                 // to 2. Any other channel type adds them all. Nodes of other types
                                 // are always added.
-                                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.FUNCTION ||
-                                    ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.MULTISTATE ||
-                                    ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.SETTINGS)
+                                if (((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.FUNCTION ||
+                                    ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.MULTISTATE ||
+                                    ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.SETTINGS)
                             {
 
                                 // Dig Analog
-                                if (!(channelType == Telves.Comms.Core.DataFabric.Enums.TYP.ANALOGIN))
+                                if (!(channelType == Telves.Comms.Core.Enums.TYP.ANALOGIN))
                                 {
                                     //Dig
-                                    if (channelType == Telves.Comms.Core.DataFabric.Enums.TYP.DIGITALIN)
+                                    if (channelType == Telves.Comms.Core.Enums.TYP.DIGITALIN)
                                     {
-                                        if ((((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.FUNCTION ||
-                                            ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.FUNCTION) &&
+                                        if ((((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.FUNCTION ||
+                                            ((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.FUNCTION) &&
                                             i < 4)
                                             ColumnList.Items.Add(entry);
-                                        if ((((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.MULTISTATE) &&
+                                        if ((((PARAM.OBJEKTDATA)DeviceTree.Nodes[0].Nodes[k].Tag).Typ == Telves.Comms.Core.Enums.TYP.MULTISTATE) &&
                                             (i < 3))
                                             ColumnList.Items.Add(entry);
                                     }

@@ -6,7 +6,7 @@ using Telves.Comms.Win;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.DataFabric.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Charts;
 using DevExpress.XtraReports.UI;

@@ -47,11 +47,11 @@ namespace DeviceConfig
 			DetailsGroup.Header = Telves.Comms.Core.DataFabric.PARAM.DejNazev(data) + " - " + Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(data, MODDEJCELOUZNACKUPROMENNYCH.KZNMPSUDOPLNENIM, data.OwnerTreeNodeStructure);
 			SetEditMode(false);
 
-			ObjectTypeCombo.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.DATA;
+			ObjectTypeCombo.Tag = Telves.Comms.Core.Enums.TYP.DATA;
 			// These reads use the tree's selected node rather than data, so that node's Tag must
 			// be a DIAGNOSTIKADATA or the cast throws.
 			FillCombo(0, (Telves.Comms.Core.DataFabric.PARAM.DIAGNOSTIKADATA)DeviceTree.SelectedNode.Tag, ObjectTypeCombo);
-			SecondaryAddressCombo.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.DATA;
+			SecondaryAddressCombo.Tag = Telves.Comms.Core.Enums.TYP.DATA;
 			FillCombo(1, (Telves.Comms.Core.DataFabric.PARAM.DIAGNOSTIKADATA)DeviceTree.SelectedNode.Tag, SecondaryAddressCombo);
 
 			for (int i = 0; i < ObjectTypeCombo.Items.Count; i++)
@@ -106,8 +106,8 @@ namespace DeviceConfig
 
 			switch (data.Typ)
 			{
-				case Telves.Comms.Core.DataFabric.Enums.TYP.ANALOGSTAT:
-				case Telves.Comms.Core.DataFabric.Enums.TYP.TIMESTAT:
+				case Telves.Comms.Core.Enums.TYP.ANALOGSTAT:
+				case Telves.Comms.Core.Enums.TYP.TIMESTAT:
 					AnalogStatPanel.Visibility = Visibility.Visible;
 					address = ((Telves.Comms.Core.DataFabric.PARAM.ANALOGTIMESTATDATA)data).AdresaDatVeliciny;
 					// The low three bits of TypStatistiky pick the mode. Analog uses 1 and 2,
@@ -120,8 +120,8 @@ namespace DeviceConfig
 					FirstModeRadio.Content = DeviceCommands.AnalogFirstModeLabel;
 					SecondModeRadio.Content = DeviceCommands.AnalogSecondModeLabel;
 					break;
-				case Telves.Comms.Core.DataFabric.Enums.TYP.CITACSTAT:
-				case Telves.Comms.Core.DataFabric.Enums.TYP.GASMERSTAT:
+				case Telves.Comms.Core.Enums.TYP.CITACSTAT:
+				case Telves.Comms.Core.Enums.TYP.GASMERSTAT:
 					CounterStatPanel.Visibility = Visibility.Visible;
 					address = ((Telves.Comms.Core.DataFabric.PARAM.CITACSTATDATA)data).AdresaDatVeliciny;
 					FirstModeRadio.IsChecked = (((Telves.Comms.Core.DataFabric.PARAM.CITACSTATDATA)data).TypStatistiky & 7) == 3;
@@ -198,16 +198,16 @@ namespace DeviceConfig
 						if (owner.Mode == Common.ViewMode.PRIVATE)
 							combo.Items.Add(item);
 						else if
-							(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Parent).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.ALARM ||
-							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Parent).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.HALARM ||
-							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.INVERSALOGDI ||
-							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.STAV ||
-							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.ALARMSTAV ||
-							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.HALARMSTAV ||
+							(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Parent).Typ == Telves.Comms.Core.Enums.TYP.ALARM ||
+							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Parent).Typ == Telves.Comms.Core.Enums.TYP.HALARM ||
+							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.Enums.TYP.INVERSALOGDI ||
+							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.Enums.TYP.STAV ||
+							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.Enums.TYP.ALARMSTAV ||
+							((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.Enums.TYP.HALARMSTAV ||
 							(
-								((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.ANALOGDATA
+								((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.Enums.TYP.ANALOGDATA
 								&& ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)(Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)item.Tag).Vstup == 2
-								|| ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.ANALOGDATA
+								|| ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag).Typ == Telves.Comms.Core.Enums.TYP.ANALOGDATA
 								&& ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)(Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)item.Tag).Vstup == 6))
 							combo.Items.Add(item);
 					}

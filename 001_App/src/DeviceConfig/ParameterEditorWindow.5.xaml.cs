@@ -6,7 +6,7 @@ using Microsoft.Win32;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using DataFabricPARAM = Telves.Comms.Core.DataFabric.PARAM;
 
 namespace DeviceConfig
@@ -84,7 +84,7 @@ namespace DeviceConfig
                         {
                             // The second argument depends only on the parent's type: 1 under SK, 2
                             // otherwise.
-                            if (((DataFabricPARAM.OBJEKTDATA)data).OwnerTreeNodeStructure.Parent.Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.SK)
+                            if (((DataFabricPARAM.OBJEKTDATA)data).OwnerTreeNodeStructure.Parent.Tag.Typ == Telves.Comms.Core.Enums.TYP.SK)
                             {
                                 await this.ApplyModeAsync(firstDialog.Selection.Value, 1);
                             }
@@ -139,13 +139,13 @@ namespace DeviceConfig
 
                         for (int i = 0; i < this.DeviceTree.Nodes[0].Nodes.Count; i++)
                         {
-                            if (this.DeviceTree.Nodes[0].Nodes[i].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.SENZOR ||
-                                this.DeviceTree.Nodes[0].Nodes[i].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.CELE ||
-                                this.DeviceTree.Nodes[0].Nodes[i].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.PRIDAVNA_DESKA)
+                            if (this.DeviceTree.Nodes[0].Nodes[i].Tag.Typ == Telves.Comms.Core.Enums.TYP.SENZOR ||
+                                this.DeviceTree.Nodes[0].Nodes[i].Tag.Typ == Telves.Comms.Core.Enums.TYP.CELE ||
+                                this.DeviceTree.Nodes[0].Nodes[i].Tag.Typ == Telves.Comms.Core.Enums.TYP.PRIDAVNA_DESKA)
                             {
                                 for (int j = 0; j < this.DeviceTree.Nodes[0].Nodes[i].Tag.OwnerTreeNodeStructure.Nodes.Count; j++)
                                 {
-                                    if (this.DeviceTree.Nodes[0].Nodes[i].Nodes[j].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.ENCODER_POCITADLA)
+                                    if (this.DeviceTree.Nodes[0].Nodes[i].Nodes[j].Tag.Typ == Telves.Comms.Core.Enums.TYP.ENCODER_POCITADLA)
                                     {
                                         if (command == this.SettingsButton20)
                                         {

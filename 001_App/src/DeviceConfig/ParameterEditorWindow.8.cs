@@ -4,8 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.DataFabric.Enums;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.DataFabric.Enums;
 using Common;
 
 namespace DeviceConfig
@@ -21,7 +21,7 @@ namespace DeviceConfig
             bool condition;
             string mark;
             string name;
-            condition = CurrentData != null && PARAM.JeTridaZdedena(CurrentData.GetType(), "Obvivo.Comms.Core.DataFabric.PARAM.OBJEKTDATA");
+            condition = CurrentData != null && PARAM.JeTridaZdedena(CurrentData.GetType(), "Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA");
             if (condition)
             {
                 name = PARAM.DejNazev(CurrentData);
@@ -37,7 +37,7 @@ namespace DeviceConfig
                     ICollectionView view = CollectionViewSource.GetDefaultView(activeList.Items);
                     view.Refresh();
                 }
-                condition = PARAM.JeTridaZdedena(((PARAM.OBJEKTDATA)CurrentData).OwnerTreeNodeStructure.Parent.Tag.GetType(), "Obvivo.Comms.Core.DataFabric.PARAM.ZARIZENIDATA");
+                condition = PARAM.JeTridaZdedena(((PARAM.OBJEKTDATA)CurrentData).OwnerTreeNodeStructure.Parent.Tag.GetType(), "Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA");
                 if (condition)
                 {
                     PARAM.ZARIZENIDATA device;
@@ -59,7 +59,7 @@ namespace DeviceConfig
                     // Stays null unless the parent check below passes, and that null is then
                     // stored on the history entry.
                     int? databaseId = null;
-                    condition = PARAM.JeTridaZdedena(((PARAM.OBJEKTDATA)CurrentData).OwnerTreeNodeStructure.Parent.Tag.GetType(), "Obvivo.Comms.Core.DataFabric.PARAM.VELICINADATA");
+                    condition = PARAM.JeTridaZdedena(((PARAM.OBJEKTDATA)CurrentData).OwnerTreeNodeStructure.Parent.Tag.GetType(), "Telves.Comms.Core.DataFabric.PARAM.VELICINADATA");
                     if (condition)
                     {
                         databaseId = new int?((int)((PARAM.VELICINADATA)CurrentData).IDVDatabazi);
@@ -86,7 +86,7 @@ namespace DeviceConfig
         {
             PARAM.TreeNodeStructure node = dcx(DeviceTree, type,
                 (byte)PARAM.JeVolnyVstup(((PARAM.OBJEKTDATA)source).OwnerTreeNodeStructure, type, input, DeviceTree.VlastnostiParametru));
-            bool condition = PARAM.JeTridaZdedena(DeviceTree.SelectedNode.Tag.GetType(), "Obvivo.Comms.Core.DataFabric.PARAM.VELICINADATA");
+            bool condition = PARAM.JeTridaZdedena(DeviceTree.SelectedNode.Tag.GetType(), "Telves.Comms.Core.DataFabric.PARAM.VELICINADATA");
             if (condition)
             {
                 ChannelRow row;

@@ -2,8 +2,8 @@ using System;
 using System.Net;
 using System.Windows;
 using System.Windows.Controls;
-using Obvivo.Comms.Core.DataFabric;
-using static Obvivo.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace DeviceConfig
 {

@@ -139,7 +139,7 @@ namespace DeviceConfig
         }
 
 
-        void PopulateSourceOptions(Telves.Comms.Core.DataFabric.Enums.TYP k)
+        void PopulateSourceOptions(Telves.Comms.Core.Enums.TYP k)
         {
 
             // The list depends on the type of CurrentData, not on the argument, so CurrentData
@@ -286,7 +286,7 @@ namespace DeviceConfig
 
 
 
-                PopulateSourceOptions(Telves.Comms.Core.DataFabric.Enums.TYP.IMPULZNIVYSTUP);
+                PopulateSourceOptions(Telves.Comms.Core.Enums.TYP.IMPULZNIVYSTUP);
             }
         }
 

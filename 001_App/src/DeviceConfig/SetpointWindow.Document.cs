@@ -7,7 +7,7 @@ using System.Windows.Media.Animation;
 namespace DeviceConfig {
     using System.Windows;
     using System.Windows.Controls;
-    using Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.DataFabric.PARAM;
     using NLog;
     using Common;
     

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Controls;
 using System.Windows;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.DataFabric.Enums;
-using static Obvivo.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Common;
 
 namespace DeviceConfig {

@@ -11,7 +11,7 @@ namespace ParameterEditor {
     using System.Linq;
     using Telves.Comms.Core.DataFabric;
     using Telves.Comms.Core.DataFabric.Enums;
-    using Telves.Comms.Core.Drivers.ElgasII;
+    using static Telves.Comms.Core.Drivers.ElgasII;
     using static Telves.Comms.Core.DataFabric.PARAM;
 
 

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.DataFabric.Enums;
 
 namespace ParameterEditor

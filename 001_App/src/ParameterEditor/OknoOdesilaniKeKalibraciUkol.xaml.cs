@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.DataFabric.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 #endregion
 

@@ -64,7 +64,7 @@ namespace ParameterEditor
             
             // The explicit cast passes a null result through, which is shown as missing. A result
             // of another type throws InvalidCastException.
-            Telves.Comms.Core.DataFabric.PARAM.VELICINADATA quantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)30, 4);
+            Telves.Comms.Core.DataFabric.PARAM.VELICINADATA quantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)30, 4);
             if (quantity != null)
             {
                 this.row1Value.Text = quantity.Nazev;
@@ -79,7 +79,7 @@ namespace ParameterEditor
             }
 
             this.row2Label.Content = DeviceHelper.dje_q5XU34V4G67S9YWFKVYGBTEVTG327Y5PW9TSQFEHXH3T464HQDDRQ_ejd;
-            quantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)30, 5);
+            quantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)30, 5);
             if (quantity != null)
             {
                 this.row2Value.Text = quantity.Nazev;
@@ -92,7 +92,7 @@ namespace ParameterEditor
             }
 
             this.row3Label.Content = DeviceHelper.dje_qY6HZEDRJPLM74RRRXPR2TM6BELXY4K2X6Y8EG7H2D2Q7B4QKZZQA_ejd;
-            quantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)30, 6);
+            quantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)30, 6);
             if (quantity != null)
             {
                 this.row3Value.Text = quantity.Nazev;
@@ -107,11 +107,11 @@ namespace ParameterEditor
             Telves.Comms.Core.DataFabric.PARAM.VELICINADATA dataQuantity = null;
             if (mainWindow.dir(treeStructure))
             {
-                dataQuantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)31, 3);
+                dataQuantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)31, 3);
             }
             else
             {
-                dataQuantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)31, 5);
+                dataQuantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)31, 5);
             }
             if (dataQuantity != null)
             {
@@ -129,7 +129,7 @@ namespace ParameterEditor
             // and its add button.
             if (!mainWindow.dir(treeStructure))
             {
-                dataQuantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)31, 6);
+                dataQuantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)31, 6);
             }
             if (dataQuantity != null)
             {
@@ -143,7 +143,7 @@ namespace ParameterEditor
             }
 
             this.row6Label.Content = DeviceHelper.dje_qCSNR8CSW76SQ46MYBMC72WJARA_ejd;
-            Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem = (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)141, 0);
+            Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem = (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)141, 0);
             if (modem != null)
             {
                 this.row6Value.Text = modem.Nazev;
@@ -160,7 +160,7 @@ namespace ParameterEditor
             {
                 // The second modem reuses the first modem's label with "2" appended.
                 this.row7Label.Content = DeviceHelper.dje_qCSNR8CSW76SQ46MYBMC72WJARA_ejd + "2";
-                Telves.Comms.Core.DataFabric.PARAM.MODEMDATA secondModem = (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)141, 1);
+                Telves.Comms.Core.DataFabric.PARAM.MODEMDATA secondModem = (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)141, 1);
                 if (secondModem != null)
                 {
                     this.row7Value.Text = secondModem.Nazev;
@@ -175,7 +175,7 @@ namespace ParameterEditor
             this.row8Label.Content = DeviceHelper.dje_q8VHCV6S68P89CBFTSPWNWKRUEX_ejd;
             // The index 8 here must match the bnw(8) call in the row 8 handler. Likewise, 16 in
             // row 9 must match bnw(16).
-            Telves.Comms.Core.DataFabric.PARAM.OKNODATA windowData = (Telves.Comms.Core.DataFabric.PARAM.OKNODATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)48, 8);
+            Telves.Comms.Core.DataFabric.PARAM.OKNODATA windowData = (Telves.Comms.Core.DataFabric.PARAM.OKNODATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)48, 8);
             if (windowData != null)
             {
                 this.row8Value.Text = windowData.Nazev;
@@ -187,7 +187,7 @@ namespace ParameterEditor
                 this.row8Button.Visibility = System.Windows.Visibility.Visible;
             }
             this.row9Label.Content = DeviceHelper.dje_qRJDX8BQKDQR9C6KQETF4KP8Z62_ejd;
-            Telves.Comms.Core.DataFabric.PARAM.OKNODATA secondWindowData = (Telves.Comms.Core.DataFabric.PARAM.OKNODATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)48, 16);
+            Telves.Comms.Core.DataFabric.PARAM.OKNODATA secondWindowData = (Telves.Comms.Core.DataFabric.PARAM.OKNODATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)48, 16);
             if (secondWindowData != null)
             {
                 this.row9Value.Text = secondWindowData.Nazev;
@@ -200,7 +200,7 @@ namespace ParameterEditor
             }
 
             this.row10Label.Content = DeviceHelper.dje_q68AY7Z26UKSVB3ZXPFD6CASQJZ_ejd;
-            Telves.Comms.Core.DataFabric.PARAM.VELICINADATA lastQuantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.DataFabric.Enums.TYP)59, 0);
+            Telves.Comms.Core.DataFabric.PARAM.VELICINADATA lastQuantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)mainWindow.dao.bny(treeStructure, (Telves.Comms.Core.Enums.TYP)59, 0);
             if (lastQuantity != null)
             {
                 this.row10Value.Text = lastQuantity.Nazev;
@@ -222,7 +222,7 @@ namespace ParameterEditor
             if (sender == row1Button)
             {
                 mainWindow.dpb(mainWindow.dao.xd);
-                Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure firstNode = mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.DataFabric.Enums.TYP)30, 4);
+                Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure firstNode = mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.Enums.TYP)30, 4);
                 mainWindow.dao.bnv((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)firstNode.Tag, mainWindow.dao.acg);
                 // After the add, the icon is shown and the button is collapsed. This stops the
                 // same object being added twice from this dialog. The value text is left
@@ -234,7 +234,7 @@ namespace ParameterEditor
             if (sender == row2Button)
             {
                 mainWindow.dpb(mainWindow.dao.xd);
-                Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure secondNode = mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.DataFabric.Enums.TYP)30, 5);
+                Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure secondNode = mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.Enums.TYP)30, 5);
                 mainWindow.dao.bnv((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)secondNode.Tag, mainWindow.dao.acg);
                 // Unlike rows 1 and 3, row 2 passes the node's tag to bnv twice, once with acg and
                 // once with acl.
@@ -245,7 +245,7 @@ namespace ParameterEditor
             if (sender == row3Button)
             {
                 mainWindow.dpb(mainWindow.dao.xd);
-                Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure thirdNode = mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.DataFabric.Enums.TYP)30, 6);
+                Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure thirdNode = mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.Enums.TYP)30, 6);
                 mainWindow.dao.bnv((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)thirdNode.Tag, mainWindow.dao.acg);
                 this.row3Icon.Visibility = System.Windows.Visibility.Visible;
                 this.row3Button.Visibility = System.Windows.Visibility.Collapsed;
@@ -265,7 +265,7 @@ namespace ParameterEditor
                 }
                 // The index must match the one PopulateValues reads for row 4: 3 when dir is true,
                 // otherwise 5. Otherwise the node added here is not the one the row reports.
-                Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure dataNode = mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.DataFabric.Enums.TYP)31, index);
+                Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure dataNode = mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.Enums.TYP)31, index);
                 mainWindow.dao.bnv((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)dataNode.Tag, mainWindow.dao.ack);
                 this.row4Icon.Visibility = System.Windows.Visibility.Visible;
                 this.row4Button.Visibility = System.Windows.Visibility.Collapsed;
@@ -273,7 +273,7 @@ namespace ParameterEditor
             if (sender == row5Button)
             {
                 mainWindow.dpb(mainWindow.dao.xd);
-                mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.DataFabric.Enums.TYP)31, 6);
+                mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.Enums.TYP)31, 6);
                 row5Icon.Visibility = System.Windows.Visibility.Visible;
                 row5Button.Visibility = System.Windows.Visibility.Collapsed;
             }
@@ -283,7 +283,7 @@ namespace ParameterEditor
                 // The two statements after this call change the tag of the tree's first node: "&=
                 // 249" clears bits 1 and 2 of BitControl_0, then "|= 2" sets bit 1. Example: 0x06
                 // becomes 0x00, then 0x02. Any other bits are kept.
-                mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.DataFabric.Enums.TYP)141, 0);
+                mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.Enums.TYP)141, 0);
                 ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)treeStructure.Nodes[0].Tag).BitControl_0 &= 249;
                 ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)treeStructure.Nodes[0].Tag).BitControl_0 |= 2;
                 this.row6Icon.Visibility = System.Windows.Visibility.Visible;
@@ -292,7 +292,7 @@ namespace ParameterEditor
             if (sender == row7Button)
             {
                 mainWindow.dpa(mainWindow.dao.xd);
-                mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.DataFabric.Enums.TYP)141, 1);
+                mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.Enums.TYP)141, 1);
                 this.row7Icon.Visibility = System.Windows.Visibility.Visible;
                 this.row7Button.Visibility = System.Windows.Visibility.Collapsed;
             }
@@ -311,7 +311,7 @@ namespace ParameterEditor
             if (sender == row10Button)
             {
                 mainWindow.dpa(mainWindow.dao.xd);
-                mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.DataFabric.Enums.TYP)59, 0);
+                mainWindow.dao.bhe(mainWindow.dao.xd, (Telves.Comms.Core.Enums.TYP)59, 0);
                 this.row10Icon.Visibility = System.Windows.Visibility.Visible;
                 this.row10Button.Visibility = System.Windows.Visibility.Collapsed;
             }

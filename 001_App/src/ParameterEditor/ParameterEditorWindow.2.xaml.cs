@@ -293,7 +293,7 @@ namespace ParameterEditor
         /// </summary>
         private void RebuildEntryList()
         {
-            Telves.Comms.Core.DataFabric.Enums.TYP eTyp = ToObjectType((byte)selectionState.ObjectType);
+            Telves.Comms.Core.Enums.TYP eTyp = ToObjectType((byte)selectionState.ObjectType);
 
             EntryListView.Items.Clear();
             for (int w = 0; w < Tree.Nodes[0].Nodes.Count; w++)

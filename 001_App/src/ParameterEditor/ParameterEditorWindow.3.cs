@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.DataFabric.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 namespace ParameterEditor
 {
     public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
@@ -163,7 +163,7 @@ namespace ParameterEditor
         /// entries. Any other q leaves k cleared and empty. Unlike PopulateDeviceList, no in-use
         /// highlighting is applied here.
         /// </summary>
-        private void PopulateByTypeFilter(System.Windows.Controls.ListView k, Telves.Comms.Core.DataFabric.Enums.TYP q)
+        private void PopulateByTypeFilter(System.Windows.Controls.ListView k, Telves.Comms.Core.Enums.TYP q)
         {
             k.Items.Clear();
             for (int j = 0; j < Tree.GetNodeCount(true); j++)

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 #region "ParameterEditorWindow"
 namespace ParameterEditor

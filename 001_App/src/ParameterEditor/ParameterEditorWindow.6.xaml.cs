@@ -8,7 +8,7 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using Microsoft.Win32;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace ParameterEditor
 {

@@ -466,7 +466,7 @@ namespace ParameterEditor {
         
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Runtime.CompilerServices.AsyncStateMachineAttribute(typeof(ParameterEditorWindow.TreeLoadStateMachine))]
-        private System.Threading.Tasks.Task<Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure> LoadTreeNodeAsync(System.Nullable<Telves.Comms.Core.DataFabric.Enums.TYP> nodeType) {
+        private System.Threading.Tasks.Task<Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure> LoadTreeNodeAsync(System.Nullable<Telves.Comms.Core.Enums.TYP> nodeType) {
             ParameterEditorWindow.TreeLoadStateMachine stateMachine = new ParameterEditorWindow.TreeLoadStateMachine();
             stateMachine.Owner = this;
             stateMachine.NodeType = nodeType;
@@ -495,8 +495,8 @@ namespace ParameterEditor {
             for (int nodeIndex = 0; (nodeIndex < this.Tree.Nodes[0].Nodes.Count); nodeIndex = (nodeIndex + 1)) {
                 // Each scanned node needs a non-null Tag, and a MAGNOX Tag must be castable to
                 // ZARIZENIDATA and TLAKELGASDATA, or the casts throw.
-                if (((this.Tree.Nodes[0].Nodes[nodeIndex].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.TYP_MAGNOX) 
-                            || (this.Tree.Nodes[0].Nodes[nodeIndex].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.TYP_MAGNOX_ENCO))) {
+                if (((this.Tree.Nodes[0].Nodes[nodeIndex].Tag.Typ == Telves.Comms.Core.Enums.TYP.TYP_MAGNOX) 
+                            || (this.Tree.Nodes[0].Nodes[nodeIndex].Tag.Typ == Telves.Comms.Core.Enums.TYP.TYP_MAGNOX_ENCO))) {
                     // Bits 3-4 of BitControl give a value from 0 to 3; for example 0x08 gives 1.
                     // Devices with 2 or 3 there never match either mode, so their addresses count
                     // as free.

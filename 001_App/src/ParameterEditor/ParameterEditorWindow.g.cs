@@ -60,10 +60,10 @@ namespace ParameterEditor {
                     project.SerialNumberBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.TLAKELGASDATA)(object)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(pendingResult)).Parent.OwnerTreeNodeStructure.Tag)).VyrobniCislo.ToString();
                     if ((project.ShowDialog() == true)) {
                         ValueInputDialog otherProject = new ValueInputDialog(this.controller, Devices.DialogMode.Value, null, 0);
-                        if ((((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(pendingResult)).OwnerTreeNodeStructure.Parent.Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.PLPRUTOKOMER)) {
+                        if ((((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(pendingResult)).OwnerTreeNodeStructure.Parent.Tag.Typ == Telves.Comms.Core.Enums.TYP.PLPRUTOKOMER)) {
                             otherProject.SerialNumberBox.Text = StringTable.Get(228623278);
                         }
-                        if ((((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(pendingResult)).OwnerTreeNodeStructure.Parent.Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.PLPRUTOKOMERVELKE)) {
+                        if ((((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(pendingResult)).OwnerTreeNodeStructure.Parent.Tag.Typ == Telves.Comms.Core.Enums.TYP.PLPRUTOKOMERVELKE)) {
                             otherProject.SerialNumberBox.Text = StringTable.Get(228626315);
                         }
                         if ((otherProject.ShowDialog() == true)) {
@@ -87,11 +87,11 @@ namespace ParameterEditor {
                                 || (CurrentResult == this.Button52))) {
                         this.Tree.SelectedNode = null;
                         for (int pageIndex = 0; (pageIndex < this.Tree.Nodes[0].Nodes.Count); pageIndex = (pageIndex + 1)) {
-                            if ((((this.Tree.Nodes[0].Nodes[pageIndex].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.PLPRUTOKOMERMECHANIKCA) 
-                                        || (this.Tree.Nodes[0].Nodes[pageIndex].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.PLPRUTOKOMERMECHANIKCB)) 
-                                        || (this.Tree.Nodes[0].Nodes[pageIndex].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.PLPRUTOKOMERMICRO2))) {
+                            if ((((this.Tree.Nodes[0].Nodes[pageIndex].Tag.Typ == Telves.Comms.Core.Enums.TYP.PLPRUTOKOMERMECHANIKCA) 
+                                        || (this.Tree.Nodes[0].Nodes[pageIndex].Tag.Typ == Telves.Comms.Core.Enums.TYP.PLPRUTOKOMERMECHANIKCB)) 
+                                        || (this.Tree.Nodes[0].Nodes[pageIndex].Tag.Typ == Telves.Comms.Core.Enums.TYP.PLPRUTOKOMERMICRO2))) {
                                 for (int pageCount = 0; (pageCount < this.Tree.Nodes[0].Nodes[pageIndex].Tag.OwnerTreeNodeStructure.Nodes.Count); pageCount = (pageCount + 1)) {
-                                    if ((this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.CITAC)) {
+                                    if ((this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag.Typ == Telves.Comms.Core.Enums.TYP.CITAC)) {
                                         if ((CurrentResult == this.Button51)) {
                                             if (((((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)(object)(this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag)).TypEncoderu == Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.INCREMENT) 
                                                         && (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)(object)(this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag))).Vstup == 0))) {

@@ -1,7 +1,7 @@
 using System.Windows;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.DataFabric.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 namespace ParameterEditor
 {
     /// <summary>

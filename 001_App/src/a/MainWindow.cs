@@ -58,7 +58,7 @@ namespace a
         /// <summary>
         /// OEM_Version vyrabeneho elektromeru
         /// </summary>
-        internal Telves.Comms.Core.DataFabric.Enums.OEM_Version oemVersion;
+        internal Telves.Comms.Core.Enums.OEM_Version oemVersion;
 
         /// <summary>
         /// Nazev aplikace
@@ -405,7 +405,7 @@ namespace a
                 // With oemVersion 16 this takes the same pair as index 1 and the default branch.
                 // Otherwise it uses its own first string.
                 case 17:
-                    if (oemVersion == (Telves.Comms.Core.DataFabric.Enums.OEM_Version)16)
+                    if (oemVersion == (Telves.Comms.Core.Enums.OEM_Version)16)
                     {
                         jwy(am.la(-1429787439), am.la(-1429794010));
                     }
@@ -452,32 +452,32 @@ namespace a
             // pass the same values except the OEM_Version and one string.
             if (applicationName == e.hd[0])
             {
-                jxb(am.la(-1429777508), am.la(-1429777508), am.la(-1429777493), 0.1, am.la(-1429777462), am.la(-1429777451), default(Telves.Comms.Core.DataFabric.Enums.OEM_Version), am.la(-1429785843), am.la(-1429777411), am.la(-1429798395), am.la(-1429777920));
+                jxb(am.la(-1429777508), am.la(-1429777508), am.la(-1429777493), 0.1, am.la(-1429777462), am.la(-1429777451), default(Telves.Comms.Core.Enums.OEM_Version), am.la(-1429785843), am.la(-1429777411), am.la(-1429798395), am.la(-1429777920));
             }
 
             if (applicationName == e.hd[1])
             {
-                jxb(am.la(-1429777897), am.la(-1429777897), am.la(-1429777858), 0.3, am.la(-1429777856), am.la(-1429777856), (Telves.Comms.Core.DataFabric.Enums.OEM_Version)4, am.la(-1429785783), am.la(-1429777835), am.la(-1429777797), am.la(-1429777784));
+                jxb(am.la(-1429777897), am.la(-1429777897), am.la(-1429777858), 0.3, am.la(-1429777856), am.la(-1429777856), (Telves.Comms.Core.Enums.OEM_Version)4, am.la(-1429785783), am.la(-1429777835), am.la(-1429777797), am.la(-1429777784));
             }
 
             if (applicationName == e.hd[2])
             {
-                jxb(am.la(-1429777765), am.la(-1429777765), am.la(-1429777760), 0.3, am.la(-1429777740), am.la(-1429777740), (Telves.Comms.Core.DataFabric.Enums.OEM_Version)16, am.la(-1429785711), am.la(-1429777765), am.la(-1429777701), am.la(-1429777765));
+                jxb(am.la(-1429777765), am.la(-1429777765), am.la(-1429777760), 0.3, am.la(-1429777740), am.la(-1429777740), (Telves.Comms.Core.Enums.OEM_Version)16, am.la(-1429785711), am.la(-1429777765), am.la(-1429777701), am.la(-1429777765));
             }
 
             if (applicationName == e.hd[3])
             {
-                jxb(am.la(-1429777508), am.la(-1429777508), am.la(-1429777493), 0.1, am.la(-1429777462), am.la(-1429777451), (Telves.Comms.Core.DataFabric.Enums.OEM_Version)7, am.la(-1429777685), am.la(-1429777411), am.la(-1429798395), am.la(-1429777920));
+                jxb(am.la(-1429777508), am.la(-1429777508), am.la(-1429777493), 0.1, am.la(-1429777462), am.la(-1429777451), (Telves.Comms.Core.Enums.OEM_Version)7, am.la(-1429777685), am.la(-1429777411), am.la(-1429798395), am.la(-1429777920));
             }
 
             if (applicationName == e.hd[4])
             {
-                jxb(am.la(-1429777508), am.la(-1429777508), am.la(-1429777493), 0.1, am.la(-1429777462), am.la(-1429777451), (Telves.Comms.Core.DataFabric.Enums.OEM_Version)6, am.la(-1429777685), am.la(-1429777411), am.la(-1429798395), am.la(-1429777920));
+                jxb(am.la(-1429777508), am.la(-1429777508), am.la(-1429777493), 0.1, am.la(-1429777462), am.la(-1429777451), (Telves.Comms.Core.Enums.OEM_Version)6, am.la(-1429777685), am.la(-1429777411), am.la(-1429798395), am.la(-1429777920));
             }
 
             // For oemVersion 7 with VariantaSW below 4, the key serial number must appear in e.hq
             // by exact match.
-            if (oemVersion == (Telves.Comms.Core.DataFabric.Enums.OEM_Version)7 && (int)AHoHASP.HASP.HaspInfo.VariantaSW < 4)
+            if (oemVersion == (Telves.Comms.Core.Enums.OEM_Version)7 && (int)AHoHASP.HASP.HaspInfo.VariantaSW < 4)
             {
                 bool keyFound = false;
                 for (int i = 0; i < e.hq.Length; i++)

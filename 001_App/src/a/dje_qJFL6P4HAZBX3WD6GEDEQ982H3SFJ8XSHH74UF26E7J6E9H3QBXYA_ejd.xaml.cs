@@ -109,7 +109,7 @@ namespace a
             // so the last match wins. If nothing matches, no item is selected.
             for (int i = 0; i < oemComboBox.Items.Count; i++)
             {
-                if ((Telves.Comms.Core.DataFabric.Enums.OEM_Version)(((ComboBoxItem)oemComboBox.Items.GetItemAt(i)).Tag) == productionInfo.oem)
+                if ((Telves.Comms.Core.Enums.OEM_Version)(((ComboBoxItem)oemComboBox.Items.GetItemAt(i)).Tag) == productionInfo.oem)
                 {
                     oemComboBox.SelectedIndex = i;
                 }
@@ -160,7 +160,7 @@ namespace a
             // Acts only while the drop-down is open. Selections made in code, such as
             // SelectedIndex in the constructor, leave productionInfo.oem alone.
             if (((ComboBox)sender).IsDropDownOpen && sender == oemComboBox && oemComboBox.SelectedItem != null)
-                productionInfo.oem = (Telves.Comms.Core.DataFabric.Enums.OEM_Version)((ComboBoxItem)oemComboBox.SelectedItem).Tag;
+                productionInfo.oem = (Telves.Comms.Core.Enums.OEM_Version)((ComboBoxItem)oemComboBox.SelectedItem).Tag;
         }
 
         private void OemComboBox_PreviewKeyDown(object sender, KeyEventArgs e)
@@ -306,7 +306,7 @@ namespace a
                     {
                         // Only the SYSTEM software variant signs. Other variants go straight to
                         // the security-level check.
-                        if (VallaVio.HASP.HaspInfo.VariantaSW == VallaVio.HASP.HASP_Info.VARIANT_SW.SYSTEM)
+                        if (AHoHASP.HASP.HaspInfo.VariantaSW == AHoHASP.HASP.HASP_Info.VARIANT_SW.SYSTEM)
                         {
                             // Order matters: the confirm result is applied by SignPCB before
                             // verify is sent, and the optional factory lock comes last, after a

@@ -3167,7 +3167,7 @@ namespace a {
                             ilw(hct.jdn, args);
                         } else {
                             Telves.Comms.Core.DataFabric.PARAM.PrepisDoOdvozeneVeliciny(hcc, ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hcu).OwnerTreeNodeStructure, false);
-                            bool isSpecialType = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hcu).Typ == (Telves.Comms.Core.DataFabric.Enums.TYP)30 || ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hcu).Typ == (Telves.Comms.Core.DataFabric.Enums.TYP)56;
+                            bool isSpecialType = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hcu).Typ == (Telves.Comms.Core.Enums.TYP)30 || ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hcu).Typ == (Telves.Comms.Core.Enums.TYP)56;
                             if (isSpecialType) {
                                 iqw();
                             } else {

@@ -99,7 +99,7 @@ namespace a
                     // The Tag is turned into a byte before the enum cast. A Tag of "131" gives TYP
                     // 131 and reaches the system-creation case. A Tag that is not a number, or is
                     // above 255, makes Convert.ToByte throw.
-                    Telves.Comms.Core.DataFabric.Enums.TYP type = (Telves.Comms.Core.DataFabric.Enums.TYP)System.Convert.ToByte(((MenuItem)sender).Tag);
+                    Telves.Comms.Core.Enums.TYP type = (Telves.Comms.Core.Enums.TYP)System.Convert.ToByte(((MenuItem)sender).Tag);
 
                     // Every branch except new-system creation reads hcc.SelectedNode, so these
                     // commands require an existing tree with a selected node.
@@ -195,7 +195,7 @@ namespace a
                         {
                             // This item builds its node through iqa with a fixed TYP 35, whatever
                             // its own Tag says.
-                            newNode = this.iqa(this.hcc, (Telves.Comms.Core.DataFabric.Enums.TYP)35, true);
+                            newNode = this.iqa(this.hcc, (Telves.Comms.Core.Enums.TYP)35, true);
                         }
                     }
                     else
@@ -204,10 +204,10 @@ namespace a
                         {
                             // The four system TYP codes share one path, and systemVariant tells
                             // the menu items apart.
-                            case (Telves.Comms.Core.DataFabric.Enums.TYP)128:
-                            case (Telves.Comms.Core.DataFabric.Enums.TYP)131:
-                            case (Telves.Comms.Core.DataFabric.Enums.TYP)134:
-                            case (Telves.Comms.Core.DataFabric.Enums.TYP)137:
+                            case (Telves.Comms.Core.Enums.TYP)128:
+                            case (Telves.Comms.Core.Enums.TYP)131:
+                            case (Telves.Comms.Core.Enums.TYP)134:
+                            case (Telves.Comms.Core.Enums.TYP)137:
                                 // Items hjl to hjo give variant 0. Items hjt, hjr and hjp give 1,
                                 // and hjs gives 2. Any other sender keeps the starting value of 0.
                                 byte systemVariant = 0;
@@ -261,8 +261,8 @@ namespace a
                                 }
 
                                 break;
-                            case (Telves.Comms.Core.DataFabric.Enums.TYP)37:
-                            case (Telves.Comms.Core.DataFabric.Enums.TYP)38:
+                            case (Telves.Comms.Core.Enums.TYP)37:
+                            case (Telves.Comms.Core.Enums.TYP)38:
                                 // TYP 37 and 38 are the only types created asynchronously. The
                                 // node comes from awaiting ilu, not from ipk.
                                 newNode = await this.ilu(type);
@@ -272,18 +272,18 @@ namespace a
                                 // For TYP 154, the Tag must be a TLAKELGASDATA, or the cast
                                 // throws. The device gets port 0 and two TYP 30 inputs with
                                 // indices 0 and 1.
-                                if (newNode.Tag.Typ == (Telves.Comms.Core.DataFabric.Enums.TYP)154)
+                                if (newNode.Tag.Typ == (Telves.Comms.Core.Enums.TYP)154)
                                 {
-                                    ((ZARIZENIDATA)(TLAKELGASDATA)(object)newNode.Tag).Bit_PORT = (Telves.Comms.Core.DataFabric.Enums.ZARIZENIPORT)0;
+                                    ((ZARIZENIDATA)(TLAKELGASDATA)(object)newNode.Tag).Bit_PORT = (Telves.Comms.Core.Enums.ZARIZENIPORT)0;
                                     // SelectedNode is set to the new device before each iqc call,
                                     // so the second input starts from the same selection even if
                                     // iqc or juc moved it.
                                     this.hcc.SelectedNode = newNode;
-                                    TreeNodeStructure firstInput = this.iqc(this.hcc, (Telves.Comms.Core.DataFabric.Enums.TYP)30, 0);
+                                    TreeNodeStructure firstInput = this.iqc(this.hcc, (Telves.Comms.Core.Enums.TYP)30, 0);
                                     this.hcb.juc(firstInput);
                                     ((VELICINADATA)(ANALOGDATA)(object)firstInput.Tag).Bit_VelicinaMetrolog = false;
                                     this.hcc.SelectedNode = newNode;
-                                    TreeNodeStructure secondInput = this.iqc(this.hcc, (Telves.Comms.Core.DataFabric.Enums.TYP)30, 1);
+                                    TreeNodeStructure secondInput = this.iqc(this.hcc, (Telves.Comms.Core.Enums.TYP)30, 1);
                                     this.hcb.juc(secondInput);
                                     ((VELICINADATA)(ANALOGDATA)(object)secondInput.Tag).Bit_VelicinaMetrolog = false;
                                 }

@@ -31,7 +31,7 @@ namespace a
                 // the MODEMDATA casts. The branches after this block cast hcu directly. They rely
                 // on hcu already being the kind that the sending checkbox belongs to; a mismatch
                 // throws InvalidCastException.
-                if (hcu != null && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.dje_qAVXK2J1S3M1QRJ0CS3VVDTWW4YRX59HNFTWJ73DVUQ5MH6M84H2HA_ejd)
+                if (hcu != null && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.dje_qAVXK2J1S3M1QRJ0CS3VVDTWW4YRX59HNFTWJ73DVUQ5MH6M84H2HA_ejd)
                 {
                     if (sender == ick)
                     {
@@ -275,29 +275,29 @@ namespace a
                     // their encoder type but still reach iye.
                     if (isChecked.Value)
                     {
-                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.CNT_Electric)
+                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.CNT_Electric)
                         {
                             ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)hcu).TypEncoderu = Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.Wiegand_25bit;
                         }
-                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.CNT_Gas)
+                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.CNT_Gas)
                         {
                             ((Telves.Comms.Core.DataFabric.PARAM.PRUTOKDATA)hcu).TypEncoderu = Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.Wiegand_25bit;
                         }
                     }
                     else
                     {
-                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.CNT_Electric)
+                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.CNT_Electric)
                         {
                             ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)hcu).TypEncoderu = Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.Wiegand_26bit;
                         }
-                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.CNT_Gas)
+                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.CNT_Gas)
                         {
                             ((Telves.Comms.Core.DataFabric.PARAM.PRUTOKDATA)hcu).TypEncoderu = Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.Wiegand_26bit;
                         }
                     }
                     // After the encoder change only the electric counter runs ivd. Gas goes
                     // straight to iye.
-                    if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.CNT_Electric)
+                    if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.CNT_Electric)
                     {
                         ivd((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)hcu);
                     }
@@ -335,7 +335,7 @@ namespace a
                 {
                     // This modem record comes from iwu with index 0 rather than from hcu, so the
                     // option is written there whatever node is selected.
-                    Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem = (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)iwu(hcc, Telves.Comms.Core.DataFabric.Enums.TYP.dje_qAVXK2J1S3M1QRJ0CS3VVDTWW4YRX59HNFTWJ73DVUQ5MH6M84H2HA_ejd, 0);
+                    Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem = (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)iwu(hcc, Telves.Comms.Core.Enums.TYP.dje_qAVXK2J1S3M1QRJ0CS3VVDTWW4YRX59HNFTWJ73DVUQ5MH6M84H2HA_ejd, 0);
                     isChecked = hzh.IsChecked;
                     modem.Bit_PosilatFaktArchiv = isChecked.Value;
                 }
@@ -343,7 +343,7 @@ namespace a
                 {
                     // Same as the box above but with index 1, so the two checkboxes write to
                     // separate modem records.
-                    Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem = (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)iwu(hcc, Telves.Comms.Core.DataFabric.Enums.TYP.dje_qAVXK2J1S3M1QRJ0CS3VVDTWW4YRX59HNFTWJ73DVUQ5MH6M84H2HA_ejd, 1);
+                    Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem = (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)iwu(hcc, Telves.Comms.Core.Enums.TYP.dje_qAVXK2J1S3M1QRJ0CS3VVDTWW4YRX59HNFTWJ73DVUQ5MH6M84H2HA_ejd, 1);
                     isChecked = hzi.IsChecked;
                     modem.Bit_PosilatFaktArchiv = isChecked.Value;
                 }

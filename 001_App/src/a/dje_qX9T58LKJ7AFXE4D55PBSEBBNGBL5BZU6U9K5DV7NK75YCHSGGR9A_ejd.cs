@@ -8,10 +8,10 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.Drivers;
-using Obvivo.Comms.Core.Drivers.PelmelioII;
-using Obvivo.Comms.Core.Drivers.PelmelioII.ReadData;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+using static Telves.Comms.Core.Drivers.PelmelioII;
+using Telves.Comms.Core.Drivers.PelmelioII.ReadData;
 namespace a
 {
     public sealed partial class dje_qX9T58LKJ7AFXE4D55PBSEBBNGBL5BZU6U9K5DV7NK75YCHSGGR9A_ejd : Window, IComponentConnector, IStyleConnector

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore.Properties;
 using KeyManager;
-using Obvivo.Comms.Core;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.DataFabric.PARAM;
-using static Obvivo.Comms.Core.Enums;
+using Telves.Comms.Core;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 
 namespace CommonCore

@@ -4,16 +4,16 @@ using System.Data;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.IO;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore.Properties;
 using KeyManager;
 using Telves.Comms.Core;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.PelmelioII;
 using Telves.Comms.Core.Drivers.PelmelioII.ReadData;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace CommonCore
 {

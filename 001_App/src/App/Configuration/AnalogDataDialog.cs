@@ -2,7 +2,7 @@ namespace App.Configuration
 {
     using Telves.Comms.Core.DataFabric;
     using Telves.Comms.Core;
-    using Telves.Comms.Core.Enums;
+    using static Telves.Comms.Core.Enums;
     using System;
     using System.Windows;
     using System.Windows.Controls;

@@ -7,8 +7,8 @@ using System.Windows.Input;
 using System.Windows.Media;
 using DevExpress.Xpf.Charts;
 using DevExpress.Xpf.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

@@ -14,10 +14,10 @@ namespace App.Configuration
     using Telves.Comms.Core;
     using Telves.Comms.Core.Devices;
     using Telves.Comms.Core.Drivers;
-    using Telves.Comms.Core.Drivers.ElgasII;
-    using Telves.Comms.Core.Enums;
+    using static Telves.Comms.Core.Drivers.ElgasII;
+    using static Telves.Comms.Core.Enums;
     using Telves.Comms.Core.DataFabric;
-    using Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.DataFabric.PARAM;
     using Telves.Comms.Driver;
     using KeyManager;
     using System.Collections.Generic;

@@ -11,8 +11,8 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Driver.Communication;
 
 namespace App.Configuration;

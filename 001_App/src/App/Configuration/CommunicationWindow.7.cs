@@ -1,11 +1,11 @@
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
 using System.Windows;
 
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
 #pragma warning disable 1591
 

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Driver.Communication;
 
 namespace App.Configuration

@@ -7,8 +7,8 @@ using System.Windows.Input;
 using KeyManager;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

@@ -12,7 +12,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using HaspInfo = AHoHASP.HASP.HaspInfo;
 
 namespace App.Configuration

@@ -9,9 +9,9 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Data;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.Drivers;
-using Obvivo.Comms.Core.Enums;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+using static Telves.Comms.Core.Enums;
 using Microsoft.Win32;
 using KeyManager;
 
@@ -41,7 +41,7 @@ namespace App.Configuration
             fileRadio.IsEnabled = false;
 
             // The file mode stays disabled unless one of these three HaspInfo flags is set.
-            if ( ZalraNexHASP.HASP.HaspInfo.Je_VYVOJ_SW || ZalraNexHASP.HASP.HaspInfo.Je_OBCHODNI || ZalraNexHASP.HASP.HaspInfo.Je_TESTOVACI )
+            if ( AHoHASP.HASP.HaspInfo.Je_VYVOJ_SW || AHoHASP.HASP.HaspInfo.Je_OBCHODNI || AHoHASP.HASP.HaspInfo.Je_TESTOVACI )
             {
                 fileRadio.IsEnabled = true;
                 fileRadio.ToolTip = mainWindow.CreateErrorBanner( "Získat zařízení pro kontrolu, vrácení" );
@@ -58,7 +58,7 @@ namespace App.Configuration
             // For this key role the window searches a fixed serial as soon as it opens. This has
             // to follow the table load above, because the search selects its table and serial in
             // the lists that load fills.
-            if ( 1131 == (int) ZalraNexHASP.HASP.HaspInfo.RoleKlic )
+            if ( 1131 == (int) AHoHASP.HASP.HaspInfo.RoleKlic )
             {
                 serialTextBox.Text = "120748535";
                 SearchDevices( searchButton, null );

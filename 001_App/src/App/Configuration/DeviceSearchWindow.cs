@@ -118,13 +118,13 @@ namespace App.Configuration {
             this.singleToggle.IsChecked = new System.Nullable<bool>(true);
             this.OnModeToggleClick(this.singleToggle, null);
             this.importToggle.Visibility = System.Windows.Visibility.Collapsed;
-            bool canImport = ZalraNexHASP.HASP.HaspInfo.Je_VYVOJ_SW || ZalraNexHASP.HASP.HaspInfo.Je_OBCHODNI || ZalraNexHASP.HASP.HaspInfo.Je_TESTOVACI;
+            bool canImport = AHoHASP.HASP.HaspInfo.Je_VYVOJ_SW || AHoHASP.HASP.HaspInfo.Je_OBCHODNI || AHoHASP.HASP.HaspInfo.Je_TESTOVACI;
             if (canImport) {
                 this.importToggle.Visibility = System.Windows.Visibility.Visible;
                 this.lookupButton.IsEnabled = false;
             }
             this.developerPanel.Visibility = System.Windows.Visibility.Collapsed;
-            bool isDeveloper = ZalraNexHASP.HASP.HaspInfo.Je_VYVOJ_SW;
+            bool isDeveloper = AHoHASP.HASP.HaspInfo.Je_VYVOJ_SW;
             if (isDeveloper) {
                 this.developerPanel.Visibility = System.Windows.Visibility.Visible;
             }
@@ -195,7 +195,7 @@ namespace App.Configuration {
             listMode = checkedResult;
             if (listMode) {
                 this.selectedIds = new List<ulong>();
-                bool useBulkCodes = (ZalraNexHASP.HASP.HaspInfo.jeQualariaKlic 
+                bool useBulkCodes = (AHoHASP.HASP.HaspInfo.jeQualariaKlic 
                             && (this.bulkCodeBox.Text != string.Empty));
                 if (useBulkCodes) {
                     this.selectedIds = this.mainWindow.ParseIdList(this.bulkCodeBox.Text);

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using CommonCore.Sled;
 
 namespace App.Configuration

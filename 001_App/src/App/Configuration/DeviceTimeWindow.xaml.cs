@@ -5,12 +5,12 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore.Properties;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Drivers.ElgasII.ReadData;
 
 namespace App.Configuration

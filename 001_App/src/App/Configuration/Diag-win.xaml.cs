@@ -13,7 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Devices;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

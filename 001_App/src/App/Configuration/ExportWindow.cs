@@ -5,8 +5,8 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.Configuration
 {

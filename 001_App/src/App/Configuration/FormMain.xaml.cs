@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
 namespace App.Configuration
 {

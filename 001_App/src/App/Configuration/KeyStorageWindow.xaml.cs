@@ -11,13 +11,13 @@ using System.Security.Principal;
 using CommonCore;
 using KeyManager;
 using DevExpress.Xpf.Core;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core;
 using Properties = CommonCore.Properties;
 

@@ -14,7 +14,7 @@ using Telves.Comms.Core.Communications;
 using System.Linq.Expressions;
 using System.Data;
 using Telves.Comms.Core;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Xceed.Wpf.Toolkit;
 using CommonCore.Communications;
 using CommonCore.Settings;

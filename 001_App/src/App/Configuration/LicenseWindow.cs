@@ -1,5 +1,5 @@
 namespace App.Configuration {
-    using AHoHASP.HASP;
+    using static AHoHASP.HASP;
     using System;
     using System.Data;
     using System.Diagnostics;

@@ -2,8 +2,8 @@ using System.Data;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

@@ -1,4 +1,4 @@
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore;
 using KeyManager;
 using System;
@@ -11,8 +11,8 @@ using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Driver;
 using Telves.Comms.Driver.Communication;
 using static Telves.Comms.Core.DataFabric.PARAM;

@@ -11,9 +11,9 @@ using System.Windows.Input;
 using System.Windows.Markup;
 
 using Telves.Comms.Core.Communication;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.Configuration
 {

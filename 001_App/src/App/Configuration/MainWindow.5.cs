@@ -10,12 +10,12 @@ using AHoHASP;
 using CommonCore;
 using DevExpress.Xpf.Core.Native;
 
-using Obvivo.Comms.Core;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.Drivers;
-using Obvivo.Comms.Core.Drivers.PelmelioII;
-using Obvivo.Comms.Core.Drivers.PelmelioII.ReadData;
-using Obvivo.Comms.Core.Enums;
+using Telves.Comms.Core;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+using static Telves.Comms.Core.Drivers.PelmelioII;
+using Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

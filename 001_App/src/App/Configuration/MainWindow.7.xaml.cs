@@ -5,13 +5,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore.CommonParam;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.PelmelioII;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

@@ -11,7 +11,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using CommonCore;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Driver.Channels;
 
 namespace App.Configuration {

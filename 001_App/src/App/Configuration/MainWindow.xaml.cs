@@ -5,10 +5,10 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Controls.Ribbon;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

@@ -181,7 +181,7 @@ namespace App.Configuration {
             mainWindow.ShowLogMessage( CommonCore.Properties.Resources.sPrikazProveden );
         }
         private void OnClearClick( object sender, RoutedEventArgs e ) {
-            if( mainWindow.ShowConfirmDialog( CommonCore.Properties.Resources.sPozor + TextLookup.Get(-103234702) + CommonCore.Properties.Resources.sSmazatSlozky + TextLookup.Get(-103279167) + CommonCore.Properties.Resources.sPokracovat ) == Obvivo.Comms.Core.DataFabric.PARAM.EventReturn.Yes ) {
+            if( mainWindow.ShowConfirmDialog( CommonCore.Properties.Resources.sPozor + TextLookup.Get(-103234702) + CommonCore.Properties.Resources.sSmazatSlozky + TextLookup.Get(-103279167) + CommonCore.Properties.Resources.sPokracovat ) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes ) {
                 if( sender == ClearMainButton ) {
                     DeleteAllFiles( mainWindow.DataFolder );
                 }

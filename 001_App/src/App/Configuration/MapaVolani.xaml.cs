@@ -9,8 +9,8 @@ using System.Windows.Data;
 using System.Windows.Input;
 using Compass._Mapy;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

@@ -4,12 +4,12 @@ using System.Data;
 using System.Windows;
 using System.Windows.Input;
 
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.Configuration
 {

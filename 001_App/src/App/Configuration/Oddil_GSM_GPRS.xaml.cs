@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using CommonCore;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using TYP = Telves.Comms.Core.Enums.TYP;
 
 namespace App.Configuration

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.Configuration
 {

@@ -11,9 +11,9 @@ using System.Windows.Media.Imaging;
 using DevExpress.Xpf.Grid;
 using System.Reflection;
 using System.IO;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

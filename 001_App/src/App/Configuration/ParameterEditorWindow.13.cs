@@ -241,7 +241,7 @@ namespace App.Configuration
                         // The DSFG client panel is reset first and then shown only in read-only
                         // mode or with a factory key.
                         Panel783.Visibility = Visibility.Collapsed;
-                        if (IsReadOnly || VallaVio.HASP.HaspInfo.jeTovarniKlic)
+                        if (IsReadOnly || AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                             Panel783.Visibility = Visibility.Visible;
                         LoadDsfgClient((Telves.Comms.Core.DataFabric.PARAM.DSFGKLIENTDATA)node.Tag);
                         break;
@@ -340,7 +340,7 @@ namespace App.Configuration
                     // Archive and alarm flags are only shown with a factory key. Each archive
                     // panel appears only for the data-source kinds umiArchivovat accepts for this
                     // object. The check boxes are filled even when their panel stays collapsed.
-                    if (VallaVio.HASP.HaspInfo.jeTovarniKlic)
+                    if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                     {
                         Panel942.Visibility = Visibility.Visible;
                         Panel943.Visibility = CommonCore.CommonParam.umiArchivovat(CommonCore.CommonParam.DataSourceKind.DS_ARCHIV_DATOVY, (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)node.Tag) ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;

@@ -4,7 +4,7 @@ using System.Windows;
 using static Telves.Comms.Core.Enums;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using System.Windows.Media;
 using System.Windows.Input;
 

@@ -3,9 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {

@@ -1,6 +1,6 @@
 namespace App.Configuration
 {
-    using AHoHASP.HASP;
+    using static AHoHASP.HASP;
     using CommonCore;
     using CommonCore.Properties;
     using CommonCore.Resenky;
@@ -13,8 +13,8 @@ namespace App.Configuration
     using System.Windows.Threading;
     using Telves.Comms.Core;
     using Telves.Comms.Core.DataFabric;
-    using Telves.Comms.Core.DataFabric.PARAM;
-    using Telves.Comms.Core.Enums;
+    using static Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.Enums;
     using Telves.Comms.Windows;
     using Xceed.Wpf.Toolkit;
 

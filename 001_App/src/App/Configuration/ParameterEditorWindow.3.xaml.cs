@@ -8,7 +8,7 @@ using System.Windows.Ink;
 using CommonCore;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using System.Windows.Media.Media3D;
 using System.Windows.Threading;
 using DevExpress.Xpf.Charts;

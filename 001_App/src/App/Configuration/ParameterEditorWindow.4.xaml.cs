@@ -9,7 +9,7 @@ using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Windows;
 using static Telves.Comms.Core.Enums;
 using CommonCore;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using CommonCore.CommunicationData;
 
 namespace App.Configuration

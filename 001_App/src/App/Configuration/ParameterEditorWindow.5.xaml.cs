@@ -14,8 +14,8 @@ using System.Data.Common;
 using Telves.Comms.Core;
 
 using Telves.Comms.Windows;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Core.Native;
@@ -24,7 +24,7 @@ using DevExpress.XtraReports.UI;
 
 using TimerData = Telves.Comms.Core.DataFabric.PARAM.TIMERDATA;
 using CommonCore;
-using VallaVio.HASP;
+using static AHoHASP.HASP;
 
 namespace App.Configuration
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Controls;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using FieldKind = App.Configuration.ViewModes.FieldKind;
 
 namespace App.Configuration

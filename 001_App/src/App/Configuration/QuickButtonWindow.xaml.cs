@@ -7,8 +7,8 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Data;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using Compass._Mapy;
 
 namespace App.Configuration

@@ -1,7 +1,7 @@
 using Compass._Mapy;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using System;
 using System.Collections.Generic;
 using System.Data;

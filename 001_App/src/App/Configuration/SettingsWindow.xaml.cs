@@ -2,11 +2,11 @@ using System;
 using System.Data;
 using System.Linq;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.PelmelioII;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using System.Windows;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using System.Windows.Input;
 using System.Windows.Controls;
 

@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text.RegularExpressions;
 using System.Windows;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 using Compass._Mapy;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using CommonResources = CommonCore.Properties.Resources;
 
 

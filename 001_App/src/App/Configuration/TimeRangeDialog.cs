@@ -9,7 +9,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Markup;
 using System.Windows.Media.TextFormatting;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.DataFabric;
 
 namespace App.Configuration

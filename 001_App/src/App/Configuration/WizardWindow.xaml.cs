@@ -7,11 +7,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using CommonCore;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Drivers.ElgasII.ReadData;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Logs;
 using NResources = CommonCore.Properties.Resources;
 

@@ -6,11 +6,11 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using Telves.Comms.Core;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Windows;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using KeyManager;
 using CommonCore;
 

@@ -1,4 +1,4 @@
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using System;
 using System.Collections.Specialized;
 using System.Diagnostics;
@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.Configuration
 {

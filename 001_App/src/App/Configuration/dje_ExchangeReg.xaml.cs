@@ -1,4 +1,4 @@
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.Configuration
 {

@@ -1,7 +1,7 @@
 #pragma warning disable CS1591
 #pragma warning disable CS1587
 
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

@@ -6,7 +6,7 @@ using System.Windows.Media;
 using System.IO;
 
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.DeviceEditor
 {

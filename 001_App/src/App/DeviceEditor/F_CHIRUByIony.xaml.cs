@@ -11,28 +11,28 @@ namespace App.DeviceEditor
 		/// true only when that count is above zero. Input types take format and output types take
 		/// formatExp. Any other type gets an empty descriptor.
 		/// </summary>
-		private ChannelLabelInfo GetPortDescriptor(Telves.Comms.Core.DataFabric.Enums.TYP typ, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure tag)
+		private ChannelLabelInfo GetPortDescriptor(Telves.Comms.Core.Enums.TYP typ, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure tag)
 		{
-			if (typ == Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_IMPULZY_VSTUPNI ||
-				typ == Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_BIN_VSTUPNI ||
-				typ == Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_ANAL_VSTUPNI ||
-				typ == Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_IMPULZY_VYSTUPNI ||
-				typ == Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_BIN_VYSTUPNI ||
-				typ == Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_ANAL_VYSTUPNI ||
-				typ == Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_PRUTOKOVA)
+			if (typ == Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_IMPULZY_VSTUPNI ||
+				typ == Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_BIN_VSTUPNI ||
+				typ == Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_ANAL_VSTUPNI ||
+				typ == Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_IMPULZY_VYSTUPNI ||
+				typ == Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_BIN_VYSTUPNI ||
+				typ == Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_ANAL_VYSTUPNI ||
+				typ == Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_PRUTOKOVA)
 			{
 				string format = string.Empty;
 				string formatExp = string.Empty;
 
 				switch (typ)
 				{
-					case Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_IMPULZY_VSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetImpVstup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetImpVstup, Format = format };
-					case Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_BIN_VSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetBinVstup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetBinVstup, Format = format };
-					case Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_ANAL_VSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetAnalVstup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetAnalVstup, Format = format };
-					case Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_IMPULZY_VYSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetImpVystup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetImpVystup, Format = formatExp };
-					case Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_BIN_VYSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetBinVystup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetBinVystup, Format = formatExp };
-					case Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_ANAL_VYSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetAnalVystup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetAnalVystup, Format = formatExp };
-					case Telves.Comms.Core.DataFabric.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_PRUTOKOVA: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetPrut > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetPrut, Format = format };
+					case Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_IMPULZY_VSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetImpVstup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetImpVstup, Format = format };
+					case Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_BIN_VSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetBinVstup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetBinVstup, Format = format };
+					case Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_ANAL_VSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetAnalVstup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetAnalVstup, Format = format };
+					case Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_IMPULZY_VYSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetImpVystup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetImpVystup, Format = formatExp };
+					case Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_BIN_VYSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetBinVystup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetBinVystup, Format = formatExp };
+					case Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_ANAL_VYSTUPNI: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetAnalVystup > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetAnalVystup, Format = formatExp };
+					case Telves.Comms.Core.Enums.TYP.VELICINA_VE_FIXNI_FORMATU_PRUTOKOVA: return new ChannelLabelInfo() { Vycteno = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetPrut > 0 ? true : false, Pocet = Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiZarizeni(tag.Tag.Typ).PocetPrut, Format = format };
 				}
 			}
 			return new ChannelLabelInfo() { };
@@ -52,7 +52,7 @@ namespace App.DeviceEditor
 				// must be a VELICINADATA, or the cast throws.
 				for (int a = 0; a < cn.Tag.OwnerTreeStructure.GetNodeCount(true); a++)
 				{
-					if (cn.Tag.OwnerTreeStructure.GetTreeNodeAbsoluteIndex(a).Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.ROVNICE)
+					if (cn.Tag.OwnerTreeStructure.GetTreeNodeAbsoluteIndex(a).Tag.Typ == Telves.Comms.Core.Enums.TYP.ROVNICE)
 					{
 						if (Telves.Comms.Core.DataFabric.PARAM.JeVelicinaVRovnici((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)cn.Tag, (Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA)cn.Tag.OwnerTreeStructure.GetTreeNodeAbsoluteIndex(a).Tag))
 						{
@@ -78,7 +78,7 @@ namespace App.DeviceEditor
 			{
 				for (int a = 0; a < cn.Tag.OwnerTreeStructure.GetNodeCount(true); a++)
 				{
-					if (cn.Tag.OwnerTreeStructure.GetTreeNodeAbsoluteIndex(a).Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.ROVNICE)
+					if (cn.Tag.OwnerTreeStructure.GetTreeNodeAbsoluteIndex(a).Tag.Typ == Telves.Comms.Core.Enums.TYP.ROVNICE)
 					{
 						if (Telves.Comms.Core.DataFabric.PARAM.JeVelicinaVRovnici((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)cn.Tag, (Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA)cn.Tag.OwnerTreeStructure.GetTreeNodeAbsoluteIndex(a).Tag))
 						{
@@ -135,11 +135,11 @@ namespace App.DeviceEditor
 					// Register groups have no device above them, so a fixed label is used. Every
 					// other group takes its name from the node's parent tag, which must be a
 					// ZARIZENIDATA.
-					if (DeviceTree.Nodes[0].Nodes[p].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.LOGICKAREGISTRA)
+					if (DeviceTree.Nodes[0].Nodes[p].Tag.Typ == Telves.Comms.Core.Enums.TYP.LOGICKAREGISTRA)
 					{
 						kk.DeviceName = ResourceStrings.LogicalRegisters();
 					}
-					else if (DeviceTree.Nodes[0].Nodes[p].Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.OKAMZITEREGISTRA)
+					else if (DeviceTree.Nodes[0].Nodes[p].Tag.Typ == Telves.Comms.Core.Enums.TYP.OKAMZITEREGISTRA)
 					{
 						kk.DeviceName = ResourceStrings.InstantRegisters();
 					}
@@ -320,7 +320,7 @@ namespace App.DeviceEditor
 			BaseValueBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.CITACDIGITYDATA)cn).DigitZakladni.ToString();
 			// The corrector looks up links by the fixed pointer type, while the difference counter
 			// uses its own Typ.
-			AddressSelector.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.CITACKORPOINTER;
+			AddressSelector.Tag = Telves.Comms.Core.Enums.TYP.CITACKORPOINTER;
 			FillLinkCombo(0, cn, AddressSelector);
 			for (int a = 0; a < AddressSelector.Items.Count; a++)
 			{

@@ -5,7 +5,7 @@ using System.Windows.Input;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Win;
-using Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.PelmelioII;
 
 namespace App.DeviceEditor
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.DataFabric.Enums;

@@ -5,7 +5,7 @@ using Telves.Comms.Core.DataFabric;
 using System.Data;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.DataFabric.Enums;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Collections.Generic;
 using System.Text;
 

@@ -27,7 +27,7 @@ namespace App.DeviceEditor {
             // leaves it unticked.
             CheckBox601.IsChecked = (k.BitControl & 0x20) != 0x20;
 
-            AddressSelector.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.DEF_CISLO2_DATA;
+            AddressSelector.Tag = Telves.Comms.Core.Enums.TYP.DEF_CISLO2_DATA;
             FillLinkCombo(0, k, AddressSelector);
             for (int jz = 0; jz < AddressSelector.Items.Count; jz++) {
                 // The linked address packs the source type in its low byte and the source number
@@ -102,9 +102,9 @@ namespace App.DeviceEditor {
         private void SelectMatchingNode(byte k) {
             Telves.Comms.Core.DataFabric.PARAM.OKNODATA l = null;
             for (int jz = 0; jz < DeviceTree.GetNodeCount(true); jz++) {
-                if (DeviceTree.GetTreeNodeAbsoluteIndex(jz).Tag != null && DeviceTree.GetTreeNodeAbsoluteIndex(jz).Tag.Typ == Telves.Comms.Core.DataFabric.Enums.TYP.DEF_OKNOVALUESTATUS) {
+                if (DeviceTree.GetTreeNodeAbsoluteIndex(jz).Tag != null && DeviceTree.GetTreeNodeAbsoluteIndex(jz).Tag.Typ == Telves.Comms.Core.Enums.TYP.DEF_OKNOVALUESTATUS) {
                     if (((((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)(Telves.Comms.Core.DataFabric.PARAM.OKNODATA)(object)DeviceTree.GetTreeNodeAbsoluteIndex(jz).Tag).BitControl & 0x3C)) == k) {
-                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)EditedObject).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.DEF_VENTIL_DATA) {
+                        if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)EditedObject).Typ == Telves.Comms.Core.Enums.TYP.DEF_VENTIL_DATA) {
                             // For valve objects the candidate is stored before its action is
                             // checked. Valve number 0 stops only on action bits 0x18, and valve
                             // number 1 only on 0x20. If no window has the right action, the last
@@ -145,7 +145,7 @@ namespace App.DeviceEditor {
             // number of decimals.
             ChannelCombo.SelectedIndex = (int)((Telves.Comms.Core.DataFabric.PARAM.VELICINADESETINYDATA)k).Desetiny;
 
-            AddressSelector.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.DEF_KOMPRES1_DATA;
+            AddressSelector.Tag = Telves.Comms.Core.Enums.TYP.DEF_KOMPRES1_DATA;
             FillLinkCombo(0, k, AddressSelector);
             for (int jz = 0; jz < AddressSelector.Items.Count; jz++) {
                 if ((uint)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Typ == (k.AdresaDatPrepoctu & 0xFF) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Cislo == ((k.AdresaDatPrepoctu >> 8) & 0xFF)) {
@@ -166,7 +166,7 @@ namespace App.DeviceEditor {
             AddressBox.Text = Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.DLOUHE_JMENO_S_POPISEM, ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)k).OwnerTreeNodeStructure, false);
             DetailsGroup.Header = Telves.Comms.Core.DataFabric.PARAM.DejNazev(k) + Localizer.lv(-1721610267) + Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.DLOUHE_JMENO_S_POPISEM, ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)k).OwnerTreeNodeStructure, false);
 
-            AddressSelector.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.DEF_CITACNAHR_DATA;
+            AddressSelector.Tag = Telves.Comms.Core.Enums.TYP.DEF_CITACNAHR_DATA;
             FillLinkCombo(0, k, AddressSelector);
             for (int jz = 0; jz < AddressSelector.Items.Count; jz++) {
                 if ((uint)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Typ == (k.AdresaDatCitace & 0xFF) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Cislo == ((k.AdresaDatCitace >> 8) & 0xFF)) {
@@ -187,7 +187,7 @@ namespace App.DeviceEditor {
             AddressBox.Text = Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.DLOUHE_JMENO_S_POPISEM, ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)k).OwnerTreeNodeStructure, false);
             DetailsGroup.Header = Telves.Comms.Core.DataFabric.PARAM.DejNazev(k) + Localizer.lv(-1721610267) + Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.DLOUHE_JMENO_S_POPISEM, ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)k).OwnerTreeNodeStructure, false);
 
-            AddressSelector.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.DEF_CITACPREDNAHR_DATA;
+            AddressSelector.Tag = Telves.Comms.Core.Enums.TYP.DEF_CITACPREDNAHR_DATA;
             FillLinkCombo(0, k, AddressSelector);
             for (int jz = 0; jz < AddressSelector.Items.Count; jz++) {
                 if ((uint)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Typ == (k.AdresaDatCitace & 0xFF) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Cislo == ((k.AdresaDatCitace >> 8) & 0xFF)) {
@@ -245,7 +245,7 @@ namespace App.DeviceEditor {
             DetailsGroup.Header = Telves.Comms.Core.DataFabric.PARAM.DejNazev(k) + Localizer.lv(-1721610267) + Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.DLOUHE_JMENO_S_POPISEM, ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)k).OwnerTreeNodeStructure, false);
             ChannelCombo.SelectedIndex = (int)((Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA)k).Desetiny;
 
-            AddressSelector.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.DEF_PRUTOKNAHR_DATA;
+            AddressSelector.Tag = Telves.Comms.Core.Enums.TYP.DEF_PRUTOKNAHR_DATA;
             FillLinkCombo(0, k, AddressSelector);
             for (int jz = 0; jz < AddressSelector.Items.Count; jz++) {
                 if ((uint)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Typ == (k.AdresaDatPrutoku_CitacePrep & 0xFF) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Cislo == ((k.AdresaDatPrutoku_CitacePrep >> 8) & 0xFF)) {
@@ -262,7 +262,7 @@ namespace App.DeviceEditor {
             // as it was.
             if ((((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)k).BitControl & 0x10) == 0) {
                 StackPanel239.Visibility = Visibility.Visible;
-                ComboBox241.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.DEF_PRUTOKNAHR_DATA;
+                ComboBox241.Tag = Telves.Comms.Core.Enums.TYP.DEF_PRUTOKNAHR_DATA;
                 FillLinkCombo(1, k, ComboBox241);
                 for (int jz = 0; jz < ComboBox241.Items.Count; jz++) {
                     if ((uint)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboBoxItem)ComboBox241.Items[jz]).Tag).Typ == (k.AdresaDatPrepoctu & 0xFF) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)ComboBox241.Items[jz]).Tag).Cislo == ((k.AdresaDatPrepoctu >> 8) & 0xFF)) {
@@ -320,7 +320,7 @@ namespace App.DeviceEditor {
             DetailsGroup.Header = Telves.Comms.Core.DataFabric.PARAM.DejNazev(k) + Localizer.lv(-1721610267) + Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.DLOUHE_JMENO_S_POPISEM, ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)k).OwnerTreeNodeStructure, false);
             ChannelCombo.SelectedIndex = (int)((Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA)k).Desetiny;
             BaseValueBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.VELICINADIGITYFLOATDATA)k).DigitZakladni.ToString();
-            AddressSelector.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.DEF_PRUTOKPREP_DATA;
+            AddressSelector.Tag = Telves.Comms.Core.Enums.TYP.DEF_PRUTOKPREP_DATA;
             FillLinkCombo(0, k, AddressSelector);
             for (int jz = 0; jz < AddressSelector.Items.Count; jz++) {
                 if ((uint)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Typ == (k.AdresaDatPrutoku_CitacePrep & 0xFF) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)AddressSelector.Items[jz]).Tag).Cislo == ((k.AdresaDatPrutoku_CitacePrep >> 8) & 0xFF)) {

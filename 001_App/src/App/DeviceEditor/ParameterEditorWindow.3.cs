@@ -67,11 +67,11 @@ Window
             AddressBox.Text = Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.CELKOVA, k.OwnerTreeNodeStructure, false);
             DetailsGroup.Header = Telves.Comms.Core.DataFabric.PARAM.DejNazev(k) + StringLookup.Lookup(-1721610267) + Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.CELKOVA, k.OwnerTreeNodeStructure, false);
             RefreshBits(false);
-            AddressSelector.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.OBJEM;
+            AddressSelector.Tag = Telves.Comms.Core.Enums.TYP.OBJEM;
             // These reads use the selected tree node rather than k, so its Tag must be a
             // DIAGNOSTIKADATA.
             FillLinkCombo(0, (DeviceTree.SelectedNode.Tag as Telves.Comms.Core.DataFabric.PARAM.DIAGNOSTIKADATA), AddressSelector);
-            ComboBox241.Tag = Telves.Comms.Core.DataFabric.Enums.TYP.OBJEM;
+            ComboBox241.Tag = Telves.Comms.Core.Enums.TYP.OBJEM;
             FillLinkCombo(1, (DeviceTree.SelectedNode.Tag as Telves.Comms.Core.DataFabric.PARAM.DIAGNOSTIKADATA), ComboBox241);
             for (int i = 0; i < AddressSelector.Items.Count; i++)
             {
@@ -119,8 +119,8 @@ Window
             uint adr = 0;
             switch (k.Typ)
             {
-                case Telves.Comms.Core.DataFabric.Enums.TYP.ANALOGSTAT:
-                case Telves.Comms.Core.DataFabric.Enums.TYP.ANALOGTIMESTAT:
+                case Telves.Comms.Core.Enums.TYP.ANALOGSTAT:
+                case Telves.Comms.Core.Enums.TYP.ANALOGTIMESTAT:
                     {
                         
                         AnalogStatPanel.Visibility = Visibility.Visible;
@@ -138,8 +138,8 @@ Window
                         RadioButton672.Content = ResourceStrings.AnalogStatOption2;
                     }
                     break;
-                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACSTAT:
-                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACTIMESTAT:
+                case Telves.Comms.Core.Enums.TYP.CITACSTAT:
+                case Telves.Comms.Core.Enums.TYP.CITACTIMESTAT:
                     {
                         CounterStatPanel.Visibility = Visibility.Visible;
                         

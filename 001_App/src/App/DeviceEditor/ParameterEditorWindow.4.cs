@@ -361,7 +361,7 @@ namespace App.DeviceEditor {
                     if ((((this.LogToggle.IsChecked.GetValueOrDefault() == true) 
                                     && this.LogToggle.IsChecked.HasValue) 
                                 || ((this.presenter.CurrentAccessLevel == AccessLevel.Trid) 
-                                && (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.LOGIKA)))) {
+                                && (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ == Telves.Comms.Core.Enums.TYP.LOGIKA)))) {
                         if ((this.ComboBox522.SelectedIndex == 0)) {
                             if ((args.RemovedItems.Count > 0)) {
                                 // With index 0, the equation tied to the item just deselected
@@ -377,7 +377,7 @@ namespace App.DeviceEditor {
                             if (((this.ComboBox522.SelectedItem != null) 
                                         && (((Telves.Comms.Core.DataFabric.EntityFabric)(this.FindLinkedEquation(((System.Windows.Controls.ComboBoxItem)(this.ComboBox522.SelectedItem)).Tag))) == ((Telves.Comms.Core.DataFabric.EntityFabric)(null))))) {
                                 if (Telves.Comms.Core.DataFabric.PARAM.JeTridaZdedena(((System.Windows.Controls.ComboBoxItem)(this.ComboBox522.SelectedItem)).Tag.GetType(), StringLookup.Lookup(-1721624449))) {
-                                    Telves.Comms.Core.DataFabric.Enums.TYP nodeType = this.MapTabIndexToType(5);
+                                    Telves.Comms.Core.Enums.TYP nodeType = this.MapTabIndexToType(5);
                                     // The item's tree node is selected before AddNode runs on the
                                     // tree. The new node gets the type MapTabIndexToType(5) and
                                     // the input number that JeVolnyVstup reports as free.
@@ -403,8 +403,8 @@ namespace App.DeviceEditor {
                     // object whatever the mode.
                     if ((((this.ExpertModeToggle.IsChecked.GetValueOrDefault() == true) 
                                     && this.ExpertModeToggle.IsChecked.HasValue) 
-                                || ((((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.DIGITALNIVSTUP) 
-                                || (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.DIGITALNIVYSTUP)))) {
+                                || ((((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ == Telves.Comms.Core.Enums.TYP.DIGITALNIVSTUP) 
+                                || (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ == Telves.Comms.Core.Enums.TYP.DIGITALNIVYSTUP)))) {
                         if ((this.ComboBox522.SelectedIndex == 0)) {
                             this.StackPanel523.Visibility = System.Windows.Visibility.Collapsed;
                             this.StackPanel525.Visibility = System.Windows.Visibility.Collapsed;
@@ -418,7 +418,7 @@ namespace App.DeviceEditor {
                         else {
                             // Only digital inputs get the two extra panels, and their text fields
                             // are emptied first.
-                            if ((((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ == Telves.Comms.Core.DataFabric.Enums.TYP.DIGITALNIVSTUP)) {
+                            if ((((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ == Telves.Comms.Core.Enums.TYP.DIGITALNIVSTUP)) {
                                 this.TextBox524.Text = string.Empty;
                                 this.TextBox526.Text = string.Empty;
                                 this.StackPanel523.Visibility = System.Windows.Visibility.Visible;
@@ -434,12 +434,12 @@ namespace App.DeviceEditor {
                                 if ((((Telves.Comms.Core.DataFabric.EntityFabric)(linkedEquation)) != ((Telves.Comms.Core.DataFabric.EntityFabric)(null)))) {
                                     this.RemoveNode(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(linkedEquation)).OwnerTreeNodeStructure, false);
                                 }
-                                Telves.Comms.Core.DataFabric.Enums.TYP objectType = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ;
+                                Telves.Comms.Core.Enums.TYP objectType = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(this.EditedObject)).Typ;
                                 switch (objectType) {
-                                    case Telves.Comms.Core.DataFabric.Enums.TYP.DIGITALNIVSTUP:
+                                    case Telves.Comms.Core.Enums.TYP.DIGITALNIVSTUP:
                                         this.ApplyValueChange(this.EditedObject, ChangeKind.DigitalInput);
                                         break;
-                                    case Telves.Comms.Core.DataFabric.Enums.TYP.DIGITALNIVYSTUP:
+                                    case Telves.Comms.Core.Enums.TYP.DIGITALNIVYSTUP:
                                         this.ApplyValueChange(this.EditedObject, ChangeKind.DigitalOutput);
                                         break;
                                 }
@@ -488,48 +488,48 @@ namespace App.DeviceEditor {
                     if (((this.AddressSelector.Tag != null) 
                                 && (this.AddressSelector.SelectedItem != null))) {
                         object selectorTag = this.AddressSelector.Tag;
-                        if ((selectorTag is Telves.Comms.Core.DataFabric.Enums.TYP)) {
-                            Telves.Comms.Core.DataFabric.Enums.TYP selectorType = ((Telves.Comms.Core.DataFabric.Enums.TYP)(selectorTag));
+                        if ((selectorTag is Telves.Comms.Core.Enums.TYP)) {
+                            Telves.Comms.Core.Enums.TYP selectorType = ((Telves.Comms.Core.Enums.TYP)(selectorTag));
                             // The selector's Tag holds the edited object's type and decides which
                             // address field receives the packed value Typ + Cislo * 256, the same
                             // layout as elsewhere. Types not listed write nothing, but the refresh
                             // below still runs.
                             switch (selectorType) {
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.ROVNICE:
+                                case Telves.Comms.Core.Enums.TYP.ROVNICE:
                                     ((Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA)(this.EditedObject)).AdresaDatVeliciny = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACPREPOCTU:
+                                case Telves.Comms.Core.Enums.TYP.CITACPREPOCTU:
                                     ((Telves.Comms.Core.DataFabric.PARAM.CITACPREPDATA)(this.EditedObject)).AdresaDatCitace = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.KOMPENZACEROZDILU:
+                                case Telves.Comms.Core.Enums.TYP.KOMPENZACEROZDILU:
                                     ((Telves.Comms.Core.DataFabric.PARAM.KOMPRESDATA)(this.EditedObject)).AdresaDatPrepoctu = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACNAHRADNIHOTOPENIPREPOCTU:
+                                case Telves.Comms.Core.Enums.TYP.CITACNAHRADNIHOTOPENIPREPOCTU:
                                     ((Telves.Comms.Core.DataFabric.PARAM.CITACNAHRDATA)(this.EditedObject)).AdresaDatCitace = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACKORSPRESNOSTI:
+                                case Telves.Comms.Core.Enums.TYP.CITACKORSPRESNOSTI:
                                     ((Telves.Comms.Core.DataFabric.PARAM.CITACKORDATA)(this.EditedObject)).AdresaDatCitace = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACPREPOCTUNAHRADNI:
+                                case Telves.Comms.Core.Enums.TYP.CITACPREPOCTUNAHRADNI:
                                     ((Telves.Comms.Core.DataFabric.PARAM.CITACPREPNAHRDATA)(this.EditedObject)).AdresaDatCitace = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.ENERGIE:
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.ENERGIEBEZDATALOG:
+                                case Telves.Comms.Core.Enums.TYP.ENERGIE:
+                                case Telves.Comms.Core.Enums.TYP.ENERGIEBEZDATALOG:
                                     ((Telves.Comms.Core.DataFabric.PARAM.ENERGIEDATA)(this.EditedObject)).AdresaDatCitace = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.PRUTOKPREPOCTU:
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.PRUTOKPREPOCTUQP:
+                                case Telves.Comms.Core.Enums.TYP.PRUTOKPREPOCTU:
+                                case Telves.Comms.Core.Enums.TYP.PRUTOKPREPOCTUQP:
                                     ((Telves.Comms.Core.DataFabric.PARAM.PRUTOKPREPDATA)(this.EditedObject)).AdresaDatPrutoku_CitacePrep = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.DIAGNOSTIKA:
+                                case Telves.Comms.Core.Enums.TYP.DIAGNOSTIKA:
                                     // Entry 0 stands for no source and stores address 0.
                                     if ((this.AddressSelector.SelectedIndex == 0)) {
                                         ((Telves.Comms.Core.DataFabric.PARAM.DIAGNOSTIKADATA)(this.EditedObject)).AdresaDatVelicinyBin1 = 0;
@@ -539,23 +539,23 @@ namespace App.DeviceEditor {
                                                     + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     }
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.VSTUPANALOGCASOVAREGISTRACE:
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.VSTUPANALOGCASOVYSTAT:
+                                case Telves.Comms.Core.Enums.TYP.VSTUPANALOGCASOVAREGISTRACE:
+                                case Telves.Comms.Core.Enums.TYP.VSTUPANALOGCASOVYSTAT:
                                     ((Telves.Comms.Core.DataFabric.PARAM.ANALOGTIMESTATDATA)(this.EditedObject)).AdresaDatVeliciny = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACCASOVEROZDILYSTAT:
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACCASOVYCHROZDILU:
+                                case Telves.Comms.Core.Enums.TYP.CITACCASOVEROZDILYSTAT:
+                                case Telves.Comms.Core.Enums.TYP.CITACCASOVYCHROZDILU:
                                     ((Telves.Comms.Core.DataFabric.PARAM.CITACSTATDATA)(this.EditedObject)).AdresaDatVeliciny = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACROZDILU:
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACROZDILUQP:
+                                case Telves.Comms.Core.Enums.TYP.CITACROZDILU:
+                                case Telves.Comms.Core.Enums.TYP.CITACROZDILUQP:
                                     ((Telves.Comms.Core.DataFabric.PARAM.CITACROZDILDATA)(this.EditedObject)).AdresaDatCitace = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACTARIFU:
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACTARIFUDALKY:
+                                case Telves.Comms.Core.Enums.TYP.CITACTARIFU:
+                                case Telves.Comms.Core.Enums.TYP.CITACTARIFUDALKY:
                                     ((Telves.Comms.Core.DataFabric.PARAM.CITACTARIFDATA)(this.EditedObject)).AdresaDatCitace = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.AddressSelector.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
@@ -572,18 +572,18 @@ namespace App.DeviceEditor {
                         // checked for null. This list fills the second address field of the same
                         // object.
                         object selectorTag = this.AddressSelector.Tag;
-                        if ((selectorTag is Telves.Comms.Core.DataFabric.Enums.TYP)) {
-                            Telves.Comms.Core.DataFabric.Enums.TYP selectorType = ((Telves.Comms.Core.DataFabric.Enums.TYP)(selectorTag));
+                        if ((selectorTag is Telves.Comms.Core.Enums.TYP)) {
+                            Telves.Comms.Core.Enums.TYP selectorType = ((Telves.Comms.Core.Enums.TYP)(selectorTag));
                             switch (selectorType) {
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.CITACPREPOCTU:
+                                case Telves.Comms.Core.Enums.TYP.CITACPREPOCTU:
                                     ((Telves.Comms.Core.DataFabric.PARAM.CITACPREPDATA)(this.EditedObject)).AdresaDatPrepoctu = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox241.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox241.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.PRUTOKPREPOCTU:
+                                case Telves.Comms.Core.Enums.TYP.PRUTOKPREPOCTU:
                                     ((Telves.Comms.Core.DataFabric.PARAM.PRUTOKPREPDATA)(this.EditedObject)).AdresaDatPrepoctu = (((uint)((int)(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox241.SelectedItem)).Tag)).Typ))) 
                                                 + (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox241.SelectedItem)).Tag)).Cislo * 256u));
                                     break;
-                                case Telves.Comms.Core.DataFabric.Enums.TYP.DIAGNOSTIKA:
+                                case Telves.Comms.Core.Enums.TYP.DIAGNOSTIKA:
                                     if ((this.ComboBox241.SelectedIndex == 0)) {
                                         ((Telves.Comms.Core.DataFabric.PARAM.DIAGNOSTIKADATA)(this.EditedObject)).AdresaDatVelicinyBin2 = 0;
                                     }

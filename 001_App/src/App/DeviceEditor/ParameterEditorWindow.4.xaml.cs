@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.DeviceEditor
 {
@@ -151,18 +151,18 @@ namespace App.DeviceEditor
             // The two tables select the record index passed to SetPanelsVisibility. Both present
             // gives 0, only the temperature table gives 1, neither gives 2, and only the cadence
             // input table falls through to 3.
-            bool TabelaHodnot = (HasObject(Telves.Comms.Core.DataFabric.Enums.TYP.tabulka_cadence_vstup_plyn) && HasObject(Telves.Comms.Core.DataFabric.Enums.TYP.tabulka_teplotni));
+            bool TabelaHodnot = (HasObject(Telves.Comms.Core.Enums.TYP.tabulka_cadence_vstup_plyn) && HasObject(Telves.Comms.Core.Enums.TYP.tabulka_teplotni));
             if (TabelaHodnot)
                 SetPanelsVisibility(0, (byte)CalculationNormCombo.SelectedIndex);
             else
             {
-                bool Tlakova = (!HasObject(Telves.Comms.Core.DataFabric.Enums.TYP.tabulka_cadence_vstup_plyn) && HasObject(Telves.Comms.Core.DataFabric.Enums.TYP.tabulka_teplotni));
+                bool Tlakova = (!HasObject(Telves.Comms.Core.Enums.TYP.tabulka_cadence_vstup_plyn) && HasObject(Telves.Comms.Core.Enums.TYP.tabulka_teplotni));
 
                 if (Tlakova)
                     SetPanelsVisibility(1, (byte)CalculationNormCombo.SelectedIndex);
                 else
                 {
-                    bool BezTabulek = (!HasObject(Telves.Comms.Core.DataFabric.Enums.TYP.tabulka_cadence_vstup_plyn) && !HasObject(Telves.Comms.Core.DataFabric.Enums.TYP.tabulka_teplotni));
+                    bool BezTabulek = (!HasObject(Telves.Comms.Core.Enums.TYP.tabulka_cadence_vstup_plyn) && !HasObject(Telves.Comms.Core.Enums.TYP.tabulka_teplotni));
 
                     if (BezTabulek)
                         SetPanelsVisibility(2, (byte)CalculationNormCombo.SelectedIndex);

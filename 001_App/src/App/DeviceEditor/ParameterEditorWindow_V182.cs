@@ -240,7 +240,7 @@ namespace App.DeviceEditor {
 				cbh();
 				// ExtraPanel2 is only ever made visible here and never hidden, so for other OEM
 				// versions it keeps its current visibility.
-				if (presenter.dtm == (Telves.Comms.Core.DataFabric.Enums.OEM_Version)4) {
+				if (presenter.dtm == (Telves.Comms.Core.Enums.OEM_Version)4) {
 					ExtraPanel2.Visibility = (System.Windows.Visibility)System.Windows.Visibility.Visible;
 				}
 				// Unlike the norm combo, a language with no matching Tag leaves the previous

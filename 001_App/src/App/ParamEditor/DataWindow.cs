@@ -10,9 +10,9 @@ using System.Windows.Input;
 using Telves.Comms.Core;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.PelmelioII;
 using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor

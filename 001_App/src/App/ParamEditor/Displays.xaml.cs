@@ -11,9 +11,9 @@ namespace App.ParamEditor
     using System.Threading.Tasks;
     using System.Windows;
     using System.Windows.Controls;
-    using Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.DataFabric.PARAM;
     using Telves.Comms.Core;
-    using Telves.Comms.Core.Enums;
+    using static Telves.Comms.Core.Enums;
     using System.Windows.Controls.Primitives;
     #endregion
 

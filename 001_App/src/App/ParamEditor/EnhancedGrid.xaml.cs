@@ -10,8 +10,8 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using Application = System.Windows.Application;
 using CommonParam = CommonCore.CommonParam;
 

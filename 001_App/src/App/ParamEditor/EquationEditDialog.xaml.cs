@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 
 /// <summary>

@@ -10,7 +10,7 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Threading;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
 namespace App.ParamEditor
 {

@@ -11,7 +11,7 @@ using System.Windows.Controls.Primitives;
 
 using AHoHASP;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {

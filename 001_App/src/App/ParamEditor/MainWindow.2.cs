@@ -10,15 +10,15 @@ using System.Windows.Documents;
 using System.Xml.Serialization;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Logs;
 using Telves.Comms.Win.Channels;
 using Telves.Comms.Win.Communication;
 using DevExpress.Xpf.Core;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using KeyManager;
 namespace App.ParamEditor
 {

@@ -1,4 +1,4 @@
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using CommonCore;
 using System;
 using System.Collections.Concurrent;
@@ -17,9 +17,9 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Logs;
 using Telves.Comms.Win.Channels;
 using Telves.Comms.Win.Communication;

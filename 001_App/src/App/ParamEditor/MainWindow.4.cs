@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Markup;
 using Telves.Comms.Core.Communication;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
 
 namespace App.ParamEditor

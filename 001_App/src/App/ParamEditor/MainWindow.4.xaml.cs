@@ -9,12 +9,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Logs;
 using Telves.Comms.Win.Channels;
 

@@ -12,10 +12,10 @@ using System.Windows.Threading;
 using Microsoft.Win32;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Win.Channels;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
 /// <summary>
 /// Interaction logic for MainWindow.xaml

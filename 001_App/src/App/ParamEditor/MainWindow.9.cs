@@ -25,7 +25,7 @@ namespace App.ParamEditor {
     using System.IO.Compression;
     using System.Text;
     using GPRSNorm.FileSystem;
-    using AHoHASP.HASP;
+    using static AHoHASP.HASP;
     
     /// <summary>
     /// MainWindow

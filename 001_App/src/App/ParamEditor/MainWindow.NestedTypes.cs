@@ -3,10 +3,10 @@ namespace App.ParamEditor
     using Telves.Comms.Core;
     using Telves.Comms.Core.Devices;
     using Telves.Comms.Core.Drivers;
-    using Telves.Comms.Core.Drivers.ElgasII;
-    using Telves.Comms.Core.Enums;
+    using static Telves.Comms.Core.Drivers.ElgasII;
+    using static Telves.Comms.Core.Enums;
     using Telves.Comms.Core.DataFabric;
-    using Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.DataFabric.PARAM;
     using System;
     using System.Diagnostics;
     using System.IO;

@@ -24,7 +24,7 @@ namespace App.ParamEditor {
     using System.IO.Compression;
     using System.IO;
     using GPRSNorm.FileSystem;
-    using AHoHASP.HASP;
+    using static AHoHASP.HASP;
     
     public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
         /// <summary>

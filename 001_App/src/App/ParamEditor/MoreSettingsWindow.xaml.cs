@@ -1,8 +1,8 @@
 using CommonCore;
 
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 using System.Collections.Generic;
 using System.Linq;

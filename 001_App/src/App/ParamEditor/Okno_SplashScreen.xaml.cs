@@ -8,9 +8,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {

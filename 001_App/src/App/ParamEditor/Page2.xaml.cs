@@ -4,7 +4,7 @@ using System.Linq;
 using CommonCore;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using System.Windows;
 using System.Windows.Controls;
 using static Telves.Comms.Core.DataFabric.PARAM;

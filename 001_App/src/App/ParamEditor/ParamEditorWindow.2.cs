@@ -5,9 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using CommonCore;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor {
     public sealed partial class ParamEditorWindow : Window {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App.ParamEditor
 {
     public sealed partial class ParamEditorWindow : Window

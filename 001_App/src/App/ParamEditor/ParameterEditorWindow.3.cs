@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using CommonCore.Localization;
 namespace App.ParamEditor

@@ -9,9 +9,9 @@ namespace App.ParamEditor
     using System;
     using Telves.Comms.Core;
     using Telves.Comms.Core.DataFabric.EVENT;
-    using Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.DataFabric.PARAM;
     using static Telves.Comms.Core.Enums;
-    using AHoHASP.HASP;
+    using static AHoHASP.HASP;
     using Telves.Comms.Win;
     using System.Windows.Input;
     using System.Collections.Generic;

@@ -8,7 +8,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using DataTable = System.Data.DataTable;
 using TimeSpan = System.TimeSpan;

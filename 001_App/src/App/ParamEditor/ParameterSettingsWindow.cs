@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Telves.Comms.Core;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using System.Text.RegularExpressions;
 using CommonCore;
 using Telves.Comms.Core.DataFabric;

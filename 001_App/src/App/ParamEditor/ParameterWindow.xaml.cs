@@ -1,13 +1,13 @@
 namespace App.ParamEditor
 {
-    using AHoHASP.HASP;
+    using static AHoHASP.HASP;
     using CommonCore;
     using System;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Markup;
     using Telves.Comms.Core;
-    using Telves.Comms.Core.Enums;
+    using static Telves.Comms.Core.Enums;
 
     public sealed partial class ParameterWindow : Window, IComponentConnector, IStyleConnector
     {

@@ -2,7 +2,7 @@ namespace App.ParamEditor
 {
     using CommonCore;
     using Telves.Comms.Core;
-    using Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.DataFabric.PARAM;
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows;

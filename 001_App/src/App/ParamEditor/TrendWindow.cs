@@ -13,7 +13,7 @@ using DevExpress.Xpf.Core;
 using Spire.DataExport.TXT;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 using static Telves.Comms.Core.DataFabric.PARAM;
 

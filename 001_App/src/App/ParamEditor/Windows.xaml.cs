@@ -1,6 +1,6 @@
 using CommonCore;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -6,15 +6,15 @@ using System.Windows.Navigation;
 using System.Diagnostics;
 
 using Telves.Comms.Core.Base;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Base.Settings;
 using Telves.Comms.Core.Language;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Drivers.Definitions;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.DataFabric.ACCESS;
 using Telves.Comms.Core.DataFabric.MODMAP;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.DataFabric.VALUE;
 using KeyManager;
 

@@ -5,12 +5,12 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Input;
-using Obvivo.Comms.Core;
-using Obvivo.Comms.Core.DataFabric;
-using Obvivo.Comms.Core.Drivers;
-using Obvivo.Comms.Core.Drivers.PelmelioII;
-using Obvivo.Comms.Core.Enums;
-using static Obvivo.Comms.Core.DataFabric.PARAM;
+using Telves.Comms.Core;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.Resources
 {

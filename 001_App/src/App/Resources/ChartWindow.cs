@@ -12,8 +12,8 @@ namespace App.Resources
     using System.Windows.Threading;
     using DevExpress.Xpf.Printing;
     using System.Windows.Documents;
-    using Telves.Comms.Core.DataFabric.PARAM;
-    using Telves.Comms.Core.Enums;
+    using static Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.Enums;
     using DevExpress.Xpf.Core;
     using DevExpress.Xpf.Charts;
     using System.ComponentModel.Design.Serialization;

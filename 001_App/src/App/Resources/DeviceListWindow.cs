@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Utilities;
 using DevExpress.Xpf.Printing;
 

@@ -12,7 +12,7 @@ using Telves.Comms.Core;
 using System.Data;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using AHoHASP;
 
 namespace App.Resources

@@ -7,8 +7,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.PelmelioII;
-using AHoHASP.HASP;
+using static Telves.Comms.Core.Drivers.PelmelioII;
+using static AHoHASP.HASP;
 using System.Threading.Tasks;
 namespace App.Resources
 {

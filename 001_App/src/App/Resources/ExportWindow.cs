@@ -8,7 +8,7 @@ using Spire.DataExport.EventArgs;
 using Spire.DataExport.TXT;
 using Spire.DataExport.XLS;
 using Telves.Comms.Core;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Cell = Spire.DataExport.XLS.Cell;
 using CellExport = Spire.DataExport.XLS.CellExport;
 

@@ -15,9 +15,9 @@ using System.Windows.Input;
 using Telves.Comms.Core;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.Resources
 {

@@ -11,10 +11,10 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 namespace App.Resources
 {
 	public sealed partial class KeyImportWindow : Window

@@ -8,7 +8,7 @@ using System.Windows.Media;
 using System.Data;
 using System.Drawing;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using System.Windows.Forms;
 using DevExpress.Xpf.Charts;
 

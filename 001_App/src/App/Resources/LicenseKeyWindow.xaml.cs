@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Navigation;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using Telves.Comms.Core;
 
 namespace App.Resources

@@ -9,8 +9,8 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Compass._Mapy;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Protocol;
 
 namespace App.Resources

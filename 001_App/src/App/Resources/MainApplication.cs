@@ -1,4 +1,4 @@
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;

@@ -1,4 +1,4 @@
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using ZalraNexHASP;
+using AHoHASP;
 using System.Data;
 using System.Globalization;
 using System.Windows.Controls;

@@ -12,9 +12,9 @@ using System.Windows.Controls.Primitives;
 
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.DataFabric.PARAM;
-using AHoHASP.HASP;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static AHoHASP.HASP;
 
 namespace App.Resources
 {

@@ -1,9 +1,9 @@
 using LockManager;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -12,12 +12,12 @@ using System.Windows.Controls.Primitives;
 using System.Data.SQLite;
 
 
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Win.Communication;
 using Telves.Comms.Win.Channels;
 
@@ -28,7 +28,7 @@ using System.Windows.Threading;
 using System.Resources;
 using System.Runtime.CompilerServices;
 
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 
 namespace App.Resources
 {

@@ -9,7 +9,7 @@ using System.Windows.Input;
 using Compass._Mapy;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 
 
 namespace App.Resources

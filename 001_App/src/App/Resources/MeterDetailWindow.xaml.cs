@@ -6,9 +6,9 @@ namespace App.Resources {
     using System.Windows.Input;
 
     using Telves.Comms.Core;
-    using Telves.Comms.Core.DataFabric.PARAM;
+    using static Telves.Comms.Core.DataFabric.PARAM;
     using Telves.Comms.Core.Drivers;
-    using Telves.Comms.Core.Drivers.ElgasII;
+    using static Telves.Comms.Core.Drivers.ElgasII;
 
     public sealed partial class MeterDetailWindow : Window {
         /// <summary>

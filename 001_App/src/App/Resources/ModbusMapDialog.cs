@@ -13,7 +13,7 @@ using System.Xml;
 using Microsoft.Win32;
 using Telves.Comms.Core;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.DataFabric.OBGroups;
 using static Telves.Comms.Core.DataFabric.PARAM;

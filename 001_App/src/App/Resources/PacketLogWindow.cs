@@ -5,8 +5,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Obvivo.Comms.Core.Communication;
-using Obvivo.Comms.Win.Communication;
+using Telves.Comms.Core.Communication;
+using Telves.Comms.Win.Communication;
 
 namespace App.Resources
 {

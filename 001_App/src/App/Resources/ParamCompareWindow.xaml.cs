@@ -22,7 +22,7 @@ using System.Windows.Media.TextFormatting;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App.Resources
 {
     /// <summary>

@@ -4,9 +4,9 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using AHoHASP.HASP;
+using static AHoHASP.HASP;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.Resources {
 

@@ -7,7 +7,7 @@ using System.Windows.Input;
 using Compass._Mapy;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
 #pragma warning disable

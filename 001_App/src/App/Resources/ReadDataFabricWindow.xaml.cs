@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.Resources
 {

@@ -7,7 +7,7 @@ using System.Data.SQLite;
 using System.IO;
 using Spire.DataExport.XLS;
 using System.Data.SqlClient;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.Resources
 {

@@ -1,5 +1,5 @@
 using Telves.Comms.Core;
-using Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Protokol;
 using System;
 using System.Data;
