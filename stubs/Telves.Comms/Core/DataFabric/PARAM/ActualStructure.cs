@@ -1,0 +1,11 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.ActualStructure.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class ActualStructure
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.FLASHKOREKCEPLYNOMERU_2.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class FLASHKOREKCEPLYNOMERU_2
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.FTPKLIENTDATA, an object of the device tree.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class FTPKLIENTDATA : OBJEKTCISLODATA
+        {
+        }
+    }
+}

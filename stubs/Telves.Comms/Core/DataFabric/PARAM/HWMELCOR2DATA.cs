@@ -1,0 +1,12 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.HWMELCOR2DATA, an object of the device tree.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class HWMELCOR2DATA : OBJEKTCISLODATA
+        {
+            public MODULYINFO KonfiguraceModulu { get; set; } = new MODULYINFO();
+        }
+    }
+}

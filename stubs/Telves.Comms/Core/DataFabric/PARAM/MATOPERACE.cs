@@ -1,0 +1,11 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.MATOPERACE, a data holder of the device parameters.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class MATOPERACE
+        {
+        }
+    }
+}

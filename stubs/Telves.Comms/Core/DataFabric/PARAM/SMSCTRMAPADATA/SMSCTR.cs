@@ -1,0 +1,14 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.SMSCTRMAPADATA.SMSCTR, one SMS counter entry.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public partial class SMSCTRMAPADATA : OBJEKTCISLODATA
+        {
+            public class SMSCTR
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.TreeErrorList.Chyba, one error found in the device tree.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public partial class TreeErrorList
+        {
+            public class Chyba
+            {
+                public OBJEKTCISLODATA Objekt { get; set; }
+                public string Message { get; set; }
+            }
+        }
+    }
+}

@@ -1,0 +1,109 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.TreeStructure, the device tree (nodes holding the *DATA objects) with its lookups.
+
+using System;
+using System.Collections.Generic;
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class TreeStructure
+        {
+            public TreeStructure()
+            {
+                Nodes = new TreeNodeStructureCollection(this, null);
+                ListChyb = new TreeErrorList();
+                ListWarning = new TreeErrorList();
+            }
+
+            public TreeNodeStructureCollection Nodes { get; private set; }
+            public TreeNodeStructure SelectedNode { get; set; }
+            public SYSTEMDATA SystemData { get; set; }
+            public SYSTEMDATAKONST ConstParam { get; set; }
+            public HWMELCOR2DATA ZarizeniHW { get; set; }
+            public TreeErrorList ListChyb { get; set; }
+            public TreeErrorList ListWarning { get; set; }
+
+            /// <summary>All nodes in depth-first order (a node before its children).</summary>
+            public IEnumerable<TreeNodeStructure> ListOfNodes()
+            {
+                Stack<TreeNodeStructure> stack = new Stack<TreeNodeStructure>();
+                for (int i = Nodes.Count - 1; i >= 0; i--) stack.Push(Nodes[i]);
+                while (stack.Count > 0)
+                {
+                    TreeNodeStructure node = stack.Pop();
+                    yield return node;
+                    for (int i = node.Nodes.Count - 1; i >= 0; i--) stack.Push(node.Nodes[i]);
+                }
+            }
+
+            /// <summary>The node at the given position when the whole tree is walked depth-first.</summary>
+            public TreeNodeStructure GetTreeNodeAbsoluteIndex(int index)
+            {
+                int i = 0;
+                foreach (TreeNodeStructure node in ListOfNodes())
+                {
+                    if (i++ == index) return node;
+                }
+                return null;
+            }
+
+            /// <summary>The number of top nodes, or of all nodes when includeSubTrees is set.</summary>
+            public int GetNodeCount(bool includeSubTrees)
+            {
+                if (!includeSubTrees) return Nodes.Count;
+                int n = 0;
+                foreach (TreeNodeStructure node in ListOfNodes()) n++;
+                return n;
+            }
+
+            /// <summary>The objects of all nodes.</summary>
+            public List<OBJEKTDATA> ListOfAll()
+            {
+                List<OBJEKTDATA> list = new List<OBJEKTDATA>();
+                foreach (TreeNodeStructure node in ListOfNodes()) if (node.Tag != null) list.Add(node.Tag);
+                return list;
+            }
+
+            /// <summary>The numbered objects of the tree that the filter accepts (all with no filter).</summary>
+            public List<OBJEKTCISLODATA> ListOfVeliciny(Func<OBJEKTCISLODATA, bool> filtr)
+            {
+                List<OBJEKTCISLODATA> list = new List<OBJEKTCISLODATA>();
+                foreach (TreeNodeStructure node in ListOfNodes())
+                {
+                    if (node.Tag is OBJEKTCISLODATA o && (filtr == null || filtr(o))) list.Add(o);
+                }
+                return list;
+            }
+
+            /// <summary>The numbered objects in display order (tree order).</summary>
+            public List<OBJEKTCISLODATA> ListOfPoradiZobrazeni()
+            {
+                List<OBJEKTCISLODATA> list = new List<OBJEKTCISLODATA>();
+                foreach (TreeNodeStructure node in ListOfNodes()) if (node.Tag is OBJEKTCISLODATA o) list.Add(o);
+                return list;
+            }
+
+            /// <summary>The object of the given type and number, or null.</summary>
+            public OBJEKTCISLODATA FindObjectTypCislo(Telves.Comms.Core.Enums.TYP typ, int cislo)
+            {
+                foreach (TreeNodeStructure node in ListOfNodes())
+                {
+                    if (node.Tag is OBJEKTCISLODATA o && o.Typ == typ && o.Cislo == cislo) return o;
+                }
+                return null;
+            }
+
+            /// <summary>Checks the tree: lists the objects of one type that share a number.</summary>
+            public void Check(object sender)
+            {
+                ListChyb.Clear();
+                HashSet<string> seen = new HashSet<string>();
+                foreach (OBJEKTCISLODATA o in ListOfPoradiZobrazeni())
+                {
+                    if (!seen.Add(o.Typ + "/" + o.Cislo)) ListChyb.Chyby.Add(new TreeErrorList.Chyba { Objekt = o, Message = o.Oznaceni });
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.VLASTNOSTITYPU, the properties of one object type (PARAM.DejVlastnostiTypu, OBJEKTDATA.Attrib).
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class VLASTNOSTITYPU
+        {
+            public Telves.Comms.Core.Enums.TYP Typ { get; set; }
+            public bool JePodsystem { get; set; }
+            public bool KomunikujiciZarizeni { get; set; }
+            public bool MajiBinarniOkamzitouHodnotu { get; set; }
+            public bool MajiOkamzitouHodnotu { get; set; }
+            public bool VelicinaProDatovyArchiv { get; set; }
+            public bool VelicinaProDenniArchiv { get; set; }
+            public bool VelicinaProExtremniArchiv { get; set; }
+            public bool VelicinaProFakturacniArchiv { get; set; }
+            public bool VelicinaProMesicniArchiv { get; set; }
+            public bool VelicinyBezHodnoty { get; set; }
+            public VLASTNOSTITYPU TxtPoleTyp => this;
+            public int PoradiVZobrazeni { get; set; }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.VYHREVNOSTDATA, a quantity object of the device tree.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class VYHREVNOSTDATA : VELICINADATA
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the device-communication library Telves.Comms: REGISTRACEGPRSDATA, a data holder of the device data files.
+
+using System;
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public class REGISTRACEGPRSDATA
+    {
+        public Telves.Comms.Core.Enums.MODEM_ERROR LastErr { get; set; }
+        public string NazevStanice { get; set; }
+        public uint VyrobniCisloPristroje { get; set; }
+        public string VerzeFWModem { get; set; }
+        public string LocalIP { get; set; }
+        public string ID_SIM { get; set; }
+        public string ID_Modem { get; set; }
+        public double SilaSignalu { get; set; }
+        public double BatCapacityModem { get; set; }
+        public double BatVoltageModem { get; set; }
+        public DateTime? LastErrTime { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the device-communication library Telves.Comms: SCADA, a data holder of the device data files.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public class SCADA
+    {
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the device-communication library Telves.Comms: ElgasII.TimeRange, a time range from/to.
+
+namespace Telves.Comms.Core.Drivers
+{
+    public partial class ElgasII
+    {
+        public class TimeRange
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the device-communication library Telves.Comms: PelmelioII.Cas_Od_Do, a time range from/to.
+
+namespace Telves.Comms.Core.Drivers
+{
+    public partial class PelmelioII
+    {
+        public class Cas_Od_Do
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the device-communication library Telves.Comms: the enum REGIONDST (daylight-saving regions). Values are the names the program uses; numbers avoid those the program casts from literals.
+
+namespace Telves.Comms.Core
+{
+    public static partial class Enums
+    {
+        public enum REGIONDST
+        {
+        }
+    }
+}

@@ -1,0 +1,59 @@
+// Stand-in for the device-communication library Telves.Comms: the enum TYPOKNA (the kinds of time windows). Values are the names the program uses; numbers avoid those the program casts from literals.
+
+namespace Telves.Comms.Core
+{
+    public static partial class Enums
+    {
+        public enum TYPOKNA
+        {
+            HDO = 8,
+            C_C = 9,
+            H_H = 11,
+            O_H = 13,
+            SERVIS = 15,
+            TERMOSTAT = 16,
+            U_U = 17,
+            ALERT = 18,
+            C_H = 19,
+            C_U = 20,
+            FM = 21,
+            HOUROFDAY = 22,
+            H_C = 23,
+            H_U = 24,
+            IO = 25,
+            IdZarizeni = 26,
+            MAGNETIC_RELAY = 27,
+            MUZE_BYT_NA_SVETLICE = 28,
+            ODPOJENI_THREE_PHASE_GRIDU = 29,
+            O_C = 30,
+            O_D = 31,
+            O_U = 32,
+            Obycejny = 33,
+            OknoServis = 34,
+            OknoVolani = 35,
+            PU = 36,
+            PULSNISPINAC = 37,
+            RC = 38,
+            RIDICI = 39,
+            SDATAZAPIS = 40,
+            SDATAZISK = 41,
+            SERVISNI = 42,
+            SIRENA = 43,
+            SPINAC = 44,
+            ST = 45,
+            STANDARD_RELAY = 46,
+            Servisni = SERVISNI,
+            TL = 47,
+            UNIMET1_WITH3PQ = 48,
+            U_C = 49,
+            U_H = 50,
+            VOLACI = 51,
+            VOLANI_RUCNI = 52,
+            Volaci = VOLACI,
+            WIB = 53,
+            WINDOWCALL = 54,
+            WINDOWSERVICE = 55,
+            noSET = 56,
+        }
+    }
+}
