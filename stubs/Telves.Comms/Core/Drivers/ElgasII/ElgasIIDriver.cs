@@ -190,6 +190,12 @@ namespace Telves.Comms.Core.Drivers
                 requestFactory.elgasIIDevice.Port = port;
             }
 
+            // The module of an analog input: each input of the stand-in device sits on its own module.
+            public static EntityModul NajdiModul(ANALOGDATA analog)
+            {
+                return analog == null ? null : new EntityModul(analog);
+            }
+
             public void AppendTunel(ZARIZENIDATA tunel)
             {
                 requestFactory.elgasIIDevice.Tunel = tunel;
