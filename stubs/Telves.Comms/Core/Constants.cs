@@ -20,8 +20,19 @@ namespace Telves.Comms.Core
         public static readonly Dictionary<TYP, TYP[]> TYPHWPrevody = new Dictionary<TYP, TYP[]>();
         /// <summary>The object types the user can add, per menu.</summary>
         public static readonly Dictionary<MENU, List<AvailableTyp>> VelicinyAvailable = new Dictionary<MENU, List<AvailableTyp>>();
+        /// <summary>Factor of each unit to its base unit; the stand-in knows no conversions, so each factor is 1.</summary>
+        public static readonly Dictionary<UNIT, double> DigitJednotek = PerUnit(1);
+        /// <summary>Offset of each unit to its base unit; 0 for each unit in the stand-in.</summary>
+        public static readonly Dictionary<UNIT, double> OffsetJednotek = PerUnit(0);
         /// <summary>Per device name, the names it carries under each OEM.</summary>
         public static readonly Dictionary<string, string[]> NameByOEM = new Dictionary<string, string[]>();
+
+        private static Dictionary<UNIT, double> PerUnit(double value)
+        {
+            Dictionary<UNIT, double> d = new Dictionary<UNIT, double>();
+            foreach (UNIT u in Enum.GetValues(typeof(UNIT))) d[u] = value;
+            return d;
+        }
 
         private static int[] TextIds(int first, int count)
         {
@@ -36,5 +47,13 @@ namespace Telves.Comms.Core
             foreach (T v in Enum.GetValues(typeof(T))) ids[v] = first + Convert.ToInt32(v);
             return ids;
         }
+        public static DateTime MIN_TIME_VALUE { get; set; }
+        public static int[] TxtPoleDiagnosticsE3Pom { get; set; }
+        public static int[] TxtPoleModbusCasVeliciny { get; set; }
+        public static int[] TxtPoleModbusGroup { get; set; }
+        public static int[] TxtPoleModbusIdParamSystem { get; set; }
+        public static int[] TxtPoleModbusIdParamVeliciny { get; set; }
+        public static int[] TxtPoleModbusIdVeliciny { get; set; }
+        public static int[] TxtPoleModbusSysVeliciny { get; set; }
     }
 }

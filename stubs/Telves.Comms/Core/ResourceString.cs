@@ -21,5 +21,6 @@ namespace Telves.Comms.Core
         {
             return unit.ToString();
         }
+        public static string GetStringR(object p1) { return default; }
     }
 }

@@ -5,5 +5,6 @@ namespace Telves.Comms.Core.DataFabric
     public class ContentDT
     {
         public Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT typeNameDT { get; set; }
+        public Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST constParam { get; set; }
     }
 }

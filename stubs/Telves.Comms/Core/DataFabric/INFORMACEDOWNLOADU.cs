@@ -2,7 +2,8 @@
 
 namespace Telves.Comms.Core.DataFabric
 {
-    public class INFORMACEDOWNLOADU
+    public class INFORMACEDOWNLOADU : EntityFabric
     {
+        public bool IsDownloadComplete { get; set; }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: the enum TYPEERRORCOMMUNICATION (communication error codes). Values are the names the program uses; numbers avoid those the program casts from literals.
 
+using System;
+
 namespace Telves.Comms.Core
 {
     public static partial class Enums

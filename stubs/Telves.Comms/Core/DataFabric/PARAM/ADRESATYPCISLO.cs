@@ -6,6 +6,12 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ADRESATYPCISLO
         {
+            public int Cislo { get; set; }
+            public int IdVDatabazi { get; set; }
+            public int Adresa { get; set; }
+            public Telves.Comms.Core.Enums.TYP Typ { get; set; }
+            /// <summary>The object that the address points at.</summary>
+            public OBJEKTCISLODATA TypCisloObjekt { get; set; }
         }
     }
 }

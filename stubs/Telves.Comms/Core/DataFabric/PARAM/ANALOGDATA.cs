@@ -4,9 +4,14 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ANALOGDATA : OBJEKTCISLODATA
+        public class ANALOGDATA : VELICINADATA
         {
             public bool Bit_VystupPovolen2 { get; set; }
+            public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
+            public int Digit { get; set; }
+            public double Offset { get; set; }
+            public double MinMericiRozsah { get; set; }
+            public double MaxMericiRozsah { get; set; }
         }
     }
 }

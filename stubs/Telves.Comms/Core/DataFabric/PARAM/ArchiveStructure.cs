@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ArchiveStructure
         {
+            public Telves.Comms.Core.Enums.ARCHIVETYPE typArchive { get; set; }
+            public TreeStructure treeStructure { get; set; }
         }
     }
 }

@@ -6,6 +6,9 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class CITACDATA : VELICINADATA
         {
+            public string DigitZakladni { get; set; }
+            public string MaxPrutok { get; set; }
+            public string VyrobniCisloPlynomeru { get; set; }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class CITACPREPDATA : VELICINADATA
         {
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatCitace { get; set; }
         }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: the enum EventReturn (answers of the program to library events). Values are the names the program uses; numbers avoid those the program casts from literals.
 
+using System;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM

@@ -6,6 +6,9 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class INFORMACEBITUSTATUSU
         {
+            public string NazevLng { get; set; }
+            public int Bit { get; set; }
+            public bool Stav { get; set; }
         }
     }
 }

@@ -6,6 +6,14 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class KOEFPREPDATA : VELICINADATA
         {
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatTeploty { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatTlaku { get; set; }
+            public bool ModVypoctuKompres { get; set; }
+            public bool ModVypoctuTeploty { get; set; }
+            public bool ModVypoctuTlaku { get; set; }
+            public double NahradniKompresibilita { get; set; }
+            public double NahradniTeplota { get; set; }
+            public double NahradniTlak { get; set; }
         }
     }
 }

@@ -10,6 +10,17 @@ namespace Telves.Comms.Core.DataFabric
         {
             public List<T_moduleInfo> Moduly { get; set; } = new List<T_moduleInfo>();
             public bool JePWR2 { get; set; }
+            public MODULYINFO()
+            {
+            }
+
+            /// <summary>The module table as read from the device; the stand-in keeps the bytes in Data.</summary>
+            public MODULYINFO(System.IO.MemoryStream stream)
+            {
+                Data = stream.ToArray();
+            }
+
+            public byte[] Data { get; set; }
         }
     }
 }

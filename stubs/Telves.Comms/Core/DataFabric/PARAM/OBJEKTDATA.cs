@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class OBJEKTDATA
+        public class OBJEKTDATA : EntityFabric
         {
             private OBJEKTDATA parent;
             private TreeStructure ownerTreeStructure;
@@ -25,6 +25,8 @@ namespace Telves.Comms.Core.DataFabric
             }
             /// <summary>The properties of this object's type.</summary>
             public VLASTNOSTITYPU Attrib => DejVlastnostiTypu(Typ);
+            /// <summary>The properties of the device this object belongs to.</summary>
+            public VLASTNOSTIZARIZENI AttribZarizeni => DejVlastnostiZarizeni(Typ);
         }
     }
 }

@@ -6,6 +6,15 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PRVEKMAPY : OBJEKTCISLODATA
         {
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDat { get; set; }
+            public byte Bit_Mod { get; set; }
+            public int Bit_TypPrvku { get; set; }
+            public byte Bit_Velicina { get; set; }
+            public int Digit { get; set; }
+            public string HodnotaKonstanty { get; set; }
+            public int IdParametruVeliciny { get; set; }
+            public int Ofset { get; set; }
+            public int eBit_Mod { get; set; }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ROVNICEDATA : VELICINADATA
         {
+            public string MatVyraz { get; set; }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class SETPOINTDATA : VELICINADATA
         {
+            public double Hodnota { get; set; }
         }
     }
 }

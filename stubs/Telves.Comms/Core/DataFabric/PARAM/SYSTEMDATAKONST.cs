@@ -15,6 +15,10 @@ namespace Telves.Comms.Core.DataFabric
             public string VerzeLoaderFW { get; set; }
             public string VerzeMetrFW_E3 { get; set; }
             public Telves.Comms.Core.Enums.OEM_Version oem { get; set; }
+            public uint CRCPARAMETRU { get; set; }
+            public uint CRC_KonfiguraceModulu { get; set; }
+            public uint VyrobniCisloPristroje { get; set; }
+            public string VyrobniCisloPristrojeText { get; set; }
         }
     }
 }

@@ -4,8 +4,9 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class TLAKELGASDATA : VELICINADATA
+        public class TLAKELGASDATA : ZARIZENIDATA
         {
+            public uint VyrobniCislo { get; set; }
         }
     }
 }

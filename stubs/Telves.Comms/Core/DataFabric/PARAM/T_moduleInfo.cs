@@ -21,6 +21,8 @@ namespace Telves.Comms.Core.DataFabric
             {
                 return jePWR2 && Linka == 2 ? "PWR2" : Linka.ToString();
             }
+            public byte Address { get; set; }
+            public Telves.Comms.Core.Enums.ZARIZENIPORT Typ { get; set; }
         }
     }
 }

@@ -104,6 +104,12 @@ namespace Telves.Comms.Core.DataFabric
                     if (!seen.Add(o.Typ + "/" + o.Cislo)) ListChyb.Chyby.Add(new TreeErrorList.Chyba { Objekt = o, Message = o.Oznaceni });
                 }
             }
+
+            /// <summary>The object in the stand-in's plain format.</summary>
+            public System.IO.MemoryStream Serialize()
+            {
+                return PlainSerializer.Serialize(this);
+            }
         }
     }
 }

@@ -16,6 +16,11 @@ namespace Telves.Comms.Core.DataFabric
             public bool Bit_VystupPovolen { get; set; }
             public bool Bit_Zobrazovat { get; set; }
             public int IDVDatabazi { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatPrepoctu { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatVeliciny { get; set; }
+            public bool Bit_Aktivni { get; set; }
+            public string Jednotky { get; set; }
+            public int Vstup { get; set; }
         }
     }
 }

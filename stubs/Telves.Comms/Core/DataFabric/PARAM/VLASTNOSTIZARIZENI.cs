@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VLASTNOSTIZARIZENI
         {
+            public int KapacitaBaterie { get; set; }
+            public int KapacitaBaterieModemu { get; set; }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ZARIZENIDATA : OBJEKTCISLODATA
         {
+            public int Adresa { get; set; }
         }
     }
 }
