@@ -32,6 +32,7 @@ namespace AHoHASP
                 Nezjisteno,
                 UNKNOWN,
                 UNLIMITED,
+                THERMALPRINTING,
                 _100 = 100,
             }
         }
