@@ -1,0 +1,7 @@
+// Stand-in for the Spire.DataExport library (Spire.DataExport.Common.TextExport): an export to a plain text file.
+namespace Spire.DataExport.Common
+{
+    public abstract class TextExport : FormatTextExport
+    {
+    }
+}
