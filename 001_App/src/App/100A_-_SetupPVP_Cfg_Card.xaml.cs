@@ -21,11 +21,8 @@ using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static AHoHASP.HASP;
 using CommonCore.DataAccessLayer;
-using DevExpress.Xpf.Core;
 using KeyManager;
-using DevExpress.Data.Filtering;
 using System.Security.AccessControl;
-using ChartKit;
 
 namespace App
 {

@@ -15,13 +15,11 @@ using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Windows.PresentationHelperClasses.modulesTree;
-using ChartKit;
 using System.Data;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core;
 using CommonCore;
 using static AHoHASP.HASP;
-using Xceed.Wpf.Toolkit;
 
 namespace App {
     /// <summary>

@@ -8,7 +8,6 @@
 using static AHoHASP.HASP;
 using CommonCore;
 using CommonCore.Logger;
-using DevExpress.Xpf.Core.ConditionalFormatting;
 using System.Data;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
@@ -17,7 +16,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using System.Web.UI;
 
 namespace App {
     public sealed partial class ArchiveWindow : Window {

@@ -21,7 +21,6 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.DataFabric;
 using System.Linq;
-using DevExpress.Data;
 
 namespace App
 {

@@ -14,7 +14,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using CommonCore.Properties;
-using DevExpress.Xpf.Core;
 using static Telves.Comms.Core.Enums;
 
 namespace App

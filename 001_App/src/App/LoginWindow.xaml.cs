@@ -5,11 +5,9 @@
  */
 using System;
 using System.Text;
-using Companys;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.Data.OleDb;
 
 namespace App
 {

@@ -24,8 +24,6 @@ namespace App
     using CommonCore;
     using CommonCore.Programming.Modul;
     using CommonCore.TypDat;
-    using DevExpress.Xpf.Charts;
-    using DevExpress.Xpf.Printing;
     using LockManager;
     using Telves.Comms.Core;
     using Telves.Comms.Core.Communication;

@@ -11,11 +11,9 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using AHoHASP;
-using AHoHASP.Common;
 using static AHoHASP.HASP;
 using CommonCore;
 using CommonCore.DataFabric;
-using DevExpress.Xpf.Core;
 using KeyManager;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
@@ -26,9 +24,6 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers.Exceptions;
 using Telves.Comms.Core.Frames;
 using Telves.Comms.Windows.Wizards;
-using TelvesConsolidation.Common;
-using TelvesConsolidation.Common.Extensions;
-using TelvesDc.Version;
 
 namespace App
 {

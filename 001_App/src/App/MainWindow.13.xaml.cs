@@ -62,21 +62,11 @@ namespace App
     using Telves.Comms.Core.DataFabric.AZB;
     using CommonCore;
     using LockManager;
-    using DriversFormat;
     using Telves.Comms.WpfControls.Ethernet.IpForm;
-    using IODevice.CommSABUS.OStatistics;
-    using IODevice.CommSABUS.ORS485;
-    using IODevice.CommSABUS.ONet;
     using static AHoHASP.HASP;
-    using IODevice.CommSABUS;
-    using XMLResource;
-    using ChartKit.FunctionalCharts;
     using Telves.Comms.WpfControls.PlotForm;
-    using XMLSerializer;
     using Telves.Comms.WpfControls.ADisplayForm;
     using Telves.Comms.WpfControls.ModemUS90;
-    using CzechCode.SABUS;
-    using IODevice.CommSABUS.OVelHlaseni;
 
     public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {

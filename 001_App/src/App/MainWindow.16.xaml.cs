@@ -16,7 +16,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using DevExpress.Xpf.Core.Native;
 using Microsoft.Win32;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;

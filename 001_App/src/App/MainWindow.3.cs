@@ -22,16 +22,10 @@ using System.Windows.Markup;
 using CommonCore;
 using CommonCore.Properties;
 using CommonCore.XMLconfig;
-using DevExpress.Xpf.Charts;
-using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Printing;
-using DevExpress.XtraReports.UI;
-using GPRSNorm;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Windows;
-using Xceed.Wpf.Toolkit;
 
 namespace App;
 

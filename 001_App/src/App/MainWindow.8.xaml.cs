@@ -29,11 +29,9 @@ using Telves.Comms.Core.Drivers.Serial;
 using Microsoft.Win32;
 
 using System.Windows.Markup;
-using DevExpress.Xpf.Core;
 using System.Windows.Media.Animation;
 using System.Data;
 using System.Data.SQLite;
-using ChartKit;
 using System.Net.Sockets;
 using System.Windows.Ink;
 

@@ -22,10 +22,8 @@ using System.Data;
 using System.Data.SQLite;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Xceed.Wpf.Toolkit;
 using System.Windows.Threading;
 using Telves.Comms.Core.DataFabric;
-using DevExpress.Xpf.Charts;
 using System.Threading.Tasks;
 using CommonCore.Entities.SetupSoftware.Export;
 using static Telves.Comms.Core.Drivers.ElgasII;
@@ -36,7 +34,6 @@ using CommonCore;
 using System.IO;
 using System.Security.Cryptography;
 using CommonCore.CCException;
-using Xceed.Wpf.Toolkit.PropertyGrid;
 
 namespace App
 {

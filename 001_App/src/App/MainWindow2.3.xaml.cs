@@ -5,7 +5,6 @@
  * EventHandlerContext, through DeviceProgressClosure, to a StationElement, whose step counts and
  * action text ProgressContext overwrites.
  */
-using DevExpress.Xpf.Charts;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +14,6 @@ using System.Windows.Controls;
 using Telves.Comms.Core.Devices;
 using System.Security.Cryptography;
 using System.Text;
-using DevExpress.Xpf.Core;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Core.DeviceManagement;
 using Telves.Comms.Core.DataFabric.DEVICE;
@@ -27,15 +25,10 @@ using Telves.Comms.Core.DataFabric.VB;
 using System.Data;
 using Telves.Comms.Core.DeviceManagement.ElgasIIDevice.Communication.DG2;
 using System.Windows.Threading;
-using Companys;
-using DevExpress.Xpf.Editors;
 using System.Data.SQLite;
-using PlanningController.Properties;
-using System.Data.OleDb;
 using LockManager;
 using System.Data.Common;
 using System.Windows.Controls.Primitives;
-using GPRSNormalMeter;
 
 namespace App
 {

@@ -20,10 +20,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using CommonCore;
-using DevExpress.Xpf.Charts;
-using Spire.DataExport.Common;
-using Spire.DataExport.Excel;
-using FTD2XX_NET;
 using System.Windows.Threading;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
@@ -35,7 +31,6 @@ using CommonCore.DataExport;
 using System.Linq.Expressions;
 using LockManager;
 using System.Xml.Serialization;
-using GPRSNorm.Communication;
 using Telves.Comms.Driver.Communication;
 using Telves.Comms.Driver.Channels;
 

@@ -23,7 +23,6 @@ using System.IO.Ports;
 using Telves.Comms.Core.Drivers.Comunication;
 using Telves.Comms.Core.Drivers.Comunication.Serial;
 using Telves.Comms.Core.Drivers.ElgIII;
-using FTD2XX_NET;
 using System.Windows.Threading;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Messaging;

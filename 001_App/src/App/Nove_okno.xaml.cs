@@ -10,11 +10,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using CommonCore;
-using DevExpress.Xpf.Charts;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
-using TreeStructureNode;
 
 namespace App
 {

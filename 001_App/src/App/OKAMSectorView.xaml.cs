@@ -10,7 +10,6 @@
  * WriteButton branch of RunActionAsync.
  */
 using AHoHASP;
-using ChartKit;
 using DevExpress.Xpf.Charts;
 using DevExpress.Xpf.Core;
 using System;

@@ -6,7 +6,6 @@
  * index through its ListViewItem's BitTag. NormalizeInputFlags resets unsupported encoder and
  * input bits, then calls RecalculateDerived except when the parent is TSAU.
  */
-using DevExpress.Xpf.Charts;
 using Telves.Comms.Core;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;

@@ -15,7 +15,6 @@ using System.Windows.Input;
 using System.Windows.Documents;
 using Pic = CommonCore.Properties.Resources;
 using static AHoHASP.HASP;
-using ChartKit;
 using System.Windows.Media.Animation;
 using Telves.Comms.Windows;
 using Telves.Comms.Core.ResourceString;

@@ -13,7 +13,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Xceed.Wpf.Toolkit;
 
 
 namespace App

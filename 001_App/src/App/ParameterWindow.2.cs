@@ -12,9 +12,7 @@ namespace App {
     using System.IO;
     using System.Windows;
     using System.Windows.Controls;
-    using DevExpress.Xpf.Core;
     using System.Data;
-    using DevExpress.XtraReports.UI;
     using System.Windows.Threading;
 
     using Telves.Comms.Core.DataFabric;

@@ -15,7 +15,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using xceedcore = Xceed.Wpf.Toolkit.Core;
 using static Telves.Comms.Core.Enums;
 using System.Windows.Media.Animation;
 using Telves.Comms.Windows.Controls;

@@ -10,7 +10,6 @@ using System;
 using Telves.Comms.Core;
 using Telves.Comms.Core.ExceptionHandling;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using DevExpress.Xpf.Grid;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;

@@ -18,8 +18,6 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Photon;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Connection;
-using GPRS.Source;
-using GPRS.UI;
 using CommonCore.Properties;
 
 namespace App

@@ -20,7 +20,6 @@ using Telves.Comms.Core.Applications;
 using Telves.Comms.Core.RFRelation;
 using Telves.Comms.Windows;
 using static Telves.Comms.Core.Enums;
-using GPRSNorm.Cluster;
 
 namespace App
 {

@@ -18,34 +18,23 @@ using CommonCore.WpfPanideRibbon.mbUI.PanelPages.Tarify;
 using CommonCore.WpfPanideRibbon.mbUI.PanelPages.VystupyAlarmy;
 using Telves.Comms.Core.AppCore;
 using Telves.Comms.Core.Protocol.Iec.Structures;
-using Obvivo.Kalibrace.Navigator.MyPopUp;
-using Obvivo.Kalibrace.Navigator.obecne_WPF_struktur;
-using Obvivo.Kalibrace.Navigator.obecne_WPF_struktur.UserControlsEmbedded;
-using Obvivo.Kalibrace.Navigator.struktury;
-using Obvivo.Kalibrace.Navigator.Structures_T1;
 using Path = System.IO.Path;
 using File = System.IO.File;
 using System.Windows;
 using CommonCore;
 using KeyManager;
-using Obvivo.Kalibrace.Navigator.Structures_T1.Noty;
 using static Telves.Comms.Core.Enums;
-using KeyManagerIntegration;
 using CommonCore.Properties;
 using Telves.Comms.Core.Models;
 using CommonCore.GridTools;
-using Obvivo.Kalibrace.Navigator.WPF_Tools;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Obvivo.Kalibrace.Navigator.Windows;
 using Telves.Comms.Core.Protocol.Iec;
-using Obvivo.Kalibrace.Navigator.Windows.HWD;
 using CommonCore.mbPanel.Komunikace.Klr;
 using CommonCore.FTDIUSB;
 using Telves.Comms.Core.Protocol.Iec.Enums;
 using System.IO;
 using System.Security.Cryptography;
-using Spire.DataExport.Common;
 
 namespace App
 {

@@ -19,7 +19,6 @@ using System.Windows.Input;
 using CommonCore;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using DevExpress.Xpf.Core;
 using CommonCore.Properties;
 using static AHoHASP.HASP;
 

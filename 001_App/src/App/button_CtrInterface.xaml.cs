@@ -5,7 +5,6 @@
  * start index. The constructor sets owner and filePath before calling LoadPackets, which needs
  * both.
  */
-using DevExpress.Xpf.Core;
 using System;
 using System.Collections.Generic;
 using System.CodeDom;

@@ -12,7 +12,6 @@ using Telves.Comms.Win.Control;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core;
 using System.Windows.Threading;
-using Xceed.Wpf.Toolkit;
 using Telves.Comms.Core.DataFabric.Enums;
 
 namespace DeviceConfig

@@ -7,9 +7,6 @@ using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.DataFabric.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Charts;
-using DevExpress.XtraReports.UI;
 using System.Xml.Serialization;
 using Common;
 

@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Core;
 using System;
 using System.Collections.Generic;
 using System.Windows;

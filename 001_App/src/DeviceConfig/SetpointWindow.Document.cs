@@ -8,7 +8,6 @@ namespace DeviceConfig {
     using System.Windows;
     using System.Windows.Controls;
     using static Telves.Comms.Core.DataFabric.PARAM;
-    using NLog;
     using Common;
     
     

@@ -9,9 +9,6 @@ namespace ParameterEditor
     using System.Windows.Media;
     using System.Drawing;
     using System.Windows.Threading;
-    using DevExpress.Xpf.Charts;
-    using DevExpress.Xpf.Bars;
-    using DevExpress.Xpf.Editors;    
     using static Telves.Comms.Core.DataFabric.PARAM;
     using Telves.Comms.Core.DataFabric;
     using static Telves.Comms.Core.DataFabric.Enums;

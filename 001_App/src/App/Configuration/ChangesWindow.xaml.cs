@@ -1,5 +1,4 @@
 using CommonCore;
-using DevExpress.Xpf.Core;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,9 +1,5 @@
 using CommonCore;
 using CommonCore.Properties;
-using DevExpress.Xpf.Charts;
-using DevExpress.Xpf.Core;
-using DevExpress.XtraPrinting;
-using Spire.DataExport.Common;
 using System;
 using System.Data;
 using System.IO;

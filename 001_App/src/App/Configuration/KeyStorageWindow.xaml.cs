@@ -10,7 +10,6 @@ using Microsoft.Win32;
 using System.Security.Principal;
 using CommonCore;
 using KeyManager;
-using DevExpress.Xpf.Core;
 using static AHoHASP.HASP;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;

@@ -15,7 +15,6 @@ using System.Linq.Expressions;
 using System.Data;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.Enums;
-using Xceed.Wpf.Toolkit;
 using CommonCore.Communications;
 using CommonCore.Settings;
 

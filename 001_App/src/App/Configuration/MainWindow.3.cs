@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.IO;
 using static AHoHASP.HASP;
 using Telves.Comms.Windows;
-using NormGPRS;
 using Telves.Comms.Core.Communication;
 using Button = System.Windows.Controls.Button;
 using StackPanel = System.Windows.Controls.StackPanel;

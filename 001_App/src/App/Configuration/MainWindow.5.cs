@@ -8,7 +8,6 @@ using System.Windows.Controls;
 
 using AHoHASP;
 using CommonCore;
-using DevExpress.Xpf.Core.Native;
 
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;

@@ -8,7 +8,6 @@ using System.Windows.Controls.Primitives;
 using CommonCore;
 using System.ComponentModel;
 using System.Windows.Media.Imaging;
-using DevExpress.Xpf.Grid;
 using System.Reflection;
 using System.IO;
 using static Telves.Comms.Core.DataFabric.PARAM;

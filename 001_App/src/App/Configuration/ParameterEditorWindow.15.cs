@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Media;
 using System.Windows.Input.StylusPlugIns;
-using DevExpress.Data;
 using System.Data;
 using Telves.Comms.Core;
 using CommonCore;

@@ -16,7 +16,6 @@ namespace App.Configuration
     using static Telves.Comms.Core.DataFabric.PARAM;
     using static Telves.Comms.Core.Enums;
     using Telves.Comms.Windows;
-    using Xceed.Wpf.Toolkit;
 
     public sealed partial class ParameterEditorWindow : Window
     {

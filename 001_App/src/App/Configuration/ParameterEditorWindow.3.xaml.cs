@@ -11,9 +11,7 @@ using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Enums;
 using System.Windows.Media.Media3D;
 using System.Windows.Threading;
-using DevExpress.Xpf.Charts;
 using System.Collections.Concurrent;
-using DevExpress.XtraReports.UI;
 using Telves.Comms.Windows.ControlHelper;
 namespace App.Configuration
 {

@@ -17,10 +17,6 @@ using Telves.Comms.Windows;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 
-using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Core.Native;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 
 using TimerData = Telves.Comms.Core.DataFabric.PARAM.TIMERDATA;
 using CommonCore;

@@ -1,7 +1,4 @@
 using CommonCore;
-using DevExpress.XtraReports.Parameters;
-using DevExpress.XtraReports.UI;
-using GPRSNorm;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Core;
 using System.ComponentModel;
 using System.Windows.Controls;
 using System.Windows.Input;

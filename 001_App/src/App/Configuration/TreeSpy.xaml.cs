@@ -1,6 +1,5 @@
 using CommonCore;
 using CommonCore.Converts;
-using DevExpress.Xpf.Docking;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;

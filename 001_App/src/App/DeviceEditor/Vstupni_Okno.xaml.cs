@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Core;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Win.CommsProtocol;
@@ -6,11 +5,8 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using System.Windows.Controls.Ribbon;
 using Telves.Comms.Win;
 using Telves.Comms.Core.DataFabric.PlugIN;
-using DevExpress.XtraReports.UI;
-using Xceed.Wpf.Toolkit;
 using Telves.Comms.Core.DataFabric;
 using KeyManager;
-using NLog;
 using Telves.Comms.Win.SoftwareProperties;
 using Telves.Comms.Core.DataFabric.Enums;
 using System.Windows.Media.Effects;

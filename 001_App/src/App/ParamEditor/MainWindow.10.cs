@@ -5,7 +5,6 @@ using System.IO.Packaging;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using DevExpress.Xpf.Core.Native;
 
 namespace App.ParamEditor
 {

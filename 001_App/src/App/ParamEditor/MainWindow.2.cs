@@ -17,7 +17,6 @@ using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Logs;
 using Telves.Comms.Win.Channels;
 using Telves.Comms.Win.Communication;
-using DevExpress.Xpf.Core;
 using static AHoHASP.HASP;
 using KeyManager;
 namespace App.ParamEditor

@@ -9,7 +9,6 @@ namespace App.ParamEditor {
     using CommonCore.SqlData.Devices;
     using CommonCore.SqlData.Sequences;
     using CommonCore.SqlMaps;
-    using CommonWin.CommPorts;
     using KeyManager;
     using LockManager;
     using Microsoft.Win32;
@@ -24,7 +23,6 @@ namespace App.ParamEditor {
     using System.Windows.Threading;
     using System.IO.Compression;
     using System.Text;
-    using GPRSNorm.FileSystem;
     using static AHoHASP.HASP;
     
     /// <summary>

@@ -9,7 +9,6 @@ namespace App.ParamEditor {
     using CommonCore.SqlData.Devices;
     using CommonCore.SqlData.Sequences;
     using CommonCore.SqlMaps;
-    using CommonWin.CommPorts;
     using KeyManager;
     using LockManager;
     using Microsoft.Win32;
@@ -23,7 +22,6 @@ namespace App.ParamEditor {
     using System.Windows.Threading;
     using System.IO.Compression;
     using System.IO;
-    using GPRSNorm.FileSystem;
     using static AHoHASP.HASP;
     
     public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {

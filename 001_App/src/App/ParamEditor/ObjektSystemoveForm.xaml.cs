@@ -7,24 +7,15 @@ using System.Windows.Input;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.DataFabric;
-using DevExpress.Xpf.Grid;
-using ModulInit.Presentation.Rozhrani.Setup;
-using ModulInit.Presentation.Rozhrani.Tools;
 using System.Threading.Tasks;
-using ModulInit.Logging;
 using static AHoHASP.HASP;
 using Forms = System.Windows.Forms;
 using Enums = Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Core.DataFabric.PARAM.D56;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using KeyManager.Enums;
-using DevExpress.Xpf.Editors.DataPager;
-using Xceed.Wpf.Toolkit;
 using System.Runtime.CompilerServices;
 using System.Resources;
-using DevExpress.Export;
-using Spire.DataExport.XLS;
 
 namespace App.ParamEditor {
     /// <summary>

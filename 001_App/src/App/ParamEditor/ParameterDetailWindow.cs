@@ -9,7 +9,6 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using CommonCore;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using DevExpress.Xpf.Core;
 using System.Windows.Threading;
 
 namespace App.ParamEditor

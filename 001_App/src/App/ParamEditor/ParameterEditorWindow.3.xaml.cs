@@ -1,7 +1,6 @@
 namespace App.ParamEditor
 {
     using CommonCore;
-    using DevExpress.Xpf.Core;
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;

@@ -10,7 +10,6 @@ namespace App.Resources
     using System.Windows.Markup;
     using System.Windows.Media;
     using System.Windows.Threading;
-    using DevExpress.Xpf.Printing;
     using System.Windows.Documents;
     using static Telves.Comms.Core.DataFabric.PARAM;
     using static Telves.Comms.Core.Enums;

@@ -1,5 +1,3 @@
-using DevExpress.Xpf.Charts;
-using DevExpress.Xpf.Core;
 using KeyManager;
 using System;
 using System.Timers;
@@ -12,7 +10,6 @@ using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Utilities;
-using DevExpress.Xpf.Printing;
 
 
 

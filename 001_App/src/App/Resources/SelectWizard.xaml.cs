@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using DevExpress.Xpf.Core;
 using Telves.Comms.Options;
 using Telves.Comms.Windows;
 using System.Linq.Expressions;

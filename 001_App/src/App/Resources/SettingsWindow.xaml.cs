@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Input;
 using System.Data.SQLite;
 using System.IO;
-using Spire.DataExport.XLS;
 using System.Data.SqlClient;
 using static Telves.Comms.Core.DataFabric.PARAM;
 

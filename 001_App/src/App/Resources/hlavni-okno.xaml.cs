@@ -1,4 +1,3 @@
-using Spire.DataExport.Common;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -21,7 +20,6 @@ using Telves.Comms.Win;
 using Telves.Comms.Win.Blocks;
 using Telves.Comms.Win.Blocks.Files;
 using System.Data;
-using DevExpress.Xpf.Charts;
 using System.Linq;
 using SetupSoftware.Chart;
 using SetupSoftware.BDData;
