@@ -9,5 +9,6 @@ namespace DevExpress.Xpf.Charts
         public HorizontalPosition HorizontalPosition { get; set; }
         public VerticalPosition VerticalPosition { get; set; }
         public LegendMarkerMode MarkerMode { get; set; }
+        public bool ReverseItems { get; set; }
     }
 }
