@@ -20,7 +20,6 @@ namespace KeyManager
         private static readonly Dictionary<(EnumKey, ulong), Zaznam> uloziste = new Dictionary<(EnumKey, ulong), Zaznam>();
         private static readonly Dictionary<string, string> cestyUloziste = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> initStringy = new Dictionary<string, string>();
-        private static readonly List<string> certifikaty = new List<string>();
         private static string aktivniUloziste;
         private static string safer;
         private static string pgpHeslo = string.Empty;
@@ -205,14 +204,14 @@ namespace KeyManager
             return string.Empty;
         }
 
+        /// <summary>No certificate is ever generated, so the list is empty.</summary>
         public static string[] PGPListOfCert()
         {
-            return certifikaty.ToArray();
+            return new string[0];
         }
 
         public static void PGPDeleteCert(string nazev)
         {
-            certifikaty.Remove(nazev);
         }
 
         /// <summary>Writes nothing: the store holds no certificate to extract.</summary>
