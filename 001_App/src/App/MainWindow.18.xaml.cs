@@ -9,7 +9,6 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
 using static AHoHASP.HASP;
 using static Telves.Comms.Core.DataFabric.PARAM.Zprava;
-using static TreeStructureTool;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric.PARAM.Navrh;
 using Telves.Comms.Core.Common;
@@ -20,7 +19,6 @@ using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Windows.Interop;
 using static CommonCore.Properties.Resources;
-using static TreeStructureTool.Parametr;
 namespace App
 {
     public sealed partial class MainWindow2 : Window
