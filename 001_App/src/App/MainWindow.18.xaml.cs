@@ -6,12 +6,9 @@ using System.Text.RegularExpressions;
 using Telves.Comms.Core.DataFabric;
 using System.Linq;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using DataFEV;
 using Telves.Comms.Core.Devices;
 using static AHoHASP.HASP;
 using static Telves.Comms.Core.DataFabric.PARAM.Zprava;
-using static TreeStructureTool;
-using FTD2XX_NET;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric.PARAM.Navrh;
 using Telves.Comms.Core.Common;
@@ -21,11 +18,7 @@ using CommonCore;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Windows.Interop;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.BarCode;
-using DevExpress.XtraReports.UI;
 using static CommonCore.Properties.Resources;
-using static TreeStructureTool.Parametr;
 namespace App
 {
     public sealed partial class MainWindow2 : Window
