@@ -1,0 +1,18 @@
+// Stand-in for a hidden-string accessor (global namespace): each call returns a stable token made from the key alone; nothing is decoded.
+public static partial class TextLookup
+{
+    public static string Get(int n)
+    {
+        return "S" + n;
+    }
+
+    public static string GetString(int n)
+    {
+        return "S" + n;
+    }
+
+    public static string jj(int n)
+    {
+        return "S" + n;
+    }
+}
