@@ -133,7 +133,7 @@ namespace LockManager
                 {
                     var pos = data.Replace("\"", "").Split(':');
                     string param_name = pos[0];
-                    string param_value = String.Join("&&", pos.ToList().Skip(1).ToArray());
+                    string param_value = String.Join(":", pos.ToList().Skip(1).ToArray());
 
                     // set parameter value
                     switch (param_name)
