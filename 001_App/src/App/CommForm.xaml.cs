@@ -1015,7 +1015,7 @@ namespace App {
                 string[] array2 = null;
                 // The existing keys for the device serial are loaded first, so rows whose value is
                 // null keep the stored key.
-                KeyManager.ClassKeyManager.Load(KeyManager.EnumKey.Dam_CommandCatalog_CryptKeys, systemData.VyrobniCisloPristroje, out array, out array2);
+                KeyManager.ClassKeyManager.Load(KeyManager.EnumKey.Dam_CommandCatalog_CryptKeys, systemData.VyrobniCisloPristroje, ref array, ref array2);
                 mainWindow.CheckPayload(array, array2, systemData.VyrobniCisloDesky);
                 if (array != null) {
                     foreach (System.Data.DataRow dataRow2 in table.Rows) {

@@ -13,7 +13,7 @@ using System.Windows.Media;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using HaspInfo = AHoHASP.HASP.HaspInfo;
+using static AHoHASP.HASP;
 
 namespace App.Configuration
 {

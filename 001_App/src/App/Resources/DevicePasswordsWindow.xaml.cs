@@ -165,7 +165,7 @@ namespace App.Resources
 
             // Field values are replaced even when Load returns null arrays, so a failed load
             // blocks a later device write.
-            KeyManager.ClassKeyManager.Load(KeyManager.EnumKey.ELGAS_C, k, out Heslo, out Poznamka, out dt);
+            KeyManager.ClassKeyManager.Load(KeyManager.EnumKey.ELGAS_C, k, ref Heslo, ref Poznamka, ref dt);
 
             this.passwords = Heslo;
             this.notes = Poznamka;
