@@ -55,5 +55,89 @@ namespace Telves.Comms.Core
         public static int[] TxtPoleModbusIdParamVeliciny { get; set; }
         public static int[] TxtPoleModbusIdVeliciny { get; set; }
         public static int[] TxtPoleModbusSysVeliciny { get; set; }
+        public static string COLATT { get; set; }
+        public static string COLFRQ { get; set; }
+        public static string COLOBJID { get; set; }
+        public static string COLRODE { get; set; }
+        public static string COLTYPE { get; set; }
+        public static int[] DelkaStrankyArchivu { get; set; }
+        public static string HEJPle { get; set; }
+        public static string HusHH { get; set; }
+        public static int[] HustotaVzduchu { get; set; }
+        public static string IMPORTSQLName { get; set; }
+        public static int[] IdPoleModbusVeliciny { get; set; }
+        public static string MAPSMSPROFIL0 { get; set; }
+        public static string MAPSMSPROFIL1 { get; set; }
+        public static string MAPSMSPROFIL2 { get; set; }
+        public static string MAPSMSPROFIL3 { get; set; }
+        public static string MAPSMSPROFIL4 { get; set; }
+        public static string MAPSMSPROFIL5 { get; set; }
+        public static double MAX_TIME_VALUE { get; set; }
+        public static int[] MaxVerzeSW { get; set; }
+        public static int[] MinVerzeSW { get; set; }
+        public static int[] MoznaKombinaceRegionNormaElcor3 { get; set; }
+        public static bool OEMKombinaceProgramPristroj(Telves.Comms.Core.Enums.OEM_Version p1) { return default; }
+        public static List<KeyValuePair<Telves.Comms.Core.Enums.OEM_Version, string>> OEM_Description { get; set; }
+        public static ushort[] PeriodaCas { get; set; }
+        public static int[] PrepocetHustotyPlynu { get; set; }
+        public static string RamecNadpisu { get; set; }
+        public static string STR_BUSC1 { get; set; }
+        public static string STR_BUSC2 { get; set; }
+        public static string STR_COM1 { get; set; }
+        public static string STR_COM2 { get; set; }
+        public static string Space { get; set; }
+        public static string[] TXTPoleSStatusDIO8 { get; set; }
+        public static string[] TXTPoleSStatusEDT { get; set; }
+        public static string[] TXTPoleSStatusEDT129 { get; set; }
+        public static string[] TXTPoleSStatusEncoderHF { get; set; }
+        public static string[] TXTPoleSStatusHWElcor2 { get; set; }
+        public static string[] TXTPoleSStatusPT4W { get; set; }
+        public static Telves.Comms.Core.Enums.TYP TYPCITAC { get; set; }
+        public static string[] TxtDateFormat { get; set; }
+        public static double TxtNoObj { get; set; }
+        public static int[] TxtPoleCTR_TypeDateTime { get; set; }
+        public static string[] TxtPoleDSFG_Rezim { get; set; }
+        public static string[] TxtPoleDSFG_TypPodpisu { get; set; }
+        public static string[] TxtPoleDST { get; set; }
+        public static int[] TxtPoleDatabazeExtremu { get; set; }
+        public static int[] TxtPoleDatabazeNastaveni { get; set; }
+        public static int[] TxtPoleDatabazeNastaveni2 { get; set; }
+        public static string TxtPoleExportnoMape { get; set; }
+        public static int[] TxtPoleFrekvence { get; set; }
+        public static string[] TxtPoleModAutentizace { get; set; }
+        public static int[] TxtPoleModbusMapa { get; set; }
+        public static int[] TxtPoleModbusRW { get; set; }
+        public static int[] TxtPoleModbusTyp { get; set; }
+        public static int[] TxtPoleModbusVarianta { get; set; }
+        public static int[] TxtPoleModbusVeliciny { get; set; }
+        public static string[] TxtPoleNastaveniModCitacNahr { get; set; }
+        public static double TxtPoleOfe { get; set; }
+        public static int[] TxtPoleOptionPristrojModbus { get; set; }
+        public static int[] TxtPolePeriodaArchivu { get; set; }
+        public static string[] TxtPolePeriodaFakturacnihoArchivu { get; set; }
+        public static string[] TxtPolePeriodaPosilaniRegistrDiagn { get; set; }
+        public static int[] TxtPoleTypModemuMapaVolani { get; set; }
+        public static string[] TxtPoleTypOkna { get; set; }
+        public static string[] TxtPoleTypPlynomeru { get; set; }
+        public static string[] TxtPoleVyznamPrepinace { get; set; }
+        public static int[] TxtPovolenyModbusAdrRozsah { get; set; }
+        public static string[] TxtPrepocetHustoty { get; set; }
+        public static string[] TxtPrepocetSpalnehoTepla { get; set; }
+        public static string[] TxtREGIONPOUZITI { get; set; }
+        public static string VEJPle { get; set; }
+        public static string Ws { get; set; }
+        public static string endLine { get; set; }
+        public static string fileSeparator { get; set; }
+        public static int[] sTYPOPERACE { get; set; }
+        public const string LineBreak = "\r\n";
+        public const string SpaceBreak = " ";
+        /// <summary>Format strings of the library.</summary>
+        public const string MscFH = "0.###";
+        public const string APOBJCODE = "X2";
+        public const string TXTNumber = "{0}";
+        public const string TxtBuilder5 = "D5";
+        public static int[] TxtPoleModbusIdNastaveniNap { get; set; }
+        public static int[] TxtPoleModbusIdParamGlobalni { get; set; }
+        public static int[] TxtPoleModbusIdParamTerminalu { get; set; }
     }
 }

@@ -22,5 +22,10 @@ namespace Telves.Comms.Core
             return unit.ToString();
         }
         public static string GetStringR(object p1) { return default; }
+        public static Telves.Comms.Core.Enums.UNIT GetIdJednotky(string p1) { return default; }
+        public static string mailto { get; set; }
+        /// <summary>Resource keys of the library styles.</summary>
+        public const string boxHlavni = "boxHlavni";
+        public const string TabItem = "TabItem";
     }
 }

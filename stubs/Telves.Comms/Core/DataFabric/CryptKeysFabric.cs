@@ -4,5 +4,8 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class CryptKeysFabric
     {
+        public string CryptKeysMain { get; set; }
+        public bool IsOK_CRC { get; set; }
+        public int Length { get; set; }
     }
 }

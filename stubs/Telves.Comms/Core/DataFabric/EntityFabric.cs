@@ -1,5 +1,8 @@
 // Stand-in for the device-communication library Telves.Comms: EntityFabric, a data holder of the device data files.
 
+using System;
+using System.Collections.Generic;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public class EntityFabric
@@ -15,5 +18,30 @@ namespace Telves.Comms.Core.DataFabric
         {
             PlainSerializer.Deserialize(this, stream);
         }
+        public int Delka { get; set; }
+        public static void ExistujeParovyCitacKorCitacPrutok(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, bool p2) { }
+        public static void ExistujeParovyCitacSmerCitac(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, bool p2) { }
+        public static void ExistujeParovyCitacSmerPrutok(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, bool p2) { }
+        public void GetBytes(byte[] p1, ref int p2) { }
+        public static bool JeTridaZdedena(Type p1, object p2) { return default; }
+        public static void PrepisDoOdvozeneVeliciny(Telves.Comms.Core.DataFabric.PARAM.TreeStructure p1, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p2, bool p3) { }
+        public static void StringToArray(string p1, byte[] p2, System.Text.Encoding p3) { }
+        public static bool Umi_ELCOR3(Telves.Comms.Core.Enums.TYP p1) { return default; }
+        public static int VerzeProMaticiBityStatusu(object p1) { return default; }
+        public static void VypoctiCitacDigit(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1) { }
+        public byte[] ArrayKonstParametry { get; set; }
+        public byte[] Data { get; set; }
+        public int Digit { get; set; }
+        public string Offset { get; set; }
+        public int PocetBituVlastnostiPristroje { get; set; }
+        public Dictionary<string, object> ToDictionary() { return default; }
+        public double VariantaPristroje { get; set; }
+        public int PristupNaData { get; set; }
+        public int SadaJazyku { get; set; }
+        public int[] VlastnostiPristroje { get; set; }
+        public Telves.Comms.Core.Enums.OEM_Version oem { get; set; }
+        public static System.Resources.ResourceManager resourceManager => PARAM.resourceManager;
+        public static PARAM.BITSTATUSU[] BityStatusu => PARAM.BityStatusu;
+        public static bool[] ExistenceStavovehoBituPristroje => PARAM.ExistenceStavovehoBituPristroje;
     }
 }

@@ -5,5 +5,8 @@ namespace Telves.Comms.Core.DataFabric
     public class INFORMACEDOWNLOADU : EntityFabric
     {
         public bool IsDownloadComplete { get; set; }
+        public int AdresaDownloadu { get; set; }
+        public double Percentage { get; set; }
+        public PARAM.IMAGEINFO image { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class Password_ID
     {
+        public ushort ID { get; set; }
+        public string Password { get; set; }
     }
 }

@@ -1,8 +1,17 @@
 // Stand-in for the device-communication library Telves.Comms: PasswordsFabric, a data holder of the device data files.
 
+using System.Collections.Generic;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public class PasswordsFabric
     {
+        public bool IsOK_CRC { get; set; }
+        public int Length { get; set; }
+        public List<Telves.Comms.Core.DataFabric.Password_ID> Password { get; set; }
+        public string PasswordMain { get; set; }
+        public string[] SerializeArray() { return default; }
+        public Password_ID Password_read { get; set; }
+        public Password_ID Password_write { get; set; }
     }
 }

@@ -17,5 +17,16 @@ namespace Telves.Comms.Core.DataFabric
         public double BatCapacityModem { get; set; }
         public double BatVoltageModem { get; set; }
         public DateTime? LastErrTime { get; set; }
+        public ushort Adresa1 { get; set; }
+        public byte Adresa2 { get; set; }
+        public double BatCapacityHours { get; set; }
+        public double BatCapacityHoursModem { get; set; }
+        public double BatCapacityInit { get; set; }
+        public double BatCapacityInitModem { get; set; }
+        public double BatHours { get; set; }
+        public double BatHoursModem { get; set; }
+        public bool ModemExistuje() { return default; }
+        public Telves.Comms.Core.Enums.PROTOCOLS Protokol { get; set; }
+        public int Verze { get; set; }
     }
 }

@@ -83,6 +83,7 @@ namespace Telves.Comms.Core
             _4 = 78,
             nevybrano = 79,
             oem_new_Bc = 80,
+            DAVE = 81,
         }
     }
 }

@@ -2169,6 +2169,18 @@ namespace Telves.Comms.Core
             virtualniZarizeni = 2211,
             vstupDigitalni = 2212,
             vstupDigitalniModul = 2213,
+            ANALOGOVY_VSTUP_DEVICE = 2214,
+            ANALOGOVY_VYSTUP_DEVICE = 2215,
+            BINARNI_VSTUP_DEVICE = 2216,
+            BINARNI_VSTUP_KANALU = 2217,
+            BINARNI_VYSTUP_DEVICE = 2218,
+            BINARNI_VYSTUP_KANALU = 2219,
+            CITAC_PREPOCET_NAHRADNI = 2220,
+            IMPULSNI_VYSTUP_DEVICE = 2221,
+            NEDEF = 2222,
+            NORMACE_VSTUPU_DEVICE = 2223,
+            NORMACE_VYSTUPU_DEVICE = 2224,
+            PREPOCET_VELICINA = 2225,
         }
     }
 }

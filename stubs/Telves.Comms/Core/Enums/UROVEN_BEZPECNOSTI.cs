@@ -11,6 +11,7 @@ namespace Telves.Comms.Core
             UNDEFINE = 4,
             bezpecnostHigh = 5,
             bezpecnostLow = 6,
+            custom_key = 7,
         }
     }
 }

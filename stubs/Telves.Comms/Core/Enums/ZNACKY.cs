@@ -12,6 +12,7 @@ namespace Telves.Comms.Core
             Poradi_Kratkych = 5,
             PraveJMeno = 6,
             Zadne = 0,
+            OZNACENI = 7,
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Telves.Comms.Core.DataFabric
             public Telves.Comms.Core.Enums.TYP Typ { get; set; }
             /// <summary>The object that the address points at.</summary>
             public OBJEKTCISLODATA TypCisloObjekt { get; set; }
+            public void Update(Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA p1) { }
         }
     }
 }

@@ -12,6 +12,10 @@ namespace Telves.Comms.Core.DataFabric
             public double Offset { get; set; }
             public double MinMericiRozsah { get; set; }
             public double MaxMericiRozsah { get; set; }
+            public bool Bit_PrumerBezNul { get; set; }
+            public bool Bit_TlakABS { get; set; }
+            public double MinPocetDesetiny(int p1) { return default; }
+            public int TypKanalu { get; set; }
         }
     }
 }

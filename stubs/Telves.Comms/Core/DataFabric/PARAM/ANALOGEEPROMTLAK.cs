@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ANALOGEEPROMTLAK
         {
+            public byte[] Data { get; set; }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ANALOGTIMESTATDATA : VELICINADATA
         {
+            public Telves.Comms.Core.Enums.HodDenSpotreba HodDenSpotreba { get; set; }
         }
     }
 }

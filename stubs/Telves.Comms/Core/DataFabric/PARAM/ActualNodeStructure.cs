@@ -9,6 +9,11 @@ namespace Telves.Comms.Core.DataFabric
             public string Name { get; set; }
             public string ValueString { get; set; }
             public string ValueStringSUM { get; set; }
+            public string Mark { get; set; }
+            public int TypeEditActualValue(object p1) { return default; }
+            public string Unit { get; set; }
+            public double Value { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.CITACDATA Velicina { get; set; }
         }
     }
 }

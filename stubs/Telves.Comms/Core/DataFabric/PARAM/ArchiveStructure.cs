@@ -1,5 +1,9 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.ArchiveStructure.
 
+using System;
+using System.Collections.Generic;
+using System.Data;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
@@ -8,6 +12,12 @@ namespace Telves.Comms.Core.DataFabric
         {
             public Telves.Comms.Core.Enums.ARCHIVETYPE typArchive { get; set; }
             public TreeStructure treeStructure { get; set; }
+            public static Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure CreateArchiveStructureFromDT(Telves.Comms.Core.DataFabric.ContentDT p1, Telves.Comms.Core.Enums.ARCHIVETYPE p2, DateTime p3, DateTime p4, bool p5, bool p6, bool p7) { return default; }
+            public static bool Je_OEM_Pakistan(Telves.Comms.Core.Enums.OEM_Version p1) { return default; }
+            public static DataTable SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1) { return default; }
+            public static DataTable SetDataTableFromArchiveStructure_SetupArchive_part(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1) { return default; }
+            public List<ARCHIVECOLUMN> Columns { get; set; }
+            public List<ARCHIVEROW> Rows { get; set; }
         }
     }
 }

@@ -9,6 +9,14 @@ namespace Telves.Comms.Core.DataFabric
             public string DigitZakladni { get; set; }
             public string MaxPrutok { get; set; }
             public string VyrobniCisloPlynomeru { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatPrutoku { get; set; }
+            public ushort CasRozbehDobeh { get; set; }
+            public int Filtr { get; set; }
+            public float MinPrutok { get; set; }
+            public int PocetCelychMist { get; set; }
+            public byte TypPlynomeru { get; set; }
+            public uint VyrobniCisloPlynomeruText { get; set; }
+            public byte[] VyrobniCisloPlynomeruTextRaw { get; set; }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class CITACNAHRDATA : VELICINADATA
         {
+            public byte ModCitacNahr { get; set; }
         }
     }
 }

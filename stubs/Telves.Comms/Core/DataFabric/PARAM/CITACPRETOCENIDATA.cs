@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class CITACPRETOCENIDATA : VELICINADATA
         {
+            public int Pretoceni { get; set; }
         }
     }
 }

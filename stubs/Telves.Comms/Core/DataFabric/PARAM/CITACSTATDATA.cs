@@ -7,6 +7,7 @@ namespace Telves.Comms.Core.DataFabric
         public class CITACSTATDATA : VELICINADATA
         {
             public Telves.Comms.Core.Enums.HodDenSpotreba HodDenSpotreba { get; set; }
+            public Telves.Comms.Core.Enums.Spotreba Spotreba { get; set; }
         }
     }
 }

@@ -8,6 +8,9 @@ namespace Telves.Comms.Core.DataFabric
         {
             public ushort _ID { get; set; }
             public string _Name { get; set; }
+            public int _id { get; set; }
+            public uint TypHodnot { get; set; }
+            public string _Label { get; set; }
         }
     }
 }

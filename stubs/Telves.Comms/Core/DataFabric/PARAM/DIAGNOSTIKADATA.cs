@@ -1,11 +1,26 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.DIAGNOSTIKADATA, an object of the device tree.
 
+using System.Collections.Generic;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
         public class DIAGNOSTIKADATA : OBJEKTCISLODATA
         {
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatVelicinyBin1 { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatVelicinyBin2 { get; set; }
+            public bool Bit_ArchivOH { get; set; }
+            public bool Bit_ArchivObeDiagnostiky { get; set; }
+            public ulong MaskaAlarm0 { get; set; }
+            public ulong MaskaAlarm1 { get; set; }
+            public ulong MaskaStatusu0 { get; set; }
+            public ulong MaskaStatusu1 { get; set; }
+            public ulong MaskaVolat0 { get; set; }
+            public ulong MaskaVolat1 { get; set; }
+            public void SetStav(Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS p1, int p2, object p3) { }
+            public List<Dictionary<int, INFORMACEBITUSTATUSU>> Errors { get; set; }
+            public List<Dictionary<int, INFORMACEBITUSTATUSU>> Warnings { get; set; }
         }
     }
 }

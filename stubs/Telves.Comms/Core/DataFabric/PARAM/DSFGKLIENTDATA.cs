@@ -6,6 +6,21 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class DSFGKLIENTDATA : OBJEKTCISLODATA
         {
+            public int Bit_Rezim { get; set; }
+            public int Bit_TypPodpisu { get; set; }
+            public ushort CRC_seed { get; set; }
+            public string Codeword1 { get; set; }
+            public string Codeword2 { get; set; }
+            public ushort GPRS_maxPaketSize { get; set; }
+            public string busIdentification { get; set; }
+            public byte[] Codeword1Raw { get; set; }
+            public byte[] Codeword2Raw { get; set; }
+            public byte[] busIdentificationRaw { get; set; }
+            public byte[][] ZentraleIDRaw { get; set; }
+            public byte[][] archGroupNamesRaw { get; set; }
+            public string[] ZentraleID { get; set; }
+            public string[] archGroupNames { get; set; }
+            public char[] instE_addresses { get; set; }
         }
     }
 }

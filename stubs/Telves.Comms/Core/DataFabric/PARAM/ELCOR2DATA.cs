@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ELCOR2DATA : VELICINADATA
         {
+            public string Heslo { get; set; }
+            public int IdHesla { get; set; }
         }
     }
 }

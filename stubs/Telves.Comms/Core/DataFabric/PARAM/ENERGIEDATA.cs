@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ENERGIEDATA : VELICINADATA
         {
+            public void VypoctiEnergieDigit() { }
         }
     }
 }

@@ -4,8 +4,9 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class FLASHKOREKCEPLYNOMERU
+        public partial class FLASHKOREKCEPLYNOMERU
         {
+            public byte[] Data { get; set; }
         }
     }
 }

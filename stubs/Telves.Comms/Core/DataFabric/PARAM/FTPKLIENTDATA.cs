@@ -6,6 +6,15 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class FTPKLIENTDATA : OBJEKTCISLODATA
         {
+            public bool Bit_CasVeJmene { get; set; }
+            public bool Bit_FakturacniArchiv { get; set; }
+            public bool Bit_MesicniArchiv { get; set; }
+            public string Cesta { get; set; }
+            public byte FormatStruktury { get; set; }
+            public string NazevSouboru { get; set; }
+            public double VyberHodnot { get; set; }
+            public byte[] CestaRaw { get; set; }
+            public byte[] NazevSouboruRaw { get; set; }
         }
     }
 }

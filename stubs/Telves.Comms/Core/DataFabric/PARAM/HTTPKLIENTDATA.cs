@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class HTTPKLIENTDATA : OBJEKTCISLODATA
         {
+            public string UzivatelskaAplikace { get; set; }
+            public byte[] UzivatelskaAplikaceRaw { get; set; }
         }
     }
 }

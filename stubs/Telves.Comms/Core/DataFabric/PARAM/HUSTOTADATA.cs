@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class HUSTOTADATA : VELICINADATA
         {
+            public bool AbsolutniHustota { get; set; }
         }
     }
 }

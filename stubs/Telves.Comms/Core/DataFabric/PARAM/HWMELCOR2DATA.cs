@@ -7,6 +7,7 @@ namespace Telves.Comms.Core.DataFabric
         public class HWMELCOR2DATA : OBJEKTCISLODATA
         {
             public MODULYINFO KonfiguraceModulu { get; set; } = new MODULYINFO();
+            public uint VyrobniCisloTeploty { get; set; }
         }
     }
 }

@@ -6,6 +6,10 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class IMPVYSTUPDATA : VELICINADATA
         {
+            public double Bit_AktivniUroven { get; set; }
+            public bool Bit_KratkyPuls { get; set; }
+            public int CasRozepnuti { get; set; }
+            public int CasSepnuti { get; set; }
         }
     }
 }

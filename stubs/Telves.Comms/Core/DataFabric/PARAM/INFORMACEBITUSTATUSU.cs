@@ -9,6 +9,8 @@ namespace Telves.Comms.Core.DataFabric
             public string NazevLng { get; set; }
             public int Bit { get; set; }
             public bool Stav { get; set; }
+            public bool Enable { get; set; }
+            public string PoradiBitu { get; set; }
         }
     }
 }

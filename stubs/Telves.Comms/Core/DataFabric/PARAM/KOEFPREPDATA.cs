@@ -14,6 +14,8 @@ namespace Telves.Comms.Core.DataFabric
             public double NahradniKompresibilita { get; set; }
             public double NahradniTeplota { get; set; }
             public double NahradniTlak { get; set; }
+            public bool ModPouzitiBarRef { get; set; }
+            public int ZpusobVypoctu { get; set; }
         }
     }
 }

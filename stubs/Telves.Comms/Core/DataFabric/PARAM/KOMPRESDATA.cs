@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class KOMPRESDATA : VELICINADATA
         {
+            public bool Bit_SupeKompres { get; set; }
         }
     }
 }

@@ -1,11 +1,26 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.MATOPERACE, a data holder of the device parameters.
 
+using System.Collections.Generic;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
         public class MATOPERACE
         {
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO Operand1 { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO Operand2 { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.TYPOPERAND TypOperandu1 { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.TYPOPERAND TypOperandu2 { get; set; }
+            public int TypOperace { get; set; }
+            public TYPOPERAND TypVysledku { get; set; }
+            public List<ADRESATYPCISLO> AdresaDatList()
+            {
+                List<ADRESATYPCISLO> list = new List<ADRESATYPCISLO>();
+                if (Operand1 != null) list.Add(Operand1);
+                if (Operand2 != null) list.Add(Operand2);
+                return list;
+            }
         }
     }
 }

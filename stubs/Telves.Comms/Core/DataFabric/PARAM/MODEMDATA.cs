@@ -19,6 +19,36 @@ namespace Telves.Comms.Core.DataFabric
             public string SpecialInicializace { get; set; }
             public int TypModemu { get; set; }
             public string UzivatelskeJmeno { get; set; }
+            public bool Bit_InterniModem { get; set; }
+            public bool Bit_Option_NB_IoT { get; set; }
+            public bool Bit_PosilatFaktArchiv { get; set; }
+            public bool Bit_PoslatAlarm { get; set; }
+            public bool Bit_SMSPosilat { get; set; }
+            public ushort EARFCN { get; set; }
+            public string IPAdresaPing { get; set; }
+            public string IPAdresaRegistrace { get; set; }
+            public ushort ListeningPort { get; set; }
+            public byte ModAutentizace { get; set; }
+            public string ModemCisloSIM { get; set; }
+            public string ModemPrikazovyRezim { get; set; }
+            public string ModemZaveseni { get; set; }
+            public uint PLMN { get; set; }
+            public ushort PeriodaPing { get; set; }
+            public byte PeriodaPosilaniRegistrDiagn { get; set; }
+            public byte PocetOpakovaniAlarmu { get; set; }
+            public ushort SWPortRegistrace { get; set; }
+            public byte SmerovatNaPort { get; set; }
+            public int TimeoutOpakovaniAlarmu { get; set; }
+            public byte band { get; set; }
+            public byte[] CislaSMSRaw { get; set; }
+            public byte[] ModemCisloSIMRaw { get; set; }
+            public byte[] ModemInicializaceRaw { get; set; }
+            public byte[] ModemPrikazovyRezimRaw { get; set; }
+            public byte[] ModemVytoceniRaw { get; set; }
+            public byte[] ModemZaveseniRaw { get; set; }
+            public byte[] PINRaw { get; set; }
+            public byte[] SpecialInicializaceRaw { get; set; }
+            public bool Bit_Kryptovat { get; set; }
         }
     }
 }

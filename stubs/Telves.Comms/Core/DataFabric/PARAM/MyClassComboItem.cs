@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class MyClassComboItem
         {
+            public int ValueMember { get; set; }
         }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.OBJEKTCISLODATA, a numbered and named object of the device tree.
 
+using System.Collections.Generic;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
@@ -37,6 +39,37 @@ namespace Telves.Comms.Core.DataFabric
                 return sNazvem ? Oznaceni + " " + Nazev : Oznaceni;
             }
             public bool Mod_TxtPole { get; set; }
+            public int Adresa { get; set; }
+            public ushort Adresa1 { get; set; }
+            public int BitControl { get; set; }
+            public int BitControl0 { get; set; }
+            public bool Bit_CasSynchronizace { get; set; }
+            public bool Bit_DenniArchiv { get; set; }
+            public bool Bit_LogOperaci { get; set; }
+            public bool Bit_Nepocitat { get; set; }
+            public bool Bit_OkamziteHodnoty { get; set; }
+            public bool Bit_Prikazy { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA Clone() { return default; }
+            public byte Depth_Day { get; set; }
+            public byte Depth_Hour { get; set; }
+            public byte Depth_Minute { get; set; }
+            public string IPAdresa { get; set; }
+            public ushort IPPort { get; set; }
+            public List<Telves.Comms.Core.DataFabric.PARAM.PRVEKMAPY> MapaHodnot { get; set; }
+            public int NejmensiPerioda { get; set; }
+            public int NejmensiPeriodaSekund { get; set; }
+            public int PocetPrvkuMapy { get; set; }
+            public void ProhodZavislost(int p1) { }
+            public Telves.Comms.Core.Enums.PROTOCOLS Protokol { get; set; }
+            public int RychlostRS232 { get; set; }
+            public int Tarif { get; set; }
+            public string TelefonniCislo { get; set; }
+            public string UzivatelskeHeslo { get; set; }
+            public string UzivatelskeJmeno { get; set; }
+            public byte[] HesloRaw { get; set; }
+            public byte[] UzivatelskeHesloRaw { get; set; }
+            public byte[] UzivatelskeJmenoRaw { get; set; }
+            public int AkcePriZmene { get; set; }
         }
     }
 }

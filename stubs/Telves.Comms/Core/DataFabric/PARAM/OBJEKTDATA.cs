@@ -27,6 +27,16 @@ namespace Telves.Comms.Core.DataFabric
             public VLASTNOSTITYPU Attrib => DejVlastnostiTypu(Typ);
             /// <summary>The properties of the device this object belongs to.</summary>
             public VLASTNOSTIZARIZENI AttribZarizeni => DejVlastnostiZarizeni(Typ);
+            public string DejCelouZnackuPromennych(Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH p1, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p2, bool p3) { return default; }
+            public void DejDataDefault(bool p1) { }
+            public string DejNazev() { return default; }
+            public void GetBytes(byte[] p1, ref int p2) { }
+            public Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST GetSYSTEMDATAKONST() { return default; }
+            public void ToDefault(int p1) { }
+            public void TypCisloDoOBJEKTDATA() { }
+            public bool Umi_ELCOR3 { get; set; }
+            public void VypoctiCitacDigit() { }
+            public string XMLExport() { return default; }
         }
     }
 }

@@ -1,11 +1,22 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.OKNODATA, a quantity object of the device tree.
 
+using System;
+using System.Collections.Generic;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
         public class OKNODATA : VELICINADATA
         {
+            public TimeSpan CasOFF { get; set; }
+            public TimeSpan CasON { get; set; }
+            public int PocetRadkuOken { get; set; }
+            public List<Telves.Comms.Core.DataFabric.PARAM.RADKYOKEN> RadkyOken { get; set; }
+            public Telves.Comms.Core.Enums.TYPOKNA TypOkna { get; set; }
+            public Telves.Comms.Core.Enums.VOLANINA VolaniMapa { get; set; }
+            public byte mod { get; set; }
+            public byte[] VyberDneVMesici { get; set; }
         }
     }
 }

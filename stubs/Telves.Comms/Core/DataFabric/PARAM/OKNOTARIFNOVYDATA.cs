@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class OKNOTARIFNOVYDATA : OBJEKTCISLODATA
         {
+            public void Align() { }
+            public Telves.Comms.Core.DataFabric.PARAM.RADKYOKENTARIF[] RadkyOkenTarif { get; set; }
         }
     }
 }

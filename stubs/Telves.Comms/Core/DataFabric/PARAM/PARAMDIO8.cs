@@ -6,6 +6,11 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PARAMDIO8
         {
+            public double AdresaModulu { get; set; }
+            public ulong Status { get; set; }
+            public string VerzeHW { get; set; }
+            public string VerzeSW { get; set; }
+            public uint VyrobniCislo { get; set; }
         }
     }
 }

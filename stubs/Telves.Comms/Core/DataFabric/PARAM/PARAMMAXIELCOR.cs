@@ -6,6 +6,12 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PARAMMAXIELCOR
         {
+            public uint CRCProgramu { get; set; }
+            public double AdresaModulu { get; set; }
+            public ulong Status { get; set; }
+            public string VerzeHW { get; set; }
+            public string VerzeSW { get; set; }
+            public uint VyrobniCislo { get; set; }
         }
     }
 }

@@ -6,6 +6,12 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PRISTROJMODBUSDATA : OBJEKTCISLODATA
         {
+            public int Option { get; set; }
+            public Telves.Comms.Core.Enums.PARITY Parity { get; set; }
+            public int PocetDotazu { get; set; }
+            public Telves.Comms.Core.Enums.STOP_BITS StopBits { get; set; }
+            public byte Timeout { get; set; }
+            public MAPADOTAZU[] MapaDotazu { get; set; }
         }
     }
 }

@@ -6,6 +6,9 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PRUTOKPREPDATA : VELICINADATA
         {
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatPrutoku_CitacePrep { get; set; }
+            public bool Bit_PrutokUNI { get; set; }
+            public void VypoctiPrutokPrepZakladniDigit() { }
         }
     }
 }

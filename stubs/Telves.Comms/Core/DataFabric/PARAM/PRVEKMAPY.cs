@@ -15,6 +15,20 @@ namespace Telves.Comms.Core.DataFabric
             public int IdParametruVeliciny { get; set; }
             public int Ofset { get; set; }
             public int eBit_Mod { get; set; }
+            public bool Bit_Cteni { get; set; }
+            public Telves.Comms.Core.Enums.TYPVAL Bit_TypZdroje { get; set; }
+            public bool Bit_Zapis { get; set; }
+            public int DigitDouble { get; set; }
+            public ushort ModbusAdresa { get; set; }
+            public Telves.Comms.Core.Enums.TYPMODBUS ModbusDatovyTyp { get; set; }
+            public byte PoradiBitu { get; set; }
+            public Telves.Comms.Core.Enums.KOMUNIKACNIKANAL Bit_Kanal { get; set; }
+            public bool Bit_Modem { get; set; }
+            public int Bit_Profil { get; set; }
+            public string KomunikacniKontakt { get; set; }
+            public string TypPrvku { get; set; }
+            public int TypDat { get; set; }
+            public object Tag { get; set; }
         }
     }
 }

@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class QUICKBUTTONMAPADATA : OBJEKTCISLODATA
         {
+            public byte PocetStranek { get; set; }
+            public string[] NazevStranky { get; set; }
         }
     }
 }

@@ -6,6 +6,13 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class RADKYOKENTARIF
         {
+            public byte hodnota { get; set; }
+            public bool Enable { get; set; }
+            public byte Hour { get; set; }
+            public byte Minute { get; set; }
+            public Telves.Comms.Core.Enums.OKNO_PERIOD Period { get; set; }
+            public byte Second { get; set; }
+            public byte field { get; set; }
         }
     }
 }

@@ -7,6 +7,9 @@ namespace Telves.Comms.Core.DataFabric
         public class SETPOINTDATA : VELICINADATA
         {
             public double Hodnota { get; set; }
+            public uint AdresaDatVeliciny2 { get; set; }
+            public int Kriterium { get; set; }
+            public bool MuzeBytStatusBitQmaxQmin() { return default; }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class SMSTXTMAPADATA : OBJEKTCISLODATA
         {
+            public int PocetTlfCisel { get; set; }
         }
     }
 }

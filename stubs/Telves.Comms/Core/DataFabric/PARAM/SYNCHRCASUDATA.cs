@@ -6,6 +6,10 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class SYNCHRCASUDATA : OBJEKTCISLODATA
         {
+            public string IPAdresa1 { get; set; }
+            public string IPAdresa2 { get; set; }
+            public byte Mod { get; set; }
+            public byte[] TelefonniCisloRaw { get; set; }
         }
     }
 }

@@ -48,6 +48,75 @@ namespace Telves.Comms.Core.DataFabric
             public double nC4H10 { get; set; }
             public double nC5H12 { get; set; }
             public ushort PeriodaArchivuSekund { get; set; }
+            public byte Adresa2 { get; set; }
+            public long AdresaBituChybaSite { get; set; }
+            public byte ArchivFakturaceDen { get; set; }
+            public byte ArchivFakturaceMesic { get; set; }
+            public byte ArchivFakturacePerioda { get; set; }
+            public float BarometrickyTlak { get; set; }
+            public bool Bit1_NoveSchemaVs { get; set; }
+            public bool Bit1_OvladaniJednimTlacitkem { get; set; }
+            public bool Bit1_RozsireneHlavniZobrazeni { get; set; }
+            public int BitControl1 { get; set; }
+            public int BitControl_0 { get; set; }
+            public int BitControl_1 { get; set; }
+            public int BitControl_2 { get; set; }
+            public int BitControl_IRHlavice { get; set; }
+            public bool BitIR_Kryptovat { get; set; }
+            public bool BitIR_Logovat { get; set; }
+            public bool BitIR_Nerozoznavat_Adresu { get; set; }
+            public bool Bit_0_Kryptovat { get; set; }
+            public bool Bit_0_Logovat { get; set; }
+            public Telves.Comms.Core.Enums.BitControl_Modem Bit_0_Modem { get; set; }
+            public bool Bit_0_Nerozoznavat_Adresu { get; set; }
+            public bool Bit_1_Kryptovat { get; set; }
+            public bool Bit_1_Logovat { get; set; }
+            public Telves.Comms.Core.Enums.BitControl_Modem Bit_1_Modem { get; set; }
+            public bool Bit_1_Nerozoznavat_Adresu { get; set; }
+            public bool Bit_2_Kryptovat { get; set; }
+            public bool Bit_2_Logovat { get; set; }
+            public Telves.Comms.Core.Enums.BitControl_Modem Bit_2_Modem { get; set; }
+            public bool Bit_2_Nerozoznavat_Adresu { get; set; }
+            public bool Bit_ChranitMenuHeslem { get; set; }
+            public bool Bit_PlynarenskaHodinaBezLC { get; set; }
+            public bool Bit_RolovatDisplay { get; set; }
+            public Telves.Comms.Core.Enums.PREPINAC Bit_VyznamPrepinace { get; set; }
+            public byte CasHlavnihoMenu { get; set; }
+            public byte CasIRHlavice { get; set; }
+            public Telves.Comms.Core.Enums.FORMATDST DateFormat { get; set; }
+            public int DelkaZaznamuArchivuDat { get; set; }
+            public System.Text.Encoding GetEncoding() { return default; }
+            public string HutnotaDefaultJednotka { get; set; }
+            public byte JazykPristroje { get; set; }
+            public bool JeMoznaKombinaceRegionNorma(object p1, Telves.Comms.Core.Enums.PREPOCETPODLENORMY p2, object p3) { return default; }
+            public float MinMezTeploty { get; set; }
+            public string NazevStaniceJakoCesta { get; set; }
+            public int PeriodaArchivu { get; set; }
+            public byte PlynarenskaHodina { get; set; }
+            public sbyte PocetCelychMistObjemPrep { get; set; }
+            public int PocetZaznamuArchivuDen { get; set; }
+            public byte PodminkyProHutnotu { get; set; }
+            public byte PodminkyProSpalneTeplo { get; set; }
+            public sbyte PosunGMT { get; set; }
+            public Telves.Comms.Core.Enums.FA_BILL PricinaPrepnutiFakturace { get; set; }
+            public byte RegionDST { get; set; }
+            public Telves.Comms.Core.Enums.REGIONPOUZITI RegionPouziti { get; set; }
+            public string SpalneTeploDefaultJednotka { get; set; }
+            public string TeplotaDefaultJednotka { get; set; }
+            public string TlakDefaultJednotka { get; set; }
+            public bool Umi_RolovatDisplay { get; set; }
+            public string VerzeTelvesu { get; set; }
+            public byte[] VerzeTelvesuRaw { get; set; }
+            public float Vyska { get; set; }
+            public string VyskaDefaultJednotka { get; set; }
+            public float VztaznaTeplota1 { get; set; }
+            public float VztaznaTeplota2 { get; set; }
+            public byte _CasPrepnutiFakturaceDen { get; set; }
+            public byte _CasPrepnutiFakturaceHod { get; set; }
+            public byte _CasPrepnutiFakturaceMes { get; set; }
+            public byte _CasPrepnutiFakturaceMin { get; set; }
+            public byte _CasPrepnutiFakturaceRok { get; set; }
+            public byte[] NazevStaniceRaw { get; set; }
         }
     }
 }

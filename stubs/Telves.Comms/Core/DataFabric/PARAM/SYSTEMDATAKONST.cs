@@ -19,6 +19,39 @@ namespace Telves.Comms.Core.DataFabric
             public uint CRC_KonfiguraceModulu { get; set; }
             public uint VyrobniCisloPristroje { get; set; }
             public string VyrobniCisloPristrojeText { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.StatusStructure GetStatusStructure(object p1) { return default; }
+            public bool HesloProCteni { get; set; }
+            public bool HesloProZapis { get; set; }
+            public double Modifikace { get; set; }
+            public int Pamet { get; set; }
+            public bool PrepinacServisni { get; set; }
+            public int SadaJazyku { get; set; }
+            public Telves.Comms.Core.Enums.TYPDLMSDIAG StatusType { get; set; }
+            public int TypLOADER { get; set; }
+            public bool UmiArchivyCRC { get; set; }
+            public bool UmiBytPlynomer { get; set; }
+            public bool UmiCitaceDouble { get; set; }
+            public bool UmiSpinPlynTarif { get; set; }
+            public bool UmiUltraLite { get; set; }
+            public bool UmiUpravyUS_JednoTlacitko { get; set; }
+            public bool Umi_HeslaSkupin { get; set; }
+            public bool Umi_a_ma_CidloLite { get; set; }
+            public double VariantaPristroje { get; set; }
+            public uint VyrobniCisloDesky { get; set; }
+            public int display { get; set; }
+            public byte outOfFactoryAssembly { get; set; }
+            public double VerzeHW { get; set; }
+            public double iVerzeSW { get; set; }
+            public uint VyrobniCisloBaterie { get; set; }
+            public uint VyrobniCisloBaterieModemu { get; set; }
+            public string TypBaterie { get; set; }
+            public string TypBaterieModemu { get; set; }
+            public string Periferie { get; set; }
+            public double ZbyvaKapacitaBaterie { get; set; }
+            public int[] uiMCCRestriction { get; set; }
+            public DATETIMEFabric BuildLOADER { get; set; }
+            public DATETIMEFabric BuildMetrolog { get; set; }
+            public DATETIMEFabric BuildSW { get; set; }
         }
     }
 }

@@ -32,6 +32,13 @@ namespace Telves.Comms.Core.DataFabric
                     return list;
                 }
             }
+            public string billingArchiveStatus { get; set; }
+            public bool error { get; set; }
+            public List<Telves.Comms.Core.DataFabric.PARAM.INFORMACEBITUSTATUSU> errors { get; set; }
+            public List<Telves.Comms.Core.DataFabric.PARAM.INFORMACEBITUSTATUSU> modes { get; set; }
+            public bool warning { get; set; }
+            public List<Telves.Comms.Core.DataFabric.PARAM.INFORMACEBITUSTATUSU> warnings { get; set; }
+            public string statusDLMS { get; set; }
         }
     }
 }

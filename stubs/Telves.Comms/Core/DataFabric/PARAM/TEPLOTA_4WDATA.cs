@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class TEPLOTA_4WDATA : VELICINADATA
         {
+            public uint VyrobniCisloPT1 { get; set; }
+            public uint VyrobniCisloPT2 { get; set; }
         }
     }
 }

@@ -6,6 +6,9 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class TYPOPERAND
         {
+            public int Index { get; set; }
+            public Telves.Comms.Core.Enums.TYPOPER Oper { get; set; }
+            public Telves.Comms.Core.Enums.TYPVAL Val { get; set; }
         }
     }
 }

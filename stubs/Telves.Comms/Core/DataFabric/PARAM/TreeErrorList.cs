@@ -14,6 +14,7 @@ namespace Telves.Comms.Core.DataFabric
             {
                 Chyby.Clear();
             }
+            public int Count { get; set; }
         }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.TreeNodeStructure, one node of the device tree; its Tag holds the node's object.
 
+using System.Collections.Generic;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
@@ -31,6 +33,10 @@ namespace Telves.Comms.Core.DataFabric
             public string Mark { get; set; }
             /// <summary>Depth in the tree: the top nodes are level 0.</summary>
             public int Level => Parent == null ? 0 : Parent.Level + 1;
+            public byte JeVolnyVstup(Telves.Comms.Core.Enums.TYP p1, int p2) { return default; }
+            public List<Telves.Comms.Core.AvailableTyp> ListAvailableVelicina(Telves.Comms.Core.Enums.MENU p1) { return default; }
+            public System.Windows.Controls.TreeViewItem TreeViewNode { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP p1, byte p2) { return default; }
         }
     }
 }

@@ -110,6 +110,59 @@ namespace Telves.Comms.Core.DataFabric
             {
                 return PlainSerializer.Serialize(this);
             }
+            public Telves.Comms.Core.DataFabric.PARAM.PARAMETERSPROPERTY CreateParametersProperty(byte[] p1) { return default; }
+            public static Telves.Comms.Core.DataFabric.PARAM.TreeStructure CreateTreeStructureFromArray(byte[] p1, byte[] p2, bool p3) { return default; }
+            public byte[] FlashForWrite { get; set; }
+            public bool JeBarometrickyTlak { get; set; }
+            public bool JeCitacPlynomeru1 { get; set; }
+            public bool JeKorekcniCitac1 { get; set; }
+            public bool JeKorekcniCitac2 { get; set; }
+            public bool JeKorekcniCitacModulu1 { get; set; }
+            public bool JeKorekcniCitacModulu2 { get; set; }
+            public Telves.Comms.Core.DataFabric.EntityFabric KonstParametry { get; set; }
+            public List<Telves.Comms.Core.AvailableTyp> ListAvailableSystem(Telves.Comms.Core.Enums.OEM_Version p1) { return default; }
+            public void OpravMerneJednotky() { }
+            public void OpravParametry() { }
+            public void PrecislujCislo(Telves.Comms.Core.Enums.TYP p1) { }
+            public void PrecislujIDVDatabazi(bool p1) { }
+            public void PrepisDoOdvozeneVeliciny(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1, bool p2) { }
+            public void Rebuild(object p1) { }
+            public void RebuildDelkyArchivu(object p1) { }
+            public void RebuildParoveCitace() { }
+            public void RebuildPoradiZobrazeni() { }
+            public void RebuildRovnice() { }
+            public void RebuildSkryteVazbyParametru() { }
+            public void RebuildZpetneOdkazy() { }
+            public void Remove(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1) { }
+            public List<byte> SeznamVolnychVstupu(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1, Telves.Comms.Core.Enums.TYP p2) { return default; }
+            public void Ulozparametry() { }
+            public Telves.Comms.Core.DataFabric.PARAM.PARAMETERSPROPERTY VlastnostiParametru { get; set; }
+            public bool VstupVyhovuje(byte p1, Telves.Comms.Core.Enums.TYP p2, Telves.Comms.Core.Enums.TYP p3) { return default; }
+            public Telves.Comms.Core.DataFabric.PARAM.UPSDATA Vypocty { get; set; }
+            public List<Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA> ZavislostiAdresaDat(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1) { return default; }
+            public void ZjistiObsazeniVstupu(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1) { }
+            public void Zkontroluj(Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST p1) { }
+            public System.Windows.Controls.ListView listView { get; set; }
+            public bool JeZarizeniNaCOM1 { get; set; }
+            public bool JeZarizeniNaCOM2 { get; set; }
+            public int PocetCidelIB0 { get; set; }
+            public int PocetCidelIB1 { get; set; }
+            public void ZjistiObsazeniCisel() { }
+            public int ZjistiDelkaArchivniStranky(Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST p1) { return default; }
+            public OBSAZENIVSTUPU Obsazeni { get; set; }
+            public STRKTPARAMETRU StrktParametru { get; set; }
+
+            /// <summary>For each type, how many objects of the tree use each number (0 = free).</summary>
+            public Dictionary<Telves.Comms.Core.Enums.TYP, int[]> ObsazeniCisel
+            {
+                get
+                {
+                    Dictionary<Telves.Comms.Core.Enums.TYP, int[]> d = new Dictionary<Telves.Comms.Core.Enums.TYP, int[]>();
+                    foreach (Telves.Comms.Core.Enums.TYP t in Enum.GetValues(typeof(Telves.Comms.Core.Enums.TYP))) d[t] = new int[256];
+                    foreach (OBJEKTCISLODATA o in ListOfPoradiZobrazeni()) if (o.Cislo >= 0 && o.Cislo < 256) d[o.Typ][o.Cislo]++;
+                    return d;
+                }
+            }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class TreeStructureXML
         {
+            public string ParamAsXML(Telves.Comms.Core.DataFabric.PARAM.TreeStructure p1) { return default; }
         }
     }
 }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class UPSDATA : OBJEKTCISLODATA
         {
+            public Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP p1, byte p2) { return default; }
         }
     }
 }

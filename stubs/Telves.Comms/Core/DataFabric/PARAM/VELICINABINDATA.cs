@@ -8,6 +8,10 @@ namespace Telves.Comms.Core.DataFabric
         {
             public string TextProLog0 { get; set; }
             public string TextProLog1 { get; set; }
+            public bool TextProLog0JeDefault { get; set; }
+            public bool TextProLog1JeDefault { get; set; }
+            public byte[] TextProLog0Raw { get; set; }
+            public byte[] TextProLog1Raw { get; set; }
         }
     }
 }

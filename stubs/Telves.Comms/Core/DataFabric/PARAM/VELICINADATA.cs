@@ -21,6 +21,25 @@ namespace Telves.Comms.Core.DataFabric
             public bool Bit_Aktivni { get; set; }
             public string Jednotky { get; set; }
             public int Vstup { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatCitace { get; set; }
+            public bool Bit_ArchivStatus { get; set; }
+            public bool Bit_Nepretacet { get; set; }
+            public bool Bit_SmerWiegand { get; set; }
+            public bool Bit_VFVstup { get; set; }
+            public byte CasTrvani { get; set; }
+            public int Desetiny { get; set; }
+            public float DigitZakladni { get; set; }
+            public int DigitZobrazeni { get; set; }
+            public static bool ExistujeParovyCitacSmerCitac(Telves.Comms.Core.DataFabric.PARAM.CITACDATA p1, bool p2) { return default; }
+            public int PeriodaMereni { get; set; }
+            public Telves.Comms.Core.Enums.TYPENKODERU TypEncoderu { get; set; }
+            public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
+            public int TypStatistiky { get; set; }
+            public int VstupOd { get; set; }
+            public int VstupPocet { get; set; }
+            public void VypoctiPrutokZakladniZobrazovaciDigit() { }
+            public double bitControlAktivniUroven { get; set; }
+            public int PeriodaMereniSekund { get; set; }
         }
     }
 }

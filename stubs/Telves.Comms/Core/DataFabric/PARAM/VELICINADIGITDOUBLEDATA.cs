@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINADIGITDOUBLEDATA : VELICINADATA
         {
+            public int Digit { get; set; }
         }
     }
 }

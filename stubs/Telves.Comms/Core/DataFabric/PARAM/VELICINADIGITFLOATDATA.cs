@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINADIGITFLOATDATA : VELICINADATA
         {
+            public float Digit { get; set; }
         }
     }
 }

@@ -19,6 +19,11 @@ namespace Telves.Comms.Core.DataFabric
             public bool VelicinyBezHodnoty { get; set; }
             public VLASTNOSTITYPU TxtPoleTyp => this;
             public int PoradiVZobrazeni { get; set; }
+            public bool HardwarePristroje { get; set; }
+            public bool MajiArchivniNeboOkamzitouHodnotu { get; set; }
+            public bool MetrologickyPristroj { get; set; }
+            public bool SkutecnaZarizeni { get; set; }
+            public bool Systemy { get; set; }
         }
     }
 }

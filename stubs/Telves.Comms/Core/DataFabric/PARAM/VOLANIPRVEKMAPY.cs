@@ -6,6 +6,10 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VOLANIPRVEKMAPY
         {
+            public Telves.Comms.Core.Enums.KOMUNIKACNIKANAL Bit_Kanal { get; set; }
+            public Telves.Comms.Core.DataFabric.PARAM.KANALMODEM Bit_Modem { get; set; }
+            public string KomunikacniKontakt { get; set; }
+            public byte TypPrvku { get; set; }
         }
     }
 }

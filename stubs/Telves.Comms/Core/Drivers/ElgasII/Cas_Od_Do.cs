@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.Drivers
     {
         public class Cas_Od_Do
         {
+            public Telves.Comms.Core.DataFabric.DATETIMEFabric casDo { get; set; }
+            public Telves.Comms.Core.DataFabric.DATETIMEFabric casOd { get; set; }
         }
     }
 }

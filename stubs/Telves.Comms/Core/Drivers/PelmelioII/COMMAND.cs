@@ -73,6 +73,9 @@ namespace Telves.Comms.Core.Drivers
             ZVYSENI_PRUTOKU_NASTAVENI_MOD = 112,
             _READ_VIN = 113,
             _WRITE_COLLECTOR = 114,
+            COMMAND_18 = 115,
+            MODIFY_TREE = 116,
+            READ = 117,
         }
     }
 }

@@ -8,6 +8,11 @@ namespace Telves.Comms.Core.DataFabric
         {
             public class PORADIZOBRAZENINODE
             {
+                public int Cislo { get; set; }
+                public string Oznaceni { get; set; }
+                public byte Poradi { get; set; }
+                public Telves.Comms.Core.Enums.TYP Typ { get; set; }
+                public ushort TypCIslo { get; set; }
             }
         }
     }

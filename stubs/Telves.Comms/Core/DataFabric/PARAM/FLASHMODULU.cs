@@ -1,0 +1,21 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.FLASHMODULU, a module memory block read from a device (Data with its checks).
+
+using System.Collections.Generic;
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class FLASHMODULU
+        {
+            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaOkamzitychHodnot { get; set; }
+            public bool CRC_OK { get; set; }
+            public int DigitDostaveni { get; set; }
+            public int OfsetDostaveni { get; set; }
+            public bool SignFactory_OK { get; set; }
+            public bool SignService_OK { get; set; }
+            public Dictionary<string, object> ToDictionary() { return default; }
+            public byte[] Data { get; set; }
+        }
+    }
+}

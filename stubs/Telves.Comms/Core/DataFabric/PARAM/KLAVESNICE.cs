@@ -1,0 +1,11 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.KLAVESNICE, the keyboard module of a device.
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class KLAVESNICE
+        {
+        }
+    }
+}

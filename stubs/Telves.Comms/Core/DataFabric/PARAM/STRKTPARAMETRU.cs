@@ -1,0 +1,12 @@
+// Stand-in for the device-communication library Telves.Comms: PARAM.STRKTPARAMETRU, the parameter structure header of a tree (PARAM.TreeStructure.StrktParametru).
+
+namespace Telves.Comms.Core.DataFabric
+{
+    public static partial class PARAM
+    {
+        public class STRKTPARAMETRU
+        {
+            public Telves.Comms.Core.DataFabric.PARAM.PORADIZOBRAZENI PoradiZobrazeni { get; set; }
+        }
+    }
+}
