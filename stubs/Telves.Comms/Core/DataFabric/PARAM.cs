@@ -86,7 +86,7 @@ namespace Telves.Comms.Core.DataFabric
         public static uint ProhodLong(uint p1) { return default; }
         public static uint ProhodShort(byte[] p1, int p2) { return default; }
         public static void ProhodZavislost(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1, byte p2, byte p3) { }
-        public static void RegisterUserReq(App.Configuration.MainWindow p1, Telves.Comms.Core.DataFabric.PARAM.UserRequest p2, Telves.Comms.Core.DataFabric.PARAM.EventReturn p3) { }
+        public static void RegisterUserReq(object p1, Telves.Comms.Core.DataFabric.PARAM.UserRequest p2, Telves.Comms.Core.DataFabric.PARAM.EventReturn p3) { }
         public static DataTable SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1) { return default; }
         public static DataTable SetDataTableFromArchiveStructure_SetupArchive_part(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1) { return default; }
         public static void TextNaIP(string p1, object p2) { }
