@@ -22,7 +22,7 @@ using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.PelmelioII;
-using Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
 using static Telves.Comms.Core.Enums;
 
 namespace App

@@ -18,7 +18,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Telves.Comms.Core.Drivers.ElgasII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using CommonCore;
 
 

@@ -5,7 +5,7 @@ using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Threading.Tasks;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Core.Communication;
 using DUOKEM_1.Translation;

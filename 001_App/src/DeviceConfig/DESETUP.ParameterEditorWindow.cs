@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Data;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using System.Data.SQLite;
 namespace DeviceConfig

@@ -9,7 +9,7 @@ using System.Windows.Input;
 using Common;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.DataFabric.PARAM;
 

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Common;

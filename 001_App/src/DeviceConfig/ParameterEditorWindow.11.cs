@@ -13,7 +13,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core;
 using System.Windows.Threading;
 using Xceed.Wpf.Toolkit;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace DeviceConfig
 {

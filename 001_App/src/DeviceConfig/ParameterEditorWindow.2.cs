@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace DeviceConfig
 {

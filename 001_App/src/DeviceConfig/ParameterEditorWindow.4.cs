@@ -5,7 +5,7 @@ using System.Windows.Markup;
 using Telves.Comms.Win;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Charts;

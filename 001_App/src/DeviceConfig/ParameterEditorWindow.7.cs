@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Common;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace DeviceConfig

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
 #region "ParameterEditorWindow"

@@ -1,5 +1,5 @@
 using System.Windows;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using PARAM = Telves.Comms.Core.DataFabric.PARAM;
 
 namespace ParameterEditor

@@ -11,7 +11,7 @@ using System.Windows.Markup;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.PelmelioII;
-using Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
 namespace a
 {
     public sealed partial class dje_qX9T58LKJ7AFXE4D55PBSEBBNGBL5BZU6U9K5DV7NK75YCHSGGR9A_ejd : Window, IComponentConnector, IStyleConnector

@@ -34,6 +34,20 @@ namespace Telves.Comms.Core
             return d;
         }
 
+        private static string[] Tokens(string name, int count)
+        {
+            string[] t = new string[count];
+            for (int i = 0; i < count; i++) t[i] = name + "_" + i;
+            return t;
+        }
+
+        private static List<KeyValuePair<OEM_Version, string>> DescribeOem()
+        {
+            List<KeyValuePair<OEM_Version, string>> list = new List<KeyValuePair<OEM_Version, string>>();
+            foreach (OEM_Version v in Enum.GetValues(typeof(OEM_Version))) list.Add(new KeyValuePair<OEM_Version, string>(v, v.ToString()));
+            return list;
+        }
+
         private static int[] TextIds(int first, int count)
         {
             int[] ids = new int[count];
@@ -47,88 +61,93 @@ namespace Telves.Comms.Core
             foreach (T v in Enum.GetValues(typeof(T))) ids[v] = first + Convert.ToInt32(v);
             return ids;
         }
-        public static DateTime MIN_TIME_VALUE { get; set; }
-        public static int[] TxtPoleDiagnosticsE3Pom { get; set; }
-        public static int[] TxtPoleModbusCasVeliciny { get; set; }
-        public static int[] TxtPoleModbusGroup { get; set; }
-        public static int[] TxtPoleModbusIdParamSystem { get; set; }
-        public static int[] TxtPoleModbusIdParamVeliciny { get; set; }
-        public static int[] TxtPoleModbusIdVeliciny { get; set; }
-        public static int[] TxtPoleModbusSysVeliciny { get; set; }
-        public static string COLATT { get; set; }
-        public static string COLFRQ { get; set; }
-        public static string COLOBJID { get; set; }
-        public static string COLRODE { get; set; }
-        public static string COLTYPE { get; set; }
-        public static int[] DelkaStrankyArchivu { get; set; }
-        public static string HEJPle { get; set; }
-        public static string HusHH { get; set; }
-        public static int[] HustotaVzduchu { get; set; }
-        public static string IMPORTSQLName { get; set; }
-        public static int[] IdPoleModbusVeliciny { get; set; }
-        public static string MAPSMSPROFIL0 { get; set; }
-        public static string MAPSMSPROFIL1 { get; set; }
-        public static string MAPSMSPROFIL2 { get; set; }
-        public static string MAPSMSPROFIL3 { get; set; }
-        public static string MAPSMSPROFIL4 { get; set; }
-        public static string MAPSMSPROFIL5 { get; set; }
-        public static double MAX_TIME_VALUE { get; set; }
-        public static int[] MaxVerzeSW { get; set; }
-        public static int[] MinVerzeSW { get; set; }
-        public static int[] MoznaKombinaceRegionNormaElcor3 { get; set; }
-        public static bool OEMKombinaceProgramPristroj(Telves.Comms.Core.Enums.OEM_Version p1) { return default; }
-        public static List<KeyValuePair<Telves.Comms.Core.Enums.OEM_Version, string>> OEM_Description { get; set; }
-        public static ushort[] PeriodaCas { get; set; }
-        public static int[] PrepocetHustotyPlynu { get; set; }
-        public static string RamecNadpisu { get; set; }
-        public static string STR_BUSC1 { get; set; }
-        public static string STR_BUSC2 { get; set; }
-        public static string STR_COM1 { get; set; }
-        public static string STR_COM2 { get; set; }
-        public static string Space { get; set; }
-        public static string[] TXTPoleSStatusDIO8 { get; set; }
-        public static string[] TXTPoleSStatusEDT { get; set; }
-        public static string[] TXTPoleSStatusEDT129 { get; set; }
-        public static string[] TXTPoleSStatusEncoderHF { get; set; }
-        public static string[] TXTPoleSStatusHWElcor2 { get; set; }
-        public static string[] TXTPoleSStatusPT4W { get; set; }
-        public static Telves.Comms.Core.Enums.TYP TYPCITAC { get; set; }
-        public static string[] TxtDateFormat { get; set; }
+        public static DateTime MIN_TIME_VALUE { get; set; } = new DateTime(2000, 1, 1);
+        public static int[] TxtPoleDiagnosticsE3Pom { get; set; } = TextIds(500, 64);
+        public static int[] TxtPoleModbusCasVeliciny { get; set; } = TextIds(600, 64);
+        public static int[] TxtPoleModbusGroup { get; set; } = TextIds(700, 64);
+        public static int[] TxtPoleModbusIdParamSystem { get; set; } = TextIds(800, 64);
+        public static int[] TxtPoleModbusIdParamVeliciny { get; set; } = TextIds(900, 64);
+        public static int[] TxtPoleModbusIdVeliciny { get; set; } = TextIds(1000, 64);
+        public static int[] TxtPoleModbusSysVeliciny { get; set; } = TextIds(1100, 64);
+        public static string COLATT { get; set; } = "COLATT";
+        public static string COLFRQ { get; set; } = "COLFRQ";
+        public static string COLOBJID { get; set; } = "COLOBJID";
+        public static string COLRODE { get; set; } = "COLRODE";
+        public static string COLTYPE { get; set; } = "COLTYPE";
+        public static int[] DelkaStrankyArchivu { get; set; } = new int[64];
+        public static string HEJPle { get; set; } = "HEJPle";
+        public static string HusHH { get; set; } = "HusHH";
+        public static int[] HustotaVzduchu { get; set; } = new int[64];
+        public static string IMPORTSQLName { get; set; } = "IMPORTSQLName";
+        public static TYP[] IdPoleModbusVeliciny { get; set; } = (TYP[])Enum.GetValues(typeof(TYP));
+        public static string MAPSMSPROFIL0 { get; set; } = "MAPSMSPROFIL0";
+        public static string MAPSMSPROFIL1 { get; set; } = "MAPSMSPROFIL1";
+        public static string MAPSMSPROFIL2 { get; set; } = "MAPSMSPROFIL2";
+        public static string MAPSMSPROFIL3 { get; set; } = "MAPSMSPROFIL3";
+        public static string MAPSMSPROFIL4 { get; set; } = "MAPSMSPROFIL4";
+        public static string MAPSMSPROFIL5 { get; set; } = "MAPSMSPROFIL5";
+        public static DateTime MAX_TIME_VALUE { get; set; } = new DateTime(2099, 12, 31);
+        public static int[] MaxVerzeSW { get; set; } = new int[64];
+        public static int[] MinVerzeSW { get; set; } = new int[64];
+        public static int[] MoznaKombinaceRegionNormaElcor3 { get; set; } = new int[64];
+        /// <summary>Whether the program may work with a device of the OEM variant: any variant the library knows.</summary>
+        public static bool OEMKombinaceProgramPristroj(OEM_Version oem)
+        {
+            return Enum.IsDefined(typeof(OEM_Version), oem);
+        }
+        public static List<KeyValuePair<OEM_Version, string>> OEM_Description { get; set; } = DescribeOem();
+        /// <summary>The measuring periods offered, in seconds.</summary>
+        public static ushort[] PeriodaCas { get; set; } = { 1, 2, 5, 10, 15, 20, 30, 60, 120, 300, 600, 900, 1800, 3600 };
+        public static int[] PrepocetHustotyPlynu { get; set; } = new int[64];
+        public static string RamecNadpisu { get; set; } = "{0}";
+        public static string STR_BUSC1 { get; set; } = "BusC1";
+        public static string STR_BUSC2 { get; set; } = "BusC2";
+        public static string STR_COM1 { get; set; } = "COM1";
+        public static string STR_COM2 { get; set; } = "COM2";
+        public static string Space { get; set; } = " ";
+        public static string[] TXTPoleSStatusDIO8 { get; set; } = Tokens("TXTPoleSStatusDIO8", 16);
+        public static string[] TXTPoleSStatusEDT { get; set; } = Tokens("TXTPoleSStatusEDT", 16);
+        public static string[] TXTPoleSStatusEDT129 { get; set; } = Tokens("TXTPoleSStatusEDT129", 16);
+        public static string[] TXTPoleSStatusEncoderHF { get; set; } = Tokens("TXTPoleSStatusEncoderHF", 16);
+        public static string[] TXTPoleSStatusHWElcor2 { get; set; } = Tokens("TXTPoleSStatusHWElcor2", 16);
+        public static string[] TXTPoleSStatusPT4W { get; set; } = Tokens("TXTPoleSStatusPT4W", 16);
+        public static TYP TYPCITAC { get; set; } = TYP.CITAC;
+        public static string[] TxtDateFormat { get; set; } = Tokens("TxtDateFormat", 16);
         public static double TxtNoObj { get; set; }
-        public static int[] TxtPoleCTR_TypeDateTime { get; set; }
-        public static string[] TxtPoleDSFG_Rezim { get; set; }
-        public static string[] TxtPoleDSFG_TypPodpisu { get; set; }
-        public static string[] TxtPoleDST { get; set; }
-        public static int[] TxtPoleDatabazeExtremu { get; set; }
-        public static int[] TxtPoleDatabazeNastaveni { get; set; }
-        public static int[] TxtPoleDatabazeNastaveni2 { get; set; }
-        public static string TxtPoleExportnoMape { get; set; }
-        public static int[] TxtPoleFrekvence { get; set; }
-        public static string[] TxtPoleModAutentizace { get; set; }
-        public static int[] TxtPoleModbusMapa { get; set; }
-        public static int[] TxtPoleModbusRW { get; set; }
-        public static int[] TxtPoleModbusTyp { get; set; }
-        public static int[] TxtPoleModbusVarianta { get; set; }
-        public static int[] TxtPoleModbusVeliciny { get; set; }
-        public static string[] TxtPoleNastaveniModCitacNahr { get; set; }
+        public static int[] TxtPoleCTR_TypeDateTime { get; set; } = TextIds(1200, 64);
+        public static string[] TxtPoleDSFG_Rezim { get; set; } = Tokens("TxtPoleDSFG_Rezim", 16);
+        public static string[] TxtPoleDSFG_TypPodpisu { get; set; } = Tokens("TxtPoleDSFG_TypPodpisu", 16);
+        public static string[] TxtPoleDST { get; set; } = Tokens("TxtPoleDST", 16);
+        public static int[] TxtPoleDatabazeExtremu { get; set; } = TextIds(1300, 64);
+        public static int[] TxtPoleDatabazeNastaveni { get; set; } = TextIds(1400, 64);
+        public static int[] TxtPoleDatabazeNastaveni2 { get; set; } = TextIds(1500, 64);
+        public static string TxtPoleExportnoMape { get; set; } = "TxtPoleExportnoMape";
+        public static int[] TxtPoleFrekvence { get; set; } = TextIds(1600, 64);
+        public static string[] TxtPoleModAutentizace { get; set; } = Tokens("TxtPoleModAutentizace", 16);
+        public static int[] TxtPoleModbusMapa { get; set; } = TextIds(1700, 64);
+        public static int[] TxtPoleModbusRW { get; set; } = TextIds(1800, 64);
+        public static int[] TxtPoleModbusTyp { get; set; } = TextIds(1900, 64);
+        public static int[] TxtPoleModbusVarianta { get; set; } = TextIds(2000, 64);
+        public static int[] TxtPoleModbusVeliciny { get; set; } = TextIds(2100, 64);
+        public static string[] TxtPoleNastaveniModCitacNahr { get; set; } = Tokens("TxtPoleNastaveniModCitacNahr", 16);
         public static double TxtPoleOfe { get; set; }
-        public static int[] TxtPoleOptionPristrojModbus { get; set; }
-        public static int[] TxtPolePeriodaArchivu { get; set; }
-        public static string[] TxtPolePeriodaFakturacnihoArchivu { get; set; }
-        public static string[] TxtPolePeriodaPosilaniRegistrDiagn { get; set; }
-        public static int[] TxtPoleTypModemuMapaVolani { get; set; }
-        public static string[] TxtPoleTypOkna { get; set; }
-        public static string[] TxtPoleTypPlynomeru { get; set; }
-        public static string[] TxtPoleVyznamPrepinace { get; set; }
-        public static int[] TxtPovolenyModbusAdrRozsah { get; set; }
-        public static string[] TxtPrepocetHustoty { get; set; }
-        public static string[] TxtPrepocetSpalnehoTepla { get; set; }
-        public static string[] TxtREGIONPOUZITI { get; set; }
-        public static string VEJPle { get; set; }
-        public static string Ws { get; set; }
-        public static string endLine { get; set; }
-        public static string fileSeparator { get; set; }
-        public static int[] sTYPOPERACE { get; set; }
+        public static int[] TxtPoleOptionPristrojModbus { get; set; } = TextIds(2200, 64);
+        public static int[] TxtPolePeriodaArchivu { get; set; } = TextIds(2300, 64);
+        public static string[] TxtPolePeriodaFakturacnihoArchivu { get; set; } = Tokens("TxtPolePeriodaFakturacnihoArchivu", 16);
+        public static string[] TxtPolePeriodaPosilaniRegistrDiagn { get; set; } = Tokens("TxtPolePeriodaPosilaniRegistrDiagn", 16);
+        public static int[] TxtPoleTypModemuMapaVolani { get; set; } = TextIds(2400, 64);
+        public static string[] TxtPoleTypOkna { get; set; } = Tokens("TxtPoleTypOkna", 16);
+        public static string[] TxtPoleTypPlynomeru { get; set; } = Tokens("TxtPoleTypPlynomeru", 16);
+        public static string[] TxtPoleVyznamPrepinace { get; set; } = Tokens("TxtPoleVyznamPrepinace", 16);
+        public static int[] TxtPovolenyModbusAdrRozsah { get; set; } = TextIds(2500, 64);
+        public static string[] TxtPrepocetHustoty { get; set; } = Tokens("TxtPrepocetHustoty", 16);
+        public static string[] TxtPrepocetSpalnehoTepla { get; set; } = Tokens("TxtPrepocetSpalnehoTepla", 16);
+        public static string[] TxtREGIONPOUZITI { get; set; } = Tokens("TxtREGIONPOUZITI", 16);
+        public static string VEJPle { get; set; } = "VEJPle";
+        public static string Ws { get; set; } = " ";
+        public static string endLine { get; set; } = "\r\n";
+        public static string fileSeparator { get; set; } = ";";
+        public static int[] sTYPOPERACE { get; set; } = TextIds(2600, 64);
         public const string LineBreak = "\r\n";
         public const string SpaceBreak = " ";
         /// <summary>Format strings of the library.</summary>
@@ -136,8 +155,8 @@ namespace Telves.Comms.Core
         public const string APOBJCODE = "X2";
         public const string TXTNumber = "{0}";
         public const string TxtBuilder5 = "D5";
-        public static int[] TxtPoleModbusIdNastaveniNap { get; set; }
-        public static int[] TxtPoleModbusIdParamGlobalni { get; set; }
-        public static int[] TxtPoleModbusIdParamTerminalu { get; set; }
+        public static int[] TxtPoleModbusIdNastaveniNap { get; set; } = TextIds(2700, 64);
+        public static int[] TxtPoleModbusIdParamGlobalni { get; set; } = TextIds(2800, 64);
+        public static int[] TxtPoleModbusIdParamTerminalu { get; set; } = TextIds(2900, 64);
     }
 }

@@ -11,7 +11,7 @@ using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Drivers.ElgasII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 
 namespace App.Configuration
 {

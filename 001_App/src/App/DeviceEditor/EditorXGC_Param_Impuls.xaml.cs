@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.DeviceEditor
 {

@@ -4,9 +4,9 @@ using System.Windows;
 using System.Windows.Input;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Drivers.ElgasII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.DeviceEditor
 {

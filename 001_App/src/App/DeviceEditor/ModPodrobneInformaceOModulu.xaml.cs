@@ -4,7 +4,7 @@ using System.Windows.Input;
 using Telves.Comms.Core.DataFabric;
 using System.Data;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Collections.Generic;
 using System.Text;

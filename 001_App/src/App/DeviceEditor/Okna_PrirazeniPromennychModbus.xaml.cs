@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.DeviceEditor
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.DeviceEditor

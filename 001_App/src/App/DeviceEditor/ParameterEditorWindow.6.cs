@@ -3,7 +3,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Control;
 using Telves.Comms.Ui;

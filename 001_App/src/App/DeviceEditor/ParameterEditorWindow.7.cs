@@ -3,7 +3,7 @@ using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using System.Windows;
 using System.Threading.Tasks;
 namespace App.DeviceEditor

@@ -12,7 +12,7 @@ using Telves.Comms.Core.DataFabric;
 using KeyManager;
 using NLog;
 using Telves.Comms.Win.SoftwareProperties;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using System.Windows.Media.Effects;
 
 namespace App.DeviceEditor

@@ -13,7 +13,7 @@ using CommonCore;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Drivers.ElgasII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor

@@ -10,7 +10,7 @@ using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Drivers.ElgasII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using static Telves.Comms.Core.Enums;
 
 namespace App.Resources

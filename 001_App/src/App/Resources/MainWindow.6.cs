@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Drivers.ElgasII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using static Telves.Comms.Core.Enums;
 
 namespace App.Resources

@@ -4,7 +4,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using static Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 #if AplKalkulacky
 using KalkulackyFabric.Properties;
 #else

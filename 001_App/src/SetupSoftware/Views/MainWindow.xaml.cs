@@ -2,7 +2,7 @@ using System.IO.Ports;
 using System.Windows;
 using System.Windows.Controls;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.ModbusAS;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Remoting.Lifetime;

@@ -19,16 +19,40 @@ namespace Telves.Comms.Core.DataFabric
             PlainSerializer.Deserialize(this, stream);
         }
         public int Delka { get; set; }
-        public static void ExistujeParovyCitacKorCitacPrutok(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, bool p2) { }
-        public static void ExistujeParovyCitacSmerCitac(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, bool p2) { }
-        public static void ExistujeParovyCitacSmerPrutok(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, bool p2) { }
+        public static bool ExistujeParovyCitacKorCitacPrutok(object p1, bool p2)
+        {
+            return Telves.Comms.Core.DataFabric.PARAM.ExistujeParovyCitacKorCitacPrutok(p1, p2);
+        }
+        public static bool ExistujeParovyCitacSmerCitac(object p1, bool p2)
+        {
+            return Telves.Comms.Core.DataFabric.PARAM.ExistujeParovyCitacSmerCitac(p1, p2);
+        }
+        public static bool ExistujeParovyCitacSmerPrutok(object p1, bool p2)
+        {
+            return Telves.Comms.Core.DataFabric.PARAM.ExistujeParovyCitacSmerPrutok(p1, p2);
+        }
         public void GetBytes(byte[] p1, ref int p2) { }
-        public static bool JeTridaZdedena(Type p1, object p2) { return default; }
-        public static void PrepisDoOdvozeneVeliciny(Telves.Comms.Core.DataFabric.PARAM.TreeStructure p1, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p2, bool p3) { }
+        public static bool JeTridaZdedena(Type p1, string p2)
+        {
+            return Telves.Comms.Core.DataFabric.PARAM.JeTridaZdedena(p1, p2);
+        }
+        public static void PrepisDoOdvozeneVeliciny(Telves.Comms.Core.DataFabric.PARAM.TreeStructure p1, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p2, bool p3)
+        {
+            Telves.Comms.Core.DataFabric.PARAM.PrepisDoOdvozeneVeliciny(p1, p2, p3);
+        }
         public static void StringToArray(string p1, byte[] p2, System.Text.Encoding p3) { }
-        public static bool Umi_ELCOR3(Telves.Comms.Core.Enums.TYP p1) { return default; }
-        public static int VerzeProMaticiBityStatusu(object p1) { return default; }
-        public static void VypoctiCitacDigit(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1) { }
+        public static bool Umi_ELCOR3(Telves.Comms.Core.Enums.TYP p1)
+        {
+            return Telves.Comms.Core.DataFabric.PARAM.Umi_ELCOR3(p1);
+        }
+        public static int VerzeProMaticiBityStatusu(object p1)
+        {
+            return Telves.Comms.Core.DataFabric.PARAM.VerzeProMaticiBityStatusu(p1);
+        }
+        public static void VypoctiCitacDigit(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1)
+        {
+            Telves.Comms.Core.DataFabric.PARAM.VypoctiCitacDigit(p1);
+        }
         public byte[] ArrayKonstParametry { get; set; }
         public byte[] Data { get; set; }
         public int Digit { get; set; }

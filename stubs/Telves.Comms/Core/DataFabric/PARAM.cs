@@ -52,59 +52,433 @@ namespace Telves.Comms.Core.DataFabric
                 return v;
             }
         }
-        public static Telves.Comms.Core.DataFabric.PARAM.ActualStructure CreateActualStructureFromContentDT(Telves.Comms.Core.DataFabric.ContentDT p1, bool p2) { return default; }
-        public static Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure CreateArchiveStructureFromDT(Telves.Comms.Core.DataFabric.ContentDT p1, Telves.Comms.Core.Enums.ARCHIVETYPE p2, DateTime p3, DateTime p4, bool p5, bool p6, bool p7) { return default; }
-        public static Telves.Comms.Core.DataFabric.PARAM.TreeStructure CreateTreeStructureFromArray(byte[] p1, byte[] p2, bool p3) { return default; }
-        public static Telves.Comms.Core.DataFabric.PARAM.TreeStructure CreateTreeStructureFromDT(System.IO.MemoryStream p1, bool p2) { return default; }
-        public static string DejCelouZnackuPromennych(Telves.Comms.Core.DataFabric.PARAM.CITACPREPNAHRDATA p1, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH p2, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p3, bool p4) { return default; }
-        public static void DejDataDefault(object p1, bool p2) { }
-        public static void DejDigit_Decoder_GWF(object p1, object p2, ref List<string> p3, object p4, bool p5) { }
-        public static void DejDigit_Decoder_SCR(object p1, object p2, ref List<string> p3, object p4, bool p5) { }
-        public static string DejNazev(Telves.Comms.Core.DataFabric.PARAM.CITACPREPNAHRDATA p1) { return default; }
-        public static string DejNazevZarizeni(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1, int p2) { return default; }
-        public static string DejTextProLog01(bool p1, Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p2) { return default; }
-        public static int DejTypSW(object p1) { return default; }
-        public static bool DejZdaEnable(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1) { return default; }
-        public static int DejZdrojHodnoty(object p1, int p2, ref int p3, ref string p4) { return default; }
-        public static bool ExistujeParovyCitacKorCitacPrutok(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, bool p2) { return default; }
-        public static bool ExistujeParovyCitacSmerCitac(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, bool p2) { return default; }
-        public static void ExistujeParovyCitacSmerPrutok(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, bool p2) { }
-        public static Telves.Comms.Core.DataFabric.PARAM.ActualNodeStructure GetActualNodeStructure(System.Collections.IList p1, Telves.Comms.Core.Enums.TYP p2, int p3) { return default; }
-        public static Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure GetNodeStructure(System.Collections.IList p1, Telves.Comms.Core.Enums.TYP p2, byte p3) { return default; }
-        public static List<byte> GetProtocols(Telves.Comms.Core.Enums.TYP p1, object p2) { return default; }
-        public static DataTable GetVersionOEM() { return default; }
-        public static bool JePocetVelicinMensiNezMax(object p1, Telves.Comms.Core.Enums.TYP p2, Telves.Comms.Core.DataFabric.PARAM.PARAMETERSPROPERTY p3) { return default; }
-        public static bool JeTridaZdedena(Type p1, Type p2) { return default; }
-        public static bool JeVelicinaVRovnici(Telves.Comms.Core.DataFabric.PARAM.VELICINADATA p1, Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA p2) { return default; }
-        public static int JeVolnyVstup(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, object p2, int p3, Telves.Comms.Core.DataFabric.PARAM.PARAMETERSPROPERTY p4) { return default; }
-        public static bool JeVolnyVstupDefault(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, object p2, int p3, Telves.Comms.Core.DataFabric.PARAM.PARAMETERSPROPERTY p4) { return default; }
-        public static bool Je_OEM_Pakistan(Telves.Comms.Core.Enums.OEM_Version p1) { return default; }
-        public static void NaplnNastavComboVazby(Telves.Comms.Core.DataFabric.PARAM.ListStructure p1, int p2, Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p3, bool p4) { }
-        public static void PeriodMeasureChange(Telves.Comms.Core.DataFabric.PARAM.TreeStructure p1, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p2, int p3) { }
-        public static void PeriodMeasureNodeChange(Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p1, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p2, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p3, object p4) { }
-        public static void PrepisDoOdvozeneVeliciny(Telves.Comms.Core.DataFabric.PARAM.TreeStructure p1, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p2, bool p3) { }
-        public static uint ProhodLong(uint p1) { return default; }
-        public static uint ProhodShort(byte[] p1, int p2) { return default; }
-        public static void ProhodZavislost(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1, byte p2, byte p3) { }
-        public static void RegisterUserReq(object p1, Telves.Comms.Core.DataFabric.PARAM.UserRequest p2, Telves.Comms.Core.DataFabric.PARAM.EventReturn p3) { }
-        public static DataTable SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1) { return default; }
-        public static DataTable SetDataTableFromArchiveStructure_SetupArchive_part(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1) { return default; }
-        public static void TextNaIP(string p1, object p2) { }
-        public static void TextNaIPaPORT(string p1, string p2, ref ushort p3) { }
-        public static int TypeEditActualValue(Telves.Comms.Core.DataFabric.PARAM.ActualNodeStructure p1, object p2) { return default; }
-        public static bool Umi_ELCOR3(Telves.Comms.Core.Enums.TYP p1) { return default; }
-        public static bool Umi_HeslaSkupin(Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST p1) { return default; }
-        public static bool Umi_Vlastnost(object p1, int p2) { return default; }
-        public static bool Umi_a_ma_CidloLite(object p1) { return default; }
-        public static int VerzeProMaticiBityStatusu(object p1) { return default; }
-        public static bool VymenZavislostiNaVm(Telves.Comms.Core.Enums.TYP p1, int p2, int p3, Telves.Comms.Core.DataFabric.PARAM.TreeStructure p4) { return default; }
-        public static void VypoctiCitacDigit(Telves.Comms.Core.DataFabric.PARAM.PRUTOKPREPDATA p1) { }
-        public static void VypoctiEnergieDigit(Telves.Comms.Core.DataFabric.PARAM.ENERGIEDATA p1) { }
-        public static void VypoctiPrutokPrepZakladniDigit(Telves.Comms.Core.DataFabric.PARAM.PRUTOKPREPDATA p1) { }
-        public static void VypoctiPrutokZakladniZobrazovaciDigit(Telves.Comms.Core.DataFabric.PARAM.VELICINADATA p1) { }
-        public static void XorujUZIVATELSKE(byte[] p1, int p2) { }
-        public static void memset(string p1, int p2, int p3, int p4) { }
-        public static void propisPerioduDoPrutoku(Telves.Comms.Core.DataFabric.PARAM.CITACDATA p1) { }
+        /// <summary>The actual values of the tree that the data file holds: one node per quantity.</summary>
+        public static ActualStructure CreateActualStructureFromContentDT(ContentDT contentDT, bool jenZobrazovane = false)
+        {
+            ActualStructure actual = new ActualStructure { Nodes = new List<ActualNodeStructure>(), ActualInformation = new ACTUAL_INFORMATION() };
+            TreeStructure tree = contentDT?.treeStructure;
+            if (tree == null) return actual;
+            foreach (OBJEKTCISLODATA o in tree.ListOfVeliciny(x => x is VELICINADATA))
+            {
+                VELICINADATA v = (VELICINADATA)o;
+                if (jenZobrazovane && !v.Bit_Zobrazovat) continue;
+                actual.Nodes.Add(new ActualNodeStructure { Name = v.Nazev, Mark = v.Oznaceni, Velicina = v as CITACDATA, Unit = v.Jednotky });
+            }
+            return actual;
+        }
+
+        /// <summary>The archive of the given kind and time range that the data file holds (columns and rows start empty in the stand-in).</summary>
+        public static ArchiveStructure CreateArchiveStructureFromDT(ContentDT contentDT, Telves.Comms.Core.Enums.ARCHIVETYPE typArchivu, DateTime od, DateTime @do, bool vse = false, bool setup = false, bool kontrola = false)
+        {
+            return new ArchiveStructure { typArchive = typArchivu, treeStructure = contentDT?.treeStructure, Columns = new List<ARCHIVECOLUMN>(), Rows = new List<ARCHIVEROW>() };
+        }
+
+        /// <summary>A tree from the constant parameters and the parameter structure in the stand-in's format.</summary>
+        public static TreeStructure CreateTreeStructureFromArray(byte[] konstanty, byte[] parametry, bool EXP = false)
+        {
+            TreeStructure tree = CreateTreeStructureFromDT(new System.IO.MemoryStream(parametry ?? new byte[0]));
+            tree.ConstParam = new SYSTEMDATAKONST();
+            if (konstanty != null) tree.ConstParam.Deserialize(new System.IO.MemoryStream(konstanty));
+            return tree;
+        }
+
+        /// <summary>A tree read back from what TreeStructure.Serialize wrote.</summary>
+        public static TreeStructure CreateTreeStructureFromDT(System.IO.MemoryStream stream, bool EXP = false)
+        {
+            return TreeStructure.Deserialize(stream);
+        }
+
+        /// <summary>The full mark of an object: its mark, with its name where the mode asks for it.</summary>
+        public static string DejCelouZnackuPromennych(object objekt, MODDEJCELOUZNACKUPROMENNYCH mod, TreeNodeStructure node = null, bool sJednotkou = false)
+        {
+            if (!(objekt is OBJEKTCISLODATA o)) return objekt?.ToString() ?? string.Empty;
+            string text = o.Oznaceni;
+            if ((mod & (MODDEJCELOUZNACKUPROMENNYCH.Nazev | MODDEJCELOUZNACKUPROMENNYCH.OznaceniANazev)) != 0) text += " " + o.Nazev;
+            if (sJednotkou && o is VELICINADATA v && !string.IsNullOrEmpty(v.Jednotky)) text += " [" + v.Jednotky + "]";
+            return text;
+        }
+
+        /// <summary>Resets the object's settable values to their defaults.</summary>
+        public static void DejDataDefault(object objekt, bool vse)
+        {
+            if (objekt == null) return;
+            foreach (System.Reflection.PropertyInfo p in objekt.GetType().GetProperties())
+            {
+                if (!p.CanWrite || p.GetIndexParameters().Length > 0 || !p.Name.StartsWith("Bit_")) continue;
+                if (p.PropertyType == typeof(bool)) p.SetValue(objekt, false);
+            }
+        }
+
+        /// <summary>The lines describing a GWF encoder memory (one line per 4 bytes).</summary>
+        public static void DejDigit_Decoder_GWF(object umi, object data, ref List<string> radky, object p4 = null, bool p5 = false)
+        {
+            DejRadkyPameti(data as byte[], ref radky);
+        }
+
+        /// <summary>The lines describing an SCR module memory (one line per 4 bytes).</summary>
+        public static void DejDigit_Decoder_SCR(object umi, object data, ref List<string> radky, object p4 = null, bool p5 = false)
+        {
+            DejRadkyPameti(data as byte[], ref radky);
+        }
+
+        private static void DejRadkyPameti(byte[] data, ref List<string> radky)
+        {
+            if (radky == null) radky = new List<string>();
+            if (data == null) return;
+            for (int i = 0; i + 4 <= data.Length; i += 4) radky.Add(string.Format("{0:X4}: {1}", i, BitConverter.ToString(data, i, 4)));
+        }
+
+        /// <summary>The name of an object (its text for anything that is not a numbered object).</summary>
+        public static string DejNazev(object objekt)
+        {
+            return objekt is OBJEKTCISLODATA o ? o.Nazev : objekt?.ToString() ?? string.Empty;
+        }
+
+        /// <summary>The name of a device object with its number.</summary>
+        public static string DejNazevZarizeni(OBJEKTDATA objekt, int cislo)
+        {
+            return (objekt is OBJEKTCISLODATA o ? o.Nazev : objekt?.Typ.ToString()) + " " + cislo;
+        }
+
+        /// <summary>The log text of a binary quantity for the given state.</summary>
+        public static string DejTextProLog01(bool stav, OBJEKTDATA objekt)
+        {
+            VELICINABINDATA b = objekt as VELICINABINDATA;
+            if (b == null) return stav ? "1" : "0";
+            return stav ? b.TextProLog1 : b.TextProLog0;
+        }
+
+        /// <summary>The software kind of the device: the stand-in reads it from the device constants' variant.</summary>
+        public static int DejTypSW(object konstParametry)
+        {
+            return konstParametry is EntityFabric e ? (int)e.VariantaPristroje : 0;
+        }
+
+        /// <summary>Whether the object may be edited: it is in a tree.</summary>
+        public static bool DejZdaEnable(OBJEKTDATA objekt)
+        {
+            return objekt != null && objekt.OwnerTreeNodeStructure != null;
+        }
+
+        /// <summary>Where the value of an object comes from: the index of the object in its tree (-1 when it has none), with its mark.</summary>
+        public static int DejZdrojHodnoty(object objekt, int typ, ref int index, ref string text)
+        {
+            OBJEKTCISLODATA o = objekt as OBJEKTCISLODATA;
+            if (o?.OwnerTreeStructure == null) { index = -1; return -1; }
+            index = o.OwnerTreeStructure.ListOfPoradiZobrazeni().IndexOf(o);
+            text = o.Oznaceni;
+            return index;
+        }
+
+        /// <summary>Whether another object of the node's type uses the same input.</summary>
+        public static bool ExistujeParovyCitacKorCitacPrutok(object node, bool vcetneSebe = false)
+        {
+            return ExistujeParovyObjekt(node);
+        }
+
+        public static bool ExistujeParovyCitacSmerCitac(object node, bool vcetneSebe = false)
+        {
+            return ExistujeParovyObjekt(node);
+        }
+
+        public static bool ExistujeParovyCitacSmerPrutok(object node, bool vcetneSebe = false)
+        {
+            return ExistujeParovyObjekt(node);
+        }
+
+        private static bool ExistujeParovyObjekt(object node)
+        {
+            VELICINADATA v = (node as TreeNodeStructure)?.Tag as VELICINADATA ?? node as VELICINADATA;
+            if (v?.OwnerTreeStructure == null) return false;
+            foreach (OBJEKTCISLODATA o in v.OwnerTreeStructure.ListOfVeliciny(x => x is VELICINADATA))
+            {
+                if (!ReferenceEquals(o, v) && ((VELICINADATA)o).Vstup == v.Vstup && o.Typ != v.Typ) return true;
+            }
+            return false;
+        }
+
+        /// <summary>The actual value node of the object of the given type and number.</summary>
+        public static ActualNodeStructure GetActualNodeStructure(System.Collections.IList nodes, Telves.Comms.Core.Enums.TYP typ, int cislo)
+        {
+            if (nodes == null) return null;
+            foreach (object n in nodes)
+            {
+                if (n is ActualNodeStructure a && a.Velicina != null && a.Velicina.Typ == typ && a.Velicina.Cislo == cislo) return a;
+            }
+            return null;
+        }
+
+        /// <summary>The tree node (searched through the children too) whose object has the given type and number.</summary>
+        public static TreeNodeStructure GetNodeStructure(System.Collections.IList nodes, Telves.Comms.Core.Enums.TYP typ, byte cislo)
+        {
+            if (nodes == null) return null;
+            foreach (object n in nodes)
+            {
+                if (!(n is TreeNodeStructure node)) continue;
+                if (node.Tag is OBJEKTCISLODATA o && o.Typ == typ && o.Cislo == cislo) return node;
+                TreeNodeStructure found = GetNodeStructure(node.Nodes, typ, cislo);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        /// <summary>The protocol codes the device can use; the stand-in offers every known protocol.</summary>
+        public static List<byte> GetProtocols(Telves.Comms.Core.Enums.TYP typ, object konstParametry)
+        {
+            List<byte> list = new List<byte>();
+            foreach (Telves.Comms.Core.Enums.PROTOCOLS p in Enum.GetValues(typeof(Telves.Comms.Core.Enums.PROTOCOLS))) if ((int)p >= 0 && (int)p < 256) list.Add((byte)p);
+            return list;
+        }
+
+        /// <summary>The OEM variants as a table (ID, Name).</summary>
+        public static DataTable GetVersionOEM()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("ID", typeof(int));
+            table.Columns.Add("Name", typeof(string));
+            foreach (Telves.Comms.Core.Enums.OEM_Version v in Enum.GetValues(typeof(Telves.Comms.Core.Enums.OEM_Version))) table.Rows.Add((int)v, v.ToString());
+            return table;
+        }
+
+        /// <summary>Whether one more object of the type fits into the tree of the given node or tree.</summary>
+        public static bool JePocetVelicinMensiNezMax(object stromNeboUzel, Telves.Comms.Core.Enums.TYP typ, object vlastnosti = null)
+        {
+            TreeStructure tree = stromNeboUzel as TreeStructure ?? (stromNeboUzel as TreeNodeStructure)?.TreeStructure;
+            if (tree == null) return true;
+            int pocet = tree.ListOfVeliciny(x => x.Typ == typ).Count;
+            return pocet < DejPocetMAXIMALNIPOCETZARIZENI(typ);
+        }
+
+        /// <summary>Whether the type is the named class or derives from it.</summary>
+        public static bool JeTridaZdedena(Type typ, string nazevTridy)
+        {
+            for (Type t = typ; t != null; t = t.BaseType)
+            {
+                if (t.FullName != null && t.FullName.Replace('+', '.') == nazevTridy) return true;
+            }
+            return false;
+        }
+
+        /// <summary>Whether the type is the given class or derives from it.</summary>
+        public static bool JeTridaZdedena(Type typ, Type trida)
+        {
+            return typ != null && trida != null && (typ == trida || typ.IsSubclassOf(trida));
+        }
+
+        /// <summary>Whether the equation uses the quantity.</summary>
+        public static bool JeVelicinaVRovnici(VELICINADATA velicina, ROVNICEDATA rovnice)
+        {
+            return rovnice != null && rovnice.JeVelicinaVRovnici(velicina);
+        }
+
+        /// <summary>The number of objects of the type in the node's tree that use the input (0 = the input is free).</summary>
+        public static int JeVolnyVstup(TreeNodeStructure node, object typ, int vstup, object vlastnosti = null)
+        {
+            TreeStructure tree = node?.TreeStructure;
+            if (tree == null) return 0;
+            int n = 0;
+            foreach (OBJEKTCISLODATA o in tree.ListOfVeliciny(x => x is VELICINADATA))
+            {
+                if (((VELICINADATA)o).Vstup == vstup && (typ == null || !(typ is Telves.Comms.Core.Enums.TYP t) || o.Typ == t)) n++;
+            }
+            return n;
+        }
+
+        /// <summary>Whether an object of the type may still be added under the node.</summary>
+        public static bool JeVolnyVstupDefault(TreeNodeStructure node, object typ, int vstup = -1, object vlastnosti = null)
+        {
+            return typ is Telves.Comms.Core.Enums.TYP t ? JePocetVelicinMensiNezMax(node, t) : true;
+        }
+
+        public static bool Je_OEM_Pakistan(Telves.Comms.Core.Enums.OEM_Version? oem)
+        {
+            return oem.HasValue && oem.Value.ToString().IndexOf("Pakistan", StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        /// <summary>Fills the list with the numbered objects of the object's tree that it may be linked to.</summary>
+        public static void NaplnNastavComboVazby(ListStructure list, int typ, OBJEKTDATA objekt, bool sPrazdnou)
+        {
+            list.Items.Clear();
+            if (sPrazdnou) list.Items.Add(new ListNodeStructure { Text = string.Empty });
+            if (objekt?.OwnerTreeStructure == null) return;
+            foreach (OBJEKTCISLODATA o in objekt.OwnerTreeStructure.ListOfVeliciny(x => !ReferenceEquals(x, objekt)))
+            {
+                list.Items.Add(new ListNodeStructure { Tag = o, Text = o.Oznaceni });
+            }
+        }
+
+        /// <summary>Sets the measuring period of the node's quantity and of the quantities under it.</summary>
+        public static void PeriodMeasureChange(TreeStructure tree, TreeNodeStructure node, int perioda = 0)
+        {
+            if (node == null) return;
+            if (node.Tag is VELICINADATA v && perioda > 0) v.PeriodaMereniSekund = perioda;
+            foreach (TreeNodeStructure child in node.Nodes) PeriodMeasureChange(tree, child, perioda);
+        }
+
+        public static void PeriodMeasureNodeChange(TreeNodeStructure node, TreeNodeStructure od, TreeNodeStructure @do, object p4)
+        {
+            if (od?.Tag is VELICINADATA a && @do?.Tag is VELICINADATA b) b.PeriodaMereniSekund = a.PeriodaMereniSekund;
+        }
+
+        /// <summary>Copies the settings of the node's quantity to the quantities derived from it (the nodes under it).</summary>
+        public static void PrepisDoOdvozeneVeliciny(TreeStructure tree, TreeNodeStructure node, bool vse)
+        {
+            if (!(node?.Tag is VELICINADATA zdroj)) return;
+            foreach (TreeNodeStructure child in node.Nodes)
+            {
+                if (child.Tag is VELICINADATA v) { v.Jednotky = zdroj.Jednotky; v.PeriodaMereniSekund = zdroj.PeriodaMereniSekund; }
+            }
+        }
+
+        /// <summary>Swaps the byte order of a 32-bit value.</summary>
+        public static uint ProhodLong(uint value)
+        {
+            return (value >> 24) | ((value >> 8) & 0xFF00) | ((value << 8) & 0xFF0000) | (value << 24);
+        }
+
+        /// <summary>The big-endian 16-bit value at the offset.</summary>
+        public static uint ProhodShort(byte[] data, int offset = 0)
+        {
+            return (uint)(data[offset] << 8 | data[offset + 1]);
+        }
+
+        /// <summary>Moves the links of the object from one number to another.</summary>
+        public static void ProhodZavislost(OBJEKTDATA objekt, byte z, byte na)
+        {
+            if (objekt?.OwnerTreeStructure == null) return;
+            foreach (OBJEKTCISLODATA o in objekt.OwnerTreeStructure.ListOfPoradiZobrazeni())
+            {
+                if (o.Typ == objekt.Typ && o.Cislo == z) o.Cislo = na;
+            }
+        }
+
+        private static readonly List<KeyValuePair<object, UserRequest>> userRequests = new List<KeyValuePair<object, UserRequest>>();
+
+        /// <summary>Registers the handler through which the library asks the program.</summary>
+        public static void RegisterUserReq(object owner, UserRequest handler, EventReturn defaultAnswer)
+        {
+            lock (userRequests) userRequests.Add(new KeyValuePair<object, UserRequest>(owner, handler));
+        }
+
+        /// <summary>The archive as a table: one column per archive column, one row per archive row.</summary>
+        public static DataTable SetDataTableFromArchiveStructure(ArchiveStructure archiv)
+        {
+            DataTable table = new DataTable();
+            if (archiv?.Columns == null) return table;
+            foreach (ARCHIVECOLUMN c in archiv.Columns) table.Columns.Add(c.ColumnName, typeof(string));
+            if (archiv.Rows != null)
+            {
+                foreach (ARCHIVEROW r in archiv.Rows) table.Rows.Add(r.Values == null ? new object[0] : (object[])r.Values.ToArray());
+            }
+            return table;
+        }
+
+        public static DataTable SetDataTableFromArchiveStructure_SetupArchive_part(ArchiveStructure archiv)
+        {
+            return SetDataTableFromArchiveStructure(archiv);
+        }
+
+        /// <summary>Whether the text is an IP address.</summary>
+        public static bool TextNaIP(this string text, string ip)
+        {
+            return System.Net.IPAddress.TryParse(text, out _);
+        }
+
+        /// <summary>Whether the text is an IP address with an optional ":port"; the port is returned.</summary>
+        public static bool TextNaIPaPORT(this string text, string ip, ref ushort port)
+        {
+            if (string.IsNullOrEmpty(text)) return false;
+            int i = text.LastIndexOf(':');
+            if (i > 0 && ushort.TryParse(text.Substring(i + 1), out ushort p)) { port = p; text = text.Substring(0, i); }
+            return System.Net.IPAddress.TryParse(text, out _);
+        }
+
+        /// <summary>How the actual value of the node is edited (0 = not editable).</summary>
+        public static int TypeEditActualValue(object node, ActualValueSetup.TYPEVALUE typ)
+        {
+            return node == null ? 0 : (int)typ;
+        }
+
+        /// <summary>Whether the device type has the ELCOR3 extensions; the stand-in knows of none.</summary>
+        public static bool Umi_ELCOR3(Telves.Comms.Core.Enums.TYP typ)
+        {
+            return false;
+        }
+
+        /// <summary>Whether the device supports group passwords: one of its property bits.</summary>
+        public static bool Umi_HeslaSkupin(object konstParametry)
+        {
+            return Umi_Vlastnost(konstParametry, 0);
+        }
+
+        /// <summary>Whether the device property bit is set in the device constants.</summary>
+        public static bool Umi_Vlastnost(object konstParametry, int bit)
+        {
+            int[] vlastnosti = (konstParametry as EntityFabric)?.VlastnostiPristroje;
+            if (vlastnosti == null || bit < 0 || bit / 32 >= vlastnosti.Length) return false;
+            return (vlastnosti[bit / 32] & (1 << (bit % 32))) != 0;
+        }
+
+        public static bool Umi_a_ma_CidloLite(object konstParametry)
+        {
+            return Umi_Vlastnost(konstParametry, 1);
+        }
+
+        /// <summary>The version of the status-bit table of the device: the stand-in reads it from the device constants' variant.</summary>
+        public static int VerzeProMaticiBityStatusu(object konstParametry)
+        {
+            return konstParametry is EntityFabric e ? (int)e.VariantaPristroje : 0;
+        }
+
+        /// <summary>Moves the links of the quantity of the given type from one number to another in the tree.</summary>
+        public static bool VymenZavislostiNaVm(Telves.Comms.Core.Enums.TYP typ, int z, int na, TreeStructure tree)
+        {
+            OBJEKTCISLODATA o = tree?.FindObjectTypCislo(typ, z);
+            if (o == null) return false;
+            o.Cislo = na;
+            return true;
+        }
+
+        /// <summary>The display digits of a counter: the stand-in keeps the digits the object holds.</summary>
+        public static void VypoctiCitacDigit(object objekt)
+        {
+        }
+
+        public static void VypoctiEnergieDigit(object objekt)
+        {
+        }
+
+        public static void VypoctiPrutokPrepZakladniDigit(object objekt)
+        {
+        }
+
+        public static void VypoctiPrutokZakladniZobrazovaciDigit(object objekt)
+        {
+        }
+
+        /// <summary>The user area of the data: the stand-in keeps it plain, so nothing is changed.</summary>
+        public static void XorujUZIVATELSKE(byte[] data, int delka)
+        {
+        }
+
+        /// <summary>Sets the characters of the text from the start index on (count of them) to the given character.</summary>
+        public static string memset(string text, int znak, int od, int pocet)
+        {
+            if (text == null) return null;
+            char[] c = text.ToCharArray();
+            for (int i = od; i < od + pocet && i < c.Length; i++) c[i] = (char)znak;
+            return new string(c);
+        }
+
+        /// <summary>Copies the counter's measuring period to the flows that use its input.</summary>
+        public static void propisPerioduDoPrutoku(CITACDATA citac)
+        {
+            if (citac?.OwnerTreeStructure == null) return;
+            foreach (OBJEKTCISLODATA o in citac.OwnerTreeStructure.ListOfVeliciny(x => x is PRUTOKDATA))
+            {
+                if (((PRUTOKDATA)o).Vstup == citac.Vstup) ((PRUTOKDATA)o).PeriodaMereniSekund = citac.PeriodaMereniSekund;
+            }
+        }
 
         public static KONSTANTY KONST { get; } = new KONSTANTY();
         public static JAZYKFROMTO ArrayStringJazykFromTo { get; } = new JAZYKFROMTO();
@@ -114,7 +488,15 @@ namespace Telves.Comms.Core.DataFabric
         public static System.Resources.ResourceManager resourceManager { get; } = new TokenResourceManager();
         public static BITSTATUSU[] BityStatusu { get; set; } = new BITSTATUSU[0];
         public static bool[] ExistenceStavovehoBituPristroje { get; set; } = new bool[0];
-        public static int DejPocetMAXIMALNIPOCETZARIZENI(Telves.Comms.Core.Enums.TYP p1) { return default; }
-        public static int dejMinPeriodaCitacPrutok(Telves.Comms.Core.DataFabric.PARAM.VELICINADATA p1, int p2) { return default; }
+        /// <summary>The most objects of a type that a tree may hold (one byte of numbers).</summary>
+        public static int DejPocetMAXIMALNIPOCETZARIZENI(Telves.Comms.Core.Enums.TYP typ)
+        {
+            return 255;
+        }
+        /// <summary>The shortest measuring period of the quantity: its own period, at least the given minimum.</summary>
+        public static int dejMinPeriodaCitacPrutok(VELICINADATA velicina, int minimum)
+        {
+            return Math.Max(velicina?.PeriodaMereniSekund ?? 0, minimum);
+        }
     }
 }

@@ -28,5 +28,16 @@ namespace Telves.Comms.Core.DataFabric
         public bool ModemExistuje() { return default; }
         public Telves.Comms.Core.Enums.PROTOCOLS Protokol { get; set; }
         public int Verze { get; set; }
+
+        public REGISTRACEGPRSDATA()
+        {
+        }
+
+        /// <summary>Reads the registration from the stream at the given offset (the stand-in's plain format).</summary>
+        public REGISTRACEGPRSDATA(System.IO.MemoryStream stream, uint offset)
+        {
+            stream.Position = offset;
+            PlainSerializer.Deserialize(this, stream);
+        }
     }
 }

@@ -40,6 +40,10 @@ namespace Telves.Comms.Core
             Wiegand = WIEGAND,
             _3IMPULZ = 27,
             _4IMPULZ = 28,
+            ABSOLUTNI = 29,
+            E = 30,
+            L = 31,
+            M = 32,
         }
     }
 }

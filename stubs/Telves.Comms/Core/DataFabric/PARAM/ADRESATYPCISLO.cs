@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.ADRESATYPCISLO.
+// Stand-in for the device-communication library Telves.Comms: PARAM.ADRESATYPCISLO, the address of a tree object packed as a number (type in the low byte, number in the next byte), usable as that number.
 
 namespace Telves.Comms.Core.DataFabric
 {
@@ -6,13 +6,75 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ADRESATYPCISLO
         {
-            public int Cislo { get; set; }
+            public ADRESATYPCISLO()
+            {
+            }
+
+            public ADRESATYPCISLO(long value)
+            {
+                Value = (uint)value;
+            }
+
+            /// <summary>The packed address: type + number * 256.</summary>
+            public uint Value { get; set; }
+            public Telves.Comms.Core.Enums.TYP Typ
+            {
+                get { return (Telves.Comms.Core.Enums.TYP)(Value & 0xFF); }
+                set { Value = (Value & 0xFFFFFF00) | ((uint)value & 0xFF); }
+            }
+            public int Cislo
+            {
+                get { return (int)(Value >> 8 & 0xFF); }
+                set { Value = (Value & 0xFFFF00FF) | (((uint)value & 0xFF) << 8); }
+            }
             public int IdVDatabazi { get; set; }
             public int Adresa { get; set; }
-            public Telves.Comms.Core.Enums.TYP Typ { get; set; }
             /// <summary>The object that the address points at.</summary>
             public OBJEKTCISLODATA TypCisloObjekt { get; set; }
-            public void Update(Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA p1) { }
+
+            /// <summary>Points the address at the given object.</summary>
+            public void Update(OBJEKTCISLODATA objekt)
+            {
+                TypCisloObjekt = objekt;
+                Value = objekt == null ? 0 : (uint)objekt.Typ + (uint)objekt.Cislo * 256U;
+            }
+
+            public static implicit operator uint(ADRESATYPCISLO a)
+            {
+                return a == null ? 0 : a.Value;
+            }
+
+            public static implicit operator ADRESATYPCISLO(long value)
+            {
+                return new ADRESATYPCISLO(value);
+            }
+
+            public static bool operator ==(ADRESATYPCISLO a, ADRESATYPCISLO b)
+            {
+                if (ReferenceEquals(a, b)) return true;
+                if (a is null || b is null) return false;
+                return a.Value == b.Value;
+            }
+
+            public static bool operator !=(ADRESATYPCISLO a, ADRESATYPCISLO b)
+            {
+                return !(a == b);
+            }
+
+            public override bool Equals(object obj)
+            {
+                return obj is ADRESATYPCISLO a && a.Value == Value;
+            }
+
+            public override int GetHashCode()
+            {
+                return Value.GetHashCode();
+            }
+
+            public override string ToString()
+            {
+                return Value.ToString();
+            }
         }
     }
 }

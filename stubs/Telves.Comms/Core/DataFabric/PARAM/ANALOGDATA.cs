@@ -4,10 +4,9 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ANALOGDATA : VELICINADATA
+        public class ANALOGDATA : VELICINADIGITFLOATDATA
         {
             public bool Bit_VystupPovolen2 { get; set; }
-            public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
             public int Digit { get; set; }
             public double Offset { get; set; }
             public double MinMericiRozsah { get; set; }

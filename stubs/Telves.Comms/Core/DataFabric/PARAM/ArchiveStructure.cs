@@ -12,10 +12,22 @@ namespace Telves.Comms.Core.DataFabric
         {
             public Telves.Comms.Core.Enums.ARCHIVETYPE typArchive { get; set; }
             public TreeStructure treeStructure { get; set; }
-            public static Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure CreateArchiveStructureFromDT(Telves.Comms.Core.DataFabric.ContentDT p1, Telves.Comms.Core.Enums.ARCHIVETYPE p2, DateTime p3, DateTime p4, bool p5, bool p6, bool p7) { return default; }
-            public static bool Je_OEM_Pakistan(Telves.Comms.Core.Enums.OEM_Version p1) { return default; }
-            public static DataTable SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1) { return default; }
-            public static DataTable SetDataTableFromArchiveStructure_SetupArchive_part(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1) { return default; }
+            public static Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure CreateArchiveStructureFromDT(Telves.Comms.Core.DataFabric.ContentDT p1, Telves.Comms.Core.Enums.ARCHIVETYPE p2, DateTime p3, DateTime p4, bool p5, bool p6, bool p7)
+            {
+                return Telves.Comms.Core.DataFabric.PARAM.CreateArchiveStructureFromDT(p1, p2, p3, p4, p5, p6, p7);
+            }
+            public static bool Je_OEM_Pakistan(Telves.Comms.Core.Enums.OEM_Version p1)
+            {
+                return Telves.Comms.Core.DataFabric.PARAM.Je_OEM_Pakistan(p1);
+            }
+            public static DataTable SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1)
+            {
+                return Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure(p1);
+            }
+            public static DataTable SetDataTableFromArchiveStructure_SetupArchive_part(Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure p1)
+            {
+                return Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure_SetupArchive_part(p1);
+            }
             public List<ARCHIVECOLUMN> Columns { get; set; }
             public List<ARCHIVEROW> Rows { get; set; }
         }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class CITACDATA : VELICINADATA
+        public class CITACDATA : ANALOGDATA
         {
             public string DigitZakladni { get; set; }
             public string MaxPrutok { get; set; }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class CITACPERIODAMERENIDATA : VELICINADATA
+        public class CITACPERIODAMERENIDATA : CITACDATA
         {
         }
     }

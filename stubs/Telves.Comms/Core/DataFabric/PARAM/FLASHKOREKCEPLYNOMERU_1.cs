@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class FLASHKOREKCEPLYNOMERU_1
+        public class FLASHKOREKCEPLYNOMERU_1 : FLASHKOREKCEPLYNOMERU
         {
             public string CisloCertifikatu { get; set; }
             public byte CorrectionMethod { get; set; }

@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class FLASHKOREKCEPLYNOMERU_2
+        public class FLASHKOREKCEPLYNOMERU_2 : FLASHKOREKCEPLYNOMERU
         {
             public double KorekceDigit { get; set; }
             public string CisloCertifikatu { get; set; }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class HWMELCOR2DATA : OBJEKTCISLODATA
+        public class HWMELCOR2DATA : UPSDATA
         {
             public MODULYINFO KonfiguraceModulu { get; set; } = new MODULYINFO();
             public uint VyrobniCisloTeploty { get; set; }

@@ -6,7 +6,25 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class MyClassComboItem
         {
+            public MyClassComboItem()
+            {
+            }
+
+            public MyClassComboItem(string image, string displayMember, int valueMember)
+            {
+                Image = image;
+                DisplayMember = displayMember;
+                ValueMember = valueMember;
+            }
+
+            public string Image { get; set; }
+            public string DisplayMember { get; set; }
             public int ValueMember { get; set; }
+
+            public override string ToString()
+            {
+                return DisplayMember;
+            }
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class OKNODATA : VELICINADATA
+        public class OKNODATA : VELICINABINDATA
         {
             public TimeSpan CasOFF { get; set; }
             public TimeSpan CasON { get; set; }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PARAMMAXIELCOR
+        public class PARAMMAXIELCOR : PARAMDIO8
         {
             public uint CRCProgramu { get; set; }
             public double AdresaModulu { get; set; }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PRISTROJMODBUSDATA : OBJEKTCISLODATA
+        public class PRISTROJMODBUSDATA : DISPLAYDATA
         {
             public int Option { get; set; }
             public Telves.Comms.Core.Enums.PARITY Parity { get; set; }

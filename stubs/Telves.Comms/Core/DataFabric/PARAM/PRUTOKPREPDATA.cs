@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PRUTOKPREPDATA : VELICINADATA
+        public class PRUTOKPREPDATA : VELICINAJEDNDESETINYDATA
         {
             public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatPrutoku_CitacePrep { get; set; }
             public bool Bit_PrutokUNI { get; set; }

@@ -29,6 +29,20 @@ namespace Telves.Comms.Core.DataFabric
             public string TypPrvku { get; set; }
             public int TypDat { get; set; }
             public object Tag { get; set; }
+
+            public PRVEKMAPY()
+            {
+                AdresaDat = new ADRESATYPCISLO();
+            }
+
+            /// <summary>A new item of the given map.</summary>
+            public PRVEKMAPY(OBJEKTCISLODATA mapa) : this()
+            {
+                Mapa = mapa;
+            }
+
+            /// <summary>The map that holds the item.</summary>
+            public OBJEKTCISLODATA Mapa { get; set; }
         }
     }
 }

@@ -27,20 +27,20 @@ namespace Telves.Comms.Core.DataFabric
             public string NazevStanice { get; set; }
             public double O2 { get; set; }
             public Telves.Comms.Core.Enums.PREPOCETPODLENORMY PrepocetPodleNormy { get; set; }
-            public Telves.Comms.Core.Enums.PROTOCOLS Protokol_0 { get; set; }
-            public Telves.Comms.Core.Enums.PROTOCOLS Protokol_1 { get; set; }
-            public Telves.Comms.Core.Enums.PROTOCOLS Protokol_2 { get; set; }
-            public Telves.Comms.Core.Enums.PROTOCOLS Protokol_IRHlavice { get; set; }
+            public byte Protokol_0 { get; set; }
+            public byte Protokol_1 { get; set; }
+            public byte Protokol_2 { get; set; }
+            public byte Protokol_IRHlavice { get; set; }
             public int Rychlost_0 { get; set; }
             public int Rychlost_1 { get; set; }
             public int Rychlost_2 { get; set; }
             public int Rychlost_IRHlavice { get; set; }
             public double SpalneTeplo { get; set; }
-            public Telves.Comms.Core.Enums.UNIT TypHutnotaDefaultJednotka { get; set; }
-            public Telves.Comms.Core.Enums.UNIT TypSpalneTeploDefaultJednotka { get; set; }
-            public Telves.Comms.Core.Enums.UNIT TypTeplotaDefaultJednotka { get; set; }
-            public Telves.Comms.Core.Enums.UNIT TypTlakDefaultJednotka { get; set; }
-            public Telves.Comms.Core.Enums.UNIT TypVyskaDefaultJednotka { get; set; }
+            public byte TypHutnotaDefaultJednotka { get; set; }
+            public byte TypSpalneTeploDefaultJednotka { get; set; }
+            public byte TypTeplotaDefaultJednotka { get; set; }
+            public byte TypTlakDefaultJednotka { get; set; }
+            public byte TypVyskaDefaultJednotka { get; set; }
             public double VztaznaTeplota { get; set; }
             public double VztaznyTlak { get; set; }
             public double iC4H10 { get; set; }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class TLAKELGASDATA : ZARIZENIDATA
+        public class TLAKELGASDATA : DISPLAYDATA
         {
             public uint VyrobniCislo { get; set; }
         }

@@ -106,12 +106,54 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>The object in the stand-in's plain format.</summary>
+            /// <summary>The tree in the stand-in's plain format: one line per node (depth, class, object in PlainSerializer form, Base64).</summary>
             public System.IO.MemoryStream Serialize()
             {
-                return PlainSerializer.Serialize(this);
+                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                foreach (TreeNodeStructure node in ListOfNodes())
+                {
+                    string data = node.Tag == null ? string.Empty : Convert.ToBase64String(PlainSerializer.Serialize(node.Tag).ToArray());
+                    sb.Append(node.Level).Append('\t').Append(node.Tag?.GetType().Name ?? string.Empty).Append('\t').Append(data).Append('\t').Append(node.Text).Append('\n');
+                }
+                return new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(sb.ToString()));
             }
-            public Telves.Comms.Core.DataFabric.PARAM.PARAMETERSPROPERTY CreateParametersProperty(byte[] p1) { return default; }
-            public static Telves.Comms.Core.DataFabric.PARAM.TreeStructure CreateTreeStructureFromArray(byte[] p1, byte[] p2, bool p3) { return default; }
+
+            /// <summary>A tree read back from what Serialize wrote.</summary>
+            public static TreeStructure Deserialize(System.IO.Stream stream)
+            {
+                TreeStructure tree = new TreeStructure();
+                List<TreeNodeStructure> path = new List<TreeNodeStructure>();
+                string text = new System.IO.StreamReader(stream, System.Text.Encoding.UTF8).ReadToEnd();
+                foreach (string line in text.Split('\n'))
+                {
+                    string[] f = line.Split('\t');
+                    if (f.Length < 4 || !int.TryParse(f[0], out int level)) continue;
+                    OBJEKTDATA tag = null;
+                    Type t = f[1].Length == 0 ? null : typeof(PARAM).GetNestedType(f[1]);
+                    if (t != null && typeof(OBJEKTDATA).IsAssignableFrom(t))
+                    {
+                        tag = (OBJEKTDATA)Activator.CreateInstance(t);
+                        PlainSerializer.Deserialize(tag, new System.IO.MemoryStream(Convert.FromBase64String(f[2])));
+                    }
+                    TreeNodeStructure node = new TreeNodeStructure(tag) { Text = f[3] };
+                    if (level == 0 || level > path.Count) tree.Nodes.Add(node);
+                    else path[level - 1].Nodes.Add(node);
+                    if (path.Count > level) path.RemoveRange(level, path.Count - level);
+                    path.Add(node);
+                    if (tag is SYSTEMDATA sd && tree.SystemData == null) tree.SystemData = sd;
+                }
+                return tree;
+            }
+            /// <summary>The parameter properties of the tree (the stand-in keeps the bytes it was given).</summary>
+            public PARAMETERSPROPERTY CreateParametersProperty(byte[] data)
+            {
+                VlastnostiParametru = new PARAMETERSPROPERTY();
+                return VlastnostiParametru;
+            }
+            public static TreeStructure CreateTreeStructureFromArray(byte[] konstanty, byte[] parametry, bool EXP = false)
+            {
+                return PARAM.CreateTreeStructureFromArray(konstanty, parametry, EXP);
+            }
             public byte[] FlashForWrite { get; set; }
             public bool JeBarometrickyTlak { get; set; }
             public bool JeCitacPlynomeru1 { get; set; }
@@ -120,35 +162,119 @@ namespace Telves.Comms.Core.DataFabric
             public bool JeKorekcniCitacModulu1 { get; set; }
             public bool JeKorekcniCitacModulu2 { get; set; }
             public Telves.Comms.Core.DataFabric.EntityFabric KonstParametry { get; set; }
-            public List<Telves.Comms.Core.AvailableTyp> ListAvailableSystem(Telves.Comms.Core.Enums.OEM_Version p1) { return default; }
-            public void OpravMerneJednotky() { }
-            public void OpravParametry() { }
-            public void PrecislujCislo(Telves.Comms.Core.Enums.TYP p1) { }
-            public void PrecislujIDVDatabazi(bool p1) { }
-            public void PrepisDoOdvozeneVeliciny(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1, bool p2) { }
+            /// <summary>The object types the user can add (all menus).</summary>
+            public List<Telves.Comms.Core.AvailableTyp> ListAvailableSystem(Telves.Comms.Core.Enums.OEM_Version oem)
+            {
+                List<Telves.Comms.Core.AvailableTyp> list = new List<Telves.Comms.Core.AvailableTyp>();
+                foreach (List<Telves.Comms.Core.AvailableTyp> l in Telves.Comms.Core.Constants.VelicinyAvailable.Values) list.AddRange(l);
+                return list;
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void OpravMerneJednotky()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void OpravParametry()
+            {
+            }
+            /// <summary>Numbers the objects of the type 0, 1, 2... in tree order.</summary>
+            public void PrecislujCislo(Telves.Comms.Core.Enums.TYP typ)
+            {
+                int i = 0;
+                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x.Typ == typ)) o.Cislo = i++;
+            }
+            /// <summary>Numbers the database ids of the quantities 1, 2, 3... in tree order.</summary>
+            public void PrecislujIDVDatabazi(bool vse)
+            {
+                int i = 1;
+                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA)) ((VELICINADATA)o).IDVDatabazi = i++;
+            }
+            public void PrepisDoOdvozeneVeliciny(OBJEKTDATA objekt, bool vse)
+            {
+                PARAM.PrepisDoOdvozeneVeliciny(this, objekt?.OwnerTreeNodeStructure, vse);
+            }
             public void Rebuild(object p1) { }
             public void RebuildDelkyArchivu(object p1) { }
-            public void RebuildParoveCitace() { }
-            public void RebuildPoradiZobrazeni() { }
-            public void RebuildRovnice() { }
-            public void RebuildSkryteVazbyParametru() { }
-            public void RebuildZpetneOdkazy() { }
-            public void Remove(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1) { }
-            public List<byte> SeznamVolnychVstupu(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1, Telves.Comms.Core.Enums.TYP p2) { return default; }
-            public void Ulozparametry() { }
-            public Telves.Comms.Core.DataFabric.PARAM.PARAMETERSPROPERTY VlastnostiParametru { get; set; }
-            public bool VstupVyhovuje(byte p1, Telves.Comms.Core.Enums.TYP p2, Telves.Comms.Core.Enums.TYP p3) { return default; }
-            public Telves.Comms.Core.DataFabric.PARAM.UPSDATA Vypocty { get; set; }
-            public List<Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA> ZavislostiAdresaDat(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1) { return default; }
-            public void ZjistiObsazeniVstupu(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA p1) { }
-            public void Zkontroluj(Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST p1) { }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildParoveCitace()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildPoradiZobrazeni()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildRovnice()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildSkryteVazbyParametru()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildZpetneOdkazy()
+            {
+            }
+            /// <summary>Removes the node of the object from the tree.</summary>
+            public void Remove(OBJEKTDATA objekt)
+            {
+                TreeNodeStructure node = objekt?.OwnerTreeNodeStructure;
+                if (node == null) return;
+                if (node.Parent != null) node.Parent.Nodes.Remove(node);
+                else Nodes.Remove(node);
+                if (ReferenceEquals(SelectedNode, node)) SelectedNode = null;
+            }
+            /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses.</summary>
+            public List<byte> SeznamVolnychVstupu(OBJEKTDATA objekt, Telves.Comms.Core.Enums.TYP typ)
+            {
+                HashSet<int> used = new HashSet<int>();
+                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt))) used.Add(((VELICINADATA)o).Vstup);
+                List<byte> list = new List<byte>();
+                for (int i = 0; i < 256; i++) if (!used.Contains(i)) list.Add((byte)i);
+                return list;
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void Ulozparametry()
+            {
+            }
+            public PARAMETERSPROPERTY VlastnostiParametru { get; set; }
+            /// <summary>Whether no quantity of the tree uses the input.</summary>
+            public bool VstupVyhovuje(byte vstup, Telves.Comms.Core.Enums.TYP typ, Telves.Comms.Core.Enums.TYP typZarizeni)
+            {
+                return ListOfVeliciny(x => x is VELICINADATA v && v.Vstup == vstup).Count == 0;
+            }
+            public UPSDATA Vypocty { get; set; }
+            /// <summary>The objects of the tree that have an address (ADRESATYPCISLO) pointing at the object.</summary>
+            public List<OBJEKTDATA> ZavislostiAdresaDat(OBJEKTDATA objekt)
+            {
+                List<OBJEKTDATA> list = new List<OBJEKTDATA>();
+                if (!(objekt is OBJEKTCISLODATA cil)) return list;
+                uint adresa = (uint)cil.Typ + (uint)cil.Cislo * 256U;
+                foreach (OBJEKTDATA o in ListOfAll())
+                {
+                    foreach (System.Reflection.PropertyInfo p in o.GetType().GetProperties())
+                    {
+                        if (p.PropertyType == typeof(ADRESATYPCISLO) && p.GetIndexParameters().Length == 0 && (ADRESATYPCISLO)p.GetValue(o) == adresa) { list.Add(o); break; }
+                    }
+                }
+                return list;
+            }
+            public void ZjistiObsazeniVstupu(OBJEKTDATA p1) { }
+            public void Zkontroluj(SYSTEMDATAKONST p1) { }
             public System.Windows.Controls.ListView listView { get; set; }
             public bool JeZarizeniNaCOM1 { get; set; }
             public bool JeZarizeniNaCOM2 { get; set; }
             public int PocetCidelIB0 { get; set; }
             public int PocetCidelIB1 { get; set; }
-            public void ZjistiObsazeniCisel() { }
-            public int ZjistiDelkaArchivniStranky(Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST p1) { return default; }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void ZjistiObsazeniCisel()
+            {
+            }
+            /// <summary>The length in bytes of one archive page: the stand-in's pages hold one 4-byte value per archived quantity.</summary>
+            public int ZjistiDelkaArchivniStranky(SYSTEMDATAKONST konst)
+            {
+                return 4 * ListOfVeliciny(x => x is VELICINADATA v && v.Bit_ArchivDatovy).Count;
+            }
             public OBSAZENIVSTUPU Obsazeni { get; set; }
             public STRKTPARAMETRU StrktParametru { get; set; }
 

@@ -30,10 +30,13 @@ namespace Telves.Comms.Core.DataFabric
             public int Desetiny { get; set; }
             public float DigitZakladni { get; set; }
             public int DigitZobrazeni { get; set; }
-            public static bool ExistujeParovyCitacSmerCitac(Telves.Comms.Core.DataFabric.PARAM.CITACDATA p1, bool p2) { return default; }
+            public static bool ExistujeParovyCitacSmerCitac(Telves.Comms.Core.DataFabric.PARAM.CITACDATA p1, bool p2)
+            {
+                return Telves.Comms.Core.DataFabric.PARAM.ExistujeParovyCitacSmerCitac(p1, p2);
+            }
             public int PeriodaMereni { get; set; }
             public Telves.Comms.Core.Enums.TYPENKODERU TypEncoderu { get; set; }
-            public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
+            public byte TypJednotky { get; set; }
             public int TypStatistiky { get; set; }
             public int VstupOd { get; set; }
             public int VstupPocet { get; set; }

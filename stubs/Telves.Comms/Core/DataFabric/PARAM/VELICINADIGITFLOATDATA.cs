@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class VELICINADIGITFLOATDATA : VELICINADATA
+        public class VELICINADIGITFLOATDATA : VELICINAJEDNDESETINYDATA
         {
             public float Digit { get; set; }
         }
