@@ -10,7 +10,7 @@ namespace ParameterEditor {
     using System.Data;
     using System.Linq;
     using Telves.Comms.Core.DataFabric;
-    using Telves.Comms.Core.DataFabric.Enums;
+    using static Telves.Comms.Core.Enums;
     using static Telves.Comms.Core.Drivers.ElgasII;
     using static Telves.Comms.Core.DataFabric.PARAM;
 

@@ -14,7 +14,7 @@ namespace ParameterEditor
     using DevExpress.Xpf.Editors;    
     using static Telves.Comms.Core.DataFabric.PARAM;
     using Telves.Comms.Core.DataFabric;
-    using static Telves.Comms.Core.DataFabric.Enums;
+    using static Telves.Comms.Core.Enums;
     using System.Windows.Media.Animation;
 
     public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector

@@ -6,7 +6,7 @@ namespace ParameterEditor
     using System.Windows.Controls;
     using System.Windows.Markup;
     using Telves.Comms.Core.DataFabric;
-    using Telves.Comms.Core.DataFabric.Enums;
+    using static Telves.Comms.Core.Enums;
 
     public sealed partial class ParameterEditorWindow : Window, IComponentConnector, IStyleConnector
     {

@@ -158,5 +158,6 @@ namespace Telves.Comms.Core
         public static int[] TxtPoleModbusIdNastaveniNap { get; set; } = TextIds(2700, 64);
         public static int[] TxtPoleModbusIdParamGlobalni { get; set; } = TextIds(2800, 64);
         public static int[] TxtPoleModbusIdParamTerminalu { get; set; } = TextIds(2900, 64);
+        public static Telves.Comms.Core.DataFabric.PARAM.VLASTNOSTITYPU DejVlastnostiTypu(TYP typ) => Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiTypu(typ);
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: ResourceString, the library's own texts. The texts are not in the tree, so each call returns a stable token made from its id (nothing is decoded).
 
+using System;
+
 namespace Telves.Comms.Core
 {
     public static class ResourceString
@@ -21,8 +23,17 @@ namespace Telves.Comms.Core
         {
             return unit.ToString();
         }
-        public static string GetStringR(object p1) { return default; }
-        public static Telves.Comms.Core.Enums.UNIT GetIdJednotky(string p1) { return default; }
+        /// <summary>The text of a resource id of the library (a stable token made from it).</summary>
+        public static string GetStringR(object id)
+        {
+            return "R" + Convert.ToString(id);
+        }
+        /// <summary>The unit whose short name (GetJednotky) is the text, or NONE.</summary>
+        public static Enums.UNIT GetIdJednotky(string jednotka)
+        {
+            foreach (Enums.UNIT u in Enum.GetValues(typeof(Enums.UNIT))) if (GetJednotky(u) == jednotka) return u;
+            return default(Enums.UNIT);
+        }
         public static string mailto { get; set; }
         /// <summary>Resource keys of the library styles.</summary>
         public const string boxHlavni = "boxHlavni";

@@ -8,7 +8,12 @@ namespace Telves.Comms.Core.DataFabric
     {
         public bool isActiveDST { get; set; }
         public int Day { get; set; }
-        public DateTime GetDateTime() { return default; }
+        /// <summary>The date and time held (DateTime.MinValue when it is not a valid date).</summary>
+        public DateTime GetDateTime()
+        {
+            try { return new DateTime(Year, Month, Day, Hour, Minute, Second); }
+            catch (ArgumentOutOfRangeException) { return DateTime.MinValue; }
+        }
         public int Hour { get; set; }
         public int Minute { get; set; }
         public int Month { get; set; }

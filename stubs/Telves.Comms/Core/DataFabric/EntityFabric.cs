@@ -31,7 +31,14 @@ namespace Telves.Comms.Core.DataFabric
         {
             return Telves.Comms.Core.DataFabric.PARAM.ExistujeParovyCitacSmerPrutok(p1, p2);
         }
-        public void GetBytes(byte[] p1, ref int p2) { }
+        /// <summary>Writes the object in the stand-in's plain format into the buffer at the position, and moves the position on.</summary>
+        public void GetBytes(byte[] buffer, ref int pozice)
+        {
+            byte[] data = Serialize().ToArray();
+            int n = Math.Min(data.Length, buffer.Length - pozice);
+            Array.Copy(data, 0, buffer, pozice, Math.Max(0, n));
+            pozice += Math.Max(0, n);
+        }
         public static bool JeTridaZdedena(Type p1, string p2)
         {
             return Telves.Comms.Core.DataFabric.PARAM.JeTridaZdedena(p1, p2);
@@ -40,7 +47,13 @@ namespace Telves.Comms.Core.DataFabric
         {
             Telves.Comms.Core.DataFabric.PARAM.PrepisDoOdvozeneVeliciny(p1, p2, p3);
         }
-        public static void StringToArray(string p1, byte[] p2, System.Text.Encoding p3) { }
+        /// <summary>Writes the text into the array in the encoding (cut to the array, the rest zeroed).</summary>
+        public static void StringToArray(string text, byte[] pole, System.Text.Encoding kodovani)
+        {
+            Array.Clear(pole, 0, pole.Length);
+            byte[] b = (kodovani ?? System.Text.Encoding.UTF8).GetBytes(text ?? string.Empty);
+            Array.Copy(b, pole, Math.Min(b.Length, pole.Length));
+        }
         public static bool Umi_ELCOR3(Telves.Comms.Core.Enums.TYP p1)
         {
             return Telves.Comms.Core.DataFabric.PARAM.Umi_ELCOR3(p1);
@@ -58,14 +71,27 @@ namespace Telves.Comms.Core.DataFabric
         public int Digit { get; set; }
         public string Offset { get; set; }
         public int PocetBituVlastnostiPristroje { get; set; }
-        public Dictionary<string, object> ToDictionary() { return default; }
+        /// <summary>The simple properties of the object by name.</summary>
+        public Dictionary<string, object> ToDictionary()
+        {
+            Dictionary<string, object> d = new Dictionary<string, object>();
+            foreach (System.Reflection.PropertyInfo p in GetType().GetProperties())
+            {
+                if (p.GetIndexParameters().Length == 0 && (p.PropertyType.IsPrimitive || p.PropertyType.IsEnum || p.PropertyType == typeof(string))) d[p.Name] = p.GetValue(this);
+            }
+            return d;
+        }
         public double VariantaPristroje { get; set; }
         public int PristupNaData { get; set; }
         public int SadaJazyku { get; set; }
         public int[] VlastnostiPristroje { get; set; }
         public Telves.Comms.Core.Enums.OEM_Version oem { get; set; }
         public static System.Resources.ResourceManager resourceManager => PARAM.resourceManager;
-        public static PARAM.BITSTATUSU[] BityStatusu => PARAM.BityStatusu;
-        public static bool[] ExistenceStavovehoBituPristroje => PARAM.ExistenceStavovehoBituPristroje;
+        public static PARAM.BITSTATUSU[,] BityStatusu => PARAM.BityStatusu;
+        public static bool[,] ExistenceStavovehoBituPristroje => PARAM.ExistenceStavovehoBituPristroje;
+        public static PARAM.VLASTNOSTITYPU DejVlastnostiTypu(Telves.Comms.Core.Enums.TYP typ) => PARAM.DejVlastnostiTypu(typ);
+        public static PARAM.VLASTNOSTIZARIZENI DejVlastnostiZarizeni(Telves.Comms.Core.Enums.TYP typ) => PARAM.DejVlastnostiZarizeni(typ);
+        public static Telves.Comms.Core.Enums.TYP PrevedNaZakladniTypZnacky(Telves.Comms.Core.Enums.TYP typ, bool vstupy, bool vystupy) => PARAM.PrevedNaZakladniTypZnacky(typ, vstupy, vystupy);
+        public static int PoradiPristrojeExistenceBitu(EntityFabric konstParametry) => PARAM.PoradiPristrojeExistenceBitu(konstParametry);
     }
 }

@@ -486,8 +486,8 @@ namespace Telves.Comms.Core.DataFabric
         public static HASPINFO HaspInfo { get; } = new HASPINFO();
         /// <summary>The library resources; the stand-in has no texts and gives each key back as its token.</summary>
         public static System.Resources.ResourceManager resourceManager { get; } = new TokenResourceManager();
-        public static BITSTATUSU[] BityStatusu { get; set; } = new BITSTATUSU[0];
-        public static bool[] ExistenceStavovehoBituPristroje { get; set; } = new bool[0];
+        public static BITSTATUSU[,] BityStatusu { get; set; } = new BITSTATUSU[0, 0];
+        public static bool[,] ExistenceStavovehoBituPristroje { get; set; } = new bool[0, 0];
         /// <summary>The most objects of a type that a tree may hold (one byte of numbers).</summary>
         public static int DejPocetMAXIMALNIPOCETZARIZENI(Telves.Comms.Core.Enums.TYP typ)
         {
@@ -497,6 +497,80 @@ namespace Telves.Comms.Core.DataFabric
         public static int dejMinPeriodaCitacPrutok(VELICINADATA velicina, int minimum)
         {
             return Math.Max(velicina?.PeriodaMereniSekund ?? 0, minimum);
+        }
+
+        /// <summary>Sets the measuring period of the object (and of the quantities under it).</summary>
+        public static void PeriodMeasureChange(object objekt, int perioda)
+        {
+            if (objekt is OBJEKTDATA o && o.OwnerTreeNodeStructure != null) PeriodMeasureChange(o.OwnerTreeStructure, o.OwnerTreeNodeStructure, perioda);
+            else if (objekt is VELICINADATA v) v.PeriodaMereniSekund = perioda;
+        }
+
+        /// <summary>The actual values read from a device stream (the stand-in's plain format of one value per quantity) for the tree.</summary>
+        public static ActualStructure CreateActualStructureFromDT(System.IO.MemoryStream stream, TreeStructure tree, bool jenZobrazovane = false)
+        {
+            ActualStructure actual = CreateActualStructureFromContentDT(new ContentDT { treeStructure = tree }, jenZobrazovane);
+            if (stream == null) return actual;
+            stream.Position = 0;
+            string[] lines = new System.IO.StreamReader(stream).ReadToEnd().Split('\n');
+            for (int i = 0; i < actual.Nodes.Count && i < lines.Length; i++)
+            {
+                if (double.TryParse(lines[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double v)) { actual.Nodes[i].Value = v; actual.Nodes[i].ValueString = lines[i].Trim(); }
+            }
+            return actual;
+        }
+
+        /// <summary>The status text of the diagnostic of the given kind: the number of values and the raw bytes.</summary>
+        public static string GetActualStatusString(Telves.Comms.Core.Enums.TYPDIAGNOSTIKY typ, TreeStructure tree, ActualStructure actual, byte[] data)
+        {
+            return typ + ": " + (actual?.Nodes?.Count ?? 0) + (data == null ? string.Empty : " " + BitConverter.ToString(data));
+        }
+
+        /// <summary>The part of the stream from the offset on.</summary>
+        public static System.IO.MemoryStream SubStreamForObject(System.IO.MemoryStream stream, int offset)
+        {
+            byte[] all = stream.ToArray();
+            if (offset >= all.Length) return new System.IO.MemoryStream();
+            return new System.IO.MemoryStream(all, offset, all.Length - offset);
+        }
+
+        /// <summary>The index of the row of the device in the status-bit existence table: its status-bit table version.</summary>
+        public static int PoradiPristrojeExistenceBitu(EntityFabric konstParametry)
+        {
+            return VerzeProMaticiBityStatusu(konstParametry);
+        }
+
+        /// <summary>A float stored by the device: IEEE single, little-endian, at the offset.</summary>
+        public static float HonzaFloatToFloat(byte[] data, int offset)
+        {
+            return BitConverter.ToSingle(data, offset);
+        }
+
+        /// <summary>The module configuration as text: one hex byte pair per module entry of four bytes.</summary>
+        public static string DejStringKonfiguraceModulu(byte[] data, Telves.Comms.Core.Enums.TYP typ)
+        {
+            if (data == null) return string.Empty;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            for (int i = 0; i + 4 <= data.Length; i += 4) sb.AppendLine(BitConverter.ToString(data, i, 4));
+            return sb.ToString();
+        }
+
+        /// <summary>The index of the measuring period of the object in Constants.PeriodaCas (-1 when it is not there).</summary>
+        public static int DejItemIndexPeriodyMereniData(object objekt)
+        {
+            int perioda = (objekt as VELICINADATA)?.PeriodaMereniSekund ?? -1;
+            return Array.IndexOf(Telves.Comms.Core.Constants.PeriodaCas, (ushort)Math.Max(0, perioda));
+        }
+
+        /// <summary>A new object for the type: the nested class named after the type (TYP + "DATA"), else a quantity, numbered after the last object of that type in the tree.</summary>
+        public static OBJEKTDATA CreateClassData(Telves.Comms.Core.Enums.TYP typ, TreeStructure tree, object rodic)
+        {
+            Type t = typeof(PARAM).GetNestedType(typ + "DATA");
+            OBJEKTDATA o = t != null && typeof(OBJEKTDATA).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null ? (OBJEKTDATA)Activator.CreateInstance(t) : new VELICINADATA();
+            o.Typ = typ;
+            if (o is OBJEKTCISLODATA c && tree != null) c.Cislo = tree.ListOfVeliciny(x => x.Typ == typ).Count;
+            if (rodic is OBJEKTDATA p) o.Parent = p;
+            return o;
         }
     }
 }

@@ -10,7 +10,13 @@ namespace Telves.Comms.Core.DataFabric
         public int Length { get; set; }
         public List<Telves.Comms.Core.DataFabric.Password_ID> Password { get; set; }
         public string PasswordMain { get; set; }
-        public string[] SerializeArray() { return default; }
+        /// <summary>The passwords as text lines.</summary>
+        public string[] SerializeArray()
+        {
+            List<string> list = new List<string>();
+            if (Password != null) foreach (Password_ID p in Password) list.Add(p.ID + "=" + p.Password);
+            return list.ToArray();
+        }
         public Password_ID Password_read { get; set; }
         public Password_ID Password_write { get; set; }
     }

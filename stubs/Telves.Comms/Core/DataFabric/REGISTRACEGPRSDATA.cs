@@ -25,7 +25,11 @@ namespace Telves.Comms.Core.DataFabric
         public double BatCapacityInitModem { get; set; }
         public double BatHours { get; set; }
         public double BatHoursModem { get; set; }
-        public bool ModemExistuje() { return default; }
+        /// <summary>Whether a modem is registered: it has an id.</summary>
+        public bool ModemExistuje()
+        {
+            return !string.IsNullOrEmpty(ID_Modem);
+        }
         public Telves.Comms.Core.Enums.PROTOCOLS Protokol { get; set; }
         public int Verze { get; set; }
 

@@ -18,7 +18,13 @@ namespace Telves.Comms.Core.DataFabric
         public char Modifikace { get; set; }
         public int OutOfFactoryAssembly { get; set; }
         public uint Periferie { get; set; }
-        public void SignPCB(byte[] p1) { }
+        /// <summary>Stores the PCB signature.</summary>
+        public void SignPCB(byte[] podpis)
+        {
+            PodpisPCB = podpis;
+        }
+
+        public byte[] PodpisPCB { get; set; }
         public int Varianta { get; set; }
         public byte VerzeHW { get; set; }
         public uint VyrobniCisloDesky { get; set; }

@@ -75,6 +75,7 @@ namespace Telves.Comms.Core.DataFabric
             {
                 return Value.ToString();
             }
+            public double Hodnota { get; set; }
         }
     }
 }

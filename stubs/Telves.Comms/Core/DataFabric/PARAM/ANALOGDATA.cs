@@ -1,5 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.ANALOGDATA, an object of the device tree.
 
+using System;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
@@ -13,8 +15,13 @@ namespace Telves.Comms.Core.DataFabric
             public double MaxMericiRozsah { get; set; }
             public bool Bit_PrumerBezNul { get; set; }
             public bool Bit_TlakABS { get; set; }
-            public double MinPocetDesetiny(int p1) { return default; }
+            /// <summary>The smallest step the quantity shows with the given number of decimals.</summary>
+            public double MinPocetDesetiny(int desetiny = 0)
+            {
+                return Math.Pow(10, -Math.Max(desetiny, Digit));
+            }
             public int TypKanalu { get; set; }
+            public OBJEKTCISLODATA VolaniOZP { get; set; }
         }
     }
 }

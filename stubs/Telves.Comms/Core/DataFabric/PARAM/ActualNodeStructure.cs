@@ -10,7 +10,10 @@ namespace Telves.Comms.Core.DataFabric
             public string ValueString { get; set; }
             public string ValueStringSUM { get; set; }
             public string Mark { get; set; }
-            public int TypeEditActualValue(object p1) { return default; }
+            public int TypeEditActualValue(object typ)
+            {
+                return typ is ActualValueSetup.TYPEVALUE t ? PARAM.TypeEditActualValue(this, t) : 0;
+            }
             public string Unit { get; set; }
             public double Value { get; set; }
             public Telves.Comms.Core.DataFabric.PARAM.CITACDATA Velicina { get; set; }

@@ -15,7 +15,17 @@ namespace Telves.Comms.Core.DataFabric
                 return Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(p1, p2);
             }
             public List<Telves.Comms.Core.DataFabric.PARAM.ActualNodeStructure> Nodes { get; set; }
-            public DataTable TotDataTable() { return default; }
+            /// <summary>The actual values as a table (Name, Mark, Value, Unit).</summary>
+            public DataTable TotDataTable()
+            {
+                DataTable table = new DataTable();
+                table.Columns.Add("Name", typeof(string));
+                table.Columns.Add("Mark", typeof(string));
+                table.Columns.Add("Value", typeof(string));
+                table.Columns.Add("Unit", typeof(string));
+                if (Nodes != null) foreach (ActualNodeStructure n in Nodes) table.Rows.Add(n.Name, n.Mark, n.ValueString, n.Unit);
+                return table;
+            }
         }
     }
 }

@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class BINARDATA : VELICINADATA
         {
+            public string TextProLog0 { get; set; }
+            public string TextProLog1 { get; set; }
         }
     }
 }

@@ -18,7 +18,13 @@ namespace Telves.Comms.Core.DataFabric
             public ulong MaskaStatusu1 { get; set; }
             public ulong MaskaVolat0 { get; set; }
             public ulong MaskaVolat1 { get; set; }
-            public void SetStav(Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS p1, int p2, object p3) { }
+            /// <summary>Sets the state of a diagnostic bit.</summary>
+            public void SetStav(Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS stav, int bit, object hodnota)
+            {
+                Stavy[bit] = stav;
+            }
+
+            public Dictionary<int, Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS> Stavy { get; } = new Dictionary<int, Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS>();
             public List<Dictionary<int, INFORMACEBITUSTATUSU>> Errors { get; set; }
             public List<Dictionary<int, INFORMACEBITUSTATUSU>> Warnings { get; set; }
         }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ELCOR2DATA : VELICINADATA
+        public class ELCOR2DATA : DISPLAYDATA
         {
             public string Heslo { get; set; }
             public int IdHesla { get; set; }

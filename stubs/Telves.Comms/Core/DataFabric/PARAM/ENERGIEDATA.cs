@@ -4,9 +4,12 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ENERGIEDATA : VELICINADATA
+        public class ENERGIEDATA : VELICINAJEDNDESETINYDATA
         {
-            public void VypoctiEnergieDigit() { }
+            public void VypoctiEnergieDigit()
+            {
+                PARAM.VypoctiEnergieDigit(this);
+            }
         }
     }
 }

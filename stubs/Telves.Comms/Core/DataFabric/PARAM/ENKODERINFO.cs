@@ -9,7 +9,10 @@ namespace Telves.Comms.Core.DataFabric
         public class ENKODERINFO
         {
             public List<string> InformaceEnkoderList { get; set; }
-            public bool IsEmpty() { return default; }
+            public bool IsEmpty()
+            {
+                return InformaceEnkoderList == null || InformaceEnkoderList.Count == 0;
+            }
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public partial class FLASHKOREKCEPLYNOMERU
+        public partial class FLASHKOREKCEPLYNOMERU : OBJEKTCISLODATA
         {
             public byte[] Data { get; set; }
         }

@@ -20,6 +20,27 @@ namespace Telves.Comms.Core.DataFabric
             public int TabulkaPlatna { get; set; }
             public byte TypPlynomeru { get; set; }
             public string VyrobniCisloPlynomeruText { get; set; }
+            public FLASHKOREKCEPLYNOMERU_2()
+            {
+                TabKoef = new List<FLASHKOREKCEPLYNOMERU.TABKOEF>();
+            }
+
+            /// <summary>The correction table of the given index read from a file (one "q;k" line per row) for the device.</summary>
+            public FLASHKOREKCEPLYNOMERU_2(string soubor, object zarizeni, int index) : this()
+            {
+                Index = index;
+                Zarizeni = zarizeni;
+                if (soubor == null || !System.IO.File.Exists(soubor)) return;
+                foreach (string line in System.IO.File.ReadAllLines(soubor))
+                {
+                    string[] f = line.Split(';');
+                    if (f.Length >= 2 && double.TryParse(f[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double q) && double.TryParse(f[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double k))
+                        TabKoef.Add(new FLASHKOREKCEPLYNOMERU.TABKOEF { q = q, k = k });
+                }
+            }
+
+            public int Index { get; set; }
+            public object Zarizeni { get; set; }
         }
     }
 }

@@ -12,12 +12,17 @@ namespace Telves.Comms.Core.DataFabric
             public bool MajitelKlice { get; set; }
             public uint PoradoveCisloKlice { get; set; }
             public int RoleKlic { get; set; }
-            public void SetLowerKey(object p1) { }
+            /// <summary>No key is present, so there is no key to set.</summary>
+            public void SetLowerKey(object varianta)
+            {
+            }
             public bool jeJochecKlic { get; set; }
             public bool jeMetrologickyKlic { get; set; }
             public bool jePartnerKlic { get; set; }
             public bool jeQualariaKlic { get; set; }
             public bool jeTovarniKlic { get; set; }
+            public uint IDKlice { get; set; }
+            public int VariantaSW { get; set; }
         }
     }
 }

@@ -6,6 +6,10 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class KLAVESNICE
         {
+            public ushort CRC { get; set; }
+            public string FW { get; set; }
+            public int Id { get; set; }
+            public byte[] Data { get; set; }
         }
     }
 }

@@ -11,7 +11,19 @@ namespace Telves.Comms.Core.DataFabric
             public byte BitControlModbus { get; set; }
             public Telves.Comms.Core.Enums.TypMapa Bit_TypMapa { get; set; }
             public double ID { get; set; }
-            public List<MapaInMemory> MapaOccupied() { return default; }
+            /// <summary>The address ranges the map items occupy, with the item that overlaps each (Prvek2) where two share addresses.</summary>
+            public List<MapaInMemory> MapaOccupied()
+            {
+                List<MapaInMemory> list = new List<MapaInMemory>();
+                if (MapaHodnot == null) return list;
+                foreach (PRVEKMAPY p in MapaHodnot)
+                {
+                    MapaInMemory m = new MapaInMemory { Prvek = p, Adresa = p.ModbusAdresa, Delka = 1 };
+                    m.Prvek2 = list.Find(x => x.Adresa == m.Adresa)?.Prvek;
+                    list.Add(m);
+                }
+                return list;
+            }
             public int[] InformaceArchivPoradi { get; set; }
             public INFORMACEARCHIVU[] InformaceArchiv { get; set; }
         }

@@ -8,6 +8,8 @@ namespace Telves.Comms.Core.DataFabric
         {
             public int Delka { get; set; }
             public int Adresa { get; set; }
+            public PRVEKMAPY Prvek { get; set; }
+            public PRVEKMAPY Prvek2 { get; set; }
         }
     }
 }

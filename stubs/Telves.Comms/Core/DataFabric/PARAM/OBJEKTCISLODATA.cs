@@ -49,7 +49,13 @@ namespace Telves.Comms.Core.DataFabric
             public bool Bit_Nepocitat { get; set; }
             public bool Bit_OkamziteHodnoty { get; set; }
             public bool Bit_Prikazy { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA Clone() { return default; }
+            /// <summary>A copy of the object (its simple properties), as the analog it is used as.</summary>
+            public ANALOGDATA Clone()
+            {
+                ANALOGDATA kopie = new ANALOGDATA();
+                PlainSerializer.Deserialize(kopie, PlainSerializer.Serialize(this));
+                return kopie;
+            }
             public byte Depth_Day { get; set; }
             public byte Depth_Hour { get; set; }
             public byte Depth_Minute { get; set; }
@@ -59,7 +65,12 @@ namespace Telves.Comms.Core.DataFabric
             public int NejmensiPerioda { get; set; }
             public int NejmensiPeriodaSekund { get; set; }
             public int PocetPrvkuMapy { get; set; }
-            public void ProhodZavislost(int p1) { }
+            /// <summary>Gives the object the new number and moves the links to it.</summary>
+            public void ProhodZavislost(int noveCislo)
+            {
+                PARAM.ProhodZavislost(this, (byte)Cislo, (byte)noveCislo);
+                Cislo = noveCislo;
+            }
             public Telves.Comms.Core.Enums.PROTOCOLS Protokol { get; set; }
             public int RychlostRS232 { get; set; }
             public int Tarif { get; set; }

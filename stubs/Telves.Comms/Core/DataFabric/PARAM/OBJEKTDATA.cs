@@ -27,16 +27,54 @@ namespace Telves.Comms.Core.DataFabric
             public VLASTNOSTITYPU Attrib => DejVlastnostiTypu(Typ);
             /// <summary>The properties of the device this object belongs to.</summary>
             public VLASTNOSTIZARIZENI AttribZarizeni => DejVlastnostiZarizeni(Typ);
-            public string DejCelouZnackuPromennych(Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH p1, Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure p2, bool p3) { return default; }
-            public void DejDataDefault(bool p1) { }
-            public string DejNazev() { return default; }
-            public void GetBytes(byte[] p1, ref int p2) { }
-            public Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST GetSYSTEMDATAKONST() { return default; }
-            public void ToDefault(int p1) { }
-            public void TypCisloDoOBJEKTDATA() { }
+            /// <summary>The full mark of the object (see PARAM.DejCelouZnackuPromennych).</summary>
+            public string DejCelouZnackuPromennych(MODDEJCELOUZNACKUPROMENNYCH mod, TreeNodeStructure node = null, bool sJednotkou = false)
+            {
+                return PARAM.DejCelouZnackuPromennych(this, mod, node, sJednotkou);
+            }
+            public void DejDataDefault(bool vse)
+            {
+                PARAM.DejDataDefault(this, vse);
+            }
+            public string DejNazev()
+            {
+                return PARAM.DejNazev(this);
+            }
+            /// <summary>Writes the object in the stand-in's plain format into the buffer at the position, and moves the position on.</summary>
+            public new void GetBytes(byte[] buffer, ref int pozice)
+            {
+                base.GetBytes(buffer, ref pozice);
+            }
+            /// <summary>The device constants of the tree the object is in.</summary>
+            public SYSTEMDATAKONST GetSYSTEMDATAKONST()
+            {
+                return OwnerTreeStructure?.ConstParam;
+            }
+            public void ToDefault(int rezim)
+            {
+                PARAM.DejDataDefault(this, true);
+            }
+            /// <summary>The stand-in holds the type and number on the object itself, so there is nothing to copy.</summary>
+            public void TypCisloDoOBJEKTDATA()
+            {
+            }
             public bool Umi_ELCOR3 { get; set; }
-            public void VypoctiCitacDigit() { }
-            public string XMLExport() { return default; }
+            public void VypoctiCitacDigit()
+            {
+                PARAM.VypoctiCitacDigit(this);
+            }
+            /// <summary>The object as XML: one element per simple property.</summary>
+            public string XMLExport()
+            {
+                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                sb.Append('<').Append(GetType().Name).Append('>');
+                foreach (string line in new System.IO.StreamReader(PlainSerializer.Serialize(this)).ReadToEnd().Split('\n'))
+                {
+                    int eq = line.IndexOf('=');
+                    if (eq > 0) sb.Append('<').Append(line, 0, eq).Append('>').Append(System.Security.SecurityElement.Escape(line.Substring(eq + 1))).Append("</").Append(line, 0, eq).Append('>');
+                }
+                return sb.Append("</").Append(GetType().Name).Append('>').ToString();
+            }
         }
     }
 }

@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class OBSAZENIVSTUPU
         {
+            public int[] VstupuCITAC { get; set; }
+            public int[] VstupuPRUTOK { get; set; }
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PARAMEDT129
+        public class PARAMEDT129 : PARAM_EXT1
         {
             public double AdresaModulu { get; set; }
             public ulong Status { get; set; }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PARAMSCRNAMUR3
+        public class PARAMSCRNAMUR3 : PARAM_EXT1
         {
             public double AdresaModulu { get; set; }
             public uint CRC_APP_Ulozene { get; set; }

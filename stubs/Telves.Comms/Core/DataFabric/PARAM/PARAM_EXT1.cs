@@ -18,7 +18,16 @@ namespace Telves.Comms.Core.DataFabric
             public string VerzeSW { get; set; }
             public uint VyrobniCislo { get; set; }
             public double iVerzeSW { get; set; }
-            public Dictionary<string, object> ToDictionary() { return default; }
+            /// <summary>The simple properties of the object by name.</summary>
+            public Dictionary<string, object> ToDictionary()
+            {
+                Dictionary<string, object> d = new Dictionary<string, object>();
+                foreach (System.Reflection.PropertyInfo p in GetType().GetProperties())
+                {
+                    if (p.GetIndexParameters().Length == 0 && (p.PropertyType.IsPrimitive || p.PropertyType.IsEnum || p.PropertyType == typeof(string))) d[p.Name] = p.GetValue(this);
+                }
+                return d;
+            }
             public string[] StatusList { get; set; }
         }
     }

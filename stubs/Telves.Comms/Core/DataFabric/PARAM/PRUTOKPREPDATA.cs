@@ -4,11 +4,14 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PRUTOKPREPDATA : VELICINAJEDNDESETINYDATA
+        public class PRUTOKPREPDATA : VELICINADIGITYFLOATDATA
         {
             public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatPrutoku_CitacePrep { get; set; }
             public bool Bit_PrutokUNI { get; set; }
-            public void VypoctiPrutokPrepZakladniDigit() { }
+            public void VypoctiPrutokPrepZakladniDigit()
+            {
+                PARAM.VypoctiPrutokPrepZakladniDigit(this);
+            }
         }
     }
 }

@@ -6,7 +6,11 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class RADKYOKEN
         {
-            public uint AddSeconds(uint p1) { return default; }
+            /// <summary>The time of the row (seconds of the day) plus the given seconds.</summary>
+            public uint AddSeconds(uint sekundy)
+            {
+                return (uint)(Hour * 3600 + Minute * 60 + Second) + sekundy;
+            }
             public Telves.Comms.Core.Enums.OKNO_AKCE Akce { get; set; }
             public bool DST { get; set; }
             public byte Duration_Day { get; set; }
@@ -20,6 +24,17 @@ namespace Telves.Comms.Core.DataFabric
             public Telves.Comms.Core.Enums.OKNO_PERIOD Period { get; set; }
             public byte Second { get; set; }
             public byte field { get; set; }
+            public RADKYOKEN()
+            {
+            }
+
+            public RADKYOKEN(OBJEKTDATA okno)
+            {
+                Okno = okno;
+            }
+
+            /// <summary>The time window the row belongs to.</summary>
+            public OBJEKTDATA Okno { get; set; }
         }
     }
 }

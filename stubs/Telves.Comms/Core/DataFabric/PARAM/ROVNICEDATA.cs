@@ -9,14 +9,72 @@ namespace Telves.Comms.Core.DataFabric
         public class ROVNICEDATA : VELICINADATA
         {
             public string MatVyraz { get; set; }
-            public bool JeVelicinaVRovnici(Telves.Comms.Core.DataFabric.PARAM.VELICINADATA p1) { return default; }
+            /// <summary>Whether an operand of the equation points at the quantity.</summary>
+            public bool JeVelicinaVRovnici(VELICINADATA velicina)
+            {
+                return velicina != null && PouziteVeliciny().Contains(velicina);
+            }
             public int PocetOperaci { get; set; }
             public int PocetOperaciPodminky { get; set; }
-            public List<Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA> PouziteVeliciny() { return default; }
-            public static Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA UpravStrukturuDatRovnice(Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA p1) { return default; }
-            public Telves.Comms.Core.DataFabric.PARAM.TreeErrorList UpravVyjadreniVyrazu() { return default; }
+            /// <summary>The objects the operands of the equation point at.</summary>
+            public List<OBJEKTCISLODATA> PouziteVeliciny()
+            {
+                List<OBJEKTCISLODATA> list = new List<OBJEKTCISLODATA>();
+                if (VyjadreniVyrazu == null) return list;
+                foreach (MATOPERACE op in VyjadreniVyrazu)
+                {
+                    foreach (ADRESATYPCISLO a in op.AdresaDatList())
+                    {
+                        OBJEKTCISLODATA o = a.TypCisloObjekt ?? OwnerTreeStructure?.FindObjectTypCislo(a.Typ, a.Cislo);
+                        if (o != null && !list.Contains(o)) list.Add(o);
+                    }
+                }
+                return list;
+            }
+            /// <summary>The equation with its operation count brought in line with its expression.</summary>
+            public static ROVNICEDATA UpravStrukturuDatRovnice(ROVNICEDATA rovnice)
+            {
+                if (rovnice?.VyjadreniVyrazu != null) rovnice.PocetOperaci = rovnice.VyjadreniVyrazu.Count;
+                return rovnice;
+            }
+            /// <summary>Checks the expression: each operand must point at an object of the tree.</summary>
+            public TreeErrorList UpravVyjadreniVyrazu()
+            {
+                TreeErrorList chyby = new TreeErrorList();
+                if (VyjadreniVyrazu == null) return chyby;
+                foreach (MATOPERACE op in VyjadreniVyrazu)
+                {
+                    foreach (ADRESATYPCISLO a in op.AdresaDatList())
+                    {
+                        if (a.Value != 0 && a.TypCisloObjekt == null && OwnerTreeStructure?.FindObjectTypCislo(a.Typ, a.Cislo) == null) chyby.Chyby.Add(new TreeErrorList.Chyba { Objekt = this, Message = a.Typ + " " + a.Cislo });
+                    }
+                }
+                return chyby;
+            }
             public List<Telves.Comms.Core.DataFabric.PARAM.MATOPERACE> VyjadreniVyrazu { get; set; }
-            public double Vypocti(List<Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA> p1, List<double> p2) { return default; }
+            /// <summary>Evaluates the expression left to right on the values of the quantities (operation 0 +, 1 -, 2 *, 3 /).</summary>
+            public double Vypocti(List<OBJEKTCISLODATA> veliciny, List<double> hodnoty)
+            {
+                double vysledek = 0;
+                if (VyjadreniVyrazu == null) return vysledek;
+                for (int i = 0; i < VyjadreniVyrazu.Count; i++)
+                {
+                    MATOPERACE op = VyjadreniVyrazu[i];
+                    double x = 0;
+                    OBJEKTCISLODATA o = op.Operand1?.TypCisloObjekt;
+                    int k = o == null ? -1 : veliciny.IndexOf(o);
+                    if (k >= 0 && k < hodnoty.Count) x = hodnoty[k];
+                    else if (op.Operand1 != null) x = op.Operand1.Hodnota;
+                    switch (op.TypOperace)
+                    {
+                        case 1: vysledek -= x; break;
+                        case 2: vysledek *= x; break;
+                        case 3: vysledek = x == 0 ? double.NaN : vysledek / x; break;
+                        default: vysledek += x; break;
+                    }
+                }
+                return vysledek;
+            }
             public int PocetOperaciTelaPodminky { get; set; }
         }
     }

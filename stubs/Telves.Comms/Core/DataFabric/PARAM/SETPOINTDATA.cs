@@ -9,7 +9,11 @@ namespace Telves.Comms.Core.DataFabric
             public double Hodnota { get; set; }
             public uint AdresaDatVeliciny2 { get; set; }
             public int Kriterium { get; set; }
-            public bool MuzeBytStatusBitQmaxQmin() { return default; }
+            /// <summary>Whether the setpoint watches a flow (only then can it be the Qmax/Qmin status bit).</summary>
+            public bool MuzeBytStatusBitQmaxQmin()
+            {
+                return AdresaDatVeliciny != null && AdresaDatVeliciny.TypCisloObjekt is PRUTOKDATA;
+            }
         }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.SYSTEMDATA, an object of the device tree.
 
+using System;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
@@ -27,20 +29,20 @@ namespace Telves.Comms.Core.DataFabric
             public string NazevStanice { get; set; }
             public double O2 { get; set; }
             public Telves.Comms.Core.Enums.PREPOCETPODLENORMY PrepocetPodleNormy { get; set; }
-            public byte Protokol_0 { get; set; }
-            public byte Protokol_1 { get; set; }
-            public byte Protokol_2 { get; set; }
-            public byte Protokol_IRHlavice { get; set; }
+            public Telves.Comms.Core.Enums.PROTOCOLS Protokol_0 { get; set; }
+            public Telves.Comms.Core.Enums.PROTOCOLS Protokol_1 { get; set; }
+            public Telves.Comms.Core.Enums.PROTOCOLS Protokol_2 { get; set; }
+            public Telves.Comms.Core.Enums.PROTOCOLS Protokol_IRHlavice { get; set; }
             public int Rychlost_0 { get; set; }
             public int Rychlost_1 { get; set; }
             public int Rychlost_2 { get; set; }
             public int Rychlost_IRHlavice { get; set; }
             public double SpalneTeplo { get; set; }
-            public byte TypHutnotaDefaultJednotka { get; set; }
-            public byte TypSpalneTeploDefaultJednotka { get; set; }
-            public byte TypTeplotaDefaultJednotka { get; set; }
-            public byte TypTlakDefaultJednotka { get; set; }
-            public byte TypVyskaDefaultJednotka { get; set; }
+            public Telves.Comms.Core.Enums.UNIT TypHutnotaDefaultJednotka { get; set; }
+            public Telves.Comms.Core.Enums.UNIT TypSpalneTeploDefaultJednotka { get; set; }
+            public Telves.Comms.Core.Enums.UNIT TypTeplotaDefaultJednotka { get; set; }
+            public Telves.Comms.Core.Enums.UNIT TypTlakDefaultJednotka { get; set; }
+            public Telves.Comms.Core.Enums.UNIT TypVyskaDefaultJednotka { get; set; }
             public double VztaznaTeplota { get; set; }
             public double VztaznyTlak { get; set; }
             public double iC4H10 { get; set; }
@@ -85,10 +87,20 @@ namespace Telves.Comms.Core.DataFabric
             public byte CasIRHlavice { get; set; }
             public Telves.Comms.Core.Enums.FORMATDST DateFormat { get; set; }
             public int DelkaZaznamuArchivuDat { get; set; }
-            public System.Text.Encoding GetEncoding() { return default; }
+            /// <summary>The text encoding of the device texts.</summary>
+            public System.Text.Encoding GetEncoding()
+            {
+                return System.Text.Encoding.UTF8;
+            }
             public string HutnotaDefaultJednotka { get; set; }
             public byte JazykPristroje { get; set; }
-            public bool JeMoznaKombinaceRegionNorma(object p1, Telves.Comms.Core.Enums.PREPOCETPODLENORMY p2, object p3) { return default; }
+            /// <summary>Whether the conversion standard may be used in the region (PARAM.KONST.MoznaKombinaceRegionNormaElcor3).</summary>
+            public bool JeMoznaKombinaceRegionNorma(object region, Telves.Comms.Core.Enums.PREPOCETPODLENORMY norma, object p3)
+            {
+                bool[,] t = PARAM.KONST.MoznaKombinaceRegionNormaElcor3;
+                int r = Convert.ToInt32(region), n = (int)norma;
+                return r >= 0 && n >= 0 && r < t.GetLength(0) && n < t.GetLength(1) && t[r, n];
+            }
             public float MinMezTeploty { get; set; }
             public string NazevStaniceJakoCesta { get; set; }
             public int PeriodaArchivu { get; set; }

@@ -19,7 +19,11 @@ namespace Telves.Comms.Core.DataFabric
             public uint CRC_KonfiguraceModulu { get; set; }
             public uint VyrobniCisloPristroje { get; set; }
             public string VyrobniCisloPristrojeText { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.StatusStructure GetStatusStructure(object p1) { return default; }
+            /// <summary>The status of the device: no errors or warnings are known to the stand-in's constants.</summary>
+            public StatusStructure GetStatusStructure(object p1)
+            {
+                return new StatusStructure();
+            }
             public bool HesloProCteni { get; set; }
             public bool HesloProZapis { get; set; }
             public double Modifikace { get; set; }

@@ -10,6 +10,16 @@ namespace Telves.Comms.Core.DataFabric
         {
             public List<ActualNodeStructure> Errors { get; set; } = new List<ActualNodeStructure>();
             public List<ActualNodeStructure> Warnings { get; set; } = new List<ActualNodeStructure>();
+            public StatusStructure()
+            {
+            }
+
+            public StatusStructure(bool jednoKanal)
+            {
+                JednoKanal = jednoKanal;
+            }
+
+            public bool JednoKanal { get; set; }
         }
     }
 }

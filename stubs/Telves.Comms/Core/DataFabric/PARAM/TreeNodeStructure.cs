@@ -1,5 +1,6 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.TreeNodeStructure, one node of the device tree; its Tag holds the node's object.
 
+using System;
 using System.Collections.Generic;
 
 namespace Telves.Comms.Core.DataFabric
@@ -33,10 +34,37 @@ namespace Telves.Comms.Core.DataFabric
             public string Mark { get; set; }
             /// <summary>Depth in the tree: the top nodes are level 0.</summary>
             public int Level => Parent == null ? 0 : Parent.Level + 1;
-            public byte JeVolnyVstup(Telves.Comms.Core.Enums.TYP p1, int p2) { return default; }
-            public List<Telves.Comms.Core.AvailableTyp> ListAvailableVelicina(Telves.Comms.Core.Enums.MENU p1) { return default; }
+            /// <summary>The number of objects of the type under this node's tree that use the input (0 = free).</summary>
+            public byte JeVolnyVstup(Telves.Comms.Core.Enums.TYP typ, int vstup, object vlastnosti = null)
+            {
+                return (byte)Math.Min(255, PARAM.JeVolnyVstup(this, typ, vstup));
+            }
+            /// <summary>The object types that can be added under this node from the menu.</summary>
+            public List<Telves.Comms.Core.AvailableTyp> ListAvailableVelicina(Telves.Comms.Core.Enums.MENU menu)
+            {
+                return Telves.Comms.Core.Constants.VelicinyAvailable.TryGetValue(menu, out List<Telves.Comms.Core.AvailableTyp> list) ? list : new List<Telves.Comms.Core.AvailableTyp>();
+            }
             public System.Windows.Controls.TreeViewItem TreeViewNode { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP p1, byte p2) { return default; }
+            /// <summary>Adds a new object of the type with the number under this node.</summary>
+            public OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP typ, byte cislo)
+            {
+                OBJEKTDATA o = CreateClassData(typ, null, null);
+                if (o is OBJEKTCISLODATA c) c.Cislo = cislo;
+                Nodes.Add(o);
+                return o;
+            }
+
+            /// <summary>The numbered objects under this node that the filter accepts.</summary>
+            public List<OBJEKTCISLODATA> ListOfVeliciny(Func<OBJEKTCISLODATA, bool> filtr)
+            {
+                List<OBJEKTCISLODATA> list = new List<OBJEKTCISLODATA>();
+                foreach (TreeNodeStructure n in Nodes)
+                {
+                    if (n.Tag is OBJEKTCISLODATA o && (filtr == null || filtr(o))) list.Add(o);
+                    list.AddRange(n.ListOfVeliciny(filtr));
+                }
+                return list;
+            }
         }
     }
 }

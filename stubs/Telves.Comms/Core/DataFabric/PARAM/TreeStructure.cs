@@ -193,8 +193,14 @@ namespace Telves.Comms.Core.DataFabric
             {
                 PARAM.PrepisDoOdvozeneVeliciny(this, objekt?.OwnerTreeNodeStructure, vse);
             }
-            public void Rebuild(object p1) { }
-            public void RebuildDelkyArchivu(object p1) { }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void Rebuild(object p1)
+            {
+            }
+            /// <summary>The archive lengths follow from the tree (ZjistiDelkaArchivniStranky), so nothing is kept to rebuild.</summary>
+            public void RebuildDelkyArchivu(object p1)
+            {
+            }
             /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
             public void RebuildParoveCitace()
             {
@@ -259,8 +265,23 @@ namespace Telves.Comms.Core.DataFabric
                 }
                 return list;
             }
-            public void ZjistiObsazeniVstupu(OBJEKTDATA p1) { }
-            public void Zkontroluj(SYSTEMDATAKONST p1) { }
+            /// <summary>Counts, per input number, the counters and flows of the tree that use it (Obsazeni).</summary>
+            public void ZjistiObsazeniVstupu(OBJEKTDATA objekt)
+            {
+                Obsazeni = new OBSAZENIVSTUPU { VstupuCITAC = new int[257], VstupuPRUTOK = new int[257] };
+                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt)))
+                {
+                    int v = ((VELICINADATA)o).Vstup + 1;
+                    if (v < 0 || v > 256) continue;
+                    if (o is CITACDATA) Obsazeni.VstupuCITAC[v]++;
+                    if (o is PRUTOKDATA) Obsazeni.VstupuPRUTOK[v]++;
+                }
+            }
+            /// <summary>Checks the tree (see Check).</summary>
+            public void Zkontroluj(SYSTEMDATAKONST konst)
+            {
+                Check(konst);
+            }
             public System.Windows.Controls.ListView listView { get; set; }
             public bool JeZarizeniNaCOM1 { get; set; }
             public bool JeZarizeniNaCOM2 { get; set; }
@@ -288,6 +309,77 @@ namespace Telves.Comms.Core.DataFabric
                     foreach (OBJEKTCISLODATA o in ListOfPoradiZobrazeni()) if (o.Cislo >= 0 && o.Cislo < 256) d[o.Typ][o.Cislo]++;
                     return d;
                 }
+            }
+
+            /// <summary>A copy of a tree (or a tree read from the stand-in's format).</summary>
+            public TreeStructure(object zdroj) : this()
+            {
+                System.IO.MemoryStream ms = zdroj is TreeStructure t ? t.Serialize() : zdroj is byte[] b ? new System.IO.MemoryStream(b) : zdroj as System.IO.MemoryStream;
+                if (ms == null) return;
+                TreeStructure kopie = Deserialize(ms);
+                foreach (TreeNodeStructure n in new List<TreeNodeStructure>(kopie.Nodes)) { kopie.Nodes.Remove(n); Nodes.Add(n); }
+                SystemData = kopie.SystemData;
+                if (zdroj is TreeStructure z) { ConstParam = z.ConstParam; VlastnostiParametru = z.VlastnostiParametru; KonstParametry = z.KonstParametry; }
+            }
+
+            /// <summary>Whether the device has a single channel: the tree holds at most one counter.</summary>
+            public bool JednoKanal()
+            {
+                return ListOfVeliciny(x => x is CITACDATA).Count <= 1;
+            }
+
+            /// <summary>The device objects of the tree that the filter accepts.</summary>
+            public List<ZARIZENIDATA> ListOfZarizeni(Func<ZARIZENIDATA, bool> filtr)
+            {
+                List<ZARIZENIDATA> list = new List<ZARIZENIDATA>();
+                foreach (OBJEKTDATA o in ListOfAll()) if (o is ZARIZENIDATA z && (filtr == null || filtr(z))) list.Add(z);
+                return list;
+            }
+
+            /// <summary>Checks the tree and clears the errors it can (numbers shared within a type are renumbered).</summary>
+            public System.Threading.Tasks.Task OpravitChybyvStrukture(object sender)
+            {
+                Check(sender);
+                if (ListChyb.Chyby.Count > 0)
+                {
+                    foreach (Telves.Comms.Core.Enums.TYP t in new HashSet<Telves.Comms.Core.Enums.TYP>(ListChyb.Chyby.ConvertAll(c => c.Objekt.Typ))) PrecislujCislo(t);
+                    Check(sender);
+                }
+                return System.Threading.Tasks.Task.CompletedTask;
+            }
+
+            /// <summary>The tree as OPC item names (one per quantity mark).</summary>
+            public string[] ToOPC()
+            {
+                return ListOfVeliciny(x => x is VELICINADATA).ConvertAll(o => o.Oznaceni).ToArray();
+            }
+
+            /// <summary>The tree as SCADA lines (mark;name;type;number).</summary>
+            public string[] ToSCADA()
+            {
+                return ListOfPoradiZobrazeni().ConvertAll(o => o.Oznaceni + ";" + o.Nazev + ";" + o.Typ + ";" + o.Cislo).ToArray();
+            }
+
+            /// <summary>The objects whose values feed the object (the objects it has addresses of).</summary>
+            public List<OBJEKTDATA> ZdrojHodnoty(OBJEKTDATA objekt)
+            {
+                List<OBJEKTDATA> list = new List<OBJEKTDATA>();
+                if (objekt == null) return list;
+                foreach (System.Reflection.PropertyInfo p in objekt.GetType().GetProperties())
+                {
+                    if (p.PropertyType != typeof(ADRESATYPCISLO) || p.GetIndexParameters().Length > 0) continue;
+                    ADRESATYPCISLO a = (ADRESATYPCISLO)p.GetValue(objekt);
+                    OBJEKTCISLODATA zdroj = a == null || a.Value == 0 ? null : FindObjectTypCislo(a.Typ, a.Cislo);
+                    if (zdroj != null) list.Add(zdroj);
+                }
+                return list;
+            }
+
+            /// <summary>The module of the device that runs the software of the given kind, or null.</summary>
+            public T_moduleInfo FindModule(Telves.Comms.Core.TYPSW typ)
+            {
+                List<T_moduleInfo> moduly = ZarizeniHW?.KonfiguraceModulu?.Moduly;
+                return moduly == null ? null : moduly.Find(m => m.modul != null && m.modul.moduleName == typ.ToString());
             }
         }
     }

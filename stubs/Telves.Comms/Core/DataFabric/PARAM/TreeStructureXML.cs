@@ -6,7 +6,13 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class TreeStructureXML
         {
-            public string ParamAsXML(Telves.Comms.Core.DataFabric.PARAM.TreeStructure p1) { return default; }
+            /// <summary>The tree as XML: the objects' XMLExport in tree order.</summary>
+            public string ParamAsXML(TreeStructure tree)
+            {
+                System.Text.StringBuilder sb = new System.Text.StringBuilder("<TreeStructure>");
+                foreach (OBJEKTDATA o in tree.ListOfAll()) sb.Append(o.XMLExport());
+                return sb.Append("</TreeStructure>").ToString();
+            }
         }
     }
 }

@@ -6,7 +6,14 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class UPSDATA : OBJEKTCISLODATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP p1, byte p2) { return default; }
+            /// <summary>Adds a new object of the type with the number under this object's node.</summary>
+            public OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP typ, byte cislo)
+            {
+                OBJEKTDATA o = CreateClassData(typ, OwnerTreeStructure, this);
+                if (o is OBJEKTCISLODATA c) c.Cislo = cislo;
+                OwnerTreeNodeStructure?.Nodes.Add(o);
+                return o;
+            }
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class VELICINABINDATA : VELICINADATA
+        public class VELICINABINDATA : VELICINAJEDNDESETINYDATA
         {
             public string TextProLog0 { get; set; }
             public string TextProLog1 { get; set; }

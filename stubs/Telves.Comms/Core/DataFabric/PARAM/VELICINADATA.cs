@@ -36,11 +36,14 @@ namespace Telves.Comms.Core.DataFabric
             }
             public int PeriodaMereni { get; set; }
             public Telves.Comms.Core.Enums.TYPENKODERU TypEncoderu { get; set; }
-            public byte TypJednotky { get; set; }
+            public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
             public int TypStatistiky { get; set; }
             public int VstupOd { get; set; }
             public int VstupPocet { get; set; }
-            public void VypoctiPrutokZakladniZobrazovaciDigit() { }
+            public void VypoctiPrutokZakladniZobrazovaciDigit()
+            {
+                PARAM.VypoctiPrutokZakladniZobrazovaciDigit(this);
+            }
             public double bitControlAktivniUroven { get; set; }
             public int PeriodaMereniSekund { get; set; }
         }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class VELICINADIGITYFLOATDATA : VELICINADATA
+        public class VELICINADIGITYFLOATDATA : VELICINAJEDNDESETINYDATA
         {
             public int Digit { get; set; }
         }

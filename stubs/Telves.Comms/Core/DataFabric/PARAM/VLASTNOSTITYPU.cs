@@ -24,6 +24,7 @@ namespace Telves.Comms.Core.DataFabric
             public bool MetrologickyPristroj { get; set; }
             public bool SkutecnaZarizeni { get; set; }
             public bool Systemy { get; set; }
+            public bool JePristroj { get; set; }
         }
     }
 }

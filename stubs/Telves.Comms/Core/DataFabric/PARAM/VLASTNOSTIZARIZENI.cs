@@ -29,6 +29,11 @@ namespace Telves.Comms.Core.DataFabric
             public int PocetPrut { get; set; }
             public int PocetVstupuNamurVF { get; set; }
             public int PocetVstupuWiegandVF { get; set; }
+            public int HlavicePrilozena { get; set; }
+            public int Teplota { get; set; }
+            public int Teplota2 { get; set; }
+            public int Tlak { get; set; }
+            public int Tlak2 { get; set; }
         }
     }
 }

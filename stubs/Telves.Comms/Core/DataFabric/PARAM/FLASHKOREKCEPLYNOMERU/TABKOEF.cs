@@ -8,6 +8,8 @@ namespace Telves.Comms.Core.DataFabric
         {
             public class TABKOEF
             {
+                public double q { get; set; }
+                public double k { get; set; }
             }
         }
     }
