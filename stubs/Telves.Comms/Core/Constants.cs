@@ -21,18 +21,11 @@ namespace Telves.Comms.Core
         /// <summary>The object types the user can add, per menu.</summary>
         public static readonly Dictionary<MENU, List<AvailableTyp>> VelicinyAvailable = new Dictionary<MENU, List<AvailableTyp>>();
         /// <summary>Factor of each unit to its base unit; the stand-in knows no conversions, so each factor is 1.</summary>
-        public static readonly Dictionary<UNIT, double> DigitJednotek = PerUnit(1);
+        public static readonly Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK DigitJednotek = new Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK(1);
         /// <summary>Offset of each unit to its base unit; 0 for each unit in the stand-in.</summary>
-        public static readonly Dictionary<UNIT, double> OffsetJednotek = PerUnit(0);
+        public static readonly Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK OffsetJednotek = new Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK(0);
         /// <summary>Per device name, the names it carries under each OEM.</summary>
         public static readonly Dictionary<string, string[]> NameByOEM = new Dictionary<string, string[]>();
-
-        private static Dictionary<UNIT, double> PerUnit(double value)
-        {
-            Dictionary<UNIT, double> d = new Dictionary<UNIT, double>();
-            foreach (UNIT u in Enum.GetValues(typeof(UNIT))) d[u] = value;
-            return d;
-        }
 
         private static string[] Tokens(string name, int count)
         {

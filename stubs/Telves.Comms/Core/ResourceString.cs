@@ -19,6 +19,11 @@ namespace Telves.Comms.Core
         }
 
         /// <summary>The short name of a unit.</summary>
+        public static string GetJednotky(int unit)
+        {
+            return GetJednotky((Enums.UNIT)unit);
+        }
+
         public static string GetJednotky(Enums.UNIT unit)
         {
             return unit.ToString();

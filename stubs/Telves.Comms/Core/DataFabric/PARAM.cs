@@ -11,7 +11,7 @@ namespace Telves.Comms.Core.DataFabric
         private static readonly Dictionary<Telves.Comms.Core.Enums.TYP, VLASTNOSTITYPU> vlastnostiTypu = new Dictionary<Telves.Comms.Core.Enums.TYP, VLASTNOSTITYPU>();
 
         /// <summary>The properties of an object type; one instance per type, so that what is set stays.</summary>
-        public static VLASTNOSTITYPU DejVlastnostiTypu(Telves.Comms.Core.Enums.TYP typ)
+        public static VLASTNOSTITYPU DejVlastnostiTypu(this Telves.Comms.Core.Enums.TYP typ)
         {
             lock (vlastnostiTypu)
             {
@@ -44,7 +44,7 @@ namespace Telves.Comms.Core.DataFabric
         private static readonly Dictionary<Telves.Comms.Core.Enums.TYP, VLASTNOSTIZARIZENI> vlastnostiZarizeni = new Dictionary<Telves.Comms.Core.Enums.TYP, VLASTNOSTIZARIZENI>();
 
         /// <summary>The properties of a device type; one instance per type, so that what is set stays.</summary>
-        public static VLASTNOSTIZARIZENI DejVlastnostiZarizeni(Telves.Comms.Core.Enums.TYP typ)
+        public static VLASTNOSTIZARIZENI DejVlastnostiZarizeni(this Telves.Comms.Core.Enums.TYP typ)
         {
             lock (vlastnostiZarizeni)
             {
@@ -68,7 +68,7 @@ namespace Telves.Comms.Core.DataFabric
         }
 
         /// <summary>The archive of the given kind and time range that the data file holds (columns and rows start empty in the stand-in).</summary>
-        public static ArchiveStructure CreateArchiveStructureFromDT(ContentDT contentDT, Telves.Comms.Core.Enums.ARCHIVETYPE typArchivu, DateTime od, DateTime @do, bool vse = false, bool setup = false, bool kontrola = false)
+        public static ArchiveStructure CreateArchiveStructureFromDT(ContentDT contentDT, Telves.Comms.Core.Enums.ARCHIVETYPE typArchivu, DateTime od, DateTime? @do = null, bool vse = false, bool setup = false, bool kontrola = false)
         {
             return new ArchiveStructure { typArchive = typArchivu, treeStructure = contentDT?.treeStructure, Columns = new List<ARCHIVECOLUMN>(), Rows = new List<ARCHIVEROW>() };
         }
@@ -563,7 +563,7 @@ namespace Telves.Comms.Core.DataFabric
         }
 
         /// <summary>A new object for the type: the nested class named after the type (TYP + "DATA"), else a quantity, numbered after the last object of that type in the tree.</summary>
-        public static OBJEKTDATA CreateClassData(Telves.Comms.Core.Enums.TYP typ, TreeStructure tree, object rodic)
+        public static OBJEKTDATA CreateClassData(Telves.Comms.Core.Enums.TYP typ, TreeStructure tree, object rodic = null)
         {
             Type t = typeof(PARAM).GetNestedType(typ + "DATA");
             OBJEKTDATA o = t != null && typeof(OBJEKTDATA).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null ? (OBJEKTDATA)Activator.CreateInstance(t) : new VELICINADATA();

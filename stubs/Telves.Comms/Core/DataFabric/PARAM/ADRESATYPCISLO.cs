@@ -76,6 +76,12 @@ namespace Telves.Comms.Core.DataFabric
                 return Value.ToString();
             }
             public double Hodnota { get; set; }
+
+            /// <summary>Points the address at the new object where it points at the old one.</summary>
+            public void Replace(OBJEKTCISLODATA stary, OBJEKTCISLODATA novy)
+            {
+                if (ReferenceEquals(TypCisloObjekt, stary) || (stary != null && Value == (uint)stary.Typ + (uint)stary.Cislo * 256U)) Update(novy);
+            }
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Telves.Comms.Core.DataFabric
         {
             public Telves.Comms.Core.Enums.ARCHIVETYPE typArchive { get; set; }
             public TreeStructure treeStructure { get; set; }
-            public static Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure CreateArchiveStructureFromDT(Telves.Comms.Core.DataFabric.ContentDT p1, Telves.Comms.Core.Enums.ARCHIVETYPE p2, DateTime p3, DateTime p4, bool p5, bool p6, bool p7)
+            public static ArchiveStructure CreateArchiveStructureFromDT(Telves.Comms.Core.DataFabric.ContentDT p1, Telves.Comms.Core.Enums.ARCHIVETYPE p2, DateTime p3, DateTime? p4 = null, bool p5 = false, bool p6 = false, bool p7 = false)
             {
                 return Telves.Comms.Core.DataFabric.PARAM.CreateArchiveStructureFromDT(p1, p2, p3, p4, p5, p6, p7);
             }

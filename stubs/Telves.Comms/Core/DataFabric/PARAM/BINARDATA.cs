@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class BINARDATA : VELICINADATA
+        public class BINARDATA : VELICINABINDATA
         {
             public string TextProLog0 { get; set; }
             public string TextProLog1 { get; set; }

@@ -6,6 +6,9 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class BITSTATUSU
         {
+            public string NazevTextu { get; set; }
+            public int PoradiBitu { get; set; }
+            public bool StavovyBitJeChyba { get; set; }
         }
     }
 }

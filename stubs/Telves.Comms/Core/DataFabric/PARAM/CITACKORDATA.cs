@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class CITACKORDATA : VELICINADATA
+        public class CITACKORDATA : CITACDIGITYDATA
         {
         }
     }

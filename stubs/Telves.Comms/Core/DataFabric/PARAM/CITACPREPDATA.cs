@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class CITACPREPDATA : VELICINADATA
+        public class CITACPREPDATA : CITACDATA
         {
             public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatCitace { get; set; }
         }

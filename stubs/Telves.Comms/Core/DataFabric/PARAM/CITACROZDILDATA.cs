@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class CITACROZDILDATA : VELICINADATA
+        public class CITACROZDILDATA : CITACDATA
         {
             public Telves.Comms.Core.Enums.Rozdil Rozdil { get; set; }
         }

@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class DIAGNOSTICSHISTORYITEM
         {
+            public string TimeString { get; set; }
+            public string ValueString { get; set; }
         }
     }
 }

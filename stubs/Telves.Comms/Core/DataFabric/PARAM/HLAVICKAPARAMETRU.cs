@@ -6,6 +6,9 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class HLAVICKAPARAMETRU
         {
+            public int InformaceProTelves { get; set; }
+            public bool PoradiZobrazeniVelicinUzivatelske { get; set; }
+            public bool VazbyNejsouAdresy { get; set; }
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class IMPVYSTUPDATA : VELICINAJEDNDESETINYDATA
+        public class IMPVYSTUPDATA : CITACDIGITYDATA
         {
             public double Bit_AktivniUroven { get; set; }
             public bool Bit_KratkyPuls { get; set; }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class KOMPRESDATA : VELICINADATA
+        public class KOMPRESDATA : VELICINADESETINYDATA
         {
             public bool Bit_SupeKompres { get; set; }
         }

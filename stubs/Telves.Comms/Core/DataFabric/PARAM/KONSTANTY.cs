@@ -1,7 +1,6 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.KONSTANTY, the constant tables reached through PARAM.KONST (the same as Constants).
 
 using System;
-using System.Collections.Generic;
 
 namespace Telves.Comms.Core.DataFabric
 {
@@ -9,13 +8,13 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class KONSTANTY
         {
-            public string[] TXTPoleSStatusEDT { get; set; }
-            public string[] TXTPoleSStatusEncoderHF { get; set; }
-            public string[] TXTPoleSStatusPT4W { get; set; }
+            public string[] TXTPoleSStatusEDT { get; set; } = Tokeny("TXTPoleSStatusEDT");
+            public string[] TXTPoleSStatusEncoderHF { get; set; } = Tokeny("TXTPoleSStatusEncoderHF");
+            public string[] TXTPoleSStatusPT4W { get; set; } = Tokeny("TXTPoleSStatusPT4W");
             public ulong t_MASKA1_METROLOG_ELCOR3 { get; set; }
             public ulong t_MASKA_METROLOG_ELCOR3 { get; set; }
-            public Dictionary<Telves.Comms.Core.Enums.UNIT, double> DigitJednotek => Telves.Comms.Core.Constants.DigitJednotek;
-            public Dictionary<Telves.Comms.Core.Enums.UNIT, double> OffsetJednotek => Telves.Comms.Core.Constants.OffsetJednotek;
+            public TABULKAJEDNOTEK DigitJednotek => Telves.Comms.Core.Constants.DigitJednotek;
+            public TABULKAJEDNOTEK OffsetJednotek => Telves.Comms.Core.Constants.OffsetJednotek;
             public int[] Rychlosti => Telves.Comms.Core.Constants.Rychlosti;
             public bool[,] MoznaKombinaceRegionNormaElcor3 { get; set; } = new bool[Enum.GetValues(typeof(Telves.Comms.Core.Enums.REGIONPOUZITI)).Length, Enum.GetValues(typeof(Telves.Comms.Core.Enums.PREPOCETPODLENORMY)).Length];
             public MyClassComboItem[] TXTPoleCTRTyp { get; set; } = new MyClassComboItem[0];
@@ -42,6 +41,7 @@ namespace Telves.Comms.Core.DataFabric
                 for (int i = 0; i < t.Length; i++) t[i] = nazev + "_" + i;
                 return t;
             }
+
         }
     }
 }

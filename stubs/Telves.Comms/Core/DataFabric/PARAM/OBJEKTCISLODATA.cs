@@ -81,6 +81,8 @@ namespace Telves.Comms.Core.DataFabric
             public byte[] UzivatelskeHesloRaw { get; set; }
             public byte[] UzivatelskeJmenoRaw { get; set; }
             public int AkcePriZmene { get; set; }
+            public int PoradoveCislo { get; set; }
+            public int Vstup { get; set; }
         }
     }
 }

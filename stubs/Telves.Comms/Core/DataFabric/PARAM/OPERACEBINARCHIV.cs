@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class OPERACEBINARCHIV
         {
+            public int DelkaByteChybVDat { get; set; }
+            public int DelkaByteBinaruSetpointuVDat { get; set; }
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PARAMDIO8
+        public class PARAMDIO8 : PARAM_EXT1
         {
             public double AdresaModulu { get; set; }
             public ulong Status { get; set; }

@@ -12,6 +12,21 @@ namespace Telves.Comms.Core.DataFabric
             public string VerzeSW { get; set; }
             public uint VyrobniCislo { get; set; }
             public string[] StatusList { get; set; }
+            public PARAMTEPLOTA_4W()
+            {
+            }
+
+            /// <summary>The PT100 4-wire table read from a file (its bytes), for the given table index and reference resistance.</summary>
+            public PARAMTEPLOTA_4W(string soubor, byte index, double referencniOdpor)
+            {
+                Data = System.IO.File.Exists(soubor) ? System.IO.File.ReadAllBytes(soubor) : new byte[0];
+                Index = index;
+                ReferencniOdpor = referencniOdpor;
+            }
+
+            public byte[] Data { get; set; }
+            public byte Index { get; set; }
+            public double ReferencniOdpor { get; set; }
         }
     }
 }

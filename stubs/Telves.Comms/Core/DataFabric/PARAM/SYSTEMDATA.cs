@@ -111,7 +111,7 @@ namespace Telves.Comms.Core.DataFabric
             public byte PodminkyProSpalneTeplo { get; set; }
             public sbyte PosunGMT { get; set; }
             public Telves.Comms.Core.Enums.FA_BILL PricinaPrepnutiFakturace { get; set; }
-            public byte RegionDST { get; set; }
+            public Telves.Comms.Core.Enums.REGIONDST RegionDST { get; set; }
             public Telves.Comms.Core.Enums.REGIONPOUZITI RegionPouziti { get; set; }
             public string SpalneTeploDefaultJednotka { get; set; }
             public string TeplotaDefaultJednotka { get; set; }

@@ -39,6 +39,9 @@ namespace Telves.Comms.Core.DataFabric
             public bool warning { get; set; }
             public List<Telves.Comms.Core.DataFabric.PARAM.INFORMACEBITUSTATUSU> warnings { get; set; }
             public string statusDLMS { get; set; }
+
+            /// <summary>Whether summer time is in force for the status times.</summary>
+            public bool isSommerDST { get; set; }
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Telves.Comms.Core.DataFabric
             /// <summary>Depth in the tree: the top nodes are level 0.</summary>
             public int Level => Parent == null ? 0 : Parent.Level + 1;
             /// <summary>The number of objects of the type under this node's tree that use the input (0 = free).</summary>
-            public byte JeVolnyVstup(Telves.Comms.Core.Enums.TYP typ, int vstup, object vlastnosti = null)
+            public byte JeVolnyVstup(Telves.Comms.Core.Enums.TYP typ, int vstup = -1, object vlastnosti = null)
             {
                 return (byte)Math.Min(255, PARAM.JeVolnyVstup(this, typ, vstup));
             }
@@ -64,6 +64,16 @@ namespace Telves.Comms.Core.DataFabric
                     list.AddRange(n.ListOfVeliciny(filtr));
                 }
                 return list;
+            }
+
+            /// <summary>A copy of a node (text, name, mark and its object; the object stays owned by the original node).</summary>
+            public TreeNodeStructure(TreeNodeStructure zdroj) : this()
+            {
+                if (zdroj == null) return;
+                tag = zdroj.Tag;
+                Text = zdroj.Text;
+                Name = zdroj.Name;
+                Mark = zdroj.Mark;
             }
         }
     }

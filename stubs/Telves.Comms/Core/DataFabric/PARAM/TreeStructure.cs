@@ -66,7 +66,7 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>The numbered objects of the tree that the filter accepts (all with no filter).</summary>
-            public List<OBJEKTCISLODATA> ListOfVeliciny(Func<OBJEKTCISLODATA, bool> filtr)
+            public List<OBJEKTCISLODATA> ListOfVeliciny(Func<OBJEKTCISLODATA, bool> filtr = null)
             {
                 List<OBJEKTCISLODATA> list = new List<OBJEKTCISLODATA>();
                 foreach (TreeNodeStructure node in ListOfNodes())
@@ -154,7 +154,7 @@ namespace Telves.Comms.Core.DataFabric
             {
                 return PARAM.CreateTreeStructureFromArray(konstanty, parametry, EXP);
             }
-            public byte[] FlashForWrite { get; set; }
+            public object FlashForWrite { get; set; }
             public bool JeBarometrickyTlak { get; set; }
             public bool JeCitacPlynomeru1 { get; set; }
             public bool JeKorekcniCitac1 { get; set; }

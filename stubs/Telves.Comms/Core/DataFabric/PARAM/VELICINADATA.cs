@@ -20,7 +20,6 @@ namespace Telves.Comms.Core.DataFabric
             public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatVeliciny { get; set; }
             public bool Bit_Aktivni { get; set; }
             public string Jednotky { get; set; }
-            public int Vstup { get; set; }
             public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatCitace { get; set; }
             public bool Bit_ArchivStatus { get; set; }
             public bool Bit_Nepretacet { get; set; }

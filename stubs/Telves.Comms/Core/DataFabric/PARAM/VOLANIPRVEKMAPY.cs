@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class VOLANIPRVEKMAPY
+        public class VOLANIPRVEKMAPY : PRVEKMAPY
         {
             public Telves.Comms.Core.Enums.KOMUNIKACNIKANAL Bit_Kanal { get; set; }
             public Telves.Comms.Core.DataFabric.PARAM.KANALMODEM Bit_Modem { get; set; }
