@@ -6,8 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class BINARDATA : VELICINABINDATA
         {
-            public string TextProLog0 { get; set; }
-            public string TextProLog1 { get; set; }
         }
     }
 }

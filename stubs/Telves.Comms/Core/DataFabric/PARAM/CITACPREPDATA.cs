@@ -6,7 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class CITACPREPDATA : CITACDATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatCitace { get; set; }
         }
     }
 }

@@ -6,7 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public partial class FLASHKOREKCEPLYNOMERU : OBJEKTCISLODATA
         {
-            public byte[] Data { get; set; }
         }
     }
 }

@@ -10,7 +10,6 @@ namespace Telves.Comms.Core.DataFabric
         {
             public string CisloCertifikatu { get; set; }
             public byte CorrectionMethod { get; set; }
-            public byte[] Data { get; set; }
             public int PocetRadkuTabulky { get; set; }
             public float QMax { get; set; }
             public float QMin { get; set; }

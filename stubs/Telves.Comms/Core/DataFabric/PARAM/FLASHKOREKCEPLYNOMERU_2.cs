@@ -11,7 +11,6 @@ namespace Telves.Comms.Core.DataFabric
             public double KorekceDigit { get; set; }
             public string CisloCertifikatu { get; set; }
             public byte CorrectionMethod { get; set; }
-            public byte[] Data { get; set; }
             public double Digit { get; set; }
             public int PocetRadkuTabulky { get; set; }
             public float QMax { get; set; }

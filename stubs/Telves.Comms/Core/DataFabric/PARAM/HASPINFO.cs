@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.HASPINFO, the licence key information reached through PARAM.HaspInfo; no key is ever present.
+// Stand-in for the device-communication library Telves.Comms: PARAM.HASPINFO, the licence key information reached through PARAM.HaspInfo; no key is ever present, so every flag is false and every number 0.
 
 namespace Telves.Comms.Core.DataFabric
 {
@@ -6,23 +6,23 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class HASPINFO
         {
-            public bool Je_OBCHODNI { get; set; }
-            public bool Je_VYVOJ_CELY { get; set; }
-            public bool Je_VYVOJ_SW { get; set; }
-            public bool MajitelKlice { get; set; }
-            public uint PoradoveCisloKlice { get; set; }
-            public int RoleKlic { get; set; }
+            public bool Je_OBCHODNI => false;
+            public bool Je_VYVOJ_CELY => false;
+            public bool Je_VYVOJ_SW => false;
+            public bool MajitelKlice => false;
+            public uint PoradoveCisloKlice => 0;
+            public int RoleKlic => 0;
             /// <summary>No key is present, so there is no key to set.</summary>
             public void SetLowerKey(object varianta)
             {
             }
-            public bool jeJochecKlic { get; set; }
-            public bool jeMetrologickyKlic { get; set; }
-            public bool jePartnerKlic { get; set; }
-            public bool jeQualariaKlic { get; set; }
-            public bool jeTovarniKlic { get; set; }
-            public uint IDKlice { get; set; }
-            public int VariantaSW { get; set; }
+            public bool jeJochecKlic => false;
+            public bool jeMetrologickyKlic => false;
+            public bool jePartnerKlic => false;
+            public bool jeQualariaKlic => false;
+            public bool jeTovarniKlic => false;
+            public uint IDKlice => 0;
+            public int VariantaSW => 0;
         }
     }
 }

@@ -18,7 +18,6 @@ namespace Telves.Comms.Core.DataFabric
             public double SWPortAlarm { get; set; }
             public string SpecialInicializace { get; set; }
             public Telves.Comms.Core.Enums.TYPMODEMU TypModemu { get; set; }
-            public string UzivatelskeJmeno { get; set; }
             public bool Bit_InterniModem { get; set; }
             public bool Bit_Option_NB_IoT { get; set; }
             public bool Bit_PosilatFaktArchiv { get; set; }

@@ -20,7 +20,6 @@ namespace Telves.Comms.Core.DataFabric
                 Data = stream.ToArray();
             }
 
-            public byte[] Data { get; set; }
         }
     }
 }

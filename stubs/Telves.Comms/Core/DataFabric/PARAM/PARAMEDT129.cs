@@ -6,12 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PARAMEDT129 : PARAM_EXT1
         {
-            public double AdresaModulu { get; set; }
-            public ulong Status { get; set; }
-            public string VerzeHW { get; set; }
-            public string VerzeSW { get; set; }
-            public uint VyrobniCislo { get; set; }
-            public string[] StatusList { get; set; }
         }
     }
 }

@@ -7,11 +7,6 @@ namespace Telves.Comms.Core.DataFabric
         public class PARAMMAXIELCOR : PARAMDIO8
         {
             public uint CRCProgramu { get; set; }
-            public double AdresaModulu { get; set; }
-            public ulong Status { get; set; }
-            public string VerzeHW { get; set; }
-            public string VerzeSW { get; set; }
-            public uint VyrobniCislo { get; set; }
         }
     }
 }

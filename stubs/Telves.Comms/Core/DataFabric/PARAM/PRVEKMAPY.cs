@@ -10,7 +10,6 @@ namespace Telves.Comms.Core.DataFabric
             public byte Bit_Mod { get; set; }
             public int Bit_TypPrvku { get; set; }
             public byte Bit_Velicina { get; set; }
-            public int Digit { get; set; }
             public string HodnotaKonstanty { get; set; }
             public int IdParametruVeliciny { get; set; }
             public int Ofset { get; set; }

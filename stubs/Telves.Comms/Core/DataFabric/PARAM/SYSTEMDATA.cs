@@ -8,7 +8,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class SYSTEMDATA : OBJEKTCISLODATA
         {
-            public bool Umi_ELCOR3 { get; set; }
             public double Ar { get; set; }
             public double C10H22 { get; set; }
             public double C1H4 { get; set; }

@@ -14,7 +14,6 @@ namespace Telves.Comms.Core.DataFabric
             public string VerzeAppFW { get; set; }
             public string VerzeLoaderFW { get; set; }
             public string VerzeMetrFW_E3 { get; set; }
-            public Telves.Comms.Core.Enums.OEM_Version oem { get; set; }
             public uint CRCPARAMETRU { get; set; }
             public uint CRC_KonfiguraceModulu { get; set; }
             public uint VyrobniCisloPristroje { get; set; }
@@ -29,7 +28,6 @@ namespace Telves.Comms.Core.DataFabric
             public double Modifikace { get; set; }
             public int Pamet { get; set; }
             public bool PrepinacServisni { get; set; }
-            public int SadaJazyku { get; set; }
             public Telves.Comms.Core.Enums.TYPDLMSDIAG StatusType { get; set; }
             public int TypLOADER { get; set; }
             public bool UmiArchivyCRC { get; set; }
@@ -40,7 +38,6 @@ namespace Telves.Comms.Core.DataFabric
             public bool UmiUpravyUS_JednoTlacitko { get; set; }
             public bool Umi_HeslaSkupin { get; set; }
             public bool Umi_a_ma_CidloLite { get; set; }
-            public double VariantaPristroje { get; set; }
             public uint VyrobniCisloDesky { get; set; }
             public int display { get; set; }
             public byte outOfFactoryAssembly { get; set; }

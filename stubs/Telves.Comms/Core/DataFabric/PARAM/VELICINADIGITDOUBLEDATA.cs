@@ -6,7 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINADIGITDOUBLEDATA : VELICINADATA
         {
-            public int Digit { get; set; }
         }
     }
 }

@@ -6,7 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINADIGITYFLOATDATA : VELICINAJEDNDESETINYDATA
         {
-            public int Digit { get; set; }
         }
     }
 }

@@ -6,9 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VOLANIPRVEKMAPY : PRVEKMAPY
         {
-            public Telves.Comms.Core.Enums.KOMUNIKACNIKANAL Bit_Kanal { get; set; }
             public Telves.Comms.Core.DataFabric.PARAM.KANALMODEM Bit_Modem { get; set; }
-            public string KomunikacniKontakt { get; set; }
             public byte TypPrvku { get; set; }
         }
     }

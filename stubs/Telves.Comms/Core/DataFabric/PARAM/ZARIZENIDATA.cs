@@ -6,7 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ZARIZENIDATA : OBJEKTCISLODATA
         {
-            public int Adresa { get; set; }
             public Telves.Comms.Core.DataFabric.PARAM.ANALOGEEPROMTLAK AnalogEepromTlakTeplota { get; set; }
             public Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU AnalogFlashTeplota { get; set; }
             public bool Bit_Asynchr_MSG { get; set; }
