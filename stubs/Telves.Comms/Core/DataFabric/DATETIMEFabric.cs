@@ -20,5 +20,10 @@ namespace Telves.Comms.Core.DataFabric
         public int Second { get; set; }
         public int Year { get; set; }
         public bool isSummerDST { get; set; }
+
+        public static implicit operator DATETIMEFabric(DateTime t)
+        {
+            return new DATETIMEFabric { Year = t.Year, Month = t.Month, Day = t.Day, Hour = t.Hour, Minute = t.Minute, Second = t.Second };
+        }
     }
 }

@@ -4,7 +4,7 @@ using System;
 
 namespace Telves.Comms.Core.DataFabric
 {
-    public class INFORMACE_ZABEZPECENY_PRISTROJ
+    public class INFORMACE_ZABEZPECENY_PRISTROJ : EntityFabric
     {
         public Telves.Comms.Core.Enums.TYP Typ { get; set; }
         public uint VyrobniCisloPristroje { get; set; }

@@ -26,12 +26,12 @@ namespace Telves.Comms.Core.DataFabric
         }
 
         /// <summary>The table of CTR ids and names.</summary>
-        public static List<CTRITEM> CTR_List { get; } = new List<CTRITEM>();
+        public static CTRITEM[] CTR_List { get; set; } = new CTRITEM[0];
 
         /// <summary>The index in CTR_List of the entry with the given id, or -1.</summary>
         public static int ctrFindInd(ushort id)
         {
-            return CTR_List.FindIndex(x => x._ID == id);
+            return Array.FindIndex(CTR_List, x => x._ID == id);
         }
 
         /// <summary>The mark of the object of the given type and number in the tree of the given node (the type and number when the tree has no such object).</summary>
@@ -290,7 +290,7 @@ namespace Telves.Comms.Core.DataFabric
             return typ is Telves.Comms.Core.Enums.TYP t ? JePocetVelicinMensiNezMax(node, t) : true;
         }
 
-        public static bool Je_OEM_Pakistan(Telves.Comms.Core.Enums.OEM_Version? oem)
+        public static bool Je_OEM_Pakistan(this Telves.Comms.Core.Enums.OEM_Version? oem)
         {
             return oem.HasValue && oem.Value.ToString().IndexOf("Pakistan", StringComparison.OrdinalIgnoreCase) >= 0;
         }

@@ -7,7 +7,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ACTUAL_INFORMATION
+        public class ACTUAL_INFORMATION : EntityFabric
         {
             public Telves.Comms.Core.DataFabric.PARAM.StatusWord OkamzityStatus { get; set; }
             public List<string> errorDevices { get; set; }

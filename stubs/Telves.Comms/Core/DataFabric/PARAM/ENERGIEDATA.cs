@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ENERGIEDATA : VELICINAJEDNDESETINYDATA
+        public class ENERGIEDATA : VELICINADIGITDOUBLEDATA
         {
             public void VypoctiEnergieDigit()
             {

@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PARAM_EXT1
+        public class PARAM_EXT1 : EntityFabric
         {
             public double AdresaModulu { get; set; }
             public uint CRC_APP_Ulozene { get; set; }

@@ -35,13 +35,13 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>A new item of the given map.</summary>
-            public PRVEKMAPY(OBJEKTCISLODATA mapa) : this()
+            public PRVEKMAPY(OBJEKTDATA mapa) : this()
             {
                 Mapa = mapa;
             }
 
             /// <summary>The map that holds the item.</summary>
-            public OBJEKTCISLODATA Mapa { get; set; }
+            public OBJEKTDATA Mapa { get; set; }
         }
     }
 }

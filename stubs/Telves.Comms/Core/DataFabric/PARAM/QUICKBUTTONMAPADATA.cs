@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class QUICKBUTTONMAPADATA : OBJEKTCISLODATA
+        public partial class QUICKBUTTONMAPADATA : OBJEKTCISLODATA
         {
             public byte PocetStranek { get; set; }
             public string[] NazevStranky { get; set; }

@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class VELICINADIGITDOUBLEDATA : VELICINADATA
+        public class VELICINADIGITDOUBLEDATA : VELICINAJEDNDESETINYDATA
         {
         }
     }
