@@ -27,6 +27,7 @@ namespace Telves.Comms.Core
         public string sPar3 { get; set; }
 
         public TYP TypZarizeni { get; set; }
-        public Telves.Comms.Core.Enums.TYP OEMCode { get; set; }
+
+        public TYP OEMCode { get; set; }
     }
 }

@@ -93,5 +93,6 @@ namespace Telves.Comms.Core.DataFabric
         public static PARAM.VLASTNOSTIZARIZENI DejVlastnostiZarizeni(Telves.Comms.Core.Enums.TYP typ) => PARAM.DejVlastnostiZarizeni(typ);
         public static Telves.Comms.Core.Enums.TYP PrevedNaZakladniTypZnacky(Telves.Comms.Core.Enums.TYP typ, bool vstupy, bool vystupy) => PARAM.PrevedNaZakladniTypZnacky(typ, vstupy, vystupy);
         public static int PoradiPristrojeExistenceBitu(EntityFabric konstParametry) => PARAM.PoradiPristrojeExistenceBitu(konstParametry);
+        public DateTime TimeStamp { get; set; }
     }
 }

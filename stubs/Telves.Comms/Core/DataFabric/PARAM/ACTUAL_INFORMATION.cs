@@ -1,6 +1,5 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.ACTUAL_INFORMATION.
 
-using System;
 using System.Collections.Generic;
 
 namespace Telves.Comms.Core.DataFabric
@@ -13,7 +12,6 @@ namespace Telves.Comms.Core.DataFabric
             public List<string> errorDevices { get; set; }
             public List<string> nocommunicateDevices { get; set; }
             public ushort CRCParametru { get; set; }
-            public DateTime TimeStamp { get; set; }
             public DATETIMEFabric Cas { get; set; }
         }
     }

@@ -381,6 +381,16 @@ namespace Telves.Comms.Core.DataFabric
                 List<T_moduleInfo> moduly = ZarizeniHW?.KonfiguraceModulu?.Moduly;
                 return moduly == null ? null : moduly.Find(m => m.modul != null && m.modul.moduleName == typ.ToString());
             }
+
+            /// <summary>Adds a new object of the type with the number under the given node (at the top when none).</summary>
+            public OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP typ, byte cislo, TreeNodeStructure rodic)
+            {
+                OBJEKTDATA o = CreateClassData(typ, this, rodic?.Tag);
+                if (o is OBJEKTCISLODATA c) c.Cislo = cislo;
+                if (rodic != null) rodic.Nodes.Add(o);
+                else Nodes.Add(o);
+                return o;
+            }
         }
     }
 }
