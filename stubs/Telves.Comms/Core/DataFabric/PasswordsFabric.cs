@@ -8,7 +8,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public bool IsOK_CRC { get; set; }
         public int Length { get; set; }
-        public List<Telves.Comms.Core.DataFabric.Password_ID> Password { get; set; }
+        public List<Telves.Comms.Core.DataFabric.Password_ID> Password { get; set; } = new List<Telves.Comms.Core.DataFabric.Password_ID>();
         public string PasswordMain { get; set; }
         /// <summary>The passwords as text lines.</summary>
         public string[] SerializeArray()

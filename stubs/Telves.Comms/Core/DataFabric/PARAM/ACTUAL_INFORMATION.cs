@@ -8,9 +8,9 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ACTUAL_INFORMATION : EntityFabric
         {
-            public Telves.Comms.Core.DataFabric.PARAM.StatusWord OkamzityStatus { get; set; }
-            public List<string> errorDevices { get; set; }
-            public List<string> nocommunicateDevices { get; set; }
+            public StatusWord OkamzityStatus { get; set; }
+            public List<string> errorDevices { get; set; } = new List<string>();
+            public List<string> nocommunicateDevices { get; set; } = new List<string>();
             public ushort CRCParametru { get; set; }
             public DATETIMEFabric Cas { get; set; }
         }

@@ -8,7 +8,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ARCHIVEROW
         {
-            public List<object> Values { get; set; }
+            public List<object> Values { get; set; } = new List<object>();
         }
     }
 }

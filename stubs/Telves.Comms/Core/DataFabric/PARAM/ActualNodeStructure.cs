@@ -16,7 +16,7 @@ namespace Telves.Comms.Core.DataFabric
             }
             public string Unit { get; set; }
             public double Value { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.CITACDATA Velicina { get; set; }
+            public CITACDATA Velicina { get; set; }
         }
     }
 }

@@ -9,12 +9,12 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ActualStructure
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ACTUAL_INFORMATION ActualInformation { get; set; }
-            public static Telves.Comms.Core.DataFabric.PARAM.ActualStructure CreateActualStructureFromContentDT(Telves.Comms.Core.DataFabric.ContentDT p1, bool p2)
+            public ACTUAL_INFORMATION ActualInformation { get; set; }
+            public static ActualStructure CreateActualStructureFromContentDT(Telves.Comms.Core.DataFabric.ContentDT p1, bool p2)
             {
-                return Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(p1, p2);
+                return CreateActualStructureFromContentDT(p1, p2);
             }
-            public List<Telves.Comms.Core.DataFabric.PARAM.ActualNodeStructure> Nodes { get; set; }
+            public List<ActualNodeStructure> Nodes { get; set; } = new List<ActualNodeStructure>();
             /// <summary>The actual values as a table (Name, Mark, Value, Unit).</summary>
             public DataTable TotDataTable()
             {

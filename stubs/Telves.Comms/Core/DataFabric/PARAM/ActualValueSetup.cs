@@ -6,9 +6,9 @@ namespace Telves.Comms.Core.DataFabric
     {
         public static partial class ActualValueSetup
         {
-            public static int TypeEditActualValue(Telves.Comms.Core.DataFabric.PARAM.ActualNodeStructure p1, Telves.Comms.Core.DataFabric.PARAM.ActualValueSetup.TYPEVALUE p2)
+            public static int TypeEditActualValue(ActualNodeStructure p1, ActualValueSetup.TYPEVALUE p2)
             {
-                return Telves.Comms.Core.DataFabric.PARAM.TypeEditActualValue(p1, p2);
+                return TypeEditActualValue(p1, p2);
             }
         }
     }

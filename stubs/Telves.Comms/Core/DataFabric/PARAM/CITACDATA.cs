@@ -9,7 +9,7 @@ namespace Telves.Comms.Core.DataFabric
             public string DigitZakladni { get; set; }
             public string MaxPrutok { get; set; }
             public string VyrobniCisloPlynomeru { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatPrutoku { get; set; }
+            public ADRESATYPCISLO AdresaDatPrutoku { get; set; } = new ADRESATYPCISLO();
             public ushort CasRozbehDobeh { get; set; }
             public int Filtr { get; set; }
             public float MinPrutok { get; set; }

@@ -12,7 +12,7 @@ namespace Telves.Comms.Core.DataFabric
             public bool State { get; set; }
             public string TimeString { get; set; }
             public string Value { get; set; }
-            public List<DIAGNOSTICSHISTORYITEM> DiagnosticsHistory { get; set; }
+            public List<DIAGNOSTICSHISTORYITEM> DiagnosticsHistory { get; set; } = new List<DIAGNOSTICSHISTORYITEM>();
         }
     }
 }

@@ -8,8 +8,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class DIAGNOSTIKADATA : OBJEKTCISLODATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatVelicinyBin1 { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatVelicinyBin2 { get; set; }
+            public ADRESATYPCISLO AdresaDatVelicinyBin1 { get; set; } = new ADRESATYPCISLO();
+            public ADRESATYPCISLO AdresaDatVelicinyBin2 { get; set; } = new ADRESATYPCISLO();
             public bool Bit_ArchivOH { get; set; }
             public bool Bit_ArchivObeDiagnostiky { get; set; }
             public ulong MaskaAlarm0 { get; set; }
@@ -25,8 +25,8 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             public Dictionary<int, Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS> Stavy { get; } = new Dictionary<int, Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS>();
-            public List<Dictionary<int, INFORMACEBITUSTATUSU>> Errors { get; set; }
-            public List<Dictionary<int, INFORMACEBITUSTATUSU>> Warnings { get; set; }
+            public List<Dictionary<int, INFORMACEBITUSTATUSU>> Errors { get; set; } = new List<Dictionary<int, INFORMACEBITUSTATUSU>>();
+            public List<Dictionary<int, INFORMACEBITUSTATUSU>> Warnings { get; set; } = new List<Dictionary<int, INFORMACEBITUSTATUSU>>();
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Telves.Comms.Core.DataFabric
         public class DiagnosticsStructure
         {
             public string TimeClearingString { get; set; }
-            public List<DIAGNOSTICSITEM> Diagnostics { get; set; }
+            public List<DIAGNOSTICSITEM> Diagnostics { get; set; } = new List<DIAGNOSTICSITEM>();
             public DiagnosticsStructure()
             {
                 Diagnostics = new List<DIAGNOSTICSITEM>();

@@ -8,7 +8,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ENKODERINFO
         {
-            public List<string> InformaceEnkoderList { get; set; }
+            public List<string> InformaceEnkoderList { get; set; } = new List<string>();
             public bool IsEmpty()
             {
                 return InformaceEnkoderList == null || InformaceEnkoderList.Count == 0;

@@ -15,7 +15,7 @@ namespace Telves.Comms.Core.DataFabric
             public int PocetRadkuTabulky { get; set; }
             public float QMax { get; set; }
             public float QMin { get; set; }
-            public List<Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU.TABKOEF> TabKoef { get; set; }
+            public List<FLASHKOREKCEPLYNOMERU.TABKOEF> TabKoef { get; set; } = new List<FLASHKOREKCEPLYNOMERU.TABKOEF>();
             public int TabulkaPlatna { get; set; }
             public byte TypPlynomeru { get; set; }
             public string VyrobniCisloPlynomeruText { get; set; }

@@ -8,7 +8,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class FLASHMODULU
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaOkamzitychHodnot { get; set; }
+            public ADRESATYPCISLO AdresaOkamzitychHodnot { get; set; } = new ADRESATYPCISLO();
             public bool CRC_OK { get; set; }
             public int DigitDostaveni { get; set; }
             public int OfsetDostaveni { get; set; }

@@ -6,8 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class KOEFPREPDATA : VELICINADATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatTeploty { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatTlaku { get; set; }
+            public ADRESATYPCISLO AdresaDatTeploty { get; set; } = new ADRESATYPCISLO();
+            public ADRESATYPCISLO AdresaDatTlaku { get; set; } = new ADRESATYPCISLO();
             public bool ModVypoctuKompres { get; set; }
             public bool ModVypoctuTeploty { get; set; }
             public bool ModVypoctuTlaku { get; set; }

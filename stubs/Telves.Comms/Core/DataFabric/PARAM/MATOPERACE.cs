@@ -8,10 +8,10 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class MATOPERACE
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO Operand1 { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO Operand2 { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.TYPOPERAND TypOperandu1 { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.TYPOPERAND TypOperandu2 { get; set; }
+            public ADRESATYPCISLO Operand1 { get; set; } = new ADRESATYPCISLO();
+            public ADRESATYPCISLO Operand2 { get; set; } = new ADRESATYPCISLO();
+            public TYPOPERAND TypOperandu1 { get; set; }
+            public TYPOPERAND TypOperandu2 { get; set; }
             public int TypOperace { get; set; }
             public TYPOPERAND TypVysledku { get; set; }
             public List<ADRESATYPCISLO> AdresaDatList()

@@ -6,8 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class MODEMDATA : OBJEKTCISLODATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaVstBituOvlModemu { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaVystBituOvlModemu { get; set; }
+            public ADRESATYPCISLO AdresaVstBituOvlModemu { get; set; } = new ADRESATYPCISLO();
+            public ADRESATYPCISLO AdresaVystBituOvlModemu { get; set; } = new ADRESATYPCISLO();
             public bool Bit_VypinatModem { get; set; }
             public string CislaSMS { get; set; }
             public string Heslo { get; set; }

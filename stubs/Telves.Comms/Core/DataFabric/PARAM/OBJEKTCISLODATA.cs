@@ -61,7 +61,7 @@ namespace Telves.Comms.Core.DataFabric
             public byte Depth_Minute { get; set; }
             public string IPAdresa { get; set; }
             public ushort IPPort { get; set; }
-            public List<Telves.Comms.Core.DataFabric.PARAM.PRVEKMAPY> MapaHodnot { get; set; }
+            public List<PRVEKMAPY> MapaHodnot { get; set; } = new List<PRVEKMAPY>();
             public int NejmensiPerioda { get; set; }
             public int NejmensiPeriodaSekund { get; set; }
             public int PocetPrvkuMapy { get; set; }

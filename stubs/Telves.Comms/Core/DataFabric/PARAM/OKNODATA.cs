@@ -12,7 +12,7 @@ namespace Telves.Comms.Core.DataFabric
             public TimeSpan CasOFF { get; set; }
             public TimeSpan CasON { get; set; }
             public int PocetRadkuOken { get; set; }
-            public List<Telves.Comms.Core.DataFabric.PARAM.RADKYOKEN> RadkyOken { get; set; }
+            public List<RADKYOKEN> RadkyOken { get; set; } = new List<RADKYOKEN>();
             public Telves.Comms.Core.Enums.TYPOKNA TypOkna { get; set; }
             public Telves.Comms.Core.Enums.VOLANINA VolaniMapa { get; set; }
             public byte mod { get; set; }

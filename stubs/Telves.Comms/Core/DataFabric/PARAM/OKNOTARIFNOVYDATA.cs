@@ -13,7 +13,7 @@ namespace Telves.Comms.Core.DataFabric
             {
                 if (RadkyOkenTarif != null) Array.Sort(RadkyOkenTarif, (a, b) => (a.Hour * 3600 + a.Minute * 60 + a.Second).CompareTo(b.Hour * 3600 + b.Minute * 60 + b.Second));
             }
-            public Telves.Comms.Core.DataFabric.PARAM.RADKYOKENTARIF[] RadkyOkenTarif { get; set; }
+            public RADKYOKENTARIF[] RadkyOkenTarif { get; set; }
         }
     }
 }

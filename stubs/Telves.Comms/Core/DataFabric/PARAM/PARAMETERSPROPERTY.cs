@@ -19,7 +19,7 @@ namespace Telves.Comms.Core.DataFabric
             public bool JeStatistikaSystem { get; set; }
             public bool JeTMR { get; set; }
             public bool JeVypocetSystem { get; set; }
-            public List<string> ListStringChyb { get; set; }
+            public List<string> ListStringChyb { get; set; } = new List<string>();
             public bool MuzeBytKorekcniCitac1 { get; set; }
             public bool MuzeBytKorekcniCitac2 { get; set; }
             public bool MuzeBytKorekcniCitacModulu1 { get; set; }

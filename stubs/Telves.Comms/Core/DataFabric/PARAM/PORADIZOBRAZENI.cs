@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public partial class PORADIZOBRAZENI
         {
-            public Telves.Comms.Core.DataFabric.PARAM.PORADIZOBRAZENI.PORADIZOBRAZENINODE[] PolePoradiZobrazeni { get; set; }
+            public PORADIZOBRAZENI.PORADIZOBRAZENINODE[] PolePoradiZobrazeni { get; set; }
         }
     }
 }

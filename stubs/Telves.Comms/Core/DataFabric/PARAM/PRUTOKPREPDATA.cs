@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PRUTOKPREPDATA : VELICINADIGITYFLOATDATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatPrutoku_CitacePrep { get; set; }
+            public ADRESATYPCISLO AdresaDatPrutoku_CitacePrep { get; set; } = new ADRESATYPCISLO();
             public bool Bit_PrutokUNI { get; set; }
             public void VypoctiPrutokPrepZakladniDigit()
             {

@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PRVEKMAPY : OBJEKTCISLODATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDat { get; set; }
+            public ADRESATYPCISLO AdresaDat { get; set; } = new ADRESATYPCISLO();
             public byte Bit_Mod { get; set; }
             public int Bit_TypPrvku { get; set; }
             public byte Bit_Velicina { get; set; }

@@ -51,7 +51,7 @@ namespace Telves.Comms.Core.DataFabric
                 }
                 return chyby;
             }
-            public List<Telves.Comms.Core.DataFabric.PARAM.MATOPERACE> VyjadreniVyrazu { get; set; }
+            public List<MATOPERACE> VyjadreniVyrazu { get; set; } = new List<MATOPERACE>();
             /// <summary>Evaluates the expression left to right on the values of the quantities (operation 0 +, 1 -, 2 *, 3 /).</summary>
             public double Vypocti(List<OBJEKTCISLODATA> veliciny, List<double> hodnoty)
             {

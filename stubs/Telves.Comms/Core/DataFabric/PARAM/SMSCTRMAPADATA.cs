@@ -11,7 +11,7 @@ namespace Telves.Comms.Core.DataFabric
             public int PocetObjektu { get; set; }
             public int PocetProfilu { get; set; }
             public TABLEFRAMEOBJECT[] TableFrameObject { get; set; }
-            public List<SMSCTRMAPADATA.SMSCTR> Profil { get; set; }
+            public List<SMSCTRMAPADATA.SMSCTR> Profil { get; set; } = new List<SMSCTRMAPADATA.SMSCTR>();
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class STRKTPARAMETRU
         {
-            public Telves.Comms.Core.DataFabric.PARAM.PORADIZOBRAZENI PoradiZobrazeni { get; set; }
+            public PORADIZOBRAZENI PoradiZobrazeni { get; set; }
             public ushort CRC { get; set; }
             public HLAVICKAPARAMETRU Hlavicka { get; set; }
             public OPERACEBINARCHIV OperaceSBinarnimArchivem { get; set; }

@@ -9,7 +9,7 @@ namespace Telves.Comms.Core.DataFabric
         public class SYSTEMDATAKONST : OBJEKTCISLODATA
         {
             public bool PrepinacMetrologicky { get; set; }
-            public List<Telves.Comms.Core.Enums.PROTOCOLS> SupportedProtocols { get; set; }
+            public List<Telves.Comms.Core.Enums.PROTOCOLS> SupportedProtocols { get; set; } = new List<Telves.Comms.Core.Enums.PROTOCOLS>();
             public bool UmiNBIoT { get; set; }
             public string VerzeAppFW { get; set; }
             public string VerzeLoaderFW { get; set; }

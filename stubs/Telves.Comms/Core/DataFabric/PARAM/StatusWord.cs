@@ -34,10 +34,10 @@ namespace Telves.Comms.Core.DataFabric
             }
             public string billingArchiveStatus { get; set; }
             public bool error { get; set; }
-            public List<Telves.Comms.Core.DataFabric.PARAM.INFORMACEBITUSTATUSU> errors { get; set; }
-            public List<Telves.Comms.Core.DataFabric.PARAM.INFORMACEBITUSTATUSU> modes { get; set; }
+            public List<INFORMACEBITUSTATUSU> errors { get; set; } = new List<INFORMACEBITUSTATUSU>();
+            public List<INFORMACEBITUSTATUSU> modes { get; set; } = new List<INFORMACEBITUSTATUSU>();
             public bool warning { get; set; }
-            public List<Telves.Comms.Core.DataFabric.PARAM.INFORMACEBITUSTATUSU> warnings { get; set; }
+            public List<INFORMACEBITUSTATUSU> warnings { get; set; } = new List<INFORMACEBITUSTATUSU>();
             public string statusDLMS { get; set; }
 
             /// <summary>Whether summer time is in force for the status times.</summary>

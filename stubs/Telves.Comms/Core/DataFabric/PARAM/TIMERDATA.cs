@@ -6,9 +6,9 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class TIMERDATA : OBJEKTCISLODATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaBituCitani { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaBituNastaveni { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaVystupu { get; set; }
+            public ADRESATYPCISLO AdresaBituCitani { get; set; } = new ADRESATYPCISLO();
+            public ADRESATYPCISLO AdresaBituNastaveni { get; set; } = new ADRESATYPCISLO();
+            public ADRESATYPCISLO AdresaVystupu { get; set; } = new ADRESATYPCISLO();
             public uint Preteceni { get; set; }
             public int timerControlCitani { get; set; }
             public bool timerControlMod { get; set; }

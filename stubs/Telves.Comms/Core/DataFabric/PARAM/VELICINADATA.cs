@@ -16,11 +16,11 @@ namespace Telves.Comms.Core.DataFabric
             public bool Bit_VystupPovolen { get; set; }
             public bool Bit_Zobrazovat { get; set; }
             public int IDVDatabazi { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatPrepoctu { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatVeliciny { get; set; }
+            public ADRESATYPCISLO AdresaDatPrepoctu { get; set; } = new ADRESATYPCISLO();
+            public ADRESATYPCISLO AdresaDatVeliciny { get; set; } = new ADRESATYPCISLO();
             public bool Bit_Aktivni { get; set; }
             public string Jednotky { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatCitace { get; set; }
+            public ADRESATYPCISLO AdresaDatCitace { get; set; } = new ADRESATYPCISLO();
             public bool Bit_ArchivStatus { get; set; }
             public bool Bit_Nepretacet { get; set; }
             public bool Bit_SmerWiegand { get; set; }
@@ -29,9 +29,9 @@ namespace Telves.Comms.Core.DataFabric
             public int Desetiny { get; set; }
             public float DigitZakladni { get; set; }
             public int DigitZobrazeni { get; set; }
-            public static bool ExistujeParovyCitacSmerCitac(Telves.Comms.Core.DataFabric.PARAM.CITACDATA p1, bool p2)
+            public static bool ExistujeParovyCitacSmerCitac(CITACDATA p1, bool p2)
             {
-                return Telves.Comms.Core.DataFabric.PARAM.ExistujeParovyCitacSmerCitac(p1, p2);
+                return ExistujeParovyCitacSmerCitac(p1, p2);
             }
             public int PeriodaMereni { get; set; }
             public Telves.Comms.Core.Enums.TYPENKODERU TypEncoderu { get; set; }

@@ -8,7 +8,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VOLANIMAPADATA : OBJEKTCISLODATA
         {
-            public new List<VOLANIPRVEKMAPY> MapaHodnot { get; set; }
+            public new List<VOLANIPRVEKMAPY> MapaHodnot { get; set; } = new List<VOLANIPRVEKMAPY>();
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VOLANIPRVEKMAPY : PRVEKMAPY
         {
-            public Telves.Comms.Core.DataFabric.PARAM.KANALMODEM Bit_Modem { get; set; }
+            public KANALMODEM Bit_Modem { get; set; }
             public byte TypPrvku { get; set; }
         }
     }

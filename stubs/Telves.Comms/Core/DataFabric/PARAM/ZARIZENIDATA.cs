@@ -6,17 +6,17 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ZARIZENIDATA : OBJEKTCISLODATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ANALOGEEPROMTLAK AnalogEepromTlakTeplota { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU AnalogFlashTeplota { get; set; }
+            public ANALOGEEPROMTLAK AnalogEepromTlakTeplota { get; set; }
+            public FLASHKOREKCEPLYNOMERU AnalogFlashTeplota { get; set; }
             public bool Bit_Asynchr_MSG { get; set; }
             public bool Bit_KorekceVm { get; set; }
             public bool Bit_Nemerit { get; set; }
             public Telves.Comms.Core.Enums.ZARIZENIPORT Bit_PORT { get; set; }
             public bool Bit_ZakladniVelicina { get; set; }
             public Telves.Comms.Core.DataFabric.EntityFabric FlashBaromTlak { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU FlashKorekcniCitac1 { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU FlashKorekcniCitac2 { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.PARAM_EXT1 ModulInfo { get; set; }
+            public FLASHKOREKCEPLYNOMERU FlashKorekcniCitac1 { get; set; }
+            public FLASHKOREKCEPLYNOMERU FlashKorekcniCitac2 { get; set; }
+            public PARAM_EXT1 ModulInfo { get; set; }
             public byte[] RamModulu { get; set; }
             public byte[] KonfiguraceModulu { get; set; }
             public byte[] RamEncoderGWF { get; set; }

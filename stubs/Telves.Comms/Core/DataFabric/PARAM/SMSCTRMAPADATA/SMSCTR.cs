@@ -8,7 +8,7 @@ namespace Telves.Comms.Core.DataFabric
         {
             public class SMSCTR
             {
-                public Telves.Comms.Core.DataFabric.PARAM.SMSCTRMAPADATA.SMSCTR[] Sms { get; set; }
+                public SMSCTRMAPADATA.SMSCTR[] Sms { get; set; }
                 public int Frekvence { get; set; }
                 public ushort ObjektID { get; set; }
                 public byte TypSMS { get; set; }

@@ -11,8 +11,8 @@ namespace Telves.Comms.Core.DataFabric
                 public OBJEKTCISLODATA Objekt { get; set; }
                 public string Message { get; set; }
                 public Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION Error { get; set; }
-                public Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA Sender { get; set; }
-                public Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA velicina { get; set; }
+                public SETPOINTDATA Sender { get; set; }
+                public OBJEKTDATA velicina { get; set; }
             }
         }
     }
