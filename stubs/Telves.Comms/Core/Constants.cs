@@ -41,6 +41,13 @@ namespace Telves.Comms.Core
             return list;
         }
 
+        private static Dictionary<T, string> KeysOf<T>(string name) where T : struct, Enum
+        {
+            Dictionary<T, string> keys = new Dictionary<T, string>();
+            foreach (T v in Enum.GetValues(typeof(T))) keys[v] = name + "_" + v;
+            return keys;
+        }
+
         private static int[] TextIds(int first, int count)
         {
             int[] ids = new int[count];
@@ -55,7 +62,8 @@ namespace Telves.Comms.Core
             return ids;
         }
         public static DateTime MIN_TIME_VALUE { get; set; } = new DateTime(2000, 1, 1);
-        public static int[] TxtPoleDiagnosticsE3Pom { get; set; } = TextIds(500, 64);
+        /// <summary>Resource keys of the names of the ELCOR3 diagnostic modes.</summary>
+        public static Dictionary<DIAGNOSTIC_MODE_E3, string> TxtPoleDiagnosticsE3Pom { get; set; } = KeysOf<DIAGNOSTIC_MODE_E3>("TxtPoleDiagnosticsE3Pom");
         public static int[] TxtPoleModbusCasVeliciny { get; set; } = TextIds(600, 64);
         public static int[] TxtPoleModbusGroup { get; set; } = TextIds(700, 64);
         public static int[] TxtPoleModbusIdParamSystem { get; set; } = TextIds(800, 64);
