@@ -12,7 +12,7 @@ using Telves.Comms.Win.Control;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core;
 using System.Windows.Threading;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace DeviceConfig
 {

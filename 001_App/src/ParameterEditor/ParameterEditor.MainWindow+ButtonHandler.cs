@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using Microsoft.Win32;
 using Devices;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Drivers.ElgasII.ReadData;

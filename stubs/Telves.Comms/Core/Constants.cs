@@ -21,17 +21,31 @@ namespace Telves.Comms.Core
         /// <summary>The object types the user can add, per menu.</summary>
         public static readonly Dictionary<MENU, List<AvailableTyp>> VelicinyAvailable = new Dictionary<MENU, List<AvailableTyp>>();
         /// <summary>Factor of each unit to its base unit; the stand-in knows no conversions, so each factor is 1.</summary>
-        public static readonly Dictionary<UNIT, double> DigitJednotek = PerUnit(1);
+        public static readonly Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK DigitJednotek = new Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK(1);
         /// <summary>Offset of each unit to its base unit; 0 for each unit in the stand-in.</summary>
-        public static readonly Dictionary<UNIT, double> OffsetJednotek = PerUnit(0);
+        public static readonly Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK OffsetJednotek = new Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK(0);
         /// <summary>Per device name, the names it carries under each OEM.</summary>
         public static readonly Dictionary<string, string[]> NameByOEM = new Dictionary<string, string[]>();
 
-        private static Dictionary<UNIT, double> PerUnit(double value)
+        private static string[] Tokens(string name, int count)
         {
-            Dictionary<UNIT, double> d = new Dictionary<UNIT, double>();
-            foreach (UNIT u in Enum.GetValues(typeof(UNIT))) d[u] = value;
-            return d;
+            string[] t = new string[count];
+            for (int i = 0; i < count; i++) t[i] = name + "_" + i;
+            return t;
+        }
+
+        private static List<KeyValuePair<OEM_Version, string>> DescribeOem()
+        {
+            List<KeyValuePair<OEM_Version, string>> list = new List<KeyValuePair<OEM_Version, string>>();
+            foreach (OEM_Version v in Enum.GetValues(typeof(OEM_Version))) list.Add(new KeyValuePair<OEM_Version, string>(v, v.ToString()));
+            return list;
+        }
+
+        private static Dictionary<T, string> KeysOf<T>(string name) where T : struct, Enum
+        {
+            Dictionary<T, string> keys = new Dictionary<T, string>();
+            foreach (T v in Enum.GetValues(typeof(T))) keys[v] = name + "_" + v;
+            return keys;
         }
 
         private static int[] TextIds(int first, int count)
@@ -47,13 +61,104 @@ namespace Telves.Comms.Core
             foreach (T v in Enum.GetValues(typeof(T))) ids[v] = first + Convert.ToInt32(v);
             return ids;
         }
-        public static DateTime MIN_TIME_VALUE { get; set; }
-        public static int[] TxtPoleDiagnosticsE3Pom { get; set; }
-        public static int[] TxtPoleModbusCasVeliciny { get; set; }
-        public static int[] TxtPoleModbusGroup { get; set; }
-        public static int[] TxtPoleModbusIdParamSystem { get; set; }
-        public static int[] TxtPoleModbusIdParamVeliciny { get; set; }
-        public static int[] TxtPoleModbusIdVeliciny { get; set; }
-        public static int[] TxtPoleModbusSysVeliciny { get; set; }
+        public static DateTime MIN_TIME_VALUE { get; set; } = new DateTime(2000, 1, 1);
+        /// <summary>Resource keys of the names of the ELCOR3 diagnostic modes.</summary>
+        public static Dictionary<DIAGNOSTIC_MODE_E3, string> TxtPoleDiagnosticsE3Pom { get; set; } = KeysOf<DIAGNOSTIC_MODE_E3>("TxtPoleDiagnosticsE3Pom");
+        public static int[] TxtPoleModbusCasVeliciny { get; set; } = TextIds(600, 64);
+        public static int[] TxtPoleModbusGroup { get; set; } = TextIds(700, 64);
+        public static int[] TxtPoleModbusIdParamSystem { get; set; } = TextIds(800, 64);
+        public static int[] TxtPoleModbusIdParamVeliciny { get; set; } = TextIds(900, 64);
+        public static int[] TxtPoleModbusIdVeliciny { get; set; } = TextIds(1000, 64);
+        public static int[] TxtPoleModbusSysVeliciny { get; set; } = TextIds(1100, 64);
+        public static string COLATT { get; set; } = "COLATT";
+        public static string COLFRQ { get; set; } = "COLFRQ";
+        public static string COLOBJID { get; set; } = "COLOBJID";
+        public static string COLRODE { get; set; } = "COLRODE";
+        public static string COLTYPE { get; set; } = "COLTYPE";
+        public static int[] DelkaStrankyArchivu { get; set; } = new int[64];
+        public static string HEJPle { get; set; } = "HEJPle";
+        public static string HusHH { get; set; } = "HusHH";
+        public static int[] HustotaVzduchu { get; set; } = new int[64];
+        public static string IMPORTSQLName { get; set; } = "IMPORTSQLName";
+        public static TYP[] IdPoleModbusVeliciny { get; set; } = (TYP[])Enum.GetValues(typeof(TYP));
+        public static string MAPSMSPROFIL0 { get; set; } = "MAPSMSPROFIL0";
+        public static string MAPSMSPROFIL1 { get; set; } = "MAPSMSPROFIL1";
+        public static string MAPSMSPROFIL2 { get; set; } = "MAPSMSPROFIL2";
+        public static string MAPSMSPROFIL3 { get; set; } = "MAPSMSPROFIL3";
+        public static string MAPSMSPROFIL4 { get; set; } = "MAPSMSPROFIL4";
+        public static string MAPSMSPROFIL5 { get; set; } = "MAPSMSPROFIL5";
+        public static DateTime MAX_TIME_VALUE { get; set; } = new DateTime(2099, 12, 31);
+        public static int[] MaxVerzeSW { get; set; } = new int[64];
+        public static int[] MinVerzeSW { get; set; } = new int[64];
+        public static int[] MoznaKombinaceRegionNormaElcor3 { get; set; } = new int[64];
+        /// <summary>Whether the program may work with a device of the OEM variant: any variant the library knows.</summary>
+        public static bool OEMKombinaceProgramPristroj(OEM_Version oem)
+        {
+            return Enum.IsDefined(typeof(OEM_Version), oem);
+        }
+        public static List<KeyValuePair<OEM_Version, string>> OEM_Description { get; set; } = DescribeOem();
+        /// <summary>The measuring periods offered, in seconds.</summary>
+        public static ushort[] PeriodaCas { get; set; } = { 1, 2, 5, 10, 15, 20, 30, 60, 120, 300, 600, 900, 1800, 3600 };
+        public static int[] PrepocetHustotyPlynu { get; set; } = new int[64];
+        public static string RamecNadpisu { get; set; } = "{0}";
+        public static string STR_BUSC1 { get; set; } = "BusC1";
+        public static string STR_BUSC2 { get; set; } = "BusC2";
+        public static string STR_COM1 { get; set; } = "COM1";
+        public static string STR_COM2 { get; set; } = "COM2";
+        public static string Space { get; set; } = " ";
+        public static string[] TXTPoleSStatusDIO8 { get; set; } = Tokens("TXTPoleSStatusDIO8", 16);
+        public static string[] TXTPoleSStatusEDT { get; set; } = Tokens("TXTPoleSStatusEDT", 16);
+        public static string[] TXTPoleSStatusEDT129 { get; set; } = Tokens("TXTPoleSStatusEDT129", 16);
+        public static string[] TXTPoleSStatusEncoderHF { get; set; } = Tokens("TXTPoleSStatusEncoderHF", 16);
+        public static string[] TXTPoleSStatusHWElcor2 { get; set; } = Tokens("TXTPoleSStatusHWElcor2", 16);
+        public static string[] TXTPoleSStatusPT4W { get; set; } = Tokens("TXTPoleSStatusPT4W", 16);
+        public static TYP TYPCITAC { get; set; } = TYP.CITAC;
+        public static string[] TxtDateFormat { get; set; } = Tokens("TxtDateFormat", 16);
+        public static double TxtNoObj { get; set; }
+        public static int[] TxtPoleCTR_TypeDateTime { get; set; } = TextIds(1200, 64);
+        public static string[] TxtPoleDSFG_Rezim { get; set; } = Tokens("TxtPoleDSFG_Rezim", 16);
+        public static string[] TxtPoleDSFG_TypPodpisu { get; set; } = Tokens("TxtPoleDSFG_TypPodpisu", 16);
+        public static string[] TxtPoleDST { get; set; } = Tokens("TxtPoleDST", 16);
+        public static int[] TxtPoleDatabazeExtremu { get; set; } = TextIds(1300, 64);
+        public static int[] TxtPoleDatabazeNastaveni { get; set; } = TextIds(1400, 64);
+        public static int[] TxtPoleDatabazeNastaveni2 { get; set; } = TextIds(1500, 64);
+        public static string TxtPoleExportnoMape { get; set; } = "TxtPoleExportnoMape";
+        public static int[] TxtPoleFrekvence { get; set; } = TextIds(1600, 64);
+        public static string[] TxtPoleModAutentizace { get; set; } = Tokens("TxtPoleModAutentizace", 16);
+        public static int[] TxtPoleModbusMapa { get; set; } = TextIds(1700, 64);
+        public static int[] TxtPoleModbusRW { get; set; } = TextIds(1800, 64);
+        public static int[] TxtPoleModbusTyp { get; set; } = TextIds(1900, 64);
+        public static int[] TxtPoleModbusVarianta { get; set; } = TextIds(2000, 64);
+        public static int[] TxtPoleModbusVeliciny { get; set; } = TextIds(2100, 64);
+        public static string[] TxtPoleNastaveniModCitacNahr { get; set; } = Tokens("TxtPoleNastaveniModCitacNahr", 16);
+        public static double TxtPoleOfe { get; set; }
+        public static int[] TxtPoleOptionPristrojModbus { get; set; } = TextIds(2200, 64);
+        public static int[] TxtPolePeriodaArchivu { get; set; } = TextIds(2300, 64);
+        public static string[] TxtPolePeriodaFakturacnihoArchivu { get; set; } = Tokens("TxtPolePeriodaFakturacnihoArchivu", 16);
+        public static string[] TxtPolePeriodaPosilaniRegistrDiagn { get; set; } = Tokens("TxtPolePeriodaPosilaniRegistrDiagn", 16);
+        public static int[] TxtPoleTypModemuMapaVolani { get; set; } = TextIds(2400, 64);
+        public static string[] TxtPoleTypOkna { get; set; } = Tokens("TxtPoleTypOkna", 16);
+        public static string[] TxtPoleTypPlynomeru { get; set; } = Tokens("TxtPoleTypPlynomeru", 16);
+        public static string[] TxtPoleVyznamPrepinace { get; set; } = Tokens("TxtPoleVyznamPrepinace", 16);
+        public static int[] TxtPovolenyModbusAdrRozsah { get; set; } = TextIds(2500, 64);
+        public static string[] TxtPrepocetHustoty { get; set; } = Tokens("TxtPrepocetHustoty", 16);
+        public static string[] TxtPrepocetSpalnehoTepla { get; set; } = Tokens("TxtPrepocetSpalnehoTepla", 16);
+        public static string[] TxtREGIONPOUZITI { get; set; } = Tokens("TxtREGIONPOUZITI", 16);
+        public static string VEJPle { get; set; } = "VEJPle";
+        public static string Ws { get; set; } = " ";
+        public static string endLine { get; set; } = "\r\n";
+        public static string fileSeparator { get; set; } = ";";
+        public static int[] sTYPOPERACE { get; set; } = TextIds(2600, 64);
+        public const string LineBreak = "\r\n";
+        public const string SpaceBreak = " ";
+        /// <summary>Format strings of the library.</summary>
+        public const string MscFH = "0.###";
+        public const string APOBJCODE = "X2";
+        public const string TXTNumber = "{0}";
+        public const string TxtBuilder5 = "D5";
+        public static int[] TxtPoleModbusIdNastaveniNap { get; set; } = TextIds(2700, 64);
+        public static int[] TxtPoleModbusIdParamGlobalni { get; set; } = TextIds(2800, 64);
+        public static int[] TxtPoleModbusIdParamTerminalu { get; set; } = TextIds(2900, 64);
+        public static Telves.Comms.Core.DataFabric.PARAM.VLASTNOSTITYPU DejVlastnostiTypu(TYP typ) => Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiTypu(typ);
     }
 }

@@ -1,17 +1,27 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.ANALOGDATA, an object of the device tree.
 
+using System;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ANALOGDATA : VELICINADATA
+        public class ANALOGDATA : VELICINADIGITFLOATDATA
         {
             public bool Bit_VystupPovolen2 { get; set; }
-            public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
             public int Digit { get; set; }
             public double Offset { get; set; }
             public double MinMericiRozsah { get; set; }
             public double MaxMericiRozsah { get; set; }
+            public bool Bit_PrumerBezNul { get; set; }
+            public bool Bit_TlakABS { get; set; }
+            /// <summary>The smallest step the quantity shows with the given number of decimals.</summary>
+            public double MinPocetDesetiny(int desetiny = 0)
+            {
+                return Math.Pow(10, -Math.Max(desetiny, Digit));
+            }
+            public int TypKanalu { get; set; }
+            public OBJEKTCISLODATA VolaniOZP { get; set; }
         }
     }
 }

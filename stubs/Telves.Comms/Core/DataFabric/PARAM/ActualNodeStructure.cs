@@ -9,6 +9,14 @@ namespace Telves.Comms.Core.DataFabric
             public string Name { get; set; }
             public string ValueString { get; set; }
             public string ValueStringSUM { get; set; }
+            public string Mark { get; set; }
+            public int TypeEditActualValue(object typ)
+            {
+                return typ is ActualValueSetup.TYPEVALUE t ? PARAM.TypeEditActualValue(this, t) : 0;
+            }
+            public string Unit { get; set; }
+            public double Value { get; set; }
+            public CITACDATA Velicina { get; set; }
         }
     }
 }

@@ -4,11 +4,19 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class CITACDATA : VELICINADATA
+        public class CITACDATA : ANALOGDATA
         {
             public string DigitZakladni { get; set; }
             public string MaxPrutok { get; set; }
             public string VyrobniCisloPlynomeru { get; set; }
+            public ADRESATYPCISLO AdresaDatPrutoku { get; set; } = new ADRESATYPCISLO();
+            public ushort CasRozbehDobeh { get; set; }
+            public int Filtr { get; set; }
+            public float MinPrutok { get; set; }
+            public int PocetCelychMist { get; set; }
+            public byte TypPlynomeru { get; set; }
+            public uint VyrobniCisloPlynomeruText { get; set; }
+            public byte[] VyrobniCisloPlynomeruTextRaw { get; set; }
         }
     }
 }

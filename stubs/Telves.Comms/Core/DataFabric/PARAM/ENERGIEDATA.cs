@@ -4,8 +4,12 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ENERGIEDATA : VELICINADATA
+        public class ENERGIEDATA : VELICINADIGITDOUBLEDATA
         {
+            public void VypoctiEnergieDigit()
+            {
+                PARAM.VypoctiEnergieDigit(this);
+            }
         }
     }
 }

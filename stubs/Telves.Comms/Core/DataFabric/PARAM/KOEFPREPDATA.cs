@@ -6,14 +6,16 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class KOEFPREPDATA : VELICINADATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatTeploty { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatTlaku { get; set; }
+            public ADRESATYPCISLO AdresaDatTeploty { get; set; } = new ADRESATYPCISLO();
+            public ADRESATYPCISLO AdresaDatTlaku { get; set; } = new ADRESATYPCISLO();
             public bool ModVypoctuKompres { get; set; }
             public bool ModVypoctuTeploty { get; set; }
             public bool ModVypoctuTlaku { get; set; }
             public double NahradniKompresibilita { get; set; }
             public double NahradniTeplota { get; set; }
             public double NahradniTlak { get; set; }
+            public bool ModPouzitiBarRef { get; set; }
+            public int ZpusobVypoctu { get; set; }
         }
     }
 }

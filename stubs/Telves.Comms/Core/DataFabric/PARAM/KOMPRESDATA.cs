@@ -4,8 +4,9 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class KOMPRESDATA : VELICINADATA
+        public class KOMPRESDATA : VELICINADESETINYDATA
         {
+            public bool Bit_SupeKompres { get; set; }
         }
     }
 }

@@ -4,8 +4,9 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PARAMMAXIELCOR
+        public class PARAMMAXIELCOR : PARAMDIO8
         {
+            public uint CRCProgramu { get; set; }
         }
     }
 }

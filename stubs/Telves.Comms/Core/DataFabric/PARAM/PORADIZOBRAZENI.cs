@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public partial class PORADIZOBRAZENI
         {
+            public PORADIZOBRAZENI.PORADIZOBRAZENINODE[] PolePoradiZobrazeni { get; set; }
         }
     }
 }

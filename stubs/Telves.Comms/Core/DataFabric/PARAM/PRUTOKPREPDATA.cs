@@ -4,8 +4,14 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class PRUTOKPREPDATA : VELICINADATA
+        public class PRUTOKPREPDATA : VELICINADIGITYFLOATDATA
         {
+            public ADRESATYPCISLO AdresaDatPrutoku_CitacePrep { get; set; } = new ADRESATYPCISLO();
+            public bool Bit_PrutokUNI { get; set; }
+            public void VypoctiPrutokPrepZakladniDigit()
+            {
+                PARAM.VypoctiPrutokPrepZakladniDigit(this);
+            }
         }
     }
 }

@@ -6,6 +6,35 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class RADKYOKEN
         {
+            /// <summary>The time of the row (seconds of the day) plus the given seconds.</summary>
+            public uint AddSeconds(uint sekundy)
+            {
+                return (uint)(Hour * 3600 + Minute * 60 + Second) + sekundy;
+            }
+            public Telves.Comms.Core.Enums.OKNO_AKCE Akce { get; set; }
+            public bool DST { get; set; }
+            public byte Duration_Day { get; set; }
+            public byte Duration_Hour { get; set; }
+            public byte Duration_Minute { get; set; }
+            public byte Duration_Second { get; set; }
+            public byte Monthly_Day { get; set; }
+            public bool Enable { get; set; }
+            public byte Hour { get; set; }
+            public byte Minute { get; set; }
+            public Telves.Comms.Core.Enums.OKNO_PERIOD Period { get; set; }
+            public byte Second { get; set; }
+            public byte field { get; set; }
+            public RADKYOKEN()
+            {
+            }
+
+            public RADKYOKEN(OBJEKTDATA okno)
+            {
+                Okno = okno;
+            }
+
+            /// <summary>The time window the row belongs to.</summary>
+            public OBJEKTDATA Okno { get; set; }
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>The numbered objects of the tree that the filter accepts (all with no filter).</summary>
-            public List<OBJEKTCISLODATA> ListOfVeliciny(Func<OBJEKTCISLODATA, bool> filtr)
+            public List<OBJEKTCISLODATA> ListOfVeliciny(Func<OBJEKTCISLODATA, bool> filtr = null)
             {
                 List<OBJEKTCISLODATA> list = new List<OBJEKTCISLODATA>();
                 foreach (TreeNodeStructure node in ListOfNodes())
@@ -106,9 +106,290 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>The object in the stand-in's plain format.</summary>
+            /// <summary>The tree in the stand-in's plain format: one line per node (depth, class, object in PlainSerializer form, Base64).</summary>
             public System.IO.MemoryStream Serialize()
             {
-                return PlainSerializer.Serialize(this);
+                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                foreach (TreeNodeStructure node in ListOfNodes())
+                {
+                    string data = node.Tag == null ? string.Empty : Convert.ToBase64String(PlainSerializer.Serialize(node.Tag).ToArray());
+                    sb.Append(node.Level).Append('\t').Append(node.Tag?.GetType().Name ?? string.Empty).Append('\t').Append(data).Append('\t').Append(node.Text).Append('\n');
+                }
+                return new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(sb.ToString()));
+            }
+
+            /// <summary>A tree read back from what Serialize wrote.</summary>
+            public static TreeStructure Deserialize(System.IO.Stream stream)
+            {
+                TreeStructure tree = new TreeStructure();
+                List<TreeNodeStructure> path = new List<TreeNodeStructure>();
+                string text = new System.IO.StreamReader(stream, System.Text.Encoding.UTF8).ReadToEnd();
+                foreach (string line in text.Split('\n'))
+                {
+                    string[] f = line.Split('\t');
+                    if (f.Length < 4 || !int.TryParse(f[0], out int level)) continue;
+                    OBJEKTDATA tag = null;
+                    Type t = f[1].Length == 0 ? null : typeof(PARAM).GetNestedType(f[1]);
+                    if (t != null && typeof(OBJEKTDATA).IsAssignableFrom(t))
+                    {
+                        tag = (OBJEKTDATA)Activator.CreateInstance(t);
+                        PlainSerializer.Deserialize(tag, new System.IO.MemoryStream(Convert.FromBase64String(f[2])));
+                    }
+                    TreeNodeStructure node = new TreeNodeStructure(tag) { Text = f[3] };
+                    if (level == 0 || level > path.Count) tree.Nodes.Add(node);
+                    else path[level - 1].Nodes.Add(node);
+                    if (path.Count > level) path.RemoveRange(level, path.Count - level);
+                    path.Add(node);
+                    if (tag is SYSTEMDATA sd && tree.SystemData == null) tree.SystemData = sd;
+                }
+                return tree;
+            }
+            /// <summary>The parameter properties of the tree (the stand-in keeps the bytes it was given).</summary>
+            public PARAMETERSPROPERTY CreateParametersProperty(byte[] data)
+            {
+                VlastnostiParametru = new PARAMETERSPROPERTY();
+                return VlastnostiParametru;
+            }
+            public static TreeStructure CreateTreeStructureFromArray(byte[] konstanty, byte[] parametry, bool EXP = false)
+            {
+                return PARAM.CreateTreeStructureFromArray(konstanty, parametry, EXP);
+            }
+            public object FlashForWrite { get; set; }
+            public bool JeBarometrickyTlak { get; set; }
+            public bool JeCitacPlynomeru1 { get; set; }
+            public bool JeKorekcniCitac1 { get; set; }
+            public bool JeKorekcniCitac2 { get; set; }
+            public bool JeKorekcniCitacModulu1 { get; set; }
+            public bool JeKorekcniCitacModulu2 { get; set; }
+            public Telves.Comms.Core.DataFabric.EntityFabric KonstParametry { get; set; }
+            /// <summary>The object types the user can add (all menus).</summary>
+            public List<Telves.Comms.Core.AvailableTyp> ListAvailableSystem(Telves.Comms.Core.Enums.OEM_Version oem)
+            {
+                List<Telves.Comms.Core.AvailableTyp> list = new List<Telves.Comms.Core.AvailableTyp>();
+                foreach (List<Telves.Comms.Core.AvailableTyp> l in Telves.Comms.Core.Constants.VelicinyAvailable.Values) list.AddRange(l);
+                return list;
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void OpravMerneJednotky()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void OpravParametry()
+            {
+            }
+            /// <summary>Numbers the objects of the type 0, 1, 2... in tree order.</summary>
+            public void PrecislujCislo(Telves.Comms.Core.Enums.TYP typ)
+            {
+                int i = 0;
+                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x.Typ == typ)) o.Cislo = i++;
+            }
+            /// <summary>Numbers the database ids of the quantities 1, 2, 3... in tree order.</summary>
+            public void PrecislujIDVDatabazi(bool vse)
+            {
+                int i = 1;
+                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA)) ((VELICINADATA)o).IDVDatabazi = i++;
+            }
+            public void PrepisDoOdvozeneVeliciny(OBJEKTDATA objekt, bool vse)
+            {
+                PARAM.PrepisDoOdvozeneVeliciny(this, objekt?.OwnerTreeNodeStructure, vse);
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void Rebuild(object p1)
+            {
+            }
+            /// <summary>The archive lengths follow from the tree (ZjistiDelkaArchivniStranky), so nothing is kept to rebuild.</summary>
+            public void RebuildDelkyArchivu(object p1)
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildParoveCitace()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildPoradiZobrazeni()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildRovnice()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildSkryteVazbyParametru()
+            {
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void RebuildZpetneOdkazy()
+            {
+            }
+            /// <summary>Removes the node of the object from the tree.</summary>
+            public void Remove(OBJEKTDATA objekt)
+            {
+                TreeNodeStructure node = objekt?.OwnerTreeNodeStructure;
+                if (node == null) return;
+                if (node.Parent != null) node.Parent.Nodes.Remove(node);
+                else Nodes.Remove(node);
+                if (ReferenceEquals(SelectedNode, node)) SelectedNode = null;
+            }
+            /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses.</summary>
+            public List<byte> SeznamVolnychVstupu(OBJEKTDATA objekt, Telves.Comms.Core.Enums.TYP typ)
+            {
+                HashSet<int> used = new HashSet<int>();
+                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt))) used.Add(((VELICINADATA)o).Vstup);
+                List<byte> list = new List<byte>();
+                for (int i = 0; i < 256; i++) if (!used.Contains(i)) list.Add((byte)i);
+                return list;
+            }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void Ulozparametry()
+            {
+            }
+            public PARAMETERSPROPERTY VlastnostiParametru { get; set; }
+            /// <summary>Whether no quantity of the tree uses the input.</summary>
+            public bool VstupVyhovuje(byte vstup, Telves.Comms.Core.Enums.TYP typ, Telves.Comms.Core.Enums.TYP typZarizeni)
+            {
+                return ListOfVeliciny(x => x is VELICINADATA v && v.Vstup == vstup).Count == 0;
+            }
+            public UPSDATA Vypocty { get; set; }
+            /// <summary>The objects of the tree that have an address (ADRESATYPCISLO) pointing at the object.</summary>
+            public List<OBJEKTDATA> ZavislostiAdresaDat(OBJEKTDATA objekt)
+            {
+                List<OBJEKTDATA> list = new List<OBJEKTDATA>();
+                if (!(objekt is OBJEKTCISLODATA cil)) return list;
+                uint adresa = (uint)cil.Typ + (uint)cil.Cislo * 256U;
+                foreach (OBJEKTDATA o in ListOfAll())
+                {
+                    foreach (System.Reflection.PropertyInfo p in o.GetType().GetProperties())
+                    {
+                        if (p.PropertyType == typeof(ADRESATYPCISLO) && p.GetIndexParameters().Length == 0 && (ADRESATYPCISLO)p.GetValue(o) == adresa) { list.Add(o); break; }
+                    }
+                }
+                return list;
+            }
+            /// <summary>Counts, per input number, the counters and flows of the tree that use it (Obsazeni).</summary>
+            public void ZjistiObsazeniVstupu(OBJEKTDATA objekt)
+            {
+                Obsazeni = new OBSAZENIVSTUPU { VstupuCITAC = new int[257], VstupuPRUTOK = new int[257] };
+                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt)))
+                {
+                    int v = ((VELICINADATA)o).Vstup + 1;
+                    if (v < 0 || v > 256) continue;
+                    if (o is CITACDATA) Obsazeni.VstupuCITAC[v]++;
+                    if (o is PRUTOKDATA) Obsazeni.VstupuPRUTOK[v]++;
+                }
+            }
+            /// <summary>Checks the tree (see Check).</summary>
+            public void Zkontroluj(SYSTEMDATAKONST konst)
+            {
+                Check(konst);
+            }
+            public System.Windows.Controls.ListView listView { get; set; }
+            public bool JeZarizeniNaCOM1 { get; set; }
+            public bool JeZarizeniNaCOM2 { get; set; }
+            public int PocetCidelIB0 { get; set; }
+            public int PocetCidelIB1 { get; set; }
+            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            public void ZjistiObsazeniCisel()
+            {
+            }
+            /// <summary>The length in bytes of one archive page: the stand-in's pages hold one 4-byte value per archived quantity.</summary>
+            public int ZjistiDelkaArchivniStranky(SYSTEMDATAKONST konst)
+            {
+                return 4 * ListOfVeliciny(x => x is VELICINADATA v && v.Bit_ArchivDatovy).Count;
+            }
+            public OBSAZENIVSTUPU Obsazeni { get; set; }
+            public STRKTPARAMETRU StrktParametru { get; set; }
+
+            /// <summary>For each type, how many objects of the tree use each number (0 = free).</summary>
+            public Dictionary<Telves.Comms.Core.Enums.TYP, int[]> ObsazeniCisel
+            {
+                get
+                {
+                    Dictionary<Telves.Comms.Core.Enums.TYP, int[]> d = new Dictionary<Telves.Comms.Core.Enums.TYP, int[]>();
+                    foreach (Telves.Comms.Core.Enums.TYP t in Enum.GetValues(typeof(Telves.Comms.Core.Enums.TYP))) d[t] = new int[256];
+                    foreach (OBJEKTCISLODATA o in ListOfPoradiZobrazeni()) if (o.Cislo >= 0 && o.Cislo < 256) d[o.Typ][o.Cislo]++;
+                    return d;
+                }
+            }
+
+            /// <summary>A copy of a tree (or a tree read from the stand-in's format).</summary>
+            public TreeStructure(object zdroj) : this()
+            {
+                System.IO.MemoryStream ms = zdroj is TreeStructure t ? t.Serialize() : zdroj is byte[] b ? new System.IO.MemoryStream(b) : zdroj as System.IO.MemoryStream;
+                if (ms == null) return;
+                TreeStructure kopie = Deserialize(ms);
+                foreach (TreeNodeStructure n in new List<TreeNodeStructure>(kopie.Nodes)) { kopie.Nodes.Remove(n); Nodes.Add(n); }
+                SystemData = kopie.SystemData;
+                if (zdroj is TreeStructure z) { ConstParam = z.ConstParam; VlastnostiParametru = z.VlastnostiParametru; KonstParametry = z.KonstParametry; }
+            }
+
+            /// <summary>Whether the device has a single channel: the tree holds at most one counter.</summary>
+            public bool JednoKanal()
+            {
+                return ListOfVeliciny(x => x is CITACDATA).Count <= 1;
+            }
+
+            /// <summary>The device objects of the tree that the filter accepts.</summary>
+            public List<ZARIZENIDATA> ListOfZarizeni(Func<ZARIZENIDATA, bool> filtr)
+            {
+                List<ZARIZENIDATA> list = new List<ZARIZENIDATA>();
+                foreach (OBJEKTDATA o in ListOfAll()) if (o is ZARIZENIDATA z && (filtr == null || filtr(z))) list.Add(z);
+                return list;
+            }
+
+            /// <summary>Checks the tree and clears the errors it can (numbers shared within a type are renumbered).</summary>
+            public System.Threading.Tasks.Task OpravitChybyvStrukture(object sender)
+            {
+                Check(sender);
+                if (ListChyb.Chyby.Count > 0)
+                {
+                    foreach (Telves.Comms.Core.Enums.TYP t in new HashSet<Telves.Comms.Core.Enums.TYP>(ListChyb.Chyby.ConvertAll(c => c.Objekt.Typ))) PrecislujCislo(t);
+                    Check(sender);
+                }
+                return System.Threading.Tasks.Task.CompletedTask;
+            }
+
+            /// <summary>The tree as OPC item names (one per quantity mark).</summary>
+            public string[] ToOPC()
+            {
+                return ListOfVeliciny(x => x is VELICINADATA).ConvertAll(o => o.Oznaceni).ToArray();
+            }
+
+            /// <summary>The tree as SCADA lines (mark;name;type;number).</summary>
+            public string[] ToSCADA()
+            {
+                return ListOfPoradiZobrazeni().ConvertAll(o => o.Oznaceni + ";" + o.Nazev + ";" + o.Typ + ";" + o.Cislo).ToArray();
+            }
+
+            /// <summary>The objects whose values feed the object (the objects it has addresses of).</summary>
+            public List<OBJEKTDATA> ZdrojHodnoty(OBJEKTDATA objekt)
+            {
+                List<OBJEKTDATA> list = new List<OBJEKTDATA>();
+                if (objekt == null) return list;
+                foreach (System.Reflection.PropertyInfo p in objekt.GetType().GetProperties())
+                {
+                    if (p.PropertyType != typeof(ADRESATYPCISLO) || p.GetIndexParameters().Length > 0) continue;
+                    ADRESATYPCISLO a = (ADRESATYPCISLO)p.GetValue(objekt);
+                    OBJEKTCISLODATA zdroj = a == null || a.Value == 0 ? null : FindObjectTypCislo(a.Typ, a.Cislo);
+                    if (zdroj != null) list.Add(zdroj);
+                }
+                return list;
+            }
+
+            /// <summary>The module of the device that runs the software of the given kind, or null.</summary>
+            public T_moduleInfo FindModule(Telves.Comms.Core.TYPSW typ)
+            {
+                List<T_moduleInfo> moduly = ZarizeniHW?.KonfiguraceModulu?.Moduly;
+                return moduly == null ? null : moduly.Find(m => m.modul != null && m.modul.moduleName == typ.ToString());
+            }
+
+            /// <summary>Adds a new object of the type with the number under the given node (at the top when none).</summary>
+            public OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP typ, byte cislo, TreeNodeStructure rodic)
+            {
+                OBJEKTDATA o = CreateClassData(typ, this, rodic?.Tag);
+                if (o is OBJEKTCISLODATA c) c.Cislo = cislo;
+                if (rodic != null) rodic.Nodes.Add(o);
+                else Nodes.Add(o);
+                return o;
             }
         }
     }

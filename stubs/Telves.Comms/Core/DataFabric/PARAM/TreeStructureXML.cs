@@ -6,6 +6,13 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class TreeStructureXML
         {
+            /// <summary>The tree as XML: the objects' XMLExport in tree order.</summary>
+            public string ParamAsXML(TreeStructure tree)
+            {
+                System.Text.StringBuilder sb = new System.Text.StringBuilder("<TreeStructure>");
+                foreach (OBJEKTDATA o in tree.ListOfAll()) sb.Append(o.XMLExport());
+                return sb.Append("</TreeStructure>").ToString();
+            }
         }
     }
 }

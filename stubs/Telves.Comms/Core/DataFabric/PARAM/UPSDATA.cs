@@ -6,6 +6,14 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class UPSDATA : OBJEKTCISLODATA
         {
+            /// <summary>Adds a new object of the type with the number under this object's node.</summary>
+            public OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP typ, byte cislo)
+            {
+                OBJEKTDATA o = CreateClassData(typ, OwnerTreeStructure, this);
+                if (o is OBJEKTCISLODATA c) c.Cislo = cislo;
+                OwnerTreeNodeStructure?.Nodes.Add(o);
+                return o;
+            }
         }
     }
 }

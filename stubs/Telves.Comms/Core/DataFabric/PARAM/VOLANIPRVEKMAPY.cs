@@ -4,8 +4,10 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class VOLANIPRVEKMAPY
+        public class VOLANIPRVEKMAPY : PRVEKMAPY
         {
+            public KANALMODEM Bit_Modem { get; set; }
+            public byte TypPrvku { get; set; }
         }
     }
 }
