@@ -1,9 +1,5 @@
 // Stand-in for the device-communication library Telves.Comms: the enum VSTUP (input signal kinds). Values are the names the program uses; numbers avoid those the program casts from literals.
 
-using System;
-using System.Collections.Generic;
-using System.Data;
-
 namespace Telves.Comms.Core
 {
     public static partial class Enums

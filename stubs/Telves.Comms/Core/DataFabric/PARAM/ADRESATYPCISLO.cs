@@ -82,6 +82,12 @@ namespace Telves.Comms.Core.DataFabric
             {
                 if (ReferenceEquals(TypCisloObjekt, stary) || (stary != null && Value == (uint)stary.Typ + (uint)stary.Cislo * 256U)) Update(novy);
             }
+
+            /// <summary>Copies the database id of the addressed object into the address.</summary>
+            public void IdVDatabaziDoOBJEKTDATA()
+            {
+                if (TypCisloObjekt is VELICINADATA v) IdVDatabazi = v.IDVDatabazi;
+            }
         }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.SMSTXTMAPADATA, an object of the device tree.
 
+using System.Collections.Generic;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
@@ -7,6 +9,7 @@ namespace Telves.Comms.Core.DataFabric
         public class SMSTXTMAPADATA : OBJEKTCISLODATA
         {
             public int PocetTlfCisel { get; set; }
+            public new List<QUICKBUTTONPRVEKMAPY> MapaHodnot { get; set; } = new List<QUICKBUTTONPRVEKMAPY>();
         }
     }
 }
