@@ -14,7 +14,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Windows.PresentationHelperClasses.modulesTree;
 using System.Data;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core;

@@ -23,7 +23,6 @@ using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Windows.Media.Animation;
-using Telves.Comms.Windows;
 using System.IO;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;

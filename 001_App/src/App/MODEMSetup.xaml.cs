@@ -15,7 +15,6 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using CommonCore;
 using CommonCore.CustomMsgBox;
-using Telves.Comms.Core.Packets;
 using Telves.Comms.Core.DataFabric;
 
 namespace App

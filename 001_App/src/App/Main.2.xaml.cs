@@ -27,14 +27,10 @@ namespace App
     using LockManager;
     using Telves.Comms.Core;
     using Telves.Comms.Core.Communication;
-    using Telves.Comms.Core.Communication.TCPIP;
     using Telves.Comms.Core.DataFabric;
     using static Telves.Comms.Core.DataFabric.PARAM;
     using Telves.Comms.Core.Drivers;
     using static Telves.Comms.Core.Drivers.ElgasII;
-    using Telves.Comms.Core.Printing;
-    using Telves.Comms.Windows.Forms;
-    using Telves.Comms.Windows.Services;
 
     /// <summary>
     /// Interakční logika pro Main.xaml.

@@ -17,13 +17,7 @@ using CommonCore.DataFabric;
 using KeyManager;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.COMMS;
-using Telves.Comms.Core.DataFabric.DATA;
-using Telves.Comms.Core.DataFabric.DEVICE_INFO;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Drivers.Exceptions;
-using Telves.Comms.Core.Frames;
-using Telves.Comms.Windows.Wizards;
 
 namespace App
 {

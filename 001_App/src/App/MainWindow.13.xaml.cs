@@ -33,40 +33,13 @@ namespace App
     using System.Windows.Media;
     using System.Windows.Threading;
     using System.Xml.Serialization;
-    using Telves.Comms.Core.Comms;
-    using Telves.Comms.Core.Interfaces;
     using static Telves.Comms.Core.DataFabric.PARAM;
     using static Telves.Comms.Core.Enums;
-    using Telves.Comms.WpfControls.CommunicationForm;
-    using Telves.Comms.WpfControls.HexadecimalForm;
-    using Telves.Comms.WpfControls.Messenger;
-    using Telves.Comms.WpfControls.SelectOneVelTestection;
-    using Telves.Comms.WpfControls.Stations;
-    using Telves.Comms.WpfControls.TreeStructureForm;
-    using Telves.Comms.WpfControls.ADFormPARAM.OAzbe;
-    using Telves.Comms.WpfControls.ADFormPARAM.OExt;
-    using Telves.Comms.WpfControls.ADFormPARAM.OFK;
-    using Telves.Comms.WpfControls.ADFormPARAM.OFlash;
-    using Telves.Comms.WpfControls.ADFormPARAM.OGeneral;
-    using Telves.Comms.WpfControls.ADFormPARAM.OKom;
-    using Telves.Comms.WpfControls.ADFormPARAM.ONet;
-    using Telves.Comms.WpfControls.ADFormPARAM.OProtColl;
-    using Telves.Comms.WpfControls.ADFormPARAM.ORS485;
-    using Telves.Comms.WpfControls.ADFormPARAM.OSetup;
-    using Telves.Comms.WpfControls.ADFormPARAM.OState;
-    using Telves.Comms.WpfControls.VelForm;
-    using Telves.Comms.WpfControls.SWITCHES;
     using Microsoft.Win32;
     using System.Windows.Media.Animation;
-    using Telves.Comms.Core.DataFabric.CONFIG;
-    using Telves.Comms.Core.DataFabric.AZB;
     using CommonCore;
     using LockManager;
-    using Telves.Comms.WpfControls.Ethernet.IpForm;
     using static AHoHASP.HASP;
-    using Telves.Comms.WpfControls.PlotForm;
-    using Telves.Comms.WpfControls.ADisplayForm;
-    using Telves.Comms.WpfControls.ModemUS90;
 
     public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {

@@ -25,7 +25,6 @@ using CommonCore.XMLconfig;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Windows;
 
 namespace App;
 

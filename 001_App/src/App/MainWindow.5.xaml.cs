@@ -22,7 +22,6 @@ using AHoHASP;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Driver.Channels;
-using Telves.Comms.Windows;
 using CommonCore;
 using Microsoft.Win32;
 using System.Drawing;
@@ -44,7 +43,6 @@ using LockManager;
 using CheckBox = System.Windows.Controls.CheckBox;
 using Path = System.Windows.Shapes.Path;
 using Point = System.Windows.Point;
-using Telves.Comms.Driver.Frames;
 
 namespace App
 {

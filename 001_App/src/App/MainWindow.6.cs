@@ -14,17 +14,9 @@ using System.Threading.Tasks;
 using Telves.Comms.Core;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.CONFIGINFO;
-using Telves.Comms.Core.DataFabric.EXCHANGEDATA;
-using Telves.Comms.Core.DataFabric.LCD;
-using Telves.Comms.Core.DataFabric.MBUS;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.VERSIONINFO;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Exceptions;
-using Telves.Comms.Core.HCA;
-using Telves.Comms.Core.HCA.HCA_0x0900;
 
 namespace App {
   public sealed partial class MainWindow : System.Windows.Window {

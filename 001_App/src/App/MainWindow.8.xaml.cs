@@ -22,9 +22,6 @@ using Telves.Comms.Core.Drivers;
 
 using CommonCore;
 using CommonCore.CoreClasses;
-using Telves.Comms.Core.Exceptions;
-using Telves.Comms.Core.Drivers.Ethernet;
-using Telves.Comms.Core.Drivers.Serial;
 
 using Microsoft.Win32;
 

@@ -15,10 +15,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Windows.WPFTools;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.SerialNumber;
 
 
 namespace App

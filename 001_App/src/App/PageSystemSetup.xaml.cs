@@ -12,13 +12,10 @@ using System;
 using System.Windows;
 using System.Windows.Forms;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Windows;
-using Telves.Comms.Windows.Controls;
 using CommonCore;
 using CommonCore.Coordinator;
 using CommonCore.TypesOfDevice.DRACMETER;
 using PARAM = Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Helpers;
 using CommonCore.Converters;
 
 namespace App

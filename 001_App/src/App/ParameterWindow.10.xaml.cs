@@ -9,8 +9,6 @@
 using Telves.Comms.Core;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.Helper;
-using Telves.Comms.Windows.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -20,7 +18,6 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using static Telves.Comms.Core.Helper.EnumTranslate;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
 using CommonCore;

@@ -14,7 +14,6 @@ using CommonCore;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Windows.DataFabric;
 using Telves.Comms.Core;
 
 

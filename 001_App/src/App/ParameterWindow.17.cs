@@ -5,7 +5,6 @@
  * decides when the checkbox dje_zP8LELWHCT4JPFL2_ejd may be enabled. Every method reads that same
  * current object or ParamTree. Results are written onto controls as side effects, not returned.
  */
-using Telves.Comms.Windows;
 using CommonCore;
 using static Telves.Comms.Core.Enums;
 using System;

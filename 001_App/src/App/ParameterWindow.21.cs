@@ -17,7 +17,6 @@ using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using System.Windows.Media.Animation;
-using Telves.Comms.Windows.Controls;
 using AHoHASP;
 using Telves.Comms.Core.DataFabric;
 using CommonCore;

@@ -20,13 +20,7 @@ using System.Windows.Media.Media3D;
 using System.Windows.Media.TextFormatting;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Events;
 using Telves.Comms.Core.Protocols;
-using Telves.Comms.Core.Protocols.Mihelec;
-using Telves.Comms.Core.Protocols.Nila;
-using Telves.Comms.Core.Protocols.TWP;
-using Telves.Comms.Core.Protocols.TWP.FTDI;
-using Telves.Comms.Windows.UC.ConnSettings;
 namespace App
 {
     public sealed partial class ParameterWindow : System.Windows.Window {

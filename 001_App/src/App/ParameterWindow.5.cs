@@ -8,15 +8,12 @@
  */
 using System;
 using Telves.Comms.Core;
-using Telves.Comms.Core.ExceptionHandling;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using Microsoft.Win32;
-using Telves.Comms.Core.Remoting;
-using Telves.Comms.Core.Services;
 
 
 

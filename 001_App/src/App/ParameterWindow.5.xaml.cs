@@ -20,15 +20,10 @@ using System.Windows.Interop;
 using System.Windows.Shapes;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Windows;
 
-using Telves.Comms.Core.COMM;
-using Telves.Comms.Core.ORB;
-using Telves.Comms.Core.LINK;
 using System.Windows.Threading;
 using Telves.Comms.Core.Enums.MetrologyModule;
 using System.Windows.Resources;
-using Telves.Comms.Core.DataFabric.MODULE;
 using Telves.Comms.Core.DataFabric;
 using System.Net.Http;
 using System.Windows.Controls.Primitives;

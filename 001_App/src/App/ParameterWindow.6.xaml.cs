@@ -15,9 +15,7 @@ using System.Windows.Controls;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Photon;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Core.Connection;
 using CommonCore.Properties;
 
 namespace App

@@ -7,14 +7,10 @@
  * finds a window entry of a given type in the parameter tree and loads it; if none exists, it asks
  * the user and creates one.
  */
-using Telves.Comms.Core.Tools;
-using Telves.Comms.Windows.Tools;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Windows;
-using Telves.Comms.Windows.Setup;
 using CommonCore;
 using System;
 using System.Windows;

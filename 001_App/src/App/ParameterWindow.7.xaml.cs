@@ -16,10 +16,8 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using Telves.Comms.Core;
 using CommonCore;
-using Telves.Comms.Core.Equipment;
 using static Telves.Comms.Core.Enums;
 
-using Telves.Comms.Core.Equipment.Communication;
 using System.Windows.Media.Animation;
 
 

@@ -13,12 +13,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Telves.Comms.Core;
-using Telves.Comms.Core.ADMIN;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Applications;
-using Telves.Comms.Core.RFRelation;
-using Telves.Comms.Windows;
 using static Telves.Comms.Core.Enums;
 
 namespace App

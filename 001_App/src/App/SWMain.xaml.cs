@@ -20,8 +20,6 @@ using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Logs;
-using Telves.Comms.Core.Custom.RBCPro.RBCCommunication;
-using Telves.Comms.Core.Custom.RBCPro;
 
 namespace App
 {

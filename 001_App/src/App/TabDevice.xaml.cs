@@ -18,7 +18,6 @@ using System.Windows.Input;
 using System.Xml;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Windows;
 using static AHoHASP.HASP;
 
 namespace App {

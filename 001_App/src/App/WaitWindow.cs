@@ -5,23 +5,16 @@
 using System;
 using System.Windows.Controls;
 using System.Windows;
-using Telves.Comms.Core.Protocol.Iec;
-using Telves.Comms.Core.Protocol.Iec.Enums;
 using CommonCore.Properties;
-using Telves.Comms.Core.Protocol.Iec.Structures;
 using System.Xml.Serialization;
-using Telves.Comms.Core.KONSTANTS_ENUMS_set;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Device;
 using System.Windows.Threading;
 using CommonCore.WPF;
-using Telves.Comms.Core.Protocol.Iec_T101;
 using CommonCore;
 using CommonCore.Tables;
 using System.Diagnostics.Tracing;
 using System.Net.NetworkInformation;
-using Telves.Comms.Core.Models;
 using CommonCore.SmallObjects;
 
 namespace App

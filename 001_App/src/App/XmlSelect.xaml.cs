@@ -20,9 +20,6 @@ using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Windows;
-using Telves.Comms.Windows.Wizard;
-using Telves.Comms.Windows.Param;
 
 using System.ComponentModel;
 

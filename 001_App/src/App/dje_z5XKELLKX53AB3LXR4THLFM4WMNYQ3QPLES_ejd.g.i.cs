@@ -1,4 +1,3 @@
-using Telves.Comms.Windows;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using System.Windows;

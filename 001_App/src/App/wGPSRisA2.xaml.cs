@@ -9,7 +9,6 @@
 using CommonCore;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Core.Parsing;
 using System;
 using System.IO;
 using System.Linq;

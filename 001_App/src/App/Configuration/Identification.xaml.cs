@@ -6,7 +6,6 @@ using System.Windows.Input;
 using FTChipID;
 using FTD2XX_NET;
 using KeyManager;
-using Telves.Comms.Windows;
 
 namespace App.Configuration
 {

@@ -12,7 +12,6 @@ using Telves.Comms.Core.DataFabric;
 using System.Collections.Generic;
 using System.IO;
 using static AHoHASP.HASP;
-using Telves.Comms.Windows;
 using Telves.Comms.Core.Communication;
 using Button = System.Windows.Controls.Button;
 using StackPanel = System.Windows.Controls.StackPanel;

@@ -9,8 +9,6 @@ using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 
-using Telves.Comms.Core.DataFabric.DATA;
-using Telves.Comms.Core.DataFabric.COMMS;
 using System.Windows.Threading;
 using CommonCore;
 

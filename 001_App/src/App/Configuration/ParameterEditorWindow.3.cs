@@ -15,7 +15,6 @@ namespace App.Configuration
     using Telves.Comms.Core.DataFabric;
     using static Telves.Comms.Core.DataFabric.PARAM;
     using static Telves.Comms.Core.Enums;
-    using Telves.Comms.Windows;
 
     public sealed partial class ParameterEditorWindow : Window
     {

@@ -12,7 +12,6 @@ using static Telves.Comms.Core.Enums;
 using System.Windows.Media.Media3D;
 using System.Windows.Threading;
 using System.Collections.Concurrent;
-using Telves.Comms.Windows.ControlHelper;
 namespace App.Configuration
 {
     public sealed partial class ParameterEditorWindow : Window

@@ -6,7 +6,6 @@ using System.Windows.Media;
 
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Windows;
 using static Telves.Comms.Core.Enums;
 using CommonCore;
 using static Telves.Comms.Core.DataFabric.PARAM;

@@ -13,7 +13,6 @@ using System.Data.Common;
 
 using Telves.Comms.Core;
 
-using Telves.Comms.Windows;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 

@@ -9,9 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Interfaces;
-using Telves.Comms.Windows;
-using Telves.Comms.Windows.Controls;
 
 namespace App.Configuration
 {

@@ -12,7 +12,6 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Windows.ModbusMaster;
 
 namespace App.Configuration
 {

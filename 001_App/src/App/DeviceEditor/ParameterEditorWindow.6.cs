@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Control;
-using Telves.Comms.Ui;
 using System.Windows.Threading;
 
 namespace App.DeviceEditor

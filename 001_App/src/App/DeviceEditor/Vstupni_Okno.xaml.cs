@@ -1,13 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
-using Telves.Comms.Win.CommsProtocol;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using System.Windows.Controls.Ribbon;
 using Telves.Comms.Win;
-using Telves.Comms.Core.DataFabric.PlugIN;
 using Telves.Comms.Core.DataFabric;
 using KeyManager;
-using Telves.Comms.Win.SoftwareProperties;
 using static Telves.Comms.Core.Enums;
 using System.Windows.Media.Effects;
 

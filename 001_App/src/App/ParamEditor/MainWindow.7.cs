@@ -25,7 +25,6 @@ using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Drivers.ElgasII.Parameters;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Core.EventMessage;
 using Telves.Comms.Win;
 
 namespace App.ParamEditor

@@ -15,8 +15,6 @@ namespace App.ParamEditor {
     using SetupSoftware.Windows;
     using Telves.Comms.Core.Communication;
     using Telves.Comms.Core.Drivers;
-    using Telves.Comms.Core.Device.ElgasII;
-    using Telves.Comms.Core.Drivers.ElgasIi;
     using Telves.Comms.Win.Communication;
     using System.Windows.Controls;
     using System.Windows.Threading;

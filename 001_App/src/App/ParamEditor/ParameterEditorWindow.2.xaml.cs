@@ -8,8 +8,6 @@ using System.Windows.Media;
 //
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.INFRA;
-using Telves.Comms.Core.Base;
 using Telves.Comms.Core;
 
 namespace App.ParamEditor

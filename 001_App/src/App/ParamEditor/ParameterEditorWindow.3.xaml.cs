@@ -7,7 +7,6 @@ namespace App.ParamEditor
     using System.Windows.Media;
     using System;
     using Telves.Comms.Core;
-    using Telves.Comms.Core.DataFabric.EVENT;
     using static Telves.Comms.Core.DataFabric.PARAM;
     using static Telves.Comms.Core.Enums;
     using static AHoHASP.HASP;

@@ -10,9 +10,6 @@ using Telves.Comms.Win;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Modules.FlashType;
-using Telves.Comms.Core.Modules.Container;
-using Telves.Comms.Core.Modules.CommandResponseData;
 using SetupSoftware.Control;
 using CommonCore;
 

@@ -5,17 +5,10 @@ using System.Windows.Documents;
 using System.Windows.Navigation;
 using System.Diagnostics;
 
-using Telves.Comms.Core.Base;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Core.Base.Settings;
-using Telves.Comms.Core.Language;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Drivers.Definitions;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.ACCESS;
-using Telves.Comms.Core.DataFabric.MODMAP;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.VALUE;
 using KeyManager;
 
 namespace App.Resources

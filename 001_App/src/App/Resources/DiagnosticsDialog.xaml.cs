@@ -3,18 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Data;
-using Telves.Comms.Core.Base;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Core.Language;
-using Telves.Comms.Core.Base.Settings;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.Drivers.Definitions;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.MODMAP;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.VALUE;
-using Telves.Comms.Core.DataFabric.LOG;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 

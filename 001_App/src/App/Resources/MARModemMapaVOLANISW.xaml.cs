@@ -11,7 +11,6 @@ using Compass._Mapy;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Core.Protocol;
 
 namespace App.Resources
 {

@@ -11,7 +11,6 @@ using System.Text.RegularExpressions;
 using Telves.Comms.Win.Communication;
 using Telves.Comms.Win.Channels;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.Cache;
 using System.IO;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core;
@@ -19,7 +18,6 @@ using static AHoHASP.HASP;
 using Telves.Comms.Core.Logs;
 using System.Threading.Tasks;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.DataFabric.DT;
 
 namespace App.Resources
 {

@@ -15,7 +15,6 @@ using Telves.Comms.Core;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.OBGroups;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using Compass._Mapy;

@@ -5,13 +5,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Telves.Comms.Core;
-using Telves.Comms.Core.ApplicationObject;
-using Telves.Comms.Core.Content;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using System.Data;
 using Telves.Comms.Win;
-using Telves.Comms.Win.Printing;
 using Action = System.Action;
 using Compass._Mapy;
 namespace App.Resources

@@ -7,8 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Telves.Comms.Options;
-using Telves.Comms.Windows;
 using System.Linq.Expressions;
 using System.Xml.Linq;
 

@@ -3,37 +3,27 @@ using System.Windows;
 using System.Windows.Controls;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Core.ModbusAS;
 using System.Runtime.ExceptionServices;
 using Telves.Comms.Core.DataFabric;
 using SetupSoftware.Classes;
 using System.IO;
 using SetupSoftware.Zarizeni;
-using Telves.Comms.Core.CommuniationChannel;
-using Telves.Comms.Tupc;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
-using Telves.Comms.Core.Classes;
 using System.Windows.Threading;
 using System.Drawing.Imaging;
 using System.Windows.Documents.Serialization;
 using System.Windows.Xps.Packaging;
 using Telves.Comms.Core;
 using SetupSoftware.Classes.DataFabric.SOFTWARE;
-using Telves.Comms.Core.DataFabric.ALGORITHMS;
 using System.Windows.Markup;
 using System.Windows.Controls.Primitives;
 using SetupSoftware.Forms;
 using static SetupSoftware.Classes.DataFabric.SOFTWARE.SYSTEM;
-using Telves.Comms.Core.DataFabric.FUNCTIONS;
-using Telves.Comms.Core.DataFabric.FUNCTIONS.COM1;
-using Telves.Comms.Core.DataFabric.FUNCTIONS.COM2;
-using Telves.Comms.Core.DataFabric.FUNCTIONS.EBUS;
 using System.Web;
 using FileStream = System.IO.FileStream;
 using FileMode = System.IO.FileMode;
 using FileAccess = System.IO.FileAccess;
-using Telves.Comms.Win.Classes.Norm;
 
 namespace SetupSoftware.Views
 {
