@@ -348,7 +348,7 @@ namespace ParameterEditor
                             // conversion. For impulse counters only inputs 0–3 of a 14b8GW and
                             // inputs 0–2 of a 141GW are listed, and a 143GW is never listed. For
                             // every other object type all free inputs are listed.
-                            if (Telves.Comms.Core.DataFabric.Enums.In(Tree.Nodes[0].Nodes[w].Tag.Typ, TYP.jednotkyPretlaku14b8GW, TYP.jednotkyPretlaku141GW, TYP.jednotkyPretlaku143GW))
+                            if (Telves.Comms.Core.Enums.In(Tree.Nodes[0].Nodes[w].Tag.Typ, TYP.jednotkyPretlaku14b8GW, TYP.jednotkyPretlaku141GW, TYP.jednotkyPretlaku143GW))
                             {
                                 if (!(eTyp == TYP.ARVprepocetVelicinCitaceAnalog))
                                 {

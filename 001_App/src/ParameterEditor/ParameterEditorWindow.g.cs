@@ -12,7 +12,7 @@ namespace ParameterEditor {
         private async System.Threading.Tasks.Task<Telves.Comms.Core.Drivers.structReadData> ExecuteCommandAsync(object CurrentResult) {
             Telves.Comms.Core.Drivers.structReadData readResult;
             readResult = default(Telves.Comms.Core.Drivers.structReadData);
-            readResult.dataObject = Telves.Comms.Core.DataFabric.TYPEERRORCOMMUNICATION.OK;
+            readResult.dataObject = Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.OK;
             try {
                 if ((CurrentResult == this.Button41)) {
                     if (Telves.Comms.Core.DataFabric.PARAM.JeTridaZdedena(this.CurrentObject.GetType(), StringTable.Get(228642280))) {

@@ -43,7 +43,7 @@ namespace ParameterEditor
             // kind and JeVolnyVstup does not return -1.
             for (int i = 0; i < tree.Nodes[0].Nodes.Count; i++)
                 if (tree.Nodes[0].Nodes[i].Tag.Typ != TYP._29_DIGITALNI_VEKTOR && tree.Nodes[0].Nodes[i].Tag.Typ != TYP._28_ANALOGOVY_VEKTOR)
-                    if (JeAktualniZarizeniVhodnePro(portKind, tree.Nodes[0].Nodes[i]) && PARAMETERS.JeVolnyVstup(tree.Nodes[0].Nodes[i], TentoTypParametruNaCoDejVstup(portKind), -1, tree.VlastnostiParametru) != -1)
+                    if (JeAktualniZarizeniVhodnePro(portKind, tree.Nodes[0].Nodes[i]) && PARAM.JeVolnyVstup(tree.Nodes[0].Nodes[i], TentoTypParametruNaCoDejVstup(portKind), -1, tree.VlastnostiParametru) != -1)
                         candidateCombo.Items.Add(new System.Windows.Controls.ComboBoxItem { Content = tree.Nodes[0].Nodes[i].Tag.OwnerTreeNodeStructure.Text, Tag = tree.Nodes[0].Nodes[i].Tag });
 
             //velicina je k ničemu
@@ -135,12 +135,12 @@ namespace ParameterEditor
             {
                 newNode = new TreeNodeStructure(strukVypis.SelectedNode);
 
-                newNode.Tag = PARAMETERS.CreateClassData(Typ, strukVypis, strukVypis.SelectedNode.Tag);
+                newNode.Tag = PARAM.CreateClassData(Typ, strukVypis, strukVypis.SelectedNode.Tag);
             }
             else
             {
                 newNode = new TreeNodeStructure();
-                newNode.Tag = PARAMETERS.CreateClassData(Typ, strukVypis);
+                newNode.Tag = PARAM.CreateClassData(Typ, strukVypis);
 
                 if (strukVypis.SelectedNode != null && strukVypis.SelectedNode.Tag != null)
                     newNode.Tag.OwnerTreeStructure = strukVypis.SelectedNode.Tag.OwnerTreeStructure;
@@ -287,7 +287,7 @@ namespace ParameterEditor
             // The mark and the name are separated by a tab.
             newNode.Text = newNode.Mark + "\t" + newNode.Name; //hned dat text
 
-            if (strukVypis.SelectedNode != null && strukVypis.SelectedNode.Tag.OwnerTreeNodeStructure != null) PARAMETERS.PeriodMeasureNodeChange(newNode, newNode.Parent, newNode.Parent.Parent, PARAMETERS.DejItemIndexPeriodyMereniData(newNode.Parent.Tag));
+            if (strukVypis.SelectedNode != null && strukVypis.SelectedNode.Tag.OwnerTreeNodeStructure != null) PARAM.PeriodMeasureNodeChange(newNode, newNode.Parent, newNode.Parent.Parent, PARAM.DejItemIndexPeriodyMereniData(newNode.Parent.Tag));
 
             // The new node is appended as the last child of the selected device's own tree node.
             strukVypis.SelectedNode.Tag.OwnerTreeNodeStructure.Nodes.Add(newNode);
@@ -307,7 +307,7 @@ namespace ParameterEditor
 
                 // The free port is looked up again at confirmation instead of being kept from the
                 // time the list was filled.
-                CreateParameterNode(tree, TentoTypParametruNaCoDejVstup(portKind), (byte)PARAMETERS.JeVolnyVstup(((OBJEKTDATA)((System.Windows.Controls.ComboBoxItem)candidateCombo.SelectedItem).Tag).OwnerTreeNodeStructure, TentoTypParametruNaCoDejVstup(portKind), -1, tree.VlastnostiParametru));
+                CreateParameterNode(tree, TentoTypParametruNaCoDejVstup(portKind), (byte)PARAM.JeVolnyVstup(((OBJEKTDATA)((System.Windows.Controls.ComboBoxItem)candidateCombo.SelectedItem).Tag).OwnerTreeNodeStructure, TentoTypParametruNaCoDejVstup(portKind), -1, tree.VlastnostiParametru));
             }
 
             DialogResult = true;
@@ -319,7 +319,7 @@ namespace ParameterEditor
         {
             if (sender == candidateCombo)
                 if (candidateCombo.SelectedItem != null)
-                    PARAMETERS.JeVolnyVstup(((OBJEKTDATA)((System.Windows.Controls.ComboBoxItem)candidateCombo.SelectedItem).Tag).OwnerTreeNodeStructure, TentoTypParametruNaCoDejVstup(portKind), -1, tree.VlastnostiParametru);
+                    PARAM.JeVolnyVstup(((OBJEKTDATA)((System.Windows.Controls.ComboBoxItem)candidateCombo.SelectedItem).Tag).OwnerTreeNodeStructure, TentoTypParametruNaCoDejVstup(portKind), -1, tree.VlastnostiParametru);
 
         }
 
