@@ -23,7 +23,6 @@ using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using Telves.Comms.Core.Drivers.ElgasII.Parameters;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Win;
 
