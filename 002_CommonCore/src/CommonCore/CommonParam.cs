@@ -12,12 +12,12 @@ using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Drivers.PelmelioII;
-using Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
 using static Telves.Comms.Core.Enums;
 
 namespace CommonCore
 {
-    public static class CommonParam
+    public static partial class CommonParam
     {
         public enum KOMUNIKACE
         {
@@ -25,6 +25,10 @@ namespace CommonCore
             COM0_MODEM = 1,
             COM1 = 2,
             COM2 = 3,
+            // RS232 celeho systemu a jeho porty 1 a 2 (porty jako COM1 a COM2)
+            RS232_CelysystemRychlost = 4,
+            RS232_Port1Rychlost = COM1,
+            RS232_Port2Rychlost = COM2,
         }
 
         public enum TYP_DS
@@ -48,6 +52,11 @@ namespace CommonCore
             ERR = 0,
             WAR = 1,
         }
+
+        // nazvy sloupcu tabulky poradi zobrazeni
+        public const string sColValue = "Typ + Cislo * 256";
+        public const string sColOrder = "Poradi";
+        public const string sColDescription = "Oznaceni";
 
         // class pro jeden item v DataSourcelistbox
         public class DS_ITEM
@@ -461,7 +470,7 @@ namespace CommonCore
 
         #endregion
         // rychlost
-        public static Dictionary<object, string> Dict_Rychlosti(TreeStructure treeStructure, KOMUNIKACE komunikace)
+        public static Dictionary<object, string> Dict_Rychlosti(TreeStructure treeStructure, KOMUNIKACE komunikace = KOMUNIKACE.IR)
         {
             Dictionary<object, string> rychlosti = new Dictionary<object, string>();
             for (int i = 0; i < Constants.Rychlosti.Length; i++)
@@ -1545,6 +1554,23 @@ namespace CommonCore
             else if (tag.Typ == TYP.DiagnostikaSystemova)
             {
                 vrat = ((DIAGNOSTIKADATA)tag).Bit_Volat;
+            }
+
+            return vrat;
+        }
+
+        // vrati bool vystup pro analogovy, pulzni nebo binarni vystup
+        public static bool dejBoolVystup(OBJEKTCISLODATA tag)
+        {
+            bool vrat = false;
+
+            if (tag.Typ == TYP.Analogovy_Vystup)
+            {
+                vrat = ((ANALOGDATA)tag).Bit_VystupPovolen2;
+            }
+            else if (tag.Typ.In(TYP.Puls_Vystup_Objem, TYP.Binarni_Vystup))
+            {
+                vrat = ((VELICINADATA)tag).Bit_VystupPovolen;
             }
 
             return vrat;

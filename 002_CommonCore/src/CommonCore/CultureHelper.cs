@@ -18,7 +18,7 @@ namespace CommonCore {
         /// method clears all five before setting at most one, so two flags are never true at the
         /// same time.
         /// </summary>
-        public static bool IsEngUs { get { return jeEN_US; } }
+        public static bool JeENG_US { get { return jeEN_US; } }
         private static bool jeEN_US = false;
         private static void nastav_ENG_US(bool eN_US) { jeEN_US = eN_US; }
 
@@ -34,7 +34,7 @@ namespace CommonCore {
         private static bool jeCestina = false;
         private static void nastav_Cestina(bool cestina) { jeCestina = cestina; }
 
-        public static bool IsEngGb { get { return jeEN_GB; } }
+        public static bool JeENG_GB { get { return jeEN_GB; } }
         private static bool jeEN_GB = false;
         private static void nastav_ENG_GB(bool eN_GB) { jeEN_GB = eN_GB; }
 
@@ -87,6 +87,9 @@ namespace CommonCore {
         /// </summary>
         public const string DATUM_FORMAT_SOUBOR = "dd_MM_yyyy__HH_mm_ss";
         public const string DATUM_FORMAT_SOUBOR_US = "MM_dd_yyyy__hh_mm_ss_tt";
+
+        // invariantni kultura pro cisla, ktera se nemaji formatovat podle jazyka
+        public static readonly CultureInfo INV = CultureInfo.InvariantCulture;
         #endregion
 
         /// <summary>
