@@ -769,7 +769,7 @@ public sealed class ConfigurationReport : XtraReport
   internal string GetProtocolName(PROTOCOLS protocol)
   {
     if (protocol == PROTOCOLS.NEURCENY)
-      return CommonCore.CommonParam.dejNazevElgasProtokol(mainWindow.OemVersion);
+      return CommonCore.CommonParam.dejNazevPelmelioProtokol(mainWindow.OemVersion);
     else
       return Telves.Comms.Core.ResourceString.GetString(Telves.Comms.Core.Constants.TxtPoleProtokolu[protocol]);
   }

@@ -596,7 +596,7 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
         // text from the protocol table.
         if (protocol == Telves.Comms.Core.Enums.PROTOCOLS.FULLELGAS26)
         {
-            name = CommonCore.CommonParam.dejNazevElgasProtokol(mainWindow.OemVersion);
+            name = CommonCore.CommonParam.dejNazevPelmelioProtokol(mainWindow.OemVersion);
         }
         else name = Telves.Comms.Core.ResourceString.GetString(Telves.Comms.Core.Constants.TxtPoleProtokolu[protocol]);
         return name;

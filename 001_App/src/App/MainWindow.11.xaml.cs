@@ -414,7 +414,7 @@ namespace App
         internal void FillProtocolList(System.Windows.Controls.ComboBox vyberPortu) {
             // The list depends on OemVersion, so it reflects whatever ApplyDeviceTheme last
             // assigned. The first entry is preselected.
-            vyberPortu.ItemsSource = global::CommonCore.CommonParam.SeznamProtokoluProgram_RenameElgas(this.OemVersion);
+            vyberPortu.ItemsSource = global::CommonCore.CommonParam.SeznamProtokoluProgram_RenamePelmelio(this.OemVersion);
             vyberPortu.SelectedIndex = 0;
         }
         internal void FillSpeedList(System.Windows.Controls.ComboBox vyberPortu) {

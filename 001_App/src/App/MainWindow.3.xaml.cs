@@ -71,7 +71,7 @@ namespace App
             // be set.
             ProtocolCombo.Items.Clear();
             ComboBoxItem comboBoxItem1 = new ComboBoxItem();
-            comboBoxItem1.Content = CommonParam.dejNazevElgasProtokol(host.ProtocolVariant);
+            comboBoxItem1.Content = CommonParam.dejNazevPelmelioProtokol(host.ProtocolVariant);
             comboBoxItem1.Tag = Convert.ToInt32(Enums.PROTOCOLS.TELV);
             ProtocolCombo.Items.Add(comboBoxItem1);
             ComboBoxItem comboBoxItem2 = new ComboBoxItem();
@@ -80,7 +80,7 @@ namespace App
             ProtocolCombo.Items.Add(comboBoxItem2);
             // Receives the same protocol name as the first ProtocolCombo entry, so both lists use
             // the same wording for it.
-            host.FillComboBox(ProtocolListCombo, CommonParam.Dict_Protocol(ParamTree, CommonParam.dejNazevElgasProtokol(host.ProtocolVariant)));
+            host.FillComboBox(ProtocolListCombo, CommonParam.Dict_Protocol(ParamTree, CommonParam.dejNazevPelmelioProtokol(host.ProtocolVariant)));
             host.FillComboBox(ActiveCombo, CommonParam.Dict_Zobrazeni(CommonParam.TxtPoleAktivniUroven_zobrazeni(), false));
             host.FillComboBox(ModemTypeCombo, CommonParam.Dict_TypModemu(ParamTree));
             host.FillComboBox(FilterComboBox, CommonParam.Dict_Zobrazeni(CommonParam.TxtPoleCitacFiltr_zobrazeni, false));

@@ -286,9 +286,9 @@ namespace App
 					lblMenuAlarmy.Visibility = Visibility.Collapsed;
 				}
 
-				// When jePristrojOEM_Itron returns true, the menu password grid is hidden and its
+				// When jePristrojOEM_Galrivan returns true, the menu password grid is hidden and its
 				// checkbox is left unset.
-				if (CommonCore.CommonParam.jePristrojOEM_Itron(ParamTree))
+				if (CommonCore.CommonParam.jePristrojOEM_Galrivan(ParamTree))
 				{
 					grdMenuHeslo.Visibility = Visibility.Collapsed;
 				}

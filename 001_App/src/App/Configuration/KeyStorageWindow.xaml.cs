@@ -193,7 +193,7 @@ namespace App.Configuration
                         else
                         {
                             mainWindow.ModePanel.ConnectButton.IsEnabled = true;
-                            mainWindow.ModePanel.ConnectButton.ToolTip = mainWindow.CreateErrorBanner(System.String.Format(Properties.Resources.sFungujePro, CommonParam.dejNazevElgasProtokol(mainWindow.OemVersion)));
+                            mainWindow.ModePanel.ConnectButton.ToolTip = mainWindow.CreateErrorBanner(System.String.Format(Properties.Resources.sFungujePro, CommonParam.dejNazevPelmelioProtokol(mainWindow.OemVersion)));
                         }
                     }
                 }

@@ -228,8 +228,8 @@ namespace App.Configuration {
                 else {
                     this.Panel552.Visibility = System.Windows.Visibility.Collapsed;
                 }
-                // Devices for which jeItronFW is true never show the menu-password panel.
-                if (CommonCore.CommonParam.jeItronFW(this.Tree)) {
+                // Devices for which jeGalrivanFW is true never show the menu-password panel.
+                if (CommonCore.CommonParam.jeGalrivanFW(this.Tree)) {
                     this.Panel539.Visibility = System.Windows.Visibility.Collapsed;
                 }
                 else {

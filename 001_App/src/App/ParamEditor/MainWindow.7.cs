@@ -217,7 +217,7 @@ namespace App.ParamEditor
 		{
 			k.ItemsSource = new List<string>
 			{
-				CommonParam.dejNazevElgasProtokol(this.OemVersion),
+				CommonParam.dejNazevPelmelioProtokol(this.OemVersion),
 				StringLookup.GetString(-787207172),
 				StringLookup.GetString(-787190753),
 				StringLookup.GetString(-787190780),

@@ -454,7 +454,7 @@ namespace App.ParamEditor
                 }
                 // Itron firmware has no menu password option, so the row is hidden and its
                 // checkbox is not loaded.
-                if (CommonCore.CommonParam.jeItronFW(this.ParamTree))
+                if (CommonCore.CommonParam.jeGalrivanFW(this.ParamTree))
                 {
                     this.MenuPasswordRow.Visibility = Visibility.Collapsed;
                 }

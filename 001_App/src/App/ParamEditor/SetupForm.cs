@@ -122,7 +122,7 @@ namespace App.ParamEditor
             // The two protocol tags are 0 and 3, not 0 and 1. Any code reading the selection has
             // to go by Tag, not by position.
             ComboBoxItem ownProtocol = new ComboBoxItem {
-                Content = CommonParam.dejNazevElgasProtokol(this.hostWindow.OemVersion),
+                Content = CommonParam.dejNazevPelmelioProtokol(this.hostWindow.OemVersion),
                 Tag = 0
             };
             this.ProtocolTypeCombo.Items.Add(ownProtocol);
@@ -131,7 +131,7 @@ namespace App.ParamEditor
                 Tag = 3
             };
             this.ProtocolTypeCombo.Items.Add(otherProtocol);
-            this.hostWindow.FillComboBox(this.ProtocolCombo, CommonParam.Dict_Protocol(this.ParamTree, CommonParam.dejNazevElgasProtokol(this.hostWindow.OemVersion)));
+            this.hostWindow.FillComboBox(this.ProtocolCombo, CommonParam.Dict_Protocol(this.ParamTree, CommonParam.dejNazevPelmelioProtokol(this.hostWindow.OemVersion)));
             this.hostWindow.FillComboBox(this.ModemTypeCombo, CommonParam.Dict_Zobrazeni(this.ModemTypeLabels, false));
             this.MeterTypeCombo.Items.Clear();
             int num6 = 0;
