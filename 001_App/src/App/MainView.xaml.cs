@@ -12,7 +12,7 @@ using System.Windows.Controls;
 
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
-using CommonCore.CommonParam;
+using static CommonCore.CommonParam;
 
 namespace App
 {

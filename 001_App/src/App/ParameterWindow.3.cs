@@ -13,7 +13,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using static Telves.Comms.Core.Enums;
-using CommonCore.CommonParam;
+using static CommonCore.CommonParam;
 using PARAM = Telves.Comms.Core.DataFabric.PARAM;
 using Properties = CommonCore.Properties;
 

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using static AHoHASP.HASP;
-using CommonCore.CommonParam;
+using static CommonCore.CommonParam;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
@@ -59,7 +59,7 @@ namespace App.Configuration
 
             public object Object3;
 
-            public DataSourceKind DataSource;
+            public TYP_DS DataSource;
 
             public object Object4;
 

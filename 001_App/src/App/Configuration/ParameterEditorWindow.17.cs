@@ -247,7 +247,7 @@ namespace App.Configuration
             Log0TextBox.Text = binary.TextProLog0;
             FourthValueBox.Text = binary.TextProLog1;
         }
-        internal void SetBitIfRequested(VELICINADATA quantity, CommonParam.DataSourceKind kind, bool requested)
+        internal void SetBitIfRequested(VELICINADATA quantity, CommonParam.TYP_DS kind, bool requested)
         {
             // A false request does nothing, so this never clears a bit that is already set.
             if (requested)
@@ -263,7 +263,7 @@ namespace App.Configuration
             window.TypOkna = windowType;
             if (hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sArchivovatNovouVelicinu) == EventReturn.CONFIRMED)
             {
-                SetBitIfRequested(window, CommonParam.DataSourceKind.DS_ZMEN, true);
+                SetBitIfRequested(window, CommonParam.TYP_DS.DS_ZMEN, true);
             }
             RefreshAll();
             return window;
@@ -308,7 +308,7 @@ namespace App.Configuration
                 {
                     // Convert.ToByte throws when the input number exceeds 255.
                     VELICINADATA signal = (VELICINADATA)((UPSDATA)Tree.ZarizeniHW).Add(TYP.SKALARINT, Convert.ToByte(signalInput));
-                    SetBitIfRequested(signal, CommonParam.DataSourceKind.DS_ULOZ, archive);
+                    SetBitIfRequested(signal, CommonParam.TYP_DS.DS_ULOZ, archive);
                     // A database ID is assigned only when no object already holds it, so an ID
                     // never ends up on two objects.
                     if (!HasObjectWithId(26))
@@ -319,8 +319,8 @@ namespace App.Configuration
                 if (addBatteryVoltage)
                 {
                     VELICINADATA batteryVoltage = (VELICINADATA)((UPSDATA)Tree.ZarizeniHW).Add(TYP.SKALARINT, Convert.ToByte(batteryVoltageInput));
-                    SetBitIfRequested(batteryVoltage, CommonParam.DataSourceKind.DS_ULOZ, archive);
-                    SetBitIfRequested(batteryVoltage, CommonParam.DataSourceKind.SPEC_LOG, archive);
+                    SetBitIfRequested(batteryVoltage, CommonParam.TYP_DS.DS_ULOZ, archive);
+                    SetBitIfRequested(batteryVoltage, CommonParam.TYP_DS.SPEC_LOG, archive);
                     if (!HasObjectWithId(24))
                     {
                         batteryVoltage.IDVDatabazi = 24;
@@ -329,7 +329,7 @@ namespace App.Configuration
                 if (addBatteryCapacity)
                 {
                     VELICINADATA batteryCapacity = (VELICINADATA)((UPSDATA)Tree.ZarizeniHW).Add(TYP.SKALARINT, Convert.ToByte(batteryCapacityInput));
-                    SetBitIfRequested(batteryCapacity, CommonParam.DataSourceKind.DS_ULOZ, archive);
+                    SetBitIfRequested(batteryCapacity, CommonParam.TYP_DS.DS_ULOZ, archive);
                     if (!HasObjectWithId(25))
                     {
                         batteryCapacity.IDVDatabazi = 25;
@@ -338,7 +338,7 @@ namespace App.Configuration
                 if (addPower)
                 {
                     VELICINADATA power = (VELICINADATA)((UPSDATA)Tree.ZarizeniHW).Add(TYP.BOOLEANCUSTOMDATA, Convert.ToByte(powerInput));
-                    SetBitIfRequested(power, CommonParam.DataSourceKind.DS_ZMEN, archive);
+                    SetBitIfRequested(power, CommonParam.TYP_DS.DS_ZMEN, archive);
                     if (!HasObjectWithId(28))
                     {
                         power.IDVDatabazi = 28;
@@ -384,7 +384,7 @@ namespace App.Configuration
                     OKNODATA serviceWindow = (OKNODATA)((UPSDATA)Tree.Vypocty).Add(TYP.OKNO, (byte)((OBJEKTDATA)Tree.Vypocty).OwnerTreeNodeStructure.JeVolnyVstup(TYP.OKNO, -1));
                     serviceWindow.TypOkna = TYPOKNA.WINDOWSERVICE;
                     ((OBJEKTCISLODATA)serviceWindow).Nazev = CommonCore.Properties.Resources.sServisniOkno;
-                    SetBitIfRequested(serviceWindow, CommonParam.DataSourceKind.DS_ZMEN, archive);
+                    SetBitIfRequested(serviceWindow, CommonParam.TYP_DS.DS_ZMEN, archive);
                     if (!HasObjectWithId(31))
                     {
                         ((VELICINADATA)serviceWindow).IDVDatabazi = 31;
@@ -395,7 +395,7 @@ namespace App.Configuration
                     OKNODATA callWindow = (OKNODATA)((UPSDATA)Tree.Vypocty).Add(TYP.OKNO, (byte)((OBJEKTDATA)Tree.Vypocty).OwnerTreeNodeStructure.JeVolnyVstup(TYP.OKNO, -1));
                     callWindow.TypOkna = TYPOKNA.WINDOWCALL;
                     ((OBJEKTCISLODATA)callWindow).Nazev = CommonCore.Properties.Resources.sVolaciOkno;
-                    SetBitIfRequested(callWindow, CommonParam.DataSourceKind.DS_ZMEN, archive);
+                    SetBitIfRequested(callWindow, CommonParam.TYP_DS.DS_ZMEN, archive);
                     if (!HasObjectWithId(30))
                     {
                         ((VELICINADATA)callWindow).IDVDatabazi = 30;

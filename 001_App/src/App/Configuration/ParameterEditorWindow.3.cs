@@ -133,7 +133,7 @@ namespace App.Configuration
             this.editState.Reference1 = null;
             this.editState.Reference2 = null;
             this.editState.Reference3 = null;
-            this.editState.DataSource = CommonParam.DataSourceKind.DS_ELCOR3;
+            this.editState.DataSource = CommonParam.TYP_DS.DS_ELCOR3;
             this.editState.Reference6 = null;
             this.editState.Reference8 = null;
             this.editState.Value1 = 0;

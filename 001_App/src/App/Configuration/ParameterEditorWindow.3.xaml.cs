@@ -476,37 +476,37 @@ namespace App.Configuration
                 // Each of these boxes switches one data source kind on the selected object, using
                 // the box's own state.
                 if (sender == OptionCheck944) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.CfInstall, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.CfInstall, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck946) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IMContract, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IMContract, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck948) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IMMonitoring, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IMMonitoring, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck950) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IMAccessSecurity, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IMAccessSecurity, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck952) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IMAssocCont, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IMAssocCont, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck954) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IM_Communication, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IM_Communication, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck956) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IMDisconnect, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IMDisconnect, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck958) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IMData_logs, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IMData_logs, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck960) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IMPush, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IMPush, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck962) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IMIEC_optical, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IMIEC_optical, (bool)((CheckBox)sender).IsChecked);
                 }
                 if (sender == OptionCheck964) {
-                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.DataSourceKind.IM_GSM_GPRS, (bool)((CheckBox)sender).IsChecked);
+                    CommonCore.CommonParam.nastavBit(SelectedObject, CommonCore.CommonParam.TYP_DS.IM_GSM_GPRS, (bool)((CheckBox)sender).IsChecked);
                 }
                 // This second test of OptionCheck960 must stay after the nastavBit call above, so
                 // LoadWindowData reads the window object with the IMPush bit already changed.

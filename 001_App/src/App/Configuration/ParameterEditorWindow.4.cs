@@ -32,7 +32,7 @@ namespace App.Configuration
             ItemList123.IsEnabled = true;
             if (k == FilterToggle111) {
                 FilterToggle111.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dSALL;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dSALL;
                 SectionGroup124.Visibility = System.Windows.Visibility.Visible;
                 Panel125.Visibility = System.Windows.Visibility.Visible;
                 FieldLabel126.Content = BuildArchiveLengthText();
@@ -40,32 +40,32 @@ namespace App.Configuration
 
             if (k == FilterToggle113) {
                 FilterToggle113.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS1;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS1;
             }
 
             if (k == FilterToggle114) {
                 FilterToggle114.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS2;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS2;
             }
 
             if (k == FilterToggle115) {
                 FilterToggle115.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS3;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS3;
             }
 
             if (k == FilterToggle116) {
                 FilterToggle116.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS4;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS4;
             }
 
             if (k == FilterToggle117) {
                 FilterToggle117.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS5;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS5;
             }
 
             if (k == FilterToggle118) {
                 FilterToggle118.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS6;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS6;
                 SectionGroup124.Visibility = System.Windows.Visibility.Visible;
                 LayoutGrid129.Visibility = System.Windows.Visibility.Visible;
                 FieldLabel130.Content = CommonCore.Properties.Resources.sZmenaPoradi;
@@ -84,22 +84,22 @@ namespace App.Configuration
 
             if (k == FilterToggle119) {
                 FilterToggle119.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS7;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS7;
             }
 
             if (k == FilterToggle120) {
                 FilterToggle120.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS8;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS8;
             }
 
             if (k == FilterToggle121) {
                 FilterToggle121.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS9;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS9;
             }
 
             if (k == FilterToggle122) {
                 FilterToggle122.IsChecked = new System.Nullable<bool>(true);
-                editState.DataSource = CommonCore.CommonParam.DataSourceKind.dS10;
+                editState.DataSource = CommonCore.CommonParam.TYP_DS.dS10;
                 // For dS10, the list is editable only when IsReadOnly is true or one of the three
                 // key flags is set.
                 ItemList123.IsEnabled = IsReadOnly || AHoHASP.HASP.HaspInfo.jeMetrologickyKlic || AHoHASP.HASP.HaspInfo.jePartnerKlic || AHoHASP.HASP.HaspInfo.jeTovarniKlic;

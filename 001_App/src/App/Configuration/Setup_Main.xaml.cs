@@ -30,7 +30,7 @@ namespace App.Configuration
         /// </summary>
         private void OnTabChecked(object k, RoutedEventArgs q)
         {
-            editState.gav = CommonParam.DataSourceKind.None;
+            editState.gav = CommonParam.TYP_DS.None;
             ToggleButton toggleButton = (ToggleButton)k;
             toggleButton.IsChecked = true;
             LayoutGrid52.Visibility = Visibility.Collapsed;

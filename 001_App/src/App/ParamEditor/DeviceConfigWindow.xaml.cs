@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using CommonCore.CommonParam;
+using static CommonCore.CommonParam;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Enums;

@@ -8,7 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Threading;
 using static AHoHASP.HASP;
-using CommonCore.CommonParam;
+using static CommonCore.CommonParam;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
