@@ -1,11 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
-using System.Text;
-using static AHoHASP.HASP;
-using CommonCore.Properties;
-using KeyManager;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
