@@ -309,7 +309,7 @@ namespace App.Configuration
 					// Otherwise the input index must be below the NAMUR or Wiegand VF count,
 					// unless the parent is TarifyDetekceMaleZmeny. With 2 NAMUR and 0 Wiegand
 					// inputs, input 2 stays disabled because 2 < 2 is false.
-					ChoiceBox235.IsEnabled = counter.Parent.Typ != TYP.virtualniZarizeni && counter.Parent.Typ != TYP.datalog_ZALOHA && counter.Parent.Typ != TYP.seriovyPort && !(counter.Parent.Typ == TYP.smartZER && counter.Vstup == 1) && !(counter.Parent.Typ == TYP.RIOLOG && counter.Vstup == 3) && !(CommonParam.ExistujeParovyCitacSmerCitac(counter, false) && counter.Vstup % 2 == 1) && (counter.Vstup < counter.Parent.AttribZarizeni.PocetVstupuNamurVF || counter.Vstup < counter.Parent.AttribZarizeni.PocetVstupuWiegandVF || counter.Parent.Typ == TYP.TarifyDetekceMaleZmeny);
+					ChoiceBox235.IsEnabled = counter.Parent.Typ != TYP.virtualniZarizeni && counter.Parent.Typ != TYP.datalog_ZALOHA && counter.Parent.Typ != TYP.seriovyPort && !(counter.Parent.Typ == TYP.smartZER && counter.Vstup == 1) && !(counter.Parent.Typ == TYP.RIOLOG && counter.Vstup == 3) && !(PARAM.ExistujeParovyCitacSmerCitac(counter, false) && counter.Vstup % 2 == 1) && (counter.Vstup < counter.Parent.AttribZarizeni.PocetVstupuNamurVF || counter.Vstup < counter.Parent.AttribZarizeni.PocetVstupuWiegandVF || counter.Parent.Typ == TYP.TarifyDetekceMaleZmeny);
 
 					ShowUnitText(counter);
 					UpdateFilterVisibility(counter);
