@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Telves.Comms.Core;
-using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using static Telves.Comms.Core.Enums;
 
 
 namespace CommonCore
