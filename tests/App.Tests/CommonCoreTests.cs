@@ -1,8 +1,14 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using CommonCore;
+using KeyManager;
+using Telves.Comms.Core.DataFabric;
 using Xunit;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Enums;
 
 namespace App.Tests
 {
@@ -103,6 +109,172 @@ namespace App.Tests
 
             Assert.Equal(new object[] { 3, 4, 5 }, dict.Keys);
             Assert.Equal("5", dict[5]);
+        }
+        // Baud rates offered per line: keys are indexes into Constants.Rychlosti (last -1: up to
+        // its end).
+        [Theory]
+        [InlineData(CommonParam.KOMUNIKACE.IR, false, 3, 6)]
+        [InlineData(CommonParam.KOMUNIKACE.IR, true, 3, -1)]
+        [InlineData(CommonParam.KOMUNIKACE.RS232_CelysystemRychlost, false, 3, -1)]
+        [InlineData(CommonParam.KOMUNIKACE.RS232_Port1Rychlost, true, 1, -1)]
+        public void Dict_Rychlosti_OffersSpeedsByLineAndDevice(CommonParam.KOMUNIKACE komunikace, bool elcor3, int first, int last)
+        {
+            if (last < 0) last = Telves.Comms.Core.Constants.Rychlosti.Length - 1;
+            TreeStructure tree = new TreeStructure { SystemData = new SYSTEMDATA { Umi_ELCOR3 = elcor3 } };
+
+            Dictionary<object, string> dict = CommonParam.Dict_Rychlosti(tree, komunikace);
+
+            Assert.Equal(Enumerable.Range(first, last - first + 1).Cast<object>(), dict.Keys);
+            Assert.Equal(Telves.Comms.Core.Constants.Rychlosti[first].ToString(), dict[first]);
+        }
+
+        [Fact]
+        public void Dict_Rychlosti_IrFlagOverloadLimitsIrSpeeds()
+        {
+            TreeStructure tree = new TreeStructure { SystemData = new SYSTEMDATA() };
+
+            Assert.Equal(new object[] { 3, 4, 5, 6 }, CommonParam.Dict_Rychlosti(tree, true).Keys);
+            Assert.Equal(Telves.Comms.Core.Constants.Rychlosti.Length - 3, CommonParam.Dict_Rychlosti(tree, false).Count);
+        }
+
+        // Archive buttons set the bit of the quantity they name.
+        [Fact]
+        public void NastavBit_SetsArchiveBitsOfQuantity()
+        {
+            VELICINADATA velicina = new VELICINADATA { Typ = TYP.Binarni_Vystup };
+
+            CommonParam.nastavBit(velicina, CommonParam.TYP_DS.DENNI, true);
+            CommonParam.nastavBit(velicina, CommonParam.TYP_DS.OKAMZITE_HODNOTY, true);
+            CommonParam.nastavBit(velicina, CommonParam.TYP_DS.METROLOGICKE_ON_OFF, true);
+
+            Assert.True(velicina.Bit_ArchivDenni);
+            Assert.True(velicina.Bit_Zobrazovat);
+            Assert.False(velicina.Bit_ArchivMesicni);
+            Assert.True(CommonParam.jeVelicinaMetrologicka(velicina));
+        }
+
+        [Fact]
+        public void NastavBit_DeviceAlarmAndCallBits()
+        {
+            ZARIZENIDATA zarizeni = new ZARIZENIDATA();
+
+            CommonParam.nastavBit(zarizeni, CommonParam.TYP_DS.ALARMY, true);
+            CommonParam.nastavBit(zarizeni, CommonParam.TYP_DS.DENNI, true);
+
+            Assert.True(zarizeni.Bit_Alarm);
+            Assert.False(zarizeni.Bit_Volat);
+        }
+
+        // Output enable: only output types carry it, and dejBoolVystup reads back what nastavBit set.
+        [Theory]
+        [InlineData(TYP.Binarni_Vystup, true)]
+        [InlineData(TYP.Puls_Vystup_Objem, true)]
+        [InlineData(TYP.Casovac, false)]
+        public void VystupniSignaly_SetAndReadBack(TYP typ, bool vystup)
+        {
+            VELICINADATA velicina = new VELICINADATA { Typ = typ };
+
+            CommonParam.nastavBit(velicina, CommonParam.TYP_DS.VYSTUPNI_SIGNALY, true);
+
+            Assert.Equal(vystup, CommonParam.dejBoolVystup(velicina));
+            Assert.Equal(vystup, CommonParam.umiArchivovat(CommonParam.TYP_DS.VYSTUPNI_SIGNALY, velicina));
+        }
+
+        [Fact]
+        public void DejBoolVystup_AnalogOutputReadsSecondEnableBit()
+        {
+            ANALOGDATA analog = new ANALOGDATA { Typ = TYP.Analogovy_Vystup, Bit_VystupPovolen2 = true };
+
+            Assert.True(CommonParam.dejBoolVystup(analog));
+        }
+
+        [Theory]
+        [InlineData("Stanice 1 (05.02)", "Stanice 1")]
+        [InlineData("Stanice", "Stanice")]
+        public void DejNazevSystemuBezAdresy_CutsAddress(string text, string nazev)
+        {
+            TreeStructure tree = new TreeStructure();
+            tree.Nodes.Add(new SYSTEMDATA()).Text = text;
+
+            Assert.Equal(nazev, CommonParam.dejNazevSystemuBezAdresy(tree));
+        }
+
+        [Fact]
+        public void DejNazevSystemuBezAdresy_EmptyTitleGivesNotFound()
+        {
+            TreeStructure tree = new TreeStructure();
+            tree.Nodes.Add(new SYSTEMDATA()).Text = "(05.02)";
+
+            Assert.StartsWith(CommonCore.Properties.Resources.sNenalezeno, CommonParam.dejNazevSystemuBezAdresy(tree));
+            Assert.Equal(string.Empty, CommonParam.dejNazevSystemuBezAdresy(null));
+        }
+
+        [Fact]
+        public void DejInfoFW_SplitsVersionAndCrc()
+        {
+            TreeStructure tree = new TreeStructure
+            {
+                ConstParam = new SYSTEMDATAKONST
+                {
+                    VerzeAppFW = "APP v 1.23, ABCD",
+                    VerzeLoaderFW = "LDR v 2.0, 0001",
+                    VerzeMetrFW_E3 = "MET v 3.4.5, FFFF"
+                }
+            };
+
+            CommonParam.InfoFW info = CommonParam.dejInfoFW(tree);
+
+            Assert.Equal("1.23", info.fw_A);
+            Assert.Equal("3.4.5", info.fw_M);
+            Assert.Equal("0001", info.crc_L);
+            Assert.Null(info.fw_A_key);
+        }
+
+        [Theory]
+        [InlineData("Modbus TCP", PROTOCOLS.Modbus_TCP)]
+        [InlineData("SMOG P3", PROTOCOLS.Smog_P3)]
+        [InlineData("unilog SmartSCADA", PROTOCOLS.unilog)]
+        [InlineData("neznamy", PROTOCOLS.SpojovaciRozhrani)]
+        public void SelectProtocolFromString_MapsMenuNames(string nazev, PROTOCOLS protokol)
+        {
+            Assert.Equal(protokol, CommonParam.selectProtocolFromString(nazev));
+        }
+
+        [Fact]
+        public void ProtocolListNamesFirstEntryByOem()
+        {
+            List<string> seznam = CommonParam.SeznamProtokoluProgram_RenamePelmelio(OEM_Version.DE_Int);
+
+            Assert.Equal(CommonParam.dejNazevPelmelioProtokol(OEM_Version.DE_Int), seznam[0]);
+            Assert.NotEqual(seznam[0], CommonParam.SeznamProtokoluProgram[0]);
+            Assert.Equal(CommonParam.SeznamProtokoluProgram.Count, seznam.Count);
+        }
+
+        [Theory]
+        [InlineData(SUB_COMMAND.DENNI, ARCHIVETYPE.DENNI)]
+        [InlineData(SUB_COMMAND.ALARMY_TABULKA, ARCHIVETYPE.ALARMY_TABULKA)]
+        [InlineData(SUB_COMMAND.None, ARCHIVETYPE.NAKUMULACNI_BINARNI)]
+        public void Preved_SUB_COMMAND_Na_ARCHIVTYPE(SUB_COMMAND sub, ARCHIVETYPE archiv)
+        {
+            Assert.Equal(archiv, CommonParam.preved_SUB_COMMAND_Na_ARCHIVTYPE(sub));
+        }
+
+        [Theory]
+        [InlineData(2, BitControl_Modem.U_Blox)]
+        [InlineData(7, BitControl_Modem.ZADNY)]
+        public void DejMaskaModem_FromComboIndex(int index, BitControl_Modem maska)
+        {
+            Assert.Equal(maska, CommonParam.dejMaskaModem(index));
+        }
+
+        // Without a factory HASP key only the user key kinds are offered.
+        [Fact]
+        public void Dict_Klice_WithoutFactoryKeyOffersUserKeys()
+        {
+            Dictionary<object, string> klice = CommonParam.Dict_Klice();
+
+            Assert.Contains(EnumKey.Tovarni, klice.Keys);
+            Assert.DoesNotContain(EnumKey.FixedKey, klice.Keys);
         }
     }
 }
