@@ -2,7 +2,11 @@
 
 namespace Telves.Comms.Core.DataFabric
 {
-    public class INFORMACEDOWNLOADU
+    public class INFORMACEDOWNLOADU : EntityFabric
     {
+        public bool IsDownloadComplete { get; set; }
+        public int AdresaDownloadu { get; set; }
+        public double Percentage { get; set; }
+        public PARAM.IMAGEINFO image { get; set; }
     }
 }

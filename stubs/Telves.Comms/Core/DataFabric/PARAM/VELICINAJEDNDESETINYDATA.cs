@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINAJEDNDESETINYDATA : VELICINADATA
         {
+            public double Desetiny { get; set; }
+            public byte[] JednotkyRaw { get; set; }
         }
     }
 }
