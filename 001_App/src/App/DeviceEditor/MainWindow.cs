@@ -6,7 +6,7 @@ using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using Telves.Comms.Core.DataFabric;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 
 namespace App.DeviceEditor
 {
