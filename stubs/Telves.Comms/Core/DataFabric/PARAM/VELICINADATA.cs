@@ -20,7 +20,6 @@ namespace Telves.Comms.Core.DataFabric
             public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatVeliciny { get; set; }
             public bool Bit_Aktivni { get; set; }
             public string Jednotky { get; set; }
-            public int Vstup { get; set; }
             public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDatCitace { get; set; }
             public bool Bit_ArchivStatus { get; set; }
             public bool Bit_Nepretacet { get; set; }
@@ -36,11 +35,14 @@ namespace Telves.Comms.Core.DataFabric
             }
             public int PeriodaMereni { get; set; }
             public Telves.Comms.Core.Enums.TYPENKODERU TypEncoderu { get; set; }
-            public byte TypJednotky { get; set; }
+            public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
             public int TypStatistiky { get; set; }
             public int VstupOd { get; set; }
             public int VstupPocet { get; set; }
-            public void VypoctiPrutokZakladniZobrazovaciDigit() { }
+            public void VypoctiPrutokZakladniZobrazovaciDigit()
+            {
+                PARAM.VypoctiPrutokZakladniZobrazovaciDigit(this);
+            }
             public double bitControlAktivniUroven { get; set; }
             public int PeriodaMereniSekund { get; set; }
         }
