@@ -1,19 +1,17 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.ACTUAL_INFORMATION.
 
-using System;
 using System.Collections.Generic;
 
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ACTUAL_INFORMATION
+        public class ACTUAL_INFORMATION : EntityFabric
         {
-            public Telves.Comms.Core.DataFabric.PARAM.StatusWord OkamzityStatus { get; set; }
-            public List<string> errorDevices { get; set; }
-            public List<string> nocommunicateDevices { get; set; }
+            public StatusWord OkamzityStatus { get; set; }
+            public List<string> errorDevices { get; set; } = new List<string>();
+            public List<string> nocommunicateDevices { get; set; } = new List<string>();
             public ushort CRCParametru { get; set; }
-            public DateTime TimeStamp { get; set; }
             public DATETIMEFabric Cas { get; set; }
         }
     }

@@ -10,11 +10,10 @@ namespace Telves.Comms.Core.DataFabric
         {
             public string CisloCertifikatu { get; set; }
             public byte CorrectionMethod { get; set; }
-            public byte[] Data { get; set; }
             public int PocetRadkuTabulky { get; set; }
             public float QMax { get; set; }
             public float QMin { get; set; }
-            public List<Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU.TABKOEF> TabKoef { get; set; }
+            public List<FLASHKOREKCEPLYNOMERU.TABKOEF> TabKoef { get; set; } = new List<FLASHKOREKCEPLYNOMERU.TABKOEF>();
             public int TabulkaPlatna { get; set; }
             public string VyrobniCisloPlynomeruText { get; set; }
             public FLASHKOREKCEPLYNOMERU_1()

@@ -6,8 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class MODEMDATA : OBJEKTCISLODATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaVstBituOvlModemu { get; set; }
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaVystBituOvlModemu { get; set; }
+            public ADRESATYPCISLO AdresaVstBituOvlModemu { get; set; } = new ADRESATYPCISLO();
+            public ADRESATYPCISLO AdresaVystBituOvlModemu { get; set; } = new ADRESATYPCISLO();
             public bool Bit_VypinatModem { get; set; }
             public string CislaSMS { get; set; }
             public string Heslo { get; set; }
@@ -18,7 +18,6 @@ namespace Telves.Comms.Core.DataFabric
             public double SWPortAlarm { get; set; }
             public string SpecialInicializace { get; set; }
             public Telves.Comms.Core.Enums.TYPMODEMU TypModemu { get; set; }
-            public string UzivatelskeJmeno { get; set; }
             public bool Bit_InterniModem { get; set; }
             public bool Bit_Option_NB_IoT { get; set; }
             public bool Bit_PosilatFaktArchiv { get; set; }

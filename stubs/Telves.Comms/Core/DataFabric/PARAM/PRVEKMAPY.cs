@@ -6,11 +6,10 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PRVEKMAPY : OBJEKTCISLODATA
         {
-            public Telves.Comms.Core.DataFabric.PARAM.ADRESATYPCISLO AdresaDat { get; set; }
+            public ADRESATYPCISLO AdresaDat { get; set; } = new ADRESATYPCISLO();
             public byte Bit_Mod { get; set; }
             public int Bit_TypPrvku { get; set; }
             public byte Bit_Velicina { get; set; }
-            public int Digit { get; set; }
             public string HodnotaKonstanty { get; set; }
             public int IdParametruVeliciny { get; set; }
             public int Ofset { get; set; }
@@ -36,13 +35,13 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>A new item of the given map.</summary>
-            public PRVEKMAPY(OBJEKTCISLODATA mapa) : this()
+            public PRVEKMAPY(OBJEKTDATA mapa) : this()
             {
                 Mapa = mapa;
             }
 
             /// <summary>The map that holds the item.</summary>
-            public OBJEKTCISLODATA Mapa { get; set; }
+            public OBJEKTDATA Mapa { get; set; }
         }
     }
 }

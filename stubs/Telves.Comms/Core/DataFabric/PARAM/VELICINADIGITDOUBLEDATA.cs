@@ -4,9 +4,8 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class VELICINADIGITDOUBLEDATA : VELICINADATA
+        public class VELICINADIGITDOUBLEDATA : VELICINAJEDNDESETINYDATA
         {
-            public int Digit { get; set; }
         }
     }
 }
