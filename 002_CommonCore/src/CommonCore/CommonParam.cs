@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.IO;
-using static AHoHASP.HASP;
 using CommonCore.Properties;
 using KeyManager;
 using Telves.Comms.Core;
@@ -12,12 +11,12 @@ using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Drivers.PelmelioII;
-using Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
 using static Telves.Comms.Core.Enums;
 
 namespace CommonCore
 {
-    public static class CommonParam
+    public static partial class CommonParam
     {
         public enum KOMUNIKACE
         {
@@ -25,6 +24,10 @@ namespace CommonCore
             COM0_MODEM = 1,
             COM1 = 2,
             COM2 = 3,
+            // RS232 celeho systemu a jeho porty 1 a 2 (porty jako COM1 a COM2)
+            RS232_CelysystemRychlost = 4,
+            RS232_Port1Rychlost = COM1,
+            RS232_Port2Rychlost = COM2,
         }
 
         public enum TYP_DS
@@ -41,6 +44,77 @@ namespace CommonCore
             VOLAT_DISPECINK = 9,
             VYSTUPNI_SIGNALY = 10,
             METROLOGICKE_ON_OFF = 11,
+            // dalsi nazvy, pod kterymi volajici znaji tytez archivy
+            None = ZADNY,
+            DS_NONE = ZADNY,
+            DS_ARCHIV_DATOVY = DATOVY,
+            DS_ARCHIV_DENNI = DENNI,
+            DEN = DENNI,
+            DS_ARCHIV_MESICNI = MESICNI,
+            MES = MESICNI,
+            DS_ARCHIV_FAKTURACNI = FAKTURACNI,
+            DS_ARCHIV_BINARNI = BINARNI,
+            DS_ARCHIV_EXTREM = EXTREMU,
+            DS_CATEG_OKAMZITE = OKAMZITE_HODNOTY,
+            // zdroje dat a prepinace, ktere volajici nastavuji pres tentyz typ
+            ARCH = 12,
+            CfInstall = 13,
+            DIAGNOSTIKA = 14,
+            DS2 = 15,
+            DS_ARCHIV_EVENT_LOG = 16,
+            DS_ARCHIV_MINUTOVY = 17,
+            DS_CATEG_DLMS = 18,
+            DS_CATEG_MODBUS = 19,
+            DS_ELCOR3 = 20,
+            DS_KALIBRACE = 21,
+            DS_MODEL_NASTAVENI = 22,
+            DS_PAR_CMD = 23,
+            DS_PAR_ZAPIS = 24,
+            DS_PAR_ZOBR = 25,
+            DS_PROMENNE = 26,
+            DS_SERVISNI_NASTAVENI = 27,
+            DS_SIS_NASTAVENI = 28,
+            DS_STROJ_NASTAVENI = 29,
+            DS_STROJ_UPRAVA_PORADI = 30,
+            DS_ULOZ = 31,
+            DS_VYROBNI_NASTAVENI = 32,
+            DS_ZMEN = 33,
+            EXTREM_BIN = 34,
+            EXTREM_DEN = 35,
+            EXTREM_MES = 36,
+            EXTREM_MIN = 37,
+            IMAccessSecurity = 38,
+            IMAssocCont = 39,
+            IMContract = 40,
+            IMData_logs = 41,
+            IMDisconnect = 42,
+            IMIEC_optical = 43,
+            IMMonitoring = 44,
+            IMPush = 45,
+            IM_Communication = 46,
+            IM_GSM_GPRS = 47,
+            MERENI = 48,
+            MIN = 49,
+            PAM = 50,
+            P_GsmSilaSignalu = 51,
+            P_NapetiBaterieModemu = 52,
+            P_PoruchaPresnostKomp = 53,
+            SPEC_LOG = 54,
+            STAV = 55,
+            STAVY = 56,
+            TYP_DS_Setup = 57,
+            UD = 58,
+            dS1 = 59,
+            dS2 = 60,
+            dS3 = 61,
+            dS4 = 62,
+            dS5 = 63,
+            dS6 = 64,
+            dS7 = 65,
+            dS8 = 66,
+            dS9 = 67,
+            dS10 = 68,
+            dSALL = 69,
         }
 
         public enum LIST_KONTROLA
@@ -48,6 +122,11 @@ namespace CommonCore
             ERR = 0,
             WAR = 1,
         }
+
+        // nazvy sloupcu tabulky poradi zobrazeni
+        public const string sColValue = "Typ + Cislo * 256";
+        public const string sColOrder = "Poradi";
+        public const string sColDescription = "Oznaceni";
 
         // class pro jeden item v DataSourcelistbox
         public class DS_ITEM
@@ -123,7 +202,7 @@ namespace CommonCore
         public static Dictionary<object, string> Dict_Klice()
             {
                 // pokud je tovarni klic, zobrazi se seznam klicu pro tovarnu
-                if (HaspInfo.jeTovarniKlic)
+                if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                 {
                     return ck_KeyManager_t;
                 }
@@ -461,7 +540,7 @@ namespace CommonCore
 
         #endregion
         // rychlost
-        public static Dictionary<object, string> Dict_Rychlosti(TreeStructure treeStructure, KOMUNIKACE komunikace)
+        public static Dictionary<object, string> Dict_Rychlosti(TreeStructure treeStructure, KOMUNIKACE komunikace = KOMUNIKACE.IR)
         {
             Dictionary<object, string> rychlosti = new Dictionary<object, string>();
             for (int i = 0; i < Constants.Rychlosti.Length; i++)
@@ -1119,7 +1198,7 @@ namespace CommonCore
                 )
                 {
                     // bez metrologickeho klice rozhoduje metrologicky prepinac
-                    if (!HaspInfo.jeMetrologickyKlic)
+                    if (!AHoHASP.HASP.HaspInfo.jeMetrologickyKlic)
                     {
                         return
                             tag.OwnerTreeStructure.ConstParam
@@ -1550,6 +1629,23 @@ namespace CommonCore
             return vrat;
         }
 
+        // vrati bool vystup pro analogovy, pulzni nebo binarni vystup
+        public static bool dejBoolVystup(OBJEKTCISLODATA tag)
+        {
+            bool vrat = false;
+
+            if (tag.Typ == TYP.Analogovy_Vystup)
+            {
+                vrat = ((ANALOGDATA)tag).Bit_VystupPovolen2;
+            }
+            else if (tag.Typ.In(TYP.Puls_Vystup_Objem, TYP.Binarni_Vystup))
+            {
+                vrat = ((VELICINADATA)tag).Bit_VystupPovolen;
+            }
+
+            return vrat;
+        }
+
         // vrati cestu k souboru na plose
         public static string dejCestaPlocha(string nazevSouboru)
         {
@@ -1639,7 +1735,7 @@ namespace CommonCore
             info.crc_M = verzeSplit_E3[verzeSplit_E3.Length - 1];
 
             // pokud je tovarni klic, pridej verze pro klice
-            if (HaspInfo.jeTovarniKlic)
+            if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
             {
                 info.fw_A_key =
                     (verzeSplit_A[0] + " " + verzeSplit_A[verzeSplit_A.Length - 2]).Remove((verzeSplit_A[0] + " " +
