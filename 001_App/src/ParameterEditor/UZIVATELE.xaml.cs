@@ -116,22 +116,22 @@ namespace ParameterEditor
             // lower variant.
             if (sender == variant0Radio && variant0Radio.IsChecked == true)
             {
-                Telves.Comms.Core.DataFabric.PARAM.HaspInfo.SetLowerKey(AHoHASP.HASP.HASP_Info.VARIANT_SW.VARIANT_ZAK);
+                AHoHASP.HASP.HaspInfo.SetLowerKey(AHoHASP.HASP.HASP_Info.VARIANT_SW.VARIANT_ZAK);
             }
             if (sender == variant1Radio && variant1Radio.IsChecked == true)
             {
-                Telves.Comms.Core.DataFabric.PARAM.HaspInfo.SetLowerKey(AHoHASP.HASP.HASP_Info.VARIANT_SW.VARIANT_HYPER);
+                AHoHASP.HASP.HaspInfo.SetLowerKey(AHoHASP.HASP.HASP_Info.VARIANT_SW.VARIANT_HYPER);
             }
             if (sender == variant2Radio && variant2Radio.IsChecked == true)
             {
-                Telves.Comms.Core.DataFabric.PARAM.HaspInfo.SetLowerKey(AHoHASP.HASP.HASP_Info.VARIANT_SW.VARIANT_USER);
+                AHoHASP.HASP.HaspInfo.SetLowerKey(AHoHASP.HASP.HASP_Info.VARIANT_SW.VARIANT_USER);
             }
             if (sender == variant3Radio && variant3Radio.IsChecked == true)
             {
-                Telves.Comms.Core.DataFabric.PARAM.HaspInfo.SetLowerKey(AHoHASP.HASP.HASP_Info.VARIANT_SW.VARIANT_ADMIN);
+                AHoHASP.HASP.HaspInfo.SetLowerKey(AHoHASP.HASP.HASP_Info.VARIANT_SW.VARIANT_ADMIN);
             }
             // The label is read back from the key info rather than taken from the radio.
-            variantLabel.Content = Telves.Comms.Core.DataFabric.PARAM.HaspInfo.VariantaSW;
+            variantLabel.Content = AHoHASP.HASP.HaspInfo.VariantaSW;
             licence.langberuton(false);
         }
 
@@ -197,14 +197,14 @@ namespace ParameterEditor
 
         internal void RefreshLicenseInfo()
         {
-            ownerLabel.Content = Telves.Comms.Core.DataFabric.PARAM.HaspInfo.MajitelKlice;
-            variantLabel.Content = Telves.Comms.Core.DataFabric.PARAM.HaspInfo.VariantaSW;
-            serialLabel.Content = Telves.Comms.Core.DataFabric.PARAM.HaspInfo.PoradoveCisloKlice;
-            keyIdLabel.Content = String.Format("{0:D}", Telves.Comms.Core.DataFabric.PARAM.HaspInfo.IDKlice);
+            ownerLabel.Content = AHoHASP.HASP.HaspInfo.MajitelKlice;
+            variantLabel.Content = AHoHASP.HASP.HaspInfo.VariantaSW;
+            serialLabel.Content = AHoHASP.HASP.HaspInfo.PoradoveCisloKlice;
+            keyIdLabel.Content = String.Format("{0:D}", AHoHASP.HASP.HaspInfo.IDKlice);
             trialBorder.Visibility = Visibility.Hidden;
             // PROMO blanks the key fields and checks no radio. Only WSP shows trialBorder. Other
             // values leave the radios as they were.
-            switch (Telves.Comms.Core.DataFabric.PARAM.HaspInfo.VariantaSW)
+            switch (AHoHASP.HASP.HaspInfo.VariantaSW)
             {
                 case AHoHASP.HASP.HASP_Info.VARIANT_SW.VARIANT_PROMO:
                     ownerLabel.Content = DeviceHelper.NothingText();

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.IO;
+using static AHoHASP.HASP;
 using CommonCore.Properties;
 using KeyManager;
 using Telves.Comms.Core;
@@ -202,7 +203,7 @@ namespace CommonCore
         public static Dictionary<object, string> Dict_Klice()
             {
                 // pokud je tovarni klic, zobrazi se seznam klicu pro tovarnu
-                if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
+                if (HaspInfo.jeTovarniKlic)
                 {
                     return ck_KeyManager_t;
                 }
@@ -1198,7 +1199,7 @@ namespace CommonCore
                 )
                 {
                     // bez metrologickeho klice rozhoduje metrologicky prepinac
-                    if (!AHoHASP.HASP.HaspInfo.jeMetrologickyKlic)
+                    if (!HaspInfo.jeMetrologickyKlic)
                     {
                         return
                             tag.OwnerTreeStructure.ConstParam
@@ -1735,7 +1736,7 @@ namespace CommonCore
             info.crc_M = verzeSplit_E3[verzeSplit_E3.Length - 1];
 
             // pokud je tovarni klic, pridej verze pro klice
-            if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
+            if (HaspInfo.jeTovarniKlic)
             {
                 info.fw_A_key =
                     (verzeSplit_A[0] + " " + verzeSplit_A[verzeSplit_A.Length - 2]).Remove((verzeSplit_A[0] + " " +

@@ -482,8 +482,6 @@ namespace Telves.Comms.Core.DataFabric
 
         public static KONSTANTY KONST { get; } = new KONSTANTY();
         public static JAZYKFROMTO ArrayStringJazykFromTo { get; } = new JAZYKFROMTO();
-        /// <summary>The licence key as the library sees it: the stand-in never finds a key.</summary>
-        public static HASPINFO HaspInfo { get; } = new HASPINFO();
         /// <summary>The library resources; the stand-in has no texts and gives each key back as its token.</summary>
         public static System.Resources.ResourceManager resourceManager { get; } = new TokenResourceManager();
         public static BITSTATUSU[,] BityStatusu { get; set; } = new BITSTATUSU[0, 0];
