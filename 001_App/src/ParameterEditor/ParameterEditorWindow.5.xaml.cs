@@ -1,4 +1,5 @@
 using System.Windows;
+using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 

@@ -18,6 +18,17 @@ namespace Telves.Comms.Core
             return key;
         }
 
+        /// <summary>The text of a text id in a language (the token does not depend on it).</summary>
+        public static string GetString(int id, System.Globalization.CultureInfo culture)
+        {
+            return GetString(id);
+        }
+
+        public static string GetString(string key, System.Globalization.CultureInfo culture)
+        {
+            return GetString(key);
+        }
+
         /// <summary>The short name of a unit.</summary>
         public static string GetJednotky(int unit)
         {

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Win;

@@ -8,7 +8,7 @@ using System.Windows.Input;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 

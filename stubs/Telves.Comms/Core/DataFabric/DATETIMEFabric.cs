@@ -6,6 +6,26 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class DATETIMEFabric
     {
+        public DATETIMEFabric()
+        {
+        }
+
+        public DATETIMEFabric(DateTime t)
+        {
+            Year = t.Year; Month = t.Month; Day = t.Day; Hour = t.Hour; Minute = t.Minute; Second = t.Second;
+        }
+
+        /// <summary>Reads the time from a data block (the stand-in's plain format).</summary>
+        public DATETIMEFabric(System.IO.MemoryStream stream)
+        {
+            PlainSerializer.Deserialize(this, stream);
+        }
+
+        /// <summary>The time held, in the given DateTime format.</summary>
+        public string ToString(string format)
+        {
+            return GetDateTime().ToString(format);
+        }
         public bool isActiveDST { get; set; }
         public int Day { get; set; }
         /// <summary>The date and time held (DateTime.MinValue when it is not a valid date).</summary>

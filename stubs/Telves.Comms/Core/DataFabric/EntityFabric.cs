@@ -48,11 +48,18 @@ namespace Telves.Comms.Core.DataFabric
             Telves.Comms.Core.DataFabric.PARAM.PrepisDoOdvozeneVeliciny(p1, p2, p3);
         }
         /// <summary>Writes the text into the array in the encoding (cut to the array, the rest zeroed).</summary>
-        public static void StringToArray(string text, byte[] pole, System.Text.Encoding kodovani)
+        public static void StringToArray(string text, byte[] pole, System.Text.Encoding kodovani = null)
         {
             Array.Clear(pole, 0, pole.Length);
             byte[] b = (kodovani ?? System.Text.Encoding.UTF8).GetBytes(text ?? string.Empty);
             Array.Copy(b, pole, Math.Min(b.Length, pole.Length));
+        }
+        /// <summary>The text held in the array in the encoding (up to the first zero byte).</summary>
+        public static string GetString(byte[] pole, System.Text.Encoding kodovani)
+        {
+            if (pole == null) return string.Empty;
+            int n = Array.IndexOf(pole, (byte)0);
+            return (kodovani ?? System.Text.Encoding.UTF8).GetString(pole, 0, n < 0 ? pole.Length : n);
         }
         public static bool Umi_ELCOR3(Telves.Comms.Core.Enums.TYP p1)
         {

@@ -4,5 +4,23 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class HlaviceHIE
     {
+        /// <summary>The calibration head block as read; the stand-in keeps its bytes.</summary>
+        public byte[] Data { get; set; }
+
+        public HlaviceHIE()
+        {
+        }
+
+        public HlaviceHIE(byte[] data)
+        {
+            Data = data;
+        }
+
+        public HlaviceHIE(System.IO.Stream stream)
+        {
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            stream.CopyTo(ms);
+            Data = ms.ToArray();
+        }
     }
 }

@@ -6,6 +6,16 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class INFORMACE_ZABEZPECENY_PRISTROJ : EntityFabric
     {
+        public INFORMACE_ZABEZPECENY_PRISTROJ()
+        {
+        }
+
+        /// <summary>Reads the information from a data block (the stand-in's plain format).</summary>
+        public INFORMACE_ZABEZPECENY_PRISTROJ(System.IO.MemoryStream stream)
+        {
+            PlainSerializer.Deserialize(this, stream);
+        }
+
         public Telves.Comms.Core.Enums.TYP Typ { get; set; }
         public uint VyrobniCisloPristroje { get; set; }
         public uint CRC { get; set; }

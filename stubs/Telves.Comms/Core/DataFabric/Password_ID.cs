@@ -4,6 +4,16 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class Password_ID
     {
+        public Password_ID()
+        {
+        }
+
+        public Password_ID(string password, int id)
+        {
+            Password = password;
+            ID = (ushort)id;
+        }
+
         public ushort ID { get; set; }
         public string Password { get; set; }
     }

@@ -6,6 +6,24 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class PasswordsFabric
     {
+        public PasswordsFabric()
+        {
+        }
+
+        /// <summary>The passwords in slot order (slot i has ID i + 1).</summary>
+        public PasswordsFabric(string[] passwords)
+        {
+            if (passwords != null) for (int i = 0; i < passwords.Length; i++) Password.Add(new Password_ID(passwords[i], i + 1));
+            Length = Password.Count;
+        }
+
+        /// <summary>The password of a slot.</summary>
+        public string this[int index]
+        {
+            get { return Password[index].Password; }
+            set { Password[index].Password = value; }
+        }
+
         public bool IsOK_CRC { get; set; }
         public int Length { get; set; }
         public List<Telves.Comms.Core.DataFabric.Password_ID> Password { get; set; } = new List<Telves.Comms.Core.DataFabric.Password_ID>();

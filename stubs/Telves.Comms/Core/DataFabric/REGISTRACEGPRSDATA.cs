@@ -38,7 +38,7 @@ namespace Telves.Comms.Core.DataFabric
         }
 
         /// <summary>Reads the registration from the stream at the given offset (the stand-in's plain format).</summary>
-        public REGISTRACEGPRSDATA(System.IO.MemoryStream stream, uint offset)
+        public REGISTRACEGPRSDATA(System.IO.MemoryStream stream, uint offset = 0)
         {
             stream.Position = offset;
             PlainSerializer.Deserialize(this, stream);

@@ -6,6 +6,16 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class SCADA
     {
+        public SCADA()
+        {
+        }
+
+        /// <summary>Reads the SCADA block (the stand-in's plain format).</summary>
+        public SCADA(System.IO.MemoryStream stream)
+        {
+            PlainSerializer.Deserialize(this, stream);
+        }
+
         public List<SCADA_item> Items { get; set; } = new List<SCADA_item>();
     }
 }

@@ -4,6 +4,17 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class VyrobniInformaceFabric
     {
+        public VyrobniInformaceFabric()
+        {
+        }
+
+        /// <summary>Reads the information from the stream at the given offset (the stand-in's plain format).</summary>
+        public VyrobniInformaceFabric(System.IO.MemoryStream stream, uint offset = 0)
+        {
+            stream.Position = offset;
+            PlainSerializer.Deserialize(this, stream);
+        }
+
         public byte DeviceID { get; set; }
         public float DispDailyChrg { get; set; }
         public int Display { get; set; }

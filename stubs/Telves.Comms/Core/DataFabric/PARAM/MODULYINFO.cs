@@ -10,6 +10,13 @@ namespace Telves.Comms.Core.DataFabric
         {
             public List<T_moduleInfo> Moduly { get; set; } = new List<T_moduleInfo>();
             public bool JePWR2 { get; set; }
+            /// <summary>The module configuration as text: one "line/address" entry per module.</summary>
+            public string ToString(Telves.Comms.Core.Enums.TYP typ)
+            {
+                List<string> text = new List<string>();
+                foreach (T_moduleInfo m in Moduly) text.Add(m.LinkaStr(JePWR2, typ) + "/" + m.AddressStr());
+                return string.Join(", ", text);
+            }
             public MODULYINFO()
             {
             }

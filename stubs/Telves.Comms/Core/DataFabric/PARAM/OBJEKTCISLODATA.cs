@@ -38,6 +38,11 @@ namespace Telves.Comms.Core.DataFabric
             {
                 return sNazvem ? Oznaceni + " " + Nazev : Oznaceni;
             }
+            /// <summary>The full mark of the object in the given mode (see PARAM.DejCelouZnackuPromennych); the callers pass false for both flags.</summary>
+            public string DejOznaceni(MODDEJCELOUZNACKUPROMENNYCH mod, bool p2, bool p3)
+            {
+                return DejCelouZnackuPromennych(mod);
+            }
             public bool Mod_TxtPole { get; set; }
             public int Adresa { get; set; }
             public ushort Adresa1 { get; set; }

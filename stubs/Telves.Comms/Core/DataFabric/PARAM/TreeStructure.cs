@@ -25,14 +25,14 @@ namespace Telves.Comms.Core.DataFabric
             public TreeErrorList ListWarning { get; set; }
 
             /// <summary>All nodes in depth-first order (a node before its children).</summary>
-            public IEnumerable<TreeNodeStructure> ListOfNodes()
+            public IEnumerable<TreeNodeStructure> ListOfNodes(Func<TreeNodeStructure, bool> filtr = null)
             {
                 Stack<TreeNodeStructure> stack = new Stack<TreeNodeStructure>();
                 for (int i = Nodes.Count - 1; i >= 0; i--) stack.Push(Nodes[i]);
                 while (stack.Count > 0)
                 {
                     TreeNodeStructure node = stack.Pop();
-                    yield return node;
+                    if (filtr == null || filtr(node)) yield return node;
                     for (int i = node.Nodes.Count - 1; i >= 0; i--) stack.Push(node.Nodes[i]);
                 }
             }
@@ -58,10 +58,10 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>The objects of all nodes.</summary>
-            public List<OBJEKTDATA> ListOfAll()
+            public List<OBJEKTDATA> ListOfAll(Func<OBJEKTDATA, bool> filtr = null)
             {
                 List<OBJEKTDATA> list = new List<OBJEKTDATA>();
-                foreach (TreeNodeStructure node in ListOfNodes()) if (node.Tag != null) list.Add(node.Tag);
+                foreach (TreeNodeStructure node in ListOfNodes()) if (node.Tag != null && (filtr == null || filtr(node.Tag))) list.Add(node.Tag);
                 return list;
             }
 
@@ -116,6 +116,12 @@ namespace Telves.Comms.Core.DataFabric
                     sb.Append(node.Level).Append('\t').Append(node.Tag?.GetType().Name ?? string.Empty).Append('\t').Append(data).Append('\t').Append(node.Text).Append('\n');
                 }
                 return new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(sb.ToString()));
+            }
+
+            /// <summary>Writes the tree (see Serialize()) into the stream.</summary>
+            public void Serialize(System.IO.MemoryStream stream)
+            {
+                Serialize().WriteTo(stream);
             }
 
             /// <summary>A tree read back from what Serialize wrote.</summary>

@@ -297,6 +297,22 @@ namespace Telves.Comms.Core.Drivers
             x1B = 332,
             x1F = 333,
             x32 = 334,
+            READ_ARCHIVE = ReadArchive,
+            ACTUALIZATION_VALUES = 335,
+            COMMAND_11 = 336,
+            COMMAND_12 = 337,
+            COMMAND_16 = 338,
+            COMMAND_17 = 339,
+            COMMAND_18 = 340,
+            COMMAND_55 = 341,
+            DELETE_ALL = 342,
+            DELETE_ARCHIVE = 343,
+            MODIFY_TREE = 344,
+            READ_IDENTIFICATION = 345,
+            SET_CAST_ZOBRAZOVANI_INIT = 346,
+            SIGN_PCB = 347,
+            STANDARD_DATETIME = 348,
+            SYNCHRONIZE_CONSTANTS = 349,
         }
     }
 }

@@ -210,6 +210,22 @@ namespace Telves.Comms.Core.Drivers
             x000004 = 198,
             x10D = 199,
             x10E = 200,
+            zero = NONE,
+            ALARM5MIN = 201,
+            ALARMEVENT = 202,
+            CONFIG = 203,
+            CONTROL = 204,
+            DAILY = 205,
+            DISPATCH = 206,
+            HOURLY = 207,
+            MAINSETTINGS = 208,
+            MODBUS = 209,
+            PIPEFLANGE = 210,
+            STATUS = 211,
+            SUPPORT = 212,
+            SYSTEM = 213,
+            UNIT = 214,
+            VALUENOW = 215,
         }
     }
 }
