@@ -13,9 +13,9 @@ namespace Telves.Comms.Core.DataFabric
         public string LocalIP { get; set; }
         public string ID_SIM { get; set; }
         public string ID_Modem { get; set; }
-        public double SilaSignalu { get; set; }
-        public double BatCapacityModem { get; set; }
-        public double BatVoltageModem { get; set; }
+        public float SilaSignalu { get; set; }
+        public float BatCapacityModem { get; set; }
+        public float BatVoltageModem { get; set; }
         public DateTime? LastErrTime { get; set; }
         public ushort Adresa1 { get; set; }
         public byte Adresa2 { get; set; }

@@ -15,10 +15,10 @@ namespace Telves.Comms.Core.DataFabric
             public double MaxMericiRozsah { get; set; }
             public bool Bit_PrumerBezNul { get; set; }
             public bool Bit_TlakABS { get; set; }
-            /// <summary>The smallest step the quantity shows with the given number of decimals.</summary>
-            public double MinPocetDesetiny(int desetiny = 0)
+            /// <summary>The least number of decimals the quantity is shown with (its digits, or more when asked).</summary>
+            public int MinPocetDesetiny(int desetiny = 0)
             {
-                return Math.Pow(10, -Math.Max(desetiny, Digit));
+                return Math.Max(desetiny, Digit);
             }
             public int TypKanalu { get; set; }
             public OBJEKTCISLODATA VolaniOZP { get; set; }

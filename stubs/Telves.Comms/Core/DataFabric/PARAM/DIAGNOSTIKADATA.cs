@@ -25,8 +25,8 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             public Dictionary<int, Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS> Stavy { get; } = new Dictionary<int, Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS>();
-            public List<Dictionary<int, INFORMACEBITUSTATUSU>> Errors { get; set; } = new List<Dictionary<int, INFORMACEBITUSTATUSU>>();
-            public List<Dictionary<int, INFORMACEBITUSTATUSU>> Warnings { get; set; } = new List<Dictionary<int, INFORMACEBITUSTATUSU>>();
+            public Dictionary<Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS, Dictionary<int, INFORMACEBITUSTATUSU>> Errors { get; set; } = new Dictionary<Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS, Dictionary<int, INFORMACEBITUSTATUSU>>();
+            public Dictionary<Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS, Dictionary<int, INFORMACEBITUSTATUSU>> Warnings { get; set; } = new Dictionary<Telves.Comms.Core.Enums.DIAGNOSTIC_STATUS, Dictionary<int, INFORMACEBITUSTATUSU>>();
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINAJEDNDESETINYDATA : VELICINADATA
         {
-            public double Desetiny { get; set; }
+            public int Desetiny { get; set; }
             public byte[] JednotkyRaw { get; set; }
         }
     }

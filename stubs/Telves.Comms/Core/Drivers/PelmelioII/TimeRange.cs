@@ -1,0 +1,13 @@
+// Stand-in for the device-communication library Telves.Comms: PelmelioII.TimeRange, a time range from/to.
+
+namespace Telves.Comms.Core.Drivers
+{
+    public partial class PelmelioII
+    {
+        public class TimeRange
+        {
+            public Telves.Comms.Core.DataFabric.DATETIMEFabric casDo { get; set; }
+            public Telves.Comms.Core.DataFabric.DATETIMEFabric casOd { get; set; }
+        }
+    }
+}
