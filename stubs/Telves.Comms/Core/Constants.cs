@@ -34,10 +34,10 @@ namespace Telves.Comms.Core
             return t;
         }
 
-        private static List<KeyValuePair<OEM_Version, string>> DescribeOem()
+        private static Dictionary<OEM_Version, string> DescribeOem()
         {
-            List<KeyValuePair<OEM_Version, string>> list = new List<KeyValuePair<OEM_Version, string>>();
-            foreach (OEM_Version v in Enum.GetValues(typeof(OEM_Version))) list.Add(new KeyValuePair<OEM_Version, string>(v, v.ToString()));
+            Dictionary<OEM_Version, string> list = new Dictionary<OEM_Version, string>();
+            foreach (OEM_Version v in Enum.GetValues(typeof(OEM_Version))) list[v] = v.ToString();
             return list;
         }
 
@@ -96,7 +96,7 @@ namespace Telves.Comms.Core
         {
             return Enum.IsDefined(typeof(OEM_Version), oem);
         }
-        public static List<KeyValuePair<OEM_Version, string>> OEM_Description { get; set; } = DescribeOem();
+        public static Dictionary<OEM_Version, string> OEM_Description { get; set; } = DescribeOem();
         /// <summary>The measuring periods offered, in seconds.</summary>
         public static ushort[] PeriodaCas { get; set; } = { 1, 2, 5, 10, 15, 20, 30, 60, 120, 300, 600, 900, 1800, 3600 };
         public static int[] PrepocetHustotyPlynu { get; set; } = new int[64];
@@ -114,7 +114,7 @@ namespace Telves.Comms.Core
         public static string[] TXTPoleSStatusPT4W { get; set; } = Tokens("TXTPoleSStatusPT4W", 16);
         public static TYP TYPCITAC { get; set; } = TYP.CITAC;
         public static string[] TxtDateFormat { get; set; } = Tokens("TxtDateFormat", 16);
-        public static double TxtNoObj { get; set; }
+        public static string TxtNoObj { get; set; } = ResourceString.GetString("TxtNoObj");
         public static int[] TxtPoleCTR_TypeDateTime { get; set; } = TextIds(1200, 64);
         public static string[] TxtPoleDSFG_Rezim { get; set; } = Tokens("TxtPoleDSFG_Rezim", 16);
         public static string[] TxtPoleDSFG_TypPodpisu { get; set; } = Tokens("TxtPoleDSFG_TypPodpisu", 16);
@@ -131,7 +131,7 @@ namespace Telves.Comms.Core
         public static int[] TxtPoleModbusVarianta { get; set; } = TextIds(2000, 64);
         public static int[] TxtPoleModbusVeliciny { get; set; } = TextIds(2100, 64);
         public static string[] TxtPoleNastaveniModCitacNahr { get; set; } = Tokens("TxtPoleNastaveniModCitacNahr", 16);
-        public static double TxtPoleOfe { get; set; }
+        public static string TxtPoleOfe { get; set; } = ResourceString.GetString("TxtPoleOfe");
         public static int[] TxtPoleOptionPristrojModbus { get; set; } = TextIds(2200, 64);
         public static int[] TxtPolePeriodaArchivu { get; set; } = TextIds(2300, 64);
         public static string[] TxtPolePeriodaFakturacnihoArchivu { get; set; } = Tokens("TxtPolePeriodaFakturacnihoArchivu", 16);
@@ -156,9 +156,9 @@ namespace Telves.Comms.Core
         public const string APOBJCODE = "X2";
         public const string TXTNumber = "{0}";
         public const string TxtBuilder5 = "D5";
-        public static int[] TxtPoleModbusIdNastaveniNap { get; set; } = TextIds(2700, 64);
-        public static int[] TxtPoleModbusIdParamGlobalni { get; set; } = TextIds(2800, 64);
-        public static int[] TxtPoleModbusIdParamTerminalu { get; set; } = TextIds(2900, 64);
+        public static int TxtPoleModbusIdNastaveniNap { get; set; } = 2700;
+        public static int TxtPoleModbusIdParamGlobalni { get; set; } = 2800;
+        public static int TxtPoleModbusIdParamTerminalu { get; set; } = 2900;
         public static Telves.Comms.Core.DataFabric.PARAM.VLASTNOSTITYPU DejVlastnostiTypu(TYP typ) => Telves.Comms.Core.DataFabric.PARAM.DejVlastnostiTypu(typ);
     }
 }

@@ -131,8 +131,8 @@ namespace App.Configuration {
 			this.StatusIcon817.ToolTip = (hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sAdresaDlouheInstanceE));
 			this.Codeword1Box.Text = k.Codeword1;
 			this.Codeword2Box.Text = k.Codeword2;
-			this.ChoiceBox808.SelectedIndex = k.Bit_Rezim;
-			this.ChoiceBox810.SelectedIndex = k.Bit_TypPodpisu;
+			this.ChoiceBox808.SelectedIndex = (int)k.Bit_Rezim;
+			this.ChoiceBox810.SelectedIndex = (int)k.Bit_TypPodpisu;
 			this.FlagBox1.Background = Brushes.White;
 			this.FlagBox2.Background = Brushes.White;
 			this.FlagBox3.Background = Brushes.White;

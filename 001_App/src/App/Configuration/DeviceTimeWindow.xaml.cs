@@ -136,7 +136,7 @@ namespace App.Configuration
         ShowStatus(localText, LocalDaylightText);
 
         // Pokud je informace o zabezpeen pstroj obsazena v datov odpovdi, zobrazuj ji.
-        var hasSecurityInfo = !(securityInfo.UrovenBezpecosti == -1);
+        var hasSecurityInfo = !((int)securityInfo.UrovenBezpecosti == -1);
         if (hasSecurityInfo)
         {
           TimestampLabel.Content = "TimeStamp:";

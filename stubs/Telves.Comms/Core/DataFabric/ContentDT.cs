@@ -42,7 +42,7 @@ namespace Telves.Comms.Core.DataFabric
         public CryptKeysFabric keys { get; set; }
         public string nameDT { get; set; }
         public PasswordsFabric passwords { get; set; }
-        public Password_ID password { get; set; }
+        public PasswordsFabric password { get; set; }
         public SCADA scada { get; set; }
         public MemoryStream streamDtFile { get; set; }
         public PARAM.TreeStructure treeStructure { get; set; }

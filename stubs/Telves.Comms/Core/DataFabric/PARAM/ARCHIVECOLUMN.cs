@@ -7,7 +7,7 @@ namespace Telves.Comms.Core.DataFabric
         public class ARCHIVECOLUMN
         {
             public string ColumnName { get; set; }
-            public VELICINABINDATA Tag { get; set; }
+            public object Tag { get; set; }
         }
     }
 }

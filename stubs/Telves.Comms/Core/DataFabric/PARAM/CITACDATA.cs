@@ -6,8 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class CITACDATA : ANALOGDATA
         {
-            public string DigitZakladni { get; set; }
-            public string MaxPrutok { get; set; }
+            public double DigitZakladni { get; set; }
+            public float MaxPrutok { get; set; }
             public string VyrobniCisloPlynomeru { get; set; }
             public ADRESATYPCISLO AdresaDatPrutoku { get; set; } = new ADRESATYPCISLO();
             public ushort CasRozbehDobeh { get; set; }

@@ -6,8 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class DSFGKLIENTDATA : OBJEKTCISLODATA
         {
-            public int Bit_Rezim { get; set; }
-            public int Bit_TypPodpisu { get; set; }
+            public Telves.Comms.Core.Enums.DSFG_Rezim Bit_Rezim { get; set; }
+            public Telves.Comms.Core.Enums.DSFG_TypPodpisu Bit_TypPodpisu { get; set; }
             public ushort CRC_seed { get; set; }
             public string Codeword1 { get; set; }
             public string Codeword2 { get; set; }

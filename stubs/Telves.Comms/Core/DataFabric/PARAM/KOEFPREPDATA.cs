@@ -11,9 +11,9 @@ namespace Telves.Comms.Core.DataFabric
             public bool ModVypoctuKompres { get; set; }
             public bool ModVypoctuTeploty { get; set; }
             public bool ModVypoctuTlaku { get; set; }
-            public double NahradniKompresibilita { get; set; }
-            public double NahradniTeplota { get; set; }
-            public double NahradniTlak { get; set; }
+            public float NahradniKompresibilita { get; set; }
+            public float NahradniTeplota { get; set; }
+            public float NahradniTlak { get; set; }
             public bool ModPouzitiBarRef { get; set; }
             public int ZpusobVypoctu { get; set; }
         }

@@ -15,7 +15,7 @@ namespace Telves.Comms.Core.DataFabric
             public string ModemInicializace { get; set; }
             public string ModemVytoceni { get; set; }
             public string PIN { get; set; }
-            public double SWPortAlarm { get; set; }
+            public ushort SWPortAlarm { get; set; }
             public string SpecialInicializace { get; set; }
             public Telves.Comms.Core.Enums.TYPMODEMU TypModemu { get; set; }
             public bool Bit_InterniModem { get; set; }
@@ -27,7 +27,7 @@ namespace Telves.Comms.Core.DataFabric
             public string IPAdresaPing { get; set; }
             public string IPAdresaRegistrace { get; set; }
             public ushort ListeningPort { get; set; }
-            public byte ModAutentizace { get; set; }
+            public Telves.Comms.Core.Enums.TYPAUTHENTIC ModAutentizace { get; set; }
             public string ModemCisloSIM { get; set; }
             public string ModemPrikazovyRezim { get; set; }
             public string ModemZaveseni { get; set; }
@@ -37,7 +37,7 @@ namespace Telves.Comms.Core.DataFabric
             public byte PocetOpakovaniAlarmu { get; set; }
             public ushort SWPortRegistrace { get; set; }
             public byte SmerovatNaPort { get; set; }
-            public int TimeoutOpakovaniAlarmu { get; set; }
+            public ushort TimeoutOpakovaniAlarmu { get; set; }
             public byte band { get; set; }
             public byte[] CislaSMSRaw { get; set; }
             public byte[] ModemCisloSIMRaw { get; set; }

@@ -54,10 +54,10 @@ namespace Telves.Comms.Core.DataFabric
             public bool Bit_Nepocitat { get; set; }
             public bool Bit_OkamziteHodnoty { get; set; }
             public bool Bit_Prikazy { get; set; }
-            /// <summary>A copy of the object (its simple properties), as the analog it is used as.</summary>
-            public ANALOGDATA Clone()
+            /// <summary>A copy of the object (its simple properties), of the object's own class.</summary>
+            public object Clone()
             {
-                ANALOGDATA kopie = new ANALOGDATA();
+                object kopie = System.Activator.CreateInstance(GetType());
                 PlainSerializer.Deserialize(kopie, PlainSerializer.Serialize(this));
                 return kopie;
             }

@@ -8,7 +8,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public partial class SMSCTRMAPADATA : OBJEKTCISLODATA
         {
-            public int PocetObjektu { get; set; }
+            public byte PocetObjektu { get; set; }
             public int PocetProfilu { get; set; }
             public TABLEFRAMEOBJECT[] TableFrameObject { get; set; }
             public List<SMSCTRMAPADATA.SMSCTR> Profil { get; set; } = new List<SMSCTRMAPADATA.SMSCTR>();

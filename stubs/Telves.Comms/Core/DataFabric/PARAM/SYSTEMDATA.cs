@@ -36,7 +36,7 @@ namespace Telves.Comms.Core.DataFabric
             public int Rychlost_1 { get; set; }
             public int Rychlost_2 { get; set; }
             public int Rychlost_IRHlavice { get; set; }
-            public double SpalneTeplo { get; set; }
+            public float SpalneTeplo { get; set; }
             public Telves.Comms.Core.Enums.UNIT TypHutnotaDefaultJednotka { get; set; }
             public Telves.Comms.Core.Enums.UNIT TypSpalneTeploDefaultJednotka { get; set; }
             public Telves.Comms.Core.Enums.UNIT TypTeplotaDefaultJednotka { get; set; }

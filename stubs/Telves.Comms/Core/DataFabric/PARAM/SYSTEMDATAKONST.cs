@@ -29,7 +29,7 @@ namespace Telves.Comms.Core.DataFabric
             public int Pamet { get; set; }
             public bool PrepinacServisni { get; set; }
             public Telves.Comms.Core.Enums.TYPDLMSDIAG StatusType { get; set; }
-            public int TypLOADER { get; set; }
+            public Telves.Comms.Core.Enums.TYPLOADER TypLOADER { get; set; }
             public bool UmiArchivyCRC { get; set; }
             public bool UmiBytPlynomer { get; set; }
             public bool UmiCitaceDouble { get; set; }

@@ -10,7 +10,7 @@ namespace Telves.Comms.Core.DataFabric
             public uint serialNo { get; set; }
             public string customersMod { get; set; }
             public string PCBver { get; set; }
-            public string moduleID { get; set; }
+            public ushort moduleID { get; set; }
         }
     }
 }
