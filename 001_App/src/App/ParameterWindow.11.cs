@@ -16,13 +16,11 @@ using System.Data.SQLite;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core;
-using TDrv = Telves.Comms.Core.DataFabric.PARAM.DRIVER;
 using RD = CommonCore;
 namespace App
 {
     using CommonCore;
-    using KLIC = Enums.KEYCOMMANDS;
-    using PRM = DataFabric.PARAM;
+    using PRM = Telves.Comms.Core.DataFabric.PARAM;
 
     /// <summary>
     /// Interaction logic for ApplicationForm.xaml

@@ -16,7 +16,6 @@ using System.Windows.Documents;
 using Pic = CommonCore.Properties.Resources;
 using static AHoHASP.HASP;
 using System.Windows.Media.Animation;
-using Telves.Comms.Core.ResourceString;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;

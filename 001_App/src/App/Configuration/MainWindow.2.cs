@@ -670,7 +670,7 @@ namespace App.Configuration
                 // With no file name, the PDF goes into DataFolder under a generated name. An
                 // invalid document returns without any message.
                 if (fileName == string.Empty)
-                    str = this.DataFolder + this.BuildFileName((Telves.Comms.Core.Drivers.PelmelioII.TYPE_NAME_DT)3, tree) + "Rename.pdf";
+                    str = this.DataFolder + this.BuildFileName((Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)3, tree) + "Rename.pdf";
                 else
                     str = fileName;
                 var reDocument = new PdfExporter(this, table, request);

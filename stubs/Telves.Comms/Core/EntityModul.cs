@@ -1,8 +1,9 @@
 // Stand-in for the device-communication library Telves.Comms: the measuring module an analog input of the device belongs to, with the scaling (digit, offset) it applies.
 
+using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
-namespace Telves.Comms.Core.DataFabric
+namespace Telves.Comms.Core
 {
     public class EntityModul : EntityFabric
     {
