@@ -648,7 +648,7 @@ namespace App.Resources
                         // This runs in every software variant, after the THERMALPRINTING block.
                         // The cast throws if Driver is not a PelmelioIIDriver, and the catch below
                         // reports that as a communication error.
-                        if (((PelmelioIIDriver)this.mainWindow.
+                        if (((PelmelioII.PelmelioIIDriver)this.mainWindow.
                         Driver).requestFactory.
                         pelmelioIIDevice.InformaceZabezpeceniPristroj
                         .UrovenBezpecosti == 

@@ -87,7 +87,7 @@ namespace Telves.Comms.Core.DataFabric
             public byte[] UzivatelskeJmenoRaw { get; set; }
             public int AkcePriZmene { get; set; }
             public int PoradoveCislo { get; set; }
-            public int Vstup { get; set; }
+            public byte Vstup { get; set; }
         }
     }
 }
