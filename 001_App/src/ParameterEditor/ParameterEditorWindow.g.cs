@@ -93,13 +93,13 @@ namespace ParameterEditor {
                                 for (int pageCount = 0; (pageCount < this.Tree.Nodes[0].Nodes[pageIndex].Tag.OwnerTreeNodeStructure.Nodes.Count); pageCount = (pageCount + 1)) {
                                     if ((this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag.Typ == Telves.Comms.Core.Enums.TYP.CITAC)) {
                                         if ((CurrentResult == this.Button51)) {
-                                            if (((((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)(object)(this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag)).TypEncoderu == Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.INCREMENT) 
+                                            if (((((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)(object)(this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag)).TypEncoderu == Telves.Comms.Core.Enums.TYPENKODERU.INCREMENT) 
                                                         && (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)(object)(this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag))).Vstup == 0))) {
                                                 this.Tree.SelectedNode = this.Tree.Nodes[0].Nodes[pageIndex].Tag.OwnerTreeNodeStructure;
                                             }
                                         }
                                         if ((CurrentResult == this.Button52)) {
-                                            if (((((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)(object)(this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag)).TypEncoderu == Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.INCREMENT) 
+                                            if (((((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)(object)(this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag)).TypEncoderu == Telves.Comms.Core.Enums.TYPENKODERU.INCREMENT) 
                                                         && (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)(object)(this.Tree.Nodes[0].Nodes[pageIndex].Nodes[pageCount].Tag))).Vstup == 1))) {
                                                 this.Tree.SelectedNode = this.Tree.Nodes[0].Nodes[pageIndex].Tag.OwnerTreeNodeStructure;
                                             }

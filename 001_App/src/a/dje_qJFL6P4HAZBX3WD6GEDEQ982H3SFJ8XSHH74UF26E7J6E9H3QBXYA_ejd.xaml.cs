@@ -321,7 +321,7 @@ namespace a
 
                         // If jjl is not a PelmelioIIDriver, the cast throws and the catch below
                         // reports it. The signing already sent to the device stays in place.
-                        if (((Telves.Comms.Core.Drivers.PelmelioII.PelmelioIIDriver)main.jjl).requestFactory.pelmelioIIDevice.InformaceZabezpeceniPristroj.UrovenBezpecosti == Telves.Comms.Core.DataFabric.Enums.UROVEN_BEZPECNOSTI.ID1)
+                        if (((Telves.Comms.Core.Drivers.PelmelioII.PelmelioIIDriver)main.jjl).requestFactory.pelmelioIIDevice.InformaceZabezpeceniPristroj.UrovenBezpecosti == Telves.Comms.Core.Enums.UROVEN_BEZPECNOSTI.ID1)
                         {
                             byte[][] keys = null; string[] keyNames = null;
                             // Keys are loaded under the board serial and saved under both board

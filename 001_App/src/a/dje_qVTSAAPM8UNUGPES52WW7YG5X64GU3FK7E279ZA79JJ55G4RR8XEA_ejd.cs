@@ -277,22 +277,22 @@ namespace a
                     {
                         if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.CNT_Electric)
                         {
-                            ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)hcu).TypEncoderu = Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.Wiegand_25bit;
+                            ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)hcu).TypEncoderu = Telves.Comms.Core.Enums.TYPENKODERU.Wiegand_25bit;
                         }
                         if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.CNT_Gas)
                         {
-                            ((Telves.Comms.Core.DataFabric.PARAM.PRUTOKDATA)hcu).TypEncoderu = Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.Wiegand_25bit;
+                            ((Telves.Comms.Core.DataFabric.PARAM.PRUTOKDATA)hcu).TypEncoderu = Telves.Comms.Core.Enums.TYPENKODERU.Wiegand_25bit;
                         }
                     }
                     else
                     {
                         if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.CNT_Electric)
                         {
-                            ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)hcu).TypEncoderu = Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.Wiegand_26bit;
+                            ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)hcu).TypEncoderu = Telves.Comms.Core.Enums.TYPENKODERU.Wiegand_26bit;
                         }
                         if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu).Typ == Telves.Comms.Core.Enums.TYP.CNT_Gas)
                         {
-                            ((Telves.Comms.Core.DataFabric.PARAM.PRUTOKDATA)hcu).TypEncoderu = Telves.Comms.Core.DataFabric.Enums.TYPENKODERU.Wiegand_26bit;
+                            ((Telves.Comms.Core.DataFabric.PARAM.PRUTOKDATA)hcu).TypEncoderu = Telves.Comms.Core.Enums.TYPENKODERU.Wiegand_26bit;
                         }
                     }
                     // After the encoder change only the electric counter runs ivd. Gas goes

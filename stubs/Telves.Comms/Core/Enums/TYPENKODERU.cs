@@ -44,6 +44,9 @@ namespace Telves.Comms.Core
             E = 30,
             L = 31,
             M = 32,
+            INCREMENT = 33,
+            Wiegand_25bit = 34,
+            Wiegand_26bit = 35,
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Telves.Comms.Core
             bezpecnostHigh = 5,
             bezpecnostLow = 6,
             custom_key = 7,
+            ID1 = 8,
         }
     }
 }

@@ -8,14 +8,14 @@ namespace Telves.Comms.Core.DataFabric
         {
             public int KapacitaBaterie { get; set; }
             public int KapacitaBaterieModemu { get; set; }
-            public double BarTlak { get; set; }
+            public int BarTlak { get; set; }
             public double ExterniNapajeni { get; set; }
             public int ExterniNapajeniModemu { get; set; }
             public int GsmSilaSignalu { get; set; }
-            public double InterniTeplota { get; set; }
+            public int InterniTeplota { get; set; }
             public int NapajeniModemu { get; set; }
             public double NapajeniModemuVyst { get; set; }
-            public double NapetiBaterie { get; set; }
+            public int NapetiBaterie { get; set; }
             public int NapetiBaterieModemu { get; set; }
             public double OtevreniVika { get; set; }
             public int PocetAnalVstup { get; set; }
