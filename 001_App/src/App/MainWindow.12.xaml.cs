@@ -57,7 +57,7 @@ namespace App
                     if (prm is ANALOGDATA)
                     {
                         // unchecked (byte)-1 is 255 here.
-                        if (((ANALOGDATA)prm).TypJednotky != unchecked ((byte)-1))
+                        if ((byte)((ANALOGDATA)prm).TypJednotky != unchecked ((byte)-1))
                             jednji2 = ResourceString.GetJednotky(((ANALOGDATA)prm).TypJednotky);
                     }
 

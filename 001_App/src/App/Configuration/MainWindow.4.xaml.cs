@@ -162,7 +162,7 @@ namespace App.Configuration
                         header = CommonParam.dejNazevOznaceni((OBJEKTCISLODATA) carrier);
                     var isAnalog = carrier is ANALOGDATA;
                     // A unit type of 0xff keeps the default unit "-".
-                    if (isAnalog && ((ANALOGDATA) carrier).TypJednotky != 0xff)
+                    if (isAnalog && (int)((ANALOGDATA) carrier).TypJednotky != 0xff)
                     {
                         unit = ResourceString.GetJednotky(((ANALOGDATA) carrier).TypJednotky);
                     }

@@ -375,7 +375,7 @@ namespace App.ParamEditor
 					if (flag2)
 					{
 						// byte.MaxValue marks "no unit type", which keeps the default unit text.
-						bool flag3 = ((ANALOGDATA)objekdata).TypJednotky != byte.MaxValue;
+						bool flag3 = (byte)((ANALOGDATA)objekdata).TypJednotky != byte.MaxValue;
 						if (flag3)
 						{
 							text = ResourceString.GetJednotky(((ANALOGDATA)objekdata).TypJednotky);
