@@ -435,7 +435,7 @@ namespace Telves.Comms.Core.DataFabric
         {
             OBJEKTCISLODATA o = tree?.FindObjectTypCislo(typ, z);
             if (o == null) return false;
-            o.Cislo = na;
+            o.Cislo = (byte)na;
             return true;
         }
 
@@ -566,7 +566,7 @@ namespace Telves.Comms.Core.DataFabric
             Type t = typeof(PARAM).GetNestedType(typ + "DATA");
             OBJEKTDATA o = t != null && typeof(OBJEKTDATA).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null ? (OBJEKTDATA)Activator.CreateInstance(t) : new VELICINADATA();
             o.Typ = typ;
-            if (o is OBJEKTCISLODATA c && tree != null) c.Cislo = tree.ListOfVeliciny(x => x.Typ == typ).Count;
+            if (o is OBJEKTCISLODATA c && tree != null) c.Cislo = (byte)tree.ListOfVeliciny(x => x.Typ == typ).Count;
             if (rodic is OBJEKTDATA p) o.Parent = p;
             return o;
         }

@@ -11,7 +11,7 @@ namespace Telves.Comms.Core.DataFabric
             private string nazev;
             private string oznaceni;
 
-            public int Cislo { get; set; }
+            public byte Cislo { get; set; }
             /// <summary>The name; the type name and number while none was given.</summary>
             public string Nazev
             {
@@ -74,7 +74,7 @@ namespace Telves.Comms.Core.DataFabric
             public void ProhodZavislost(int noveCislo)
             {
                 PARAM.ProhodZavislost(this, (byte)Cislo, (byte)noveCislo);
-                Cislo = noveCislo;
+                Cislo = (byte)noveCislo;
             }
             public Telves.Comms.Core.Enums.PROTOCOLS Protokol { get; set; }
             public int RychlostRS232 { get; set; }

@@ -34,7 +34,7 @@ namespace Telves.Comms.Core.DataFabric
                 if (!(objekt is OBJEKTCISLODATA o) || o.OwnerTreeStructure == null) return;
                 int[] obsazeni = o.OwnerTreeStructure.ObsazeniCisel[o.Typ];
                 int volne = Array.IndexOf(obsazeni, 0);
-                if (volne >= 0) o.Cislo = volne;
+                if (volne >= 0) o.Cislo = (byte)volne;
             }
             public byte[] ParametersToSaveData { get; set; }
             public int PocetDesekAIO_SLOT1 { get; set; }

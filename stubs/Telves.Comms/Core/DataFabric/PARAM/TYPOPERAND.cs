@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class TYPOPERAND
         {
-            public int Index { get; set; }
+            public byte Index { get; set; }
             public Telves.Comms.Core.Enums.TYPOPER Oper { get; set; }
             public Telves.Comms.Core.Enums.TYPVAL Val { get; set; }
         }

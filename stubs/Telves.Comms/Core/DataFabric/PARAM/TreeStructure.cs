@@ -187,7 +187,7 @@ namespace Telves.Comms.Core.DataFabric
             public void PrecislujCislo(Telves.Comms.Core.Enums.TYP typ)
             {
                 int i = 0;
-                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x.Typ == typ)) o.Cislo = i++;
+                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x.Typ == typ)) o.Cislo = (byte)i++;
             }
             /// <summary>Numbers the database ids of the quantities 1, 2, 3... in tree order.</summary>
             public void PrecislujIDVDatabazi(bool vse)
