@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class SETPOINTDATA : VELICINADATA
         {
-            public double Hodnota { get; set; }
+            public float Hodnota { get; set; }
             public uint AdresaDatVeliciny2 { get; set; }
             public int Kriterium { get; set; }
             /// <summary>Whether the setpoint watches a flow (only then can it be the Qmax/Qmin status bit).</summary>

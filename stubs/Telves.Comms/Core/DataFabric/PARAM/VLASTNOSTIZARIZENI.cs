@@ -9,15 +9,15 @@ namespace Telves.Comms.Core.DataFabric
             public int KapacitaBaterie { get; set; }
             public int KapacitaBaterieModemu { get; set; }
             public int BarTlak { get; set; }
-            public double ExterniNapajeni { get; set; }
+            public int ExterniNapajeni { get; set; }
             public int ExterniNapajeniModemu { get; set; }
             public int GsmSilaSignalu { get; set; }
             public int InterniTeplota { get; set; }
             public int NapajeniModemu { get; set; }
-            public double NapajeniModemuVyst { get; set; }
+            public int NapajeniModemuVyst { get; set; }
             public int NapetiBaterie { get; set; }
             public int NapetiBaterieModemu { get; set; }
-            public double OtevreniVika { get; set; }
+            public int OtevreniVika { get; set; }
             public int PocetAnalVstup { get; set; }
             public int PocetAnalVystup { get; set; }
             public int PocetBinVstup { get; set; }
