@@ -23,7 +23,6 @@ namespace App
     using AHoHASP;
     using CommonCore;
     using CommonCore.Programming.Modul;
-    using CommonCore.TypDat;
     using LockManager;
     using Telves.Comms.Core;
     using Telves.Comms.Core.Communication;

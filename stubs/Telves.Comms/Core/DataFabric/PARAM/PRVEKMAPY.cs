@@ -9,7 +9,7 @@ namespace Telves.Comms.Core.DataFabric
             public ADRESATYPCISLO AdresaDat { get; set; } = new ADRESATYPCISLO();
             public byte Bit_Mod { get; set; }
             public int Bit_TypPrvku { get; set; }
-            public byte Bit_Velicina { get; set; }
+            public Telves.Comms.Core.Enums.TypDat Bit_Velicina { get; set; }
             public string HodnotaKonstanty { get; set; }
             public int IdParametruVeliciny { get; set; }
             public int Ofset { get; set; }
