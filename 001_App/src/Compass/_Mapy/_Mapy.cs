@@ -12,6 +12,9 @@ namespace Compass._Mapy
     /// </summary>
     public class TemplateHlavniMapy : DataRowMapa
     {
+        public TemplateHlavniMapy(DataRow _prvek) : base(_prvek)
+        {
+        }
         // Group
         public uint IdGroup
         {
@@ -284,6 +287,9 @@ namespace Compass._Mapy
     /// </summary>
     public class TemplateModbusMapa : TemplateHlavniMapy
     {
+        public TemplateModbusMapa(DataRow _prvek) : base(_prvek)
+        {
+        }
         public int NumberRecords
         {
             get
@@ -368,6 +374,9 @@ namespace Compass._Mapy
     /// </summary>
     public class TemplateModbusPristroj : TemplateHlavniMapy
     {
+        public TemplateModbusPristroj(DataRow _prvek) : base(_prvek)
+        {
+        }
         public bool DigitOffsetIsNull
         {
             get
@@ -494,6 +503,9 @@ namespace Compass._Mapy
     /// </summary>
     public class TemplateSMS_CTR : DataRowMapa
     {
+        public TemplateSMS_CTR(DataRow _prvek) : base(_prvek)
+        {
+        }
         public int Profile
         {
             get
@@ -558,6 +570,9 @@ namespace Compass._Mapy
     /// </summary>
     public class TemplateSpinaci : Spinaci_Tarifni
     {
+        public TemplateSpinaci(DataRow _prvek) : base(_prvek)
+        {
+        }
         public OKNO_AKCE TypeRow
         {
             get
@@ -683,6 +698,9 @@ namespace Compass._Mapy
     /// </summary>
     public class TemplateTarifni : Spinaci_Tarifni
     {
+        public TemplateTarifni(DataRow _prvek) : base(_prvek)
+        {
+        }
         public uint IdGroup
         {
             get
