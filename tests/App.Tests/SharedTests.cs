@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Compass._Mapy;
 using Xunit;
 using static Telves.Comms.Core.Enums;
@@ -33,7 +34,7 @@ public class SharedTests
         Assert.Equal(103, (int)row["IdGroup"]);
         Assert.Equal(7, (int)map.Velicina);
 
-        map.Velicina = (TypDat)10;
+        map.Velicina = map.Velicina + 3;
         Assert.Equal(106, (int)row["IdGroup"]);
         Assert.Equal(3, map.Mod);
     }
@@ -115,8 +116,7 @@ public class SharedTests
         Assert.True(parameters.Columns.Contains("used"));
         Assert.False(parameters.Columns.Contains("unused"));
         DataTable status = tables.GetStatusTable();
-        Assert.Equal(1, status.Columns.Count);
-        Assert.Equal(timeColumn, status.Columns[0].ColumnName);
+        Assert.Equal(new[] { timeColumn }, status.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
         Assert.Equal(StringLookup.dje_zR4969SHZ_ejd(-434741746), parameters.TableName);
         Assert.Equal(StringLookup.dje_zR4969SHZ_ejd(-434741756), status.TableName);
         Assert.Equal(StringLookup.dje_zR4969SHZ_ejd(-434741710), additional.TableName);
@@ -133,7 +133,6 @@ public class SharedTests
 
         StatusTableBuilder.RemoveUnusedColumns(table);
 
-        Assert.Equal(1, table.Columns.Count);
-        Assert.Equal(timeColumn, table.Columns[0].ColumnName);
+        Assert.Equal(new[] { timeColumn }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
     }
 }

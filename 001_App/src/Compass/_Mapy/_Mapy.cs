@@ -1,6 +1,5 @@
 using Telves.Comms.Core;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Core.Protokol;
 using System;
 using System.Data;
 
