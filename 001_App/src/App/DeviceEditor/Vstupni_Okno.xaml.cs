@@ -8,7 +8,7 @@ using Telves.Comms.Core.DataFabric.PlugIN;
 using Telves.Comms.Core.DataFabric;
 using KeyManager;
 using Telves.Comms.Win.SoftwareProperties;
-using Telves.Comms.Core.DataFabric.Enums;
+using static Telves.Comms.Core.Enums;
 using System.Windows.Media.Effects;
 
 namespace App.DeviceEditor
