@@ -8,7 +8,6 @@ using System.Windows.Media.Imaging;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Windows;
 
 internal sealed class DisplayItem
 {

@@ -11,7 +11,6 @@ using System.IO;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Windows;
 
 /// <summary>
 /// Trida obsahujici vsechny moduly dane lokace

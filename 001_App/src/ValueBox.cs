@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using static Telves.Comms.Core.Enums;
-using Telves.Comms.Windows;
 using Telves.Comms.Core.DataFabric;
 using System.Xml.Serialization;
 

@@ -1,4 +1,3 @@
-using Telves.Comms.Core;
 using static Telves.Comms.Core.Enums;
 using System;
 using System.Data;
