@@ -47,7 +47,7 @@ public sealed class RecordEntity : EntityFabric
         {
             return mr;
         }
-        internal set
+        set
         {
             mr = value;
         }

@@ -22,7 +22,6 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 
 using System.Windows.Threading;
-using Telves.Comms.Core.Enums.MetrologyModule;
 using System.Windows.Resources;
 using Telves.Comms.Core.DataFabric;
 using System.Net.Http;

@@ -12,7 +12,6 @@ using static CommonCore.CommonParam;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using Telves.Comms.Core.DataFabric.PARAM.EL;
 using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor

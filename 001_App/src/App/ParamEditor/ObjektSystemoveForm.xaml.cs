@@ -12,7 +12,6 @@ using static AHoHASP.HASP;
 using Forms = System.Windows.Forms;
 using Enums = Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Drivers;
-using Telves.Comms.Core.DataFabric.PARAM.D56;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Runtime.CompilerServices;
 using System.Resources;

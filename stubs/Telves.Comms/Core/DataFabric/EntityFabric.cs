@@ -10,15 +10,28 @@ namespace Telves.Comms.Core.DataFabric
         /// <summary>The object in the stand-in's plain format.</summary>
         public System.IO.MemoryStream Serialize()
         {
-            return PlainSerializer.Serialize(this);
+            System.IO.MemoryStream ms = Serialize(new System.IO.MemoryStream());
+            ms.Position = 0;
+            return ms;
         }
 
-        /// <summary>Reads back what Serialize wrote.</summary>
-        public void Deserialize(System.IO.MemoryStream stream)
+        /// <summary>Writes the object in the stand-in's plain format into the stream and returns it.</summary>
+        public virtual System.IO.MemoryStream Serialize(System.IO.MemoryStream memStr)
         {
-            PlainSerializer.Deserialize(this, stream);
+            byte[] b = PlainSerializer.Serialize(this).ToArray();
+            memStr.Write(b, 0, b.Length);
+            return memStr;
         }
-        public int Delka { get; set; }
+
+        /// <summary>Reads back what Serialize wrote; returns the position where the next record starts.</summary>
+        public virtual long Deserialize(System.IO.MemoryStream stream)
+        {
+            StartPosition = stream.Position;
+            PlainSerializer.Deserialize(this, stream);
+            return stream.Position;
+        }
+        public virtual ushort Delka { get; set; }
+        public long StartPosition { get; set; }
         public static bool ExistujeParovyCitacKorCitacPrutok(object p1, bool p2)
         {
             return Telves.Comms.Core.DataFabric.PARAM.ExistujeParovyCitacKorCitacPrutok(p1, p2);
