@@ -1,13 +1,13 @@
-// Stand-in for the device-communication library Telves.Comms: the enum VSTUP (input signal kinds). Values are the names the program uses; numbers avoid those the program casts from literals.
+// Stand-in for the device-communication library Telves.Comms: VSTUP, the input numbers of the signal kinds, compared with the byte VELICINADATA.Vstup. The numbers are the stand-in's own.
 
 namespace Telves.Comms.Core
 {
     public static partial class Enums
     {
-        public enum VSTUP
+        public static class VSTUP
         {
-            VSTUP_SIGNAL_PALIVO = 1,
-            VSTUP_SIGNAL_VODA = 2,
+            public const byte VSTUP_SIGNAL_PALIVO = 1;
+            public const byte VSTUP_SIGNAL_VODA = 2;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Telves.Comms.Core.DataFabric
             public string HodnotaKonstanty { get; set; }
             public int IdParametruVeliciny { get; set; }
             public int Ofset { get; set; }
-            public int eBit_Mod { get; set; }
+            public Telves.Comms.Core.Enums.PRVEKMAPY_MOD eBit_Mod { get; set; }
             public bool Bit_Cteni { get; set; }
             public Telves.Comms.Core.Enums.TYPVAL Bit_TypZdroje { get; set; }
             public bool Bit_Zapis { get; set; }
