@@ -62,13 +62,13 @@ namespace App.Configuration
 					return node;
 				}
 				structReadData readResult = await this.ReadDataAsync(this.ActionButton969);
-				if (readResult.dataObject == TYPEERRORCOMMUNICATION.NoError)
+				if ((TYPEERRORCOMMUNICATION)readResult.dataObject == TYPEERRORCOMMUNICATION.NoError)
 				{
 					this.Tree.SelectedNode = ((OBJEKTDATA)node).OwnerTreeNodeStructure;
 					this.Items[0] = ((DISPLAYDATA)node).Adresa;
 					this.Items[1] = selectionDialog.Options.ReadCommand;
 					structReadData secondResult = await this.ReadDataAsync(this.Items);
-					if (secondResult.dataObject == TYPEERRORCOMMUNICATION.NoError)
+					if ((TYPEERRORCOMMUNICATION)secondResult.dataObject == TYPEERRORCOMMUNICATION.NoError)
 					{
 						if (this.hostWindow.Mode == ViewModes.AccessLevel.PSEUDOCISTIC)
 						{
