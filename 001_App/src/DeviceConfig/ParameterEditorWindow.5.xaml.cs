@@ -7,6 +7,7 @@ using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Enums;
 using DataFabricPARAM = Telves.Comms.Core.DataFabric.PARAM;
 
 namespace DeviceConfig

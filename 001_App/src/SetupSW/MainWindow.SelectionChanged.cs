@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core;
+using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 
