@@ -144,12 +144,12 @@ namespace DeviceConfig
             if (dat.SelectedNode != null)
             {
                 node = new PARAM.TreeNodeStructure(dat.SelectedNode);
-                node.Tag = (object)PARAM.CreateClassData(typ, dat, (object)dat.SelectedNode.Tag);
+                node.Tag = PARAM.CreateClassData(typ, dat, (object)dat.SelectedNode.Tag);
             }
             else
             {
                 node = new PARAM.TreeNodeStructure();
-                node.Tag = (object)PARAM.CreateClassData(typ, dat);
+                node.Tag = PARAM.CreateClassData(typ, dat);
                 if (dat.SelectedNode != null && dat.SelectedNode.Tag != null)
                 {
                     ((PARAM.OBJEKTDATA)node.Tag).OwnerTreeStructure = ((PARAM.OBJEKTDATA)dat.SelectedNode.Tag).OwnerTreeStructure;
@@ -211,16 +211,16 @@ namespace DeviceConfig
                         if (((PARAM.OBJEKTDATA)dat.SelectedNode.Tag).Typ == TYP.VODOMER_DIALOGOVY_MOD_1 
                             || ((PARAM.OBJEKTDATA)dat.SelectedNode.Tag).Typ == TYP.VODOMER_IMPULSOVY)
                         {
-                            ((PARAM.CITACDATA)node.Tag).TypEncoderu = 1;
+                            ((PARAM.CITACDATA)node.Tag).TypEncoderu = (TYPENKODERU)1;
                         }
                         if (((PARAM.OBJEKTDATA)dat.SelectedNode.Tag).Typ == TYP.VODOMER_DIALOGOVY_MOD_2)
                         {
-                            ((PARAM.CITACDATA)node.Tag).TypEncoderu = 2;
+                            ((PARAM.CITACDATA)node.Tag).TypEncoderu = (TYPENKODERU)2;
                             ((PARAM.CITACDATA)node.Tag).MaxPrutok = 3600;
                         }
                         if (((PARAM.OBJEKTDATA)dat.SelectedNode.Tag).Typ == TYP.VODOMER_DIALOGOVY_MOD_3)
                         {
-                            ((PARAM.CITACDATA)node.Tag).TypEncoderu = 3;
+                            ((PARAM.CITACDATA)node.Tag).TypEncoderu = (TYPENKODERU)3;
                             ((PARAM.VELICINADATA)node.Tag).BitControl |= 0x40;
                             ((PARAM.VELICINADATA)node.Tag).BitControl &= 0xDF;
                         }

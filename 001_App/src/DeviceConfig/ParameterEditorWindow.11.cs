@@ -235,7 +235,7 @@ namespace DeviceConfig
                         // when the device's tag type passes it. A child of another type would make
                         // that cast throw.
                         if (Telves.Comms.Core.DataFabric.PARAM.JeTridaZdedena(ComboBoxes[i].Tag.GetType(), Localizer.lt(857947352))
-                            && ((CITACDATA)((OBJEKTDATA)ComboBoxes[i].Tag).OwnerTreeNodeStructure.Nodes[x].Tag).TypEncoderu == 1)
+                            && (int)((CITACDATA)((OBJEKTDATA)ComboBoxes[i].Tag).OwnerTreeNodeStructure.Nodes[x].Tag).TypEncoderu == 1)
                         {
                             EncoderNoteText.Visibility = Visibility.Visible;
                             if (x == 0)

@@ -127,15 +127,15 @@ namespace DeviceConfig
                             // TypEncoderu is 1 and property 23 is supported, unless the parent is
                             // read-only or sealed. The CITACDATA cast is reached only for those
                             // two types because of short-circuiting.
-                            EnablePanel.IsEnabled = parentReadOnly || parentSealed || (((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC && (CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC_2) || (CurrentData as CITACDATA).TypEncoderu != 1 && !PARAM.Umi_Vlastnost(DeviceTree.KonstParametry, 23));
+                            EnablePanel.IsEnabled = parentReadOnly || parentSealed || (((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC && (CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC_2) || (int)(CurrentData as CITACDATA).TypEncoderu != 1 && !PARAM.Umi_Vlastnost(DeviceTree.KonstParametry, 23));
                             // Also blocked for VELICINA_PRUTOK when its TypEncoderu is 1.
-                            ResetPanel.IsEnabled = !parentReadOnly && !parentSealed && ((((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC && (CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC_2) || (CurrentData as CITACDATA).TypEncoderu != 1 && !PARAM.Umi_Vlastnost(DeviceTree.KonstParametry, 23)) && ((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_PRUTOK || (CurrentData as PRUTOKDATA).TypEncoderu != 1));
+                            ResetPanel.IsEnabled = !parentReadOnly && !parentSealed && ((((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC && (CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC_2) || (int)(CurrentData as CITACDATA).TypEncoderu != 1 && !PARAM.Umi_Vlastnost(DeviceTree.KonstParametry, 23)) && ((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_PRUTOK || (int)(CurrentData as PRUTOKDATA).TypEncoderu != 1));
                             // The paired-counter lookup runs only for VELICINA_PRUTOK under a
                             // parent other than ZARIZENI_JEDNODUCHE. If a pair exists, the address
                             // stays locked.
                             AddressPanel2.IsEnabled = !parentReadOnly && !parentSealed
-                                && (((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC && (CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC_2) || (CurrentData as CITACDATA).TypEncoderu != 1)
-                                && ((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_PRUTOK || (CurrentData as PRUTOKDATA).TypEncoderu != 1)
+                                && (((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC && (CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_CITAC_2) || (int)(CurrentData as CITACDATA).TypEncoderu != 1)
+                                && ((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_PRUTOK || (int)(CurrentData as PRUTOKDATA).TypEncoderu != 1)
                                 && ((CurrentData as OBJEKTDATA).Typ != TYP.VELICINA_PRUTOK || parentType == (byte)TYP.ZARIZENI_JEDNODUCHE || !PARAM.ExistujeParovyCitacKorCitacPrutok((CurrentData as OBJEKTDATA).OwnerTreeNodeStructure, false));
                             // VELICINA_PRUTOK always returns true, whatever the flag or rights.
                             ret = (!TagFlags.hv(CurrentData) || (CurrentData as OBJEKTDATA).Typ == TYP.VELICINA_PRUTOK || (owner.axg || isLocked));
@@ -271,7 +271,7 @@ namespace DeviceConfig
                         {
                             // The SMS alarm map uses the same element type as the quick map, so
                             // one loop serves both.
-                            QUICKBUTTONMAPADATA.QUICKBUTTONPRVEKMAPY[] vschd = (DeviceTree.GetTreeNodeAbsoluteIndex(i).Tag as OBJEKTDATA).Typ == TYP.VELICINA_QUICKMAPA ? (DeviceTree.GetTreeNodeAbsoluteIndex(i).Tag as QUICKBUTTONMAPADATA).MapaHodnot : (DeviceTree.GetTreeNodeAbsoluteIndex(i).Tag as SMSTXTMAPADATA).MapaHodnot;
+                            System.Collections.Generic.List<QUICKBUTTONPRVEKMAPY> vschd = (DeviceTree.GetTreeNodeAbsoluteIndex(i).Tag as OBJEKTDATA).Typ == TYP.VELICINA_QUICKMAPA ? (DeviceTree.GetTreeNodeAbsoluteIndex(i).Tag as QUICKBUTTONMAPADATA).MapaHodnot : (DeviceTree.GetTreeNodeAbsoluteIndex(i).Tag as SMSTXTMAPADATA).MapaHodnot;
                             ushort Limit = (DeviceTree.GetTreeNodeAbsoluteIndex(i).Tag as OBJEKTDATA).Typ == TYP.VELICINA_QUICKMAPA ? (DeviceTree.GetTreeNodeAbsoluteIndex(i).Tag as QUICKBUTTONMAPADATA).PocetPrvkuMapy : (DeviceTree.GetTreeNodeAbsoluteIndex(i).Tag as SMSTXTMAPADATA).PocetPrvkuMapy;
 
                             for (int j = 0; j < Limit; j++)

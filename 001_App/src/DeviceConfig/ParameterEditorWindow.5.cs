@@ -28,11 +28,8 @@ namespace DeviceConfig
 					}
 			}
 
-			// ToUInt32 reads the first four bytes in machine order. On little-endian hardware
-			// IPAddress then prints them in array order, so {192,168,1,10} shows as 192.168.1.10.
-			// A null or shorter array throws.
-			Address1Box.Text = new System.Net.IPAddress(BitConverter.ToUInt32(data.IPAdresa1, 0)).ToString();
-			Address2Box.Text = new System.Net.IPAddress(BitConverter.ToUInt32(data.IPAdresa2, 0)).ToString();
+			Address1Box.Text = data.IPAdresa1;
+			Address2Box.Text = data.IPAdresa2;
 			PhoneBox.Text = Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getString(data.TelefonniCislo, (int)owner.Language);
 		}
 

@@ -246,7 +246,7 @@ namespace DeviceConfig
 
 				if (sender == ModeComboBox2)
 				{
-					((MODEMDATA)CurrentData).TypModemu = (byte)ModeComboBox2.SelectedIndex;
+					((MODEMDATA)CurrentData).TypModemu = (TYPMODEMU)(byte)ModeComboBox2.SelectedIndex;
 					// Cleared first, so only types 2 and 5 leave an AT^DOMAIN preset. Type 4 shows
 					// the extra fields with an empty command.
 					SettingsText72.Text = string.Empty;
@@ -277,7 +277,7 @@ namespace DeviceConfig
 				}
 
 				if (sender == AuthenticationCombo)
-					((MODEMDATA)CurrentData).ModAutentizace = (byte)AuthenticationCombo.SelectedIndex;
+					((MODEMDATA)CurrentData).ModAutentizace = (TYPAUTHENTIC)(byte)AuthenticationCombo.SelectedIndex;
 
 				if (sender == DiagnosticPeriodCombo)
 				{
@@ -317,7 +317,7 @@ namespace DeviceConfig
 							MinRangeBox.Text = string.Format("{0}", minRange);
 							MaxRangeBox.Text = string.Format("{0}", maxRange);
 
-							((ANALOGDATA)CurrentData).TypJednotky = System.Convert.ToByte(((ComboBoxItem)ScaleSelector.SelectedItem).Tag);
+							((ANALOGDATA)CurrentData).TypJednotky = (UNIT)System.Convert.ToByte(((ComboBoxItem)ScaleSelector.SelectedItem).Tag);
 							// The stored values are narrowed to float, while the boxes show at
 							// most six decimals. Digit and Offset go through the same formula,
 							// offsets included.

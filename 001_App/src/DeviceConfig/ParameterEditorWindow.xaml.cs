@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core;
@@ -406,11 +405,8 @@ namespace DeviceConfig
             DetailsGroup.Header = DejNazev(k) + Localizer.DejTextKod(857959509) + DejCelouZnackuPromennych(k, MODDEJCELOUZNACKUPROMENNYCH.Komplet, ((OBJEKTDATA) k).OwnerTreeNodeStructure, false);
             NameBox.Text = DejNazev(k);
             AliasText.Text = DejCelouZnackuPromennych(k, MODDEJCELOUZNACKUPROMENNYCH.Komplet, ((OBJEKTDATA) k).OwnerTreeNodeStructure, false);
-            // BitConverter reads the four address bytes in machine order, and IPAddress(long) puts
-            // the lowest byte first. On a little-endian machine, bytes {192,168,1,10} display as
-            // 192.168.1.10. IPAdresa must hold at least 4 bytes. Localized separator text and the
-            // port follow the address.
-            AddressText.Text = new IPAddress(BitConverter.ToUInt32(k.IPAdresa, 0)).ToString() +
+            // Localized separator text and the port follow the address.
+            AddressText.Text = k.IPAdresa +
                             Localizer.DejTextKod(857943894) + k.IPPort;
             SettingsText88.Text = ArrayStringJazykFromTo.getString(k.UzivatelskeJmeno, (int) owner.PozadovanyJazyk);
             PasswordText.Text = ArrayStringJazykFromTo.getString(k.UzivatelskeHeslo, (int) owner.PozadovanyJazyk);

@@ -114,7 +114,7 @@ namespace DeviceConfig
                     // TypJednotky is rounded down to a multiple of 16, so 165 becomes 160. Only a
                     // result of exactly 160 disables SettingsPanel45. Results below 32 fall back
                     // to the same offset 2 used for DISPLEJ.
-                    tOffset = (byte)((dhf.TypJednotky / 16) * 16);
+                    tOffset = (byte)(((byte)dhf.TypJednotky / 16) * 16);
 
                     if (tOffset == 160)
                     {

@@ -118,7 +118,7 @@ namespace DeviceConfig {
                             // SelectedItem is cast without a null test. With nothing selected this
                             // throws, and the outer catch reports it.
                             if (((ComboBoxItem)(ChannelSelector.SelectedItem)).Tag != null) {
-                                NahJedn = ((ANALOGDATA)(((ComboBoxItem)(ChannelSelector.SelectedItem)).Tag)).TypJednotky;
+                                NahJedn = (byte)((ANALOGDATA)(((ComboBoxItem)(ChannelSelector.SelectedItem)).Tag)).TypJednotky;
                                 // The address puts the channel's Cislo in the bits above 8 and
                                 // adds Typ below them. Example: Cislo 3 and Typ 2 give 3*256+2 =
                                 // 770. Typ is added, not masked, so it stays in the low byte only
@@ -148,7 +148,7 @@ namespace DeviceConfig {
                             byte NahJedn = 0;
                             uint cisTeplota = 0;
                             if (((ComboBoxItem)(SettingsCombo18.SelectedItem)).Tag != null) {
-                                NahJedn = ((ANALOGDATA)(((ComboBoxItem)(SettingsCombo18.SelectedItem)).Tag)).TypJednotky;
+                                NahJedn = (byte)((ANALOGDATA)(((ComboBoxItem)(SettingsCombo18.SelectedItem)).Tag)).TypJednotky;
                                 cisTeplota = ((uint)((((OBJEKTCISLODATA)(((ANALOGDATA)(((ComboBoxItem)(SettingsCombo18.SelectedItem)).Tag)))).Cislo << 8)) + ((uint)(((int)(((OBJEKTDATA)(((ANALOGDATA)(((ComboBoxItem)(SettingsCombo18.SelectedItem)).Tag)))).Typ)))));
                             } else {
                                 NahJedn = ((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypTeplotaDefaultJednotka;

@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
@@ -436,10 +435,7 @@ namespace ParameterEditor
 			DetailsGroup.Header = k.Nazev + Strings.Get(228642830) + k.Oznaceni;
 			NameTextBox.Text = k.Nazev;
 			DesignationTextBox.Text = k.Oznaceni;
-			// BitConverter uses the machine byte order, and IPAddress reads the value back in the
-			// same memory order. So on little-endian hosts the bytes {192,168,1,10} display as
-			// 192.168.1.10. The array needs at least 4 bytes.
-			var ip = new IPAddress(BitConverter.ToUInt32(k.IPAdresa, 0));
+			var ip = k.IPAdresa;
 			AddressTextBox.Text = ip + Strings.Get(228629969) + k.IPPort;
 			TextBox95.Text = k.UzivatelskeJmeno;
 			PasswordTextBox.Text = k.UzivatelskeHeslo;
@@ -479,8 +475,8 @@ namespace ParameterEditor
 				}
 			}
 
-			Address1TextBox.Text = new IPAddress(BitConverter.ToUInt32(k.IPAdresa1, 0)).ToString();
-			Address2TextBox.Text = new IPAddress(BitConverter.ToUInt32(k.IPAdresa2, 0)).ToString();
+			Address1TextBox.Text = k.IPAdresa1;
+			Address2TextBox.Text = k.IPAdresa2;
 			PhoneTextBox.Text = k.TelefonniCislo;
 		}
 	}

@@ -135,7 +135,7 @@ namespace ParameterEditor
                 {
                     // Clears the low four bits of TypJednotky to get the unit group. For example,
                     // 87 gives 80, and 20 gives 16. A result below 32 then falls back to group 2.
-                    resultType = (byte) (data.TypJednotky / 16 * 16);
+                    resultType = (byte) ((byte)data.TypJednotky / 16 * 16);
                     bool belowLimit = resultType < 32;
                     if (belowLimit)
                     {
@@ -153,7 +153,7 @@ namespace ParameterEditor
                 {
                     // A TypJednotky of 255 means no unit. ComboBox13 then stays empty, because it
                     // was cleared above and nothing is added.
-                    hasUnit = !(data.TypJednotky == 255);
+                    hasUnit = !((byte)data.TypJednotky == 255);
                     if (hasUnit)
                     {
                         FillResultUnits(ComboBox13, resultType, data.TypJednotky);

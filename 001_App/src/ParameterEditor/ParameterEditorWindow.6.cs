@@ -187,19 +187,19 @@ namespace ParameterEditor
                 // Same port mapping as the speed list: 1 is the IR head, and 2–4 are ports 0–2.
                 if (selectionState.PortIndex == 1)
                 {
-                    ((SYSTEMDATA)Tree.Nodes[0].Tag).Protokol_IRHlavice = (byte)(int)((ComboBoxItem)ComboBox45.SelectedItem).Tag;
+                    ((SYSTEMDATA)Tree.Nodes[0].Tag).Protokol_IRHlavice = (PROTOCOLS)(byte)(int)((ComboBoxItem)ComboBox45.SelectedItem).Tag;
                 }
                 if (selectionState.PortIndex == 2)
                 {
-                    ((SYSTEMDATA)Tree.Nodes[0].Tag).Protokol_0 = (byte)(int)((ComboBoxItem)ComboBox45.SelectedItem).Tag;
+                    ((SYSTEMDATA)Tree.Nodes[0].Tag).Protokol_0 = (PROTOCOLS)(byte)(int)((ComboBoxItem)ComboBox45.SelectedItem).Tag;
                 }
                 if (selectionState.PortIndex == 3)
                 {
-                    ((SYSTEMDATA)Tree.Nodes[0].Tag).Protokol_1 = (byte)(int)((ComboBoxItem)ComboBox45.SelectedItem).Tag;
+                    ((SYSTEMDATA)Tree.Nodes[0].Tag).Protokol_1 = (PROTOCOLS)(byte)(int)((ComboBoxItem)ComboBox45.SelectedItem).Tag;
                 }
                 if (selectionState.PortIndex == 4)
                 {
-                    ((SYSTEMDATA)Tree.Nodes[0].Tag).Protokol_2 = (byte)(int)((ComboBoxItem)ComboBox45.SelectedItem).Tag;
+                    ((SYSTEMDATA)Tree.Nodes[0].Tag).Protokol_2 = (PROTOCOLS)(byte)(int)((ComboBoxItem)ComboBox45.SelectedItem).Tag;
                 }
             }
             //Odečet
@@ -312,7 +312,7 @@ namespace ParameterEditor
             {
                 if (ComboBox27.SelectedItem != null)
                 {
-                    ((SYSTEMDATA)Tree.Nodes[0].Tag).TypTlakDefaultJednotka = Convert.ToByte(((ComboBoxItem)ComboBox27.SelectedItem).Tag);
+                    ((SYSTEMDATA)Tree.Nodes[0].Tag).TypTlakDefaultJednotka = (UNIT)Convert.ToByte(((ComboBoxItem)ComboBox27.SelectedItem).Tag);
                     ((SYSTEMDATA)Tree.Nodes[0].Tag).TlakDefaultJednotka = ((ComboBoxItem)ComboBox27.SelectedItem).Content.ToString();
                     RefreshDefaultUnits();
                 }
@@ -321,7 +321,7 @@ namespace ParameterEditor
             {
                 if (ComboBox28.SelectedItem != null)
                 {
-                    ((SYSTEMDATA)Tree.Nodes[0].Tag).TypTeplotaDefaultJednotka = Convert.ToByte(((ComboBoxItem)ComboBox28.SelectedItem).Tag);
+                    ((SYSTEMDATA)Tree.Nodes[0].Tag).TypTeplotaDefaultJednotka = (UNIT)Convert.ToByte(((ComboBoxItem)ComboBox28.SelectedItem).Tag);
                     ((SYSTEMDATA)Tree.Nodes[0].Tag).TeplotaDefaultJednotka = ((ComboBoxItem)ComboBox28.SelectedItem).Content.ToString();
                     RefreshDefaultUnits();
                 }
@@ -338,7 +338,7 @@ namespace ParameterEditor
             {
                 if (ComboBox31.SelectedItem != null)
                 {
-                    ((SYSTEMDATA)Tree.Nodes[0].Tag).TypVyskaDefaultJednotka = Convert.ToByte(((ComboBoxItem)ComboBox31.SelectedItem).Tag);
+                    ((SYSTEMDATA)Tree.Nodes[0].Tag).TypVyskaDefaultJednotka = (UNIT)Convert.ToByte(((ComboBoxItem)ComboBox31.SelectedItem).Tag);
                     ((SYSTEMDATA)Tree.Nodes[0].Tag).VyskaDefaultJednotka = ((ComboBoxItem)ComboBox31.SelectedItem).Content.ToString();
                     RefreshDefaultUnits();
                 }

@@ -181,7 +181,7 @@ namespace ParameterEditor
                             // chosen.
                             if (((ComboBoxItem)ComboBox18.SelectedItem).Tag != null)
                             {
-                                by = ((ANALOGDATA)((ComboBoxItem)ComboBox18.SelectedItem).Tag).TypJednotky;
+                                by = (byte)((ANALOGDATA)((ComboBoxItem)ComboBox18.SelectedItem).Tag).TypJednotky;
                                 // The address packs Cislo into the bits above the low byte and
                                 // adds Typ into the low byte. For example, Cislo 3 and Typ 2 give
                                 // (3 << 8) + 2 = 770 (0x302). Typ only stays inside the low byte
@@ -190,7 +190,7 @@ namespace ParameterEditor
                             }
                             else
                             {
-                                by = ((SYSTEMDATA)Tree.Nodes[0].Tag).TypTlakDefaultJednotka;
+                                by = (byte)((SYSTEMDATA)Tree.Nodes[0].Tag).TypTlakDefaultJednotka;
                                 // Address 0 is stored when no analog input item is chosen. The
                                 // unit then comes from the system node's default pressure unit.
                                 adrs = 0;
@@ -219,12 +219,12 @@ namespace ParameterEditor
                             UInt32 adrs = 0;
                             if (((ComboBoxItem)ComboBox19.SelectedItem).Tag != null)
                             {
-                                by = ((ANALOGDATA)((ComboBoxItem)ComboBox19.SelectedItem).Tag).TypJednotky;
+                                by = (byte)((ANALOGDATA)((ComboBoxItem)ComboBox19.SelectedItem).Tag).TypJednotky;
                                 adrs = (UInt32)(((UInt32)(((OBJEKTCISLODATA)((ANALOGDATA)((ComboBoxItem)ComboBox19.SelectedItem).Tag)).Cislo) << 8) + ((UInt32)(int)((OBJEKTDATA)((ANALOGDATA)((ComboBoxItem)ComboBox19.SelectedItem).Tag)).Typ));
                             }
                             else
                             {
-                                by = ((SYSTEMDATA)Tree.Nodes[0].Tag).TypTeplotaDefaultJednotka;
+                                by = (byte)((SYSTEMDATA)Tree.Nodes[0].Tag).TypTeplotaDefaultJednotka;
                                 adrs = 0;
                             }
 

@@ -98,7 +98,7 @@ namespace App.DeviceEditor
                 {
                     // Integer division rounds the unit type down to its group of 16, so 71 becomes
                     // 64. Any group below 32 is then treated as group 2.
-                    skupinaJednotek = (byte)(_Param.TypJednotky / 16 * 16);
+                    skupinaJednotek = (byte)((byte)_Param.TypJednotky / 16 * 16);
                     if (skupinaJednotek == 160)
                     {
                         StackPanel354.IsEnabled = false;

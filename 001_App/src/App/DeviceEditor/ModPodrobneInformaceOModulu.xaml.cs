@@ -7,7 +7,6 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Collections.Generic;
-using System.Text;
 
 namespace App.DeviceEditor
 {
@@ -468,7 +467,7 @@ namespace App.DeviceEditor
             else if (counter.PocetRadkuTabulky > 0)
             {
                 // TrimEnd drops the zero padding of the fixed-length text fields.
-                ReportTextBox.AppendText(string.Format(Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(StringLookup.Lookup(-1721619625)), Encoding.ASCII.GetString(counter.VyrobniCisloPlynomeruText).TrimEnd('\0'), Encoding.ASCII.GetString(counter.CisloCertifikatu).TrimEnd('\0'), ((OBJEKTDATA)counter).Typ, counter.TypPlynomeru, counter.Digit, counter.KorekceDigit, counter.QMin, counter.QMax));
+                ReportTextBox.AppendText(string.Format(Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(StringLookup.Lookup(-1721619625)), counter.VyrobniCisloPlynomeruText.TrimEnd('\0'), counter.CisloCertifikatu.TrimEnd('\0'), ((OBJEKTDATA)counter).Typ, counter.TypPlynomeru, counter.Digit, counter.KorekceDigit, counter.QMin, counter.QMax));
                 // PocetRadkuTabulky must not exceed the length of TabKoef.
                 for (int index = 0; index < counter.PocetRadkuTabulky; index++)
                 {
@@ -477,7 +476,7 @@ namespace App.DeviceEditor
             }
             else
             {
-                ReportTextBox.AppendText(string.Format(Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(StringLookup.Lookup(-1721619822)), Encoding.ASCII.GetString(counter.VyrobniCisloPlynomeruText).TrimEnd('\0'), Encoding.ASCII.GetString(counter.CisloCertifikatu).TrimEnd('\0'), ((OBJEKTDATA)counter).Typ, counter.TypPlynomeru, counter.Digit, counter.KorekceDigit, counter.QMin, counter.QMax));
+                ReportTextBox.AppendText(string.Format(Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(StringLookup.Lookup(-1721619822)), counter.VyrobniCisloPlynomeruText.TrimEnd('\0'), counter.CisloCertifikatu.TrimEnd('\0'), ((OBJEKTDATA)counter).Typ, counter.TypPlynomeru, counter.Digit, counter.KorekceDigit, counter.QMin, counter.QMax));
             }
         }
         //**********************************************************************
@@ -491,7 +490,7 @@ namespace App.DeviceEditor
             {
                 // Boxing Typ as byte makes the format print the number instead of the enum name.
                 object type = numericTypeInTable ? (object)(byte)((OBJEKTDATA)counter).Typ : ((OBJEKTDATA)counter).Typ;
-                ReportTextBox.AppendText(string.Format(Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(StringLookup.Lookup(-1721619772)), Encoding.ASCII.GetString(counter.VyrobniCisloPlynomeruText).TrimEnd('\0'), Encoding.ASCII.GetString(counter.CisloCertifikatu).TrimEnd('\0'), type, counter.QMin, counter.QMax));
+                ReportTextBox.AppendText(string.Format(Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(StringLookup.Lookup(-1721619772)), counter.VyrobniCisloPlynomeruText.TrimEnd('\0'), counter.CisloCertifikatu.TrimEnd('\0'), type, counter.QMin, counter.QMax));
                 for (int index = 0; index < counter.PocetRadkuTabulky; index++)
                 {
                     ReportTextBox.AppendText(string.Format(StringLookup.Lookup(-1721619831), counter.TabKoef[index].q, counter.TabKoef[index].k));
@@ -499,7 +498,7 @@ namespace App.DeviceEditor
             }
             else
             {
-                ReportTextBox.AppendText(string.Format(Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(StringLookup.Lookup(-1721619714)), Encoding.ASCII.GetString(counter.VyrobniCisloPlynomeruText).TrimEnd('\0'), Encoding.ASCII.GetString(counter.CisloCertifikatu).TrimEnd('\0'), ((OBJEKTDATA)counter).Typ, counter.QMin, counter.QMax));
+                ReportTextBox.AppendText(string.Format(Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(StringLookup.Lookup(-1721619714)), counter.VyrobniCisloPlynomeruText.TrimEnd('\0'), counter.CisloCertifikatu.TrimEnd('\0'), ((OBJEKTDATA)counter).Typ, counter.QMin, counter.QMax));
             }
         }
 

@@ -247,7 +247,7 @@ namespace App.DeviceEditor
                                     ((ComboBoxItem)ComboBox401.SelectedItem).Tag != null
                                 )
                             {
-                                typJed = ((ANALOGDATA)((ComboBoxItem)ComboBox401.SelectedItem).Tag).TypJednotky;
+                                typJed = (byte)((ANALOGDATA)((ComboBoxItem)ComboBox401.SelectedItem).Tag).TypJednotky;
                                 // The packed address puts Cislo in the bits above the lowest eight
                                 // and Typ in the lowest eight. For example, Cislo 3 and Typ 5 give
                                 // (3 << 8) + 5 = 773, which is 0x305.
@@ -257,7 +257,7 @@ namespace App.DeviceEditor
                             {
                                 // With no analog input selected, the value is taken in the
                                 // system's default pressure unit and the address is 0.
-                                typJed = ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTlakDefaultJednotka;
+                                typJed = (byte)((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTlakDefaultJednotka;
                                 adrTlaku = 0;
                             }
                             // The entered number is converted into stored units as (value -
@@ -293,14 +293,14 @@ namespace App.DeviceEditor
                             {
                                 // This is the same packing as the pressure address: Cislo above
                                 // the lowest eight bits and Typ in them.
-                                typJed = ((ANALOGDATA)((ComboBoxItem)ComboBox404.SelectedItem).Tag).TypJednotky;
+                                typJed = (byte)((ANALOGDATA)((ComboBoxItem)ComboBox404.SelectedItem).Tag).TypJednotky;
                                 adrTeploty = Convert.ToUInt32((UInt32)(((OBJEKTCISLODATA)(ANALOGDATA)((System.Windows.Controls.ComboBoxItem)ComboBox404.SelectedItem).Tag).Cislo << 8) + (UInt32)((UInt32)((OBJEKTDATA)(ANALOGDATA)((System.Windows.Controls.ComboBoxItem)ComboBox404.SelectedItem).Tag).Typ));
                             }
                             else
                             {
                                 // With no analog input selected, the value is taken in the
                                 // system's default temperature unit and the address is 0.
-                                typJed = ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka;
+                                typJed = (byte)((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka;
                                 adrTeploty = 0;
                             }
                             // This uses the same (value - offset) / digit conversion as the

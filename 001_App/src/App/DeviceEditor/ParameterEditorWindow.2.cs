@@ -343,7 +343,7 @@ namespace App.DeviceEditor {
             DetailsGroup.Header = Telves.Comms.Core.DataFabric.PARAM.DejNazev(k) + Localizer.lv(-1721610267) + Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.DLOUHE_JMENO_S_POPISEM, ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)k).OwnerTreeNodeStructure, false);
             NameBox.Text = Telves.Comms.Core.DataFabric.PARAM.DejNazev(k);
             AddressBox.Text = Telves.Comms.Core.DataFabric.PARAM.DejCelouZnackuPromennych(k, Telves.Comms.Core.DataFabric.MODDEJCELOUZNACKUPROMENNYCH.DLOUHE_JMENO_S_POPISEM, ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)k).OwnerTreeNodeStructure, false);
-            TextBox638.Text = new System.Net.IPAddress(System.BitConverter.ToUInt32(k.IPAdresa, 0)).ToString() + Localizer.lv(-1721627760) + k.IPPort.ToString();
+            TextBox638.Text = k.IPAdresa + Localizer.lv(-1721627760) + k.IPPort.ToString();
             TextBox640.Text = Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getString(k.UzivatelskeJmeno, (int)presenter.dtx);
             TextBox642.Text = Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getString(k.UzivatelskeHeslo, (int)presenter.dtx);
             TextBox644.Text = Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getString(k.Cesta, (int)presenter.dtx);

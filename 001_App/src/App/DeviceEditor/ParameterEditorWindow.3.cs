@@ -27,8 +27,8 @@ Window
                     break;
                 }
             }
-            Ip1Box.Text = new System.Net.IPAddress(BitConverter.ToUInt32(k.IPAdresa1, 0)).ToString();
-            Ip2Box.Text = new System.Net.IPAddress(BitConverter.ToUInt32(k.IPAdresa2, 0)).ToString();
+            Ip1Box.Text = k.IPAdresa1;
+            Ip2Box.Text = k.IPAdresa2;
             // The phone number text is chosen by the presenter's current language index.
             PhoneBox.Text = Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getString(k.TelefonniCislo, (int)presenter.LanguageIndex);
         }

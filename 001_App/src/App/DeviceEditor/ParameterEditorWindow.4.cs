@@ -148,16 +148,16 @@ namespace App.DeviceEditor {
                 // This uses the same port mapping as the baud-rate list, for the protocol field.
                 if ((sender == this.ComboBox533)) {
                     if ((this.displayContext.PortIndex == 1)) {
-                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).Protokol_IRHlavice = ((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox533.SelectedItem)).Tag)));
+                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).Protokol_IRHlavice = (Telves.Comms.Core.Enums.PROTOCOLS)((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox533.SelectedItem)).Tag)));
                     }
                     if ((this.displayContext.PortIndex == 2)) {
-                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).Protokol_0 = ((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox533.SelectedItem)).Tag)));
+                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).Protokol_0 = (Telves.Comms.Core.Enums.PROTOCOLS)((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox533.SelectedItem)).Tag)));
                     }
                     if ((this.displayContext.PortIndex == 3)) {
-                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).Protokol_1 = ((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox533.SelectedItem)).Tag)));
+                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).Protokol_1 = (Telves.Comms.Core.Enums.PROTOCOLS)((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox533.SelectedItem)).Tag)));
                     }
                     if ((this.displayContext.PortIndex == 4)) {
-                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).Protokol_2 = ((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox533.SelectedItem)).Tag)));
+                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).Protokol_2 = (Telves.Comms.Core.Enums.PROTOCOLS)((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox533.SelectedItem)).Tag)));
                     }
                 }
                 if (((sender == this.ComboBox537) 
@@ -244,14 +244,14 @@ namespace App.DeviceEditor {
                 // ComboBox475 follow the same rule.
                 if ((sender == this.ComboBox467)) {
                     if ((this.ComboBox467.SelectedItem != null)) {
-                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).TypTlakDefaultJednotka = System.Convert.ToByte(((System.Windows.Controls.ComboBoxItem)(this.ComboBox467.SelectedItem)).Tag);
+                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).TypTlakDefaultJednotka = (Telves.Comms.Core.Enums.UNIT)System.Convert.ToByte(((System.Windows.Controls.ComboBoxItem)(this.ComboBox467.SelectedItem)).Tag);
                         Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getArray(((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).TlakDefaultJednotka, ((System.Windows.Controls.ComboBoxItem)(this.ComboBox467.SelectedItem)).Content.ToString(), ((int)(this.presenter.LanguageIndex)));
                         this.RefreshUnitLabels();
                     }
                 }
                 if ((sender == this.ComboBox469)) {
                     if ((this.ComboBox469.SelectedItem != null)) {
-                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).TypTeplotaDefaultJednotka = System.Convert.ToByte(((System.Windows.Controls.ComboBoxItem)(this.ComboBox469.SelectedItem)).Tag);
+                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).TypTeplotaDefaultJednotka = (Telves.Comms.Core.Enums.UNIT)System.Convert.ToByte(((System.Windows.Controls.ComboBoxItem)(this.ComboBox469.SelectedItem)).Tag);
                         Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getArray(((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).TeplotaDefaultJednotka, ((System.Windows.Controls.ComboBoxItem)(this.ComboBox469.SelectedItem)).Content.ToString(), ((int)(this.presenter.LanguageIndex)));
                         this.RefreshUnitLabels();
                     }
@@ -264,7 +264,7 @@ namespace App.DeviceEditor {
                 }
                 if ((sender == this.ComboBox475)) {
                     if ((this.ComboBox475.SelectedItem != null)) {
-                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).TypVyskaDefaultJednotka = System.Convert.ToByte(((System.Windows.Controls.ComboBoxItem)(this.ComboBox475.SelectedItem)).Tag);
+                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).TypVyskaDefaultJednotka = (Telves.Comms.Core.Enums.UNIT)System.Convert.ToByte(((System.Windows.Controls.ComboBoxItem)(this.ComboBox475.SelectedItem)).Tag);
                         Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getArray(((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).VyskaDefaultJednotka, ((System.Windows.Controls.ComboBoxItem)(this.ComboBox475.SelectedItem)).Content.ToString(), ((int)(this.presenter.LanguageIndex)));
                         this.RefreshUnitLabels();
                     }
@@ -480,7 +480,7 @@ namespace App.DeviceEditor {
                     ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).ArchivFakturacePerioda = ((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ArchivePeriodCombo.SelectedItem)).Tag)));
                 }
                 if ((sender == this.ComboBox479)) {
-                    ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).RegionDST = ((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox479.SelectedItem)).Tag)));
+                    ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).RegionDST = (Telves.Comms.Core.Enums.REGIONDST)((byte)((int)(((System.Windows.Controls.ComboBoxItem)(this.ComboBox479.SelectedItem)).Tag)));
                 }
                 // Both a Tag on the selector and a selected item are needed; otherwise nothing is
                 // written or refreshed.
@@ -627,7 +627,7 @@ namespace App.DeviceEditor {
                 // TypSpalneTeploDefaultJednotka.
                 if ((sender == this.ComboBox455)) {
                     if ((this.ComboBox455.SelectedItem != null)) {
-                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).RegionPouziti = System.Convert.ToByte(this.ComboBox455.SelectedIndex);
+                        ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)(((object)(this.DeviceTree.Nodes[0].Tag)))).RegionPouziti = (Telves.Comms.Core.Enums.REGIONPOUZITI)System.Convert.ToByte(this.ComboBox455.SelectedIndex);
                         this.UpdateRegionItemVisibility();
                         if ((this.ComboBox455.SelectedIndex == 2)) {
                             this.presenter.ShowMessage(ResourceStrings.GetRegionWarning());

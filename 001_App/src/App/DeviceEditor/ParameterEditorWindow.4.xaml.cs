@@ -16,7 +16,7 @@ namespace App.DeviceEditor
         /// </summary>
         private void RefreshFromSettings()
         {
-            ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).PrepocetPodleNormy = (byte)CalculationNormCombo.SelectedIndex;
+            ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).PrepocetPodleNormy = (PREPOCETPODLENORMY)(byte)CalculationNormCombo.SelectedIndex;
 
             // Every optional row is collapsed first, so each case below lists only what it shows,
             // and switching the method never leaves rows from the previous one visible.

@@ -207,7 +207,7 @@ namespace App.DeviceEditor
         {
             if (this.ComboBox471.SelectedItem != null)
             {
-                ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)this.DeviceTree.Nodes[0].Tag).TypSpalneTeploDefaultJednotka = Convert.ToByte(((ComboBoxItem)this.ComboBox471.SelectedItem).Tag);
+                ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)this.DeviceTree.Nodes[0].Tag).TypSpalneTeploDefaultJednotka = (Telves.Comms.Core.Enums.UNIT)Convert.ToByte(((ComboBoxItem)this.ComboBox471.SelectedItem).Tag);
                 // Convert.ToByte throws unless the item's Tag converts to 0–255.
                 Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getArray(((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)this.DeviceTree.Nodes[0].Tag).SpalneTeploDefaultJednotka, ((ComboBoxItem)this.ComboBox471.SelectedItem).Content.ToString(), (int)this.presenter.param);
                 this.SystemsCbWatt();
@@ -215,7 +215,7 @@ namespace App.DeviceEditor
 
             if (this.ComboBox473.SelectedItem != null)
             {
-                ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)this.DeviceTree.Nodes[0].Tag).TypHutnotaDefaultJednotka = Convert.ToByte(((ComboBoxItem)this.ComboBox473.SelectedItem).Tag);
+                ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)this.DeviceTree.Nodes[0].Tag).TypHutnotaDefaultJednotka = (Telves.Comms.Core.Enums.UNIT)Convert.ToByte(((ComboBoxItem)this.ComboBox473.SelectedItem).Tag);
                 Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getArray(((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)this.DeviceTree.Nodes[0].Tag).HutnotaDefaultJednotka, ((ComboBoxItem)this.ComboBox473.SelectedItem).Content.ToString(), (int)this.presenter.param);
                 this.SystemsCbWatt();
             }

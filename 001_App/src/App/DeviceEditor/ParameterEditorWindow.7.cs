@@ -146,14 +146,14 @@ namespace App.DeviceEditor
                                             // Button706 matches counters with encoder type 1 on
                                             // input 0, and Button707 matches the same encoder type
                                             // on input 1.
-                                            if (1 == ((CITACDATA)this.DeviceTree.Nodes[0].Nodes[channelIndex].Nodes[counterIndex].Tag).TypEncoderu && 0 == ((VELICINADATA)(CITACDATA)this.DeviceTree.Nodes[0].Nodes[channelIndex].Nodes[counterIndex].Tag).Vstup)
+                                            if (1 == (int)((CITACDATA)this.DeviceTree.Nodes[0].Nodes[channelIndex].Nodes[counterIndex].Tag).TypEncoderu && 0 == ((VELICINADATA)(CITACDATA)this.DeviceTree.Nodes[0].Nodes[channelIndex].Nodes[counterIndex].Tag).Vstup)
                                             {
                                                 this.DeviceTree.SelectedNode = this.DeviceTree.Nodes[0].Nodes[channelIndex].Tag.OwnerTreeNodeStructure;
                                             }
                                         }
                                         if (this.Button707 == sender)
                                         {
-                                            if (1 == ((CITACDATA)this.DeviceTree.Nodes[0].Nodes[channelIndex].Nodes[counterIndex].Tag).TypEncoderu && 1 == ((VELICINADATA)(CITACDATA)this.DeviceTree.Nodes[0].Nodes[channelIndex].Nodes[counterIndex].Tag).Vstup)
+                                            if (1 == (int)((CITACDATA)this.DeviceTree.Nodes[0].Nodes[channelIndex].Nodes[counterIndex].Tag).TypEncoderu && 1 == ((VELICINADATA)(CITACDATA)this.DeviceTree.Nodes[0].Nodes[channelIndex].Nodes[counterIndex].Tag).Vstup)
                                             {
                                                 this.DeviceTree.SelectedNode = this.DeviceTree.Nodes[0].Nodes[channelIndex].Tag.OwnerTreeNodeStructure;
                                             }

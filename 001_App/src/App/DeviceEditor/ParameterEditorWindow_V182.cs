@@ -26,17 +26,17 @@ namespace App.DeviceEditor {
 				// Only units 32 to 35 append text to Label391. Any other value leaves the label
 				// unchanged. The text is appended, not assigned, so it adds to the label's current
 				// content.
-				if (((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka == 32) {
-					Label391.Content += StringLookup.Lookup(-1721624551) + Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(Telves.Comms.Core.DataFabric.PARAM.KONST.SJednotky[((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka]) + StringLookup.Lookup(-1721624529);
+				if ((int)((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka == 32) {
+					Label391.Content += StringLookup.Lookup(-1721624551) + Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(Telves.Comms.Core.DataFabric.PARAM.KONST.SJednotky[(int)((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka]) + StringLookup.Lookup(-1721624529);
 				}
-				if (((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka == 33) {
-					Label391.Content += StringLookup.Lookup(-1721624544) + Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(Telves.Comms.Core.DataFabric.PARAM.KONST.SJednotky[((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka]) + StringLookup.Lookup(-1721624529);
+				if ((int)((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka == 33) {
+					Label391.Content += StringLookup.Lookup(-1721624544) + Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(Telves.Comms.Core.DataFabric.PARAM.KONST.SJednotky[(int)((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka]) + StringLookup.Lookup(-1721624529);
 				}
-				if (((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka == 34) {
-					Label391.Content += StringLookup.Lookup(-1721624521) + Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(Telves.Comms.Core.DataFabric.PARAM.KONST.SJednotky[((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka]) + StringLookup.Lookup(-1721624529);
+				if ((int)((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka == 34) {
+					Label391.Content += StringLookup.Lookup(-1721624521) + Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(Telves.Comms.Core.DataFabric.PARAM.KONST.SJednotky[(int)((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka]) + StringLookup.Lookup(-1721624529);
 				}
-				if (((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka == 35) {
-					Label391.Content += StringLookup.Lookup(-1721624482) + Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(Telves.Comms.Core.DataFabric.PARAM.KONST.SJednotky[((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka]) + StringLookup.Lookup(-1721624529);
+				if ((int)((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka == 35) {
+					Label391.Content += StringLookup.Lookup(-1721624482) + Telves.Comms.Core.DataFabric.PARAM.resourceManager.GetString(Telves.Comms.Core.DataFabric.PARAM.KONST.SJednotky[(int)((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTeplotaDefaultJednotka]) + StringLookup.Lookup(-1721624529);
 				}
 
 				Address1Box.Text = ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).Adresa1.ToString();
@@ -47,7 +47,7 @@ namespace App.DeviceEditor {
 				// combo keeps its previous selection. Each Tag must be a boxed int or the cast
 				// throws.
 				for (int i = 0; i < CalculationNormCombo.Items.Count; i++) {
-					if ((int)((System.Windows.Controls.ComboBoxItem)CalculationNormCombo.Items[i]).Tag == ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).PrepocetPodleNormy) {
+					if ((int)((System.Windows.Controls.ComboBoxItem)CalculationNormCombo.Items[i]).Tag == (int)((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)DeviceTree.Nodes[0].Tag).PrepocetPodleNormy) {
 						CalculationNormCombo.SelectedIndex = i;
 						break;
 					} else {

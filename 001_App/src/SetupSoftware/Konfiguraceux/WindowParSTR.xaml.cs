@@ -353,7 +353,7 @@ namespace SetupSoftware.Konfiguraceux
                 hub.Text = Analogdata.Offset.ToString();
                 if (typJednotky == 0)
                 {
-                    typJednotky = (Byte)(Analogdata.TypJednotky / 16 * 16);
+                    typJednotky = (Byte)((byte)Analogdata.TypJednotky / 16 * 16);
                     if (typJednotky < 32)
                     {
                         typJednotky = 2;
@@ -363,7 +363,7 @@ namespace SetupSoftware.Konfiguraceux
                     || ((OBJEKTDATA)Analogdata).OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ULTRAHLAVA
                     || ((OBJEKTDATA)Analogdata).OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ULTRAZPETN)
                 {
-                    if (Analogdata.TypJednotky != 255)
+                    if ((byte)Analogdata.TypJednotky != 255)
                     {
                         NodeIndex_Format_Pres_Typjed(htv, typJednotky, Analogdata.TypJednotky);
                     }

@@ -170,7 +170,7 @@ namespace SetupSoftware.Views
                 // systems never get this entry.
                 mnu_AddCorrectionCounter.IsEnabled = levelOk
                     && (((vlastnosti.MuzeBytKorekcniCitac1 || vlastnosti.MuzeBytKorekcniCitac2) && typ == TYP.VYPOCTY && (!tab_CacheLog.SystemData.Umi_ELCOR3 || systemTyp == TYP.PREPOCITAVAC_E3_LITE))
-                        || ((vlastnosti.MuzeBytKorekcniCitacModulu1 || vlastnosti.MuzeBytKorekcniCitacModulu2) && (typ == TYP.MODUL_EXT || ((typ == TYP.MODUL_COM1 || typ == TYP.MODUL_COM2 || typ == TYP.MODUL_EBUS) && vlastnosti.PocetTypuVelicin[TYP.KOREKCNI_CITAC] < 1))))
+                        || ((vlastnosti.MuzeBytKorekcniCitacModulu1 || vlastnosti.MuzeBytKorekcniCitacModulu2) && (typ == TYP.MODUL_EXT || ((typ == TYP.MODUL_COM1 || typ == TYP.MODUL_COM2 || typ == TYP.MODUL_EBUS) && vlastnosti.PocetTypuVelicin[(int)TYP.KOREKCNI_CITAC] < 1))))
                     && systemTyp != TYP.DATALOGGER && systemTyp != TYP.DATALOGGER_GSM && systemTyp != TYP.DATALOGGER_LTE
                     && PARAM.JePocetVelicinMensiNezMax(TYP.KOREKCNI_CITAC, systemTyp, vlastnosti);
                 mnu_AddMinimum.IsEnabled = levelOk && typ == TYP.VYPOCTY && PARAM.JePocetVelicinMensiNezMax(TYP.MINIMUM, systemTyp, vlastnosti);
@@ -183,7 +183,7 @@ namespace SetupSoftware.Views
                 // calculations route has no Umi_ELCOR3 condition.
                 mnu_AddCorrectionFlow.IsEnabled = levelOk
                     && (((vlastnosti.MuzeBytKorekcniPrutok1 || vlastnosti.MuzeBytKorekcniPrutok2) && typ == TYP.VYPOCTY)
-                        || ((vlastnosti.MuzeBytKorekcniPrutokModulu1 || vlastnosti.MuzeBytKorekcniPrutokModulu2) && (typ == TYP.MODUL_EXT || ((typ == TYP.MODUL_COM1 || typ == TYP.MODUL_COM2 || typ == TYP.MODUL_EBUS) && vlastnosti.PocetTypuVelicin[TYP.KOREKCNI_PRUTOK] < 1))))
+                        || ((vlastnosti.MuzeBytKorekcniPrutokModulu1 || vlastnosti.MuzeBytKorekcniPrutokModulu2) && (typ == TYP.MODUL_EXT || ((typ == TYP.MODUL_COM1 || typ == TYP.MODUL_COM2 || typ == TYP.MODUL_EBUS) && vlastnosti.PocetTypuVelicin[(int)TYP.KOREKCNI_PRUTOK] < 1))))
                     && systemTyp != TYP.DATALOGGER && systemTyp != TYP.DATALOGGER_GSM && systemTyp != TYP.DATALOGGER_LTE
                     && PARAM.JePocetVelicinMensiNezMax(TYP.KOREKCNI_PRUTOK, systemTyp, vlastnosti);
                 mnu_AddConversion.IsEnabled = levelOk && typ == TYP.VYPOCTY && PARAM.JePocetVelicinMensiNezMax(TYP.PREPOCET, systemTyp, vlastnosti);
