@@ -1,6 +1,8 @@
 // Stand-in for the device-communication library Telves.Comms: a driver that runs the program's commands on a device.
 
 using System;
+using Telves.Comms.Core.Communication;
+using Telves.Comms.Core.Custom.RBCPro.RBCCommunication;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Driver;
 using static Telves.Comms.Core.Drivers.ElgasII;
@@ -48,5 +50,7 @@ namespace Telves.Comms.Core.Drivers
         REGISTRACEGPRSDATA ReadDeviceCryOut();
 
         bool ModemAnswer(string phoneNumber, string initString, ref string answer, int tries, int timeout);
+
+        structReadData ExecuteCommand(COMMAND command, SUB_COMMAND subCommand, object parameters, RBCCommandCode commandCode, uint timeout, ICommunicationChannel channel, bool wait);
     }
 }

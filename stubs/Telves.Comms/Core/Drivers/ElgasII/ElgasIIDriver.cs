@@ -2,6 +2,7 @@
 
 using System;
 using Telves.Comms.Core.Communication;
+using Telves.Comms.Core.Custom.RBCPro.RBCCommunication;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Logs;
@@ -181,6 +182,13 @@ namespace Telves.Comms.Core.Drivers
             {
                 answer = string.Empty;
                 return false;
+            }
+
+            // Runs the command on the stand-in device behind this driver: the command code, the timeout and the channel
+            // the caller names do not change what the device answers.
+            public structReadData ExecuteCommand(COMMAND command, SUB_COMMAND subCommand, object parameters, RBCCommandCode commandCode, uint timeout, ICommunicationChannel channel, bool wait)
+            {
+                return Run(command, subCommand, parameters);
             }
 
             public void SwitchProtocol(PROTOCOLS protocol, int speed, ushort? address, byte? port)
