@@ -818,6 +818,13 @@ namespace CommonCore
             }
         }
 
+        // prevede SUB_COMMAND protokolu ElgasII na ARCHIVETYPE: podle stejneho jmena SUB_COMMAND, jine na vychozi
+        public static ARCHIVETYPE preved_SUB_COMMAND_Na_ARCHIVTYPE(Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND sub)
+        {
+            SUB_COMMAND stejny;
+            return preved_SUB_COMMAND_Na_ARCHIVTYPE(Enum.TryParse(sub.ToString(), out stejny) ? stejny : SUB_COMMAND.NAKUMULACNI_BINARNI);
+        }
+
         // text s informaci o typu zabezpeceneho pristroje
         public static string dejInfo_6C(object data)
         {
