@@ -9,6 +9,25 @@ using Microsoft.Win32;
 public static partial class DialogDirectoryCache
 {
     /// <summary>
+    /// The file dialogs whose last folder is remembered, one member per dialog.
+    /// </summary>
+    public enum DialogKind
+    {
+        Parameters,
+        Elektronicky,
+        Archive,
+        NACTI_SOUBOR_ZAKAZKY,
+        HPD_CommKeys,
+        NAME,
+        UpdList,
+        Install_System,
+        ModbusMap,
+        XmlSelect,
+        FileOpenButton,
+        mainWindowModemArchive
+    }
+
+    /// <summary>
     /// Only folders that existed when stored are kept here, and a later choice for the same kind
     /// replaces the earlier one.
     /// </summary>

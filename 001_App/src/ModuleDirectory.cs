@@ -18,6 +18,46 @@ using static Telves.Comms.Core.Enums;
 public sealed partial class ModuleDirectory
 {
     /// <summary>
+    /// Module identifiers (moduleID) as the category switch and the configurator checks name them;
+    /// Event0 to Event9 are the ten identifiers 0x9000 to 0x9009.
+    /// </summary>
+    public enum ModuleCode : ushort
+    {
+        Zarizeni,
+        ZarizeniTeploty,
+        ZarizeniProTeploty,
+        ZarizeniTlak,
+        ZarizeniBarometrickyTlak,
+        ZarizeniObjemuPvrch,
+        ZarizeniObjemuPTlk,
+        ZarizeniSpotreby,
+        ZarizeniNadrze,
+        ZarizeniVah,
+        ZarizeniFloat,
+        ZarizeniInt8u,
+        ZarizeniI2CDevice,
+        ZarizeniXXFT2,
+        ZarizeniOznamovani,
+        ZarizeniCasovePredvolby,
+        MereniObjemu,
+        AdresarResetu,
+        ADConvertor,
+        ADCONVERTORSDEF,
+        ADConvertorData16Bit,
+        FTLR002,
+        Event0 = 0x9000,
+        Event1 = 0x9001,
+        Event2 = 0x9002,
+        Event3 = 0x9003,
+        Event4 = 0x9004,
+        Event5 = 0x9005,
+        Event6 = 0x9006,
+        Event7 = 0x9007,
+        Event8 = 0x9008,
+        Event9 = 0x9009
+    }
+
+    /// <summary>
     /// Pole vsech nactenych definovanych drajvru
     /// </summary>
     public ModuleEntry[] Entries;

@@ -611,9 +611,9 @@ public sealed class SqliteStore
             byte[] data = SerializeDownload((INFORMACEDOWNLOADU)record);
             sql = StringLookup.Get(-434655817) + Convert.ToBase64String(data) + StringLookup.Get(-434655624) + EscapeSqlValue(type) + StringLookup.Get(-434655797);
         }
-        if (record is DownloadPackage)
+        if (record is CommandResult)
         {
-            sql = StringLookup.Get(-434655717) + Convert.ToBase64String(((DownloadPackage)record).Serialize().ToArray()) + StringLookup.Get(-434655624) + EscapeSqlValue(type) + StringLookup.Get(-434655797);
+            sql = StringLookup.Get(-434655717) + Convert.ToBase64String(((CommandResult)record).Serialize().ToArray()) + StringLookup.Get(-434655624) + EscapeSqlValue(type) + StringLookup.Get(-434655797);
         }
 
 

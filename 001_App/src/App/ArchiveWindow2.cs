@@ -129,13 +129,13 @@ namespace App
             // The starting folder comes from the archive directory kind plus the owner's unit
             // label. After a confirmed choice the folder is remembered, so the next browse starts
             // there.
-            FileDialogHelper.SetInitialDirectory(FileDialogHelper.DirectoryKind.Archive, dialog, mainWindow.GetUnitLabel(FileDialogHelper.DirectoryKind.Archive));
+            DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.Archive, dialog, mainWindow.GetUnitLabel(DialogDirectoryCache.DialogKind.Archive));
             // A cancelled or closed dialog gives null, which GetValueOrDefault turns into false,
             // so nothing changes.
             Boolean accepted = dialog.ShowDialog().GetValueOrDefault();
             if ( accepted )
             {
-                FileDialogHelper.RememberDirectory(FileDialogHelper.DirectoryKind.Archive, dialog);
+                DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.Archive, dialog);
                 Boolean rejected = dialog.FileName.Contains(StringTable.Get(-434699152));
                 if ( rejected )
                     this.ResetFile();

@@ -161,9 +161,9 @@ namespace App {
             if (sender == (object)OpenFileButton) {
                 Microsoft.Win32.OpenFileDialog openFileDialog = new Microsoft.Win32.OpenFileDialog();
                 openFileDialog.Filter = StringTable.Get(-434685871);
-                FileDialogHelper.SetInitialDirectory(FileDialogHelper.DirectoryKind.HPD_CommKeys, openFileDialog, mainWindow.GetUnitLabel(FileDialogHelper.DirectoryKind.HPD_CommKeys));
+                DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.HPD_CommKeys, openFileDialog, mainWindow.GetUnitLabel(DialogDirectoryCache.DialogKind.HPD_CommKeys));
                 if (openFileDialog.ShowDialog().GetValueOrDefault()) {
-                    FileDialogHelper.RememberDirectory(FileDialogHelper.DirectoryKind.HPD_CommKeys, openFileDialog);
+                    DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.HPD_CommKeys, openFileDialog);
                     // One specific file name is refused as the wrong file before anything is read.
                     if (System.IO.Path.GetFileName(openFileDialog.FileName) != StringTable.Get(-434685840)) {
                         // The whole file is read in one call sized from its Length into a memory
@@ -402,9 +402,9 @@ namespace App {
         private void OnBrowseClick(object sender, System.Windows.RoutedEventArgs e) {
             Microsoft.Win32.OpenFileDialog openFileDialog = new Microsoft.Win32.OpenFileDialog();
             openFileDialog.Filter = StringTable.Get(-434685715);
-            FileDialogHelper.SetInitialDirectory(FileDialogHelper.DirectoryKind.HPD_CommKeys, openFileDialog, mainWindow.GetUnitLabel(FileDialogHelper.DirectoryKind.HPD_CommKeys));
+            DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.HPD_CommKeys, openFileDialog, mainWindow.GetUnitLabel(DialogDirectoryCache.DialogKind.HPD_CommKeys));
             if (openFileDialog.ShowDialog().GetValueOrDefault()) {
-                FileDialogHelper.RememberDirectory(FileDialogHelper.DirectoryKind.HPD_CommKeys, openFileDialog);
+                DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.HPD_CommKeys, openFileDialog);
                 string path = System.IO.Path.GetFullPath(openFileDialog.FileName);
                 if (sender == (object)BrowsePrimaryButton) {
                     SetPathText(PrimaryPathBox, path);
@@ -718,9 +718,9 @@ namespace App {
                     record.Action = StringTable.Get(-434685689);
                     Microsoft.Win32.OpenFileDialog openFileDialog = new Microsoft.Win32.OpenFileDialog();
                     openFileDialog.Filter = StringTable.Get(-434685715);
-                    FileDialogHelper.SetInitialDirectory(FileDialogHelper.DirectoryKind.HPD_CommKeys, openFileDialog, mainWindow.GetUnitLabel(FileDialogHelper.DirectoryKind.HPD_CommKeys));
+                    DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.HPD_CommKeys, openFileDialog, mainWindow.GetUnitLabel(DialogDirectoryCache.DialogKind.HPD_CommKeys));
                     if (openFileDialog.ShowDialog().GetValueOrDefault()) {
-                        FileDialogHelper.RememberDirectory(FileDialogHelper.DirectoryKind.HPD_CommKeys, openFileDialog);
+                        DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.HPD_CommKeys, openFileDialog);
                         string fullPath = System.IO.Path.GetFullPath(openFileDialog.FileName);
                         // Importing the file that is the current storage path is refused.
                         if (FullKeyPath == fullPath) {
@@ -756,9 +756,9 @@ namespace App {
                     record.Action = StringTable.Get(-434685659);
                     Microsoft.Win32.OpenFileDialog openFileDialog2 = new Microsoft.Win32.OpenFileDialog();
                     openFileDialog2.Filter = StringTable.Get(-434685487);
-                    FileDialogHelper.SetInitialDirectory(FileDialogHelper.DirectoryKind.HPD_CommKeys, openFileDialog2, mainWindow.GetUnitLabel(FileDialogHelper.DirectoryKind.HPD_CommKeys));
+                    DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.HPD_CommKeys, openFileDialog2, mainWindow.GetUnitLabel(DialogDirectoryCache.DialogKind.HPD_CommKeys));
                     if (openFileDialog2.ShowDialog().GetValueOrDefault()) {
-                        FileDialogHelper.RememberDirectory(FileDialogHelper.DirectoryKind.HPD_CommKeys, openFileDialog2);
+                        DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.HPD_CommKeys, openFileDialog2);
                         System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
                         string text = System.IO.Path.GetFullPath(openFileDialog2.FileName);
                         string baseName = System.IO.Path.GetFileNameWithoutExtension(openFileDialog2.FileName);

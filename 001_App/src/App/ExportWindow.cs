@@ -735,11 +735,11 @@ namespace App
                 sfd.FileName = filename;
                 sfd.ValidateNames = true;
                 sfd.Filter = StringTable.Get(-434745076);
-                FileDialogHelper.SetInitialDirectory(FileDialogHelper.DialogKind.UpdList, sfd, mainWindow.GetUnitLabel(FileDialogHelper.DialogKind.UpdList));
+                DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.UpdList, sfd, mainWindow.GetUnitLabel(DialogDirectoryCache.DialogKind.UpdList));
                 if (sfd.ShowDialog() == true)
                 {
                     // The chosen folder is remembered only when the user confirms the dialog.
-                    FileDialogHelper.RememberDirectory(FileDialogHelper.DialogKind.UpdList, sfd);
+                    DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.UpdList, sfd);
                     // The file is written only when the record has a stream; otherwise nothing is
                     // written and no message is shown.
                     if (filename != null && filename.Length > 0 && connector.Devices[GetSelectedRecordIndex()].contentDT.streamDtFile != null)

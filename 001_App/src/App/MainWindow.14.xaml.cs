@@ -242,12 +242,12 @@ namespace App
         {
             OpenFileDialog _openFileDialog = new OpenFileDialog();
             _openFileDialog.Filter = StringLookup.Get(-434698384);
-            DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.FileDialogWindows.mainWindowModemArchive, _openFileDialog, this.GetUnitLabel(DialogDirectoryCache.FileDialogWindows.mainWindowModemArchive));
+            DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.mainWindowModemArchive, _openFileDialog, this.GetUnitLabel(DialogDirectoryCache.DialogKind.mainWindowModemArchive));
             // A null dialog result counts as no selection.
             bool selected = _openFileDialog.ShowDialog().GetValueOrDefault();
             if (selected)
             {
-                DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.FileDialogWindows.mainWindowModemArchive, _openFileDialog);
+                DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.mainWindowModemArchive, _openFileDialog);
                 string famPath = Path.GetFullPath(_openFileDialog.FileName);
                 this.ImportArchive(famPath, string.Empty);
             }

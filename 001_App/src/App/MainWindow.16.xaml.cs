@@ -379,12 +379,12 @@ namespace App
                         {
                         OpenFileDialog openDialogA = new OpenFileDialog();
                         openDialogA.Filter = StringTable.Get(-434684444);
-                        FileDialogHelper.SetInitialDirectory((FileDialogHelper.DialogKind)0, openDialogA, GetUnitLabel((FileDialogHelper.DialogKind)0));
+                        DialogDirectoryCache.SetInitialDirectory((DialogDirectoryCache.DialogKind)0, openDialogA, GetUnitLabel((DialogDirectoryCache.DialogKind)0));
                         // Cancelling the dialog keeps the old tab and view; the mode 12 tab is
                         // closed only after a file is chosen.
                         if (openDialogA.ShowDialog().GetValueOrDefault())
                             {
-                            FileDialogHelper.RememberDirectory((FileDialogHelper.DialogKind)0, openDialogA);
+                            DialogDirectoryCache.RememberDirectory((DialogDirectoryCache.DialogKind)0, openDialogA);
                             CloseTab(GetTabTitle((DisplayMode.ConfigMode)12));
                             DetailView = new ParameterWindow(this, openDialogA.FileName);
                             OpenTab((DisplayMode.ConfigMode)12, DetailView);
@@ -413,18 +413,18 @@ namespace App
                         string filePathC = null;
                         OpenFileDialog openDialogB = new OpenFileDialog();
                         openDialogB.Filter = StringTable.Get(-434684444);
-                        FileDialogHelper.SetInitialDirectory((FileDialogHelper.DialogKind)0, openDialogB, GetUnitLabel((FileDialogHelper.DialogKind)0));
+                        DialogDirectoryCache.SetInitialDirectory((DialogDirectoryCache.DialogKind)0, openDialogB, GetUnitLabel((DialogDirectoryCache.DialogKind)0));
                         if (openDialogB.ShowDialog().GetValueOrDefault())
                             {
-                            FileDialogHelper.RememberDirectory((FileDialogHelper.DialogKind)0, openDialogB);
+                            DialogDirectoryCache.RememberDirectory((DialogDirectoryCache.DialogKind)0, openDialogB);
                             filePathB = openDialogB.FileName;
                             }
                         OpenFileDialog openDialogC = new OpenFileDialog();
                         openDialogC.Filter = StringTable.Get(-434684444);
-                        FileDialogHelper.SetInitialDirectory((FileDialogHelper.DialogKind)0, openDialogC, GetUnitLabel((FileDialogHelper.DialogKind)0));
+                        DialogDirectoryCache.SetInitialDirectory((DialogDirectoryCache.DialogKind)0, openDialogC, GetUnitLabel((DialogDirectoryCache.DialogKind)0));
                         if (openDialogC.ShowDialog().GetValueOrDefault())
                             {
-                            FileDialogHelper.RememberDirectory((FileDialogHelper.DialogKind)0, openDialogC);
+                            DialogDirectoryCache.RememberDirectory((DialogDirectoryCache.DialogKind)0, openDialogC);
                             filePathC = openDialogC.FileName;
                             }
                         // Both files must be chosen. If either dialog is cancelled nothing opens
@@ -621,10 +621,10 @@ namespace App
                                 {
                                 OpenFileDialog openDialogD = new OpenFileDialog();
                                 openDialogD.Filter = StringTable.Get(-434677593);
-                                FileDialogHelper.SetInitialDirectory((FileDialogHelper.DialogKind)3, openDialogD, GetUnitLabel((FileDialogHelper.DialogKind)3));
+                                DialogDirectoryCache.SetInitialDirectory((DialogDirectoryCache.DialogKind)3, openDialogD, GetUnitLabel((DialogDirectoryCache.DialogKind)3));
                                 if (openDialogD.ShowDialog().GetValueOrDefault())
                                     {
-                                    FileDialogHelper.RememberDirectory((FileDialogHelper.DialogKind)3, openDialogD);
+                                    DialogDirectoryCache.RememberDirectory((DialogDirectoryCache.DialogKind)3, openDialogD);
                                     filePathD = Path.GetFullPath(openDialogD.FileName);
                                     }
                                 openDialogD = null;
@@ -634,10 +634,10 @@ namespace App
                             {
                             OpenFileDialog openDialogE = new OpenFileDialog();
                             openDialogE.Filter = StringTable.Get(-434677593);
-                            FileDialogHelper.SetInitialDirectory((FileDialogHelper.DialogKind)3, openDialogE, GetUnitLabel((FileDialogHelper.DialogKind)3));
+                            DialogDirectoryCache.SetInitialDirectory((DialogDirectoryCache.DialogKind)3, openDialogE, GetUnitLabel((DialogDirectoryCache.DialogKind)3));
                             if (openDialogE.ShowDialog().GetValueOrDefault())
                                 {
-                                FileDialogHelper.RememberDirectory((FileDialogHelper.DialogKind)3, openDialogE);
+                                DialogDirectoryCache.RememberDirectory((DialogDirectoryCache.DialogKind)3, openDialogE);
                                 filePathD = Path.GetFullPath(openDialogE.FileName);
                                 }
                             openDialogE = null;

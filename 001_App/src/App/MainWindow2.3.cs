@@ -331,12 +331,12 @@ namespace App
 
             // Starts in the directory cached for this dialog type and only stores a new one after
             // the user confirms a file.
-            DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogType.FileOpenButton, dlg, host.GetUnitLabel(DialogDirectoryCache.DialogType.FileOpenButton));
+            DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.FileOpenButton, dlg, host.GetUnitLabel(DialogDirectoryCache.DialogKind.FileOpenButton));
 
             // Display OpenFileDialog by calling ShowDialog method 
             if (dlg.ShowDialog() == true)
             {
-                DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogType.FileOpenButton, dlg);
+                DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.FileOpenButton, dlg);
 
                 String I = Path.GetFullPath(dlg.FileName);
 

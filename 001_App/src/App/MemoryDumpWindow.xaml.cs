@@ -334,11 +334,11 @@ namespace App
                 dialog.Filter = StringTable.Get(-434672621);
                 // The initial folder comes from the helper, and the chosen folder is remembered
                 // only after the user confirms.
-                FileDialogHelper.SetInitialDirectory(FileDialogHelper.DialogKind.Install_System, dialog, mainWindow.GetUnitLabel(FileDialogHelper.DialogKind.Install_System));
+                DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.Install_System, dialog, mainWindow.GetUnitLabel(DialogDirectoryCache.DialogKind.Install_System));
 
                 if (dialog.ShowDialog().GetValueOrDefault())
                 {
-                    FileDialogHelper.RememberDirectory(FileDialogHelper.DialogKind.Install_System, dialog);
+                    DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.Install_System, dialog);
 
                     // Writes the whole output box exactly as displayed, address labels included.
                     File.WriteAllText(dialog.FileName, this.OutputBox.Text);

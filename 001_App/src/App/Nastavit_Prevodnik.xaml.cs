@@ -138,7 +138,7 @@ namespace App
                     dialog.ValidateNames = true;
                     dialog.DefaultExt = SetupSoftware.Properties.Resources.ek;
                     dialog.Filter = Meridian590.GET_FilterParam_fil(bod_fil.Yes);
-                    FileDialogHelper.SetInitialDirectory(FileDialogHelper.FolderKind.Parameters, dialog, host.GetUnitLabel(FileDialogHelper.FolderKind.Parameters));
+                    DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.Parameters, dialog, host.GetUnitLabel(DialogDirectoryCache.DialogKind.Parameters));
                     if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                     {
                         dialog.Filter = SetupSoftware.Properties.Resources.op;
@@ -146,7 +146,7 @@ namespace App
 
                     if (dialog.ShowDialog().GetValueOrDefault())
                     {
-                        FileDialogHelper.RememberDirectory(FileDialogHelper.FolderKind.Parameters, dialog);
+                        DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.Parameters, dialog);
                         try
                         {
                             // FilterIndex starts at 1: entry 1 writes through FilePar, and entry 2

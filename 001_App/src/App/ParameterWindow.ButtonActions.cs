@@ -275,10 +275,10 @@ namespace App
                     firstDialog.Filter = StringTable.Get(-434692412);
                     // The last used directory for this kind is restored. It is saved again before
                     // the upload starts, so it is remembered even when the upload throws.
-                    FileDialogHelper.SetInitialDirectory(FileDialogHelper.DirectoryKind.NAME, firstDialog, host.GetUnitLabel(FileDialogHelper.DirectoryKind.NAME));
+                    DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.NAME, firstDialog, host.GetUnitLabel(DialogDirectoryCache.DialogKind.NAME));
                     if (firstDialog.ShowDialog().GetValueOrDefault())
                     {
-                        FileDialogHelper.RememberDirectory(FileDialogHelper.DirectoryKind.NAME, firstDialog);
+                        DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.NAME, firstDialog);
                         firstPath = Path.GetFullPath(firstDialog.FileName);
                         // The file's full path comes first and the selected node's tag second in
                         // the argument array the firmware command receives.
@@ -296,10 +296,10 @@ namespace App
                     string secondPath = string.Empty;
                     OpenFileDialog secondDialog = new OpenFileDialog();
                     secondDialog.Filter = StringTable.Get(-434641504);
-                    FileDialogHelper.SetInitialDirectory(FileDialogHelper.DirectoryKind.NAME, secondDialog, host.GetUnitLabel(FileDialogHelper.DirectoryKind.NAME));
+                    DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.NAME, secondDialog, host.GetUnitLabel(DialogDirectoryCache.DialogKind.NAME));
                     if (secondDialog.ShowDialog().GetValueOrDefault())
                     {
-                        FileDialogHelper.RememberDirectory(FileDialogHelper.DirectoryKind.NAME, secondDialog);
+                        DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.NAME, secondDialog);
                         secondPath = Path.GetFullPath(secondDialog.FileName);
                         // Unlike the plain firmware branch, the V62 protocol upload gets the whole
                         // tree instead of the selected node.
@@ -330,10 +330,10 @@ namespace App
                 {
                     OpenFileDialog thirdDialog = new OpenFileDialog();
                     thirdDialog.Filter = StringTable.Get(-434641322);
-                    FileDialogHelper.SetInitialDirectory(FileDialogHelper.DirectoryKind.NAME, thirdDialog, host.GetUnitLabel(FileDialogHelper.DirectoryKind.NAME));
+                    DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.NAME, thirdDialog, host.GetUnitLabel(DialogDirectoryCache.DialogKind.NAME));
                     if (thirdDialog.ShowDialog().GetValueOrDefault())
                     {
-                        FileDialogHelper.RememberDirectory(FileDialogHelper.DirectoryKind.NAME, thirdDialog);
+                        DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.NAME, thirdDialog);
                         string thirdPath = Path.GetFullPath(thirdDialog.FileName);
                         // isLoaded starts true and is cleared only when the loaded table's
                         // TabulkaPlatna differs from 165; the Elcor3 path does no such check.

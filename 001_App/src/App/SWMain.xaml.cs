@@ -222,10 +222,10 @@ namespace App
             }
         }
 
-        public string GetUnitLabel(FileDialogHelper.FolderKind kind)
+        public string GetUnitLabel(DialogDirectoryCache.DialogKind kind)
         {
             // Returns ExportFolder for Elektronicky and ArchiveFolder for every other kind.
-            return kind == FileDialogHelper.FolderKind.Elektronicky ? ExportFolder : ArchiveFolder;
+            return kind == DialogDirectoryCache.DialogKind.Elektronicky ? ExportFolder : ArchiveFolder;
         }
 
         internal void ImportParameters(TreeStructure tree, string name)

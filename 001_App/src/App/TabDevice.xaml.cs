@@ -207,9 +207,9 @@ namespace App {
             Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
             dialog.Filter = Properties.Resources.StrImportHeader;
             dialog.Multiselect = true;
-            FileDialogHelper.SetInitialDirectory(FileDialogHelper.DialogKind.ModbusMap, dialog, Controller.GetUnitLabel(FileDialogHelper.DialogKind.ModbusMap));
+            DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.ModbusMap, dialog, Controller.GetUnitLabel(DialogDirectoryCache.DialogKind.ModbusMap));
             if (dialog.ShowDialog().GetValueOrDefault()) {
-                FileDialogHelper.RememberDirectory(FileDialogHelper.DialogKind.ModbusMap, dialog);
+                DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.ModbusMap, dialog);
                 try {
                     string[] fileNames = dialog.FileNames;
                     // Seven slots, one per tab; each slot index is the tab index passed to

@@ -403,13 +403,13 @@ namespace App
             fileDialog.Filter = Theme.Constants.DataConfigFileFilter;
             // Starts in the folder stored under NACTI_SOUBOR_ZAKAZKY and remembers the chosen one,
             // so the next dialog of that kind returns to the last used folder.
-            FileDialogHelper.SetInitialDirectory(FileDialogHelper.DialogKind.NACTI_SOUBOR_ZAKAZKY, fileDialog, mainWindow.GetUnitLabel(FileDialogHelper.DialogKind.NACTI_SOUBOR_ZAKAZKY));
+            DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.NACTI_SOUBOR_ZAKAZKY, fileDialog, mainWindow.GetUnitLabel(DialogDirectoryCache.DialogKind.NACTI_SOUBOR_ZAKAZKY));
 
             // Cancelling or closing the dialog yields false or null, and GetValueOrDefault treats
             // both as no file chosen.
             if (fileDialog.ShowDialog().GetValueOrDefault())
             {
-                FileDialogHelper.RememberDirectory(FileDialogHelper.DialogKind.NACTI_SOUBOR_ZAKAZKY, fileDialog);
+                DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.NACTI_SOUBOR_ZAKAZKY, fileDialog);
 
                 string filepath = System.IO.Path.GetFullPath(fileDialog.FileName);
                 filePath = filepath;

@@ -1,0 +1,344 @@
+// The program's own container of small kinds, records and fixed values that the windows of namespace App
+// name as DisplayMode.X; each member holds only what its callers use.
+using System;
+using System.Windows;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.Enums;
+
+namespace App
+{
+    public static partial class DisplayMode
+    {
+        public enum AnalogInputKind
+        {
+            First,
+            Second,
+            TLAK,
+            DIFTLAK
+        }
+
+        public enum ArchiveKind
+        {
+            Type0 = 0,
+            Type1 = 1,
+            Type2 = 2,
+            Type3 = 3,
+            Type4 = 4,
+            Type5 = 5,
+            Type6 = 6,
+            Type7 = 7,
+            Type8 = 8,
+            Type10 = 10,
+            Type13 = 13,
+            Type14 = 14,
+            Type15 = 15,
+            Alarms = 100,
+            Archive,
+            Ok,
+            Full,
+            Interval,
+            Incremental,
+            Ostatni,
+            OD_DO_COMMUNICATION_INTERVAL_NONE,
+            OD_DO_COMMUNICATION_INTERVAL_USER,
+            OD_DO_COMMUNICATION_INTERVAL_ALL_CURRENT
+        }
+
+        public enum Cancel
+        {
+            Ethernet,
+            dje_zGK6PY2CKM7FG8YT6ZLT2H,
+            PED,
+            MDL_,
+            Tree,
+            Service,
+            READERSETUP,
+            Expert,
+            AKTUALIZACE,
+            Legacy,
+            LegacyBasic,
+            GasMeasurement,
+            QUATERO,
+            PT_DTP,
+            PT_RNZ,
+            Limited,
+            Standard,
+            Professional,
+            Parametrization,
+            Online,
+            Offline,
+            S3_upgrade_plynomer,
+            S4_pair_UpgradeUS,
+            CONFY3,
+            Partial,
+            UKRAJINA,
+            Comtrade,
+            Second,
+            Simulation,
+            Open,
+            Existing,
+            New,
+            List
+        }
+
+        public enum ConfigMode
+        {
+            Status,
+            Archive,
+            GPRS,
+            Diagnostics,
+            Info,
+            Connection,
+            Password,
+            Parameters,
+            Keys,
+            WizardButton,
+            E3Modules,
+            Stability,
+            Time,
+            DBfile,
+            DTfile,
+            Setting,
+            SettingFactory,
+            POPUP_PRIJEM_KANALU,
+            POPUP_INFO,
+            BRB_SET,
+            EMC_SET,
+            IAC_SET,
+            SPA_SET,
+            Data,
+            ParameterEditor,
+            VzdyNovaReceptura,
+            CLASSIC,
+            ATM,
+            SouborPristroj,
+            Okamzite,
+            wMONITORING_ZTRATA_KOMUNIKACE,
+            wMONITORING_DC_POPLACH,
+            wMONITORING_AC_POPLACH,
+            wMONITORING_PRICITAT,
+            wMONITORING_DC_ODECIST,
+            wMONITORING_WAIT,
+            wMONITORING_AKTIVITA,
+            OPET_PRICITAVANI,
+            wMONITORING_RAM_MEM,
+            wMONITORING_RELE_OFF,
+            wMONITORING_RELE_ON,
+            wMONITORING_KONTROLA_HM,
+            wMONITORING_TEPLEJ_VYPNI,
+            wMONITORING_POP_NA_ODPOR,
+            wMONITORING_AC_ODECIST,
+            wMONITORING_OPSALA,
+            eAlarms,
+            eScada,
+            neznamaVerze
+        }
+
+        public enum ConnectionMode
+        {
+            _AnsyncCopyAndInit,
+            FiremniZalozec,
+            Sv,
+            Servis,
+            Remote,
+            Connected,
+            HigVgCM,
+            OrigoMovar,
+            ActiveClear,
+            DRASATIX,
+            TrIoMatic,
+            TrIoFerro,
+            OrigoNastavitelnyClear
+        }
+
+        public enum ContentSource
+        {
+            File
+        }
+
+        public enum Create2
+        {
+            INFO_HESLO,
+            NOVE_HESLO,
+            D4_Zadat_Hodnotu_WobbeCislo,
+            D1_Zadat_VyrobniCislo,
+            D2_Zadat_Adresu,
+            D3_Zadat_WobbeKonstantu
+        }
+
+        public enum EquationPart
+        {
+            MOTOR,
+            add_1,
+            edit_2,
+            copy_3,
+            Current,
+            Operand1,
+            Operand2,
+            Operand3
+        }
+
+        public enum FeatureFlag
+        {
+            SetupParameters,
+            CryptKeysFabricSaveLoad,
+            MP_SW,
+            MP_MC,
+            Security,
+            Administrace,
+            Configuration,
+            Basic,
+            Standard,
+            FactorySettings,
+            FactoryCalibration,
+            FactoryFirmware,
+            FactoryService,
+            Development,
+            DevelopmentRole,
+            Partner,
+            FactoryHasp,
+            JE_HLAVNI_KOM,
+            Kalendare,
+            programming_mode,
+            PlnyBunker30DT
+        }
+
+        public enum FieldIndex
+        {
+            SerialNumber,
+            Integer,
+            Double,
+            Float,
+            UInt16,
+            IpAddressWithPort,
+            IpAddress,
+            UInt32,
+            Byte,
+            SByte,
+            Codeword,
+            Char,
+            Hex16,
+            BinaryByte,
+            SN_2_297_Hex,
+            INT,
+            None,
+            T_UInt32,
+            T_Float,
+            Nastaveni,
+            Decimal,
+            Number,
+            RecordCount,
+            zadanaZmena,
+            T_Int32,
+            AplikacniParametry
+        }
+
+        public enum FileOperation
+        {
+            Apply,
+            Reset,
+            ANCHORED_FROM_FILE_UNANCHORED_FROM_DEVICE
+        }
+
+        public enum FormatKind
+        {
+            Excel,
+            Report
+        }
+
+        public enum InputMode
+        {
+            nikde,
+            NAMUR_VF,
+            Wng_Encoder
+        }
+
+        public enum MODE
+        {
+            READ,
+            WRITE,
+            EMBEDDED_TEST
+        }
+
+        public enum MarketKind
+        {
+            ENRON,
+            NATURGAS,
+            ITCFRANCE,
+            SPANELSKO_GASNATURAL,
+            ZADNE
+        }
+
+        public enum PageKind
+        {
+            Manual
+        }
+
+        public enum PanelKind
+        {
+            Search,
+            formDRZENI
+        }
+
+        public enum SourceKind
+        {
+            Content,
+            File,
+            Binary
+        }
+
+        public enum StartMode
+        {
+            MapInc,
+            MapCubing,
+            MapGridLine,
+            MapCompVal,
+            MapRDG,
+            MapSat,
+            MapCompCast,
+            MapCompGeoLok,
+            MapCompImpUDal,
+            MapArchive,
+            nastavenEditBloku
+        }
+
+        public enum TYPYPRIPOJENI_MODEM
+        {
+            RS232RS485,
+            XBEE,
+            RS232RS485_XBEE
+        }
+
+        public enum TestTypes
+        {
+            Wet,
+            Dry
+        }
+
+        public enum WIZZARD
+        {
+            ParametryPlynomeru,
+            Viteje,
+            Pripojeni_k_zarizeni,
+            DatumCas_1,
+            DatumCas_2,
+            DatumCas_3,
+            ParametrySystemu,
+            Kompresibilita,
+            ConversFactor,
+            Komunikace,
+            OknoServis,
+            OknoVolani,
+            UlozitObjemy,
+            NulovaniArchivu,
+            Diagnostika
+        }
+
+        public enum dje_z7B3725JRLSUTR3U8DXB45_ejd
+        {
+            PRUTOK,
+            IMPULZY,
+            GEO
+        }
+    }
+}
