@@ -20,7 +20,6 @@ using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static AHoHASP.HASP;
-using CommonCore.DataAccessLayer;
 using KeyManager;
 using System.Security.AccessControl;
 

@@ -16,12 +16,9 @@ using System.Xml.Serialization;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.Enums;
 using System.Windows.Threading;
-using CommonCore.WPF;
 using CommonCore;
-using CommonCore.Tables;
 using System.Diagnostics.Tracing;
 using System.Net.NetworkInformation;
-using CommonCore.SmallObjects;
 
 namespace App
 {

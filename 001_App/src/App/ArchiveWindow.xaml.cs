@@ -7,7 +7,6 @@
  */
 using static AHoHASP.HASP;
 using CommonCore;
-using CommonCore.Logger;
 using System.Data;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;

@@ -14,7 +14,6 @@ using System.Windows.Media;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using CommonCore;
-using CommonCore.CustomMsgBox;
 using Telves.Comms.Core.DataFabric;
 
 namespace App

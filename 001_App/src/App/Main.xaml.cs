@@ -13,7 +13,6 @@ using System.Windows.Controls;
 using AHoHASP;
 using static AHoHASP.HASP;
 using CommonCore;
-using CommonCore.DataFabric;
 using KeyManager;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;

@@ -11,7 +11,6 @@ using static AHoHASP.HASP;
 using System.Windows.Controls;
 using Telves.Comms.Core.Common;
 using System.Resources;
-using CommonCore.Translator;
 using CommonCore;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;

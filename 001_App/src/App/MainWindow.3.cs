@@ -21,7 +21,6 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using CommonCore;
 using CommonCore.Properties;
-using CommonCore.XMLconfig;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;

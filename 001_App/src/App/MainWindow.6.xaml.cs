@@ -15,11 +15,9 @@ using System.Data;
 using Telves.Comms.Core;
 using CommonCore;
 using KeyManager;
-using CommonCore.Data.Sets;
 using LockManager;
 using System.Configuration;
 using Microsoft.Win32;
-using CommonCore.Data;
 using System.IO.Compression;
 
 namespace App

@@ -21,7 +21,6 @@ using Telves.Comms.Core;
 using Telves.Comms.Core.Drivers;
 
 using CommonCore;
-using CommonCore.CoreClasses;
 
 using Microsoft.Win32;
 

@@ -25,7 +25,6 @@ using Telves.Comms.Core.Drivers;
 using System.Windows.Threading;
 using Telves.Comms.Core.DataFabric;
 using System.Threading.Tasks;
-using CommonCore.Entities.SetupSoftware.Export;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Reflection;
 using System.Diagnostics;
@@ -33,7 +32,6 @@ using System.ComponentModel;
 using CommonCore;
 using System.IO;
 using System.Security.Cryptography;
-using CommonCore.CCException;
 
 namespace App
 {

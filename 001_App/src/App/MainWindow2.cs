@@ -27,7 +27,6 @@ using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Driver;
 using Telves.Comms.Core.Communication;
-using CommonCore.DataExport;
 using System.Linq.Expressions;
 using LockManager;
 using System.Xml.Serialization;

@@ -13,10 +13,7 @@ using System.Windows;
 using System.Windows.Forms;
 using Telves.Comms.Core.DataFabric;
 using CommonCore;
-using CommonCore.Coordinator;
-using CommonCore.TypesOfDevice.DRACMETER;
 using PARAM = Telves.Comms.Core.DataFabric.PARAM;
-using CommonCore.Converters;
 
 namespace App
 {

@@ -26,9 +26,6 @@ using System.Windows.Resources;
 using Telves.Comms.Core.DataFabric;
 using System.Net.Http;
 using System.Windows.Controls.Primitives;
-using CommonCore.FileTransfer;
-using CommonCore.DownloadData;
-using CommonCore.Logging;
 
 namespace App
 {

@@ -7,15 +7,6 @@
  * only for a valid ten-character entry and stores its value in Result.Code. Confirm then compares
  * the entry's type code with the selected type radio.
  */
-using CommonCore.mbPanel.BL.DataTools;
-using CommonCore.mbPanel.BL.SQL;
-using CommonCore.mbPanel.FT.CNetPanel.Kalibrace;
-using CommonCore.mbPanel.FT.CNetPanel.Kalibrace.CNetPanelHardware;
-using CommonCore.mbPanel.FT.CNetPanel.Kalibrace.Komunikace;
-using CommonCore.mbPanel.Up.Pro2;
-using CommonCore.WpfPanideRibbon.mbUI.PanelPages.Pokladna;
-using CommonCore.WpfPanideRibbon.mbUI.PanelPages.Tarify;
-using CommonCore.WpfPanideRibbon.mbUI.PanelPages.VystupyAlarmy;
 using Path = System.IO.Path;
 using File = System.IO.File;
 using System.Windows;
@@ -23,11 +14,8 @@ using CommonCore;
 using KeyManager;
 using static Telves.Comms.Core.Enums;
 using CommonCore.Properties;
-using CommonCore.GridTools;
 using System.Windows.Controls;
 using System.Windows.Input;
-using CommonCore.mbPanel.Komunikace.Klr;
-using CommonCore.FTDIUSB;
 using System.IO;
 using System.Security.Cryptography;
 
