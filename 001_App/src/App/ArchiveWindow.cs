@@ -21,55 +21,6 @@ namespace App
     public sealed partial class ArchiveWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
 
-        /// <summary>
-        /// Owning window that supplies Paths.DataPath and ShowMessage; the setup-table save is
-        /// skipped while it is null.
-        /// </summary>
-        private MainWindow archiveModel;
-        private PARAM.ArchiveStructure archive;
-        public SqliteStore Publisher;
-        /// <summary>
-        /// Set on every LoadArchive call before the archive is checked, so it is true even after a
-        /// null or empty archive.
-        /// </summary>
-        public bool IsContentLoaded;
-        /// <summary>
-        /// Holds accumulated report text; LoadArchive only ever appends to it, one note per empty
-        /// or missing archive seen during an automatic refresh.
-        /// </summary>
-        private string filePath;
-		internal System.Windows.Controls.TabControl ArchiveTabs;
-		internal System.Windows.Controls.TabItem ArchiveType1Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType1Grid;
-		internal System.Windows.Controls.TabItem ArchiveType3Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType3Grid;
-		internal System.Windows.Controls.TabItem AlarmsTab;
-		internal System.Windows.Controls.DataGrid AlarmsGrid;
-		internal System.Windows.Controls.TabItem ArchiveType9Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType9Grid;
-		internal System.Windows.Controls.TabItem ArchiveType0Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType0Grid;
-		internal System.Windows.Controls.TabItem ArchiveType6Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType6Grid;
-		internal System.Windows.Controls.TabItem ArchiveType7Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType7Grid;
-		internal System.Windows.Controls.TabItem ArchiveType2Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType2Grid;
-		internal System.Windows.Controls.TabItem ArchiveType8Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType8Grid;
-		internal System.Windows.Controls.TabItem ArchiveType10Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType10Grid;
-		internal System.Windows.Controls.TabItem ArchiveTab;
-		internal System.Windows.Controls.DataGrid ArchiveGrid;
-		internal System.Windows.Controls.TabItem ArchiveType5Tab;
-		internal System.Windows.Controls.DataGrid ConfigGrid;
-		internal System.Windows.Controls.DataGrid MeterGrid;
-		internal System.Windows.Controls.TabItem ArchiveType13Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType13Grid;
-		internal System.Windows.Controls.TabItem ArchiveType14Tab;
-		internal System.Windows.Controls.DataGrid ArchiveType14Grid;
-		internal System.Windows.Controls.TabItem AboutTab;
-		internal System.Windows.Controls.DataGrid AboutGrid;
 		/// <summary>
 		/// The number in each table name is the ARCHIVETYPE value that fills it: type 4 is shown in
 		/// the alarms tab, type 11 in ArchiveTab and type 15 in AboutTab.

@@ -31,7 +31,7 @@ namespace App {
         public DisplayMode.ConfigMode CurrentMode;
         public ACTUAL_INFORMATION ActualInformation;
         public bool IsModified;
-        public AppConfig Publisher;
+        public SqliteStore Publisher;
         public bool IsContentLoaded;
         private string filePath;
         /// <summary>
@@ -266,8 +266,8 @@ namespace App {
             this.CurrentMode = DisplayMode.ConfigMode.Archive;
             // ActionPanel starts collapsed in every instance.
             this.ActionPanel.Visibility = Visibility.Collapsed;
-            // Each window gets its own AppConfig instance.
-            this.Publisher = new AppConfig();
+            // Each window gets its own SqliteStore instance.
+            this.Publisher = new SqliteStore();
             // The button caption joins two resource strings with two StringTable entries, in that
             // fixed order.
             GraphButton.Content = CommonCore.Properties.Resources.sGraf + StringTable.Get(-434671589) + CommonCore.Properties.Resources.sPro + StringTable.Get(-434671600);

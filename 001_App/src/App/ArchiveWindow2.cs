@@ -1,6 +1,6 @@
 /*
  * Lets a technician pick a saved device data file, checks that it starts with an expected header,
- * and enables a button for each stored record that AppConfig reports as present in it. LoadFile
+ * and enables a button for each stored record that SqliteStore reports as present in it. LoadFile
  * sets FilePath and the button states, and every later click reads its tables from FilePath
  * through the same Service instance. Export clicks open a fresh ArchiveWindow, bind each chosen
  * table into its matching grid and set the window title from the owner's selectedTree. View clicks
@@ -42,7 +42,7 @@ namespace App
         /// Data access used for every RecordExists and QueryTable call. It must exist before
         /// LoadFile runs, because enabling the buttons queries it.
         /// </summary>
-        public AppConfig Service;
+        public SqliteStore Service;
 
         /// <summary>
         /// Read when the parameter view is opened: if true, this window closes once the tab is
@@ -69,7 +69,7 @@ namespace App
             this.ApplyLicenseVisibility();
             // Clears the owner's export password each time this window is created.
             this.mainWindow.ClearExportPassword();
-            this.Service = new AppConfig();
+            this.Service = new SqliteStore();
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace App
             this.InitializeComponent();
             this.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
             this.mainWindow = owner;
-            this.Service = new AppConfig();
+            this.Service = new SqliteStore();
             // Buttons are disabled first, so a failed load leaves them all off and a successful
             // one turns on only the records that exist.
             this.DisableButtons();

@@ -36,27 +36,10 @@ namespace App
     /// </summary>
     public sealed partial class MainWindow : Window
     {
-        /// <summary>
-        /// Set by SetParamTree; GetExportName falls back to the generic export name when it
-        /// receives a null tree.
-        /// </summary>
-        public TreeStructure ParamTree;
 
-        /// <summary>
-        /// Holds the single secondary window: ShowExpiryWindow creates it only while this is null
-        /// and otherwise shows a message.
-        /// </summary>
-        public MainWindow2 ExpiryWindow;
 
-        public SqliteStore ConfigReader;
 
-        /// <summary>
-        /// Loaded by CheckLicense; ShowExpiryWindow reads ExpireTime and NumberOfUse from it when
-        /// Je_VYVOJ_CELY is false, so on that path it must be loaded first.
-        /// </summary>
-        public UserIP UserLock;
 
-        private ICommunicationChannel channel;
 
         /// <summary>
         /// Searched by GetConfigTable and joined to the module name in SetParamTree by plain string
@@ -66,7 +49,6 @@ namespace App
 
         public string ExportFolder;
 
-        public DisplayMode.PathSettings Paths;
 
         #region progressWidow
 

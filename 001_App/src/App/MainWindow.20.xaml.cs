@@ -24,32 +24,6 @@ namespace App
 {
     public sealed partial class MainWindow2 : Window
     {
-        #region Connections
-        private async Task<List<ConnectionResult>> LoadConnectionsAsync()
-        {
-            // messageCounter goes up once per row, enabled or not, so during each awaited
-            // ConnectAsync it equals the current row index; resetting it here restarts that count
-            // at row 0.
-            messageCounter = 0;
-            List<ConnectionResult> results = new List<ConnectionResult>();
-
-            for (int rowIndex = 0; rowIndex < host.ConnectionsTable.Rows.Count; rowIndex++)
-            {
-                if (host.ConnectionsTable.Rows[rowIndex].Field<int>(StringTable.Get(-434694066)) == 1)
-                {
-                    // Each connection is awaited before the loop moves on, so connections run one
-                    // after another, never in parallel; a row whose flag column is not 1 is
-                    // skipped and adds no result.
-                    ConnectionResult current = await ConnectAsync();
-                    results.Add(current);
-                }
-                messageCounter = messageCounter + 1;
-            }
-
-            return results;
-        }
-        #endregion
-
         #region Helper classes
         private sealed partial class LogEntryWriter
         {

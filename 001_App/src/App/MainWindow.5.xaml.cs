@@ -372,7 +372,7 @@ namespace App
             if ((int)HASP.HaspInfo.VariantaSW >= 3)
                 dialogHelpButton.Visibility = Visibility.Visible;
             // ConfigReader is assigned before the update calls that follow.
-            ConfigReader = new AppConfig();
+            ConfigReader = new SqliteStore();
             UpdateAddButton(false);
             UpdateHelpVisibility();
             ButtonTestovaci.Visibility = Visibility.Hidden;

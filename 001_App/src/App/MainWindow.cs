@@ -112,7 +112,7 @@ namespace App
     /// </summary>
     internal byte[] _myMemoryOnP1;
     internal int newProgramSize;
-    public AppConfig ConfigReader;
+    public SqliteStore ConfigReader;
     public Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure selectedNode;
     public PelmelioIIDevice device;
     public DataBlob CurrentTest;

@@ -17,157 +17,16 @@ namespace App
 {
     public sealed partial class MainWindow : Window
     {
-        /// <summary>
-        /// Set to the window itself in BuildLayout, so it refers to the same instance as this and
-        /// not to a separate window.
-        /// </summary>
-        internal MainWindow FocusTarget;
-        internal Grid rootGrid;
-        /// <summary>
-        /// The type is the Xceed.Wpf.Toolkit Magnifier. The field shares its type's name, which C#
-        /// permits, so in Magnifier = new Magnifier() the left side is the field and the right side
-        /// is the type.
-        /// </summary>
-        internal Magnifier Magnifier;
-        internal StackPanel StartPanel;
-        internal Image logoImage;
-        internal Image IconImage;
-        internal Image connectionImage;
-        internal Button UpdateButton;
-        internal TextBlock StatusText2;
-        internal Border statusBorder;
-        internal Label StatusLabel;
-        /// <summary>
-        /// WPF gives a ProgressBar Minimum 0, Maximum 100 and Value 0 by default, and this method
-        /// leaves them unchanged. With those defaults, a Value of 25 fills a quarter of the bar.
-        /// </summary>
-        internal ProgressBar Progress;
-        internal Button cancelButton;
-        internal Image LeftImage;
-        internal Image CenterImage;
-        internal Image RightImage;
-        internal Image okIcon;
-        internal StackPanel ContentPanel;
-        internal Ribbon mainRibbon;
-        internal RibbonGroup fileGroup;
-        internal RibbonButton newButton;
-        internal RibbonButton openButton;
-        internal RibbonButton saveButton;
-        internal RibbonButton saveAsButton;
-        internal RibbonButton printButton;
-        internal RibbonButton exitButton;
-        internal RibbonButton undoButton;
-        internal RibbonButton redoButton;
-        internal RibbonButton copyButton;
-        internal RibbonButton pasteButton;
         internal RibbonButton deleteButton;
-        internal RibbonButton refreshRibbonButton;
-        internal RibbonButton connectButton;
-        internal RibbonButton disconnectButton;
-        internal RibbonGroup viewGroup;
-        internal RibbonButton zoomInButton;
-        internal RibbonButton zoomOutButton;
-        internal RibbonButton fitButton;
-        internal RibbonButton gridButton;
-        internal RibbonButton fullScreenButton;
-        internal RibbonButton magnifyButton;
-        internal RibbonButton panButton;
-        internal RibbonGroup toolsGroup;
-        internal RibbonButton scanButton;
-        internal RibbonButton searchButton;
-        internal RibbonButton filterButton;
-        internal RibbonButton sortButton;
-        internal RibbonButton exportButton;
-        internal RibbonButton importButton;
-        internal RibbonGroup deviceGroup;
-        internal RibbonButton calibrateButton;
         internal RibbonButton testButton;
-        internal RibbonTab homeTab;
-        internal RibbonGroup optionsGroup;
-        /// <summary>
-        /// The two ribbon checkboxes each route both their Checked and Unchecked events into a
-        /// single handler per box.
-        /// </summary>
-        internal RibbonCheckBox DebugCheckBox;
         internal RibbonCheckBox OptionCheckBox;
-        internal Button ExpandButton;
-        internal Button CollapseButton;
         internal StackPanel headerPanel;
-        internal StackPanel SidePanel;
-        internal Image SecondImage;
-        internal StackPanel navPanel;
-        internal StackPanel navItemsPanel;
-        /// <summary>
-        /// The seven section toggles below are wired only through MouseEnter. Their Click and
-        /// Checked events get no handler here, so clicking a toggle does not reach any of these
-        /// handlers.
-        /// </summary>
-        internal ToggleButton FirstToggle;
-        internal Image FirstIcon;
-        internal TextBlock navTitleText;
-        internal StackPanel SectionPanel1;
         internal Button ButtonF1;
-        internal StackPanel sideListPanel;
-        internal ToggleButton SecondToggle;
-        internal Image SecondIcon;
-        internal StackPanel SectionPanel2;
         internal Button ButtonF2;
-        internal Button DataButton;
-        internal Button footerHelpButton;
-        internal Image footerIcon;
-        internal Viewbox previewViewbox;
-        internal TextBlock previewText;
-        internal Button previewZoomButton;
-        internal Button previewPrintButton;
-        internal Button previewSaveButton;
-        internal Button previewCloseButton;
-        internal Button dialogOkButton;
-        internal Button dialogCancelButton;
-        internal Button dialogApplyButton;
-        internal Button dialogHelpButton;
-        internal Button dialogResetButton;
-        internal Button dialogCloseButton;
-        internal StackPanel listPanel;
-        internal ToggleButton SectionToggle3;
-        internal Image ThirdIcon;
-        internal StackPanel SectionPanel3;
-        internal Button ButtonF6;
-        internal Button ButtonF7;
-        internal Button ButtonF8;
-        internal StackPanel toolPanel;
         internal ToggleButton FourthToggle;
-        internal Image FourthIcon;
-        internal StackPanel SectionPanel4;
-        internal Button ArchiveButton;
-        internal Button ReportButton;
-        internal Button detailCancelButton;
-        internal Button detailDeleteButton;
         internal StackPanel fifthListPanel;
-        internal ToggleButton FifthToggle;
-        internal Image FifthIcon;
-        internal StackPanel SectionPanel5;
-        internal Button FactoryKeyButton;
-        internal Button summaryCancelButton;
-        internal Button summaryApplyButton;
         internal Button summaryHelpButton;
-        internal StackPanel historyListPanel;
         internal ToggleButton SixthToggle;
-        internal Image SixthIcon;
-        internal StackPanel SectionPanel6;
-        internal Button historyOpenButton;
-        internal Button historyExportButton;
-        internal Button SecondaryButton;
-        internal Button historyDeleteButton;
-        internal Button historyRefreshButton;
-        internal StackPanel InfoPanel;
-        internal ToggleButton SectionToggle7;
-        internal Image SeventhIcon;
-        internal StackPanel SectionPanel7;
-        internal Button HelpButton;
-        internal Grid MainGrid;
-        internal TabControl MainTabControl;
-        internal Image EmptyStateImage;
-        internal ContentControl tabContent;
 
         /// <summary>
         /// Creates every control and attaches every handler in one pass. Calling it twice would

@@ -10,18 +10,8 @@ namespace App
 {
     public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
-        /// <summary>
-        /// Owning window; every list fill, device-variant check, lock check and analog-input lookup
-        /// below goes through it.
-        /// </summary>
-        private MainWindow host;
 
         #region Attributes
-        /// <summary>
-        /// Parameter tree of the current device; consulted for constant parameters, system data,
-        /// the barometric flag, lock state and searches over all items.
-        /// </summary>
-        public Telves.Comms.Core.DataFabric.PARAM.TreeStructure ParamTree;
         /// <summary>
         /// Item being shown; ShowAnalogData builds its header from this object and its tree
         /// position rather than from the passed data.
@@ -53,11 +43,6 @@ namespace App
         internal System.Windows.Controls.ComboBox GasSecondCombo;
         internal System.Windows.Controls.StackPanel TariffPanel;
         internal System.Windows.Controls.ComboBox TariffCombo;
-        /// <summary>
-        /// When true, ShowCounterConversion enables EditPanel even if the host reports the tree as
-        /// locked.
-        /// </summary>
-        internal bool AllowEdit;
         #endregion
 
         #region CITACTARIF

@@ -17,15 +17,6 @@ namespace App
 	public sealed partial class ParameterWindow : Window
 	{
 
-		/// <summary>
-		/// Owner passed to the ReportWindow constructor each time a report is opened.
-		/// </summary>
-		MainWindow host;
-		/// <summary>
-		/// ShowReport reads this without a null check, so it must be assigned before that method is
-		/// called.
-		/// </summary>
-		public TreeStructure ParamTree;
 
 		/// <summary>
 		/// Collects quantities into groups, writes every group's rows into a single report window

@@ -21,16 +21,6 @@ namespace App
 {
     public sealed partial class ParameterWindow : Window
     {
-        /// <summary>
-        /// Owner window queried for licence features, the connected device model and the
-        /// IsTypeCode137 check; it is never null-checked here.
-        /// </summary>
-        private MainWindow host;
-        /// <summary>
-        /// Parameter structure that naplnDS reads to build data-set items and whose header supplies
-        /// the information byte tested for the order-change type.
-        /// </summary>
-        public TreeStructure ParamTree;
 
         /// <summary>
         /// Handles the six quantity option toggles. It resets every related element to a default
@@ -419,15 +409,6 @@ namespace App
         internal System.Windows.Controls.ListView GroupItemList;
         internal System.Windows.Controls.TextBlock EmptyMessage;
         internal System.Windows.Controls.Grid PreviewGrid;
-        /// <summary>
-        /// When true, the command-type list is editable whatever the key flags say.
-        /// </summary>
-        internal bool AllowEdit;
-        /// <summary>
-        /// Shared memory of the current choices: option, type and group indices, their buttons and
-        /// the selected index of each list, read back when a toggle is checked again.
-        /// </summary>
-        private SelectionState selection;
 
         
     }

@@ -337,10 +337,6 @@ namespace App
             ContentScroller.Visibility = Visibility.Hidden;
         }
 
-        private void OnListKeyDown(object sender, KeyEventArgs e)
-        {
-        }
-
         /// <summary>
         /// A new equation is always added to ParamTree.Vypocty and pointed at quantity. The
         /// expression text, however, describes the quantity selected in the combo box. Modes edit_2
