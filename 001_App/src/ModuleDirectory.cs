@@ -18,12 +18,48 @@ using static Telves.Comms.Core.Enums;
 public sealed partial class ModuleDirectory
 {
     /// <summary>
-    /// Module identifiers (moduleID) as the category switch and the configurator checks name them;
-    /// Event0 to Event9 are the ten identifiers 0x9000 to 0x9009.
+    /// Module identifiers (moduleID) as the category switch, the configurator and the callers of
+    /// ContainsModuleCode name them; _XXXX is the identifier 0xXXXX, Event0 to Event9 are 0x9000 to 0x9009.
     /// </summary>
     public enum ModuleCode : ushort
     {
-        Zarizeni,
+        _0000 = 0x0000,
+        _0001 = 0x0001,
+        _0002 = 0x0002,
+        _0003 = 0x0003,
+        _0004 = 0x0004,
+        _8000 = 0x8000,
+        _8001 = 0x8001,
+        _8002 = 0x8002,
+        _8003 = 0x8003,
+        _8004 = 0x8004,
+        _8005 = 0x8005,
+        _8006 = 0x8006,
+        _8007 = 0x8007,
+        _8008 = 0x8008,
+        _8009 = 0x8009,
+        _800A = 0x800A,
+        _800B = 0x800B,
+        _800C = 0x800C,
+        _800D = 0x800D,
+        _800E = 0x800E,
+        _800F = 0x800F,
+        _8010 = 0x8010,
+        _FF04 = 0xFF04,
+        _FF06 = 0xFF06,
+        Event0 = 0x9000,
+        Event1 = 0x9001,
+        Event2 = 0x9002,
+        Event3 = 0x9003,
+        Event4 = 0x9004,
+        Event5 = 0x9005,
+        Event6 = 0x9006,
+        Event7 = 0x9007,
+        Event8 = 0x9008,
+        Event9 = 0x9009,
+        // Which identifiers the named members stand for is not known here; they take 0xE000 on,
+        // which no identifier the program names uses, so they match no module until it is known.
+        Zarizeni = 0xE000,
         ZarizeniTeploty,
         ZarizeniProTeploty,
         ZarizeniTlak,
@@ -45,16 +81,7 @@ public sealed partial class ModuleDirectory
         ADCONVERTORSDEF,
         ADConvertorData16Bit,
         FTLR002,
-        Event0 = 0x9000,
-        Event1 = 0x9001,
-        Event2 = 0x9002,
-        Event3 = 0x9003,
-        Event4 = 0x9004,
-        Event5 = 0x9005,
-        Event6 = 0x9006,
-        Event7 = 0x9007,
-        Event8 = 0x9008,
-        Event9 = 0x9009
+        CalibrationCompleted
     }
 
     /// <summary>

@@ -77,4 +77,45 @@ public static partial class AccessKind
             return MemberwiseClone();
         }
     }
+
+    /// <summary>
+    /// How the archive window shows its values.
+    /// </summary>
+    public enum AccessMode
+    {
+        Extended,
+        Project,
+        MODE_VELIKOST_PRUTOKU_VSTUP_GAS
+    }
+
+    /// <summary>
+    /// The device kinds a firmware file is for.
+    /// </summary>
+    public enum NodeKind
+    {
+        BASIC,
+        PLUS,
+        TOP
+    }
+
+    /// <summary>
+    /// What a parameter tree says about its firmware: display, version, variant, kind and family.
+    /// </summary>
+    public struct TreeInfo
+    {
+        public bool HasDisplay;
+        public bool UsesDirectory;
+        public string Version;
+        public string Variant;
+        public NodeKind Kind;
+        public string Family;
+    }
+
+    /// <summary>
+    /// The licensed features the parameter editor asks about.
+    /// </summary>
+    public enum Right
+    {
+        Table
+    }
 }

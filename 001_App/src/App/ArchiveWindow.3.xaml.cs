@@ -48,17 +48,17 @@ namespace App {
 
                         if(obarvit)
                         {
-                            switch((DataBlob.Feature)item.modul.moduleID)
+                            switch((ModuleDirectory.ModuleCode)item.modul.moduleID)
                             {
-                                case DataBlob.Feature._0000:
-                                case DataBlob.Feature._0003:
+                                case ModuleDirectory.ModuleCode._0000:
+                                case ModuleDirectory.ModuleCode._0003:
                                     {
                                         SearchBox.Text = StringTable.Tad(-434668886);
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._0001:
-                                case DataBlob.Feature._0004:
+                                case ModuleDirectory.ModuleCode._0001:
+                                case ModuleDirectory.ModuleCode._0004:
                                     {
                                         SearchBox.Text = StringTable.Tad(-434668893);
                                         ShowModuleInfo(item.modul);
@@ -66,9 +66,9 @@ namespace App {
                                     }
                                 // These IDs neither change the text nor call ShowModuleInfo, so a
                                 // value set by an earlier module stays.
-                                case DataBlob.Feature._0002:
+                                case ModuleDirectory.ModuleCode._0002:
                                     break;
-                                case DataBlob.Feature._FF04:
+                                case ModuleDirectory.ModuleCode._FF04:
                                     {
                                         // Both checks read archive.treeStructure rather than the
                                         // module, and the second if runs after the first, so when
@@ -91,32 +91,32 @@ namespace App {
 
                         if(FormatSelector.SelectedIndex == 1)
                         {
-                            switch((DataBlob.Feature)item.modul.moduleID)
+                            switch((ModuleDirectory.ModuleCode)item.modul.moduleID)
                             {
-                                case DataBlob.Feature._8003:
-                                case DataBlob.Feature._8004:
-                                case DataBlob.Feature._8007:
-                                case DataBlob.Feature._8008:
-                                case DataBlob.Feature._800A:
-                                case DataBlob.Feature._800B:
+                                case ModuleDirectory.ModuleCode._8003:
+                                case ModuleDirectory.ModuleCode._8004:
+                                case ModuleDirectory.ModuleCode._8007:
+                                case ModuleDirectory.ModuleCode._8008:
+                                case ModuleDirectory.ModuleCode._800A:
+                                case ModuleDirectory.ModuleCode._800B:
                                     // These IDs are skipped in this mode; the text from an earlier
                                     // module or the reset value stays.
                                     break;
-                                case DataBlob.Feature._8000:
+                                case ModuleDirectory.ModuleCode._8000:
                                     {
                                         SearchBox.Text = StringTable.Tad(-434668721);
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._8001:
+                                case ModuleDirectory.ModuleCode._8001:
                                     {
                                         SearchBox.Text = StringTable.Tad(-434668731);
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._800D:
-                                case DataBlob.Feature._800E:
-                                case DataBlob.Feature._800F:
+                                case ModuleDirectory.ModuleCode._800D:
+                                case ModuleDirectory.ModuleCode._800E:
+                                case ModuleDirectory.ModuleCode._800F:
                                     {
                                         // The three name checks are independent ifs, so if a name
                                         // contains more than one of the strings, the last matching
@@ -136,37 +136,37 @@ namespace App {
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._8002:
+                                case ModuleDirectory.ModuleCode._8002:
                                     {
                                         SearchBox.Text = StringTable.Tad(-434668721);
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._8010:
+                                case ModuleDirectory.ModuleCode._8010:
                                     {
                                         SearchBox.Text = item.modul.customersMod.Contains(StringTable.Tad(-434668712)) ? StringTable.Tad(-434668748) : StringTable.Tad(-434668738);
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._8005:
+                                case ModuleDirectory.ModuleCode._8005:
                                     {
                                         SearchBox.Text = StringTable.Tad(-434668695);
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._8006:
+                                case ModuleDirectory.ModuleCode._8006:
                                     {
                                         SearchBox.Text = item.modul.customersMod.Contains(StringTable.Tad(-434668712)) ? StringTable.Tad(-434668688) : StringTable.Tad(-434668695);
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._8009:
+                                case ModuleDirectory.ModuleCode._8009:
                                     {
                                         SearchBox.Text = item.modul.customersMod.Contains(StringTable.Tad(-434668712)) ? StringTable.Tad(-434668748) : StringTable.Tad(-434668738);
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._800C:
+                                case ModuleDirectory.ModuleCode._800C:
                                     {
                                         SearchBox.Text = StringTable.Tad(-434668800);
                                         // Starts from one value and switches to the other only
@@ -178,7 +178,7 @@ namespace App {
                                         ShowModuleInfo(item.modul);
                                         break;
                                     }
-                                case DataBlob.Feature._FF06:
+                                case ModuleDirectory.ModuleCode._FF06:
                                     {
                                         SearchBox.Text = StringTable.Tad(-434668748);
                                         ShowModuleInfo(item.modul);

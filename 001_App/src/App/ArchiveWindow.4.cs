@@ -64,7 +64,7 @@ namespace App
                         case DisplayMode.ArchiveKind.Incremental:
                             // The span comes from the stored info of currentItem's archive,
                             // combined with headerText.
-                            casData = archiveModel.CreateRange(archiveModel.GetArchiveInfo(currentItem.ArchiveId), headerText);
+                            casData = archiveModel.CreateRange(archiveModel.GetArchiveInfo(currentItem.SubCommand), headerText);
                             break;
                     }
                     if (operation == FilterButton)
@@ -78,10 +78,10 @@ namespace App
                             switch(itemMode) {
                                 case DisplayMode.ArchiveKind.Full:
                                 case DisplayMode.ArchiveKind.Interval:
-                                    items[i].Range = casData;
+                                    items[i].Period = casData;
                                     break;
                                 case DisplayMode.ArchiveKind.Incremental:
-                                    items[i].Range = archiveModel.CreateRange(archiveModel.GetArchiveInfo(items[i].ArchiveId), headerText);
+                                    items[i].Period = archiveModel.CreateRange(archiveModel.GetArchiveInfo(items[i].SubCommand), headerText);
                                     break;
                             }
                         }
@@ -90,7 +90,7 @@ namespace App
                     {
                         // The read uses the identification data and the span in casData, and the
                         // result is saved before it is exported or written out.
-                        structReadData archiveData = archiveModel.ReadArchive(readData, COMMAND.EVENT_DATA, currentItem.ArchiveId, casData);
+                        structReadData archiveData = archiveModel.ReadArchive(readData, COMMAND.EVENT_DATA, currentItem.SubCommand, casData);
                         archiveData.souborDT.Save();
                         if (currentItem.ArchiveType != ARCHIVETYPE._201336_en_ExtPower)
                         {
@@ -114,7 +114,7 @@ namespace App
                         {
                             // Each item is read with its own Range, saved and exported in list
                             // order, and an exception stops the remaining items.
-                            structReadData itemData = archiveModel.ReadArchive(readData, COMMAND.EVENT_DATA, items[i].ArchiveId, items[i].Range);
+                            structReadData itemData = archiveModel.ReadArchive(readData, COMMAND.EVENT_DATA, items[i].SubCommand, items[i].Period);
                             itemData.souborDT.Save();
                             ExportArchive(itemData.souborDT, items[i].ArchiveType);
                             if (items[i].ArchiveType == ARCHIVETYPE._2013312_en_Prehled_alarmy)

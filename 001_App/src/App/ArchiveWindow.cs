@@ -21,41 +21,13 @@ namespace App
     public sealed partial class ArchiveWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
 
-		/// <summary>
-		/// The number in each table name is the ARCHIVETYPE value that fills it: type 4 is shown in
-		/// the alarms tab, type 11 in ArchiveTab and type 15 in AboutTab.
-		/// </summary>
-		private System.Data.DataTable archiveType1Table;
-		private System.Data.DataTable archiveType3Table;
-		private System.Data.DataTable archiveType4Table;
-		private System.Data.DataTable archiveType9Table;
-		private System.Data.DataTable archiveType0Table;
-		private System.Data.DataTable archiveType6Table;
-		private System.Data.DataTable archiveType7Table;
-		private System.Data.DataTable archiveType2Table;
-		private System.Data.DataTable archiveType8Table;
-        private System.Data.DataTable archiveType10Table;
         private System.Data.DataTable archiveType11Table;
-        private System.Data.DataTable archiveType5Table;
-        private System.Data.DataTable archiveType13Table;
-        private System.Data.DataTable archiveType14Table;
-        private System.Data.DataTable archiveType15Table;
-        /// <summary>
-        /// Setup-archive part built from type 5 or 251 and shown in MeterGrid.
-        /// </summary>
-        private System.Data.DataTable combinedTable;
 
         /// <summary>
         /// Grids and TabItems are indexed by ArchiveTabs.SelectedIndex, so their order must match
         /// the tab order; Tables instead uses the fixed slot that the switch assigns to each type.
         /// </summary>
         private DataGrid[] Grids;
-		public DataTable[] Tables;
-		private TabItem[] TabItems;
-		/// <summary>
-		/// Gates the grid refresh flag, the empty-archive notes and the final log save.
-		/// </summary>
-		public bool AutoRefresh;
 
 
 		public void LoadArchive(PARAM.ArchiveStructure newArchive, ARCHIVETYPE archiveType)

@@ -21,7 +21,7 @@ namespace App
         private MainWindow mainWindow;
 
         /// <summary>
-        /// Decoded test bytes, set in OnViewClick just before they are wrapped in a DataBlob for
+        /// Decoded test bytes, set in OnViewClick just before they are wrapped in a ModuleDirectory for
         /// the owner's CurrentTest.
         /// </summary>
         private System.Byte[] testData;
@@ -566,7 +566,7 @@ namespace App
                 // The test column is found by the same StringTable name as the table key, then
                 // decoded from Base64 and set as the owner's current test.
                 this.testData = System.Convert.FromBase64String((System.String)tests.Rows[0].ItemArray[tests.Columns.IndexOf(StringTable.Get(-434691986))]);
-                this.mainWindow.CurrentTest = new DataBlob(this.testData);
+                this.mainWindow.CurrentTest = new ModuleDirectory(this.testData);
                 Boolean isViewTree = sender == (System.Object)this.ViewTreeButton;
                 if ( isViewTree )
                 {

@@ -193,7 +193,7 @@ namespace App
                 {
                     // The text shows sAno when the current test has the calibration-completed
                     // code, otherwise sNe_nesouhlas; with no test it shows sNedostupne.
-                    dje_zJZAKYLLTE6KQQC9HGGPRD_ejd.Text = host.CurrentTest.ContainsModuleCode(DataBlob.Feature.CalibrationCompleted) ? Resources.sAno : Resources.sNe_nesouhlas;
+                    dje_zJZAKYLLTE6KQQC9HGGPRD_ejd.Text = host.CurrentTest.ContainsModuleCode(ModuleDirectory.ModuleCode.CalibrationCompleted) ? Resources.sAno : Resources.sNe_nesouhlas;
                 }
                 else
                 {

@@ -32,9 +32,11 @@ namespace App
             Type13 = 13,
             Type14 = 14,
             Type15 = 15,
-            Alarms = 100,
-            Archive,
-            Ok,
+            // Alarms and Archive are the two grid positions (9, 11) between the numbered archive types;
+            // the archive window uses the value as the index of its grid.
+            Alarms = 9,
+            Archive = 11,
+            Ok = 16,
             Full,
             Interval,
             Incremental,

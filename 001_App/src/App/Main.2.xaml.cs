@@ -41,13 +41,7 @@ namespace App
 
 
 
-        /// <summary>
-        /// Searched by GetConfigTable and joined to the module name in SetParamTree by plain string
-        /// concatenation, with no separator added.
-        /// </summary>
-        public string ArchiveFolder;
 
-        public string ExportFolder;
 
 
         #region progressWidow

@@ -38,7 +38,7 @@ namespace App
                 {
                     // Only the first row is read, so a successful result with no rows makes
                     // Rows[0] throw.
-                    DataTable dt = oResult.Data;
+                    DataTable dt = oResult.Table;
                     // Field<float> throws on a null cell, so every column must hold a value; note
                     // that the "CH4" column feeds the field named C1H4.
                     AppContext.SystemData.C1H4 = Convert.ToSingle(dt.Rows[0].Field<float>("CH4"));

@@ -523,7 +523,7 @@ namespace App
         /// The button style is stored in application-level resources under a fixed key, so it
         /// applies across all windows, not just this one.
         /// </summary>
-        internal void ApplyDeviceTheme(string imageMyBack, string myLogo, string myCodaLogo, double myCodaLogoOpacity, string MyApplicationButtonStyle, string myApplicationStyle, Telves.Comms.Core.Enums.OEM_Version oemVersion, AccessKind.StatusCode siloJednotky, string ctiSerioveCislo, string rozhrani, string komentar) {
+        internal void ApplyDeviceTheme(string imageMyBack, string myLogo, string myCodaLogo, double myCodaLogoOpacity, string MyApplicationButtonStyle, string myApplicationStyle, Telves.Comms.Core.Enums.OEM_Version oemVersion, DisplayMode.ConnectionMode siloJednotky, string ctiSerioveCislo, string rozhrani, string komentar) {
             this.IconImage.Source = this.LoadIconImage(imageMyBack);
             this.SecondImage.Source = this.LoadIconImage(myLogo);
             this.EmptyStateImage.Source = this.LoadIconImage(myCodaLogo);

@@ -346,7 +346,7 @@ namespace App
                     // When a CurrentTest exists, its visibility items are applied to the new view
                     // before it is shown.
                     if (CurrentTest != null)
-                        UpdateVisibilityFromItems(DetailView, CurrentTest.VisibilityItems);
+                        UpdateVisibilityFromItems(DetailView, CurrentTest.Entries);
                     if (showStandalone || IsRepeatEnabled)
                         {
                         DetailView.Show();
@@ -470,8 +470,8 @@ namespace App
                         {
                         await ReadModulesAsync(default(structReadData), false);
                         // The message joins sPrikazProveden, a separator, sModulyE3, another
-                        // StringTable text and CurrentTest.GetSummary().
-                        ShowMessage(string.Concat(new string[] { CommonCore.Properties.Resources.sPrikazProveden, StringTable.Get(-434671531), CommonCore.Properties.Resources.sModulyE3, StringTable.Get(-434684294), CurrentTest.GetSummary() }));
+                        // StringTable text and CurrentTest.JoinModuleNames().
+                        ShowMessage(string.Concat(new string[] { CommonCore.Properties.Resources.sPrikazProveden, StringTable.Get(-434671531), CommonCore.Properties.Resources.sModulyE3, StringTable.Get(-434684294), CurrentTest.JoinModuleNames() }));
                         }
                     }
 

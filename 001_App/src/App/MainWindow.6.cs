@@ -84,7 +84,7 @@ namespace App {
         if (hasCachedModule) {
           byte[] buffer = LoadCachedModules(systemData);
           if (buffer != null) {
-            CurrentTest = new DataBlob(buffer);
+            CurrentTest = new ModuleDirectory(buffer);
           }
           buffer = null;
         }
@@ -92,7 +92,7 @@ namespace App {
           // The original request is passed on, so when it has no device, ReadDataOnlyAsync issues
           // its own command again.
           Telves.Comms.Core.Drivers.structReadData moduleRead = await ReadDataOnlyAsync(request);
-          CurrentTest = new DataBlob((Telves.Comms.Core.DataFabric.PARAM.MODULYINFO)moduleRead.dataObject);
+          CurrentTest = new ModuleDirectory((Telves.Comms.Core.DataFabric.PARAM.MODULYINFO)moduleRead.dataObject);
         }
         
         // The returned value is systemDataRead, which stays an empty structReadData when the

@@ -115,7 +115,7 @@ namespace App
     public SqliteStore ConfigReader;
     public Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure selectedNode;
     public PelmelioIIDevice device;
-    public DataBlob CurrentTest;
+    public ModuleDirectory CurrentTest;
     public bool isVisibleOnScreen;
     public UserIP UserLock;
     public bool IsInitialized;

@@ -38,7 +38,7 @@ namespace App
         /// </summary>
         private MainWindow host;
         private DataTable deviceTable;
-        public AccessKind.ActionKind CurrentAction;
+        public DisplayMode.ConfigMode CurrentAction;
         /// <summary>
         /// This handler sets it false on every event, and only a send communication error or a
         /// finished connect sets it true again, so after each event it reflects only the latest

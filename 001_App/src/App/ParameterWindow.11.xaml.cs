@@ -47,12 +47,12 @@ namespace App
                 if (((OBJEKTDATA)this.ParamTree.SystemData).Typ == Telves.Comms.Core.Enums.TYP.TYP_MERICI03 || ((OBJEKTDATA)this.ParamTree.SystemData).Typ == Telves.Comms.Core.Enums.TYP.TYP_MERICI00)
                 {
                     MODULYINFO modules = null;
-                    if (this.host.CurrentTest != null && this.host.CurrentTest.ModuleData != null)
+                    if (this.host.CurrentTest != null && this.host.CurrentTest.Source != null)
                     {
-                        modules = this.host.CurrentTest.ModuleInfo;
+                        modules = this.host.CurrentTest.Source;
                     }
                     // This runs after the CurrentTest branch, so when both sources exist,
-                    // ZarizeniHW.KonfiguraceModulu replaces CurrentTest.ModuleInfo.
+                    // ZarizeniHW.KonfiguraceModulu replaces CurrentTest.Source.
                     if (this.ParamTree.ZarizeniHW != null && this.ParamTree.ZarizeniHW.KonfiguraceModulu != null)
                     {
                         modules = this.ParamTree.ZarizeniHW.KonfiguraceModulu;

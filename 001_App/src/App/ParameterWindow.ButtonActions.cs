@@ -266,7 +266,7 @@ namespace App
                     // then updated from the current test's items, which that read may have
                     // changed.
                     await host.ReadDeviceAsync(new structReadData(), false);
-                    host.UpdateVisibilityFromItems(this, host.CurrentTest.Items);
+                    host.UpdateVisibilityFromItems(this, host.CurrentTest.Entries);
                 }
                 if (resultObject == FirmwareButton)
                 {

@@ -80,7 +80,7 @@ namespace App
         /// <summary>
         /// Metoda nastaví viditelnost prvkù okna podle naètených položek
         /// </summary>
-        internal void UpdateVisibilityFromItems(ParameterWindow window, ItemRecord[] array)
+        internal void UpdateVisibilityFromItems(ParameterWindow window, ModuleEntry[] array)
         {
             // If either argument is null, the whole method is skipped, including the reset, so the
             // panels keep their previous visibility.

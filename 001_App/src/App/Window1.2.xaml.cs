@@ -737,7 +737,7 @@ namespace App
         /// </summary>
         internal void OnDeviceInfoClick(Object sender, RoutedEventArgs e)
         {
-            mainWindow.CurrentTest = new DataBlob(CurrentContent.treeStructure.ZarizeniHW.KonfiguraceModulu);
+            mainWindow.CurrentTest = new ModuleDirectory(CurrentContent.treeStructure.ZarizeniHW.KonfiguraceModulu);
 
             if (sender == deviceInfoButton)
             {

@@ -60,10 +60,10 @@ namespace App
         /// <summary>
         /// Skryje tabulku archivu
         /// </summary>
-        /// <param name="grid">DisplayMode.GridId</param>
-        internal void HideArchiveGrid(DisplayMode.GridId grid)
+        /// <param name="grid">DisplayMode.ArchiveKind</param>
+        internal void HideArchiveGrid(DisplayMode.ArchiveKind grid)
         {
-            // The enum's integer value is used directly as the array index, so the GridId values
+            // The enum's integer value is used directly as the array index, so the ArchiveKind values
             // must match the order of archiveGrids.
             archiveGrids[(int)grid].Visibility = Visibility.Collapsed;
         }

@@ -1,0 +1,112 @@
+// The small records of DisplayMode (see DisplayMode.cs): each holds only the fields its callers use.
+using System.Data;
+using System.IO;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.DataFabric.PARAM;
+
+namespace App
+{
+    public static partial class DisplayMode
+    {
+        /// <summary>
+        /// One device archive to read: the sub-command that selects it, its type and the time span.
+        /// </summary>
+        public sealed class ArchiveDescriptor
+        {
+            public Telves.Comms.Core.Drivers.PelmelioII.SUB_COMMAND SubCommand;
+            public ARCHIVETYPE ArchiveType;
+            public Telves.Comms.Core.Drivers.PelmelioII.TimeRange Period;
+        }
+
+        /// <summary>
+        /// The next page of an archive to read: the command and its data, and the file it goes to.
+        /// </summary>
+        public struct ArchiveInfo
+        {
+            public Telves.Comms.Core.Drivers.ElgasII.COMMAND Command;
+            public object Data;
+            public string FileName;
+        }
+
+        /// <summary>
+        /// The files and connection the main window works with.
+        /// </summary>
+        public struct PathSettings
+        {
+            public string ConnectionString;
+            public string ConfigFile;
+            public string DatabasePath;
+            public string DataPath;
+            public string ModuleLocation;
+            public string ModuleConfigurationPath;
+            public string ModuleConfigurationBackupPath;
+        }
+
+        /// <summary>
+        /// Customer and meter of the open data, and whether it was read.
+        /// </summary>
+        public struct AccessLevel
+        {
+            public bool Read;
+            public string CustomerName;
+            public string CustomerNumber;
+            public string MeterType;
+            public string MeterNumber;
+            public string DeviceType;
+            public string DeviceSerialNumber;
+        }
+
+        /// <summary>
+        /// The decrypted key file: its content, its check text and the password it holds.
+        /// </summary>
+        public struct KeyInfo
+        {
+            public MemoryStream streamBytes;
+            public string hashBytes;
+            public string Password;
+        }
+
+        /// <summary>
+        /// One line of the key log: what was done, the file, and the key range and validity.
+        /// </summary>
+        public struct LogRecord
+        {
+            public string Action;
+            public string FileName;
+            public string KeyType;
+            public string RangeFrom;
+            public string RangeTo;
+            public string ValidTo;
+        }
+
+        /// <summary>
+        /// How an export is written.
+        /// </summary>
+        public struct FormatSettings
+        {
+            public FormatKind Kind;
+            public int Struktura;
+        }
+
+        /// <summary>
+        /// The outcome of reading a table from a file: whether it worked, the table and the message.
+        /// </summary>
+        public struct ImportResult
+        {
+            public bool Success;
+            public DataTable Table;
+            public string Message;
+        }
+
+        /// <summary>
+        /// The analog scale read from an equation: the values at 4 mA and 20 mA and its quantity.
+        /// </summary>
+        public sealed class Coefficients
+        {
+            public double At4mA;
+            public double At20mA;
+            public VELICINADATA Quantity;
+        }
+    }
+}
