@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using Telves.Comms.Core.DataFabric;
+using Xunit;
+using static Telves.Comms.Core.Enums;
+
+public class GridApplicationTests
+{
+    private static PARAM.MODULYINFO Modules(params (string Name, ushort Id)[] modules)
+    {
+        PARAM.MODULYINFO info = new PARAM.MODULYINFO();
+        foreach ((string name, ushort id) in modules)
+        {
+            PARAM.T_moduleInfo m = new PARAM.T_moduleInfo();
+            m.modul.moduleName = name;
+            m.modul.moduleID = id;
+            info.Moduly.Add(m);
+        }
+        return info;
+    }
+
+    // Job: the module table of a location, one entry per module, each sorted into its category by id.
+    [Theory]
+    [InlineData((ushort)0x9003, TYP.PZ)]
+    [InlineData((ushort)0x8805, TYP.VZ)]
+    [InlineData((ushort)0xF004, TYP.UZ)]
+    [InlineData((ushort)0x1234, TYP.NEZADANO)]
+    public void ModuleDirectory_SortsEachModuleByItsId(ushort id, TYP expected)
+    {
+        ModuleDirectory directory = new ModuleDirectory(Modules(("A", 0x8C04), ("B", id)));
+
+        Assert.Equal(2, directory.Entries.Length);
+        Assert.Equal(TYP.PO, directory.Entries[0].Type);
+        Assert.Equal(expected, directory.Entries[1].Type);
+        Assert.Equal(id, directory.Entries[1].Id);
+    }
+
+    // Job: the module names joined for the summary, and the question whether a module is fitted.
+    [Fact]
+    public void ModuleDirectory_JoinsNamesAndFindsModuleCodes()
+    {
+        ModuleDirectory directory = new ModuleDirectory(Modules((" A ", 0x9001), ("B", 0xFF06), (null, 0x8010)));
+
+        Assert.Equal("A,B,", directory.JoinModuleNames());
+        Assert.True(directory.ContainsModuleCode(ModuleDirectory.ModuleCode._FF06));
+        Assert.True(directory.ContainsModuleCode(ModuleDirectory.ModuleCode.Event1));
+        Assert.False(directory.ContainsModuleCode(ModuleDirectory.ModuleCode._8000));
+    }
+
+    // Job: a statement run on a data file through SqliteStore, each call on its own connection.
+    [Fact]
+    public void SqliteStore_ExecuteSql_RunsTheStatementOnTheFile()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "grid-" + System.Guid.NewGuid().ToString("N") + ".db");
+        string connection = "Data Source=" + file;
+        try
+        {
+            SqliteStore store = new SqliteStore();
+            store.ExecuteSql("CREATE TABLE t (a INTEGER)", connection);
+            store.ExecuteSql("INSERT INTO t VALUES (7)", connection);
+
+            using (SQLiteConnection cnn = store.CreateConnection(connection))
+            {
+                cnn.Open();
+                using (SQLiteCommand cmd = new SQLiteCommand("SELECT a FROM t", cnn))
+                {
+                    Assert.Equal(7L, cmd.ExecuteScalar());
+                }
+            }
+        }
+        finally
+        {
+            SQLiteConnection.ClearAllPools();
+            File.Delete(file);
+        }
+    }
+}
