@@ -136,7 +136,7 @@ namespace App
             // Load is enabled only when the owner's validation reports no error and the text is
             // exactly 10 characters long. A shorter valid prefix still filters the list but cannot
             // be loaded.
-            if (!mainWindow.ValidateInput(SearchBox, DisplayMode.FieldIndex.SN_2_297_Hex).HasError && SearchBox.Text.Length == 10)
+            if (!mainWindow.ValidateTextBox(SearchBox, DisplayMode.FieldIndex.SN_2_297_Hex).HasError && SearchBox.Text.Length == 10)
             {
                 LoadButton.IsEnabled = true;
             }
@@ -299,7 +299,7 @@ namespace App
             // the sender.
             if (sender == LoadButton)
             {    
-                ShowKeys(Convert.ToUInt32(mainWindow.ValidateInput(SearchBox, DisplayMode.FieldIndex.SN_2_297_Hex).Value));
+                ShowKeys(Convert.ToUInt32(mainWindow.ValidateTextBox(SearchBox, DisplayMode.FieldIndex.SN_2_297_Hex).Value));
             }
 
         }

@@ -110,12 +110,4 @@ public static partial class AccessKind
         public NodeKind Kind;
         public string Family;
     }
-
-    /// <summary>
-    /// The licensed features the parameter editor asks about.
-    /// </summary>
-    public enum Right
-    {
-        Table
-    }
 }

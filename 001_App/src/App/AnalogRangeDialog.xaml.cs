@@ -290,7 +290,7 @@ namespace App
             // as it is, and clearing a box does not disable it.
             if (((System.Windows.Controls.TextBox)(sender)).IsFocused && ((System.Windows.Controls.TextBox)(sender)).Text != string.Empty)
             {
-                if (((System.Windows.Controls.TextBox)(sender)).Text != string.Empty && !owner.ValidateInput((System.Windows.Controls.TextBox)(sender), DisplayMode.FieldIndex.Number).HasError)
+                if (((System.Windows.Controls.TextBox)(sender)).Text != string.Empty && !owner.ValidateTextBox((System.Windows.Controls.TextBox)(sender), DisplayMode.FieldIndex.Number).HasError)
                     okButton.IsEnabled = true;
                 else
                     okButton.IsEnabled = false;

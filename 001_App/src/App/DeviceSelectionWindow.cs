@@ -114,16 +114,16 @@ namespace App
 			{
 				this.okButton.IsEnabled = false;
 			}
-			bool flag2 = !this.mainWindow.ValidateInput(this.rangeStartBox, FieldIndex.UnsignedNumber).HasError;
+			bool flag2 = !this.mainWindow.ValidateTextBox(this.rangeStartBox, FieldIndex.UnsignedNumber).HasError;
 			if (flag2)
 			{
-				this.Result.RangeStart = (uint)this.mainWindow.ValidateInput(this.rangeStartBox, FieldIndex.UnsignedNumber).Value;
+				this.Result.RangeStart = (uint)this.mainWindow.ValidateTextBox(this.rangeStartBox, FieldIndex.UnsignedNumber).Value;
 				this.okButton.IsEnabled = true;
 			}
-			bool flag3 = !this.mainWindow.ValidateInput(this.rangeEndBox, FieldIndex.UnsignedNumber).HasError;
+			bool flag3 = !this.mainWindow.ValidateTextBox(this.rangeEndBox, FieldIndex.UnsignedNumber).HasError;
 			if (flag3)
 			{
-				this.Result.RangeEnd = (uint)this.mainWindow.ValidateInput(this.rangeEndBox, FieldIndex.UnsignedNumber).Value;
+				this.Result.RangeEnd = (uint)this.mainWindow.ValidateTextBox(this.rangeEndBox, FieldIndex.UnsignedNumber).Value;
 				this.okButton.IsEnabled = true;
 			}
 		}
@@ -344,7 +344,7 @@ namespace App
 		{
 			// Convert is enabled only for a valid unsigned number of exactly 10 characters, so
 			// "0123456789" enables it and a 9-digit entry disables it.
-			bool flag = !this.mainWindow.ValidateInput(this.keyInputBox, FieldIndex.UnsignedNumber).HasError && this.keyInputBox.Text.Length == 10;
+			bool flag = !this.mainWindow.ValidateTextBox(this.keyInputBox, FieldIndex.UnsignedNumber).HasError && this.keyInputBox.Text.Length == 10;
 			if (flag)
 			{
 				this.convertButton.IsEnabled = true;

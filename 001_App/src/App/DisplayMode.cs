@@ -180,29 +180,32 @@ namespace App
             Operand3
         }
 
+        // Callers combine members with |, so each is its own bit.
         public enum FeatureFlag
         {
-            SetupParameters,
-            CryptKeysFabricSaveLoad,
-            MP_SW,
-            MP_MC,
-            Security,
-            Administrace,
-            Configuration,
-            Basic,
-            Standard,
-            FactorySettings,
-            FactoryCalibration,
-            FactoryFirmware,
-            FactoryService,
-            Development,
-            DevelopmentRole,
-            Partner,
-            FactoryHasp,
-            JE_HLAVNI_KOM,
-            Kalendare,
-            programming_mode,
-            PlnyBunker30DT
+            SetupParameters = 1 << 0,
+            CryptKeysFabricSaveLoad = 1 << 1,
+            MP_SW = 1 << 2,
+            MP_MC = 1 << 3,
+            Security = 1 << 4,
+            Administrace = 1 << 5,
+            Configuration = 1 << 6,
+            Basic = 1 << 7,
+            Standard = 1 << 8,
+            FactorySettings = 1 << 9,
+            FactoryCalibration = 1 << 10,
+            FactoryFirmware = 1 << 11,
+            FactoryService = 1 << 12,
+            Development = 1 << 13,
+            DevelopmentRole = 1 << 14,
+            Partner = 1 << 15,
+            FactoryHasp = 1 << 16,
+            JE_HLAVNI_KOM = 1 << 17,
+            Kalendare = 1 << 18,
+            programming_mode = 1 << 19,
+            PlnyBunker30DT = 1 << 20,
+            OneLineView = 1 << 21,
+            Table = 1 << 22
         }
 
         public enum FieldIndex
@@ -232,7 +235,17 @@ namespace App
             RecordCount,
             zadanaZmena,
             T_Int32,
-            AplikacniParametry
+            AplikacniParametry,
+            UnsignedNumber,
+            Int,
+            Short,
+            UInt,
+            UShort,
+            HexByte,
+            HexUShort,
+            HexUInt,
+            Alphanumeric,
+            Endpoint
         }
 
         public enum FileOperation

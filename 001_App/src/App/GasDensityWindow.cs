@@ -4,7 +4,7 @@
  * combo box, shows the converted value, and puts the given density in the input box. Two buttons
  * then recompute one box from the other with the selected pair, and OK hands the input box text
  * back through Output. Both text boxes share one handler that enables or disables OK through
- * MainWindow.ValidateInput.
+ * MainWindow.ValidateTextBox.
  */
 using System;
 using System.Text;
@@ -80,9 +80,9 @@ namespace App {
                 if (inputTextBox.Text != String.Empty && resultTextBox.Text != String.Empty) {
                     // Converts result to input as result × Tag[1] ÷ Tag[0]; with Tag {1.2, 0.5}, a
                     // result of 4.8 gives 4.8 × 0.5 ÷ 1.2 = 2.
-                    if (!mainWindow.ValidateInput(resultTextBox, DisplayMode.FieldIndex.T_Float).HasError)
+                    if (!mainWindow.ValidateTextBox(resultTextBox, DisplayMode.FieldIndex.T_Float).HasError)
                     {
-                        inputTextBox.Text = String.Format(StringTable.Get(-434680670), (float)mainWindow.ValidateInput(resultTextBox, DisplayMode.FieldIndex.T_Float).Value * ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[1] / ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[0]);
+                        inputTextBox.Text = String.Format(StringTable.Get(-434680670), (float)mainWindow.ValidateTextBox(resultTextBox, DisplayMode.FieldIndex.T_Float).Value * ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[1] / ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[0]);
                     }
                 }
             }
@@ -92,8 +92,8 @@ namespace App {
                     // Converts input to result as input ÷ Tag[1] × Tag[0], so 2 ÷ 0.5 × 1.2 = 4.8.
                     // Both buttons need both boxes non-empty and do nothing on text that fails
                     // validation.
-                    if (!mainWindow.ValidateInput(inputTextBox, DisplayMode.FieldIndex.T_Float).HasError)
-                        resultTextBox.Text = String.Format(StringTable.Get(-434680670), (float)mainWindow.ValidateInput(inputTextBox, DisplayMode.FieldIndex.T_Float).Value / ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[1] * ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[0]);
+                    if (!mainWindow.ValidateTextBox(inputTextBox, DisplayMode.FieldIndex.T_Float).HasError)
+                        resultTextBox.Text = String.Format(StringTable.Get(-434680670), (float)mainWindow.ValidateTextBox(inputTextBox, DisplayMode.FieldIndex.T_Float).Value / ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[1] * ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[0]);
                 }
             }
         }
@@ -121,7 +121,7 @@ namespace App {
             // the buttons or the constructor leaves OK as it is. Clearing a box does not change OK
             // either.
             if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != String.Empty) {
-                if (((TextBox)sender).Text != string.Empty && !mainWindow.ValidateInput((TextBox)sender, DisplayMode.FieldIndex.T_Int32).HasError)
+                if (((TextBox)sender).Text != string.Empty && !mainWindow.ValidateTextBox((TextBox)sender, DisplayMode.FieldIndex.T_Int32).HasError)
                 {
                     okButton.IsEnabled = true;
                 } else {

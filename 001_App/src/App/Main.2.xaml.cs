@@ -22,7 +22,6 @@ namespace App
     using System.Windows.Input;
     using AHoHASP;
     using CommonCore;
-    using CommonCore.Programming.Modul;
     using LockManager;
     using Telves.Comms.Core;
     using Telves.Comms.Core.Communication;

@@ -193,7 +193,7 @@ namespace App
                     }
                 }
                 // Runs after the scroll above, and ScrollToLongestItems ends on the first item.
-                if (CheckLicenseFeature(ValueTypes.ValueTypeCode.OneLineView)) ScrollToLongestItems(aInfoGrid);
+                if (CheckLicenseFeature(DisplayMode.FeatureFlag.OneLineView)) ScrollToLongestItems(aInfoGrid);
             }
             catch
             {
@@ -202,14 +202,14 @@ namespace App
 
         }
         /// <summary>
-        /// Success here flags a rejected value: when true the box turns red and gets a warning
+        /// HasError here flags a rejected value: when true the box turns red and gets a warning
         /// tooltip, when false it turns white and the tooltip is cleared. Value is set only when
         /// parsing succeeds.
         /// </summary>
-        internal ParseResult ValidateTextBox(TextBox aTextBox, ValueTypes.ValueKind aKind)
+        internal ParseResult ValidateTextBox(TextBox aTextBox, DisplayMode.FieldIndex aKind)
         {
             ParseResult result = default(ParseResult);
-            result.Success = false;
+            result.HasError = false;
             result.Value = null;
 
             // The rejected substring depends on the culture check: one string for cultures other
@@ -217,139 +217,139 @@ namespace App
             if (!CultureHelper.JeENG_US && !CultureHelper.JeENG_GB)
             {
                 if (aTextBox.Text.Contains(StringTable.GetString(-434669380)))
-                    result.Success = true;
+                    result.HasError = true;
             }
             else
             {
                 if (aTextBox.Text.Contains(StringTable.GetString(-434670251)))
-                    result.Success = true;
+                    result.HasError = true;
             }
 
             // IP address and endpoint kinds ignore the substring check and are decided only by
             // their own validators below.
-            if (aKind == ValueTypes.ValueKind.IpAddress || aKind == ValueTypes.ValueKind.Endpoint)
-                result.Success = false;
+            if (aKind == DisplayMode.FieldIndex.IpAddress || aKind == DisplayMode.FieldIndex.Endpoint)
+                result.HasError = false;
 
-            if (!result.Success && aTextBox.Text != string.Empty)
+            if (!result.HasError && aTextBox.Text != string.Empty)
             {
                 // Each case parses with the current culture and marks the text rejected on
                 // failure; for example, Byte accepts "42" as 42 but rejects "300".
                 switch (aKind)
                 {
-                    case ValueTypes.ValueKind.Int:
+                    case DisplayMode.FieldIndex.Int:
                         int iValue;
                         if (int.TryParse(aTextBox.Text, out iValue))
                             result.Value = int.Parse(aTextBox.Text);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.Double:
+                    case DisplayMode.FieldIndex.Double:
                         double dValue;
                         if (double.TryParse(aTextBox.Text, out dValue))
                             result.Value = double.Parse(aTextBox.Text);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.Float:
+                    case DisplayMode.FieldIndex.Float:
                         float fValue;
                         if (float.TryParse(aTextBox.Text, out fValue))
                             result.Value = float.Parse(aTextBox.Text);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.UInt:
+                    case DisplayMode.FieldIndex.UInt:
                         uint uiValue;
                         if (uint.TryParse(aTextBox.Text, out uiValue))
                             result.Value = uint.Parse(aTextBox.Text);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.Byte:
+                    case DisplayMode.FieldIndex.Byte:
                         byte bValue;
                         if (byte.TryParse(aTextBox.Text, out bValue))
                             result.Value = byte.Parse(aTextBox.Text);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.SByte:
+                    case DisplayMode.FieldIndex.SByte:
                         sbyte sbValue;
                         if (sbyte.TryParse(aTextBox.Text, out sbValue))
                             result.Value = sbyte.Parse(aTextBox.Text);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.UShort:
+                    case DisplayMode.FieldIndex.UShort:
                         ushort usValue;
                         if (ushort.TryParse(aTextBox.Text, out usValue))
                             result.Value = ushort.Parse(aTextBox.Text);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.Char:
+                    case DisplayMode.FieldIndex.Char:
                         char cValue;
                         // Null characters are trimmed from both ends first, so "a\0" gives 'a',
                         // while any text longer than one character is rejected.
                         if (char.TryParse(aTextBox.Text.Trim('\0'), out cValue))
                             result.Value = char.Parse(aTextBox.Text.Trim('\0'));
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.Short:
+                    case DisplayMode.FieldIndex.Short:
                         short sValue;
                         if (short.TryParse(aTextBox.Text, out sValue))
                             result.Value = short.Parse(aTextBox.Text);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.HexUInt:
+                    case DisplayMode.FieldIndex.HexUInt:
                         uint uiHex;
                         // HexNumber allows hex digits only, without a 0x prefix; "FF" gives 255
                         // here.
                         if (uint.TryParse(aTextBox.Text, NumberStyles.HexNumber, null, out uiHex))
                             result.Value = uint.Parse(aTextBox.Text, NumberStyles.HexNumber);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.HexUShort:
+                    case DisplayMode.FieldIndex.HexUShort:
                         ushort usHex;
                         if (ushort.TryParse(aTextBox.Text, NumberStyles.HexNumber, null, out usHex))
                             result.Value = ushort.Parse(aTextBox.Text, NumberStyles.HexNumber);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.HexByte:
+                    case DisplayMode.FieldIndex.HexByte:
                         byte bHex;
                         if (byte.TryParse(aTextBox.Text, NumberStyles.HexNumber, null, out bHex))
                             result.Value = byte.Parse(aTextBox.Text, NumberStyles.HexNumber);
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.Alphanumeric:
+                    case DisplayMode.FieldIndex.Alphanumeric:
                         if (IsAlphanumericText(aTextBox.Text))
                             result.Value = aTextBox.Text;
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.IpAddress:
+                    case DisplayMode.FieldIndex.IpAddress:
                         if (IsIpv4Address(aTextBox.Text))
                             result.Value = aTextBox.Text;
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
-                    case ValueTypes.ValueKind.Endpoint:
+                    case DisplayMode.FieldIndex.Endpoint:
                         if (IsEndpointAddress(aTextBox.Text))
                             result.Value = aTextBox.Text;
                         else
-                            result.Success = true;
+                            result.HasError = true;
                         break;
                 }
             }
 
             // Empty text is always flagged as rejected, after all the other checks.
             if (aTextBox.Text == string.Empty)
-                result.Success = true;
+                result.HasError = true;
 
-            if (result.Success)
+            if (result.HasError)
             {
                 aTextBox.Background = Brushes.IndianRed;
                 // The tooltip text is the resource message followed by the same StringTable string

@@ -249,7 +249,7 @@ namespace App
             }
         }
         public struct PasswordId { public string Password; public ushort Id; }
-        public struct ParseResult { public bool Success; public object Value; }
+        public struct ParseResult { public bool HasError; public object Value; }
         public delegate void ProgressUpdater();
         /// <summary>
         /// LayoutKind.Auto lets the runtime arrange the fields freely, so this struct cannot be

@@ -783,9 +783,9 @@ namespace App
             if (e.EditingElement is TextBox)
             {
                 valueEdited = true;
-                if (mainWindow.ValidateInput((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).IsValid)
+                if (mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).IsValid)
                 {
-                    EditedValue = (double)mainWindow.ValidateInput((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).Value;
+                    EditedValue = (double)mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).Value;
                 }
                 ((DataRowView)ValuesGrid.SelectedItem).Row.SetField(2, EditedValue);
             }

@@ -457,7 +457,7 @@ namespace App
                     // A node without a parent is the root. It is cleared only with the Table
                     // right, which resets ParamTree, both lists, the panels and the inputs.
                     // Without that right, a message is shown instead.
-                    if (host.CheckLicenseFeature(AccessKind.Right.Table)==true)
+                    if (host.CheckLicenseFeature(DisplayMode.FeatureFlag.Table)==true)
                     {
                         ParamTree = null;
                         NavigationTree.Items.Clear();

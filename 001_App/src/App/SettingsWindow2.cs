@@ -114,10 +114,10 @@ namespace App
             // Example: a ten-character entry that validates enables confirm and stores its value.
             // A nine-character entry disables confirm while input is on. When input is off, a bad
             // entry leaves the button as it was.
-            if (inputTextBox.Text != string.Empty && !mainWindow.ValidateInput(inputTextBox, DisplayMode.FieldIndex.SerialNumber).HasError
+            if (inputTextBox.Text != string.Empty && !mainWindow.ValidateTextBox(inputTextBox, DisplayMode.FieldIndex.SerialNumber).HasError
                 && inputTextBox.Text.Length == 10)
             {
-                Result.Code = (uint)mainWindow.ValidateInput(inputTextBox, DisplayMode.FieldIndex.SerialNumber).Value;
+                Result.Code = (uint)mainWindow.ValidateTextBox(inputTextBox, DisplayMode.FieldIndex.SerialNumber).Value;
                 confirmButton.IsEnabled = true;
             }
             else if (checkBoxEnableInput.IsChecked == true)

@@ -2,7 +2,7 @@
  * Asks for one value in a text box and returns it through Output when confirmed. The block type
  * passed in picks how the text is validated and which Output field receives it. The entry type
  * picks the default prompt and whether Cancel is shown. OK starts disabled; each text change
- * validates through MainWindow.ValidateInput, stores a valid value and enables OK. OK or the
+ * validates through MainWindow.ValidateTextBox, stores a valid value and enables OK. OK or the
  * Return key then closes the dialog with DialogResult true.
  */
 using System;
@@ -105,14 +105,14 @@ namespace App {
             }
             switch(m_TypBlok) {
                 case 0:
-                    if (!mainWindow.ValidateInput(valueTextBox, DisplayMode.FieldIndex.T_UInt32).HasError) {
-                        Output.SerialNumber = (UInt32)mainWindow.ValidateInput(valueTextBox, DisplayMode.FieldIndex.T_UInt32).Value;
+                    if (!mainWindow.ValidateTextBox(valueTextBox, DisplayMode.FieldIndex.T_UInt32).HasError) {
+                        Output.SerialNumber = (UInt32)mainWindow.ValidateTextBox(valueTextBox, DisplayMode.FieldIndex.T_UInt32).Value;
                         okButton.IsEnabled = true;
                     }
                     break;
                 case 1:
-                    if (!mainWindow.ValidateInput(valueTextBox, DisplayMode.FieldIndex.T_Float).HasError) {
-                        Output.Ratio = (Single)mainWindow.ValidateInput(valueTextBox, DisplayMode.FieldIndex.T_Float).Value;
+                    if (!mainWindow.ValidateTextBox(valueTextBox, DisplayMode.FieldIndex.T_Float).HasError) {
+                        Output.Ratio = (Single)mainWindow.ValidateTextBox(valueTextBox, DisplayMode.FieldIndex.T_Float).Value;
                         okButton.IsEnabled = true;
                     }
                     break;
