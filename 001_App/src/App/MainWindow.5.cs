@@ -107,7 +107,7 @@ namespace App
           this.ActiveSession.ExportActionsGrid.IsEnabled = false;
         }
       }
-      structReadData readResult = await this.RunCommandAsync(command, subCommand, parameters);
+      structReadData readResult = await this.ExecuteCommandAsync(command, subCommand, parameters);
       this.HandleReadError(readResult);
       // The test runs again after the await, so a breakRequested set while the command runs sends
       // control to the progress reset.

@@ -181,7 +181,7 @@ namespace App
         internal structReadData ExecuteCommand(COMMAND eComm, SUB_COMMAND eSubComm, object[] data)
         {
             // Called at the start of every run, including thread-pool runs started by
-            // RunCommandAsync.
+            // ExecuteCommandAsync.
             CultureHelper.nastavCulture(null);
 
             structReadData result = default(structReadData);
@@ -270,7 +270,7 @@ namespace App
         /// Runs ExecuteCommand on the thread pool; failures it catches come back in result.error
         /// rather than as a faulted task.
         /// </summary>
-        private Task<structReadData> RunCommandAsync(COMMAND eComm, SUB_COMMAND eSubComm, object[] data)
+        internal Task<structReadData> ExecuteCommandAsync(COMMAND eComm, SUB_COMMAND eSubComm, object[] data)
         {
             return Task.Run(() => {
                 return ExecuteCommand(eComm, eSubComm, data);
