@@ -1,6 +1,6 @@
 /*
  * Lets a technician pick a saved device data file, checks that it starts with an expected header,
- * and enables a button for each stored record that AppConfig reports as present in it. LoadFile
+ * and enables a button for each stored record that SqliteStore reports as present in it. LoadFile
  * sets FilePath and the button states, and every later click reads its tables from FilePath
  * through the same Service instance. Export clicks open a fresh ArchiveWindow, bind each chosen
  * table into its matching grid and set the window title from the owner's selectedTree. View clicks
@@ -21,7 +21,7 @@ namespace App
         private MainWindow mainWindow;
 
         /// <summary>
-        /// Decoded test bytes, set in OnViewClick just before they are wrapped in a DataBlob for
+        /// Decoded test bytes, set in OnViewClick just before they are wrapped in a ModuleDirectory for
         /// the owner's CurrentTest.
         /// </summary>
         private System.Byte[] testData;
@@ -42,7 +42,7 @@ namespace App
         /// Data access used for every RecordExists and QueryTable call. It must exist before
         /// LoadFile runs, because enabling the buttons queries it.
         /// </summary>
-        public AppConfig Service;
+        public SqliteStore Service;
 
         /// <summary>
         /// Read when the parameter view is opened: if true, this window closes once the tab is
@@ -69,7 +69,7 @@ namespace App
             this.ApplyLicenseVisibility();
             // Clears the owner's export password each time this window is created.
             this.mainWindow.ClearExportPassword();
-            this.Service = new AppConfig();
+            this.Service = new SqliteStore();
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace App
             this.InitializeComponent();
             this.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
             this.mainWindow = owner;
-            this.Service = new AppConfig();
+            this.Service = new SqliteStore();
             // Buttons are disabled first, so a failed load leaves them all off and a successful
             // one turns on only the records that exist.
             this.DisableButtons();
@@ -129,13 +129,13 @@ namespace App
             // The starting folder comes from the archive directory kind plus the owner's unit
             // label. After a confirmed choice the folder is remembered, so the next browse starts
             // there.
-            FileDialogHelper.SetInitialDirectory(FileDialogHelper.DirectoryKind.Archive, dialog, mainWindow.GetUnitLabel(FileDialogHelper.DirectoryKind.Archive));
+            DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.Archive, dialog, mainWindow.GetUnitLabel(DialogDirectoryCache.DialogKind.Archive));
             // A cancelled or closed dialog gives null, which GetValueOrDefault turns into false,
             // so nothing changes.
             Boolean accepted = dialog.ShowDialog().GetValueOrDefault();
             if ( accepted )
             {
-                FileDialogHelper.RememberDirectory(FileDialogHelper.DirectoryKind.Archive, dialog);
+                DialogDirectoryCache.RememberDirectory(DialogDirectoryCache.DialogKind.Archive, dialog);
                 Boolean rejected = dialog.FileName.Contains(StringTable.Get(-434699152));
                 if ( rejected )
                     this.ResetFile();
@@ -566,7 +566,7 @@ namespace App
                 // The test column is found by the same StringTable name as the table key, then
                 // decoded from Base64 and set as the owner's current test.
                 this.testData = System.Convert.FromBase64String((System.String)tests.Rows[0].ItemArray[tests.Columns.IndexOf(StringTable.Get(-434691986))]);
-                this.mainWindow.CurrentTest = new DataBlob(this.testData);
+                this.mainWindow.CurrentTest = new ModuleDirectory(this.testData);
                 Boolean isViewTree = sender == (System.Object)this.ViewTreeButton;
                 if ( isViewTree )
                 {

@@ -25,7 +25,6 @@ using Telves.Comms.Core.Drivers;
 using System.Windows.Threading;
 using Telves.Comms.Core.DataFabric;
 using System.Threading.Tasks;
-using CommonCore.Entities.SetupSoftware.Export;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using System.Reflection;
 using System.Diagnostics;
@@ -33,7 +32,6 @@ using System.ComponentModel;
 using CommonCore;
 using System.IO;
 using System.Security.Cryptography;
-using CommonCore.CCException;
 
 namespace App
 {
@@ -183,7 +181,7 @@ namespace App
         internal structReadData ExecuteCommand(COMMAND eComm, SUB_COMMAND eSubComm, object[] data)
         {
             // Called at the start of every run, including thread-pool runs started by
-            // RunCommandAsync.
+            // ExecuteCommandAsync.
             CultureHelper.nastavCulture(null);
 
             structReadData result = default(structReadData);
@@ -272,7 +270,7 @@ namespace App
         /// Runs ExecuteCommand on the thread pool; failures it catches come back in result.error
         /// rather than as a faulted task.
         /// </summary>
-        private Task<structReadData> RunCommandAsync(COMMAND eComm, SUB_COMMAND eSubComm, object[] data)
+        internal Task<structReadData> ExecuteCommandAsync(COMMAND eComm, SUB_COMMAND eSubComm, object[] data)
         {
             return Task.Run(() => {
                 return ExecuteCommand(eComm, eSubComm, data);

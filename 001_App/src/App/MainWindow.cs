@@ -112,10 +112,10 @@ namespace App
     /// </summary>
     internal byte[] _myMemoryOnP1;
     internal int newProgramSize;
-    public AppConfig ConfigReader;
+    public SqliteStore ConfigReader;
     public Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure selectedNode;
     public PelmelioIIDevice device;
-    public DataBlob CurrentTest;
+    public ModuleDirectory CurrentTest;
     public bool isVisibleOnScreen;
     public UserIP UserLock;
     public bool IsInitialized;

@@ -26,9 +26,6 @@ using System.Windows.Resources;
 using Telves.Comms.Core.DataFabric;
 using System.Net.Http;
 using System.Windows.Controls.Primitives;
-using CommonCore.FileTransfer;
-using CommonCore.DownloadData;
-using CommonCore.Logging;
 
 namespace App
 {
@@ -338,10 +335,6 @@ namespace App
         private void OnDetailsMouseDown(object sender, MouseButtonEventArgs e)
         {
             ContentScroller.Visibility = Visibility.Hidden;
-        }
-
-        private void OnListKeyDown(object sender, KeyEventArgs e)
-        {
         }
 
         /// <summary>

@@ -7,15 +7,6 @@
  * only for a valid ten-character entry and stores its value in Result.Code. Confirm then compares
  * the entry's type code with the selected type radio.
  */
-using CommonCore.mbPanel.BL.DataTools;
-using CommonCore.mbPanel.BL.SQL;
-using CommonCore.mbPanel.FT.CNetPanel.Kalibrace;
-using CommonCore.mbPanel.FT.CNetPanel.Kalibrace.CNetPanelHardware;
-using CommonCore.mbPanel.FT.CNetPanel.Kalibrace.Komunikace;
-using CommonCore.mbPanel.Up.Pro2;
-using CommonCore.WpfPanideRibbon.mbUI.PanelPages.Pokladna;
-using CommonCore.WpfPanideRibbon.mbUI.PanelPages.Tarify;
-using CommonCore.WpfPanideRibbon.mbUI.PanelPages.VystupyAlarmy;
 using Path = System.IO.Path;
 using File = System.IO.File;
 using System.Windows;
@@ -23,11 +14,8 @@ using CommonCore;
 using KeyManager;
 using static Telves.Comms.Core.Enums;
 using CommonCore.Properties;
-using CommonCore.GridTools;
 using System.Windows.Controls;
 using System.Windows.Input;
-using CommonCore.mbPanel.Komunikace.Klr;
-using CommonCore.FTDIUSB;
 using System.IO;
 using System.Security.Cryptography;
 
@@ -126,10 +114,10 @@ namespace App
             // Example: a ten-character entry that validates enables confirm and stores its value.
             // A nine-character entry disables confirm while input is on. When input is off, a bad
             // entry leaves the button as it was.
-            if (inputTextBox.Text != string.Empty && !mainWindow.ValidateInput(inputTextBox, DisplayMode.FieldIndex.SerialNumber).HasError
+            if (inputTextBox.Text != string.Empty && !mainWindow.ValidateTextBox(inputTextBox, DisplayMode.FieldIndex.SerialNumber).HasError
                 && inputTextBox.Text.Length == 10)
             {
-                Result.Code = (uint)mainWindow.ValidateInput(inputTextBox, DisplayMode.FieldIndex.SerialNumber).Value;
+                Result.Code = (uint)mainWindow.ValidateTextBox(inputTextBox, DisplayMode.FieldIndex.SerialNumber).Value;
                 confirmButton.IsEnabled = true;
             }
             else if (checkBoxEnableInput.IsChecked == true)
