@@ -131,7 +131,7 @@ internal sealed class ArchiveReportBuilder {
           string endLine = string.Empty;
           // Only column indexes that are values of the chosen diagnostic enum are written. The
           // per-day figures go on the start line only.
-          var diagnosticColumns = new HashSet<int>(UseModem ? Enum.GetValues(typeof(CalibrationModels.SLOUPCE_DIAG_MODEM)).Cast<int>() : Enum.GetValues(typeof(CalibrationModels.SLOUPCE_DIAG)).Cast<int>());
+          var diagnosticColumns = new HashSet<int>(UseModem ? Enum.GetValues(typeof(ViewModes.SLOUPCE_DIAG_MODEM)).Cast<int>() : Enum.GetValues(typeof(ViewModes.SLOUPCE_DIAG)).Cast<int>());
           if (archive.typArchive == ARCHIVETYPE.JAS) {
             // Only JAS archives fill the per-column cells. For DATA1H the start line carries only
             // consumption and days, and the end line stays empty.

@@ -388,9 +388,9 @@ public sealed class DatabaseStore
         con.Close();
     }
 
-    internal CalibrationModels.StationSettings ReadStationSettings(string path)
+    internal ViewModes.ToolbarState ReadStationSettings(string path)
     {
-        CalibrationModels.StationSettings settings = default(CalibrationModels.StationSettings);
+        ViewModes.ToolbarState settings = default(ViewModes.ToolbarState);
         settings.kch = false;
         bool vratit = TableExists(path, TextLookup.jj(-103266656));
         if (vratit)
@@ -593,7 +593,7 @@ public sealed class DatabaseStore
         return dateTime;
     }
 
-    internal CalibrationModels.SyncResult BuildSyncResult(string idTable, DataTable originalTable, DataTable alarmTable, string sourcePath, string targetPath, string pathPrefix, string fileName)
+    internal ViewModes.ArchiveResult BuildSyncResult(string idTable, DataTable originalTable, DataTable alarmTable, string sourcePath, string targetPath, string pathPrefix, string fileName)
     {
         RewriteTable(TextLookup.jj(-103282510), sourcePath, targetPath);
         RewriteTable(TextLookup.jj(-103266656), sourcePath, targetPath);
@@ -857,7 +857,7 @@ public sealed class DatabaseStore
             SyncTable(targetPath, "Other", originalTable, true);
         }
 
-        CalibrationModels.SyncResult result = default(CalibrationModels.SyncResult);
+        ViewModes.ArchiveResult result = default(ViewModes.ArchiveResult);
         string file;
         if (sourcePath == targetPath)
         {

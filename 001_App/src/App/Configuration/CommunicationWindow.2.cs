@@ -341,8 +341,8 @@ namespace App.Configuration
                                     // before the next read.
                                     for (int i = 0; i < requests.Count; ++i)
                                     {
-                                        copier.Session.structure = connection.Driver.VanillaExecute(COMMAND.CLOCKINFO, requests[i].SubCommand, (object)this.AppState.CreateTimeRange(this.AppState.GetSubCommandName(requests[i].SubCommand), dataPath));
-                                        this.ProcessReadResult(confVC, dataPath, requests[i].SubCommand, copier.Session.structure);
+                                        copier.Session.structure = connection.Driver.VanillaExecute(COMMAND.CLOCKINFO, requests[i].kcq, (object)this.AppState.CreateTimeRange(this.AppState.GetSubCommandName(requests[i].kcq), dataPath));
+                                        this.ProcessReadResult(confVC, dataPath, requests[i].kcq, copier.Session.structure);
                                     }
 
                                 }

@@ -102,8 +102,8 @@ namespace App.Configuration
 		private void OnLoadClick(object sender, RoutedEventArgs e)
 		{
 			// A failed import leaves the grid and the parameter table unchanged.
-			CalibrationModels.LoadResult loadResult = this.AppState.ImportDataFile(TextLookup.Get(-103253635));
-			bool success = loadResult.IsSuccess;
+			ViewModes.LookupResult loadResult = this.AppState.ImportDataFile(TextLookup.Get(-103253635));
+			bool success = loadResult.Success;
 			if (success)
 			{
 				this.PageGrid.ItemsSource = new DataView(loadResult.Table);

@@ -15,7 +15,7 @@ namespace App.Configuration
     public sealed partial class FeatureWizard : Window
     {
         private MainWindow mainWindow;
-        internal Dictionary<CalibrationModels.WIZZARD, CheckBox> checkBoxes;
+        internal Dictionary<ViewModes.WIZZARD, CheckBox> checkBoxes;
         internal string settingsPath = String.Empty;
 
         public FeatureWizard(MainWindow owner)
@@ -57,18 +57,18 @@ namespace App.Configuration
 
         private void CreateCheckBoxes()
         {
-            checkBoxes = new Dictionary<CalibrationModels.WIZZARD, CheckBox>();
+            checkBoxes = new Dictionary<ViewModes.WIZZARD, CheckBox>();
             int number = 1;
-            foreach (CalibrationModels.WIZZARD page in Enum.GetValues(typeof(CalibrationModels.WIZZARD)).Cast<CalibrationModels.WIZZARD>())
+            foreach (ViewModes.WIZZARD page in Enum.GetValues(typeof(ViewModes.WIZZARD)).Cast<ViewModes.WIZZARD>())
             {
                 CheckBox checkBox = new CheckBox() { Content = String.Format(ResourceStrings.jj(-103250262), number, mainWindow.GetPageTitle(page)), Name = page.ToString(),Margin = new Thickness(5,5,5,5),FontSize =18,FontWeight = FontWeights.Bold };
-                bool isMandatory = ((new[] { CalibrationModels.WIZZARD.Viteje, CalibrationModels.WIZZARD.Pripojeni_k_zarizeni, CalibrationModels.WIZZARD.DateTimeSettings, CalibrationModels.WIZZARD.UlozitObjemy, CalibrationModels.WIZZARD.Diagnostika}).Contains(page));
+                bool isMandatory = ((new[] { ViewModes.WIZZARD.Viteje, ViewModes.WIZZARD.Pripojeni_k_zarizeni, ViewModes.WIZZARD.DateTimeSettings, ViewModes.WIZZARD.UlozitObjemy, ViewModes.WIZZARD.Diagnostika}).Contains(page));
                 if (isMandatory)
                     checkBox.IsEnabled = false;
                 bool isOem = !(mainWindow.OemVersion == Telves.Comms.Core.Enums.OEM_Version.None);
                 if (isOem)
                 {
-                    bool isHidden = (new[] { CalibrationModels.WIZZARD.DateTimeSourceCheck, CalibrationModels.WIZZARD.DateTimeConfirm }).Contains(page);
+                    bool isHidden = (new[] { ViewModes.WIZZARD.DateTimeSourceCheck, ViewModes.WIZZARD.DateTimeConfirm }).Contains(page);
                     if (isHidden)
                     {
                         // Hidden steps take no number of their own, so visible steps stay
@@ -97,7 +97,7 @@ namespace App.Configuration
             try
             {
                 XElement root = XElement.Load(settingsPath);
-                foreach (KeyValuePair<CalibrationModels.WIZZARD, CheckBox> entry in checkBoxes)
+                foreach (KeyValuePair<ViewModes.WIZZARD, CheckBox> entry in checkBoxes)
                 {
                     // Only the first entry matching a step's name is used. Steps with no entry
                     // keep the unticked state a new CheckBox starts with.
@@ -146,7 +146,7 @@ namespace App.Configuration
         /// Returns the steps that are not ticked; a null state counts as unticked too. Hidden and
         /// disabled steps are included by the same rule.
         /// </summary>
-        internal CalibrationModels.WIZZARD[] GetSelectedOptions()
+        internal ViewModes.WIZZARD[] GetSelectedOptions()
         {
             return (from entry in checkBoxes
                     where entry.Value.IsChecked != true

@@ -252,10 +252,10 @@ namespace App.Configuration
                     Telves.Comms.Core.Drivers.structReadData readData =
                         await mainWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CTOZ_ENCAPSULATED, 0, null);
                     Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree = readData.souborDT.treeStructure;
-                    CalibrationModels.TreeOptions options = BuildTreeOptions(tree);
-                    ModeOneRadio.IsChecked = options.kbm == CalibrationModels.TreeMode.kbt;
-                    ModeTwoRadio.IsChecked = options.kbm == CalibrationModels.TreeMode.kbs;
-                    ModeThreeRadio.IsChecked = options.kbm == CalibrationModels.TreeMode.kbu;
+                    ViewModes.TreeOptions options = BuildTreeOptions(tree);
+                    ModeOneRadio.IsChecked = options.kbm == ViewModes.TreeMode.kbt;
+                    ModeTwoRadio.IsChecked = options.kbm == ViewModes.TreeMode.kbs;
+                    ModeThreeRadio.IsChecked = options.kbm == ViewModes.TreeMode.kbu;
                     FlagOffRadio.IsChecked = !options.kbn;
                     FlagOnRadio.IsChecked = options.kbn;
                     ExtraNoRadio.IsChecked = !options.kbp;
@@ -313,9 +313,9 @@ namespace App.Configuration
             }
         }
 
-        internal CalibrationModels.TreeOptions BuildTreeOptions(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        internal ViewModes.TreeOptions BuildTreeOptions(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
         {
-            var options = default(CalibrationModels.TreeOptions);
+            var options = default(ViewModes.TreeOptions);
             // kbo comes from the unit's display parameter and kbn from the version text.
             // LoadTreeAsync logs a message when the two disagree.
             options.kbo = tree.ConstParam.display != 0;
@@ -337,7 +337,7 @@ namespace App.Configuration
                 options.kbp = false;
                 options.kbj = versionA;
                 options.kbk = TextLookup.jj(-103257427);
-                options.kbm = CalibrationModels.TreeMode.kbt;
+                options.kbm = ViewModes.TreeMode.kbt;
                 options.kbl = TextLookup.jj(-103257415);
             }
 
@@ -346,7 +346,7 @@ namespace App.Configuration
                 options.kbp = false;
                 options.kbj = versionB;
                 options.kbk = TextLookup.jj(-103257427);
-                options.kbm = CalibrationModels.TreeMode.kbt;
+                options.kbm = ViewModes.TreeMode.kbt;
                 options.kbl = TextLookup.jj(-103257415);
             }
 
@@ -355,7 +355,7 @@ namespace App.Configuration
                 options.kbp = true;
                 options.kbj = versionC;
                 options.kbk = TextLookup.jj(-103257421);
-                options.kbm = CalibrationModels.TreeMode.kbt;
+                options.kbm = ViewModes.TreeMode.kbt;
                 options.kbl = TextLookup.jj(-103257415);
             }
 
@@ -364,7 +364,7 @@ namespace App.Configuration
                 options.kbp = true;
                 options.kbj = versionD;
                 options.kbk = TextLookup.jj(-103257421);
-                options.kbm = CalibrationModels.TreeMode.kbs;
+                options.kbm = ViewModes.TreeMode.kbs;
                 options.kbl = TextLookup.jj(-103257472);
             }
 
@@ -373,7 +373,7 @@ namespace App.Configuration
                 options.kbp = false;
                 options.kbj = versionE;
                 options.kbk = TextLookup.jj(-103257446);
-                options.kbm = CalibrationModels.TreeMode.kbs;
+                options.kbm = ViewModes.TreeMode.kbs;
                 options.kbl = TextLookup.jj(-103257472);
             }
 
@@ -382,7 +382,7 @@ namespace App.Configuration
                 options.kbp = false;
                 options.kbj = versionF;
                 options.kbk = TextLookup.jj(-103257450);
-                options.kbm = CalibrationModels.TreeMode.kbu;
+                options.kbm = ViewModes.TreeMode.kbu;
                 options.kbl = TextLookup.jj(-103257374);
             }
 
@@ -391,7 +391,7 @@ namespace App.Configuration
                 options.kbp = true;
                 options.kbj = versionG;
                 options.kbk = TextLookup.jj(-103257421);
-                options.kbm = CalibrationModels.TreeMode.kbu;
+                options.kbm = ViewModes.TreeMode.kbu;
                 options.kbl = TextLookup.jj(-103257374);
             }
 

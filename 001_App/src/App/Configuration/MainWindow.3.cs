@@ -188,49 +188,49 @@ namespace App.Configuration
             }
         }
 
-        internal string GetPageTitle(CalibrationModels.WIZZARD eChild)
+        internal string GetPageTitle(ViewModes.WIZZARD eChild)
         {
             switch (eChild)
             {
                 // Any page not listed below gets the sNeznamy title.
                 default:
                 return CommonCore.Properties.Resources.sNeznamy;
-                case CalibrationModels.WIZZARD.Viteje:
+                case ViewModes.WIZZARD.Viteje:
                     return CommonCore.Properties.Resources.sVitejte;
-                case CalibrationModels.WIZZARD.Pripojeni_k_zarizeni:
+                case ViewModes.WIZZARD.Pripojeni_k_zarizeni:
                     return CommonCore.Properties.Resources.sPripojeni_k_Zarizeni;
-                case CalibrationModels.WIZZARD.DateTimeSettings:
+                case ViewModes.WIZZARD.DateTimeSettings:
                     return CommonCore.Properties.Resources.sDatumCas + @" (" + CommonCore.Properties.Resources.sNastaveni + @")";
-                case CalibrationModels.WIZZARD.DateTimeSourceCheck:
+                case ViewModes.WIZZARD.DateTimeSourceCheck:
                     // The title depends on DateTimeSource2, not on the page alone.
-                    if (DateTimeSource2 == CalibrationModels.AnalogMode.Primary)
+                    if (DateTimeSource2 == ViewModes.AnalogMode.Primary)
                     {
                         return CommonCore.Properties.Resources.sDatumCas;
                     }
                     else return CommonCore.Properties.Resources.sDatumCas + @" (" + CommonCore.Properties.Resources.sOther + @")";
-                case CalibrationModels.WIZZARD.DateTimeConfirm:
+                case ViewModes.WIZZARD.DateTimeConfirm:
                     // The short suffix from GetDisplayFileName is passed to
                     // ResourceString.GetString as a key, not shown directly.
                     return CommonCore.Properties.Resources.sDatumCas + @" (" + Telves.Comms.Core.ResourceString.GetString(GetDisplayFileName(true)) + @")";
-                case CalibrationModels.WIZZARD.ParametrySystemu:
+                case ViewModes.WIZZARD.ParametrySystemu:
                     return CommonCore.Properties.Resources.sParametrySystemu;
-                case CalibrationModels.WIZZARD.ParametryPlynomeru:
+                case ViewModes.WIZZARD.ParametryPlynomeru:
                     return CommonCore.Properties.Resources.sParametryPlynomeru;
-                case CalibrationModels.WIZZARD.Kompresibilita:
+                case ViewModes.WIZZARD.Kompresibilita:
                     return  CommonCore.Properties.Resources.sCompressibilityMethod;
-                case CalibrationModels.WIZZARD.ConversFactor:
+                case ViewModes.WIZZARD.ConversFactor:
                     return CommonCore.Properties.Resources.sConversionFactor;
-                case CalibrationModels.WIZZARD.Komunikace:
+                case ViewModes.WIZZARD.Komunikace:
                     return CommonCore.Properties.Resources.sKomunikace;
-                case CalibrationModels.WIZZARD.OknoServis:
+                case ViewModes.WIZZARD.OknoServis:
                     return CommonCore.Properties.Resources.sServisniOkno;
-                case CalibrationModels.WIZZARD.OknoVolani:
+                case ViewModes.WIZZARD.OknoVolani:
                     return CommonCore.Properties.Resources.sVolatDispecink;
-                case CalibrationModels.WIZZARD.UlozitObjemy:
+                case ViewModes.WIZZARD.UlozitObjemy:
                     return CommonCore.Properties.Resources.sUlozitObjemy;
-                case CalibrationModels.WIZZARD.NulovaniArchivu:
+                case ViewModes.WIZZARD.NulovaniArchivu:
                     return CommonCore.Properties.Resources.sNulovaniArchivu;
-                case CalibrationModels.WIZZARD.Diagnostika:
+                case ViewModes.WIZZARD.Diagnostika:
                     return CommonCore.Properties.Resources.sDiagnostika;
 
             }
@@ -286,7 +286,7 @@ namespace App.Configuration
         /// <summary>
         /// The parent must be TYP.MM, and Vstup must equal the channel's value cast to byte.
         /// </summary>
-        internal object FindAnalogByChannel(PARAM.TreeStructure sGdfffTreeFor, CalibrationModels.AnalogChannel t)
+        internal object FindAnalogByChannel(PARAM.TreeStructure sGdfffTreeFor, ViewModes.AnalogChannel t)
         {
             for (int i = 0; i < sGdfffTreeFor.Nodes[0].Nodes.Count; i++)
             {

@@ -364,7 +364,7 @@ namespace App.Configuration
 			internal void PromptForDataObject()
 			{
 				bool flag = true;
-				dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd editDialog = new dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd(Owner, CalibrationModels.WindowMode.Default, (string)EventArgs.DataObject, 1);
+				dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd editDialog = new dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd(Owner, ViewModes.WindowMode.Default, (string)EventArgs.DataObject, 1);
 				bool? flag2 = editDialog.ShowDialog();
 				if (flag2.GetValueOrDefault() == flag & flag2.HasValue)
 				{

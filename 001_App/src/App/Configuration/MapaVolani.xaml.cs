@@ -356,7 +356,7 @@ namespace App.Configuration
 		{
 			ViewModes.LookupResult loaded = mainWindow.ImportDataFile("PARAM");
 			// Nothing in the dialog changes when kcc is false.
-			if (loaded.kcc)
+			if (loaded.Success)
 			{
 				for (int i = 0; i < pageTables.Length; i++)
 				{
@@ -367,7 +367,7 @@ namespace App.Configuration
 
 				for (int i = 0; i < PageFilters.Length; i++)
 				{
-					DataRow[] rows = loaded.kce.Select(PageFilters[i]);
+					DataRow[] rows = loaded.Table.Select(PageFilters[i]);
 					for (int j = 0; j < rows.Length; j++)
 					{
 						pageTables[i].ImportRow(rows[j]);
@@ -380,7 +380,7 @@ namespace App.Configuration
 					pageGrids[i].ItemsSource = new DataView(pageTables[i]);
 				}
 
-				mainWindow.ShowLogMessage(loaded.kcg);
+				mainWindow.ShowLogMessage(loaded.Message);
 			}
 		}
 	}

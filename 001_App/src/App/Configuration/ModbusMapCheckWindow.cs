@@ -29,7 +29,7 @@ namespace App.Configuration
             mapData = data;
             // Must run before RefreshList, which reaches BuildRowForValue and reads importedRows.
             LoadImportedRows();
-            RefreshList(CalibrationModels.FilterKind.Vse);
+            RefreshList(ViewModes.FilterKind.Vse);
         }
 
         private void LoadImportedRows()
@@ -49,14 +49,14 @@ namespace App.Configuration
             }
         }
 
-        internal void RefreshList(CalibrationModels.FilterKind filter)
+        internal void RefreshList(ViewModes.FilterKind filter)
         {
-            CalibrationModels.MapRow row = null;
+            ViewModes.MapRow row = null;
             bool showCollision = false;
             // The list is rebuilt from scratch. BuildMapRows runs again on every filter change and
             // rewrites element types and tags each time.
             mapListView.Items.Clear();
-            foreach (CalibrationModels.MapRow item in BuildMapRows(mapData))
+            foreach (ViewModes.MapRow item in BuildMapRows(mapData))
             {
                 row = item;
                 bool isCollision;
@@ -64,7 +64,7 @@ namespace App.Configuration
                 // suffix. Collisions show for Vse and Duplicity.
                 if (row.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd.Contains(CommonCore.Properties.Resources.sModbusKolize))
                 {
-                    isCollision = (filter == CalibrationModels.FilterKind.Vse || filter == CalibrationModels.FilterKind.Duplicity);
+                    isCollision = (filter == ViewModes.FilterKind.Vse || filter == ViewModes.FilterKind.Duplicity);
                 }
                 else
                 {
@@ -76,12 +76,12 @@ namespace App.Configuration
                     AddItem(Brushes.IndianRed, row);
                 }
                 // Gaps show for Vse and Chyby, and OK rows show only for Vse.
-                bool isGap = row.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd == CommonCore.Properties.Resources.sModbusMezera && (filter == CalibrationModels.FilterKind.Vse || filter == CalibrationModels.FilterKind.Chyby);
+                bool isGap = row.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd == CommonCore.Properties.Resources.sModbusMezera && (filter == ViewModes.FilterKind.Vse || filter == ViewModes.FilterKind.Chyby);
                 if (isGap)
                 {
                     AddItem(Brushes.LightSkyBlue, row);
                 }
-                bool isOk = row.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd == CommonCore.Properties.Resources.sOK && filter == CalibrationModels.FilterKind.Vse;
+                bool isOk = row.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd == CommonCore.Properties.Resources.sOK && filter == ViewModes.FilterKind.Vse;
                 if (isOk)
                 {
                     AddItem(Brushes.LimeGreen, row);
@@ -90,7 +90,7 @@ namespace App.Configuration
             Title = CommonCore.Properties.Resources.sKontrolaMapy + " - " + mapListView.Items.Count.ToString() + "/112";
         }
 
-        internal void AddItem(System.Windows.Media.Brush background, CalibrationModels.MapRow row)
+        internal void AddItem(System.Windows.Media.Brush background, ViewModes.MapRow row)
         {
             ListViewItem listItem = new ListViewItem();
             listItem.Background = background;
@@ -119,26 +119,26 @@ namespace App.Configuration
                 // Same as IsChecked == true, so a null (indeterminate) state counts as unchecked.
                 if ((isChecked.GetValueOrDefault() == expected) & isChecked.HasValue)
                 {
-                    RefreshList(CalibrationModels.FilterKind.Vse);
+                    RefreshList(ViewModes.FilterKind.Vse);
                 }
                 isChecked = emptyFilter.IsChecked;
                 expected = true;
                 bool emptyChecked = (isChecked.GetValueOrDefault() == expected) & isChecked.HasValue;
                 if (emptyChecked)
                 {
-                    RefreshList(CalibrationModels.FilterKind.Chyby);
+                    RefreshList(ViewModes.FilterKind.Chyby);
                 }
                 isChecked = collisionFilter.IsChecked;
                 expected = true;
                 bool collisionChecked = (isChecked.GetValueOrDefault() == expected) & isChecked.HasValue;
                 if (collisionChecked)
                 {
-                    RefreshList(CalibrationModels.FilterKind.Duplicity);
+                    RefreshList(ViewModes.FilterKind.Duplicity);
                 }
             }
         }
 
-        internal List<CalibrationModels.MapRow> BuildMapRows(MODBUSMAPADATA data)
+        internal List<ViewModes.MapRow> BuildMapRows(MODBUSMAPADATA data)
         {
             // This changes the caller's data. A nonzero constant wins over a bit position, because
             // type 5 is assigned after type 4.
@@ -159,13 +159,13 @@ namespace App.Configuration
                 element.Tag = BuildRowForValue(element, data);
             }
             List<MapaInMemory> occupied = data.MapaOccupied();
-            List<CalibrationModels.MapRow> rows = new List<CalibrationModels.MapRow>();
+            List<ViewModes.MapRow> rows = new List<ViewModes.MapRow>();
             foreach (MapaInMemory slot in occupied)
             {
                 bool isGap = slot.Prvek == null && slot.Prvek2 == null;
                 if (isGap)
                 {
-                    CalibrationModels.MapRow gapRow = new CalibrationModels.MapRow();
+                    ViewModes.MapRow gapRow = new ViewModes.MapRow();
                     gapRow.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd = CommonCore.Properties.Resources.sModbusMezera;
                     gapRow.Adresa = slot.Adresa.ToString();
                     gapRow.Delka = slot.Delka.ToString();
@@ -176,7 +176,7 @@ namespace App.Configuration
                 {
                     // Cloned so that slot-specific status, address and length do not overwrite the
                     // shared Tag row when one element covers several slots.
-                    CalibrationModels.MapRow okRow = (CalibrationModels.MapRow)((CalibrationModels.MapRow)slot.Prvek.Tag).Clone();
+                    ViewModes.MapRow okRow = (ViewModes.MapRow)((ViewModes.MapRow)slot.Prvek.Tag).Clone();
                     okRow.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd = CommonCore.Properties.Resources.sOK;
                     okRow.Adresa = slot.Adresa.ToString();
                     okRow.Delka = slot.Delka.ToString();
@@ -185,8 +185,8 @@ namespace App.Configuration
                 bool isCollision = slot.Prvek != null && slot.Prvek2 != null;
                 if (isCollision)
                 {
-                    CalibrationModels.MapRow firstRow = (CalibrationModels.MapRow)((CalibrationModels.MapRow)slot.Prvek.Tag).Clone();
-                    CalibrationModels.MapRow secondRow = (CalibrationModels.MapRow)((CalibrationModels.MapRow)slot.Prvek2.Tag).Clone();
+                    ViewModes.MapRow firstRow = (ViewModes.MapRow)((ViewModes.MapRow)slot.Prvek.Tag).Clone();
+                    ViewModes.MapRow secondRow = (ViewModes.MapRow)((ViewModes.MapRow)slot.Prvek2.Tag).Clone();
                     firstRow.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd = CommonCore.Properties.Resources.sModbusKolize + " I";
                     firstRow.Adresa = slot.Adresa.ToString();
                     firstRow.Delka = slot.Delka.ToString();
@@ -200,9 +200,9 @@ namespace App.Configuration
             return rows;
         }
 
-        internal CalibrationModels.MapRow BuildRowForValue(PRVEKMAPY element, MODBUSMAPADATA data)
+        internal ViewModes.MapRow BuildRowForValue(PRVEKMAPY element, MODBUSMAPADATA data)
         {
-            CalibrationModels.MapRow row = new CalibrationModels.MapRow();
+            ViewModes.MapRow row = new ViewModes.MapRow();
             DataRow templateRow = mapWindow.CreateRow(element);
             Compass._Mapy.TemplateHlavniMapy template = new Compass._Mapy.TemplateHlavniMapy(templateRow);
             row.Typ = templateRow.ItemArray[1].ToString();

@@ -266,7 +266,7 @@ namespace App.Configuration
         {
             ViewModes.LookupResult result = mainWindow.ImportDataFile(ResourceStrings.jj(-103269422));
             importedFileName = Path.GetFileName(result.kcf);
-            if (!result.kcc)
+            if (!result.Success)
             {
                 return false;
             }
@@ -276,7 +276,7 @@ namespace App.Configuration
                 // appending.
                 SectionTables[section].Rows.Clear();
             }
-            foreach (DataRow row in new DataView(result.kce).Table.Rows)
+            foreach (DataRow row in new DataView(result.Table).Table.Rows)
             {
                 AddToSection(row);
             }
@@ -291,7 +291,7 @@ namespace App.Configuration
             IsImported = true;
             if (showMessage)
             {
-                mainWindow.ShowLogMessage(result.kcg);
+                mainWindow.ShowLogMessage(result.Message);
             }
             mainWindow.ShowOnDispatcher(this);
             return true;

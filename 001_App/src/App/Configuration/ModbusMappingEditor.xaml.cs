@@ -1565,9 +1565,9 @@ namespace App.Configuration
         {
             // The current rows are replaced only after the import has reported success through
             // kcc.
-            CalibrationModels.LoadResult xV = mainWindow.ImportDataFile(TextLookup.jj(-103269309));
+            ViewModes.LookupResult xV = mainWindow.ImportDataFile(TextLookup.jj(-103269309));
 
-            if (xV.kcc == true)
+            if (xV.Success == true)
             {
                 // Pro vsechny DataTable
                 for (int xc = 0; xc < tables.Length; xc++)
@@ -1578,7 +1578,7 @@ namespace App.Configuration
 
                 DataGrid xDG = new DataGrid();
 
-                xDG.ItemsSource = new DataView(xV.kce);
+                xDG.ItemsSource = new DataView(xV.Table);
 
                 // Pro kazdy radek tabulky
                 foreach (DataRow xItem in ((DataView)xDG.ItemsSource).Table.Rows)
@@ -1620,7 +1620,7 @@ namespace App.Configuration
 
                 DeviceTypeCombo.SelectionChanged += new SelectionChangedEventHandler(DefinitionCombo_SelectionChanged);
 
-                mainWindow.ShowLogMessage(xV.kcg);
+                mainWindow.ShowLogMessage(xV.Message);
             }
         }
 

@@ -314,7 +314,7 @@ namespace App.Configuration
 
             // In Mírné view mode two extra panels appear. Other modes leave them collapsed from
             // the reset.
-            if (hostWindow.CurrentViewMode == CalibrationModels.ViewMode.Mírné)
+            if (hostWindow.CurrentViewMode == ViewModes.ViewMode.Mírné)
             {
                 Panel206.Visibility = Visibility.Visible;
                 Panel209.Visibility = Visibility.Visible;
@@ -356,7 +356,7 @@ namespace App.Configuration
             // In Mírné mode, Panel373 and Panel359 replace AddressPanel, Panel242 and Panel356. In
             // other modes the reverse set is shown, though Panel373 and Panel359 are not hidden
             // here.
-            if (hostWindow.CurrentViewMode == CalibrationModels.ViewMode.Mírné)
+            if (hostWindow.CurrentViewMode == ViewModes.ViewMode.Mírné)
             {
                 AddressPanel.Visibility = Visibility.Collapsed;
                 Panel242.Visibility = Visibility.Collapsed;
@@ -382,7 +382,7 @@ namespace App.Configuration
             Panel441.Visibility = Visibility.Visible;
             Panel443.Visibility = Visibility.Visible;
             Panel446.Visibility = Visibility.Visible;
-            if (hostWindow.CurrentViewMode == CalibrationModels.ViewMode.Mírné)
+            if (hostWindow.CurrentViewMode == ViewModes.ViewMode.Mírné)
             {
                 Panel449.Visibility = Visibility.Visible;
             }
@@ -399,7 +399,7 @@ namespace App.Configuration
             AddressPanel.Visibility = Visibility.Visible;
             Panel356.Visibility = Visibility.Visible;
             Panel242.Visibility = Visibility.Visible;
-            if (hostWindow.CurrentViewMode == CalibrationModels.ViewMode.Mírné)
+            if (hostWindow.CurrentViewMode == ViewModes.ViewMode.Mírné)
             {
                 Panel359.Visibility = Visibility.Visible;
             }
@@ -412,7 +412,7 @@ namespace App.Configuration
             Panel441.Visibility = Visibility.Visible;
             Panel443.Visibility = Visibility.Visible;
             Panel446.Visibility = Visibility.Visible;
-            if (hostWindow.CurrentViewMode == CalibrationModels.ViewMode.Mírné)
+            if (hostWindow.CurrentViewMode == ViewModes.ViewMode.Mírné)
             {
                 Panel449.Visibility = Visibility.Visible;
             }
@@ -429,7 +429,7 @@ namespace App.Configuration
             Panel220.Visibility = Visibility.Visible;
             // Panel441 and Panel242 appear only in Mírné mode. The rest of this set is shown in
             // every mode.
-            if (hostWindow.CurrentViewMode == CalibrationModels.ViewMode.Mírné)
+            if (hostWindow.CurrentViewMode == ViewModes.ViewMode.Mírné)
             {
                 Panel441.Visibility = Visibility.Visible;
                 Panel242.Visibility = Visibility.Visible;
@@ -451,7 +451,7 @@ namespace App.Configuration
             AddressPanel.Visibility = Visibility.Visible;
             Panel356.Visibility = Visibility.Visible;
             Panel242.Visibility = Visibility.Visible;
-            if (hostWindow.CurrentViewMode == CalibrationModels.ViewMode.Mírné)
+            if (hostWindow.CurrentViewMode == ViewModes.ViewMode.Mírné)
             {
                 Panel359.Visibility = Visibility.Visible;
             }
@@ -483,7 +483,7 @@ namespace App.Configuration
             Panel206.Visibility = Visibility.Visible;
             // Panel206 is shown in every mode. The button row and Panel940 are shown only in Mírné
             // mode.
-            if (hostWindow.CurrentViewMode == CalibrationModels.ViewMode.Mírné)
+            if (hostWindow.CurrentViewMode == ViewModes.ViewMode.Mírné)
             {
                 ButtonWrap.Visibility = Visibility.Visible;
                 Panel940.Visibility = Visibility.Visible;

@@ -125,12 +125,12 @@ namespace App.Configuration
             }
             return label;
         }
-        internal CalibrationModels.CalibrationResult ComputeCalibration(Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA equation)
+        internal ViewModes.CalibrationResult ComputeCalibration(Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA equation)
         {
             double[] coefficients, numbers;
             List<Telves.Comms.Core.DataFabric.PARAM.VELICINADATA> quantities;
-            CalibrationModels.CalibrationResult result;
-            result = default(CalibrationModels.CalibrationResult);
+            ViewModes.CalibrationResult result;
+            result = default(ViewModes.CalibrationResult);
             _ = equation.AdresaDatVeliciny;
             // Only an equation address fills the text box and the kdg/kdh coefficients.
             bool isEquation = equation.AdresaDatVeliciny.Typ == Telves.Comms.Core.Enums.TYP.ROVNICE;
@@ -186,7 +186,7 @@ namespace App.Configuration
             item.Tag = port;
             ChoiceBox378.Items.Add(item);
         }
-        internal void LoadPortOptions(bool enabled, CalibrationModels.PortGroup group, Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA device)
+        internal void LoadPortOptions(bool enabled, ViewModes.PortGroup group, Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA device)
         {
             ChoiceBox378.Items.Clear();
             Panel377.Visibility = System.Windows.Visibility.Visible;
@@ -202,9 +202,9 @@ namespace App.Configuration
             {
                 switch (group)
                 {
-                    case CalibrationModels.PortGroup.Serial: { AddPortItem(Telves.Comms.Core.Constants.STR_COM1, Telves.Comms.Core.Enums.ZARIZENIPORT.COM1); AddPortItem(Telves.Comms.Core.Constants.STR_COM2, Telves.Comms.Core.Enums.ZARIZENIPORT.COM2); break; }
-                    case CalibrationModels.PortGroup.Bus: { AddPortItem(Telves.Comms.Core.Constants.STR_BUSC1, Telves.Comms.Core.Enums.ZARIZENIPORT.BusC1); AddPortItem(Telves.Comms.Core.Constants.STR_BUSC2, Telves.Comms.Core.Enums.ZARIZENIPORT.BusC2); break; }
-                    case CalibrationModels.PortGroup.All: { AddPortItem(Telves.Comms.Core.Constants.STR_COM1, Telves.Comms.Core.Enums.ZARIZENIPORT.COM1); AddPortItem(Telves.Comms.Core.Constants.STR_COM2, Telves.Comms.Core.Enums.ZARIZENIPORT.COM2); AddPortItem(Telves.Comms.Core.Constants.STR_BUSC1, Telves.Comms.Core.Enums.ZARIZENIPORT.BusC1); AddPortItem(Telves.Comms.Core.Constants.STR_BUSC2, Telves.Comms.Core.Enums.ZARIZENIPORT.BusC2); break; }
+                    case ViewModes.PortGroup.Serial: { AddPortItem(Telves.Comms.Core.Constants.STR_COM1, Telves.Comms.Core.Enums.ZARIZENIPORT.COM1); AddPortItem(Telves.Comms.Core.Constants.STR_COM2, Telves.Comms.Core.Enums.ZARIZENIPORT.COM2); break; }
+                    case ViewModes.PortGroup.Bus: { AddPortItem(Telves.Comms.Core.Constants.STR_BUSC1, Telves.Comms.Core.Enums.ZARIZENIPORT.BusC1); AddPortItem(Telves.Comms.Core.Constants.STR_BUSC2, Telves.Comms.Core.Enums.ZARIZENIPORT.BusC2); break; }
+                    case ViewModes.PortGroup.All: { AddPortItem(Telves.Comms.Core.Constants.STR_COM1, Telves.Comms.Core.Enums.ZARIZENIPORT.COM1); AddPortItem(Telves.Comms.Core.Constants.STR_COM2, Telves.Comms.Core.Enums.ZARIZENIPORT.COM2); AddPortItem(Telves.Comms.Core.Constants.STR_BUSC1, Telves.Comms.Core.Enums.ZARIZENIPORT.BusC1); AddPortItem(Telves.Comms.Core.Constants.STR_BUSC2, Telves.Comms.Core.Enums.ZARIZENIPORT.BusC2); break; }
                 }
             }
             else

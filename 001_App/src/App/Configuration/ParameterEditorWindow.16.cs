@@ -17,7 +17,7 @@ namespace App.Configuration
    {
       internal void OnChannelModeChanged(ComboBox comboBox)
       {
-         CalibrationModels.Mode mode = (CalibrationModels.Mode)((ComboBoxItem)comboBox.SelectedItem).Tag;
+         ViewModes.Mode mode = (ViewModes.Mode)((ComboBoxItem)comboBox.SelectedItem).Tag;
          // A tag of 3 gives encoder type value 1. The result is only stored in the default branch.
          TYPENKODERU encoderType = (TYPENKODERU)(Convert.ToInt32(((ComboBoxItem)comboBox.SelectedItem).Tag) - 2);    //2; protoze v cboBoxVstup zacina index vstupu na 2
 
@@ -27,14 +27,14 @@ namespace App.Configuration
             // These checks return early when the chosen mode already matches the channel's state,
             // so reselecting the current mode leaves the data and the view untouched.
             if (
-                   (mode == CalibrationModels.Mode.LowFrequency)
+                   (mode == ViewModes.Mode.LowFrequency)
                        &&
                         (!((VELICINADATA)SelectedObject).Bit_VFVstup && ((PRUTOKDATA)SelectedObject).TypEncoderu == TYPENKODERU.NEENKODER_0)
 
                    )
                return;
             if (
-                  (mode == CalibrationModels.Mode.HighFrequency)
+                  (mode == ViewModes.Mode.HighFrequency)
                      &&
                     (((VELICINADATA)SelectedObject).Bit_VFVstup && !((VELICINADATA)SelectedObject).Bit_SmerWiegand && ((PRUTOKDATA)SelectedObject).TypEncoderu == TYPENKODERU.NEENKODER_0)
 
@@ -51,7 +51,7 @@ namespace App.Configuration
             switch (mode)
             {
                #region Mode.LowFrequency
-               case CalibrationModels.Mode.LowFrequency:
+               case ViewModes.Mode.LowFrequency:
                   {
                      ((VELICINADATA)SelectedObject).Bit_VFVstup = false;
                      ((VELICINADATA)SelectedObject).Bit_SmerWiegand = false;
@@ -60,7 +60,7 @@ namespace App.Configuration
                   }
                #endregion
                #region Mode.HighFrequency
-               case CalibrationModels.Mode.HighFrequency:
+               case ViewModes.Mode.HighFrequency:
                   {
                      ((VELICINADATA)SelectedObject).Bit_VFVstup = true;
                      ((VELICINADATA)SelectedObject).Bit_SmerWiegand = false;
@@ -87,14 +87,14 @@ namespace App.Configuration
          else if (this.SelectedObject.Typ == TYP.CITAC)
          {
             if (
-                   (mode == CalibrationModels.Mode.LowFrequency)
+                   (mode == ViewModes.Mode.LowFrequency)
                        &&
                         (!((VELICINADATA)SelectedObject).Bit_VFVstup && ((CITACDATA)SelectedObject).TypEncoderu == TYPENKODERU.NEENKODER_0)
 
                    )
                return;
             if (
-                  (mode == CalibrationModels.Mode.HighFrequency)
+                  (mode == ViewModes.Mode.HighFrequency)
                      &&
                     (((VELICINADATA)SelectedObject).Bit_VFVstup && !((VELICINADATA)SelectedObject).Bit_SmerWiegand && ((CITACDATA)SelectedObject).TypEncoderu == TYPENKODERU.NEENKODER_0)
 
@@ -111,7 +111,7 @@ namespace App.Configuration
             switch (mode)
             {
                #region Mode.LowFrequency
-               case CalibrationModels.Mode.LowFrequency:
+               case ViewModes.Mode.LowFrequency:
                   {
                      ((VELICINADATA)SelectedObject).Bit_VFVstup = false;
                      // Channels under ZARIZENI_ZS_ETHERNET and ZARIZENI_SMEP keep their
@@ -123,7 +123,7 @@ namespace App.Configuration
                   }
                #endregion
                #region Mode.HighFrequency
-               case CalibrationModels.Mode.HighFrequency:
+               case ViewModes.Mode.HighFrequency:
                   {
                      // High frequency is allowed only on inputs numbered below PocetVstupuNamurVF.
                      // Otherwise the combo falls back to its first item and the counter is left

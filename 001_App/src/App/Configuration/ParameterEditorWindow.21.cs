@@ -122,8 +122,8 @@ namespace App.Configuration {
             string XK = "P";
             if (sender == ActionButton352) {
                 var Rek = hostWindow.ImportDataFile(XK);
-                if (Rek.kcc) {
-                    System.Data.DataTable rekDt = Rek.kce;
+                if (Rek.Success) {
+                    System.Data.DataTable rekDt = Rek.Table;
                     // Only the first row is read, so an empty table throws here. Field<float>
                     // throws if a column is missing, null or not stored as float. Any one failure
                     // leaves the earlier fields already assigned.
@@ -153,7 +153,7 @@ namespace App.Configuration {
                     LoadGasComposition();
                     UpdateSummary();
                     RefreshAll();
-                    hostWindow.ShowLogMessage(Rek.kcg);
+                    hostWindow.ShowLogMessage(Rek.Message);
                 }
             }
             else if (sender == ActionButton353) {

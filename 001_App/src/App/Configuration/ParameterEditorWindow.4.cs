@@ -125,7 +125,7 @@ namespace App.Configuration
             // above, and it skips the header panels.
             if (editState.DataSource != 0) {
                 ItemList123.Visibility = System.Windows.Visibility.Visible;
-                if (hostWindow.HasFeature(CalibrationModels.AccessRight.jFR)) {
+                if (hostWindow.HasFeature(ViewModes.AccessRight.jFR)) {
                     SectionGroup124.Visibility = System.Windows.Visibility.Visible;
                     Panel127.Visibility = System.Windows.Visibility.Visible;
                 } else {
@@ -144,8 +144,8 @@ namespace App.Configuration
         internal void SetSectionVisibility(System.Windows.Visibility k) {
             HeaderPanel.Visibility = System.Windows.Visibility.Hidden;
             Panel34.Visibility = System.Windows.Visibility.Hidden;
-            if (hostWindow.HasFeature(CalibrationModels.AccessRight.jFD)) {
-                if (hostWindow.CurrentViewMode == CalibrationModels.ViewMode.GS || hostWindow.CurrentViewMode == CalibrationModels.ViewMode.GC) {
+            if (hostWindow.HasFeature(ViewModes.AccessRight.jFD)) {
+                if (hostWindow.CurrentViewMode == ViewModes.ViewMode.GS || hostWindow.CurrentViewMode == ViewModes.ViewMode.GC) {
                     HeaderPanel.Visibility = System.Windows.Visibility.Visible;
                     if (k == System.Windows.Visibility.Visible) {
                         Panel34.Visibility = System.Windows.Visibility.Visible;
@@ -324,13 +324,13 @@ namespace App.Configuration
                 }
 
                 if (deviceObjektData.Typ == Telves.Comms.Core.Enums.TYP.POL_REV_ACONT) {
-                    if (hostWindow.FindAnalogChannel(Tree, CalibrationModels.AnalogChannel.jiF) != null) {
-                        Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA objektVSerii1 = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindAnalogChannel(Tree, CalibrationModels.AnalogChannel.jiF);
+                    if (hostWindow.FindAnalogChannel(Tree, ViewModes.AnalogChannel.jiF) != null) {
+                        Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA objektVSerii1 = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindAnalogChannel(Tree, ViewModes.AnalogChannel.jiF);
                         AddListItem(DeviceList, objektVSerii1);
                     }
 
-                    if (hostWindow.FindAnalogChannel(Tree, CalibrationModels.AnalogChannel.jiP) != null) {
-                        Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA objektVSerii1 = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindAnalogChannel(Tree, CalibrationModels.AnalogChannel.jiP);
+                    if (hostWindow.FindAnalogChannel(Tree, ViewModes.AnalogChannel.jiP) != null) {
+                        Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA objektVSerii1 = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindAnalogChannel(Tree, ViewModes.AnalogChannel.jiP);
                         AddListItem(DeviceList, objektVSerii1);
                     }
                 }

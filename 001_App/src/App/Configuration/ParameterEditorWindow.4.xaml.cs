@@ -155,7 +155,7 @@ namespace App.Configuration
                 // With full access and the advanced expander open, the setup item is reloaded
                 // instead. The derived-quantity rewrite and the panel reload below are then
                 // skipped.
-                if (hostWindow.CurrentAccess == CalibrationModels.ViewMode.All && AdvancedExpander.IsExpanded)
+                if (hostWindow.CurrentAccess == ViewModes.ViewMode.All && AdvancedExpander.IsExpanded)
                 {
                     OnSetupItemClick(editState.SetupItem, e);
                     return; 
@@ -187,28 +187,28 @@ namespace App.Configuration
             {
                 case TYP.IMP:
                 case TYP.CTECKA_IMP:
-                    LoadPortOptions(true, CalibrationModels.PortGroup.Primary, objekt);
+                    LoadPortOptions(true, ViewModes.PortGroup.Primary, objekt);
                     // On type C hosts the second port item is disabled. ChoiceBox378 must then
                     // hold at least two items.
                     if (hostWindow.IsTypeC(Tree))
                         ((ComboBoxItem)ChoiceBox378.Items[1]).IsEnabled = false;
                     break;
                 case TYP.CE3:
-                    LoadPortOptions(true, CalibrationModels.PortGroup.Primary, objekt);
+                    LoadPortOptions(true, ViewModes.PortGroup.Primary, objekt);
                     break;
                 case TYP.H3:
                 case TYP.E3_COR3:
-                    LoadPortOptions(true, CalibrationModels.PortGroup.Secondary, objekt);
+                    LoadPortOptions(true, ViewModes.PortGroup.Secondary, objekt);
                     break;
                 case TYP.HM5:
                 case TYP.TI_S02:
                 case TYP.TI_IMP_EXT:
                 case TYP.ELS:
-                    LoadPortOptions(false, CalibrationModels.PortGroup.Secondary, objekt);
+                    LoadPortOptions(false, ViewModes.PortGroup.Secondary, objekt);
                     break;
                 case TYP.FAF3:
                     if (objekt.Typ == TYP.FAF3)
-                        LoadPortOptions(false, CalibrationModels.PortGroup.Secondary, objekt);
+                        LoadPortOptions(false, ViewModes.PortGroup.Secondary, objekt);
                     // The checkbox shows the inverse of Bit_Nepocitat: it is checked when the bit
                     // is false.
                     if (!objekt.Bit_Nepocitat)
@@ -222,7 +222,7 @@ namespace App.Configuration
                 case TYP.HM5KA:
                 case TYP.HDO3:
                 case TYP.TI_IMP_RS:
-                    LoadPortOptions(true, CalibrationModels.PortGroup.Tertiary, objekt);
+                    LoadPortOptions(true, ViewModes.PortGroup.Tertiary, objekt);
                     break;
             }
         }

@@ -79,17 +79,17 @@ namespace App.Configuration
                     }
                     // The left-edge analog channel is offered as a pressure source, and the
                     // right-edge channel as a temperature source.
-                    if ((OBJEKTCISLODATA)hostWindow.FindAnalogByChannel(Tree, CalibrationModels.AnalogChannel.LevaHranaReg) != null)
+                    if ((OBJEKTCISLODATA)hostWindow.FindAnalogByChannel(Tree, ViewModes.AnalogChannel.LevaHranaReg) != null)
                     {
-                        OBJEKTCISLODATA pp = (OBJEKTCISLODATA)hostWindow.FindAnalogByChannel(Tree, CalibrationModels.AnalogChannel.LevaHranaReg);
+                        OBJEKTCISLODATA pp = (OBJEKTCISLODATA)hostWindow.FindAnalogByChannel(Tree, ViewModes.AnalogChannel.LevaHranaReg);
                         ComboBoxItem ci = new ComboBoxItem();
                         ci.Content = pp.Oznaceni;
                         ci.Tag = pp;
                         ChoiceBox420.Items.Add(ci);
                     }
-                    if ((OBJEKTCISLODATA)hostWindow.FindAnalogByChannel(Tree, CalibrationModels.AnalogChannel.PravaHranaReg) != null)
+                    if ((OBJEKTCISLODATA)hostWindow.FindAnalogByChannel(Tree, ViewModes.AnalogChannel.PravaHranaReg) != null)
                     {
-                        OBJEKTCISLODATA ppp = (OBJEKTCISLODATA)hostWindow.FindAnalogByChannel(Tree, CalibrationModels.AnalogChannel.PravaHranaReg);
+                        OBJEKTCISLODATA ppp = (OBJEKTCISLODATA)hostWindow.FindAnalogByChannel(Tree, ViewModes.AnalogChannel.PravaHranaReg);
                         ComboBoxItem ci = new ComboBoxItem();
                         ci.Content = ppp.Oznaceni;
                         ci.Tag = ppp;
@@ -378,8 +378,8 @@ namespace App.Configuration
                                 {
                                     CoefficientPanel.Visibility = Visibility.Visible;
                                     CoefficientsPanel.Visibility = Visibility.Visible;
-                                    CoefficientABox.Text = ComputeCalibration(equationData).CoefficientA.ToString();
-                                    CoefficientBBox.Text = ComputeCalibration(equationData).CoefficientB.ToString();
+                                    CoefficientABox.Text = ComputeCalibration(equationData).kdg.ToString();
+                                    CoefficientBBox.Text = ComputeCalibration(equationData).kdh.ToString();
                                 }
                                 break;
                             }

@@ -102,11 +102,11 @@ namespace App.Configuration
         private void NacistZMenu_Click(object sender, RoutedEventArgs e)
         {
             ViewModes.LookupResult dr = mainWindow.ImportDataFile(CommonCore.Properties.Resources.sKonfiguracniSoubor);
-            // On success dr.kce replaces all four pages. Otherwise nothing changes.
-            if (dr.kcc)
+            // On success dr.Table replaces all four pages. Otherwise nothing changes.
+            if (dr.Success)
             {
-                ShowData(dr.kce);
-                mainWindow.ShowLogMessage(dr.kcg);
+                ShowData(dr.Table);
+                mainWindow.ShowLogMessage(dr.Message);
             }
         }
 

@@ -510,7 +510,7 @@ namespace App.Configuration
             // A single archive has its name in the title, taken from BuildArchiveRequest. All
             // archives omits the name because the window holds several.
             if (sender != showAllButton)
-                archiveListWindow.Title = CommonCore.Properties.Resources.sArchiv + ResourceStrings.GetString(-103267667) + archiveListWindow.BuildArchiveRequest().name + ResourceStrings.GetString(-103267996) + mainWindow.BuildStationLabel(ContentData.treeStructure) + ResourceStrings.GetString(-103266764);
+                archiveListWindow.Title = CommonCore.Properties.Resources.sArchiv + ResourceStrings.GetString(-103267667) + archiveListWindow.BuildArchiveRequest().kcs + ResourceStrings.GetString(-103267996) + mainWindow.BuildStationLabel(ContentData.treeStructure) + ResourceStrings.GetString(-103266764);
             else
                 archiveListWindow.Title = CommonCore.Properties.Resources.sArchiv + ResourceStrings.GetString(-103267996) + mainWindow.BuildStationLabel(ContentData.treeStructure) + ResourceStrings.GetString(-103266764);
         }

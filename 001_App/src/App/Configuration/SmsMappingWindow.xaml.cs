@@ -215,10 +215,10 @@ namespace App.Configuration
         void OnReloadClick(object sender, RoutedEventArgs e)
         {
             int gridIndex;
-            CalibrationModels.LoadResult result = mainWindow.ImportDataFile(TextLookup.jj(-103250843));
-            // The tables are replaced only when result.kcc is set. Otherwise the current entries
+            ViewModes.LookupResult result = mainWindow.ImportDataFile(TextLookup.jj(-103250843));
+            // The tables are replaced only when result.Success is set. Otherwise the current entries
             // stay as they are.
-            if (result.kcc)
+            if (result.Success)
             {
                 // The tables are cleared first, so a reload replaces the entries instead of
                 // appending to them.
@@ -226,9 +226,9 @@ namespace App.Configuration
                     tables[tableIndex].Rows.Clear();
                 DataGrid loadGrid = new DataGrid();
 
-                loadGrid.ItemsSource = new DataView(result.kce);
+                loadGrid.ItemsSource = new DataView(result.Table);
 
-                // Rows are read from result.kce through the view. Rows whose mode is neither 0 nor
+                // Rows are read from result.Table through the view. Rows whose mode is neither 0 nor
                 // 1 go into neither table.
                 foreach (DataRow row in ((DataView)loadGrid.ItemsSource).Table.Rows)
                 {
@@ -242,7 +242,7 @@ namespace App.Configuration
                 for (gridIndex = 0; gridIndex < grids.Length; gridIndex++)
                     grids[gridIndex].ItemsSource = new DataView(tables[gridIndex]);
 
-                mainWindow.ShowLogMessage(result.kcg);
+                mainWindow.ShowLogMessage(result.Message);
             }
         } // OnReloadClick
 

@@ -13,7 +13,7 @@ namespace App.Configuration {
         private MainWindow mainWindow;
 
         /// Datovy typ 0-obecny, 1-NovySN, 2-NovaAdr, 3-Kalibrace
-        private CalibrationModels.WindowMode mode;
+        private ViewModes.WindowMode mode;
 
         /// Typ zadavane hodnoty 0-S/N, 1-koeficient
         private int valueKind;
@@ -39,13 +39,13 @@ namespace App.Configuration {
         /// mode: datovy typ
         /// prompt: text vyzvy, pri null dle datoveho typu
         /// valueKind: typ zadavane hodnoty
-        public ValueEntryWindow(MainWindow mainWindow, CalibrationModels.WindowMode mode, string prompt, int valueKind) {
+        public ValueEntryWindow(MainWindow mainWindow, ViewModes.WindowMode mode, string prompt, int valueKind) {
             this.InitializeComponent();
             this.mainWindow = mainWindow;
             this.mainWindow.ConfigureDialogWindow(this);
             this.mode = mode;
             this.valueKind = valueKind;
-            bool showCancel = (this.mode == CalibrationModels.WindowMode.Obecny);
+            bool showCancel = (this.mode == ViewModes.WindowMode.Obecny);
             if (showCancel) {
                 this.cancelButton.Visibility = System.Windows.Visibility.Visible;
             }
@@ -69,21 +69,21 @@ namespace App.Configuration {
 
         /// Konverze textu dle typu
         /// mode: datovy typ
-        private string GetPromptText(CalibrationModels.WindowMode mode) {
+        private string GetPromptText(ViewModes.WindowMode mode) {
             string text = string.Empty;
-            CalibrationModels.WindowMode current;
-            CalibrationModels.WindowMode requested = mode;
+            ViewModes.WindowMode current;
+            ViewModes.WindowMode requested = mode;
             current = requested;
             switch (current) {
-            case CalibrationModels.WindowMode.SN:
+            case ViewModes.WindowMode.SN:
                 text = CommonCore.Properties.Resources.sZadejteVyrobniCisloM;
                 break;
 
-            case CalibrationModels.WindowMode.Adres:
+            case ViewModes.WindowMode.Adres:
                 text = CommonCore.Properties.Resources.sNovaAdresaM;
                 break;
 
-            case CalibrationModels.WindowMode.Kalibrace:
+            case ViewModes.WindowMode.Kalibrace:
                 text = ResourceStrings.jj(-103240750);
                 break;
             }

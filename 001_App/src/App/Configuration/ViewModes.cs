@@ -1,0 +1,492 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Enums;
+using static Telves.Comms.Core.Drivers.ElgasII;
+
+namespace App.Configuration
+{
+    /// <summary>
+    /// The modes, kinds and small records that the windows of this program pass to each other
+    /// (the callers also name it CalibrationModels; they are pointed here). Members as the callers
+    /// use them.
+    /// </summary>
+    public static partial class ViewModes
+    {
+        public enum AccessLevel
+        {
+            Basic,
+            Standard,
+            Expert,
+            Service,
+            Full,
+            Administrator,
+            Manager,
+            Pro,
+            Setup,
+            Wizard,
+            Blackbox,
+            CpcSigner,
+            CompiledVyroba,
+            DalkovaSprava,
+            Konf,
+            Novy,
+            Offline,
+            Pripojit,
+            Soubor,
+            Automaticky,
+            AddCom6,
+            EditCom6,
+            PSEUDOCISTIC,
+            RESET_NASTAVENI,
+            RenamePelmelio,
+            TELROREL,
+            VerzePristroje,
+        }
+
+        public enum AccessRight
+        {
+            jFD,
+            jFR,
+        }
+
+        public enum AnalogChannel
+        {
+            jiF,
+            jiP,
+            LevaHranaReg,
+            PravaHranaReg,
+        }
+
+        public enum AnalogMode
+        {
+            Primary,
+            Secondary,
+        }
+
+        public enum ArchivePeriod
+        {
+            Second,
+            Minute,
+            Hour,
+        }
+
+        public enum ArchiveRange
+        {
+            None,
+            All,
+            OnlyNew,
+            Interval,
+            Period,
+            Fixed,
+            Custom,
+            User,
+        }
+
+        public enum ButtonAction
+        {
+            DEFAULT,
+            Connect,
+            Connection,
+            Readings,
+            Archive,
+            ArchiveView,
+            Parameters,
+            Parameter,
+            ParameterEditor,
+            Settings,
+            Passwords,
+            Wizard,
+            Diagnostics,
+            DeviceTime,
+            ModuleInfo,
+            Maintenance,
+            FileSelect,
+            Gprs,
+            Events,
+            LogFile,
+            Export,
+            AutoExport,
+            Capture,
+            ConverterTool,
+            DataTree,
+            ImportedFile,
+            ImportModel,
+            ReadAll,
+            ReadOnly,
+            Status,
+            OSA,
+            OLD,
+            EVERYTHING,
+            Nastaveni,
+            ARCHIVY,
+            CAS,
+            DB_SOUBOR,
+            DT_SOUBOR,
+            HESLA,
+            LP_KONCIT,
+            LP_KRYPTOVACI_KLICE,
+            LP_PRIPOJENI_K_ZARIZENI,
+            MODEM,
+            MODULY_E3,
+            NASTAVENI,
+            OKAMZITE_HODNOTY,
+            PARAMETRY,
+            STAV,
+            TLACITKO_WIZARD,
+            TOVARNI_DIAGNOSTIKA,
+            WRITEGRF,
+        }
+
+        public enum ConfigOperation
+        {
+            Save,
+            MS,
+            SPP,
+            EnableAll,
+            DisableAll,
+        }
+
+        public enum DeviceKind
+        {
+            Off,
+            Basic,
+            Standard,
+            Primary,
+            Secondary,
+            Amr,
+            Jednotka,
+            Pakistan,
+        }
+
+        /// <summary>
+        /// The page shown; -1 is none (MainWindow starts there).
+        /// </summary>
+        public enum DisplayMode
+        {
+            Parameters,
+            Readings,
+            Archive,
+            ArchiveView,
+            Settings,
+            Passwords,
+            Wizard,
+            Events,
+            Alarms,
+            Limits,
+            Gprs,
+            ModuleInfo,
+            FileSelect,
+            LogFile,
+            MainSettings,
+            NewForm,
+            PeriodaMereni,
+            ElektroEm,
+            Settings_ComBus,
+            Settings_Cooling,
+            Settings_Heat,
+            Settings_Signals_Out,
+            ZservisniData,
+        }
+
+        public enum FeatureKind
+        {
+            Developer,
+            TEST,
+            JeProdejce,
+            WritingConstants,
+            PasswordStorage,
+            FullReport,
+            GprsModem,
+            CommunicationArchive,
+            DeleteRootItem,
+            Eth400396ZHMNE2,
+        }
+
+        public enum FieldKind
+        {
+            Byte,
+            Char,
+            Int16,
+            UInt16,
+            Integer,
+            UInt32,
+            Decimal,
+            DOUBLE,
+            Float24,
+            fractional3,
+            Hex32,
+            bri_Hexadecimalni,
+            SerialNumber,
+            Number,
+            CELE,
+            D0,
+            Delitko,
+            NEREZERV,
+        }
+
+        public enum FilterKind
+        {
+            Vse,
+            Chyby,
+            Duplicity,
+        }
+
+        public enum GridKind
+        {
+            Measured,
+            Daily,
+            Monthly,
+            Billing,
+            Extreme,
+            Fast,
+            FastRaw,
+            Binar,
+            State,
+            Comm,
+            Diag,
+            Settings,
+            Event,
+            DLMS,
+            DLMSMetrolog,
+        }
+
+        public enum LoadMode
+        {
+            NORMAL,
+            File,
+            Binary,
+        }
+
+        public enum MapType
+        {
+            ZADNE,
+            ENRON,
+            ITCFRANCE,
+            NATURGAS,
+            SPANELSKO_GASNATURAL,
+        }
+
+        public enum Mode
+        {
+            LowFrequency,
+            HighFrequency,
+        }
+
+        public enum NameFormat
+        {
+            Default,
+            First,
+            Second,
+            Object,
+            N_0,
+            N_1,
+            N_2,
+            N_3,
+        }
+
+        public enum PanelKind
+        {
+            N,
+            S,
+            LegendaMnozstvi,
+        }
+
+        public enum PortGroup
+        {
+            All,
+            Primary,
+            Secondary,
+            Tertiary,
+            Serial,
+            Bus,
+        }
+
+        public enum ReadDialogKind
+        {
+            Excel,
+            RawData,
+            Calibration,
+            MERIDLA,
+        }
+
+        public enum ReadSource
+        {
+            RealTimeGraph,
+            Oscilloscope,
+            PENCIL,
+        }
+
+        public enum ReportKind
+        {
+            Archive,
+            Consumption,
+            Parameters,
+            Calibration,
+        }
+
+        public enum TreeMode
+        {
+            kbs,
+            kbt,
+            kbu,
+        }
+
+        public enum ViewMode
+        {
+            All,
+            GS,
+            GC,
+            Mírné,
+        }
+
+        public enum WindowMode
+        {
+            Default,
+            SN,
+            Adres,
+            Kalibrace,
+            Obecny,
+            BoardSerial,
+        }
+
+        /// <summary>
+        /// The guided-setup steps in the order WizardWindow walks them.
+        /// </summary>
+        public enum WIZZARD
+        {
+            Viteje,
+            Pripojeni_k_zarizeni,
+            DateTimeSourceCheck,
+            DateTimeSettings,
+            DateTimeConfirm,
+            ParametrySystemu,
+            ParametryPlynomeru,
+            Kompresibilita,
+            ConversFactor,
+            Komunikace,
+            OknoServis,
+            OknoVolani,
+            UlozitObjemy,
+            NulovaniArchivu,
+            Diagnostika,
+        }
+
+        /// <summary>
+        /// One archive to read: its type, the device sub-command, the time range and its name.
+        /// A class, so a request in a list can be changed in place.
+        /// </summary>
+        public sealed class ArchiveRequest
+        {
+            public ARCHIVETYPE kcp;
+            public SUB_COMMAND kcq;
+            public Cas_Od_Do kcr;
+            public string kcs;
+        }
+
+        /// <summary>
+        /// The answer of ImportDataFile: the table read from the chosen file.
+        /// </summary>
+        public struct LookupResult
+        {
+            public bool Success;
+            public string TableName;
+            public System.Data.DataTable Table;
+            public string FileName;
+            public string Message;
+        }
+
+        /// <summary>
+        /// What DatabaseStore.BuildSyncResult reports: the database file and the message.
+        /// </summary>
+        public struct ArchiveResult
+        {
+            public string kdj;
+            public string kdl;
+        }
+
+        /// <summary>
+        /// The station header stored with an archive database (customer, meter and device).
+        /// kch tells whether it was found.
+        /// </summary>
+        public struct ToolbarState
+        {
+            public bool kch;
+            public string kci;
+            public string kcj;
+            public string kck;
+            public string kcl;
+            public string kcm;
+            public string kcn;
+            public string kco;
+        }
+
+        /// <summary>
+        /// A report to export: its kind, the analog sensor and the calibration lines.
+        /// </summary>
+        public struct PdfReportRequest
+        {
+            public ReadDialogKind kct;
+            public object kcu;
+            public List<string> kcv;
+        }
+
+        public struct TreeOptions
+        {
+            public string kbj;
+            public string kbk;
+            public string kbl;
+            public TreeMode kbm;
+            public bool kbn;
+            public bool kbo;
+            public bool kbp;
+        }
+
+        /// <summary>
+        /// The calibration coefficients ComputeCalibration reads from an equation, and the one
+        /// quantity it relates to.
+        /// </summary>
+        public struct CalibrationResult
+        {
+            public double kdg;
+            public double kdh;
+            public VELICINADATA kdi;
+        }
+
+        public struct ConfigData
+        {
+            public MemoryStream Content;
+            public string Footer;
+        }
+
+        public sealed class KeyRecord
+        {
+            public string Kind;
+            public string FileName;
+            public string FirstSerial;
+            public string LastSerial;
+            public string FriendlyName;
+            public string Comment;
+        }
+
+        /// <summary>
+        /// One row of the Modbus map check list; the list binds to these names.
+        /// </summary>
+        public sealed class MapRow : ICloneable
+        {
+            public string Typ { get; set; }
+            public string Oznaceni { get; set; }
+            public string Nazev { get; set; }
+            public string Adresa { get; set; }
+            public string Delka { get; set; }
+            public string dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd { get; set; }
+            public string dje_qYHE5XHDLYX7N9ELHQVC98UZM6Q_ejd { get; set; }
+
+            public object Clone()
+            {
+                return MemberwiseClone();
+            }
+        }
+    }
+}
