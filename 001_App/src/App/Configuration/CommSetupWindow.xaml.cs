@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.Enums;
-using CommonCore.Classes;
 using CommonCore;
 using System.Windows.Input;
 

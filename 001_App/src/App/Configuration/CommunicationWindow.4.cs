@@ -509,10 +509,6 @@ namespace App.Configuration
             Application.Current.Dispatcher.Invoke(new Action(this.DecrementCallers));
         }
 
-        private void OnRefreshClick(object sender, System.Windows.RoutedEventArgs e)
-        {
-            Application.Current.Dispatcher.Invoke(new Action(this.ResetCallers));
-        }
 
         internal bool HasConfigFile()
         {

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using CommonCore.Sled;
 
 namespace App.Configuration
 {

@@ -152,7 +152,7 @@ namespace App.Configuration
                     // SelectedPath keeps the path as passed, while the connection string gets the
                     // full path. Both carry the same prefix.
                     SelectedPath = CommonCore.Properties.Resources.timeStamp + path;
-                    mainWindow.ConnectionInfo.ConnectionString = CommonCore.Properties.Resources.timeStamp + _foGetPath;
+                    mainWindow.ConnectionInfo.kbw = CommonCore.Properties.Resources.timeStamp + _foGetPath;
 
                     Boolean _isNotAM = this.IsValidArchiveFile(_foGetPath);
                     if (_isNotAM == false)

@@ -12,8 +12,6 @@ using System.Linq.Expressions;
 using System.Data;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.Enums;
-using CommonCore.Communications;
-using CommonCore.Settings;
 
 namespace App.Configuration
 {

@@ -401,8 +401,8 @@ namespace App.Configuration
 
                         // The navigation entry for this connection gets its caption and the
                         // current structure after the page is opened.
-                        Navigation.SetCaption(ConnectionInfo.Key, ResourceStrings.jj(-103266786));
-                        Navigation.SetStructure(ConnectionInfo.Key, CurrentStructure);
+                        Navigation.SetCaption(ConnectionInfo.kbw, ResourceStrings.jj(-103266786));
+                        Navigation.SetStructure(ConnectionInfo.kbw, CurrentStructure);
                         // The editor always starts out of editing mode.
                         MainDetail.IsEditing = false;
                     }

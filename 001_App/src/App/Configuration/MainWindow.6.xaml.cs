@@ -46,14 +46,6 @@ namespace App.Configuration
 			public ushort PasswordId;
 		}
 
-		private sealed partial class CommandStateMachine : IAsyncStateMachine
-		{
-			[DebuggerHidden]
-			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
-			{
-			}
-		}
-
 		[Serializable]
 		private sealed class DelegateCache
 		{

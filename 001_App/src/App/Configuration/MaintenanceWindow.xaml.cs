@@ -125,7 +125,7 @@ namespace App.Configuration {
         void ExecuteCommand( string sql, DatabaseKind target ) {
             switch( target ) {
             case DatabaseKind.Hlavni:
-                SQLiteConnection sqliteConnection = DbFactory.OpenConnection( mainWindow.ConnectionInfo.DatabasePath );
+                SQLiteConnection sqliteConnection = DbFactory.OpenConnection( mainWindow.ConnectionInfo.kbw );
                 sqliteConnection.Open( );
                 SQLiteCommand sqliteCommand = new SQLiteCommand( sql, sqliteConnection );
                 sqliteCommand.ExecuteNonQuery( );
@@ -153,7 +153,7 @@ namespace App.Configuration {
             SqlCommand command = null;
             switch( target ) {
             case DatabaseKind.Hlavni:
-                SQLiteConnection sqliteConnection = DbFactory.OpenConnection( mainWindow.ConnectionInfo.DatabasePath );
+                SQLiteConnection sqliteConnection = DbFactory.OpenConnection( mainWindow.ConnectionInfo.kbw );
                 sqliteConnection.Open( );
                 SQLiteCommand sqliteCommand = new SQLiteCommand( TextLookup.Get(-103233012), sqliteConnection );
                 result = Convert.ToInt32( sqliteCommand.ExecuteScalar( ) );

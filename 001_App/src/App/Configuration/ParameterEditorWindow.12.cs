@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using CommonCore.MessageUserControl;
 using System.Windows.Controls.Primitives;
 using CommonCore;
 using System.ComponentModel;

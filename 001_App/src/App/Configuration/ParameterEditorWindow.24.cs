@@ -2,14 +2,6 @@ namespace App.Configuration
 {
     public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
-        private sealed partial class ApplyChangesStateMachine : System.Runtime.CompilerServices.IAsyncStateMachine
-        {
-            [System.Diagnostics.DebuggerHidden]
-            void System.Runtime.CompilerServices.IAsyncStateMachine.SetStateMachine(System.Runtime.CompilerServices.IAsyncStateMachine stateMachine)
-            {
-            }
-        }
-
         private sealed class AddressMatchFilter
         {
             /// <summary>
@@ -392,14 +384,5 @@ namespace App.Configuration
             }
         }
 
-        private sealed partial class PendingStateMachine : System.Runtime.CompilerServices.IAsyncStateMachine
-        {
-            public int State;
-            public System.Runtime.CompilerServices.AsyncTaskMethodBuilder Builder;
-            public ParameterEditorWindow Owner;
-            private Telves.Comms.Core.Drivers.structReadData readData;
-            private Telves.Comms.Core.Drivers.structReadData tempReadData;
-            private System.Runtime.CompilerServices.TaskAwaiter<Telves.Comms.Core.Drivers.structReadData> awaiter;
-        }
     }
 }

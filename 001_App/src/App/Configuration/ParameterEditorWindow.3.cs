@@ -3,7 +3,6 @@ namespace App.Configuration
     using static AHoHASP.HASP;
     using CommonCore;
     using CommonCore.Properties;
-    using CommonCore.Resenky;
     using System;
     using System.Data;
     using System.Windows;

@@ -9,7 +9,6 @@ using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Enums;
 using CommonCore;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using CommonCore.CommunicationData;
 
 namespace App.Configuration
 {

@@ -1,5 +1,4 @@
 using CommonCore;
-using CommonCore.Converts;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;

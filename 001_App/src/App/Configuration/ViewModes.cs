@@ -220,6 +220,14 @@ namespace App.Configuration
             bri_Hexadecimalni,
             SerialNumber,
             Number,
+            SByte,
+            Float,
+            Double,
+            HexByte,
+            HexUInt16,
+            Codeword,
+            IpAddress,
+            IpEndpoint,
             CELE,
             D0,
             Delitko,
@@ -430,6 +438,20 @@ namespace App.Configuration
             public ReadDialogKind kct;
             public object kcu;
             public List<string> kcv;
+        }
+
+        /// <summary>
+        /// The database files of the open device: kbw the connection string of its SQLite
+        /// database (also the navigation key), kbx and kby its second file as path and name, kbz
+        /// the default database, kcb the path whose module info is shown.
+        /// </summary>
+        public struct ConnectionSettings
+        {
+            public string kbw;
+            public string kbx;
+            public string kby;
+            public string kbz;
+            public string kcb;
         }
 
         public struct TreeOptions
