@@ -14,9 +14,9 @@ namespace App.Configuration
 
 		public DateRangeDialog.DateRangeResult Result = new DateRangeDialog.DateRangeResult();
 		internal StackPanel pickerPanel;
-		internal dje_q9KVVKH2L8WUWP3JA8Q57BRDP46K7JJUP4V56T9XAN9W2AGWWJ77Q_ejd startPicker;
+		internal DateTimeInput startPicker;
 		internal Label captionLabel;
-		internal dje_q9KVVKH2L8WUWP3JA8Q57BRDP46K7JJUP4V56T9XAN9W2AGWWJ77Q_ejd endPicker;
+		internal DateTimeInput endPicker;
 		internal Button confirmButton;
 		private bool contentLoaded;
 		public DateRangeDialog(MainWindow owner)
@@ -86,13 +86,13 @@ namespace App.Configuration
 				this.pickerPanel = (StackPanel)target;
 				break;
 			case 5:
-				this.startPicker = (dje_q9KVVKH2L8WUWP3JA8Q57BRDP46K7JJUP4V56T9XAN9W2AGWWJ77Q_ejd)target;
+				this.startPicker = (DateTimeInput)target;
 				break;
 			case 6:
 				this.captionLabel = (Label)target;
 				break;
 			case 7:
-				this.endPicker = (dje_q9KVVKH2L8WUWP3JA8Q57BRDP46K7JJUP4V56T9XAN9W2AGWWJ77Q_ejd)target;
+				this.endPicker = (DateTimeInput)target;
 				break;
 			case 8:
 				this.confirmButton = (Button)target;

@@ -70,7 +70,7 @@ namespace App.Configuration {
 
         internal System.Windows.Controls.Label productLabel;
 
-        internal dje_q9KVVKH2L8WUWP3JA8Q57BRDP46K7JJUP4V56T9XAN9W2AGWWJ77Q_ejd expiryPicker;
+        internal DateTimeInput expiryPicker;
 
         internal Grid rangePanel;
 
@@ -536,7 +536,7 @@ namespace App.Configuration {
                 return;
 
             case 24:
-                this.expiryPicker = ((dje_q9KVVKH2L8WUWP3JA8Q57BRDP46K7JJUP4V56T9XAN9W2AGWWJ77Q_ejd)(target));
+                this.expiryPicker = ((DateTimeInput)(target));
                 return;
 
             case 25:

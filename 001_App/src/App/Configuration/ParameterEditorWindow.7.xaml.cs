@@ -878,7 +878,7 @@ namespace App.Configuration
                 case 827: this.StatusIcon845 = (Image)target; break;
                 case 828: this.OptionCheck846 = this.WireCheckBox(target); break;
                 case 829: this.Panel847 = (StackPanel)target; break;
-                case 830: this.DateTimeBox = (DateTimeEditor)target; break;
+                case 830: this.DateTimeBox = (DateTimeInput)target; break;
                 case 831: this.CodeBox10B = this.WireTextBox(target); break;
                 case 832: this.CodeBox5I = this.WireTextBox(target); break;
                 case 833: this.CodeBox10C = this.WireTextBox(target); break;

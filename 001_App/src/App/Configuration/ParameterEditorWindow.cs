@@ -912,7 +912,7 @@ namespace App.Configuration
     internal Image StatusIcon845;
     internal CheckBox OptionCheck846;
     internal StackPanel Panel847;
-    internal DateTimeEditor DateTimeBox;
+    internal DateTimeInput DateTimeBox;
     internal TextBox CodeBox10B;
     internal TextBox CodeBox5I;
     internal TextBox CodeBox10C;

@@ -102,7 +102,7 @@ namespace App.Configuration
 				this.HintLabel = (Label)target;
 				break;
 			case 9:
-				this.TimePicker = (TimeInputBox)target;
+				this.TimePicker = (DateTimeInput)target;
 				break;
 			case 10:
 				this.OkButton = (Button)target;
@@ -128,7 +128,7 @@ namespace App.Configuration
 
 		internal Label HintLabel;
 
-		internal TimeInputBox TimePicker;
+		internal DateTimeInput TimePicker;
 
 		internal Button OkButton;
 
