@@ -399,10 +399,10 @@ namespace App.Configuration
                             AddPageTab(ViewModes.ButtonAction.Parameters, MainDetail);
                         }
 
-                        // The navigation entry for this connection gets its caption and the
+                        // The stored tree table of this connection is dropped and rewritten with the
                         // current structure after the page is opened.
-                        Navigation.SetCaption(ConnectionInfo.kbw, ResourceStrings.jj(-103266786));
-                        Navigation.SetStructure(ConnectionInfo.kbw, CurrentStructure);
+                        Navigation.DropTable(ConnectionInfo.kbw, ResourceStrings.jj(-103266786));
+                        Navigation.SaveTreeStructure(ConnectionInfo.kbw, CurrentStructure);
                         // The editor always starts out of editing mode.
                         MainDetail.IsEditing = false;
                     }

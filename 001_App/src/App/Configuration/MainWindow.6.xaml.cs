@@ -289,13 +289,13 @@ namespace App.Configuration
 					// read that yields neither still returns ReadResult unchanged.
 					if (ReadResult.souborDT.treeStructure != null)
 					{
-						Driver.Navigation.sl(StoragePath, ResourceStrings.jj(-103266786));
-						Driver.Navigation.so(StoragePath, ReadResult.souborDT.treeStructure);
+						Driver.Navigation.DropTable(StoragePath, ResourceStrings.jj(-103266786));
+						Driver.Navigation.SaveTreeStructure(StoragePath, ReadResult.souborDT.treeStructure);
 					}
 					if (ModuleInfo.Data != null)
 					{
-						Driver.Navigation.sl(StoragePath, ResourceStrings.jj(-103282510));
-						Driver.Navigation.sr(StoragePath, ReadResult.constParam, ((EntityFabric)ModuleInfo).Serialize().ToArray());
+						Driver.Navigation.DropTable(StoragePath, ResourceStrings.jj(-103282510));
+						Driver.Navigation.SaveSystemData(StoragePath, ReadResult.constParam, ((EntityFabric)ModuleInfo).Serialize().ToArray());
 					}
 					structReadData = ReadResult;
 				}

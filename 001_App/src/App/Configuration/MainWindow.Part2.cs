@@ -267,7 +267,7 @@ namespace App.Configuration {
             if ((int)AHoHASP.HASP.HaspInfo.VariantaSW >= 3) {
                 ToolsButton.Visibility = Visibility.Visible;
             }
-            Navigation = new ExportService();
+            Navigation = new DatabaseStore();
             UpdateExportButton(false);
             UpdateHelpButtonVisibility();
             ExtraButton.Visibility = Visibility.Collapsed;

@@ -88,7 +88,7 @@ namespace App.Configuration
 		internal bool isReportReady;
 		internal byte[] ReportBytes;
 		internal int reportIndex;
-		public ExportService Navigation;
+		public DatabaseStore Navigation;
 		public TreeNodeStructure SelectedNode;
 		public ElgasIIDevice ElgasDevice;
 		public FeatureSet ParameterSet;

@@ -801,8 +801,8 @@ namespace App.Configuration
             if (HaspInfo.jeJochecKlic)
             {
                 archiveListPanel.Visibility = Visibility.Visible;
-                string command = ResourceStrings.GetString(-103282520) + mainWindow.Navigation.TableName;
-                DataTable VŠECHNY_ŘÁDKY = mainWindow.Navigation.Query(command);
+                string command = ResourceStrings.GetString(-103282520) + mainWindow.Navigation.DefaultKey;
+                DataTable VŠECHNY_ŘÁDKY = mainWindow.Navigation.ReadTableOrEmpty(command);
 
                 if (VŠECHNY_ŘÁDKY.Rows.Count > 0)
                 {

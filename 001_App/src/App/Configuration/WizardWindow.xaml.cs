@@ -133,7 +133,7 @@ namespace App.Configuration
                     if (((OBJEKTDATA)this.mainWindow.MainDetail.Tree.SystemData).Umi_ELCOR3)
                     {
                         this.mainWindow.ApplyReadCommands(this.mainWindow.MainDetail, this.mainWindow.ParameterSet.mf);
-                        ExportService store = new ExportService();
+                        DatabaseStore store = new DatabaseStore();
                         // The table is dropped before the tree structure is saved into the same
                         // connection store.
                         store.DropTable(this.mainWindow.ConnectionInfo.kbw, "INFO_POPIS_A_MODE");
