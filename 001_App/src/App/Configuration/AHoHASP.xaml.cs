@@ -80,12 +80,12 @@ namespace App.Configuration
             if (t == toStandardButton)
             {
                 // Both boxes must be non-empty, and the conversion runs only when
-                // ValidateTextInput reports brt as false. It computes normal × Tag[1] / Tag[0], so
+                // ParseField reports HasError as false. It computes normal × Tag[1] / Tag[0], so
                 // with Tag {2, 0.5} a normal value of 4 gives 1.0000.
                 if (standardTextBox.Text != string.Empty && normalTextBox.Text != string.Empty)
                 {
-                    if (!mainWindow.ValidateTextInput(normalTextBox, ViewModes.FieldKind.Decimal).brt)
-                        standardTextBox.Text = string.Format("{0:F4}", (((float)mainWindow.ValidateTextInput(normalTextBox, ViewModes.FieldKind.Decimal).bru) * (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[1])) / (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[0]));
+                    if (!mainWindow.ParseField(normalTextBox, ViewModes.FieldKind.Decimal).HasError)
+                        standardTextBox.Text = string.Format("{0:F4}", (((float)mainWindow.ParseField(normalTextBox, ViewModes.FieldKind.Decimal).Value) * (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[1])) / (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[0]));
                 }
             }
 
@@ -95,8 +95,8 @@ namespace App.Configuration
                 // 0.5}, a standard value of 1 gives 4.0000.
                 if (standardTextBox.Text != string.Empty && normalTextBox.Text != string.Empty)
                 {
-                    if (!mainWindow.ValidateTextInput(standardTextBox, ViewModes.FieldKind.Decimal).brt)
-                        normalTextBox.Text = string.Format("{0:F4}", (((float)mainWindow.ValidateTextInput(standardTextBox, ViewModes.FieldKind.Decimal).bru) / (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[1])) * (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[0]));
+                    if (!mainWindow.ParseField(standardTextBox, ViewModes.FieldKind.Decimal).HasError)
+                        normalTextBox.Text = string.Format("{0:F4}", (((float)mainWindow.ParseField(standardTextBox, ViewModes.FieldKind.Decimal).Value) / (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[1])) * (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[0]));
                 }
             }
 
@@ -129,7 +129,7 @@ namespace App.Configuration
             {
                 if (((TextBox)t).Text != string.Empty)
                 {
-                    if (((TextBox)t).Text != string.Empty && mainWindow.ValidateTextInput(((TextBox)t), ViewModes.FieldKind.Number).brt == false)
+                    if (((TextBox)t).Text != string.Empty && mainWindow.ParseField(((TextBox)t), ViewModes.FieldKind.Number).HasError == false)
                     {
                         okButton.IsEnabled = true;
                     }

@@ -261,7 +261,7 @@ namespace App.Configuration
             if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != string.Empty)
             {
                 var check = ((TextBox)sender).Text != string.Empty && 
-                    !this.Validator.ValidateTextInput((TextBox)sender, ViewModes.FieldKind.NEREZERV).HasError;
+                    !this.Validator.ParseField((TextBox)sender, ViewModes.FieldKind.NEREZERV).HasError;
 
                 if (check == true)
                 {

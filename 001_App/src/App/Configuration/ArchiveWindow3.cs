@@ -2386,10 +2386,10 @@ namespace App.Configuration
         {
             ApplyConfigButton.IsEnabled = false;
 
-            if (ValueTextBox.Text != string.Empty && !mainWindow.ValidateTextInput(ValueTextBox, ViewModes.FieldKind.D0).brt)
+            if (ValueTextBox.Text != string.Empty && !mainWindow.ParseField(ValueTextBox, ViewModes.FieldKind.D0).HasError)
             {
                 ApplyConfigButton.IsEnabled = true;
-                return (double)mainWindow.ValidateTextInput(ValueTextBox, ViewModes.FieldKind.D0).bru;
+                return (double)mainWindow.ParseField(ValueTextBox, ViewModes.FieldKind.D0).Value;
             }
             else
             {

@@ -72,9 +72,9 @@ namespace App.Configuration
       {
          // Submit is re-enabled only for exactly 10 characters whose check returns brt false.
          // Otherwise its state is left unchanged.
-         if (InputTextBox.Text != String.Empty && !mainWindow.ValidateTextInput(InputTextBox, ViewModes.FieldKind.SerialNumber).brt && InputTextBox.Text.Length == 10)
+         if (InputTextBox.Text != String.Empty && !mainWindow.ParseField(InputTextBox, ViewModes.FieldKind.SerialNumber).HasError && InputTextBox.Text.Length == 10)
          {
-            Options.ParsedNumber = (uint)mainWindow.ValidateTextInput(InputTextBox, ViewModes.FieldKind.SerialNumber).bru;
+            Options.ParsedNumber = (uint)mainWindow.ParseField(InputTextBox, ViewModes.FieldKind.SerialNumber).Value;
 
             SubmitButton.IsEnabled = true;
          }

@@ -75,9 +75,9 @@ namespace App.Configuration
             {
                 // When brt is set, value keeps what it held before, which is 0 on a fresh
                 // instance.
-                if (!owner.AppState.bkp(owner.commentBox, default(ViewModes.FieldKind)).brt)
+                if (!owner.AppState.ParseField(owner.commentBox, default(ViewModes.FieldKind)).HasError)
                 {
-                    value = (int)owner.AppState.bkp(owner.commentBox, default(ViewModes.FieldKind)).bru;
+                    value = (int)owner.AppState.ParseField(owner.commentBox, default(ViewModes.FieldKind)).Value;
                 }
             }
         }
@@ -152,9 +152,9 @@ namespace App.Configuration
 
             internal void CaptureValue()
             {
-                if (!owner.AppState.bkp(owner.valueBox, default(ViewModes.FieldKind)).brt)
+                if (!owner.AppState.ParseField(owner.valueBox, default(ViewModes.FieldKind)).HasError)
                 {
-                    value = (int)owner.AppState.bkp(owner.valueBox, default(ViewModes.FieldKind)).bru;
+                    value = (int)owner.AppState.ParseField(owner.valueBox, default(ViewModes.FieldKind)).Value;
                 }
             }
         }

@@ -106,7 +106,7 @@ namespace App.Configuration
         /// </summary>
         private void OnClickSelectionChanged(object sender, TextChangedEventArgs e)
         {
-            if (!mainWindow.ValidateTextInput(SearchBox, ViewModes.FieldKind.SerialNumber).HasError && SearchBox.Text.Length == 10)
+            if (!mainWindow.ParseField(SearchBox, ViewModes.FieldKind.SerialNumber).HasError && SearchBox.Text.Length == 10)
             {
                 OpenButton.IsEnabled = true;
             }
@@ -255,7 +255,7 @@ namespace App.Configuration
             {
                 // Convert.ToUInt32 throws OverflowException for a 10-digit serial number above
                 // 4294967295.
-                OnClickListKeys(Convert.ToUInt32(mainWindow.ValidateTextInput(SearchBox, ViewModes.FieldKind.SerialNumber).Value));
+                OnClickListKeys(Convert.ToUInt32(mainWindow.ParseField(SearchBox, ViewModes.FieldKind.SerialNumber).Value));
             }
         }
 

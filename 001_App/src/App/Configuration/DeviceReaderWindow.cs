@@ -302,7 +302,7 @@ namespace App.Configuration
             }
             else
             {
-                if ( mainWindow.ValidateTextInput( serialTextBox, ViewModes.FieldKind.bri_Hexadecimalni ).brt == false &&
+                if ( mainWindow.ParseField( serialTextBox, ViewModes.FieldKind.bri_Hexadecimalni ).HasError == false &&
                     serialTextBox.Text.Length == 10 )
                 {
                     searchButton.IsEnabled = true;
@@ -1017,7 +1017,7 @@ namespace App.Configuration
         internal uint GetSerialNumber()
         {
             // Reads the box as the hexadecimal field kind and casts bru to uint.
-            uint serialNumber = (uint)mainWindow.ValidateTextInput( serialTextBox, ViewModes.FieldKind.bri_Hexadecimalni ).bru;
+            uint serialNumber = (uint)mainWindow.ParseField( serialTextBox, ViewModes.FieldKind.bri_Hexadecimalni ).Value;
             return serialNumber;
         }
 

@@ -159,15 +159,15 @@ namespace App.Configuration {
                 this.okButton.IsEnabled = false;
             }
 
-            bool startValid = !this.mainWindow.ValidateTextInput(this.startSerialBox, ViewModes.FieldKind.Integer).brt;
+            bool startValid = !this.mainWindow.ParseField(this.startSerialBox, ViewModes.FieldKind.Integer).HasError;
             if (startValid) {
-                this.result.startSerial = ((uint)(this.mainWindow.ValidateTextInput(this.startSerialBox, ViewModes.FieldKind.Integer).bru));
+                this.result.startSerial = ((uint)(this.mainWindow.ParseField(this.startSerialBox, ViewModes.FieldKind.Integer).Value));
                 this.okButton.IsEnabled = true;
             }
 
-            bool endValid = !this.mainWindow.ValidateTextInput(this.endSerialBox, ViewModes.FieldKind.Integer).brt;
+            bool endValid = !this.mainWindow.ParseField(this.endSerialBox, ViewModes.FieldKind.Integer).HasError;
             if (endValid) {
-                this.result.endSerial = ((uint)(this.mainWindow.ValidateTextInput(this.endSerialBox, ViewModes.FieldKind.Integer).bru));
+                this.result.endSerial = ((uint)(this.mainWindow.ParseField(this.endSerialBox, ViewModes.FieldKind.Integer).Value));
                 this.okButton.IsEnabled = true;
             }
         }
@@ -453,7 +453,7 @@ namespace App.Configuration {
             case 8:
                 this.codeTextBox = ((TextBox)(target));
                 this.codeTextBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(delegate (object sender, System.Windows.Controls.TextChangedEventArgs e) {
-                    bool isValidCode = (!this.mainWindow.ValidateTextInput(this.codeTextBox, ViewModes.FieldKind.Integer).brt 
+                    bool isValidCode = (!this.mainWindow.ParseField(this.codeTextBox, ViewModes.FieldKind.Integer).HasError 
                                 && (this.codeTextBox.Text.Length == 10));
                     if (isValidCode) {
                         this.lookupButton.IsEnabled = true;

@@ -280,13 +280,13 @@ namespace App.Configuration
                 if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != string.Empty)//jde-li o prazdny retezec neni treba prevadet
                 {
                     // Each box maps to one deviceInfo field. The FieldKind passed to
-                    // ValidateTextInput and the cast on _value must match that field's type, e.g.
+                    // ParseField and the cast on Value must match that field's type, e.g.
                     // Byte with byte, UInt16 with ushort, Float24 with float.
                     if (sender == serialNumberBox)
                     {
-                        if (!mainWindow.ValidateTextInput(serialNumberBox, ViewModes.FieldKind.UInt32)._isTrue)
+                        if (!mainWindow.ParseField(serialNumberBox, ViewModes.FieldKind.UInt32).HasError)
                         {
-                            deviceInfo.VyrobniCisloPristroje = (uint)mainWindow.ValidateTextInput(serialNumberBox, ViewModes.FieldKind.UInt32)._value;
+                            deviceInfo.VyrobniCisloPristroje = (uint)mainWindow.ParseField(serialNumberBox, ViewModes.FieldKind.UInt32).Value;
                         }
                     }
 
@@ -297,122 +297,122 @@ namespace App.Configuration
 
                     if (sender == variantBox)
                     {
-                        if (!mainWindow.ValidateTextInput(variantBox, ViewModes.FieldKind.Byte)._isTrue)
+                        if (!mainWindow.ParseField(variantBox, ViewModes.FieldKind.Byte).HasError)
                         {
-                            deviceInfo.Varianta = (byte)mainWindow.ValidateTextInput(variantBox, ViewModes.FieldKind.Byte)._value;
+                            deviceInfo.Varianta = (byte)mainWindow.ParseField(variantBox, ViewModes.FieldKind.Byte).Value;
                         }
                     }
 
                     if (sender == deviceIdBox)
                     {
-                        if (!mainWindow.ValidateTextInput(deviceIdBox, ViewModes.FieldKind.Byte)._isTrue)
+                        if (!mainWindow.ParseField(deviceIdBox, ViewModes.FieldKind.Byte).HasError)
                         {
-                            deviceInfo.DeviceID = (byte)mainWindow.ValidateTextInput(deviceIdBox, ViewModes.FieldKind.Byte)._value;
+                            deviceInfo.DeviceID = (byte)mainWindow.ParseField(deviceIdBox, ViewModes.FieldKind.Byte).Value;
                         }
                     }
 
                     if (sender == displayBox)
                     {
-                        if (!mainWindow.ValidateTextInput(displayBox, ViewModes.FieldKind.Byte)._isTrue)
+                        if (!mainWindow.ParseField(displayBox, ViewModes.FieldKind.Byte).HasError)
                         {
-                            deviceInfo.Display = (byte)mainWindow.ValidateTextInput(displayBox, ViewModes.FieldKind.Byte)._value;
+                            deviceInfo.Display = (byte)mainWindow.ParseField(displayBox, ViewModes.FieldKind.Byte).Value;
                         }
                     }
 
                     if (sender == displayDailyChargeBox)
                     {
-                        if (!mainWindow.ValidateTextInput(displayDailyChargeBox, ViewModes.FieldKind.Float24)._isTrue)
+                        if (!mainWindow.ParseField(displayDailyChargeBox, ViewModes.FieldKind.Float24).HasError)
                         {
-                            deviceInfo.DispDailyChrg = (float)mainWindow.ValidateTextInput(displayDailyChargeBox, ViewModes.FieldKind.Float24)._value;
+                            deviceInfo.DispDailyChrg = (float)mainWindow.ParseField(displayDailyChargeBox, ViewModes.FieldKind.Float24).Value;
                         }
                     }
 
                     if (sender == peripheralsBox)
                     {
-                        if (!mainWindow.ValidateTextInput(peripheralsBox, ViewModes.FieldKind.Hex32)._isTrue)
+                        if (!mainWindow.ParseField(peripheralsBox, ViewModes.FieldKind.Hex32).HasError)
                         {
-                            deviceInfo.Periferie = (uint)mainWindow.ValidateTextInput(peripheralsBox, ViewModes.FieldKind.Hex32)._value;
+                            deviceInfo.Periferie = (uint)mainWindow.ParseField(peripheralsBox, ViewModes.FieldKind.Hex32).Value;
                         }
                     }
 
                     if (sender == outOfFactoryBox)
                     {
-                        if (!mainWindow.ValidateTextInput(outOfFactoryBox, ViewModes.FieldKind.Byte)._isTrue)
+                        if (!mainWindow.ParseField(outOfFactoryBox, ViewModes.FieldKind.Byte).HasError)
                         {
-                            deviceInfo.OutOfFactoryAssembly = (byte)mainWindow.ValidateTextInput(outOfFactoryBox, ViewModes.FieldKind.Byte)._value;
+                            deviceInfo.OutOfFactoryAssembly = (byte)mainWindow.ParseField(outOfFactoryBox, ViewModes.FieldKind.Byte).Value;
                         }
                     }
 
                     if (sender == boardSerialBox)
                     {
-                        if (!mainWindow.ValidateTextInput(boardSerialBox, ViewModes.FieldKind.UInt32)._isTrue)
+                        if (!mainWindow.ParseField(boardSerialBox, ViewModes.FieldKind.UInt32).HasError)
                         {
-                            deviceInfo.VyrobniCisloDesky = (uint)mainWindow.ValidateTextInput(boardSerialBox, ViewModes.FieldKind.UInt32)._value;
+                            deviceInfo.VyrobniCisloDesky = (uint)mainWindow.ParseField(boardSerialBox, ViewModes.FieldKind.UInt32).Value;
                         }
                     }
 
                     if (sender == hwVersionBox)
                     {
-                        if (!mainWindow.ValidateTextInput(hwVersionBox, ViewModes.FieldKind.Byte)._isTrue)
+                        if (!mainWindow.ParseField(hwVersionBox, ViewModes.FieldKind.Byte).HasError)
                         {
-                            deviceInfo.VerzeHW = (byte)mainWindow.ValidateTextInput(hwVersionBox, ViewModes.FieldKind.Byte)._value;
+                            deviceInfo.VerzeHW = (byte)mainWindow.ParseField(hwVersionBox, ViewModes.FieldKind.Byte).Value;
                         }
                     }
 
 
                     if (sender == modificationBox)
                     {
-                        if (!mainWindow.ValidateTextInput(modificationBox, ViewModes.FieldKind.Char)._isTrue)
+                        if (!mainWindow.ParseField(modificationBox, ViewModes.FieldKind.Char).HasError)
                         {
-                            deviceInfo.Modifikace = (char)mainWindow.ValidateTextInput(modificationBox, ViewModes.FieldKind.Char)._value;
+                            deviceInfo.Modifikace = (char)mainWindow.ParseField(modificationBox, ViewModes.FieldKind.Char).Value;
                         }
                     }
 
                     if (sender == mainBoardChargeBox)
                     {
-                        if (!mainWindow.ValidateTextInput(mainBoardChargeBox, ViewModes.FieldKind.Float24)._isTrue)
+                        if (!mainWindow.ParseField(mainBoardChargeBox, ViewModes.FieldKind.Float24).HasError)
                         {
-                            deviceInfo.MainBoardDailyChrg = (float)mainWindow.ValidateTextInput(mainBoardChargeBox, ViewModes.FieldKind.Float24)._value;
+                            deviceInfo.MainBoardDailyChrg = (float)mainWindow.ParseField(mainBoardChargeBox, ViewModes.FieldKind.Float24).Value;
                         }
                     }
 
                     if (sender == inputBoardSerialBox)
                     {
-                        if (!mainWindow.ValidateTextInput(inputBoardSerialBox, ViewModes.FieldKind.UInt32)._isTrue)
+                        if (!mainWindow.ParseField(inputBoardSerialBox, ViewModes.FieldKind.UInt32).HasError)
                         {
-                            deviceInfo.InputBoardSN = (uint)mainWindow.ValidateTextInput(inputBoardSerialBox, ViewModes.FieldKind.UInt32)._value;
+                            deviceInfo.InputBoardSN = (uint)mainWindow.ParseField(inputBoardSerialBox, ViewModes.FieldKind.UInt32).Value;
                         }
                     }
 
                     if (sender == inputBoardVersionBox)
                     {
-                        if (!mainWindow.ValidateTextInput(inputBoardVersionBox, ViewModes.FieldKind.Byte)._isTrue)
+                        if (!mainWindow.ParseField(inputBoardVersionBox, ViewModes.FieldKind.Byte).HasError)
                         {
-                            deviceInfo.InputBoardVersion = (byte)mainWindow.ValidateTextInput(inputBoardVersionBox, ViewModes.FieldKind.Byte)._value;
+                            deviceInfo.InputBoardVersion = (byte)mainWindow.ParseField(inputBoardVersionBox, ViewModes.FieldKind.Byte).Value;
                         }
                     }
 
                     if (sender == inputBoardVarBox)
                     {
-                        if (!mainWindow.ValidateTextInput(inputBoardVarBox, ViewModes.FieldKind.Char)._isTrue)
+                        if (!mainWindow.ParseField(inputBoardVarBox, ViewModes.FieldKind.Char).HasError)
                         {
-                            deviceInfo.InputBoardVar = (char)mainWindow.ValidateTextInput(inputBoardVarBox, ViewModes.FieldKind.Char)._value;
+                            deviceInfo.InputBoardVar = (char)mainWindow.ParseField(inputBoardVarBox, ViewModes.FieldKind.Char).Value;
                         }
                     }
 
                     if (sender == inputBoardIdBox)
                     {
-                        if (!mainWindow.ValidateTextInput(inputBoardIdBox, ViewModes.FieldKind.UInt16)._isTrue)
+                        if (!mainWindow.ParseField(inputBoardIdBox, ViewModes.FieldKind.UInt16).HasError)
                         {
-                            deviceInfo.InputBoardID = (ushort)mainWindow.ValidateTextInput(inputBoardIdBox, ViewModes.FieldKind.UInt16)._value;
+                            deviceInfo.InputBoardID = (ushort)mainWindow.ParseField(inputBoardIdBox, ViewModes.FieldKind.UInt16).Value;
                         }
                     }
 
                     if (sender == inputBoardChargeBox)
                     {
-                        if (!mainWindow.ValidateTextInput(inputBoardChargeBox, ViewModes.FieldKind.Float24)._isTrue)
+                        if (!mainWindow.ParseField(inputBoardChargeBox, ViewModes.FieldKind.Float24).HasError)
                         {
-                            deviceInfo.InputBoardDailyChrg = (float)mainWindow.ValidateTextInput(inputBoardChargeBox, ViewModes.FieldKind.Float24)._value;
+                            deviceInfo.InputBoardDailyChrg = (float)mainWindow.ParseField(inputBoardChargeBox, ViewModes.FieldKind.Float24).Value;
                         }
                     }
 
@@ -420,33 +420,33 @@ namespace App.Configuration
                     // array must hold at least four elements.
                     if (sender == mccRestrictionBox0)
                     {
-                        if (!mainWindow.ValidateTextInput(mccRestrictionBox0, ViewModes.FieldKind.Int16)._isTrue)
+                        if (!mainWindow.ParseField(mccRestrictionBox0, ViewModes.FieldKind.Int16).HasError)
                         {
-                            deviceInfo.MCCRestriction[0] = (Int16)mainWindow.ValidateTextInput(mccRestrictionBox0, ViewModes.FieldKind.Int16)._value;
+                            deviceInfo.MCCRestriction[0] = (Int16)mainWindow.ParseField(mccRestrictionBox0, ViewModes.FieldKind.Int16).Value;
                         }
                     }
 
                     if (sender == mccRestrictionBox1)
                     {
-                        if (!mainWindow.ValidateTextInput(mccRestrictionBox1, ViewModes.FieldKind.Int16)._isTrue)
+                        if (!mainWindow.ParseField(mccRestrictionBox1, ViewModes.FieldKind.Int16).HasError)
                         {
-                            deviceInfo.MCCRestriction[1] = (Int16)mainWindow.ValidateTextInput(mccRestrictionBox1, ViewModes.FieldKind.Int16)._value;
+                            deviceInfo.MCCRestriction[1] = (Int16)mainWindow.ParseField(mccRestrictionBox1, ViewModes.FieldKind.Int16).Value;
                         }
                     }
 
                     if (sender == mccRestrictionBox2)
                     {
-                        if (!mainWindow.ValidateTextInput(mccRestrictionBox2, ViewModes.FieldKind.Int16)._isTrue)
+                        if (!mainWindow.ParseField(mccRestrictionBox2, ViewModes.FieldKind.Int16).HasError)
                         {
-                            deviceInfo.MCCRestriction[2] = (Int16)mainWindow.ValidateTextInput(mccRestrictionBox2, ViewModes.FieldKind.Int16)._value;
+                            deviceInfo.MCCRestriction[2] = (Int16)mainWindow.ParseField(mccRestrictionBox2, ViewModes.FieldKind.Int16).Value;
                         }
                     }
 
                     if (sender == mccRestrictionBox3)
                     {
-                        if (!mainWindow.ValidateTextInput(mccRestrictionBox3, ViewModes.FieldKind.Int16)._isTrue)
+                        if (!mainWindow.ParseField(mccRestrictionBox3, ViewModes.FieldKind.Int16).HasError)
                         {
-                            deviceInfo.MCCRestriction[3] = (Int16)mainWindow.ValidateTextInput(mccRestrictionBox3, ViewModes.FieldKind.Int16)._value;
+                            deviceInfo.MCCRestriction[3] = (Int16)mainWindow.ParseField(mccRestrictionBox3, ViewModes.FieldKind.Int16).Value;
                         }
                     }
                 }//if

@@ -227,14 +227,14 @@ namespace App.Configuration
         {
             // TextChanged fires during InitializeComponent for boxes with an initial Text, before
             // mainWindow is set. The null check skips those early events.
-            if (mainWindow != null && !mainWindow.ValidateTextInput((TextBox)sender, ViewModes.FieldKind.Decimal).brt)
+            if (mainWindow != null && !mainWindow.ParseField((TextBox)sender, ViewModes.FieldKind.Decimal).HasError)
             {
                 UpdateRangeResult();
             }
         }
         private void TimeText_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (mainWindow != null && !mainWindow.ValidateTextInput((TextBox)sender, ViewModes.FieldKind.Decimal).brt)
+            if (mainWindow != null && !mainWindow.ParseField((TextBox)sender, ViewModes.FieldKind.Decimal).HasError)
             {
                 UpdateTimeResult();
             }
@@ -243,7 +243,7 @@ namespace App.Configuration
         {
             // The formula is rebuilt only when the field passes decimal validation, so a
             // half-typed number leaves the previous result in place.
-            if (mainWindow != null && !mainWindow.ValidateTextInput((TextBox)sender, ViewModes.FieldKind.Decimal).brt)
+            if (mainWindow != null && !mainWindow.ParseField((TextBox)sender, ViewModes.FieldKind.Decimal).HasError)
             {
                 UpdateFormula();
             }

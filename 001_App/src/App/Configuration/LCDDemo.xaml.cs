@@ -98,10 +98,10 @@ namespace App.Configuration
             // digit 2 give 5. A default digit of 3 and offset 1 then give 16.
             if (sender == ConvertButton)
             {
-                if (!mainWindow.ValidateTextInput(SourceTextBox, ViewModes.FieldKind.fractional3).textError)
+                if (!mainWindow.ParseField(SourceTextBox, ViewModes.FieldKind.fractional3).HasError)
                 {
                     ResultTextBox.Text = string.Format("{0}",
-                        ((((double)mainWindow.ValidateTextInput(SourceTextBox, ViewModes.FieldKind.fractional3).value)
+                        ((((double)mainWindow.ParseField(SourceTextBox, ViewModes.FieldKind.fractional3).Value)
                             *
                         PrepocetSpalnehoTepla[PresetCombo.SelectedIndex]
                             -
@@ -118,12 +118,12 @@ namespace App.Configuration
 
             if (sender == ReverseButton)
             {
-                if (!mainWindow.ValidateTextInput(SourceTextBox, ViewModes.FieldKind.fractional3).textError)
+                if (!mainWindow.ParseField(SourceTextBox, ViewModes.FieldKind.fractional3).HasError)
                 {
                     SourceTextBox.Text = string.Format("{0}",
                         (
                          (
-                            ((double)mainWindow.ValidateTextInput(ResultTextBox, ViewModes.FieldKind.fractional3).value)
+                            ((double)mainWindow.ParseField(ResultTextBox, ViewModes.FieldKind.fractional3).Value)
                             *
                             DigitJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
                             +
@@ -160,7 +160,7 @@ namespace App.Configuration
         {
             if ((((TextBox)sender).IsFocused) && (((TextBox)sender).Text != string.Empty))
             {
-                if ((((TextBox)sender).Text != string.Empty) && mainWindow.ValidateTextInput((TextBox)sender, ViewModes.FieldKind.fractional3).textError != true)
+                if ((((TextBox)sender).Text != string.Empty) && mainWindow.ParseField((TextBox)sender, ViewModes.FieldKind.fractional3).HasError != true)
                 {
                     OkButton.IsEnabled = true;
                 }

@@ -669,9 +669,9 @@ namespace App.Configuration
             foreach (DataRow row in SectionTables[SectionTabs.SelectedIndex].Rows)
             {
                 TemplateModbusMapa mapa = new TemplateModbusMapa(row);
-                if (!mainWindow.ValidateTextInput(recordCountBoxes[SectionTabs.SelectedIndex], ViewModes.FieldKind.CELE).brt)
+                if (!mainWindow.ParseField(recordCountBoxes[SectionTabs.SelectedIndex], ViewModes.FieldKind.CELE).HasError)
                 {
-                    mapa.NumberRecords = (int)mainWindow.ValidateTextInput(recordCountBoxes[SectionTabs.SelectedIndex], ViewModes.FieldKind.CELE).bru;
+                    mapa.NumberRecords = (int)mainWindow.ParseField(recordCountBoxes[SectionTabs.SelectedIndex], ViewModes.FieldKind.CELE).Value;
                 }
             }
         }
@@ -1269,9 +1269,9 @@ namespace App.Configuration
                 // Excel export.
                 if (section != 0 && section != 5)
                 {
-                    if (!mainWindow.ValidateTextInput(recordCountBoxes[section], ViewModes.FieldKind.CELE).brt)
+                    if (!mainWindow.ParseField(recordCountBoxes[section], ViewModes.FieldKind.CELE).HasError)
                     {
-                        row[ResourceStrings.jj(-103269557)] = section > 0 ? (int)mainWindow.ValidateTextInput(recordCountBoxes[section], ViewModes.FieldKind.CELE).bru : 0;
+                        row[ResourceStrings.jj(-103269557)] = section > 0 ? (int)mainWindow.ParseField(recordCountBoxes[section], ViewModes.FieldKind.CELE).Value : 0;
                     }
                     row[ResourceStrings.jj(-103269537)] = section > 0 && !Convert.ToBoolean(RadioToInt(profileOffRadios[section]));
                 }

@@ -407,9 +407,9 @@ namespace App.Configuration
             CarbonDioxideBox.Text = 0.ToString();
             // Each zeroed box is read back through the validator, so SystemData holds the same
             // value the box shows.
-            Tree.SystemData.CO2 = (float)hostWindow.ValidateTextInput(CarbonDioxideBox, ViewModes.FieldKind.Decimal).Value;
+            Tree.SystemData.CO2 = (float)hostWindow.ParseField(CarbonDioxideBox, ViewModes.FieldKind.Decimal).Value;
             HydrogenBox.Text = 0.ToString();
-            Tree.SystemData.H2 = (float)hostWindow.ValidateTextInput(HydrogenBox, ViewModes.FieldKind.Decimal).Value;
+            Tree.SystemData.H2 = (float)hostWindow.ParseField(HydrogenBox, ViewModes.FieldKind.Decimal).Value;
             FillUnitCombo(CalorificUnitCombo, UNIT.ENERGIE_NA_KUBIK, Tree.SystemData.TypSpalneTeploDefaultJednotka);
             FillUnitCombo(DensityUnitCombo, UNIT.HMOTNOST_NA_KUBIK, Tree.SystemData.TypHutnotaDefaultJednotka);
             CalorificUnitCombo.SelectedIndex = 1;
@@ -436,9 +436,9 @@ namespace App.Configuration
 
             // This line reads TypSpalneTeploDefaultJednotka, so the unit combos are refilled,
             // reselected and UpdateDefaultUnits is called before it.
-            Tree.SystemData.SpalneTeplo = (Convert.ToSingle((float)hostWindow.ValidateTextInput(CalorificHeatBox, ViewModes.FieldKind.Decimal).Value / Telves.Comms.Core.Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka] + Telves.Comms.Core.Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]));
+            Tree.SystemData.SpalneTeplo = (Convert.ToSingle((float)hostWindow.ParseField(CalorificHeatBox, ViewModes.FieldKind.Decimal).Value / Telves.Comms.Core.Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka] + Telves.Comms.Core.Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]));
 
-            Tree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ValidateTextInput(CalorificValueBox, ViewModes.FieldKind.Decimal).Value);
+            Tree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ParseField(CalorificValueBox, ViewModes.FieldKind.Decimal).Value);
 
             RefreshUnitLabels();
             hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);

@@ -272,8 +272,8 @@ namespace App.Configuration
       if (e.EditingElement is TextBox)
       {
         valueEdited = true;
-        if (!mainWindow.ValidateTextInput((TextBox) e.EditingElement, ViewModes.FieldKind.DOUBLE).brt)
-          EditedValue = (double) mainWindow.ValidateTextInput((TextBox) e.EditingElement, ViewModes.FieldKind.DOUBLE).bru;
+        if (!mainWindow.ParseField((TextBox) e.EditingElement, ViewModes.FieldKind.DOUBLE).HasError)
+          EditedValue = (double) mainWindow.ParseField((TextBox) e.EditingElement, ViewModes.FieldKind.DOUBLE).Value;
         ((DataRowView) ValuesGrid.SelectedItem).Row.SetField(2, EditedValue);
       }
       else

@@ -568,29 +568,29 @@ namespace App.Configuration
 							
 							row.SetField<string>(ResourceStrings.Get(-103253190), nameTextBox.Text);
 
-							if (!mainWindow.ValidateTextInput(firstNumberTextBox, ViewModes.FieldKind.Integer).HasError)
+							if (!mainWindow.ParseField(firstNumberTextBox, ViewModes.FieldKind.Integer).HasError)
 							{
-								row.SetField<int?>(ResourceStrings.Get(-103253028), (int)mainWindow.ValidateTextInput(firstNumberTextBox, ViewModes.FieldKind.Integer).Value);
+								row.SetField<int?>(ResourceStrings.Get(-103253028), (int)mainWindow.ParseField(firstNumberTextBox, ViewModes.FieldKind.Integer).Value);
 							}
 
-							if (!mainWindow.ValidateTextInput(secondNumberTextBox, ViewModes.FieldKind.Integer).HasError)
+							if (!mainWindow.ParseField(secondNumberTextBox, ViewModes.FieldKind.Integer).HasError)
 							{
-								row.SetField<int?>(ResourceStrings.Get(-103253203), (int)mainWindow.ValidateTextInput(secondNumberTextBox, ViewModes.FieldKind.Integer).Value);
+								row.SetField<int?>(ResourceStrings.Get(-103253203), (int)mainWindow.ParseField(secondNumberTextBox, ViewModes.FieldKind.Integer).Value);
 							}
 
-							if (!mainWindow.ValidateTextInput(thirdNumberTextBox, ViewModes.FieldKind.Integer).HasError)
+							if (!mainWindow.ParseField(thirdNumberTextBox, ViewModes.FieldKind.Integer).HasError)
 							{
-								row.SetField<int?>(ResourceStrings.Get(-103253236), (int)mainWindow.ValidateTextInput(thirdNumberTextBox, ViewModes.FieldKind.Integer).Value);
+								row.SetField<int?>(ResourceStrings.Get(-103253236), (int)mainWindow.ParseField(thirdNumberTextBox, ViewModes.FieldKind.Integer).Value);
 							}
 
-							if (!mainWindow.ValidateTextInput(fourthNumberTextBox, ViewModes.FieldKind.Integer).HasError)
+							if (!mainWindow.ParseField(fourthNumberTextBox, ViewModes.FieldKind.Integer).HasError)
 							{
-								row.SetField<int?>(ResourceStrings.Get(-103253000), (int)mainWindow.ValidateTextInput(fourthNumberTextBox, ViewModes.FieldKind.Integer).Value);
+								row.SetField<int?>(ResourceStrings.Get(-103253000), (int)mainWindow.ParseField(fourthNumberTextBox, ViewModes.FieldKind.Integer).Value);
 							}
 
-							if (!mainWindow.ValidateTextInput(fifthNumberTextBox, ViewModes.FieldKind.Integer).HasError)
+							if (!mainWindow.ParseField(fifthNumberTextBox, ViewModes.FieldKind.Integer).HasError)
 							{
-								row.SetField<int?>(ResourceStrings.Get(-103253002), (int)mainWindow.ValidateTextInput(fifthNumberTextBox, ViewModes.FieldKind.Integer).Value);
+								row.SetField<int?>(ResourceStrings.Get(-103253002), (int)mainWindow.ParseField(fifthNumberTextBox, ViewModes.FieldKind.Integer).Value);
 							}
 
 							mainWindow.ConnectionTable.TableName = ResourceStrings.Get(-103252337);

@@ -105,17 +105,17 @@ namespace App.Configuration {
             int selectedKind = this.valueKind;
             kind = selectedKind;
             if (kind == 0) {
-                bool isValidSerial = !this.mainWindow.ValidateTextInput(this.valueBox, ViewModes.FieldKind.Integer).brt;
+                bool isValidSerial = !this.mainWindow.ParseField(this.valueBox, ViewModes.FieldKind.Integer).HasError;
                 if (isValidSerial) {
-                    this.result.serialNumber = ((uint)(this.mainWindow.ValidateTextInput(this.valueBox, ViewModes.FieldKind.Integer).bru));
+                    this.result.serialNumber = ((uint)(this.mainWindow.ParseField(this.valueBox, ViewModes.FieldKind.Integer).Value));
                     this.confirmButton.IsEnabled = true;
                 }
             }
 
             else if ((kind == 1)) {
-                bool isValidMultiplier = !this.mainWindow.ValidateTextInput(this.valueBox, ViewModes.FieldKind.Decimal).brt;
+                bool isValidMultiplier = !this.mainWindow.ParseField(this.valueBox, ViewModes.FieldKind.Decimal).HasError;
                 if (isValidMultiplier) {
-                    this.result.multiplier = ((float)(this.mainWindow.ValidateTextInput(this.valueBox, ViewModes.FieldKind.Decimal).bru));
+                    this.result.multiplier = ((float)(this.mainWindow.ParseField(this.valueBox, ViewModes.FieldKind.Decimal).Value));
                     this.confirmButton.IsEnabled = true;
                 }
             }

@@ -204,13 +204,16 @@ namespace App.Configuration
             Eth400396ZHMNE2,
         }
 
+        /// <summary>
+        /// How MainWindow.ParseField reads a text box; the default (Integer) gives an int.
+        /// </summary>
         public enum FieldKind
         {
+            Integer,
             Byte,
             Char,
             Int16,
             UInt16,
-            Integer,
             UInt32,
             Decimal,
             DOUBLE,

@@ -198,9 +198,9 @@ namespace App.Configuration
                     values[0] = (ActualNodeStructure)((ComboBoxItem)this.ChannelComboBox.SelectedItem).Tag;
                     // values[1] is filled only when brt is false; otherwise it stays null and
                     // write_AD is still sent with the node and type.
-                    if (!this.mainWindow.ValidateTextInput(this.ValueTextBox, ViewModes.FieldKind.Delitko).brt)
+                    if (!this.mainWindow.ParseField(this.ValueTextBox, ViewModes.FieldKind.Delitko).HasError)
                     {
-                        values[1] = (double)this.mainWindow.ValidateTextInput(this.ValueTextBox, ViewModes.FieldKind.Delitko).bru;
+                        values[1] = (double)this.mainWindow.ParseField(this.ValueTextBox, ViewModes.FieldKind.Delitko).Value;
                     }
                     values[2] = ActualValueSetup.TYPEVALUE.NORMALI;
                     await this.mainWindow.ExecuteCommandAsync(COMMAND.write_AD, SUB_COMMAND.UNKNOW, values);
@@ -762,7 +762,7 @@ namespace App.Configuration
                 // returned flag is discarded.
                 if (((TextBox)sender).IsFocused)
                 {
-                    _ = this.mainWindow.ValidateTextInput((TextBox)sender, ViewModes.FieldKind.Delitko).brt;
+                    _ = this.mainWindow.ParseField((TextBox)sender, ViewModes.FieldKind.Delitko).HasError;
                 }
             }
             catch (Exception ex)

@@ -1,0 +1,101 @@
+using System;
+using System.Globalization;
+using System.Net;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace App.Configuration
+{
+    public sealed partial class MainWindow
+    {
+        /// <summary>
+        /// What ParseField read from a text box: HasError when the text does not fit the kind,
+        /// else Value holds it boxed as the type the callers cast it to.
+        /// </summary>
+        public struct FieldValue
+        {
+            public bool HasError;
+            public object Value;
+        }
+
+        /// <summary>
+        /// Reads the text of a box as the given kind. A box that does not parse turns IndianRed
+        /// and gives HasError; one that parses turns white.
+        /// </summary>
+        internal FieldValue ParseField(TextBox box, ViewModes.FieldKind kind)
+        {
+            FieldValue result = default(FieldValue);
+            string text = box.Text.Trim();
+            NumberStyles hex = NumberStyles.HexNumber;
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            bool isHex = kind == ViewModes.FieldKind.Hex32 || kind == ViewModes.FieldKind.HexByte || kind == ViewModes.FieldKind.HexUInt16 || kind == ViewModes.FieldKind.bri_Hexadecimalni;
+            if (isHex && text.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                text = text.Substring(2);
+            bool ok;
+            switch (kind)
+            {
+                case ViewModes.FieldKind.Byte:
+                    { byte v; ok = byte.TryParse(text, NumberStyles.Integer, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.SByte:
+                    { sbyte v; ok = sbyte.TryParse(text, NumberStyles.Integer, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.Char:
+                    ok = text.Length == 1;
+                    result.Value = ok ? text[0] : '\0';
+                    break;
+                case ViewModes.FieldKind.Int16:
+                    { short v; ok = short.TryParse(text, NumberStyles.Integer, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.UInt16:
+                    { ushort v; ok = ushort.TryParse(text, NumberStyles.Integer, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.UInt32:
+                case ViewModes.FieldKind.SerialNumber:
+                    { uint v; ok = uint.TryParse(text, NumberStyles.Integer, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.HexByte:
+                    { byte v; ok = byte.TryParse(text, hex, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.HexUInt16:
+                    { ushort v; ok = ushort.TryParse(text, hex, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.Hex32:
+                case ViewModes.FieldKind.bri_Hexadecimalni:
+                    { uint v; ok = uint.TryParse(text, hex, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.Decimal:
+                case ViewModes.FieldKind.Float:
+                case ViewModes.FieldKind.Float24:
+                    { float v; ok = float.TryParse(text, NumberStyles.Float, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.Double:
+                case ViewModes.FieldKind.DOUBLE:
+                case ViewModes.FieldKind.D0:
+                case ViewModes.FieldKind.Delitko:
+                case ViewModes.FieldKind.Number:
+                case ViewModes.FieldKind.fractional3:
+                    { double v; ok = double.TryParse(text, NumberStyles.Float, culture, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.IpAddress:
+                    { IPAddress v; ok = IPAddress.TryParse(text, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.IpEndpoint:
+                    { IPEndPoint v; ok = IPEndPoint.TryParse(text, out v); result.Value = v; }
+                    break;
+                case ViewModes.FieldKind.Codeword:
+                    ok = text.Length > 0;
+                    result.Value = text;
+                    break;
+                default:
+                    { int v; ok = int.TryParse(text, NumberStyles.Integer, culture, out v); result.Value = v; }
+                    break;
+            }
+            result.HasError = !ok;
+            if (!ok)
+                result.Value = null;
+            box.Background = ok ? Brushes.White : Brushes.IndianRed;
+            return result;
+        }
+    }
+}
