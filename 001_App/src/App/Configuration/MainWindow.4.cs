@@ -16,7 +16,7 @@ namespace App.Configuration
 {
     public sealed partial class MainWindow : Window
     {
-        private async Task<structReadData> RunCommandAsync(ElgasII.COMMAND command, ElgasII.SUB_COMMAND subCommand, params object[] arguments)
+        internal async Task<structReadData> ExecuteCommandAsync(ElgasII.COMMAND command, ElgasII.SUB_COMMAND subCommand, params object[] arguments)
         {
             this.breakRequested = false;
             this.RefreshStatusOnUi();

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Net;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
@@ -96,6 +97,22 @@ namespace App.Configuration
                 result.Value = null;
             box.Background = ok ? Brushes.White : Brushes.IndianRed;
             return result;
+        }
+
+        /// <summary>
+        /// The tooltip the windows put on their fields and icons: the text on a pale yellow
+        /// panel, as DateTimeInput shows its reset hint.
+        /// </summary>
+        internal StackPanel CreateErrorBanner(string text)
+        {
+            StackPanel panel = new StackPanel();
+            panel.Background = (Brush)new BrushConverter().ConvertFromString("#FFFFF9C5");
+            Label label = new Label();
+            label.Content = text;
+            label.FontSize = 16;
+            label.Margin = new Thickness(10, 10, 10, 10);
+            panel.Children.Add(label);
+            return panel;
         }
     }
 }

@@ -172,14 +172,14 @@ namespace App.Configuration
 			}
 			UpdateSettingLabels(ChoiceBox671);
 			ApplyOemLimits(modem);
-			StatusIcon613.ToolTip = hostWindow.bkq(CommonCore.Properties.Resources.sPokrocilaKonfigurace);
-			StatusIcon616.ToolTip = hostWindow.bkq(ViewModes.kbd);
+			StatusIcon613.ToolTip = hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sPokrocilaKonfigurace);
+			StatusIcon616.ToolTip = hostWindow.CreateErrorBanner(ViewModes.kbd);
 			StatusIcon610.Visibility = Visibility.Collapsed;
 			// The same factory-key flag that picks the PIN boxes also controls this icon.
 			if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
 			{
 				StatusIcon610.Visibility = Visibility.Visible;
-				StatusIcon610.ToolTip = hostWindow.bkq(ResourceStrings.jj(-103229994));
+				StatusIcon610.ToolTip = hostWindow.CreateErrorBanner(ResourceStrings.jj(-103229994));
 			}
 			CodeBox10A.Text = modem.PLMN.ToString();
 			CodeBox5F.Text = modem.EARFCN.ToString();

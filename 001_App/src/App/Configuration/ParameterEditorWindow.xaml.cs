@@ -140,8 +140,8 @@ namespace App.Configuration {
                 // The header is built from the two text fields just filled, so it shows the same
                 // station name and serial as the form.
                 this.DetailGroup.Header = (this.StationNameBox.Text + (ResourceStrings.Get(-103267996) + (this.DeskSerialText.Text + ResourceStrings.Get(-103279167))));
-                this.DeskSerialImage.ToolTip = this.hostWindow.CreateHelpToolTip((ResourceStrings.Get(-103229801) + (CommonCore.Properties.Resources.sVyrobniC + ResourceStrings.Get(-103266764))));
-                this.DeskCodeImage.ToolTip = this.hostWindow.CreateHelpToolTip((ResourceStrings.Get(-103229801) + (CommonCore.Properties.Resources.sVyrobniC + ResourceStrings.Get(-103266764))));
+                this.DeskSerialImage.ToolTip = this.hostWindow.CreateErrorBanner((ResourceStrings.Get(-103229801) + (CommonCore.Properties.Resources.sVyrobniC + ResourceStrings.Get(-103266764))));
+                this.DeskCodeImage.ToolTip = this.hostWindow.CreateErrorBanner((ResourceStrings.Get(-103229801) + (CommonCore.Properties.Resources.sVyrobniC + ResourceStrings.Get(-103266764))));
                 this.SelectComboItemByTag(this.ChoiceBox520, this.Tree.SystemData.ArchivFakturaceDen);
                 this.SelectComboItemByTag(this.ChoiceBox521, this.Tree.SystemData.ArchivFakturaceMesic);
                 this.SelectComboItemByTag(this.BillingPeriodCombo, this.Tree.SystemData.ArchivFakturacePerioda);
@@ -170,7 +170,7 @@ namespace App.Configuration {
                 }
                 this.UpdateAdvancedPanel();
                 this.hostWindow.SelectComboValue(this.ChoiceBox512, this.Tree.SystemData.PlynarenskaHodina);
-                this.StatusIcon513.ToolTip = this.hostWindow.CreateHelpToolTip(CommonCore.Properties.Resources.sHelpPlynHodina);
+                this.StatusIcon513.ToolTip = this.hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sHelpPlynHodina);
                 this.hostWindow.SelectComboValue(this.ChoiceBox508, ((int)(this.Tree.SystemData.RegionDST)));
                 // Both panels are hidden first and shown only when the single-button capability is
                 // present, so they never stay visible from a previous device.
@@ -233,7 +233,7 @@ namespace App.Configuration {
                     this.Panel539.Visibility = System.Windows.Visibility.Collapsed;
                 }
                 else {
-                    this.StatusIcon541.ToolTip = this.hostWindow.CreateHelpToolTip(CommonCore.Properties.Resources.sHelpMenuHeslo);
+                    this.StatusIcon541.ToolTip = this.hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sHelpMenuHeslo);
                     this.Panel539.Visibility = System.Windows.Visibility.Visible;
                     this.OptionCheck540.IsChecked = this.Tree.SystemData.Bit_ChranitMenuHeslem;
                 }
@@ -290,7 +290,7 @@ namespace App.Configuration {
                 // iVerzeSW is compared as a number, so the extended-display option appears only on
                 // compact devices reporting 1.16 or higher.
                 if ((this.IsCompact && (this.Tree.ConstParam.iVerzeSW >= 1.16))) {
-                    this.StatusIcon547.ToolTip = this.hostWindow.CreateHelpToolTip(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
+                    this.StatusIcon547.ToolTip = this.hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
                     this.Panel545.Visibility = System.Windows.Visibility.Visible;
                     this.OptionCheck546.IsChecked = this.Tree.SystemData.Bit1_RozsireneHlavniZobrazeni;
                 }
