@@ -14,6 +14,8 @@ using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.PelmelioII;
 using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using COMMAND = Telves.Comms.Core.Drivers.ElgasII.COMMAND;
+using SUB_COMMAND = Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND;
 using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
