@@ -114,5 +114,20 @@ namespace App.Configuration
             panel.Children.Add(label);
             return panel;
         }
+
+        /// <summary>
+        /// Centres a dialog and caps it at 80% of the primary screen, as the other windows of the
+        /// tool do; the owner is set once the dialog has a laid-out size.
+        /// </summary>
+        internal void ConfigureDialogWindow(Window window)
+        {
+            window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            window.MaxHeight = SystemParameters.PrimaryScreenHeight * 0.8;
+            window.MaxWidth = SystemParameters.PrimaryScreenWidth * 0.8;
+            window.ResizeMode = ResizeMode.CanMinimize;
+            window.SizeToContent = SizeToContent.WidthAndHeight;
+            if (window.ActualWidth != 0 && window.ActualHeight != 0)
+                window.Owner = this;
+        }
     }
 }
