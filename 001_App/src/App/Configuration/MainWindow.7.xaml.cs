@@ -356,12 +356,12 @@ namespace App.Configuration
                 // is shown instead.
                 if (report == string.Empty)
                 {
-                    hostWindow.ShowMessage(CommonCore.Properties.Resources.sDokonceno + ":\r\n" +
+                    hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sDokonceno + ":\r\n" +
                                            CommonCore.Properties.Resources.sOpraveno);
                 }
                 else
                 {
-                    hostWindow.ShowMessage(report);
+                    hostWindow.ShowLogMessage(report);
                 }
 
                 RefreshAll();

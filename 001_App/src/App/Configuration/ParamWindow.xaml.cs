@@ -42,7 +42,7 @@ namespace App.Configuration
                     bool isOldTariff = item is OKNOTARIFDATA;
                     if (isOldTariff)
                     {
-                        hostWindow.ShowMessage(CommonCore.Properties.Resources.sNepodporovano + " " + CommonCore.Properties.Resources.sVychoziTarif + ".");
+                        hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sNepodporovano + " " + CommonCore.Properties.Resources.sVychoziTarif + ".");
                     }
                     else
                     {
@@ -88,7 +88,7 @@ namespace App.Configuration
                     }
                     else
                     {
-                        hostWindow.ShowMessage(CommonCore.Properties.Resources.sNepodporovano);
+                        hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sNepodporovano);
                     }
                     break;
                 case TYP.QUICKBUTTONACC:
@@ -129,7 +129,7 @@ namespace App.Configuration
             // above returned true.
             if (IsDirty == true)
             {
-                hostWindow.ShowMessage(CommonCore.Properties.Resources.sOK + " " + CommonCore.Properties.Resources.sJesteDoPristroje + ResourceStrings.Get(-103228196));
+                hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sOK + " " + CommonCore.Properties.Resources.sJesteDoPristroje + ResourceStrings.Get(-103228196));
             }
         }
 
@@ -268,7 +268,7 @@ namespace App.Configuration
         internal void SaveAndNotify()
         {
             RefreshAll();
-            hostWindow.ShowMessage(InfoText966.Text);
+            hostWindow.ShowLogMessage(InfoText966.Text);
         }
 
         internal void WriteVersionInfo(TreeStructure tree)
@@ -352,7 +352,7 @@ namespace App.Configuration
             }
 
             UpdateModemOptions();
-            hostWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
+            hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
         }
         #endregion UI
 
@@ -369,7 +369,7 @@ namespace App.Configuration
                     break;
                 // This modem type shows no panels at all, only a message.
                 case TYPMODEMU.NEUROCCI:
-                    hostWindow.ShowMessage(CommonCore.Properties.Resources.sNepodporovano + " " + CommonCore.Properties.Resources.sTyp + " " + CommonCore.Properties.Resources.sModem.ToLower() + ".");
+                    hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sNepodporovano + " " + CommonCore.Properties.Resources.sTyp + " " + CommonCore.Properties.Resources.sModem.ToLower() + ".");
                     break;
                 case TYPMODEMU.GSM:
                     ShowModemPanels(false, false);

@@ -271,7 +271,7 @@ namespace App.Configuration
                     // to PeriodMeasureChange before the bit is stored. Clearing the box never
                     // touches the period.
                     if (Convert.ToBoolean(OptionCheck382.IsChecked) && SelectedObject.Typ == TYP.ADVANCED_PORT && ((PARAM.ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund < 30) {
-                        hostWindow.ShowMessage(String.Format(ResourceString.GetString(ResourceStrings.Get(-103229092)), ResourceString.GetString(Constants.TxtPolePeriodaArchivu[Array.IndexOf(Constants.PeriodaCas, ((PARAM.ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund)]), ((PARAM.ZARIZENIDATA)SelectedObject).Nazev, ResourceString.GetString(Constants.TxtPolePeriodaArchivu[5])));
+                        hostWindow.ShowLogMessage(String.Format(ResourceString.GetString(ResourceStrings.Get(-103229092)), ResourceString.GetString(Constants.TxtPolePeriodaArchivu[Array.IndexOf(Constants.PeriodaCas, ((PARAM.ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund)]), ((PARAM.ZARIZENIDATA)SelectedObject).Nazev, ResourceString.GetString(Constants.TxtPolePeriodaArchivu[5])));
                         ((PARAM.ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund = 30;
                         PARAM.PeriodMeasureChange(SelectedObject, ((PARAM.ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund);
                     }
@@ -285,7 +285,7 @@ namespace App.Configuration
                 if (sender == NotCountedCheckBox) {
                     if (SelectedObject is PARAM.ZARIZENIDATA) {
                         UpdateCorrectionOptions();
-                        hostWindow.ShowMessage(CommonCore.Properties.Resources.sPozorZapisPar);
+                        hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPozorZapisPar);
                     }
                 }
                 if (sender == BarometricRefCheck) {

@@ -344,7 +344,7 @@ namespace App.Configuration
                     // POL_ANALOG nor POL_REV_ACONT. That includes encoder devices that have no
                     // child node.
                     if (deviceObjektData.Typ != Telves.Comms.Core.Enums.TYP.POL_ANALOG && deviceObjektData.Typ != Telves.Comms.Core.Enums.TYP.POL_REV_ACONT) {
-                        hostWindow.ShowMessage(uzel.Text + TextLookup.Get(-103230425) + Telves.Comms.Core.ResourceString.GetString(TextLookup.Get(-103230416)) + TextLookup.Get(-103268089) + CommonCore.Properties.Resources.sNeexistuje + TextLookup.Get(-103266764));
+                        hostWindow.ShowLogMessage(uzel.Text + TextLookup.Get(-103230425) + Telves.Comms.Core.ResourceString.GetString(TextLookup.Get(-103230416)) + TextLookup.Get(-103268089) + CommonCore.Properties.Resources.sNeexistuje + TextLookup.Get(-103266764));
                     }
                 }
 

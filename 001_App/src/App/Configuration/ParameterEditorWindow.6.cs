@@ -214,12 +214,12 @@ namespace App.Configuration
             if (k != null)
             {
                 ShowObject(k);
-                hostWindow.SelectComboValue(ActiveStateCombo, Convert.ToInt32(k.Bit_Aktivni));
+                hostWindow.SelectMatchingItem(ActiveStateCombo, Convert.ToInt32(k.Bit_Aktivni));
                 LoadTextProLogs(k);
                 // The window object is read as a VELICINABINDATA for duration and call state, so
                 // OKNODATA must convert to that type.
                 CodeBox3A.Text = ((Telves.Comms.Core.DataFabric.PARAM.VELICINABINDATA)k).CasTrvani.ToString();
-                hostWindow.SelectComboValue(ChoiceBox692, k.TypOkna);
+                hostWindow.SelectMatchingItem(ChoiceBox692, k.TypOkna);
                 // The entry tagged 5 is disabled only after the stored type has been selected. A
                 // window already of that type still displays it, but it cannot be chosen anew.
                 for (int i = 0; i < ChoiceBox692.Items.Count; i++)
@@ -231,7 +231,7 @@ namespace App.Configuration
                     }
                 }
 
-                hostWindow.SelectComboValue(ChoiceBox694, k.VolaniMapa);
+                hostWindow.SelectMatchingItem(ChoiceBox694, k.VolaniMapa);
                 // The label text and its colour both follow Bit_Volat: green for active, red for
                 // inactive.
                 FieldLabel696.Content = ((Telves.Comms.Core.DataFabric.PARAM.VELICINABINDATA)k).Bit_Volat ? CommonCore.Properties.Resources.sAktivni.ToUpper() : CommonCore.Properties.Resources.sNeaktivni.ToUpper();

@@ -490,7 +490,7 @@ namespace App.Configuration
                         {
                             if (Convert.ToByte(hostWindow.ParseField(ActiveTimeBox, FieldKind.Byte).Value) > 100)
                             {
-                                hostWindow.ShowMessage(string.Concat(CommonCore.Properties.Resources.sMax, ResourceStrings.Get(-103268089), CommonCore.Properties.Resources.sHodnota, ResourceStrings.Get(-103227705)));
+                                hostWindow.ShowLogMessage(string.Concat(CommonCore.Properties.Resources.sMax, ResourceStrings.Get(-103268089), CommonCore.Properties.Resources.sHodnota, ResourceStrings.Get(-103227705)));
                                 // The box still has focus, so setting its text here runs this
                                 // handler again on the replacement value. The write just below
                                 // then parses the box anew and stores the replacement, not the
@@ -847,7 +847,7 @@ namespace App.Configuration
                         else
                         {
                             // The message is built from the call map caption and a not-found text.
-                            hostWindow.ShowMessage(string.Concat(CommonCore.Properties.Resources.sMapaVolani, ResourceStrings.Get(-103267667), CommonCore.Properties.Resources.sNenalezeno));
+                            hostWindow.ShowLogMessage(string.Concat(CommonCore.Properties.Resources.sMapaVolani, ResourceStrings.Get(-103267667), CommonCore.Properties.Resources.sNenalezeno));
                         }
                     }
 

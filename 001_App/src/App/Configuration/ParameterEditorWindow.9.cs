@@ -737,7 +737,7 @@ namespace App.Configuration
             // the message and returns false.
             if (!DejZdaEnable(kfOdboceni.Tag))
             {
-                hostWindow.ShowMessage(ResourceString.GetString("4620") + CommonCore.Properties.Resources.seditClearTextSign + CommonCore.Properties.Resources.sMetrologicky + CommonCore.Properties.Resources.seditHintClearText + CommonCore.Properties.Resources.sHwKlic + CommonCore.Properties.Resources.seditHintClearText + CommonCore.Properties.Resources.sPrepinace + CommonCore.Properties.Resources.seditHintClearText);
+                hostWindow.ShowLogMessage(ResourceString.GetString("4620") + CommonCore.Properties.Resources.seditClearTextSign + CommonCore.Properties.Resources.sMetrologicky + CommonCore.Properties.Resources.seditHintClearText + CommonCore.Properties.Resources.sHwKlic + CommonCore.Properties.Resources.seditHintClearText + CommonCore.Properties.Resources.sPrepinace + CommonCore.Properties.Resources.seditHintClearText);
                 return false;
             }
 
@@ -765,7 +765,7 @@ namespace App.Configuration
             {
                 // A failed removal is only reported. The view is still refreshed, and true is
                 // returned, meaning the lock allowed the attempt rather than that it succeeded.
-                hostWindow.ShowMessage(cad.Message);
+                hostWindow.ShowLogMessage(cad.Message);
             }
 
             RefreshAll();

@@ -169,9 +169,9 @@ namespace App.Configuration {
                     this.OptionCheck530.IsEnabled = false;
                 }
                 this.UpdateAdvancedPanel();
-                this.hostWindow.SelectComboValue(this.ChoiceBox512, this.Tree.SystemData.PlynarenskaHodina);
+                this.hostWindow.SelectMatchingItem(this.ChoiceBox512, this.Tree.SystemData.PlynarenskaHodina);
                 this.StatusIcon513.ToolTip = this.hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sHelpPlynHodina);
-                this.hostWindow.SelectComboValue(this.ChoiceBox508, ((int)(this.Tree.SystemData.RegionDST)));
+                this.hostWindow.SelectMatchingItem(this.ChoiceBox508, ((int)(this.Tree.SystemData.RegionDST)));
                 // Both panels are hidden first and shown only when the single-button capability is
                 // present, so they never stay visible from a previous device.
                 this.Panel510.Visibility = System.Windows.Visibility.Collapsed;
@@ -179,13 +179,13 @@ namespace App.Configuration {
                 if (this.Tree.ConstParam.UmiUpravyUS_JednoTlacitko) {
                     this.Panel510.Visibility = System.Windows.Visibility.Visible;
                     this.Panel548.Visibility = System.Windows.Visibility.Visible;
-                    this.hostWindow.SelectComboValue(this.ChoiceBox511, ((int)(this.Tree.SystemData.DateFormat)));
+                    this.hostWindow.SelectMatchingItem(this.ChoiceBox511, ((int)(this.Tree.SystemData.DateFormat)));
                 }
                 // PosunGMT is printed with the current culture.
                 this.CodeBox4.Text = this.Tree.SystemData.PosunGMT.ToString();
                 this.InfoText507.Text = (CommonCore.Properties.Resources.sPosunCasuFormat + (ResourceStrings.Get(-103266925) + CommonCore.Properties.Resources.sPlynHodina.ToLower()));
-                this.hostWindow.SelectComboValue(this.ChoiceBox487, this.Tree.SystemData.JazykPristroje);
-                this.hostWindow.SelectComboValue(this.ChoiceBox485, ((int)(this.Tree.SystemData.RegionPouziti)));
+                this.hostWindow.SelectMatchingItem(this.ChoiceBox487, this.Tree.SystemData.JazykPristroje);
+                this.hostWindow.SelectMatchingItem(this.ChoiceBox485, ((int)(this.Tree.SystemData.RegionPouziti)));
                 this.FillUnitCombo(this.ChoiceBox497, Telves.Comms.Core.Enums.UNIT.TYP_0x02_TLAK, this.Tree.SystemData.TypTlakDefaultJednotka);
                 this.FillUnitCombo(this.ChoiceBox499, Telves.Comms.Core.Enums.UNIT.TYP_0x20_TEPLOTA, this.Tree.SystemData.TypTeplotaDefaultJednotka);
                 this.FillUnitCombo(this.CalorificUnitCombo, Telves.Comms.Core.Enums.UNIT.TYP_0x90_SPALNE_TEPLO, this.Tree.SystemData.TypSpalneTeploDefaultJednotka);
@@ -405,7 +405,7 @@ namespace App.Configuration {
                 // Only the infrared head passes true when building the speed list; the COM ports
                 // pass false.
                 this.hostWindow.FillComboItems(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, true));
-                this.hostWindow.SelectComboValue(this.ChoiceBox593, this.Tree.SystemData.Rychlost_IRHlavice);
+                this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_IRHlavice);
                 Telves.Comms.Core.Enums.PROTOCOLS protocol;
                 // On ELCOR3 devices the infrared head has its own protocol field; otherwise the
                 // shared Protokol value is shown for it.
@@ -415,7 +415,7 @@ namespace App.Configuration {
                 else {
                     protocol = this.Tree.SystemData.Protokol;
                 }
-                this.hostWindow.SelectComboValue(this.ChoiceBox595, ((int)(protocol)));
+                this.hostWindow.SelectMatchingItem(this.ChoiceBox595, ((int)(protocol)));
                 this.OptionCheck597.IsChecked = this.Tree.SystemData.BitIR_Kryptovat;
                 this.OptionCheck601.IsChecked = this.Tree.SystemData.BitIR_Logovat;
                 this.OptionCheck603.IsChecked = this.Tree.SystemData.BitIR_Nerozoznavat_Adresu;
@@ -427,8 +427,8 @@ namespace App.Configuration {
                 this.editState.SelectedPortButton = this.FilterToggle103;
                 this.FilterToggle103.IsChecked = true;
                 this.hostWindow.FillComboItems(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
-                this.hostWindow.SelectComboValue(this.ChoiceBox593, this.Tree.SystemData.Rychlost_0);
-                this.hostWindow.SelectComboValue(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_0)));
+                this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_0);
+                this.hostWindow.SelectMatchingItem(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_0)));
                 this.OptionCheck597.IsChecked = this.Tree.SystemData.Bit_0_Kryptovat;
                 this.OptionCheck601.IsChecked = this.Tree.SystemData.Bit_0_Logovat;
                 this.OptionCheck603.IsChecked = this.Tree.SystemData.Bit_0_Nerozoznavat_Adresu;
@@ -459,8 +459,8 @@ namespace App.Configuration {
                     this.editState.SelectedPort = 3;
                     this.editState.SelectedPortButton = this.FilterToggle104;
                     this.hostWindow.FillComboItems(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
-                    this.hostWindow.SelectComboValue(this.ChoiceBox593, this.Tree.SystemData.Rychlost_1);
-                    this.hostWindow.SelectComboValue(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_1)));
+                    this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_1);
+                    this.hostWindow.SelectMatchingItem(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_1)));
                     this.OptionCheck597.IsChecked = this.Tree.SystemData.Bit_1_Kryptovat;
                     this.OptionCheck601.IsChecked = this.Tree.SystemData.Bit_1_Logovat;
                     this.OptionCheck603.IsChecked = this.Tree.SystemData.Bit_1_Nerozoznavat_Adresu;
@@ -481,8 +481,8 @@ namespace App.Configuration {
                     this.editState.SelectedPortButton = this.FilterToggle105;
                     this.ActionButton606.Visibility = System.Windows.Visibility.Collapsed;
                     this.hostWindow.FillComboItems(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
-                    this.hostWindow.SelectComboValue(this.ChoiceBox593, this.Tree.SystemData.Rychlost_2);
-                    this.hostWindow.SelectComboValue(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_2)));
+                    this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_2);
+                    this.hostWindow.SelectMatchingItem(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_2)));
                     this.OptionCheck597.IsChecked = this.Tree.SystemData.Bit_2_Kryptovat;
                     this.OptionCheck601.IsChecked = this.Tree.SystemData.Bit_2_Logovat;
                     this.OptionCheck603.IsChecked = this.Tree.SystemData.Bit_2_Nerozoznavat_Adresu;
