@@ -38,7 +38,7 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
         // Only a parameter report reads CurrentStructure. The other kinds prefer
         // ParameterTreeSource and fall back to CurrentStructure. When no structure is found, the
         // report gets no rows, and only an error message is shown.
-        if (exportType.kct == ViewModes.ReportKind.Parameters)
+        if (exportType.kct == ViewModes.ReadDialogKind.Parameters)
         {
             if (mainWindow.CurrentStructure != null) structure = mainWindow.CurrentStructure;
         }
@@ -91,7 +91,7 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
             AddRow(3, firmwareInfo.text_CRC, firmwareInfo.crc_M);
             switch (exportType.kct)
             {
-                case ViewModes.ReportKind.Parameters:
+                case ViewModes.ReadDialogKind.Parameters:
                     AddRow(4, "", CommonCore.Properties.Resources.sKompresibilita);
                     // The method's integer value indexes the display-name array, so the enum order
                     // and the array order must match.
@@ -363,7 +363,7 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                         AddImageRow("GPRSNorm_G06ICore.jpg");
                     }
                     break;
-                case ViewModes.ReportKind.Consumption:
+                case ViewModes.ReadDialogKind.Consumption:
                     double total = 0;
                     DateRangeDialog dialog = new DateRangeDialog(mainWindow);
                     // Cancelling the date dialog adds no consumption rows and sets isValid to
@@ -431,7 +431,7 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                     }
                     else isValid = false;
                     break;
-                case ViewModes.ReportKind.Calibration:
+                case ViewModes.ReadDialogKind.Calibration:
                     // The calibration target must be an analog quantity. Otherwise the cast
                     // throws.
                     Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA sensor = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)exportType.kcu;
@@ -451,7 +451,7 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                         AddSplitRows(calibrationLines);
                     }
                     break;
-                case ViewModes.ReportKind.Archive:
+                case ViewModes.ReadDialogKind.Archive:
                     AddRow(0, "", CommonCore.Properties.Resources.sArchiv + archTable.TableName);
                     int rowLimit = 30; // number of latest rows
                     // Taking the last 30 rows of the reversed table yields the latest records

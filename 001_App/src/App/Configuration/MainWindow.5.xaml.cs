@@ -491,38 +491,38 @@ namespace App.Configuration
 				layout.Start = 50;
 				layout.Length = 50;
 			}
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sIdentifikaceStanice, pModemInfo.NazevStanice, ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sVyrobniCisloPristroje, pModemInfo.VyrobniCisloPristroje.ToString(), ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sVerzeFW + " " + CommonCore.Properties.Resources.sModem + ":", pModemInfo.VerzeFWModem, ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sLokalniIP + " " + CommonCore.Properties.Resources.sPraveTed + ":", pModemInfo.LocalIP, ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sIdSim, pModemInfo.ID_SIM, ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sIdModem, pModemInfo.ID_Modem, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sIdentifikaceStanice, pModemInfo.NazevStanice, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sVyrobniCisloPristroje, pModemInfo.VyrobniCisloPristroje.ToString(), ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sVerzeFW + " " + CommonCore.Properties.Resources.sModem + ":", pModemInfo.VerzeFWModem, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sLokalniIP + " " + CommonCore.Properties.Resources.sPraveTed + ":", pModemInfo.LocalIP, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sIdSim, pModemInfo.ID_SIM, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sIdModem, pModemInfo.ID_Modem, ref layout);
 			float num3 = (float)pModemInfo.SilaSignalu;
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sLastGSMpower, num3.ToString("F1") + "%", ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sLastGSMpower, num3.ToString("F1") + "%", ref layout);
 			num3 = (float)pModemInfo.BatCapacityModem;
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sModemBaterieKapacita, num3.ToString("F1") + "%", ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sModemBaterieKapacita, num3.ToString("F1") + "%", ref layout);
 			num3 = pModemInfo.BatVoltageModem;
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sModemBaterieNapeti, num3.ToString("F1") + " [V]", ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sModemBaterieNapeti, num3.ToString("F1") + " [V]", ref layout);
 			// Error code 0 is shown as "ZADNA X". Any other code shows its byte value, its enum
 			// name and its time.
 			bool flag2 = pModemInfo.LastErr == (MODEM_ERROR)0;
 			if (flag2)
 			{
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sPosledniChyba, "ZADNA X", ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sPosledniChyba, "ZADNA X", ref layout);
 			}
 			else
 			{
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sPosledniChyba, string.Format("{0}[{1}], casChyby: {2}", (byte)pModemInfo.LastErr, pModemInfo.LastErr, pModemInfo.LastErrTime), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sPosledniChyba, string.Format("{0}[{1}], casChyby: {2}", (byte)pModemInfo.LastErr, pModemInfo.LastErr, pModemInfo.LastErrTime), ref layout);
 			}
 			bool flag3 = pModemInfo.Verze > 2;
 			if (flag3)
 			{
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_1, pModemInfo.BatCapacityHours.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_2, pModemInfo.BatHours.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_3, pModemInfo.BatCapacityInit.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_4, pModemInfo.BatCapacityHoursModem.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_5, pModemInfo.BatHoursModem.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_6, pModemInfo.BatCapacityInitModem.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_1, pModemInfo.BatCapacityHours.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_2, pModemInfo.BatHours.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_3, pModemInfo.BatCapacityInit.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_4, pModemInfo.BatCapacityHoursModem.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_5, pModemInfo.BatHoursModem.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_6, pModemInfo.BatCapacityInitModem.ToString(), ref layout);
 			}
 			string result = layout.Buffer.ToString();
 			return result;

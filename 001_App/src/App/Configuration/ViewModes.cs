@@ -314,12 +314,18 @@ namespace App.Configuration
             Bus,
         }
 
+        /// <summary>
+        /// The kind of report a PdfReportRequest asks for (DeviceReport names it ReportKind).
+        /// </summary>
         public enum ReadDialogKind
         {
             Excel,
             RawData,
             Calibration,
             MERIDLA,
+            Archive,
+            Consumption,
+            Parameters,
         }
 
         public enum ReadSource
@@ -327,14 +333,6 @@ namespace App.Configuration
             RealTimeGraph,
             Oscilloscope,
             PENCIL,
-        }
-
-        public enum ReportKind
-        {
-            Archive,
-            Consumption,
-            Parameters,
-            Calibration,
         }
 
         public enum TreeMode
