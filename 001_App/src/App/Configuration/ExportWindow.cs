@@ -33,6 +33,26 @@ namespace App.Configuration
         internal string FileNamePrefix;
         internal string ExtraLabel;
         internal Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure Archive;
+
+        /// <summary>
+        /// Opened by ArchiveWindow3 for the table of the selected archive. The name starts the
+        /// export file names and labels the chart; the archive and raw modes offer the columns of
+        /// the same table. editable is taken as ArchiveWindow3 passes it; the export does not
+        /// change the table.
+        /// </summary>
+        public ExportWindow(MainWindow mainWindow, System.Data.DataTable table, string name, bool editable, Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure archive)
+        {
+            InitializeComponent();
+            this.mainWindow = mainWindow;
+            SourceTable = table;
+            FilteredTable = table.Copy();
+            MetadataTable = table;
+            FileNamePrefix = name;
+            ExtraLabel = name;
+            Archive = archive;
+            mainWindow.ConfigureDialogWindow(this);
+            FillAvailableList(SourceTable);
+        }
         
         private void FillAvailableList(System.Data.DataTable table) {
             // A null table leaves the list unchanged.
@@ -417,7 +437,7 @@ namespace App.Configuration
                 if ((ArchivePreviewRadio.IsChecked == true)) {
                     // The preview uses the table without the date conversion and formatting steps.
                     this.RebuildExportTable();
-                    dje_qGL6Z5EXPC89MPAB8DV32B3TRK4K2KKMU2PF9XVDSCAVU3SVCKFMQ_ejd preview = new dje_qGL6Z5EXPC89MPAB8DV32B3TRK4K2KKMU2PF9XVDSCAVU3SVCKFMQ_ejd(mainWindow, this);
+                    ArchiveChartWindow preview = new ArchiveChartWindow(mainWindow, this);
                     preview.Show();
                 }
                 

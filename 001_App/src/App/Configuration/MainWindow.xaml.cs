@@ -42,7 +42,7 @@ namespace App.Configuration
 		public SettingsWindow ModePanel;
 		public PasswordSettingsWindow PasswordPanel;
 		public PasswordSettingsWindow2 PasswordPanel2;
-		public ExportWindow ExportPanel;
+		public PasswordSettingsWindow2 ExportPanel;
 		public WizardWindow TertiaryDetail;
 		public ModuleInfoWindow ModuleInfoPanel;
 		public DeviceTimeWindow DeviceTimePanel;
