@@ -563,9 +563,9 @@ namespace App.Configuration
             if (mainWindow.ayw?.ExtraCheck.IsChecked == true)
             {
                 TimeRangeDialog interval = new TimeRangeDialog(mainWindow, false);
-                if (interval.ShowDialog() == true && interval.Selection.hhl == ViewModes.ArchiveRange.Custom)
+                if (interval.ShowDialog() == true && interval.Selection.Mode == ViewModes.ArchiveRange.Custom)
                 {
-                    bodacasu = interval.Selection.hhk;
+                    bodacasu = interval.Selection.Range;
                 }
             }
 
@@ -1666,7 +1666,7 @@ namespace App.Configuration
                 TimeRangeDialog interval = new TimeRangeDialog(mainWindow, false);
                 if (interval.ShowDialog() == true)
                 {
-                    ReadArchives(sender, interval.Selection.hhl, interval.Selection.hhk);
+                    ReadArchives(sender, interval.Selection.Mode, interval.Selection.Range);
                 }
             }
             else

@@ -816,15 +816,15 @@ namespace App.Configuration
 
                                 // All spans MIN_TIME_VALUE to MAX_TIME_VALUE, Interval copies the
                                 // dialog's range, and User leaves cas at its default value.
-                                switch (rangeDialog.Selection.RangeOption)
+                                switch (rangeDialog.Selection.Mode)
                                 {
                                     case ViewModes.ArchiveRange.All:
                                         cas.casOd = new DATETIMEFabric(Constants.MIN_TIME_VALUE);
                                         cas.casDo = new DATETIMEFabric(Constants.MAX_TIME_VALUE);
                                         break;
                                     case ViewModes.ArchiveRange.Interval:
-                                        cas.casOd = rangeDialog.Selection.TimeRange.casOd;
-                                        cas.casDo = rangeDialog.Selection.TimeRange.casDo;
+                                        cas.casOd = rangeDialog.Selection.Range.casOd;
+                                        cas.casDo = rangeDialog.Selection.Range.casDo;
                                         break;
                                     case ViewModes.ArchiveRange.User:
                                         break;

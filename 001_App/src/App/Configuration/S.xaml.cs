@@ -677,7 +677,7 @@ namespace App.Configuration
             if (rangeDialog.ShowDialog() == sloupce)
             {
                 Cas_Od_Do casod_do = new Cas_Od_Do();
-                switch (rangeDialog.Selection.RangeKind)
+                switch (rangeDialog.Selection.Mode)
                 {
                     // All spans the whole range between MIN_TIME_VALUE and MAX_TIME_VALUE.
                     // Interval copies the dialog's bounds.
@@ -686,8 +686,8 @@ namespace App.Configuration
                         casod_do.casDo = new DATETIMEFabric(Constants.MAX_TIME_VALUE);
                         break;
                     case ViewModes.ArchiveRange.Interval:
-                        casod_do.casOd = rangeDialog.Selection.Interval.casOd;
-                        casod_do.casDo = rangeDialog.Selection.Interval.casDo;
+                        casod_do.casOd = rangeDialog.Selection.Range.casOd;
+                        casod_do.casDo = rangeDialog.Selection.Range.casDo;
                         break;
                     case ViewModes.ArchiveRange.None:
                         break;
