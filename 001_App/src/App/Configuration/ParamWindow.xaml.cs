@@ -543,7 +543,7 @@ namespace App.Configuration
 
             // Panel645 is shown only at Service access level. UpdateModemVisibility may change it
             // again afterwards, depending on the init text mode.
-            if (hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Service)
+            if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Service)
             {
                 Panel645.Visibility = Visibility.Visible;
             }

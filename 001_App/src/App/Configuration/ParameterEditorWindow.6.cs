@@ -95,7 +95,7 @@ namespace App.Configuration
                         // At full level the matching entry is selected and its Tag is taken as the
                         // bound binary value. binValue is cleared first so that it stays null when
                         // no entry matches.
-                        if (hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Full)
+                        if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Full)
                         {
                             binValue = null;
                             for (int i = 0; i < OutputCombo.Items.Count; i++)
@@ -135,7 +135,7 @@ namespace App.Configuration
                 {
                     // Several equations on one setpoint leave the output unselected. Below full
                     // level the details are disabled, while full level only shows a warning.
-                    if (hostWindow.CurrentAccessLevel != ViewModes.AccessLevel.Full)
+                    if (hostWindow.CurrentAccess != ViewModes.AccessLevel.Full)
                     {
                         SetDetailState(false, System.Windows.Visibility.Visible, CommonCore.Properties.Resources.sPlnaVerze);
                     }
@@ -286,7 +286,7 @@ namespace App.Configuration
                 if (hostWindow.AskQuestion(CommonCore.Properties.Resources.sNenalezeno + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sPridat + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorSentence) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.EventReturn_Yes)
                 {
                     Telves.Comms.Core.DataFabric.PARAM.OKNODATA data = CreateWindowObject(k);
-                    if (hostWindow.CurrentAccessLevel != ViewModes.AccessLevel.Full)
+                    if (hostWindow.CurrentAccess != ViewModes.AccessLevel.Full)
                     {
                         // Below full level the search runs again after creation. This recursion
                         // ends only when the search finds a window or the user answers no.
@@ -332,7 +332,7 @@ namespace App.Configuration
             ChoiceBox208.Tag = Telves.Comms.Core.Enums.TYP.COUNTERVALUE;
             hostWindow.FillComboBox(ChoiceBox208, CommonCore.CommonParam.Dict_Vazby(CreateComboItems(0, k)));
             FindAddressItem(ChoiceBox208, k.AdresaDatCitace);
-            if (hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Full)
+            if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Full)
             {
                 // The counter mode panel and its value are only loaded at full access level.
                 Panel269.Visibility = System.Windows.Visibility.Visible;

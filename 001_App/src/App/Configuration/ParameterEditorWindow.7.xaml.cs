@@ -1206,12 +1206,12 @@ namespace App.Configuration
             CounterExchangeDialog dialog = new CounterExchangeDialog(this.hostWindow);
             if (dialog.ShowDialog() == true)
             {
-                if (this.hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Wizard)
+                if (this.hostWindow.CurrentAccess == ViewModes.AccessLevel.Wizard)
                 {
                     this.LoadMeasurementBindings();
                     this.hostWindow.WizardNavigator.ShowPage(ViewModes.WIZZARD.ParametryPlynomeru);
                 }
-                if (this.hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Expert && this.ComponentToggleTwo.IsChecked == true)
+                if (this.hostWindow.CurrentAccess == ViewModes.AccessLevel.Expert && this.ComponentToggleTwo.IsChecked == true)
                 {
                     this.LoadMeasurementBindings();
                     this.OnSetupItemClick(this.ActionButton54, null);

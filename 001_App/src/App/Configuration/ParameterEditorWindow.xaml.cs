@@ -127,7 +127,7 @@ namespace App.Configuration {
                 this.Panel182.Visibility = System.Windows.Visibility.Collapsed;
                 // Panels 533 to 537 are shown only at Expert level; 531 additionally requires a
                 // device that is not restricted.
-                if ((this.hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Expert)) {
+                if ((this.hostWindow.CurrentAccess == ViewModes.AccessLevel.Expert)) {
                     if (!this.hostWindow.IsRestrictedDevice(this.Tree)) {
                         this.Panel531.Visibility = System.Windows.Visibility.Visible;
                     }
@@ -195,7 +195,7 @@ namespace App.Configuration {
                 this.WriteTitleRuns(this.InfoText551, CommonCore.Properties.Resources.sPocetZaznamuDenni, this.Tree.SystemData.PocetZaznamuArchivuDen.ToString(), string.Empty, string.Empty);
                 // Factory device data is shown only with the factory key present and an access
                 // level whose numeric value is not 0.
-                if ((AHoHASP.HASP.HaspInfo.jeTovarniKlic && (0 != ((int)(this.hostWindow.CurrentAccessLevel))))) {
+                if ((AHoHASP.HASP.HaspInfo.jeTovarniKlic && (0 != ((int)(this.hostWindow.CurrentAccess))))) {
                     this.Panel552.Visibility = System.Windows.Visibility.Visible;
                     // Build dates are read before the rows are written; each row formats its date
                     // with the same format string.
