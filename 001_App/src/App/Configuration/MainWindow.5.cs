@@ -14,6 +14,8 @@ using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.PelmelioII;
 using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using COMMAND = Telves.Comms.Core.Drivers.ElgasII.COMMAND;
+using SUB_COMMAND = Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND;
 using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
@@ -399,10 +401,10 @@ namespace App.Configuration
                             AddPageTab(ViewModes.ButtonAction.Parameters, MainDetail);
                         }
 
-                        // The navigation entry for this connection gets its caption and the
+                        // The stored tree table of this connection is dropped and rewritten with the
                         // current structure after the page is opened.
-                        Navigation.SetCaption(ConnectionInfo.Key, ResourceStrings.jj(-103266786));
-                        Navigation.SetStructure(ConnectionInfo.Key, CurrentStructure);
+                        Navigation.DropTable(ConnectionInfo.kbw, ResourceStrings.jj(-103266786));
+                        Navigation.SaveTreeStructure(ConnectionInfo.kbw, CurrentStructure);
                         // The editor always starts out of editing mode.
                         MainDetail.IsEditing = false;
                     }
@@ -814,15 +816,15 @@ namespace App.Configuration
 
                                 // All spans MIN_TIME_VALUE to MAX_TIME_VALUE, Interval copies the
                                 // dialog's range, and User leaves cas at its default value.
-                                switch (rangeDialog.Selection.RangeOption)
+                                switch (rangeDialog.Selection.Mode)
                                 {
                                     case ViewModes.ArchiveRange.All:
                                         cas.casOd = new DATETIMEFabric(Constants.MIN_TIME_VALUE);
                                         cas.casDo = new DATETIMEFabric(Constants.MAX_TIME_VALUE);
                                         break;
                                     case ViewModes.ArchiveRange.Interval:
-                                        cas.casOd = rangeDialog.Selection.TimeRange.casOd;
-                                        cas.casDo = rangeDialog.Selection.TimeRange.casDo;
+                                        cas.casOd = rangeDialog.Selection.Range.casOd;
+                                        cas.casDo = rangeDialog.Selection.Range.casDo;
                                         break;
                                     case ViewModes.ArchiveRange.User:
                                         break;

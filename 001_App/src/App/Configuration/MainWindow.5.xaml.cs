@@ -39,49 +39,49 @@ namespace App.Configuration
 		{
 			List<ViewModes.ArchiveRequest> list = new List<ViewModes.ArchiveRequest>();
 			ViewModes.ArchiveRequest cNCICtypRecord = new ViewModes.ArchiveRequest();
-			cNCICtypRecord.index_sub = (SUB_COMMAND)8;
-			cNCICtypRecord.dekodovani_typu = (ARCHIVETYPE)1;
-			cNCICtypRecord.casovy_od_do = default(Cas_Od_Do);
+			cNCICtypRecord.kcq = (SUB_COMMAND)8;
+			cNCICtypRecord.kcp = (ARCHIVETYPE)1;
+			cNCICtypRecord.kcr = default(Cas_Od_Do);
 			list.Add(cNCICtypRecord);
 			ViewModes.ArchiveRequest cNCICtypRecord2 = new ViewModes.ArchiveRequest();
-			cNCICtypRecord2.index_sub = (SUB_COMMAND)16;
-			cNCICtypRecord2.dekodovani_typu = (ARCHIVETYPE)3;
-			cNCICtypRecord2.casovy_od_do = default(Cas_Od_Do);
+			cNCICtypRecord2.kcq = (SUB_COMMAND)16;
+			cNCICtypRecord2.kcp = (ARCHIVETYPE)3;
+			cNCICtypRecord2.kcr = default(Cas_Od_Do);
 			list.Add(cNCICtypRecord2);
 			ViewModes.ArchiveRequest cNCICtypRecord3 = new ViewModes.ArchiveRequest();
-			cNCICtypRecord3.index_sub = (SUB_COMMAND)32;
-			cNCICtypRecord3.dekodovani_typu = (ARCHIVETYPE)4;
-			cNCICtypRecord3.casovy_od_do = default(Cas_Od_Do);
+			cNCICtypRecord3.kcq = (SUB_COMMAND)32;
+			cNCICtypRecord3.kcp = (ARCHIVETYPE)4;
+			cNCICtypRecord3.kcr = default(Cas_Od_Do);
 			list.Add(cNCICtypRecord3);
 			ViewModes.ArchiveRequest cNCICtypRecord4 = new ViewModes.ArchiveRequest();
-			cNCICtypRecord4.index_sub = (SUB_COMMAND)4096;
-			cNCICtypRecord4.dekodovani_typu = (ARCHIVETYPE)9;
-			cNCICtypRecord4.casovy_od_do = default(Cas_Od_Do);
+			cNCICtypRecord4.kcq = (SUB_COMMAND)4096;
+			cNCICtypRecord4.kcp = (ARCHIVETYPE)9;
+			cNCICtypRecord4.kcr = default(Cas_Od_Do);
 			list.Add(cNCICtypRecord4);
 			ViewModes.ArchiveRequest cNCICtypRecord5 = new ViewModes.ArchiveRequest();
-			cNCICtypRecord5.index_sub = (SUB_COMMAND)128;
-			cNCICtypRecord5.dekodovani_typu = (ARCHIVETYPE)0;
-			cNCICtypRecord5.casovy_od_do = default(Cas_Od_Do);
+			cNCICtypRecord5.kcq = (SUB_COMMAND)128;
+			cNCICtypRecord5.kcp = (ARCHIVETYPE)0;
+			cNCICtypRecord5.kcr = default(Cas_Od_Do);
 			list.Add(cNCICtypRecord5);
 			ViewModes.ArchiveRequest cNCICtypRecord6 = new ViewModes.ArchiveRequest();
-			cNCICtypRecord6.index_sub = (SUB_COMMAND)64;
-			cNCICtypRecord6.dekodovani_typu = (ARCHIVETYPE)2;
-			cNCICtypRecord6.casovy_od_do = default(Cas_Od_Do);
+			cNCICtypRecord6.kcq = (SUB_COMMAND)64;
+			cNCICtypRecord6.kcp = (ARCHIVETYPE)2;
+			cNCICtypRecord6.kcr = default(Cas_Od_Do);
 			list.Add(cNCICtypRecord6);
 			ViewModes.ArchiveRequest cNCICtypRecord7 = new ViewModes.ArchiveRequest();
-			cNCICtypRecord7.index_sub = (SUB_COMMAND)2048;
-			cNCICtypRecord7.dekodovani_typu = (ARCHIVETYPE)8;
-			cNCICtypRecord7.casovy_od_do = default(Cas_Od_Do);
+			cNCICtypRecord7.kcq = (SUB_COMMAND)2048;
+			cNCICtypRecord7.kcp = (ARCHIVETYPE)8;
+			cNCICtypRecord7.kcr = default(Cas_Od_Do);
 			list.Add(cNCICtypRecord7);
 			ViewModes.ArchiveRequest cNCICtypRecord8 = new ViewModes.ArchiveRequest();
-			cNCICtypRecord8.index_sub = (SUB_COMMAND)8192;
-			cNCICtypRecord8.dekodovani_typu = (ARCHIVETYPE)10;
-			cNCICtypRecord8.casovy_od_do = default(Cas_Od_Do);
+			cNCICtypRecord8.kcq = (SUB_COMMAND)8192;
+			cNCICtypRecord8.kcp = (ARCHIVETYPE)10;
+			cNCICtypRecord8.kcr = default(Cas_Od_Do);
 			list.Add(cNCICtypRecord8);
 			ViewModes.ArchiveRequest cNCICtypRecord9 = new ViewModes.ArchiveRequest();
-			cNCICtypRecord9.index_sub = (SUB_COMMAND)1024;
-			cNCICtypRecord9.dekodovani_typu = (ARCHIVETYPE)5;
-			cNCICtypRecord9.casovy_od_do = default(Cas_Od_Do);
+			cNCICtypRecord9.kcq = (SUB_COMMAND)1024;
+			cNCICtypRecord9.kcp = (ARCHIVETYPE)5;
+			cNCICtypRecord9.kcr = default(Cas_Od_Do);
 			list.Add(cNCICtypRecord9);
 			return list;
 		}
@@ -491,38 +491,38 @@ namespace App.Configuration
 				layout.Start = 50;
 				layout.Length = 50;
 			}
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sIdentifikaceStanice, pModemInfo.NazevStanice, ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sVyrobniCisloPristroje, pModemInfo.VyrobniCisloPristroje.ToString(), ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sVerzeFW + " " + CommonCore.Properties.Resources.sModem + ":", pModemInfo.VerzeFWModem, ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sLokalniIP + " " + CommonCore.Properties.Resources.sPraveTed + ":", pModemInfo.LocalIP, ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sIdSim, pModemInfo.ID_SIM, ref layout);
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sIdModem, pModemInfo.ID_Modem, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sIdentifikaceStanice, pModemInfo.NazevStanice, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sVyrobniCisloPristroje, pModemInfo.VyrobniCisloPristroje.ToString(), ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sVerzeFW + " " + CommonCore.Properties.Resources.sModem + ":", pModemInfo.VerzeFWModem, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sLokalniIP + " " + CommonCore.Properties.Resources.sPraveTed + ":", pModemInfo.LocalIP, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sIdSim, pModemInfo.ID_SIM, ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sIdModem, pModemInfo.ID_Modem, ref layout);
 			float num3 = (float)pModemInfo.SilaSignalu;
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sLastGSMpower, num3.ToString("F1") + "%", ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sLastGSMpower, num3.ToString("F1") + "%", ref layout);
 			num3 = (float)pModemInfo.BatCapacityModem;
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sModemBaterieKapacita, num3.ToString("F1") + "%", ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sModemBaterieKapacita, num3.ToString("F1") + "%", ref layout);
 			num3 = pModemInfo.BatVoltageModem;
-			this.AppendPaddedLine(CommonCore.Properties.Resources.sModemBaterieNapeti, num3.ToString("F1") + " [V]", ref layout);
+			AppendPaddedLine(CommonCore.Properties.Resources.sModemBaterieNapeti, num3.ToString("F1") + " [V]", ref layout);
 			// Error code 0 is shown as "ZADNA X". Any other code shows its byte value, its enum
 			// name and its time.
 			bool flag2 = pModemInfo.LastErr == (MODEM_ERROR)0;
 			if (flag2)
 			{
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sPosledniChyba, "ZADNA X", ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sPosledniChyba, "ZADNA X", ref layout);
 			}
 			else
 			{
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sPosledniChyba, string.Format("{0}[{1}], casChyby: {2}", (byte)pModemInfo.LastErr, pModemInfo.LastErr, pModemInfo.LastErrTime), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sPosledniChyba, string.Format("{0}[{1}], casChyby: {2}", (byte)pModemInfo.LastErr, pModemInfo.LastErr, pModemInfo.LastErrTime), ref layout);
 			}
 			bool flag3 = pModemInfo.Verze > 2;
 			if (flag3)
 			{
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_1, pModemInfo.BatCapacityHours.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_2, pModemInfo.BatHours.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_3, pModemInfo.BatCapacityInit.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_4, pModemInfo.BatCapacityHoursModem.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_5, pModemInfo.BatHoursModem.ToString(), ref layout);
-				this.AppendPaddedLine(CommonCore.Properties.Resources.sModemText_6, pModemInfo.BatCapacityInitModem.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_1, pModemInfo.BatCapacityHours.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_2, pModemInfo.BatHours.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_3, pModemInfo.BatCapacityInit.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_4, pModemInfo.BatCapacityHoursModem.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_5, pModemInfo.BatHoursModem.ToString(), ref layout);
+				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_6, pModemInfo.BatCapacityInitModem.ToString(), ref layout);
 			}
 			string result = layout.Buffer.ToString();
 			return result;

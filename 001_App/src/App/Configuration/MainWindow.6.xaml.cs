@@ -46,14 +46,6 @@ namespace App.Configuration
 			public ushort PasswordId;
 		}
 
-		private sealed partial class CommandStateMachine : IAsyncStateMachine
-		{
-			[DebuggerHidden]
-			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
-			{
-			}
-		}
-
 		[Serializable]
 		private sealed class DelegateCache
 		{
@@ -297,13 +289,13 @@ namespace App.Configuration
 					// read that yields neither still returns ReadResult unchanged.
 					if (ReadResult.souborDT.treeStructure != null)
 					{
-						Driver.Navigation.sl(StoragePath, ResourceStrings.jj(-103266786));
-						Driver.Navigation.so(StoragePath, ReadResult.souborDT.treeStructure);
+						Driver.Navigation.DropTable(StoragePath, ResourceStrings.jj(-103266786));
+						Driver.Navigation.SaveTreeStructure(StoragePath, ReadResult.souborDT.treeStructure);
 					}
 					if (ModuleInfo.Data != null)
 					{
-						Driver.Navigation.sl(StoragePath, ResourceStrings.jj(-103282510));
-						Driver.Navigation.sr(StoragePath, ReadResult.constParam, ((EntityFabric)ModuleInfo).Serialize().ToArray());
+						Driver.Navigation.DropTable(StoragePath, ResourceStrings.jj(-103282510));
+						Driver.Navigation.SaveSystemData(StoragePath, ReadResult.constParam, ((EntityFabric)ModuleInfo).Serialize().ToArray());
 					}
 					structReadData = ReadResult;
 				}
@@ -364,7 +356,7 @@ namespace App.Configuration
 			internal void PromptForDataObject()
 			{
 				bool flag = true;
-				dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd editDialog = new dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd(Owner, CalibrationModels.WindowMode.Default, (string)EventArgs.DataObject, 1);
+				dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd editDialog = new dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd(Owner, ViewModes.WindowMode.Default, (string)EventArgs.DataObject, 1);
 				bool? flag2 = editDialog.ShowDialog();
 				if (flag2.GetValueOrDefault() == flag & flag2.HasValue)
 				{

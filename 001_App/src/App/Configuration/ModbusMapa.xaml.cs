@@ -266,7 +266,7 @@ namespace App.Configuration
         {
             ViewModes.LookupResult result = mainWindow.ImportDataFile(ResourceStrings.jj(-103269422));
             importedFileName = Path.GetFileName(result.kcf);
-            if (!result.kcc)
+            if (!result.Success)
             {
                 return false;
             }
@@ -276,7 +276,7 @@ namespace App.Configuration
                 // appending.
                 SectionTables[section].Rows.Clear();
             }
-            foreach (DataRow row in new DataView(result.kce).Table.Rows)
+            foreach (DataRow row in new DataView(result.Table).Table.Rows)
             {
                 AddToSection(row);
             }
@@ -291,7 +291,7 @@ namespace App.Configuration
             IsImported = true;
             if (showMessage)
             {
-                mainWindow.ShowLogMessage(result.kcg);
+                mainWindow.ShowLogMessage(result.Message);
             }
             mainWindow.ShowOnDispatcher(this);
             return true;
@@ -669,9 +669,9 @@ namespace App.Configuration
             foreach (DataRow row in SectionTables[SectionTabs.SelectedIndex].Rows)
             {
                 TemplateModbusMapa mapa = new TemplateModbusMapa(row);
-                if (!mainWindow.ValidateTextInput(recordCountBoxes[SectionTabs.SelectedIndex], ViewModes.FieldKind.CELE).brt)
+                if (!mainWindow.ParseField(recordCountBoxes[SectionTabs.SelectedIndex], ViewModes.FieldKind.CELE).HasError)
                 {
-                    mapa.NumberRecords = (int)mainWindow.ValidateTextInput(recordCountBoxes[SectionTabs.SelectedIndex], ViewModes.FieldKind.CELE).bru;
+                    mapa.NumberRecords = (int)mainWindow.ParseField(recordCountBoxes[SectionTabs.SelectedIndex], ViewModes.FieldKind.CELE).Value;
                 }
             }
         }
@@ -1269,9 +1269,9 @@ namespace App.Configuration
                 // Excel export.
                 if (section != 0 && section != 5)
                 {
-                    if (!mainWindow.ValidateTextInput(recordCountBoxes[section], ViewModes.FieldKind.CELE).brt)
+                    if (!mainWindow.ParseField(recordCountBoxes[section], ViewModes.FieldKind.CELE).HasError)
                     {
-                        row[ResourceStrings.jj(-103269557)] = section > 0 ? (int)mainWindow.ValidateTextInput(recordCountBoxes[section], ViewModes.FieldKind.CELE).bru : 0;
+                        row[ResourceStrings.jj(-103269557)] = section > 0 ? (int)mainWindow.ParseField(recordCountBoxes[section], ViewModes.FieldKind.CELE).Value : 0;
                     }
                     row[ResourceStrings.jj(-103269537)] = section > 0 && !Convert.ToBoolean(RadioToInt(profileOffRadios[section]));
                 }

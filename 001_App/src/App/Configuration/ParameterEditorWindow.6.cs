@@ -95,7 +95,7 @@ namespace App.Configuration
                         // At full level the matching entry is selected and its Tag is taken as the
                         // bound binary value. binValue is cleared first so that it stays null when
                         // no entry matches.
-                        if (hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Full)
+                        if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Full)
                         {
                             binValue = null;
                             for (int i = 0; i < OutputCombo.Items.Count; i++)
@@ -135,7 +135,7 @@ namespace App.Configuration
                 {
                     // Several equations on one setpoint leave the output unselected. Below full
                     // level the details are disabled, while full level only shows a warning.
-                    if (hostWindow.CurrentAccessLevel != ViewModes.AccessLevel.Full)
+                    if (hostWindow.CurrentAccess != ViewModes.AccessLevel.Full)
                     {
                         SetDetailState(false, System.Windows.Visibility.Visible, CommonCore.Properties.Resources.sPlnaVerze);
                     }
@@ -214,12 +214,12 @@ namespace App.Configuration
             if (k != null)
             {
                 ShowObject(k);
-                hostWindow.SelectComboValue(ActiveStateCombo, Convert.ToInt32(k.Bit_Aktivni));
+                hostWindow.SelectMatchingItem(ActiveStateCombo, Convert.ToInt32(k.Bit_Aktivni));
                 LoadTextProLogs(k);
                 // The window object is read as a VELICINABINDATA for duration and call state, so
                 // OKNODATA must convert to that type.
                 CodeBox3A.Text = ((Telves.Comms.Core.DataFabric.PARAM.VELICINABINDATA)k).CasTrvani.ToString();
-                hostWindow.SelectComboValue(ChoiceBox692, k.TypOkna);
+                hostWindow.SelectMatchingItem(ChoiceBox692, k.TypOkna);
                 // The entry tagged 5 is disabled only after the stored type has been selected. A
                 // window already of that type still displays it, but it cannot be chosen anew.
                 for (int i = 0; i < ChoiceBox692.Items.Count; i++)
@@ -231,7 +231,7 @@ namespace App.Configuration
                     }
                 }
 
-                hostWindow.SelectComboValue(ChoiceBox694, k.VolaniMapa);
+                hostWindow.SelectMatchingItem(ChoiceBox694, k.VolaniMapa);
                 // The label text and its colour both follow Bit_Volat: green for active, red for
                 // inactive.
                 FieldLabel696.Content = ((Telves.Comms.Core.DataFabric.PARAM.VELICINABINDATA)k).Bit_Volat ? CommonCore.Properties.Resources.sAktivni.ToUpper() : CommonCore.Properties.Resources.sNeaktivni.ToUpper();
@@ -286,7 +286,7 @@ namespace App.Configuration
                 if (hostWindow.AskQuestion(CommonCore.Properties.Resources.sNenalezeno + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sPridat + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorSentence) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.EventReturn_Yes)
                 {
                     Telves.Comms.Core.DataFabric.PARAM.OKNODATA data = CreateWindowObject(k);
-                    if (hostWindow.CurrentAccessLevel != ViewModes.AccessLevel.Full)
+                    if (hostWindow.CurrentAccess != ViewModes.AccessLevel.Full)
                     {
                         // Below full level the search runs again after creation. This recursion
                         // ends only when the search finds a window or the user answers no.
@@ -332,7 +332,7 @@ namespace App.Configuration
             ChoiceBox208.Tag = Telves.Comms.Core.Enums.TYP.COUNTERVALUE;
             hostWindow.FillComboBox(ChoiceBox208, CommonCore.CommonParam.Dict_Vazby(CreateComboItems(0, k)));
             FindAddressItem(ChoiceBox208, k.AdresaDatCitace);
-            if (hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Full)
+            if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Full)
             {
                 // The counter mode panel and its value are only loaded at full access level.
                 Panel269.Visibility = System.Windows.Visibility.Visible;

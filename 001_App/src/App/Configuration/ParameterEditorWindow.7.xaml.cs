@@ -878,7 +878,7 @@ namespace App.Configuration
                 case 827: this.StatusIcon845 = (Image)target; break;
                 case 828: this.OptionCheck846 = this.WireCheckBox(target); break;
                 case 829: this.Panel847 = (StackPanel)target; break;
-                case 830: this.DateTimeBox = (DateTimeEditor)target; break;
+                case 830: this.DateTimeBox = (DateTimeInput)target; break;
                 case 831: this.CodeBox10B = this.WireTextBox(target); break;
                 case 832: this.CodeBox5I = this.WireTextBox(target); break;
                 case 833: this.CodeBox10C = this.WireTextBox(target); break;
@@ -1206,12 +1206,12 @@ namespace App.Configuration
             CounterExchangeDialog dialog = new CounterExchangeDialog(this.hostWindow);
             if (dialog.ShowDialog() == true)
             {
-                if (this.hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Wizard)
+                if (this.hostWindow.CurrentAccess == ViewModes.AccessLevel.Wizard)
                 {
                     this.LoadMeasurementBindings();
                     this.hostWindow.WizardNavigator.ShowPage(ViewModes.WIZZARD.ParametryPlynomeru);
                 }
-                if (this.hostWindow.CurrentAccessLevel == ViewModes.AccessLevel.Expert && this.ComponentToggleTwo.IsChecked == true)
+                if (this.hostWindow.CurrentAccess == ViewModes.AccessLevel.Expert && this.ComponentToggleTwo.IsChecked == true)
                 {
                     this.LoadMeasurementBindings();
                     this.OnSetupItemClick(this.ActionButton54, null);

@@ -510,7 +510,7 @@ namespace App.Configuration
             // A single archive has its name in the title, taken from BuildArchiveRequest. All
             // archives omits the name because the window holds several.
             if (sender != showAllButton)
-                archiveListWindow.Title = CommonCore.Properties.Resources.sArchiv + ResourceStrings.GetString(-103267667) + archiveListWindow.BuildArchiveRequest().name + ResourceStrings.GetString(-103267996) + mainWindow.BuildStationLabel(ContentData.treeStructure) + ResourceStrings.GetString(-103266764);
+                archiveListWindow.Title = CommonCore.Properties.Resources.sArchiv + ResourceStrings.GetString(-103267667) + archiveListWindow.BuildArchiveRequest().kcs + ResourceStrings.GetString(-103267996) + mainWindow.BuildStationLabel(ContentData.treeStructure) + ResourceStrings.GetString(-103266764);
             else
                 archiveListWindow.Title = CommonCore.Properties.Resources.sArchiv + ResourceStrings.GetString(-103267996) + mainWindow.BuildStationLabel(ContentData.treeStructure) + ResourceStrings.GetString(-103266764);
         }
@@ -677,7 +677,7 @@ namespace App.Configuration
             if (rangeDialog.ShowDialog() == sloupce)
             {
                 Cas_Od_Do casod_do = new Cas_Od_Do();
-                switch (rangeDialog.Selection.RangeKind)
+                switch (rangeDialog.Selection.Mode)
                 {
                     // All spans the whole range between MIN_TIME_VALUE and MAX_TIME_VALUE.
                     // Interval copies the dialog's bounds.
@@ -686,8 +686,8 @@ namespace App.Configuration
                         casod_do.casDo = new DATETIMEFabric(Constants.MAX_TIME_VALUE);
                         break;
                     case ViewModes.ArchiveRange.Interval:
-                        casod_do.casOd = rangeDialog.Selection.Interval.casOd;
-                        casod_do.casDo = rangeDialog.Selection.Interval.casDo;
+                        casod_do.casOd = rangeDialog.Selection.Range.casOd;
+                        casod_do.casDo = rangeDialog.Selection.Range.casDo;
                         break;
                     case ViewModes.ArchiveRange.None:
                         break;
@@ -801,8 +801,8 @@ namespace App.Configuration
             if (HaspInfo.jeJochecKlic)
             {
                 archiveListPanel.Visibility = Visibility.Visible;
-                string command = ResourceStrings.GetString(-103282520) + mainWindow.Navigation.TableName;
-                DataTable VŠECHNY_ŘÁDKY = mainWindow.Navigation.Query(command);
+                string command = ResourceStrings.GetString(-103282520) + mainWindow.Navigation.DefaultKey;
+                DataTable VŠECHNY_ŘÁDKY = mainWindow.Navigation.ReadTableOrEmpty(command);
 
                 if (VŠECHNY_ŘÁDKY.Rows.Count > 0)
                 {
