@@ -5,11 +5,11 @@ using System.Windows.Input;
 namespace App.ParamEditor {
     public sealed partial class ConnectionPanel : System.Windows.Controls.UserControl, System.ComponentModel.INotifyPropertyChanged {
         
-        internal AppController Controller;
+        internal MainWindow Controller;
         
         internal MainWindow Channel;
         
-        public ConnectionPanel(AppController controller, MainWindow mainWindow) {
+        public ConnectionPanel(MainWindow controller, MainWindow mainWindow) {
             this.InitializeComponent();
             // Bindings in the XAML resolve against this control's own properties.
             this.DataContext = this;

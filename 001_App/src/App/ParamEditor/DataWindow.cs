@@ -17,7 +17,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-	public sealed partial class DataWindow : Window
+	public sealed partial class MainWindow : Window
 	{
 		internal void OpenNextWindow()
 		{
@@ -108,7 +108,7 @@ namespace App.ParamEditor
 				fileStream.Read(array, 0, (int)fileStream.Length);
 				memoryStream.Write(array, 0, (int)fileStream.Length);
 				fileStream.Close();
-				MemoryStream memoryStream2 = KeyManager.ClassKeyManager.CryptKeys.DekryptujStream(memoryStream, AppConstants.jru);
+				MemoryStream memoryStream2 = KeyManager.ClassKeyManager.CryptKeys.DekryptujStream(memoryStream, AppConstants.EncKey32);
 				byte[] array2 = memoryStream2.ToArray();
 				this.ConfigStream = new MemoryStream();
 				memoryStream2.Position = 0L;

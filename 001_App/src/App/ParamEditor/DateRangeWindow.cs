@@ -24,13 +24,13 @@ namespace App.ParamEditor
 
         private Cas_Od_Do timeRange;
 
-        private DeviceController controller;
+        private MainWindow controller;
 
         #endregion
 
         #region Constructor
 
-        public DateRangeWindow(DeviceController controller, bool disableSinceLast)
+        public DateRangeWindow(MainWindow controller, bool disableSinceLast)
         {
             InitializeComponent();
             this.controller = controller;

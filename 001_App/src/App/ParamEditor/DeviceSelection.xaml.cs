@@ -17,9 +17,9 @@ namespace App.ParamEditor
         private int iNastenka_ID = 0;
         public event PropertyChangedEventHandler PropertyChanged;
 
-        internal AppServices rdz;
+        internal MainWindow rdz;
         internal MainWindow sop;
-        public DeviceSelection(AppServices rdz, MainWindow sop)
+        public DeviceSelection(MainWindow rdz, MainWindow sop)
         {
             InitializeComponent();
             // Bindings in the XAML resolve against this tile's own properties, so the tile needs

@@ -14,7 +14,7 @@ namespace App.ParamEditor
         private TreeStructure initData;
         private PARAM.OBJEKTCISLODATA coefficient;
         private PARAM.ROVNICEDATA equation;
-        private MainController inst { get; }
+        private MainWindow inst { get; }
         public bool equationFound;                //rovnice byla nalezena a je aktivni
         public bool hasInactive;
         public bool hasActive;
@@ -24,7 +24,7 @@ namespace App.ParamEditor
 
         public PARAM.ROVNICEDATA createdEquation;
         public bool messageShown;
-        public EquationEditDialog(MainController inst, TreeStructure initTree, PARAM.OBJEKTCISLODATA koef)
+        public EquationEditDialog(MainWindow inst, TreeStructure initTree, PARAM.OBJEKTCISLODATA koef)
         {
             InitializeComponent();
             this.inst = inst;

@@ -24,7 +24,7 @@ namespace App.ParamEditor
 
 		internal DataTable exportTable;
 
-		private ParamEditorController editor;
+		private MainWindow editor;
 
 		private RadioButton lastCheckedRadio;
 

@@ -16,11 +16,11 @@ namespace App.ParamEditor
     /// </summary>
     public sealed partial class InputValidator : Window
     {
-        private DeviceController controller;
+        private MainWindow controller;
 
         #region Constructor
 
-        public InputValidator(DeviceController controller)
+        public InputValidator(MainWindow controller)
         {
             InitializeComponent();
             this.controller = controller;

@@ -10,12 +10,12 @@ namespace App.ParamEditor
     /// </summary>
     public sealed partial class LoadingWindow : Window
     {
-        private SimulationContext context;
+        private MainWindow context;
 
         /// <summary>
         /// owner must not be null, because OnClosed dereferences it.
         /// </summary>
-        public LoadingWindow(SimulationContext owner)
+        public LoadingWindow(MainWindow owner)
         {
             InitializeComponent();
             WindowStartupLocation = WindowStartupLocation.CenterScreen;

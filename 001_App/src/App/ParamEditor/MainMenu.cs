@@ -15,7 +15,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-    public sealed partial class MainMenu : Window
+    public sealed partial class MainWindow : Window
     {
         private readonly Telves.Comms.Win.Channels.CommunicationChannelFactory channelFactory = new Telves.Comms.Win.Channels.CommunicationChannelFactory();
         public DataTable ConfigTable = new DataTable();
@@ -61,7 +61,7 @@ namespace App.ParamEditor
         /// <summary>
         /// Inicializační konstruktor SM
         /// </summary>
-        public MainMenu(bool restrictedMode)
+        public MainWindow(bool restrictedMode)
         {
             // Later steps read HASP.HaspInfo fields without checking for null. The instance is
             // created only when the info is not yet set, and it is then discarded.

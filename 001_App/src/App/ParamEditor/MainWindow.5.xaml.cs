@@ -1,6 +1,6 @@
 namespace App.ParamEditor {
 
-    public sealed partial class SetupWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
         
         /// <summary>
         /// WPF's XAML loader calls the IComponentConnector and IStyleConnector members to hand
@@ -153,7 +153,7 @@ namespace App.ParamEditor {
         
         public bool IsLocked;
         
-        internal SetupWindow ParentWindow;
+        internal MainWindow ParentWindow;
         
         /// <summary>
         /// The control fields from here on have no initializer. Reading one before the loader has

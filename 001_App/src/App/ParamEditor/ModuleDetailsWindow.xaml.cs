@@ -32,7 +32,7 @@ namespace App.ParamEditor
         /// Ukazatel na instanci zavadece
         /// </summary>
         // -------------------------------------------------------------------
-        private MainController m_Driver;
+        private MainWindow m_Driver;
         /// <summary>
         /// Despite its name, this holds whichever source smeruj_Param assigned last, and the Info
         /// button shows it.
@@ -54,7 +54,7 @@ namespace App.ParamEditor
         /// <param name="param"></param>
         /// <param name="driver"></param>
         // -------------------------------------------------------------------
-        public ModuleDetailsWindow(TreeStructure param, MainController driver)
+        public ModuleDetailsWindow(TreeStructure param, MainWindow driver)
         {
             InitializeComponent();
             m_Driver = driver;

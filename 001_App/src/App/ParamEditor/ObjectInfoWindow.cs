@@ -17,13 +17,13 @@ namespace App.ParamEditor
 
         #region Data members
 
-        private DeviceController controller;
+        private MainWindow controller;
 
         #endregion
 
         #region Constructor
 
-        public ObjectInfoWindow(DeviceController controller)
+        public ObjectInfoWindow(MainWindow controller)
         {
             InitializeComponent();
             this.controller = controller;

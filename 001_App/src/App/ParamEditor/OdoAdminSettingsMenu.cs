@@ -13,7 +13,7 @@ using Telves.Comms.Core.DataFabric;
 
 namespace App.ParamEditor
 {
-    public sealed partial class AdminMenu : Window, IComponentConnector, IStyleConnector
+    public sealed partial class MainWindow : Window, IComponentConnector, IStyleConnector
     {
         private sealed partial class DistinctIndexCache
         {
@@ -64,7 +64,7 @@ namespace App.ParamEditor
 
         private sealed class AccessCheck
         {
-            public AdminMenu Owner;
+            public MainWindow Owner;
 
             public bool IsLicensed;
 
@@ -100,7 +100,7 @@ namespace App.ParamEditor
 
         private sealed class ListViewHighlighter
         {
-            public AdminMenu Owner;
+            public MainWindow Owner;
 
             public int TargetIndex;
 

@@ -10,12 +10,12 @@ namespace App.ParamEditor {
         
         public PasswordDialog.PasswordResult Result = new PasswordDialog.PasswordResult();
         
-        private AppController controller;
+        private MainWindow controller;
         
         /// <summary>
         /// Asks for a key for keyId. The result is read from Result after a true DialogResult.
         /// </summary>
-        public PasswordDialog(AppController controller, ushort keyId) {
+        public PasswordDialog(MainWindow controller, ushort keyId) {
             this.InitializeComponent();
             this.controller = controller;
             this.controller.ConfigureWindowLayout(this);

@@ -21,7 +21,7 @@ namespace App.ParamEditor
     /// <summary>
     /// Interakční logika pro Provoz.xaml
     /// </summary>
-    public sealed partial class Provoz : Window
+    public sealed partial class MainWindow : Window
     {
         /// <summary>
         /// Gives the export name for each archive sub-command. Unmapped sub-commands return an

@@ -12,8 +12,8 @@ namespace App.ParamEditor
     /// </summary>
     public sealed partial class ReportWindow : Window
     {
-        AppServices platformDispleje;
-        public ReportWindow(AppServices pw)
+        MainWindow platformDispleje;
+        public ReportWindow(MainWindow pw)
         {
             InitializeComponent();
             platformDispleje = pw;

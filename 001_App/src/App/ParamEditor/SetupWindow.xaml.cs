@@ -2,7 +2,7 @@
 
 namespace App.ParamEditor
 {
-    public sealed partial class SetupWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
 
         internal void ExportToXls(System.Data.DataTable dataTable, string filePath) {
 

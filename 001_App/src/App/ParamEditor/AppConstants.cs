@@ -1,0 +1,308 @@
+using System.Collections.Generic;
+using System.Data;
+
+namespace App.ParamEditor
+{
+    /// <summary>
+    /// Konstanty a vycty aplikace: druhy akci, role poli, rezimy zobrazeni a vysledky importu.
+    /// </summary>
+    public static class AppConstants
+    {
+        public enum ActionCode
+        {
+            guid,
+            Deault,
+            InstantValues,
+            ReadValues,
+            Execute,
+            ToolWindow,
+            DeviceWizard,
+            ReportWindow,
+            Refresh,
+            Tools,
+            Gas_Counters_Raw_Values,
+            Gas_Counters,
+            DeviceConnection,
+            Wizard,
+            Parameters,
+            Archives,
+            Modem,
+            FactoryDiagnostics,
+            Status,
+            Passwords,
+            DefaultPasswords,
+            EncryptionKeys,
+            ModulesE3,
+            Time,
+            DtFile,
+            DbFile,
+            Settings,
+            Trend,
+            ArchiveViewer,
+            GprsRegistration,
+            Content,
+            Configuration,
+            DeviceLog,
+            Log,
+            Module,
+            ParameterEditor,
+            Profile,
+            MeasuringPoints,
+            StationDetail,
+        }
+
+        public enum ConnectionMode
+        {
+            Offline,
+            Online,
+            Lite,
+            CO_LTV,
+            Amr,
+        }
+
+        public enum ControlHandle
+        {
+            None,
+            All,
+            Range,
+            SinceLast,
+            TimeInterval,
+            WithSelectPacket,
+            Interval,
+        }
+
+        public enum PortGroup
+        {
+            All,
+            FiB,
+            IB_USB,
+            IMPULZ,
+            VYSTUP,
+            PROUD,
+        }
+
+        public enum SourceKind
+        {
+            InstantValues,
+            Alarms,
+            Expiry,
+        }
+
+        public enum SourceKind2
+        {
+            FromFile,
+            FromDevice,
+            File,
+        }
+
+        public enum ValueKind
+        {
+            Device,
+            Analog,
+            ImpulseOutput,
+            Plain,
+            Linear,
+            Grouped,
+        }
+
+        public enum ViewMode
+        {
+            Main,
+            Konfigurace,
+            Extended,
+            Basic,
+            AccessTechnician,
+            VYKONEK_SIMULACE,
+            Service,
+            Wizard,
+            Standard,
+            printSoftwareData,
+            Advanced,
+            Parameters,
+            Tree,
+            Detailed,
+            PFM3500,
+            Dobrich15Hz,
+            PROVOZ,
+            Pro,
+            Ethernet,
+            WKR,
+            Cas,
+            Offline,
+            NEROZBALENA,
+            ROZBALENA,
+        }
+
+        public enum ConfigStep
+        {
+            Initial,
+            No,
+            Cas,
+            Trd,
+            Vels,
+            Que,
+            Sys,
+            Cit,
+            Alm,
+            Obc,
+            Inf,
+            Trend,
+            ArchiveViewer,
+            GprsRegistration,
+            Configuration,
+            Tools,
+            Passwords,
+            Module,
+            DeviceWizard,
+            ParameterEditor,
+            Parameters,
+            MeasuringPoints,
+            StationDetail,
+        }
+
+        public enum ConfirmChoice
+        {
+            Yes,
+            LegacyDevices,
+            DeleteRoot,
+            GPRS,
+            USB,
+            SwitchInfo,
+        }
+
+        public enum FieldRole
+        {
+            Decimal,
+            NumericValue,
+            Integer,
+            Int32,
+            Double,
+            Float,
+            UInt32,
+            Byte,
+            SByte,
+            UInt16,
+            Char,
+            Int16,
+            Hexa_UInt32,
+            Hexa_UInt16,
+            Hexa_Byte,
+            String_Hexa,
+            Real,
+            Number,
+            CV,
+            Codeword,
+            HexUInt16,
+            HexByte,
+        }
+
+        public enum InputKind
+        {
+            Standard,
+            NamurVf,
+            Encoder,
+        }
+
+        public enum PanelKind
+        {
+            Users,
+            Keys,
+            Tree,
+        }
+
+        public enum WIZZARD
+        {
+            Pripojeni_k_zarizeni,
+            Diagnostika,
+            Viteje,
+            DatumCas_1,
+            DatumCas_2,
+            DatumCas_3,
+            ParametrySystemu,
+            ParametryPlynomeru,
+            Kompresibilita,
+            ConversFactor,
+            Komunikace,
+            OknoServis,
+            OknoVolani,
+            UlozitObjemy,
+            NulovaniArchivu,
+        }
+
+        public enum InputChannel
+        {
+            First,
+            Second,
+        }
+
+        public enum ExportKind
+        {
+            NI,
+            ReadValues,
+            HTML,
+            XML,
+        }
+
+        public enum EntryType
+        {
+            ProductionNumber,
+        }
+
+        public enum ParameterId
+        {
+            HS_Datum_Cas_Prepnuti,
+        }
+
+        /// <summary>Key mode (1) writes the key file that DataWindow.LoadEncryptedFile reads back.</summary>
+        public enum CryptoMode
+        {
+            Password = 0,
+            Key = 1,
+        }
+
+        /// <summary>Vysledek nacteni tabulky ze souboru (MainWindow.ImportKeyFile).</summary>
+        public sealed class ImportResult
+        {
+            public bool Success;
+            public string TableName;
+            public DataTable Table;
+            public string FileName;
+            public string Comment;
+            public string Message;
+        }
+
+        /// <summary>Nastaveni exportu protokolu (MainWindow.ExportReportToPdf).</summary>
+        public sealed class ExportSettings
+        {
+            public ExportKind Kind;
+            public object Source;
+            public List<string> Lines;
+        }
+
+        /// <summary>Hodnoty vypoctene z koeficientu rovnice (ParameterSettingsWindow.ParseFormulaCoefficients).</summary>
+        public sealed class CalculationResult
+        {
+            public double ValueAt4mA;
+            public double ValueAt20mA;
+            public Telves.Comms.Core.DataFabric.PARAM.VELICINADATA Quantity;
+        }
+
+        // Stand-in values: the names the program checks its own executable name against; only
+        // the first is this program, the others never match.
+        public static readonly string[] ExecutableNames = { "ParamEditorApp.exe", "", "", "", "", "", "" };
+
+        public static readonly string[] ProductTitles = { "ParamEditorApp", "", "", "", "", "", "" };
+
+        public static readonly string[] InstanceNames = ExecutableNames;
+
+        /// <summary>One single-instance mutex per executable name.</summary>
+        public static readonly string[] MutexNames = { "ParamEditorApp.Instance" };
+
+        /// <summary>Devices entered into a new archive-index table: none by default.</summary>
+        public static readonly string[,] DefaultDevices = new string[0, 12];
+
+        // Stand-in value: the passphrase that encrypts the key file in ExportFolder (SaveKeyData,
+        // Key mode) and decrypts it again (DataWindow.LoadEncryptedFile).
+        public const string EncKey32 = "ParamEditorApp.EncKey32";
+    }
+}
