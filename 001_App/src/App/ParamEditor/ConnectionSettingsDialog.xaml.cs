@@ -7,7 +7,6 @@ using System.Windows.Media;
 
 using System.Data.SqlClient;
 using CommonCore;
-using CommonCore.Fields;
 using System.Data;
 using System.Net;
 using System.Text.RegularExpressions;

@@ -8,7 +8,7 @@ using System.Windows.Input;
 namespace App.ParamEditor {
     
     
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
         
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -20,7 +20,7 @@ namespace App.ParamEditor
     /// <summary>
     /// Interakční logika pro EnhancedGrid.xaml
     /// </summary>
-    public sealed partial class EnhancedGrid : Window
+    public sealed partial class ParameterWindow : Window
     {
         private void BuildContextMenu()
         {

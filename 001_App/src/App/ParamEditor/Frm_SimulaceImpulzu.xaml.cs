@@ -1,5 +1,4 @@
 using CommonCore;
-using CommonCore.Configuration;
 using CommonCore.Properties;
 using System;
 using System.Linq;
@@ -14,7 +13,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-	public sealed partial class ParamEditorWindow : Window, IComponentConnector, IStyleConnector
+	public sealed partial class ParameterWindow : Window, IComponentConnector, IStyleConnector
 	{
 		internal void UpdateModeOptions(CITACDATA k)
 		{

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using CommonCore;
-using CommonCore.HelperLib;
 namespace App.ParamEditor {
 public sealed partial class PasswordEntryWindow : Window {
     ConfigUtilities utilities;

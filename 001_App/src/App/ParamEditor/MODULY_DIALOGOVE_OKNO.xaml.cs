@@ -16,7 +16,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-	public sealed partial class MODULY_DIALOGOVE_OKNO : System.Windows.Window
+	public sealed partial class ParameterWindow : System.Windows.Window
 	{
 		/// <summary>
 		/// Keys run from 1 to 97 with 50 absent, so indexing with (MENU)50 throws
@@ -126,7 +126,7 @@ namespace App.ParamEditor
 		/// <summary>
 		/// No source kind is set here, so sourceKind keeps whatever value it already had.
 		/// </summary>
-		public MODULY_DIALOGOVE_OKNO(MainWindow W, ContentDT kontD)
+		public ParameterWindow(MainWindow W, ContentDT kontD)
 			: this()
 		{
 			// The host must be assigned before loading and binding, because both of them call into
@@ -140,7 +140,7 @@ namespace App.ParamEditor
 		/// LoadFromString does the binding here. An empty name leaves ParamTree unset and the
 		/// window unbound.
 		/// </summary>
-		public MODULY_DIALOGOVE_OKNO(MainWindow W, string nazov)
+		public ParameterWindow(MainWindow W, string nazov)
 			: this()
 		{
 			hostWindow = W;
@@ -152,7 +152,7 @@ namespace App.ParamEditor
 		/// <summary>
 		/// The source kind is set before LoadTree, so loading can already see it.
 		/// </summary>
-		public MODULY_DIALOGOVE_OKNO(MainWindow W, byte[] main, byte[] target)
+		public ParameterWindow(MainWindow W, byte[] main, byte[] target)
 			: this()
 		{
 			hostWindow = W;
@@ -161,7 +161,7 @@ namespace App.ParamEditor
 			BindData();
 		}
 
-		public MODULY_DIALOGOVE_OKNO(MainWindow W, TreeStructure treeStructureMODULY)
+		public ParameterWindow(MainWindow W, TreeStructure treeStructureMODULY)
 			: this()
 		{
 			hostWindow = W;

@@ -11,7 +11,7 @@ namespace App.ParamEditor {
     using System.Windows.Media.Animation;
     
     
-    public sealed partial class MainMenuWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
         
         private MainWindow hostWindow;
 

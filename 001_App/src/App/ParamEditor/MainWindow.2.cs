@@ -21,7 +21,7 @@ using static AHoHASP.HASP;
 using KeyManager;
 namespace App.ParamEditor
 {
-    public sealed partial class MainWindow : System.Windows.Window
+    public sealed partial class StationWindow : System.Windows.Window
     {
         internal IDeviceDriver CreateDriver(out ICommunicationChannel channel, TcpSocket socket)
         {

@@ -16,9 +16,9 @@ using System.Windows.Controls.Primitives;
 
 namespace App.ParamEditor
 {
-    public sealed partial class MainWindow : Window, System.Windows.Markup.IComponentConnector
+    public sealed partial class StationWindow : Window, System.Windows.Markup.IComponentConnector
     {
-        private DeviceController Controller;
+        private MainWindow Controller;
 
         private DataTable gridTable;
 

@@ -27,7 +27,7 @@ using Properties = CommonCore.Properties;
 
 namespace App.ParamEditor
 {
-	public sealed partial class MainWindow : Window
+	public sealed partial class StationWindow : Window
 	{
 		private void ListenForConnections()
 		{
@@ -90,7 +90,7 @@ namespace App.ParamEditor
 
 		private bool IsCheckBoxChecked(CheckBox checkBox)
 		{
-			MainWindow.CheckBoxReader reader = new MainWindow.CheckBoxReader();
+			StationWindow.CheckBoxReader reader = new StationWindow.CheckBoxReader();
 			reader.Check = checkBox;
 			reader.IsChecked = false;
 			// WPF controls may only be read on their owning thread. The synchronous Invoke lets
@@ -142,7 +142,7 @@ namespace App.ParamEditor
 
 		internal StationElement LoadStation(uint id)
 		{
-			MainWindow.StationFinder finder = new MainWindow.StationFinder();
+			StationWindow.StationFinder finder = new StationWindow.StationFinder();
 			finder.Owner = this;
 			finder.StationNumber = id;
 			finder.FoundStation = null;
@@ -466,7 +466,7 @@ namespace App.ParamEditor
 
 		internal int GetPort()
 		{
-			MainWindow.PortReader reader = new MainWindow.PortReader();
+			StationWindow.PortReader reader = new StationWindow.PortReader();
 			reader.Owner = this;
 			reader.Value = 0;
 			Application.Current.Dispatcher.Invoke(new Action(reader.CaptureValue));
@@ -475,7 +475,7 @@ namespace App.ParamEditor
 
 		internal int GetBacklog()
 		{
-			MainWindow.BacklogReader reader = new MainWindow.BacklogReader();
+			StationWindow.BacklogReader reader = new StationWindow.BacklogReader();
 			reader.Owner = this;
 			// 20 is returned if CaptureLength leaves Length unchanged.
 			reader.Length = 20;
@@ -485,7 +485,7 @@ namespace App.ParamEditor
 
 		internal int GetMode()
 		{
-			MainWindow.ModeReader reader = new MainWindow.ModeReader();
+			StationWindow.ModeReader reader = new StationWindow.ModeReader();
 			reader.Owner = this;
 			// 1 is returned if CaptureOffset leaves Offset unchanged.
 			reader.Offset = 1;

@@ -17,7 +17,7 @@ namespace App.ParamEditor
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public sealed partial class MainWindow : Window, System.Windows.Markup.IComponentConnector
+    public sealed partial class StationWindow : Window, System.Windows.Markup.IComponentConnector
     {
         internal string BuildStatusText(ACTUAL_INFORMATION information)
         {
@@ -448,7 +448,7 @@ namespace App.ParamEditor
         {
             public object[] Values;
 
-            public MainWindow.ScreenState Station;
+            public StationWindow.ScreenState Station;
 
             internal void FillFirstValue()
             {
@@ -467,7 +467,7 @@ namespace App.ParamEditor
         private sealed class AddressSelection
         {
             public int SelectedIndex;
-            public MainWindow Owner;
+            public StationWindow Owner;
 
             internal void StoreSelectedIndex()
             {
@@ -497,7 +497,7 @@ namespace App.ParamEditor
         private sealed class ReadContext
         {
             public StationElement Status;
-            public MainWindow.MessageContext Data;
+            public StationWindow.MessageContext Data;
 
             internal void BuildStationStatus()
             {
@@ -512,7 +512,7 @@ namespace App.ParamEditor
         private sealed class FileImportJob
         {
             public int Index;
-            public MainWindow Owner;
+            public StationWindow Owner;
 
             internal void RunFileImport()
             {
@@ -522,7 +522,7 @@ namespace App.ParamEditor
 
         private sealed class ConnectionCheck
         {
-            public MainWindow Owner;
+            public StationWindow Owner;
 
             public bool IsDetailed;
 
@@ -568,7 +568,7 @@ namespace App.ParamEditor
 
             public object Current;
 
-            public MainWindow Owner;
+            public StationWindow Owner;
 
             private COMMAND Command;
             private SUB_COMMAND SubCommand;
@@ -576,8 +576,8 @@ namespace App.ParamEditor
             private int RowIndex;
             private List<DeviceConnection> Entries;
             private int EntryIndex;
-            private MainWindow.DeviceConnection CurrentEntry;
-            private MainWindow.DeviceConnection PendingEntry;
+            private StationWindow.DeviceConnection CurrentEntry;
+            private StationWindow.DeviceConnection PendingEntry;
             private System.Exception Exception;
             private System.Runtime.CompilerServices.TaskAwaiter<List<DeviceConnection>> EntriesAwaiter;
             private System.Runtime.CompilerServices.TaskAwaiter<structReadData> ReadAwaiter;

@@ -6,7 +6,7 @@ using Telves.Comms.Core.Drivers;
 
 namespace App.ParamEditor
 {
-	public sealed partial class MainWindow : Window, IComponentConnector
+	public sealed partial class StationWindow : Window, IComponentConnector
 	{
 		/// <summary>
 		/// Value type: default has null Driver and Channel, and copies share both references.

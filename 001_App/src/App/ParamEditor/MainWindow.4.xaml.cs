@@ -20,7 +20,7 @@ using Telves.Comms.Win.Channels;
 
 namespace App.ParamEditor
 {
-	public sealed partial class MainWindow : Window, IComponentConnector
+	public sealed partial class StationWindow : Window, IComponentConnector
 	{
 		private sealed partial class ReadDataMachine : IAsyncStateMachine
 		{
@@ -250,7 +250,7 @@ namespace App.ParamEditor
 
 		private sealed class ScreenState
 		{
-			public MainWindow Owner;
+			public StationWindow Owner;
 
 			public structReadData ReadData;
 
@@ -291,7 +291,7 @@ namespace App.ParamEditor
 
 			public AsyncTaskMethodBuilder<DeviceConnection> Builder;
 
-			public MainWindow Owner;
+			public StationWindow Owner;
 
 			private ICommunicationChannel Channel;
 
@@ -405,7 +405,7 @@ namespace App.ParamEditor
 
 		private sealed class StationFinder
 		{
-			public MainWindow Owner;
+			public StationWindow Owner;
 
 			public uint StationNumber;
 
@@ -430,7 +430,7 @@ namespace App.ParamEditor
 
 		private sealed class ChannelProcessor
 		{
-			public MainWindow Owner;
+			public StationWindow Owner;
 
 			public ICommunicationChannel Channel;
 
@@ -446,7 +446,7 @@ namespace App.ParamEditor
 
 		private sealed class LogWriter
 		{
-			public MainWindow Owner;
+			public StationWindow Owner;
 
 			public string Prefix;
 
@@ -475,7 +475,7 @@ namespace App.ParamEditor
 				Owner.SearchTextBox.ScrollToEnd();
 				// The lock keeps appends from several writers from interleaving. Write failures
 				// are ignored, and the box still shows the line.
-				lock (MainWindow.archiveLock)
+				lock (StationWindow.archiveLock)
 				{
 					try
 					{
@@ -492,7 +492,7 @@ namespace App.ParamEditor
 		{
 			public COMMAND SelectedCommand;
 
-			public MainWindow Owner;
+			public StationWindow Owner;
 
 			internal void ReadSelectedCommand()
 			{
@@ -520,7 +520,7 @@ namespace App.ParamEditor
 		{
 			public SUB_COMMAND SelectedSubCommand;
 
-			public MainWindow Owner;
+			public StationWindow Owner;
 
 			internal void ReadSelectedSubCommand()
 			{
@@ -552,7 +552,7 @@ namespace App.ParamEditor
 		{
 			public byte Value;
 
-			public MainWindow Owner;
+			public StationWindow Owner;
 
 			internal void ParseByteValue()
 			{

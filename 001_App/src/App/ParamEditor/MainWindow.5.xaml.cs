@@ -32,7 +32,7 @@ namespace App.ParamEditor {
         /// stays null until something assigns it. Code that reaches one must handle the case where
         /// that view has not been opened yet.
         /// </summary>
-        public ReportWindow ActiveReportWindow;
+        public ParameterWindow ActiveReportWindow;
         
         public TrendWindow AlarmsPage;
         
@@ -68,7 +68,7 @@ namespace App.ParamEditor {
         
         public PrinterView PrinterPage;
         
-        public MainWindow ExpiryWindowInstance;
+        public StationWindow ExpiryWindowInstance;
         
         private Telves.Comms.Core.DataFabric.INFORMACEDOWNLOADU downloadInfo;
         

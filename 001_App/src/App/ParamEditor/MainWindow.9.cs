@@ -3,17 +3,10 @@ namespace App.ParamEditor {
     using System;
     using System.Windows;
     using CommonCore;
-    using CommonCore.CommPorts;
-    using CommonCore.Diagnostics;
-    using CommonCore.SqlData.CommProtocol;
-    using CommonCore.SqlData.Devices;
-    using CommonCore.SqlData.Sequences;
-    using CommonCore.SqlMaps;
     using KeyManager;
     using LockManager;
     using Microsoft.Win32;
     using System.Windows.Input;
-    using SetupSoftware.Windows;
     using Telves.Comms.Core.Communication;
     using Telves.Comms.Core.Drivers;
     using Telves.Comms.Win.Communication;

@@ -10,7 +10,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-    public sealed partial class MainWindow : Window
+    public sealed partial class ParameterWindow : Window
     {
         /// <summary>
         /// The serial value panel is shown only when the selected node's type is INA_TUEXPRESS or

@@ -14,7 +14,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-    public sealed partial class MoreSettingsWindow
+    public sealed partial class ParameterWindow
     {
         #region Metody
         /// <summary>

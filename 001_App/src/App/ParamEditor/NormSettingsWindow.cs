@@ -2,7 +2,7 @@ namespace App.ParamEditor {
     using System;
     
     
-    public sealed partial class NormSettingsWindow : System.Windows.Window {
+    public sealed partial class ParameterWindow : System.Windows.Window {
 
         /// <summary>
         /// ApplyNormMode picks the result mode from whether values of this type and of

@@ -20,7 +20,7 @@ namespace App.ParamEditor {
     /// <summary>
     /// Logika interakce pro ObjektSystemoveForm.xaml
     /// </summary>
-    public sealed partial class ObjektSystemoveForm : Window {
+    public sealed partial class ParameterWindow : Window {
         private bool MatchesPrepoctuCounter(OBJEKTCISLODATA item)
         {
             OBJEKTCISLODATA current = item;
@@ -120,7 +120,7 @@ namespace App.ParamEditor {
             // The tab is closed and a new form instance is opened, so the view is built again with
             // the freshly read constant parameters.
             this.hostWindow.CloseTab(this.hostWindow.GetTab(ValueReader.ViewKind.osTabTest));
-            this.hostWindow.SystemForm = new ObjektSystemoveForm(this.hostWindow, this.ParamTree);
+            this.hostWindow.SystemForm = new ParameterWindow(this.hostWindow, this.ParamTree);
             this.hostWindow.OpenTab(ValueReader.ViewKind.osTabTest, this.hostWindow.SystemForm);
         }
 

@@ -17,7 +17,7 @@ namespace App.ParamEditor
     /// <summary>
     /// Interakční logika pro Okno_SplashScreen.xaml
     /// </summary>
-    public sealed partial class Okno_SplashScreen : Window
+    public sealed partial class ParameterWindow : Window
     {
         /// <summary>
         /// Doplnění chybějících veličin, oken, diagnostiky a modemu do datové struktury

@@ -14,7 +14,7 @@ namespace App.ParamEditor
     /// <summary>
     /// Interaction logic for Page2.xaml
     /// </summary>
-    public sealed partial class Page2 : Window
+    public sealed partial class ParameterWindow : Window
     {
         /// <summary>
         /// Opens one report dialog listing all non-deleted quantities, grouped by type.

@@ -10,7 +10,7 @@ using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor {
-    public sealed partial class ParamEditorWindow : Window {
+    public sealed partial class ParameterWindow : Window {
         #region Event Handlers
         private void OnCheckBoxChanged(object k, RoutedEventArgs q) {
             // Only a focused check box counts as a user edit. Check boxes updated by binding

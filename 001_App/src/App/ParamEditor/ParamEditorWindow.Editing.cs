@@ -2,7 +2,7 @@
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParamEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
 	{
 		internal void ApplyTextBoxChange(object sender, bool allowEmpty)
 		{

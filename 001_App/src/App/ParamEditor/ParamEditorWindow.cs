@@ -7,7 +7,7 @@ using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App.ParamEditor
 {
-    public sealed partial class ParamEditorWindow : Window
+    public sealed partial class ParameterWindow : Window
     {
         private void FillType52Items(ListView k)
         {

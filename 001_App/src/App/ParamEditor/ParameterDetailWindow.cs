@@ -13,7 +13,7 @@ using System.Windows.Threading;
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterDetailWindow : Window
+    public sealed partial class ParameterWindow : Window
     {
         #region Hlavní parametry
 

@@ -12,7 +12,7 @@ using Telves.Comms.Core;
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterEditorWindow : Window
+    public sealed partial class ParameterWindow : Window
     {
         //Modflex XMERO
         private const Telves.Comms.Core.Enums.TYP ModflexXmeroType = (Telves.Comms.Core.Enums.TYP)149;

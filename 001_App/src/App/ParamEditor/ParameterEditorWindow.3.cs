@@ -6,10 +6,9 @@ using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
-using CommonCore.Localization;
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterEditorWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
            //+ hlavní obsluha hodnot TextChanged ----------------
            internal void OnFieldTextChanged(object k, TextChangedEventArgs q)

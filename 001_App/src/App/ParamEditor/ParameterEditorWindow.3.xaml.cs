@@ -14,7 +14,7 @@ namespace App.ParamEditor
     using System.Windows.Input;
     using System.Collections.Generic;
 
-    public sealed partial class ParameterEditorWindow : Window
+    public sealed partial class ParameterWindow : Window
     {
         #region Mouse Events
 

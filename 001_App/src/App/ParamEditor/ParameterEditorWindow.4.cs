@@ -15,7 +15,7 @@ using TimeSpan = System.TimeSpan;
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterEditorWindow : Window
+    public sealed partial class ParameterWindow : Window
     {
         private void ShowAllPanels()
         {

@@ -6,7 +6,7 @@ using Telves.Comms.Core;
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
     
       /// <summary>

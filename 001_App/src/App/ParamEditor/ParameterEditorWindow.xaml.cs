@@ -4,7 +4,7 @@ using System.Windows;
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterEditorWindow : Window 
+    public sealed partial class ParameterWindow : Window 
     {
         /// <summary>
         /// The three controls are distinct, so at most one branch runs per call.

@@ -10,7 +10,6 @@ using Telves.Comms.Win;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.Drivers.ElgasII;
-using SetupSoftware.Control;
 using CommonCore;
 
 namespace App.ParamEditor

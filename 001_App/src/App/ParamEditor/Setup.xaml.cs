@@ -16,7 +16,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-    public sealed partial class MainWindow : Window
+    public sealed partial class StationWindow : Window
     {
         /// <summary>
         /// Runs on a worker thread, and all UI work goes through Dispatcher.Invoke, which blocks

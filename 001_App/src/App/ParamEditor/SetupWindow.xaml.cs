@@ -405,7 +405,7 @@ namespace App.ParamEditor
         }
         internal void OpenLicenseWindow() {
             if (ExpiryWindowInstance == null) {
-                ExpiryWindowInstance = new MainWindow(this);
+                ExpiryWindowInstance = new StationWindow(this);
                 if (!AHoHASP.HASP.HaspInfo.Je_VYVOJ_CELY) {
                     ExpiryWindowInstance.Title = ExpiryWindowInstance.Title + StringLookup.ws(-787193928) + CommonCore.Properties.Resources.sCasovaPlatnost + StringLookup.ws(-787202185) + this.FormatShortDate(CurrentUserIp.ExpireTime) + StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sMax + StringLookup.ws(-787202267) + CommonCore.Properties.Resources.sPovoleno.ToLower() + StringLookup.ws(-787202185) + CurrentUserIp.NumberOfUse.ToString();
                 }

@@ -13,7 +13,7 @@ namespace App.ParamEditor
     /// <summary>
     /// Interaction logic for UpravaKonfiguraceEnergomerWin.xaml
     /// </summary>
-    public sealed partial class UpravaKonfiguraceEnergomerWin : Window
+    public sealed partial class ParameterWindow : Window
     {
         void LoadModemSettings(MODEMDATA modem)
         {            

@@ -9,7 +9,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-    public sealed partial class Windows
+    public sealed partial class ParameterWindow
     {
         private void LoadSetpoint(SETPOINTDATA setpoint)
         {

@@ -12,7 +12,7 @@ namespace App.ParamEditor
     /// <summary>
     /// Interaction logic for WndSetupSoftware.xaml
     /// </summary>
-    public sealed partial class WndSetupSoftware
+    public sealed partial class ParameterWindow
     {
         /// <summary>
         /// Handles Click for every option box on this screen: each branch matches the sender and
