@@ -49,6 +49,8 @@ namespace App.ParamEditor
             Profile,
             MeasuringPoints,
             StationDetail,
+            None,
+            osTabTest,
         }
 
         public enum ConnectionMode
@@ -58,6 +60,13 @@ namespace App.ParamEditor
             Lite,
             CO_LTV,
             Amr,
+            TLAC_Kryty,
+            TLAC_Obecny,
+            TLAC_Krty_TV,
+            TLAC_MS,
+            TLAC_Krty_6,
+            TLAC_Klidova,
+            BK_Krty,
         }
 
         public enum ControlHandle
@@ -158,9 +167,10 @@ namespace App.ParamEditor
             Parameters,
             MeasuringPoints,
             StationDetail,
+            Unknown,
         }
 
-        public enum ConfirmChoice
+        public enum FeatureFlag
         {
             Yes,
             LegacyDevices,
@@ -168,6 +178,15 @@ namespace App.ParamEditor
             GPRS,
             USB,
             SwitchInfo,
+            Unrestricted,
+            FactorySettings,
+            FactoryCalibration,
+            FactoryConstants,
+            FactorySerialNumber,
+            FactoryFirmware,
+            Development,
+            Testing,
+            ZahradniRybnik,
         }
 
         public enum FieldRole
@@ -208,6 +227,7 @@ namespace App.ParamEditor
             Users,
             Keys,
             Tree,
+            Main,
         }
 
         public enum WIZZARD
@@ -286,6 +306,40 @@ namespace App.ParamEditor
             public double ValueAt20mA;
             public Telves.Comms.Core.DataFabric.PARAM.VELICINADATA Quantity;
         }
+
+        /// <summary>Nastaveni tiskove strany protokolu (zakaznik, plynomer, pristroj).</summary>
+        public sealed class PageSetup
+        {
+            public string CustomerName;
+            public string CustomerNumber;
+            public string MeterType;
+            public string MeterNumber;
+            public string DeviceType;
+            public string DeviceSerialNumber;
+        }
+
+        /// <summary>Cesty a klic editoru, ktere okna predavaji hlavnimu oknu.</summary>
+        public sealed class ParamBindingsData
+        {
+            public string EditorKey;
+            public string jud;
+            public string jue;
+            public string juf;
+            public string jug;
+        }
+
+        /// <summary>Jeden archiv ke cteni: podprikaz, druh archivu a casovy rozsah.</summary>
+        public sealed class ArchiveCommandItem
+        {
+            public Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND subCommand;
+            public Telves.Comms.Core.Enums.ARCHIVETYPE archivType;
+            public Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do cas_Od_Do;
+        }
+
+        // The key serial numbers that may run the MS edition with a software variant below 4:
+        // none are known here, so MainWindow refuses that edition.
+        public static readonly uint[] jsc = new uint[0];
+        public static readonly uint[] jsd = new uint[0];
 
         // Stand-in values: the names the program checks its own executable name against; only
         // the first is this program, the others never match.

@@ -22,7 +22,7 @@ namespace App.ParamEditor
         /// <summary>
         /// All list filling, row matching, layout and validation go through this helper.
         /// </summary>
-        private UiHelper ref_ser { get; set; }
+        private MainWindow ref_ser { get; set; }
 
         // Interface fields
         public ConnectionOptions Options = new ConnectionOptions();
@@ -33,7 +33,7 @@ namespace App.ParamEditor
         /// </summary>
         public ConnectionSettingsDialog
             (
-                UiHelper qs1, 
+                MainWindow qs1, 
                 DataGrid dg1
             )
         {

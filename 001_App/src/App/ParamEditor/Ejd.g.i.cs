@@ -17,7 +17,7 @@ namespace App.ParamEditor {
         void System.Windows.Markup.IComponentConnector.Connect(int k, object q) {
             switch (k) {
             case 1:
-            this.editorWindow = ((ParameterEditorWindow)(q));
+            this.editorWindow = ((ParameterWindow)(q));
             this.editorWindow.KeyDown += new System.Windows.Input.KeyEventHandler(this.OnPreviewKeyDown);
             this.editorWindow.Activated += new System.EventHandler(this.OnWindowActivated);
             return;

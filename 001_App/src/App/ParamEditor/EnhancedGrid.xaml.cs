@@ -90,7 +90,7 @@ namespace App.ParamEditor
                 {
                     // Deleting the root needs this licensed feature. It empties both views, hides
                     // the panels and disables the buttons.
-                    if (hostWindow.IsFeatureLicensed(AppConstants.ConfirmChoice.DeleteRoot))
+                    if (hostWindow.IsFeatureLicensed(AppConstants.FeatureFlag.DeleteRoot))
                     {
                         ParamTree = null;
                         ErrorTree.Items.Clear();

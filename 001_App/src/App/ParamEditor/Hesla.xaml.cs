@@ -4,9 +4,9 @@ using System.Windows.Input;
 using CommonCore;
 namespace App.ParamEditor {
 public sealed partial class PasswordEntryWindow : Window {
-    ConfigUtilities utilities;
+    MainWindow utilities;
     internal bool isEditMode;
-    public PasswordEntryWindow(ConfigUtilities utilities)
+    public PasswordEntryWindow(MainWindow utilities)
     {
         InitializeComponent();
         this.utilities = utilities;
@@ -16,7 +16,7 @@ public sealed partial class PasswordEntryWindow : Window {
     /// In edit mode this runs after SetUpControls, so the OK state set here from exportReady
     /// replaces the unconditional enable there.
     /// </summary>
-    public PasswordEntryWindow(ConfigUtilities utilities, bool editMode, string promptText, bool showAccessLevel, bool showPassword)
+    public PasswordEntryWindow(MainWindow utilities, bool editMode, string promptText, bool showAccessLevel, bool showPassword)
     {
         InitializeComponent();
         this.utilities = utilities;

@@ -70,7 +70,7 @@ namespace App.ParamEditor
                     // string offset 3n is the start of byte n.
                     string hexData = BitConverter.ToString((byte[])readData.dataObject).Replace('-', ' ');
                     outputTextBox.Text = FormatHexDump(hexData, true);
-                    bool isLicensed = controller.IsFeatureLicensed(AppConstants.ConfirmChoice.SwitchInfo);
+                    bool isLicensed = controller.IsFeatureLicensed(AppConstants.FeatureFlag.SwitchInfo);
                     if (isLicensed)
                     {
                         bool isDefaultRecord = addressTextBox.Text == ("FFFFFFFF") && recordTextBox.Text == ("FFF1");

@@ -124,6 +124,14 @@ namespace App.ParamEditor
 		};
 
 		/// <summary>
+		/// Builds the view; every other constructor starts here.
+		/// </summary>
+		public ParameterWindow()
+		{
+			InitializeComponent();
+		}
+
+		/// <summary>
 		/// No source kind is set here, so sourceKind keeps whatever value it already had.
 		/// </summary>
 		public ParameterWindow(MainWindow W, ContentDT kontD)
@@ -203,7 +211,7 @@ namespace App.ParamEditor
 				{
 					throw new Exception(CommonCore.Properties.Resources.sStarePouzePro);
 				}
-				if (!hostWindow.IsFeatureLicensed(AppConstants.ConfirmChoice.LegacyDevices))
+				if (!hostWindow.IsFeatureLicensed(AppConstants.FeatureFlag.LegacyDevices))
 				{
 					throw new Exception(CommonCore.Properties.Resources.sNepodporovano);
 				}

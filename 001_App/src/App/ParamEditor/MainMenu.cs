@@ -34,8 +34,8 @@ namespace App.ParamEditor
         public string ProjectCode = string.Empty;
         public string ProjectName = string.Empty;
         private System.Windows.Threading.DispatcherTimer pollTimer = new System.Windows.Threading.DispatcherTimer();
-        public ValueReader.ConnectionState ConnectionState = ValueReader.ConnectionState.Unknown;
-        public ValueReader.ViewKind ActiveView = ValueReader.ViewKind.None;
+        public AppConstants.ConfigStep ConnectionState = AppConstants.ConfigStep.Unknown;
+        public AppConstants.ActionCode ActiveView = AppConstants.ActionCode.None;
         internal string ModelName = string.Empty;
         internal string ProductTitle = string.Empty;
         internal System.Windows.Controls.Image StatusImage = new System.Windows.Controls.Image();
@@ -50,9 +50,9 @@ namespace App.ParamEditor
         internal string LastExportPath = string.Empty;
         internal string LastImportPath = string.Empty;
         public DriverSettings DriverConfig = new DriverSettings();
-        public ValueReader.PageSetup PageLayout = new ValueReader.PageSetup();
+        public AppConstants.PageSetup PageLayout = new AppConstants.PageSetup();
         internal bool IsPageVisible = true;
-        public ValueReader.ParamBindingsData ParamBindings = new ValueReader.ParamBindingsData();
+        public AppConstants.ParamBindingsData ParamBindings = new AppConstants.ParamBindingsData();
         private string pendingUser = string.Empty;
         private string pendingCode = string.Empty;
         private bool isBusy = false;
@@ -132,7 +132,7 @@ namespace App.ParamEditor
             Int32 VarLg = SettingsTable.Rows[0].Field<int>("ID_JAZYK");
             // Only on the first run of this edition, language 2 is forced and saved. On later runs
             // RunCount is above 1, so the stored language is used.
-            if ((AppInstanceName == ValueReader.jrs[1]) && (RunCount == 1))
+            if ((AppInstanceName == AppConstants.ExecutableNames[1]) && (RunCount == 1))
             {
                 VarLg = 2;
 
@@ -168,33 +168,33 @@ namespace App.ParamEditor
 
             // Each edition is matched by its executable name. The checks are independent, and when
             // no entry matches, no header is applied.
-            if (AppInstanceName == ValueReader.jrs[0])
+            if (AppInstanceName == AppConstants.ExecutableNames[0])
             {
-                ApplyDeviceHeader(@"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_Metacentrum_ImageCustom6_Modern_Co.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_SemtamBezCO, ValueReader.ConnectionInfo.TLAC_Kryty, @"Telves_SemtamBezCO_SMKryty_d.png", @"Telves_SemtamSCO_SMKryty_d.png", @"SciMan_BezCO_Modern.ico");
+                ApplyDeviceHeader(@"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_Metacentrum_ImageCustom6_Modern_Co.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_SemtamBezCO, AppConstants.ConnectionMode.TLAC_Kryty, @"Telves_SemtamBezCO_SMKryty_d.png", @"Telves_SemtamSCO_SMKryty_d.png", @"SciMan_BezCO_Modern.ico");
             }
-            if (AppInstanceName == ValueReader.jrs[1])
+            if (AppInstanceName == AppConstants.ExecutableNames[1])
             {
-                ApplyDeviceHeader(@"Telves_Ek_SM_Modern_ean.png", @"Telves_Ek_SM_Modern_ean.png", @"Telves_Ek_GV_Modern_ean.png", 0.3, @"Telves_Ek_ea_Modern_ean.png", @"Telves_Ek_ea_Modern_ean.png", OEM_Version.Telves_GV, ValueReader.ConnectionInfo.TLAC_Obecny, @"Telves_Ek_SM_Ico_ean.png", @"SciMan_Ean_R.ico", @"BX.ico");
+                ApplyDeviceHeader(@"Telves_Ek_SM_Modern_ean.png", @"Telves_Ek_SM_Modern_ean.png", @"Telves_Ek_GV_Modern_ean.png", 0.3, @"Telves_Ek_ea_Modern_ean.png", @"Telves_Ek_ea_Modern_ean.png", OEM_Version.Telves_GV, AppConstants.ConnectionMode.TLAC_Obecny, @"Telves_Ek_SM_Ico_ean.png", @"SciMan_Ean_R.ico", @"BX.ico");
             }
-            if (AppInstanceName == ValueReader.jrs[2])
+            if (AppInstanceName == AppConstants.ExecutableNames[2])
             {
-                ApplyDeviceHeader(@"Telves_TV1986_SM_Story.png", @"Telves_TV1986_SM_Story.png", @"Telves_TV1986_Story.png", 0.3, @"Telves_TV1986_Story.png", @"Telves_TV1986_Story.png", OEM_Version.Telves_TV, ValueReader.ConnectionInfo.TLAC_Krty_TV, @"Telves_TV1986_SM_Story_Ico.png", @"Telves_TV1986_SM_Story.png", @"Telves_TV1986_SM_Story.png");
+                ApplyDeviceHeader(@"Telves_TV1986_SM_Story.png", @"Telves_TV1986_SM_Story.png", @"Telves_TV1986_Story.png", 0.3, @"Telves_TV1986_Story.png", @"Telves_TV1986_Story.png", OEM_Version.Telves_TV, AppConstants.ConnectionMode.TLAC_Krty_TV, @"Telves_TV1986_SM_Story_Ico.png", @"Telves_TV1986_SM_Story.png", @"Telves_TV1986_SM_Story.png");
             }
-            if (AppInstanceName == ValueReader.jrs[3])
+            if (AppInstanceName == AppConstants.ExecutableNames[3])
             {
-                ApplyDeviceHeader(@"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_Metacentrum_ImageCustom6_Modern_Co.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_MS, ValueReader.ConnectionInfo.TLAC_MS, @"Telves_Metacentrum_ImageCustom6_Modern_Ico.png", @"Telves_SemtamSCO_SMKryty_d.png", @"SciMan_BezCO_Modern.ico");
+                ApplyDeviceHeader(@"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_Metacentrum_ImageCustom6_Modern_Co.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_MS, AppConstants.ConnectionMode.TLAC_MS, @"Telves_Metacentrum_ImageCustom6_Modern_Ico.png", @"Telves_SemtamSCO_SMKryty_d.png", @"SciMan_BezCO_Modern.ico");
             }
-            if (AppInstanceName == ValueReader.jrs[4])
+            if (AppInstanceName == AppConstants.ExecutableNames[4])
             {
-                ApplyDeviceHeader(@"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_Metacentrum_ImageCustom6_Modern_Co.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_CONSULT, ValueReader.ConnectionInfo.TLAC_Krty_6, @"Telves_Metacentrum_ImageCustom6_Modern_Ico.png", @"Telves_SemtamSCO_SMKryty_d.png", @"SciMan_BezCO_Modern.ico");
+                ApplyDeviceHeader(@"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_Metacentrum_ImageCustom6_Modern_Co.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_CONSULT, AppConstants.ConnectionMode.TLAC_Krty_6, @"Telves_Metacentrum_ImageCustom6_Modern_Ico.png", @"Telves_SemtamSCO_SMKryty_d.png", @"SciMan_BezCO_Modern.ico");
             }
-            if (AppInstanceName == ValueReader.jrs[5])
+            if (AppInstanceName == AppConstants.ExecutableNames[5])
             {
-                ApplyDeviceHeader(@"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_Metacentrum_ImageCustom6_Modern_Co.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_MS, ValueReader.ConnectionInfo.TLAC_Klidova, @"Telves_Metacentrum_ImageCustom6_Modern_Ico.png", @"Telves_SemtamSCO_SMKryty_d.png", @"SciMan_BezCO_Modern.ico");
+                ApplyDeviceHeader(@"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_BDeta_ImageCustom7_Modern.png", @"Telves_Metacentrum_ImageCustom6_Modern_Co.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_MS, AppConstants.ConnectionMode.TLAC_Klidova, @"Telves_Metacentrum_ImageCustom6_Modern_Ico.png", @"Telves_SemtamSCO_SMKryty_d.png", @"SciMan_BezCO_Modern.ico");
             }
-            if (AppInstanceName == ValueReader.jrs[6])
+            if (AppInstanceName == AppConstants.ExecutableNames[6])
             {
-                ApplyDeviceHeader(@"Telves_CertProtech_BK_Modern.png", @"Telves_CertProtech_BK_Modern.png", @"CertProtech_Ico_BK.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_CertProtech, ValueReader.ConnectionInfo.BK_Krty, @"CertProtech_Ico_BK.png", @"Telves_CertProtech_BK_Modern.png", @"Telves_CertProtech_BK_Modern.png");
+                ApplyDeviceHeader(@"Telves_CertProtech_BK_Modern.png", @"Telves_CertProtech_BK_Modern.png", @"CertProtech_Ico_BK.png", 0.1, @"BR18_Co.png", @"Telves_BDeta_ImageCustom17_Co.png", OEM_Version.Telves_CertProtech, AppConstants.ConnectionMode.BK_Krty, @"CertProtech_Ico_BK.png", @"Telves_CertProtech_BK_Modern.png", @"Telves_CertProtech_BK_Modern.png");
             }
 
             // Only the MS edition with a software variant below 4 must have a matching key serial.
@@ -203,8 +203,8 @@ namespace App.ParamEditor
             {
                 Boolean boolHw1 = true;
 
-                boolHw1 = MatchesKeySerial(ValueReader.jsc);
-                boolHw1 = MatchesKeySerial(ValueReader.jsd);
+                boolHw1 = MatchesKeySerial(AppConstants.jsc);
+                boolHw1 = MatchesKeySerial(AppConstants.jsd);
 
                 if (!boolHw1)
                 {
@@ -243,7 +243,7 @@ namespace App.ParamEditor
             }
 
             PARAM.RegisterUserReq(this, new PARAM.UserRequest(HandleUserRequest), 0);
-            SetWindowVisibility(this, ValueReader.PanelKind.Main, Visibility.Visible);
+            SetWindowVisibility(this, AppConstants.PanelKind.Main, Visibility.Visible);
 
             KeyManager.ClassKeyManager.SetSafer(ExportFolder + @"\Softwarey.xlsx");
 
@@ -299,7 +299,7 @@ namespace App.ParamEditor
                 AboutButton.ToolTip = BuildErrorPanel(@"QT pro výpočetní vyhodnocení potřeby tepla (IQT) systémových teplot pro plánování teplárenského směšování");
                 AboutButton.ToolTip = BuildErrorPanel(@"QT pro výpočetní vyhodnocení potřeby tepla (IQT) systémových teplot pro plánování teplárenského směšování");
 
-                if (IsFeatureLicensed(ValueReader.FeatureFlag.ZahradniRybnik))
+                if (IsFeatureLicensed(AppConstants.FeatureFlag.ZahradniRybnik))
                 {
                     ButtonArchive.ToolTip = BuildErrorPanel(@"Teplárenství nebo I5, I4, Kotel 2P 1xF-1xPID. Zámek: Parabolická/PID regulace topní vody, také s proporcí TüV/Tvv (nabíjení solárem, výkon/průtok při chladnutí solárem)");
                 }

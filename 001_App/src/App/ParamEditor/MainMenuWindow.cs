@@ -254,7 +254,7 @@ namespace App.ParamEditor {
             if ((isActive == true)) {
                 // The direct cast throws if this handler is attached to a window that is not a
                 // MainMenuWindow.
-                this.hostWindow.ActiveReportWindow = ((MainMenuWindow)(window));
+                this.hostWindow.ActiveReportWindow = ((ParameterWindow)(window));
             }
         }
         

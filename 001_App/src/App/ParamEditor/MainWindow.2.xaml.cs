@@ -221,6 +221,25 @@ namespace App.ParamEditor
         private static readonly object connectionLock = new object();
 
         /// <summary>
+        /// The station window opened from the main window, which it asks for messages, licence
+        /// data and devices. The serial numbers to skip start empty, so no device is skipped.
+        /// </summary>
+        public StationWindow(MainWindow controller)
+        {
+            Controller = controller;
+            channelFactory = new CommunicationChannelFactory();
+            deviceList = new List<DeviceConnection>();
+            pendingSockets = new Queue<TcpSocket>();
+            changedRows = new HashSet<int>();
+            ignoredNumbersA = new uint[0];
+            ignoredNumbersB = new uint[0];
+            ignoredNumbersC = new uint[0];
+            flagWords = new uint[0];
+            rawWords = new uint[0];
+            InitializeComponent();
+        }
+
+        /// <summary>
         /// Handles query, error, progress and statistics events from the communication layer for
         /// every connected device. The sender identifies the device. Any exception inside is caught
         /// below, so the event source never receives one, and the current result is returned.
@@ -567,6 +586,27 @@ namespace App.ParamEditor
             // awaited or inspected.
             Task task = Task.Factory.StartNew(new Action(processor.ProcessChannel));
             return task;
+        }
+
+        /// <summary>
+        /// The event arguments of one HandleProgressChanged call, shared by the helpers that run
+        /// for that event.
+        /// </summary>
+        private sealed class ProgressArgsHolder
+        {
+            public StationWindow Owner;
+
+            public MyProgressChangedEventArgs Args;
+        }
+
+        /// <summary>
+        /// One message of HandleProgressChanged and the device that sent it.
+        /// </summary>
+        private sealed class MessageContext
+        {
+            public ProgressArgsHolder Holder;
+
+            public ElgasIIDevice Device;
         }
     }
 }

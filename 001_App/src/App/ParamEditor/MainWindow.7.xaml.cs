@@ -53,7 +53,7 @@ namespace App.ParamEditor
                 }
 
                 // Runs whether or not a scroll happened above.
-                if (IsFeatureLicensed(AppConstants.ConfirmChoice.Yes))
+                if (IsFeatureLicensed(AppConstants.FeatureFlag.Yes))
                 {
                     ScrollToLongestValues(dataGrid);
                 }

@@ -16,12 +16,6 @@ namespace App.ParamEditor
     using System.Runtime.CompilerServices;
     public sealed partial class MainWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
-        private sealed partial class AsyncOperationState : IAsyncStateMachine
-        {
-            [DebuggerHidden]
-            void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine k)
-            {}
-        }
         private sealed class WindowCentering
         {
             public Window Owner;

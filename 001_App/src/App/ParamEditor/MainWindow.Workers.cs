@@ -64,7 +64,9 @@ namespace App.ParamEditor {
             }
         }
 
-        private sealed partial class FileUploader : System.Runtime.CompilerServices.IAsyncStateMachine {
+        // The state of an upload. Its steps (MoveNext) are not in the tree and nothing starts it,
+        // so it is kept as a plain holder of that state.
+        private sealed partial class FileUploader {
             /// <summary>
             /// State selects where the upload resumes after each await. Awaiter holds the pending
             /// string result between steps.

@@ -119,9 +119,9 @@ namespace App.ParamEditor {
             this.ParamTree.ConstParam = data.constParam;
             // The tab is closed and a new form instance is opened, so the view is built again with
             // the freshly read constant parameters.
-            this.hostWindow.CloseTab(this.hostWindow.GetTab(ValueReader.ViewKind.osTabTest));
+            this.hostWindow.CloseTab(this.hostWindow.GetTab(AppConstants.ActionCode.osTabTest));
             this.hostWindow.SystemForm = new ParameterWindow(this.hostWindow, this.ParamTree);
-            this.hostWindow.OpenTab(ValueReader.ViewKind.osTabTest, this.hostWindow.SystemForm);
+            this.hostWindow.OpenTab(AppConstants.ActionCode.osTabTest, this.hostWindow.SystemForm);
         }
 
         private async void OnAddMenuItemClick(object sender, RoutedEventArgs e)

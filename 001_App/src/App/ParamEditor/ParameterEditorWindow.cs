@@ -105,7 +105,7 @@ namespace App.ParamEditor
 
             // Null event args make this a forced refresh, so the detail view follows the restored
             // selection without waiting for a user click.
-            OnTreeSelectionChanged(MeterList, null);
+            OnTreeSelectionChanged(MeterList, (System.Windows.Controls.SelectionChangedEventArgs)null);
         }
 
 
@@ -241,7 +241,7 @@ namespace App.ParamEditor
             if (State.DataSourceType != 0)
                 {
                 DataSourceList.Visibility = System.Windows.Visibility.Visible;
-                if (hostWindow.IsFeatureActive(AppConstants.ConfirmChoice.GPRS))
+                if (hostWindow.IsFeatureActive(AppConstants.FeatureFlag.GPRS))
                     {
                     DataSourceOptionsGroup.Visibility = System.Windows.Visibility.Visible;
                     GprsPanel.Visibility = System.Windows.Visibility.Visible;
@@ -267,7 +267,7 @@ namespace App.ParamEditor
         {
             HeaderGrid.Visibility = System.Windows.Visibility.Collapsed;
             SidePanel.Visibility = System.Windows.Visibility.Collapsed;
-            if (hostWindow.IsFeatureActive(AppConstants.ConfirmChoice.USB))
+            if (hostWindow.IsFeatureActive(AppConstants.FeatureFlag.USB))
                 {
                 if (hostWindow.DeviceMode == AppConstants.ViewMode.PFM3500 || hostWindow.DeviceMode == AppConstants.ViewMode.Dobrich15Hz)
                     {
@@ -295,7 +295,7 @@ namespace App.ParamEditor
                 LoadScheduleList(true, ScheduleList);
                 ScheduleList.SelectedIndex = State.IndexW;
                 }
-            OnTreeSelectionChanged(ScheduleList, null);
+            OnTreeSelectionChanged(ScheduleList, (System.Windows.Controls.SelectionChangedEventArgs)null);
         }
 
         private void OnTargetSelected(Object sender, System.Windows.RoutedEventArgs e)

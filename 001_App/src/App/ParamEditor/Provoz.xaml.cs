@@ -114,48 +114,48 @@ namespace App.ParamEditor
         /// Builds the fixed set of archive requests. Each pairs a sub-command with its archive
         /// type, and the list order is the order in which items are added.
         /// </summary>
-        internal List<ValueReader.ArchiveCommandItem> BuildArchiveCommands()
+        internal List<AppConstants.ArchiveCommandItem> BuildArchiveCommands()
         {
-            var result = new List<ValueReader.ArchiveCommandItem>();
+            var result = new List<AppConstants.ArchiveCommandItem>();
 
-            ValueReader.ArchiveCommandItem rp = new ValueReader.ArchiveCommandItem();
+            AppConstants.ArchiveCommandItem rp = new AppConstants.ArchiveCommandItem();
             rp.subCommand = ElgasII.SUB_COMMAND.HOURHISTORY;
             rp.archivType = ARCHIVETYPE.CTYRI_SLOZKOVY;
             // Left at defaults, so no time range is set here.
             rp.cas_Od_Do = new ElgasII.Cas_Od_Do() { };
             result.Add(rp);
 
-            rp = new ValueReader.ArchiveCommandItem();
+            rp = new AppConstants.ArchiveCommandItem();
             rp.subCommand = ElgasII.SUB_COMMAND.DAYHISTORY;
             rp.archivType = ARCHIVETYPE.DENNI_HODNOTY;
             rp.cas_Od_Do = new ElgasII.Cas_Od_Do() { };
             result.Add(rp);
 
-            rp = new ValueReader.ArchiveCommandItem();
+            rp = new AppConstants.ArchiveCommandItem();
             rp.subCommand = ElgasII.SUB_COMMAND.MONTHHISTORY;
             rp.archivType = ARCHIVETYPE.MESICNI_HODNOTY;
             rp.cas_Od_Do = new ElgasII.Cas_Od_Do() { };
             result.Add(rp);
 
-            rp = new ValueReader.ArchiveCommandItem();
+            rp = new AppConstants.ArchiveCommandItem();
             rp.subCommand = ElgasII.SUB_COMMAND.CURRENT;
             rp.archivType = ARCHIVETYPE.AKTUALNI_HODNOTY;
             rp.cas_Od_Do = new ElgasII.Cas_Od_Do() { };
             result.Add(rp);
 
-            rp = new ValueReader.ArchiveCommandItem();
+            rp = new AppConstants.ArchiveCommandItem();
             rp.subCommand = ElgasII.SUB_COMMAND.EVENTHISTORY;
             rp.archivType = ARCHIVETYPE.HLASENI;
             rp.cas_Od_Do = new ElgasII.Cas_Od_Do() { };
             result.Add(rp);
 
-            rp = new ValueReader.ArchiveCommandItem();
+            rp = new AppConstants.ArchiveCommandItem();
             rp.subCommand = ElgasII.SUB_COMMAND.READDATE;
             rp.archivType = (ARCHIVETYPE)2;
             rp.cas_Od_Do = new ElgasII.Cas_Od_Do() { };
             result.Add(rp);
 
-            rp = new ValueReader.ArchiveCommandItem();
+            rp = new AppConstants.ArchiveCommandItem();
             // Numeric sub-commands and archive types are cast directly. Each pair must match its
             // counterpart label in SubCommandLabel.
             rp.subCommand = (ElgasII.SUB_COMMAND)2048;
@@ -163,13 +163,13 @@ namespace App.ParamEditor
             rp.cas_Od_Do = new ElgasII.Cas_Od_Do() { };
             result.Add(rp);
 
-            rp = new ValueReader.ArchiveCommandItem();
+            rp = new AppConstants.ArchiveCommandItem();
             rp.subCommand = ElgasII.SUB_COMMAND.ALARMHISTORY;
             rp.archivType = ARCHIVETYPE.ALARMOVE_UDALOSTI;
             rp.cas_Od_Do = new ElgasII.Cas_Od_Do() { };
             result.Add(rp);
 
-            rp = new ValueReader.ArchiveCommandItem();
+            rp = new AppConstants.ArchiveCommandItem();
             rp.subCommand = (ElgasII.SUB_COMMAND)1024;
             rp.archivType = (ARCHIVETYPE)5;
             rp.cas_Od_Do = new ElgasII.Cas_Od_Do() { };
@@ -441,21 +441,21 @@ namespace App.ParamEditor
         /// development flag or a specific key role, and Testing also by the test flag. Unknown
         /// flags are refused.
         /// </summary>
-        internal bool IsFeatureLicensed(ValueReader.FeatureFlag flag)
+        internal bool IsFeatureLicensed(AppConstants.FeatureFlag flag)
         {
             switch (flag)
             {
-                case ValueReader.FeatureFlag.Unrestricted:
+                case AppConstants.FeatureFlag.Unrestricted:
                     return true;
-                case ValueReader.FeatureFlag.FactorySettings:
-                case ValueReader.FeatureFlag.FactoryCalibration:
-                case ValueReader.FeatureFlag.FactoryConstants:
-                case ValueReader.FeatureFlag.FactorySerialNumber:
-                case ValueReader.FeatureFlag.FactoryFirmware:
+                case AppConstants.FeatureFlag.FactorySettings:
+                case AppConstants.FeatureFlag.FactoryCalibration:
+                case AppConstants.FeatureFlag.FactoryConstants:
+                case AppConstants.FeatureFlag.FactorySerialNumber:
+                case AppConstants.FeatureFlag.FactoryFirmware:
                     return AHoHASP.HASP.HaspInfo.jeTovarniKlic;
-                case ValueReader.FeatureFlag.Development:
+                case AppConstants.FeatureFlag.Development:
                     return AHoHASP.HASP.HaspInfo.Je_VYVOJ_SW || (int)AHoHASP.HASP.HaspInfo.RoleKlic == 1489;
-                case ValueReader.FeatureFlag.Testing:
+                case AppConstants.FeatureFlag.Testing:
                     return AHoHASP.HASP.HaspInfo.Je_VYVOJ_SW || AHoHASP.HASP.HaspInfo.Je_TESTOVACI || (int)AHoHASP.HASP.HaspInfo.RoleKlic == 1312;
                 default:
                     return false;

@@ -240,7 +240,7 @@ namespace App.ParamEditor
                             // subCommand argument is used only in the single case.
                             if (GetSubCommand() == SUB_COMMAND.COMMAND_73_All_Archives)
                             {
-                                List<ValueReader.ArchiveCommandItem> iv = Controller.BuildArchiveCommands();
+                                List<AppConstants.ArchiveCommandItem> iv = Controller.BuildArchiveCommands();
                                 for (int j = 0; j < iv.Count; j++)
                                 {
                                     // Each archive gets its own time range from its label and the

@@ -12,8 +12,8 @@ public sealed partial class PasswordChangeWindow : Window {
     {
         public string Password;
     }
-    ConfigUtilities utilities;
-    public PasswordChangeWindow(ConfigUtilities utilities)
+    MainWindow utilities;
+    public PasswordChangeWindow(MainWindow utilities)
     {
         InitializeComponent();
         this.utilities = utilities;
