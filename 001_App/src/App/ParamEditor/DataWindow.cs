@@ -27,7 +27,7 @@ namespace App.ParamEditor
 			base.Close();
 		}
 
-		private Task<structReadData> ExecuteInBackground(COMMAND command, SUB_COMMAND subCommand, object[] parameters)
+		internal Task<structReadData> ExecuteDeviceOperationAsync(COMMAND command, SUB_COMMAND subCommand, object[] parameters)
 		{
 			return Task.Run<structReadData>(() => this.ExecuteDeviceOperation(command, subCommand, parameters));
 		}

@@ -87,7 +87,7 @@ namespace App.ParamEditor
         {
             // Outside the Parameters view, or with no selected node, the method returns at once
             // and leaves the current panels untouched.
-            bool canApply = this.hostWindow.CurrentViewMode == AppConstants.ViewMode.Parameters && this.ParamTree != null && this.ParamTree.SelectedNode != null;
+            bool canApply = this.hostWindow.CurrentViewState == AppConstants.ViewMode.Parameters && this.ParamTree != null && this.ParamTree.SelectedNode != null;
             if (!canApply)
             {
                 return;
@@ -486,7 +486,7 @@ namespace App.ParamEditor
                     // tariff-window item is cast to OKNOTARIFNOVYDATA.
                     if (item is OKNOTARIFDATA)
                     {
-                        this.hostWindow.ShowMessageBox(CoreResources.sNepodporovano + StringLookup.Get(-787202882) + CoreResources.sVychoziTarif + StringLookup.Get(-787203483));
+                        this.hostWindow.ShowMessage(CoreResources.sNepodporovano + StringLookup.Get(-787202882) + CoreResources.sVychoziTarif + StringLookup.Get(-787203483));
                     }
                     else
                     {
@@ -537,7 +537,7 @@ namespace App.ParamEditor
                     }
                     else
                     {
-                        this.hostWindow.ShowMessageBox(CoreResources.sNepodporovano);
+                        this.hostWindow.ShowMessage(CoreResources.sNepodporovano);
                     }
                     break;
                 }
@@ -579,7 +579,7 @@ namespace App.ParamEditor
             // dialogs show nothing.
             if (this.isDataChanged)
             {
-                this.hostWindow.ShowMessageBox(CoreResources.sOK + StringLookup.Get(-787201720) + CoreResources.sJesteDoPristroje + StringLookup.Get(-787173480));
+                this.hostWindow.ShowMessage(CoreResources.sOK + StringLookup.Get(-787201720) + CoreResources.sJesteDoPristroje + StringLookup.Get(-787173480));
             }
         }
 

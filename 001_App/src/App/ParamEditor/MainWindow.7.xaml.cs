@@ -63,11 +63,11 @@ namespace App.ParamEditor
 
         internal ParseResult ValidateTextBox(TextBox textBox, AppConstants.FieldRole fieldRole)
         {
-            // Flag true means the text is rejected. Payload is set only when a parse succeeds,
+            // IsInvalid true means the text is rejected. Value is set only when a parse succeeds,
             // boxed as the role's own type.
             ParseResult ch = new ParseResult();
-            ch.Flag = false;
-            ch.Payload = null;
+            ch.IsInvalid = false;
+            ch.Value = null;
 
             // Text holding the marker for the current culture is rejected before any parsing.
             // Which marker is checked depends on CultureHelper.JeENG_US and JeENG_GB.
@@ -75,17 +75,17 @@ namespace App.ParamEditor
             {
                 if (textBox.Text.Contains(StringLookup.Get(-787203266)))
                 {
-                    ch.Flag = true;
+                    ch.IsInvalid = true;
                 }
             }
             else
             {
                 if (textBox.Text.Contains(StringLookup.Get(-787203248))==true) {
-                    ch.Flag = true;
+                    ch.IsInvalid = true;
                 }
             }
 
-            if (!ch.Flag && textBox.Text != string.Empty)
+            if (!ch.IsInvalid && textBox.Text != string.Empty)
             {
                 switch (fieldRole)
                 {
@@ -94,71 +94,71 @@ namespace App.ParamEditor
                         // TryParse has succeeded; the same holds in every branch below.
                         if (int.TryParse(textBox.Text, out int int32Val))
                         {
-                            ch.Payload = int.Parse(textBox.Text);
+                            ch.Value = int.Parse(textBox.Text);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.Double:
                         if (double.TryParse(textBox.Text, out double doubleVal))
                         {
-                            ch.Payload = double.Parse(textBox.Text);
+                            ch.Value = double.Parse(textBox.Text);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.Float:
                         if (float.TryParse(textBox.Text, out float floatVal))
                         {
-                            ch.Payload = float.Parse(textBox.Text);
+                            ch.Value = float.Parse(textBox.Text);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.UInt32:
                         if (uint.TryParse(textBox.Text, out uint uint32Val))
                         {
-                            ch.Payload = uint.Parse(textBox.Text);
+                            ch.Value = uint.Parse(textBox.Text);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.Byte:
                         if (byte.TryParse(textBox.Text, out byte byteVal))
                         {
-                            ch.Payload = byte.Parse(textBox.Text);
+                            ch.Value = byte.Parse(textBox.Text);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.SByte:
                         if (sbyte.TryParse(textBox.Text, out sbyte sbyteVal))
                         {
-                            ch.Payload = sbyte.Parse(textBox.Text);
+                            ch.Value = sbyte.Parse(textBox.Text);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.UInt16:
                         if (ushort.TryParse(textBox.Text, out ushort uint16Val))
                         {
-                            ch.Payload = ushort.Parse(textBox.Text);
+                            ch.Value = ushort.Parse(textBox.Text);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.Char:
@@ -166,21 +166,21 @@ namespace App.ParamEditor
                         // be exactly one character. So "ab" or an all-NUL text is rejected.
                         if (char.TryParse(textBox.Text.Trim('\0'), out char charVal))
                         {
-                            ch.Payload = char.Parse(textBox.Text.Trim('\0'));
+                            ch.Value = char.Parse(textBox.Text.Trim('\0'));
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.Int16:
                         if (short.TryParse(textBox.Text, out short int16Val))
                         {
-                            ch.Payload = short.Parse(textBox.Text);
+                            ch.Value = short.Parse(textBox.Text);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.Hexa_UInt32:
@@ -189,31 +189,31 @@ namespace App.ParamEditor
                         // as it is above 255.
                         if (uint.TryParse(textBox.Text, NumberStyles.HexNumber, null, out uint hexi32Val))
                         {
-                            ch.Payload = uint.Parse(textBox.Text, NumberStyles.HexNumber);
+                            ch.Value = uint.Parse(textBox.Text, NumberStyles.HexNumber);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.Hexa_UInt16:
                         if (ushort.TryParse(textBox.Text, NumberStyles.HexNumber, null, out ushort hexi16Val))
                         {
-                            ch.Payload = ushort.Parse(textBox.Text, NumberStyles.HexNumber);
+                            ch.Value = ushort.Parse(textBox.Text, NumberStyles.HexNumber);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.Hexa_Byte:
                         if (byte.TryParse(textBox.Text, NumberStyles.HexNumber, null, out byte hexbyteVal))
                         {
-                            ch.Payload = byte.Parse(textBox.Text, NumberStyles.HexNumber);
+                            ch.Value = byte.Parse(textBox.Text, NumberStyles.HexNumber);
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
                     case AppConstants.FieldRole.String_Hexa:
@@ -221,14 +221,14 @@ namespace App.ParamEditor
                         // payload.
                         if(AllCharsValid(textBox.Text) == true)
                         {
-                            ch.Payload = textBox.Text;
+                            ch.Value = textBox.Text;
                         }
                         else
                         {
-                            ch.Flag = true;
+                            ch.IsInvalid = true;
                         }
                         break;
-                    // Roles not listed here pass with a null Payload.
+                    // Roles not listed here pass with a null Value.
                     default:
 
                         break;
@@ -238,10 +238,10 @@ namespace App.ParamEditor
             // Empty text is always rejected, whatever the role.
             if (textBox.Text == string.Empty)
             {
-                ch.Flag = true;
+                ch.IsInvalid = true;
             }
 
-            if (ch.Flag == true)
+            if (ch.IsInvalid == true)
             {
                 textBox.Background = Brushes.IndianRed;
                 textBox.ToolTip = BuildErrorPanel(CommonCore.Properties.Resources.sSpatnyFormat + StringLookup.Get(-787203266));

@@ -182,7 +182,7 @@ namespace App.ParamEditor
                             this.host.AlarmsPage.ExportButton.IsEnabled = false;
                             this.host.AlarmsPage.PrintButton.IsEnabled = false;
                         }
-                        q = this.host.ExecuteInBackground(this.command, this.subCommand, this.parameters).GetAwaiter();
+                        q = this.host.ExecuteDeviceOperationAsync(this.command, this.subCommand, this.parameters).GetAwaiter();
                         if (!q.IsCompleted)
                         {
                             this.state = k = 0;

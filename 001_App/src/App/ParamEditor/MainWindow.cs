@@ -393,7 +393,7 @@ namespace App.ParamEditor
                 rb_gprs_connectionPreferencesAny.Visibility = Visibility.Visible;
             }
 
-            if (hostWindow.CurrentViewMode == AppConstants.ViewMode.Service)
+            if (hostWindow.CurrentViewState == AppConstants.ViewMode.Service)
             {
                 labZadejNastaveni.Visibility = Visibility.Visible;
             }

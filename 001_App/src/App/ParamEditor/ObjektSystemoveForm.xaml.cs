@@ -103,7 +103,7 @@ namespace App.ParamEditor {
 
         private async Task ReadNodeDataAsync(uint addressNumber, byte addressFlag)
         {
-            structReadData result = await this.hostWindow.ExecuteCommandAsync(COMMAND.RD_DATABLOK, SUB_COMMAND.RD_DATABLOK_DATA, new object[]
+            structReadData result = await this.hostWindow.ExecuteDeviceOperationAsync(COMMAND.RD_DATABLOK, SUB_COMMAND.RD_DATABLOK_DATA, new object[]
             {
                 this.ParamTree.SelectedNode.Tag,
                 addressNumber,
@@ -115,7 +115,7 @@ namespace App.ParamEditor {
 
         private async Task LoadConstParamAsync()
         {
-            structReadData data = await this.hostWindow.ExecuteCommandAsync(COMMAND.RD_PARAM_1, SUB_COMMAND.RD_DATA, null);
+            structReadData data = await this.hostWindow.ExecuteDeviceOperationAsync(COMMAND.RD_PARAM_1, SUB_COMMAND.RD_DATA, null);
             this.ParamTree.ConstParam = data.constParam;
             // The tab is closed and a new form instance is opened, so the view is built again with
             // the freshly read constant parameters.
@@ -277,7 +277,7 @@ namespace App.ParamEditor {
             {
                 // A click on the summary shows the summary text as a tooltip, and a click on help
                 // copies that text to the clipboard.
-                this.summaryBorder.ToolTip = this.hostWindow.CreateToolTip(this.summaryText.Text);
+                this.summaryBorder.ToolTip = this.hostWindow.BuildErrorPanel(this.summaryText.Text);
             }
             bool isHelpClick = sender == this.helpBorder;
             if (isHelpClick)

@@ -148,9 +148,9 @@ namespace App.ParamEditor
 
         public struct ParseResult
         {
-            public bool Flag;
+            public bool IsInvalid;
 
-            public object Payload;
+            public object Value;
         }
 
         public delegate void RefreshCallback();

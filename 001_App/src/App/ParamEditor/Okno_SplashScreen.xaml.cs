@@ -192,7 +192,7 @@ namespace App.ParamEditor
             // hidden again in Lite connection with Basic view.
             if (((OBJEKTDATA)ParamTree.SystemData).Umi_ELCOR3 && ParamTree.SystemData.RegionPouziti == REGIONPOUZITI.Eu)
             {
-                ChessBoardToolTip.ToolTip = hostWindow.ihw(CommonCore.Properties.Resources.sNapovedaSchema);
+                ChessBoardToolTip.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaSchema);
                 ChessBoard.Visibility = Visibility.Visible;
                 ChessBoard_Show.IsChecked = ParamTree.SystemData.Bit1_NoveSchemaVs;
 
@@ -229,7 +229,7 @@ namespace App.ParamEditor
             vyOkno_StavRow.Visibility = Visibility.Visible;
             vyOkno_StavLabel.Content = CommonCore.Properties.Resources.sStav;
             vyOkno_StavText.Text = PovoleniVystupu ? CommonCore.Properties.Resources.sPovoleno : CommonCore.Properties.Resources.sZakazano;
-            vyOkno_StavInfo.ToolTip = hostWindow.ihw(
+            vyOkno_StavInfo.ToolTip = hostWindow.BuildErrorPanel(
                 CommonCore.Properties.Resources.sEditovatV + StringLookup.ws(-787202185) +
                 CommonCore.Properties.Resources.sDatovaStruktura + StringLookup.ws(-787211959) +
                 CommonCore.Properties.Resources.sVystupniSignaly);

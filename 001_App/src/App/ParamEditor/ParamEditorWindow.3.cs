@@ -203,7 +203,7 @@ namespace App.ParamEditor
             }
             // The mode is read each time the method runs. Switching into or out of print mode
             // later does not change what is shown until the panels are set again.
-            bool flag2 = hostWindow.CurrentMode == AppConstants.ViewMode.printSoftwareData;
+            bool flag2 = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag2)
             {
                 this.ThirdPanel.Visibility = Visibility.Visible;
@@ -258,7 +258,7 @@ namespace App.ParamEditor
             this.serialHeaderPanel.Visibility = Visibility.Visible;
 			// In print mode unitValuePanel stays hidden only because of the earlier reset, since
 			// it is set only in the else branch.
-			bool flag = hostWindow.CurrentMode == AppConstants.ViewMode.printSoftwareData;
+			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
             {
                 this.unitPanel.Visibility = Visibility.Collapsed;
@@ -283,7 +283,7 @@ namespace App.ParamEditor
             this.TimePanel.Visibility = Visibility.Visible;
 			// TimeExtraPanel is added only in print mode, and in every other mode it keeps the
 			// Collapsed state from the reset.
-			bool flag = hostWindow.CurrentMode == AppConstants.ViewMode.printSoftwareData;
+			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
             {
                 this.TimeExtraPanel.Visibility = Visibility.Visible;
@@ -299,7 +299,7 @@ namespace App.ParamEditor
             this.DecimalsPanel.Visibility = Visibility.Visible;
 			// In print mode unitExtraPanel is added. Unlike in ApplyModeVisibility, unitPanel and
 			// DecimalsPanel stay visible here.
-			bool flag = hostWindow.CurrentMode == AppConstants.ViewMode.printSoftwareData;
+			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
             {
                 this.unitExtraPanel.Visibility = Visibility.Visible;
@@ -317,7 +317,7 @@ namespace App.ParamEditor
             this.ValueLabelPanel.Visibility = Visibility.Visible;
             this.ValuePanel2.Visibility = Visibility.Visible;
             this.TimePanel.Visibility = Visibility.Visible;
-			bool flag = hostWindow.CurrentMode == AppConstants.ViewMode.printSoftwareData;
+			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
             {
                 this.TimeExtraPanel.Visibility = Visibility.Visible;
@@ -358,7 +358,7 @@ namespace App.ParamEditor
             this.outputPanel.Visibility = Visibility.Visible;
             this.optionsWrap.Visibility = Visibility.Visible;
             this.inputRowPanel.Visibility = Visibility.Visible;
-			bool flag = hostWindow.CurrentMode == AppConstants.ViewMode.printSoftwareData;
+			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
             {
                 this.unitExtraPanel.Visibility = Visibility.Visible;

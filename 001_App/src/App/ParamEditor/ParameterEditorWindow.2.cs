@@ -267,23 +267,23 @@ namespace App.ParamEditor
 			ArchiveGroup2TextBox.Text = data.archGroupNames[1];
 			CrcSeedTextBox.Text = string.Format(StringLookup.ws(-787172412), data.CRC_seed.ToString(StringLookup.ws(-787204492)));
 			MaxPacketSizeTextBox.Text = data.GPRS_maxPaketSize.ToString();
-			InstanceAddress1TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172427));
-			InstanceAddress0TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172446));
-			InstanceAddress2TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172433));
-			InstanceAddress3TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172460));
-			CentralId1TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172479));
-			CentralId0TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172466));
-			CentralId2TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172741));
-			CentralId3TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172768));
-			Codeword1TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172755));
-			Codeword2TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172773));
-			BusIdTextBox.ToolTip = hostWindow.ihw(string.Empty);
-			ArchiveGroup1TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172799));
-			ArchiveGroup2TextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172786));
-			DsfgModeCombo.ToolTip = hostWindow.ihw(StringLookup.ws(-787172805));
-			DsfgSignatureCombo.ToolTip = hostWindow.ihw(StringLookup.ws(-787172832));
-			CrcSeedTextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172819));
-			MaxPacketSizeTextBox.ToolTip = hostWindow.ihw(StringLookup.ws(-787172643));
+			InstanceAddress1TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172427));
+			InstanceAddress0TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172446));
+			InstanceAddress2TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172433));
+			InstanceAddress3TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172460));
+			CentralId1TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172479));
+			CentralId0TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172466));
+			CentralId2TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172741));
+			CentralId3TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172768));
+			Codeword1TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172755));
+			Codeword2TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172773));
+			BusIdTextBox.ToolTip = hostWindow.BuildErrorPanel(string.Empty);
+			ArchiveGroup1TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172799));
+			ArchiveGroup2TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172786));
+			DsfgModeCombo.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172805));
+			DsfgSignatureCombo.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172832));
+			CrcSeedTextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172819));
+			MaxPacketSizeTextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172643));
 			// MaxLength limits only what the user types. Because it is set after Text, longer
 			// stored values stay untouched: a 20-character central ID still shows in full, but no
 			// more can be typed into it.
@@ -315,8 +315,8 @@ namespace App.ParamEditor
 			// hpi is called with OnScheduledTimeChanged before any control is filled, and hph with
 			// the same handler after the last one. Keep every assignment between these two calls.
 			dateTimeEditor.hpi(OnScheduledTimeChanged);
-			MappingLabel.ToolTip = hostWindow.ihw(CommonCore.Properties.Resources.sMapaVolani);
-			ContactLabel.ToolTip = hostWindow.ihw(CommonCore.Properties.Resources.sMapaVolani);
+			MappingLabel.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sMapaVolani);
+			ContactLabel.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sMapaVolani);
 			LoadObject(data);
 			channel0Radio.Content = CommonCore.Properties.Resources.sPush + StringLookup.ws(-787196236);
 			channel1Radio.Content = CommonCore.Properties.Resources.sPush + StringLookup.ws(-787196253);

@@ -66,35 +66,35 @@ namespace App.ParamEditor
 
                    // The value is parsed again on each ReadValue call. Any parse result stands
                    // only when IsInvalid is false and the text is not empty.
-                   if (k == PrimaryTextBox && PrimaryTextBox.Text != string.Empty && hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   if (k == PrimaryTextBox && PrimaryTextBox.Text != string.Empty && hostWindow.ValidateTextBox(PrimaryTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
                    {
-                       ((CITACDIGITYDATA)SelectedObject).DigitZakladni = (double)hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).Value;
+                       ((CITACDIGITYDATA)SelectedObject).DigitZakladni = (double)hostWindow.ValidateTextBox(PrimaryTextBox, AppConstants.FieldRole.Double).Value;
                        // The two boxes hold reciprocal views of one value: 0.01 in the primary box
                        // shows 100 in the secondary. A zero entry divides as a double and yields
                        // infinity, not an exception.
-                       SecondaryTextBox.Text = (1.0 / (double)hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).Value).ToString();
-                       ApplyDigitValue((double)hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).Value);
+                       SecondaryTextBox.Text = (1.0 / (double)hostWindow.ValidateTextBox(PrimaryTextBox, AppConstants.FieldRole.Double).Value).ToString();
+                       ApplyDigitValue((double)hostWindow.ValidateTextBox(PrimaryTextBox, AppConstants.FieldRole.Double).Value);
                    }
 
-                   if (k == SecondaryTextBox && SecondaryTextBox.Text != string.Empty && hostWindow.ReadValue(SecondaryTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   if (k == SecondaryTextBox && SecondaryTextBox.Text != string.Empty && hostWindow.ValidateTextBox(SecondaryTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
                    {
-                       ((CITACDIGITYDATA)SelectedObject).DigitZakladni = (1.0 / (double)hostWindow.ReadValue(SecondaryTextBox, AppConstants.FieldRole.Double).Value);
+                       ((CITACDIGITYDATA)SelectedObject).DigitZakladni = (1.0 / (double)hostWindow.ValidateTextBox(SecondaryTextBox, AppConstants.FieldRole.Double).Value);
                        // PrimaryTextBox must be written before ApplyDigitValue below reads it
                        // back. ApplyDigitValue therefore gets the reciprocal as it appears in the
                        // box, not the raw secondary entry.
-                       PrimaryTextBox.Text = (1.0 / (double)hostWindow.ReadValue(SecondaryTextBox, AppConstants.FieldRole.Double).Value).ToString();
+                       PrimaryTextBox.Text = (1.0 / (double)hostWindow.ValidateTextBox(SecondaryTextBox, AppConstants.FieldRole.Double).Value).ToString();
                        // Reads the primary box just updated above, so swapping this line with the
                        // one before changes the value applied.
-                       ApplyDigitValue((double)hostWindow.ReadValue(PrimaryTextBox, AppConstants.FieldRole.Double).Value);
+                       ApplyDigitValue((double)hostWindow.ValidateTextBox(PrimaryTextBox, AppConstants.FieldRole.Double).Value);
                    }
 
-                   if (k == DigitsTextBox && hostWindow.ReadValue(DigitsTextBox, AppConstants.FieldRole.Float).IsInvalid == false && DigitsTextBox.Text != string.Empty)
+                   if (k == DigitsTextBox && hostWindow.ValidateTextBox(DigitsTextBox, AppConstants.FieldRole.Float).IsInvalid == false && DigitsTextBox.Text != string.Empty)
                    {
                        // The digits box is stored only for flows. For any other selected type a
                        // valid entry is dropped without effect.
                        if (SelectedObject is PRUTOKDATA)
                        {
-                           ((PRUTOKDATA)SelectedObject).DigitZakladni = (float)hostWindow.ReadValue(DigitsTextBox, AppConstants.FieldRole.Float).Value;
+                           ((PRUTOKDATA)SelectedObject).DigitZakladni = (float)hostWindow.ValidateTextBox(DigitsTextBox, AppConstants.FieldRole.Float).Value;
                        }
                    }
 
@@ -105,22 +105,22 @@ namespace App.ParamEditor
                        ((CITACDATA)SelectedObject).VyrobniCisloPlynomeru = meterSerialTextBox.Text;
                    }
 
-                   if (k == maxFlowTextBox && maxFlowTextBox.Text != string.Empty && hostWindow.ReadValue(maxFlowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == maxFlowTextBox && maxFlowTextBox.Text != string.Empty && hostWindow.ValidateTextBox(maxFlowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ((CITACDATA)SelectedObject).MaxPrutok = (float)hostWindow.ReadValue(maxFlowTextBox, AppConstants.FieldRole.Float).Value;
+                       ((CITACDATA)SelectedObject).MaxPrutok = (float)hostWindow.ValidateTextBox(maxFlowTextBox, AppConstants.FieldRole.Float).Value;
                    }
 
-                   if (k == minFlowTextBox && minFlowTextBox.Text != string.Empty && hostWindow.ReadValue(minFlowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == minFlowTextBox && minFlowTextBox.Text != string.Empty && hostWindow.ValidateTextBox(minFlowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ((CITACDATA)SelectedObject).MinPrutok = (float)hostWindow.ReadValue(minFlowTextBox, AppConstants.FieldRole.Float).Value;
+                       ((CITACDATA)SelectedObject).MinPrutok = (float)hostWindow.ValidateTextBox(minFlowTextBox, AppConstants.FieldRole.Float).Value;
                    }
 
-                   if (k == runUpTimeTextBox && runUpTimeTextBox.Text != string.Empty && hostWindow.ReadValue(runUpTimeTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == runUpTimeTextBox && runUpTimeTextBox.Text != string.Empty && hostWindow.ValidateTextBox(runUpTimeTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((CITACDATA)SelectedObject).CasRozbehDobeh = (ushort)hostWindow.ReadValue(runUpTimeTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((CITACDATA)SelectedObject).CasRozbehDobeh = (ushort)hostWindow.ValidateTextBox(runUpTimeTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
-                   if (k == replacementPressureTextBox && replacementPressureTextBox.Text != string.Empty && hostWindow.ReadValue(replacementPressureTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   if (k == replacementPressureTextBox && replacementPressureTextBox.Text != string.Empty && hostWindow.ValidateTextBox(replacementPressureTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
                    {
                        // The unit comes from the selected source's unit if the item carries one,
                        // otherwise from the system default pressure unit.
@@ -143,12 +143,12 @@ namespace App.ParamEditor
                        // source. For example, with offset 0 and factor 2, an entry of 10 is stored
                        // as 5. The result passes through a string under the current culture and is
                        // parsed back as a float by Convert.ToSingle.
-                       string data = (((double)hostWindow.ReadValue(replacementPressureTextBox, AppConstants.FieldRole.Double).Value - Constants.OffsetJednotek[typ]) / Constants.DigitJednotek[typ]).ToString();
+                       string data = (((double)hostWindow.ValidateTextBox(replacementPressureTextBox, AppConstants.FieldRole.Double).Value - Constants.OffsetJednotek[typ]) / Constants.DigitJednotek[typ]).ToString();
                        ((KOEFPREPDATA)SelectedObject).AdresaDatTlaku.Update(adresa);
                        ((KOEFPREPDATA)SelectedObject).NahradniTlak = Convert.ToSingle(data);
                    }
 
-                   if (k == replacementTemperatureTextBox && replacementTemperatureTextBox.Text != string.Empty && hostWindow.ReadValue(replacementTemperatureTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   if (k == replacementTemperatureTextBox && replacementTemperatureTextBox.Text != string.Empty && hostWindow.ValidateTextBox(replacementTemperatureTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
                    {
                        UNIT typ = default(UNIT);
                        ANALOGDATA adresa = null;
@@ -167,14 +167,14 @@ namespace App.ParamEditor
 
                        // Same conversion as the replacement pressure, using the temperature unit
                        // tables. With offset 2 and factor 1, an entry of 22 is stored as 20.
-                       string data = (((double)hostWindow.ReadValue(replacementTemperatureTextBox, AppConstants.FieldRole.Double).Value - Constants.OffsetJednotek[typ]) / Constants.DigitJednotek[typ]).ToString();
+                       string data = (((double)hostWindow.ValidateTextBox(replacementTemperatureTextBox, AppConstants.FieldRole.Double).Value - Constants.OffsetJednotek[typ]) / Constants.DigitJednotek[typ]).ToString();
                        ((KOEFPREPDATA)SelectedObject).AdresaDatTeploty.Update(adresa);
                        ((KOEFPREPDATA)SelectedObject).NahradniTeplota = Convert.ToSingle(data);
                    }
 
-                   if (k == replacementCompressibilityTextBox && replacementCompressibilityTextBox.Text != string.Empty && hostWindow.ReadValue(replacementCompressibilityTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == replacementCompressibilityTextBox && replacementCompressibilityTextBox.Text != string.Empty && hostWindow.ValidateTextBox(replacementCompressibilityTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ((KOEFPREPDATA)SelectedObject).NahradniKompresibilita = (float)hostWindow.ReadValue(replacementCompressibilityTextBox, AppConstants.FieldRole.Float).Value;
+                       ((KOEFPREPDATA)SelectedObject).NahradniKompresibilita = (float)hostWindow.ValidateTextBox(replacementCompressibilityTextBox, AppConstants.FieldRole.Float).Value;
                    }
 
                    // Modem text fields are stored even when empty, so clearing a box clears the
@@ -285,195 +285,195 @@ namespace App.ParamEditor
 
                    // There is no empty-text test here, so whether an empty box changes the port
                    // depends only on ReadValue's IsInvalid.
-                   if (k == listeningPortTextBox && hostWindow.ReadValue(listeningPortTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == listeningPortTextBox && hostWindow.ValidateTextBox(listeningPortTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).ListeningPort = (ushort)hostWindow.ReadValue(listeningPortTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((MODEMDATA)SelectedObject).ListeningPort = (ushort)hostWindow.ValidateTextBox(listeningPortTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    // Parsed as a 32-bit unsigned value, not as text, so leading zeros are not
                    // kept.
-                   if (k == plmnTextBox && hostWindow.ReadValue(plmnTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   if (k == plmnTextBox && hostWindow.ValidateTextBox(plmnTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).PLMN = (uint)hostWindow.ReadValue(plmnTextBox, AppConstants.FieldRole.UInt32).Value;
+                       ((MODEMDATA)SelectedObject).PLMN = (uint)hostWindow.ValidateTextBox(plmnTextBox, AppConstants.FieldRole.UInt32).Value;
                    }
 
-                   if (k == earfcnTextBox && hostWindow.ReadValue(earfcnTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == earfcnTextBox && hostWindow.ValidateTextBox(earfcnTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).EARFCN = (ushort)hostWindow.ReadValue(earfcnTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((MODEMDATA)SelectedObject).EARFCN = (ushort)hostWindow.ValidateTextBox(earfcnTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    // Stored as a byte, so only values 0–255 pass as valid.
-                   if (k == bandTextBox && hostWindow.ReadValue(bandTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == bandTextBox && hostWindow.ValidateTextBox(bandTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).band = (byte)hostWindow.ReadValue(bandTextBox, AppConstants.FieldRole.Byte).Value;
+                       ((MODEMDATA)SelectedObject).band = (byte)hostWindow.ValidateTextBox(bandTextBox, AppConstants.FieldRole.Byte).Value;
                    }
 
                    //Nastaveni->Vypocty
-                   if (k == barometricPressureTextBox && hostWindow.ReadValue(barometricPressureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == barometricPressureTextBox && hostWindow.ValidateTextBox(barometricPressureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Here the stored value is entry / factor + offset. With factor 2 and
                        // offset 1, an entry of 10 is stored as 6.
-                       ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle((float)hostWindow.ReadValue(barometricPressureTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                       ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle((float)hostWindow.ValidateTextBox(barometricPressureTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
                    }
 
-                   if (k == altitudeTextBox && hostWindow.ReadValue(altitudeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == altitudeTextBox && hostWindow.ValidateTextBox(altitudeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Same form as the barometric pressure (entry / factor + offset), using the
                        // default altitude unit.
-                       ParamTree.SystemData.Vyska = Convert.ToSingle((float)hostWindow.ReadValue(altitudeTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
+                       ParamTree.SystemData.Vyska = Convert.ToSingle((float)hostWindow.ValidateTextBox(altitudeTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
                    }
 
-                   if (k == CalorificTextBox && hostWindow.ReadValue(CalorificTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == CalorificTextBox && hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Same form (entry / factor + offset), using the default unit for calorific
                        // value.
-                       ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ReadValue(CalorificTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+                       ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
                    }
 
-                   if (k == HutnotaTextBox && hostWindow.ReadValue(HutnotaTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == HutnotaTextBox && hostWindow.ValidateTextBox(HutnotaTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Stored as entered, with no unit table applied.
-                       ParamTree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ReadValue(HutnotaTextBox, AppConstants.FieldRole.Float).Value);
+                       ParamTree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ValidateTextBox(HutnotaTextBox, AppConstants.FieldRole.Float).Value);
                    }
 
-                   if (k == methaneTextBox && hostWindow.ReadValue(methaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == methaneTextBox && hostWindow.ValidateTextBox(methaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C1H4 = (float)hostWindow.ReadValue(methaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C1H4 = (float)hostWindow.ValidateTextBox(methaneTextBox, AppConstants.FieldRole.Float).Value;
                        // The summary is refreshed after each single component is stored, so it
                        // always reflects the component just changed.
                        UpdateCompositionSummary();
                    }
 
-                   if (k == nitrogenTextBox && hostWindow.ReadValue(nitrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == nitrogenTextBox && hostWindow.ValidateTextBox(nitrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.N2_H2 = (float)hostWindow.ReadValue(nitrogenTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.N2_H2 = (float)hostWindow.ValidateTextBox(nitrogenTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == carbonDioxideTextBox && hostWindow.ReadValue(carbonDioxideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == carbonDioxideTextBox && hostWindow.ValidateTextBox(carbonDioxideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.CO2 = (float)hostWindow.ReadValue(carbonDioxideTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.CO2 = (float)hostWindow.ValidateTextBox(carbonDioxideTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == ethaneTextBox && hostWindow.ReadValue(ethaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == ethaneTextBox && hostWindow.ValidateTextBox(ethaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C2H6 = (float)hostWindow.ReadValue(ethaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C2H6 = (float)hostWindow.ValidateTextBox(ethaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == propaneTextBox && hostWindow.ReadValue(propaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == propaneTextBox && hostWindow.ValidateTextBox(propaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C3H8 = (float)hostWindow.ReadValue(propaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C3H8 = (float)hostWindow.ValidateTextBox(propaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == waterTextBox && hostWindow.ReadValue(waterTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == waterTextBox && hostWindow.ValidateTextBox(waterTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.H2O = (float)hostWindow.ReadValue(waterTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.H2O = (float)hostWindow.ValidateTextBox(waterTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == hydrogenSulfideTextBox && hostWindow.ReadValue(hydrogenSulfideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == hydrogenSulfideTextBox && hostWindow.ValidateTextBox(hydrogenSulfideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.H2S = (float)hostWindow.ReadValue(hydrogenSulfideTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.H2S = (float)hostWindow.ValidateTextBox(hydrogenSulfideTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == hydrogenTextBox && hostWindow.ReadValue(hydrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == hydrogenTextBox && hostWindow.ValidateTextBox(hydrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.H2 = (float)hostWindow.ReadValue(hydrogenTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.H2 = (float)hostWindow.ValidateTextBox(hydrogenTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == carbonMonoxideTextBox && hostWindow.ReadValue(carbonMonoxideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == carbonMonoxideTextBox && hostWindow.ValidateTextBox(carbonMonoxideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.CO = (float)hostWindow.ReadValue(carbonMonoxideTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.CO = (float)hostWindow.ValidateTextBox(carbonMonoxideTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == oxygenTextBox && hostWindow.ReadValue(oxygenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == oxygenTextBox && hostWindow.ValidateTextBox(oxygenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.O2 = (float)hostWindow.ReadValue(oxygenTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.O2 = (float)hostWindow.ValidateTextBox(oxygenTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == isoButaneTextBox && hostWindow.ReadValue(isoButaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == isoButaneTextBox && hostWindow.ValidateTextBox(isoButaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.iC4H10 = (float)hostWindow.ReadValue(isoButaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.iC4H10 = (float)hostWindow.ValidateTextBox(isoButaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == normalButaneTextBox && hostWindow.ReadValue(normalButaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == normalButaneTextBox && hostWindow.ValidateTextBox(normalButaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.nC4H10 = (float)hostWindow.ReadValue(normalButaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.nC4H10 = (float)hostWindow.ValidateTextBox(normalButaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == isoPentaneTextBox && hostWindow.ReadValue(isoPentaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == isoPentaneTextBox && hostWindow.ValidateTextBox(isoPentaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.iC5H12 = (float)hostWindow.ReadValue(isoPentaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.iC5H12 = (float)hostWindow.ValidateTextBox(isoPentaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == normalPentaneTextBox && hostWindow.ReadValue(normalPentaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == normalPentaneTextBox && hostWindow.ValidateTextBox(normalPentaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.nC5H12 = (float)hostWindow.ReadValue(normalPentaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.nC5H12 = (float)hostWindow.ValidateTextBox(normalPentaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == hexaneTextBox && hostWindow.ReadValue(hexaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == hexaneTextBox && hostWindow.ValidateTextBox(hexaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C6H14 = (float)hostWindow.ReadValue(hexaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C6H14 = (float)hostWindow.ValidateTextBox(hexaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == heptaneTextBox && hostWindow.ReadValue(heptaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == heptaneTextBox && hostWindow.ValidateTextBox(heptaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C7H16 = (float)hostWindow.ReadValue(heptaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C7H16 = (float)hostWindow.ValidateTextBox(heptaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == octaneTextBox && hostWindow.ReadValue(octaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == octaneTextBox && hostWindow.ValidateTextBox(octaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C8H18 = (float)hostWindow.ReadValue(octaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C8H18 = (float)hostWindow.ValidateTextBox(octaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == nonaneTextBox && hostWindow.ReadValue(nonaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == nonaneTextBox && hostWindow.ValidateTextBox(nonaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C9H20 = (float)hostWindow.ReadValue(nonaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C9H20 = (float)hostWindow.ValidateTextBox(nonaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == decaneTextBox && hostWindow.ReadValue(decaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == decaneTextBox && hostWindow.ValidateTextBox(decaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C10H22 = (float)hostWindow.ReadValue(decaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C10H22 = (float)hostWindow.ValidateTextBox(decaneTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == heliumTextBox && hostWindow.ReadValue(heliumTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == heliumTextBox && hostWindow.ValidateTextBox(heliumTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.He = (float)hostWindow.ReadValue(heliumTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.He = (float)hostWindow.ValidateTextBox(heliumTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == argonTextBox && hostWindow.ReadValue(argonTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == argonTextBox && hostWindow.ValidateTextBox(argonTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.Ar = (float)hostWindow.ReadValue(argonTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.Ar = (float)hostWindow.ValidateTextBox(argonTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == referenceTemperature1TextBox && hostWindow.ReadValue(referenceTemperature1TextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == referenceTemperature1TextBox && hostWindow.ValidateTextBox(referenceTemperature1TextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // The two extra reference temperatures are stored as entered, with no unit
                        // table, unlike the main reference temperature below.
-                       ParamTree.SystemData.VztaznaTeplota1 = (float)hostWindow.ReadValue(referenceTemperature1TextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.VztaznaTeplota1 = (float)hostWindow.ValidateTextBox(referenceTemperature1TextBox, AppConstants.FieldRole.Float).Value;
                    }
 
-                   if (k == referenceTemperature2TextBox && hostWindow.ReadValue(referenceTemperature2TextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == referenceTemperature2TextBox && hostWindow.ValidateTextBox(referenceTemperature2TextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.VztaznaTeplota2 = (float)hostWindow.ReadValue(referenceTemperature2TextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.VztaznaTeplota2 = (float)hostWindow.ValidateTextBox(referenceTemperature2TextBox, AppConstants.FieldRole.Float).Value;
                    }
 
                    //Nastaveni->Stanice
@@ -494,71 +494,71 @@ namespace App.ParamEditor
                    }
 
                    // The description is updated before Hodnota is assigned.
-                   if (k == ValueText && ValueText.Text != string.Empty && hostWindow.ReadValue(ValueText, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == ValueText && ValueText.Text != string.Empty && hostWindow.ValidateTextBox(ValueText, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        UpdateDescription();
-                       ((SETPOINTDATA)SelectedObject).Hodnota = (float)hostWindow.ReadValue(ValueText, AppConstants.FieldRole.Float).Value;
+                       ((SETPOINTDATA)SelectedObject).Hodnota = (float)hostWindow.ValidateTextBox(ValueText, AppConstants.FieldRole.Float).Value;
                    }
 
-                   if (k == TimeText && TimeText.Text != string.Empty && hostWindow.ReadValue(TimeText, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == TimeText && TimeText.Text != string.Empty && hostWindow.ValidateTextBox(TimeText, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ((SETPOINTDATA)SelectedObject).CasTrvani = Convert.ToByte((float)hostWindow.ReadValue(TimeText, AppConstants.FieldRole.Float).Value);
+                       ((SETPOINTDATA)SelectedObject).CasTrvani = Convert.ToByte((float)hostWindow.ValidateTextBox(TimeText, AppConstants.FieldRole.Float).Value);
                    }
 
                    // A range expression is built only when both boxes parse to a value. Editing
                    // either box rebuilds it from the pair.
-                   if ((k == firstValueTextBox || k == secondValueTextBox) && firstValueTextBox.Text != string.Empty && hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   if ((k == firstValueTextBox || k == secondValueTextBox) && firstValueTextBox.Text != string.Empty && hostWindow.ValidateTextBox(firstValueTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
                    {
-                       if (hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).Value != null && hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).Value != null)
+                       if (hostWindow.ValidateTextBox(firstValueTextBox, AppConstants.FieldRole.Double).Value != null && hostWindow.ValidateTextBox(secondValueTextBox, AppConstants.FieldRole.Double).Value != null)
                        {
-                           BuildRangeExpression((double)hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).Value, (double)hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).Value);
+                           BuildRangeExpression((double)hostWindow.ValidateTextBox(firstValueTextBox, AppConstants.FieldRole.Double).Value, (double)hostWindow.ValidateTextBox(secondValueTextBox, AppConstants.FieldRole.Double).Value);
                        }
                    }
 
                    // When the second box is edited with both values valid, the block above has
                    // already built the expression from the same pair.
-                   if (k == secondValueTextBox && secondValueTextBox.Text != string.Empty && hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
+                   if (k == secondValueTextBox && secondValueTextBox.Text != string.Empty && hostWindow.ValidateTextBox(secondValueTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
                    {
-                       if (hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).Value != null && hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).Value != null)
+                       if (hostWindow.ValidateTextBox(firstValueTextBox, AppConstants.FieldRole.Double).Value != null && hostWindow.ValidateTextBox(secondValueTextBox, AppConstants.FieldRole.Double).Value != null)
                        {
-                           BuildRangeExpression((double)hostWindow.ReadValue(firstValueTextBox, AppConstants.FieldRole.Double).Value, (double)hostWindow.ReadValue(secondValueTextBox, AppConstants.FieldRole.Double).Value);
+                           BuildRangeExpression((double)hostWindow.ValidateTextBox(firstValueTextBox, AppConstants.FieldRole.Double).Value, (double)hostWindow.ValidateTextBox(secondValueTextBox, AppConstants.FieldRole.Double).Value);
                        }
                    }
 
                    // Stored as a signed byte, so only −128 to 127 pass as valid.
-                   if (k == gmtOffsetTextBox && gmtOffsetTextBox.Text != string.Empty && hostWindow.ReadValue(gmtOffsetTextBox, AppConstants.FieldRole.SByte).IsInvalid == false)
+                   if (k == gmtOffsetTextBox && gmtOffsetTextBox.Text != string.Empty && hostWindow.ValidateTextBox(gmtOffsetTextBox, AppConstants.FieldRole.SByte).IsInvalid == false)
                    {
-                       ParamTree.SystemData.PosunGMT = (sbyte)(hostWindow.ReadValue(gmtOffsetTextBox, AppConstants.FieldRole.SByte).Value);
+                       ParamTree.SystemData.PosunGMT = (sbyte)(hostWindow.ValidateTextBox(gmtOffsetTextBox, AppConstants.FieldRole.SByte).Value);
                    }
 
-                   if (k == referencePressureTextBox && referencePressureTextBox.Text != string.Empty && hostWindow.ReadValue(referencePressureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == referencePressureTextBox && referencePressureTextBox.Text != string.Empty && hostWindow.ValidateTextBox(referencePressureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Stored as (entry − offset) / factor in the system's default pressure
                        // unit. With offset 0 and factor 2, an entry of 10 is stored as 5.
-                       ParamTree.SystemData.VztaznyTlak = Convert.ToSingle(((float)hostWindow.ReadValue(referencePressureTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                       ParamTree.SystemData.VztaznyTlak = Convert.ToSingle(((float)hostWindow.ValidateTextBox(referencePressureTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
                    }
 
-                   if (k == referenceTemperatureTextBox && referenceTemperatureTextBox.Text != string.Empty && hostWindow.ReadValue(referenceTemperatureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == referenceTemperatureTextBox && referenceTemperatureTextBox.Text != string.Empty && hostWindow.ValidateTextBox(referenceTemperatureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Same form as the reference pressure, using the default temperature unit.
-                       ParamTree.SystemData.VztaznaTeplota = Convert.ToSingle(((float)hostWindow.ReadValue(referenceTemperatureTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
+                       ParamTree.SystemData.VztaznaTeplota = Convert.ToSingle(((float)hostWindow.ValidateTextBox(referenceTemperatureTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
                    }
 
-                   if (k == minTemperatureLimitTextBox && minTemperatureLimitTextBox.Text != string.Empty && hostWindow.ReadValue(minTemperatureLimitTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == minTemperatureLimitTextBox && minTemperatureLimitTextBox.Text != string.Empty && hostWindow.ValidateTextBox(minTemperatureLimitTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Uses the same default-temperature conversion as the reference
                        // temperature.
-                       ParamTree.SystemData.MinMezTeploty = Convert.ToSingle(((float)hostWindow.ReadValue(minTemperatureLimitTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
+                       ParamTree.SystemData.MinMezTeploty = Convert.ToSingle(((float)hostWindow.ValidateTextBox(minTemperatureLimitTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
                    }
 
-                   if (k == activeTimeTextBox && activeTimeTextBox.Text != string.Empty && hostWindow.ReadValue(activeTimeTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == activeTimeTextBox && activeTimeTextBox.Text != string.Empty && hostWindow.ValidateTextBox(activeTimeTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
                        // With short pulses the entered value is stored doubled, so 50 is stored as
                        // 100. Entries are capped at 100, so the stored value is at most 200 and
                        // fits the byte. Without short pulses the entry is stored as entered.
                        if (((IMPVYSTUPDATA)SelectedObject).Bit_KratkyPuls)
                        {
-                           if ((Convert.ToByte(hostWindow.ReadValue(activeTimeTextBox, AppConstants.FieldRole.Byte).Value) > 100))
+                           if ((Convert.ToByte(hostWindow.ValidateTextBox(activeTimeTextBox, AppConstants.FieldRole.Byte).Value) > 100))
                            {
                                hostWindow.ShowWarning(CommonCore.Properties.Resources.sMax + ", " + CommonCore.Properties.Resources.sHodnota);
                                // Writing "100" into the focused box re-enters this handler, which
@@ -566,53 +566,53 @@ namespace App.ParamEditor
                                // now "100", and stores the same 200.
                                activeTimeTextBox.Text = "100";
                            }
-                           ((IMPVYSTUPDATA)SelectedObject).CasSepnuti = Convert.ToByte((byte)(hostWindow.ReadValue(activeTimeTextBox, AppConstants.FieldRole.Byte).Value) * 2);
+                           ((IMPVYSTUPDATA)SelectedObject).CasSepnuti = Convert.ToByte((byte)(hostWindow.ValidateTextBox(activeTimeTextBox, AppConstants.FieldRole.Byte).Value) * 2);
                        }
                        else
                        {
-                           ((IMPVYSTUPDATA)SelectedObject).CasSepnuti = (byte)(hostWindow.ReadValue(activeTimeTextBox, AppConstants.FieldRole.Byte).Value);
+                           ((IMPVYSTUPDATA)SelectedObject).CasSepnuti = (byte)(hostWindow.ValidateTextBox(activeTimeTextBox, AppConstants.FieldRole.Byte).Value);
                        }
 
                    }
 
-                   if (k == releaseTimeTextBox && releaseTimeTextBox.Text != string.Empty && hostWindow.ReadValue(releaseTimeTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == releaseTimeTextBox && releaseTimeTextBox.Text != string.Empty && hostWindow.ValidateTextBox(releaseTimeTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((IMPVYSTUPDATA)SelectedObject).CasRozepnuti = (byte)(hostWindow.ReadValue(releaseTimeTextBox, AppConstants.FieldRole.Byte).Value);
+                       ((IMPVYSTUPDATA)SelectedObject).CasRozepnuti = (byte)(hostWindow.ValidateTextBox(releaseTimeTextBox, AppConstants.FieldRole.Byte).Value);
                    }
 
                    // The shown item is refreshed so it displays the new database id.
-                   if (k == databaseIdTextBox && databaseIdTextBox.Text != string.Empty && hostWindow.ReadValue(databaseIdTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == databaseIdTextBox && databaseIdTextBox.Text != string.Empty && hostWindow.ValidateTextBox(databaseIdTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((VELICINADATA)SelectedObject).IDVDatabazi = (ushort)hostWindow.ReadValue(databaseIdTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((VELICINADATA)SelectedObject).IDVDatabazi = (ushort)hostWindow.ValidateTextBox(databaseIdTextBox, AppConstants.FieldRole.UInt16).Value;
                        RefreshSelectedItemDisplay();
                    }
 
-                   if (k == address1TextBox && address1TextBox.Text != string.Empty && hostWindow.ReadValue(address1TextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == address1TextBox && address1TextBox.Text != string.Empty && hostWindow.ValidateTextBox(address1TextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
                        // Adresa1 is a system-wide value, so the display of the current object is
                        // rebuilt after it changes.
-                       ParamTree.SystemData.Adresa1 = (ushort)hostWindow.ReadValue(address1TextBox, AppConstants.FieldRole.UInt16).Value;
+                       ParamTree.SystemData.Adresa1 = (ushort)hostWindow.ValidateTextBox(address1TextBox, AppConstants.FieldRole.UInt16).Value;
                        RefreshForObject(SelectedObject);
                    }
 
-                   if (k == address2TextBox && address2TextBox.Text != string.Empty && hostWindow.ReadValue(address2TextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == address2TextBox && address2TextBox.Text != string.Empty && hostWindow.ValidateTextBox(address2TextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
                        // Adresa2 is also system-wide and is limited to a byte, so the display is
                        // rebuilt.
-                       ParamTree.SystemData.Adresa2 = (byte)hostWindow.ReadValue(address2TextBox, AppConstants.FieldRole.Byte).Value;
+                       ParamTree.SystemData.Adresa2 = (byte)hostWindow.ValidateTextBox(address2TextBox, AppConstants.FieldRole.Byte).Value;
                        RefreshForObject(SelectedObject);
                    }
 
                    // This address belongs to the selected device object, not to the system data
                    // above.
-                   if (k == deviceAddress1TextBox && deviceAddress1TextBox.Text != string.Empty && hostWindow.ReadValue(deviceAddress1TextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == deviceAddress1TextBox && deviceAddress1TextBox.Text != string.Empty && hostWindow.ValidateTextBox(deviceAddress1TextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((ELCOR2DATA)SelectedObject).Adresa1 = (ushort)hostWindow.ReadValue(deviceAddress1TextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((ELCOR2DATA)SelectedObject).Adresa1 = (ushort)hostWindow.ValidateTextBox(deviceAddress1TextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
-                   if (k == deviceAddressTextBox && deviceAddressTextBox.Text != string.Empty && hostWindow.ReadValue(deviceAddressTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == deviceAddressTextBox && deviceAddressTextBox.Text != string.Empty && hostWindow.ValidateTextBox(deviceAddressTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((ELCOR2DATA)SelectedObject).Adresa = (byte)hostWindow.ReadValue(deviceAddressTextBox, AppConstants.FieldRole.Byte).Value;
+                       ((ELCOR2DATA)SelectedObject).Adresa = (byte)hostWindow.ValidateTextBox(deviceAddressTextBox, AppConstants.FieldRole.Byte).Value;
                    }
 
                    // The password is stored even when empty.
@@ -630,36 +630,36 @@ namespace App.ParamEditor
                    }
 
 
-                   if (k == DurationText && DurationText.Text != string.Empty && hostWindow.ReadValue(DurationText, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == DurationText && DurationText.Text != string.Empty && hostWindow.ValidateTextBox(DurationText, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((VELICINABINDATA)SelectedObject).CasTrvani = (byte)(hostWindow.ReadValue(DurationText, AppConstants.FieldRole.Byte).Value);
+                       ((VELICINABINDATA)SelectedObject).CasTrvani = (byte)(hostWindow.ValidateTextBox(DurationText, AppConstants.FieldRole.Byte).Value);
                    }
 
-                   if (k == alarmRetryTimeoutTextBox && alarmRetryTimeoutTextBox.Text != string.Empty && hostWindow.ReadValue(alarmRetryTimeoutTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == alarmRetryTimeoutTextBox && alarmRetryTimeoutTextBox.Text != string.Empty && hostWindow.ValidateTextBox(alarmRetryTimeoutTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).TimeoutOpakovaniAlarmu = (ushort)hostWindow.ReadValue(alarmRetryTimeoutTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((MODEMDATA)SelectedObject).TimeoutOpakovaniAlarmu = (ushort)hostWindow.ValidateTextBox(alarmRetryTimeoutTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
-                   if (k == alarmRetryCountTextBox && alarmRetryCountTextBox.Text != string.Empty && hostWindow.ReadValue(alarmRetryCountTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == alarmRetryCountTextBox && alarmRetryCountTextBox.Text != string.Empty && hostWindow.ValidateTextBox(alarmRetryCountTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).PocetOpakovaniAlarmu = (byte)(hostWindow.ReadValue(alarmRetryCountTextBox, AppConstants.FieldRole.Byte).Value);
+                       ((MODEMDATA)SelectedObject).PocetOpakovaniAlarmu = (byte)(hostWindow.ValidateTextBox(alarmRetryCountTextBox, AppConstants.FieldRole.Byte).Value);
                    }
 
-                   if (k == pingPeriodTextBox && pingPeriodTextBox.Text != string.Empty && hostWindow.ReadValue(pingPeriodTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == pingPeriodTextBox && pingPeriodTextBox.Text != string.Empty && hostWindow.ValidateTextBox(pingPeriodTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).PeriodaPing = (ushort)hostWindow.ReadValue(pingPeriodTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((MODEMDATA)SelectedObject).PeriodaPing = (ushort)hostWindow.ValidateTextBox(pingPeriodTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    // Range limits are stored as entered. Nothing here keeps the minimum below the
                    // maximum.
-                   if (k == minRangeTextBox && minRangeTextBox.Text != string.Empty && hostWindow.ReadValue(minRangeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == minRangeTextBox && minRangeTextBox.Text != string.Empty && hostWindow.ValidateTextBox(minRangeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ((ANALOGDATA)SelectedObject).MinMericiRozsah = (float)hostWindow.ReadValue(minRangeTextBox, AppConstants.FieldRole.Float).Value;
+                       ((ANALOGDATA)SelectedObject).MinMericiRozsah = (float)hostWindow.ValidateTextBox(minRangeTextBox, AppConstants.FieldRole.Float).Value;
                    }
 
-                   if (k == maxRangeTextBox && maxRangeTextBox.Text != string.Empty && hostWindow.ReadValue(maxRangeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == maxRangeTextBox && maxRangeTextBox.Text != string.Empty && hostWindow.ValidateTextBox(maxRangeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ((ANALOGDATA)SelectedObject).MaxMericiRozsah = (float)hostWindow.ReadValue(maxRangeTextBox, AppConstants.FieldRole.Float).Value;
+                       ((ANALOGDATA)SelectedObject).MaxMericiRozsah = (float)hostWindow.ValidateTextBox(maxRangeTextBox, AppConstants.FieldRole.Float).Value;
                    }
 
                    // The address and port go to whichever client type is selected. Other types are
@@ -781,9 +781,9 @@ namespace App.ParamEditor
                    }
 
                    // Stored as a byte, so 0–255.
-                   if (k == modbusTimeoutTextBox && modbusTimeoutTextBox.Text != string.Empty && hostWindow.ReadValue(modbusTimeoutTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == modbusTimeoutTextBox && modbusTimeoutTextBox.Text != string.Empty && hostWindow.ValidateTextBox(modbusTimeoutTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((PRISTROJMODBUSDATA)SelectedObject).Timeout = (byte)(hostWindow.ReadValue(modbusTimeoutTextBox, AppConstants.FieldRole.Byte).Value);
+                       ((PRISTROJMODBUSDATA)SelectedObject).Timeout = (byte)(hostWindow.ValidateTextBox(modbusTimeoutTextBox, AppConstants.FieldRole.Byte).Value);
                    }
 
                    #region OPTOMIOX
@@ -793,9 +793,9 @@ namespace App.ParamEditor
                        {
                            // An empty box clears the codeword, while an invalid entry leaves the
                            // previous one in place.
-                           if (hostWindow.ReadValue(codeword1TextBox, AppConstants.FieldRole.Codeword).IsInvalid == false)
+                           if (hostWindow.ValidateTextBox(codeword1TextBox, AppConstants.FieldRole.Codeword).IsInvalid == false)
                            {
-                               ((DSFGKLIENTDATA)SelectedObject).Codeword1 = hostWindow.ReadValue(codeword1TextBox, AppConstants.FieldRole.Codeword).Value.ToString();
+                               ((DSFGKLIENTDATA)SelectedObject).Codeword1 = hostWindow.ValidateTextBox(codeword1TextBox, AppConstants.FieldRole.Codeword).Value.ToString();
                            }
                        }
                        else
@@ -810,9 +810,9 @@ namespace App.ParamEditor
                        // value.
                        if (codeword2TextBox.Text != string.Empty)
                        {
-                           if (hostWindow.ReadValue(codeword2TextBox, AppConstants.FieldRole.Codeword).IsInvalid == false)
+                           if (hostWindow.ValidateTextBox(codeword2TextBox, AppConstants.FieldRole.Codeword).IsInvalid == false)
                            {
-                               ((DSFGKLIENTDATA)SelectedObject).Codeword2 = hostWindow.ReadValue(codeword2TextBox, AppConstants.FieldRole.Codeword).Value.ToString();
+                               ((DSFGKLIENTDATA)SelectedObject).Codeword2 = hostWindow.ValidateTextBox(codeword2TextBox, AppConstants.FieldRole.Codeword).Value.ToString();
                            }
                        }
                        else
@@ -823,24 +823,24 @@ namespace App.ParamEditor
 
                    // Boxes 1–4 map to indices 0–3. Each block checks its own box, so their order
                    // in the code does not matter.
-                   if (k == instanceAddress2TextBox && hostWindow.ReadValue(instanceAddress2TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   if (k == instanceAddress2TextBox && hostWindow.ValidateTextBox(instanceAddress2TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[1] = (char)hostWindow.ReadValue(instanceAddress2TextBox, AppConstants.FieldRole.Char).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[1] = (char)hostWindow.ValidateTextBox(instanceAddress2TextBox, AppConstants.FieldRole.Char).Value;
                    }
 
-                   if (k == instanceAddress1TextBox && hostWindow.ReadValue(instanceAddress1TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   if (k == instanceAddress1TextBox && hostWindow.ValidateTextBox(instanceAddress1TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[0] = (char)hostWindow.ReadValue(instanceAddress1TextBox, AppConstants.FieldRole.Char).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[0] = (char)hostWindow.ValidateTextBox(instanceAddress1TextBox, AppConstants.FieldRole.Char).Value;
                    }
 
-                   if (k == instanceAddress3TextBox && hostWindow.ReadValue(instanceAddress3TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   if (k == instanceAddress3TextBox && hostWindow.ValidateTextBox(instanceAddress3TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[2] = (char)hostWindow.ReadValue(instanceAddress3TextBox, AppConstants.FieldRole.Char).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[2] = (char)hostWindow.ValidateTextBox(instanceAddress3TextBox, AppConstants.FieldRole.Char).Value;
                    }
 
-                   if (k == instanceAddress4TextBox && hostWindow.ReadValue(instanceAddress4TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   if (k == instanceAddress4TextBox && hostWindow.ValidateTextBox(instanceAddress4TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[3] = (char)hostWindow.ReadValue(instanceAddress4TextBox, AppConstants.FieldRole.Char).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[3] = (char)hostWindow.ValidateTextBox(instanceAddress4TextBox, AppConstants.FieldRole.Char).Value;
                    }
 
                    // Boxes 1–4 map to indices 0–3. The text is stored even when empty.
@@ -880,62 +880,62 @@ namespace App.ParamEditor
                    }
 
                    // Read as hexadecimal into 16 bits.
-                   if (k == crcSeedTextBox && hostWindow.ReadValue(crcSeedTextBox, AppConstants.FieldRole.HexUInt16).IsInvalid == false)
+                   if (k == crcSeedTextBox && hostWindow.ValidateTextBox(crcSeedTextBox, AppConstants.FieldRole.HexUInt16).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).CRC_seed = (ushort)hostWindow.ReadValue(crcSeedTextBox, AppConstants.FieldRole.HexUInt16).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).CRC_seed = (ushort)hostWindow.ValidateTextBox(crcSeedTextBox, AppConstants.FieldRole.HexUInt16).Value;
                    }
                    #endregion
 
                    #region IEC61107
                    // Parsed as a 16-bit unsigned value, so 0–65535.
-                   if (k == maxPacketSizeTextBox && hostWindow.ReadValue(maxPacketSizeTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == maxPacketSizeTextBox && hostWindow.ValidateTextBox(maxPacketSizeTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).GPRS_maxPaketSize = (ushort)hostWindow.ReadValue(maxPacketSizeTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).GPRS_maxPaketSize = (ushort)hostWindow.ValidateTextBox(maxPacketSizeTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
                    #endregion
                    // DLMS PER OBJEKT
                    #region DLMS
-                   if (k == pushStartDelayTextBox && hostWindow.ReadValue(pushStartDelayTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == pushStartDelayTextBox && hostWindow.ValidateTextBox(pushStartDelayTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].startDelay = (ushort)hostWindow.ReadValue(pushStartDelayTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].startDelay = (ushort)hostWindow.ValidateTextBox(pushStartDelayTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
-                   if (k == pushRepetitionDelayTextBox && hostWindow.ReadValue(pushRepetitionDelayTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == pushRepetitionDelayTextBox && hostWindow.ValidateTextBox(pushRepetitionDelayTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].repetitionDelay = (ushort)hostWindow.ReadValue(pushRepetitionDelayTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].repetitionDelay = (ushort)hostWindow.ValidateTextBox(pushRepetitionDelayTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
-                   if (k == pushRetriesTextBox && hostWindow.ReadValue(pushRetriesTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == pushRetriesTextBox && hostWindow.ValidateTextBox(pushRetriesTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].numberOfRetries = (byte)(hostWindow.ReadValue(pushRetriesTextBox, AppConstants.FieldRole.Byte).Value);
+                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].numberOfRetries = (byte)(hostWindow.ValidateTextBox(pushRetriesTextBox, AppConstants.FieldRole.Byte).Value);
                    }
 
                    // Read as a hexadecimal byte.
-                   if (k == lockPermissionTextBox && hostWindow.ReadValue(lockPermissionTextBox, AppConstants.FieldRole.HexByte).IsInvalid == false)
+                   if (k == lockPermissionTextBox && hostWindow.ValidateTextBox(lockPermissionTextBox, AppConstants.FieldRole.HexByte).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.permission = (byte)(hostWindow.ReadValue(lockPermissionTextBox, AppConstants.FieldRole.HexByte).Value);
+                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.permission = (byte)(hostWindow.ValidateTextBox(lockPermissionTextBox, AppConstants.FieldRole.HexByte).Value);
                    }
 
-                   if (k == lockDurationTextBox && hostWindow.ReadValue(lockDurationTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   if (k == lockDurationTextBox && hostWindow.ValidateTextBox(lockDurationTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.preset_duration_s = (uint)hostWindow.ReadValue(lockDurationTextBox, AppConstants.FieldRole.UInt32).Value;
+                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.preset_duration_s = (uint)hostWindow.ValidateTextBox(lockDurationTextBox, AppConstants.FieldRole.UInt32).Value;
                    }
 
-                   if (k == orphanedThresholdTextBox && hostWindow.ReadValue(orphanedThresholdTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == orphanedThresholdTextBox && hostWindow.ValidateTextBox(orphanedThresholdTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).orphanedThreshold = (ushort)hostWindow.ReadValue(orphanedThresholdTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((DLMSSERVERDATA)SelectedObject).orphanedThreshold = (ushort)hostWindow.ValidateTextBox(orphanedThresholdTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    // The high threshold is 32-bit, while the low threshold below is a single byte.
-                   if (k == frameCounterHighTextBox && hostWindow.ReadValue(frameCounterHighTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   if (k == frameCounterHighTextBox && hostWindow.ValidateTextBox(frameCounterHighTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.high_threshold = (uint)hostWindow.ReadValue(frameCounterHighTextBox, AppConstants.FieldRole.UInt32).Value;
+                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.high_threshold = (uint)hostWindow.ValidateTextBox(frameCounterHighTextBox, AppConstants.FieldRole.UInt32).Value;
                    }
 
 
-                   if (k == frameCounterLowTextBox && hostWindow.ReadValue(frameCounterLowTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == frameCounterLowTextBox && hostWindow.ValidateTextBox(frameCounterLowTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.low_threshold = (byte)hostWindow.ReadValue(frameCounterLowTextBox, AppConstants.FieldRole.Byte).Value;
+                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.low_threshold = (byte)hostWindow.ValidateTextBox(frameCounterLowTextBox, AppConstants.FieldRole.Byte).Value;
                    }
 
                    if (k == callContactTextBox)
@@ -958,9 +958,9 @@ namespace App.ParamEditor
                    }
 
                    // An empty box is skipped, so the stored overflow stays.
-                   if (k == timerOverflowTextBox && timerOverflowTextBox.Text != string.Empty && hostWindow.ReadValue(timerOverflowTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   if (k == timerOverflowTextBox && timerOverflowTextBox.Text != string.Empty && hostWindow.ValidateTextBox(timerOverflowTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
                    {
-                       ((TIMERDATA)SelectedObject).Preteceni = (uint)hostWindow.ReadValue(timerOverflowTextBox, AppConstants.FieldRole.UInt32).Value;
+                       ((TIMERDATA)SelectedObject).Preteceni = (uint)hostWindow.ValidateTextBox(timerOverflowTextBox, AppConstants.FieldRole.UInt32).Value;
                    }
 
                    #endregion

@@ -141,8 +141,8 @@ namespace App.ParamEditor
             PeriodComboBoxes.Add(periodCombo2);
             // The system data is the Tag here so the OBJEKTDATA cast and GetChannelLabel below
             // accept these combos.
-            PeriodComboBoxes[0].Tag = hostWindow.ActiveEditor.ParamTree.SystemData;
-            PeriodComboBoxes[1].Tag = hostWindow.ActiveEditor.ParamTree.SystemData;
+            PeriodComboBoxes[0].Tag = hostWindow.ActiveReportWindow.ParamTree.SystemData;
+            PeriodComboBoxes[1].Tag = hostWindow.ActiveReportWindow.ParamTree.SystemData;
             PeriodComboBoxes[0].Foreground = System.Windows.Media.Brushes.Black;
             PeriodComboBoxes[1].Foreground = System.Windows.Media.Brushes.Black;
             periodCombo1.Tag = PeriodComboBoxes[0].Tag;
@@ -157,11 +157,11 @@ namespace App.ParamEditor
             var list = new System.Collections.Generic.List<object>();
             int ID = 0;
             // Only direct children of the first root node are scanned, skipping input-board types.
-            for (; ID < hostWindow.ActiveEditor.ParamTree.Nodes[0].Nodes.Count; ID++)
+            for (; ID < hostWindow.ActiveReportWindow.ParamTree.Nodes[0].Nodes.Count; ID++)
             {
-                if (hostWindow.ActiveEditor.ParamTree.Nodes[0].Nodes[ID].Tag.Typ != Telves.Comms.Core.Enums.TYP.VSTUPNI_SIL_ZAR_E3 && hostWindow.ActiveEditor.ParamTree.Nodes[0].Nodes[ID].Tag.Typ != Telves.Comms.Core.Enums.TYP.VSTUPNI_DESKA)
+                if (hostWindow.ActiveReportWindow.ParamTree.Nodes[0].Nodes[ID].Tag.Typ != Telves.Comms.Core.Enums.TYP.VSTUPNI_SIL_ZAR_E3 && hostWindow.ActiveReportWindow.ParamTree.Nodes[0].Nodes[ID].Tag.Typ != Telves.Comms.Core.Enums.TYP.VSTUPNI_DESKA)
                 {
-                    list.Add(hostWindow.ActiveEditor.ParamTree.Nodes[0].Nodes[ID].Tag);
+                    list.Add(hostWindow.ActiveReportWindow.ParamTree.Nodes[0].Nodes[ID].Tag);
                 }
             }
             for (ID = 0; ID < list.Count; ID++)

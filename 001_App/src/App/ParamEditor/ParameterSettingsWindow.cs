@@ -162,9 +162,9 @@ namespace App.ParamEditor {
             CompositionCombo.SelectedIndex = 2;
             ApplyNormMode();
             CO2TextBox.Text = StringLookup.Get(-787194218);
-            ParamTree.SystemData.CO2 = (float)hostWindow.ReadNumber(CO2TextBox, AppConstants.FieldRole.Decimal).Value;
+            ParamTree.SystemData.CO2 = (float)hostWindow.ValidateTextBox(CO2TextBox, AppConstants.FieldRole.Decimal).Value;
             H2TextBox.Text = StringLookup.Get(-787194218);
-            ParamTree.SystemData.H2 = (float)hostWindow.ReadNumber(H2TextBox, AppConstants.FieldRole.Decimal).Value;
+            ParamTree.SystemData.H2 = (float)hostWindow.ValidateTextBox(H2TextBox, AppConstants.FieldRole.Decimal).Value;
             FillUnitComboWithSelection(CombustionHeatUnitComboBox, UNIT.SpalneTeplo, ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
             FillUnitComboWithSelection(BoilerWaterUnitComboBox, UNIT.Hustota, ParamTree.SystemData.TypHutnotaDefaultJednotka);
             // Unit selections are applied before the calorific value below is converted with the
@@ -188,8 +188,8 @@ namespace App.ParamEditor {
             // The relative density is turned into a density using the ratio of the gas and air
             // density table entries at index 1.
             HutnotaTextBox.Text = string.Format(StringLookup.Get(-787214132), relativeDensity * (Constants.PrepocetHustotyPlynu[1] / Constants.HustotaVzduchu[1]));
-            ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ReadNumber(CalorificTextBox, AppConstants.FieldRole.Decimal).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
-            ParamTree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ReadNumber(HutnotaTextBox, AppConstants.FieldRole.Decimal).Value);
+            ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Decimal).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+            ParamTree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ValidateTextBox(HutnotaTextBox, AppConstants.FieldRole.Decimal).Value);
             RefreshUnitLabels();
             hostWindow.AddMessage(CommonCore.Properties.Resources.sPrikazProveden);
         }

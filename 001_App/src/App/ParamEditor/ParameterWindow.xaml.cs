@@ -334,8 +334,8 @@ namespace App.ParamEditor
                 this.StationNameText.Text = this.ParamTree.SystemData.NazevStanice;
                 this.SerialNumberText.Text = string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloPristroje);
                 this.OutputGroup.Header = this.StationNameText.Text + StringLookup.Get(-787202882) + this.SerialNumberText.Text + StringLookup.Get(-787188641);
-                this.SerialNumberHelp.ToolTip = this.hostWindow.CreateHelpToolTip(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
-                this.SerialNumberHelp2.ToolTip = this.hostWindow.CreateHelpToolTip(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
+                this.SerialNumberHelp.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
+                this.SerialNumberHelp2.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
                 this.SelectComboItemByTag(this.ConstantACombo, this.ParamTree.SystemData.ArchivFakturaceDen);
                 this.SelectComboItemByTag(this.ConstantBCombo, this.ParamTree.SystemData.ArchivFakturaceMesic);
                 this.SelectComboItemByTag(this.BillingPeriodCombo, this.ParamTree.SystemData.ArchivFakturacePerioda);
@@ -379,7 +379,7 @@ namespace App.ParamEditor
                         break;
                     }
                 }
-                this.GasHourHelp.ToolTip = this.hostWindow.CreateHelpToolTip(CommonCore.Properties.Resources.sHelpPlynHodina);
+                this.GasHourHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpPlynHodina);
                 for (int i = 0; i < this.DstCombo.Items.Count; i++)
                 {
                     if (((REGIONDST) ((ComboBoxItem) this.DstCombo.Items[i]).Tag) == this.ParamTree.SystemData.RegionDST)
@@ -460,7 +460,7 @@ namespace App.ParamEditor
                 }
                 else
                 {
-                    this.MenuPasswordHelp.ToolTip = this.hostWindow.CreateHelpToolTip(CommonCore.Properties.Resources.sHelpMenuHeslo);
+                    this.MenuPasswordHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpMenuHeslo);
                     this.MenuPasswordRow.Visibility = Visibility.Visible;
                     this.MenuPasswordCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_ChranitMenuHeslem);
                 }
@@ -520,7 +520,7 @@ namespace App.ParamEditor
                 // 1.16 or newer.
                 if (this.IsExtended && (this.ParamTree.ConstParam.iVerzeSW >= 1.16))
                 {
-                    this.ExtendedDisplayHelp.ToolTip = this.hostWindow.CreateHelpToolTip(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
+                    this.ExtendedDisplayHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
                     this.ExtendedDisplayRow.Visibility = Visibility.Visible;
                     this.ExtendedDisplayCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni);
                 }

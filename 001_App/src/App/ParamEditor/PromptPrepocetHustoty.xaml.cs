@@ -72,13 +72,13 @@ namespace App.ParamEditor
             {
                 if (ResultBox.Text != string.Empty && ValueBox.Text != string.Empty)
                 {
-                    if (!mainWindow.ValidateTextBox(ValueBox, AppConstants.FieldRole.Decimal).ius)
+                    if (!mainWindow.ValidateTextBox(ValueBox, AppConstants.FieldRole.Decimal).IsInvalid)
                     {
                         double[] koeficienty = (double[])((ComboBoxItem)ConversionCombo.SelectedItem).Tag;
                         // The down arrow computes result = value × gas / air, e.g. 0.6 × 0.5 / 1.2
                         // = 0.25. The up arrow applies the inverse, so 0.25 / 0.5 × 1.2 gives 0.6
                         // back.
-                        ResultBox.Text = string.Format(StringLookup.ws(-787214132), (float)mainWindow.ValidateTextBox(ValueBox, AppConstants.FieldRole.Decimal).iut * koeficienty[1] / koeficienty[0]);
+                        ResultBox.Text = string.Format(StringLookup.ws(-787214132), (float)mainWindow.ValidateTextBox(ValueBox, AppConstants.FieldRole.Decimal).Value * koeficienty[1] / koeficienty[0]);
                     }
                 }
             }
@@ -86,10 +86,10 @@ namespace App.ParamEditor
             {
                 if (ResultBox.Text != string.Empty && ValueBox.Text != string.Empty)
                 {
-                    if (!mainWindow.ValidateTextBox(ResultBox, AppConstants.FieldRole.Decimal).ius)
+                    if (!mainWindow.ValidateTextBox(ResultBox, AppConstants.FieldRole.Decimal).IsInvalid)
                     {
                         double[] koeficienty = (double[])((ComboBoxItem)ConversionCombo.SelectedItem).Tag;
-                        ValueBox.Text = string.Format(StringLookup.ws(-787214132), (float)mainWindow.ValidateTextBox(ResultBox, AppConstants.FieldRole.Decimal).iut / koeficienty[1] * koeficienty[0]);
+                        ValueBox.Text = string.Format(StringLookup.ws(-787214132), (float)mainWindow.ValidateTextBox(ResultBox, AppConstants.FieldRole.Decimal).Value / koeficienty[1] * koeficienty[0]);
                     }
                 }
             }
@@ -127,7 +127,7 @@ namespace App.ParamEditor
             // unfocused box leaves OkButton as it is.
             if (pole.IsFocused && pole.Text != string.Empty)
             {
-                if (pole.Text != string.Empty && !mainWindow.ValidateTextBox(pole, AppConstants.FieldRole.Number).ius)
+                if (pole.Text != string.Empty && !mainWindow.ValidateTextBox(pole, AppConstants.FieldRole.Number).IsInvalid)
                 {
                     OkButton.IsEnabled = true;
                 }

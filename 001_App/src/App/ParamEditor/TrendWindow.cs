@@ -397,7 +397,7 @@ namespace App.ParamEditor
                 // Tells OnRowEditEnding to ask for a write; edits in any other element clear the
                 // flag.
                 valueEdited = true;
-                if (mainWindow.ValidateTextBox(e.EditingElement as TextBox, AppConstants.FieldRole.NumericValue).IsValid)
+                if (!mainWindow.ValidateTextBox(e.EditingElement as TextBox, AppConstants.FieldRole.NumericValue).IsInvalid)
                 {
                     editedValue = (double)mainWindow.ValidateTextBox(e.EditingElement as TextBox, AppConstants.FieldRole.NumericValue).Value;
                 }
