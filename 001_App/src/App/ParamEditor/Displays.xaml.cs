@@ -20,17 +20,12 @@ namespace App.ParamEditor
     /// <summary>
     /// Interaction logic for Displays.xaml
     /// </summary>
-    public sealed partial class Displays : Window
+    public sealed partial class ParameterWindow : Window
     {
-        private FrameWork hostWindow;
-
-        public TreeStructure ParamTree;
         /// <summary>
         /// Holds each page's last selection, so reopening a tab can restore it.
         /// </summary>
         private IndexState State;
-
-        public OBJEKTDATA SelectedObject;
 
         private ListView ActiveList;
         /// <summary>

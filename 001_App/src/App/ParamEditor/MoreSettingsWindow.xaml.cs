@@ -232,58 +232,58 @@ namespace App.ParamEditor
                 }
             }
 
-            firstDialog.hua.Text += CommonCore.Properties.Resources.sIn_AI.ToUpper() + "\r\n";
+            firstDialog.placeT.Text += CommonCore.Properties.Resources.sIn_AI.ToUpper() + "\r\n";
             // Each column gets a line for the heading, so the four columns stay aligned row for
             // row.
-            firstDialog.hub.Text += "\r\n";
-            firstDialog.huc.Text += "\r\n";
-            firstDialog.hud.Text += "\r\n";
+            firstDialog.floreT.Text += "\r\n";
+            firstDialog.wideT.Text += "\r\n";
+            firstDialog.feltT.Text += "\r\n";
             foreach (var item in outInAI)
             {
-                firstDialog.hua.Text += item[0] + "\r\n";
-                firstDialog.hub.Text += item[1] + "\r\n";
-                firstDialog.huc.Text += item[2] + "\r\n";
-                firstDialog.hud.Text += item[3] + "\r\n";
+                firstDialog.placeT.Text += item[0] + "\r\n";
+                firstDialog.floreT.Text += item[1] + "\r\n";
+                firstDialog.wideT.Text += item[2] + "\r\n";
+                firstDialog.feltT.Text += item[3] + "\r\n";
             }
             // hup is called after each of the first three groups but not after the last.
-            firstDialog.hup();
+            firstDialog.pridejKonecRadku();
 
-            firstDialog.hua.Text += CommonCore.Properties.Resources.sOut_AO.ToUpper() + "\r\n";
-            firstDialog.hub.Text += "\r\n";
-            firstDialog.huc.Text += "\r\n";
-            firstDialog.hud.Text += "\r\n";
+            firstDialog.placeT.Text += CommonCore.Properties.Resources.sOut_AO.ToUpper() + "\r\n";
+            firstDialog.floreT.Text += "\r\n";
+            firstDialog.wideT.Text += "\r\n";
+            firstDialog.feltT.Text += "\r\n";
             foreach (var item in outInAO)
             {
-                firstDialog.hua.Text += item[0] + "\r\n";
-                firstDialog.hub.Text += item[1] + "\r\n";
-                firstDialog.huc.Text += item[2] + "\r\n";
-                firstDialog.hud.Text += item[3] + "\r\n";
+                firstDialog.placeT.Text += item[0] + "\r\n";
+                firstDialog.floreT.Text += item[1] + "\r\n";
+                firstDialog.wideT.Text += item[2] + "\r\n";
+                firstDialog.feltT.Text += item[3] + "\r\n";
             }
-            firstDialog.hup();
+            firstDialog.pridejKonecRadku();
 
-            firstDialog.hua.Text += CommonCore.Properties.Resources.sIn_BI.ToUpper() + " a " + CommonCore.Properties.Resources.sIn_CI.ToUpper() + "\r\n";
-            firstDialog.hub.Text += "\r\n";
-            firstDialog.huc.Text += "\r\n";
-            firstDialog.hud.Text += "\r\n";
+            firstDialog.placeT.Text += CommonCore.Properties.Resources.sIn_BI.ToUpper() + " a " + CommonCore.Properties.Resources.sIn_CI.ToUpper() + "\r\n";
+            firstDialog.floreT.Text += "\r\n";
+            firstDialog.wideT.Text += "\r\n";
+            firstDialog.feltT.Text += "\r\n";
             foreach (var item in outInBI)
             {
-                firstDialog.hua.Text += item[0] + "\r\n";
-                firstDialog.hub.Text += item[1] + "\r\n";
-                firstDialog.huc.Text += item[2] + "\r\n";
-                firstDialog.hud.Text += item[3] + "\r\n";
+                firstDialog.placeT.Text += item[0] + "\r\n";
+                firstDialog.floreT.Text += item[1] + "\r\n";
+                firstDialog.wideT.Text += item[2] + "\r\n";
+                firstDialog.feltT.Text += item[3] + "\r\n";
             }
-            firstDialog.hup();
+            firstDialog.pridejKonecRadku();
 
-            firstDialog.hua.Text += CommonCore.Properties.Resources.sOut_BO.ToUpper() + " a " + CommonCore.Properties.Resources.sOut_CO.ToUpper() + "\r\n";
-            firstDialog.hub.Text += "\r\n";
-            firstDialog.huc.Text += "\r\n";
-            firstDialog.hud.Text += "\r\n";
+            firstDialog.placeT.Text += CommonCore.Properties.Resources.sOut_BO.ToUpper() + " a " + CommonCore.Properties.Resources.sOut_CO.ToUpper() + "\r\n";
+            firstDialog.floreT.Text += "\r\n";
+            firstDialog.wideT.Text += "\r\n";
+            firstDialog.feltT.Text += "\r\n";
             foreach (var item in outInBO)
             {
-                firstDialog.hua.Text += item[0] + "\r\n";
-                firstDialog.hub.Text += item[1] + "\r\n";
-                firstDialog.huc.Text += item[2] + "\r\n";
-                firstDialog.hud.Text += item[3] + "\r\n";
+                firstDialog.placeT.Text += item[0] + "\r\n";
+                firstDialog.floreT.Text += item[1] + "\r\n";
+                firstDialog.wideT.Text += item[2] + "\r\n";
+                firstDialog.feltT.Text += item[3] + "\r\n";
             }
             firstDialog.ShowDialog();
         }

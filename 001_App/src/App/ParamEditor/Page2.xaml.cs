@@ -137,101 +137,101 @@ namespace App.ParamEditor
             {
                 // Columns are filled from the row built by BuildRows: group name, number, Nazev,
                 // Oznaceni.
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(PulseInputs, "PULZY"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(PrutokInputs, "PRUTOKINPUTS"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(Outputs, "VYSTUPY"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(Prutok, "PRUTOK"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(Energie, "ENERGIE"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(PpmModules, "PPM"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(ExpandModules, "EXPANZNI PANELY"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(PrutokPrep, "PRUTOKPREP"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(Citac, "CITAC"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(CitacPrep, "CITACPREP"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
-            vP._SetColors();
+            vP.pridejKonecRadku();
             foreach (List<string> k in BuildRows(Others, "Others"))
             {
-                vP.tbxName.Text += k[0] + "\r\n";
-                vP.tbxID.Text += k[1] + "\r\n";
-                vP.tbxObjectName.Text += k[2] + "\r\n";
-                vP.tbxUnit.Text += k[3] + "\r\n";
+                vP.placeT.Text += k[0] + "\r\n";
+                vP.floreT.Text += k[1] + "\r\n";
+                vP.wideT.Text += k[2] + "\r\n";
+                vP.feltT.Text += k[3] + "\r\n";
             }
 
-            vP._SetColors();
+            vP.pridejKonecRadku();
 
             vP.ShowDialog();
 
@@ -277,10 +277,10 @@ namespace App.ParamEditor
             {
                 // The name column gets an empty line per row so it stays aligned with the other
                 // three columns.
-                vP.tbxName.Text += "\r\n";
-                vP.tbxID.Text += k.IDVDatabazi.ToString() + "\r\n";
-                vP.tbxObjectName.Text += k.Nazev + "\r\n";
-                vP.tbxUnit.Text += k.Oznaceni + "\r\n";
+                vP.placeT.Text += "\r\n";
+                vP.floreT.Text += k.IDVDatabazi.ToString() + "\r\n";
+                vP.wideT.Text += k.Nazev + "\r\n";
+                vP.feltT.Text += k.Oznaceni + "\r\n";
             }
             vP.ShowDialog();
 
@@ -331,10 +331,10 @@ namespace App.ParamEditor
                     // always returns three entries, so indexes 0 to 2 are valid.
                     if(wU.Count>0)
                     {
-                        vP.tbxName.Text += sOvald + "\r\n";
-                        vP.tbxID.Text += wU[0] + "\r\n";
-                        vP.tbxObjectName.Text += wU[1] + "\r\n";
-                        vP.tbxUnit.Text += wU[2] + "\r\n";
+                        vP.placeT.Text += sOvald + "\r\n";
+                        vP.floreT.Text += wU[0] + "\r\n";
+                        vP.wideT.Text += wU[1] + "\r\n";
+                        vP.feltT.Text += wU[2] + "\r\n";
                     }
                     
                 }

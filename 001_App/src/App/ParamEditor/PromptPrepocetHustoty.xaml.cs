@@ -9,7 +9,7 @@ namespace App.ParamEditor
     public sealed partial class DensityConversionWindow : Window
     {
         #region Atributy a vlastnosti
-        private ReportWindow reportWindow;
+        private ParameterWindow reportWindow;
         private DataFabric.PARAM.TreeStructure paramTree;
         private MainWindow mainWindow;
         public DialogResultData Result = new DialogResultData();
@@ -21,7 +21,7 @@ namespace App.ParamEditor
         /// Constants arrays are read in parallel by index, so the text and gas-factor arrays must
         /// be at least as long as HustotaVzduchu.
         /// </summary>
-        public DensityConversionWindow(string hodnota, ReportWindow report, MainWindow okno)
+        public DensityConversionWindow(string hodnota, ParameterWindow report, MainWindow okno)
         {
             InitializeComponent();
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
