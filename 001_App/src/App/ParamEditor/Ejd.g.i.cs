@@ -8,7 +8,7 @@ using System.Windows.Input;
 namespace App.ParamEditor {
     
     
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
         
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -17,7 +17,7 @@ namespace App.ParamEditor {
         void System.Windows.Markup.IComponentConnector.Connect(int k, object q) {
             switch (k) {
             case 1:
-            this.editorWindow = ((ParameterEditorWindow)(q));
+            this.editorWindow = ((ParameterWindow)(q));
             this.editorWindow.KeyDown += new System.Windows.Input.KeyEventHandler(this.OnPreviewKeyDown);
             this.editorWindow.Activated += new System.EventHandler(this.OnWindowActivated);
             return;

@@ -20,7 +20,7 @@ namespace App.ParamEditor
     /// <summary>
     /// Interakční logika pro EnhancedGrid.xaml
     /// </summary>
-    public sealed partial class EnhancedGrid : Window
+    public sealed partial class ParameterWindow : Window
     {
         private void BuildContextMenu()
         {
@@ -90,7 +90,7 @@ namespace App.ParamEditor
                 {
                     // Deleting the root needs this licensed feature. It empties both views, hides
                     // the panels and disables the buttons.
-                    if (hostWindow.IsFeatureLicensed(AppConstants.ConfirmChoice.DeleteRoot))
+                    if (hostWindow.IsFeatureLicensed(AppConstants.FeatureFlag.DeleteRoot))
                     {
                         ParamTree = null;
                         ErrorTree.Items.Clear();

@@ -2,12 +2,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using CommonCore;
-using CommonCore.HelperLib;
 namespace App.ParamEditor {
 public sealed partial class PasswordEntryWindow : Window {
-    ConfigUtilities utilities;
+    MainWindow utilities;
     internal bool isEditMode;
-    public PasswordEntryWindow(ConfigUtilities utilities)
+    public PasswordEntryWindow(MainWindow utilities)
     {
         InitializeComponent();
         this.utilities = utilities;
@@ -17,7 +16,7 @@ public sealed partial class PasswordEntryWindow : Window {
     /// In edit mode this runs after SetUpControls, so the OK state set here from exportReady
     /// replaces the unconditional enable there.
     /// </summary>
-    public PasswordEntryWindow(ConfigUtilities utilities, bool editMode, string promptText, bool showAccessLevel, bool showPassword)
+    public PasswordEntryWindow(MainWindow utilities, bool editMode, string promptText, bool showAccessLevel, bool showPassword)
     {
         InitializeComponent();
         this.utilities = utilities;

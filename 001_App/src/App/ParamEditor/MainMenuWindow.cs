@@ -11,7 +11,7 @@ namespace App.ParamEditor {
     using System.Windows.Media.Animation;
     
     
-    public sealed partial class MainMenuWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
         
         private MainWindow hostWindow;
 
@@ -254,7 +254,7 @@ namespace App.ParamEditor {
             if ((isActive == true)) {
                 // The direct cast throws if this handler is attached to a window that is not a
                 // MainMenuWindow.
-                this.hostWindow.ActiveReportWindow = ((MainMenuWindow)(window));
+                this.hostWindow.ActiveReportWindow = ((ParameterWindow)(window));
             }
         }
         

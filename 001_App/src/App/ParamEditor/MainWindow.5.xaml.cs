@@ -1,6 +1,6 @@
 namespace App.ParamEditor {
 
-    public sealed partial class SetupWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
         
         /// <summary>
         /// WPF's XAML loader calls the IComponentConnector and IStyleConnector members to hand
@@ -32,7 +32,7 @@ namespace App.ParamEditor {
         /// stays null until something assigns it. Code that reaches one must handle the case where
         /// that view has not been opened yet.
         /// </summary>
-        public ReportWindow ActiveReportWindow;
+        public ParameterWindow ActiveReportWindow;
         
         public TrendWindow AlarmsPage;
         
@@ -68,7 +68,7 @@ namespace App.ParamEditor {
         
         public PrinterView PrinterPage;
         
-        public MainWindow ExpiryWindowInstance;
+        public StationWindow ExpiryWindowInstance;
         
         private Telves.Comms.Core.DataFabric.INFORMACEDOWNLOADU downloadInfo;
         
@@ -153,7 +153,7 @@ namespace App.ParamEditor {
         
         public bool IsLocked;
         
-        internal SetupWindow ParentWindow;
+        internal MainWindow ParentWindow;
         
         /// <summary>
         /// The control fields from here on have no initializer. Reading one before the loader has

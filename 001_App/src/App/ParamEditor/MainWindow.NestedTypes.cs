@@ -16,12 +16,6 @@ namespace App.ParamEditor
     using System.Runtime.CompilerServices;
     public sealed partial class MainWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
-        private sealed partial class AsyncOperationState : IAsyncStateMachine
-        {
-            [DebuggerHidden]
-            void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine k)
-            {}
-        }
         private sealed class WindowCentering
         {
             public Window Owner;
@@ -188,7 +182,7 @@ namespace App.ParamEditor
                             this.host.AlarmsPage.ExportButton.IsEnabled = false;
                             this.host.AlarmsPage.PrintButton.IsEnabled = false;
                         }
-                        q = this.host.ExecuteInBackground(this.command, this.subCommand, this.parameters).GetAwaiter();
+                        q = this.host.ExecuteDeviceOperationAsync(this.command, this.subCommand, this.parameters).GetAwaiter();
                         if (!q.IsCompleted)
                         {
                             this.state = k = 0;

@@ -3,16 +3,9 @@ namespace App.ParamEditor {
     using System;
     using System.Windows;
     using CommonCore;
-    using CommonCore.CommPorts;
-    using CommonCore.Diagnostics;
-    using CommonCore.SqlData.CommProtocol;
-    using CommonCore.SqlData.Devices;
-    using CommonCore.SqlData.Sequences;
-    using CommonCore.SqlMaps;
     using KeyManager;
     using LockManager;
     using Microsoft.Win32;
-    using SetupSoftware.Windows;
     using Telves.Comms.Core.Communication;
     using Telves.Comms.Core.Drivers;
     using Telves.Comms.Win.Communication;
@@ -71,7 +64,9 @@ namespace App.ParamEditor {
             }
         }
 
-        private sealed partial class FileUploader : System.Runtime.CompilerServices.IAsyncStateMachine {
+        // The state of an upload. Its steps (MoveNext) are not in the tree and nothing starts it,
+        // so it is kept as a plain holder of that state.
+        private sealed partial class FileUploader {
             /// <summary>
             /// State selects where the upload resumes after each await. Awaiter holds the pending
             /// string result between steps.

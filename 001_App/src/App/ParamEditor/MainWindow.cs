@@ -10,7 +10,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-    public sealed partial class MainWindow : Window
+    public sealed partial class ParameterWindow : Window
     {
         /// <summary>
         /// The serial value panel is shown only when the selected node's type is INA_TUEXPRESS or
@@ -393,7 +393,7 @@ namespace App.ParamEditor
                 rb_gprs_connectionPreferencesAny.Visibility = Visibility.Visible;
             }
 
-            if (hostWindow.CurrentViewMode == AppConstants.ViewMode.Service)
+            if (hostWindow.CurrentViewState == AppConstants.ViewMode.Service)
             {
                 labZadejNastaveni.Visibility = Visibility.Visible;
             }

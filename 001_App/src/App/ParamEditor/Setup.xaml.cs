@@ -16,7 +16,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-    public sealed partial class MainWindow : Window
+    public sealed partial class StationWindow : Window
     {
         /// <summary>
         /// Runs on a worker thread, and all UI work goes through Dispatcher.Invoke, which blocks
@@ -240,7 +240,7 @@ namespace App.ParamEditor
                             // subCommand argument is used only in the single case.
                             if (GetSubCommand() == SUB_COMMAND.COMMAND_73_All_Archives)
                             {
-                                List<ValueReader.ArchiveCommandItem> iv = Controller.BuildArchiveCommands();
+                                List<AppConstants.ArchiveCommandItem> iv = Controller.BuildArchiveCommands();
                                 for (int j = 0; j < iv.Count; j++)
                                 {
                                     // Each archive gets its own time range from its label and the

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using CommonCore;
-using CommonCore.HelperLib;
 namespace App.ParamEditor {
 public sealed partial class PasswordChangeWindow : Window {
     /// <summary>
@@ -13,8 +12,8 @@ public sealed partial class PasswordChangeWindow : Window {
     {
         public string Password;
     }
-    ConfigUtilities utilities;
-    public PasswordChangeWindow(ConfigUtilities utilities)
+    MainWindow utilities;
+    public PasswordChangeWindow(MainWindow utilities)
     {
         InitializeComponent();
         this.utilities = utilities;
