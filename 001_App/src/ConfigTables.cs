@@ -420,7 +420,7 @@ public static partial class ConfigTables
     /// eleven rows; 11 or more throws IndexOutOfRangeException. The row handed back is the shared
     /// table entry, not a copy, so writing to its fields changes what every later lookup returns.
     /// </summary>
-    internal static VisibilityRow SelectRow(byte table, byte index, DisplayMode2 mode)
+    internal static VisibilityRow SelectRow(byte table, byte index, LayoutMode mode)
     {
         switch (table)
         {
@@ -514,7 +514,11 @@ public static partial class ConfigTables
      SPANELSKO_FENVITOR = 1,
      MINOVIA                = 2,
      ZALREZA             = 3,
-     OBRILOR            = 4
+     OBRILOR            = 4,
+        SPANELSKO_GASNATURAL = 5,
+        ENRON = 6,
+        ITCFRANCE = 7,
+        NATURGAS = 8
     }
     public struct Measurement
     {
@@ -646,5 +650,147 @@ public static partial class ConfigTables
         if (@object is VELICINADATA && ((VELICINADATA)@object).Bit_VelicinaMetrolog)
             return true;
         return false;
+    }
+    /// <summary>
+    /// The page or action a main-window button stands for (also called DisplayMode by its callers).
+    /// </summary>
+    public enum ButtonId
+    {
+        Page0, Page1, Page2, Page3, Page4, Page6, Page7, Page8, Page11, Page13, Page14, Page15, Page16,
+        ArchivedParameters, Backup, ChannelSetup, Chart, Detail, Details, DeviceConfig, DeviceWizard, EventLog, Export,
+        Firmware, Gprs, KeyImport, License, Parameters, Passwords, Readings, Registration, Schedule, Service, Settings,
+        Setup, Status, UpgFinalTestBoard, Wizard, hw, hw_sys, isGettingDiags, Normal, OnDemand, Serial, be
+    }
+
+    public enum ConnectionState
+    {
+        Nothing, Disconnected, AgreeAndSync, AssemlyPrinter, BackToShip, Backup, Cabling, ChangeAndUpdateNC, Chart,
+        ConnectLanSite, ConnectLckAdapter, Detail, DeviceConfig, DeviceWizard, Export, Hardware, InnerPowerSupply, InputSN,
+        KeyImport, LoginSystem, Manual, Readings, Registration, SetResultProduct, Setup, ShowSN, StartSwitchService, Status,
+        SwitchServiceFailed, SwitchServiceOk, TendToSoftwareUpdate, UpdateAllFailed, UpdateAllNcOk, UseUsb
+    }
+
+    /// <summary>
+    /// The kind of value a text box must hold (also called FieldIndex by its callers).
+    /// </summary>
+    public enum ColumnType
+    {
+        String, Byte, SByte, Char, Short, UShort, Int, UInt, Uint, UInt32, uint32_value, Float, Double, Neg_Double, Hex,
+        hex_ushort_value, byte_value, Integer, SerialNumber, OCELO, Value
+    }
+
+    /// <summary>
+    /// Which records to read: all, an interval, or those since the last read (Czech names alias the same values).
+    /// </summary>
+    public enum DateRangeMode
+    {
+        None = 0,
+        All = 1,
+        Interval = 2,
+        SinceLastRead = 3,
+        Range = Interval,
+        Vse = All,
+        Od_Do = Interval,
+        Od = SinceLastRead
+    }
+
+    /// <summary>
+    /// The program's view: the user role it was started for and the search progress shown (also called DisplayMode2).
+    /// </summary>
+    public enum LayoutMode
+    {
+        Default, Simple, Search, Finish, Standard, Factory, Service, Setup, Wizard
+    }
+
+    public enum ExportFormat
+    {
+        Primary, Secondary, UserFile, FixedFile
+    }
+
+    /// <summary>
+    /// What the program is connected to (also called DownloadOptions by its callers).
+    /// </summary>
+    public enum DeviceKind
+    {
+        Full = 0, Demo = 1, Offline = 2
+    }
+
+    public enum PanelKind
+    {
+        Main, Detail
+    }
+
+    public enum SaveState
+    {
+        Unchanged, Modified
+    }
+
+    public enum LicenseState
+    {
+        None, Licensed
+    }
+
+    public enum InputKind
+    {
+        None, BoardSerial
+    }
+
+    public enum FormatKind
+    {
+        None
+    }
+
+    public struct FormatOptions
+    {
+        public FormatKind Kind;
+    }
+
+    /// <summary>
+    /// Archive grids of the archive window: the value is the grid's index, 0 to 15.
+    /// </summary>
+    public enum GridIndex
+    {
+        Daily, Hourly, Config, Unit, Alarm5Min, ValueNow, Control, Status, Dispatch, System, AlarmEvent, AlarmHistory,
+        MainSettings, PipeFlange, Modbus
+    }
+
+    public enum SelectionMode2
+    {
+        First, Second, Third
+    }
+
+    public enum OptionFlag
+    {
+        Raw, Database, AnalogChannel
+    }
+
+    public enum DataSourceKind
+    {
+        Text, Table
+    }
+
+    public struct ViewSettings
+    {
+        public bool HasInfo;
+        public string InfoLine1;
+        public string InfoLine2;
+        public string InfoLine3;
+        public string InfoLine4;
+        public string InfoLine5;
+        public string InfoLine6;
+    }
+
+    public struct ConfigDescriptor
+    {
+        public string FilePath;
+        public string SettingsFile;
+        public string DatabasePath;
+        public string DatabaseFile;
+        public string ArchiveDatabaseFile;
+        public string ConnectionString;
+        public string DataSource;
+        public string DevicesDirectory;
+        public string DevicesSubPath;
+        public string ActiveGroup;
     }
 }

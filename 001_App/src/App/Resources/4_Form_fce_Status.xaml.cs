@@ -13,7 +13,7 @@ namespace App.Resources
         private DataTable WarningDataTable;
         private MainWindow DBH;
 
-        public ConfigTables.DisplayMode Mode;
+        public ConfigTables.ButtonId Mode;
 
         public StatusWindow(MainWindow owner, ContentDT content, bool readOnly)
         {
@@ -25,7 +25,7 @@ namespace App.Resources
             // The tables must exist before ShowContent fills them.
             CreateTables();
 
-            this.Mode = ConfigTables.DisplayMode.be;
+            this.Mode = ConfigTables.ButtonId.be;
 
             // In read-only mode only the content passed in is shown, and nothing can be read from
             // or cleared on the device.

@@ -44,7 +44,7 @@ namespace App.Resources
         private DataTable recordsTable = new DataTable();
         MainWindow mainWindow;
         IDeviceDriver deviceDriver;
-        public AppEnums.ButtonId pendingMode;
+        public ConfigTables.ButtonId pendingMode;
         bool isFormLoaded;
         /// <summary>
         /// Restore point for a connect scan. If no device is found, the finally block puts the
@@ -81,7 +81,7 @@ namespace App.Resources
             }
             ValuesGrid.ItemsSource = new DataView(mainWindow.DefaultEntries);
             ValuesGrid.SelectedIndex = 0;
-            pendingMode = AppEnums.ButtonId.Setup;
+            pendingMode = ConfigTables.ButtonId.Setup;
             // Hidden after the stored mode is applied, so a stored mode 2 still takes effect
             // although the user cannot pick it again.
             ThirdOptionRadio.Visibility = Visibility.Collapsed;
@@ -404,7 +404,7 @@ namespace App.Resources
 
                 // The file info line is shown only after a successful connect or read in the
                 // Simple layout.
-                if (isConnected && mainWindow.CurrentView == AppEnums.LayoutMode.Simple)
+                if (isConnected && mainWindow.CurrentView == ConfigTables.LayoutMode.Simple)
                 {
                     FileInfoText.Visibility = Visibility.Visible;
                 }
@@ -525,25 +525,25 @@ namespace App.Resources
                     row.SetField<string>(DescriptionColumn, DescriptionTextBox.Text);
                     // Numeric fields are written only when their text validates as an integer.
                     // Invalid text leaves the previous value in the row.
-                    if (!mainWindow.ValidateInput(MinValueTextBox, AppEnums.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(MinValueTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
                     {
-                        row.SetField<int?>(MinColumn, (int)mainWindow.ValidateInput(MinValueTextBox, AppEnums.ColumnType.Integer).Value);
+                        row.SetField<int?>(MinColumn, (int)mainWindow.ValidateInput(MinValueTextBox, ConfigTables.ColumnType.Integer).Value);
                     }
-                    if (!mainWindow.ValidateInput(MaxValueTextBox, AppEnums.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(MaxValueTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
                     {
-                        row.SetField<int?>(MaxColumn, (int)mainWindow.ValidateInput(MaxValueTextBox, AppEnums.ColumnType.Integer).Value);
+                        row.SetField<int?>(MaxColumn, (int)mainWindow.ValidateInput(MaxValueTextBox, ConfigTables.ColumnType.Integer).Value);
                     }
-                    if (!mainWindow.ValidateInput(ScaleTextBox, AppEnums.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(ScaleTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
                     {
-                        row.SetField<int?>(ScaleColumn, (int)mainWindow.ValidateInput(ScaleTextBox, AppEnums.ColumnType.Integer).Value);
+                        row.SetField<int?>(ScaleColumn, (int)mainWindow.ValidateInput(ScaleTextBox, ConfigTables.ColumnType.Integer).Value);
                     }
-                    if (!mainWindow.ValidateInput(OffsetTextBox, AppEnums.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(OffsetTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
                     {
-                        row.SetField<int?>(OffsetColumn, (int)mainWindow.ValidateInput(OffsetTextBox, AppEnums.ColumnType.Integer).Value);
+                        row.SetField<int?>(OffsetColumn, (int)mainWindow.ValidateInput(OffsetTextBox, ConfigTables.ColumnType.Integer).Value);
                     }
-                    if (!mainWindow.ValidateInput(PrecisionTextBox, AppEnums.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(PrecisionTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
                     {
-                        row.SetField<int?>(PrecisionColumn, (int)mainWindow.ValidateInput(PrecisionTextBox, AppEnums.ColumnType.Integer).Value);
+                        row.SetField<int?>(PrecisionColumn, (int)mainWindow.ValidateInput(PrecisionTextBox, ConfigTables.ColumnType.Integer).Value);
                     }
                     mainWindow.AlarmsTable.TableName = ResourceLookup.GetString(1752819881);
                     // The file is rewritten after each row, not once after the loop.
@@ -662,7 +662,7 @@ namespace App.Resources
                 FirstOptionPanel.Visibility = Visibility.Visible;
                 FirstOptionGroup.Visibility = Visibility.Visible;
                 ActionPanel.Visibility = Visibility.Visible;
-                if (mainWindow.HasBasicRole() && mainWindow.CurrentView != AppEnums.LayoutMode.Simple)
+                if (mainWindow.HasBasicRole() && mainWindow.CurrentView != ConfigTables.LayoutMode.Simple)
                 {
                     SecondaryGrid.Visibility = Visibility.Visible;
                 }
@@ -679,7 +679,7 @@ namespace App.Resources
                 ScanPortsButton.Visibility = Visibility.Visible;
                 ExportButton.Visibility = Visibility.Visible;
                 NavigationPanel.Visibility = Visibility.Visible;
-                if (mainWindow.HasBasicRole() && mainWindow.CurrentView != AppEnums.LayoutMode.Simple)
+                if (mainWindow.HasBasicRole() && mainWindow.CurrentView != ConfigTables.LayoutMode.Simple)
                 {
                     SecondaryGrid.Visibility = Visibility.Visible;
                 }
@@ -800,7 +800,7 @@ namespace App.Resources
 
         private void OnScanPortsClick(object sender, RoutedEventArgs e)
         {
-            AppEnums.LoadResult result = mainWindow.LoadTableFromFile(DevicesTableName);
+            ConfigTables.TableResult result = mainWindow.LoadTableFromFile(DevicesTableName);
             // On failure, the grid and DevicesTable are left unchanged. On success, both are
             // replaced and the first record is selected.
             if (result.Success)
@@ -846,7 +846,7 @@ namespace App.Resources
             if (mainWindow.UsePointDecimal &&
                 mainWindow.PromptUser(LocalizedStrings.Text062 + ResourceLookup.GetString(1752816712) + LocalizedStrings.LocalizedText1562 + ResourceLookup.GetString(1752817403) + LocalizedStrings.LocalizedString1752772332()) == PARAM.EventReturn.Yes)
             {
-                mainWindow.RunAsync(mainWindow.ShortcutButton4, AppEnums.ButtonId.License, false);
+                mainWindow.RunAsync(mainWindow.ShortcutButton4, ConfigTables.ButtonId.License, false);
             }
         }
     }

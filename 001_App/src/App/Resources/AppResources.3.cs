@@ -4,24 +4,6 @@ namespace App.Resources {
     public sealed partial class AppResources {
         
         /// <summary>
-        /// Every string accessor here runs a fresh lookup on each read and keeps nothing between
-        /// calls. If resourceCulture changes between two reads, the second read returns text for
-        /// the new culture. When resourceCulture is null, the lookup uses the calling thread's
-        /// CurrentUICulture.
-        /// </summary>
-        public static string Text01 {
-            get {
-                // Lookup falls back through parent cultures. For example, with a culture of de-AT
-                // it tries de-AT, then de, then the neutral resources. GetString returns null only
-                // when no level holds the key. It throws InvalidOperationException if the entry
-                // exists but is not a string. It throws MissingManifestResourceException if no
-                // usable resources exist for any of those cultures.
-                string k = ResourceManager().GetString("wjjaebXkY8WJTSdpSTrzqcIvCrscrG", resourceCulture);
-                return k;
-            }
-        }
-        
-        /// <summary>
         /// The Get methods behave exactly like the properties: same call, same culture, same
         /// null-on-missing rule. Turning one form into the other changes only how callers write the
         /// access, not the result.
@@ -94,13 +76,6 @@ namespace App.Resources {
             }
         }
         
-        public static string Text08 {
-            get {
-                string k = ResourceManager().GetString("Mu1v0XGbcSmFmdYT8FobWDFyX5woclY", resourceCulture);
-                return k;
-            }
-        }
-        
         public static string Text092 {
             get {
                 string k = ResourceManager().GetString("Nv7n3cqOSP3SPQcJEDVG1b6J", resourceCulture);
@@ -118,13 +93,6 @@ namespace App.Resources {
         public static string Text11 {
             get {
                 string k = ResourceManager().GetString("N8HbmMaL5fuPEF", resourceCulture);
-                return k;
-            }
-        }
-        
-        public static string Text12 {
-            get {
-                string k = ResourceManager().GetString("tWpL6qLN7YvhEhXObYxtvjhXyJ", resourceCulture);
                 return k;
             }
         }
@@ -151,13 +119,6 @@ namespace App.Resources {
         public static string GetText05() {
             string k = ResourceManager().GetString("FwKy6oXKQBvu", resourceCulture);
             return k;
-        }
-        
-        public static string Text15 {
-            get {
-                string k = ResourceManager().GetString("tGYhRjyiKyEXTehEpJVawK", resourceCulture);
-                return k;
-            }
         }
         
         /// <summary>
@@ -277,13 +238,6 @@ namespace App.Resources {
             }
         }
         
-        public static string Text22 {
-            get {
-                string k = ResourceManager().GetString("ImG2h7PG6BHc121hvrambbc3yPi10VK", resourceCulture);
-                return k;
-            }
-        }
-        
         public static string Text232 {
             get {
                 string k = ResourceManager().GetString("Nhnqk8yGcaxsgNvTdDJkqly", resourceCulture);
@@ -344,20 +298,6 @@ namespace App.Resources {
         public static string GetText24() {
             string k = ResourceManager().GetString("wIbsa3ypMgo9lO7Z3ya0z", resourceCulture);
             return k;
-        }
-        
-        public static string Text27 {
-            get {
-                string k = ResourceManager().GetString("dHXi2yntPLmfhpHJclFeP", resourceCulture);
-                return k;
-            }
-        }
-        
-        public static string Text28 {
-            get {
-                string k = ResourceManager().GetString("Umdw5yNlG3qgmhHK5L3MY", resourceCulture);
-                return k;
-            }
         }
         
         public static string Text292 {

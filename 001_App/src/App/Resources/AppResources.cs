@@ -1,5 +1,12 @@
 namespace App.Resources {
     public sealed partial class AppResources {
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        // Strings, AppResources and Resource are pieces of one split accessor: they read the same resources as Resources.
+        private static global::System.Resources.ResourceManager ResourceManager() {
+            return Resources.ResourceManager();
+        }
         
         /// <summary>
         /// Every accessor in this class follows one pattern. ResourceLookup.jl is called with a

@@ -42,7 +42,7 @@ namespace App.Resources
         /// Tag, and export uses it.
         /// </summary>
         ArchiveStructure Archiv;
-        public ConfigTables.DisplayMode CurrentMode;
+        public ConfigTables.ButtonId CurrentMode;
         public ACTUAL_INFORMATION CurrentInfo;
         public bool HasExtendedAccess;
         public Settings Store;
@@ -156,7 +156,7 @@ namespace App.Resources
             arrayTabItem[14] = ArchiveTab15;
             arrayTabItem[15] = ArchiveTab16;
 
-            CurrentMode = ConfigTables.DisplayMode.Serial;
+            CurrentMode = ConfigTables.ButtonId.Serial;
             // The Status detail panel stays hidden until a Status archive is loaded.
             DetailPanel.Visibility = Visibility.Collapsed;
             Store = new Settings();
@@ -412,7 +412,7 @@ namespace App.Resources
             }
             // The reduction column must be a boolean column for its cast. It is hidden in every
             // view except Setup. gui must be set before any grid generates columns.
-            bool hideReduction = e.Column.Header.ToString() == reductionColumn && !(gui.CurrentView == ConfigTables.DisplayMode2.Setup);
+            bool hideReduction = e.Column.Header.ToString() == reductionColumn && !(gui.CurrentView == ConfigTables.LayoutMode.Setup);
             if (hideReduction)
             {
                 (e.Column as DataGridCheckBoxColumn).Visibility = Visibility.Collapsed;
@@ -1662,7 +1662,7 @@ namespace App.Resources
                     if (historyTab)
                     {
                         ReloadButton.IsEnabled = false;
-                        bool oemAllowed = PARAM.Je_OEM_Pakistan(gui.DeviceVersion) && gui.DeviceKindValue == ConfigTables.DownloadOptions.Full;
+                        bool oemAllowed = PARAM.Je_OEM_Pakistan(gui.DeviceVersion) && gui.DeviceKindValue == ConfigTables.DeviceKind.Full;
                         if (oemAllowed)
                         {
                             ReloadButton.IsEnabled = true;

@@ -460,10 +460,10 @@ namespace App.Resources
 				{
 					// Both parameter tabs are removed first, so at most one archived-parameters
 					// page is open after this.
-					mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.Parameters));
-					mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.ArchivedParameters));
+					mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.Parameters));
+					mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.ArchivedParameters));
 					mainWindow.DetailView = new DetailPage(mainWindow, treeDefinition, treeValues);
-					mainWindow.OpenPage(AppEnums.ButtonId.ArchivedParameters, mainWindow.DetailView);
+					mainWindow.OpenPage(ConfigTables.ButtonId.ArchivedParameters, mainWindow.DetailView);
 					// When set, this window closes and the license window, if any, is minimized so
 					// the new page is in view.
 					bool flag4 = minimizeOnSave;

@@ -231,7 +231,7 @@ namespace App.Resources
                                 device.driver.Login(COMMAND.ReadArchive);
                                 if (GetSubCommand() == SUB_COMMAND.Standard)
                                 {
-                                    List<AppEnums.ArchiveRequest> requests = controller.CreateArchiveRequests();
+                                    List<ConfigTables.ArchiveRequest> requests = controller.CreateArchiveRequests();
                                     // Each archive is saved right after it is read.
                                     // context.ReadData ends up holding only the last archive,
                                     // which is what the finally block saves.

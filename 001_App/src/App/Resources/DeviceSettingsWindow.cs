@@ -219,12 +219,12 @@ namespace App.Resources
                 {
                     // Each field is validated twice: once for HasError, then again for Value.
                     if (a == DeviceSerialBox && !mainWindow.ValidateInput(
-                    DeviceSerialBox, AppEnums.ColumnType.
+                    DeviceSerialBox, ConfigTables.ColumnType.
                     uint32_value).HasError)
                     {
                         deviceInfo.VyrobniCisloPristroje = 
                         (uint)mainWindow.ValidateInput(DeviceSerialBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         uint32_value).Value;
                     }
                     if (a == IdentificationNumberBox)
@@ -234,193 +234,193 @@ namespace App.Resources
                         IdentificationNumberBox.Text;
                     }
                     if (a == VariantBox && !mainWindow.ValidateInput(
-                    VariantBox, AppEnums.ColumnType.
+                    VariantBox, ConfigTables.ColumnType.
                     byte_value).HasError)
                     {
                         deviceInfo.Varianta =
                         (byte)mainWindow.ValidateInput(VariantBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         byte_value).Value;
                     }
                     if (a == DeviceIdBox && !mainWindow.ValidateInput(
-                    DeviceIdBox, AppEnums.ColumnType.
+                    DeviceIdBox, ConfigTables.ColumnType.
                     byte_value).HasError)
                     {
                         deviceInfo.DeviceID = 
                         (byte)mainWindow.ValidateInput(DeviceIdBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         byte_value).Value;
                     }
                     if (a == DisplayBox && !mainWindow.ValidateInput(
-                    DisplayBox, AppEnums.ColumnType.
+                    DisplayBox, ConfigTables.ColumnType.
                     byte_value).HasError)
                     {
                         deviceInfo.Display = 
                         (byte)mainWindow.ValidateInput(DisplayBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         byte_value).Value;
                     }
                     if (a == DisplayDailyChargeBox && !mainWindow.ValidateInput(
-                    DisplayDailyChargeBox, AppEnums.ColumnType.
+                    DisplayDailyChargeBox, ConfigTables.ColumnType.
                     floatValue).HasError)
                     {
                         deviceInfo.DispDailyChrg =
                         (float)mainWindow.ValidateInput(DisplayDailyChargeBox, 
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         floatValue).Value;
                     }
                     if (a == 
                     PeripheryBox && !mainWindow.ValidateInput(
-                    PeripheryBox, AppEnums.ColumnType.
+                    PeripheryBox, ConfigTables.ColumnType.
                     hex_uint32_value).HasError)
                     {
                         deviceInfo.Periferie =
                         (uint)mainWindow.ValidateInput(PeripheryBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         hex_uint32_value).Value;
                     }
                     if (a == OutOfFactoryBox && !mainWindow.ValidateInput
-                    (OutOfFactoryBox, AppEnums.ColumnType.
+                    (OutOfFactoryBox, ConfigTables.ColumnType.
                     byte_value).HasError)
                     {
                         deviceInfo.OutOfFactoryAssembly = 
                         (byte)mainWindow.ValidateInput(OutOfFactoryBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         byte_value).Value;
                     }
                     if (a == BoardSerialBox 
                     && !mainWindow.ValidateInput(BoardSerialBox,
-                    AppEnums.ColumnType.
+                    ConfigTables.ColumnType.
                     uint32_value).HasError)
                     {
                         deviceInfo.VyrobniCisloDesky = 
                         (uint)mainWindow.ValidateInput(BoardSerialBox,
-                        AppEnums.ColumnType.uint32_value).Value;
+                        ConfigTables.ColumnType.uint32_value).Value;
 
                     }
                     if (a == HardwareVersionBox 
                     && !mainWindow.ValidateInput(
                     HardwareVersionBox,
-                    AppEnums.ColumnType.byte_value).HasError)
+                    ConfigTables.ColumnType.byte_value).HasError)
                     {
                         deviceInfo.VerzeHW = (byte)mainWindow.ValidateInput(
                         HardwareVersionBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         byte_value).Value;
 
                     }
                     if (a == ModificationBox && 
                     !mainWindow.ValidateInput(
                     ModificationBox,
-                    AppEnums.ColumnType.
+                    ConfigTables.ColumnType.
                     charValue).HasError)
                     {
                         deviceInfo.
                         Modifikace = (char)mainWindow.ValidateInput(ModificationBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         charValue).Value;
                     }
                     if (a == MainBoardDailyChargeBox && 
                     !mainWindow.ValidateInput(
                     MainBoardDailyChargeBox,
-                    AppEnums.ColumnType.
+                    ConfigTables.ColumnType.
                     floatValue).HasError)
                     {
                         deviceInfo.
                         MainBoardDailyChrg = 
                         (float)mainWindow.ValidateInput(MainBoardDailyChargeBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         floatValue).Value;
                     }
                     if (a == 
                     InputBoardSnBox && 
                     !mainWindow.ValidateInput(InputBoardSnBox,
-                    AppEnums.ColumnType.
+                    ConfigTables.ColumnType.
                     uint32_value).HasError)
                     {
                         deviceInfo.InputBoardSN = 
                         (uint)mainWindow.ValidateInput(InputBoardSnBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         uint32_value).Value;
                     }
                     if (a == 
                     InputBoardVersionBox && !mainWindow.ValidateInput(InputBoardVersionBox,
-                    AppEnums.ColumnType.
+                    ConfigTables.ColumnType.
                     byte_value).HasError)
                     {
                         deviceInfo.
                         InputBoardVersion = 
                         (byte)mainWindow.ValidateInput(InputBoardVersionBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         byte_value).
                         Value;
                     }
                     if (a == 
                     InputBoardVariantBox && !mainWindow.ValidateInput(
                     InputBoardVariantBox,
-                    AppEnums.ColumnType.
+                    ConfigTables.ColumnType.
                     charValue).HasError)
                     {
                         deviceInfo.
                         InputBoardVar = (char)mainWindow.ValidateInput(InputBoardVariantBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         charValue)
                         .Value;
 
                     }
                     if (a == InputBoardIdBox && !mainWindow.ValidateInput(
                     InputBoardIdBox,
-                    AppEnums.ColumnType.hex_ushort_value).HasError)
+                    ConfigTables.ColumnType.hex_ushort_value).HasError)
                     {
                         deviceInfo.InputBoardID = 
                         (ushort)mainWindow.ValidateInput(InputBoardIdBox,
-                        AppEnums.ColumnType.hex_ushort_value).Value;
+                        ConfigTables.ColumnType.hex_ushort_value).Value;
                     }
                     if (a == 
                     InputBoardDailyChargeBox && !mainWindow.ValidateInput(
                     InputBoardDailyChargeBox,
-                    AppEnums.ColumnType.
+                    ConfigTables.ColumnType.
                     floatValue).HasError)
                     {
                         deviceInfo.InputBoardDailyChrg =
                         (float)mainWindow.ValidateInput(InputBoardDailyChargeBox,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         floatValue).Value;
                     }
                     if (a == MccRestrictionBox0 && !mainWindow.ValidateInput(
-                    MccRestrictionBox0, AppEnums.ColumnType.
+                    MccRestrictionBox0, ConfigTables.ColumnType.
                     ushortValue).HasError)
                     {
                         deviceInfo.MCCRestriction[0] =
                         (short)mainWindow.ValidateInput(MccRestrictionBox0,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         ushortValue).Value;
                     }
                     if (a == MccRestrictionBox1 && !mainWindow.ValidateInput(
-                    MccRestrictionBox1, AppEnums.ColumnType.
+                    MccRestrictionBox1, ConfigTables.ColumnType.
                     ushortValue).HasError)
                     {
                         deviceInfo.MCCRestriction[1] =
                         (short)mainWindow.ValidateInput(MccRestrictionBox1,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         ushortValue).Value;
                     }
                     if (a == MccRestrictionBox2 && !mainWindow.ValidateInput(
-                    MccRestrictionBox2, AppEnums.ColumnType.
+                    MccRestrictionBox2, ConfigTables.ColumnType.
                     ushortValue).HasError)
                     {
                         deviceInfo.MCCRestriction[2] =
                         (short)mainWindow.ValidateInput(MccRestrictionBox2,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         ushortValue).Value;
                     }
                     if (a == MccRestrictionBox3 && !mainWindow.ValidateInput(
-                    MccRestrictionBox3, AppEnums.ColumnType.
+                    MccRestrictionBox3, ConfigTables.ColumnType.
                     ushortValue).HasError)
                     {
                         deviceInfo.MCCRestriction[3] =
                         (short)mainWindow.ValidateInput(MccRestrictionBox3,
-                        AppEnums.ColumnType.
+                        ConfigTables.ColumnType.
                         ushortValue).Value;
                     }
                 }

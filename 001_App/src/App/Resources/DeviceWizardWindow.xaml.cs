@@ -35,14 +35,14 @@ namespace App.Resources
         private const TYPE_NAME_DT StationNameType = (TYPE_NAME_DT)3;
 
         private MainWindow mainWindow;
-        public AppEnums.ButtonId ScreenMode;
-        public AppEnums.WIZZARD CurrentScreen;
+        public ConfigTables.ButtonId ScreenMode;
+        public ConfigTables.WIZZARD CurrentScreen;
         private RulesWindow rulesWindow;
         private bool connectionEstablished;
         public ActualStructure CurrentParameters;
         public TreeStructure CurrentTree;
-        private AppEnums.WIZZARD[] allScreens;
-        private List<AppEnums.WIZZARD> screens;
+        private ConfigTables.WIZZARD[] allScreens;
+        private List<ConfigTables.WIZZARD> screens;
         private int screenIndex = 0;
 
         public DeviceWizardWindow(MainWindow owner)
@@ -50,8 +50,8 @@ namespace App.Resources
             InitializeComponent();
             mainWindow = owner;
             mainWindow.ConfigureWindow(this);
-            mainWindow.LinkState = AppEnums.ConnectionState.Manual;
-            ScreenMode = AppEnums.ButtonId.Wizard;
+            mainWindow.LinkState = ConfigTables.ConnectionState.Manual;
+            ScreenMode = ConfigTables.ButtonId.Wizard;
 
             InitializeScreens();
         }
@@ -74,45 +74,45 @@ namespace App.Resources
             screenIndex = 0;
             // Enum.GetValues returns the members sorted by value, so the wizard order follows the
             // enum values.
-            allScreens = (AppEnums.WIZZARD[])Enum.GetValues(typeof(AppEnums.WIZZARD));
-            screens = new List<AppEnums.WIZZARD>(allScreens);
+            allScreens = (ConfigTables.WIZZARD[])Enum.GetValues(typeof(ConfigTables.WIZZARD));
+            screens = new List<ConfigTables.WIZZARD>(allScreens);
 
             // Target-culture devices skip the compressibility, communication, service window and
             // call window screens.
             if (IsTargetDevice())
             {
-                screens.Remove(AppEnums.WIZZARD.Kompresibilita);
-                screens.Remove(AppEnums.WIZZARD.Komunikace);
-                screens.Remove(AppEnums.WIZZARD.OknoServis);
-                screens.Remove(AppEnums.WIZZARD.OknoVolani);
+                screens.Remove(ConfigTables.WIZZARD.Kompresibilita);
+                screens.Remove(ConfigTables.WIZZARD.Komunikace);
+                screens.Remove(ConfigTables.WIZZARD.OknoServis);
+                screens.Remove(ConfigTables.WIZZARD.OknoVolani);
 
-                screens = new List<AppEnums.WIZZARD>(screens.ToArray());
+                screens = new List<ConfigTables.WIZZARD>(screens.ToArray());
             }
 
             // The second and third date/time screens exist only for PA17x devices.
             if (mainWindow.DeviceVersion != OEM_Version.PA17x)
             {
-                screens.Remove(AppEnums.WIZZARD.DatumCas_2);
-                screens.Remove(AppEnums.WIZZARD.DatumCas_3);
+                screens.Remove(ConfigTables.WIZZARD.DatumCas_2);
+                screens.Remove(ConfigTables.WIZZARD.DatumCas_3);
 
-                screens = new List<AppEnums.WIZZARD>(screens.ToArray());
+                screens = new List<ConfigTables.WIZZARD>(screens.ToArray());
             }
 
             SelectionDialog selection = new SelectionDialog(mainWindow);
-            AppEnums.WIZZARD[] excluded = selection.GetSelectedWizards();
+            ConfigTables.WIZZARD[] excluded = selection.GetSelectedWizards();
 
             // The selection dialog is read in every case, but its exclusions are applied only when
             // the device is not PA17x.
             if (mainWindow.DeviceVersion != OEM_Version.PA17x)
             {
-                foreach (AppEnums.WIZZARD item in excluded)
+                foreach (ConfigTables.WIZZARD item in excluded)
                 {
                     screens.Remove(item);
                 }
-                screens = new List<AppEnums.WIZZARD>(screens.ToArray());
+                screens = new List<ConfigTables.WIZZARD>(screens.ToArray());
             }
             // The welcome case has no await, so it finishes before the tooltip and focus are set.
-            LoadScreen(AppEnums.WIZZARD.Viteje);
+            LoadScreen(ConfigTables.WIZZARD.Viteje);
             StartButton.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.GetLocalizedText003().ToUpper() +
                 ResourceLookup.jl(1752815692) + LocalizedStrings.Text33 +
                 ResourceLookup.jl(1752816639) + LocalizedStrings.Text34 +
@@ -207,9 +207,9 @@ namespace App.Resources
                 {
                     object[] parameters = new object[3];
                     parameters[0] = (ActualNodeStructure)((ComboBoxItem)ObjectComboBox.SelectedItem).Tag;
-                    if (!mainWindow.ValidateInput(ValueTextBox, AppEnums.ColumnType.Neg_Double).duj)
+                    if (!mainWindow.ValidateInput(ValueTextBox, ConfigTables.ColumnType.Neg_Double).duj)
                     {
-                        parameters[1] = (double)mainWindow.ValidateInput(ValueTextBox, AppEnums.ColumnType.Neg_Double).duk;
+                        parameters[1] = (double)mainWindow.ValidateInput(ValueTextBox, ConfigTables.ColumnType.Neg_Double).duk;
                     }
                     parameters[2] = ActualValueSetup.TYPEVALUE.ProVykresleniVProgramu;
 
@@ -264,22 +264,22 @@ namespace App.Resources
             CloseButton.Visibility = Visibility.Collapsed;
 
             BackButton.IsEnabled = true;
-            if (CurrentScreen == AppEnums.WIZZARD.Viteje)
+            if (CurrentScreen == ConfigTables.WIZZARD.Viteje)
             {
                 BackButton.IsEnabled = false;
                 BackButton.Visibility = Visibility.Collapsed;
             }
-            if (CurrentScreen == AppEnums.WIZZARD.Pripojeni_k_zarizeni)
+            if (CurrentScreen == ConfigTables.WIZZARD.Pripojeni_k_zarizeni)
             {
                 ConnectButton.Visibility = Visibility.Visible;
                 NextButton.Visibility = Visibility.Collapsed;
             }
-            if (CurrentScreen == AppEnums.WIZZARD.OknoVolani)
+            if (CurrentScreen == ConfigTables.WIZZARD.OknoVolani)
             {
                 NextButton.Visibility = Visibility.Collapsed;
                 CloseButton.Visibility = Visibility.Visible;
             }
-            if (CurrentScreen == AppEnums.WIZZARD.Diagnostika)
+            if (CurrentScreen == ConfigTables.WIZZARD.Diagnostika)
             {
                 NextButton.Visibility = Visibility.Collapsed;
                 ExportButton.Visibility = Visibility.Visible;
@@ -305,7 +305,7 @@ namespace App.Resources
         {
             bool ret;
 
-            if (CurrentScreen == AppEnums.WIZZARD.OknoVolani || (CurrentScreen == AppEnums.WIZZARD.ConversFactor && IsTargetDevice()))
+            if (CurrentScreen == ConfigTables.WIZZARD.OknoVolani || (CurrentScreen == ConfigTables.WIZZARD.ConversFactor && IsTargetDevice()))
             {
                 ret = true;
             }
@@ -375,7 +375,7 @@ namespace App.Resources
         public void OnExportClicked(object sender, RoutedEventArgs e)
         {
             mainWindow.ShowStatusMessage(LocalizedStrings.GetText05());
-            mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.Wizard));
+            mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.Wizard));
             mainWindow.OpenDashboard();
         }
 
@@ -416,7 +416,7 @@ namespace App.Resources
         /// other case completes synchronously. On the diagnostics screen, the title suffix and the
         /// navigation buttons are updated only after the read finishes.
         /// </summary>
-        internal async void LoadScreen(AppEnums.WIZZARD screen)
+        internal async void LoadScreen(ConfigTables.WIZZARD screen)
         {
             // DetailView is null until the first read-all completes, so this guard lets the
             // welcome and connection screens load before that.
@@ -450,18 +450,18 @@ namespace App.Resources
 
             switch (screen)
             {
-                case AppEnums.WIZZARD.Viteje:
+                case ConfigTables.WIZZARD.Viteje:
                     WelcomePanel.Visibility = Visibility.Visible;
                     DisableUnavailableControls();
                     break;
-                case AppEnums.WIZZARD.Pripojeni_k_zarizeni:
+                case ConfigTables.WIZZARD.Pripojeni_k_zarizeni:
                     DetailHost.Visibility = Visibility.Visible;
                     mainWindow.ChannelWindowInstance = new SetupWindow(mainWindow);
                     mainWindow.ChannelWindowInstance.FirstOptionRadio.IsChecked = true;
                     mainWindow.ChannelWindowInstance.modePanel.Visibility = Visibility.Collapsed;
                     DetailHost.Content = mainWindow.ChannelWindowInstance.Content;
                     break;
-                case AppEnums.WIZZARD.DatumCas_1:
+                case ConfigTables.WIZZARD.DatumCas_1:
                     {
                         DetailHost.Visibility = Visibility.Visible;
                         FirmwareView timeView = new FirmwareView(mainWindow, mainWindow.dateTimeFabric, mainWindow.securedDeviceInfo);
@@ -471,7 +471,7 @@ namespace App.Resources
                 // This case and the following parameter cases dereference DetailView. DetailView
                 // is created by the read-all step after connecting, so they assume that step has
                 // already run.
-                case AppEnums.WIZZARD.DatumCas_2:
+                case ConfigTables.WIZZARD.DatumCas_2:
                     ContentGrid.Visibility = Visibility.Visible;
                     mainWindow.DetailView.imi(mainWindow.DetailView.htp, null);
                     ContentHost.Content = mainWindow.DetailView.Content;
@@ -479,7 +479,7 @@ namespace App.Resources
                     DisableUnavailableControls();
                     ApplyVisibilityForScreen();
                     break;
-                case AppEnums.WIZZARD.DatumCas_3:
+                case ConfigTables.WIZZARD.DatumCas_3:
                     {
                         ContentGrid.Visibility = Visibility.Visible;
                         mainWindow.DetailView.ifh.Visibility = Visibility.Visible;
@@ -500,7 +500,7 @@ namespace App.Resources
                         }
                         break;
                     }
-                case AppEnums.WIZZARD.ParametrySystemu:
+                case ConfigTables.WIZZARD.ParametrySystemu:
                     ContentGrid.Visibility = Visibility.Visible;
                     mainWindow.DetailView.imi(mainWindow.DetailView.htp, null);
                     ContentHost.Content = mainWindow.DetailView.Content;
@@ -508,7 +508,7 @@ namespace App.Resources
                     DisableUnavailableControls();
                     ApplyVisibilityForScreen();
                     break;
-                case AppEnums.WIZZARD.ParametryPlynomeru:
+                case ConfigTables.WIZZARD.ParametryPlynomeru:
                     mainWindow.DetailView.hfw.Visibility = Visibility.Collapsed;
                     ContentGrid.Visibility = Visibility.Visible;
                     if (IsTargetDevice() || mainWindow.DeviceVersion == OEM_Version.PA17x)
@@ -547,21 +547,21 @@ namespace App.Resources
                     ContentHost.Content = mainWindow.DetailView.Content;
                     ContentHost.Visibility = Visibility.Visible;
                     break;
-                case AppEnums.WIZZARD.Kompresibilita:
+                case ConfigTables.WIZZARD.Kompresibilita:
                     ContentGrid.Visibility = Visibility.Visible;
                     mainWindow.DetailView.imi(mainWindow.DetailView.hef, null);
                     ContentHost.Content = mainWindow.DetailView.Content;
                     ContentHost.Visibility = Visibility.Visible;
                     ApplyVisibilityForScreen();
                     break;
-                case AppEnums.WIZZARD.ConversFactor:
+                case ConfigTables.WIZZARD.ConversFactor:
                     ContentGrid.Visibility = Visibility.Visible;
                     mainWindow.DetailView.imi(mainWindow.DetailView.hen, null);
                     ContentHost.Content = mainWindow.DetailView.Content;
                     ContentHost.Visibility = Visibility.Visible;
                     DisableUnavailableControls();
                     break;
-                case AppEnums.WIZZARD.Komunikace:
+                case ConfigTables.WIZZARD.Komunikace:
                     ContentGrid.Visibility = Visibility.Visible;
                     mainWindow.DetailView.hfa.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hix.Visibility = Visibility.Collapsed;
@@ -577,7 +577,7 @@ namespace App.Resources
                     ContentHost.Visibility = Visibility.Visible;
                     ClosePopup();
                     break;
-                case AppEnums.WIZZARD.OknoServis:
+                case ConfigTables.WIZZARD.OknoServis:
                     // ClosePopup runs before ShowRulesWindow because ShowRulesWindow clears
                     // rulesWindow. The previously shown rules page gets its TryBuildRules call
                     // before its reference is lost.
@@ -585,12 +585,12 @@ namespace App.Resources
                     ContentGrid.Visibility = Visibility.Visible;
                     ShowRulesWindow(TYPOKNA.OknoServis);
                     break;
-                case AppEnums.WIZZARD.OknoVolani:
+                case ConfigTables.WIZZARD.OknoVolani:
                     ClosePopup();
                     ContentGrid.Visibility = Visibility.Visible;
                     ShowRulesWindow(TYPOKNA.OknoVolani);
                     break;
-                case AppEnums.WIZZARD.UlozitObjemy:
+                case ConfigTables.WIZZARD.UlozitObjemy:
                     {
                         // The list is rebuilt on every visit. Only counters with the display bit
                         // set and at least one editable value for program display are offered.
@@ -661,10 +661,10 @@ namespace App.Resources
                         }
                         break;
                     }
-                case AppEnums.WIZZARD.NulovaniArchivu:
+                case ConfigTables.WIZZARD.NulovaniArchivu:
                     StartButton.Visibility = Visibility.Visible;
                     break;
-                case AppEnums.WIZZARD.Diagnostika:
+                case ConfigTables.WIZZARD.Diagnostika:
                     {
                         // The GPRS registration and module info reads are layered onto the
                         // read-all response in this order. The communication data is parsed before
@@ -770,7 +770,7 @@ namespace App.Resources
                 // does, is not validated.
                 if (((TextBox)sender).IsFocused)
                 {
-                    _ = mainWindow.ValidateInput((TextBox)sender, AppEnums.ColumnType.Neg_Double).duj;
+                    _ = mainWindow.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Neg_Double).duj;
                 }
             }
             catch (Exception ex)
@@ -801,7 +801,7 @@ namespace App.Resources
         {
             if (IsTargetDevice())
             {
-                if (CurrentScreen == AppEnums.WIZZARD.ParametrySystemu)
+                if (CurrentScreen == ConfigTables.WIZZARD.ParametrySystemu)
                 {
                     mainWindow.DetailView.hui.IsEnabled = false;
                     mainWindow.DetailView.hvk.IsEnabled = false;
@@ -824,7 +824,7 @@ namespace App.Resources
                     mainWindow.DetailView.hwr.IsEnabled = false;
                     mainWindow.DetailView.hwu.IsEnabled = false;
                 }
-                if (CurrentScreen == AppEnums.WIZZARD.ConversFactor)
+                if (CurrentScreen == ConfigTables.WIZZARD.ConversFactor)
                 {
                     mainWindow.DetailView.hjq.IsEnabled = false;
                     mainWindow.DetailView.hjt.IsEnabled = false;
@@ -849,21 +849,21 @@ namespace App.Resources
         /// </summary>
         public void ApplyVisibilityForScreen()
         {
-            if (mainWindow.DeviceKindValue == AppEnums.DeviceKind.Offline)
+            if (mainWindow.DeviceKindValue == ConfigTables.DeviceKind.Offline)
             {
-                if (CurrentScreen == AppEnums.WIZZARD.DatumCas_2)
+                if (CurrentScreen == ConfigTables.WIZZARD.DatumCas_2)
                 {
                     mainWindow.DetailView.hto.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hvo.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hve.Visibility = Visibility.Visible;
                 }
-                if (CurrentScreen == AppEnums.WIZZARD.DatumCas_3)
+                if (CurrentScreen == ConfigTables.WIZZARD.DatumCas_3)
                 {
                     mainWindow.DetailView.hto.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hvo.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hve.Visibility = Visibility.Collapsed;
                 }
-                if (CurrentScreen == AppEnums.WIZZARD.ParametrySystemu)
+                if (CurrentScreen == ConfigTables.WIZZARD.ParametrySystemu)
                 {
                     mainWindow.DetailView.hto.Visibility = Visibility.Visible;
                     mainWindow.DetailView.hvo.Visibility = Visibility.Visible;
@@ -880,14 +880,14 @@ namespace App.Resources
                     mainWindow.DetailView.hwu.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hwx.Visibility = Visibility.Collapsed;
                 }
-                if (CurrentScreen == AppEnums.WIZZARD.ParametryPlynomeru)
+                if (CurrentScreen == ConfigTables.WIZZARD.ParametryPlynomeru)
                 {
                     mainWindow.DetailView.hsi.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.ikn.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.ikp.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.ilk.Visibility = Visibility.Collapsed;
                 }
-                if (CurrentScreen == AppEnums.WIZZARD.Kompresibilita)
+                if (CurrentScreen == ConfigTables.WIZZARD.Kompresibilita)
                 {
                     mainWindow.DetailView.hqw.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hre.Visibility = Visibility.Collapsed;
@@ -954,8 +954,8 @@ namespace App.Resources
             }
             if (sender == WriteConfigButton)
             {
-                AppEnums.FormatOptions options = default(AppEnums.FormatOptions);
-                options.Kind = AppEnums.FormatKind.None;
+                ConfigTables.FormatOptions options = default(ConfigTables.FormatOptions);
+                options.Kind = ConfigTables.FormatKind.None;
                 mainWindow.ExportReportToPdf(null, options, string.Empty, CurrentTree);
             }
         }

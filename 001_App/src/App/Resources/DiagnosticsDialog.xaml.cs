@@ -23,7 +23,7 @@ namespace App.Resources
 
         MainWindow _ComPortCommand;
 
-        public AppEnums.ButtonId Mode;
+        public ConfigTables.ButtonId Mode;
 
         /// <summary>
         /// When isAdmin is true, the button that re-reads diagnostics from the device is disabled.
@@ -36,7 +36,7 @@ namespace App.Resources
 
             ArchiveLabel.Visibility = Visibility.Hidden;
             ArchiveGrid.Visibility = Visibility.Hidden;
-            Mode = AppEnums.ButtonId.isGettingDiags;
+            Mode = ConfigTables.ButtonId.isGettingDiags;
             if (isAdmin)
                 butGlobalDiagnostics.IsEnabled = false;
 

@@ -29,64 +29,64 @@ namespace App.Resources
 			// reached only by clicking in the tree.
 			switch (mainWindow.LinkState)
 			{
-				case AppEnums.ConnectionState.Nothing:
+				case ConfigTables.ConnectionState.Nothing:
 					selectedItem = TopicItem04;
 					break;
-				case AppEnums.ConnectionState.Cabling:
+				case ConfigTables.ConnectionState.Cabling:
 					selectedItem = TopicItem09;
 					break;
-				case AppEnums.ConnectionState.ConnectLckAdapter:
+				case ConfigTables.ConnectionState.ConnectLckAdapter:
 					selectedItem = TopicItem16;
 					break;
-				case AppEnums.ConnectionState.UseUsb:
+				case ConfigTables.ConnectionState.UseUsb:
 					selectedItem = TopicItem07;
 					break;
-				case AppEnums.ConnectionState.ChangeAndUpdateNC:
+				case ConfigTables.ConnectionState.ChangeAndUpdateNC:
 					selectedItem = TopicItem23;
 					break;
-				case AppEnums.ConnectionState.InnerPowerSupply:
+				case ConfigTables.ConnectionState.InnerPowerSupply:
 					selectedItem = TopicItem12;
 					break;
-				case AppEnums.ConnectionState.AssemlyPrinter:
+				case ConfigTables.ConnectionState.AssemlyPrinter:
 					selectedItem = TopicItem13;
 					break;
-				case AppEnums.ConnectionState.ConnectLanSite:
+				case ConfigTables.ConnectionState.ConnectLanSite:
 					selectedItem = TopicItem25;
 					break;
-				case AppEnums.ConnectionState.AgreeAndSync:
+				case ConfigTables.ConnectionState.AgreeAndSync:
 					selectedItem = TopicItem26;
 					break;
-				case AppEnums.ConnectionState.UpdateAllFailed:
+				case ConfigTables.ConnectionState.UpdateAllFailed:
 					selectedItem = TopicItem29;
 					break;
-				case AppEnums.ConnectionState.StartSwitchService:
+				case ConfigTables.ConnectionState.StartSwitchService:
 					selectedItem = TopicItem31;
 					break;
-				case AppEnums.ConnectionState.SwitchServiceFailed:
+				case ConfigTables.ConnectionState.SwitchServiceFailed:
 					selectedItem = TopicItem32;
 					break;
-				case AppEnums.ConnectionState.SwitchServiceOk:
+				case ConfigTables.ConnectionState.SwitchServiceOk:
 					selectedItem = TopicItem33;
 					break;
-				case AppEnums.ConnectionState.UpdateAllNcOk:
+				case ConfigTables.ConnectionState.UpdateAllNcOk:
 					selectedItem = TopicItem28;
 					break;
-				case AppEnums.ConnectionState.TendToSoftwareUpdate:
+				case ConfigTables.ConnectionState.TendToSoftwareUpdate:
 					selectedItem = TopicItem17;
 					break;
-				case AppEnums.ConnectionState.LoginSystem:
+				case ConfigTables.ConnectionState.LoginSystem:
 					selectedItem = TopicItem18;
 					break;
-				case AppEnums.ConnectionState.ShowSN:
+				case ConfigTables.ConnectionState.ShowSN:
 					selectedItem = TopicItem19;
 					break;
-				case AppEnums.ConnectionState.InputSN:
+				case ConfigTables.ConnectionState.InputSN:
 					selectedItem = TopicItem20;
 					break;
-				case AppEnums.ConnectionState.BackToShip:
+				case ConfigTables.ConnectionState.BackToShip:
 					selectedItem = TopicItem21;
 					break;
-				case AppEnums.ConnectionState.SetResultProduct:
+				case ConfigTables.ConnectionState.SetResultProduct:
 					selectedItem = TopicItem22;
 					break;
 				default:

@@ -179,7 +179,7 @@ namespace App.Resources
             {
                 // When the file is missing, the counter table is exported and the load is retried.
                 // The recursion ends only once the export has created a file at path.
-                ExportTable(BuildCounterTable(), (AppEnums.ExportFormat)1, false);
+                ExportTable(BuildCounterTable(), (ConfigTables.ExportFormat)1, false);
                 LoadEncryptedConfig();
             }
         }

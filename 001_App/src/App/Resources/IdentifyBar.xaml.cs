@@ -449,59 +449,59 @@ namespace App.Resources
         /// Builds nine archive requests in a fixed order, each with a default Range. The values
         /// 256, 512, 16384, 32768 and 65536 named in GetSubCommandName have no request here.
         /// </summary>
-        internal List<AppEnums.ArchiveRequest> CreateArchiveRequests()
+        internal List<ConfigTables.ArchiveRequest> CreateArchiveRequests()
         {
-            var itms = new List<AppEnums.ArchiveRequest>();
+            var itms = new List<ConfigTables.ArchiveRequest>();
 
-            var el2Mit = new AppEnums.ArchiveRequest();
+            var el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = SUB_COMMAND.EL2_DATA_KONTROL_READ_ALL;
             el2Mit.ArchiveType = ARCHIVETYPE.CONTROL;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = SUB_COMMAND.EL2_DATA_INTERVALOVA_READ_ALL;
             el2Mit.ArchiveType = ARCHIVETYPE.INTERVAL;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = SUB_COMMAND.EL2_DATA_UKTASKOVA_READ_ALL;
             el2Mit.ArchiveType = ARCHIVETYPE.UKTASK;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x1000;
             el2Mit.ArchiveType = ARCHIVETYPE.F1;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x0080;
             el2Mit.ArchiveType = ARCHIVETYPE.SPOTR;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = SUB_COMMAND.EL2_DATA_UDALOST_READ_ALL;
             el2Mit.ArchiveType = ARCHIVETYPE.UDALOST;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x0800;
             el2Mit.ArchiveType = ARCHIVETYPE.KALIBRACE;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x2000;
             el2Mit.ArchiveType = ARCHIVETYPE.EV;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x0400;
             el2Mit.ArchiveType = ARCHIVETYPE.BUD2;
             el2Mit.Range = default(Cas_Od_Do);

@@ -29,7 +29,7 @@ namespace App.Resources
 
 		public bool IsDirty;
 
-		public AppEnums.ButtonId StorageHandle;
+		public ConfigTables.ButtonId StorageHandle;
 
 		internal List<ulong> DeviceSerials;
 
@@ -138,11 +138,11 @@ namespace App.Resources
 		{
 			if (sender == this.SetPrimaryButton)
 			{
-				this.mainWindow.ExportTable(this.mainWindow.ChannelTable, AppEnums.ExportFormat.Primary, true);
+				this.mainWindow.ExportTable(this.mainWindow.ChannelTable, ConfigTables.ExportFormat.Primary, true);
 			}
 			if (sender == this.SetSecondaryButton)
 			{
-				this.mainWindow.ExportTable(this.mainWindow.ChannelTable, AppEnums.ExportFormat.Secondary, true);
+				this.mainWindow.ExportTable(this.mainWindow.ChannelTable, ConfigTables.ExportFormat.Secondary, true);
 			}
 		}
 

@@ -93,7 +93,7 @@ namespace App.Resources
         //Načtení tabulky ze souboru
         private void ReloadTable(object sender, RoutedEventArgs e)
         {
-            AppEnums.LoadResult result = head.LoadTableFromFile("CSVC_EXPORTUJMAPUVOLANI");
+            ConfigTables.TableResult result = head.LoadTableFromFile("CSVC_EXPORTUJMAPUVOLANI");
             if (!result.Success)
             {
                 return;

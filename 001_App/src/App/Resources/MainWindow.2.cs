@@ -223,17 +223,17 @@ namespace App.Resources
           this.pendingCount--;
           if (this.pendingCount == 0)
             this.EmptyTabHint.Visibility = Visibility.Visible;
-          if (this.GetTabLabel(AppEnums.ButtonId.ChannelSetup) == tabName)
+          if (this.GetTabLabel(ConfigTables.ButtonId.ChannelSetup) == tabName)
             this.ChannelWindowInstance = (SetupWindow) null;
           // Closing the device wizard tab also drops the channel setup and detail references, not
           // just the wizard.
-          if (this.GetTabLabel(AppEnums.ButtonId.DeviceWizard) == tabName)
+          if (this.GetTabLabel(ConfigTables.ButtonId.DeviceWizard) == tabName)
           {
             this.ActiveView = (DeviceWizardWindow) null;
             this.ChannelWindowInstance = (SetupWindow) null;
             this.DetailView = (DetailPage) null;
           }
-          if (this.GetTabLabel(AppEnums.ButtonId.Details) == tabName)
+          if (this.GetTabLabel(ConfigTables.ButtonId.Details) == tabName)
             this.DetailView = (DetailPage) null;
         }
         index++;
@@ -249,57 +249,57 @@ namespace App.Resources
     /// RemoveTab compares them with tab names to clear the cached windows. An unknown button
     /// returns an empty string.
     /// </summary>
-    public string GetTabLabel(AppEnums.ButtonId button)
+    public string GetTabLabel(ConfigTables.ButtonId button)
     {
       string label;
       switch (button)
       {
-        case AppEnums.ButtonId.Page0:
+        case ConfigTables.ButtonId.Page0:
           label = ResourceLookup.jl(1752797170);
           break;
-        case AppEnums.ButtonId.Page1:
+        case ConfigTables.ButtonId.Page1:
           label = ResourceLookup.jl(1752797057);
           break;
-        case AppEnums.ButtonId.Page2:
+        case ConfigTables.ButtonId.Page2:
           label = ResourceLookup.jl(1752797074);
           break;
-        case AppEnums.ButtonId.Page3:
+        case ConfigTables.ButtonId.Page3:
           label = ResourceLookup.jl(1752797089);
           break;
-        case AppEnums.ButtonId.Page4:
+        case ConfigTables.ButtonId.Page4:
           label = ResourceLookup.jl(1752795205);
           break;
-        case AppEnums.ButtonId.ChannelSetup:
+        case ConfigTables.ButtonId.ChannelSetup:
           label = ResourceLookup.jl(1752795221);
           break;
-        case AppEnums.ButtonId.Page6:
+        case ConfigTables.ButtonId.Page6:
           label = ResourceLookup.jl(1752795233);
           break;
-        case AppEnums.ButtonId.Page7:
+        case ConfigTables.ButtonId.Page7:
           label = ResourceLookup.jl(1752795146);
           break;
-        case AppEnums.ButtonId.Page8:
+        case ConfigTables.ButtonId.Page8:
           label = ResourceLookup.jl(1752795161);
           break;
-        case AppEnums.ButtonId.DeviceWizard:
+        case ConfigTables.ButtonId.DeviceWizard:
           label = ResourceLookup.jl(1752795171);
           break;
-        case AppEnums.ButtonId.Page11:
+        case ConfigTables.ButtonId.Page11:
           label = ResourceLookup.jl(1752795187);
           break;
-        case AppEnums.ButtonId.Details:
+        case ConfigTables.ButtonId.Details:
           label = ResourceLookup.jl(1752795331);
           break;
-        case AppEnums.ButtonId.Page13:
+        case ConfigTables.ButtonId.Page13:
           label = ResourceLookup.jl(1752795374);
           break;
-        case AppEnums.ButtonId.Page14:
+        case ConfigTables.ButtonId.Page14:
           label = ResourceLookup.jl(1752795363);
           break;
-        case AppEnums.ButtonId.Page15:
+        case ConfigTables.ButtonId.Page15:
           label = ResourceLookup.jl(1752795383);
           break;
-        case AppEnums.ButtonId.Page16:
+        case ConfigTables.ButtonId.Page16:
           label = ResourceLookup.jl(1752795275);
           break;
         default:
@@ -325,56 +325,56 @@ namespace App.Resources
     /// The resource ids here must match those in GetTabLabel. Whatever the button, the hint is
     /// hidden, the count goes up and the last tab is selected and focused.
     /// </summary>
-    internal void OpenPage(AppEnums.ButtonId button, Window owner)
+    internal void OpenPage(ConfigTables.ButtonId button, Window owner)
     {
       switch (button)
       {
-        case AppEnums.ButtonId.Page0:
+        case ConfigTables.ButtonId.Page0:
           this.AddTab(LocalizedStrings.Label158, ResourceLookup.jl(1752797170), owner);
           break;
-        case AppEnums.ButtonId.Page1:
+        case ConfigTables.ButtonId.Page1:
           this.AddTab(LocalizedStrings.Text46, ResourceLookup.jl(1752797057), owner);
           break;
-        case AppEnums.ButtonId.Page2:
+        case ConfigTables.ButtonId.Page2:
           this.AddTab(LocalizedStrings.Label028, ResourceLookup.jl(1752797074), owner);
           break;
-        case AppEnums.ButtonId.Page3:
+        case ConfigTables.ButtonId.Page3:
           this.AddTab(LocalizedStrings.LocalizedText081, ResourceLookup.jl(1752797089), owner);
           break;
-        case AppEnums.ButtonId.Page4:
+        case ConfigTables.ButtonId.Page4:
           this.AddTab(LocalizedStrings.LocalizedText037, ResourceLookup.jl(1752795205), owner);
           break;
-        case AppEnums.ButtonId.ChannelSetup:
+        case ConfigTables.ButtonId.ChannelSetup:
           this.AddTab(LocalizedStrings.LocalizedString1752771252, ResourceLookup.jl(1752795221), owner);
           break;
-        case AppEnums.ButtonId.Page6:
+        case ConfigTables.ButtonId.Page6:
           this.AddTab(LocalizedStrings.LocalizedText68, ResourceLookup.jl(1752795233), owner);
           break;
-        case AppEnums.ButtonId.Page7:
+        case ConfigTables.ButtonId.Page7:
           this.AddTab(LocalizedStrings.Message090() + ResourceLookup.jl(1752817651) + LocalizedStrings.LocalizedText68.ToLower(), ResourceLookup.jl(1752795146), owner);
           break;
-        case AppEnums.ButtonId.Page8:
+        case ConfigTables.ButtonId.Page8:
           this.AddTab(LocalizedStrings.LocalizedText180, ResourceLookup.jl(1752795161), owner);
           break;
-        case AppEnums.ButtonId.DeviceWizard:
+        case ConfigTables.ButtonId.DeviceWizard:
           this.AddTab(LocalizedStrings.LocalizedText078, ResourceLookup.jl(1752795171), owner);
           break;
-        case AppEnums.ButtonId.Page11:
+        case ConfigTables.ButtonId.Page11:
           this.AddTab(LocalizedStrings.Label041, ResourceLookup.jl(1752795187), owner);
           break;
-        case AppEnums.ButtonId.Details:
+        case ConfigTables.ButtonId.Details:
           this.AddTab(LocalizedStrings.Label181, ResourceLookup.jl(1752795331), owner);
           break;
-        case AppEnums.ButtonId.Page13:
+        case ConfigTables.ButtonId.Page13:
           this.AddTab(LocalizedStrings.Text67, ResourceLookup.jl(1752795374), owner);
           break;
-        case AppEnums.ButtonId.Page15:
+        case ConfigTables.ButtonId.Page15:
           this.AddTab(LocalizedStrings.Text087, ResourceLookup.jl(1752795383), owner);
           break;
-        case AppEnums.ButtonId.Page14:
+        case ConfigTables.ButtonId.Page14:
           this.AddTab(LocalizedStrings.Text143, ResourceLookup.jl(1752795363), owner);
           break;
-        case AppEnums.ButtonId.Page16:
+        case ConfigTables.ButtonId.Page16:
           this.AddTab(LocalizedStrings.Label068, ResourceLookup.jl(1752795275), owner);
           break;
       }

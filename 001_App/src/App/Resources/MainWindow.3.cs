@@ -462,7 +462,7 @@ namespace App.Resources {
             // Remembering the sender lets the repeating timer click this same button again. The
             // cast throws if the sender is not a Button.
             TriggerButton = (Button)sender;
-            RunAsync(sender, AppEnums.ButtonId.UpgFinalTestBoard, false);
+            RunAsync(sender, ConfigTables.ButtonId.UpgFinalTestBoard, false);
         }
 
         /// <summary>
@@ -472,7 +472,7 @@ namespace App.Resources {
         internal void OnRefreshClick(object sender, RoutedEventArgs e) {
             ExportAsync();
             HideMenuPanels();
-            RunAsync(sender, AppEnums.ButtonId.UpgFinalTestBoard, false);
+            RunAsync(sender, ConfigTables.ButtonId.UpgFinalTestBoard, false);
         }
 
         internal void OnBreakClick(object sender, RoutedEventArgs e) {

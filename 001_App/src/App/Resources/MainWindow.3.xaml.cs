@@ -21,7 +21,7 @@ namespace App.Resources
         /// separateWindow or ExtendedMode is set, otherwise as tabs. Any tab already open for the
         /// same view is removed before the new view is created.
         /// </summary>
-        private async void RunAsync(object sender, AppEnums.ButtonId win, bool separateWindow)
+        private async void RunAsync(object sender, ConfigTables.ButtonId win, bool separateWindow)
         {
             // The method is async void, so callers cannot await it or see its exceptions.
             // Everything sits inside this try, so failures reach HandleCommunicationError instead
@@ -34,10 +34,10 @@ namespace App.Resources
                 // Logging stays off while the run lasts. Only the catch path turns it back on
                 // here, and it does so before the error is handled.
                 this.isLoggingEnabled = false;
-                if (win == AppEnums.ButtonId.Chart || sender == this.ShortcutButton2)
+                if (win == ConfigTables.ButtonId.Chart || sender == this.ShortcutButton2)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Chart;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Chart));
+                    this.LinkState = ConfigTables.ConnectionState.Chart;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Chart));
                     structReadData firstReadData = await this.ExecuteOperationAsync(COMMAND.id_Drv_Elgas2_REQUEST_CONSTPAR, SUB_COMMAND.Default, null);
                     // sender must be a Button in every branch that reads its Name. Otherwise the
                     // member access throws and the catch below reports it.
@@ -54,13 +54,13 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.Chart, this.ConnectionWindowInstance);
+                        this.OpenPage(ConfigTables.ButtonId.Chart, this.ConnectionWindowInstance);
                     }
                 }
-                if (win == AppEnums.ButtonId.Readings || sender == this.ShortcutButton3)
+                if (win == ConfigTables.ButtonId.Readings || sender == this.ShortcutButton3)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Readings;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Readings));
+                    this.LinkState = ConfigTables.ConnectionState.Readings;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Readings));
                     this.readingsTab = new ArchiveWindow(this, true);
                     if (separateWindow || this.ExtendedMode)
                     {
@@ -69,13 +69,13 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.Readings, this.readingsTab);
+                        this.OpenPage(ConfigTables.ButtonId.Readings, this.readingsTab);
                     }
                 }
-                if (win == AppEnums.ButtonId.Registration || sender == this.sectionSixButtonC)
+                if (win == ConfigTables.ButtonId.Registration || sender == this.sectionSixButtonC)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Registration;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Registration));
+                    this.LinkState = ConfigTables.ConnectionState.Registration;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Registration));
                     // ProcessAsync runs before the registration header is read.
                     await this.ProcessAsync(true, null);
                     structReadData thirdReadData = await this.ExecuteOperationAsync(COMMAND.Id_Write_Logfile_Header, SUB_COMMAND.Default, null);
@@ -92,7 +92,7 @@ namespace App.Resources
                         }
                         else
                         {
-                            this.OpenPage(AppEnums.ButtonId.Registration, this.alarmsTab);
+                            this.OpenPage(ConfigTables.ButtonId.Registration, this.alarmsTab);
                             // This selects the last tab in MainTabs.
                             this.MainTabs.SelectedIndex = this.MainTabs.Items.Count - 1;
                         }
@@ -103,9 +103,9 @@ namespace App.Resources
                     }
                 }
                 // This branch leaves LinkState unchanged.
-                if (win == AppEnums.ButtonId.EventLog || sender == this.LicenseButton)
+                if (win == ConfigTables.ButtonId.EventLog || sender == this.LicenseButton)
                 {
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.EventLog));
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.EventLog));
                     structReadData fifthReadData = await this.ExecuteOperationAsync(COMMAND.id_User_Change_Configuration, SUB_COMMAND.Default, null);
                     this.SendReportFile((sender as Button).Name, fifthReadData.memoryStream);
                     // The view is built from a new ContentDT over the raw memory stream, not from
@@ -118,13 +118,13 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.EventLog, this.eventLogTab);
+                        this.OpenPage(ConfigTables.ButtonId.EventLog, this.eventLogTab);
                     }
                 }
-                if (win == AppEnums.ButtonId.Status || sender == this.sectionSixButtonB)
+                if (win == ConfigTables.ButtonId.Status || sender == this.sectionSixButtonB)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Status;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Status));
+                    this.LinkState = ConfigTables.ConnectionState.Status;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Status));
                     structReadData seventhReadData = await this.ExecuteOperationAsync(COMMAND.id_User_Read_Whole_Data, SUB_COMMAND.Default, null);
                     this.SendReportFile((sender as Button).Name, seventhReadData.memoryStream);
                     this.SetTreeStructure(seventhReadData.souborDT.treeStructure);
@@ -136,21 +136,21 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.Status, this.calibrationTab);
+                        this.OpenPage(ConfigTables.ButtonId.Status, this.calibrationTab);
                     }
                 }
                 // Opening setup closes the device wizard tab. When a wizard view exists, the user
                 // confirms this first. The setup tab was already removed at the start, so
                 // declining leaves neither setup view open.
-                if (win == AppEnums.ButtonId.Setup || sender == this.closePinButton)
+                if (win == ConfigTables.ButtonId.Setup || sender == this.closePinButton)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Setup;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Setup));
+                    this.LinkState = ConfigTables.ConnectionState.Setup;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Setup));
                     if (this.ActiveView != null)
                     {
                         if (this.PromptUser(string.Concat(UiStrings.GetText22(), UiStrings.LocalizedText078, ResourceLookup.Get(1752817651), UiStrings.LocalizedString1752772332())) == PARAM.EventReturn.Ok)
                         {
-                            this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.DeviceWizard));
+                            this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.DeviceWizard));
                             this.ChannelWindowInstance = new SetupWindow(this);
                             if (separateWindow || this.ExtendedMode)
                             {
@@ -159,13 +159,13 @@ namespace App.Resources
                             }
                             else
                             {
-                                this.OpenPage(AppEnums.ButtonId.Setup, this.ChannelWindowInstance);
+                                this.OpenPage(ConfigTables.ButtonId.Setup, this.ChannelWindowInstance);
                             }
                         }
                     }
                     else
                     {
-                        this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.DeviceWizard));
+                        this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.DeviceWizard));
                         this.ChannelWindowInstance = new SetupWindow(this);
                         if (separateWindow || this.ExtendedMode)
                         {
@@ -174,14 +174,14 @@ namespace App.Resources
                         }
                         else
                         {
-                            this.OpenPage(AppEnums.ButtonId.Setup, this.ChannelWindowInstance);
+                            this.OpenPage(ConfigTables.ButtonId.Setup, this.ChannelWindowInstance);
                         }
                     }
                 }
-                if (win == AppEnums.ButtonId.Passwords || sender == this.hardwareButton)
+                if (win == ConfigTables.ButtonId.Passwords || sender == this.hardwareButton)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Hardware;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Passwords));
+                    this.LinkState = ConfigTables.ConnectionState.Hardware;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Passwords));
                     structReadData ninthReadData = await this.ExecuteOperationAsync(COMMAND.id_Read_Hardware_Config, SUB_COMMAND.Default, null);
                     this.SendReportFile((sender as Button).Name, ninthReadData.memoryStream);
                     // Devices without the Umi_ELCOR3 flag also get the schedule view.
@@ -190,7 +190,7 @@ namespace App.Resources
                         // This call is not awaited. The password branch below carries on at once,
                         // while the nested call opens the schedule view because its sender is
                         // licenseButton and so matches the Schedule branch.
-                        this.RunAsync(this.licenseButton, AppEnums.ButtonId.Service, false);
+                        this.RunAsync(this.licenseButton, ConfigTables.ButtonId.Service, false);
                     }
                     // Passwords are read only when the group password flag is set and
                     // CanShowHardware accepts the OEM value. Otherwise a status message is shown
@@ -208,7 +208,7 @@ namespace App.Resources
                         }
                         else
                         {
-                            this.OpenPage(AppEnums.ButtonId.Passwords, this.profileTab);
+                            this.OpenPage(ConfigTables.ButtonId.Passwords, this.profileTab);
                         }
                     }
                     else
@@ -216,9 +216,9 @@ namespace App.Resources
                         this.ShowStatusMessage(UiStrings.FetchLabel120());
                     }
                 }
-                if (win == AppEnums.ButtonId.Schedule || sender == this.licenseButton)
+                if (win == ConfigTables.ButtonId.Schedule || sender == this.licenseButton)
                 {
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Schedule));
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Schedule));
                     this.scheduleTab = new SchedulePanelView(this);
                     if (separateWindow || this.ExtendedMode)
                     {
@@ -227,13 +227,13 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.Schedule, this.scheduleTab);
+                        this.OpenPage(ConfigTables.ButtonId.Schedule, this.scheduleTab);
                     }
                 }
-                if (win == AppEnums.ButtonId.KeyImport || sender == this.SecondaryButton)
+                if (win == ConfigTables.ButtonId.KeyImport || sender == this.SecondaryButton)
                 {
-                    this.LinkState = AppEnums.ConnectionState.KeyImport;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.KeyImport));
+                    this.LinkState = ConfigTables.ConnectionState.KeyImport;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.KeyImport));
                     this.valveTab = new KeyImportWindow(this);
                     if (separateWindow || this.ExtendedMode)
                     {
@@ -242,16 +242,16 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.KeyImport, this.valveTab);
+                        this.OpenPage(ConfigTables.ButtonId.KeyImport, this.valveTab);
                     }
                 }
                 // If setup, detail or firmware views exist, the prompt lists them before the
                 // wizard replaces them. The wizard tab is already removed at this point, so
                 // declining leaves no wizard open.
-                if (win == AppEnums.ButtonId.DeviceWizard || sender == this.resetFilterButton)
+                if (win == ConfigTables.ButtonId.DeviceWizard || sender == this.resetFilterButton)
                 {
-                    this.LinkState = AppEnums.ConnectionState.DeviceWizard;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.DeviceWizard));
+                    this.LinkState = ConfigTables.ConnectionState.DeviceWizard;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.DeviceWizard));
                     if (this.ChannelWindowInstance != null || this.DetailView != null || this.firmwareTab != null)
                     {
                         // This holds the text of the prompt, built piece by piece from the views
@@ -289,9 +289,9 @@ namespace App.Resources
                             {
                                 // In tab mode, accepting closes the setup and detail tabs so they
                                 // are not left beside the wizard. In window mode they stay open.
-                                this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Setup));
-                                this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Detail));
-                                this.OpenPage(AppEnums.ButtonId.DeviceWizard, this.ActiveView);
+                                this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Setup));
+                                this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Detail));
+                                this.OpenPage(ConfigTables.ButtonId.DeviceWizard, this.ActiveView);
                             }
                         }
                     }
@@ -305,15 +305,15 @@ namespace App.Resources
                         }
                         else
                         {
-                            this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Setup));
-                            this.OpenPage(AppEnums.ButtonId.DeviceWizard, this.ActiveView);
+                            this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Setup));
+                            this.OpenPage(ConfigTables.ButtonId.DeviceWizard, this.ActiveView);
                         }
                     }
                 }
-                if (win == AppEnums.ButtonId.Detail || sender == this.ShortcutButton1)
+                if (win == ConfigTables.ButtonId.Detail || sender == this.ShortcutButton1)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Detail;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Detail));
+                    this.LinkState = ConfigTables.ConnectionState.Detail;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Detail));
                     structReadData thirteenthReadData = await this.ExecuteOperationAsync(COMMAND.id_User_Read_Whole_Data, SUB_COMMAND.Default, null);
                     this.SendReportFile((sender as Button).Name, thirteenthReadData.memoryStream);
                     this.SetTreeStructure(thirteenthReadData.souborDT.treeStructure);
@@ -329,7 +329,7 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.Detail, this.DetailView);
+                        this.OpenPage(ConfigTables.ButtonId.Detail, this.DetailView);
                     }
                     this.DetailView2.WriteEntry(this.ConfigFile.FilePath, ResourceLookup.Get(1752815996));
                     this.DetailView2.WriteTree(this.ConfigFile.FilePath, this.CurrentTreeStructure);
@@ -340,9 +340,9 @@ namespace App.Resources
                 // This condition also matches ButtonId.Detail. A call with that id therefore runs
                 // the device read above first and then this branch, which may replace DetailView
                 // with one loaded from a file or from ErrorMessage.
-                if (win == AppEnums.ButtonId.Detail || sender == this.clearFilterButton)
+                if (win == ConfigTables.ButtonId.Detail || sender == this.clearFilterButton)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Detail;
+                    this.LinkState = ConfigTables.ConnectionState.Detail;
                     if (!this.IsErrorSet)
                     {
                         OpenFileDialog openFileDialog = new OpenFileDialog()
@@ -362,15 +362,15 @@ namespace App.Resources
                         if (openFileDialog.ShowDialog().GetValueOrDefault() == true)
                         {
                             this.ReportTitle = openFileDialog.FileName;
-                            this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Detail));
+                            this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Detail));
                             this.DetailView = new DetailPage(this, openFileDialog.FileName);
-                            this.OpenPage(AppEnums.ButtonId.Detail, this.DetailView);
+                            this.OpenPage(ConfigTables.ButtonId.Detail, this.DetailView);
                         }
                     }
                     else
                     {
                         this.DetailView = new DetailPage(this, this.ErrorMessage);
-                        this.OpenPage(AppEnums.ButtonId.Detail, this.DetailView);
+                        this.OpenPage(ConfigTables.ButtonId.Detail, this.DetailView);
                     }
                     // DetailView can be null here when the file dialog was cancelled and no page
                     // existed before.
@@ -382,10 +382,10 @@ namespace App.Resources
                 // Only zoomInButton opens the config window. zoomOutButton and calls by
                 // ButtonId.DeviceConfig with any other sender take the other path, which calls
                 // ProcessAsync with false and reports the package name.
-                if (win == AppEnums.ButtonId.DeviceConfig || sender == this.zoomInButton || sender == this.zoomOutButton)
+                if (win == ConfigTables.ButtonId.DeviceConfig || sender == this.zoomInButton || sender == this.zoomOutButton)
                 {
-                    this.LinkState = AppEnums.ConnectionState.DeviceConfig;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.DeviceConfig));
+                    this.LinkState = ConfigTables.ConnectionState.DeviceConfig;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.DeviceConfig));
                     structReadData fifteenthReadData = await this.ExecuteOperationAsync(COMMAND.id_Drv_Elgas2_REQUEST_CONSTPAR, SUB_COMMAND.Default, null);
                     this.SendReportFile((sender as Button).Name, fifteenthReadData.memoryStream);
                     this.SetTreeStructure(fifteenthReadData.souborDT.treeStructure);
@@ -406,7 +406,7 @@ namespace App.Resources
                                 }
                                 else
                                 {
-                                    this.OpenPage(AppEnums.ButtonId.DeviceConfig, sensorPanel);
+                                    this.OpenPage(ConfigTables.ButtonId.DeviceConfig, sensorPanel);
                                 }
                             }
                         }
@@ -425,7 +425,7 @@ namespace App.Resources
                 }
                 if (sender == this.fitButton)
                 {
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Firmware));
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Firmware));
                     structReadData seventeenthReadData = await this.ExecuteOperationAsync(COMMAND.id_Read_Timestamp, SUB_COMMAND.ReadTimestamp6C, null);
                     // The response is cast twice, and both casts expect
                     // ElgasIIReadTimestamp6CResponse.
@@ -437,13 +437,13 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.Firmware, this.firmwareTab);
+                        this.OpenPage(ConfigTables.ButtonId.Firmware, this.firmwareTab);
                     }
                 }
                 if (sender == this.sectionFourButtonA)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Backup;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Backup));
+                    this.LinkState = ConfigTables.ConnectionState.Backup;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Backup));
                     if (this.IsErrorSet)
                     {
                         this.backupTab = new ArchiveReaderWindow(this, this.ErrorMessage);
@@ -459,13 +459,13 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.Backup, this.backupTab);
+                        this.OpenPage(ConfigTables.ButtonId.Backup, this.backupTab);
                     }
                 }
                 if (sender == this.sectionFourButtonB)
                 {
-                    this.LinkState = AppEnums.ConnectionState.Export;
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Export));
+                    this.LinkState = ConfigTables.ConnectionState.Export;
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Export));
                     if (this.IsErrorSet)
                     {
                         this.exportTab = new ArchiveWindow2(this, this.ErrorMessage);
@@ -481,7 +481,7 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.OpenPage(AppEnums.ButtonId.Export, this.exportTab);
+                        this.OpenPage(ConfigTables.ButtonId.Export, this.exportTab);
                     }
                 }
                 if (sender == this.sectionFourButtonD)
@@ -496,13 +496,13 @@ namespace App.Resources
                         readingPanel.ShowDialog();
                     }
                 }
-                if (win == AppEnums.ButtonId.Settings || sender == this.sectionSixButtonD)
+                if (win == ConfigTables.ButtonId.Settings || sender == this.sectionSixButtonD)
                 {
-                    this.RemoveTab(this.GetTabLabel(AppEnums.ButtonId.Settings));
+                    this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Settings));
                     this.importTab = new SettingsWindow(this);
                     // Settings always opens as a tab, whatever separateWindow and ExtendedMode
                     // say.
-                    this.OpenPage(AppEnums.ButtonId.Settings, this.importTab);
+                    this.OpenPage(ConfigTables.ButtonId.Settings, this.importTab);
                 }
                 if (sender == this.cropButton)
                 {
@@ -611,16 +611,16 @@ namespace App.Resources
                         if (profilePanel.ShowDialog().GetValueOrDefault() == true)
                         {
                             Cas_Od_Do elgasOdDo = new Cas_Od_Do();
-                            AppEnums.IoChannel ioChannel = profilePanel.state.RangeMode;
+                            ConfigTables.DateRangeMode ioChannel = profilePanel.state.RangeMode;
                             switch (ioChannel)
                             {
-                                case AppEnums.IoChannel.All:
+                                case ConfigTables.DateRangeMode.All:
                                     {
                                         elgasOdDo.casOd = new DATETIMEFabric(Telves.Comms.Core.Constants.MIN_TIME_VALUE);
                                         elgasOdDo.casDo = new DATETIMEFabric(Telves.Comms.Core.Constants.MAX_TIME_VALUE);
                                         break;
                                     }
-                                case AppEnums.IoChannel.Interval:
+                                case ConfigTables.DateRangeMode.Interval:
                                     {
                                         elgasOdDo.casOd = profilePanel.state.Interval.casOd;
                                         elgasOdDo.casDo = profilePanel.state.Interval.casDo;
@@ -628,7 +628,7 @@ namespace App.Resources
                                     }
                                 // None leaves casOd and casDo at their defaults and still sends
                                 // the Cas_Od_Do object.
-                                case AppEnums.IoChannel.None:
+                                case ConfigTables.DateRangeMode.None:
                                     {
                                         break;
                                     }
@@ -696,7 +696,7 @@ namespace App.Resources
                 }
                 if (sender == this.StatusButton2)
                 {
-                    KeyEntryDialog statusPanel = new KeyEntryDialog(this, AppEnums.InputKind.BoardSerial, null, 0);
+                    KeyEntryDialog statusPanel = new KeyEntryDialog(this, ConfigTables.InputKind.BoardSerial, null, 0);
                     if (statusPanel.ShowDialog().GetValueOrDefault() == true)
                     {
                         // The array is created as VyrobniInformaceFabric[] and only typed as

@@ -108,7 +108,7 @@ namespace App.Resources
                 // When licensed, the pass over the longest values runs after the edge scroll and
                 // finishes on row 0. A scroll to the end is therefore followed by a return to the
                 // top, though the selection stays on the last row.
-                if (IsLicenseValid(LicenseState.Licensed))
+                if (IsLicenseValid(ConfigTables.LicenseState.Licensed))
                 {
                     ScrollToLongestValues(grid);
                 }
@@ -120,7 +120,7 @@ namespace App.Resources
 
 
         }
-        internal OperationResult ValidateInput(TextBox textBox, ColumnType type)
+        internal OperationResult ValidateInput(TextBox textBox, ConfigTables.ColumnType type)
         {
             OperationResult result = new OperationResult();
 
@@ -155,7 +155,7 @@ namespace App.Resources
             {
                 switch (type)
                 {
-                    case ColumnType.Int:
+                    case ConfigTables.ColumnType.Int:
                         {
                             int parsed = 0;
                             if (int.TryParse(textBox.Text, out parsed))
@@ -168,7 +168,7 @@ namespace App.Resources
                             }
                             break;
                         }
-                    case ColumnType.Double:
+                    case ConfigTables.ColumnType.Double:
                         {
                             double parsed = 0;
                             if (double.TryParse(textBox.Text, out parsed))
@@ -181,7 +181,7 @@ namespace App.Resources
                             }
                             break;
                         }
-                    case ColumnType.Float:
+                    case ConfigTables.ColumnType.Float:
                         {
                             float parsed = 0;
                             if (float.TryParse(textBox.Text, out parsed))
@@ -194,7 +194,7 @@ namespace App.Resources
                             }
                             break;
                         }
-                    case ColumnType.UInt:
+                    case ConfigTables.ColumnType.UInt:
                         {
                             uint parsed = 0;
                             if (uint.TryParse(textBox.Text, out parsed))
@@ -207,7 +207,7 @@ namespace App.Resources
                             }
                             break;
                         }
-                    case ColumnType.Byte:
+                    case ConfigTables.ColumnType.Byte:
                         {
                             byte parsed = 0;
                             if (byte.TryParse(textBox.Text, out parsed))
@@ -220,7 +220,7 @@ namespace App.Resources
                             }
                             break;
                         }
-                    case ColumnType.SByte:
+                    case ConfigTables.ColumnType.SByte:
                         {
                             sbyte parsed = 0;
                             if (sbyte.TryParse(textBox.Text, out parsed))
@@ -233,7 +233,7 @@ namespace App.Resources
                             }
                             break;
                         }
-                    case ColumnType.UShort:
+                    case ConfigTables.ColumnType.UShort:
                         {
                             ushort parsed = 0;
                             if (ushort.TryParse(textBox.Text, out parsed))
@@ -246,7 +246,7 @@ namespace App.Resources
                             }
                             break;
                         }
-                    case ColumnType.Char:
+                    case ConfigTables.ColumnType.Char:
                         {
                             char parsed = '\0';
                             // NUL characters are trimmed first. Exactly one character must remain.
@@ -260,7 +260,7 @@ namespace App.Resources
                             }
                             break;
                         }
-                    case ColumnType.Short:
+                    case ConfigTables.ColumnType.Short:
                         {
                             short parsed = 0;
                             if (short.TryParse(textBox.Text, out parsed))
@@ -273,7 +273,7 @@ namespace App.Resources
                             }
                             break;
                         }
-                    case ColumnType.Hex:
+                    case ConfigTables.ColumnType.Hex:
                         {
                             uint parsed = 0;
                             // HexNumber accepts bare digits only, so "0x1F" is rejected. Up to 8
@@ -289,7 +289,7 @@ namespace App.Resources
 
                             break;
                         }
-                    case ColumnType.String:
+                    case ConfigTables.ColumnType.String:
                         {
                             if (IsPrintableAscii(textBox.Text))
                             {
@@ -521,7 +521,7 @@ namespace App.Resources
 
         }
 
-        internal void SetPanelVisibility(Window window, PanelKind panel, Visibility visibility)
+        internal void SetPanelVisibility(Window window, ConfigTables.PanelKind panel, Visibility visibility)
         {
             // Expert layout overrides the requested visibility and always shows the button.
             if (CurrentView == LayoutMode.Expert)
@@ -533,12 +533,12 @@ namespace App.Resources
             // ignored.
             switch (panel)
             {
-                case PanelKind.Main:
+                case ConfigTables.PanelKind.Main:
                     {
                         ((MainWindow)window).SecondaryButton.Visibility = visibility;
                         break;
                     }
-                case PanelKind.Detail:
+                case ConfigTables.PanelKind.Detail:
                     {
                         ((DetailPage)window).DetailButton.Visibility = visibility;
                         break;
@@ -549,12 +549,12 @@ namespace App.Resources
         private async void OnClosingAsync(object sender, System.ComponentModel.CancelEventArgs e)
         {
         }
-        internal LoadResult LoadTableFromFile(string tableName)
+        internal ConfigTables.TableResult LoadTableFromFile(string tableName)
 
         {
 
             bool confirmed = true;
-            LoadResult loadResult = default(LoadResult);
+            ConfigTables.TableResult loadResult = default(ConfigTables.TableResult);
             DataTable table = new DataTable();
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.InitialDirectory = ActiveVersion;
@@ -650,7 +650,7 @@ namespace App.Resources
         }
 
 
-        internal void ExportTable(DataTable table, ExportFormat format, bool encrypt)
+        internal void ExportTable(DataTable table, ConfigTables.ExportFormat format, bool encrypt)
         {
 
             byte paGrLocalAddress = 0;
@@ -706,7 +706,7 @@ namespace App.Resources
                     FileStream output = null;
 
                     // A format other than UserFile or FixedFile writes nothing.
-                    if (format == ExportFormat.UserFile)
+                    if (format == ConfigTables.ExportFormat.UserFile)
                     {
                         // With encryption turned off, the user file is still passed through
                         // KryptujStream, with an empty password.
@@ -725,7 +725,7 @@ namespace App.Resources
                             output = new FileStream(saveDialog.FileName, FileMode.Create, FileAccess.Write);
                         }
                     }
-                    if (format == ExportFormat.FixedFile)
+                    if (format == ConfigTables.ExportFormat.FixedFile)
                     {
                         byte[] passwordBytes = new byte[11];
                         EntityFabric.StringToArray(password, passwordBytes, GetEncoding());
@@ -739,10 +739,10 @@ namespace App.Resources
                         ticSTREAM.Position = ticSTREAM.Length;
                         ticSTREAM.Write(passwordBytes, 0, passwordBytes.Length);
 
-                        // The fixed-file export is encrypted with AppEnums.Title, not the typed
+                        // The fixed-file export is encrypted with ConfigTables.Title, not the typed
                         // password. The typed password travels inside the encrypted content
                         // instead.
-                        ticSTREAM = ClassKeyManager.CryptKeys.KryptujStream(ticSTREAM, AppEnums.Title);
+                        ticSTREAM = ClassKeyManager.CryptKeys.KryptujStream(ticSTREAM, ConfigTables.Title);
                         output = new FileStream(ActiveVersion + ResourceLookup.GetString(1752819130), FileMode.Create, FileAccess.Write);
                     }
 

@@ -342,7 +342,7 @@ namespace App.Resources
                     if (currentState != 0)
                     {
                         owner.StatusButton.Visibility = Visibility.Collapsed;
-                        if (owner.DeviceKindValue == AppEnums.DeviceKind.Offline)
+                        if (owner.DeviceKindValue == ConfigTables.DeviceKind.Offline)
                         {
                             checkOnline = false;
                         }

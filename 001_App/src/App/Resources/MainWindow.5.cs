@@ -248,7 +248,7 @@ namespace App.Resources
         /// State 0 is always licensed. States 1 to 5 are licensed only when HaspInfo.jeTovarniKlic
         /// is set. Every other value, negatives included, is refused.
         /// </summary>
-        internal bool IsLicenseValid(AppEnums.LicenseState state)
+        internal bool IsLicenseValid(ConfigTables.LicenseState state)
         {
             int value = (int)state;
             if (value == 0)

@@ -12,27 +12,27 @@ namespace App.Resources
 		/// <summary>
 		/// Gives the title for a wizard step. Steps not listed fall back to one default label.
 		/// </summary>
-		internal string GetStepText(AppEnums.WIZZARD k)
+		internal string GetStepText(ConfigTables.WIZZARD k)
 		{
 			// The DatumCas steps build their title from the same base text and enclosing strings.
 			// For device kind 1, DatumCas_2 shows only the base text.
 			return k switch
 			{
-				AppEnums.WIZZARD.Viteje => LocalizedStrings.LocalizedText142, 
-				AppEnums.WIZZARD.Pripojeni_k_zarizeni => LocalizedStrings.LocalizedString1752771252, 
-				AppEnums.WIZZARD.DatumCas_1 => LocalizedStrings.Text084 + ResourceLookup.GetString(1752816773) + LocalizedStrings.Label068 + ResourceLookup.GetString(1752816798), 
-				AppEnums.WIZZARD.DatumCas_2 => ((DeviceKindValue != (AppEnums.DeviceKind)1) ? (LocalizedStrings.Text084 + ResourceLookup.GetString(1752816773) + LocalizedStrings.DateTimeSecondLabel + ResourceLookup.GetString(1752816798)) : LocalizedStrings.Text084), 
-				AppEnums.WIZZARD.DatumCas_3 => LocalizedStrings.Text084 + ResourceLookup.GetString(1752816773) + ResourceString.GetString(ResourceLookup.GetString(1752806639)) + ResourceLookup.GetString(1752816798), 
-				AppEnums.WIZZARD.ParametrySystemu => LocalizedStrings.Label186, 
-				AppEnums.WIZZARD.ParametryPlynomeru => LocalizedStrings.Label183, 
-				AppEnums.WIZZARD.Kompresibilita => LocalizedStrings.Text053, 
-				AppEnums.WIZZARD.ConversFactor => LocalizedStrings.ConversionFactorText, 
-				AppEnums.WIZZARD.Komunikace => LocalizedStrings.LocalizedText162(), 
-				AppEnums.WIZZARD.OknoServis => LocalizedStrings.ServiceWindowText, 
-				AppEnums.WIZZARD.OknoVolani => LocalizedStrings.LocalizedText1502, 
-				AppEnums.WIZZARD.UlozitObjemy => LocalizedStrings.GetLocalizedText103(), 
-				AppEnums.WIZZARD.NulovaniArchivu => LocalizedStrings.FetchLabel142(), 
-				AppEnums.WIZZARD.Diagnostika => LocalizedStrings.Text103, 
+				ConfigTables.WIZZARD.Viteje => LocalizedStrings.LocalizedText142, 
+				ConfigTables.WIZZARD.Pripojeni_k_zarizeni => LocalizedStrings.LocalizedString1752771252, 
+				ConfigTables.WIZZARD.DatumCas_1 => LocalizedStrings.Text084 + ResourceLookup.GetString(1752816773) + LocalizedStrings.Label068 + ResourceLookup.GetString(1752816798), 
+				ConfigTables.WIZZARD.DatumCas_2 => ((DeviceKindValue != (ConfigTables.DeviceKind)1) ? (LocalizedStrings.Text084 + ResourceLookup.GetString(1752816773) + LocalizedStrings.DateTimeSecondLabel + ResourceLookup.GetString(1752816798)) : LocalizedStrings.Text084), 
+				ConfigTables.WIZZARD.DatumCas_3 => LocalizedStrings.Text084 + ResourceLookup.GetString(1752816773) + ResourceString.GetString(ResourceLookup.GetString(1752806639)) + ResourceLookup.GetString(1752816798), 
+				ConfigTables.WIZZARD.ParametrySystemu => LocalizedStrings.Label186, 
+				ConfigTables.WIZZARD.ParametryPlynomeru => LocalizedStrings.Label183, 
+				ConfigTables.WIZZARD.Kompresibilita => LocalizedStrings.Text053, 
+				ConfigTables.WIZZARD.ConversFactor => LocalizedStrings.ConversionFactorText, 
+				ConfigTables.WIZZARD.Komunikace => LocalizedStrings.LocalizedText162(), 
+				ConfigTables.WIZZARD.OknoServis => LocalizedStrings.ServiceWindowText, 
+				ConfigTables.WIZZARD.OknoVolani => LocalizedStrings.LocalizedText1502, 
+				ConfigTables.WIZZARD.UlozitObjemy => LocalizedStrings.GetLocalizedText103(), 
+				ConfigTables.WIZZARD.NulovaniArchivu => LocalizedStrings.FetchLabel142(), 
+				ConfigTables.WIZZARD.Diagnostika => LocalizedStrings.Text103, 
 				_ => LocalizedStrings.FetchLabel125(), 
 			};
 		}

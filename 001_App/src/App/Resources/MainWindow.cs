@@ -56,13 +56,13 @@ namespace App.Resources
 
         private DispatcherTimer refreshTimer = new DispatcherTimer();
 
-        public AppEnums.ConnectionState LinkState = (AppEnums.ConnectionState)(-1);
+        public ConfigTables.ConnectionState LinkState = (ConfigTables.ConnectionState)(-1);
 
         internal string DefaultKey = StringTable.Get(1752812108);
 
         internal string ErrorLog = string.Empty;
 
-        public AppEnums.ButtonId DisplayMode = (AppEnums.ButtonId)10;
+        public ConfigTables.ButtonId DisplayMode = (ConfigTables.ButtonId)10;
 
         internal string DeviceId = string.Empty;
 
@@ -84,11 +84,11 @@ namespace App.Resources
 
         public DeviceSettings SelectedRecord = default(DeviceSettings);
 
-        public AppEnums.ViewSettings ViewSettingsState = default(AppEnums.ViewSettings);
+        public ConfigTables.ViewSettings ViewSettingsState = default(ConfigTables.ViewSettings);
 
         internal bool IsAutoRefresh = true;
 
-        public AppEnums.ConfigDescriptor ConfigFile = default(AppEnums.ConfigDescriptor);
+        public ConfigTables.ConfigDescriptor ConfigFile = default(ConfigTables.ConfigDescriptor);
 
         private string lastPath = string.Empty;
 
@@ -280,37 +280,37 @@ namespace App.Resources
             // device kind.
             if (AppDomainName == ConfigTables.PrimaryLabels[0])
             {
-                ApplyDeviceView(StringTable.Get(1752801142), StringTable.Get(1752801142), StringTable.Get(1752801029), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)0, (AppEnums.DeviceKind)0, StringTable.Get(1752801239), StringTable.Get(1752801250), StringTable.Get(1752812108), StringTable.Get(1752801165));
+                ApplyDeviceView(StringTable.Get(1752801142), StringTable.Get(1752801142), StringTable.Get(1752801029), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)0, (ConfigTables.DeviceKind)0, StringTable.Get(1752801239), StringTable.Get(1752801250), StringTable.Get(1752812108), StringTable.Get(1752801165));
             }
 
             if (AppDomainName == ConfigTables.PrimaryLabels[1])
             {
-                ApplyDeviceView(StringTable.Get(1752801172), StringTable.Get(1752801172), StringTable.Get(1752801187), 0.3, StringTable.Get(1752799309), StringTable.Get(1752799309), (OEM_Version)4, (AppEnums.DeviceKind)1, StringTable.Get(1752799322), StringTable.Get(1752799332), StringTable.Get(1752799346), StringTable.Get(1752799239));
+                ApplyDeviceView(StringTable.Get(1752801172), StringTable.Get(1752801172), StringTable.Get(1752801187), 0.3, StringTable.Get(1752799309), StringTable.Get(1752799309), (OEM_Version)4, (ConfigTables.DeviceKind)1, StringTable.Get(1752799322), StringTable.Get(1752799332), StringTable.Get(1752799346), StringTable.Get(1752799239));
             }
 
             if (AppDomainName == ConfigTables.PrimaryLabels[2])
             {
-                ApplyDeviceView(StringTable.Get(1752799250), StringTable.Get(1752799250), StringTable.Get(1752799295), 0.3, StringTable.Get(1752799435), StringTable.Get(1752799435), (OEM_Version)16, (AppEnums.DeviceKind)2, StringTable.Get(1752799442), StringTable.Get(1752799250), StringTable.Get(1752799479), StringTable.Get(1752799250));
+                ApplyDeviceView(StringTable.Get(1752799250), StringTable.Get(1752799250), StringTable.Get(1752799295), 0.3, StringTable.Get(1752799435), StringTable.Get(1752799435), (OEM_Version)16, (ConfigTables.DeviceKind)2, StringTable.Get(1752799442), StringTable.Get(1752799250), StringTable.Get(1752799479), StringTable.Get(1752799250));
             }
 
             if (AppDomainName == ConfigTables.PrimaryLabels[3])
             {
-                ApplyDeviceView(StringTable.Get(1752801142), StringTable.Get(1752801142), StringTable.Get(1752801029), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)7, (AppEnums.DeviceKind)3, StringTable.Get(1752799367), StringTable.Get(1752801250), StringTable.Get(1752812108), StringTable.Get(1752801165));
+                ApplyDeviceView(StringTable.Get(1752801142), StringTable.Get(1752801142), StringTable.Get(1752801029), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)7, (ConfigTables.DeviceKind)3, StringTable.Get(1752799367), StringTable.Get(1752801250), StringTable.Get(1752812108), StringTable.Get(1752801165));
             }
 
             if (AppDomainName == ConfigTables.PrimaryLabels[4])
             {
-                ApplyDeviceView(StringTable.Get(1752801142), StringTable.Get(1752801142), StringTable.Get(1752801029), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)6, (AppEnums.DeviceKind)4, StringTable.Get(1752799367), StringTable.Get(1752801250), StringTable.Get(1752812108), StringTable.Get(1752801165));
+                ApplyDeviceView(StringTable.Get(1752801142), StringTable.Get(1752801142), StringTable.Get(1752801029), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)6, (ConfigTables.DeviceKind)4, StringTable.Get(1752799367), StringTable.Get(1752801250), StringTable.Get(1752812108), StringTable.Get(1752801165));
             }
 
             if (AppDomainName == ConfigTables.PrimaryLabels[5])
             {
-                ApplyDeviceView(StringTable.Get(1752801142), StringTable.Get(1752801142), StringTable.Get(1752801029), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)7, (AppEnums.DeviceKind)5, StringTable.Get(1752799367), StringTable.Get(1752801250), StringTable.Get(1752812108), StringTable.Get(1752801165));
+                ApplyDeviceView(StringTable.Get(1752801142), StringTable.Get(1752801142), StringTable.Get(1752801029), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)7, (ConfigTables.DeviceKind)5, StringTable.Get(1752799367), StringTable.Get(1752801250), StringTable.Get(1752812108), StringTable.Get(1752801165));
             }
 
             if (AppDomainName == ConfigTables.PrimaryLabels[6])
             {
-                ApplyDeviceView(StringTable.Get(1752799403), StringTable.Get(1752799403), StringTable.Get(1752799564), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)17, (AppEnums.DeviceKind)6, StringTable.Get(1752799572), StringTable.Get(1752799403), StringTable.Get(1752812108), StringTable.Get(1752799403));
+                ApplyDeviceView(StringTable.Get(1752799403), StringTable.Get(1752799403), StringTable.Get(1752799564), 0.1, StringTable.Get(1752801060), StringTable.Get(1752801231), (OEM_Version)17, (ConfigTables.DeviceKind)6, StringTable.Get(1752799572), StringTable.Get(1752799403), StringTable.Get(1752812108), StringTable.Get(1752799403));
             }
 
             // For OEM variant 7 with VariantaSW below 4, the key's PoradoveCisloKlice must appear
@@ -368,7 +368,7 @@ namespace App.Resources
             }
 
             PARAM.RegisterUserReq(this, new PARAM.UserRequest(ProcessUserRequest), (PARAM.EventReturn)0);
-            SetPanelVisibility(this, (AppEnums.PanelKind)0, Visibility.Visible);
+            SetPanelVisibility(this, (ConfigTables.PanelKind)0, Visibility.Visible);
             // The path lies under ActiveVersion, which was created above.
             ClassKeyManager.SetSafer(ActiveVersion + StringTable.Get(1752819353));
             ChannelTable = BuildCounterTable();

@@ -115,9 +115,9 @@ namespace App.Resources
 
 		internal OEM_Version DeviceVersion;
 
-		internal AppEnums.LayoutMode CurrentView;
+		internal ConfigTables.LayoutMode CurrentView;
 
-		internal AppEnums.DeviceKind DeviceKindValue;
+		internal ConfigTables.DeviceKind DeviceKindValue;
 
 		internal string AppDomainName;
 

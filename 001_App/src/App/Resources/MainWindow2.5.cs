@@ -258,9 +258,9 @@ namespace App.Resources {
 			internal void ReadValue() {
 				// Value changes only when duj is false; otherwise it keeps its previous value.
 				if (!Owner.controller
-					.dhy(Owner.MinBox, default(AppEnums.ColumnType)).duj)
+					.dhy(Owner.MinBox, default(ConfigTables.ColumnType)).duj)
 					Value = (int)Owner.controller
-						.dhy(Owner.MinBox, default(AppEnums.ColumnType)).duk;
+						.dhy(Owner.MinBox, default(ConfigTables.ColumnType)).duk;
 			}
 		}
 

@@ -36,7 +36,7 @@ namespace App.Resources
     {
         private MainWindow controller;
         private DataTable exportTable;
-        public AppEnums.ButtonId logger;
+        public ConfigTables.ButtonId logger;
         internal bool lastCommandSucceeded;
         private readonly CommunicationChannelFactory channelFactory;
         private int retryCount;

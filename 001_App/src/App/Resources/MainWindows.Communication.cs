@@ -328,7 +328,7 @@ namespace App.Resources
             sectionNinePanel.Visibility = Visibility.Collapsed;
 
             // A kind value of 0 is treated like Demo.
-            if (DeviceKindValue == 0 || DeviceKindValue == AppEnums.DeviceKind.Demo)
+            if (DeviceKindValue == 0 || DeviceKindValue == ConfigTables.DeviceKind.Demo)
             {
                 sectionNinePanel.Visibility = Visibility.Visible;
                 sectionNinePanel.ToolTip = CreateMessagePanel(Utils.LoadText14());
@@ -386,29 +386,29 @@ namespace App.Resources
 
                 ShowStatusMessage(Utils.GetLocalizedText143());
                 ChannelWindowInstance = new SetupWindow(this);
-                OpenPage(AppEnums.ButtonId.Gprs, ChannelWindowInstance);
-                LinkState = AppEnums.ConnectionState.Disconnected;
+                OpenPage(ConfigTables.ButtonId.Gprs, ChannelWindowInstance);
+                LinkState = ConfigTables.ConnectionState.Disconnected;
             }
         }
 
-        internal void UpdateStatusVisibility(AppEnums.LayoutMode cidmodem, bool responsewait)
+        internal void UpdateStatusVisibility(ConfigTables.LayoutMode cidmodem, bool responsewait)
         {
             // Nothing changes while no response is awaited. Search leaves the layout as it is.
             if (responsewait)
             {
                 switch (cidmodem)
                 {
-                    case AppEnums.LayoutMode.Default:
+                    case ConfigTables.LayoutMode.Default:
                         {
                             topPanel.Visibility = Visibility.Collapsed;
                             ConnectionIcon.Visibility = Visibility.Collapsed;
                         }
                         break;
-                    case AppEnums.LayoutMode.Search:
+                    case ConfigTables.LayoutMode.Search:
 
                         break;
 
-                    case AppEnums.LayoutMode.Finish:
+                    case ConfigTables.LayoutMode.Finish:
                         {
                             StatusText.Text = Utils.LocalizedString1752769692();
                         }

@@ -309,7 +309,7 @@ namespace App.Resources
 
         private void OnReloadClick(object sender, RoutedEventArgs e)
         {
-            AppEnums.LoadResult result = this.mainWindow.LoadTableFromFile(ResourceLookup.jl(1752746375));
+            ConfigTables.TableResult result = this.mainWindow.LoadTableFromFile(ResourceLookup.jl(1752746375));
             // On failure the tables are left untouched. They are cleared only once a load
             // succeeds.
             if (result.mbw)

@@ -62,7 +62,7 @@ namespace App.Resources {
                 correction2 = ToCorrectionData(device.FlashKorekcniCitac2);
             }
 
-            if (this.mainWindow.CurrentView == ConfigTables.DisplayMode2.Service) {
+            if (this.mainWindow.CurrentView == ConfigTables.LayoutMode.Service) {
                 dumpGrid.Visibility = Visibility.Visible;
                 FillDump();
             } else {

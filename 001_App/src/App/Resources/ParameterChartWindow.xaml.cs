@@ -24,7 +24,7 @@ namespace App.Resources
         private List<DevExpress.Xpf.Charts.LineSeries2D> series = new List<DevExpress.Xpf.Charts.LineSeries2D>();
         private Telves.Comms.Core.DataFabric.PARAM.ActualStructure actualStructure;
         private ushort parameterCrc;
-        public ConfigTables.DisplayMode CurrentMode;
+        public ConfigTables.ButtonId CurrentMode;
         private MainWindow mainWindow;
         private DataTable exportTable = new DataTable();
         internal int selectedIndex = -1;
@@ -157,11 +157,11 @@ namespace App.Resources
         internal async Task ReloadAsync()
         {
             this.mainWindow.ReloadAll();
-            this.mainWindow.RemoveTab(this.mainWindow.GetTabLabel(ConfigTables.DisplayMode.Normal));
+            this.mainWindow.RemoveTab(this.mainWindow.GetTabLabel(ConfigTables.ButtonId.Normal));
             Telves.Comms.Core.Drivers.structReadData structReadData = await this.mainWindow.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.COMM_READ_STRUCTURE, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.BASIC_CONFIG, (object[]) null);
             this.mainWindow.ConnectionWindowInstance = new ParameterChartWindow(this.mainWindow,
                 Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(structReadData.souborDT, false));
-            this.mainWindow.OpenPage(ConfigTables.DisplayMode.Normal, this.mainWindow.ConnectionWindowInstance);
+            this.mainWindow.OpenPage(ConfigTables.ButtonId.Normal, this.mainWindow.ConnectionWindowInstance);
             this.IsLoadPending = false;
             this.mainWindow.ShowStatusMessage(Strings.LocalizedText122 + "to otvorilo ESII program z PC, pre čítanie konfigurácie" + Strings.Label158);
         }
@@ -228,12 +228,12 @@ namespace App.Resources
         private void ActionButton_Click(object sender, RoutedEventArgs e)
         {
             this.IsSilent = true;
-            this.RunActionAsync(sender, ConfigTables.DisplayMode.OnDemand, false, true);
+            this.RunActionAsync(sender, ConfigTables.ButtonId.OnDemand, false, true);
         }
 
         internal async void RunActionAsync(
             object sender,
-            ConfigTables.DisplayMode mode,
+            ConfigTables.ButtonId mode,
             bool showDialog,
             bool confirm)
         {
@@ -391,8 +391,8 @@ namespace App.Resources
                 this.isEdited = true;
                 // When validation fails, EditedValue keeps its previous value. That previous value
                 // is what gets written into the cell.
-                if (!this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.FieldIndex.Value).HasError)
-                    this.EditedValue = (double) this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.FieldIndex.Value).Value;
+                if (!this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).HasError)
+                    this.EditedValue = (double) this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).Value;
                 ((DataRowView) this.ParameterGrid.SelectedItem).Row.SetField<double>(2, this.EditedValue);
             }
             else
@@ -406,7 +406,7 @@ namespace App.Resources
             if (e.EditAction == DataGridEditAction.Commit && this.isEdited)
             {
                 if (this.mainWindow.PromptUser(Strings.Text202 + StringTable.Get(1752816815) + Strings.LocalizedString1752772332()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes)
-                    this.RunActionAsync(this.SendButton, ConfigTables.DisplayMode.OnDemand, false, true);
+                    this.RunActionAsync(this.SendButton, ConfigTables.ButtonId.OnDemand, false, true);
                 else
                     ((DataRowView) this.ParameterGrid.SelectedItem).Row.SetField<double>(2, this.LastValue);
                 // The Value column is locked again whether or not the write was confirmed.

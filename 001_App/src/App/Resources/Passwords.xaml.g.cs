@@ -17,7 +17,7 @@ namespace App.Resources {
 
         private MainWindow mainWindow;
 
-        public AppEnums.ButtonId viewState;
+        public ConfigTables.ButtonId viewState;
 
         private DataGrid[] rangeGrids = new DataGrid[5];
 
@@ -48,7 +48,7 @@ namespace App.Resources {
             InitializeRangeTables();
             FillPasswordTable(passwords);
             DistributeRows();
-            viewState = AppEnums.ButtonId.Passwords;
+            viewState = ConfigTables.ButtonId.Passwords;
             passwordTextBox.Visibility = Visibility.Hidden;
             saveAndLockButton.Visibility = Visibility.Hidden;
 
@@ -201,7 +201,7 @@ namespace App.Resources {
                         showPasswordCheckBox.IsChecked = false;
                         if (code == 801) {
                             mainWindow.ShowStatusMessage(Texts.LocalizedText68 + Texts.LoadText11());
-                            mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.Passwords));
+                            mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.Passwords));
                         } else {
                             mainWindow.ShowStatusMessage(Texts.LocalizedString1752771303());
                         }
@@ -223,7 +223,7 @@ namespace App.Resources {
                     showPasswordCheckBox.IsChecked = false;
                     if (code == 801) {
                         mainWindow.ShowStatusMessage(Texts.LocalizedText68 + Texts.Message088());
-                        mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.Passwords));
+                        mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.Passwords));
                         mainWindow.ResetScanSettings();
                     } else {
                         mainWindow.ShowStatusMessage(Texts.LocalizedString1752771303());

@@ -102,7 +102,7 @@ namespace App.Resources
 
         private void LoadButton_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            AppEnums.LoadResult dr = this.mainWindow.LoadTableFromFile(Constants.IMPORTSQLName);
+            ConfigTables.TableResult dr = this.mainWindow.LoadTableFromFile(Constants.IMPORTSQLName);
 
             if (dr.THEOK)
             {

@@ -1191,7 +1191,7 @@ namespace App.Resources
         {
             // On success, reload replaces the rows of both tables. On failure the tables stay as
             // they were.
-            AppEnums.LoadResult vysledek = ParentWindow.LoadTableFromFile(ResourceLookup.GetString(1752804763));
+            ConfigTables.TableResult vysledek = ParentWindow.LoadTableFromFile(ResourceLookup.GetString(1752804763));
             if (vysledek.Success)
             {
                 for (int i = 0; i < TableAddress.Length; i++)

@@ -18,7 +18,7 @@ namespace App.Resources
 			InitializeComponent();
 			mainWindow = owner;
 			mainWindow.ConfigureWindow(this);
-			Kind = ConfigTables.DisplayMode.Registration;
+			Kind = ConfigTables.ButtonId.Registration;
 			DetailsBox.Text = mainWindow.BuildGprsReport(data);
 		}
 
@@ -74,7 +74,7 @@ namespace App.Resources
 			}
 		}
 
-		public ConfigTables.DisplayMode Kind;
+		public ConfigTables.ButtonId Kind;
 
 		private MainWindow mainWindow;
 

@@ -1,5 +1,12 @@
 namespace App.Resources {
     public sealed partial class Resource {
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        // Strings, AppResources and Resource are pieces of one split accessor: they read the same resources as Resources.
+        private static global::System.Resources.ResourceManager ResourceManager() {
+            return Resources.ResourceManager();
+        }
         
         public static global::System.Drawing.Bitmap BitmapResource001() {
             object obj = ResourceManager().GetObject(ResourceLookup.jl(1752788179), resourceCulture);

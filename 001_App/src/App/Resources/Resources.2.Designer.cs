@@ -312,18 +312,6 @@ namespace App.Resources {
             }
         }
         
-        public static System.Drawing.Bitmap GetBitmap052() {
-            object k = ResourceManager().GetObject(ResourceLookup.Decode(1752751634), resourceCulture);
-            System.Drawing.Bitmap q = ((System.Drawing.Bitmap)(k));
-            return q;
-        }
-        
-        public static System.Drawing.Bitmap GetBitmap053() {
-            object k = ResourceManager().GetObject(ResourceLookup.Decode(1752751650), resourceCulture);
-            System.Drawing.Bitmap q = ((System.Drawing.Bitmap)(k));
-            return q;
-        }
-        
         public static string LocalizedText054 {
             get {
                 string k = ResourceManager().GetString(ResourceLookup.Decode(1752751667), resourceCulture);
@@ -362,12 +350,6 @@ namespace App.Resources {
         public static System.Drawing.Icon GetIcon059() {
             object k = ResourceManager().GetObject(ResourceLookup.Decode(1752781342), resourceCulture);
             System.Drawing.Icon q = ((System.Drawing.Icon)(k));
-            return q;
-        }
-
-        public static System.Drawing.Bitmap GetBitmap060() {
-            object k = ResourceManager().GetObject(ResourceLookup.Decode(1752751760), resourceCulture);
-            System.Drawing.Bitmap q = ((System.Drawing.Bitmap)(k));
             return q;
         }
         

@@ -191,7 +191,7 @@ namespace App.Resources
 
         private void OnLoadClick(object sender, RoutedEventArgs e)
         {
-            AppEnums.LoadResult result = mainWindow.LoadTableFromFile(ResourceLookup.jl(1752755302));
+            ConfigTables.TableResult result = mainWindow.LoadTableFromFile(ResourceLookup.jl(1752755302));
             if (result.IsSuccess)
             {
                 // The field and the grid's view are both pointed at the loaded table. OnSaveClick

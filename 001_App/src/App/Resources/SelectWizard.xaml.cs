@@ -19,7 +19,7 @@ namespace App.Resources
     {
         private MainWindow mainwindow;
         
-        internal Dictionary<AppEnums.WIZZARD, CheckBox> checkBoxes;
+        internal Dictionary<ConfigTables.WIZZARD, CheckBox> checkBoxes;
         internal string settingsPath = string.Empty;
 
         public SelectionDialog(MainWindow k)
@@ -57,11 +57,11 @@ namespace App.Resources
 
         private void CreateCheckboxes()
         {
-            checkBoxes = new Dictionary<AppEnums.WIZZARD, CheckBox>();
+            checkBoxes = new Dictionary<ConfigTables.WIZZARD, CheckBox>();
             // Numbers start at 1 and follow the order of Enum.GetValues, which is ascending by
             // value.
             int number = 1;
-            foreach (AppEnums.WIZZARD value in Enum.GetValues(typeof(AppEnums.WIZZARD)).Cast<AppEnums.WIZZARD>())
+            foreach (ConfigTables.WIZZARD value in Enum.GetValues(typeof(ConfigTables.WIZZARD)).Cast<ConfigTables.WIZZARD>())
             {
                 var cb = new CheckBox
                 {
@@ -156,7 +156,7 @@ namespace App.Resources
         /// Return the wizards whose checkbox in checkBoxes is not checked
         /// </summary>
         /// <returns>Array of wizards not checked</returns>
-        internal AppEnums.WIZZARD[] GetSelectedWizards()
+        internal ConfigTables.WIZZARD[] GetSelectedWizards()
         {
             // A null IsChecked also counts as not checked.
             return (from kvp in checkBoxes

@@ -30,11 +30,11 @@ namespace App.Resources
 				bool jeTovarniKlic = HaspInfo.jeTovarniKlic;
 				if (jeTovarniKlic)
 				{
-					Context.CurrentView = ConfigTables.DisplayMode2.Factory;
+					Context.CurrentView = ConfigTables.LayoutMode.Factory;
 				}
 				else
 				{
-					Context.CurrentView = ConfigTables.DisplayMode2.Standard;
+					Context.CurrentView = ConfigTables.LayoutMode.Standard;
 				}
 				Context.UpdateStatusVisibility(Context.CurrentView, true);
 				string extension = Path.GetExtension(MainApplication.StartupArgs[0]);
@@ -130,7 +130,7 @@ namespace App.Resources
 			bool flag = sender == ModeBorderA;
 			if (flag)
 			{
-				Context.CurrentView = ConfigTables.DisplayMode2.Wizard;
+				Context.CurrentView = ConfigTables.LayoutMode.Wizard;
 				Context.EmptyTabHint.Visibility = Visibility.Collapsed;
 				Context.ActiveView = new DeviceWizardWindow(Context);
 				Context.footerContent.Content = Context.ActiveView.Content;
@@ -138,13 +138,13 @@ namespace App.Resources
 			bool flag2 = sender == ModeBorderB;
 			if (flag2)
 			{
-				Context.CurrentView = ConfigTables.DisplayMode2.Standard;
+				Context.CurrentView = ConfigTables.LayoutMode.Standard;
 				Context.InitializeDriverIfReady();
 			}
 			bool flag3 = sender == ModeBorderC;
 			if (flag3)
 			{
-				Context.CurrentView = ConfigTables.DisplayMode2.Factory;
+				Context.CurrentView = ConfigTables.LayoutMode.Factory;
 				Context.InitializeDriverIfReady();
 			}
 			Context.UpdateStatusVisibility(Context.CurrentView, true);

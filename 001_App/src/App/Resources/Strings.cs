@@ -1,6 +1,11 @@
 namespace App.Resources {
     public sealed partial class Strings {
 
+        // Strings, AppResources and Resource are pieces of one split accessor: they read the same resources as Resources.
+        private static global::System.Resources.ResourceManager ResourceManager() {
+            return Resources.ResourceManager();
+        }
+
         /// <summary>
         /// Culture passed to every lookup in this class. Each member reads this field at the moment
         /// it is called, and no member keeps the text or object it gets back. Assigning a different

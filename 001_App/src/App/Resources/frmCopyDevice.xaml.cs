@@ -282,14 +282,14 @@ namespace App.Resources
                 mainWindow.SetTreeStructure(copy.treeStructure);
                 // Both hardware tabs are removed before the new hw page is opened from the copied
                 // content.
-                mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.hw_sys));
-                mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.hw));
+                mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.hw_sys));
+                mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.hw));
                 mainWindow.DetailView = new DetailPage(mainWindow, copy);
                 mainWindow.DetailView.LoadContent(copy);
                 DetailPage tmp = mainWindow.DetailView;
                 // Marked Modified because the loaded setup has not been written to the device yet.
-                tmp.saveState = AppEnums.SaveState.Modified;
-                mainWindow.OpenPage(AppEnums.ButtonId.hw, mainWindow.DetailView);
+                tmp.saveState = ConfigTables.SaveState.Modified;
+                mainWindow.OpenPage(ConfigTables.ButtonId.hw, mainWindow.DetailView);
                 if (closeOnSave)
                 {
                     // The window closes first; the license window, if present, is then minimized.
@@ -581,7 +581,7 @@ namespace App.Resources
                 Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do axa = new Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do();
                 switch (bloger.state.typ)
                 {
-                    case AppEnums.IoChannel.Vse:
+                    case ConfigTables.DateRangeMode.Vse:
                         {
                             // "All" spans the whole time range from MIN_TIME_VALUE to
                             // MAX_TIME_VALUE.
@@ -589,13 +589,13 @@ namespace App.Resources
                             axa.casDo = new DATETIMEFabric(Telves.Comms.Core.Constants.MAX_TIME_VALUE);
                         }
                         break;
-                    case AppEnums.IoChannel.Od_Do:
+                    case ConfigTables.DateRangeMode.Od_Do:
                         {
                             axa.casOd = bloger.state.filter.casOd;
                             axa.casDo = bloger.state.filter.casDo;
                         }
                         break;
-                    case AppEnums.IoChannel.Od:
+                    case ConfigTables.DateRangeMode.Od:
                         break;
                 }
                 // The wait cursor stays on through all three archive queries and is reset only
