@@ -136,7 +136,7 @@ namespace App.Resources
                 {
                     structReadData rx = await DBH.ExecuteOperationAsync(ElgasII.COMMAND.READ_STATUS, default(ElgasII.SUB_COMMAND), null);
                     ShowContent(rx.souborDT);
-                    DBH.ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+                    DBH.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
 
                 isProcessed = sender == ResetButton;
@@ -148,7 +148,7 @@ namespace App.Resources
                     ShowContent(cleared.souborDT);
                     structReadData rx = await DBH.ExecuteOperationAsync(ElgasII.COMMAND.READ_STATUS, default(ElgasII.SUB_COMMAND), null);
                     ShowContent(rx.souborDT);
-                    DBH.ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+                    DBH.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
             }
             catch (Exception ex)

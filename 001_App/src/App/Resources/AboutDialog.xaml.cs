@@ -40,7 +40,7 @@ namespace App.Resources
                 TitleLabel.Content = myKeyDataDT.keyProductName;
                 AuthorLabel.Content = myKeyDataDT.keyCopyRight;
                 ContactLabel.Content = myKeyDataDT.keyCompanyName;
-                DetailsBox.Text = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetText31() + "\r\n\r\n" + myKeyDataDT.keyLicence;
+                DetailsBox.Text = AppResources.GetText31() + "\r\n\r\n" + myKeyDataDT.keyLicence;
                 // The window is centred on screen only when the key data loaded.
                 WindowStartupLocation = WindowStartupLocation.CenterScreen;
             }

@@ -91,8 +91,8 @@ namespace App.Resources
             LoadFormFromTable();
             WriteFormToTable();
             mainWindow.StartOpacityAnimation(ConnectButton, true, false, 1.5);
-            ConnectButton.ToolTip = mainWindow.CreateMessagePanel(String.Format(LocalizedStrings.LocalizedText13(), mainWindow.DefaultKey));
-            NameTextBox.ToolTip = mainWindow.CreateMessagePanel(ResourceLookup.GetString(1752819760) + LocalizedStrings.LocalizedString1752772365());
+            ConnectButton.ToolTip = mainWindow.CreateMessagePanel(String.Format(Strings.LocalizedText13(), mainWindow.DefaultKey));
+            NameTextBox.ToolTip = mainWindow.CreateMessagePanel(ResourceLookup.GetString(1752819760) + AppResources.LocalizedString1752772365());
             ResetSelectionState();
 
             if (!AHoHASP.HASP.HaspInfo.Je_VYVOJ_CELY)
@@ -174,7 +174,7 @@ namespace App.Resources
                             mainWindow.ActiveView.DeviceButton.IsEnabled = true;
                         }
                         isConnected = true;
-                        mainWindow.ShowStatusMessage(LocalizedStrings.GetLocalizedText071() + mainWindow.GetDeviceInfoText(readResult.dataObject));
+                        mainWindow.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText071() + mainWindow.GetDeviceInfoText(readResult.dataObject));
                         ApplyLicenseCheck();
                     }
                 }
@@ -352,14 +352,14 @@ namespace App.Resources
                                             }
 
                                             string deviceText = String.Format(
-                                                LocalizedStrings.LocalizedString1752769730 + ResourceLookup.GetString(1752819813) +
-                                                LocalizedStrings.LocalizedString1752770388 + ResourceLookup.GetString(1752819834) +
-                                                LocalizedStrings.LocalizedString1752772365() + ResourceLookup.GetString(1752819727),
+                                                AppResources.LocalizedString1752769730 + ResourceLookup.GetString(1752819813) +
+                                                AppResources.LocalizedString1752770388 + ResourceLookup.GetString(1752819834) +
+                                                AppResources.LocalizedString1752772365() + ResourceLookup.GetString(1752819727),
                                                 mainWindow.DefaultEntries.Rows[entryIndex].Field<string>(UnitColumn),
                                                 mainWindow.DefaultEntries.Rows[entryIndex].Field<string>(TypeColumn),
                                                 mainWindow.DefaultEntries.Rows[entryIndex].Field<string>(PortColumn));
                                             mainWindow.CloseReportWindow();
-                                            mainWindow.ShowStatusMessage(LocalizedStrings.GetLocalizedText071() + ResourceLookup.GetString(1752817403) + deviceText + mainWindow.GetDeviceInfoText(deviceData.dataObject));
+                                            mainWindow.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText071() + ResourceLookup.GetString(1752817403) + deviceText + mainWindow.GetDeviceInfoText(deviceData.dataObject));
                                             isConnected = true;
                                             deviceFound = true;
                                             // Leaves the entry loop; deviceFound then skips the
@@ -380,12 +380,12 @@ namespace App.Resources
                         if (!deviceFound)
                         {
                             mainWindow.CloseReportWindow();
-                            mainWindow.ShowError(LocalizedStrings.LoadText25());
+                            mainWindow.ShowError(AppResources.LoadText25());
                         }
                     }
                     else
                     {
-                        mainWindow.ShowError(LocalizedStrings.LocalizedText172() + ResourceLookup.GetString(1752816773) + LocalizedStrings.GetText15() + ResourceLookup.GetString(1752816798));
+                        mainWindow.ShowError(Strings.LocalizedText172() + ResourceLookup.GetString(1752816773) + AppResources.GetText15() + ResourceLookup.GetString(1752816798));
                     }
                     mainWindow.ApplyUiReset();
                     ApplyLicenseCheck();
@@ -632,7 +632,7 @@ namespace App.Resources
                 }
                 else
                 {
-                    mainWindow.ShowError(LocalizedStrings.FetchLabel102());
+                    mainWindow.ShowError(Strings.FetchLabel102());
                 }
             }
             if (sender == SaveRecordButton)
@@ -844,7 +844,7 @@ namespace App.Resources
             // The prompt appears only when UsePointDecimal is set, and the License action runs
             // only on a Yes answer.
             if (mainWindow.UsePointDecimal &&
-                mainWindow.PromptUser(LocalizedStrings.Text062 + ResourceLookup.GetString(1752816712) + LocalizedStrings.LocalizedText1562 + ResourceLookup.GetString(1752817403) + LocalizedStrings.LocalizedString1752772332()) == PARAM.EventReturn.Yes)
+                mainWindow.PromptUser(Strings.Text062 + ResourceLookup.GetString(1752816712) + global::App.Resources.Resources.LocalizedText1562 + ResourceLookup.GetString(1752817403) + AppResources.LocalizedString1752772332()) == PARAM.EventReturn.Yes)
             {
                 mainWindow.RunAsync(mainWindow.ShortcutButton4, ConfigTables.ButtonId.License, false);
             }

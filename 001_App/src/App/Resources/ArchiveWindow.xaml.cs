@@ -188,7 +188,7 @@ namespace App.Resources
                     foreach (TabItem T in this.arrayTabItem)
                     {
                         // With the factory key, every tab gets the same tooltip.
-                        T.ToolTip = gui.CreateMessagePanel(UiText.Text062 + StringTable.Get(1752816712) + UiText.LocalizedText59());
+                        T.ToolTip = gui.CreateMessagePanel(Strings.Text062 + StringTable.Get(1752816712) + Strings.LocalizedText59());
                     }
                 }
             }
@@ -319,20 +319,20 @@ namespace App.Resources
                                         SYSTEMDATA system = (SYSTEMDATA)structure.Columns[i].Tag;
                                         if ((system.PodminkyProHutnotu & 1) == 0)
                                         {
-                                            report = report + UiText.LocalizedText1022 + StringTable.Get(1752816773) + UiText.LocalizedString1752769825().ToUpper() + StringTable.Get(1752817554);
+                                            report = report + Strings.LocalizedText1022 + StringTable.Get(1752816773) + AppResources.LocalizedString1752769825().ToUpper() + StringTable.Get(1752817554);
                                         }
                                         else
                                         {
-                                            report = report + UiText.LocalizedText1022 + StringTable.Get(1752816773) + UiText.CalculationRequirements.ToUpper() + StringTable.Get(1752817568) + ResourceString.GetJednotky(system.TypHutnotaDefaultJednotka) + StringTable.Get(1752817595);
+                                            report = report + Strings.LocalizedText1022 + StringTable.Get(1752816773) + Strings.CalculationRequirements.ToUpper() + StringTable.Get(1752817568) + ResourceString.GetJednotky(system.TypHutnotaDefaultJednotka) + StringTable.Get(1752817595);
                                         }
-                                        report = report + UiText.LocalizedString1752772027 + StringTable.Get(1752815692);
+                                        report = report + AppResources.LocalizedString1752772027 + StringTable.Get(1752815692);
                                         // PodminkyProHutnotu and PodminkyProSpalneTeplo are used
                                         // as array indexes. A value outside either array throws,
                                         // and the catch above drops the whole report.
                                         report = report + ResourceString.GetString(Constants.TxtPrepocetHustoty[system.PodminkyProHutnotu]) + StringTable.Get(1752815692);
                                         report += StringTable.Get(1752815692);
-                                        report = report + UiText.Text66 + StringTable.Get(1752815684) + ResourceString.GetJednotky(system.TypSpalneTeploDefaultJednotka) + StringTable.Get(1752817595);
-                                        report = report + UiText.LocalizedString1752772162 + StringTable.Get(1752815692);
+                                        report = report + AppResources.Text66 + StringTable.Get(1752815684) + ResourceString.GetJednotky(system.TypSpalneTeploDefaultJednotka) + StringTable.Get(1752817595);
+                                        report = report + AppResources.LocalizedString1752772162 + StringTable.Get(1752815692);
                                         report = report + Constants.TxtPrepocetSpalnehoTepla[system.PodminkyProSpalneTeplo] + StringTable.Get(1752815692);
                                         report += StringTable.Get(1752815692);
                                     }
@@ -463,7 +463,7 @@ namespace App.Resources
                 bool notAllowed = GetSelectedTabIndex() == 4;
                 if (notAllowed)
                 {
-                    gui.ShowStatusMessage(UiText.Label157.ToUpper() + StringTable.Get(1752815641));
+                    gui.ShowStatusMessage(Strings.Label157.ToUpper() + StringTable.Get(1752815641));
                 }
                 else
                 {
@@ -655,7 +655,7 @@ namespace App.Resources
             }
             catch (Exception ex)
             {
-                gui.ShowError(UiText.Message036() + ex.Message);
+                gui.ShowError(Strings.Message036() + ex.Message);
             }
         }
 
@@ -822,7 +822,7 @@ namespace App.Resources
                     {
                         ((TextBlock)(((TabItem)this.ArchiveTabs.SelectedItem).Header)).Text = GetSelectedTabTitle().Split(new char[] { '(' })[0].TrimEnd();
                         cDataGrid[this.ArchiveTabs.SelectedIndex].Visibility = Visibility.Collapsed;
-                        gui.ShowStatusMessage(GetSelectedTabTitle() + StringTable.Get(1752817651) + UiText.Text31.ToLower() + UiText.FetchLabel105() + StringTable.Get(1752815641));
+                        gui.ShowStatusMessage(GetSelectedTabTitle() + StringTable.Get(1752817651) + AppResources.Text31.ToLower() + Strings.FetchLabel105() + StringTable.Get(1752815641));
                     }
                     else
                     {
@@ -845,13 +845,13 @@ namespace App.Resources
                     if (IsEditable)
                     {
                         SelectTab(q);
-                        gui.ShowStatusMessage(GetSelectedTabTitle() + StringTable.Get(1752817651) + UiText.Text31.ToLower() + UiText.FetchLabel092() + StringTable.Get(1752815641));
+                        gui.ShowStatusMessage(GetSelectedTabTitle() + StringTable.Get(1752817651) + AppResources.Text31.ToLower() + Strings.FetchLabel092() + StringTable.Get(1752815641));
                     }
                 }
             }
             catch (Exception ex)
             {
-                gui.ShowError(UiText.Message036() + ex.Message);
+                gui.ShowError(Strings.Message036() + ex.Message);
             }
             // Editable windows reload the station notes after every load, including one that ended
             // in an error.
@@ -1265,7 +1265,7 @@ namespace App.Resources
                             }
                         }
                         // The completion message is shown only for Read all.
-                        gui.ShowStatusMessage(UiText.LoadText20());
+                        gui.ShowStatusMessage(AppResources.LoadText20());
                     }
                 }
             }
@@ -1287,7 +1287,7 @@ namespace App.Resources
                 {
                     // ReloadButton carries the "Delete" caption and removes only the archive of
                     // the selected tab after confirmation.
-                    EventReturn answer = gui.PromptUser(UiText.FetchLabel170());
+                    EventReturn answer = gui.PromptUser(Strings.FetchLabel170());
                     if (answer == EventReturn.Yes)
                     {
                         int index = ArchiveTabs.SelectedIndex;
@@ -1354,7 +1354,7 @@ namespace App.Resources
                             // confirmation is needed, and both tab headers are reset together.
                             case 14:
                             case 15:
-                                EventReturn confirm = gui.PromptUser(UiText.FetchLabel007() + StringTable.Get(1752817403) + UiText.LocalizedString1752772332());
+                                EventReturn confirm = gui.PromptUser(Strings.FetchLabel007() + StringTable.Get(1752817403) + AppResources.LocalizedString1752772332());
                                 if (confirm == EventReturn.Yes)
                                 {
                                     await gui.ExecuteOperationAsync(COMMAND.DELETE_ARCHIVE, SUB_COMMAND.PIPEFLANGE, null);
@@ -1371,12 +1371,12 @@ namespace App.Resources
                         bool notSupport = !(ArchiveTabs.SelectedIndex == 13);
                         if (notSupport)
                         {
-                            gui.ShowStatusMessage(UiText.Text31 + ((string)((TextBlock)arrayTabItem[ArchiveTabs.SelectedIndex].Header).Tag).ToLower() + UiText.LocalizedString1752769055());
+                            gui.ShowStatusMessage(AppResources.Text31 + ((string)((TextBlock)arrayTabItem[ArchiveTabs.SelectedIndex].Header).Tag).ToLower() + AppResources.LocalizedString1752769055());
                             cDataGrid[ArchiveTabs.SelectedIndex].Visibility = Visibility.Collapsed;
                         }
                         else
                         {
-                            gui.ShowStatusMessage(UiText.Text31 + UiText.Text38.ToLower() + UiText.LocalizedString1752769055());
+                            gui.ShowStatusMessage(AppResources.Text31 + AppResources.Text38.ToLower() + AppResources.LocalizedString1752769055());
                         }
                     }
                 }
@@ -1386,7 +1386,7 @@ namespace App.Resources
                 bool deleteBasic = sender == ReadAllButton;
                 if (deleteBasic)
                 {
-                    EventReturn answer = gui.PromptUser(UiText.FetchLabel171());
+                    EventReturn answer = gui.PromptUser(Strings.FetchLabel171());
                     if (answer == EventReturn.Yes)
                     {
                         await gui.ExecuteOperationAsync(COMMAND.DELETE_ARCHIVE,
@@ -1454,7 +1454,7 @@ namespace App.Resources
                             HideGrid(ConfigTables.GridIndex.MainSettings);
                             HideGrid(ConfigTables.GridIndex.PipeFlange);
                             HideGrid(ConfigTables.GridIndex.Modbus);
-                            gui.ShowStatusMessage(UiText.LoadText19());
+                            gui.ShowStatusMessage(AppResources.LoadText19());
                         }
                     }
                 }
@@ -1646,8 +1646,8 @@ namespace App.Resources
             }
             if (IsEditable)
             {
-                ReadAllButton.ToolTip = gui.CreateMessagePanel(UiText.GetLocalizedText003().ToUpper() + StringTable.Get(1752815692) + UiText.Text33 + StringTable.Get(1752816639) + UiText.Text34 + StringTable.Get(1752816639) + UiText.Text35 + StringTable.Get(1752816639) + UiText.Text37 + StringTable.Get(1752816639) + UiText.Text36 + StringTable.Get(1752816639) + UiText.Text322);
-                ExportButton.ToolTip = gui.CreateMessagePanel(UiText.Text062.ToUpper() + StringTable.Get(1752816624) + UiText.Text33 + StringTable.Get(1752816639) + UiText.Text34 + StringTable.Get(1752816639) + UiText.Text35 + StringTable.Get(1752816639) + UiText.Text37 + StringTable.Get(1752816639) + UiText.Text36 + StringTable.Get(1752816639) + UiText.Text322 + StringTable.Get(1752816639) + UiText.Text44 + StringTable.Get(1752816639) + UiText.Text43 + StringTable.Get(1752816639) + UiText.Text40);
+                ReadAllButton.ToolTip = gui.CreateMessagePanel(global::App.Resources.Resources.GetLocalizedText003().ToUpper() + StringTable.Get(1752815692) + AppResources.Text33 + StringTable.Get(1752816639) + AppResources.Text34 + StringTable.Get(1752816639) + AppResources.Text35 + StringTable.Get(1752816639) + AppResources.Text37 + StringTable.Get(1752816639) + AppResources.Text36 + StringTable.Get(1752816639) + AppResources.Text322);
+                ExportButton.ToolTip = gui.CreateMessagePanel(Strings.Text062.ToUpper() + StringTable.Get(1752816624) + AppResources.Text33 + StringTable.Get(1752816639) + AppResources.Text34 + StringTable.Get(1752816639) + AppResources.Text35 + StringTable.Get(1752816639) + AppResources.Text37 + StringTable.Get(1752816639) + AppResources.Text36 + StringTable.Get(1752816639) + AppResources.Text322 + StringTable.Get(1752816639) + AppResources.Text44 + StringTable.Get(1752816639) + AppResources.Text43 + StringTable.Get(1752816639) + AppResources.Text40);
                 EditButton.IsEnabled = true;
                 ExportButton.IsEnabled = true;
                 ReloadButton.IsEnabled = true;
@@ -1879,7 +1879,7 @@ namespace App.Resources
                         {
                             // Non-binary columns after index 2 show Text29 for zero and Text30 for
                             // any other value. The first three columns keep their imported values.
-                            if (j > 2) vtw.Rows[i][j] = Convert.ToInt32(((List<object>)k.Rows[i].Values)[j]) == 0 ? UiText.Text29 : UiText.Text30;
+                            if (j > 2) vtw.Rows[i][j] = Convert.ToInt32(((List<object>)k.Rows[i].Values)[j]) == 0 ? AppResources.Text29 : AppResources.Text30;
                         }
                     }
                 }
@@ -1991,7 +1991,7 @@ namespace App.Resources
             // database.
             Store.ClearEntries(gui.ConfigFile.DatabaseFile, StringTable.Get(1752815709));
             Store.SaveInfo(gui.ConfigFile.DatabaseFile, InfoTextOne.Text, InfoTextTwo.Text, InfoTextThree.Text, InfoTextFour.Text, gui.CurrentTreeStructure.SystemData.NazevStaniceJakoCesta, gui.GetNodeName(gui.CurrentTreeStructure), gui.CurrentTreeStructure.ConstParam.VyrobniCisloPristrojeText);
-            gui.ShowStatusMessage(UiText.GetLocalizedText099());
+            gui.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText099());
         }
 
         private void ShowTableButton_Click(object sender, RoutedEventArgs e)

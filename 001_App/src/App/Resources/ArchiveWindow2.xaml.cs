@@ -123,7 +123,7 @@ namespace App.Resources
 			PathLabel.Content = string.Empty;
 			PathLabel.ToolTip = null;
 			DisableButtons();
-			mainWindow.ShowError(LocalizedText.FetchLabel124());
+			mainWindow.ShowError(Strings.FetchLabel124());
 			mainWindow.ClearErrorState();
 		}
 
@@ -406,7 +406,7 @@ namespace App.Resources
 			}
 			// Called once after all the tables for this click have been assigned.
 			archiveWindow.UpdateButtonStates();
-			archiveWindow.Title = LocalizedText.Text31 + ResourceLookup.GetString(1752816773) + mainWindow.BuildDeviceHeader(mainWindow.activeTree) + ResourceLookup.GetString(1752816798);
+			archiveWindow.Title = AppResources.Text31 + ResourceLookup.GetString(1752816773) + mainWindow.BuildDeviceHeader(mainWindow.activeTree) + ResourceLookup.GetString(1752816798);
 		}
 
 		/// <summary>

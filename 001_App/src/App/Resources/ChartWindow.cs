@@ -237,7 +237,7 @@ namespace App.Resources
             AxisY2D axisY = ((XYDiagram2D)this.chart.Diagram).ActualAxisY;
             AxisTitle title = new AxisTitle()
                               {
-                                  Content  = LocalizedStrings.LocalizedText98,
+                                  Content  = Strings.LocalizedText98,
                                   FontSize = 22,
                                   Foreground = brush
                               };
@@ -386,12 +386,12 @@ namespace App.Resources
 
             ((XYDiagram2D)this.chart.Diagram).ActualAxisX.Title = new AxisTitle()
                                                                   {
-                                                                      Content  = LocalizedStrings.Text67,
+                                                                      Content  = AppResources.Text67,
                                                                       FontSize = 22
                                                                   };
             ((XYDiagram2D)this.chart.Diagram).ActualAxisY.Title = new AxisTitle()
                                                                   {
-                                                                      Content  = LocalizedStrings.LocalizedText98,
+                                                                      Content  = Strings.LocalizedText98,
                                                                       FontSize = 22
                                                                   };
             ((XYDiagram2D)this.chart.Diagram).SecondaryAxesY.Clear();
@@ -441,7 +441,7 @@ namespace App.Resources
             ChartHelper.kj(this.chart);
 
             ChartHelper.kk(this.chart,
-                           (LocalizedStrings.Text31 + ResourceLookup.jl(1752816712) + this.exportWindow.ResultTable.TableName));
+                           (AppResources.Text31 + ResourceLookup.jl(1752816712) + this.exportWindow.ResultTable.TableName));
 
             ChartHelper.kg(((XYDiagram2D)this.chart.Diagram).ActualAxisY);
 
@@ -514,7 +514,7 @@ namespace App.Resources
                                        false,
                                        this.labelsCheckBox);
                         // Tells the user why the second axis was not applied.
-                        this.mainWindow.ShowStatusMessage(LocalizedStrings.GetLocalizedText168());
+                        this.mainWindow.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText168());
 
                         this.SetSecondAxisChecked(true);
                     }
@@ -528,7 +528,7 @@ namespace App.Resources
                     AxisY2D axisY = ((XYDiagram2D)this.chart.Diagram).ActualAxisY;
                     AxisTitle title = new AxisTitle()
                                       {
-                                          Content  = LocalizedStrings.LocalizedText98,
+                                          Content  = Strings.LocalizedText98,
                                           FontSize = 22
                                       };
                     axisY.Title = title;
@@ -631,7 +631,7 @@ namespace App.Resources
             {
                 // The file name is the active version, a localized text, the current time in the
                 // looked-up format, and a suffix.
-                this.mainWindow.PrintChartToPdf(this.mainWindow.ActiveVersion + LocalizedStrings.LocalizedText18 + string.Format(ResourceLookup.jl(1752811444),
+                this.mainWindow.PrintChartToPdf(this.mainWindow.ActiveVersion + Strings.LocalizedText18 + string.Format(ResourceLookup.jl(1752811444),
                                                                                                                                   DateTime.Now) +
                                                 ResourceLookup.jl(1752816953),
                                                 this.chart);

@@ -391,7 +391,7 @@ namespace App.Resources
                             VyrobniCisloPristroje: versionData.constParam.VyrobniCisloPristroje,
                             keys: ref keys,
                             hesla: ref passwords);
-                        mainWindow.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752771303());
+                        mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
                     }
                 }
             }

@@ -49,15 +49,15 @@ namespace App.Resources
                     REGISTRACEGPRSDATA registration = device.driver.ReadDeviceCryOut();
                     serialNumber = registration.VyrobniCisloPristroje;
                     text = serialNumber.ToString();
-                    LogMessage(LocalizedTexts.GetLocalizedText124() + ResourceLookup.GetString(1752817651) + LocalizedTexts.GetLocalizedText123(), text);
-                    LogMessage(LocalizedTexts.GetLocalizedText031() + ResourceLookup.GetString(1752816712) + registration.Protokol.ToString() + ResourceLookup.GetString(1752816773) + registration.Adresa1.ToString() + ResourceLookup.GetString(1752816639) + registration.Adresa2.ToString() + ResourceLookup.GetString(1752816798), text);
+                    LogMessage(global::App.Resources.Resources.GetLocalizedText124() + ResourceLookup.GetString(1752817651) + global::App.Resources.Resources.GetLocalizedText123(), text);
+                    LogMessage(global::App.Resources.Resources.GetLocalizedText031() + ResourceLookup.GetString(1752816712) + registration.Protokol.ToString() + ResourceLookup.GetString(1752816773) + registration.Adresa1.ToString() + ResourceLookup.GetString(1752816639) + registration.Adresa2.ToString() + ResourceLookup.GetString(1752816798), text);
                     ((ElgasIIDriver)device.driver).SwitchProtocol(registration.Protokol, 0, new ushort?(registration.Adresa1), new byte?(registration.Adresa2));
                 }
                 else if (command != COMMAND.Close)
                 {
                     context.ReadData = device.driver.ExecuteOperation(COMMAND.ReadTimestamp6C, SUB_COMMAND.ReadTimestamp, null);
                     text = ((ElgasIIReadTimestamp6CResponse)context.ReadData.dataObject).InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
-                    LogMessage(LocalizedTexts.GetLocalizedText124() + ResourceLookup.GetString(1752817651) + LocalizedTexts.GetLocalizedText125(), text);
+                    LogMessage(global::App.Resources.Resources.GetLocalizedText124() + ResourceLookup.GetString(1752817651) + global::App.Resources.Resources.GetLocalizedText125(), text);
                 }
                 // The serial-number list check only has effect when GetFlag() is true. Without
                 // registration, serialNumber is still 0 and the next check resets flag anyway.
@@ -80,7 +80,7 @@ namespace App.Resources
                 if (flag)
                 {
                     Refresh();
-                    LogMessage(LocalizedTexts.GetText35() + ResourceLookup.GetString(1752816712) + command.ToString(), text);
+                    LogMessage(AppResources.GetText35() + ResourceLookup.GetString(1752816712) + command.ToString(), text);
                     switch (command)
                     {
                         // Polls until cancelRequested is set elsewhere; it is cleared first so an
@@ -120,7 +120,7 @@ namespace App.Resources
                             }
                             else
                             {
-                                controller.ShowStatusMessage(LocalizedTexts.GetLocalizedText071() + controller.GetDeviceInfoText(context.ReadData.dataObject));
+                                controller.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText071() + controller.GetDeviceInfoText(context.ReadData.dataObject));
                             }
                             break;
                         case COMMAND.DownloaderControl3h:
@@ -429,7 +429,7 @@ namespace App.Resources
                 }
                 // Disconnects before saving, so the save below needs no open link.
                 controller.DisconnectChannel(channel);
-                LogMessage(LocalizedTexts.LocalizedText163(), result.SerialNumber);
+                LogMessage(Strings.LocalizedText163(), result.SerialNumber);
                 Application.Current.Dispatcher.Invoke(new Action(context.MarkDetailChanged));
                 // Received data is saved even when the command failed, and result carries the
                 // error text. DownloaderControl3h and ReadArchive may therefore save constants
@@ -509,11 +509,11 @@ namespace App.Resources
         {
             if (readData.error != null)
             {
-                UpdateRecord(serialNumber, LocalizedTexts.LocalizedString1752770984() + ResourceLookup.GetString(1752759241), 0u);
+                UpdateRecord(serialNumber, AppResources.LocalizedString1752770984() + ResourceLookup.GetString(1752759241), 0u);
             }
             else
             {
-                UpdateRecord(serialNumber, LocalizedTexts.LoadText12() + ResourceLookup.GetString(1752759260), 80u);
+                UpdateRecord(serialNumber, AppResources.LoadText12() + ResourceLookup.GetString(1752759260), 80u);
                 Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure archive = null;
                 // The extended device version parses over the whole date range, DateTime.MinValue
                 // to DateTime.MaxValue.
@@ -536,7 +536,7 @@ namespace App.Resources
                         setupData = Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure_SetupArchive_part(archive);
                     }
                     settings.ExportArchive(controller.GetSubCommandName(subCommand), archiveData, setupData, ResourceLookup.GetString(1752800267) + deviceFolder, ResourceLookup.GetString(1752800267) + deviceFolder, controller.ActiveVersion, deviceFolder);
-                    UpdateRecord(serialNumber, LocalizedTexts.Message116(), 0u);
+                    UpdateRecord(serialNumber, Strings.Message116(), 0u);
                 }
             }
         }

@@ -429,7 +429,7 @@ namespace App.Resources {
                 if (dialog.ShowDialog() == true) {
                     if (fileName != null && fileName.Length > 0 && connector.Devices[GetSelectedDeviceIndex()].contentDT.streamDtFile != null) {
                         File.WriteAllBytes(dialog.FileName, connector.Devices[GetSelectedDeviceIndex()].contentDT.streamDtFile.ToArray());
-                        mainWindow.NotifyFileSaved(dialog.FileName, LocalizedText.LocalizedString1752771303());
+                        mainWindow.NotifyFileSaved(dialog.FileName, AppResources.LocalizedString1752771303());
                     }
                 }
             }

@@ -102,11 +102,11 @@ namespace App.Resources
             {
                 if (numDevs > 1)
                 {
-                    throw new Exception(LocalizedStrings.LocalizedString1752770781() + " više ključeva.\nDozvoljen je samo jedan ključ na većem broju RS-485 na jednom računaru.\n" + LocalizedStrings.LocalizedString1752771937() + ". Konektovano je " + numDevs.ToString() + " ključeva.");
+                    throw new Exception(AppResources.LocalizedString1752770781() + " više ključeva.\nDozvoljen je samo jedan ključ na većem broju RS-485 na jednom računaru.\n" + AppResources.LocalizedString1752771937() + ". Konektovano je " + numDevs.ToString() + " ključeva.");
                 }
                 if (numDevs == 0)
                 {
-                    throw new Exception(LocalizedStrings.GetText13() + " nema provere.");
+                    throw new Exception(AppResources.GetText13() + " nema provere.");
                 }
 
             }

@@ -64,8 +64,8 @@ namespace App.Resources
             if (HASP.HaspInfo.jeTovarniKlic)
                 HeaderLabel.Content += "";
 
-            SaveButton.Content = UiStrings.Text158 + " služby";
-            SaveButton.ToolTip = mainWindow.CreateMessagePanel(UiStrings.Message162());
+            SaveButton.Content = Strings.Text158 + " služby";
+            SaveButton.ToolTip = mainWindow.CreateMessagePanel(Strings.Message162());
 
             SyncButton.Visibility = Visibility.Collapsed;
             ExportSelectedButton.Visibility = Visibility.Collapsed;
@@ -176,7 +176,7 @@ namespace App.Resources
 
             // DateTime.MaxValue marks a missing calibration and is replaced with text. The check
             // compares formatted strings.
-            if (dtLastCalibration == mainWindow.FormatDate(DateTime.MaxValue)) dtLastCalibration = UiStrings.LoadText24();
+            if (dtLastCalibration == mainWindow.FormatDate(DateTime.MaxValue)) dtLastCalibration = AppResources.LoadText24();
 
             if (Heslo != null)
             {
@@ -187,7 +187,7 @@ namespace App.Resources
                     {
                         KeyRecord item = new KeyRecord
                         {
-                            Klic = UiStrings.LocalizedText158 + " " + i.ToString(),
+                            Klic = Strings.LocalizedText158 + " " + i.ToString(),
                             Mark = GetKeyTypeName(i, true),
                             Heslo = FormatKeyValue(Heslo[i]),
                             dtKalibrace = dtLastCalibration
@@ -199,7 +199,7 @@ namespace App.Resources
                     {
                         KeyRecord item = new KeyRecord
                         {
-                            Klic = UiStrings.LocalizedText158 + " " + i.ToString(),
+                            Klic = Strings.LocalizedText158 + " " + i.ToString(),
                             Mark = GetKeyTypeName(i, true),
                             Heslo = FormatKeyValue(Heslo[i]),
                             dtKalibrace = dtLastCalibration
@@ -219,7 +219,7 @@ namespace App.Resources
                         KeyRecord item = new KeyRecord
                         {
 
-                            Klic = UiStrings.LocalizedText77 + " " + i.ToString(),
+                            Klic = Strings.LocalizedText77 + " " + i.ToString(),
 
                             Mark = GetKeyTypeName(i, false),
                             Heslo = FormatPassword(Poznamka[i]),
@@ -232,7 +232,7 @@ namespace App.Resources
                     {
                         KeyRecord item = new KeyRecord
                         {
-                            Klic = UiStrings.LocalizedText77 + " " + (800 + i).ToString(),
+                            Klic = Strings.LocalizedText77 + " " + (800 + i).ToString(),
 
                             Mark = GetKeyTypeName(i, false),
                             Heslo = FormatPassword(Poznamka[i]),
@@ -254,7 +254,7 @@ namespace App.Resources
                     Klic = "NEPODARILO SE NAČÍST",
                     Mark = "NEPODARILO SE NAČÍST",
                     Heslo = "NEPODARILO SE NAČÍST",
-                    dtKalibrace = UiStrings.GetText03()
+                    dtKalibrace = AppResources.GetText03()
                 };
                 RecordList.Items.Add(item);
 
@@ -352,17 +352,17 @@ namespace App.Resources
 
             // A value whose hex equals the Message162 text is shown as FetchLabel091 even when
             // passwords are visible.
-            if (ret == UiStrings.Message162()) return UiStrings.FetchLabel091();
-            return showPasswords ? ret : UiStrings.Label157;
+            if (ret == Strings.Message162()) return Strings.FetchLabel091();
+            return showPasswords ? ret : Strings.Label157;
         }
 
         internal string FormatPassword(string k)
         {
             // Empty marks and the invalid-format marker are shown as FetchLabel091 whether or not
             // passwords are unmasked.
-            if (k == string.Empty || k == "Neplatný formát hesla") return UiStrings.FetchLabel091();
+            if (k == string.Empty || k == "Neplatný formát hesla") return Strings.FetchLabel091();
 
-            return showPasswords ? k : UiStrings.Label157;
+            return showPasswords ? k : Strings.Label157;
         }
 
         internal string GetKeyTypeName(int k, bool BasicReflexPassword)
@@ -373,21 +373,21 @@ namespace App.Resources
                 switch (k)
                 {
                     case 0:
-                        return UiStrings.LoadText02();
+                        return AppResources.LoadText02();
                     case 1:
-                        return UiStrings.LoadText04();
+                        return AppResources.LoadText04();
                     case 2:
-                        return UiStrings.LoadText02();
+                        return AppResources.LoadText02();
                     case 3:
-                        return UiStrings.LoadText01();
+                        return AppResources.LoadText01();
                     case 4:
-                        return UiStrings.LoadText03();
+                        return AppResources.LoadText03();
                     case 5:
-                        return UiStrings.LoadText05();
+                        return AppResources.LoadText05();
                     case 6:
-                        return UiStrings.LoadText06();
+                        return AppResources.LoadText06();
                     case 7:
-                        return UiStrings.LoadText07();
+                        return AppResources.LoadText07();
                     default:
                         return string.Empty;
                 }
@@ -395,12 +395,12 @@ namespace App.Resources
 
             // Marks are grouped in tens: 1–10, 11–20, 21–30, 31–40 and above 40. Negative indices
             // return an empty string.
-            if (k == 0) return UiStrings.LoadText06();
-            if (k > 0 && k < 11) return UiStrings.LocalizedText69();
-            if (k > 10 && k < 21) return UiStrings.LocalizedText72();
-            if (k > 20 && k < 31) return UiStrings.LocalizedText74();
-            if (k > 30 && k < 41) return UiStrings.LocalizedText75();
-            if (k > 40) return UiStrings.LocalizedText76();
+            if (k == 0) return AppResources.LoadText06();
+            if (k > 0 && k < 11) return Strings.LocalizedText69();
+            if (k > 10 && k < 21) return Strings.LocalizedText72();
+            if (k > 20 && k < 31) return Strings.LocalizedText74();
+            if (k > 30 && k < 41) return Strings.LocalizedText75();
+            if (k > 40) return Strings.LocalizedText76();
 
             return string.Empty;
         }
@@ -443,7 +443,7 @@ namespace App.Resources
             // WriteAllText overwrites an existing file. The name is relative, so the file goes to
             // the current working directory.
             System.IO.File.WriteAllText(fileName, str);
-            mainWindow.NotifyFileSaved(fileName, UiStrings.LocalizedString1752771303());
+            mainWindow.NotifyFileSaved(fileName, AppResources.LocalizedString1752771303());
         }
 
         private void OnSyncClick(object k, RoutedEventArgs q)
@@ -505,7 +505,7 @@ namespace App.Resources
 
                     readResult = await mainWindow.ExecuteOperationAsync(COMMAND.ELGAS_C_WRITE_PASSWORDS, 0, new object[] { arrayPasswords });
 
-                    mainWindow.ShowStatusMessage(UiStrings.LocalizedString1752771303());
+                    mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
             }
             catch (Exception ex)

@@ -63,7 +63,7 @@ namespace App.Resources
                     = Visibility.Visible;
                     OemImage.ToolTip =
                     this.mainWindow.CreateMessagePanel(
-                    LocalizedStrings.Text1822 + StringTable.Get(1752752276));
+                    Strings.Text1822 + StringTable.Get(1752752276));
                 }
             }
             else
@@ -472,8 +472,8 @@ namespace App.Resources
         internal async Task LoadDeviceDataAsync()
         {
             if (this.mainWindow.PromptUser(
-            LocalizedStrings.LocalizedText122 + StringTable.Get(1752752263) +
-            LocalizedStrings.LocalizedString1752772332()) ==
+            Strings.LocalizedText122 + StringTable.Get(1752752263) +
+            AppResources.LocalizedString1752772332()) ==
             PARAM.EventReturn.Yes)
             {
                 Telves.Comms.Core.Drivers.
@@ -565,7 +565,7 @@ namespace App.Resources
 
                 this.mainWindow.MoveSourceFile(true, false);
                 this.mainWindow.ShowStatusMessage(
-                LocalizedStrings.LocalizedString1752771303());
+                AppResources.LocalizedString1752771303());
             }
         }
         /// <summary>
@@ -590,7 +590,7 @@ namespace App.Resources
                         SUB_COMMAND.zero, 
                         pole1);
                         this.mainWindow.ShowStatusMessage(
-                        LocalizedStrings.LocalizedString1752771303());
+                        AppResources.LocalizedString1752771303());
                         // && binds tighter than ||, so this reads as DAVE and either partner key
                         // 1538 or a factory key. LoadDeviceDataAsync still asks the user before it
                         // does anything.
@@ -631,7 +631,7 @@ namespace App.Resources
                             SUB_COMMAND.zero, 
                             pole1);
                             this.mainWindow.ShowStatusMessage(
-                            LocalizedStrings.LocalizedString1752771303());
+                            AppResources.LocalizedString1752771303());
                             // Only a checked box counts; unchecked and indeterminate both skip the
                             // write.
                             if (ConfirmCheckBox.IsChecked == true)
@@ -641,7 +641,7 @@ namespace App.Resources
                                 COMMAND.COMMAND_55, 
                                 SUB_COMMAND.zero, pole1);
                                 this.mainWindow.ShowStatusMessage(
-                                LocalizedStrings.LocalizedString1752771303());
+                                AppResources.LocalizedString1752771303());
                             }
                         }
 

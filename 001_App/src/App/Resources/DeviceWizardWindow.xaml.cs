@@ -113,13 +113,13 @@ namespace App.Resources
             }
             // The welcome case has no await, so it finishes before the tooltip and focus are set.
             LoadScreen(ConfigTables.WIZZARD.Viteje);
-            StartButton.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.GetLocalizedText003().ToUpper() +
-                ResourceLookup.jl(1752815692) + LocalizedStrings.Text33 +
-                ResourceLookup.jl(1752816639) + LocalizedStrings.Text34 +
-                ResourceLookup.jl(1752816639) + LocalizedStrings.Text35 +
-                ResourceLookup.jl(1752816639) + LocalizedStrings.Text37 +
-                ResourceLookup.jl(1752816639) + LocalizedStrings.Text36 +
-                ResourceLookup.jl(1752816639) + LocalizedStrings.Text322);
+            StartButton.ToolTip = mainWindow.CreateMessagePanel(global::App.Resources.Resources.GetLocalizedText003().ToUpper() +
+                ResourceLookup.jl(1752815692) + AppResources.Text33 +
+                ResourceLookup.jl(1752816639) + AppResources.Text34 +
+                ResourceLookup.jl(1752816639) + AppResources.Text35 +
+                ResourceLookup.jl(1752816639) + AppResources.Text37 +
+                ResourceLookup.jl(1752816639) + AppResources.Text36 +
+                ResourceLookup.jl(1752816639) + AppResources.Text322);
 
             NextButton.Focus();
         }
@@ -162,7 +162,7 @@ namespace App.Resources
                             mainWindow.FormatTimestamp(DateTime.Now),
                             ResourceLookup.jl(1752755068));
                         FilePar.WriteParamToFilePar(readData.souborDT.treeStructure, fileName);
-                        mainWindow.ShowStatusMessage(string.Concat(LocalizedStrings.FetchLabel193(), ResourceLookup.jl(1752817403), fileName));
+                        mainWindow.ShowStatusMessage(string.Concat(Strings.FetchLabel193(), ResourceLookup.jl(1752817403), fileName));
                         GoToNextScreen();
                     }
                 }
@@ -228,14 +228,14 @@ namespace App.Resources
                             CurrentParameters.Nodes[i].Value = ValueTextBox.Text;
                         }
                     }
-                    mainWindow.ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+                    mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
 
                 // The archive reset runs only after the user confirms, but the wizard advances
                 // either way.
                 if (trigger == StartButton)
                 {
-                    if (mainWindow.PromptUser(LocalizedStrings.FetchLabel171()) == EventReturn.Ok)
+                    if (mainWindow.PromptUser(Strings.FetchLabel171()) == EventReturn.Ok)
                     {
                         await mainWindow.ExecuteOperationAsync(ResetArchiveCommand, ResetArchiveSubCommand, null);
                     }
@@ -374,7 +374,7 @@ namespace App.Resources
 
         public void OnExportClicked(object sender, RoutedEventArgs e)
         {
-            mainWindow.ShowStatusMessage(LocalizedStrings.GetText05());
+            mainWindow.ShowStatusMessage(AppResources.GetText05());
             mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.Wizard));
             mainWindow.OpenDashboard();
         }
@@ -445,7 +445,7 @@ namespace App.Resources
             TitleLabel.Content = string.Empty;
             // The step counter is written here and the step text is appended after the switch. For
             // screenIndex 2 of 9 screens, the title carries "3" and "9".
-            TitleLabel.Content = LocalizedStrings.LocalizedText179() + ResourceLookup.jl(1752817651) + (screenIndex + 1) +
+            TitleLabel.Content = Strings.LocalizedText179() + ResourceLookup.jl(1752817651) + (screenIndex + 1) +
                 ResourceLookup.jl(1752822960) + screens.Count + ResourceLookup.jl(1752816712);
 
             switch (screen)
@@ -620,11 +620,11 @@ namespace App.Resources
                                     // second.
                                     if (interruptedCounter != null && interruptedCounter.Cislo == counter.Cislo)
                                     {
-                                        suffix = string.Concat(ResourceLookup.jl(1752783567), LocalizedStrings.Text136, ResourceLookup.jl(1752816798));
+                                        suffix = string.Concat(ResourceLookup.jl(1752783567), AppResources.Text136, ResourceLookup.jl(1752816798));
                                     }
                                     if (continuousCounter != null && continuousCounter.Cislo == counter.Cislo)
                                     {
-                                        suffix = string.Concat(ResourceLookup.jl(1752783567), LocalizedStrings.Text137, ResourceLookup.jl(1752816798));
+                                        suffix = string.Concat(ResourceLookup.jl(1752783567), Strings.Text137, ResourceLookup.jl(1752816798));
                                     }
 
                                     ComboBoxItem item = new ComboBoxItem();
@@ -638,7 +638,7 @@ namespace App.Resources
                         // skips ahead to the next screen.
                         if (ObjectComboBox.Items.Count == 0)
                         {
-                            mainWindow.ShowStatusMessage(LocalizedStrings.Message047());
+                            mainWindow.ShowStatusMessage(Strings.Message047());
                             GoToNextScreen();
                         }
                         else
@@ -911,7 +911,7 @@ namespace App.Resources
         {
             ValuePanel.IsEnabled = true;
             CITACDATA counter = (CITACDATA)node.Velicina;
-            SelectedObjectText.Text = LocalizedStrings.Text04 + ResourceLookup.jl(1752816851) + counter.VyrobniCisloPlynomeru;
+            SelectedObjectText.Text = AppResources.Text04 + ResourceLookup.jl(1752816851) + counter.VyrobniCisloPlynomeru;
             ValueTextBox.Text = node.Value.ToString();
             UnitLabel.Content = counter.Jednotky;
             if (counter.TypEncoderu == TYPENKODERU.Local)
@@ -950,7 +950,7 @@ namespace App.Resources
                 string fileName = mainWindow.ActiveVersion + mainWindow.BuildStationName(StationNameType, CurrentTree) +
                     mainWindow.FormatTimestamp(DateTime.Now) + ResourceLookup.jl(1752754971);
                 FilePar.WriteParamToFilePar(CurrentTree, fileName);
-                mainWindow.NotifyFileSaved(fileName, LocalizedStrings.LocalizedString1752771303());
+                mainWindow.NotifyFileSaved(fileName, AppResources.LocalizedString1752771303());
             }
             if (sender == WriteConfigButton)
             {

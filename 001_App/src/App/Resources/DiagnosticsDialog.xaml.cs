@@ -188,7 +188,7 @@ namespace App.Resources
 
                     ShowContent(new ContentDT(readData2.memoryStream, true));
 
-                    _ComPortCommand.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752771303());
+                    _ComPortCommand.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
             }
             catch (Exception ExpI)

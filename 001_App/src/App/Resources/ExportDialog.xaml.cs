@@ -72,7 +72,7 @@ namespace App.Resources
             {
                 string path = mainWindow.ActiveVersion + suffix;
                 WriteExport(path, isFlagged);
-                mainWindow.NotifyFileSaved(path, LocalizedStrings.LocalizedString1752771303());
+                mainWindow.NotifyFileSaved(path, AppResources.LocalizedString1752771303());
             }
             catch
             {

@@ -338,12 +338,12 @@ namespace App.Resources
                     ushort row = 1;
                     List<string> headerLines = this.mainWindow.BuildReportHeader(this.mainWindow.activeTree);
 
-                    headerLines.Add(ResourceStrings.Label084 + this.mainWindow.ViewSettingsState.lzy);
-                    headerLines.Add(ResourceStrings.Text044 + this.mainWindow.ViewSettingsState.lzz);
-                    headerLines.Add(ResourceStrings.LocalizedText091 + this.mainWindow.ViewSettingsState.maa);
-                    headerLines.Add(ResourceStrings.LocalizedString1752771750 + this.mainWindow.ViewSettingsState.mab);
-                    headerLines.Add(ResourceStrings.LocalizedText093 + this.mainWindow.ViewSettingsState.mac);
-                    headerLines.Add(ResourceStrings.Text06 + this.mainWindow.ViewSettingsState.mad);
+                    headerLines.Add(Strings.Label084 + this.mainWindow.ViewSettingsState.lzy);
+                    headerLines.Add(Strings.Text044 + this.mainWindow.ViewSettingsState.lzz);
+                    headerLines.Add(global::App.Resources.Resources.LocalizedText091 + this.mainWindow.ViewSettingsState.maa);
+                    headerLines.Add(AppResources.LocalizedString1752771750 + this.mainWindow.ViewSettingsState.mab);
+                    headerLines.Add(global::App.Resources.Resources.LocalizedText093 + this.mainWindow.ViewSettingsState.mac);
+                    headerLines.Add(AppResources.Text06 + this.mainWindow.ViewSettingsState.mad);
                     headerLines.Add(string.Empty);
                     for (int l = 0; l < headerLines.Count; l++)
                     {
@@ -367,7 +367,7 @@ namespace App.Resources
                     cellExport.SaveToFile((fileName + ".xls"));
                     mainWindow.ExportTableToFile(headerLines, sheet.DataTable, fileName + ".csv");
                     // Only the .xls path is passed to the notice, although a .csv is also written.
-                    mainWindow.NotifyFileSaved(fileName + ".xls", ResourceStrings.LocalizedString1752771303());
+                    mainWindow.NotifyFileSaved(fileName + ".xls", AppResources.LocalizedString1752771303());
                 }
                 #endregion
                 if (TextRadio.IsChecked == true)
@@ -382,7 +382,7 @@ namespace App.Resources
                     // use the .txt path.
                     fileName += ".txt";
                     textExport.SaveToFile(fileName);
-                    mainWindow.NotifyFileSaved(fileName, ResourceStrings.LocalizedString1752771303());
+                    mainWindow.NotifyFileSaved(fileName, AppResources.LocalizedString1752771303());
                 }
                 if (this.PreviewRadio.IsChecked == true)
                 {
@@ -402,7 +402,7 @@ namespace App.Resources
             }
             catch (Exception ex)
             {
-                mainWindow.ShowError(ResourceStrings.Message036() + ex.Message);
+                mainWindow.ShowError(Strings.Message036() + ex.Message);
             }
         }
         /// <summary>

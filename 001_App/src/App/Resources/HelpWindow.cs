@@ -128,7 +128,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem04)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText32();
+					BodyText.Text = Strings.LocalizedText32();
 				}
 
 				#endregion
@@ -137,7 +137,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem05)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText54();
+					BodyText.Text = Strings.LocalizedText54();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823348));
 				}
 
@@ -149,7 +149,7 @@ namespace App.Resources
 				{
 					// The same lookup key is inserted between the two localized parts here and in
 					// topics 07 and 25.
-					BodyText.Text = LocalizedTexts.LocalizedText60() + ResourceLookup.jl(1752817651) + LocalizedTexts.LocalizedText61();
+					BodyText.Text = Strings.LocalizedText60() + ResourceLookup.jl(1752817651) + Strings.LocalizedText61();
 				}
 
 				#endregion
@@ -158,7 +158,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem07)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText62() + ResourceLookup.jl(1752817651) + LocalizedTexts.LocalizedText63();
+					BodyText.Text = Strings.LocalizedText62() + ResourceLookup.jl(1752817651) + Strings.LocalizedText63();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823516));
 				}
 
@@ -168,7 +168,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem08)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText22();
+					BodyText.Text = Strings.LocalizedText22();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823525));
 				}
 
@@ -178,7 +178,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem09)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText23() + LocalizedTexts.LocalizedText24();
+					BodyText.Text = Strings.LocalizedText23() + Strings.LocalizedText24();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823437));
 				}
 
@@ -188,7 +188,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem15)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText25();
+					BodyText.Text = Strings.LocalizedText25();
 				}
 
 				#endregion
@@ -197,7 +197,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem16)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText26() + LocalizedTexts.LocalizedText27();
+					BodyText.Text = Strings.LocalizedText26() + Strings.LocalizedText27();
 				}
 
 				#endregion
@@ -206,7 +206,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem17)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText28();
+					BodyText.Text = Strings.LocalizedText28();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823447));
 				}
 
@@ -216,7 +216,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem18)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText29();
+					BodyText.Text = Strings.LocalizedText29();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823481));
 				}
 
@@ -226,7 +226,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem19)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText30();
+					BodyText.Text = Strings.LocalizedText30();
 				}
 
 				#endregion
@@ -235,7 +235,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem20)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText31();
+					BodyText.Text = Strings.LocalizedText31();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823647));
 				}
 
@@ -245,7 +245,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem21)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText33();
+					BodyText.Text = Strings.LocalizedText33();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823655));
 				}
 
@@ -255,7 +255,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem22)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText34();
+					BodyText.Text = Strings.LocalizedText34();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823559));
 				}
 
@@ -265,7 +265,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem23)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText35();
+					BodyText.Text = Strings.LocalizedText35();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823594));
 				}
 
@@ -275,7 +275,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem11)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText36();
+					BodyText.Text = Strings.LocalizedText36();
 				}
 
 				#endregion
@@ -284,7 +284,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem12)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText37();
+					BodyText.Text = Strings.LocalizedText37();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823756));
 				}
 
@@ -294,7 +294,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem13)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText38();
+					BodyText.Text = Strings.LocalizedText38();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823763));
 				}
 
@@ -304,21 +304,21 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem14)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText39();
+					BodyText.Text = Strings.LocalizedText39();
 				}
 
 				#endregion
 
 				if (selectedItem == TopicItem24)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText40();
+					BodyText.Text = Strings.LocalizedText40();
 				}
 
 				#region ConnectLanSite
 
 				if (selectedItem == TopicItem25)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText41() + ResourceLookup.jl(1752817651) + LocalizedTexts.LocalizedText42();
+					BodyText.Text = Strings.LocalizedText41() + ResourceLookup.jl(1752817651) + Strings.LocalizedText42();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823799));
 				}
 
@@ -328,7 +328,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem26)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText44();
+					BodyText.Text = Strings.LocalizedText44();
 				}
 
 				#endregion
@@ -337,7 +337,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem27)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText45();
+					BodyText.Text = Strings.LocalizedText45();
 				}
 
 				#endregion
@@ -346,7 +346,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem28)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText46();
+					BodyText.Text = Strings.LocalizedText46();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823705));
 				}
 
@@ -356,7 +356,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem29)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText47();
+					BodyText.Text = Strings.LocalizedText47();
 				}
 
 				#endregion
@@ -365,7 +365,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem30)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText48();
+					BodyText.Text = Strings.LocalizedText48();
 				}
 
 				#endregion
@@ -374,7 +374,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem31)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText49();
+					BodyText.Text = Strings.LocalizedText49();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752823714));
 				}
 
@@ -384,7 +384,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem32)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText50();
+					BodyText.Text = Strings.LocalizedText50();
 				}
 
 				#endregion
@@ -393,7 +393,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem33)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText51();
+					BodyText.Text = Strings.LocalizedText51();
 				}
 
 				#endregion
@@ -402,7 +402,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem34)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText52();
+					BodyText.Text = Strings.LocalizedText52();
 				}
 
 				#endregion
@@ -411,7 +411,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem35)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText55();
+					BodyText.Text = Strings.LocalizedText55();
 				}
 
 				#endregion
@@ -420,7 +420,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem36)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText57();
+					BodyText.Text = Strings.LocalizedText57();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752821830));
 				}
 
@@ -430,7 +430,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem37)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText58();
+					BodyText.Text = Strings.LocalizedText58();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752821860));
 				}
 
@@ -440,7 +440,7 @@ namespace App.Resources
 
 				if (selectedItem == TopicItem38)
 				{
-					BodyText.Text = LocalizedTexts.LocalizedText59();
+					BodyText.Text = Strings.LocalizedText59();
 					TopicImage.Source = mainWindow.LoadImage(ResourceLookup.jl(1752821770));
 				}
 

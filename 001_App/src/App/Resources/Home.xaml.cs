@@ -50,7 +50,7 @@ namespace App.Resources
             }
             catch (Exception)
             {
-                return LocalizedStrings.Label107;
+                return Strings.Label107;
             }
         }
 
@@ -393,7 +393,7 @@ namespace App.Resources
 
             if (outputSettings != string.Empty)
             {
-                result += LocalizedStrings.FetchLabel115() + " - " + outputSettings;
+                result += Strings.FetchLabel115() + " - " + outputSettings;
             }
 
             if (output != string.Empty)
@@ -401,7 +401,7 @@ namespace App.Resources
                 if (result != string.Empty)
                     result += "\r\n";
 
-                result += LocalizedStrings.LocalizedText144() + " - " + output;
+                result += Strings.LocalizedText144() + " - " + output;
             }
 
             return result;

@@ -49,8 +49,8 @@ namespace App.Resources
                 while (enumerator.MoveNext())
                 {
                     var name = ((ResXDataNode)enumerator.Value).Name;
-                    object val = SoftwareAddRootProgram.ResourceManager().GetObject(name);
-                    if (val.GetType() == typeof(string) && SoftwareAddRootProgram.ResourceManager().GetString(name) == text)
+                    object val = global::App.Resources.Resources.ResourceManager().GetObject(name);
+                    if (val.GetType() == typeof(string) && global::App.Resources.Resources.ResourceManager().GetString(name) == text)
                     {
                         res = name;
                         break;
@@ -170,7 +170,7 @@ namespace App.Resources
                         return tri.ConstParam.VyrobniCisloPristrojeText + "_" + tri.SystemData.NazevStaniceJakoCesta;
                 }
             // A null tree or an unhandled name type yields the default text.
-            return SoftwareAddRootProgram.Text158;
+            return Strings.Text158;
         }
 
         internal void ScrollToSelectedRow(DataGrid dataGrid)
@@ -288,7 +288,7 @@ namespace App.Resources
                 if (DateTime.Now > currentLock.ExpireTime)
                 {
                     Mouse.OverrideCursor = null;
-                    ShowStatusMessage(Telves.Comms.Core.ResourceString.GetString("MessageBoxExpirXters") + "\n\n" + SoftwareAddRootProgram.GetText03() + "\n" + FormatDate(currentLock.ExpireTime));
+                    ShowStatusMessage(Telves.Comms.Core.ResourceString.GetString("MessageBoxExpirXters") + "\n\n" + AppResources.GetText03() + "\n" + FormatDate(currentLock.ExpireTime));
                     return;
                 }
                 else
@@ -301,7 +301,7 @@ namespace App.Resources
             catch (Exception exce)
             {
                 Mouse.OverrideCursor = null;
-                ShowStatusMessage(SoftwareAddRootProgram.LocalizedString1752769033 + ResourceLookup.jl(1752818195) + Telves.Comms.Core.ResourceString.GetString("MessageBoxIdentifyErr") + "\n" + exce.Message);
+                ShowStatusMessage(AppResources.LocalizedString1752769033 + ResourceLookup.jl(1752818195) + Telves.Comms.Core.ResourceString.GetString("MessageBoxIdentifyErr") + "\n" + exce.Message);
             }
 
         }
@@ -316,14 +316,14 @@ namespace App.Resources
                 // has CheckLicense loaded it.
                 if (!HaspInfo.Je_VYVOJ_CELY)
                 {
-                    licenseWindow.Title += ResourceLookup.jl(1752809257) + SoftwareAddRootProgram.Text011 + ResourceLookup.jl(1752816712) + FormatDate(currentLock.ExpireTime) + ResourceLookup.jl(1752816639) + SoftwareAddRootProgram.LocalizedText205 + ResourceLookup.jl(1752816815) + SoftwareAddRootProgram.LocalizedString1752770728.ToLower() + ResourceLookup.jl(1752816712) + currentLock.NumberOfUse.ToString();
+                    licenseWindow.Title += ResourceLookup.jl(1752809257) + Strings.Text011 + ResourceLookup.jl(1752816712) + FormatDate(currentLock.ExpireTime) + ResourceLookup.jl(1752816639) + Strings.LocalizedText205 + ResourceLookup.jl(1752816815) + AppResources.LocalizedString1752770728.ToLower() + ResourceLookup.jl(1752816712) + currentLock.NumberOfUse.ToString();
                 }
 
                 licenseWindow.Show();
             }
             else
             {
-                ShowStatusMessage(SoftwareAddRootProgram.LocalizedText145() + ResourceLookup.jl(1752816773) + SoftwareAddRootProgram.LocalizedString1752769033 + ResourceLookup.jl(1752816798));
+                ShowStatusMessage(Strings.LocalizedText145() + ResourceLookup.jl(1752816773) + AppResources.LocalizedString1752769033 + ResourceLookup.jl(1752816798));
             }
         }
 

@@ -117,11 +117,11 @@ namespace App.Resources
 							array2
 						};
 						await this.mainWindow.ExecuteOperationAsync(ElgasII.COMMAND.WRITE_KEYS, default(ElgasII.SUB_COMMAND), parameters);
-						this.mainWindow.ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+						this.mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
 					}
 					else
 					{
-						this.mainWindow.ShowStatusMessage(LocalizedStrings.FetchLabel120());
+						this.mainWindow.ShowStatusMessage(Strings.FetchLabel120());
 					}
 				}
 			}
@@ -165,31 +165,31 @@ namespace App.Resources
 				this.KeySourceBox.Items.Add(comboBoxItem);
 			}
 			ComboBoxItem comboBoxItem2 = new ComboBoxItem();
-			comboBoxItem2.Content = LocalizedStrings.LoadText04();
+			comboBoxItem2.Content = AppResources.LoadText04();
 			comboBoxItem2.Tag = EnumKey.KEY_FORMA;
 			this.KeySourceBox.Items.Add(comboBoxItem2);
 			ComboBoxItem comboBoxItem3 = new ComboBoxItem();
-			comboBoxItem3.Content = LocalizedStrings.LoadText02();
+			comboBoxItem3.Content = AppResources.LoadText02();
 			comboBoxItem3.Tag = EnumKey.KEY_FORMA_5;
 			this.KeySourceBox.Items.Add(comboBoxItem3);
 			ComboBoxItem comboBoxItem4 = new ComboBoxItem();
-			comboBoxItem4.Content = LocalizedStrings.LoadText01();
+			comboBoxItem4.Content = AppResources.LoadText01();
 			comboBoxItem4.Tag = EnumKey.KEY_FORMA_7;
 			this.KeySourceBox.Items.Add(comboBoxItem4);
 			ComboBoxItem comboBoxItem5 = new ComboBoxItem();
-			comboBoxItem5.Content = LocalizedStrings.LoadText03();
+			comboBoxItem5.Content = AppResources.LoadText03();
 			comboBoxItem5.Tag = EnumKey.KEY_FORMA_FFT;
 			this.KeySourceBox.Items.Add(comboBoxItem5);
 			ComboBoxItem comboBoxItem6 = new ComboBoxItem();
-			comboBoxItem6.Content = LocalizedStrings.LoadText05();
+			comboBoxItem6.Content = AppResources.LoadText05();
 			comboBoxItem6.Tag = EnumKey.KEY_ELGAS;
 			this.KeySourceBox.Items.Add(comboBoxItem6);
 			ComboBoxItem comboBoxItem7 = new ComboBoxItem();
-			comboBoxItem7.Content = LocalizedStrings.LoadText06();
+			comboBoxItem7.Content = AppResources.LoadText06();
 			comboBoxItem7.Tag = EnumKey.KEY_PAKETY;
 			this.KeySourceBox.Items.Add(comboBoxItem7);
 			ComboBoxItem comboBoxItem8 = new ComboBoxItem();
-			comboBoxItem8.Content = LocalizedStrings.LoadText07();
+			comboBoxItem8.Content = AppResources.LoadText07();
 			comboBoxItem8.Tag = EnumKey.KEY_PAKETY_N;
 			this.KeySourceBox.Items.Add(comboBoxItem8);
 		}
@@ -235,13 +235,13 @@ namespace App.Resources
 							}
 							else
 							{
-								this.mainWindow.ShowStatusMessage(LocalizedStrings.GetLocalizedText017());
+								this.mainWindow.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText017());
 							}
 						}
 					}
 					else
 					{
-						this.mainWindow.ShowError(LocalizedStrings.FetchLabel124());
+						this.mainWindow.ShowError(Strings.FetchLabel124());
 					}
 				}
 			}
@@ -269,7 +269,7 @@ namespace App.Resources
 						}
 						else
 						{
-							this.mainWindow.ShowStatusMessage(LocalizedStrings.GetLocalizedText017());
+							this.mainWindow.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText017());
 						}
 					}
 				}
@@ -287,7 +287,7 @@ namespace App.Resources
 				{
 					this.ReloadDataButton.Visibility = Visibility.Collapsed;
 				}
-				this.mainWindow.ShowStatusMessage(LocalizedStrings.FetchLabel046());
+				this.mainWindow.ShowStatusMessage(Strings.FetchLabel046());
 			}
 			this.RefreshControls();
 		}
@@ -341,12 +341,12 @@ namespace App.Resources
 						if (flag3)
 						{
 							this.mainWindow.ChannelWindowInstance.KeyButton.IsEnabled = false;
-							this.mainWindow.ChannelWindowInstance.KeyButton.ToolTip = this.mainWindow.CreateMessagePanel(LocalizedStrings.FetchLabel099());
+							this.mainWindow.ChannelWindowInstance.KeyButton.ToolTip = this.mainWindow.CreateMessagePanel(Strings.FetchLabel099());
 						}
 						else
 						{
 							this.mainWindow.ChannelWindowInstance.KeyButton.IsEnabled = true;
-							this.mainWindow.ChannelWindowInstance.KeyButton.ToolTip = this.mainWindow.CreateMessagePanel(string.Format(LocalizedStrings.LocalizedText13(), this.mainWindow.DefaultKey));
+							this.mainWindow.ChannelWindowInstance.KeyButton.ToolTip = this.mainWindow.CreateMessagePanel(string.Format(Strings.LocalizedText13(), this.mainWindow.DefaultKey));
 						}
 					}
 				}
@@ -821,7 +821,7 @@ namespace App.Resources
 						ClassKeyManager.PGPDeleteCert(Path.GetFileNameWithoutExtension(generatedCert) + ResourceLookup.GetString(1752819541));
 					}
 					Mouse.OverrideCursor = null;
-					this.mainWindow.NotifyFileSaved(certFile, LocalizedStrings.LocalizedString1752771303());
+					this.mainWindow.NotifyFileSaved(certFile, AppResources.LocalizedString1752771303());
 					report.FileName = certName + ResourceLookup.GetString(1752819387);
 				}
 				bool flag5 = sender == this.ImportKeyButton;
@@ -841,7 +841,7 @@ namespace App.Resources
 						bool flag7 = this.SelectedKeyPath == fullPath;
 						if (flag7)
 						{
-							this.mainWindow.ShowError(LocalizedStrings.FetchLabel120());
+							this.mainWindow.ShowError(Strings.FetchLabel120());
 						}
 						else
 						{
@@ -857,12 +857,12 @@ namespace App.Resources
 							{
 								Mouse.OverrideCursor = null;
 								this.RefreshControls();
-								this.mainWindow.ShowStatusMessage(LocalizedStrings.LocalizedText115() + ResourceLookup.GetString(1752816712) + imported.ToString());
+								this.mainWindow.ShowStatusMessage(Strings.LocalizedText115() + ResourceLookup.GetString(1752816712) + imported.ToString());
 							}
 							else
 							{
 								Mouse.OverrideCursor = null;
-								this.mainWindow.ShowError(LocalizedStrings.LocalizedText115() + ResourceLookup.GetString(1752816712) + imported.ToString());
+								this.mainWindow.ShowError(Strings.LocalizedText115() + ResourceLookup.GetString(1752816712) + imported.ToString());
 							}
 							report.FileName = importedName + ResourceLookup.GetString(1752819468);
 						}
@@ -924,7 +924,7 @@ namespace App.Resources
 											Mouse.OverrideCursor = null;
 											this.mainWindow.NotifyFileSaved(exportPath, string.Concat(new string[]
 											{
-												LocalizedStrings.GetLocalizedText180(),
+												global::App.Resources.Resources.GetLocalizedText180(),
 												ResourceLookup.GetString(1752816712),
 												exported.Count.ToString(),
 												ResourceLookup.GetString(1752822960),
@@ -943,7 +943,7 @@ namespace App.Resources
 										report.SerialTo = exportDialog.Range.SerialTo.ToString();
 										report.ValidTo = exportDialog.Range.ValidTo.ToString();
 										Mouse.OverrideCursor = null;
-										this.mainWindow.NotifyFileSaved(exportPath, LocalizedStrings.GetLocalizedText180() + ResourceLookup.GetString(1752816712) + exported.Count.ToString());
+										this.mainWindow.NotifyFileSaved(exportPath, global::App.Resources.Resources.GetLocalizedText180() + ResourceLookup.GetString(1752816712) + exported.Count.ToString());
 										bool jeTovarniKlic = HASP.HaspInfo.jeTovarniKlic;
 										if (jeTovarniKlic)
 										{
@@ -1063,7 +1063,7 @@ namespace App.Resources
 				}
 				if (healthStorage == EnumStorageHealth.NoVolume)
 				{
-					this.mainWindow.ShowError(LocalizedStrings.Message032() + ResourceLookup.GetString(1752816712) + LocalizedStrings.GetLocalizedText044());
+					this.mainWindow.ShowError(Strings.Message032() + ResourceLookup.GetString(1752816712) + global::App.Resources.Resources.GetLocalizedText044());
 					return false;
 				}
 			}
@@ -1076,7 +1076,7 @@ namespace App.Resources
 				result = true;
 				break;
 			case EnumStorageHealth.NeedPassword:
-				result = this.UnlockStorage(LocalizedStrings.Text17 + ResourceLookup.GetString(1752817651) + LocalizedStrings.GetLocalizedText044());
+				result = this.UnlockStorage(AppResources.Text17 + ResourceLookup.GetString(1752817651) + global::App.Resources.Resources.GetLocalizedText044());
 				break;
 			case EnumStorageHealth.NeedUtilization:
 			{
@@ -1093,24 +1093,24 @@ namespace App.Resources
 						result = true;
 						break;
 					}
-					message = LocalizedStrings.FetchLabel136() + ResourceLookup.GetString(1752816712) + LocalizedStrings.LocalizedText157;
+					message = Strings.FetchLabel136() + ResourceLookup.GetString(1752816712) + Strings.LocalizedText157;
 				}
 				bool flag4 = this.LastClickedSender == this.ImportKeyButton;
 				if (flag4)
 				{
-					message = LocalizedStrings.Message157() + ResourceLookup.GetString(1752816712) + LocalizedStrings.LocalizedText155;
+					message = Strings.Message157() + ResourceLookup.GetString(1752816712) + Strings.LocalizedText155;
 				}
 				bool flag5 = this.LastClickedSender == this.ExportPublicButton;
 				if (flag5)
 				{
-					message = LocalizedStrings.FetchLabel136() + ResourceLookup.GetString(1752816712) + LocalizedStrings.LocalizedText157;
+					message = Strings.FetchLabel136() + ResourceLookup.GetString(1752816712) + Strings.LocalizedText157;
 				}
 				result = this.UnlockStorage(message);
 				break;
 			}
 			case EnumStorageHealth.NoVolume:
 				this.mainWindow.ClearPassword();
-				this.mainWindow.ShowError(LocalizedStrings.Message032() + ResourceLookup.GetString(1752816712) + LocalizedStrings.GetLocalizedText044());
+				this.mainWindow.ShowError(Strings.Message032() + ResourceLookup.GetString(1752816712) + global::App.Resources.Resources.GetLocalizedText044());
 				result = false;
 				break;
 			default:
@@ -1143,7 +1143,7 @@ namespace App.Resources
 				case EnumStorageHealth.NeedPassword:
 				case EnumStorageHealth.NoVolume:
 					this.mainWindow.ClearPassword();
-					this.mainWindow.ShowError(LocalizedStrings.GetLocalizedText016() + ResourceLookup.GetString(1752816712) + LocalizedStrings.GetLocalizedText044());
+					this.mainWindow.ShowError(global::App.Resources.Resources.GetLocalizedText016() + ResourceLookup.GetString(1752816712) + global::App.Resources.Resources.GetLocalizedText044());
 					break;
 				case EnumStorageHealth.NeedUtilization:
 					result = true;
@@ -1167,7 +1167,7 @@ namespace App.Resources
 			{
 				// Callers may have set the wait cursor, so it is reset before the error is shown.
 				Mouse.OverrideCursor = null;
-				this.mainWindow.ShowError(LocalizedStrings.GetText14());
+				this.mainWindow.ShowError(AppResources.GetText14());
 				result = false;
 			}
 			return result;
@@ -1230,7 +1230,7 @@ namespace App.Resources
 			// loaded.
 			this.IsNewKeyCreated = true;
 			this.RefreshControls();
-			this.mainWindow.ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+			this.mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
 		}
 
 		internal void WriteReportCsv(ConfigTables.ValueSet report)
@@ -1397,13 +1397,13 @@ namespace App.Resources
 			bool jeTovarniKlic = HASP.HaspInfo.jeTovarniKlic;
 			if (jeTovarniKlic)
 			{
-				this.KeyTypeLabel.Content = LocalizedStrings.LocalizedText080;
+				this.KeyTypeLabel.Content = global::App.Resources.Resources.LocalizedText080;
 			}
 			// A partner key without a factory key gets its own label and no device list.
 			bool flag = HASP.HaspInfo.jePartnerKlic && !HASP.HaspInfo.jeTovarniKlic;
 			if (flag)
 			{
-				this.KeyTypeLabel.Content = LocalizedStrings.FetchLabel191();
+				this.KeyTypeLabel.Content = Strings.FetchLabel191();
 				this.ListDevicesButton.Visibility = Visibility.Collapsed;
 			}
 		}

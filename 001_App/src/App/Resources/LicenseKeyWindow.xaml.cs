@@ -153,7 +153,7 @@ namespace App.Resources
             }
             catch (Exception)
             {
-                version = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Label107;
+                version = Strings.Label107;
             }
 
             return version;
@@ -214,10 +214,10 @@ namespace App.Resources
                 // text.
                 case HASP_Info.VARIANT_SW.UNKNOWN:
                 {
-                    ownerLabel.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.FetchLabel109();
-                    variantLabel.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.FetchLabel109();
-                    serialNumberLabel.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.FetchLabel109();
-                    keyIdLabel.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.FetchLabel109();
+                    ownerLabel.Content = Strings.FetchLabel109();
+                    variantLabel.Content = Strings.FetchLabel109();
+                    serialNumberLabel.Content = Strings.FetchLabel109();
+                    keyIdLabel.Content = Strings.FetchLabel109();
                     break;
                 }
                 case HASP_Info.VARIANT_SW.NONE:

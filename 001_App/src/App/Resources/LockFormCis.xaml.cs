@@ -22,7 +22,7 @@ namespace App.Resources
             }
             else
             {
-                this.Title = LocalizedStrings.LocalizedText124;
+                this.Title = Strings.LocalizedText124;
                 timePanel.Visibility = Visibility.Collapsed;
                 messagePanel.Visibility = Visibility.Collapsed;
             }

@@ -344,7 +344,7 @@ namespace App.Resources
                 }
                 else
                 {
-                    head.ShowStatusMessage(MACLockManager.LocalizedText207());
+                    head.ShowStatusMessage(Strings.LocalizedText207());
                 }
             }
 

@@ -369,7 +369,7 @@ namespace App.Resources
                         bool flag3 = contentPresenter != null;
                         if (flag3)
                         {
-                            contentPresenter.ToolTip = startupWindow.Context.Translate(Messages.Message015());
+                            contentPresenter.ToolTip = startupWindow.Context.Translate(Strings.Message015());
                         }
                     }
                 }

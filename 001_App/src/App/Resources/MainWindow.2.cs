@@ -171,7 +171,7 @@ namespace App.Resources
         name = node.Nodes[0].Text.Split('(')[0].TrimEnd();
         // Text that is blank or starts with '(' gets a composed fallback label instead.
         if (name == string.Empty)
-          name = LocalizedStrings.Label107 + ResourceLookup.jl(1752816712) + LocalizedStrings.LocalizedText1202;
+          name = Strings.Label107 + ResourceLookup.jl(1752816712) + global::App.Resources.Resources.LocalizedText1202;
       }
       return name;
     }
@@ -330,52 +330,52 @@ namespace App.Resources
       switch (button)
       {
         case ConfigTables.ButtonId.Page0:
-          this.AddTab(LocalizedStrings.Label158, ResourceLookup.jl(1752797170), owner);
+          this.AddTab(Strings.Label158, ResourceLookup.jl(1752797170), owner);
           break;
         case ConfigTables.ButtonId.Page1:
-          this.AddTab(LocalizedStrings.Text46, ResourceLookup.jl(1752797057), owner);
+          this.AddTab(AppResources.Text46, ResourceLookup.jl(1752797057), owner);
           break;
         case ConfigTables.ButtonId.Page2:
-          this.AddTab(LocalizedStrings.Label028, ResourceLookup.jl(1752797074), owner);
+          this.AddTab(Strings.Label028, ResourceLookup.jl(1752797074), owner);
           break;
         case ConfigTables.ButtonId.Page3:
-          this.AddTab(LocalizedStrings.LocalizedText081, ResourceLookup.jl(1752797089), owner);
+          this.AddTab(global::App.Resources.Resources.LocalizedText081, ResourceLookup.jl(1752797089), owner);
           break;
         case ConfigTables.ButtonId.Page4:
-          this.AddTab(LocalizedStrings.LocalizedText037, ResourceLookup.jl(1752795205), owner);
+          this.AddTab(global::App.Resources.Resources.LocalizedText037, ResourceLookup.jl(1752795205), owner);
           break;
         case ConfigTables.ButtonId.ChannelSetup:
-          this.AddTab(LocalizedStrings.LocalizedString1752771252, ResourceLookup.jl(1752795221), owner);
+          this.AddTab(AppResources.LocalizedString1752771252, ResourceLookup.jl(1752795221), owner);
           break;
         case ConfigTables.ButtonId.Page6:
-          this.AddTab(LocalizedStrings.LocalizedText68, ResourceLookup.jl(1752795233), owner);
+          this.AddTab(Strings.LocalizedText68, ResourceLookup.jl(1752795233), owner);
           break;
         case ConfigTables.ButtonId.Page7:
-          this.AddTab(LocalizedStrings.Message090() + ResourceLookup.jl(1752817651) + LocalizedStrings.LocalizedText68.ToLower(), ResourceLookup.jl(1752795146), owner);
+          this.AddTab(Strings.Message090() + ResourceLookup.jl(1752817651) + Strings.LocalizedText68.ToLower(), ResourceLookup.jl(1752795146), owner);
           break;
         case ConfigTables.ButtonId.Page8:
-          this.AddTab(LocalizedStrings.LocalizedText180, ResourceLookup.jl(1752795161), owner);
+          this.AddTab(Strings.LocalizedText180, ResourceLookup.jl(1752795161), owner);
           break;
         case ConfigTables.ButtonId.DeviceWizard:
-          this.AddTab(LocalizedStrings.LocalizedText078, ResourceLookup.jl(1752795171), owner);
+          this.AddTab(global::App.Resources.Resources.LocalizedText078, ResourceLookup.jl(1752795171), owner);
           break;
         case ConfigTables.ButtonId.Page11:
-          this.AddTab(LocalizedStrings.Label041, ResourceLookup.jl(1752795187), owner);
+          this.AddTab(Strings.Label041, ResourceLookup.jl(1752795187), owner);
           break;
         case ConfigTables.ButtonId.Details:
-          this.AddTab(LocalizedStrings.Label181, ResourceLookup.jl(1752795331), owner);
+          this.AddTab(Strings.Label181, ResourceLookup.jl(1752795331), owner);
           break;
         case ConfigTables.ButtonId.Page13:
-          this.AddTab(LocalizedStrings.Text67, ResourceLookup.jl(1752795374), owner);
+          this.AddTab(AppResources.Text67, ResourceLookup.jl(1752795374), owner);
           break;
         case ConfigTables.ButtonId.Page15:
-          this.AddTab(LocalizedStrings.Text087, ResourceLookup.jl(1752795383), owner);
+          this.AddTab(Strings.Text087, ResourceLookup.jl(1752795383), owner);
           break;
         case ConfigTables.ButtonId.Page14:
-          this.AddTab(LocalizedStrings.Text143, ResourceLookup.jl(1752795363), owner);
+          this.AddTab(Strings.Text143, ResourceLookup.jl(1752795363), owner);
           break;
         case ConfigTables.ButtonId.Page16:
-          this.AddTab(LocalizedStrings.Label068, ResourceLookup.jl(1752795275), owner);
+          this.AddTab(Strings.Label068, ResourceLookup.jl(1752795275), owner);
           break;
       }
       this.EmptyTabHint.Visibility = Visibility.Hidden;

@@ -99,7 +99,7 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.ShowStatusMessage(UiStrings.FetchLabel123());
+                        this.ShowStatusMessage(Strings.FetchLabel123());
                     }
                 }
                 // This branch leaves LinkState unchanged.
@@ -148,7 +148,7 @@ namespace App.Resources
                     this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Setup));
                     if (this.ActiveView != null)
                     {
-                        if (this.PromptUser(string.Concat(UiStrings.GetText22(), UiStrings.LocalizedText078, ResourceLookup.Get(1752817651), UiStrings.LocalizedString1752772332())) == PARAM.EventReturn.Ok)
+                        if (this.PromptUser(string.Concat(AppResources.GetText22(), global::App.Resources.Resources.LocalizedText078, ResourceLookup.Get(1752817651), AppResources.LocalizedString1752772332())) == PARAM.EventReturn.Ok)
                         {
                             this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.DeviceWizard));
                             this.ChannelWindowInstance = new SetupWindow(this);
@@ -213,7 +213,7 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.ShowStatusMessage(UiStrings.FetchLabel120());
+                        this.ShowStatusMessage(Strings.FetchLabel120());
                     }
                 }
                 if (win == ConfigTables.ButtonId.Schedule || sender == this.licenseButton)
@@ -259,7 +259,7 @@ namespace App.Resources
                         string selectedFilePath = string.Empty;
                         if (this.ChannelWindowInstance != null)
                         {
-                            selectedFilePath += UiStrings.LocalizedString1752771252;
+                            selectedFilePath += AppResources.LocalizedString1752771252;
                             if (this.DetailView == null)
                             {
                                 selectedFilePath += ResourceLookup.Get(1752817651);
@@ -271,13 +271,13 @@ namespace App.Resources
                         }
                         if (this.DetailView != null)
                         {
-                            selectedFilePath += UiStrings.Label181;
+                            selectedFilePath += Strings.Label181;
                             if (this.firmwareTab == null)
                             {
                                 selectedFilePath += ResourceLookup.Get(1752816815);
                             }
                         }
-                        if (this.PromptUser(string.Concat(UiStrings.GetText22(), selectedFilePath, UiStrings.LocalizedString1752772332())) == PARAM.EventReturn.Ok)
+                        if (this.PromptUser(string.Concat(AppResources.GetText22(), selectedFilePath, AppResources.LocalizedString1752772332())) == PARAM.EventReturn.Ok)
                         {
                             this.ActiveView = new DeviceWizardWindow(this);
                             if (separateWindow || this.ExtendedMode)
@@ -413,7 +413,7 @@ namespace App.Resources
                         else
                         {
                             await this.ProcessAsync(false, fifteenthReadData.constParam);
-                            this.ShowStatusMessage(string.Concat(new string[] { UiStrings.LocalizedString1752771303(), ResourceLookup.Get(1752817651), UiStrings.Label041, ResourceLookup.Get(1752818195), this.Layout.GetPackageName() }));
+                            this.ShowStatusMessage(string.Concat(new string[] { AppResources.LocalizedString1752771303(), ResourceLookup.Get(1752817651), Strings.Label041, ResourceLookup.Get(1752818195), this.Layout.GetPackageName() }));
                         }
                     }
                     else
@@ -510,7 +510,7 @@ namespace App.Resources
                     if (channelPanel.ShowDialog().GetValueOrDefault() == true)
                     {
                         await this.ExecuteOperationAsync(COMMAND.id_Drv_Elgas2_REQUEST_REWRITE, SUB_COMMAND.Default, new object[] { channelPanel.SelectionCombo.SelectedIndex });
-                        this.ShowStatusMessage(UiStrings.LocalizedString1752771303());
+                        this.ShowStatusMessage(AppResources.LocalizedString1752771303());
                     }
                 }
                 if (sender == this.flipHorizontalButton)
@@ -518,11 +518,11 @@ namespace App.Resources
                     // && short-circuits, so the prompt appears only when a download with a
                     // positive address is pending. If the user declines, the code falls through to
                     // choosing a file instead.
-                    if (this.downloadInfo != null && this.downloadInfo.AdresaDownloadu > 0 && this.PromptUser(UiStrings.LocalizedString1752772350()) == PARAM.EventReturn.Ok)
+                    if (this.downloadInfo != null && this.downloadInfo.AdresaDownloadu > 0 && this.PromptUser(AppResources.LocalizedString1752772350()) == PARAM.EventReturn.Ok)
                     {
                         object[] pendingValues = new object[] { this.downloadInfo };
                         structReadData nineteenthReadData = await this.ExecuteOperationAsync(COMMAND.id_Write_DownloadRequest, SUB_COMMAND.InstallerDownload, pendingValues);
-                        this.ShowStatusMessage(UiStrings.LocalizedText15());
+                        this.ShowStatusMessage(Strings.LocalizedText15());
                     }
                     else
                     {
@@ -570,7 +570,7 @@ namespace App.Resources
                         {
                             object[] commandArguments = new object[] { modemName };
                             await this.ExecuteOperationAsync(COMMAND.id_Write_DownloadRequest, SUB_COMMAND.Default, commandArguments);
-                            this.ShowStatusMessage(UiStrings.LocalizedText15());
+                            this.ShowStatusMessage(Strings.LocalizedText15());
                             // Pending download info is cleared only after a file-based download.
                             // The pending-address path above leaves it as it is.
                             this.downloadInfo = null;
@@ -580,12 +580,12 @@ namespace App.Resources
                 if (sender == this.rotateLeftButton)
                 {
                     await this.ExecuteOperationAsync(COMMAND.RF_Deactivation_Pin, SUB_COMMAND.Default, null);
-                    this.ShowStatusMessage(UiStrings.LocalizedString1752771303());
+                    this.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
                 if (sender == this.rotateRightButton)
                 {
                     await this.ExecuteOperationAsync(COMMAND.RF_Activation_Pin, SUB_COMMAND.Default, null);
-                    this.ShowStatusMessage(UiStrings.LocalizedString1752771303());
+                    this.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
                 if (sender == this.ShortcutButton4 || sender == this.aboutButton)
                 {
@@ -729,7 +729,7 @@ namespace App.Resources
                 }
                 if (sender == this.FilterButton)
                 {
-                    if (this.PromptUser(string.Concat(ResourceLookup.Get(1752818336), UiStrings.LocalizedString1752772332())) == PARAM.EventReturn.Ok)
+                    if (this.PromptUser(string.Concat(ResourceLookup.Get(1752818336), AppResources.LocalizedString1752772332())) == PARAM.EventReturn.Ok)
                     {
                         await this.ExecuteOperationAsync(COMMAND.id_Write_Default_Constpar, SUB_COMMAND.Default, null);
                     }
@@ -782,17 +782,17 @@ namespace App.Resources
                 if (sender == this.undoButton)
                 {
                     await this.ExecuteOperationAsync(COMMAND.id_ZOSTAV_OBNOV_OD_PRISTROJE, SUB_COMMAND.Default, null);
-                    this.ShowStatusMessage(UiStrings.LocalizedString1752771303());
+                    this.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
                 if (sender == this.HelpButton)
                 {
                     await this.ExecuteOperationAsync(COMMAND.id_ZOSTAV_ULOZ_IRC_MERIDLO, SUB_COMMAND.Default, null);
-                    this.ShowStatusMessage(UiStrings.LocalizedString1752771303());
+                    this.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
                 if (sender == this.InfoButton || sender == this.ExtraButton)
                 {
                     await this.ExecuteOperationAsync(COMMAND.id_ZOSTAV_ULOZ_DO_PRISTROJE, SUB_COMMAND.Default, null);
-                    this.ShowStatusMessage(UiStrings.LocalizedString1752771303());
+                    this.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
                 if (sender == this.RefreshButton || sender == this.SyncButton)
                 {
@@ -808,7 +808,7 @@ namespace App.Resources
                 if (sender == this.syncButton)
                 {
                     await this.ExecuteOperationAsync(COMMAND.id_Read_TreeStruct, SUB_COMMAND.Default, null);
-                    this.ShowStatusMessage(UiStrings.LocalizedString1752771303());
+                    this.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
                 if (sender == this.stopButton)
                 {
@@ -827,7 +827,7 @@ namespace App.Resources
                     catch
                     {
                     }
-                    this.ShowStatusMessage(UiStrings.LocalizedString1752771303());
+                    this.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
             }
             catch (Exception failure)

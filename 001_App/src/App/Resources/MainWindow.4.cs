@@ -324,7 +324,7 @@ namespace App.Resources
                 textBox.Background = Brushes.IndianRed;
                 // The tooltip always quotes the sequence used for the first culture group,
                 // whichever culture was checked.
-                textBox.ToolTip = CreateMessagePanel(LocalizedStrings.GetLocalizedText019() + ResourceLookup.GetString(1752815641));
+                textBox.ToolTip = CreateMessagePanel(global::App.Resources.Resources.GetLocalizedText019() + ResourceLookup.GetString(1752815641));
             }
             else
             {
@@ -476,7 +476,7 @@ namespace App.Resources
                     // ActivationPending stops a second restart while one is under way.
                     if (HASP.HaspInfo.VariantaSW != previousInfo.VariantaSW)
                     {
-                        ShowStatusMessage(LocalizedStrings.GetText28());
+                        ShowStatusMessage(AppResources.GetText28());
                         ActivationPending = true;
                         StartupWindow startup = new StartupWindow(true);
                         startup.Show();
@@ -500,12 +500,12 @@ namespace App.Resources
             {
 
                 string keyId = string.Format(ResourceLookup.GetString(1752821078), HASP.HaspInfo.IDKlice);
-                ShowStatusMessage(LocalizedStrings.LocalizedText1052 + ResourceLookup.GetString(1752822143) + LocalizedStrings.LocalizedText110 + ResourceLookup.GetString(1752816712) + HASP.HaspInfo.MajitelKlice + ResourceLookup.GetString(1752815692) + LocalizedStrings.LocalizedText1202 + ResourceLookup.GetString(1752816712) + HASP.HaspInfo.VariantaSW.ToString() + ResourceLookup.GetString(1752815692) + LocalizedStrings.Text043 + ResourceLookup.GetString(1752816712) + HASP.HaspInfo.PoradoveCisloKlice.ToString() + ResourceLookup.GetString(1752815692) + LocalizedStrings.LocalizedText106 + ResourceLookup.GetString(1752816712) + keyId + ResourceLookup.GetString(1752815692));
+                ShowStatusMessage(Strings.LocalizedText1052 + ResourceLookup.GetString(1752822143) + global::App.Resources.Resources.LocalizedText110 + ResourceLookup.GetString(1752816712) + HASP.HaspInfo.MajitelKlice + ResourceLookup.GetString(1752815692) + global::App.Resources.Resources.LocalizedText1202 + ResourceLookup.GetString(1752816712) + HASP.HaspInfo.VariantaSW.ToString() + ResourceLookup.GetString(1752815692) + Strings.Text043 + ResourceLookup.GetString(1752816712) + HASP.HaspInfo.PoradoveCisloKlice.ToString() + ResourceLookup.GetString(1752815692) + Strings.LocalizedText106 + ResourceLookup.GetString(1752816712) + keyId + ResourceLookup.GetString(1752815692));
 
             }
             else
             {
-                ShowStatusMessage(LocalizedStrings.Label107 + ResourceLookup.GetString(1752816712) + LocalizedStrings.LocalizedText1052);
+                ShowStatusMessage(Strings.Label107 + ResourceLookup.GetString(1752816712) + Strings.LocalizedText1052);
             }
         }
         internal void RefreshLicenseInfo()
@@ -582,12 +582,12 @@ namespace App.Resources
                     loadResult.TableName = table.TableName;
                     loadResult.Table = table;
                     loadResult.FileName = dialog.FileName;
-                    loadResult.Message = LocalizedStrings.LocalizedString1752771303();
+                    loadResult.Message = AppResources.LocalizedString1752771303();
                     return loadResult;
                 }
                 else
                 {
-                    ShowStatusMessage(LocalizedStrings.FetchLabel124());
+                    ShowStatusMessage(Strings.FetchLabel124());
                     loadResult.IsValid = false;
                     return loadResult;
                 }
@@ -627,7 +627,7 @@ namespace App.Resources
 
             SaveFileDialog dialog = new SaveFileDialog();
             // An empty file name falls back to the localized default name.
-            dialog.FileName = fileName == string.Empty ? LocalizedStrings.Text158 : fileName;
+            dialog.FileName = fileName == string.Empty ? Strings.Text158 : fileName;
             dialog.DefaultExt = ResourceLookup.GetString(1752794577);
             dialog.ValidateNames = true;
             dialog.InitialDirectory = ActiveVersion;
@@ -639,7 +639,7 @@ namespace App.Resources
                 // The schema is written along with the data so that ReadXml can rebuild the
                 // columns into an empty DataTable.
                 table.WriteXml(dialog.FileName, XmlWriteMode.WriteSchema);
-                NotifyFileSaved(dialog.FileName, LocalizedStrings.LocalizedString1752771303());
+                NotifyFileSaved(dialog.FileName, AppResources.LocalizedString1752771303());
             }
 
         }
@@ -755,14 +755,14 @@ namespace App.Resources
                         // that succeeds says nothing.
                         if (encrypt == true)
                         {
-                            ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+                            ShowStatusMessage(AppResources.LocalizedString1752771303());
                         }
                     }
 
                 }
                 catch (Exception exc)
                 {
-                    ShowError(LocalizedStrings.Message036() + exc.Message);
+                    ShowError(Strings.Message036() + exc.Message);
                 }
             }
         }

@@ -410,7 +410,7 @@ namespace App.Resources
                                 bool newerAvailable = Convert.ToInt32(remoteVersion) > Convert.ToInt32(localVersion);
                                 if (newerAvailable)
                                 {
-                                    owner.SetButtonTooltip(Res.LoadText13());
+                                    owner.SetButtonTooltip(AppResources.LoadText13());
                                 }
                                 responseText = null;
                                 remoteVersion = null;
@@ -439,7 +439,7 @@ namespace App.Resources
                         bool outdated = lastWrite < DateTime.Now.AddMonths(-3);
                         if (outdated)
                         {
-                            owner.SetButtonTooltip(Res.GetLocalizedText027());
+                            owner.SetButtonTooltip(global::App.Resources.Resources.GetLocalizedText027());
                         }
                         exeFile = null;
                     }

@@ -58,12 +58,12 @@ namespace App.Resources
                 // Отправка only controls the notice; the file is moved either way.
                 if (Отправка)
                 {
-                    NotifyFileSaved(newFileName, LocalizedStrings.LocalizedString1752771303());
+                    NotifyFileSaved(newFileName, AppResources.LocalizedString1752771303());
                 }
             }
             else
             {
-                ShowStatusMessage(LocalizedStrings.Label107 + " : " + LocalizedStrings.Text04);
+                ShowStatusMessage(Strings.Label107 + " : " + AppResources.Text04);
             } 
         }
         /// <summary>
@@ -330,33 +330,33 @@ namespace App.Resources
                 writer.startIndex = 50;
                 writer.length = 50;
             }
-            AppendPaddedLine(LocalizedStrings.LocalizedText1102, data.NazevStanice, ref writer);
-            AppendPaddedLine(LocalizedStrings.Text06, data.VyrobniCisloPristroje.ToString(), ref writer);
-            AppendPaddedLine(LocalizedStrings.LocalizedText1352 + ResourceLookup.jl(1752816773) + LocalizedStrings.Label028 + ResourceLookup.jl(1752816798), data.VerzeFWModem, ref writer);
-            AppendPaddedLine(LocalizedStrings.LocalizedText195() + ResourceLookup.jl(1752816773) + LocalizedStrings.LocalizedString1752770860() + ResourceLookup.jl(1752816798), data.LocalIP, ref writer);
-            AppendPaddedLine(LocalizedStrings.LocalizedText114(), data.ID_SIM, ref writer);
-            AppendPaddedLine(LocalizedStrings.LocalizedText113(), data.ID_Modem, ref writer);
-            AppendPaddedLine(LocalizedStrings.LocalizedText182(), data.SilaSignalu.ToString(ResourceLookup.jl(1752807568)) + ResourceLookup.jl(1752807593), ref writer);
-            AppendPaddedLine(LocalizedStrings.FetchLabel029(), data.BatCapacityModem.ToString(ResourceLookup.jl(1752807568)) + ResourceLookup.jl(1752807593), ref writer);
-            AppendPaddedLine(LocalizedStrings.FetchLabel030(), data.BatVoltageModem.ToString(ResourceLookup.jl(1752807586)) + ResourceLookup.jl(1752807611), ref writer);
+            AppendPaddedLine(Strings.LocalizedText1102, data.NazevStanice, ref writer);
+            AppendPaddedLine(AppResources.Text06, data.VyrobniCisloPristroje.ToString(), ref writer);
+            AppendPaddedLine(global::App.Resources.Resources.LocalizedText1352 + ResourceLookup.jl(1752816773) + Strings.Label028 + ResourceLookup.jl(1752816798), data.VerzeFWModem, ref writer);
+            AppendPaddedLine(Strings.LocalizedText195() + ResourceLookup.jl(1752816773) + AppResources.LocalizedString1752770860() + ResourceLookup.jl(1752816798), data.LocalIP, ref writer);
+            AppendPaddedLine(Strings.LocalizedText114(), data.ID_SIM, ref writer);
+            AppendPaddedLine(Strings.LocalizedText113(), data.ID_Modem, ref writer);
+            AppendPaddedLine(Strings.LocalizedText182(), data.SilaSignalu.ToString(ResourceLookup.jl(1752807568)) + ResourceLookup.jl(1752807593), ref writer);
+            AppendPaddedLine(Strings.FetchLabel029(), data.BatCapacityModem.ToString(ResourceLookup.jl(1752807568)) + ResourceLookup.jl(1752807593), ref writer);
+            AppendPaddedLine(Strings.FetchLabel030(), data.BatVoltageModem.ToString(ResourceLookup.jl(1752807586)) + ResourceLookup.jl(1752807611), ref writer);
             if (data.LastErr == 0)
             {
-                AppendPaddedLine(LocalizedStrings.LocalizedString1752772577, ResourceLookup.jl(1752816851), ref writer);
+                AppendPaddedLine(AppResources.LocalizedString1752772577, ResourceLookup.jl(1752816851), ref writer);
             }
             else
             {
                 // The byte cast keeps only the low 8 bits, so an error of 300 is shown as 44
                 // beside its full value and time.
-                AppendPaddedLine(LocalizedStrings.LocalizedString1752772577, string.Format(ResourceLookup.jl(1752807756), (byte)data.LastErr, data.LastErr, data.LastErrTime), ref writer);
+                AppendPaddedLine(AppResources.LocalizedString1752772577, string.Format(ResourceLookup.jl(1752807756), (byte)data.LastErr, data.LastErr, data.LastErrTime), ref writer);
             }
             if (data.Verze > 2)
             {
-                AppendPaddedLine(LocalizedStrings.FetchLabel033(), data.BatCapacityHours.ToString(), ref writer);
-                AppendPaddedLine(LocalizedStrings.FetchLabel034(), data.BatHours.ToString(), ref writer);
-                AppendPaddedLine(LocalizedStrings.FetchLabel035(), data.BatCapacityInit.ToString(), ref writer);
-                AppendPaddedLine(LocalizedStrings.FetchLabel036(), data.BatCapacityHoursModem.ToString(), ref writer);
-                AppendPaddedLine(LocalizedStrings.FetchLabel037(), data.BatHoursModem.ToString(), ref writer);
-                AppendPaddedLine(LocalizedStrings.FetchLabel038(), data.BatCapacityInitModem.ToString(), ref writer);
+                AppendPaddedLine(Strings.FetchLabel033(), data.BatCapacityHours.ToString(), ref writer);
+                AppendPaddedLine(Strings.FetchLabel034(), data.BatHours.ToString(), ref writer);
+                AppendPaddedLine(Strings.FetchLabel035(), data.BatCapacityInit.ToString(), ref writer);
+                AppendPaddedLine(Strings.FetchLabel036(), data.BatCapacityHoursModem.ToString(), ref writer);
+                AppendPaddedLine(Strings.FetchLabel037(), data.BatHoursModem.ToString(), ref writer);
+                AppendPaddedLine(Strings.FetchLabel038(), data.BatCapacityInitModem.ToString(), ref writer);
             }
             return writer.buffer.ToString();
         }
@@ -437,7 +437,7 @@ namespace App.Resources
             }
             else
             {
-                ShowError(LocalizedStrings.Message036() + LocalizedStrings.Text38 + ResourceLookup.jl(1752817651) + LocalizedStrings.Text31.ToLower());
+                ShowError(Strings.Message036() + AppResources.Text38 + ResourceLookup.jl(1752817651) + AppResources.Text31.ToLower());
             }
         }
 
@@ -550,7 +550,7 @@ namespace App.Resources
         internal void SetButtonTooltip(string normalText)
         {
             Button button = StatusButton;
-            button.ToolTip = this.CreateMessagePanel(normalText + ResourceLookup.jl(1752817403) + LocalizedStrings.LocalizedText159());
+            button.ToolTip = this.CreateMessagePanel(normalText + ResourceLookup.jl(1752817403) + Strings.LocalizedText159());
             // Setting the tooltip also makes the status button visible.
             StatusButton.Visibility = Visibility.Visible;
         }

@@ -18,22 +18,22 @@ namespace App.Resources
 			// For device kind 1, DatumCas_2 shows only the base text.
 			return k switch
 			{
-				ConfigTables.WIZZARD.Viteje => LocalizedStrings.LocalizedText142, 
-				ConfigTables.WIZZARD.Pripojeni_k_zarizeni => LocalizedStrings.LocalizedString1752771252, 
-				ConfigTables.WIZZARD.DatumCas_1 => LocalizedStrings.Text084 + ResourceLookup.GetString(1752816773) + LocalizedStrings.Label068 + ResourceLookup.GetString(1752816798), 
-				ConfigTables.WIZZARD.DatumCas_2 => ((DeviceKindValue != (ConfigTables.DeviceKind)1) ? (LocalizedStrings.Text084 + ResourceLookup.GetString(1752816773) + LocalizedStrings.DateTimeSecondLabel + ResourceLookup.GetString(1752816798)) : LocalizedStrings.Text084), 
-				ConfigTables.WIZZARD.DatumCas_3 => LocalizedStrings.Text084 + ResourceLookup.GetString(1752816773) + ResourceString.GetString(ResourceLookup.GetString(1752806639)) + ResourceLookup.GetString(1752816798), 
-				ConfigTables.WIZZARD.ParametrySystemu => LocalizedStrings.Label186, 
-				ConfigTables.WIZZARD.ParametryPlynomeru => LocalizedStrings.Label183, 
-				ConfigTables.WIZZARD.Kompresibilita => LocalizedStrings.Text053, 
-				ConfigTables.WIZZARD.ConversFactor => LocalizedStrings.ConversionFactorText, 
-				ConfigTables.WIZZARD.Komunikace => LocalizedStrings.LocalizedText162(), 
-				ConfigTables.WIZZARD.OknoServis => LocalizedStrings.ServiceWindowText, 
-				ConfigTables.WIZZARD.OknoVolani => LocalizedStrings.LocalizedText1502, 
-				ConfigTables.WIZZARD.UlozitObjemy => LocalizedStrings.GetLocalizedText103(), 
-				ConfigTables.WIZZARD.NulovaniArchivu => LocalizedStrings.FetchLabel142(), 
-				ConfigTables.WIZZARD.Diagnostika => LocalizedStrings.Text103, 
-				_ => LocalizedStrings.FetchLabel125(), 
+				ConfigTables.WIZZARD.Viteje => global::App.Resources.Resources.LocalizedText142, 
+				ConfigTables.WIZZARD.Pripojeni_k_zarizeni => AppResources.LocalizedString1752771252, 
+				ConfigTables.WIZZARD.DatumCas_1 => Strings.Text084 + ResourceLookup.GetString(1752816773) + Strings.Label068 + ResourceLookup.GetString(1752816798), 
+				ConfigTables.WIZZARD.DatumCas_2 => ((DeviceKindValue != (ConfigTables.DeviceKind)1) ? (Strings.Text084 + ResourceLookup.GetString(1752816773) + Strings.DateTimeSecondLabel + ResourceLookup.GetString(1752816798)) : Strings.Text084), 
+				ConfigTables.WIZZARD.DatumCas_3 => Strings.Text084 + ResourceLookup.GetString(1752816773) + ResourceString.GetString(ResourceLookup.GetString(1752806639)) + ResourceLookup.GetString(1752816798), 
+				ConfigTables.WIZZARD.ParametrySystemu => Strings.Label186, 
+				ConfigTables.WIZZARD.ParametryPlynomeru => Strings.Label183, 
+				ConfigTables.WIZZARD.Kompresibilita => Strings.Text053, 
+				ConfigTables.WIZZARD.ConversFactor => Strings.ConversionFactorText, 
+				ConfigTables.WIZZARD.Komunikace => Strings.LocalizedText162(), 
+				ConfigTables.WIZZARD.OknoServis => Strings.ServiceWindowText, 
+				ConfigTables.WIZZARD.OknoVolani => global::App.Resources.Resources.LocalizedText1502, 
+				ConfigTables.WIZZARD.UlozitObjemy => global::App.Resources.Resources.GetLocalizedText103(), 
+				ConfigTables.WIZZARD.NulovaniArchivu => Strings.FetchLabel142(), 
+				ConfigTables.WIZZARD.Diagnostika => Strings.Text103, 
+				_ => Strings.FetchLabel125(), 
 			};
 		}
 

@@ -338,7 +338,7 @@ namespace App.Resources
 
                 if (!isKnownKey)
                 {
-                    ShowError(LocalizedStrings.FetchLabel106());
+                    ShowError(Strings.FetchLabel106());
                     System.Windows.Application.Current.Shutdown();
                 }
             }
@@ -389,7 +389,7 @@ namespace App.Resources
                 ConfigTable.WriteXml(DataFolder2 + StringTable.Get(1752821028), XmlWriteMode.WriteSchema);
             }
 
-            InfoIcon.ToolTip = CreateMessagePanel(LocalizedStrings.Message121());
+            InfoIcon.ToolTip = CreateMessagePanel(Strings.Message121());
             // Hidden by default. Only developer or sales keys make the panel and the developer
             // button visible below, and CollapseButton stays hidden for every key.
             ContentPanel.Visibility = Visibility.Collapsed;
@@ -417,7 +417,7 @@ namespace App.Resources
                     LicensedTab.Visibility = Visibility.Visible;
                 }
 
-                LabelButton.Label = LocalizedStrings.LocalizedString1752769033;
+                LabelButton.Label = AppResources.LocalizedString1752769033;
                 // One item per COMMAND value, with ToString as the label and the enum value in Tag
                 // for the lookup below.
                 foreach (COMMAND command in Enum.GetValues(typeof(COMMAND)))
@@ -446,7 +446,7 @@ namespace App.Resources
                 ActiveWindow.Title = ActiveWindow.Title + StringTable.Get(1752817651) + LicenseOwner + StringTable.Get(1752816773) + LicenseVariant + StringTable.Get(1752797564);
             }
 
-            ConnectionIcon.ToolTip = CreateMessagePanel(StringTable.Get(1752797557) + LocalizedStrings.LocalizedText20() + StringTable.Get(1752797451) + LocalizedStrings.LocalizedText196 + StringTable.Get(1752797466) + LocalizedStrings.Text079 + StringTable.Get(1752797481) + LocalizedStrings.Label188 + StringTable.Get(1752797496) + LocalizedStrings.Label158 + StringTable.Get(1752797647) + LocalizedStrings.Text46 + StringTable.Get(1752797662) + LocalizedStrings.LocalizedText1562 + StringTable.Get(1752815692));
+            ConnectionIcon.ToolTip = CreateMessagePanel(StringTable.Get(1752797557) + Strings.LocalizedText20() + StringTable.Get(1752797451) + Strings.LocalizedText196 + StringTable.Get(1752797466) + Strings.Text079 + StringTable.Get(1752797481) + Strings.Label188 + StringTable.Get(1752797496) + Strings.Label158 + StringTable.Get(1752797647) + AppResources.Text46 + StringTable.Get(1752797662) + global::App.Resources.Resources.LocalizedText1562 + StringTable.Get(1752815692));
             DeveloperButton.ToolTip = CreateMessagePanel(StringTable.Get(1752797677));
             CollapseButton.ToolTip = CreateMessagePanel(StringTable.Get(1752797685));
             ServiceButton.Visibility = Visibility.Collapsed;

@@ -100,17 +100,17 @@ namespace App.Resources
             var localEndPoint = new System.Net.IPEndPoint(address, GetLocalPort());
                         
             tcpChannel.Bind(localEndPoint);
-            this.LogMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772515() + ResourceLookup.jl(1752816712) + localEndPoint.ToString() + ResourceLookup.jl(1752759255) + hostEntry.AddressList[0].ToString() + ResourceLookup.jl(1752759270), string.Empty);
+            this.LogMessage(AppResources.LocalizedString1752772515() + ResourceLookup.jl(1752816712) + localEndPoint.ToString() + ResourceLookup.jl(1752759255) + hostEntry.AddressList[0].ToString() + ResourceLookup.jl(1752759270), string.Empty);
             var backlog = GetMaxConnections();
             tcpChannel.Listen(backlog);
-            this.LogMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText210() + ResourceLookup.jl(1752816712) + backlog.ToString(), string.Empty);
+            this.LogMessage(Strings.LocalizedText210() + ResourceLookup.jl(1752816712) + backlog.ToString(), string.Empty);
             while (this.IsAutoUpdateChecked(this.EnabledCheck))
             {
                 TcpSocket tcpClient;
                 tcpClient = (TcpSocket)tcpChannel.Accept();
                 if (tcpClient == null)
                 {
-                    this.LogMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772507() + ResourceLookup.jl(1752815641), string.Empty);
+                    this.LogMessage(AppResources.LocalizedString1752772507() + ResourceLookup.jl(1752815641), string.Empty);
                     break;
                 }
                 lock (this.pendingSockets)
@@ -156,8 +156,8 @@ namespace App.Resources
 
         internal void StartUpdate()
         {
-            System.Windows.Application.Current.Dispatcher.Invoke(delegate { this.EnabledCheck.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText210(); });
-            this.LogMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Message024() + ResourceLookup.jl(1752817651) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText028.ToUpper(), string.Empty);
+            System.Windows.Application.Current.Dispatcher.Invoke(delegate { this.EnabledCheck.Content = Strings.LocalizedText210(); });
+            this.LogMessage(Strings.Message024() + ResourceLookup.jl(1752817651) + global::App.Resources.Resources.LocalizedText028.ToUpper(), string.Empty);
             System.Threading.Tasks.Task.Factory.StartNew(delegate { this.StartListening();});
         }
         internal void StopUpdate()
@@ -166,8 +166,8 @@ namespace App.Resources
             {
                 this.tcpChannel.CommunicationInterface.Close();
             }
-            System.Windows.Application.Current.Dispatcher.Invoke(delegate { this.EnabledCheck.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772515(); });
-            this.LogMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Message024() + ResourceLookup.jl(1752817651) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.dje_qYTH7TJF6Q5VYEU6ZU5NSKE2RJX_ejd.ToUpper(), string.Empty);
+            System.Windows.Application.Current.Dispatcher.Invoke(delegate { this.EnabledCheck.Content = AppResources.LocalizedString1752772515(); });
+            this.LogMessage(Strings.Message024() + ResourceLookup.jl(1752817651) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.dje_qYTH7TJF6Q5VYEU6ZU5NSKE2RJX_ejd.ToUpper(), string.Empty);
         }
         internal dje_qKT5RLREL5AQ9WSVER9DRM8H7AC6E8SPYZ5HFUK94ZAWZD4Z8MCHP5VN8UL2V2DY77RV8FBGT3QAAQ_ejd GetConnectionInfo(uint stationNumber)
         {
@@ -282,7 +282,7 @@ namespace App.Resources
             {
                 if (files.Length > this.controller.currentLock.NumberOfUse)
                 {
-                    var answer = this.controller.PromptUser(archiveFolder + ResourceLookup.jl(1752817403) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetLocalizedText024() + ResourceLookup.jl(1752817403) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772332());
+                    var answer = this.controller.PromptUser(archiveFolder + ResourceLookup.jl(1752817403) + global::App.Resources.Resources.GetLocalizedText024() + ResourceLookup.jl(1752817403) + AppResources.LocalizedString1752772332());
                     if (answer == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes)
                     { 
                         var sorted = files.OrderBy((fileName) => { return System.IO.File.GetCreationTime(fileName); }).ToArray();
@@ -303,7 +303,7 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.controller.ShowStatusMessage(archiveFolder + ResourceLookup.jl(1752817403) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetText23() + ResourceLookup.jl(1752816773) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752769033 + ResourceLookup.jl(1752816798));
+                        this.controller.ShowStatusMessage(archiveFolder + ResourceLookup.jl(1752817403) + AppResources.GetText23() + ResourceLookup.jl(1752816773) + AppResources.LocalizedString1752769033 + ResourceLookup.jl(1752816798));
                         if (this.GetFlag())
                         {
 
@@ -340,7 +340,7 @@ namespace App.Resources
                                 ExecutionResult commandResult = new ExecutionResult();
                                 commandResult.Deserialize(new MemoryStream(Convert.FromBase64String((string)stationTable.Rows[row].ItemArray[stationTable.Columns.IndexOf(ResourceLookup.jl(1752759290))])));
                                 item.PosledniCommand = commandResult.ka;
-                                item.PosledniChyba = commandResult.kd == string.Empty ? dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Label157.ToUpper() : commandResult.kd;
+                                item.PosledniChyba = commandResult.kd == string.Empty ? Strings.Label157.ToUpper() : commandResult.kd;
                                 if (item.PosledniChyba == Telves.Comms.Core.ResourceString.GetString(ResourceLookup.jl(1752759172)))
                                 {
                                     item.IkonaObrazek = this.controller.LoadImage(ResourceLookup.jl(1752807102));
@@ -408,7 +408,7 @@ namespace App.Resources
                 return deviceId;
             }
             else
-                return dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Text158;
+                return Strings.Text158;
         }
         internal void FitColumnWidths(ListView listView)
         {

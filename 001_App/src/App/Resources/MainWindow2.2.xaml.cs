@@ -40,7 +40,7 @@ namespace App.Resources
           dmg.ShowDialog();
         }
       }
-      else controller.ShowStatusMessage(MessageTexts.FetchLabel117());
+      else controller.ShowStatusMessage(Strings.FetchLabel117());
     }
 
    
@@ -56,7 +56,7 @@ namespace App.Resources
         dj.minimizeOnSave = true;
         dj.ShowDialog();
       }
-      else controller.ShowStatusMessage(MessageTexts.FetchLabel117());
+      else controller.ShowStatusMessage(Strings.FetchLabel117());
     }
 
     internal StackPanel BuildValuePanel(StationRecord dvr)
@@ -155,7 +155,7 @@ namespace App.Resources
           else RecordsGrid.SelectedIndex = index - 1;
           RecordsGrid.SelectionChanged += OnSelectionChanged;
         }
-        else controller.ShowError(MessageTexts.FetchLabel102());
+        else controller.ShowError(Strings.FetchLabel102());
       }
       if (sender == AddButton)
       {

@@ -137,12 +137,12 @@ namespace App.Resources
             report = report + controller.FormatDate(information.Cas.GetDateTime()) + separator;
             foreach (string device in information.nocommunicateDevices)
             {
-                report = report + device + "：" + LocalizedStrings.Message034() + separator;
+                report = report + device + "：" + Strings.Message034() + separator;
             }
 
             foreach (string device in information.errorDevices)
             {
-                report = report + device + "：" + LocalizedStrings.Message032() + separator;
+                report = report + device + "：" + Strings.Message032() + separator;
             }
 
             foreach (INFORMACEBITUSTATUSU status in information.OkamzityStatus.warnings)
@@ -232,7 +232,7 @@ namespace App.Resources
                         // shown and the close stays cancelled.
                         if (GetFlag())
                         {
-                            this.controller.ShowStatusMessage(LocalizedStrings.LocalizedString1752770461());
+                            this.controller.ShowStatusMessage(AppResources.LocalizedString1752770461());
                             e.Cancel = true;
                         }
 
@@ -240,7 +240,7 @@ namespace App.Resources
                         // throws while closing.
                         if (this.ContentHost.Content != null && ((TimerControl)this.ContentHost.Content).IsStarting)
                         {
-                            this.controller.ShowStatusMessage(LocalizedStrings.LocalizedString1752771803());
+                            this.controller.ShowStatusMessage(AppResources.LocalizedString1752771803());
                             e.Cancel = true;
                         }
                     });
@@ -521,7 +521,7 @@ namespace App.Resources
 
         private void SetDefaultStatus()
         {
-            this.StatusLabel.Content = LocalizedStrings.Message024();
+            this.StatusLabel.Content = Strings.Message024();
         }
 
         private void Refresh2()
@@ -531,7 +531,7 @@ namespace App.Resources
 
         private void SetUpperStatus()
         {
-            this.StatusLabel.Content = LocalizedStrings.LocalizedText028.ToUpper();
+            this.StatusLabel.Content = global::App.Resources.Resources.LocalizedText028.ToUpper();
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ namespace App.Resources
                 ++activeCount;
                 // Example: after the third increment from zero, the label reads
                 // GetLocalizedText148() + "队列个数: 3".
-                CounterLabel.Content = LocalizedStrings.GetLocalizedText148() + "队列个数: " + activeCount.ToString();
+                CounterLabel.Content = global::App.Resources.Resources.GetLocalizedText148() + "队列个数: " + activeCount.ToString();
             }
         }
 
@@ -559,7 +559,7 @@ namespace App.Resources
                     --activeCount;
                 }
 
-                CounterLabel.Content = LocalizedStrings.GetLocalizedText148() + "队列个数: " + activeCount.ToString();
+                CounterLabel.Content = global::App.Resources.Resources.GetLocalizedText148() + "队列个数: " + activeCount.ToString();
             }
         }
 
@@ -570,7 +570,7 @@ namespace App.Resources
         private void ResetCounter()
         {
             activeCount = 0;
-            CounterLabel.Content = LocalizedStrings.GetLocalizedText148() + "队列个数: " + activeCount.ToString();
+            CounterLabel.Content = global::App.Resources.Resources.GetLocalizedText148() + "队列个数: " + activeCount.ToString();
             MessagePanel.Children.Clear();
         }
 

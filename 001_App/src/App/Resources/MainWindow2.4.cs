@@ -313,7 +313,7 @@ namespace App.Resources
 
 			internal void SetStationAction()
 			{
-				this.Station.stationAction = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Message116() + ResourceLookup.jl(1752801998) + this.Config.device.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString(ResourceLookup.jl(1752759442)) + ResourceLookup.jl(1752816798);
+				this.Station.stationAction = Strings.Message116() + ResourceLookup.jl(1752801998) + this.Config.device.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString(ResourceLookup.jl(1752759442)) + ResourceLookup.jl(1752816798);
 				this.Station.stationPathDT = this.Config.device.souborDT.fullNameDT;
 				// The step restarts at 0 for each new device action.
 				this.Station.stationStep = 0u;

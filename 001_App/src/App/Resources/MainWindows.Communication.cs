@@ -331,8 +331,8 @@ namespace App.Resources
             if (DeviceKindValue == 0 || DeviceKindValue == ConfigTables.DeviceKind.Demo)
             {
                 sectionNinePanel.Visibility = Visibility.Visible;
-                sectionNinePanel.ToolTip = CreateMessagePanel(Utils.LoadText14());
-                sectionTenButton.ToolTip = CreateMessagePanel(Utils.FetchLabel063());
+                sectionNinePanel.ToolTip = CreateMessagePanel(AppResources.LoadText14());
+                sectionTenButton.ToolTip = CreateMessagePanel(Strings.FetchLabel063());
             }
         }
 
@@ -384,7 +384,7 @@ namespace App.Resources
             if (Version == 1)
             {
 
-                ShowStatusMessage(Utils.GetLocalizedText143());
+                ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText143());
                 ChannelWindowInstance = new SetupWindow(this);
                 OpenPage(ConfigTables.ButtonId.Gprs, ChannelWindowInstance);
                 LinkState = ConfigTables.ConnectionState.Disconnected;
@@ -410,7 +410,7 @@ namespace App.Resources
 
                     case ConfigTables.LayoutMode.Finish:
                         {
-                            StatusText.Text = Utils.LocalizedString1752769692();
+                            StatusText.Text = AppResources.LocalizedString1752769692();
                         }
                         break;
                 }

@@ -103,17 +103,17 @@ namespace App.Resources
 
         private void FillModes()
         {
-            host.FillComboBox(modeComboBox, 801, Localization.LocalizedText69());
-            host.FillComboBox(modeComboBox, 811, Localization.LocalizedText72());
-            host.FillComboBox(modeComboBox, 821, Localization.LocalizedText74());
-            host.FillComboBox(modeComboBox, 831, Localization.LocalizedText75());
-            host.FillComboBox(modeComboBox, 841, Localization.LocalizedText76());
+            host.FillComboBox(modeComboBox, 801, Strings.LocalizedText69());
+            host.FillComboBox(modeComboBox, 811, Strings.LocalizedText72());
+            host.FillComboBox(modeComboBox, 821, Strings.LocalizedText74());
+            host.FillComboBox(modeComboBox, 831, Strings.LocalizedText75());
+            host.FillComboBox(modeComboBox, 841, Strings.LocalizedText76());
             ComboBoxItem firstItem = new ComboBoxItem();
-            firstItem.Content = StringTable.jl(1752801746) + Localization.LocalizedText80;
+            firstItem.Content = StringTable.jl(1752801746) + Strings.LocalizedText80;
             firstItem.Tag = 999;
             modeComboBox.Items.Add(firstItem);
             ComboBoxItem secondItem = new ComboBoxItem();
-            secondItem.Content = StringTable.jl(1752801767) + Localization.LocalizedText81;
+            secondItem.Content = StringTable.jl(1752801767) + Strings.LocalizedText81;
             secondItem.Tag = 1000;
             modeComboBox.Items.Add(secondItem);
             modeComboBox.SelectedIndex = 0;

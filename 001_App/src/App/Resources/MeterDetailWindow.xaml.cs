@@ -135,7 +135,7 @@ namespace App.Resources {
                         result = await mainWindow.ExecuteOperationAsync(ReadCommand, ReadModeThreeSubCommand, arguments);
                     }
 
-                    mainWindow.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752771303());
+                    mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
 
                     var report = default(ConfigTables.MenuEntry);
                     report.Row = ConfigTables.OptionFlag.AnalogChannel;
@@ -274,7 +274,7 @@ namespace App.Resources {
             }
             // When no set bit has a text, a fixed label is shown instead of an empty box.
             if (result.Length == 0) {
-                result = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Label157;
+                result = Strings.Label157;
             }
             return result;
         }

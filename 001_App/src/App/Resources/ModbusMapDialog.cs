@@ -64,7 +64,7 @@ namespace App.Resources
                 clearButton.Visibility = Visibility.Visible;
             }
 
-            exportButton.Content = LocalizedStrings.Text158 + ResourceLookup.GetString(1752807211);
+            exportButton.Content = Strings.Text158 + ResourceLookup.GetString(1752807211);
             FillTables();
             UpdatePanels();
             RefreshTabControls();
@@ -82,7 +82,7 @@ namespace App.Resources
 
         internal void SetTitle(string mapId)
         {
-            this.Title = LocalizedStrings.Label025 + ResourceLookup.GetString(1752816773) + LocalizedStrings.Text043 + ResourceLookup.GetString(1752816712) + mapId + ResourceLookup.GetString(1752816798);
+            this.Title = Strings.Label025 + ResourceLookup.GetString(1752816773) + Strings.Text043 + ResourceLookup.GetString(1752816712) + mapId + ResourceLookup.GetString(1752816798);
         }
 
         /* Iniciace global proměnných */
@@ -727,7 +727,7 @@ namespace App.Resources
             {
                 wrk.Text = wrk.Text.Remove(wrk.Text.Length - 1);
                 wrk.CaretIndex = wrk.Text.Length;
-                mainWindow.ShowError(LocalizedStrings.GetText10());
+                mainWindow.ShowError(AppResources.GetText10());
             }
             wrk.TextChanged += RecordCountBox_TextChanged;
         }
@@ -834,7 +834,7 @@ namespace App.Resources
             // If refused, the combo is reset from the first row of the first non-empty tab.
             if (((ComboBox)sender).IsDropDownOpen)
             {
-                if (mainWindow.PromptUser(LocalizedStrings.LocalizedString1752770883() + ResourceLookup.GetString(1752817651) + LocalizedStrings.LocalizedString1752772332()) == EventReturn.Yes) UpdateDeviceTypes();
+                if (mainWindow.PromptUser(AppResources.LocalizedString1752770883() + ResourceLookup.GetString(1752817651) + AppResources.LocalizedString1752772332()) == EventReturn.Yes) UpdateDeviceTypes();
                 else SelectDeviceType();
             }
             // For a map loaded from file, the map type in MapData follows the combo.
@@ -862,14 +862,14 @@ namespace App.Resources
 
                 if (wrkVdj != null)
                 {
-                    strInfoTovarniDlic += LocalizedStrings.Label078 + ResourceLookup.GetString(1752816712) + wrkVdj.Nazev + ResourceLookup.GetString(1752815692);
-                    strInfoTovarniDlic += LocalizedStrings.Label177 + ResourceLookup.GetString(1752816712) + wrkVdj.Oznaceni + ResourceLookup.GetString(1752815692);
+                    strInfoTovarniDlic += Strings.Label078 + ResourceLookup.GetString(1752816712) + wrkVdj.Nazev + ResourceLookup.GetString(1752815692);
+                    strInfoTovarniDlic += Strings.Label177 + ResourceLookup.GetString(1752816712) + wrkVdj.Oznaceni + ResourceLookup.GetString(1752815692);
 
                     if (wrkVdj is VELICINADATA par)
-                        strInfoTovarniDlic += LocalizedStrings.Text212 + ResourceLookup.GetString(1752816712) + par.IDVDatabazi.ToString() + ResourceLookup.GetString(1752815692);
+                        strInfoTovarniDlic += AppResources.Text212 + ResourceLookup.GetString(1752816712) + par.IDVDatabazi.ToString() + ResourceLookup.GetString(1752815692);
 
-                    strInfoTovarniDlic += LocalizedStrings.BranchNameLabel + ResourceLookup.GetString(1752816712) + wrkVdj.Parent.OwnerTreeNodeStructure.Name + ResourceLookup.GetString(1752815692);
-                    mainWindow.AddRowDetailsTemplate((DataGrid)sender, LocalizedStrings.LocalizedText121 + ResourceLookup.GetString(1752794405) + strInfoTovarniDlic);
+                    strInfoTovarniDlic += Strings.BranchNameLabel + ResourceLookup.GetString(1752816712) + wrkVdj.Parent.OwnerTreeNodeStructure.Name + ResourceLookup.GetString(1752815692);
+                    mainWindow.AddRowDetailsTemplate((DataGrid)sender, Strings.LocalizedText121 + ResourceLookup.GetString(1752794405) + strInfoTovarniDlic);
                 }
                 else
                 {
@@ -1315,9 +1315,9 @@ namespace App.Resources
                     TemplateModbusMapa wrk1 = new TemplateModbusMapa(var);
                     string wrk2 = string.Empty;
                     bool wrk3 = wrk1.RW == MODBUS_RW.UNKNOW;
-                    if (wrk3) wrk2 = wrk2 + wrk1.Group + ResourceLookup.GetString(1752817651) + wrk1.Mark + ResourceLookup.GetString(1752817651) + wrk1.Name + ResourceLookup.GetString(1752816851) + LocalizedStrings.LocalizedString1752770224 + ResourceLookup.GetString(1752805636) + LocalizedStrings.FetchLabel116() + ResourceLookup.GetString(1752815692);
-                    if (wrk1.Address == 0) wrk2 = wrk2 + wrk1.Group + ResourceLookup.GetString(1752817651) + wrk1.Mark + ResourceLookup.GetString(1752817651) + wrk1.Name + ResourceLookup.GetString(1752816851) + LocalizedStrings.Text172 + ResourceLookup.GetString(1752805636) + LocalizedStrings.FetchLabel116() + ResourceLookup.GetString(1752815692);
-                    if ((int)wrk1.Type == 255) wrk2 = wrk2 + wrk1.Group + ResourceLookup.GetString(1752817651) + wrk1.Mark + ResourceLookup.GetString(1752817651) + wrk1.Name + ResourceLookup.GetString(1752816851) + LocalizedStrings.Label027 + ResourceLookup.GetString(1752805636) + LocalizedStrings.FetchLabel116() + ResourceLookup.GetString(1752815692);
+                    if (wrk3) wrk2 = wrk2 + wrk1.Group + ResourceLookup.GetString(1752817651) + wrk1.Mark + ResourceLookup.GetString(1752817651) + wrk1.Name + ResourceLookup.GetString(1752816851) + AppResources.LocalizedString1752770224 + ResourceLookup.GetString(1752805636) + Strings.FetchLabel116() + ResourceLookup.GetString(1752815692);
+                    if (wrk1.Address == 0) wrk2 = wrk2 + wrk1.Group + ResourceLookup.GetString(1752817651) + wrk1.Mark + ResourceLookup.GetString(1752817651) + wrk1.Name + ResourceLookup.GetString(1752816851) + Strings.Text172 + ResourceLookup.GetString(1752805636) + Strings.FetchLabel116() + ResourceLookup.GetString(1752815692);
+                    if ((int)wrk1.Type == 255) wrk2 = wrk2 + wrk1.Group + ResourceLookup.GetString(1752817651) + wrk1.Mark + ResourceLookup.GetString(1752817651) + wrk1.Name + ResourceLookup.GetString(1752816851) + Strings.Label027 + ResourceLookup.GetString(1752805636) + Strings.FetchLabel116() + ResourceLookup.GetString(1752815692);
                     if (wrk2 != string.Empty) wrk2 += ResourceLookup.GetString(1752815692);
                     wrk += wrk2;
                 }
@@ -1342,14 +1342,14 @@ namespace App.Resources
             string wrk;
             switch (mode)
             {
-                case 0: wrk = LocalizedStrings.Label160; break;
-                case 1: wrk = LocalizedStrings.Text023; break;
-                case 2: wrk = LocalizedStrings.ModeTitle2; break;
-                case 3: wrk = LocalizedStrings.Text03; break;
-                case 4: wrk = LocalizedStrings.ModeTitle4; break;
-                case 5: wrk = LocalizedStrings.Text58; break;
-                case 6: wrk = LocalizedStrings.Text136; break;
-                default: wrk = LocalizedStrings.Label107; break;
+                case 0: wrk = Strings.Label160; break;
+                case 1: wrk = AppResources.Text023; break;
+                case 2: wrk = Strings.ModeTitle2; break;
+                case 3: wrk = AppResources.Text03; break;
+                case 4: wrk = Strings.ModeTitle4; break;
+                case 5: wrk = AppResources.Text58; break;
+                case 6: wrk = AppResources.Text136; break;
+                default: wrk = Strings.Label107; break;
             }
             return wrk;
         }
@@ -1431,15 +1431,15 @@ namespace App.Resources
                         int wrk3 = int.Parse(var[0].ToString()) >> 5;
                         switch (wrk3)
                         {
-                            case 0: var.SetField<string>(ResourceLookup.GetString(1752795538), LocalizedStrings.Label160); var.SetField<string>(ResourceLookup.GetString(1752805526), string.Empty); var.SetField<string>(ResourceLookup.GetString(1752805538), string.Empty); break;
-                            case 1: var.SetField<string>(ResourceLookup.GetString(1752795538), LocalizedStrings.Text023); break;
-                            case 2: var.SetField<string>(ResourceLookup.GetString(1752795538), LocalizedStrings.ModeTitle2); break;
-                            case 3: var.SetField<string>(ResourceLookup.GetString(1752795538), LocalizedStrings.Text03); break;
-                            case 4: var.SetField<string>(ResourceLookup.GetString(1752795538), LocalizedStrings.ModeTitle4); break;
-                            case 5: var.SetField<string>(ResourceLookup.GetString(1752795538), LocalizedStrings.Text58); var.SetField<string>(ResourceLookup.GetString(1752805526), string.Empty); var.SetField<string>(ResourceLookup.GetString(1752805538), string.Empty); break;
-                            case 6: var.SetField<string>(ResourceLookup.GetString(1752795538), LocalizedStrings.Text136); break;
+                            case 0: var.SetField<string>(ResourceLookup.GetString(1752795538), Strings.Label160); var.SetField<string>(ResourceLookup.GetString(1752805526), string.Empty); var.SetField<string>(ResourceLookup.GetString(1752805538), string.Empty); break;
+                            case 1: var.SetField<string>(ResourceLookup.GetString(1752795538), AppResources.Text023); break;
+                            case 2: var.SetField<string>(ResourceLookup.GetString(1752795538), Strings.ModeTitle2); break;
+                            case 3: var.SetField<string>(ResourceLookup.GetString(1752795538), AppResources.Text03); break;
+                            case 4: var.SetField<string>(ResourceLookup.GetString(1752795538), Strings.ModeTitle4); break;
+                            case 5: var.SetField<string>(ResourceLookup.GetString(1752795538), AppResources.Text58); var.SetField<string>(ResourceLookup.GetString(1752805526), string.Empty); var.SetField<string>(ResourceLookup.GetString(1752805538), string.Empty); break;
+                            case 6: var.SetField<string>(ResourceLookup.GetString(1752795538), AppResources.Text136); break;
                         }
-                        if (var[16] != DBNull.Value && var[16].ToString() != string.Empty) var.SetField<string>(ResourceLookup.GetString(1752805538), Convert.ToBoolean(var[16]) ? LocalizedStrings.LocalizedString1752770718 : LocalizedStrings.ProfileColumnText);
+                        if (var[16] != DBNull.Value && var[16].ToString() != string.Empty) var.SetField<string>(ResourceLookup.GetString(1752805538), Convert.ToBoolean(var[16]) ? AppResources.LocalizedString1752770718 : Strings.ProfileColumnText);
                         else var.SetField<string>(ResourceLookup.GetString(1752805538), string.Empty);
                     }
                     if (!IsLoadedFromFile)
@@ -1461,15 +1461,15 @@ namespace App.Resources
                 // position (0, 3, 7, 9, 12, 16, 17), and removing earlier would shift those
                 // indexes.
                 wrk2.Columns.Remove(ResourceLookup.GetString(1752806698)); wrk2.Columns.Remove(ResourceLookup.GetString(1752806768)); wrk2.Columns.Remove(ResourceLookup.GetString(1752806684)); wrk2.Columns.Remove(ResourceLookup.GetString(1752805705));
-                string wrk5 = LocalizedStrings.Text158;
+                string wrk5 = Strings.Text158;
                 if (mainWindow.CurrentTreeStructure != null) wrk5 = mainWindow.BuildStationName(TYPE_NAME_DT.CITAC, mainWindow.CurrentTreeStructure);
                 string wrk6 = mainWindow.ActiveVersion + wrk5 + ResourceLookup.GetString(1752804611);
                 mainWindow.ExportToExcel(wrk2, wrk6);
-                mainWindow.NotifyFileSaved(wrk6, LocalizedStrings.LocalizedString1752771303());
+                mainWindow.NotifyFileSaved(wrk6, AppResources.LocalizedString1752771303());
             }
             catch (Exception exc)
             {
-                mainWindow.ShowError(LocalizedStrings.Label025 + ResourceLookup.GetString(1752816712) + LocalizedStrings.Message032() + ResourceLookup.GetString(1752817651) + LocalizedStrings.Text158 + ResourceLookup.GetString(1752804653) + exc.ToString());
+                mainWindow.ShowError(Strings.Label025 + ResourceLookup.GetString(1752816712) + Strings.Message032() + ResourceLookup.GetString(1752817651) + Strings.Text158 + ResourceLookup.GetString(1752804653) + exc.ToString());
             }
         }
 

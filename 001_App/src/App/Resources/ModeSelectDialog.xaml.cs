@@ -23,7 +23,7 @@ namespace App.Resources
 
             {
                 ComboBoxItem newComboBoxItem = new ComboBoxItem();
-                newComboBoxItem.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetLocalizedText040();
+                newComboBoxItem.Content = global::App.Resources.Resources.GetLocalizedText040();
                 // Tag values 0, 1 and 2 identify the unit regardless of the display text, so only
                 // the first entry is localized.
                 newComboBoxItem.Tag = 0;

@@ -90,14 +90,14 @@ namespace App.Resources
             // Several active formulas for one object leave the fields showing the last one found.
             if (MatchCount > 1)
             {
-                m.ShowStatusMessage(LocalizedStrings.GetLocalizedText139());
+                m.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText139());
                 HasWarning = true;
             }
             // Fires when inactive matches exist with zero or several active ones, so both warnings
             // can show together.
             if (UnmatchedCount > 0 && MatchCount != 1)
             {
-                m.ShowStatusMessage(LocalizedStrings.LocalizedString1752770793());
+                m.ShowStatusMessage(AppResources.LocalizedString1752770793());
                 HasWarning = true;
             }
 
@@ -108,7 +108,7 @@ namespace App.Resources
             {
                 if (!IsEquationSet)
                 {
-                    if (EventReturn.Yes != m.PromptUser(LocalizedStrings.Label107 + StringTable.jl(1752816712) + LocalizedStrings.LocalizedString1752770106 + StringTable.jl(1752816815) + LocalizedStrings.LocalizedString1752771091 + StringTable.jl(1752822322)))
+                    if (EventReturn.Yes != m.PromptUser(Strings.Label107 + StringTable.jl(1752816712) + AppResources.LocalizedString1752770106 + StringTable.jl(1752816815) + AppResources.LocalizedString1752771091 + StringTable.jl(1752822322)))
                     {
                         IsEquationSet = false;
 

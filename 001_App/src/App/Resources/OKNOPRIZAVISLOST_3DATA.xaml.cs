@@ -46,12 +46,12 @@ namespace App.Resources
             if (PARAM.VymenZavislostiNaVm(TYP.CITAC, ((OBJEKTCISLODATA)((ComboBoxItem)SourceComboBox.SelectedItem).Tag).Cislo,
                    ((OBJEKTCISLODATA)((ComboBoxItem)TargetComboBox.SelectedItem).Tag).Cislo, zm)) //vymeni zavislost vm
             {
-                m.ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+                m.ShowStatusMessage(AppResources.LocalizedString1752771303());
             }
             else
             {
-                m.ShowError(LocalizedStrings.Message036() +
-                    StringTable.jl(1752816773) + LocalizedStrings.GetLocalizedText183() +
+                m.ShowError(Strings.Message036() +
+                    StringTable.jl(1752816773) + global::App.Resources.Resources.GetLocalizedText183() +
                     StringTable.jl(1752816798));
             }
 
@@ -85,9 +85,9 @@ namespace App.Resources
                         // pc2 and pc3 are the same items as pc and pc1, so the object in haz.jkh
                         // gets the suffix in both lists.
                         ComboBoxItem pc2 = pc;
-                        pc2.Content = pc2.Content + StringTable.jl(1752816773) + LocalizedStrings.Text25.ToUpper() + StringTable.jl(1752817651) + LocalizedStrings.LocalizedText89() + StringTable.jl(1752816798);
+                        pc2.Content = pc2.Content + StringTable.jl(1752816773) + AppResources.Text25.ToUpper() + StringTable.jl(1752817651) + Strings.LocalizedText89() + StringTable.jl(1752816798);
                         ComboBoxItem pc3 = pc1;
-                        pc3.Content = pc3.Content + StringTable.jl(1752816773) + LocalizedStrings.Text25.ToUpper() + StringTable.jl(1752817651) + LocalizedStrings.LocalizedText89() + StringTable.jl(1752816798);
+                        pc3.Content = pc3.Content + StringTable.jl(1752816773) + AppResources.Text25.ToUpper() + StringTable.jl(1752817651) + Strings.LocalizedText89() + StringTable.jl(1752816798);
                     }
                 }
             }

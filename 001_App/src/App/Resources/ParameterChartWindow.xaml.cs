@@ -91,7 +91,7 @@ namespace App.Resources
 
             AxisX2D actualAxisX2D = this.diagram.ActualAxisX;
             AxisTitle axisTitle = new AxisTitle();
-            axisTitle.Content = Strings.Text67;
+            axisTitle.Content = AppResources.Text67;
             axisTitle.FontSize = 22.0;
             actualAxisX2D.Title = axisTitle;
             AxisY2D actualAxisY = this.diagram.ActualAxisY;
@@ -199,7 +199,7 @@ namespace App.Resources
         internal void BuildHistoryColumns()
         {
             this.HistoryTable = new DataTable();
-            this.HistoryTable.Columns.Add(Strings.Text67, typeof(string));
+            this.HistoryTable.Columns.Add(AppResources.Text67, typeof(string));
             for (int i = 0; i < this.actualStructure.Nodes.Count; ++i)
                 this.HistoryTable.Columns.Add(new DataColumn(this.actualStructure.Nodes[i].Mark, typeof(string)));
         }
@@ -405,7 +405,7 @@ namespace App.Resources
             // the value to the device, and No restores the value saved on selection.
             if (e.EditAction == DataGridEditAction.Commit && this.isEdited)
             {
-                if (this.mainWindow.PromptUser(Strings.Text202 + StringTable.Get(1752816815) + Strings.LocalizedString1752772332()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes)
+                if (this.mainWindow.PromptUser(AppResources.Text202 + StringTable.Get(1752816815) + AppResources.LocalizedString1752772332()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes)
                     this.RunActionAsync(this.SendButton, ConfigTables.ButtonId.OnDemand, false, true);
                 else
                     ((DataRowView) this.ParameterGrid.SelectedItem).Row.SetField<double>(2, this.LastValue);
@@ -507,7 +507,7 @@ namespace App.Resources
                 {
                     string path = this.mainWindow.ActiveVersion + this.mainWindow.BuildStationName(Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.ID_GRAPHIA, this.mainWindow.CurrentTreeStructure) + "\\" + Strings.Label158 + Strings.DataFileName;
                     this.mainWindow.ExportToExcel(this.exportTable, path);
-                    this.mainWindow.NotifyFileSaved(path, Strings.LocalizedString1752771303());
+                    this.mainWindow.NotifyFileSaved(path, AppResources.LocalizedString1752771303());
                 }
                 if (sender == this.ExportTextButton)
                 {
@@ -521,7 +521,7 @@ namespace App.Resources
                     txtExport.ActionAfterExport = Spire.DataExport.Common.ActionType.None;
                     string path = this.mainWindow.ActiveVersion + this.mainWindow.BuildStationName(Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.ID_GRAPHIA, this.mainWindow.CurrentTreeStructure) + "\\" + Strings.Label158 + Strings.TextFileName;
                     txtExport.SaveToFile(path);
-                    this.mainWindow.NotifyFileSaved(path, Strings.LocalizedString1752771303());
+                    this.mainWindow.NotifyFileSaved(path, AppResources.LocalizedString1752771303());
                 }
                 if (sender != this.ExportChartButton)
                     return;
@@ -621,7 +621,7 @@ namespace App.Resources
 
         internal string MapColumnTitle(string columnName)
         {
-            return columnName == Strings.ValueColumnName ? Strings.LocalizedString1752769117() : (columnName == Strings.CurrentColumnName ? Strings.LocalizedString1752768818() : (columnName == Strings.DifferenceColumnName ? Strings.LocalizedString1752768769() : (columnName == Strings.AverageColumnName ? Strings.LocalizedString1752768895() : (columnName == Strings.CodeColumnName ? Strings.LocalizedString1752768980() : (columnName == Strings.TitleColumnName ? Strings.LocalizedString1752768901() : (columnName == Strings.MinimumColumnName ? Strings.LocalizedString1752768940() : (columnName == Strings.StatusColumnName ? Strings.LocalizedString1752768849() : (columnName == Strings.IndexColumnName ? Strings.LocalizedString1752768995() : (columnName == Strings.ChangeColumnName ? Strings.LocalizedText137 : columnName)))))))));
+            return columnName == Strings.ValueColumnName ? AppResources.LocalizedString1752769117() : (columnName == Strings.CurrentColumnName ? AppResources.LocalizedString1752768818() : (columnName == Strings.DifferenceColumnName ? AppResources.LocalizedString1752768769() : (columnName == Strings.AverageColumnName ? AppResources.LocalizedString1752768895() : (columnName == Strings.CodeColumnName ? AppResources.LocalizedString1752768980() : (columnName == Strings.TitleColumnName ? AppResources.LocalizedString1752768901() : (columnName == Strings.MinimumColumnName ? AppResources.LocalizedString1752768940() : (columnName == Strings.StatusColumnName ? AppResources.LocalizedString1752768849() : (columnName == Strings.IndexColumnName ? AppResources.LocalizedString1752768995() : (columnName == Strings.ChangeColumnName ? Strings.LocalizedText137 : columnName)))))))));
         }
 
         private void ShowLabelsCheck_Changed(object sender, RoutedEventArgs e)

@@ -20,7 +20,7 @@ namespace App.Resources
 			mainWindow.ConfigureWindow(this);
 			OkButton.IsEnabled = false;
 			PlainTextBox.Visibility = Visibility.Hidden;
-			PromptLabel.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText1082 + StringTable.jl(1752816712) + length.ToString() + StringTable.jl(1752783567) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetText32() + StringTable.jl(1752816798);
+			PromptLabel.Content = Strings.LocalizedText1082 + StringTable.jl(1752816712) + length.ToString() + StringTable.jl(1752783567) + AppResources.GetText32() + StringTable.jl(1752816798);
 			PasswordInput.Focus();
 		}
 
@@ -58,7 +58,7 @@ namespace App.Resources
 					PasswordInput.Password = PasswordInput.Password.Remove(PasswordInput.Password.Length - 1);
 					SetSelection(PasswordInput, PasswordInput.Password.Length, 0);
 					PasswordInput.Focus();
-					mainWindow.ShowError(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText141());
+					mainWindow.ShowError(Strings.LocalizedText141());
 				}
 			}
 		}

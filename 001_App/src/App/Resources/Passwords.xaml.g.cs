@@ -54,9 +54,9 @@ namespace App.Resources {
 
             int level = mainWindow.ScanSettingsInstance.AccessLevel;
             if (level == 999) {
-                titleLabel.Content = Texts.LocalizedText192 + ResourceLookup.GetString(1752817651) + Texts.FetchLabel128();
+                titleLabel.Content = Strings.LocalizedText192 + ResourceLookup.GetString(1752817651) + Strings.FetchLabel128();
             } else {
-                titleLabel.Content = Texts.LocalizedText192 + ResourceLookup.GetString(1752817651) + level.ToString();
+                titleLabel.Content = Strings.LocalizedText192 + ResourceLookup.GetString(1752817651) + level.ToString();
             }
 
             FillPasswordCombo();
@@ -64,11 +64,11 @@ namespace App.Resources {
                 ((ComboBoxItem)codeComboBox.Items[i]).Visibility = Visibility.Collapsed;
             }
 
-            ApplyRange(level, 801, Texts.LocalizedText69());
-            ApplyRange(level, 811, Texts.LocalizedText72());
-            ApplyRange(level, 821, Texts.LocalizedText74());
-            ApplyRange(level, 831, Texts.LocalizedText75());
-            ApplyRange(level, 841, Texts.LocalizedText76());
+            ApplyRange(level, 801, Strings.LocalizedText69());
+            ApplyRange(level, 811, Strings.LocalizedText72());
+            ApplyRange(level, 821, Strings.LocalizedText74());
+            ApplyRange(level, 831, Strings.LocalizedText75());
+            ApplyRange(level, 841, Strings.LocalizedText76());
 
             licensePanel.Visibility = Visibility.Collapsed;
             if (HaspInfo.jeTovarniKlic) {
@@ -108,11 +108,11 @@ namespace App.Resources {
         }
 
         private void FillPasswordCombo() {
-            mainWindow.FillComboBox(codeComboBox, 801, Texts.LocalizedText69());
-            mainWindow.FillComboBox(codeComboBox, 811, Texts.LocalizedText72());
-            mainWindow.FillComboBox(codeComboBox, 821, Texts.LocalizedText74());
-            mainWindow.FillComboBox(codeComboBox, 831, Texts.LocalizedText75());
-            mainWindow.FillComboBox(codeComboBox, 841, Texts.LocalizedText76());
+            mainWindow.FillComboBox(codeComboBox, 801, Strings.LocalizedText69());
+            mainWindow.FillComboBox(codeComboBox, 811, Strings.LocalizedText72());
+            mainWindow.FillComboBox(codeComboBox, 821, Strings.LocalizedText74());
+            mainWindow.FillComboBox(codeComboBox, 831, Strings.LocalizedText75());
+            mainWindow.FillComboBox(codeComboBox, 841, Strings.LocalizedText76());
             codeComboBox.SelectedIndex = 0;
         }
 
@@ -183,12 +183,12 @@ namespace App.Resources {
                         fabric.Password[index].Password = row.Field<string>(PasswordColumn);
                     }
                     await mainWindow.ExecuteOperationAsync(COMMAND.WRITE_PASSWORDS, SUB_COMMAND.NONE, new object[] { fabric });
-                    mainWindow.ShowStatusMessage(Texts.LocalizedString1752771303());
+                    mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
 
                 if (sender == saveButton) {
                     if (passwordBox.Password == string.Empty) {
-                        mainWindow.ShowStatusMessage(Texts.FetchLabel098());
+                        mainWindow.ShowStatusMessage(Strings.FetchLabel098());
                     } else {
                         ushort code = Convert.ToUInt16(((ComboBoxItem)codeComboBox.SelectedItem).Tag);
                         string password = passwordBox.Password;
@@ -200,10 +200,10 @@ namespace App.Resources {
                         passwordTextBox.Text = string.Empty;
                         showPasswordCheckBox.IsChecked = false;
                         if (code == 801) {
-                            mainWindow.ShowStatusMessage(Texts.LocalizedText68 + Texts.LoadText11());
+                            mainWindow.ShowStatusMessage(Strings.LocalizedText68 + AppResources.LoadText11());
                             mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.Passwords));
                         } else {
-                            mainWindow.ShowStatusMessage(Texts.LocalizedString1752771303());
+                            mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
                         }
                         if (password != mainWindow.ScanSettingsInstance.Password && code == mainWindow.ScanSettingsInstance.AccessLevel) {
                             mainWindow.ResetScanSettings();
@@ -222,18 +222,18 @@ namespace App.Resources {
                     passwordTextBox.Text = string.Empty;
                     showPasswordCheckBox.IsChecked = false;
                     if (code == 801) {
-                        mainWindow.ShowStatusMessage(Texts.LocalizedText68 + Texts.Message088());
+                        mainWindow.ShowStatusMessage(Strings.LocalizedText68 + Strings.Message088());
                         mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.Passwords));
                         mainWindow.ResetScanSettings();
                     } else {
-                        mainWindow.ShowStatusMessage(Texts.LocalizedString1752771303());
+                        mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
                     }
                 }
 
                 if (!PARAM.Je_OEM_Pakistan(mainWindow.DeviceVersion)) {
                     if (HaspInfo.jeMetrologickyKlic && !HaspInfo.jeTovarniKlic
                         && mainWindow.ConfigTable.Rows[0].Field<int>(ResourceLookup.GetString(1752819183)) == 1) {
-                        mainWindow.ShowStatusMessage(Texts.LocalizedText83());
+                        mainWindow.ShowStatusMessage(Strings.LocalizedText83());
                         mainWindow.CheckLicense(true);
                     }
                 }

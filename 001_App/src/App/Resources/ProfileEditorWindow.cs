@@ -507,7 +507,7 @@ namespace App.Resources
                     }
                     else
                     {
-                        this.mainWindow.ShowStatusMessage(LocalizedStrings.LocalizedText208());
+                        this.mainWindow.ShowStatusMessage(Strings.LocalizedText208());
                     }
                 }
                 else

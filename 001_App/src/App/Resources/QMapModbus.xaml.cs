@@ -500,7 +500,7 @@ namespace App.Resources
             // Reload, export and save then keep it in that group.
             RadekNovy = TableAddress[ZjistiAktualniBlok()].NewRow();
             RadekNovy[TxtTableModbusAddress[0]] = ZjistiAktualniBlok();
-            RadekNovy[TxtTableModbusAddress[1]] = LocalizedStrings.Label078;
+            RadekNovy[TxtTableModbusAddress[1]] = Strings.Label078;
             RadekNovy[TxtTableModbusAddress[2]] = 32;
             RadekNovy[TxtTableModbusAddress[3]] = 1;
             RadekNovy[TxtTableModbusAddress[4]] = DBNull.Value;
@@ -634,7 +634,7 @@ namespace App.Resources
         {
             // On confirmation both tables are emptied, so every row is lost, and one fresh row is
             // added on the current tab at the end. On refusal the previous selection is restored.
-            if (ParentWindow.PromptUser(LocalizedStrings.LocalizedString1752769069 + ResourceLookup.GetString(1752822322)) == EventReturn.Success)
+            if (ParentWindow.PromptUser(AppResources.LocalizedString1752769069 + ResourceLookup.GetString(1752822322)) == EventReturn.Success)
             {
                 for (int i = 0; i < TableAddress.Length; i++)
                 {

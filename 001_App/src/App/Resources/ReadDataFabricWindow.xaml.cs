@@ -29,8 +29,8 @@ namespace App.Resources
             m_RDFCas.casDo = new DATETIMEFabric(Constants.MAX_TIME_VALUE);
             endPicker.dateTextBox.Text = m_objCore.FormatDate(System.DateTime.MaxValue);
 
-            startLabel.Content = @"Datum od: " + LocalizedStrings.Label019 + " do: " + LocalizedStrings.Text084 + @" je u svim modovima " + LocalizedStrings.Text006.ToLower() + ".";
-            endLabel.Content = @"Datum od: " + LocalizedStrings.LocalizedText205 + " do: " + LocalizedStrings.Text084 + @" je u svim modovima " + LocalizedStrings.Text001.ToLower() + ".";
+            startLabel.Content = @"Datum od: " + Strings.Label019 + " do: " + Strings.Text084 + @" je u svim modovima " + Strings.Text006.ToLower() + ".";
+            endLabel.Content = @"Datum od: " + Strings.LocalizedText205 + " do: " + Strings.Text084 + @" je u svim modovima " + Strings.Text001.ToLower() + ".";
             // Checking here raises Checked, so cmdRadioButtonClicked sets mode All and disables
             // the range fields before the user acts.
             allRadio.IsChecked = true;

@@ -38,7 +38,7 @@ namespace App.Resources
         /// OnComboSelectionChanged casts to OKNO_PERIOD. Their order must follow that enum, and the
         /// count of six is how that handler recognises the period combo.
         /// </summary>
-        public string[] ReportNames = new string[] { LocalizedStrings.LocalizedText93(), LocalizedStrings.Message098(), LocalizedStrings.GetLocalizedText086(), LocalizedStrings.FetchLabel012(), LocalizedStrings.GetLocalizedText116(), LocalizedStrings.GetLocalizedText117() };
+        public string[] ReportNames = new string[] { Strings.LocalizedText93(), Strings.Message098(), global::App.Resources.Resources.GetLocalizedText086(), Strings.FetchLabel012(), global::App.Resources.Resources.GetLocalizedText116(), global::App.Resources.Resources.GetLocalizedText117() };
         /// <summary>
         /// Binds the dialog to the caller's window data. Rules are only written back into it by
         /// TryBuildRules, which OnConfirmClick runs.
@@ -55,7 +55,7 @@ namespace App.Resources
             LoadRows();
             grids[0] = RulesGrid; tables[0] = rulesTable;
             addButtons[0] = AddButton; deleteButtons[0] = DeleteButton;
-            Title = LocalizedStrings.FetchLabel125();
+            Title = Strings.FetchLabel125();
             // The selected mode's caption replaces the default title. The switch below may replace
             // it again, and the name suffix is appended last in every case.
             if (mainWindow.DetailView.ModeSelector.SelectedItem != null) Title = ((ComboBoxItem)mainWindow.DetailView.ModeSelector.SelectedItem).Content.ToString();
@@ -63,8 +63,8 @@ namespace App.Resources
             {
                 case TYPOKNA.SPINAC: defaultAction = OKNO_AKCE.DATUM_CAS; break;
                 case TYPOKNA.SIRENA: defaultAction = OKNO_AKCE.DATUM_CAS; break;
-                case TYPOKNA.ODPOJENI_THREE_PHASE_GRIDU: defaultAction = OKNO_AKCE.ZAPNI; Title = LocalizedStrings.AlternateTitle; HideActionColumn(); break;
-                case TYPOKNA.MAGNETIC_RELAY: defaultAction = OKNO_AKCE.DATUM_CAS; Title = LocalizedStrings.LocalizedText1472; HideActionColumn(); break;
+                case TYPOKNA.ODPOJENI_THREE_PHASE_GRIDU: defaultAction = OKNO_AKCE.ZAPNI; Title = Strings.AlternateTitle; HideActionColumn(); break;
+                case TYPOKNA.MAGNETIC_RELAY: defaultAction = OKNO_AKCE.DATUM_CAS; Title = global::App.Resources.Resources.LocalizedText1472; HideActionColumn(); break;
                 case TYPOKNA.STANDARD_RELAY: defaultAction = OKNO_AKCE.DATUM_CAS; break;
                 case TYPOKNA.HOUROFDAY: defaultAction = OKNO_AKCE.DATUM_CAS; break;
                 case TYPOKNA.PULSNISPINAC: defaultAction = OKNO_AKCE.ZAPNI; break;
@@ -108,7 +108,7 @@ namespace App.Resources
                         // In the day list, values 0 to 30 are days 1 to 31, and 31 to 33 are the
                         // extra entries.
                         if (rule.Period == OKNO_PERIOD.ZDOY && (template.Start_Day > 30)) {
-                            mainWindow.ShowStatusMessage(ResourceString.GetString(ResourceLookup.jl(1752755276)) + ResourceLookup.jl(1752816851) + ResourceString.GetString(ResourceLookup.jl(1752755295)) + ResourceLookup.jl(1752816773) + LocalizedStrings.MaxStartDayText + ResourceLookup.jl(1752816798));
+                            mainWindow.ShowStatusMessage(ResourceString.GetString(ResourceLookup.jl(1752755276)) + ResourceLookup.jl(1752816851) + ResourceString.GetString(ResourceLookup.jl(1752755295)) + ResourceLookup.jl(1752816773) + Strings.MaxStartDayText + ResourceLookup.jl(1752816798));
                             return false;
                         }
                         rule.Monthly_Day = (Byte)template.Start_Day;
@@ -270,9 +270,9 @@ namespace App.Resources
             // tested in OnComboSelectionChanged.
             for (int i = 0; i < 31; i++)
                 dayItems.Add(new MyClassComboItem(null, (i + 1).ToString(), i));
-            dayItems.Add(new MyClassComboItem(null, LocalizedStrings.LocalizedString1752772549(), 31));
-            dayItems.Add(new MyClassComboItem(null, LocalizedStrings.LocalizedString1752772549() + ResourceLookup.jl(1752755674), 32));
-            dayItems.Add(new MyClassComboItem(null, LocalizedStrings.LocalizedString1752772549() + ResourceLookup.jl(1752755693), 33));
+            dayItems.Add(new MyClassComboItem(null, AppResources.LocalizedString1752772549(), 31));
+            dayItems.Add(new MyClassComboItem(null, AppResources.LocalizedString1752772549() + ResourceLookup.jl(1752755674), 32));
+            dayItems.Add(new MyClassComboItem(null, AppResources.LocalizedString1752772549() + ResourceLookup.jl(1752755693), 33));
             PeriodComboColumn.SelectedValueBinding = PeriodTextColumn.Binding;
             PeriodComboColumn.DisplayMemberPath = ResourceLookup.jl(1752806948);
             PeriodComboColumn.SelectedValuePath = ResourceLookup.jl(1752806960);
@@ -537,7 +537,7 @@ namespace App.Resources
                     // refreshes the read-only flags and clears no cells.
                     if (RulesGrid.SelectedIndex != -1) UpdateColumnStates(0, RulesGrid.SelectedIndex);
                 }
-                else mainWindow.ShowStatusMessage(LocalizedStrings.LocalizedText209());
+                else mainWindow.ShowStatusMessage(Strings.LocalizedText209());
             }
             mainWindow.UpdateGridButtons(grids, 0, addButtons, deleteButtons);
 
@@ -585,31 +585,31 @@ namespace App.Resources
         {
             if (defaultAction == OKNO_AKCE.ZAPNI)
             {
-                StatusLabel.Content = LocalizedStrings.LocalizedText085;
-                StatusLabel.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.LocalizedText085);
+                StatusLabel.Content = global::App.Resources.Resources.LocalizedText085;
+                StatusLabel.ToolTip = mainWindow.CreateMessagePanel(global::App.Resources.Resources.LocalizedText085);
             }
             else
             {
-                StatusLabel.Content = LocalizedStrings.Label156;
-                StatusLabel.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.Label156);
+                StatusLabel.Content = Strings.Label156;
+                StatusLabel.ToolTip = mainWindow.CreateMessagePanel(Strings.Label156);
             }
             if (add) {
                 if (defaultAction == OKNO_AKCE.DATUM_CAS) {
-                    StatusLabel.Content = LocalizedStrings.LocalizedText085;
-                    StatusLabel.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.LocalizedText085);
+                    StatusLabel.Content = global::App.Resources.Resources.LocalizedText085;
+                    StatusLabel.ToolTip = mainWindow.CreateMessagePanel(global::App.Resources.Resources.LocalizedText085);
                 }
                 else {
-                    StatusLabel.Content = LocalizedStrings.Label156;
-                    StatusLabel.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.Label156);
+                    StatusLabel.Content = Strings.Label156;
+                    StatusLabel.ToolTip = mainWindow.CreateMessagePanel(Strings.Label156);
                 }
-                HintLabel.Content = LocalizedStrings.GetLocalizedText119();
-                HintLabel.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.GetLocalizedText119());
+                HintLabel.Content = global::App.Resources.Resources.GetLocalizedText119();
+                HintLabel.ToolTip = mainWindow.CreateMessagePanel(global::App.Resources.Resources.GetLocalizedText119());
             }
             else {
-                StatusLabel.Content = LocalizedStrings.LocalizedText085;
-                StatusLabel.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.LocalizedText085);
-                HintLabel.Content = LocalizedStrings.LocalizedText028;
-                HintLabel.ToolTip = mainWindow.CreateMessagePanel(LocalizedStrings.LocalizedText028);
+                StatusLabel.Content = global::App.Resources.Resources.LocalizedText085;
+                StatusLabel.ToolTip = mainWindow.CreateMessagePanel(global::App.Resources.Resources.LocalizedText085);
+                HintLabel.Content = global::App.Resources.Resources.LocalizedText028;
+                HintLabel.ToolTip = mainWindow.CreateMessagePanel(global::App.Resources.Resources.LocalizedText028);
             }
         }
 

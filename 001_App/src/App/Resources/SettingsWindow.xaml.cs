@@ -99,7 +99,7 @@ namespace App.Resources
 
                 if (i == 0)
                 {
-                    cb.Content = LocalizedStrings.GetLocalizedText175();
+                    cb.Content = global::App.Resources.Resources.GetLocalizedText175();
                 }
                 if (i == 1)
                 {
@@ -117,7 +117,7 @@ namespace App.Resources
 
             ModeCombo.SelectedIndex = mainWindow.GetStatusCode();
             KeepCheck.IsChecked = Convert.ToBoolean(mainWindow.GetStatusFlag());
-            StatusText.Text = ResourceLookup.GetString(1752802561) + LocalizedStrings.Label068;
+            StatusText.Text = ResourceLookup.GetString(1752802561) + Strings.Label068;
 
             PathBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(OnPathTextChanged);
             FirstOptionCheck.Checked += new System.Windows.RoutedEventHandler(OnOptionChanged);
@@ -125,7 +125,7 @@ namespace App.Resources
             KeepCheck.Checked += new System.Windows.RoutedEventHandler(OnOptionChanged);
             ModeCombo.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(OnModeSelectionChanged);
 
-            VersionLabel.Content = LocalizedStrings.Text143 + ResourceLookup.GetString(1752817651) + LocalizedStrings.VersionText.ToLower();
+            VersionLabel.Content = Strings.Text143 + ResourceLookup.GetString(1752817651) + Strings.VersionText.ToLower();
         }
 
 
@@ -263,7 +263,7 @@ namespace App.Resources
         private void OnResetScanClicked(object sender, RoutedEventArgs e)
         {
             mainWindow.ResetScanSettings();
-            mainWindow.ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+            mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
         }
 
         private void OnOptionChanged(object sender, RoutedEventArgs e)
@@ -277,7 +277,7 @@ namespace App.Resources
         private void OnClearClicked(object sender, RoutedEventArgs e)
         {
             // Files are removed only when the prompt returns Action_1.
-            if (mainWindow.PromptUser(LocalizedStrings.LocalizedString1752770894() + ResourceLookup.GetString(1752803460) + LocalizedStrings.LocalizedText001 + ResourceLookup.GetString(1752797564) + LocalizedStrings.LocalizedString1752772332()) == EventReturn.Action_1)
+            if (mainWindow.PromptUser(AppResources.LocalizedString1752770894() + ResourceLookup.GetString(1752803460) + global::App.Resources.Resources.LocalizedText001 + ResourceLookup.GetString(1752797564) + AppResources.LocalizedString1752772332()) == EventReturn.Action_1)
             {
                 if (sender == ClearCacheButton)
                 {
@@ -300,7 +300,7 @@ namespace App.Resources
                     DeleteFiles(mainWindow.ActiveVersion, ResourceLookup.GetString(1752803150));
                 }
 
-                mainWindow.ShowStatusMessage(LocalizedStrings.LocalizedString1752771303());
+                mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
             }
         }
 

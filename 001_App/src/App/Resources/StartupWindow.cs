@@ -63,7 +63,7 @@ namespace App.Resources
 				bool flag6 = !flag2;
 				if (flag6)
 				{
-					Context.ShowError(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.FetchLabel121());
+					Context.ShowError(Strings.FetchLabel121());
 					Application.Current.Shutdown();
 				}
 			}
@@ -155,7 +155,7 @@ namespace App.Resources
 
 		private void OnModeSelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			bool flag = Context.PromptUser(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752770123()) == (PARAM.EventReturn)1;
+			bool flag = Context.PromptUser(AppResources.LocalizedString1752770123()) == (PARAM.EventReturn)1;
 			if (flag)
 			{
 				Context.ActivationPending = true;

@@ -55,12 +55,12 @@ namespace App.Resources
         /// </summary>
         public string[] PeriodNames =
         {
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText93(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Message098(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetLocalizedText086(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.FetchLabel012(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetLocalizedText116(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetLocalizedText117()
+            Strings.LocalizedText93(),
+            Strings.Message098(),
+            global::App.Resources.Resources.GetLocalizedText086(),
+            Strings.FetchLabel012(),
+            global::App.Resources.Resources.GetLocalizedText116(),
+            global::App.Resources.Resources.GetLocalizedText117()
         };
         /// <summary>
         /// The last index returned by GetSelectedGridIndex, kept while no main tab is selected.
@@ -424,9 +424,9 @@ namespace App.Resources
             // Days are shown as 1..31 with values 0..30, and three extra entries use 31..33.
             // OnApplyClick maps those three to 255..253.
             for (int k2 = 0; k2 < 31; k2++) item.Add(new MyClassComboItem((string)null, (k2 + 1).ToString(), k2));
-            item.Add(new MyClassComboItem((string)null, dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772549(), 31));
-            item.Add(new MyClassComboItem((string)null, dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772549() + ResourceLookup.jl(1752755674), 32));
-            item.Add(new MyClassComboItem((string)null, dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772549() + ResourceLookup.jl(1752755693), 33));
+            item.Add(new MyClassComboItem((string)null, AppResources.LocalizedString1752772549(), 31));
+            item.Add(new MyClassComboItem((string)null, AppResources.LocalizedString1752772549() + ResourceLookup.jl(1752755674), 32));
+            item.Add(new MyClassComboItem((string)null, AppResources.LocalizedString1752772549() + ResourceLookup.jl(1752755693), 33));
             this.TariffOneDayColumn.SelectedValueBinding = this.TariffOneDayKeyColumn.Binding;
             this.TariffOneDayColumn.DisplayMemberPath = ResourceLookup.jl(1752806948);
             this.TariffOneDayColumn.SelectedValuePath = ResourceLookup.jl(1752806960);
@@ -881,7 +881,7 @@ namespace App.Resources
             var flag = regex.IsMatch(e.Text);
             e.Handled = flag;
             if (!flag) return;
-            this.mainWindow.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetText10());
+            this.mainWindow.ShowStatusMessage(AppResources.GetText10());
         }
 
         /// <summary>
@@ -941,7 +941,7 @@ namespace App.Resources
             }
             catch (Exception)
             {
-                this.mainWindow.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetText10());
+                this.mainWindow.ShowStatusMessage(AppResources.GetText10());
             }
         }
 
@@ -1073,7 +1073,7 @@ namespace App.Resources
                 }
                 else
                 {
-                    this.mainWindow.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText206());
+                    this.mainWindow.ShowStatusMessage(Strings.LocalizedText206());
                 }
             }
 

@@ -26,7 +26,7 @@ namespace App.Resources
 		  {
 			string odl = string.Empty;
 			string retVal;
-			string header = LocalizedStrings.LocalizedText084 + ": " + LocalizedStrings.Message032() + StringTable.jl(1752816773) + LocalizedStrings.Text172 + StringTable.jl(1752817561);
+			string header = global::App.Resources.Resources.LocalizedText084 + ": " + Strings.Message032() + StringTable.jl(1752816773) + Strings.Text172 + StringTable.jl(1752817561);
 
 			for (int i = 0; i < channels.Length; i++)
 			  {
@@ -40,9 +40,9 @@ namespace App.Resources
 						  {
 							if (((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag).VyrobniCislo == channels[i].SerialNumber && ((DISPLAYDATA)((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag)).Adresa != channels[i].Address)
 							  {
-								odl += "; " + LocalizedStrings.Text04 + ": " + ((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag).VyrobniCislo
-									+ "; " + LocalizedStrings.Text172 + StringTable.jl(1752816773) + LocalizedStrings.Label181 + StringTable.jl(1752793624) + ((DISPLAYDATA)((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag)).Adresa
-									+ "; " + LocalizedStrings.Text172 + StringTable.jl(1752816773) + LocalizedStrings.GetLocalizedText083() + StringTable.jl(1752793624) + channels[i].Address + "; ";
+								odl += "; " + AppResources.Text04 + ": " + ((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag).VyrobniCislo
+									+ "; " + Strings.Text172 + StringTable.jl(1752816773) + Strings.Label181 + StringTable.jl(1752793624) + ((DISPLAYDATA)((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag)).Adresa
+									+ "; " + Strings.Text172 + StringTable.jl(1752816773) + global::App.Resources.Resources.GetLocalizedText083() + StringTable.jl(1752793624) + channels[i].Address + "; ";
 								// Stops at the first mismatching controller, so each channel adds
 								// at most one entry.
 								break;
@@ -225,14 +225,14 @@ namespace App.Resources
 			bool retVal;
 			if (files.Length == 0)
 			  {
-				ShowStatusMessage(LocalizedStrings.FetchLabel117());
+				ShowStatusMessage(Strings.FetchLabel117());
 				retVal = false;
 			  }
 			else
 			  {
 				if (new System.IO.FileInfo(files[0].FullName).Length == 0)
 				  {
-					ShowStatusMessage(LocalizedStrings.FetchLabel117());
+					ShowStatusMessage(Strings.FetchLabel117());
 					retVal = false;
 				  }
 				else
@@ -572,8 +572,8 @@ namespace App.Resources
 		internal string BuildDeviceHeader(TreeStructure tree)
 		  {
 			string retVal = string.Empty;
-			retVal += LocalizedStrings.LocalizedText1102 + ": " + tree.SystemData.NazevStanice;
-			retVal += StringTable.jl(1752816639) + LocalizedStrings.Text04 + ": " + tree.ConstParam.VyrobniCisloPristrojeText;
+			retVal += Strings.LocalizedText1102 + ": " + tree.SystemData.NazevStanice;
+			retVal += StringTable.jl(1752816639) + AppResources.Text04 + ": " + tree.ConstParam.VyrobniCisloPristrojeText;
 
 			return retVal;
 		  }

@@ -567,7 +567,7 @@ namespace App.Resources
             }
             // activeTree is set after loading, for whichever button was pressed.
             mainWindow.activeTree = ContentData.treeStructure;
-            archiveSelectWindow.Title = UiTexts.Text31 + ResourceLookup.GetString(1752816773) + mainWindow.BuildDeviceHeader(ContentData.treeStructure) + ResourceLookup.GetString(1752816798);
+            archiveSelectWindow.Title = AppResources.Text31 + ResourceLookup.GetString(1752816773) + mainWindow.BuildDeviceHeader(ContentData.treeStructure) + ResourceLookup.GetString(1752816798);
         }
 
         internal void OnReportClick(object sender, RoutedEventArgs e)

@@ -152,7 +152,7 @@ namespace App.Resources
             }
 
 
-            ShowError(LocalizedText.FetchLabel104());
+            ShowError(Strings.FetchLabel104());
             return null;
         }
 
