@@ -615,6 +615,8 @@ public static partial class ConfigTables
         public DataTable Table;
         public string Info;
         public string Extra;
+        public string TableName;
+        public string FileName;
     }
 
 

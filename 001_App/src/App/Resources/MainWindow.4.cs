@@ -578,7 +578,7 @@ namespace App.Resources
                 // file saved for another table is refused.
                 if (table.TableName == tableName)
                 {
-                    loadResult.IsValid = true;
+                    loadResult.Success = true;
                     loadResult.TableName = table.TableName;
                     loadResult.Table = table;
                     loadResult.FileName = dialog.FileName;
@@ -588,7 +588,7 @@ namespace App.Resources
                 else
                 {
                     ShowStatusMessage(Strings.FetchLabel124());
-                    loadResult.IsValid = false;
+                    loadResult.Success = false;
                     return loadResult;
                 }
             }

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -172,105 +173,42 @@ namespace App.Resources
             }
         }
 
-        private sealed class CommandRunner : IAsyncStateMachine
+        internal async Task<structReadData> ExecuteOperationAsync(COMMAND command, SUB_COMMAND subCommand, object[] commandArgs)
         {
-            public int state;
-
-            public AsyncTaskMethodBuilder<structReadData> builder;
-
-            public COMMAND command;
-
-            public SUB_COMMAND subCommand;
-
-            public object[] commandArgs;
-
-            public MainWindow owner;
-
-            private structReadData result;
-
-            private structReadData tempResult;
-
-            private TaskAwaiter<structReadData> awaiter;
-
-            void IAsyncStateMachine.MoveNext()
+            // The break flag is reset before the UI refresh so a break requested
+            // during an earlier command does not carry over.
+            breakPending = false;
+            ApplyUiRefresh();
+            // commandArgs[1] is read only after command and subCommand have matched,
+            // so other commands may pass shorter argument arrays. For this command it
+            // must hold a bool, or the cast throws.
+            bool downloadStarting = COMMAND.READ_ALL_PARAM_POST == command && SUB_COMMAND.plusDATA == subCommand && !(bool)commandArgs[1] && !breakPending;
+            if (downloadStarting && ConnectionWindowInstance != null)
             {
-                int currentState = state;
-                structReadData returnValue;
-                try
-                {
-                    TaskAwaiter<structReadData> operationAwaiter;
-                    if (currentState != 0)
-                    {
-                        // The break flag is reset before the UI refresh so a break requested
-                        // during an earlier command does not carry over.
-                        owner.breakPending = false;
-                        owner.ApplyUiRefresh();
-                        // commandArgs[1] is read only after command and subCommand have matched,
-                        // so other commands may pass shorter argument arrays. For this command it
-                        // must hold a bool, or the cast throws.
-                        bool downloadStarting = COMMAND.READ_ALL_PARAM_POST == command && SUB_COMMAND.plusDATA == subCommand && !(bool)commandArgs[1] && !owner.breakPending;
-                        if (downloadStarting && owner.ConnectionWindowInstance != null)
-                        {
-                            owner.leftPanel.IsEnabled = true;
-                            owner.MainGrid.IsEnabled = true;
-                            owner.ConnectionWindowInstance.dwv.IsEnabled = false;
-                            owner.ConnectionWindowInstance.dxg.IsEnabled = false;
-                            owner.ConnectionWindowInstance.dxl.IsEnabled = false;
-                            owner.ConnectionWindowInstance.dxy.IsEnabled = false;
-                        }
-                        // When the download starts, the panels stay enabled but the connection
-                        // window's lists are locked while it runs.
-                        operationAwaiter = owner.RunOperationAsync(command, subCommand, commandArgs).GetAwaiter();
-                        if (!operationAwaiter.IsCompleted)
-                        {
-                            state = (currentState = 0);
-                            awaiter = operationAwaiter;
-                            CommandRunner machine = this;
-                            builder.AwaitUnsafeOnCompleted(ref operationAwaiter, ref machine);
-                            return;
-                        }
-                    }
-                    else
-                    {
-                        operationAwaiter = awaiter;
-                        awaiter = default(TaskAwaiter<structReadData>);
-                        state = (currentState = -1);
-                    }
-
-                    tempResult = operationAwaiter.GetResult();
-                    result = tempResult;
-                    tempResult = default(structReadData);
-                    owner.CheckReadResult(result);
-                    // This is evaluated again because the break flag can change while the
-                    // operation runs. With a break, the UI is reset instead of keeping the content
-                    // visible.
-                    bool downloadRunning = COMMAND.READ_ALL_PARAM_POST == command && SUB_COMMAND.plusDATA == subCommand && !(bool)commandArgs[1] && !owner.breakPending;
-                    if (downloadRunning)
-                    {
-                        owner.contentBorder.Visibility = Visibility.Visible;
-                    }
-                    else
-                    {
-                        owner.ApplyUiReset();
-                    }
-                    returnValue = result;
-                }
-                catch (Exception ex)
-                {
-                    state = -2;
-                    result = default(structReadData);
-                    builder.SetException(ex);
-                    return;
-                }
-                state = -2;
-                result = default(structReadData);
-                builder.SetResult(returnValue);
+                leftPanel.IsEnabled = true;
+                MainGrid.IsEnabled = true;
+                ConnectionWindowInstance.dwv.IsEnabled = false;
+                ConnectionWindowInstance.dxg.IsEnabled = false;
+                ConnectionWindowInstance.dxl.IsEnabled = false;
+                ConnectionWindowInstance.dxy.IsEnabled = false;
             }
-
-            [DebuggerHidden]
-            void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+            // When the download starts, the panels stay enabled but the connection
+            // window's lists are locked while it runs.
+            structReadData result = await RunOperationAsync(command, subCommand, commandArgs);
+            CheckReadResult(result);
+            // This is evaluated again because the break flag can change while the
+            // operation runs. With a break, the UI is reset instead of keeping the content
+            // visible.
+            bool downloadRunning = COMMAND.READ_ALL_PARAM_POST == command && SUB_COMMAND.plusDATA == subCommand && !(bool)commandArgs[1] && !breakPending;
+            if (downloadRunning)
             {
+                contentBorder.Visibility = Visibility.Visible;
             }
+            else
+            {
+                ApplyUiReset();
+            }
+            return result;
         }
 
         private sealed class LicenseCheckContext

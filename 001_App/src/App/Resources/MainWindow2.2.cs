@@ -28,12 +28,12 @@ namespace App.Resources
         private void OnLoadDataClick(object sender, RoutedEventArgs e)
         {
             var result = controller.LoadTableFromFile(ResourceLookup.jl(1752819935));
-            if (result.mbw)
+            if (result.Success)
             {
-                RecordsGrid.ItemsSource = new DataView(result.mby);
+                RecordsGrid.ItemsSource = new DataView(result.Table);
                 RecordsGrid.SelectedIndex = 0;                
-                controller.ExtraSettings = result.mby;
-                controller.ShowStatusMessage(result.mca); 
+                controller.ExtraSettings = result.Table;
+                controller.ShowStatusMessage(result.Message); 
             }
         }
         public void OnPrintExecuted(object sender, ExecutedRoutedEventArgs e)

@@ -312,7 +312,7 @@ namespace App.Resources
             ConfigTables.TableResult result = this.mainWindow.LoadTableFromFile(ResourceLookup.jl(1752746375));
             // On failure the tables are left untouched. They are cleared only once a load
             // succeeds.
-            if (result.mbw)
+            if (result.Success)
             {
                 for (int i = 0; i < this.tables.Length; i++)
                 {
@@ -321,7 +321,7 @@ namespace App.Resources
                     this.tables[i].Rows.Clear();
                 }
                 DataGrid dg = new DataGrid();
-                dg.ItemsSource = new DataView(result.mby);
+                dg.ItemsSource = new DataView(result.Table);
                 foreach (DataRow row in ((DataView)(dg.ItemsSource)).Table.Rows)
                 {
                     byte le = new TemplateHlavniMapy(row).Mod;
@@ -339,7 +339,7 @@ namespace App.Resources
                 {
                     this.grids[i].ItemsSource = new DataView(this.tables[i]);
                 }
-                this.mainWindow.ShowStatusMessage(result.mca);
+                this.mainWindow.ShowStatusMessage(result.Message);
             }
         }
 

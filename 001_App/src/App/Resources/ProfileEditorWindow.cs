@@ -104,7 +104,7 @@ namespace App.Resources
         {
             ConfigTables.TableResult dr = this.mainWindow.LoadTableFromFile(Constants.IMPORTSQLName);
 
-            if (dr.THEOK)
+            if (dr.Success)
             {
                 // All tables are emptied first so a load replaces the current rows instead of
                 // adding to them. A failed load leaves them untouched.
@@ -115,37 +115,37 @@ namespace App.Resources
 
                 // The file holds one merged table, and each profile's rows are picked out again by
                 // the profile column.
-                DataRow[] dri0 = dr.TheTable.Select(Constants.MAPSMSPROFIL0);
+                DataRow[] dri0 = dr.Table.Select(Constants.MAPSMSPROFIL0);
                 for (int i = 0; i < dri0.Length; i++)
                 {
                     profileTables[0].ImportRow(dri0[i]);
                 }
 
-                DataRow[] dri1 = dr.TheTable.Select(Constants.MAPSMSPROFIL1);
+                DataRow[] dri1 = dr.Table.Select(Constants.MAPSMSPROFIL1);
                 for (int i = 0; i < dri1.Length; i++)
                 {
                     profileTables[1].ImportRow(dri1[i]);
                 }
 
-                DataRow[] dri2 = dr.TheTable.Select(Constants.MAPSMSPROFIL2);
+                DataRow[] dri2 = dr.Table.Select(Constants.MAPSMSPROFIL2);
                 for (int i = 0; i < dri2.Length; i++)
                 {
                     profileTables[2].ImportRow(dri2[i]);
                 }
 
-                DataRow[] dri3 = dr.TheTable.Select(Constants.MAPSMSPROFIL3);
+                DataRow[] dri3 = dr.Table.Select(Constants.MAPSMSPROFIL3);
                 for (int i = 0; i < dri3.Length; i++)
                 {
                     profileTables[3].ImportRow(dri3[i]);
                 }
 
-                DataRow[] dri4 = dr.TheTable.Select(Constants.MAPSMSPROFIL4);
+                DataRow[] dri4 = dr.Table.Select(Constants.MAPSMSPROFIL4);
                 for (int i = 0; i < dri4.Length; i++)
                 {
                     profileTables[4].ImportRow(dri4[i]);
                 }
 
-                DataRow[] dri5 = dr.TheTable.Select(Constants.MAPSMSPROFIL5);
+                DataRow[] dri5 = dr.Table.Select(Constants.MAPSMSPROFIL5);
                 for (int i = 0; i < dri5.Length; i++)
                 {
                     profileTables[5].ImportRow(dri5[i]);
@@ -158,7 +158,7 @@ namespace App.Resources
                     this.profileGrids[i].ItemsSource = new DataView(profileTables[i]);
                 }
 
-                this.mainWindow.ShowStatusMessage(dr.TheFile);
+                this.mainWindow.ShowStatusMessage(dr.Message);
             }
         }
         /// <summary>

@@ -192,7 +192,7 @@ namespace App.Resources
         private void OnLoadClick(object sender, RoutedEventArgs e)
         {
             ConfigTables.TableResult result = mainWindow.LoadTableFromFile(ResourceLookup.jl(1752755302));
-            if (result.IsSuccess)
+            if (result.Success)
             {
                 // The field and the grid's view are both pointed at the loaded table. OnSaveClick
                 // uses the field and GetRulesTable uses the view, so the two must stay the same

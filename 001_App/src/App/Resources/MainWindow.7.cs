@@ -1,0 +1,57 @@
+using System;
+using System.Windows;
+using static Telves.Comms.Core.DataFabric.PARAM;
+
+namespace App.Resources
+{
+    /// <summary>
+    /// The messages and formatting that the windows of this program ask their main window for.
+    /// </summary>
+    public sealed partial class MainWindow : Window
+    {
+        internal void ShowStatusMessage(string message)
+        {
+            StatusText.Text = message;
+        }
+
+        internal void ShowError(string message)
+        {
+            MessageBox.Show(this, message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
+        }
+
+        internal EventReturn PromptUser(string question)
+        {
+            if (MessageBox.Show(this, question, Title, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                return EventReturn.Yes;
+            return EventReturn.No;
+        }
+
+        internal string FormatTimestamp(DateTime time)
+        {
+            return time.ToString("dd.MM.yyyy HH:mm:ss", Culture);
+        }
+
+        internal string FormatDate(DateTime time)
+        {
+            return time.ToString("dd.MM.yyyy", Culture);
+        }
+
+        internal void HandleCommunicationError(Exception ex, bool showMessage)
+        {
+            ShowStatusMessage(ex.Message);
+            if (showMessage)
+                ShowError(ex.Message);
+        }
+
+        // The texts handed in come from the resource accessors, already in the current culture.
+        internal string Translate(string text)
+        {
+            return text;
+        }
+
+        internal void ExitApplication()
+        {
+            Application.Current.Shutdown();
+        }
+    }
+}
