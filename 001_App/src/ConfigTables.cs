@@ -701,7 +701,7 @@ public static partial class ConfigTables
     /// </summary>
     public enum LayoutMode
     {
-        Default, Simple, Search, Finish, Standard, Factory, Service, Setup, Wizard
+        Default, Simple, Search, Finish, Standard, Factory, Service, Setup, Wizard, Expert
     }
 
     public enum ExportFormat

@@ -524,7 +524,7 @@ namespace App.Resources
         internal void SetPanelVisibility(Window window, ConfigTables.PanelKind panel, Visibility visibility)
         {
             // Expert layout overrides the requested visibility and always shows the button.
-            if (CurrentView == LayoutMode.Expert)
+            if (CurrentView == ConfigTables.LayoutMode.Expert)
             {
                 visibility = Visibility.Visible;
             }

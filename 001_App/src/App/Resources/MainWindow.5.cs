@@ -532,7 +532,7 @@ namespace App.Resources
         /// <returns></returns>
         internal string GetTypeShortName(bool HideErrorCode)
         {
-            var ver = this.GetVersion();
+            var ver = GetVersion();
             int startIndex = ver.LastIndexOf('.');
             string result;
             if (startIndex >= 0 && startIndex < ver.Length - 1)
