@@ -543,18 +543,18 @@ public static partial class ConfigTables
     }
     public struct LabelSet
     {
-        public string First;
-        public string Second;
+        public string ChannelNames;
+        public string ReadingNames;
         public string Third;
     }
     public struct ValueSet
     {
-     public string Value1;
-     public string Value2;
-        public string Value3;
-        public string Value4;
-        public string Value5;
-        public string Value6;
+     public string Action;
+     public string FileName;
+        public string KeyType;
+        public string SerialFrom;
+        public string SerialTo;
+        public string ValidTo;
     }
     /// <summary>
     /// Copying this struct copies the list reference, so both copies add to and remove from the
@@ -587,14 +587,14 @@ public static partial class ConfigTables
         public bool ThirdFlag;
     }
     /// <summary>
-    /// Count is set separately; nothing here keeps it equal to the number of rows in Table.
+    /// Index is set separately; nothing here ties it to the rows in Table.
     /// </summary>
     public struct DataBlock
     {
-        public DataSourceKind Source;
+        public DataSourceKind Kind;
         public DataTable Table;
-        public int Count;
-        public string Name;
+        public int Index;
+        public string Value;
     }
     public struct AddressSet
     {
@@ -678,7 +678,8 @@ public static partial class ConfigTables
     public enum ColumnType
     {
         String, Byte, SByte, Char, Short, UShort, Int, UInt, Uint, UInt32, uint32_value, Float, Double, Neg_Double, Hex,
-        hex_ushort_value, byte_value, Integer, SerialNumber, OCELO, Value
+        hex_ushort_value, hex_uint32_value, byte_value, Integer, SerialNumber, OCELO, Value,
+        charValue = Char, ushortValue = UShort, floatValue = Float
     }
 
     /// <summary>
@@ -737,16 +738,6 @@ public static partial class ConfigTables
         None, BoardSerial
     }
 
-    public enum FormatKind
-    {
-        None
-    }
-
-    public struct FormatOptions
-    {
-        public FormatKind Kind;
-    }
-
     /// <summary>
     /// Archive grids of the archive window: the value is the grid's index, 0 to 15.
     /// </summary>
@@ -763,7 +754,7 @@ public static partial class ConfigTables
 
     public enum OptionFlag
     {
-        Raw, Database, AnalogChannel
+        None, Raw, Database, AnalogChannel
     }
 
     public enum DataSourceKind

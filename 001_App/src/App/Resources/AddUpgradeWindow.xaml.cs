@@ -823,7 +823,7 @@ namespace App.Resources
             // second assignment does not change the text, so the cycle ends after one round.
             FilePathTextBox.Text = filePath;
             FilePathTextBox.ToolTip = mainWindow.CreateMessagePanel(filePath);
-            mainWindow.SelectedRecord.FilePath = filePath;
+            mainWindow.SelectedRecord.name = filePath;
         }
 
         internal void UpdateDeviceAvailability()

@@ -584,10 +584,10 @@ namespace App.Resources
                 DateRangeDialog dialog = new DateRangeDialog(gui, false);
                 // Only Interval mode narrows the range. Cancelling or choosing another mode keeps
                 // the full span.
-                bool useRange = dialog.ShowDialog() == true && dialog.state.Mode == ConfigTables.DateRangeMode.Interval;
+                bool useRange = dialog.ShowDialog() == true && dialog.state.rangeMode == ConfigTables.DateRangeMode.Interval;
                 if (useRange)
                 {
-                    range = dialog.state.Range;
+                    range = dialog.state.selectedRange;
                 }
             }
             try
@@ -1582,7 +1582,7 @@ namespace App.Resources
                 bool confirmed = dialog.ShowDialog() == true;
                 if (confirmed)
                 {
-                    ReadArchive(k, dialog.state.Mode, dialog.state.Range);
+                    ReadArchive(k, dialog.state.rangeMode, dialog.state.selectedRange);
                 }
             }
             else

@@ -189,5 +189,16 @@ namespace App.Resources
                 Clipboard.SetText(item.Serial + "\t" + item.Description + "\t" + item.LocID + "\t" + item.ChipID + "\t" + level);
             }
         }
+
+        /// <summary>
+        /// One USB key in the list; the columns bind to these properties.
+        /// </summary>
+        internal sealed class PortItem
+        {
+            public string Serial { get; set; }
+            public string Description { get; set; }
+            public string LocID { get; set; }
+            public string ChipID { get; set; }
+        }
     }
 }

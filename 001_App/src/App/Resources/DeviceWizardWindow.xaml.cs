@@ -954,8 +954,8 @@ namespace App.Resources
             }
             if (sender == WriteConfigButton)
             {
-                ConfigTables.FormatOptions options = default(ConfigTables.FormatOptions);
-                options.Kind = ConfigTables.FormatKind.None;
+                ConfigTables.MenuEntry options = default(ConfigTables.MenuEntry);
+                options.Row = ConfigTables.OptionFlag.None;
                 mainWindow.ExportReportToPdf(null, options, string.Empty, CurrentTree);
             }
         }

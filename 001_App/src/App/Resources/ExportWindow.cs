@@ -338,12 +338,12 @@ namespace App.Resources
                     ushort row = 1;
                     List<string> headerLines = this.mainWindow.BuildReportHeader(this.mainWindow.activeTree);
 
-                    headerLines.Add(Strings.Label084 + this.mainWindow.ViewSettingsState.lzy);
-                    headerLines.Add(Strings.Text044 + this.mainWindow.ViewSettingsState.lzz);
-                    headerLines.Add(global::App.Resources.Resources.LocalizedText091 + this.mainWindow.ViewSettingsState.maa);
-                    headerLines.Add(AppResources.LocalizedString1752771750 + this.mainWindow.ViewSettingsState.mab);
-                    headerLines.Add(global::App.Resources.Resources.LocalizedText093 + this.mainWindow.ViewSettingsState.mac);
-                    headerLines.Add(AppResources.Text06 + this.mainWindow.ViewSettingsState.mad);
+                    headerLines.Add(Strings.Label084 + this.mainWindow.ViewSettingsState.InfoLine1);
+                    headerLines.Add(Strings.Text044 + this.mainWindow.ViewSettingsState.InfoLine2);
+                    headerLines.Add(global::App.Resources.Resources.LocalizedText091 + this.mainWindow.ViewSettingsState.InfoLine3);
+                    headerLines.Add(AppResources.LocalizedString1752771750 + this.mainWindow.ViewSettingsState.InfoLine4);
+                    headerLines.Add(global::App.Resources.Resources.LocalizedText093 + this.mainWindow.ViewSettingsState.InfoLine5);
+                    headerLines.Add(AppResources.Text06 + this.mainWindow.ViewSettingsState.InfoLine6);
                     headerLines.Add(string.Empty);
                     for (int l = 0; l < headerLines.Count; l++)
                     {

@@ -347,19 +347,19 @@ namespace App.Resources
                     // but currentDirectory is only updated further down, so these refreshes still
                     // list the previous folder; the RefreshFileList call after the directory is
                     // set produces the list that counts.
-                    this.modeRadioFirst.IsChecked = setting.max == ConfigTables.SelectionMode2.First;
-                    this.modeRadioSecond.IsChecked = setting.max == ConfigTables.SelectionMode2.Second;
-                    this.modeRadioThird.IsChecked = setting.max == ConfigTables.SelectionMode2.Third;
+                    this.modeRadioFirst.IsChecked = setting.Selection == ConfigTables.SelectionMode2.First;
+                    this.modeRadioSecond.IsChecked = setting.Selection == ConfigTables.SelectionMode2.Second;
+                    this.modeRadioThird.IsChecked = setting.Selection == ConfigTables.SelectionMode2.Third;
 
-                    this.noFilterRadio.IsChecked = !setting.may;
-                    this.filterRadio.IsChecked = setting.may;
+                    this.noFilterRadio.IsChecked = !setting.FirstFlag;
+                    this.filterRadio.IsChecked = setting.FirstFlag;
 
-                    this.sortAscendingRadio.IsChecked = !setting.mba;
-                    this.sortDescendingRadio.IsChecked = setting.mba;
+                    this.sortAscendingRadio.IsChecked = !setting.ThirdFlag;
+                    this.sortDescendingRadio.IsChecked = setting.ThirdFlag;
 
-                    // The device's maz flag disagrees with may, so the user gets a status warning,
+                    // The device's SecondFlag flag disagrees with FirstFlag, so the user gets a status warning,
                     // but loading still continues.
-                    if (setting.maz != setting.may)
+                    if (setting.SecondFlag != setting.FirstFlag)
                     {
                         this.mainWindow.ShowStatusMessage(ResourceLookup.jl(1752809695));
                     }
@@ -367,12 +367,12 @@ namespace App.Resources
                     string[] directories = Directory.GetDirectories(directory);
                     for (int i = 0; i < directories.Length; i++)
                     {
-                        // The first folder, in GetDirectories order, whose path contains maw, mav
-                        // and the marker picked by may. If none matches, directory stays the base
+                        // The first folder, in GetDirectories order, whose path contains Default, Value
+                        // and the marker picked by FirstFlag. If none matches, directory stays the base
                         // folder.
-                        if (directories[i].Contains(setting.maw) && directories[i].Contains(setting.mav))
+                        if (directories[i].Contains(setting.Default) && directories[i].Contains(setting.Value))
                         {
-                            if (setting.may)
+                            if (setting.FirstFlag)
                             {
                                 if (directories[i].Contains(ResourceLookup.jl(1752809600)))
                                 {
@@ -423,9 +423,9 @@ namespace App.Resources
 
             // Any nonzero display value counts as true.
             if (structure.ConstParam.display == 0)
-                setting.maz = false;
+                setting.SecondFlag = false;
             else
-                setting.maz = true;
+                setting.SecondFlag = true;
 
             string appVersion = structure.ConstParam.VerzeAppFW;
 
@@ -441,72 +441,72 @@ namespace App.Resources
             // the last matching block wins. If none match, the fields keep their default values.
             if (appVersion.Contains(versionA))
             {
-                setting.mba = false;
-                setting.mau = versionA;
-                setting.mav = ResourceLookup.jl(1752825727);
-                setting.max = ConfigTables.SelectionMode2.First;
-                setting.maw = ResourceLookup.jl(1752825715);
+                setting.ThirdFlag = false;
+                setting.Name = versionA;
+                setting.Value = ResourceLookup.jl(1752825727);
+                setting.Selection = ConfigTables.SelectionMode2.First;
+                setting.Default = ResourceLookup.jl(1752825715);
             }
 
             if (appVersion.Contains(versionB))
             {
-                setting.mba = false;
-                setting.mau = versionB;
-                setting.mav = ResourceLookup.jl(1752825727);
-                setting.max = ConfigTables.SelectionMode2.First;
-                setting.maw = ResourceLookup.jl(1752825715);
+                setting.ThirdFlag = false;
+                setting.Name = versionB;
+                setting.Value = ResourceLookup.jl(1752825727);
+                setting.Selection = ConfigTables.SelectionMode2.First;
+                setting.Default = ResourceLookup.jl(1752825715);
             }
 
             if (appVersion.Contains(versionC))
             {
-                setting.mba = true;
-                setting.mau = versionC;
-                setting.mav = ResourceLookup.jl(1752825605);
-                setting.max = ConfigTables.SelectionMode2.First;
-                setting.maw = ResourceLookup.jl(1752825715);
+                setting.ThirdFlag = true;
+                setting.Name = versionC;
+                setting.Value = ResourceLookup.jl(1752825605);
+                setting.Selection = ConfigTables.SelectionMode2.First;
+                setting.Default = ResourceLookup.jl(1752825715);
             }
 
             if (appVersion.Contains(versionD))
             {
-                setting.mba = true;
-                setting.mau = versionD;
-                setting.mav = ResourceLookup.jl(1752825605);
-                setting.max = ConfigTables.SelectionMode2.Second;
-                setting.maw = ResourceLookup.jl(1752825620);
+                setting.ThirdFlag = true;
+                setting.Name = versionD;
+                setting.Value = ResourceLookup.jl(1752825605);
+                setting.Selection = ConfigTables.SelectionMode2.Second;
+                setting.Default = ResourceLookup.jl(1752825620);
             }
 
             if (appVersion.Contains(versionE))
             {
-                setting.mba = false;
-                setting.mau = versionE;
-                setting.mav = ResourceLookup.jl(1752825646);
-                setting.max = ConfigTables.SelectionMode2.Second;
-                setting.maw = ResourceLookup.jl(1752825620);
+                setting.ThirdFlag = false;
+                setting.Name = versionE;
+                setting.Value = ResourceLookup.jl(1752825646);
+                setting.Selection = ConfigTables.SelectionMode2.Second;
+                setting.Default = ResourceLookup.jl(1752825620);
             }
 
             if (appVersion.Contains(versionF))
             {
-                setting.mba = false;
-                setting.mau = versionF;
-                setting.mav = ResourceLookup.jl(1752825634);
-                setting.max = ConfigTables.SelectionMode2.Third;
-                setting.maw = ResourceLookup.jl(1752825654);
+                setting.ThirdFlag = false;
+                setting.Name = versionF;
+                setting.Value = ResourceLookup.jl(1752825634);
+                setting.Selection = ConfigTables.SelectionMode2.Third;
+                setting.Default = ResourceLookup.jl(1752825654);
             }
 
             if (appVersion.Contains(versionG))
             {
-                setting.mba = true;
-                setting.mau = versionG;
-                setting.mav = ResourceLookup.jl(1752825605);
-                setting.max = ConfigTables.SelectionMode2.Third;
-                setting.maw = ResourceLookup.jl(1752825654);
+                setting.ThirdFlag = true;
+                setting.Name = versionG;
+                setting.Value = ResourceLookup.jl(1752825605);
+                setting.Selection = ConfigTables.SelectionMode2.Third;
+                setting.Default = ResourceLookup.jl(1752825654);
             }
 
-            // The may flag is set by its own marker, apart from the version match, and only ever
+            // The FirstFlag flag is set by its own marker, apart from the version match, and only ever
             // turns it on.
             if (appVersion.Contains(ResourceLookup.jl(1752825800)))
             {
-                setting.may = true;
+                setting.FirstFlag = true;
             }
 
             return setting;

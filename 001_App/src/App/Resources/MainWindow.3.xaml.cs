@@ -611,7 +611,7 @@ namespace App.Resources
                         if (profilePanel.ShowDialog().GetValueOrDefault() == true)
                         {
                             Cas_Od_Do elgasOdDo = new Cas_Od_Do();
-                            ConfigTables.DateRangeMode ioChannel = profilePanel.state.RangeMode;
+                            ConfigTables.DateRangeMode ioChannel = profilePanel.state.rangeMode;
                             switch (ioChannel)
                             {
                                 case ConfigTables.DateRangeMode.All:
@@ -622,8 +622,8 @@ namespace App.Resources
                                     }
                                 case ConfigTables.DateRangeMode.Interval:
                                     {
-                                        elgasOdDo.casOd = profilePanel.state.Interval.casOd;
-                                        elgasOdDo.casDo = profilePanel.state.Interval.casDo;
+                                        elgasOdDo.casOd = profilePanel.state.selectedRange.casOd;
+                                        elgasOdDo.casDo = profilePanel.state.selectedRange.casDo;
                                         break;
                                     }
                                 // None leaves casOd and casDo at their defaults and still sends

@@ -139,7 +139,7 @@ namespace App.Resources {
 
                     var report = default(ConfigTables.MenuEntry);
                     report.Row = ConfigTables.OptionFlag.AnalogChannel;
-                    report.map = channel;
+                    report.Value = channel;
                     // The operation's dataObject is expected to be a List<string>; any other type
                     // throws InvalidCastException here.
                     report.Options = (List<string>)result.dataObject;

@@ -306,7 +306,7 @@ namespace App.Resources
                 // Existing rows are cleared first, so a load replaces the map rather than adding
                 // to it.
                 for (int i = 0; i < Tables.Length; i++) Tables[i].Rows.Clear();
-                DataGrid wrk1 = new DataGrid(); wrk1.ItemsSource = new DataView(wrk.Data);
+                DataGrid wrk1 = new DataGrid(); wrk1.ItemsSource = new DataView(wrk.Table);
                 foreach (DataRow var in ((DataView)wrk1.ItemsSource).Table.Rows)
                 {
                     TemplateModbusMapa wrk2 = new TemplateModbusMapa(var);

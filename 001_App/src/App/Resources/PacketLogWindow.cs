@@ -132,8 +132,19 @@ namespace App.Resources
             {
                 selectedIndex = this.PacketList.SelectedIndex;
             }
-            this.mainWindow.SelectedRecord.PacketIndex = selectedIndex;
+            this.mainWindow.SelectedRecord.count = selectedIndex;
             this.SelectedIndexLabel.Content = ResourceLookup.GetString(1752820187) + selectedIndex.ToString();
+        }
+
+        /// <summary>
+        /// One packet of the log as listed: its position and the first three fields of its text.
+        /// </summary>
+        internal sealed class LogRow
+        {
+            public int Index { get; set; }
+            public string Time { get; set; }
+            public string Source { get; set; }
+            public string Data { get; set; }
         }
     }
 }

@@ -277,26 +277,26 @@ namespace App.Resources
         private void OnReloadClick(object sender, RoutedEventArgs e)
         {
             var dataRow = this.mainWindow.LoadTableFromFile(ResourceLookup.jl(1752755879));
-            if (dataRow.mbw)
+            if (dataRow.Success)
             {
                 for (int k2 = 0; k2 < this.tables.Length; k2++)
                     this.tables[k2].Rows.Clear();
                 // The four filters must split the merged table back into the same four tables the
                 // export merged. Existing rows are cleared only inside this branch.
-                DataRow[] tableDenni = dataRow.mby.Select(ResourceLookup.jl(1752806819));
+                DataRow[] tableDenni = dataRow.Table.Select(ResourceLookup.jl(1752806819));
                 for (int l = 0; l < tableDenni.Length; l++) this.tables[0].ImportRow(tableDenni[l]);
-                DataRow[] dataRows = dataRow.mby.Select(ResourceLookup.jl(1752756050));
+                DataRow[] dataRows = dataRow.Table.Select(ResourceLookup.jl(1752756050));
                 for (int i = 0; i < dataRows.Length; i++) this.tables[1].ImportRow(dataRows[i]);
-                DataRow[] dataArray = dataRow.mby.Select(ResourceLookup.jl(1752756092));
+                DataRow[] dataArray = dataRow.Table.Select(ResourceLookup.jl(1752756092));
                 for (int i2 = 0; i2 < dataArray.Length; i2++) this.tables[2].ImportRow(dataArray[i2]);
-                DataRow[] data = dataRow.mby.Select(ResourceLookup.jl(1752755982));
+                DataRow[] data = dataRow.Table.Select(ResourceLookup.jl(1752755982));
                 for (int k2 = 0; k2 < data.Length; k2++) this.tables[3].ImportRow(data[k2]);
                 // New DataViews make the grids show the reloaded rows, and the header controls are
                 // then refreshed from them.
                 for (int l = 0; l < this.grids.Length; l++)
                     this.grids[l].ItemsSource = new DataView(this.tables[l]);
                 this.UpdateHeaderFields();
-                this.mainWindow.ShowStatusMessage(dataRow.mca);
+                this.mainWindow.ShowStatusMessage(dataRow.Message);
             }
         }
 
