@@ -123,7 +123,7 @@ namespace App.Resources
 			PathLabel.Content = string.Empty;
 			PathLabel.ToolTip = null;
 			DisableButtons();
-			mainWindow.ShowError(LocalizedText.FetchLabel124());
+			mainWindow.ShowError(Strings.FetchLabel124());
 			mainWindow.ClearErrorState();
 		}
 
@@ -406,7 +406,7 @@ namespace App.Resources
 			}
 			// Called once after all the tables for this click have been assigned.
 			archiveWindow.UpdateButtonStates();
-			archiveWindow.Title = LocalizedText.Text31 + ResourceLookup.GetString(1752816773) + mainWindow.BuildDeviceHeader(mainWindow.activeTree) + ResourceLookup.GetString(1752816798);
+			archiveWindow.Title = AppResources.Text31 + ResourceLookup.GetString(1752816773) + mainWindow.BuildDeviceHeader(mainWindow.activeTree) + ResourceLookup.GetString(1752816798);
 		}
 
 		/// <summary>
@@ -460,10 +460,10 @@ namespace App.Resources
 				{
 					// Both parameter tabs are removed first, so at most one archived-parameters
 					// page is open after this.
-					mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.Parameters));
-					mainWindow.RemoveTab(mainWindow.GetTabLabel(AppEnums.ButtonId.ArchivedParameters));
+					mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.Parameters));
+					mainWindow.RemoveTab(mainWindow.GetTabLabel(ConfigTables.ButtonId.ArchivedParameters));
 					mainWindow.DetailView = new DetailPage(mainWindow, treeDefinition, treeValues);
-					mainWindow.OpenPage(AppEnums.ButtonId.ArchivedParameters, mainWindow.DetailView);
+					mainWindow.OpenPage(ConfigTables.ButtonId.ArchivedParameters, mainWindow.DetailView);
 					// When set, this window closes and the license window, if any, is minimized so
 					// the new page is in view.
 					bool flag4 = minimizeOnSave;

@@ -219,7 +219,7 @@ namespace App.Resources {
             actionPanel.IsEnabled = false;
             // Load is enabled only when ValidateInput reports duj false and the text is exactly 10
             // characters long.
-            if (!mainWindow.ValidateInput(serialTextBox, AppEnums.ColumnType.UInt32).duj && serialTextBox.Text.Length == 10) {
+            if (!mainWindow.ValidateInput(serialTextBox, ConfigTables.ColumnType.UInt32).duj && serialTextBox.Text.Length == 10) {
                 loadButton.IsEnabled = true;
             } else {
                 loadButton.IsEnabled = false;
@@ -429,7 +429,7 @@ namespace App.Resources {
                 if (dialog.ShowDialog() == true) {
                     if (fileName != null && fileName.Length > 0 && connector.Devices[GetSelectedDeviceIndex()].contentDT.streamDtFile != null) {
                         File.WriteAllBytes(dialog.FileName, connector.Devices[GetSelectedDeviceIndex()].contentDT.streamDtFile.ToArray());
-                        mainWindow.NotifyFileSaved(dialog.FileName, LocalizedText.LocalizedString1752771303());
+                        mainWindow.NotifyFileSaved(dialog.FileName, AppResources.LocalizedString1752771303());
                     }
                 }
             }
@@ -688,7 +688,7 @@ namespace App.Resources {
         }
 
         internal uint GetSerialNumber() {
-            return (uint)mainWindow.ValidateInput(serialTextBox, AppEnums.ColumnType.UInt32).duk;
+            return (uint)mainWindow.ValidateInput(serialTextBox, ConfigTables.ColumnType.UInt32).duk;
         }
 
         /// <summary>

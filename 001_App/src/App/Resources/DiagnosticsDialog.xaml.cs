@@ -23,7 +23,7 @@ namespace App.Resources
 
         MainWindow _ComPortCommand;
 
-        public AppEnums.ButtonId Mode;
+        public ConfigTables.ButtonId Mode;
 
         /// <summary>
         /// When isAdmin is true, the button that re-reads diagnostics from the device is disabled.
@@ -36,7 +36,7 @@ namespace App.Resources
 
             ArchiveLabel.Visibility = Visibility.Hidden;
             ArchiveGrid.Visibility = Visibility.Hidden;
-            Mode = AppEnums.ButtonId.isGettingDiags;
+            Mode = ConfigTables.ButtonId.isGettingDiags;
             if (isAdmin)
                 butGlobalDiagnostics.IsEnabled = false;
 
@@ -188,7 +188,7 @@ namespace App.Resources
 
                     ShowContent(new ContentDT(readData2.memoryStream, true));
 
-                    _ComPortCommand.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752771303());
+                    _ComPortCommand.ShowStatusMessage(AppResources.LocalizedString1752771303());
                 }
             }
             catch (Exception ExpI)

@@ -49,8 +49,8 @@ namespace App.Resources
                 while (enumerator.MoveNext())
                 {
                     var name = ((ResXDataNode)enumerator.Value).Name;
-                    object val = SoftwareAddRootProgram.ResourceManager().GetObject(name);
-                    if (val.GetType() == typeof(string) && SoftwareAddRootProgram.ResourceManager().GetString(name) == text)
+                    object val = global::App.Resources.Resources.ResourceManager().GetObject(name);
+                    if (val.GetType() == typeof(string) && global::App.Resources.Resources.ResourceManager().GetString(name) == text)
                     {
                         res = name;
                         break;
@@ -170,7 +170,7 @@ namespace App.Resources
                         return tri.ConstParam.VyrobniCisloPristrojeText + "_" + tri.SystemData.NazevStaniceJakoCesta;
                 }
             // A null tree or an unhandled name type yields the default text.
-            return SoftwareAddRootProgram.Text158;
+            return Strings.Text158;
         }
 
         internal void ScrollToSelectedRow(DataGrid dataGrid)
@@ -288,7 +288,7 @@ namespace App.Resources
                 if (DateTime.Now > currentLock.ExpireTime)
                 {
                     Mouse.OverrideCursor = null;
-                    ShowStatusMessage(Telves.Comms.Core.ResourceString.GetString("MessageBoxExpirXters") + "\n\n" + SoftwareAddRootProgram.GetText03() + "\n" + FormatDate(currentLock.ExpireTime));
+                    ShowStatusMessage(Telves.Comms.Core.ResourceString.GetString("MessageBoxExpirXters") + "\n\n" + AppResources.GetText03() + "\n" + FormatDate(currentLock.ExpireTime));
                     return;
                 }
                 else
@@ -301,7 +301,7 @@ namespace App.Resources
             catch (Exception exce)
             {
                 Mouse.OverrideCursor = null;
-                ShowStatusMessage(SoftwareAddRootProgram.LocalizedString1752769033 + ResourceLookup.jl(1752818195) + Telves.Comms.Core.ResourceString.GetString("MessageBoxIdentifyErr") + "\n" + exce.Message);
+                ShowStatusMessage(AppResources.LocalizedString1752769033 + ResourceLookup.jl(1752818195) + Telves.Comms.Core.ResourceString.GetString("MessageBoxIdentifyErr") + "\n" + exce.Message);
             }
 
         }
@@ -316,14 +316,14 @@ namespace App.Resources
                 // has CheckLicense loaded it.
                 if (!HaspInfo.Je_VYVOJ_CELY)
                 {
-                    licenseWindow.Title += ResourceLookup.jl(1752809257) + SoftwareAddRootProgram.Text011 + ResourceLookup.jl(1752816712) + FormatDate(currentLock.ExpireTime) + ResourceLookup.jl(1752816639) + SoftwareAddRootProgram.LocalizedText205 + ResourceLookup.jl(1752816815) + SoftwareAddRootProgram.LocalizedString1752770728.ToLower() + ResourceLookup.jl(1752816712) + currentLock.NumberOfUse.ToString();
+                    licenseWindow.Title += ResourceLookup.jl(1752809257) + Strings.Text011 + ResourceLookup.jl(1752816712) + FormatDate(currentLock.ExpireTime) + ResourceLookup.jl(1752816639) + Strings.LocalizedText205 + ResourceLookup.jl(1752816815) + AppResources.LocalizedString1752770728.ToLower() + ResourceLookup.jl(1752816712) + currentLock.NumberOfUse.ToString();
                 }
 
                 licenseWindow.Show();
             }
             else
             {
-                ShowStatusMessage(SoftwareAddRootProgram.LocalizedText145() + ResourceLookup.jl(1752816773) + SoftwareAddRootProgram.LocalizedString1752769033 + ResourceLookup.jl(1752816798));
+                ShowStatusMessage(Strings.LocalizedText145() + ResourceLookup.jl(1752816773) + AppResources.LocalizedString1752769033 + ResourceLookup.jl(1752816798));
             }
         }
 
@@ -449,59 +449,59 @@ namespace App.Resources
         /// Builds nine archive requests in a fixed order, each with a default Range. The values
         /// 256, 512, 16384, 32768 and 65536 named in GetSubCommandName have no request here.
         /// </summary>
-        internal List<AppEnums.ArchiveRequest> CreateArchiveRequests()
+        internal List<ConfigTables.ArchiveRequest> CreateArchiveRequests()
         {
-            var itms = new List<AppEnums.ArchiveRequest>();
+            var itms = new List<ConfigTables.ArchiveRequest>();
 
-            var el2Mit = new AppEnums.ArchiveRequest();
+            var el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = SUB_COMMAND.EL2_DATA_KONTROL_READ_ALL;
             el2Mit.ArchiveType = ARCHIVETYPE.CONTROL;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = SUB_COMMAND.EL2_DATA_INTERVALOVA_READ_ALL;
             el2Mit.ArchiveType = ARCHIVETYPE.INTERVAL;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = SUB_COMMAND.EL2_DATA_UKTASKOVA_READ_ALL;
             el2Mit.ArchiveType = ARCHIVETYPE.UKTASK;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x1000;
             el2Mit.ArchiveType = ARCHIVETYPE.F1;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x0080;
             el2Mit.ArchiveType = ARCHIVETYPE.SPOTR;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = SUB_COMMAND.EL2_DATA_UDALOST_READ_ALL;
             el2Mit.ArchiveType = ARCHIVETYPE.UDALOST;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x0800;
             el2Mit.ArchiveType = ARCHIVETYPE.KALIBRACE;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x2000;
             el2Mit.ArchiveType = ARCHIVETYPE.EV;
             el2Mit.Range = default(Cas_Od_Do);
             itms.Add(el2Mit);
 
-            el2Mit = new AppEnums.ArchiveRequest();
+            el2Mit = new ConfigTables.ArchiveRequest();
             el2Mit.SubCommand = (SUB_COMMAND)0x0400;
             el2Mit.ArchiveType = ARCHIVETYPE.BUD2;
             el2Mit.Range = default(Cas_Od_Do);

@@ -36,7 +36,7 @@ namespace App.Resources
     {
         private MainWindow controller;
         private DataTable exportTable;
-        public AppEnums.ButtonId logger;
+        public ConfigTables.ButtonId logger;
         internal bool lastCommandSucceeded;
         private readonly CommunicationChannelFactory channelFactory;
         private int retryCount;
@@ -196,7 +196,7 @@ namespace App.Resources
                                 ElgasIIDevice device = this.controller.GetDeviceFromExecutor(sender);
                                 bool hasDevice = device != null && device.InformaceZabezpeceniPristroj != null;
                                 if (hasDevice) {
-                                    this.LogMessage(LocalizedStrings.LocalizedText84(), device.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString());
+                                    this.LogMessage(Strings.LocalizedText84(), device.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString());
                                 }
                             } break;
                         case TYPEERRORCOMMUNICATION.DateTimeRequest:
@@ -328,23 +328,23 @@ namespace App.Resources
         {
             this.CommandBox.Items.Clear();
             ComboBoxItem saldoItem = new ComboBoxItem();
-            saldoItem.Content = LocalizedStrings.Label160;
+            saldoItem.Content = Strings.Label160;
             saldoItem.Tag = COMMAND.PreSALDO;
             this.CommandBox.Items.Add(saldoItem);
             ComboBoxItem tradeNumberItem = new ComboBoxItem();
-            tradeNumberItem.Content = LocalizedStrings.LocalizedText1562;
+            tradeNumberItem.Content = global::App.Resources.Resources.LocalizedText1562;
             tradeNumberItem.Tag = COMMAND.ObchodniCislo;
             this.CommandBox.Items.Add(tradeNumberItem);
             ComboBoxItem dateTimeItem = new ComboBoxItem();
-            dateTimeItem.Content = LocalizedStrings.LocalizedText2;
+            dateTimeItem.Content = Strings.LocalizedText2;
             dateTimeItem.Tag = COMMAND.DatumHodinyInt;
             this.CommandBox.Items.Add(dateTimeItem);
             ComboBoxItem alarmItem = new ComboBoxItem();
-            alarmItem.Content = LocalizedStrings.LocalizedString1752769946;
+            alarmItem.Content = AppResources.LocalizedString1752769946;
             alarmItem.Tag = COMMAND.AlarmBitTotal;
             this.CommandBox.Items.Add(alarmItem);
             ComboBoxItem pulseItem = new ComboBoxItem();
-            pulseItem.Content = LocalizedStrings.Text46;
+            pulseItem.Content = AppResources.Text46;
             pulseItem.Tag = COMMAND.PerioduzariJednotsaPulsu;
             this.CommandBox.Items.Add(pulseItem);
             ComboBoxItem lineStateItem = new ComboBoxItem();
@@ -392,43 +392,43 @@ namespace App.Resources
         {
             this.SecondCombo.Items.Clear();
             var readItem = new ComboBoxItem();
-            readItem.Content = LocalizedStrings.GetLocalizedText154();
+            readItem.Content = global::App.Resources.Resources.GetLocalizedText154();
             readItem.Tag = SUB_COMMAND.Cteni;
             this.SecondCombo.Items.Add(readItem);
             var hardResetItem = new ComboBoxItem();
-            hardResetItem.Content = LocalizedStrings.Text33;
+            hardResetItem.Content = AppResources.Text33;
             hardResetItem.Tag = SUB_COMMAND.HardReset;
             this.SecondCombo.Items.Add(hardResetItem);
             var softResetItem = new ComboBoxItem();
-            softResetItem.Content = LocalizedStrings.Text34;
+            softResetItem.Content = AppResources.Text34;
             softResetItem.Tag = SUB_COMMAND.SoftReset;
             this.SecondCombo.Items.Add(softResetItem);
             var descriptionItem = new ComboBoxItem();
-            descriptionItem.Content = LocalizedStrings.Text35;
+            descriptionItem.Content = AppResources.Text35;
             descriptionItem.Tag = SUB_COMMAND.PopisovyKit;
             this.SecondCombo.Items.Add(descriptionItem);
             var reportReturnItem = new ComboBoxItem();
-            reportReturnItem.Content = LocalizedStrings.Text37;
+            reportReturnItem.Content = AppResources.Text37;
             reportReturnItem.Tag = SUB_COMMAND.ZnovuNavratAktualnihoZpravodaje;
             SecondCombo.Items.Add(reportReturnItem);
             var nfcOffItem = new ComboBoxItem();
-            nfcOffItem.Content = LocalizedStrings.Text36;
+            nfcOffItem.Content = AppResources.Text36;
             nfcOffItem.Tag = SUB_COMMAND.ZrychlenaKomunikaceNFCOff;
             SecondCombo.Items.Add(nfcOffItem);
             var nfcOnItem = new ComboBoxItem();
-            nfcOnItem.Content = LocalizedStrings.Text322;
+            nfcOnItem.Content = AppResources.Text322;
             nfcOnItem.Tag = SUB_COMMAND.ZrychlenaKomunikaceNFCOn;
             SecondCombo.Items.Add(nfcOnItem);
             var rs485OffItem = new ComboBoxItem();
-            rs485OffItem.Content = LocalizedStrings.Text44;
+            rs485OffItem.Content = AppResources.Text44;
             rs485OffItem.Tag = SUB_COMMAND.ZrychlenaKomunikaceRS485Off;
             SecondCombo.Items.Add(rs485OffItem);
             var rs485OnItem = new ComboBoxItem();
-            rs485OnItem.Content = LocalizedStrings.Text43;
+            rs485OnItem.Content = AppResources.Text43;
             rs485OnItem.Tag = SUB_COMMAND.ZrychlenaKomunikaceRS485On;
             SecondCombo.Items.Add(rs485OnItem);
             var fastOnItem = new ComboBoxItem();
-            fastOnItem.Content = LocalizedStrings.Text40;
+            fastOnItem.Content = AppResources.Text40;
             fastOnItem.Tag = SUB_COMMAND.ZrychlenaKomunikaceOn;
             SecondCombo.Items.Add(fastOnItem);
             SecondCombo.SelectedIndex = 0;

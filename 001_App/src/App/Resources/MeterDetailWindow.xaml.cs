@@ -62,7 +62,7 @@ namespace App.Resources {
                 correction2 = ToCorrectionData(device.FlashKorekcniCitac2);
             }
 
-            if (this.mainWindow.CurrentView == ConfigTables.DisplayMode2.Service) {
+            if (this.mainWindow.CurrentView == ConfigTables.LayoutMode.Service) {
                 dumpGrid.Visibility = Visibility.Visible;
                 FillDump();
             } else {
@@ -135,11 +135,11 @@ namespace App.Resources {
                         result = await mainWindow.ExecuteOperationAsync(ReadCommand, ReadModeThreeSubCommand, arguments);
                     }
 
-                    mainWindow.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752771303());
+                    mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
 
                     var report = default(ConfigTables.MenuEntry);
                     report.Row = ConfigTables.OptionFlag.AnalogChannel;
-                    report.map = channel;
+                    report.Value = channel;
                     // The operation's dataObject is expected to be a List<string>; any other type
                     // throws InvalidCastException here.
                     report.Options = (List<string>)result.dataObject;
@@ -274,7 +274,7 @@ namespace App.Resources {
             }
             // When no set bit has a text, a fixed label is shown instead of an empty box.
             if (result.Length == 0) {
-                result = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Label157;
+                result = Strings.Label157;
             }
             return result;
         }

@@ -24,7 +24,7 @@ namespace App.Resources
         private List<DevExpress.Xpf.Charts.LineSeries2D> series = new List<DevExpress.Xpf.Charts.LineSeries2D>();
         private Telves.Comms.Core.DataFabric.PARAM.ActualStructure actualStructure;
         private ushort parameterCrc;
-        public ConfigTables.DisplayMode CurrentMode;
+        public ConfigTables.ButtonId CurrentMode;
         private MainWindow mainWindow;
         private DataTable exportTable = new DataTable();
         internal int selectedIndex = -1;
@@ -91,7 +91,7 @@ namespace App.Resources
 
             AxisX2D actualAxisX2D = this.diagram.ActualAxisX;
             AxisTitle axisTitle = new AxisTitle();
-            axisTitle.Content = Strings.Text67;
+            axisTitle.Content = AppResources.Text67;
             axisTitle.FontSize = 22.0;
             actualAxisX2D.Title = axisTitle;
             AxisY2D actualAxisY = this.diagram.ActualAxisY;
@@ -157,11 +157,11 @@ namespace App.Resources
         internal async Task ReloadAsync()
         {
             this.mainWindow.ReloadAll();
-            this.mainWindow.RemoveTab(this.mainWindow.GetTabLabel(ConfigTables.DisplayMode.Normal));
+            this.mainWindow.RemoveTab(this.mainWindow.GetTabLabel(ConfigTables.ButtonId.Normal));
             Telves.Comms.Core.Drivers.structReadData structReadData = await this.mainWindow.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.COMM_READ_STRUCTURE, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.BASIC_CONFIG, (object[]) null);
             this.mainWindow.ConnectionWindowInstance = new ParameterChartWindow(this.mainWindow,
                 Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(structReadData.souborDT, false));
-            this.mainWindow.OpenPage(ConfigTables.DisplayMode.Normal, this.mainWindow.ConnectionWindowInstance);
+            this.mainWindow.OpenPage(ConfigTables.ButtonId.Normal, this.mainWindow.ConnectionWindowInstance);
             this.IsLoadPending = false;
             this.mainWindow.ShowStatusMessage(Strings.LocalizedText122 + "to otvorilo ESII program z PC, pre čítanie konfigurácie" + Strings.Label158);
         }
@@ -199,7 +199,7 @@ namespace App.Resources
         internal void BuildHistoryColumns()
         {
             this.HistoryTable = new DataTable();
-            this.HistoryTable.Columns.Add(Strings.Text67, typeof(string));
+            this.HistoryTable.Columns.Add(AppResources.Text67, typeof(string));
             for (int i = 0; i < this.actualStructure.Nodes.Count; ++i)
                 this.HistoryTable.Columns.Add(new DataColumn(this.actualStructure.Nodes[i].Mark, typeof(string)));
         }
@@ -228,12 +228,12 @@ namespace App.Resources
         private void ActionButton_Click(object sender, RoutedEventArgs e)
         {
             this.IsSilent = true;
-            this.RunActionAsync(sender, ConfigTables.DisplayMode.OnDemand, false, true);
+            this.RunActionAsync(sender, ConfigTables.ButtonId.OnDemand, false, true);
         }
 
         internal async void RunActionAsync(
             object sender,
-            ConfigTables.DisplayMode mode,
+            ConfigTables.ButtonId mode,
             bool showDialog,
             bool confirm)
         {
@@ -391,8 +391,8 @@ namespace App.Resources
                 this.isEdited = true;
                 // When validation fails, EditedValue keeps its previous value. That previous value
                 // is what gets written into the cell.
-                if (!this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.FieldIndex.Value).HasError)
-                    this.EditedValue = (double) this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.FieldIndex.Value).Value;
+                if (!this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).HasError)
+                    this.EditedValue = (double) this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).Value;
                 ((DataRowView) this.ParameterGrid.SelectedItem).Row.SetField<double>(2, this.EditedValue);
             }
             else
@@ -405,8 +405,8 @@ namespace App.Resources
             // the value to the device, and No restores the value saved on selection.
             if (e.EditAction == DataGridEditAction.Commit && this.isEdited)
             {
-                if (this.mainWindow.PromptUser(Strings.Text202 + StringTable.Get(1752816815) + Strings.LocalizedString1752772332()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes)
-                    this.RunActionAsync(this.SendButton, ConfigTables.DisplayMode.OnDemand, false, true);
+                if (this.mainWindow.PromptUser(AppResources.Text202 + StringTable.Get(1752816815) + AppResources.LocalizedString1752772332()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes)
+                    this.RunActionAsync(this.SendButton, ConfigTables.ButtonId.OnDemand, false, true);
                 else
                     ((DataRowView) this.ParameterGrid.SelectedItem).Row.SetField<double>(2, this.LastValue);
                 // The Value column is locked again whether or not the write was confirmed.
@@ -507,7 +507,7 @@ namespace App.Resources
                 {
                     string path = this.mainWindow.ActiveVersion + this.mainWindow.BuildStationName(Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.ID_GRAPHIA, this.mainWindow.CurrentTreeStructure) + "\\" + Strings.Label158 + Strings.DataFileName;
                     this.mainWindow.ExportToExcel(this.exportTable, path);
-                    this.mainWindow.NotifyFileSaved(path, Strings.LocalizedString1752771303());
+                    this.mainWindow.NotifyFileSaved(path, AppResources.LocalizedString1752771303());
                 }
                 if (sender == this.ExportTextButton)
                 {
@@ -521,7 +521,7 @@ namespace App.Resources
                     txtExport.ActionAfterExport = Spire.DataExport.Common.ActionType.None;
                     string path = this.mainWindow.ActiveVersion + this.mainWindow.BuildStationName(Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.ID_GRAPHIA, this.mainWindow.CurrentTreeStructure) + "\\" + Strings.Label158 + Strings.TextFileName;
                     txtExport.SaveToFile(path);
-                    this.mainWindow.NotifyFileSaved(path, Strings.LocalizedString1752771303());
+                    this.mainWindow.NotifyFileSaved(path, AppResources.LocalizedString1752771303());
                 }
                 if (sender != this.ExportChartButton)
                     return;
@@ -621,7 +621,7 @@ namespace App.Resources
 
         internal string MapColumnTitle(string columnName)
         {
-            return columnName == Strings.ValueColumnName ? Strings.LocalizedString1752769117() : (columnName == Strings.CurrentColumnName ? Strings.LocalizedString1752768818() : (columnName == Strings.DifferenceColumnName ? Strings.LocalizedString1752768769() : (columnName == Strings.AverageColumnName ? Strings.LocalizedString1752768895() : (columnName == Strings.CodeColumnName ? Strings.LocalizedString1752768980() : (columnName == Strings.TitleColumnName ? Strings.LocalizedString1752768901() : (columnName == Strings.MinimumColumnName ? Strings.LocalizedString1752768940() : (columnName == Strings.StatusColumnName ? Strings.LocalizedString1752768849() : (columnName == Strings.IndexColumnName ? Strings.LocalizedString1752768995() : (columnName == Strings.ChangeColumnName ? Strings.LocalizedText137 : columnName)))))))));
+            return columnName == Strings.ValueColumnName ? AppResources.LocalizedString1752769117() : (columnName == Strings.CurrentColumnName ? AppResources.LocalizedString1752768818() : (columnName == Strings.DifferenceColumnName ? AppResources.LocalizedString1752768769() : (columnName == Strings.AverageColumnName ? AppResources.LocalizedString1752768895() : (columnName == Strings.CodeColumnName ? AppResources.LocalizedString1752768980() : (columnName == Strings.TitleColumnName ? AppResources.LocalizedString1752768901() : (columnName == Strings.MinimumColumnName ? AppResources.LocalizedString1752768940() : (columnName == Strings.StatusColumnName ? AppResources.LocalizedString1752768849() : (columnName == Strings.IndexColumnName ? AppResources.LocalizedString1752768995() : (columnName == Strings.ChangeColumnName ? Strings.LocalizedText137 : columnName)))))))));
         }
 
         private void ShowLabelsCheck_Changed(object sender, RoutedEventArgs e)

@@ -55,12 +55,12 @@ namespace App.Resources
         /// </summary>
         public string[] PeriodNames =
         {
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText93(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.Message098(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetLocalizedText086(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.FetchLabel012(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetLocalizedText116(),
-            dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetLocalizedText117()
+            Strings.LocalizedText93(),
+            Strings.Message098(),
+            global::App.Resources.Resources.GetLocalizedText086(),
+            Strings.FetchLabel012(),
+            global::App.Resources.Resources.GetLocalizedText116(),
+            global::App.Resources.Resources.GetLocalizedText117()
         };
         /// <summary>
         /// The last index returned by GetSelectedGridIndex, kept while no main tab is selected.
@@ -277,26 +277,26 @@ namespace App.Resources
         private void OnReloadClick(object sender, RoutedEventArgs e)
         {
             var dataRow = this.mainWindow.LoadTableFromFile(ResourceLookup.jl(1752755879));
-            if (dataRow.mbw)
+            if (dataRow.Success)
             {
                 for (int k2 = 0; k2 < this.tables.Length; k2++)
                     this.tables[k2].Rows.Clear();
                 // The four filters must split the merged table back into the same four tables the
                 // export merged. Existing rows are cleared only inside this branch.
-                DataRow[] tableDenni = dataRow.mby.Select(ResourceLookup.jl(1752806819));
+                DataRow[] tableDenni = dataRow.Table.Select(ResourceLookup.jl(1752806819));
                 for (int l = 0; l < tableDenni.Length; l++) this.tables[0].ImportRow(tableDenni[l]);
-                DataRow[] dataRows = dataRow.mby.Select(ResourceLookup.jl(1752756050));
+                DataRow[] dataRows = dataRow.Table.Select(ResourceLookup.jl(1752756050));
                 for (int i = 0; i < dataRows.Length; i++) this.tables[1].ImportRow(dataRows[i]);
-                DataRow[] dataArray = dataRow.mby.Select(ResourceLookup.jl(1752756092));
+                DataRow[] dataArray = dataRow.Table.Select(ResourceLookup.jl(1752756092));
                 for (int i2 = 0; i2 < dataArray.Length; i2++) this.tables[2].ImportRow(dataArray[i2]);
-                DataRow[] data = dataRow.mby.Select(ResourceLookup.jl(1752755982));
+                DataRow[] data = dataRow.Table.Select(ResourceLookup.jl(1752755982));
                 for (int k2 = 0; k2 < data.Length; k2++) this.tables[3].ImportRow(data[k2]);
                 // New DataViews make the grids show the reloaded rows, and the header controls are
                 // then refreshed from them.
                 for (int l = 0; l < this.grids.Length; l++)
                     this.grids[l].ItemsSource = new DataView(this.tables[l]);
                 this.UpdateHeaderFields();
-                this.mainWindow.ShowStatusMessage(dataRow.mca);
+                this.mainWindow.ShowStatusMessage(dataRow.Message);
             }
         }
 
@@ -424,9 +424,9 @@ namespace App.Resources
             // Days are shown as 1..31 with values 0..30, and three extra entries use 31..33.
             // OnApplyClick maps those three to 255..253.
             for (int k2 = 0; k2 < 31; k2++) item.Add(new MyClassComboItem((string)null, (k2 + 1).ToString(), k2));
-            item.Add(new MyClassComboItem((string)null, dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772549(), 31));
-            item.Add(new MyClassComboItem((string)null, dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772549() + ResourceLookup.jl(1752755674), 32));
-            item.Add(new MyClassComboItem((string)null, dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedString1752772549() + ResourceLookup.jl(1752755693), 33));
+            item.Add(new MyClassComboItem((string)null, AppResources.LocalizedString1752772549(), 31));
+            item.Add(new MyClassComboItem((string)null, AppResources.LocalizedString1752772549() + ResourceLookup.jl(1752755674), 32));
+            item.Add(new MyClassComboItem((string)null, AppResources.LocalizedString1752772549() + ResourceLookup.jl(1752755693), 33));
             this.TariffOneDayColumn.SelectedValueBinding = this.TariffOneDayKeyColumn.Binding;
             this.TariffOneDayColumn.DisplayMemberPath = ResourceLookup.jl(1752806948);
             this.TariffOneDayColumn.SelectedValuePath = ResourceLookup.jl(1752806960);
@@ -881,7 +881,7 @@ namespace App.Resources
             var flag = regex.IsMatch(e.Text);
             e.Handled = flag;
             if (!flag) return;
-            this.mainWindow.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetText10());
+            this.mainWindow.ShowStatusMessage(AppResources.GetText10());
         }
 
         /// <summary>
@@ -941,7 +941,7 @@ namespace App.Resources
             }
             catch (Exception)
             {
-                this.mainWindow.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.GetText10());
+                this.mainWindow.ShowStatusMessage(AppResources.GetText10());
             }
         }
 
@@ -954,13 +954,13 @@ namespace App.Resources
             foreach (DataRow row in this.tables[index].Rows)
             {
                 TemplateTarifni tarif = new TemplateTarifni(row);
-                bool condition = !this.mainWindow.ValidateInput((TextBox)sender, default(AppEnums.ColumnType)).duj;
+                bool condition = !this.mainWindow.ValidateInput((TextBox)sender, default(ConfigTables.ColumnType)).duj;
                 if (condition)
                 {
                     continue;
                 }
 
-                int num = (int)this.mainWindow.ValidateInput((TextBox)sender, default(AppEnums.ColumnType)).duk;
+                int num = (int)this.mainWindow.ValidateInput((TextBox)sender, default(ConfigTables.ColumnType)).duk;
                 if (sender == this.TariffOneYearBox || sender == this.TariffTwoYearBox)
                 {
                     tarif.TariffYear = num;
@@ -1073,7 +1073,7 @@ namespace App.Resources
                 }
                 else
                 {
-                    this.mainWindow.ShowStatusMessage(dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.LocalizedText206());
+                    this.mainWindow.ShowStatusMessage(Strings.LocalizedText206());
                 }
             }
 
