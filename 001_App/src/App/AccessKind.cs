@@ -99,11 +99,13 @@ public static partial class AccessKind
     }
 
     /// <summary>
-    /// What a parameter tree says about its firmware: display, version, variant, kind and family.
+    /// What a parameter tree says about its firmware: display, whether it is included, version,
+    /// variant, kind and family.
     /// </summary>
     public struct TreeInfo
     {
         public bool HasDisplay;
+        public bool IsIncluded;
         public bool UsesDirectory;
         public string Version;
         public string Variant;
