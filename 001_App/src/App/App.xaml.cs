@@ -102,7 +102,7 @@ namespace App
                         case 0:
                             break;
                         case 1:
-                            dialog.OnOptionBorderMouseDown(dialog.tiVseobecnaNastaveni, null);
+                            dialog.OnOptionBorderMouseDown(dialog.NewFileBorder, null);
                             break;
                         case 2:
                             dialog.OnOptionBorderMouseDown(dialog.ExistingFileBorder, null);
