@@ -525,25 +525,25 @@ namespace App.Resources
                     row.SetField<string>(DescriptionColumn, DescriptionTextBox.Text);
                     // Numeric fields are written only when their text validates as an integer.
                     // Invalid text leaves the previous value in the row.
-                    if (!mainWindow.ValidateInput(MinValueTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(MinValueTextBox, ConfigTables.ColumnType.Integer).isSuccess)
                     {
-                        row.SetField<int?>(MinColumn, (int)mainWindow.ValidateInput(MinValueTextBox, ConfigTables.ColumnType.Integer).Value);
+                        row.SetField<int?>(MinColumn, (int)mainWindow.ValidateInput(MinValueTextBox, ConfigTables.ColumnType.Integer).payload);
                     }
-                    if (!mainWindow.ValidateInput(MaxValueTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(MaxValueTextBox, ConfigTables.ColumnType.Integer).isSuccess)
                     {
-                        row.SetField<int?>(MaxColumn, (int)mainWindow.ValidateInput(MaxValueTextBox, ConfigTables.ColumnType.Integer).Value);
+                        row.SetField<int?>(MaxColumn, (int)mainWindow.ValidateInput(MaxValueTextBox, ConfigTables.ColumnType.Integer).payload);
                     }
-                    if (!mainWindow.ValidateInput(ScaleTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(ScaleTextBox, ConfigTables.ColumnType.Integer).isSuccess)
                     {
-                        row.SetField<int?>(ScaleColumn, (int)mainWindow.ValidateInput(ScaleTextBox, ConfigTables.ColumnType.Integer).Value);
+                        row.SetField<int?>(ScaleColumn, (int)mainWindow.ValidateInput(ScaleTextBox, ConfigTables.ColumnType.Integer).payload);
                     }
-                    if (!mainWindow.ValidateInput(OffsetTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(OffsetTextBox, ConfigTables.ColumnType.Integer).isSuccess)
                     {
-                        row.SetField<int?>(OffsetColumn, (int)mainWindow.ValidateInput(OffsetTextBox, ConfigTables.ColumnType.Integer).Value);
+                        row.SetField<int?>(OffsetColumn, (int)mainWindow.ValidateInput(OffsetTextBox, ConfigTables.ColumnType.Integer).payload);
                     }
-                    if (!mainWindow.ValidateInput(PrecisionTextBox, ConfigTables.ColumnType.Integer).IsInvalid)
+                    if (!mainWindow.ValidateInput(PrecisionTextBox, ConfigTables.ColumnType.Integer).isSuccess)
                     {
-                        row.SetField<int?>(PrecisionColumn, (int)mainWindow.ValidateInput(PrecisionTextBox, ConfigTables.ColumnType.Integer).Value);
+                        row.SetField<int?>(PrecisionColumn, (int)mainWindow.ValidateInput(PrecisionTextBox, ConfigTables.ColumnType.Integer).payload);
                     }
                     mainWindow.AlarmsTable.TableName = ResourceLookup.GetString(1752819881);
                     // The file is rewritten after each row, not once after the loop.

@@ -219,7 +219,7 @@ namespace App.Resources {
             actionPanel.IsEnabled = false;
             // Load is enabled only when ValidateInput reports duj false and the text is exactly 10
             // characters long.
-            if (!mainWindow.ValidateInput(serialTextBox, ConfigTables.ColumnType.UInt32).duj && serialTextBox.Text.Length == 10) {
+            if (!mainWindow.ValidateInput(serialTextBox, ConfigTables.ColumnType.UInt32).isSuccess && serialTextBox.Text.Length == 10) {
                 loadButton.IsEnabled = true;
             } else {
                 loadButton.IsEnabled = false;
@@ -688,7 +688,7 @@ namespace App.Resources {
         }
 
         internal uint GetSerialNumber() {
-            return (uint)mainWindow.ValidateInput(serialTextBox, ConfigTables.ColumnType.UInt32).duk;
+            return (uint)mainWindow.ValidateInput(serialTextBox, ConfigTables.ColumnType.UInt32).payload;
         }
 
         /// <summary>

@@ -123,7 +123,7 @@ namespace App.Resources
         {
             // Loading is allowed only when the text passes serial-number validation and is exactly
             // 10 characters long.
-            if (!(this.mainWindow.ValidateInput(this.SearchBox, ConfigTables.ColumnType.SerialNumber).HasError) && this.SearchBox.Text.Length == 10)
+            if (!(this.mainWindow.ValidateInput(this.SearchBox, ConfigTables.ColumnType.SerialNumber).isSuccess) && this.SearchBox.Text.Length == 10)
             {
                 LoadButton.IsEnabled = true;
             }
@@ -305,7 +305,7 @@ namespace App.Resources
             // arguments.
             if (k == (object)LoadButton)
             {
-                LoadKey(Convert.ToUInt32(mainWindow.ValidateInput(SearchBox, ConfigTables.ColumnType.SerialNumber).Value));
+                LoadKey(Convert.ToUInt32(mainWindow.ValidateInput(SearchBox, ConfigTables.ColumnType.SerialNumber).payload));
             }
         }
 

@@ -217,15 +217,15 @@ namespace App.Resources
                 if (((TextBox)a).IsFocused && ((
                 TextBox)a).Text != string.Empty)
                 {
-                    // Each field is validated twice: once for HasError, then again for Value.
+                    // Each field is validated twice: once for isSuccess (set when rejected), then again for payload.
                     if (a == DeviceSerialBox && !mainWindow.ValidateInput(
                     DeviceSerialBox, ConfigTables.ColumnType.
-                    uint32_value).HasError)
+                    uint32_value).isSuccess)
                     {
                         deviceInfo.VyrobniCisloPristroje = 
                         (uint)mainWindow.ValidateInput(DeviceSerialBox,
                         ConfigTables.ColumnType.
-                        uint32_value).Value;
+                        uint32_value).payload;
                     }
                     if (a == IdentificationNumberBox)
                     {
@@ -235,118 +235,118 @@ namespace App.Resources
                     }
                     if (a == VariantBox && !mainWindow.ValidateInput(
                     VariantBox, ConfigTables.ColumnType.
-                    byte_value).HasError)
+                    byte_value).isSuccess)
                     {
                         deviceInfo.Varianta =
                         (byte)mainWindow.ValidateInput(VariantBox,
                         ConfigTables.ColumnType.
-                        byte_value).Value;
+                        byte_value).payload;
                     }
                     if (a == DeviceIdBox && !mainWindow.ValidateInput(
                     DeviceIdBox, ConfigTables.ColumnType.
-                    byte_value).HasError)
+                    byte_value).isSuccess)
                     {
                         deviceInfo.DeviceID = 
                         (byte)mainWindow.ValidateInput(DeviceIdBox,
                         ConfigTables.ColumnType.
-                        byte_value).Value;
+                        byte_value).payload;
                     }
                     if (a == DisplayBox && !mainWindow.ValidateInput(
                     DisplayBox, ConfigTables.ColumnType.
-                    byte_value).HasError)
+                    byte_value).isSuccess)
                     {
                         deviceInfo.Display = 
                         (byte)mainWindow.ValidateInput(DisplayBox,
                         ConfigTables.ColumnType.
-                        byte_value).Value;
+                        byte_value).payload;
                     }
                     if (a == DisplayDailyChargeBox && !mainWindow.ValidateInput(
                     DisplayDailyChargeBox, ConfigTables.ColumnType.
-                    floatValue).HasError)
+                    floatValue).isSuccess)
                     {
                         deviceInfo.DispDailyChrg =
                         (float)mainWindow.ValidateInput(DisplayDailyChargeBox, 
                         ConfigTables.ColumnType.
-                        floatValue).Value;
+                        floatValue).payload;
                     }
                     if (a == 
                     PeripheryBox && !mainWindow.ValidateInput(
                     PeripheryBox, ConfigTables.ColumnType.
-                    hex_uint32_value).HasError)
+                    hex_uint32_value).isSuccess)
                     {
                         deviceInfo.Periferie =
                         (uint)mainWindow.ValidateInput(PeripheryBox,
                         ConfigTables.ColumnType.
-                        hex_uint32_value).Value;
+                        hex_uint32_value).payload;
                     }
                     if (a == OutOfFactoryBox && !mainWindow.ValidateInput
                     (OutOfFactoryBox, ConfigTables.ColumnType.
-                    byte_value).HasError)
+                    byte_value).isSuccess)
                     {
                         deviceInfo.OutOfFactoryAssembly = 
                         (byte)mainWindow.ValidateInput(OutOfFactoryBox,
                         ConfigTables.ColumnType.
-                        byte_value).Value;
+                        byte_value).payload;
                     }
                     if (a == BoardSerialBox 
                     && !mainWindow.ValidateInput(BoardSerialBox,
                     ConfigTables.ColumnType.
-                    uint32_value).HasError)
+                    uint32_value).isSuccess)
                     {
                         deviceInfo.VyrobniCisloDesky = 
                         (uint)mainWindow.ValidateInput(BoardSerialBox,
-                        ConfigTables.ColumnType.uint32_value).Value;
+                        ConfigTables.ColumnType.uint32_value).payload;
 
                     }
                     if (a == HardwareVersionBox 
                     && !mainWindow.ValidateInput(
                     HardwareVersionBox,
-                    ConfigTables.ColumnType.byte_value).HasError)
+                    ConfigTables.ColumnType.byte_value).isSuccess)
                     {
                         deviceInfo.VerzeHW = (byte)mainWindow.ValidateInput(
                         HardwareVersionBox,
                         ConfigTables.ColumnType.
-                        byte_value).Value;
+                        byte_value).payload;
 
                     }
                     if (a == ModificationBox && 
                     !mainWindow.ValidateInput(
                     ModificationBox,
                     ConfigTables.ColumnType.
-                    charValue).HasError)
+                    charValue).isSuccess)
                     {
                         deviceInfo.
                         Modifikace = (char)mainWindow.ValidateInput(ModificationBox,
                         ConfigTables.ColumnType.
-                        charValue).Value;
+                        charValue).payload;
                     }
                     if (a == MainBoardDailyChargeBox && 
                     !mainWindow.ValidateInput(
                     MainBoardDailyChargeBox,
                     ConfigTables.ColumnType.
-                    floatValue).HasError)
+                    floatValue).isSuccess)
                     {
                         deviceInfo.
                         MainBoardDailyChrg = 
                         (float)mainWindow.ValidateInput(MainBoardDailyChargeBox,
                         ConfigTables.ColumnType.
-                        floatValue).Value;
+                        floatValue).payload;
                     }
                     if (a == 
                     InputBoardSnBox && 
                     !mainWindow.ValidateInput(InputBoardSnBox,
                     ConfigTables.ColumnType.
-                    uint32_value).HasError)
+                    uint32_value).isSuccess)
                     {
                         deviceInfo.InputBoardSN = 
                         (uint)mainWindow.ValidateInput(InputBoardSnBox,
                         ConfigTables.ColumnType.
-                        uint32_value).Value;
+                        uint32_value).payload;
                     }
                     if (a == 
                     InputBoardVersionBox && !mainWindow.ValidateInput(InputBoardVersionBox,
                     ConfigTables.ColumnType.
-                    byte_value).HasError)
+                    byte_value).isSuccess)
                     {
                         deviceInfo.
                         InputBoardVersion = 
@@ -359,69 +359,69 @@ namespace App.Resources
                     InputBoardVariantBox && !mainWindow.ValidateInput(
                     InputBoardVariantBox,
                     ConfigTables.ColumnType.
-                    charValue).HasError)
+                    charValue).isSuccess)
                     {
                         deviceInfo.
                         InputBoardVar = (char)mainWindow.ValidateInput(InputBoardVariantBox,
                         ConfigTables.ColumnType.
                         charValue)
-                        .Value;
+                        .payload;
 
                     }
                     if (a == InputBoardIdBox && !mainWindow.ValidateInput(
                     InputBoardIdBox,
-                    ConfigTables.ColumnType.hex_ushort_value).HasError)
+                    ConfigTables.ColumnType.hex_ushort_value).isSuccess)
                     {
                         deviceInfo.InputBoardID = 
                         (ushort)mainWindow.ValidateInput(InputBoardIdBox,
-                        ConfigTables.ColumnType.hex_ushort_value).Value;
+                        ConfigTables.ColumnType.hex_ushort_value).payload;
                     }
                     if (a == 
                     InputBoardDailyChargeBox && !mainWindow.ValidateInput(
                     InputBoardDailyChargeBox,
                     ConfigTables.ColumnType.
-                    floatValue).HasError)
+                    floatValue).isSuccess)
                     {
                         deviceInfo.InputBoardDailyChrg =
                         (float)mainWindow.ValidateInput(InputBoardDailyChargeBox,
                         ConfigTables.ColumnType.
-                        floatValue).Value;
+                        floatValue).payload;
                     }
                     if (a == MccRestrictionBox0 && !mainWindow.ValidateInput(
                     MccRestrictionBox0, ConfigTables.ColumnType.
-                    ushortValue).HasError)
+                    ushortValue).isSuccess)
                     {
                         deviceInfo.MCCRestriction[0] =
                         (short)mainWindow.ValidateInput(MccRestrictionBox0,
                         ConfigTables.ColumnType.
-                        ushortValue).Value;
+                        ushortValue).payload;
                     }
                     if (a == MccRestrictionBox1 && !mainWindow.ValidateInput(
                     MccRestrictionBox1, ConfigTables.ColumnType.
-                    ushortValue).HasError)
+                    ushortValue).isSuccess)
                     {
                         deviceInfo.MCCRestriction[1] =
                         (short)mainWindow.ValidateInput(MccRestrictionBox1,
                         ConfigTables.ColumnType.
-                        ushortValue).Value;
+                        ushortValue).payload;
                     }
                     if (a == MccRestrictionBox2 && !mainWindow.ValidateInput(
                     MccRestrictionBox2, ConfigTables.ColumnType.
-                    ushortValue).HasError)
+                    ushortValue).isSuccess)
                     {
                         deviceInfo.MCCRestriction[2] =
                         (short)mainWindow.ValidateInput(MccRestrictionBox2,
                         ConfigTables.ColumnType.
-                        ushortValue).Value;
+                        ushortValue).payload;
                     }
                     if (a == MccRestrictionBox3 && !mainWindow.ValidateInput(
                     MccRestrictionBox3, ConfigTables.ColumnType.
-                    ushortValue).HasError)
+                    ushortValue).isSuccess)
                     {
                         deviceInfo.MCCRestriction[3] =
                         (short)mainWindow.ValidateInput(MccRestrictionBox3,
                         ConfigTables.ColumnType.
-                        ushortValue).Value;
+                        ushortValue).payload;
                     }
                 }
             }

@@ -207,9 +207,9 @@ namespace App.Resources
                 {
                     object[] parameters = new object[3];
                     parameters[0] = (ActualNodeStructure)((ComboBoxItem)ObjectComboBox.SelectedItem).Tag;
-                    if (!mainWindow.ValidateInput(ValueTextBox, ConfigTables.ColumnType.Neg_Double).duj)
+                    if (!mainWindow.ValidateInput(ValueTextBox, ConfigTables.ColumnType.Neg_Double).isSuccess)
                     {
-                        parameters[1] = (double)mainWindow.ValidateInput(ValueTextBox, ConfigTables.ColumnType.Neg_Double).duk;
+                        parameters[1] = (double)mainWindow.ValidateInput(ValueTextBox, ConfigTables.ColumnType.Neg_Double).payload;
                     }
                     parameters[2] = ActualValueSetup.TYPEVALUE.ProVykresleniVProgramu;
 
@@ -770,7 +770,7 @@ namespace App.Resources
                 // does, is not validated.
                 if (((TextBox)sender).IsFocused)
                 {
-                    _ = mainWindow.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Neg_Double).duj;
+                    _ = mainWindow.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Neg_Double).isSuccess;
                 }
             }
             catch (Exception ex)

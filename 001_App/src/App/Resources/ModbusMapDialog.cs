@@ -750,8 +750,8 @@ namespace App.Resources
                     TemplateModbusMapa wrk2 = new TemplateModbusMapa(wrk1);
                     // ValidateInput runs twice: the first call skips invalid text and the second
                     // reads the value. Invalid text leaves every row unchanged.
-                    if (mainWindow.ValidateInput(recordCountBoxes[tabControl.SelectedIndex], ConfigTables.ColumnType.OCELO).Failed) continue;
-                    wrk2.NumberRecords = (int)mainWindow.ValidateInput(recordCountBoxes[tabControl.SelectedIndex], ConfigTables.ColumnType.OCELO).Value;
+                    if (mainWindow.ValidateInput(recordCountBoxes[tabControl.SelectedIndex], ConfigTables.ColumnType.OCELO).isSuccess) continue;
+                    wrk2.NumberRecords = (int)mainWindow.ValidateInput(recordCountBoxes[tabControl.SelectedIndex], ConfigTables.ColumnType.OCELO).payload;
                 }
             }
         }
@@ -1259,8 +1259,8 @@ namespace App.Resources
                 {
                     // Tab 0 always gets count 0 and no profile. Invalid count text leaves the
                     // count that InsertNewRow set.
-                    if (!mainWindow.ValidateInput(recordCountBoxes[ptr], ConfigTables.ColumnType.OCELO).Failed)
-                        wrk1[ResourceLookup.GetString(1752805526)] = ptr > 0 ? (int)mainWindow.ValidateInput(recordCountBoxes[ptr], ConfigTables.ColumnType.OCELO).Value : 0;
+                    if (!mainWindow.ValidateInput(recordCountBoxes[ptr], ConfigTables.ColumnType.OCELO).isSuccess)
+                        wrk1[ResourceLookup.GetString(1752805526)] = ptr > 0 ? (int)mainWindow.ValidateInput(recordCountBoxes[ptr], ConfigTables.ColumnType.OCELO).payload : 0;
                     wrk1[ResourceLookup.GetString(1752805538)] = ptr > 0 && !Convert.ToBoolean(IsCheckedValue(nonProfileRadioButtons[ptr]));
                 }
                 wrk1[ResourceLookup.GetString(1752805705)] = deviceComboBox.SelectedIndex;

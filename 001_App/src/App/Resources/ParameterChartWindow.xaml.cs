@@ -391,8 +391,8 @@ namespace App.Resources
                 this.isEdited = true;
                 // When validation fails, EditedValue keeps its previous value. That previous value
                 // is what gets written into the cell.
-                if (!this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).HasError)
-                    this.EditedValue = (double) this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).Value;
+                if (!this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).isSuccess)
+                    this.EditedValue = (double) this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).payload;
                 ((DataRowView) this.ParameterGrid.SelectedItem).Row.SetField<double>(2, this.EditedValue);
             }
             else

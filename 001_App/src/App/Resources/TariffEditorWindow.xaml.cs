@@ -954,13 +954,13 @@ namespace App.Resources
             foreach (DataRow row in this.tables[index].Rows)
             {
                 TemplateTarifni tarif = new TemplateTarifni(row);
-                bool condition = !this.mainWindow.ValidateInput((TextBox)sender, default(ConfigTables.ColumnType)).duj;
+                bool condition = !this.mainWindow.ValidateInput((TextBox)sender, default(ConfigTables.ColumnType)).isSuccess;
                 if (condition)
                 {
                     continue;
                 }
 
-                int num = (int)this.mainWindow.ValidateInput((TextBox)sender, default(ConfigTables.ColumnType)).duk;
+                int num = (int)this.mainWindow.ValidateInput((TextBox)sender, default(ConfigTables.ColumnType)).payload;
                 if (sender == this.TariffOneYearBox || sender == this.TariffTwoYearBox)
                 {
                     tarif.TariffYear = num;

@@ -86,9 +86,9 @@ namespace App.Resources
             {
                 if (rightTextBox.Text != string.Empty && leftTextBox.Text != string.Empty)
                 {
-                    if (!mainWindow.ValidateInput(leftTextBox, ConfigTables.ColumnType.Float).duj)
+                    if (!mainWindow.ValidateInput(leftTextBox, ConfigTables.ColumnType.Float).isSuccess)
                     {
-                        rightTextBox.Text = string.Format(Constants.MscFH, (float)mainWindow.ValidateInput(leftTextBox, ConfigTables.ColumnType.Float).duk * ((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[1] / ((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[0]);
+                        rightTextBox.Text = string.Format(Constants.MscFH, (float)mainWindow.ValidateInput(leftTextBox, ConfigTables.ColumnType.Float).payload * ((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[1] / ((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[0]);
                     }
                 }
             }
@@ -96,9 +96,9 @@ namespace App.Resources
             {
                 if (rightTextBox.Text != string.Empty && leftTextBox.Text != string.Empty)
                 {
-                    if (!mainWindow.ValidateInput(rightTextBox, ConfigTables.ColumnType.Float).duj)
+                    if (!mainWindow.ValidateInput(rightTextBox, ConfigTables.ColumnType.Float).isSuccess)
                     {
-                        leftTextBox.Text = string.Format(Constants.MscFH, (float)mainWindow.ValidateInput(rightTextBox, ConfigTables.ColumnType.Float).duk / ((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[1] * ((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[0]);
+                        leftTextBox.Text = string.Format(Constants.MscFH, (float)mainWindow.ValidateInput(rightTextBox, ConfigTables.ColumnType.Float).payload / ((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[1] * ((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[0]);
                     }
                 }
             }
@@ -121,7 +121,7 @@ namespace App.Resources
             // empty text, leave it as it was.
             if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != string.Empty)
             {
-                if (((TextBox)sender).Text != string.Empty && !mainWindow.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Uint).duj)
+                if (((TextBox)sender).Text != string.Empty && !mainWindow.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Uint).isSuccess)
                 {
                     okButton.IsEnabled = true;
                 }
