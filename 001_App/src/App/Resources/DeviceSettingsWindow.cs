@@ -353,7 +353,7 @@ namespace App.Resources
                         (byte)mainWindow.ValidateInput(InputBoardVersionBox,
                         ConfigTables.ColumnType.
                         byte_value).
-                        Value;
+                        payload;
                     }
                     if (a == 
                     InputBoardVariantBox && !mainWindow.ValidateInput(
