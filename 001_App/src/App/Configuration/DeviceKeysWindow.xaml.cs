@@ -34,7 +34,7 @@ namespace App.Configuration
             mainWindow.ConfigureDialogWindow(this);
             for (int i = 0; i < k.Count; i++)
             {
-                ComboItemTag itemL = new ComboItemTag();
+                ListItemModel itemL = new ListItemModel();
                 ulong seriovecVycisla = k[i];
                 itemL.Name = seriovecVycisla.ToString();
                 _ = KeyList.Items.Add(itemL);
@@ -97,7 +97,7 @@ namespace App.Configuration
         /// </summary>
         private bool FilterKeys(object k)//filtering
         {
-            return string.IsNullOrEmpty(SearchBox.Text) ? true : (k as ComboItemTag).Name.IndexOf(SearchBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
+            return string.IsNullOrEmpty(SearchBox.Text) ? true : (k as ListItemModel).Name.IndexOf(SearchBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
         }
         /// <summary>
         /// Both the search box and the export input box raise this. The Open button only looks at
@@ -276,7 +276,7 @@ namespace App.Configuration
                     // device a second time.
                     for (int i = 0; i < KeyList.Items.Count; i++)
                     {
-                        if (Convert.ToUInt32(((ComboItemTag)(KeyList.Items[i])).Name) == Convert.ToUInt32(SearchBox.Text))
+                        if (Convert.ToUInt32(((ListItemModel)(KeyList.Items[i])).Name) == Convert.ToUInt32(SearchBox.Text))
                         {
                             KeyList.SelectedItem = KeyList.Items[i];
                         }
@@ -395,7 +395,7 @@ namespace App.Configuration
             // out.
             if (KeyList.SelectedItem != null)
             {
-                OnClickListKeys(Convert.ToUInt32(((ComboItemTag)KeyList.SelectedItem).Name));
+                OnClickListKeys(Convert.ToUInt32(((ListItemModel)KeyList.SelectedItem).Name));
             }
         }
         /// <summary>
@@ -434,7 +434,7 @@ namespace App.Configuration
             string fileName = mainWindow.DataFolder + @"\worksheet.xslx";
             for (int i = 0; i < KeyList.Items.Count; i++)
             {
-                output += ((ComboItemTag)KeyList.Items[i]).Name + Environment.NewLine;
+                output += ((ListItemModel)KeyList.Items[i]).Name + Environment.NewLine;
             }
             // Writes one serial number per line and overwrites any existing file at this path.
             File.WriteAllText(fileName, output);

@@ -344,7 +344,7 @@ namespace App.Configuration
                 {
                     // Returning to the parameter mode puts the serial from the selected list item
                     // back into the box.
-                    serialTextBox.Text = ( (ComboItemTag)itemsListView.SelectedItem ).Name;
+                    serialTextBox.Text = ( (ListItemModel)itemsListView.SelectedItem ).Name;
                 }
             }
             if( sender == tableRadio ) //pokud je zaskrtle cteni kanbidatu
@@ -706,12 +706,12 @@ namespace App.Configuration
             { 
                 // Without '/' a table must be selected, since its Tag names the table whose
                 // serials are listed.
-                serials = connector.GetListVyrC( ( tablesListView.SelectedItem as ComboItemTag ).Tag.ToString() );
+                serials = connector.GetListVyrC( ( tablesListView.SelectedItem as ListItemModel ).Tag.ToString() );
             }
 
             for( int index = 0; index < serials.Count; index++ )
             {
-                ComboItemTag item = new ComboItemTag();
+                ListItemModel item = new ListItemModel();
                 item.Name = serials[index].ToString();
                 itemsListView.Items.Add( item );
             }
@@ -731,7 +731,7 @@ namespace App.Configuration
             if( tablesListView.SelectedItem != null )
             {
                 serialTextBox.Text = string.Empty;
-                connector.TableName = ( tablesListView.SelectedItem as ComboItemTag ).Tag.ToString();
+                connector.TableName = ( tablesListView.SelectedItem as ListItemModel ).Tag.ToString();
             }
 
             if( sender == tablesListView ) // zmenilo se tabulka
@@ -744,7 +744,7 @@ namespace App.Configuration
                 Mouse.OverrideCursor = Cursors.Wait;
                 // The box gets the clicked serial first, because RefreshDeviceGrid reads it from
                 // there.
-                serialTextBox.Text = ( itemsListView.SelectedItem as ComboItemTag ).Name;
+                serialTextBox.Text = ( itemsListView.SelectedItem as ListItemModel ).Name;
                 RefreshDeviceGrid( false );
                 Mouse.OverrideCursor = null;
             }
@@ -769,7 +769,7 @@ namespace App.Configuration
                     // 23 and 24, six entries.
                     if( index > 17 && index != 21 ) 
                     {
-                        ComboItemTag item = new ComboItemTag();
+                        ListItemModel item = new ListItemModel();
                         item.Name = tables[index].Item1;
                         item.Tag = tables[index].Item2;
                         tablesListView.Items.Add( item );
@@ -777,7 +777,7 @@ namespace App.Configuration
                 }
                 else
                 {
-                    ComboItemTag item = new ComboItemTag();
+                    ListItemModel item = new ListItemModel();
                     item.Name = tables[index].Item1;
                     item.Tag = tables[index].Item2;
                     tablesListView.Items.Add( item );
@@ -983,7 +983,7 @@ namespace App.Configuration
         internal void SelectItemsByKey( 
             string tableName, string serialNumber )
         {
-            foreach( ComboItemTag item in tablesListView.Items )
+            foreach( ListItemModel item in tablesListView.Items )
             {
                 if( item.Tag.ToString() == tableName )
                 {
@@ -993,7 +993,7 @@ namespace App.Configuration
                 }
             }
 
-            foreach( ComboItemTag item in itemsListView.Items )
+            foreach( ListItemModel item in itemsListView.Items )
             {
                 if( item.Name == serialNumber )
                 {

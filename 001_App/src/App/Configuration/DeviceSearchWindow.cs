@@ -203,9 +203,9 @@ namespace App.Configuration {
 
                 else {
                     for (index = 0; (index < this.deviceList.Items.Count); index = (index + 1)) {
-                        bool isSelected = ((ComboItemTag)(this.deviceList.Items[index])).BoolCheckBox;
+                        bool isSelected = ((ListItemModel)(this.deviceList.Items[index])).BoolCheckBox;
                         if (isSelected) {
-                            this.selectedIds.Add(System.Convert.ToUInt64(((ComboItemTag)(this.deviceList.Items[index])).Name));
+                            this.selectedIds.Add(System.Convert.ToUInt64(((ListItemModel)(this.deviceList.Items[index])).Name));
                         }
                     }
                 }
@@ -240,7 +240,7 @@ namespace App.Configuration {
             bool isSelectAll = (sender == this.selectAllButton);
             if (isSelectAll) {
                 for (selectIndex = 0; (selectIndex < this.deviceList.Items.Count); selectIndex = (selectIndex + 1)) {
-                    ((ComboItemTag)(this.deviceList.Items[selectIndex])).BoolCheckBox = true;
+                    ((ListItemModel)(this.deviceList.Items[selectIndex])).BoolCheckBox = true;
                 }
 
                 this.deviceList.Items.Refresh();
@@ -249,7 +249,7 @@ namespace App.Configuration {
             bool isClearAll = (sender == this.clearAllButton);
             if (isClearAll) {
                 for (clearIndex = 0; (clearIndex < this.deviceList.Items.Count); clearIndex = (clearIndex + 1)) {
-                    ((ComboItemTag)(this.deviceList.Items[clearIndex])).BoolCheckBox = false;
+                    ((ListItemModel)(this.deviceList.Items[clearIndex])).BoolCheckBox = false;
                 }
 
                 this.deviceList.Items.Refresh();
@@ -263,7 +263,7 @@ namespace App.Configuration {
             this.selectedIds = new List<ulong>();
             int index;
             bool expected;
-            ComboItemTag item;
+            ListItemModel item;
             bool rangeMode;
             System.Nullable<bool> isChecked = this.rangeToggle.IsChecked;
             expected = true;
@@ -302,7 +302,7 @@ namespace App.Configuration {
                         && (this.selectedIds.Count > 0));
             if (hasDevices) {
                 for (index = 0; (index < this.selectedIds.Count); index = (index + 1)) {
-                    item = new ComboItemTag();
+                    item = new ListItemModel();
                     item.BoolCheckBox = true;
                     item.Name = this.selectedIds[index].ToString();
                     this.deviceList.Items.Add(item);
@@ -374,7 +374,7 @@ namespace App.Configuration {
             this.summaryText.Visibility = System.Windows.Visibility.Visible;
             int selected = 0;
             for (int index = 0; (index < this.deviceList.Items.Count); index = (index + 1)) {
-                bool isSelected = ((ComboItemTag)(this.deviceList.Items[index])).BoolCheckBox;
+                bool isSelected = ((ListItemModel)(this.deviceList.Items[index])).BoolCheckBox;
                 if (isSelected) {
                     selected = (selected + 1);
                 }

@@ -84,7 +84,7 @@ namespace App.Configuration
                 byte[] rawBytes = this.LoadConfigurationBlob(systemData);
                 if (rawBytes != null)
                 {
-                    this.ParameterSet = new FeatureSet(rawBytes);
+                    this.ParameterSet = new ModuleList(rawBytes);
                 }
             }
             // Runs when the blob was not requested or came back null, so a module read always
@@ -92,7 +92,7 @@ namespace App.Configuration
             if (this.ParameterSet == null)
             {
                 structReadData moduleResult = await this.ReadDataAsync(request);
-                this.ParameterSet = new FeatureSet((MODULYINFO)moduleResult.dataObject);
+                this.ParameterSet = new ModuleList((MODULYINFO)moduleResult.dataObject);
             }
             return readResult;
         }

@@ -237,7 +237,7 @@ namespace App.Configuration
 
             if (sender == ActionButton95 && ChannelList.SelectedItem != null)
             {
-                if (TryRemoveNode(((OBJEKTDATA)((ComboItemTag)ChannelList.SelectedItem).Tag).OwnerTreeNodeStructure))
+                if (TryRemoveNode(((OBJEKTDATA)((ListItemModel)ChannelList.SelectedItem).Tag).OwnerTreeNodeStructure))
                 {
                     // Stored positions are set to -1 so none of them points into the removed
                     // channel's data, then the tab is rebuilt.
@@ -263,7 +263,7 @@ namespace App.Configuration
             {
                 if (ItemList.SelectedItem != null)
                 {
-                    if (TryProcessNode(((OBJEKTDATA)((ComboItemTag)ItemList.SelectedItem).Tag).OwnerTreeNodeStructure))
+                    if (TryProcessNode(((OBJEKTDATA)((ListItemModel)ItemList.SelectedItem).Tag).OwnerTreeNodeStructure))
                     {
                         editState.SelectedIndex7 = -1;
                         OnTabChecked(ComponentToggleNine, null);
@@ -296,7 +296,7 @@ namespace App.Configuration
                 {
                     // Removes the node of the selected device's parent, not the node of the device
                     // itself.
-                    if (TryRemoveNode(((OBJEKTDATA)((ComboItemTag)DeviceList.SelectedItem).Tag).Parent.OwnerTreeNodeStructure))
+                    if (TryRemoveNode(((OBJEKTDATA)((ListItemModel)DeviceList.SelectedItem).Tag).Parent.OwnerTreeNodeStructure))
                     {
                         editState.SelectedIndex2 = -1;
                         OnTabChecked(ComponentToggleThree, null);

@@ -91,7 +91,7 @@ namespace App.Configuration
 		public DatabaseStore Navigation;
 		public TreeNodeStructure SelectedNode;
 		public ElgasIIDevice ElgasDevice;
-		public FeatureSet ParameterSet;
+		public ModuleList ParameterSet;
 		public bool IsSetupValid;
 		public LockManager.UserIP CurrentUserIp;
 		public bool IsReadOnly;

@@ -21,7 +21,7 @@ namespace App.Configuration {
             this.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
             defaultImage = DefaultImageSlot;
             treeStructure = tree;
-            devices = mainWindow.ParameterSet.mf;
+            devices = mainWindow.ParameterSet.Entries;
             isTypeA = mainWindow.IsTypeA(treeStructure);
             isTypeB = mainWindow.IsTypeB(treeStructure);
             isTypeC = mainWindow.IsTypeC(treeStructure);

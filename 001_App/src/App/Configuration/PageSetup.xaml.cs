@@ -250,7 +250,7 @@ namespace App.Configuration
         {
             ChoiceBox599.Items.Clear();
 
-            var emptyTag = new ComboItemTag();
+            var emptyTag = new ListItemModel();
             emptyTag.Tag = null;
             emptyTag.oj(0);
 
@@ -267,7 +267,7 @@ namespace App.Configuration
 
                 foreach (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA obj in objects)
                 {
-                    var objectTag = new ComboItemTag();
+                    var objectTag = new ListItemModel();
                     objectTag.Tag = obj;
                     // Each object passes Cislo + 1, so an object with Cislo 0 passes 1 and does
                     // not repeat the 0 of the empty entry.
@@ -296,7 +296,7 @@ namespace App.Configuration
             // or for variant 1 on any device type. The text differs between the two variants.
             if (hostWindow.IsTypeA(Tree) && settingsVariant == 0 || settingsVariant == 1)
             {
-                var settingsTag = new ComboItemTag();
+                var settingsTag = new ListItemModel();
                 settingsTag.Tag = null;
                 settingsTag.oj(3);
 

@@ -195,7 +195,7 @@ namespace App.Configuration
                             {
                                 // Rows are matched by reference to the same data object, not by
                                 // value.
-                                if (((ComboItemTag)DetailList.Items[row]).Tag == ((TreeViewItem)selectedItem.Items[child]).Tag)
+                                if (((ListItemModel)DetailList.Items[row]).Tag == ((TreeViewItem)selectedItem.Items[child]).Tag)
                                 {
                                     DetailList.SelectedItems.Add(DetailList.Items[row]);
                                     // SelectedItem is the first selected row, so the view stays on
@@ -211,7 +211,7 @@ namespace App.Configuration
                     {
                         for (int row = 0; row < DetailList.Items.Count; row++)
                         {
-                            if (((ComboItemTag)DetailList.Items[row]).Tag == selectedItem.Tag)
+                            if (((ListItemModel)DetailList.Items[row]).Tag == selectedItem.Tag)
                             {
                                 DetailList.SelectedItems.Add(DetailList.Items[row]);
                                 DetailList.ScrollIntoView(DetailList.SelectedItem);
@@ -342,7 +342,7 @@ namespace App.Configuration
 
             for (int i = 0; i < ChoiceBox599.Items.Count; i++)
             {
-                ComboItemTag itemTag = (ComboItemTag)((ComboBoxItem)ChoiceBox599.Items[i]).Tag;
+                ListItemModel itemTag = (ListItemModel)((ComboBoxItem)ChoiceBox599.Items[i]).Tag;
                 // Items without a tag are skipped. The loop does not break, so if several items
                 // match, the last one stays selected.
                 if (itemTag.Tag != null && (EntityFabric)itemTag.Tag == (EntityFabric)owner.Tag)

@@ -231,7 +231,7 @@ namespace App.Configuration
                     // Only numbered objects are listed, and null entries are skipped.
                     foreach (OBJEKTCISLODATA v in treeStructure.ListOfVeliciny(data => data != null))
                     {
-                        ComboItemTag mItem = new ComboItemTag();
+                        ListItemModel mItem = new ListItemModel();
                         FillListItem(ref mItem, v);
                         listView.Items.Add(mItem);
                     }                    
@@ -247,7 +247,7 @@ namespace App.Configuration
         /// <summary>
         /// Fills a list item with the icon, mark, name and visual address of the given object
         /// </summary>
-        internal void FillListItem(ref ComboItemTag xP, OBJEKTCISLODATA param)
+        internal void FillListItem(ref ListItemModel xP, OBJEKTCISLODATA param)
         {
             xP.ImageData = GetTypeIcon(param.Typ);
             xP.Mark = CommonParam.dejOznaceniKoncovka(param);
@@ -376,11 +376,11 @@ namespace App.Configuration
                 // The tree handler is detached so that selecting the item in SelectItemByTag does
                 // not re-enter OnTreeSelectionChanged.
                 this.ObjectTree.SelectedItemChanged -= OnTreeSelectionChanged;
-                Tree.SelectedNode = ((OBJEKTDATA)((ComboItemTag)DetailList.SelectedItem).Tag).OwnerTreeNodeStructure;
-                SelectedObject = (OBJEKTDATA)((ComboItemTag)DetailList.SelectedItem).Tag;
+                Tree.SelectedNode = ((OBJEKTDATA)((ListItemModel)DetailList.SelectedItem).Tag).OwnerTreeNodeStructure;
+                SelectedObject = (OBJEKTDATA)((ListItemModel)DetailList.SelectedItem).Tag;
                 // Objects deeper than two levels below the root are not found here.
                 // Tree.SelectedNode still changes, but the tree selection does not.
-                SelectItemByTag(((ComboItemTag)DetailList.SelectedItem).Tag);
+                SelectItemByTag(((ListItemModel)DetailList.SelectedItem).Tag);
                 ShowNodeDetails();
                 this.ObjectTree.SelectedItemChanged += OnTreeSelectionChanged;
             }

@@ -188,8 +188,8 @@ namespace App.Configuration
             if (((CheckBox)sender).IsFocused)
             {
                 // Tag chain set up by FillBitList: CheckBox.Tag is the ListViewItem, its Tag is a
-                // ComboItemTag, and that Tag holds the boxed int bit number.
-                int bitIndex = (int)((ComboItemTag)((ListViewItem)((CheckBox)sender).Tag).Tag).Tag;
+                // ListItemModel, and that Tag holds the boxed int bit number.
+                int bitIndex = (int)((ListItemModel)((ListViewItem)((CheckBox)sender).Tag).Tag).Tag;
                 SetStatusBit((CheckBox)sender, bitIndex);
             }
         }
@@ -215,7 +215,7 @@ namespace App.Configuration
                 blok.Children.Add(label);
                 ListViewItem item = new ListViewItem();
                 item.Content = blok;
-                ComboItemTag data = new ComboItemTag();
+                ListItemModel data = new ListItemModel();
                 data.Name = bit.Value.NazevLng;
                 data.Tag = bit.Value.PoradiBitu;
                 item.Tag = data;
@@ -230,7 +230,7 @@ namespace App.Configuration
             {
                 // The dictionary lookup needs the keys to equal PoradiBitu, because that is what
                 // FillBitList stored in the tag.
-                int bitIndex = (int)((ComboItemTag)((ListViewItem)listView.Items[i]).Tag).Tag;
+                int bitIndex = (int)((ListItemModel)((ListViewItem)listView.Items[i]).Tag).Tag;
                 ((CheckBox)((StackPanel)((ListViewItem)listView.Items[i]).Content).Children[0]).IsChecked = bits[bitIndex].Stav;
                 ((Label)((StackPanel)((ListViewItem)listView.Items[i]).Content).Children[1]).Content = bits[bitIndex].NazevLng;
                 ((ListViewItem)listView.Items[i]).IsEnabled = bits[bitIndex].Enable;

@@ -184,7 +184,7 @@ namespace App.Configuration {
                 LoadSetpoint(setpoint);
                 for (int index = 0; index < ItemList.Items.Count; index++) {
                     // The list entry is matched to the setpoint by object reference.
-                    if (setpoint == (Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA) ((ComboItemTag) ItemList.Items[index]).Tag) {
+                    if (setpoint == (Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA) ((ListItemModel) ItemList.Items[index]).Tag) {
                         ItemList.SelectedIndex = index;
                         break;
                     }

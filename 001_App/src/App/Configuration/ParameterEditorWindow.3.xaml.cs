@@ -430,7 +430,7 @@ namespace App.Configuration
                 // Sets the bit for the current data source on every object listed in ItemList123,
                 // then refreshes the whole view.
                 if (sender == OptionCheck128) {
-                    foreach (ComboItemTag item in ItemList123.Items) {
+                    foreach (ListItemModel item in ItemList123.Items) {
                         CommonParam.nastavBit((PARAM.OBJEKTDATA)item.Tag, editState.SelectedDataSource, (bool)OptionCheck128.IsChecked);
                     }
                     RefreshView();

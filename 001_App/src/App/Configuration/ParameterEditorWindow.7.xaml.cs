@@ -1123,7 +1123,7 @@ namespace App.Configuration
             if (this.ItemList98.SelectedItem != null)
             {
                 byte tabIndex = (byte)this.editState.SelectedTab;
-                ComboItemTag selected = (ComboItemTag)this.ItemList98.SelectedItem;
+                ListItemModel selected = (ListItemModel)this.ItemList98.SelectedItem;
                 Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA added = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)selected.Tag).OwnerTreeNodeStructure.Add(this.GetTypeForTabIndex(tabIndex), Convert.ToByte(selected.GetRank()));
                 this.OnTabChecked(this.ChannelTab, null);
                 this.ChannelList.SelectedIndex = this.ChannelList.Items.Count - 1;
@@ -1132,7 +1132,7 @@ namespace App.Configuration
                 this.EmptyLabel.Visibility = Visibility.Collapsed;
                 for (int i = 0; i < this.ChannelList.Items.Count; i++)
                 {
-                    if ((Telves.Comms.Core.DataFabric.EntityFabric)(Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboItemTag)this.ChannelList.Items[i]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)added)
+                    if ((Telves.Comms.Core.DataFabric.EntityFabric)(Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ListItemModel)this.ChannelList.Items[i]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)added)
                     {
                         this.ChannelList.SelectedIndex = i;
                     }
@@ -1147,7 +1147,7 @@ namespace App.Configuration
 
             if (list.SelectedItem != null)
             {
-                this.SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)list.SelectedItem).Tag;
+                this.SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ListItemModel)list.SelectedItem).Tag;
                 this.ResetDetailView();
                 this.DesignationBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Oznaceni;
                 this.FirstValueBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Nazev;

@@ -155,8 +155,8 @@ namespace App.Configuration
                 //Aktualizuje seznam
                 if (activeList != null && activeList.SelectedItem != null)
                 {
-                    ((ComboItemTag)activeList.SelectedItem).Name = nazev;
-                    ((ComboItemTag)activeList.SelectedItem).Mark = oznaceni;
+                    ((ListItemModel)activeList.SelectedItem).Name = nazev;
+                    ((ListItemModel)activeList.SelectedItem).Mark = oznaceni;
 
                     // The tag properties changed in place, so the view is refreshed to redraw the
                     // items and reapply any sort.
@@ -189,9 +189,9 @@ namespace App.Configuration
 
                     if (DetailList != null && DetailList.SelectedItem != null)
                     {
-                        ((ComboItemTag)DetailList.SelectedItem).Name = nazev;
-                        ((ComboItemTag)DetailList.SelectedItem).Mark = oznaceniKdaKoncovka;
-                        ((ComboItemTag)DetailList.SelectedItem).VisAddr = vizAddres;
+                        ((ListItemModel)DetailList.SelectedItem).Name = nazev;
+                        ((ListItemModel)DetailList.SelectedItem).Mark = oznaceniKdaKoncovka;
+                        ((ListItemModel)DetailList.SelectedItem).VisAddr = vizAddres;
 
                         ICollectionView tableSeznamyTreeViewVIS = CollectionViewSource.GetDefaultView(DetailList.Items);
                         tableSeznamyTreeViewVIS.Refresh();
@@ -224,18 +224,18 @@ namespace App.Configuration
                 ScrollArea.Visibility = Visibility.Visible;
                 ScrollArea.IsEnabled = true;
                 FieldLabel185.Visibility = Visibility.Collapsed;
-                LoadAnalogParameter((ANALOGDATA)((ComboItemTag)((ListView)sender).SelectedItem).Tag);
+                LoadAnalogParameter((ANALOGDATA)((ListItemModel)((ListView)sender).SelectedItem).Tag);
             }
 
             // An active item opens the detail as locked, with the metrology text.
-            if (((ListView)sender).SelectedItem != null && ((ComboItemTag)((ListView)sender).SelectedItem).GetActive())
+            if (((ListView)sender).SelectedItem != null && ((ListItemModel)((ListView)sender).SelectedItem).GetActive())
             {
                 SetDetailState(false, Visibility.Visible, CommonCore.Properties.Resources.seditInMetrology);
             }
 
             //doplní do hlavičky popis zařízení
             if (((ListView)sender).SelectedItem != null)
-                DetailGroup.Header += (CommonCore.Properties.Resources.seditHintClearText + DescribePort((ZARIZENIDATA)((OBJEKTDATA)((ComboItemTag)((ListView)sender).SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag) + CommonCore.Properties.Resources.sNormaceAnalogovychVstupu);
+                DetailGroup.Header += (CommonCore.Properties.Resources.seditHintClearText + DescribePort((ZARIZENIDATA)((OBJEKTDATA)((ListItemModel)((ListView)sender).SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag) + CommonCore.Properties.Resources.sNormaceAnalogovychVstupu);
 
             //zařídí odchyt správného elementu v lv.
             UpdateButtonStates(DeviceList);
@@ -266,7 +266,7 @@ namespace App.Configuration
                 ScrollArea.Visibility = Visibility.Visible;
                 ScrollArea.IsEnabled = true;
 
-                ComboItemTag item = (ComboItemTag)((ListView)sender).SelectedItem;
+                ListItemModel item = (ListItemModel)((ListView)sender).SelectedItem;
                 E.TYP typ = ((OBJEKTDATA)item.Tag).Typ;
                 // Each type matches at most one branch. A type not listed shows no panel and loads
                 // nothing, although the scroll area is already visible.
@@ -409,7 +409,7 @@ namespace App.Configuration
 
                 ShowTypePanels();
 
-                LoadSetpoint((SETPOINTDATA)((ComboItemTag)((ListView)sender).SelectedItem).Tag);
+                LoadSetpoint((SETPOINTDATA)((ListItemModel)((ListView)sender).SelectedItem).Tag);
                 UpdateDefaultIndicators();
             }
             //zařídí odchyt správného elementu v lv.

@@ -623,7 +623,7 @@ namespace App.Configuration
         {
             // This runs before the sender test, so any caller sets ParameterSet. It relies on the
             // enabling rule in EnableArchiveButtons for a non-null tree and module configuration.
-            mainWindow.ParameterSet = new FeatureSet(ContentData.treeStructure.ZarizeniHW.KonfiguraceModulu);
+            mainWindow.ParameterSet = new ModuleList(ContentData.treeStructure.ZarizeniHW.KonfiguraceModulu);
 
             if (sender == deviceSettingsButton)
             {

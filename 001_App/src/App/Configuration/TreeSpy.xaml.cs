@@ -26,13 +26,13 @@ namespace App.Configuration
             if (k is CheckBox checkBox && checkBox.IsFocused)
             {
                 // A recycled or removed item container carries the disconnected-source placeholder
-                // as its DataContext, and the ComboItemTag cast below would fail on it.
+                // as its DataContext, and the ListItemModel cast below would fail on it.
                 if (checkBox.DataContext != BindingOperations.DisconnectedSource)
                 {
                     IsEditing = true;
                     // The checkbox must be two-state, because IsChecked.Value throws when it is
                     // null.
-                    CommonParam.nastavBit((OBJEKTDATA)((ComboItemTag)checkBox.DataContext).Tag, editState.gav, checkBox.IsChecked.Value);
+                    CommonParam.nastavBit((OBJEKTDATA)((ListItemModel)checkBox.DataContext).Tag, editState.gav, checkBox.IsChecked.Value);
                     RefreshView();
                 }
             }

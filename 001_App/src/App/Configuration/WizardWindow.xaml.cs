@@ -132,7 +132,7 @@ namespace App.Configuration
                     // is hidden.
                     if (((OBJEKTDATA)this.mainWindow.MainDetail.Tree.SystemData).Umi_ELCOR3)
                     {
-                        this.mainWindow.ApplyReadCommands(this.mainWindow.MainDetail, this.mainWindow.ParameterSet.mf);
+                        this.mainWindow.ApplyReadCommands(this.mainWindow.MainDetail, this.mainWindow.ParameterSet.Entries);
                         DatabaseStore store = new DatabaseStore();
                         // The table is dropped before the tree structure is saved into the same
                         // connection store.
@@ -503,7 +503,7 @@ namespace App.Configuration
                             // "200032-02" ends up selected.
                             for (int k = 0; k < this.mainWindow.MainDetail.ChannelList.Items.Count; k++)
                             {
-                                if (((ComboItemTag)this.mainWindow.MainDetail.ChannelList.Items[k]).Mark.Contains("200032-02"))
+                                if (((ListItemModel)this.mainWindow.MainDetail.ChannelList.Items[k]).Mark.Contains("200032-02"))
                                 {
                                     this.mainWindow.MainDetail.ChannelList.SelectedIndex = k;
                                 }
