@@ -69,4 +69,69 @@ public sealed partial class ModuleList
         }
         return false;
     }
+
+    /// <summary>
+    /// The module ID of a device module.
+    /// </summary>
+    public enum ModuleId : ushort
+    {
+    }
+
+    /// <summary>
+    /// The category of a module from its ID; several IDs share one category and an unknown ID
+    /// gives NEZADANO.
+    /// </summary>
+    internal TYP MapType(ModuleId id)
+    {
+        switch (id)
+        {
+            case (ModuleId)0x8802:
+            case (ModuleId)0x8805:
+                return TYP.VZ;
+            case (ModuleId)0x8803:
+                return TYP.IZ;
+            case (ModuleId)0x8C00:
+                return (TYP)97;
+            case (ModuleId)0x8C01:
+                return (TYP)99;
+            case (ModuleId)0x8C02:
+            case (ModuleId)0x8C03:
+                return (TYP)98;
+            case (ModuleId)0x8C04:
+                return TYP.PO;
+            case (ModuleId)0xF00A:
+                return TYP.TZ;
+            case (ModuleId)0x8C05:
+                return TYP.SS;
+            case (ModuleId)0x9000:
+            case (ModuleId)0x9001:
+            case (ModuleId)0x9002:
+            case (ModuleId)0x9003:
+            case (ModuleId)0x9004:
+            case (ModuleId)0x9005:
+            case (ModuleId)0x9006:
+            case (ModuleId)0x9007:
+            case (ModuleId)0x9008:
+            case (ModuleId)0x9009:
+                return TYP.PZ;
+            case (ModuleId)0xF000:
+            case (ModuleId)0xF001:
+            case (ModuleId)0xF007:
+            case (ModuleId)0xF008:
+                return (TYP)37;
+            case (ModuleId)0xF002:
+            case (ModuleId)0xF005:
+                return (TYP)38;
+            case (ModuleId)0xF003:
+                return (TYP)97;
+            case (ModuleId)0xF004:
+                return TYP.UZ;
+            case (ModuleId)0xF006:
+                return TYP.PD;
+            case (ModuleId)0xF009:
+                return TYP.KM;
+            default:
+                return TYP.NEZADANO;
+        }
+    }
 }
