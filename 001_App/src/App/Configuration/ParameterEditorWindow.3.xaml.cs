@@ -75,7 +75,7 @@ namespace App.Configuration
                     checkedState = OptionCheck597.IsChecked;
                     expected = true;
                     if (checkedState.GetValueOrDefault() == expected & checkedState.HasValue) {
-                        if (hostWindow.AskYesNo(CommonCore.Properties.Resources.sOpravduKryptovat) == PARAM.EventReturn.Yes) {
+                        if (hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sOpravduKryptovat) == PARAM.EventReturn.Yes) {
                             encrypt = true;
                         }
                         else {
@@ -108,7 +108,7 @@ namespace App.Configuration
                     checkedState = OptionCheck601.IsChecked;
                     expected = true;
                     if (checkedState.GetValueOrDefault() == expected & checkedState.HasValue) {
-                        if (hostWindow.AskYesNo(CommonCore.Properties.Resources.sOpravduLogovat) == PARAM.EventReturn.Yes) {
+                        if (hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sOpravduLogovat) == PARAM.EventReturn.Yes) {
                             logging = true;
                         }
                         else {

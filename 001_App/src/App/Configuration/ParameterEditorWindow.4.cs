@@ -324,13 +324,13 @@ namespace App.Configuration
                 }
 
                 if (deviceObjektData.Typ == Telves.Comms.Core.Enums.TYP.POL_REV_ACONT) {
-                    if (hostWindow.FindAnalogChannel(Tree, ViewModes.AnalogChannel.jiF) != null) {
-                        Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA objektVSerii1 = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindAnalogChannel(Tree, ViewModes.AnalogChannel.jiF);
+                    if (hostWindow.FindAnalogByChannel(Tree, ViewModes.AnalogChannel.jiF) != null) {
+                        Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA objektVSerii1 = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindAnalogByChannel(Tree, ViewModes.AnalogChannel.jiF);
                         AddListItem(DeviceList, objektVSerii1);
                     }
 
-                    if (hostWindow.FindAnalogChannel(Tree, ViewModes.AnalogChannel.jiP) != null) {
-                        Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA objektVSerii1 = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindAnalogChannel(Tree, ViewModes.AnalogChannel.jiP);
+                    if (hostWindow.FindAnalogByChannel(Tree, ViewModes.AnalogChannel.jiP) != null) {
+                        Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA objektVSerii1 = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindAnalogByChannel(Tree, ViewModes.AnalogChannel.jiP);
                         AddListItem(DeviceList, objektVSerii1);
                     }
                 }

@@ -283,7 +283,7 @@ namespace App.Configuration
             }
             else
             {
-                if (hostWindow.AskQuestion(CommonCore.Properties.Resources.sNenalezeno + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sPridat + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorSentence) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.EventReturn_Yes)
+                if (hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sNenalezeno + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sPridat + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorSentence) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.EventReturn_Yes)
                 {
                     Telves.Comms.Core.DataFabric.PARAM.OKNODATA data = CreateWindowObject(k);
                     if (hostWindow.CurrentAccess != ViewModes.AccessLevel.Full)

@@ -1236,14 +1236,14 @@ namespace App.Configuration
         {
             if ((object)this.Tree == null)
             {
-                this.hostWindow.ShowError(CommonCore.Properties.Resources.sParametryPrazdne);
+                this.hostWindow.ShowErrorMessage(CommonCore.Properties.Resources.sParametryPrazdne);
                 return;
             }
 
             this.WriteVersionInfo(this.Tree);
             this.Tree.Zkontroluj((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST)null);
             if (this.Tree.ListChyb.Count > 0
-                && this.hostWindow.AskQuestion(CommonCore.Properties.Resources.sParChyby + ResourceStrings.Get(-103268089) + CommonCore.Properties.Resources.sPokracovat) != (Telves.Comms.Core.DataFabric.PARAM.EventReturn)1)
+                && this.hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sParChyby + ResourceStrings.Get(-103268089) + CommonCore.Properties.Resources.sPokracovat) != (Telves.Comms.Core.DataFabric.PARAM.EventReturn)1)
             {
                 return;
             }
@@ -1282,7 +1282,7 @@ namespace App.Configuration
                 }
                 catch (Exception ex)
                 {
-                    this.hostWindow.ShowError(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
+                    this.hostWindow.ShowErrorMessage(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
                 }
             }
         }

@@ -871,7 +871,7 @@ namespace App.Configuration
                 // Any exception is shown as a message and not rethrown. Examples are a failed cast
                 // when SelectedObject is a different type, a bad array index, or an overflow in
                 // Convert.ToByte. Assignments made before the throw stay in place.
-                hostWindow.ShowError(ex.Message);
+                hostWindow.ShowErrorMessage(ex.Message);
             }
 
             // This sits outside the try and the focus check. It runs for every change to the path
