@@ -33,11 +33,11 @@ namespace App.Configuration
             {
                 if ((this.hostWindow.CurrentAccess == ViewModes.AccessLevel.CompiledVyroba) || (this.hostWindow.CurrentAccess == ViewModes.AccessLevel.VerzePristroje))
                 {
-                    throw new Exception(Resources.sStarePouzePro);
+                    throw new Exception(CommonCore.Properties.Resources.sStarePouzePro);
                 }
                 if (!this.hostWindow.IsFeatureEnabled(ViewModes.FeatureKind.Eth400396ZHMNE2))
                 {
-                    throw new Exception(Resources.sNepodporovano);
+                    throw new Exception(CommonCore.Properties.Resources.sNepodporovano);
                 }
             }
             this.HeaderPanel.Visibility = System.Windows.Visibility.Collapsed;
@@ -45,7 +45,7 @@ namespace App.Configuration
             this.LoadMeasurementBindings();
             this.PopulateComboBoxes();
             this.RefreshUnitLabels();
-            this.FieldLabel404.Content = Resources.sSpalneTeploProTeplotuHoreni;
+            this.FieldLabel404.Content = CommonCore.Properties.Resources.sSpalneTeploProTeplotuHoreni;
             // Only these four units add a suffix to the label. Any other unit leaves the plain
             // resource text.
             if (this.Tree.SystemData.TypTeplotaDefaultJednotka == UNIT.Percentage)
@@ -91,12 +91,12 @@ namespace App.Configuration
             if (this.Tree.ConstParam.display == 0)
             {
                 this.IsCompact = true;
-                this.InfoText158.Text = Resources.sUzivatelMenu;
+                this.InfoText158.Text = CommonCore.Properties.Resources.sUzivatelMenu;
             }
             if (this.Tree.ConstParam.display == 128)
             {
                 this.IsCompact = false;
-                this.InfoText158.Text = Resources.sScrollMenu;
+                this.InfoText158.Text = CommonCore.Properties.Resources.sScrollMenu;
                 for (int i = 0; i < this.ChoiceBox241.Items.Count; i++)
                 {
                     // In scroll-menu mode, items tagged 11 or -11 are disabled in each combo.
@@ -163,34 +163,34 @@ namespace App.Configuration
             if (this.IsReadOnly && this.IsFiltering)
             {
                 this.InfoText492.Inlines.Clear();
-                this.InfoText492.Inlines.Add(new Run(Resources.sPrepinace + " " + Resources.sMetrologicky + " ") { Foreground = Brushes.Black });
-                this.InfoText492.Inlines.Add(new Run("[" + Resources.sOK + "] ") { Foreground = Brushes.Green });
-                this.InfoText492.Inlines.Add(new Run("      " + Resources.sPrepinacServisni + " ") { Foreground = Brushes.Black });
-                this.InfoText492.Inlines.Add(new Run("[" + Resources.sOK + "]") { Foreground = Brushes.Green });
+                this.InfoText492.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + " " + CommonCore.Properties.Resources.sMetrologicky + " ") { Foreground = Brushes.Black });
+                this.InfoText492.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sOK + "] ") { Foreground = Brushes.Green });
+                this.InfoText492.Inlines.Add(new Run("      " + CommonCore.Properties.Resources.sPrepinacServisni + " ") { Foreground = Brushes.Black });
+                this.InfoText492.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sOK + "]") { Foreground = Brushes.Green });
             }
             if (this.IsReadOnly && !this.IsFiltering)
             {
                 this.InfoText492.Inlines.Clear();
-                this.InfoText492.Inlines.Add(new Run(Resources.sPrepinace + " " + Resources.sMetrologicky + " ") { Foreground = Brushes.Black });
-                this.InfoText492.Inlines.Add(new Run("[" + Resources.sOK + "] ") { Foreground = Brushes.Green });
-                this.InfoText492.Inlines.Add(new Run("      " + Resources.sPrepinacServisni + " ") { Foreground = Brushes.Black });
-                this.InfoText492.Inlines.Add(new Run("[" + Resources.sNe + "]") { Foreground = Brushes.IndianRed });
+                this.InfoText492.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + " " + CommonCore.Properties.Resources.sMetrologicky + " ") { Foreground = Brushes.Black });
+                this.InfoText492.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sOK + "] ") { Foreground = Brushes.Green });
+                this.InfoText492.Inlines.Add(new Run("      " + CommonCore.Properties.Resources.sPrepinacServisni + " ") { Foreground = Brushes.Black });
+                this.InfoText492.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sNe + "]") { Foreground = Brushes.IndianRed });
             }
             if (!this.IsReadOnly && this.IsFiltering)
             {
                 this.InfoText492.Inlines.Clear();
-                this.InfoText492.Inlines.Add(new Run(Resources.sPrepinace + " " + Resources.sMetrologicky + " ") { Foreground = Brushes.Black });
-                this.InfoText492.Inlines.Add(new Run("[" + Resources.sNe + "] ") { Foreground = Brushes.IndianRed });
-                this.InfoText492.Inlines.Add(new Run("      " + Resources.sPrepinacServisni + " ") { Foreground = Brushes.Black });
-                this.InfoText492.Inlines.Add(new Run("[" + Resources.sOK + "]") { Foreground = Brushes.Green });
+                this.InfoText492.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + " " + CommonCore.Properties.Resources.sMetrologicky + " ") { Foreground = Brushes.Black });
+                this.InfoText492.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sNe + "] ") { Foreground = Brushes.IndianRed });
+                this.InfoText492.Inlines.Add(new Run("      " + CommonCore.Properties.Resources.sPrepinacServisni + " ") { Foreground = Brushes.Black });
+                this.InfoText492.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sOK + "]") { Foreground = Brushes.Green });
             }
             if (!this.IsReadOnly && !this.IsFiltering)
             {
                 this.InfoText492.Inlines.Clear();
-                this.InfoText492.Inlines.Add(new Run(Resources.sPrepinace + " " + Resources.sMetrologicky + " ") { Foreground = Brushes.Black });
-                this.InfoText492.Inlines.Add(new Run("[" + Resources.sNe + "] ") { Foreground = Brushes.IndianRed });
-                this.InfoText492.Inlines.Add(new Run("      " + Resources.sPrepinacServisni + " ") { Foreground = Brushes.Black });
-                this.InfoText492.Inlines.Add(new Run("[" + Resources.sNe + "]") { Foreground = Brushes.IndianRed });
+                this.InfoText492.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + " " + CommonCore.Properties.Resources.sMetrologicky + " ") { Foreground = Brushes.Black });
+                this.InfoText492.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sNe + "] ") { Foreground = Brushes.IndianRed });
+                this.InfoText492.Inlines.Add(new Run("      " + CommonCore.Properties.Resources.sPrepinacServisni + " ") { Foreground = Brushes.Black });
+                this.InfoText492.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sNe + "]") { Foreground = Brushes.IndianRed });
             }
             // ELCOR3 devices show one combined password state, which is OK only when both the read
             // and the write password are set. Other devices list each password separately.
@@ -199,14 +199,14 @@ namespace App.Configuration
                 if (this.Tree.ConstParam.HesloProZapis && this.Tree.ConstParam.HesloProCteni)
                 {
                     this.InfoText494.Inlines.Clear();
-                    this.InfoText494.Inlines.Add(new Run(Resources.sHesla + " ") { Foreground = Brushes.Black });
-                    this.InfoText494.Inlines.Add(new Run("[" + Resources.sOK + "]") { Foreground = Brushes.Green });
+                    this.InfoText494.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesla + " ") { Foreground = Brushes.Black });
+                    this.InfoText494.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sOK + "]") { Foreground = Brushes.Green });
                 }
                 else
                 {
                     this.InfoText494.Inlines.Clear();
-                    this.InfoText494.Inlines.Add(new Run(Resources.sHesla + " ") { Foreground = Brushes.Black });
-                    this.InfoText494.Inlines.Add(new Run("[" + Resources.sNe + "]") { Foreground = Brushes.IndianRed });
+                    this.InfoText494.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesla + " ") { Foreground = Brushes.Black });
+                    this.InfoText494.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sNe + "]") { Foreground = Brushes.IndianRed });
                 }
             }
             else
@@ -214,23 +214,23 @@ namespace App.Configuration
                 this.InfoText494.Inlines.Clear();
                 if (this.Tree.ConstParam.HesloProCteni)
                 {
-                    this.InfoText494.Inlines.Add(new Run(Resources.sHesloProCteni + " ") { Foreground = Brushes.Black });
-                    this.InfoText494.Inlines.Add(new Run("[" + Resources.sOK + "]") { Foreground = Brushes.Green });
+                    this.InfoText494.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesloProCteni + " ") { Foreground = Brushes.Black });
+                    this.InfoText494.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sOK + "]") { Foreground = Brushes.Green });
                 }
                 else
                 {
-                    this.InfoText494.Inlines.Add(new Run(Resources.sHesloProCteni + " ") { Foreground = Brushes.Black });
-                    this.InfoText494.Inlines.Add(new Run("[" + Resources.sNe + "]") { Foreground = Brushes.IndianRed });
+                    this.InfoText494.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesloProCteni + " ") { Foreground = Brushes.Black });
+                    this.InfoText494.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sNe + "]") { Foreground = Brushes.IndianRed });
                 }
                 if (this.Tree.ConstParam.HesloProZapis)
                 {
-                    this.InfoText494.Inlines.Add(new Run("      " + Resources.sHesloUplnyPristup + " ") { Foreground = Brushes.Black });
-                    this.InfoText494.Inlines.Add(new Run("[" + Resources.sOK + "]") { Foreground = Brushes.Green });
+                    this.InfoText494.Inlines.Add(new Run("      " + CommonCore.Properties.Resources.sHesloUplnyPristup + " ") { Foreground = Brushes.Black });
+                    this.InfoText494.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sOK + "]") { Foreground = Brushes.Green });
                 }
                 else
                 {
-                    this.InfoText494.Inlines.Add(new Run("      " + Resources.sHesloUplnyPristup + " ") { Foreground = Brushes.Black });
-                    this.InfoText494.Inlines.Add(new Run("[" + Resources.sNe + "]") { Foreground = Brushes.IndianRed });
+                    this.InfoText494.Inlines.Add(new Run("      " + CommonCore.Properties.Resources.sHesloUplnyPristup + " ") { Foreground = Brushes.Black });
+                    this.InfoText494.Inlines.Add(new Run("[" + CommonCore.Properties.Resources.sNe + "]") { Foreground = Brushes.IndianRed });
                 }
             }
             // In offline mode the dialog opens on the ComponentToggleOne tab. The toggles are made
@@ -274,14 +274,14 @@ namespace App.Configuration
                 this.ComponentToggleOne.Visibility = System.Windows.Visibility.Collapsed;
             }
             this.FieldLabel126.Content = this.BuildArchiveLengthText();
-            this.FieldLabel472.Content = Resources.sVerze + " " + Resources.sZarizeni.ToLower();
+            this.FieldLabel472.Content = CommonCore.Properties.Resources.sVerze + " " + CommonCore.Properties.Resources.sZarizeni.ToLower();
             this.ShowFirmwareInfo(this.Tree);
             if (this.hostWindow.OemVersion == OEM_Version.Kalorim)
             {
                 this.CompositionPanel.Visibility = System.Windows.Visibility.Visible;
             }
-            this.ActionButton926.ToolTip = this.hostWindow.CreateErrorBanner(Resources.sVymenaKorTabulky + " " + Resources.sPlynomeru);
-            this.ActionButton927.ToolTip = this.hostWindow.CreateErrorBanner(Resources.sVymenaKorTabulky + " " + Resources.sPlynomeru);
+            this.ActionButton926.ToolTip = this.hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sVymenaKorTabulky + " " + CommonCore.Properties.Resources.sPlynomeru);
+            this.ActionButton927.ToolTip = this.hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sVymenaKorTabulky + " " + CommonCore.Properties.Resources.sPlynomeru);
             this.LoadDisplayOrderGrid();
             this.RefreshExtraPanels();
             if (this.hostWindow.IsTypeB(this.Tree))
@@ -305,12 +305,12 @@ namespace App.Configuration
             if (this.hostWindow.CurrentStructure != null)
             {
                 this.hostWindow.SetPanelVisibility(this, ViewModes.PanelKind.LegendaMnozstvi, Visibility.Collapsed);
-                this.BottomPanel.ToolTip = this.hostWindow.CreateErrorBanner(Resources.sZadejteNazevVeliciny);
+                this.BottomPanel.ToolTip = this.hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sZadejteNazevVeliciny);
             }
             // A station name that differs from its path form is only logged. Loading continues.
             if (this.Tree.SystemData.NazevStanice != this.Tree.SystemData.NazevStaniceJakoCesta)
             {
-                this.hostWindow.ShowLogMessage(Resources.sSpatneZnaky);
+                this.hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sSpatneZnaky);
             }
             // Reset first so the box reflects the current key state rather than a previous load.
             this.DevelopmentCheck.IsChecked = false;
