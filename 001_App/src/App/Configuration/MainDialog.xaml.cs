@@ -445,7 +445,7 @@ namespace App.Configuration
 					// Rows[0] requires init.vng to hold at least one row; an empty table throws
 					// here and the catch below rebuilds every table.
 					string version = (string)this.ArchiveTable2.Rows[0].Field<string>("GRADE");
-					this.GetAppVersion();
+					GetAppVersion();
 					string minVersion = "META_INFO";
 					string schemaVersion = "META_INFO1";
 					bool hasDataColumn = this.ArchiveTable2.Columns.Contains("XML_GRADE");
@@ -475,7 +475,7 @@ namespace App.Configuration
 						foreach (DataRow row in this.ArchiveTable2.Rows)
 						{
 							row.SetField<int>("PRODUKT", 1);
-							row.SetField<string>("GRADE", this.GetAppVersion());
+							row.SetField<string>("GRADE", GetAppVersion());
 						}
 						// WriteXml uses the table name for the row elements, so the name is set
 						// before writing.

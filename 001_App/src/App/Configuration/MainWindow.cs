@@ -118,7 +118,7 @@ namespace App.Configuration
             row[ResourceStrings.jj(-103283760)] = string.Empty;
             row[ResourceStrings.jj(-103283933)] = string.Empty;
             row[ResourceStrings.jj(-103283914)] = string.Empty;
-            row[ResourceStrings.jj(-103275983)] = this.GetAppVersion();
+            row[ResourceStrings.jj(-103275983)] = GetAppVersion();
             row[ResourceStrings.jj(-103275923)] = string.Empty;
             row[ResourceStrings.jj(-103275545)] = 0;
             row[ResourceStrings.jj(-103275530)] = 0;

@@ -277,7 +277,7 @@ namespace App.Configuration {
                 // never runs and nothing is selected. When Umi_RolovatDisplay is set, the combo is
                 // treated as two states and the bit picks index 1 or 0. Otherwise the item for
                 // AdresaBituChybaSite is looked up.
-                this.hostWindow.FillComboItems(this.ChoiceBox532, CommonCore.CommonParam.Dict_Vazby(this.CreateComboItems(0, this.Tree.SystemData)));
+                this.hostWindow.FillComboBox(this.ChoiceBox532, CommonCore.CommonParam.Dict_Vazby(this.CreateComboItems(0, this.Tree.SystemData)));
                 for (int index = 0; (index < this.ChoiceBox532.Items.Count); index = (index + 1)) {
                     if (this.Tree.SystemData.Umi_RolovatDisplay) {
                         this.ChoiceBox532.SelectedIndex = (this.Tree.SystemData.Bit_RolovatDisplay ? 1 : 0);
@@ -404,7 +404,7 @@ namespace App.Configuration {
                 this.Panel598.Visibility = System.Windows.Visibility.Collapsed;
                 // Only the infrared head passes true when building the speed list; the COM ports
                 // pass false.
-                this.hostWindow.FillComboItems(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, true));
+                this.hostWindow.FillComboBox(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, true));
                 this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_IRHlavice);
                 Telves.Comms.Core.Enums.PROTOCOLS protocol;
                 // On ELCOR3 devices the infrared head has its own protocol field; otherwise the
@@ -426,7 +426,7 @@ namespace App.Configuration {
                 this.editState.SelectedPort = 2;
                 this.editState.SelectedPortButton = this.FilterToggle103;
                 this.FilterToggle103.IsChecked = true;
-                this.hostWindow.FillComboItems(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
+                this.hostWindow.FillComboBox(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
                 this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_0);
                 this.hostWindow.SelectMatchingItem(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_0)));
                 this.OptionCheck597.IsChecked = this.Tree.SystemData.Bit_0_Kryptovat;
@@ -458,7 +458,7 @@ namespace App.Configuration {
                     this.FillObjectList(true, 1);
                     this.editState.SelectedPort = 3;
                     this.editState.SelectedPortButton = this.FilterToggle104;
-                    this.hostWindow.FillComboItems(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
+                    this.hostWindow.FillComboBox(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
                     this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_1);
                     this.hostWindow.SelectMatchingItem(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_1)));
                     this.OptionCheck597.IsChecked = this.Tree.SystemData.Bit_1_Kryptovat;
@@ -480,7 +480,7 @@ namespace App.Configuration {
                     this.editState.SelectedPort = 4;
                     this.editState.SelectedPortButton = this.FilterToggle105;
                     this.ActionButton606.Visibility = System.Windows.Visibility.Collapsed;
-                    this.hostWindow.FillComboItems(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
+                    this.hostWindow.FillComboBox(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
                     this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_2);
                     this.hostWindow.SelectMatchingItem(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_2)));
                     this.OptionCheck597.IsChecked = this.Tree.SystemData.Bit_2_Kryptovat;
