@@ -526,7 +526,7 @@ namespace App.Configuration
 
                                         if (exportGroup)
                                         {
-                                            query = ClassKeyManager.Export((KeyManager.EnumKey)((ComboBoxItem)deviceSearch.productCombo.SelectedItem).Tag, deviceSearch.selectedIds, mainWindow.DataFolder + SerialNumber + "-Elga.cat", deviceSearch.rangeSettings.ValidUntil);
+                                            query = ClassKeyManager.Export((KeyManager.EnumKey)((ComboBoxItem)deviceSearch.productCombo.SelectedItem).Tag, deviceSearch.selectedIds, mainWindow.DataFolder + SerialNumber + "-Elga.cat", deviceSearch.result.expiry);
                                             Mouse.OverrideCursor = null;
                                             mainWindow.NotifyExportResult(
                                                 mainWindow.DataFolder + SerialNumber + "-Elga.cat",
@@ -537,12 +537,12 @@ namespace App.Configuration
                                     }
                                     else
                                     {
-                                        query = ClassKeyManager.Export((KeyManager.EnumKey)((ComboBoxItem)deviceSearch.productCombo.SelectedItem).Tag, (ulong)deviceSearch.rangeSettings.FirstId, (ulong)deviceSearch.rangeSettings.LastId, mainWindow.DataFolder + SerialNumber + "-Elga.cat", deviceSearch.rangeSettings.ValidUntil);
+                                        query = ClassKeyManager.Export((KeyManager.EnumKey)((ComboBoxItem)deviceSearch.productCombo.SelectedItem).Tag, (ulong)deviceSearch.result.startSerial, (ulong)deviceSearch.result.endSerial, mainWindow.DataFolder + SerialNumber + "-Elga.cat", deviceSearch.result.expiry);
 
                                         record.FriendlyName = ((ComboBoxItem)deviceSearch.productCombo.SelectedItem).Content.ToString();
-                                        record.FirstSerial = deviceSearch.rangeSettings.FirstId.ToString();
-                                        record.LastSerial = deviceSearch.rangeSettings.LastId.ToString();
-                                        record.Comment = deviceSearch.rangeSettings.ValidUntil.ToString();
+                                        record.FirstSerial = deviceSearch.result.startSerial.ToString();
+                                        record.LastSerial = deviceSearch.result.endSerial.ToString();
+                                        record.Comment = deviceSearch.result.expiry.ToString();
 
                                         Mouse.OverrideCursor = null;
                                         mainWindow.NotifyExportResult(mainWindow.DataFolder + SerialNumber + "-Elga.cat", Properties.Resources.sVygenerovano + " " + query.Count);
