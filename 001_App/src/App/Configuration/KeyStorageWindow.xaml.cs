@@ -673,7 +673,7 @@ namespace App.Configuration
             LoginDialog v = new LoginDialog(mainWindow, true, message, false, true); v.ShowDialog();
             if (v.DialogResult == true)
             {
-                mainWindow.SetPgpPassword(v.PasswordInput.Password);
+                mainWindow.SetPgpPassword(v.txPassword.Password);
                 switch (ClassKeyManager.GetHealthStorage())
                 {
                     case EnumStorageHealth.Ok:

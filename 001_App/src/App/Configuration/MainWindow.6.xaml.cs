@@ -390,9 +390,9 @@ namespace App.Configuration
 					if (flag2.GetValueOrDefault() == flag & flag2.HasValue)
 					{
 						// Convert.ToUInt16 throws if the selected Tag is not a number in 0..65535.
-						EventArgs.DataObject = new Password_ID(loginDialog.hdp.Password, Convert.ToUInt16(((ComboBoxItem)loginDialog.hdo.SelectedValue).Tag));
-						Owner.Session.Password = loginDialog.hdp.Password;
-						Owner.Session.PasswordId = Convert.ToUInt16(((ComboBoxItem)loginDialog.hdo.SelectedItem).Tag);
+						EventArgs.DataObject = new Password_ID(loginDialog.txPassword.Password, Convert.ToUInt16(((ComboBoxItem)loginDialog.cbHeslyp.SelectedValue).Tag));
+						Owner.Session.Password = loginDialog.txPassword.Password;
+						Owner.Session.PasswordId = Convert.ToUInt16(((ComboBoxItem)loginDialog.cbHeslyp.SelectedItem).Tag);
 						Return = EventReturn.YES;
 						return;
 					}
@@ -447,19 +447,19 @@ namespace App.Configuration
 						flag5 = flag2;
 						if (flag5)
 						{
-							Owner.PgpSessionId = new ushort?(Convert.ToUInt16(((ComboBoxItem)loginDialog.hdo.SelectedValue).Tag));
+							Owner.PgpSessionId = new ushort?(Convert.ToUInt16(((ComboBoxItem)loginDialog.cbHeslyp.SelectedValue).Tag));
 						}
 						flag6 = flag3;
 						if (flag6)
 						{
-							Owner.SetPgpPassword(loginDialog.hdp.Password);
-							text = loginDialog.hdp.Password;
+							Owner.SetPgpPassword(loginDialog.txPassword.Password);
+							text = loginDialog.txPassword.Password;
 						}
 						else
 						{
 							text = Owner.FooterText;
 						}
-						EventArgs.DataObject = new Password_ID(text, Convert.ToUInt16(((ComboBoxItem)loginDialog.hdo.SelectedValue).Tag));
+						EventArgs.DataObject = new Password_ID(text, Convert.ToUInt16(((ComboBoxItem)loginDialog.cbHeslyp.SelectedValue).Tag));
 					}
 					else
 					{
