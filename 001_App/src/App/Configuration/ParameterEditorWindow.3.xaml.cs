@@ -75,7 +75,7 @@ namespace App.Configuration
                     checkedState = OptionCheck597.IsChecked;
                     expected = true;
                     if (checkedState.GetValueOrDefault() == expected & checkedState.HasValue) {
-                        if (hostWindow.AskYesNo(CommonCore.Properties.Resources.sOpravduKryptovat) == PARAM.EventReturn.Yes) {
+                        if (hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sOpravduKryptovat) == PARAM.EventReturn.Yes) {
                             encrypt = true;
                         }
                         else {
@@ -108,7 +108,7 @@ namespace App.Configuration
                     checkedState = OptionCheck601.IsChecked;
                     expected = true;
                     if (checkedState.GetValueOrDefault() == expected & checkedState.HasValue) {
-                        if (hostWindow.AskYesNo(CommonCore.Properties.Resources.sOpravduLogovat) == PARAM.EventReturn.Yes) {
+                        if (hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sOpravduLogovat) == PARAM.EventReturn.Yes) {
                             logging = true;
                         }
                         else {
@@ -430,7 +430,7 @@ namespace App.Configuration
                 // Sets the bit for the current data source on every object listed in ItemList123,
                 // then refreshes the whole view.
                 if (sender == OptionCheck128) {
-                    foreach (ComboItemTag item in ItemList123.Items) {
+                    foreach (ListItemModel item in ItemList123.Items) {
                         CommonParam.nastavBit((PARAM.OBJEKTDATA)item.Tag, editState.SelectedDataSource, (bool)OptionCheck128.IsChecked);
                     }
                     RefreshView();

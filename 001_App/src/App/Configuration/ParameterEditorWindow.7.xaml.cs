@@ -1123,7 +1123,7 @@ namespace App.Configuration
             if (this.ItemList98.SelectedItem != null)
             {
                 byte tabIndex = (byte)this.editState.SelectedTab;
-                ComboItemTag selected = (ComboItemTag)this.ItemList98.SelectedItem;
+                ListItemModel selected = (ListItemModel)this.ItemList98.SelectedItem;
                 Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA added = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)selected.Tag).OwnerTreeNodeStructure.Add(this.GetTypeForTabIndex(tabIndex), Convert.ToByte(selected.GetRank()));
                 this.OnTabChecked(this.ChannelTab, null);
                 this.ChannelList.SelectedIndex = this.ChannelList.Items.Count - 1;
@@ -1132,7 +1132,7 @@ namespace App.Configuration
                 this.EmptyLabel.Visibility = Visibility.Collapsed;
                 for (int i = 0; i < this.ChannelList.Items.Count; i++)
                 {
-                    if ((Telves.Comms.Core.DataFabric.EntityFabric)(Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboItemTag)this.ChannelList.Items[i]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)added)
+                    if ((Telves.Comms.Core.DataFabric.EntityFabric)(Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ListItemModel)this.ChannelList.Items[i]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)added)
                     {
                         this.ChannelList.SelectedIndex = i;
                     }
@@ -1147,7 +1147,7 @@ namespace App.Configuration
 
             if (list.SelectedItem != null)
             {
-                this.SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)list.SelectedItem).Tag;
+                this.SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ListItemModel)list.SelectedItem).Tag;
                 this.ResetDetailView();
                 this.DesignationBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Oznaceni;
                 this.FirstValueBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Nazev;
@@ -1236,14 +1236,14 @@ namespace App.Configuration
         {
             if ((object)this.Tree == null)
             {
-                this.hostWindow.ShowError(CommonCore.Properties.Resources.sParametryPrazdne);
+                this.hostWindow.ShowErrorMessage(CommonCore.Properties.Resources.sParametryPrazdne);
                 return;
             }
 
             this.WriteVersionInfo(this.Tree);
             this.Tree.Zkontroluj((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST)null);
             if (this.Tree.ListChyb.Count > 0
-                && this.hostWindow.AskQuestion(CommonCore.Properties.Resources.sParChyby + ResourceStrings.Get(-103268089) + CommonCore.Properties.Resources.sPokracovat) != (Telves.Comms.Core.DataFabric.PARAM.EventReturn)1)
+                && this.hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sParChyby + ResourceStrings.Get(-103268089) + CommonCore.Properties.Resources.sPokracovat) != (Telves.Comms.Core.DataFabric.PARAM.EventReturn)1)
             {
                 return;
             }
@@ -1282,7 +1282,7 @@ namespace App.Configuration
                 }
                 catch (Exception ex)
                 {
-                    this.hostWindow.ShowError(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
+                    this.hostWindow.ShowErrorMessage(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
                 }
             }
         }
