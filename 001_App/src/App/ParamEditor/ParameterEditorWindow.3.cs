@@ -261,20 +261,20 @@ namespace App.ParamEditor
                    // from that same text.
                    if (k == qdtAddressTextBox)
                    {
-                       ((CYVAZAKLIENTDATA)SelectedObject).IPAdresaQDT = qdtAddressTextBox.Text;
-                       ((CYVAZAKLIENTDATA)SelectedObject).IPPortQDT = PelmelioConvert.ParsePort(qdtAddressTextBox.Text);
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaQDT = qdtAddressTextBox.Text;
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortQDT = PelmelioConvert.ParsePort(qdtAddressTextBox.Text);
                    }
 
                    if (k == bsAddressTextBox)
                    {
-                       ((CYVAZAKLIENTDATA)SelectedObject).IPAdresaBS = bsAddressTextBox.Text;
-                       ((CYVAZAKLIENTDATA)SelectedObject).IPPortBS = PelmelioConvert.ParsePort(bsAddressTextBox.Text);
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaBS = bsAddressTextBox.Text;
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortBS = PelmelioConvert.ParsePort(bsAddressTextBox.Text);
                    }
 
                    if (k == lwm2mAddressTextBox)
                    {
-                       ((CYVAZAKLIENTDATA)SelectedObject).IPAdresaLWM2M = lwm2mAddressTextBox.Text;
-                       ((CYVAZAKLIENTDATA)SelectedObject).IPPortLWM2M = PelmelioConvert.ParsePort(lwm2mAddressTextBox.Text);
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaLWM2M = lwm2mAddressTextBox.Text;
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortLWM2M = PelmelioConvert.ParsePort(lwm2mAddressTextBox.Text);
                    }
 
                    // Only the address is stored for ping. No port is parsed.
@@ -676,10 +676,10 @@ namespace App.ParamEditor
                            ((HTTPKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
                            ((HTTPKLIENTDATA)SelectedObject).IPPort = PelmelioConvert.ParsePort(serverAddressTextBox.Text);
                        }
-                       if (SelectedObject is CYVAZAKLIENTDATA)
+                       if (SelectedObject is DAESUNGKLIENTDATA)
                        {
-                           ((CYVAZAKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
-                           ((CYVAZAKLIENTDATA)SelectedObject).IPPort = PelmelioConvert.ParsePort(serverAddressTextBox.Text);
+                           ((DAESUNGKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
+                           ((DAESUNGKLIENTDATA)SelectedObject).IPPort = PelmelioConvert.ParsePort(serverAddressTextBox.Text);
                        }
                    }
 
@@ -749,7 +749,7 @@ namespace App.ParamEditor
                    {
                        if (lguSerialTextBox.Text != string.Empty)
                        {
-                           ((CYVAZAKLIENTDATA)SelectedObject).LGUSerial = lguSerialTextBox.Text;
+                           ((DAESUNGKLIENTDATA)SelectedObject).LGUSerial = lguSerialTextBox.Text;
                        }
                    }
 

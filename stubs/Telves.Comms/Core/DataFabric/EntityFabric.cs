@@ -30,6 +30,11 @@ namespace Telves.Comms.Core.DataFabric
             PlainSerializer.Deserialize(this, stream);
             return stream.Position;
         }
+        /// <summary>The object as XML text: an element named by its class, one child per simple property.</summary>
+        public string XMLExport()
+        {
+            return PlainSerializer.ToXml(this);
+        }
         public virtual ushort Delka { get; set; }
         public long StartPosition { get; set; }
         public static bool ExistujeParovyCitacKorCitacPrutok(object p1, bool p2)

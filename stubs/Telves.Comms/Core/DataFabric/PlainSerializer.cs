@@ -29,6 +29,18 @@ namespace Telves.Comms.Core.DataFabric
             return new MemoryStream(Encoding.UTF8.GetBytes(sb.ToString()));
         }
 
+        public static string ToXml(object o)
+        {
+            System.Xml.Linq.XElement e = new System.Xml.Linq.XElement(o.GetType().Name);
+            foreach (PropertyInfo p in o.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!p.CanRead || p.GetIndexParameters().Length > 0 || !Simple(p.PropertyType)) continue;
+                object v = p.GetValue(o);
+                if (v != null) e.Add(new System.Xml.Linq.XElement(p.Name, Convert.ToString(v, CultureInfo.InvariantCulture)));
+            }
+            return e.ToString();
+        }
+
         public static void Deserialize(object o, Stream stream)
         {
             string text = new StreamReader(stream, Encoding.UTF8).ReadToEnd();

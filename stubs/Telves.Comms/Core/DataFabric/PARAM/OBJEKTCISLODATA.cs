@@ -12,6 +12,11 @@ namespace Telves.Comms.Core.DataFabric
             private string oznaceni;
 
             public byte Cislo { get; set; }
+            public bool IsAlarmDefinition { get; set; }
+            public bool IsMacroDefinition { get; set; }
+            public bool JenSystemova { get; set; }
+            public Telves.Comms.Core.Enums.ADRESATYPOBLASTI TypOblastiAA { get; set; }
+            public bool Zakazano_AsDeleted { get; set; }
             /// <summary>The name; the type name and number while none was given.</summary>
             public string Nazev
             {

@@ -8,25 +8,25 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class SYSTEMDATA : OBJEKTCISLODATA
         {
-            public double Ar { get; set; }
-            public double C10H22 { get; set; }
-            public double C1H4 { get; set; }
-            public double C2H6 { get; set; }
-            public double C3H8 { get; set; }
-            public double C6H14 { get; set; }
-            public double C7H16 { get; set; }
-            public double C8H18 { get; set; }
-            public double C9H20 { get; set; }
-            public double CO { get; set; }
-            public double CO2 { get; set; }
-            public double H2 { get; set; }
-            public double H2O { get; set; }
-            public double H2S { get; set; }
-            public double He { get; set; }
+            public float Ar { get; set; }
+            public float C10H22 { get; set; }
+            public float C1H4 { get; set; }
+            public float C2H6 { get; set; }
+            public float C3H8 { get; set; }
+            public float C6H14 { get; set; }
+            public float C7H16 { get; set; }
+            public float C8H18 { get; set; }
+            public float C9H20 { get; set; }
+            public float CO { get; set; }
+            public float CO2 { get; set; }
+            public float H2 { get; set; }
+            public float H2O { get; set; }
+            public float H2S { get; set; }
+            public float He { get; set; }
             public string Hutnota { get; set; }
-            public double N2_H2 { get; set; }
+            public float N2_H2 { get; set; }
             public string NazevStanice { get; set; }
-            public double O2 { get; set; }
+            public float O2 { get; set; }
             public Telves.Comms.Core.Enums.PREPOCETPODLENORMY PrepocetPodleNormy { get; set; }
             public Telves.Comms.Core.Enums.PROTOCOLS Protokol_0 { get; set; }
             public Telves.Comms.Core.Enums.PROTOCOLS Protokol_1 { get; set; }
@@ -42,12 +42,12 @@ namespace Telves.Comms.Core.DataFabric
             public Telves.Comms.Core.Enums.UNIT TypTeplotaDefaultJednotka { get; set; }
             public Telves.Comms.Core.Enums.UNIT TypTlakDefaultJednotka { get; set; }
             public Telves.Comms.Core.Enums.UNIT TypVyskaDefaultJednotka { get; set; }
-            public double VztaznaTeplota { get; set; }
-            public double VztaznyTlak { get; set; }
-            public double iC4H10 { get; set; }
-            public double iC5H12 { get; set; }
-            public double nC4H10 { get; set; }
-            public double nC5H12 { get; set; }
+            public float VztaznaTeplota { get; set; }
+            public float VztaznyTlak { get; set; }
+            public float iC4H10 { get; set; }
+            public float iC5H12 { get; set; }
+            public float nC4H10 { get; set; }
+            public float nC5H12 { get; set; }
             public ushort PeriodaArchivuSekund { get; set; }
             public byte Adresa2 { get; set; }
             public long AdresaBituChybaSite { get; set; }
@@ -117,6 +117,7 @@ namespace Telves.Comms.Core.DataFabric
             public string TlakDefaultJednotka { get; set; }
             public bool Umi_RolovatDisplay { get; set; }
             public string VerzeTelvesu { get; set; }
+            public int VerzeTelvesuCislo { get; set; }
             public byte[] VerzeTelvesuRaw { get; set; }
             public float Vyska { get; set; }
             public string VyskaDefaultJednotka { get; set; }

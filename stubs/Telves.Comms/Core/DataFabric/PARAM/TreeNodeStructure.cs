@@ -27,7 +27,7 @@ namespace Telves.Comms.Core.DataFabric
                 set { tag = value; if (tag != null) tag.OwnerTreeNodeStructure = this; }
             }
             public TreeNodeStructureCollection Nodes { get; private set; }
-            public TreeNodeStructure Parent { get; internal set; }
+            public TreeNodeStructure Parent { get; set; }
             public TreeStructure TreeStructure { get; internal set; }
             public string Text { get; set; }
             public string Name { get; set; }

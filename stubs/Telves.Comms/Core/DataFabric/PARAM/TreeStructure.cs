@@ -94,8 +94,14 @@ namespace Telves.Comms.Core.DataFabric
                 return null;
             }
 
+            /// <summary>The first object of the given type, or null.</summary>
+            public OBJEKTCISLODATA FindObjectTypCislo(Telves.Comms.Core.Enums.TYP typ)
+            {
+                return ListOfVeliciny(x => x.Typ == typ).Find(x => true);
+            }
+
             /// <summary>Checks the tree: lists the objects of one type that share a number.</summary>
-            public void Check(object sender)
+            public void Check(object sender = null)
             {
                 ListChyb.Clear();
                 HashSet<string> seen = new HashSet<string>();
@@ -204,7 +210,7 @@ namespace Telves.Comms.Core.DataFabric
             {
             }
             /// <summary>The archive lengths follow from the tree (ZjistiDelkaArchivniStranky), so nothing is kept to rebuild.</summary>
-            public void RebuildDelkyArchivu(object p1)
+            public void RebuildDelkyArchivu(object p1 = null)
             {
             }
             /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
