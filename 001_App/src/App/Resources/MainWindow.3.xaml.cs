@@ -200,7 +200,7 @@ namespace App.Resources
                         byte[] frameBytes = new byte[] { 33, 3, 50 };
                         object[] parameterValues = new object[] { frameBytes };
                         structReadData eleventhReadData = await this.ExecuteOperationAsync(COMMAND.id_Read_Passwords, SUB_COMMAND.Default, parameterValues);
-                        this.profileTab = new PasswordsWindow(this, (PasswordsFabric)eleventhReadData.dataObject);
+                        this.profileTab = new Passwords(this, (PasswordsFabric)eleventhReadData.dataObject);
                         if (separateWindow || this.ExtendedMode)
                         {
                             this.profileTab.Show();
@@ -446,11 +446,11 @@ namespace App.Resources
                     this.RemoveTab(this.GetTabLabel(ConfigTables.ButtonId.Backup));
                     if (this.IsErrorSet)
                     {
-                        this.backupTab = new ArchiveReaderWindow(this, this.ErrorMessage);
+                        this.backupTab = new frmCopyDevice(this, this.ErrorMessage);
                     }
                     else
                     {
-                        this.backupTab = new ArchiveReaderWindow(this);
+                        this.backupTab = new frmCopyDevice(this);
                     }
                     if (separateWindow || this.ExtendedMode)
                     {

@@ -51,7 +51,7 @@ namespace App.Resources
 
 		public SetupWindow ChannelWindowInstance;
 
-		public ProfileWindow profileTab;
+		public Passwords profileTab;
 
 		public SchedulePanelView scheduleTab;
 
@@ -63,7 +63,7 @@ namespace App.Resources
 
 		public FirmwareView firmwareTab;
 
-		public BackupWindow backupTab;
+		public frmCopyDevice backupTab;
 
 		public ArchiveWindow2 exportTab;
 

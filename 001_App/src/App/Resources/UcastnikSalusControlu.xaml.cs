@@ -347,7 +347,7 @@ namespace App.Resources
 
 		internal void ShowStartupDialog()
 		  {
-			StartupDialog dialog = new StartupDialog(this);
+			AboutDialog dialog = new AboutDialog(this);
 			// The dialog is shown only when its data loaded.
 			if (dialog.IsDataLoaded)
 			  {
