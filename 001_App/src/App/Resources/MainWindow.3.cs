@@ -3,10 +3,9 @@ using System.Data;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Markup;
 
 namespace App.Resources {
-    public sealed partial class MainWindow : Window, IComponentConnector, IStyleConnector {
+    public sealed partial class MainWindow : Window {
 
         internal void LoadConfiguration() {
             IsRunning = true;

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using System.Windows;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
@@ -47,6 +49,16 @@ namespace App.Resources
         internal string Translate(string text)
         {
             return text;
+        }
+
+        // The language chosen in the configuration becomes the thread culture, with the decimal
+        // separator that goes with it.
+        internal void ApplyCultureSettings(string cultureName, string decimalSeparator)
+        {
+            CultureInfo culture = new CultureInfo(cultureName);
+            culture.NumberFormat.NumberDecimalSeparator = decimalSeparator;
+            Thread.CurrentThread.CurrentCulture = culture;
+            Thread.CurrentThread.CurrentUICulture = culture;
         }
 
         internal void ExitApplication()

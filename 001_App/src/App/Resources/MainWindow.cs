@@ -20,7 +20,7 @@ using Telves.Comms.Win.Channels;
 
 namespace App.Resources
 {
-    public sealed partial class MainWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class MainWindow : Window
     {
         private readonly CommunicationChannelFactory channelFactory = new CommunicationChannelFactory();
 
