@@ -45,7 +45,7 @@ namespace App.Resources
         public ConfigTables.ButtonId CurrentMode;
         public ACTUAL_INFORMATION CurrentInfo;
         public bool HasExtendedAccess;
-        public Settings Store;
+        public ConnectionFactory Store;
         /// <summary>
         /// True after LoadContent or LoadArchive and false after ShowDataTable. Only when it is
         /// true does selecting the Status tab show the detail panel.
@@ -159,7 +159,7 @@ namespace App.Resources
             CurrentMode = ConfigTables.ButtonId.Serial;
             // The Status detail panel stays hidden until a Status archive is loaded.
             DetailPanel.Visibility = Visibility.Collapsed;
-            Store = new Settings();
+            Store = new ConnectionFactory();
         }
 
         /// <summary>

@@ -112,7 +112,7 @@ namespace App.Resources
             AppDomain.CurrentDomain.UnhandledException += delegate (object sender, UnhandledExceptionEventArgs e)
             {
                 Exception ex = (Exception)e.ExceptionObject;
-                ShowErrorMessage(ex);
+                ShowError(ex.Message);
                 Environment.Exit(-1);
             };
 
@@ -456,7 +456,7 @@ namespace App.Resources
                 ServiceButton.Visibility = Visibility.Visible;
             }
 
-            DetailView2 = new Settings();
+            DetailView2 = new ConnectionFactory();
             SetLicenseButtonVisibility(false);
             UpdateVisibility();
             ExtraButton.Visibility = Visibility.Collapsed;
