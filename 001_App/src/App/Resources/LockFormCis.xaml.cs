@@ -54,7 +54,7 @@ namespace App.Resources
         }
         internal void Confirm()
         {
-            Result.SelectedTime = dateRangePicker.GetSelectedTime();
+            Result.SelectedTime = dateRangePicker.GetDateTime();
             // Setting DialogResult only works on a window opened with ShowDialog, otherwise it
             // throws. SelectedTime is stored first so it is ready when ShowDialog returns.
             this.DialogResult = true;

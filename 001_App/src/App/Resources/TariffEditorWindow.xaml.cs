@@ -105,8 +105,8 @@ namespace App.Resources
             this.holidayBoxes[1] = TariffTwoHolidayBox;
             this.activationDates[0] = data.Tarif[0].DatumAktivace;
             this.activationDates[1] = data.Tarif[1].DatumAktivace;
-            this.TariffOneActivationPicker.fxs.Text = this.mainWindow.FormatDate(this.activationDates[0]);
-            this.TariffTwoActivationPicker.fxs.Text = this.mainWindow.FormatDate(this.activationDates[1]);
+            this.TariffOneActivationPicker.dateTextBox.Text = this.mainWindow.FormatDate(this.activationDates[0]);
+            this.TariffTwoActivationPicker.dateTextBox.Text = this.mainWindow.FormatDate(this.activationDates[1]);
             this.addButtons[0] = this.TariffOneFirstAddButton;
             this.addButtons[1] = this.TariffOneSecondAddButton;
             this.addButtons[2] = this.TariffTwoFirstAddButton;
@@ -995,13 +995,13 @@ namespace App.Resources
                 foreach (DataRow row in this.tables[b].Rows)
                 {
                     TemplateTarifni tarif = new TemplateTarifni(row);
-                    tarif.DateActivation = this.TariffOneActivationPicker.fxx();
+                    tarif.DateActivation = this.TariffOneActivationPicker.GetDateTime();
                 }
 
                 foreach (DataRow row2 in this.tables[b + 2].Rows)
                 {
                     TemplateTarifni tarif2 = new TemplateTarifni(row2);
-                    tarif2.DateActivation = this.TariffTwoActivationPicker.fxx();
+                    tarif2.DateActivation = this.TariffTwoActivationPicker.GetDateTime();
                 }
 
                 b += 1;
