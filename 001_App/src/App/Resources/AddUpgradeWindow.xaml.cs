@@ -191,7 +191,7 @@ namespace App.Resources
                         }
                         catch
                         {
-                            mainWindow.ApplyUiReset();
+                            mainWindow.ShowReadyState();
                             throw;
                         }
                     }
@@ -201,7 +201,7 @@ namespace App.Resources
                     mainWindow.StartOpacityAnimation(ConnectButton, false, false, 0d);
                     // This path reaches here without an await, so it is on the UI thread and
                     // Invoke runs the refresh synchronously.
-                    Application.Current.Dispatcher.Invoke(new Action(() => mainWindow.ApplyUiRefresh()));
+                    Application.Current.Dispatcher.Invoke(new Action(() => mainWindow.ShowBusyState()));
 
                     string[] portNames = SerialPort.GetPortNames();
                     // With no serial ports at all, an error is shown and nothing is tried.
@@ -387,7 +387,7 @@ namespace App.Resources
                     {
                         mainWindow.ShowError(Strings.LocalizedText172() + ResourceLookup.GetString(1752816773) + AppResources.GetText15() + ResourceLookup.GetString(1752816798));
                     }
-                    mainWindow.ApplyUiReset();
+                    mainWindow.ShowReadyState();
                     ApplyLicenseCheck();
                 }
 

@@ -202,7 +202,7 @@ namespace App.Resources
 			((TimerControl)ConnectionWindowInstance.dxk.Content).Reset(false);
 		}
 
-		private void ShowBusyState()
+		internal void ShowBusyState()
 		{
 			leftPanel.IsEnabled = false;
 			MainGrid.IsEnabled = false;
@@ -211,7 +211,7 @@ namespace App.Resources
 			contentBorder.Visibility = Visibility.Visible;
 		}
 
-		private void ShowReadyState()
+		internal void ShowReadyState()
 		{
 			HideStatusImages();
 			leftPanel.IsEnabled = true;

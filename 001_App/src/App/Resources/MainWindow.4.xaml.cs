@@ -178,7 +178,7 @@ namespace App.Resources
             // The break flag is reset before the UI refresh so a break requested
             // during an earlier command does not carry over.
             breakPending = false;
-            ApplyUiRefresh();
+            ShowBusyState();
             // commandArgs[1] is read only after command and subCommand have matched,
             // so other commands may pass shorter argument arrays. For this command it
             // must hold a bool, or the cast throws.
@@ -206,7 +206,7 @@ namespace App.Resources
             }
             else
             {
-                ApplyUiReset();
+                ShowReadyState();
             }
             return result;
         }
@@ -421,7 +421,7 @@ namespace App.Resources
             internal void RunDriverCommand()
             {
                 IDeviceDriver driver = default(IDeviceDriver);
-                owner.ApplyUiRefresh();
+                owner.ShowBusyState();
                 try
                 {
                     try
@@ -443,7 +443,7 @@ namespace App.Resources
                 finally
                 {
                     owner.DisconnectChannel(channel);
-                    owner.ApplyUiReset();
+                    owner.ShowReadyState();
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Threading;
 using System.Windows;
 using static Telves.Comms.Core.DataFabric.PARAM;
@@ -59,6 +60,21 @@ namespace App.Resources
             culture.NumberFormat.NumberDecimalSeparator = decimalSeparator;
             Thread.CurrentThread.CurrentCulture = culture;
             Thread.CurrentThread.CurrentUICulture = culture;
+        }
+
+        // IsErrorSet and ErrorMessage carry the file the program was started with; once a window
+        // has opened it, later windows start empty.
+        internal void ClearErrorState()
+        {
+            IsErrorSet = false;
+            ErrorMessage = string.Empty;
+        }
+
+        // A folder under the program's own folder, without a trailing separator, so callers can
+        // append "\bin\..." parts.
+        internal string GetAppSubfolder(string subfolder)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, subfolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
         }
 
         internal void ExitApplication()
