@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Windows;
+using Telves.Comms.Core.Communication;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.Resources
@@ -75,6 +76,31 @@ namespace App.Resources
         internal string GetAppSubfolder(string subfolder)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, subfolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+        }
+
+        // A channel that is open is closed; a failure is logged and shown, for TCP with the
+        // fixed TCP message.
+        internal void DisconnectChannel(ICommunicationChannel channel)
+        {
+            try
+            {
+                if (channel != null && channel.Connected)
+                {
+                    channel.Disconnect();
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorLog = ErrorLog + ex;
+                if (channel.CommunicationInterface.Type == CommunicationInterfaceType.TCP)
+                {
+                    ShowError(CommonCore.Properties.Resources.sTCP_err);
+                }
+                else
+                {
+                    ShowError(ex.ToString());
+                }
+            }
         }
 
         internal void ExitApplication()

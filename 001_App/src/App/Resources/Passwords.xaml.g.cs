@@ -52,7 +52,7 @@ namespace App.Resources {
             passwordTextBox.Visibility = Visibility.Hidden;
             saveAndLockButton.Visibility = Visibility.Hidden;
 
-            int level = mainWindow.ScanSettingsInstance.AccessLevel;
+            int level = mainWindow.ScanSettingsInstance.flags;
             if (level == 999) {
                 titleLabel.Content = Strings.LocalizedText192 + ResourceLookup.GetString(1752817651) + Strings.FetchLabel128();
             } else {
@@ -205,7 +205,7 @@ namespace App.Resources {
                         } else {
                             mainWindow.ShowStatusMessage(AppResources.LocalizedString1752771303());
                         }
-                        if (password != mainWindow.ScanSettingsInstance.Password && code == mainWindow.ScanSettingsInstance.AccessLevel) {
+                        if (password != mainWindow.ScanSettingsInstance.code && code == mainWindow.ScanSettingsInstance.flags) {
                             mainWindow.ResetScanSettings();
                         }
                     }
