@@ -41,6 +41,16 @@ namespace App.Resources
 
 		internal bool IsNewKeyCreated;
 
+		public KeyImportWindow(MainWindow owner)
+		{
+			InitializeComponent();
+			mainWindow = owner;
+			mainWindow.ConfigureWindow(this);
+			// The key settings are rows of the configuration table, which SaveKeySource writes back
+			// to the configuration file.
+			keySettingsTable = mainWindow.ConfigTable;
+		}
+
 		internal void RefreshKeyGrid()
 		{
 			this.KeyGrid.ItemsSource = new DataView(this.mainWindow.BuildCounterTable());
@@ -314,7 +324,7 @@ namespace App.Resources
 					bool flag3 = dialogResult.GetValueOrDefault() && dialogResult != null;
 					if (flag3)
 					{
-						this.mainWindow.ChannelTable.Rows[this.KeyGrid.Items.IndexOf(this.KeyGrid.SelectedItem)].SetField<string>(ResourceLookup.GetString(1752818820), passwordDialog.Result.Value);
+						this.mainWindow.ChannelTable.Rows[this.KeyGrid.Items.IndexOf(this.KeyGrid.SelectedItem)].SetField<string>(ResourceLookup.GetString(1752818820), passwordDialog.Result.Password);
 						this.KeyGrid.ItemsSource = new DataView(this.mainWindow.ChannelTable);
 					}
 				}
