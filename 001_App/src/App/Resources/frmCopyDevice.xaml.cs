@@ -579,7 +579,7 @@ namespace App.Resources
             if (bloger.ShowDialog() == true)
             {
                 Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do axa = new Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do();
-                switch (bloger.state.typ)
+                switch (bloger.state.rangeMode)
                 {
                     case ConfigTables.DateRangeMode.Vse:
                         {
@@ -591,8 +591,8 @@ namespace App.Resources
                         break;
                     case ConfigTables.DateRangeMode.Od_Do:
                         {
-                            axa.casOd = bloger.state.filter.casOd;
-                            axa.casDo = bloger.state.filter.casDo;
+                            axa.casOd = bloger.state.selectedRange.casOd;
+                            axa.casDo = bloger.state.selectedRange.casDo;
                         }
                         break;
                     case ConfigTables.DateRangeMode.Od:
