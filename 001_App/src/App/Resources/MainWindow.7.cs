@@ -1,5 +1,9 @@
 using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
 using System.Windows;
+using Telves.Comms.Core.Communication;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.Resources
@@ -47,6 +51,56 @@ namespace App.Resources
         internal string Translate(string text)
         {
             return text;
+        }
+
+        // The language chosen in the configuration becomes the thread culture, with the decimal
+        // separator that goes with it.
+        internal void ApplyCultureSettings(string cultureName, string decimalSeparator)
+        {
+            CultureInfo culture = new CultureInfo(cultureName);
+            culture.NumberFormat.NumberDecimalSeparator = decimalSeparator;
+            Thread.CurrentThread.CurrentCulture = culture;
+            Thread.CurrentThread.CurrentUICulture = culture;
+        }
+
+        // IsErrorSet and ErrorMessage carry the file the program was started with; once a window
+        // has opened it, later windows start empty.
+        internal void ClearErrorState()
+        {
+            IsErrorSet = false;
+            ErrorMessage = string.Empty;
+        }
+
+        // A folder under the program's own folder, without a trailing separator, so callers can
+        // append "\bin\..." parts.
+        internal string GetAppSubfolder(string subfolder)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, subfolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+        }
+
+        // A channel that is open is closed; a failure is logged and shown, for TCP with the
+        // fixed TCP message.
+        internal void DisconnectChannel(ICommunicationChannel channel)
+        {
+            try
+            {
+                if (channel != null && channel.Connected)
+                {
+                    channel.Disconnect();
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorLog = ErrorLog + ex;
+                if (channel.CommunicationInterface.Type == CommunicationInterfaceType.TCP)
+                {
+                    ShowError(CommonCore.Properties.Resources.sTCP_err);
+                }
+                else
+                {
+                    ShowError(ex.ToString());
+                }
+            }
         }
 
         internal void ExitApplication()
