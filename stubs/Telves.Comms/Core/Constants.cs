@@ -10,10 +10,10 @@ namespace Telves.Comms.Core
     {
         /// <summary>Serial speeds in Bd; the index is the speed code that the device stores.</summary>
         public static readonly int[] Rychlosti = { 0, 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 };
-        /// <summary>Text ids (for ResourceString.GetString) of the modem kinds, indexed by TYPMODEMU.</summary>
-        public static readonly int[] TxtPoleTypModemu = TextIds(100, Enum.GetValues(typeof(TYPMODEMU)).Length + 1);
-        /// <summary>Text ids of the device display languages, indexed by the language bit.</summary>
-        public static readonly int[] TxtPoleJazykaPristroje = TextIds(200, 8);
+        /// <summary>Text keys (for ResourceString.GetString) of the modem kinds, indexed by TYPMODEMU.</summary>
+        public static readonly string[] TxtPoleTypModemu = Tokens("TxtPoleTypModemu", Enum.GetValues(typeof(TYPMODEMU)).Length + 1);
+        /// <summary>Text keys of the device display languages, indexed by the language bit.</summary>
+        public static readonly string[] TxtPoleJazykaPristroje = Tokens("TxtPoleJazykaPristroje", 8);
         /// <summary>Text ids of the protocols.</summary>
         public static readonly Dictionary<PROTOCOLS, int> TxtPoleProtokolu = TextIdsOf<PROTOCOLS>(300);
         /// <summary>For each type, the hardware types it stands for.</summary>
@@ -64,12 +64,12 @@ namespace Telves.Comms.Core
         public static DateTime MIN_TIME_VALUE { get; set; } = new DateTime(2000, 1, 1);
         /// <summary>Resource keys of the names of the ELCOR3 diagnostic modes.</summary>
         public static Dictionary<DIAGNOSTIC_MODE_E3, string> TxtPoleDiagnosticsE3Pom { get; set; } = KeysOf<DIAGNOSTIC_MODE_E3>("TxtPoleDiagnosticsE3Pom");
-        public static int[] TxtPoleModbusCasVeliciny { get; set; } = TextIds(600, 64);
-        public static int[] TxtPoleModbusGroup { get; set; } = TextIds(700, 64);
-        public static int[] TxtPoleModbusIdParamSystem { get; set; } = TextIds(800, 64);
-        public static int[] TxtPoleModbusIdParamVeliciny { get; set; } = TextIds(900, 64);
-        public static int[] TxtPoleModbusIdVeliciny { get; set; } = TextIds(1000, 64);
-        public static int[] TxtPoleModbusSysVeliciny { get; set; } = TextIds(1100, 64);
+        public static string[] TxtPoleModbusCasVeliciny { get; set; } = Tokens("TxtPoleModbusCasVeliciny", 64);
+        public static string[] TxtPoleModbusGroup { get; set; } = Tokens("TxtPoleModbusGroup", 64);
+        public static string[] TxtPoleModbusIdParamSystem { get; set; } = Tokens("TxtPoleModbusIdParamSystem", 64);
+        public static string[] TxtPoleModbusIdParamVeliciny { get; set; } = Tokens("TxtPoleModbusIdParamVeliciny", 64);
+        public static string[] TxtPoleModbusIdVeliciny { get; set; } = Tokens("TxtPoleModbusIdVeliciny", 64);
+        public static string[] TxtPoleModbusSysVeliciny { get; set; } = Tokens("TxtPoleModbusSysVeliciny", 64);
         public static string COLATT { get; set; } = "COLATT";
         public static string COLFRQ { get; set; } = "COLFRQ";
         public static string COLOBJID { get; set; } = "COLOBJID";
@@ -115,32 +115,32 @@ namespace Telves.Comms.Core
         public static TYP TYPCITAC { get; set; } = TYP.CITAC;
         public static string[] TxtDateFormat { get; set; } = Tokens("TxtDateFormat", 16);
         public static string TxtNoObj { get; set; } = ResourceString.GetString("TxtNoObj");
-        public static int[] TxtPoleCTR_TypeDateTime { get; set; } = TextIds(1200, 64);
+        public static string[] TxtPoleCTR_TypeDateTime { get; set; } = Tokens("TxtPoleCTR_TypeDateTime", 64);
         public static string[] TxtPoleDSFG_Rezim { get; set; } = Tokens("TxtPoleDSFG_Rezim", 16);
         public static string[] TxtPoleDSFG_TypPodpisu { get; set; } = Tokens("TxtPoleDSFG_TypPodpisu", 16);
         public static string[] TxtPoleDST { get; set; } = Tokens("TxtPoleDST", 16);
-        public static int[] TxtPoleDatabazeExtremu { get; set; } = TextIds(1300, 64);
-        public static int[] TxtPoleDatabazeNastaveni { get; set; } = TextIds(1400, 64);
-        public static int[] TxtPoleDatabazeNastaveni2 { get; set; } = TextIds(1500, 64);
+        public static string[] TxtPoleDatabazeExtremu { get; set; } = Tokens("TxtPoleDatabazeExtremu", 64);
+        public static string[] TxtPoleDatabazeNastaveni { get; set; } = Tokens("TxtPoleDatabazeNastaveni", 64);
+        public static string[] TxtPoleDatabazeNastaveni2 { get; set; } = Tokens("TxtPoleDatabazeNastaveni2", 64);
         public static string TxtPoleExportnoMape { get; set; } = "TxtPoleExportnoMape";
-        public static int[] TxtPoleFrekvence { get; set; } = TextIds(1600, 64);
+        public static string[] TxtPoleFrekvence { get; set; } = Tokens("TxtPoleFrekvence", 64);
         public static string[] TxtPoleModAutentizace { get; set; } = Tokens("TxtPoleModAutentizace", 16);
-        public static int[] TxtPoleModbusMapa { get; set; } = TextIds(1700, 64);
-        public static int[] TxtPoleModbusRW { get; set; } = TextIds(1800, 64);
-        public static int[] TxtPoleModbusTyp { get; set; } = TextIds(1900, 64);
-        public static int[] TxtPoleModbusVarianta { get; set; } = TextIds(2000, 64);
-        public static int[] TxtPoleModbusVeliciny { get; set; } = TextIds(2100, 64);
+        public static string[] TxtPoleModbusMapa { get; set; } = Tokens("TxtPoleModbusMapa", 64);
+        public static string[] TxtPoleModbusRW { get; set; } = Tokens("TxtPoleModbusRW", 64);
+        public static string[] TxtPoleModbusTyp { get; set; } = Tokens("TxtPoleModbusTyp", 64);
+        public static string[] TxtPoleModbusVarianta { get; set; } = Tokens("TxtPoleModbusVarianta", 64);
+        public static string[] TxtPoleModbusVeliciny { get; set; } = Tokens("TxtPoleModbusVeliciny", 64);
         public static string[] TxtPoleNastaveniModCitacNahr { get; set; } = Tokens("TxtPoleNastaveniModCitacNahr", 16);
         public static string TxtPoleOfe { get; set; } = ResourceString.GetString("TxtPoleOfe");
-        public static int[] TxtPoleOptionPristrojModbus { get; set; } = TextIds(2200, 64);
-        public static int[] TxtPolePeriodaArchivu { get; set; } = TextIds(2300, 64);
+        public static string[] TxtPoleOptionPristrojModbus { get; set; } = Tokens("TxtPoleOptionPristrojModbus", 64);
+        public static string[] TxtPolePeriodaArchivu { get; set; } = Tokens("TxtPolePeriodaArchivu", 64);
         public static string[] TxtPolePeriodaFakturacnihoArchivu { get; set; } = Tokens("TxtPolePeriodaFakturacnihoArchivu", 16);
         public static string[] TxtPolePeriodaPosilaniRegistrDiagn { get; set; } = Tokens("TxtPolePeriodaPosilaniRegistrDiagn", 16);
-        public static int[] TxtPoleTypModemuMapaVolani { get; set; } = TextIds(2400, 64);
+        public static string[] TxtPoleTypModemuMapaVolani { get; set; } = Tokens("TxtPoleTypModemuMapaVolani", 64);
         public static string[] TxtPoleTypOkna { get; set; } = Tokens("TxtPoleTypOkna", 16);
         public static string[] TxtPoleTypPlynomeru { get; set; } = Tokens("TxtPoleTypPlynomeru", 16);
         public static string[] TxtPoleVyznamPrepinace { get; set; } = Tokens("TxtPoleVyznamPrepinace", 16);
-        public static int[] TxtPovolenyModbusAdrRozsah { get; set; } = TextIds(2500, 64);
+        public static string[] TxtPovolenyModbusAdrRozsah { get; set; } = Tokens("TxtPovolenyModbusAdrRozsah", 64);
         public static string[] TxtPrepocetHustoty { get; set; } = Tokens("TxtPrepocetHustoty", 16);
         public static string[] TxtPrepocetSpalnehoTepla { get; set; } = Tokens("TxtPrepocetSpalnehoTepla", 16);
         public static string[] TxtREGIONPOUZITI { get; set; } = Tokens("TxtREGIONPOUZITI", 16);

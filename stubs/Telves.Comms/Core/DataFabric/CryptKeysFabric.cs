@@ -32,5 +32,29 @@ namespace Telves.Comms.Core.DataFabric
         public string CryptKeysMain { get; set; }
         public bool IsOK_CRC { get; set; }
         public int Length { get; set; }
+        /// <summary>The keys in slot order as bytes.</summary>
+        public byte[][] CryptKeys
+        {
+            get
+            {
+                byte[][] k = new byte[klice.Count][];
+                for (int i = 0; i < k.Length; i++) k[i] = klice[i] == null ? new byte[0] : System.Convert.FromHexString(klice[i]);
+                return k;
+            }
+        }
+        public bool isOK_CRC { get { return IsOK_CRC; } set { IsOK_CRC = value; } }
+        /// <summary>The main key as bytes (CryptKeysMain holds it as hex text).</summary>
+        public byte[] CryptKeysMainRaw
+        {
+            get { return CryptKeysMain == null ? null : System.Convert.FromHexString(CryptKeysMain); }
+            set { CryptKeysMain = value == null ? null : System.Convert.ToHexString(value); }
+        }
+        /// <summary>The main key followed by the keys of the slots.</summary>
+        public byte[][] SerializeArray()
+        {
+            System.Collections.Generic.List<byte[]> k = new System.Collections.Generic.List<byte[]> { CryptKeysMainRaw };
+            k.AddRange(CryptKeys);
+            return k.ToArray();
+        }
     }
 }

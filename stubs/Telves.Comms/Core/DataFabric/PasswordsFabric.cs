@@ -37,5 +37,18 @@ namespace Telves.Comms.Core.DataFabric
         }
         public Password_ID Password_read { get; set; }
         public Password_ID Password_write { get; set; }
+        /// <summary>The passwords in slot order.</summary>
+        public string[] Heslo
+        {
+            get
+            {
+                string[] hesla = new string[Password.Count];
+                for (int i = 0; i < hesla.Length; i++) hesla[i] = Password[i].Password;
+                return hesla;
+            }
+        }
+        public bool isOK_CRC { get { return IsOK_CRC; } set { IsOK_CRC = value; } }
+        public string HesloCteni { get { return Password_read == null ? null : Password_read.Password; } }
+        public string HesloZapis { get { return Password_write == null ? null : Password_write.Password; } }
     }
 }

@@ -23,7 +23,7 @@ namespace DevExpress.Xpf.Charts
         public ObservableCollection<Title> Titles { get; private set; }
         public CrosshairOptions CrosshairOptions { get; set; }
         public ChartPrintOptions PrintOptions { get; set; }
-        public object Palette { get; set; }
+        public Palette Palette { get; set; } = new Palette();
 
         public event CustomDrawCrosshairEventHandler CustomDrawCrosshair;
 

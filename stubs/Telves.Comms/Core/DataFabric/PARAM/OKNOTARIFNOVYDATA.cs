@@ -14,6 +14,8 @@ namespace Telves.Comms.Core.DataFabric
                 if (RadkyOkenTarif != null) Array.Sort(RadkyOkenTarif, (a, b) => (a.Hour * 3600 + a.Minute * 60 + a.Second).CompareTo(b.Hour * 3600 + b.Minute * 60 + b.Second));
             }
             public RADKYOKENTARIF[] RadkyOkenTarif { get; set; }
+            /// <summary>The headers of the two tariffs; their window rows follow one another in RadkyOkenTarif.</summary>
+            public new HLAVICKATARIFU[] Tarif { get; set; } = { new HLAVICKATARIFU(), new HLAVICKATARIFU() };
         }
     }
 }
