@@ -13,9 +13,9 @@ namespace Telves.Comms.Core
         }
 
         /// <summary>The text of a resource key.</summary>
-        public static string GetString(string key)
+        public static string GetString(string name)
         {
-            return key;
+            return name;
         }
 
         /// <summary>The text of a text id in a language (the token does not depend on it).</summary>
