@@ -80,9 +80,9 @@ namespace KeyManager
             Save(typ, serialDesky, serialPristroje, ref klice, ref hesla, null);
         }
 
-        public static void Save(EnumKey typ, ulong serialDesky, ulong serialPristroje, ref byte[][] klice, ref string[] hesla)
+        public static void Save(EnumKey type, ulong VyrobniCisloDesky, ulong VyrobniCisloPristroje, ref byte[][] keys, ref string[] hesla)
         {
-            Save(typ, serialDesky, serialPristroje, ref klice, ref hesla, null);
+            Save(type, VyrobniCisloDesky, VyrobniCisloPristroje, ref keys, ref hesla, null);
         }
 
         /// <summary>Stores the keys under both the board and the device serial.</summary>

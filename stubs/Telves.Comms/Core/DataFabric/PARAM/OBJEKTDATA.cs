@@ -32,6 +32,11 @@ namespace Telves.Comms.Core.DataFabric
             {
                 return PARAM.DejCelouZnackuPromennych(this, mod, node, sJednotkou);
             }
+            /// <summary>The complete mark of the object within the tree of the node.</summary>
+            public string DejCelouZnackuPromennych(TreeNodeStructure OwnerTreeNodeStructure)
+            {
+                return DejCelouZnackuPromennych(MODDEJCELOUZNACKUPROMENNYCH.Komplet, OwnerTreeNodeStructure);
+            }
             public void DejDataDefault(bool vse)
             {
                 PARAM.DejDataDefault(this, vse);

@@ -48,10 +48,10 @@ namespace Telves.Comms.Core.DataFabric
                 return null;
             }
 
-            /// <summary>The number of top nodes, or of all nodes when includeSubTrees is set.</summary>
-            public int GetNodeCount(bool includeSubTrees)
+            /// <summary>The number of top nodes, or of all nodes when flatViev (the flat view of the whole tree) is set.</summary>
+            public int GetNodeCount(bool flatViev)
             {
-                if (!includeSubTrees) return Nodes.Count;
+                if (!flatViev) return Nodes.Count;
                 int n = 0;
                 foreach (TreeNodeStructure node in ListOfNodes()) n++;
                 return n;
