@@ -28,7 +28,7 @@ namespace Telves.Comms.Core.DataFabric
                 set { Value = (Value & 0xFFFF00FF) | (((uint)value & 0xFF) << 8); }
             }
             public int IdVDatabazi { get; set; }
-            public int Adresa { get; set; }
+            public uint Adresa { get; set; }
             /// <summary>The object that the address points at.</summary>
             public OBJEKTCISLODATA TypCisloObjekt { get; set; }
 

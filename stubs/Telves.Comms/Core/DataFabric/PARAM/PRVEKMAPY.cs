@@ -10,9 +10,9 @@ namespace Telves.Comms.Core.DataFabric
             public byte Bit_Mod { get; set; }
             public int Bit_TypPrvku { get; set; }
             public Telves.Comms.Core.Enums.TypDat Bit_Velicina { get; set; }
-            public string HodnotaKonstanty { get; set; }
+            public uint HodnotaKonstanty { get; set; }
             public int IdParametruVeliciny { get; set; }
-            public int Ofset { get; set; }
+            public float Ofset { get; set; }
             public Telves.Comms.Core.Enums.PRVEKMAPY_MOD eBit_Mod { get; set; }
             public bool Bit_Cteni { get; set; }
             public Telves.Comms.Core.Enums.TYPVAL Bit_TypZdroje { get; set; }
