@@ -880,7 +880,7 @@ namespace App
 				{
 					_sErrorString += chyba.Message + "\n";
 				}
-				mainWindow.ShowErrorMessage(_sErrorString);
+				mainWindow.ShowError(_sErrorString);
 			}
 		}
 

@@ -25,9 +25,9 @@ namespace App
             // Common parameter loading runs before any DSfG-specific field is written.
             LoadParameter(data);
 
-            dsfgHeaderLeft.ToolTip = CalculationHelpers.CreateToolTip(
+            dsfgHeaderLeft.ToolTip = host.CreateWarningPanel(
                 Properties.Resources.sAdresaInstalace + ", " + Properties.Resources.sGPRSAKCEzakaze);
-            dsfgHeaderRight.ToolTip = CalculationHelpers.CreateToolTip(
+            dsfgHeaderRight.ToolTip = host.CreateWarningPanel(
                 Properties.Resources.sAdresaInstalace + ", " + Properties.Resources.sGPRSAKCEzakaze);
 
             codeword1Box.Text = data.Codeword1;
@@ -62,36 +62,36 @@ namespace App
             keySeedBox.Text = string.Format(Properties.Resources.sSec256KeySeed,
                 data.CRC_seed.ToString(CommonCore.CultureHelper.INV));
             maxPacketSizeBox.Text = data.GPRS_maxPaketSize.ToString();
-            instAddress1Box.ToolTip = CalculationHelpers.CreateToolTip(
+            instAddress1Box.ToolTip = host.CreateWarningPanel(
                 CommonCore.Properties.Resources.sInstalAddress1 + ", " + Properties.Resources.sInstalAddressC1 + ", " + Properties.Resources.sInstalMutiplPeriod);
-            instAddress2Box.ToolTip = CalculationHelpers.CreateToolTip(
+            instAddress2Box.ToolTip = host.CreateWarningPanel(
                 CommonCore.Properties.Resources.sInstalAddress2 + ", " + Properties.Resources.sInstalAddressC2 + ", " + Properties.Resources.sInstalMutiplPeriod);
-            instAddress3Box.ToolTip = CalculationHelpers.CreateToolTip(
+            instAddress3Box.ToolTip = host.CreateWarningPanel(
                 CommonCore.Properties.Resources.sInstalAddress3 + ", " + Properties.Resources.sInstalAddressC3 + ", " + Properties.Resources.sInstalMutiplPeriod);
-            instAddress4Box.ToolTip = CalculationHelpers.CreateToolTip(
+            instAddress4Box.ToolTip = host.CreateWarningPanel(
                 CommonCore.Properties.Resources.sInstalAddress4 + ", " + Properties.Resources.sInstalAddressC4 + ", " + Properties.Resources.sInstalMutiplPeriod);
-            centralId1Box.ToolTip = CalculationHelpers.CreateToolTip(
+            centralId1Box.ToolTip = host.CreateWarningPanel(
                 Properties.Resources.sLonVercateAdresaCentraly1);
-            centralId2Box.ToolTip = CalculationHelpers.CreateToolTip(
+            centralId2Box.ToolTip = host.CreateWarningPanel(
                 Properties.Resources.sLonVercateAdresaCentraly2);
-            centralId3Box.ToolTip = CalculationHelpers.CreateToolTip(
+            centralId3Box.ToolTip = host.CreateWarningPanel(
                 Properties.Resources.sLonVercateAdresaCentraly3);
-            centralId4Box.ToolTip = CalculationHelpers.CreateToolTip(
+            centralId4Box.ToolTip = host.CreateWarningPanel(
                 Properties.Resources.sLonVercateAdresaCentraly4);
-            codeword1Box.ToolTip = CalculationHelpers.CreateToolTip(Properties.Resources.sVenderPassword1);
-            codeword2Box.ToolTip = CalculationHelpers.CreateToolTip(Properties.Resources.sVenderPassword2);
+            codeword1Box.ToolTip = host.CreateWarningPanel(Properties.Resources.sVenderPassword1);
+            codeword2Box.ToolTip = host.CreateWarningPanel(Properties.Resources.sVenderPassword2);
             // The bus identification box gets a tooltip built from an empty string.
-            busIdBox.ToolTip = CalculationHelpers.CreateToolTip(string.Empty);
-            archGroupName1Box.ToolTip = CalculationHelpers.CreateToolTip(
+            busIdBox.ToolTip = host.CreateWarningPanel(string.Empty);
+            archGroupName1Box.ToolTip = host.CreateWarningPanel(
                  Properties.Resources.sNazevAGZaznamu);
-            archGroupName2Box.ToolTip = CalculationHelpers.CreateToolTip(
+            archGroupName2Box.ToolTip = host.CreateWarningPanel(
                 Properties.Resources.sNazevAGZaznamu);
-            dsfgModeCombo.ToolTip = CalculationHelpers.CreateToolTip(
+            dsfgModeCombo.ToolTip = host.CreateWarningPanel(
                 Properties.Resources.sSignDataArrayType);
-            signatureTypeCombo.ToolTip = CalculationHelpers.CreateToolTip(
+            signatureTypeCombo.ToolTip = host.CreateWarningPanel(
                  Properties.Resources.sUpozorneniTypPodpisu);
-            keySeedBox.ToolTip = CalculationHelpers.CreateToolTip(Properties.Resources.sSec256KeySeedHelp);
-            maxPacketSizeBox.ToolTip = CalculationHelpers.CreateToolTip(Properties.Resources.sMaximalPacketSize);
+            keySeedBox.ToolTip = host.CreateWarningPanel(Properties.Resources.sSec256KeySeedHelp);
+            maxPacketSizeBox.ToolTip = host.CreateWarningPanel(Properties.Resources.sMaximalPacketSize);
 
 
         }
@@ -103,10 +103,10 @@ namespace App
             // throws in between, it stays detached.
             activeSection.DetachTextChanged(OnScheduledTimeChanged);
             dlmsExtraPanel.Visibility = Visibility.Collapsed;
-            callMapLabel.ToolTip = CalculationHelpers.CreateToolTip(CommonCore.Properties.Resources.sMapaVolani);
-            callMapCombo.ToolTip = CalculationHelpers.CreateToolTip(CommonCore.Properties.Resources.sMapaVolani);
-            deviationMinimizeBox.ToolTip = CalculationHelpers.CreateToolTip(Properties.Resources.sMinimalizaceOdchylek);
-            deviationLabel.ToolTip = CalculationHelpers.CreateToolTip(
+            callMapLabel.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sMapaVolani);
+            callMapCombo.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sMapaVolani);
+            deviationMinimizeBox.ToolTip = host.CreateWarningPanel(Properties.Resources.sMinimalizaceOdchylek);
+            deviationLabel.ToolTip = host.CreateWarningPanel(
                 CommonCore.Properties.Resources.sDeviationHelp1 + " ITC " + CommonCore.Properties.Resources.sDeviationHelp2);
 
             LoadParameter(data);

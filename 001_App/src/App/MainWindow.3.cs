@@ -486,4 +486,21 @@ public sealed partial class MainWindow : Window, IComponentConnector, IStyleConn
 		// into ShowResult.
 		Application.Current.Dispatcher.Invoke(new Action(relay.ShowResult));
 	}
+
+	internal void ShowError(string message)
+	{
+		MessageRelay relay = new MessageRelay();
+		relay.owner = this;
+		relay.message = message;
+		Application.Current.Dispatcher.Invoke(new Action(relay.OpenErrorDialog));
+	}
+
+	internal void ShowFileMessage(string path, string message)
+	{
+		MessageRelay relay = new MessageRelay();
+		relay.owner = this;
+		relay.message = message;
+		relay.path = path;
+		Application.Current.Dispatcher.Invoke(new Action(relay.OpenFileDialog));
+	}
 }

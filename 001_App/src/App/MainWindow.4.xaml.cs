@@ -203,7 +203,7 @@ namespace App
         ServiceArchiveTab.Visibility = Visibility.Visible;
         ArchiveType7Tab.Visibility = Visibility.Visible;
         ReadButton.Visibility = Visibility.Visible;
-        ReadButton.ToolTip = archiveModel.CreateToolTip(StringTable.Get(-434669568));
+        ReadButton.ToolTip = archiveModel.CreateWarningPanel(StringTable.Get(-434669568));
       }
 
       if (AHoHASP.HASP.HaspInfo.jeTovarniKlic) {
@@ -214,8 +214,8 @@ namespace App
 
       if (AutoRefresh) {
         // The tooltips list the archive names from resources, joined by one repeated separator.
-        ResetButton.ToolTip = archiveModel.CreateToolTip(CommonCore.Properties.Resources.sSmaze.ToUpper() + StringTable.Get(-434670351) + CommonCore.Properties.Resources.sArchivDatovy + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivDenni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivMesicni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivFakturacni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivExtremu + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivBinarni);
-        FilterButton.ToolTip = archiveModel.CreateToolTip(CommonCore.Properties.Resources.sCti.ToUpper() + StringTable.Get(-434670344) + CommonCore.Properties.Resources.sArchivDatovy + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivDenni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivMesicni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivFakturacni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivExtremu + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivBinarni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivStatus + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivSlozeniPlynu + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivNastaveni);
+        ResetButton.ToolTip = archiveModel.CreateWarningPanel(CommonCore.Properties.Resources.sSmaze.ToUpper() + StringTable.Get(-434670351) + CommonCore.Properties.Resources.sArchivDatovy + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivDenni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivMesicni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivFakturacni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivExtremu + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivBinarni);
+        FilterButton.ToolTip = archiveModel.CreateWarningPanel(CommonCore.Properties.Resources.sCti.ToUpper() + StringTable.Get(-434670344) + CommonCore.Properties.Resources.sArchivDatovy + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivDenni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivMesicni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivFakturacni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivExtremu + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivBinarni + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivStatus + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivSlozeniPlynu + StringTable.Get(-434669433) + CommonCore.Properties.Resources.sArchivNastaveni);
 
         PrimaryButton.IsEnabled = true;
         FilterButton.IsEnabled = true;

@@ -166,6 +166,30 @@ namespace App
                 Owner.StatusLabel.Content = Args.DataObject;
             }
         }
+        private sealed class MessageRelay
+        {
+            public MainWindow owner;
+            public string message;
+            public string path;
+            internal void OpenDialog()
+            {
+                global::App.MessageDialog dialog = new global::App.MessageDialog(owner, message, 0);
+                owner.ConfigureWindow(dialog);
+                dialog.ShowDialog();
+            }
+            internal void OpenErrorDialog()
+            {
+                global::App.MessageDialog dialog = new global::App.MessageDialog(owner, message, 1);
+                owner.ConfigureWindow(dialog);
+                dialog.ShowDialog();
+            }
+            internal void OpenFileDialog()
+            {
+                global::App.MessageDialog dialog = new global::App.MessageDialog(owner, message, 0, path);
+                owner.ConfigureWindow(dialog);
+                dialog.ShowDialog();
+            }
+        }
         private sealed class DetailedMessageRelay
         {
             public MainWindow Owner;

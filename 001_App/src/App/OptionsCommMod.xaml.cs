@@ -30,7 +30,7 @@ namespace App
             CommPanel.Visibility = Visibility.Visible;
             AlarmPanel.Visibility = Visibility.Visible;
 
-            CalculationHelpers.SelectComboItem(ModemTypeComboBox, modem.TypModemu);
+            host.SelectMatchingItem(ModemTypeComboBox, modem.TypModemu);
 
             InternalModemCheckBox.IsChecked = modem.Bit_InterniModem;
             SendSmsCheckBox.IsChecked = modem.Bit_SMSPosilat;
@@ -90,7 +90,7 @@ namespace App
             SetTruncatedText(SimNumberBox, modem.ModemCisloSIM);
             ListeningPortBox.Text = modem.ListeningPort.ToString();
 
-            CalculationHelpers.FillComboBox(InputBitComboBox, CommonParam.Dict_Vazby(CreateBindingList(0, modem)));
+            host.FillComboBox(InputBitComboBox, CommonParam.Dict_Vazby(CreateBindingList(0, modem)));
             // The loop body only runs when the combo has items, so an empty binding list leaves
             // the selection untouched.
             for (var i = 0; i < InputBitComboBox.Items.Count; i++)
@@ -119,7 +119,7 @@ namespace App
                 }
             }
 
-            CalculationHelpers.FillComboBox(OutputBitComboBox, CommonParam.Dict_Vazby(CreateBindingList(1, modem)));
+            host.FillComboBox(OutputBitComboBox, CommonParam.Dict_Vazby(CreateBindingList(1, modem)));
             for (var i = 0; i < OutputBitComboBox.Items.Count; i++)
             {
                 if (modem.AdresaVystBituOvlModemu.TypCisloObjekt == null)
@@ -140,15 +140,15 @@ namespace App
             // values.
             ApplyFieldLimits(modem);
 
-            AdvancedConfigButton.ToolTip = CalculationHelpers.CreateToolTip(CommonCore.Properties.Resources.sPokrocilaKonfigurace);
-            AccessButton.ToolTip = CalculationHelpers.CreateToolTip(DisplayMode.ServiceAccessText);
+            AdvancedConfigButton.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sPokrocilaKonfigurace);
+            AccessButton.ToolTip = host.CreateWarningPanel(DisplayMode.ServiceAccessText);
 
             // The backup switch control stays hidden unless the factory key is present.
             BackupSwitchControl.Visibility = Visibility.Collapsed;
             if (HaspInfo.jeTovarniKlic)
             {
                 BackupSwitchControl.Visibility = Visibility.Visible;
-                BackupSwitchControl.ToolTip = CalculationHelpers.CreateToolTip("Aktivní jenom v továrním klíči.\nPro parametry kanálu se použije záložní číslo vypínače");
+                BackupSwitchControl.ToolTip = host.CreateWarningPanel("Aktivní jenom v továrním klíči.\nPro parametry kanálu se použije záložní číslo vypínače");
             }
 
             PlmnBox.Text = modem.PLMN.ToString();

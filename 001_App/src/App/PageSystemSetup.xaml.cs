@@ -138,14 +138,14 @@ namespace App
                 // The IR baud list is built without a KOMUNIKACE selector, unlike every other
                 // channel.
                 this.host.FillComboBox(this.BaudRateBox, CommonParam.Dict_Rychlosti(this.ParamTree));
-                this.host.SelectComboItem(this.BaudRateBox, this.ParamTree.SystemData.Rychlost_IRHlavice);
+                this.host.SelectMatchingItem(this.BaudRateBox, this.ParamTree.SystemData.Rychlost_IRHlavice);
 
                 // Devices with the ELCOR3 capability keep a separate IR protocol; all other
                 // devices show the general Protokol value.
                 if (((PARAM.OBJEKTDATA)this.ParamTree.SystemData).Umi_ELCOR3)
-                    this.host.SelectComboItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol_IRHlavice);
+                    this.host.SelectMatchingItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol_IRHlavice);
                 else
-                    this.host.SelectComboItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol);
+                    this.host.SelectMatchingItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol);
 
                 this.EncryptCheck.IsChecked = this.ParamTree.SystemData.BitIR_Kryptovat;
                 this.LogCheck.IsChecked = this.ParamTree.SystemData.BitIR_Logovat;
@@ -163,8 +163,8 @@ namespace App
                 this.ToggleDefault.IsChecked = true;
 
                 this.host.FillComboBox(this.BaudRateBox, CommonParam.Dict_Rychlosti(this.ParamTree, CommonParam.KOMUNIKACE.RS232_CelysystemRychlost));
-                this.host.SelectComboItem(this.BaudRateBox, this.ParamTree.SystemData.Rychlost_0);
-                this.host.SelectComboItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol_0);
+                this.host.SelectMatchingItem(this.BaudRateBox, this.ParamTree.SystemData.Rychlost_0);
+                this.host.SelectMatchingItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol_0);
 
                 this.EncryptCheck.IsChecked = this.ParamTree.SystemData.Bit_0_Kryptovat;
                 this.LogCheck.IsChecked = this.ParamTree.SystemData.Bit_0_Logovat;
@@ -209,8 +209,8 @@ namespace App
                     this.selection.ActiveButton = this.Port1Button;
 
                     this.host.FillComboBox(this.BaudRateBox, CommonParam.Dict_Rychlosti(this.ParamTree, CommonParam.KOMUNIKACE.RS232_Port1Rychlost));
-                    this.host.SelectComboItem(this.BaudRateBox, this.ParamTree.SystemData.Rychlost_1);
-                    this.host.SelectComboItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol_1);
+                    this.host.SelectMatchingItem(this.BaudRateBox, this.ParamTree.SystemData.Rychlost_1);
+                    this.host.SelectMatchingItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol_1);
 
                     this.EncryptCheck.IsChecked = this.ParamTree.SystemData.Bit_1_Kryptovat;
                     this.LogCheck.IsChecked = this.ParamTree.SystemData.Bit_1_Logovat;
@@ -242,8 +242,8 @@ namespace App
                     this.IrForwardingPanel.Visibility = Visibility.Collapsed;
 
                     this.host.FillComboBox(this.BaudRateBox, CommonParam.Dict_Rychlosti(this.ParamTree, CommonParam.KOMUNIKACE.RS232_Port2Rychlost));
-                    this.host.SelectComboItem(this.BaudRateBox, this.ParamTree.SystemData.Rychlost_2);
-                    this.host.SelectComboItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol_2);
+                    this.host.SelectMatchingItem(this.BaudRateBox, this.ParamTree.SystemData.Rychlost_2);
+                    this.host.SelectMatchingItem(this.ProtocolBox, (int)this.ParamTree.SystemData.Protokol_2);
 
                     this.EncryptCheck.IsChecked = this.ParamTree.SystemData.Bit_2_Kryptovat;
                     this.LogCheck.IsChecked = this.ParamTree.SystemData.Bit_2_Logovat;
@@ -274,8 +274,8 @@ namespace App
 
                 // Both modems reuse the whole-system RS232 baud list.
                 this.host.FillComboBox(this.BaudRateBox, CommonParam.Dict_Rychlosti(this.ParamTree, CommonParam.KOMUNIKACE.RS232_CelysystemRychlost));
-                this.host.SelectComboItem(this.BaudRateBox, modemA.RychlostRS232);
-                this.host.SelectComboItem(this.ProtocolBox, (int)modemA.Protokol);
+                this.host.SelectMatchingItem(this.BaudRateBox, modemA.RychlostRS232);
+                this.host.SelectMatchingItem(this.ProtocolBox, (int)modemA.Protokol);
 
                 this.EncryptCheck.IsChecked = modemA.Bit_Kryptovat;
 
@@ -309,8 +309,8 @@ namespace App
                 var modemB = (PARAM.MODEMDATA)FindObject(this.ParamTree, Telves.Comms.Core.Enums.TYP.MODEMDATA, 1);
 
                 this.host.FillComboBox(this.BaudRateBox, CommonParam.Dict_Rychlosti(this.ParamTree, CommonParam.KOMUNIKACE.RS232_CelysystemRychlost));
-                this.host.SelectComboItem(this.BaudRateBox, modemB.RychlostRS232);
-                this.host.SelectComboItem(this.ProtocolBox, (int)modemB.Protokol);
+                this.host.SelectMatchingItem(this.BaudRateBox, modemB.RychlostRS232);
+                this.host.SelectMatchingItem(this.ProtocolBox, (int)modemB.Protokol);
 
                 this.EncryptCheck.IsChecked = modemB.Bit_Kryptovat;
                 if (modemB.Protokol == Telves.Comms.Core.Enums.PROTOCOLS.SPRAVCE_MODEMU_GPRS)

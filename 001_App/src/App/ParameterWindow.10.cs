@@ -7,7 +7,7 @@
  * resultInt carries the parsed value that is then cast to the target field's type. After a write,
  * some branches refresh labels or call ApplyDigitValue, UpdateCompositionText, RefreshFields2,
  * OnModeChanged or ValidateRequiredField. Every focused edit ends in ApplyTextEdit, and any
- * exception is reported through CalculationHelpers.ShowError instead of propagating.
+ * exception is reported through host.ShowError instead of propagating.
  */
 using System;
 using System.Windows;
@@ -1145,7 +1145,7 @@ namespace App
             {
                 // The handler shows the message and returns normally. isDirty stays set, and any
                 // assignment made before the exception is kept.
-                CalculationHelpers.ShowError(AccExc.Message);
+                host.ShowError(AccExc.Message);
             }
             // This check sits outside the try and the focus test, so it also runs after an
             // exception and when the path text is changed by code. A focused path edit therefore

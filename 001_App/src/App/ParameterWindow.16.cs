@@ -469,7 +469,7 @@ namespace App
             if (flag)
             {
                 this.pathTextBox.Background = Brushes.IndianRed;
-                this.pathTextBox.ToolTip = this.host.CreateToolTip(CommonCore.Properties.Resources.sNeniVyplnene);
+                this.pathTextBox.ToolTip = this.host.CreateWarningPanel(CommonCore.Properties.Resources.sNeniVyplnene);
             }
             else
             {

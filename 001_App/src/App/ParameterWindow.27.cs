@@ -115,7 +115,7 @@ namespace App
             }
 
             if ((object)Sender == (object)toolTipBorder)
-                toolTipBorder.ToolTip = host.CreateToolTip(StatusText.Text);
+                toolTipBorder.ToolTip = host.CreateWarningPanel(StatusText.Text);
 
             if ((object)Sender == (object)statusTextBorder)
                 host.ShowText(StatusText.Text);

@@ -319,11 +319,11 @@ namespace App
                         this.OemPanel.Visibility = System.Windows.Visibility.Visible;
 
                     // The button and the menu item get the same tooltip text.
-                    this.CorrectionTableButton.ToolTip = this.host.CreateToolTip(Properties.Resources.sVymenaKorTabulky + StringTable.Get(-434671531) + Properties.Resources.sPlynomeru);
-                    this.CorrectionTableMenuItem.ToolTip = this.host.CreateToolTip(Properties.Resources.sVymenaKorTabulky + StringTable.Get(-434671531) + Properties.Resources.sPlynomeru);
+                    this.CorrectionTableButton.ToolTip = this.host.CreateWarningPanel(Properties.Resources.sVymenaKorTabulky + StringTable.Get(-434671531) + Properties.Resources.sPlynomeru);
+                    this.CorrectionTableMenuItem.ToolTip = this.host.CreateWarningPanel(Properties.Resources.sVymenaKorTabulky + StringTable.Get(-434671531) + Properties.Resources.sPlynomeru);
                     // The tooltip is built from two resource strings looked up by key, each
                     // followed by its own separator text.
-                    this.ResourceInfoButton.ToolTip = this.host.CreateToolTip(
+                    this.ResourceInfoButton.ToolTip = this.host.CreateWarningPanel(
                         Telves.Comms.Core.ResourceString.GetString(StringTable.Get(-434640180)) + StringTable.Get(-434640144) +
                         Telves.Comms.Core.ResourceString.GetString(StringTable.Get(-434640153)) + StringTable.Get(-434640245));
 
@@ -347,18 +347,18 @@ namespace App
                     if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                     {
                         this.FactoryPanel.Visibility = System.Windows.Visibility.Visible;
-                        this.ManufacturerButton.ToolTip = this.host.CreateToolTip(StringTable.Get(-434640199));
+                        this.ManufacturerButton.ToolTip = this.host.CreateWarningPanel(StringTable.Get(-434640199));
                         this.KeySerialButton.Visibility = System.Windows.Visibility.Visible;
-                        this.KeySerialButton.ToolTip = this.host.CreateToolTip(StringTable.Get(-434639950));
+                        this.KeySerialButton.ToolTip = this.host.CreateWarningPanel(StringTable.Get(-434639950));
                         this.ExportOpcButton.Visibility = System.Windows.Visibility.Visible;
-                        this.KeyMemoryButton.ToolTip = this.host.CreateToolTip(StringTable.Get(-434639511));
+                        this.KeyMemoryButton.ToolTip = this.host.CreateWarningPanel(StringTable.Get(-434639511));
                         // The report and last-file tooltips include the path, so they are set only
                         // when a path is known. Otherwise any earlier tooltips stay.
                         if (this.lastFilePath != null)
                         {
 
-                            this.ReportButton.ToolTip = this.host.CreateToolTip(StringTable.Get(-434639368) + this.lastFilePath);
-                            this.LastFileButton.ToolTip = this.host.CreateToolTip(StringTable.Get(-434639253) + this.lastFilePath);
+                            this.ReportButton.ToolTip = this.host.CreateWarningPanel(StringTable.Get(-434639368) + this.lastFilePath);
+                            this.LastFileButton.ToolTip = this.host.CreateWarningPanel(StringTable.Get(-434639253) + this.lastFilePath);
                         }
                     }
                     this.host.StationInfoText.Text = this.host.GetStationInfo(this.ParamTree);
@@ -368,7 +368,7 @@ namespace App
                     if (this.host.ParamTree != null)
                     {
                         this.host.SetPanelVisibility(this, DisplayMode.PanelKind.Search, System.Windows.Visibility.Collapsed);
-                        this.optionsPanel.ToolTip = this.host.CreateToolTip(Properties.Resources.sZadejteNazevVeliciny);
+                        this.optionsPanel.ToolTip = this.host.CreateWarningPanel(Properties.Resources.sZadejteNazevVeliciny);
                     }
 
                     // A warning is shown when the station name differs from its path form, which
