@@ -77,29 +77,29 @@ namespace App
             if (oSender == _oBtEvid)
             {
                 // The column list must match the names read in the load branch; the column type
-                // comes from host.AddDT.
+                // comes from host.AddColumn, which takes a full type name.
                 DataTable dt = new DataTable();
-                host.AddDT(dt, "CH4", "float");
-                host.AddDT(dt, "N2_H2", "float");
-                host.AddDT(dt, "CO2", "float");
-                host.AddDT(dt, "C2H6", "float");
-                host.AddDT(dt, "C3H8", "float");
-                host.AddDT(dt, "H2O", "float");
-                host.AddDT(dt, "H2S", "float");
-                host.AddDT(dt, "H2", "float");
-                host.AddDT(dt, "CO", "float");
-                host.AddDT(dt, "O2", "float");
-                host.AddDT(dt, "iC4H10", "float");
-                host.AddDT(dt, "nC4H10", "float");
-                host.AddDT(dt, "iC5H12", "float");
-                host.AddDT(dt, "nC5H12", "float");
-                host.AddDT(dt, "C6H14", "float");
-                host.AddDT(dt, "C7H16", "float");
-                host.AddDT(dt, "C8H18", "float");
-                host.AddDT(dt, "C9H20", "float");
-                host.AddDT(dt, "C10H22", "float");
-                host.AddDT(dt, "He", "float");
-                host.AddDT(dt, "Ar", "float");
+                host.AddColumn(dt, "CH4", "System.Single");
+                host.AddColumn(dt, "N2_H2", "System.Single");
+                host.AddColumn(dt, "CO2", "System.Single");
+                host.AddColumn(dt, "C2H6", "System.Single");
+                host.AddColumn(dt, "C3H8", "System.Single");
+                host.AddColumn(dt, "H2O", "System.Single");
+                host.AddColumn(dt, "H2S", "System.Single");
+                host.AddColumn(dt, "H2", "System.Single");
+                host.AddColumn(dt, "CO", "System.Single");
+                host.AddColumn(dt, "O2", "System.Single");
+                host.AddColumn(dt, "iC4H10", "System.Single");
+                host.AddColumn(dt, "nC4H10", "System.Single");
+                host.AddColumn(dt, "iC5H12", "System.Single");
+                host.AddColumn(dt, "nC5H12", "System.Single");
+                host.AddColumn(dt, "C6H14", "System.Single");
+                host.AddColumn(dt, "C7H16", "System.Single");
+                host.AddColumn(dt, "C8H18", "System.Single");
+                host.AddColumn(dt, "C9H20", "System.Single");
+                host.AddColumn(dt, "C10H22", "System.Single");
+                host.AddColumn(dt, "He", "System.Single");
+                host.AddColumn(dt, "Ar", "System.Single");
                 DataRow dr = dt.NewRow();
                 // Each value goes in as text from float.ToString(), which formats by the current
                 // culture, so 0.5 may be written as "0,5" on some systems.

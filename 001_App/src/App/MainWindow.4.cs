@@ -122,6 +122,17 @@ namespace App
         }
 
         /// <summary>
+        /// Enables the add and delete buttons of grid index: add always, delete only when the
+        /// grid's DataView has rows and one is selected. Rows are never added inline.
+        /// </summary>
+        internal void UpdateGridButtons(DataGrid[] grids, int index, Button[] addButtons, Button[] deleteButtons)
+        {
+            grids[index].CanUserAddRows = false;
+            addButtons[index].IsEnabled = true;
+            deleteButtons[index].IsEnabled = ((DataView)grids[index].ItemsSource).Table.Rows.Count > 0 && grids[index].SelectedIndex != -1;
+        }
+
+        /// <summary>
         /// Selects the first item whose text equals the row's value in the sMistnostColumn column.
         /// The comparison is exact and case-sensitive. If nothing matches, the current selection is
         /// left as it was. rowIndex must be a valid row of the table.
