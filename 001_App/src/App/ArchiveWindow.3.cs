@@ -150,12 +150,12 @@ namespace App
 						// Each tab header must be a TextBlock whose Tag is a string. Otherwise the
 						// cast throws, and the catch below reports the error instead of the
 						// success message.
-						archiveModel.ShowInfo(string.Concat(CommonCore.Properties.Resources.sArchiv, ((string)((System.Windows.Controls.TextBlock)TabItems[ArchiveTabs.SelectedIndex].Header).Tag).ToLower(), CommonCore.Properties.Resources.sSmazan));
+						archiveModel.ShowMessage(string.Concat(CommonCore.Properties.Resources.sArchiv, ((string)((System.Windows.Controls.TextBlock)TabItems[ArchiveTabs.SelectedIndex].Header).Tag).ToLower(), CommonCore.Properties.Resources.sSmazan));
 						ArchiveGrids[ArchiveTabs.SelectedIndex].Visibility = System.Windows.Visibility.Collapsed;
 					}
 					else
 					{
-						archiveModel.ShowInfo(string.Concat(CommonCore.Properties.Resources.sArchiv, CommonCore.Properties.Resources.sArchivKomunikace.ToLower(), CommonCore.Properties.Resources.sSmazan));
+						archiveModel.ShowMessage(string.Concat(CommonCore.Properties.Resources.sArchiv, CommonCore.Properties.Resources.sArchivKomunikace.ToLower(), CommonCore.Properties.Resources.sSmazan));
 					}
 				}
 				if (sender == ResetButton && archiveModel.Confirm(CommonCore.Properties.Resources.sOpravduSmazatArchivy) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.YES)
@@ -222,7 +222,7 @@ namespace App
 					HideArchiveGrid(DisplayMode.ArchiveKind.Type13);
 					HideArchiveGrid(DisplayMode.ArchiveKind.Type14);
 					HideArchiveGrid(DisplayMode.ArchiveKind.Type15);
-					archiveModel.ShowInfo(CommonCore.Properties.Resources.sArchivySmazany);
+					archiveModel.ShowMessage(CommonCore.Properties.Resources.sArchivySmazany);
 				}
 				if (sender == NextPageButton)
 				{

@@ -550,7 +550,7 @@ namespace App
                                 // A '/' in the code is replaced by '_' because it goes into a file
                                 // name, where '/' would act as a path separator.
                                 deviceCode = deviceCode.Replace('/', '_');
-                                string filename = StringTable.Get(-434738098) + deviceCode + StringTable.Get(-434698466) + mainWindow.FormatFileTimestamp(DateTime.Now) + StringTable.Get(-434667992);
+                                string filename = StringTable.Get(-434738098) + deviceCode + StringTable.Get(-434698466) + mainWindow.FormatFileTime(DateTime.Now) + StringTable.Get(-434667992);
                                 try
                                 {
                                     // Returns the ids whose keys were written; an empty result
@@ -674,7 +674,7 @@ namespace App
                             csvpsv.Add(polozka);
                         }
 
-                        string fn = mainWindow.ArchiveFolder + StringTable.Get(-434745176) + mainWindow.FormatFileTimestamp(DateTime.Now) + StringTable.Get(-434667992);
+                        string fn = mainWindow.ArchiveFolder + StringTable.Get(-434745176) + mainWindow.FormatFileTime(DateTime.Now) + StringTable.Get(-434667992);
                         // Each row is joined with a separator from the string table and written as
                         // one line, replacing any file with the same name.
                         File.WriteAllLines(fn, csvpsv.Select(r => string.Join(StringTable.Get(-434667984), r)));

@@ -262,13 +262,13 @@ namespace App
                     Directory.CreateDirectory(this.ArchiveFolder + CommonCore.Properties.Resources.sProtokolSouborDT);
                     // Paths are built by plain concatenation, so ArchiveFolder and
                     // sProtokolSouborDT must already carry their trailing separators.
-                    text = this.ArchiveFolder + CommonCore.Properties.Resources.sProtokolSouborDT + fileNameWithoutExtension + CommonCore.Properties.Resources.sDatumCas + this.FormatFileTimestamp(DateTime.Now) + extension;
+                    text = this.ArchiveFolder + CommonCore.Properties.Resources.sProtokolSouborDT + fileNameWithoutExtension + CommonCore.Properties.Resources.sDatumCas + this.FormatFileTime(DateTime.Now) + extension;
                 }
 
                 else
 
                 {
-                    text = this.ArchiveFolder + fileNameWithoutExtension + CommonCore.Properties.Resources.sDatumCas + this.FormatFileTimestamp(DateTime.Now) + extension;
+                    text = this.ArchiveFolder + fileNameWithoutExtension + CommonCore.Properties.Resources.sDatumCas + this.FormatFileTime(DateTime.Now) + extension;
                 }
 
                 // File.Move throws if the source is gone or the target name already exists. No

@@ -56,6 +56,19 @@ namespace App
         }
 
         /// <summary>
+        /// One Yes/No question; Yes gives EventReturn.Yes, anything else EventReturn.No.
+        /// </summary>
+        internal EventReturn Confirm(string msg)
+        {
+            System.Windows.MessageBoxResult responseMessage = System.Windows.MessageBoxResult.None;
+            Application.Current.Dispatcher.Invoke(() =>
+            {
+                responseMessage = System.Windows.MessageBox.Show(msg, CommonCore.Properties.Resources.sPokracovat, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No);
+            });
+            return responseMessage == System.Windows.MessageBoxResult.Yes ? EventReturn.Yes : EventReturn.No;
+        }
+
+        /// <summary>
         /// Shows two message boxes: the first answer picks Yes or No, and a Yes on the second makes
         /// it apply to all. For example, Yes then Yes gives YesToAll, and No then Yes gives
         /// NoToAll.

@@ -37,7 +37,7 @@ namespace App
             switch (modem.TypModemu)
             {
                 case (TYPMODEMU)0: this.panelModem.Visibility = Visibility.Visible; break;
-                case (TYPMODEMU)1: this.host.ShowInfo(CommonCore.Properties.Resources.sNepodporovano + StringTable.Get(-434671589) + CommonCore.Properties.Resources.sTyp + StringTable.Get(-434671531) + CommonCore.Properties.Resources.sModem.ToLower() + StringTable.Get(-434671600)); break;
+                case (TYPMODEMU)1: this.host.ShowMessage(CommonCore.Properties.Resources.sNepodporovano + StringTable.Get(-434671589) + CommonCore.Properties.Resources.sTyp + StringTable.Get(-434671531) + CommonCore.Properties.Resources.sModem.ToLower() + StringTable.Get(-434671600)); break;
                 case (TYPMODEMU)3: ShowModemOptions(false, false); break;
                 case (TYPMODEMU)4: ShowModemOptions(false, true); break;
                 case (TYPMODEMU)5: ShowModemOptions(true, false); break;
