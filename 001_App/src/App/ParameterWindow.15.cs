@@ -275,7 +275,7 @@ namespace App
 			// The table name is set before writing, and the schema is written with the data, so
 			// the file carries its table name and column types.
 			this.host.RowFlagsTable.TableName = StringTable.Get(-434680944);
-			this.host.RowFlagsTable.WriteXml(this.host.DataDirectory + StringTable.Get(-434680955), XmlWriteMode.WriteSchema);
+			this.host.RowFlagsTable.WriteXml(this.host.DataFolder + StringTable.Get(-434680955), XmlWriteMode.WriteSchema);
 		}
 
 		private void AddMapEntry(object sender)

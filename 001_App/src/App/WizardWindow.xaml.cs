@@ -38,7 +38,7 @@ namespace App
             InitializeComponent();
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
             mainWindow = owner;
-            SettingsFilePath = mainWindow.DataDirectory + StringTable.Get(-434694238);
+            SettingsFilePath = mainWindow.DataFolder + StringTable.Get(-434694238);
             // Must run before loading, since LoadSettings iterates CheckBoxes; the handlers are
             // already attached, so each box that loading changes also rewrites the file.
             CreateCheckBoxes();
