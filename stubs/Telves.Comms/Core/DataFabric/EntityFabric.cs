@@ -30,7 +30,7 @@ namespace Telves.Comms.Core.DataFabric
             PlainSerializer.Deserialize(this, stream);
             return stream.Position;
         }
-        /// <summary>The object as XML text: an element named by its class, one child per simple property.</summary>
+        /// <summary>The object as XML text: an element named by its class, one child per simple property it writes (as Serialize).</summary>
         public string XMLExport()
         {
             return PlainSerializer.ToXml(this);

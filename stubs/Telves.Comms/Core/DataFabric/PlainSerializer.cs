@@ -1,6 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: PlainSerializer, the stand-in's own plain format for the Serialize/Deserialize members of the data objects (one "Name=value" line per simple public property).
 
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
@@ -16,15 +17,24 @@ namespace Telves.Comms.Core.DataFabric
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime);
         }
 
-        public static MemoryStream Serialize(object o)
+        /// <summary>Name and invariant text of each simple public property that is set.</summary>
+        private static IEnumerable<KeyValuePair<string, string>> Values(object o)
         {
-            StringBuilder sb = new StringBuilder();
             foreach (PropertyInfo p in o.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (!p.CanRead || !p.CanWrite || p.GetIndexParameters().Length > 0 || !Simple(p.PropertyType)) continue;
                 object v = p.GetValue(o);
                 if (v == null) continue;
-                sb.Append(p.Name).Append('=').Append(Convert.ToString(v, CultureInfo.InvariantCulture).Replace("\\", "\\\\").Replace("\n", "\\n")).Append('\n');
+                yield return new KeyValuePair<string, string>(p.Name, Convert.ToString(v, CultureInfo.InvariantCulture));
+            }
+        }
+
+        public static MemoryStream Serialize(object o)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (KeyValuePair<string, string> v in Values(o))
+            {
+                sb.Append(v.Key).Append('=').Append(v.Value.Replace("\\", "\\\\").Replace("\n", "\\n")).Append('\n');
             }
             return new MemoryStream(Encoding.UTF8.GetBytes(sb.ToString()));
         }
@@ -32,12 +42,7 @@ namespace Telves.Comms.Core.DataFabric
         public static string ToXml(object o)
         {
             System.Xml.Linq.XElement e = new System.Xml.Linq.XElement(o.GetType().Name);
-            foreach (PropertyInfo p in o.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (!p.CanRead || p.GetIndexParameters().Length > 0 || !Simple(p.PropertyType)) continue;
-                object v = p.GetValue(o);
-                if (v != null) e.Add(new System.Xml.Linq.XElement(p.Name, Convert.ToString(v, CultureInfo.InvariantCulture)));
-            }
+            foreach (KeyValuePair<string, string> v in Values(o)) e.Add(new System.Xml.Linq.XElement(v.Key, v.Value));
             return e.ToString();
         }
 
