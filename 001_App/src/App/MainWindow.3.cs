@@ -492,7 +492,8 @@ public sealed partial class MainWindow : Window, IComponentConnector, IStyleConn
 		MessageRelay relay = new MessageRelay();
 		relay.owner = this;
 		relay.message = message;
-		Application.Current.Dispatcher.Invoke(new Action(relay.OpenErrorDialog));
+		relay.kind = 1;
+		Application.Current.Dispatcher.Invoke(new Action(relay.OpenDialog));
 	}
 
 	internal void ShowFileMessage(string path, string message)
@@ -501,6 +502,6 @@ public sealed partial class MainWindow : Window, IComponentConnector, IStyleConn
 		relay.owner = this;
 		relay.message = message;
 		relay.path = path;
-		Application.Current.Dispatcher.Invoke(new Action(relay.OpenFileDialog));
+		Application.Current.Dispatcher.Invoke(new Action(relay.OpenDialog));
 	}
 }

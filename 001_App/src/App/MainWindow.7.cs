@@ -170,22 +170,11 @@ namespace App
         {
             public MainWindow owner;
             public string message;
+            public int kind;
             public string path;
             internal void OpenDialog()
             {
-                global::App.MessageDialog dialog = new global::App.MessageDialog(owner, message, 0);
-                owner.ConfigureWindow(dialog);
-                dialog.ShowDialog();
-            }
-            internal void OpenErrorDialog()
-            {
-                global::App.MessageDialog dialog = new global::App.MessageDialog(owner, message, 1);
-                owner.ConfigureWindow(dialog);
-                dialog.ShowDialog();
-            }
-            internal void OpenFileDialog()
-            {
-                global::App.MessageDialog dialog = new global::App.MessageDialog(owner, message, 0, path);
+                global::App.MessageDialog dialog = path == null ? new global::App.MessageDialog(owner, message, kind) : new global::App.MessageDialog(owner, message, kind, path);
                 owner.ConfigureWindow(dialog);
                 dialog.ShowDialog();
             }
