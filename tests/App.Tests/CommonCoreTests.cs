@@ -7,7 +7,7 @@ using KeyManager;
 using Telves.Comms.Core.DataFabric;
 using Xunit;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 
 namespace App.Tests

@@ -96,7 +96,7 @@ namespace App {
         private async void WriteKeysToDeviceAsync(object sender) {
             try {
                 if (sender == (object)ExportKeysButton) {
-                    Telves.Comms.Core.Drivers.structReadData readData = await mainWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.PelmelioII.COMMAND.READ_SYSTEMDATAKONST, Telves.Comms.Core.Drivers.PelmelioII.SUB_COMMAND.NONE, null);
+                    Telves.Comms.Core.Drivers.structReadData readData = await mainWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.READ_SYSTEMDATAKONST, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NONE, null);
                     if (mainWindow.IsServiceAllowed(readData.constParam.oem)) {
                         Telves.Comms.Core.DataFabric.CryptKeysFabric fabric = new Telves.Comms.Core.DataFabric.CryptKeysFabric();
                         // Row indexes are 1-based: the row with index 1 goes to fabric slot 0, and
@@ -109,7 +109,7 @@ namespace App {
 
                         // The device write comes before SaveDeviceKeys, so when the write throws,
                         // storage is not updated and the success message is not shown.
-                        await mainWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.PelmelioII.COMMAND.WRITE_CRYPTKEYS, Telves.Comms.Core.Drivers.PelmelioII.SUB_COMMAND.NONE, new object[] { fabric });
+                        await mainWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.WRITE_CRYPTKEYS, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NONE, new object[] { fabric });
                         SaveDeviceKeys(readData.constParam, keysTable);
                         mainWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     }
@@ -1044,7 +1044,7 @@ namespace App {
             byte[] array = new byte[16];
             if (hex != string.Empty) {
                 for (int i = 0; i < array.Length; i++) {
-                    array[i] = Telves.Comms.Core.PelmelioConvert.HexToByte(hex[i * 2], hex[i * 2 + 1]);
+                    array[i] = Telves.Comms.Core.ElgasConvert.HexToByte(hex[i * 2], hex[i * 2 + 1]);
                 }
             }
 

@@ -14,9 +14,9 @@ namespace App
         /// </summary>
         public sealed class ArchiveDescriptor
         {
-            public Telves.Comms.Core.Drivers.PelmelioII.SUB_COMMAND SubCommand;
+            public Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND SubCommand;
             public ARCHIVETYPE ArchiveType;
-            public Telves.Comms.Core.Drivers.PelmelioII.TimeRange Period;
+            public Telves.Comms.Core.Drivers.ElgasII.TimeRange Period;
         }
 
         /// <summary>

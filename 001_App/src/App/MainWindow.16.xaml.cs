@@ -20,8 +20,8 @@ using Microsoft.Win32;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
-using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using static Telves.Comms.Core.Enums;
 
 namespace App
@@ -476,13 +476,13 @@ namespace App
                     }
 
                 // Device info: command 9 with subcommand 524288 must return a
-                // PelmelioIIReadTimestamp6CResponse. Its Time and InformaceZabezpeceniPristroj
+                // ElgasIIReadTimestamp6CResponse. Its Time and InformaceZabezpeceniPristroj
                 // fill the DeviceInfoWindow kept in backupPanel.
                 if (awaiterHolder == previewSaveButton)
                     {
                     CloseTab(GetTabTitle((DisplayMode.ConfigMode)13));
                     structReadData driverReadS = await ExecuteCommandAsync((COMMAND)9, (SUB_COMMAND)524288, null);
-                    PelmelioIIReadTimestamp6CResponse timestamp = (PelmelioIIReadTimestamp6CResponse)driverReadS.dataObject;
+                    ElgasIIReadTimestamp6CResponse timestamp = (ElgasIIReadTimestamp6CResponse)driverReadS.dataObject;
                     backupPanel = new DeviceInfoWindow(this, timestamp.Time, timestamp.InformaceZabezpeceniPristroj);
                     if (showStandalone || IsRepeatEnabled)
                         {

@@ -22,7 +22,7 @@ using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core.Security;
 
@@ -202,32 +202,32 @@ namespace App
         /// null for any other sender. The checks run in sequence with no early return, so if a
         /// sender matched more than one type, the last matching check would decide the result.
         /// </summary>
-        internal PelmelioIIDevice ResolvePelmelioDevice(object sender)
+        internal ElgasIIDevice ResolvePelmelioDevice(object sender)
         {
             bool flag = sender is DeviceCommandExecutor;
-            PelmelioIIDevice result = null;
+            ElgasIIDevice result = null;
             if (flag)
             {
-                result = ((DeviceCommandExecutor)sender).pelmelioIIDevice;
+                result = ((DeviceCommandExecutor)sender).elgasIIDevice;
             }
-            flag = (sender is PelmelioIIDriver);
+            flag = (sender is ElgasIIDriver);
 
             if (flag)
             {
-                result = ((PelmelioIIDriver)sender).requestFactory.pelmelioIIDevice;
+                result = ((ElgasIIDriver)sender).requestFactory.elgasIIDevice;
             }
-            flag = (sender is PelmelioSecurity);
+            flag = (sender is ElgasSecurity);
 
             if (flag)
             {
-                result = ((PelmelioSecurity)sender).pelmelioIIDevice;
+                result = ((ElgasSecurity)sender).elgasIIDevice;
             }
 
-            flag = (sender is PelmelioIIRequestFactory);
+            flag = (sender is ElgasIIRequestFactory);
 
             if (flag)
             {
-                result = ((PelmelioIIRequestFactory)sender).pelmelioIIDevice;
+                result = ((ElgasIIRequestFactory)sender).elgasIIDevice;
             }
             return result;
         }
@@ -242,13 +242,13 @@ namespace App
 
             string text;
 
-            // DeviceDriver must be a PelmelioIIDriver, or this cast throws. The move is attempted
+            // DeviceDriver must be a ElgasIIDriver, or this cast throws. The move is attempted
             // only when the device reports a non-empty data file name.
-            bool flag = ((PelmelioIIDriver)(object)this.DeviceDriver).requestFactory.pelmelioIIDevice.souborDT.nameDT != string.Empty;
+            bool flag = ((ElgasIIDriver)(object)this.DeviceDriver).requestFactory.elgasIIDevice.souborDT.nameDT != string.Empty;
 
             if (flag)
             {
-                string fullNameDT = ((PelmelioIIDriver)(object)this.DeviceDriver).requestFactory.pelmelioIIDevice.souborDT.fullNameDT;
+                string fullNameDT = ((ElgasIIDriver)(object)this.DeviceDriver).requestFactory.elgasIIDevice.souborDT.fullNameDT;
                 string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(fullNameDT);
                 string extension = Path.GetExtension(fullNameDT);
                 text = string.Empty;

@@ -114,7 +114,7 @@ namespace App
     internal int newProgramSize;
     public SqliteStore ConfigReader;
     public Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure selectedNode;
-    public PelmelioIIDevice device;
+    public ElgasIIDevice device;
     public ModuleDirectory CurrentTest;
     public bool isVisibleOnScreen;
     public UserIP UserLock;

@@ -22,7 +22,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 

@@ -18,7 +18,7 @@ using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Devices;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 
 namespace App
@@ -70,8 +70,8 @@ namespace App
                                 // separately and stored on the copy, so the host works on its own
                                 // device and contents rather than the driver's. The cast throws
                                 // InvalidCastException, caught below, if the driver is not a
-                                // PelmelioIIDriver.
-                                host.device = ((PelmelioIIDriver)host.DeviceDriver).deviceCommandExecutor.pelmelioIIDevice.Clone() as PelmelioIIDevice;
+                                // ElgasIIDriver.
+                                host.device = ((ElgasIIDriver)host.DeviceDriver).deviceCommandExecutor.elgasIIDevice.Clone() as ElgasIIDevice;
                                 host.device.souborDT = host.device.souborDT.Clone() as ContentDT;
                                 // Tabs tied to the earlier connection are closed before the
                                 // subsystem message is shown.

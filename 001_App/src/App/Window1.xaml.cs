@@ -14,7 +14,7 @@ using System.Windows;
 using AHoHASP;
 using Telves.Comms.Core;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App
 {

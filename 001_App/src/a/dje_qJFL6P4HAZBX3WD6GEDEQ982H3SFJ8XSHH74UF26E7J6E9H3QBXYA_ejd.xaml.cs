@@ -300,7 +300,7 @@ namespace a
                     if (legalization)
                     {
                         // Sent whether or not the hidden factoryLockCheckBox is checked.
-                        await main.jva(Telves.Comms.Core.Drivers.PelmelioII.COMMAND.CMD_FACTORY_LOCK, 0, parameters);
+                        await main.jva(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_FACTORY_LOCK, 0, parameters);
                     }
                     else
                     {
@@ -311,17 +311,17 @@ namespace a
                             // Order matters: the confirm result is applied by SignPCB before
                             // verify is sent, and the optional factory lock comes last, after a
                             // signature has been checked.
-                            var result = await main.jva(Telves.Comms.Core.Drivers.PelmelioII.COMMAND.CMD_DEVICE_CONFIRM_SIGNATURE, 0, parameters);
+                            var result = await main.jva(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_DEVICE_CONFIRM_SIGNATURE, 0, parameters);
                             productionInfo.SignPCB((byte[])result.dataObject);
-                            await main.jva(Telves.Comms.Core.Drivers.PelmelioII.COMMAND.CMD_DEVICE_VERIFY_SIGNATURE, 0, parameters);
+                            await main.jva(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_DEVICE_VERIFY_SIGNATURE, 0, parameters);
                             // IsChecked is bool?, so an indeterminate state counts as unchecked.
                             if (factoryLockCheckBox.IsChecked == true)
-                                await main.jva(Telves.Comms.Core.Drivers.PelmelioII.COMMAND.CMD_FACTORY_LOCK, 0, parameters);
+                                await main.jva(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_FACTORY_LOCK, 0, parameters);
                         }
 
-                        // If jjl is not a PelmelioIIDriver, the cast throws and the catch below
+                        // If jjl is not a ElgasIIDriver, the cast throws and the catch below
                         // reports it. The signing already sent to the device stays in place.
-                        if (((Telves.Comms.Core.Drivers.PelmelioII.PelmelioIIDriver)main.jjl).requestFactory.pelmelioIIDevice.InformaceZabezpeceniPristroj.UrovenBezpecosti == Telves.Comms.Core.Enums.UROVEN_BEZPECNOSTI.ID1)
+                        if (((Telves.Comms.Core.Drivers.ElgasII.ElgasIIDriver)main.jjl).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj.UrovenBezpecosti == Telves.Comms.Core.Enums.UROVEN_BEZPECNOSTI.ID1)
                         {
                             byte[][] keys = null; string[] keyNames = null;
                             // Keys are loaded under the board serial and saved under both board

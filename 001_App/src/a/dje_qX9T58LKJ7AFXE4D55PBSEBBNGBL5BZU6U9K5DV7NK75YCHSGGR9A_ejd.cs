@@ -11,8 +11,8 @@ using System.Windows.Markup;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
-using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 namespace a
 {
     public sealed partial class dje_qX9T58LKJ7AFXE4D55PBSEBBNGBL5BZU6U9K5DV7NK75YCHSGGR9A_ejd : Window, IComponentConnector, IStyleConnector
@@ -421,7 +421,7 @@ namespace a
                     this.jko = new i[25];
                     structReadData structReadData = await this.jva(COMMAND.ReadRegisterMap, SUB_COMMAND.None, null);
                     this.jkp = (byte[])structReadData.dataObject;
-                    ((PelmelioIIDriver)(object)this.jjl).requestFactory.pelmelioIIDevice.ConstParameters = null;
+                    ((ElgasIIDriver)(object)this.jjl).requestFactory.elgasIIDevice.ConstParam = null;
                     structReadData structReadData2 = await this.jva(COMMAND.ReadSystemConstants, SUB_COMMAND.None, null);
                     PARAM.SYSTEMDATAKONST dataKonst = structReadData2.dataKonst;
                     if (this.jmr.sl(this.jnc, "Register"))
@@ -457,8 +457,8 @@ namespace a
                 {
                     this.jsh(this.jsi(fn.Timestamp));
                     structReadData structReadData = await this.jva(COMMAND.ReadTimestamp, SUB_COMMAND.None, null);
-                    // For ReadTimestamp, dataObject must be a PelmelioIIReadTimestamp6CResponse.
-                    this.jki = new dje_qXWU5VW8FESSXTWC68GTLC7MK83_ejd(((PelmelioIIReadTimestamp6CResponse)structReadData.dataObject).Time, this);
+                    // For ReadTimestamp, dataObject must be a ElgasIIReadTimestamp6CResponse.
+                    this.jki = new dje_qXWU5VW8FESSXTWC68GTLC7MK83_ejd(((ElgasIIReadTimestamp6CResponse)structReadData.dataObject).Time, this);
                     if (openInWindow || this.jjv)
                     {
                         this.jki.Show();
@@ -650,9 +650,9 @@ namespace a
                         // so jku must end with a directory separator. For example, "a.dt" is moved
                         // to jku + "a_vyrobni_akce_" + jwm(DateTime.Now) + ".dt". File.Move throws
                         // if that target already exists.
-                        if (((PelmelioIIDriver)(object)this.jjl).requestFactory.pelmelioIIDevice.nameDTfile != string.Empty)
+                        if (((ElgasIIDriver)(object)this.jjl).requestFactory.elgasIIDevice.nameDTfile != string.Empty)
                         {
-                            string text = ((PelmelioIIDriver)(object)this.jjl).requestFactory.pelmelioIIDevice.nameDTfile;
+                            string text = ((ElgasIIDriver)(object)this.jjl).requestFactory.elgasIIDevice.nameDTfile;
                             string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(text);
                             string extension = Path.GetExtension(text);
                             string text2 = string.Concat(new string[] { this.jku, fileNameWithoutExtension, "_vyrobni_akce_", this.jwm(DateTime.Now), extension });

@@ -11,8 +11,8 @@ using Telves.Comms.Core;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
-using static Telves.Comms.Core.Drivers.PelmelioII;
-using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using static Telves.Comms.Core.Enums;
 
 namespace CommonCore
@@ -818,24 +818,17 @@ namespace CommonCore
             }
         }
 
-        // prevede SUB_COMMAND protokolu ElgasII na ARCHIVETYPE: podle stejneho jmena SUB_COMMAND, jine na vychozi
-        public static ARCHIVETYPE preved_SUB_COMMAND_Na_ARCHIVTYPE(Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND sub)
-        {
-            SUB_COMMAND stejny;
-            return preved_SUB_COMMAND_Na_ARCHIVTYPE(Enum.TryParse(sub.ToString(), out stejny) ? stejny : SUB_COMMAND.NAKUMULACNI_BINARNI);
-        }
-
         // text s informaci o typu zabezpeceneho pristroje
         public static string dejInfo_6C(object data)
         {
             string text = string.Empty;
 
             // pokud je to datova trida odpovedi 6C
-            if (data is PelmelioIIReadTimestamp6CResponse)
+            if (data is ElgasIIReadTimestamp6CResponse)
             {
                 // info k zabezpecenemu pristroji
                 INFORMACE_ZABEZPECENY_PRISTROJ informaceZabezpeceniPrist =
-                    ((PelmelioIIReadTimestamp6CResponse)data).InformaceZabezpeceniPristroj;
+                    ((ElgasIIReadTimestamp6CResponse)data).InformaceZabezpeceniPristroj;
                 if (informaceZabezpeceniPrist.Typ == TYP.Nenastaven)
                 {
                     return text;

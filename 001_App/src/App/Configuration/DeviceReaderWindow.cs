@@ -656,7 +656,7 @@ namespace App.Configuration
                 // Reloads with the third argument true before the file name and stream are read.
                 connector.LoadContent( GetSerialNumber(), connector.TableName, true );
 
-                string fileName = mainWindow.BuildFileName( PelmelioII.TYPE_NAME_DT.ZAHLAVI_AGS, connector.Devices[GetSelectedDeviceIndex()].contentDT.treeStructure ) + string.Empty;
+                string fileName = mainWindow.BuildFileName( ElgasII.TYPE_NAME_DT.ZAHLAVI_AGS, connector.Devices[GetSelectedDeviceIndex()].contentDT.treeStructure ) + string.Empty;
                 saveDialog.FileName = fileName;
                 saveDialog.ValidateNames = true;
                 saveDialog.Filter = "Data DT (*.DT)|*.DT|Všechny soubory (*.*)|*.*";
@@ -1080,7 +1080,7 @@ namespace App.Configuration
             {
                 if( sender == readButton )
                 {
-                    structReadData readData = await mainWindow.ExecuteCommandAsync( PelmelioII.COMMAND.IDENTIFIKUJ_cti, (PelmelioII.SUB_COMMAND)524288, null );
+                    structReadData readData = await mainWindow.ExecuteCommandAsync( ElgasII.COMMAND.IDENTIFIKUJ_cti, (ElgasII.SUB_COMMAND)524288, null );
 
                     // Writing the box raises SerialTextChanged, and the search below then runs
                     // regardless of the search button's state.

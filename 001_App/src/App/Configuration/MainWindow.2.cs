@@ -521,7 +521,7 @@ namespace App.Configuration
                     // Each two hex characters make one byte, so the key text needs at least 32
                     // characters. The result is null when a feature is enabled or no key is found.
                     for (var index = 0; index < numArray.Length; ++index)
-                        numArray[index] = Telves.Comms.Core.PelmelioConvert.HexToByte(keyHex[index * 2],
+                        numArray[index] = Telves.Comms.Core.ElgasConvert.HexToByte(keyHex[index * 2],
                           keyHex[index * 2 + 1]);
                 }
             }
@@ -557,7 +557,7 @@ namespace App.Configuration
                 && readData.constParam != null
                 && readData.constParam.outOfFactoryAssembly == System.Convert.ToByte(1)
                 && ((Telves.Comms.Core.Communication.NackException)readData.error).PacketId ==
-                    Telves.Comms.Core.Drivers.PelmelioII.PacketGroup.IR_COMMUNICATION)
+                    Telves.Comms.Core.Drivers.ElgasII.PacketGroup.IR_COMMUNICATION)
                 this.ShowErrorMessage(
                   CommonCore.Properties.Resources.sNEPROVEDL03);
             // Throwing the same exception object again resets its StackTrace, so the original

@@ -12,8 +12,8 @@ using CommonCore;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
-using static Telves.Comms.Core.Drivers.PelmelioII.ReadData;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 using COMMAND = Telves.Comms.Core.Drivers.ElgasII.COMMAND;
 using SUB_COMMAND = Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND;
 using static Telves.Comms.Core.Enums;
@@ -542,9 +542,9 @@ namespace App.Configuration
                         RemoveTabByName(GetPageTitle(ViewModes.ButtonAction.DeviceTime));
 
                         structReadData timeData = await ExecuteCommandAsync((COMMAND)9, (SUB_COMMAND)524288, null);
-                        // The data object must be a PelmelioIIReadTimestamp6CResponse; any other
+                        // The data object must be a ElgasIIReadTimestamp6CResponse; any other
                         // type makes the cast throw.
-                        PelmelioIIReadTimestamp6CResponse timestamp = (PelmelioIIReadTimestamp6CResponse)timeData.dataObject;
+                        ElgasIIReadTimestamp6CResponse timestamp = (ElgasIIReadTimestamp6CResponse)timeData.dataObject;
 
                         DeviceTimePanel = new DeviceTimeWindow(this, timestamp.Time, timestamp.InformaceZabezpeceniPristroj);
 

@@ -10,7 +10,7 @@ using static CommonCore.CommonParam;
 using Telves.Comms.Core;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration

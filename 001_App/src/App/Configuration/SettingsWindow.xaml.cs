@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using System.Windows;

@@ -6,7 +6,7 @@ using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Win;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.DeviceEditor
 {

@@ -12,7 +12,7 @@ using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
-using static Telves.Comms.Core.Drivers.PelmelioII;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
@@ -63,9 +63,9 @@ namespace App.ParamEditor
 					}
 				}
 				result = this.Driver.ExecuteOperation(command, subCommand, parameters);
-				// The driver must be a PelmelioIIDriver. Otherwise the cast throws and the catch
+				// The driver must be a ElgasIIDriver. Otherwise the cast throws and the catch
 				// below records it as the result error.
-				result.device = ((PelmelioIIDriver)this.Driver).requestFactory.pelmelioIIDevice;
+				result.device = ((ElgasIIDriver)this.Driver).requestFactory.elgasIIDevice;
 			}
 			catch (Exception error)
 			{

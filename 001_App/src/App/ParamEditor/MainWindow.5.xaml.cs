@@ -143,7 +143,7 @@ namespace App.ParamEditor {
         
         public Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure SelectedNode;
         
-        public Telves.Comms.Core.Devices.PelmelioIIDevice Device;
+        public Telves.Comms.Core.Devices.ElgasIIDevice Device;
         
         public ParameterLookup ParameterTable;
         

@@ -247,14 +247,14 @@ namespace App.ParamEditor
                    if (k == AddressTextBox)
                    {
                        ((MODEMDATA)SelectedObject).IPAdresaAlarm = AddressTextBox.Text;
-                       ((MODEMDATA)SelectedObject).SWPortAlarm = PelmelioConvert.ParsePort(AddressTextBox.Text);
+                       ((MODEMDATA)SelectedObject).SWPortAlarm = ElgasConvert.ParsePort(AddressTextBox.Text);
                    }
 
                    // Address and port are taken from one entry, as for the alarm address.
                    if (k == registrationAddressTextBox)
                    {
                        ((MODEMDATA)SelectedObject).IPAdresaRegistrace = registrationAddressTextBox.Text;
-                       ((MODEMDATA)SelectedObject).SWPortRegistrace = PelmelioConvert.ParsePort(registrationAddressTextBox.Text);
+                       ((MODEMDATA)SelectedObject).SWPortRegistrace = ElgasConvert.ParsePort(registrationAddressTextBox.Text);
                    }
 
                    // Each client endpoint stores the full text as its address and parses the port
@@ -262,19 +262,19 @@ namespace App.ParamEditor
                    if (k == qdtAddressTextBox)
                    {
                        ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaQDT = qdtAddressTextBox.Text;
-                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortQDT = PelmelioConvert.ParsePort(qdtAddressTextBox.Text);
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortQDT = ElgasConvert.ParsePort(qdtAddressTextBox.Text);
                    }
 
                    if (k == bsAddressTextBox)
                    {
                        ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaBS = bsAddressTextBox.Text;
-                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortBS = PelmelioConvert.ParsePort(bsAddressTextBox.Text);
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortBS = ElgasConvert.ParsePort(bsAddressTextBox.Text);
                    }
 
                    if (k == lwm2mAddressTextBox)
                    {
                        ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaLWM2M = lwm2mAddressTextBox.Text;
-                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortLWM2M = PelmelioConvert.ParsePort(lwm2mAddressTextBox.Text);
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortLWM2M = ElgasConvert.ParsePort(lwm2mAddressTextBox.Text);
                    }
 
                    // Only the address is stored for ping. No port is parsed.
@@ -669,17 +669,17 @@ namespace App.ParamEditor
                        if (SelectedObject is FTPKLIENTDATA)
                        {
                            ((FTPKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
-                           ((FTPKLIENTDATA)SelectedObject).IPPort = PelmelioConvert.ParsePort(serverAddressTextBox.Text);
+                           ((FTPKLIENTDATA)SelectedObject).IPPort = ElgasConvert.ParsePort(serverAddressTextBox.Text);
                        }
                        if (SelectedObject is HTTPKLIENTDATA)
                        {
                            ((HTTPKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
-                           ((HTTPKLIENTDATA)SelectedObject).IPPort = PelmelioConvert.ParsePort(serverAddressTextBox.Text);
+                           ((HTTPKLIENTDATA)SelectedObject).IPPort = ElgasConvert.ParsePort(serverAddressTextBox.Text);
                        }
                        if (SelectedObject is DAESUNGKLIENTDATA)
                        {
                            ((DAESUNGKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
-                           ((DAESUNGKLIENTDATA)SelectedObject).IPPort = PelmelioConvert.ParsePort(serverAddressTextBox.Text);
+                           ((DAESUNGKLIENTDATA)SelectedObject).IPPort = ElgasConvert.ParsePort(serverAddressTextBox.Text);
                        }
                    }
 

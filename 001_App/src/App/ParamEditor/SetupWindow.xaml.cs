@@ -280,7 +280,7 @@ namespace App.ParamEditor
         }
         internal Telves.Comms.Core.DataFabric.PARAM.TreeStructure SetCurrentTree(Telves.Comms.Core.DataFabric.PARAM.TreeStructure hole) {
             this.CurrentNode = hole;
-            string idStanice = this.BuildExportName(Telves.Comms.Core.Drivers.PelmelioII.TYPE_NAME_DT.idStaniceVyrobnit, this.CurrentNode);
+            string idStanice = this.BuildExportName(Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.idStaniceVyrobnit, this.CurrentNode);
 
             this.ParamBindings.jud = StringLookup.ws(-787217738) + this.ExportFolder + idStanice + StringLookup.ws(-787217754);
             this.ParamBindings.jue = StringLookup.ws(-787217738) + this.ExportFolder + idStanice + StringLookup.ws(-787202592);
@@ -311,15 +311,15 @@ namespace App.ParamEditor
             }
             return null;
         }
-        internal string BuildExportName(Telves.Comms.Core.Drivers.PelmelioII.TYPE_NAME_DT parametr, Telves.Comms.Core.DataFabric.PARAM.TreeStructure mtr) {
+        internal string BuildExportName(Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT parametr, Telves.Comms.Core.DataFabric.PARAM.TreeStructure mtr) {
             if (mtr != null) {
 
                 switch (parametr) {
-                    case Telves.Comms.Core.Drivers.PelmelioII.TYPE_NAME_DT.idStaniceText:
+                    case Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.idStaniceText:
                         return mtr.SystemData.NazevStaniceJakoCesta;
-                    case Telves.Comms.Core.Drivers.PelmelioII.TYPE_NAME_DT.vyrobniCisloText:
+                    case Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.vyrobniCisloText:
                         return mtr.ConstParam.VyrobniCisloPristrojeText;
-                    case Telves.Comms.Core.Drivers.PelmelioII.TYPE_NAME_DT.idStaniceVyrobnit:
+                    case Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.idStaniceVyrobnit:
                         return mtr.ConstParam.VyrobniCisloPristrojeText + StringLookup.ws(-787202171) + mtr.SystemData.NazevStaniceJakoCesta;
                     default:
                         break;
@@ -424,8 +424,8 @@ namespace App.ParamEditor
             if (licenceImageNumberValidity.Contains(StringLookup.ws(-787193945))) return true;
             return false;
         }
-        internal Telves.Comms.Core.Drivers.PelmelioII.Cas_Od_Do CreateTimeRange(string ownerVersion, string licenceImageText) {
-            Telves.Comms.Core.Drivers.PelmelioII.Cas_Od_Do cod0 = new Telves.Comms.Core.Drivers.PelmelioII.Cas_Od_Do();
+        internal Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do CreateTimeRange(string ownerVersion, string licenceImageText) {
+            Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do cod0 = new Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do();
             cod0.casOd = new Telves.Comms.Core.DataFabric.DATETIMEFabric(this.ConnectionInfo.uq(licenceImageText, ownerVersion));
             cod0.casDo = new Telves.Comms.Core.DataFabric.DATETIMEFabric(Telves.Comms.Core.Constants.MAX_TIME_VALUE);
             System.Console.WriteLine(ownerVersion + cod0.casOd.ToString(string.Empty));

@@ -646,11 +646,11 @@ namespace App.Resources
                         }
 
                         // This runs in every software variant, after the THERMALPRINTING block.
-                        // The cast throws if Driver is not a PelmelioIIDriver, and the catch below
+                        // The cast throws if Driver is not a ElgasIIDriver, and the catch below
                         // reports that as a communication error.
-                        if (((PelmelioII.PelmelioIIDriver)this.mainWindow.
+                        if (((ElgasII.ElgasIIDriver)this.mainWindow.
                         Driver).requestFactory.
-                        pelmelioIIDevice.InformaceZabezpeceniPristroj
+                        elgasIIDevice.InformaceZabezpeceniPristroj
                         .UrovenBezpecosti == 
                         Telves.Comms.Core.Enums.
                         UROVEN_BEZPECNOSTI.

@@ -15,9 +15,9 @@ namespace Telves.Comms.Core.Communication
             elgasIIDevice = device;
         }
 
-        public DeviceCommandExecutor(PelmelioIIDevice device)
+        public DeviceCommandExecutor(ElgasIIDevice device)
         {
-            pelmelioIIDevice = device;
+            elgasIIDevice = device;
         }
 
         public CommunicationInterface CommunicationInterface { get; private set; }
@@ -25,8 +25,6 @@ namespace Telves.Comms.Core.Communication
         public ICommunicationProtocol Protocol { get; private set; }
 
         public ElgasIIDevice elgasIIDevice { get; private set; }
-
-        public PelmelioIIDevice pelmelioIIDevice { get; private set; }
 
         public event UserRequest OnUserRequest;
     }

@@ -81,12 +81,10 @@ namespace Telves.Comms.Core.DataFabric
 
         /// <summary>The block of the packet group (empty when the file has none).</summary>
         public MemoryStream Get(ElgasII.PacketGroup group) { return Get(Key(group)); }
-        public MemoryStream Get(PelmelioII.PacketGroup group) { return Get(Key(group)); }
         public MemoryStream Get(Telves.Comms.Core.Enums.DT_Type group) { return Get(Key(group)); }
         public MemoryStream Get(Telves.Comms.Core.Enums.ARCHIVETYPE archiv) { return Get(Key(archiv)); }
 
         public bool IsGroup(ElgasII.PacketGroup group) { return bloky.ContainsKey(Key(group)); }
-        public bool IsGroup(PelmelioII.PacketGroup group) { return bloky.ContainsKey(Key(group)); }
         public bool IsArchiv(Telves.Comms.Core.Enums.ARCHIVETYPE archiv) { return bloky.ContainsKey(Key(archiv)); }
 
         private void ZapisBlok(string key, object data, int delka)
@@ -98,16 +96,13 @@ namespace Telves.Comms.Core.DataFabric
 
         /// <summary>Writes the block of the group (the whole data, or its first delka bytes when delka is positive).</summary>
         public void zapisBlok(ElgasII.PacketGroup group, object data, int delka) { ZapisBlok(Key(group), data, delka); }
-        public void zapisBlok(PelmelioII.PacketGroup group, object data, int delka) { ZapisBlok(Key(group), data, delka); }
         public void zapisBlok(Telves.Comms.Core.Enums.DT_Type group, object data, int delka) { ZapisBlok(Key(group), data, delka); }
         public void zapisBlok(Telves.Comms.Core.Enums.ARCHIVETYPE archiv, object data, int delka) { ZapisBlok(Key(archiv), data, delka); }
 
         public void zmazBlok(ElgasII.PacketGroup group) { bloky.Remove(Key(group)); }
-        public void zmazBlok(PelmelioII.PacketGroup group) { bloky.Remove(Key(group)); }
 
         /// <summary>Parses the block of the group into the object it holds (tree, constants, passwords, keys, SCADA, ini file).</summary>
         public void Parse(ElgasII.PacketGroup group) { ParseBlok(Key(group), group.ToString()); }
-        public void Parse(PelmelioII.PacketGroup group) { ParseBlok(Key(group), group.ToString()); }
         public void Parse(Telves.Comms.Core.Enums.DT_Type group) { ParseBlok(Key(group), group.ToString()); }
 
         private void ParseAll()

@@ -23,14 +23,6 @@ namespace Telves.Comms.Core.Drivers
 
         void ExportTo<T>(ISender sender);
 
-        structReadData ExecuteOperation(PelmelioII.COMMAND command, PelmelioII.SUB_COMMAND subCommand, object parameters);
-
-        structReadData VanillaExecute(PelmelioII.COMMAND command, PelmelioII.SUB_COMMAND subCommand, object parameters);
-
-        void Login(PelmelioII.COMMAND command, PelmelioII.SUB_COMMAND subCommand);
-
-        void Logout(PelmelioII.COMMAND command, PelmelioII.SUB_COMMAND subCommand);
-
         structReadData ExecuteOperation(COMMAND command, SUB_COMMAND subCommand, object parameters);
 
         structReadData VanillaExecute(COMMAND command, SUB_COMMAND subCommand, object parameters);

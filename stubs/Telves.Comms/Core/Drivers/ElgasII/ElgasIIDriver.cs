@@ -41,11 +41,13 @@ namespace Telves.Comms.Core.Drivers
                 : this(requestFactory.elgasIIDevice, executor.CommunicationInterface, null, null, null)
             {
                 this.requestFactory = requestFactory;
+                deviceCommandExecutor = executor;
             }
 
             private ElgasIIDriver(ElgasIIDevice device, CommunicationInterface communicationInterface, ICommunicationChannel channel, ILogger logger, UserRequest userRequest)
             {
                 requestFactory = new ElgasIIRequestFactory(device ?? new ElgasIIDevice(), userRequest);
+                deviceCommandExecutor = new DeviceCommandExecutor(requestFactory.elgasIIDevice);
                 this.communicationInterface = communicationInterface;
                 this.channel = channel;
                 this.logger = logger;
@@ -55,6 +57,8 @@ namespace Telves.Comms.Core.Drivers
             }
 
             public ElgasIIRequestFactory requestFactory { get; private set; }
+
+            public DeviceCommandExecutor deviceCommandExecutor { get; private set; }
 
             public event UserRequest OnUserRequest;
 
@@ -93,26 +97,6 @@ namespace Telves.Comms.Core.Drivers
             public void ExportTo<T>(ISender sender)
             {
                 sender.Send(Run(typeof(T).Name, null, null).dataObject);
-            }
-
-            public structReadData ExecuteOperation(PelmelioII.COMMAND command, PelmelioII.SUB_COMMAND subCommand, object parameters)
-            {
-                return Run(command, subCommand, parameters);
-            }
-
-            public structReadData VanillaExecute(PelmelioII.COMMAND command, PelmelioII.SUB_COMMAND subCommand, object parameters)
-            {
-                return Run(command, subCommand, parameters);
-            }
-
-            public void Login(PelmelioII.COMMAND command, PelmelioII.SUB_COMMAND subCommand)
-            {
-                Log("Login " + command + "/" + subCommand);
-            }
-
-            public void Logout(PelmelioII.COMMAND command, PelmelioII.SUB_COMMAND subCommand)
-            {
-                Log("Logout " + command + "/" + subCommand);
             }
 
             public structReadData ExecuteOperation(COMMAND command, SUB_COMMAND subCommand, object parameters)

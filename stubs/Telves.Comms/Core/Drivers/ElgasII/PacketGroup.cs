@@ -50,6 +50,8 @@ namespace Telves.Comms.Core.Drivers
             STROM = 40,
             TRANSDUCERS = 41,
             WriteValuesGroup = 42,
+            GprsRegistration = GPRS_REGISTRATION,
+            IR_COMMUNICATION = 43,
         }
     }
 }

@@ -48,6 +48,11 @@ namespace Telves.Comms.Core.Drivers
             module_data = 42,
             standardni = 43,
             telves_protocol = 44,
+            jPowerLab = 45,
+            idStaniceVyrobnit = 46,
+            ZAHLAVI_AGS = 47,
+            idStaniceText = 48,
+            vyrobniCisloText = 49,
         }
     }
 }
