@@ -16,7 +16,7 @@ namespace App
 {
 public sealed partial class MainWindow2 : Window, System.Windows.Markup.IComponentConnector
 {
-	private Task<structReadData> ReadDataAsync(COMMAND command, SUB_COMMAND subCommand, object[] args, ReadDataHandler handler)
+	private Task<structReadData> ReadDataAsync(COMMAND command, SUB_COMMAND subCommand, object[] args, Telves.Comms.Driver.DriverConnection handler)
 	{
 		// Each call builds its own builder, so overlapping reads share no request state.
 		ReadDataBuilder builder = new ReadDataBuilder();

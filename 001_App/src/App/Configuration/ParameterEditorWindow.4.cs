@@ -356,7 +356,7 @@ namespace App.Configuration
         private void LoadQuantityList(System.Windows.Controls.ListView k) {
             k.Items.Clear();
             // Only quantities with period SLOW5 are listed.
-            foreach (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA veliciny in Tree.ListOfVeliciny(p => p.Perioda == CommonCore.CommonParam.TYP_PERIODA.SLOW5)) {
+            foreach (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA veliciny in Tree.ListOfVeliciny(p => p.Perioda == Telves.Comms.Core.Enums.TYP_PERIODA.SLOW5)) {
                 AddListItem(k, veliciny);
             }
 
@@ -371,7 +371,7 @@ namespace App.Configuration
         /// </summary>
         private void LoadParentFilteredItems(System.Windows.Controls.ListView k) {
             k.Items.Clear();
-            foreach (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA veliciny in Tree.ListOfVeliciny(p => p.Perioda == CommonCore.CommonParam.TYP_PERIODA.NO_PERIODE)) {
+            foreach (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA veliciny in Tree.ListOfVeliciny(p => p.Perioda == Telves.Comms.Core.Enums.TYP_PERIODA.NO_PERIODE)) {
                 if (Telves.Comms.Core.Enums.In<Telves.Comms.Core.Enums.TYP>(veliciny.Parent.Typ, Telves.Comms.Core.Enums.TYP.PARAMETRIZATION, Telves.Comms.Core.Enums.TYP.Dev_param, Telves.Comms.Core.Enums.TYP.POL_ANALOG, Telves.Comms.Core.Enums.TYP.POL_SETPNT)) {
                     if (Telves.Comms.Core.Enums.In<Telves.Comms.Core.Enums.TYP>(veliciny.Parent.Typ, Telves.Comms.Core.Enums.TYP.PARAMETRIZATION, Telves.Comms.Core.Enums.TYP.POL_ANALOG) && veliciny.Vstup < 4) {
                         AddListItem(k, veliciny);

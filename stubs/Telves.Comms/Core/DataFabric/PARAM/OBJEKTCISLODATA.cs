@@ -93,6 +93,7 @@ namespace Telves.Comms.Core.DataFabric
             public int AkcePriZmene { get; set; }
             public int PoradoveCislo { get; set; }
             public byte Vstup { get; set; }
+            public Telves.Comms.Core.Enums.TYP_PERIODA Perioda { get; set; }
         }
     }
 }
