@@ -203,7 +203,7 @@ namespace App.ParamEditor
 
 		internal string BuildParameterReport(TreeStructure tree)
 		{
-			ParameterDescriptor[] array = this.ParameterTable.oc;
+			DeviceInfo2[] array = this.ParameterTable.Entries;
 			string text = string.Empty;
 			for (int i = 0; i < array.Length; i++)
 			{
@@ -212,10 +212,10 @@ namespace App.ParamEditor
 				while (num < tree.Nodes[0].Nodes.Count && !flag)
 				{
 					// These codes match a node only when type, address and bit/port all agree.
-					bool flag2 = array[i].vs == (ParameterLookup.ProtocolCode)61442 || array[i].vs == (ParameterLookup.ProtocolCode)61445 || array[i].vs == (ParameterLookup.ProtocolCode)61440 || array[i].vs == (ParameterLookup.ProtocolCode)61441 || array[i].vs == (ParameterLookup.ProtocolCode)61446 || array[i].vs == (ParameterLookup.ProtocolCode)61443;
+					bool flag2 = array[i].State == (ModuleList.ModuleId)61442 || array[i].State == (ModuleList.ModuleId)61445 || array[i].State == (ModuleList.ModuleId)61440 || array[i].State == (ModuleList.ModuleId)61441 || array[i].State == (ModuleList.ModuleId)61446 || array[i].State == (ModuleList.ModuleId)61443;
 					if (flag2)
 					{
-						bool flag3 = tree.Nodes[0].Nodes[num].Tag.Typ == array[i].vw && ((ZARIZENIDATA)tree.Nodes[0].Nodes[num].Tag).Adresa == array[i].vn && ((ZARIZENIDATA)tree.Nodes[0].Nodes[num].Tag).Bit_PORT == array[i].vm;
+						bool flag3 = tree.Nodes[0].Nodes[num].Tag.Typ == array[i].Kind && ((ZARIZENIDATA)tree.Nodes[0].Nodes[num].Tag).Adresa == array[i].Channel && ((ZARIZENIDATA)tree.Nodes[0].Nodes[num].Tag).Bit_PORT == array[i].Port;
 						if (flag3)
 						{
 							flag = true;
@@ -224,10 +224,10 @@ namespace App.ParamEditor
 					else
 					{
 						// These codes match on node type alone.
-						bool flag4 = array[i].vs == (ParameterLookup.ProtocolCode)35840 || array[i].vs == (ParameterLookup.ProtocolCode)35841 || array[i].vs == (ParameterLookup.ProtocolCode)35842 || array[i].vs == (ParameterLookup.ProtocolCode)35843 || array[i].vs == (ParameterLookup.ProtocolCode)61444 || array[i].vs == (ParameterLookup.ProtocolCode)34819 || array[i].vs == (ParameterLookup.ProtocolCode)34818 || array[i].vs == (ParameterLookup.ProtocolCode)34821 || array[i].vs == (ParameterLookup.ProtocolCode)35844 || array[i].vs == (ParameterLookup.ProtocolCode)61450 || array[i].vs == (ParameterLookup.ProtocolCode)35845 || array[i].vs == (ParameterLookup.ProtocolCode)61449 || array[i].vs == (ParameterLookup.ProtocolCode)61447 || array[i].vs == (ParameterLookup.ProtocolCode)61448;
+						bool flag4 = array[i].State == (ModuleList.ModuleId)35840 || array[i].State == (ModuleList.ModuleId)35841 || array[i].State == (ModuleList.ModuleId)35842 || array[i].State == (ModuleList.ModuleId)35843 || array[i].State == (ModuleList.ModuleId)61444 || array[i].State == (ModuleList.ModuleId)34819 || array[i].State == (ModuleList.ModuleId)34818 || array[i].State == (ModuleList.ModuleId)34821 || array[i].State == (ModuleList.ModuleId)35844 || array[i].State == (ModuleList.ModuleId)61450 || array[i].State == (ModuleList.ModuleId)35845 || array[i].State == (ModuleList.ModuleId)61449 || array[i].State == (ModuleList.ModuleId)61447 || array[i].State == (ModuleList.ModuleId)61448;
 						if (flag4)
 						{
-							bool flag5 = tree.Nodes[0].Nodes[num].Tag.Typ == array[i].vw;
+							bool flag5 = tree.Nodes[0].Nodes[num].Tag.Typ == array[i].Kind;
 							if (flag5)
 							{
 								flag = true;
@@ -235,7 +235,7 @@ namespace App.ParamEditor
 						}
 						else
 						{
-							bool flag6 = array[i].vs == (ParameterLookup.ProtocolCode)37888;
+							bool flag6 = array[i].State == (ModuleList.ModuleId)37888;
 							if (flag6)
 							{
 								// The barometric entry counts as unmatched when the tree has no
@@ -244,7 +244,7 @@ namespace App.ParamEditor
 								flag = !tree.JeBarometrickyTlak;
 								if (flag)
 								{
-									text = text + array[i].vl + StringLookup.ws(-787202933);
+									text = text + array[i].Name + StringLookup.ws(-787202933);
 								}
 							}
 							else
@@ -260,10 +260,10 @@ namespace App.ParamEditor
 				{
 					// Reached with no match, including when the tree has no nodes. Only parameters
 					// with a name and one of the matchable codes are listed.
-					bool flag8 = array[i].vl != null && (array[i].vs == (ParameterLookup.ProtocolCode)61442 || array[i].vs == (ParameterLookup.ProtocolCode)61445 || array[i].vs == (ParameterLookup.ProtocolCode)61440 || array[i].vs == (ParameterLookup.ProtocolCode)61441 || array[i].vs == (ParameterLookup.ProtocolCode)35840 || array[i].vs == (ParameterLookup.ProtocolCode)35841 || array[i].vs == (ParameterLookup.ProtocolCode)35842 || array[i].vs == (ParameterLookup.ProtocolCode)35843 || array[i].vs == (ParameterLookup.ProtocolCode)61444 || array[i].vs == (ParameterLookup.ProtocolCode)34819 || array[i].vs == (ParameterLookup.ProtocolCode)34818 || array[i].vs == (ParameterLookup.ProtocolCode)34821 || array[i].vs == (ParameterLookup.ProtocolCode)35844 || array[i].vs == (ParameterLookup.ProtocolCode)61450 || array[i].vs == (ParameterLookup.ProtocolCode)61446 || array[i].vs == (ParameterLookup.ProtocolCode)61443 || array[i].vs == (ParameterLookup.ProtocolCode)35845 || array[i].vs == (ParameterLookup.ProtocolCode)61449 || array[i].vs == (ParameterLookup.ProtocolCode)61447 || array[i].vs == (ParameterLookup.ProtocolCode)61448);
+					bool flag8 = array[i].Name != null && (array[i].State == (ModuleList.ModuleId)61442 || array[i].State == (ModuleList.ModuleId)61445 || array[i].State == (ModuleList.ModuleId)61440 || array[i].State == (ModuleList.ModuleId)61441 || array[i].State == (ModuleList.ModuleId)35840 || array[i].State == (ModuleList.ModuleId)35841 || array[i].State == (ModuleList.ModuleId)35842 || array[i].State == (ModuleList.ModuleId)35843 || array[i].State == (ModuleList.ModuleId)61444 || array[i].State == (ModuleList.ModuleId)34819 || array[i].State == (ModuleList.ModuleId)34818 || array[i].State == (ModuleList.ModuleId)34821 || array[i].State == (ModuleList.ModuleId)35844 || array[i].State == (ModuleList.ModuleId)61450 || array[i].State == (ModuleList.ModuleId)61446 || array[i].State == (ModuleList.ModuleId)61443 || array[i].State == (ModuleList.ModuleId)35845 || array[i].State == (ModuleList.ModuleId)61449 || array[i].State == (ModuleList.ModuleId)61447 || array[i].State == (ModuleList.ModuleId)61448);
 					if (flag8)
 					{
-						text = text + array[i].vl + StringLookup.ws(-787202933);
+						text = text + array[i].Name + StringLookup.ws(-787202933);
 					}
 				}
 			}
@@ -274,7 +274,7 @@ namespace App.ParamEditor
 			{
 				for (int j = 0; j < array.Length; j++)
 				{
-					bool flag11 = objektData.Typ == array[j].vw;
+					bool flag11 = objektData.Typ == array[j].Kind;
 					if (flag11)
 					{
 						flag9 = true;
@@ -283,10 +283,10 @@ namespace App.ParamEditor
 					bool flag12 = !flag9;
 					if (flag12)
 					{
-						bool flag13 = array[j].vl != null && (array[j].vs == (ParameterLookup.ProtocolCode)36864 || array[j].vs == (ParameterLookup.ProtocolCode)36865 || array[j].vs == (ParameterLookup.ProtocolCode)36866 || array[j].vs == (ParameterLookup.ProtocolCode)36867 || array[j].vs == (ParameterLookup.ProtocolCode)36869 || array[j].vs == (ParameterLookup.ProtocolCode)36870 || array[j].vs == (ParameterLookup.ProtocolCode)36871 || array[j].vs == (ParameterLookup.ProtocolCode)36872 || array[j].vs == (ParameterLookup.ProtocolCode)36868);
+						bool flag13 = array[j].Name != null && (array[j].State == (ModuleList.ModuleId)36864 || array[j].State == (ModuleList.ModuleId)36865 || array[j].State == (ModuleList.ModuleId)36866 || array[j].State == (ModuleList.ModuleId)36867 || array[j].State == (ModuleList.ModuleId)36869 || array[j].State == (ModuleList.ModuleId)36870 || array[j].State == (ModuleList.ModuleId)36871 || array[j].State == (ModuleList.ModuleId)36872 || array[j].State == (ModuleList.ModuleId)36868);
 						if (flag13)
 						{
-							text = text + array[j].vl + StringLookup.ws(-787202933);
+							text = text + array[j].Name + StringLookup.ws(-787202933);
 						}
 					}
 				}
@@ -302,20 +302,20 @@ namespace App.ParamEditor
 				{
 					for (int l = 0; l < array.Length; l++)
 					{
-						bool flag16 = array[l].vs == (ParameterLookup.ProtocolCode)61442 || array[l].vs == (ParameterLookup.ProtocolCode)61445 || array[l].vs == (ParameterLookup.ProtocolCode)61440 || array[l].vs == (ParameterLookup.ProtocolCode)61441 || array[l].vs == (ParameterLookup.ProtocolCode)61443;
+						bool flag16 = array[l].State == (ModuleList.ModuleId)61442 || array[l].State == (ModuleList.ModuleId)61445 || array[l].State == (ModuleList.ModuleId)61440 || array[l].State == (ModuleList.ModuleId)61441 || array[l].State == (ModuleList.ModuleId)61443;
 						if (flag16)
 						{
-							bool flag17 = tree.Nodes[0].Nodes[j].Tag.Typ == array[l].vw && ((ZARIZENIDATA)tree.Nodes[0].Nodes[j].Tag).Adresa == array[l].vn && ((ZARIZENIDATA)tree.Nodes[0].Nodes[j].Tag).Bit_PORT == array[l].vm;
+							bool flag17 = tree.Nodes[0].Nodes[j].Tag.Typ == array[l].Kind && ((ZARIZENIDATA)tree.Nodes[0].Nodes[j].Tag).Adresa == array[l].Channel && ((ZARIZENIDATA)tree.Nodes[0].Nodes[j].Tag).Bit_PORT == array[l].Port;
 							if (flag17)
 							{
 								flag14 = true;
 								break;
 							}
 						}
-						bool flag18 = array[l].vs == (ParameterLookup.ProtocolCode)35840 || array[l].vs == (ParameterLookup.ProtocolCode)35841 || array[l].vs == (ParameterLookup.ProtocolCode)35842 || array[l].vs == (ParameterLookup.ProtocolCode)35843 || array[l].vs == (ParameterLookup.ProtocolCode)61444 || array[l].vs == (ParameterLookup.ProtocolCode)34819 || array[l].vs == (ParameterLookup.ProtocolCode)34818 || array[l].vs == (ParameterLookup.ProtocolCode)34821 || array[l].vs == (ParameterLookup.ProtocolCode)35844 || array[l].vs == (ParameterLookup.ProtocolCode)61450 || array[l].vs == (ParameterLookup.ProtocolCode)61446 || array[l].vs == (ParameterLookup.ProtocolCode)61443 || array[l].vs == (ParameterLookup.ProtocolCode)35845 || array[l].vs == (ParameterLookup.ProtocolCode)61449 || array[l].vs == (ParameterLookup.ProtocolCode)61447 || array[l].vs == (ParameterLookup.ProtocolCode)61448;
+						bool flag18 = array[l].State == (ModuleList.ModuleId)35840 || array[l].State == (ModuleList.ModuleId)35841 || array[l].State == (ModuleList.ModuleId)35842 || array[l].State == (ModuleList.ModuleId)35843 || array[l].State == (ModuleList.ModuleId)61444 || array[l].State == (ModuleList.ModuleId)34819 || array[l].State == (ModuleList.ModuleId)34818 || array[l].State == (ModuleList.ModuleId)34821 || array[l].State == (ModuleList.ModuleId)35844 || array[l].State == (ModuleList.ModuleId)61450 || array[l].State == (ModuleList.ModuleId)61446 || array[l].State == (ModuleList.ModuleId)61443 || array[l].State == (ModuleList.ModuleId)35845 || array[l].State == (ModuleList.ModuleId)61449 || array[l].State == (ModuleList.ModuleId)61447 || array[l].State == (ModuleList.ModuleId)61448;
 						if (flag18)
 						{
-							bool flag19 = tree.Nodes[0].Nodes[j].Tag.Typ == array[l].vw;
+							bool flag19 = tree.Nodes[0].Nodes[j].Tag.Typ == array[l].Kind;
 							if (flag19)
 							{
 								flag14 = true;
@@ -339,7 +339,7 @@ namespace App.ParamEditor
 				bool jeBarometrickyTlak = tree.JeBarometrickyTlak;
 				if (jeBarometrickyTlak)
 				{
-					bool flag22 = array[m].vs == (ParameterLookup.ProtocolCode)37888;
+					bool flag22 = array[m].State == (ModuleList.ModuleId)37888;
 					if (flag22)
 					{
 						flag21 = true;
@@ -371,10 +371,10 @@ namespace App.ParamEditor
 					{
 						for (int n = 0; n < array.Length; n++)
 						{
-							bool flag27 = array[n].vl != null && (array[n].vs == (ParameterLookup.ProtocolCode)36864 || array[n].vs == (ParameterLookup.ProtocolCode)36865 || array[n].vs == (ParameterLookup.ProtocolCode)36866 || array[n].vs == (ParameterLookup.ProtocolCode)36867 || array[n].vs == (ParameterLookup.ProtocolCode)36869 || array[n].vs == (ParameterLookup.ProtocolCode)36870 || array[n].vs == (ParameterLookup.ProtocolCode)36871 || array[n].vs == (ParameterLookup.ProtocolCode)36872 || array[n].vs == (ParameterLookup.ProtocolCode)36868);
+							bool flag27 = array[n].Name != null && (array[n].State == (ModuleList.ModuleId)36864 || array[n].State == (ModuleList.ModuleId)36865 || array[n].State == (ModuleList.ModuleId)36866 || array[n].State == (ModuleList.ModuleId)36867 || array[n].State == (ModuleList.ModuleId)36869 || array[n].State == (ModuleList.ModuleId)36870 || array[n].State == (ModuleList.ModuleId)36871 || array[n].State == (ModuleList.ModuleId)36872 || array[n].State == (ModuleList.ModuleId)36868);
 							if (flag27)
 							{
-								bool flag28 = tree.Nodes[0].Nodes[j].Nodes[l].Tag.Typ == array[n].vw;
+								bool flag28 = tree.Nodes[0].Nodes[j].Nodes[l].Tag.Typ == array[n].Kind;
 								if (flag28)
 								{
 									flag25 = true;

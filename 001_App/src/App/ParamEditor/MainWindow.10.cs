@@ -393,7 +393,7 @@ namespace App.ParamEditor
                     // exists.
                     if (ParameterTable != null)
                     {
-                        UpdateFrameVisibility(ActiveReportWindow, ParameterTable.Frames);
+                        UpdateFrameVisibility(ActiveReportWindow, ParameterTable.Entries);
                     }
 
                     if (IsConfirmed || IsBusy)
@@ -553,7 +553,7 @@ namespace App.ParamEditor
 
                         // ParameterTable must be set by this point. A null table throws, and the
                         // error is handled by the catch below.
-                        ShowMessage(CommonCore.Properties.Resources.sPrikazProveden + StringLookup.Get(-787202851) + CommonCore.Properties.Resources.sModulyE3 + StringLookup.Get(-787217264) + ParameterTable.GetSummary());
+                        ShowMessage(CommonCore.Properties.Resources.sPrikazProveden + StringLookup.Get(-787202851) + CommonCore.Properties.Resources.sModulyE3 + StringLookup.Get(-787217264) + ParameterTable.JoinNames());
                     }
                 }
 
@@ -869,13 +869,13 @@ namespace App.ParamEditor
                     // end box is checked. Otherwise the command is sent with a null range element.
                     if (Sender == (object) ResetButton || (ConfigPage?.end.IsChecked == true))
                     {
-                        var Exporter = new TimeRangeDialog(this, true);
+                        var Exporter = new DateRangeWindow(this, true);
 
                         if (Exporter.ShowDialog() == true)
                         {
                             var TimeRange = new Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do();
 
-                            AppConstants.ControlHandle Step = Exporter.Selection.Mode;
+                            AppConstants.ControlHandle Step = Exporter.Result.Mode;
 
                             switch (Step)
                             {
@@ -884,9 +884,9 @@ namespace App.ParamEditor
                                     TimeRange.casDo = new Telves.Comms.Core.DataFabric.DATETIMEFabric(Telves.Comms.Core.Constants.MAX_TIME_VALUE);
                                     break;
 
-                                case AppConstants.ControlHandle.Interval:
-                                    TimeRange.casOd = Exporter.Selection.Range.casOd;
-                                    TimeRange.casDo = Exporter.Selection.Range.casDo;
+                                case AppConstants.ControlHandle.Range:
+                                    TimeRange.casOd = Exporter.Result.TimeRange.casOd;
+                                    TimeRange.casDo = Exporter.Result.TimeRange.casDo;
                                     break;
 
                                 // With None, TimeRange is still sent, but with neither bound

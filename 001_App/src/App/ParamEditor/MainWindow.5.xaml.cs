@@ -38,9 +38,9 @@ namespace App.ParamEditor {
         
         public ArchiveViewerWindow TrendsPage;
         
-        public EventsView EventsPage;
+        public GprsRegistrationWindow EventsPage;
         
-        public ReportsView ReportsPage;
+        public ContentViewWindow ReportsPage;
         
         public ConfigWindow SetupPage;
         
@@ -50,7 +50,7 @@ namespace App.ParamEditor {
         
         public LogView LogPage;
         
-        public FirmwareView FirmwarePage;
+        public ModuleWindow FirmwarePage;
         
         public DeviceWizard ActiveDeviceWindow;
         
@@ -58,7 +58,7 @@ namespace App.ParamEditor {
         
         public ProfileView ProfilePage;
         
-        public BackupView BackupPage;
+        public MeasuringPointsWindow BackupPage;
         
         public StationDetailDialog CalibrationPage;
         
@@ -145,7 +145,7 @@ namespace App.ParamEditor {
         
         public Telves.Comms.Core.Devices.ElgasIIDevice Device;
         
-        public ParameterLookup ParameterTable;
+        public ModuleList ParameterTable;
         
         public bool IsDirty;
         

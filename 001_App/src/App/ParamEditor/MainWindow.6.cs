@@ -23,7 +23,7 @@ namespace App.ParamEditor
             double k = size / 2;
             double q = size1;
 
-            DetailWindow w = new DetailWindow(this, cn);
+            ParameterWindow w = new ParameterWindow(this, cn);
 
             if (ch == true)
             {
@@ -67,7 +67,7 @@ namespace App.ParamEditor
         /// <summary>
         /// Shows the frames available for the channels of the device
         /// </summary>
-        internal void UpdateFrameVisibility(DetailWindow wi, ParameterDescriptor[] channels)
+        internal void UpdateFrameVisibility(ParameterWindow wi, DeviceInfo2[] channels)
         {
             // When either argument is null nothing is reset, so the frames keep their previous
             // state.
@@ -81,14 +81,14 @@ namespace App.ParamEditor
                 {
                     for (int i = 0; i < channels.Length; i++)
                     {
-                        ushort ot = channels[i].ObjectType;
+                        ushort ot = channels[i].Number;
 
                         // A frame appears when any one channel matches. Object type and item index
                         // must both match for the wizard and firmware frames.
-                        if (ot == 0x8800 && channels[i].ItemIndex == 0xA4)
+                        if (ot == 0x8800 && channels[i].Channel == 0xA4)
                             wi.WizardFrame.Visibility = System.Windows.Visibility.Visible;
 
-                        if (ot == 0x8800 && channels[i].ItemIndex == 0xA6)
+                        if (ot == 0x8800 && channels[i].Channel == 0xA6)
                             wi.FirmwareFrame.Visibility = System.Windows.Visibility.Visible;
 
                         // Any one of these object types is enough to show diagnostics.
@@ -106,7 +106,7 @@ namespace App.ParamEditor
         /// <summary>
         /// Hide to default states
         /// </summary>
-        public void HideDeviceImages(DetailWindow wi)
+        public void HideDeviceImages(ParameterWindow wi)
         {
             wi.DiagnosticsFrame.Visibility = System.Windows.Visibility.Collapsed;
             wi.WizardFrame.Visibility = System.Windows.Visibility.Collapsed;
@@ -116,7 +116,7 @@ namespace App.ParamEditor
         /// <summary>
         /// Display tabs 
         /// </summary>
-        public void UpdateNodeVisibility(DetailWindow wi)
+        public void UpdateNodeVisibility(ParameterWindow wi)
         {
             // DEFAULT - always view diagnostics
             if (IsSensorNode(CurrentNode) || IsDeviceNode(CurrentNode))

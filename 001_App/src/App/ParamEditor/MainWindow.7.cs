@@ -464,7 +464,7 @@ namespace App.ParamEditor
 			return flag;
 		}
 
-		internal string BuildTransducerInfo(TreeStructure k, ParameterDescriptor[] q)
+		internal string BuildTransducerInfo(TreeStructure k, DeviceInfo2[] q)
 		{
 			string text = string.Empty;
 			string str = CommonResources.sTransducers + StringLookup.GetString(-787202185) + CommonResources.sChyba + StringLookup.GetString(-787202882) + CommonResources.sAdresa + StringLookup.GetString(-787202889);
@@ -473,7 +473,7 @@ namespace App.ParamEditor
 			{
 				// Only descriptors whose status carries the marker are checked, against the direct
 				// children of Nodes[0], which must exist.
-				bool flag = q[i].Status != null && q[i].Status.Contains(StringLookup.GetString(-787192637));
+				bool flag = q[i].Description != null && q[i].Description.Contains(StringLookup.GetString(-787192637));
 				if (flag)
 				{
 					int j = 0;
@@ -486,7 +486,7 @@ namespace App.ParamEditor
 						});
 						if (flag2)
 						{
-							bool flag3 = ((TLAKELGASDATA)k.Nodes[0].Nodes[j].Tag).VyrobniCislo == q[i].SerialNumber && ((TLAKELGASDATA)k.Nodes[0].Nodes[j].Tag).Adresa != q[i].Address;
+							bool flag3 = ((TLAKELGASDATA)k.Nodes[0].Nodes[j].Tag).VyrobniCislo == q[i].Serial && ((TLAKELGASDATA)k.Nodes[0].Nodes[j].Tag).Adresa != q[i].Channel;
 							if (flag3)
 							{
 								text = string.Concat(new object[]
@@ -507,7 +507,7 @@ namespace App.ParamEditor
 									StringLookup.GetString(-787202882),
 									CommonResources.sTransducer,
 									StringLookup.GetString(-787192631),
-									q[i].Address,
+									q[i].Channel,
 									StringLookup.GetString(-787202933)
 								});
 								// Stops at the first node with this serial number, so each

@@ -401,7 +401,7 @@ namespace App.ParamEditor
                             this.data = this.host.LoadConfigurationBytes(this.metadata);
                             // If LoadConfigurationBytes returns null the table stays null, and the
                             // module info is read from the device instead.
-                            if (this.data != null) { this.host.ParameterTable = new ParameterLookup(this.data); }
+                            if (this.data != null) { this.host.ParameterTable = new ModuleList(this.data); }
                             this.data = null;
                         }
                         readInit = this.host.ParameterTable == null;
@@ -433,7 +433,7 @@ namespace App.ParamEditor
                     if (readInit)
                     {
                         this.newResult = q.GetResult(); this.lastResult = this.newResult; this.newResult = default(structReadData);
-                        this.host.ParameterTable = new ParameterLookup((MODULYINFO)this.lastResult.dataObject);
+                        this.host.ParameterTable = new ModuleList((MODULYINFO)this.lastResult.dataObject);
                         this.lastResult = default(structReadData);
                     }
                     by = this.cachedResult;

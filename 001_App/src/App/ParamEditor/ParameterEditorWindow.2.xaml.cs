@@ -164,7 +164,7 @@ namespace App.ParamEditor
                                 {
                                     // When there is no parameter table, the non-extended texts are
                                     // used.
-                                    bool extended = hostWindow.ParameterTable != null && hostWindow.ParameterTable.oh(ParameterLookup.ProtocolCode.EXTENDED);
+                                    bool extended = hostWindow.ParameterTable != null && hostWindow.ParameterTable.ContainsModuleId(ModuleList.ModuleId.EXTENDED);
                                     switch (((VELICINADATA)SelectedObject).Vstup)
                                     {
                                         case 0:
@@ -569,7 +569,7 @@ namespace App.ParamEditor
                 {
                     AnswerPanel.Visibility = Visibility.Visible;
                     if (hostWindow.ParameterTable != null)
-                        AnswerTextBox.Text = hostWindow.ParameterTable.oh(ParameterLookup.ProtocolCode.MANUAL) ?
+                        AnswerTextBox.Text = hostWindow.ParameterTable.ContainsModuleId(ModuleList.ModuleId.MANUAL) ?
                             CommonCore.Properties.Resources.sAno :
                             CommonCore.Properties.Resources.sNe_nesouhlas;
                     else

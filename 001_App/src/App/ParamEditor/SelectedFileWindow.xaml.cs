@@ -322,7 +322,7 @@ namespace App.ParamEditor
         {
             // ParameterTable is set for every sender. The DeviceChannel window opens only for
             // ModuleConfigButton.
-            mainWindow.ParameterTable = new ParameterLookup(CurrentData.treeStructure.ZarizeniHW.KonfiguraceModulu);
+            mainWindow.ParameterTable = new ModuleList(CurrentData.treeStructure.ZarizeniHW.KonfiguraceModulu);
             if (sender == ModuleConfigButton)
             {
                 DeviceChannel deviceChannel = new DeviceChannel(mainWindow, CurrentData.treeStructure);
