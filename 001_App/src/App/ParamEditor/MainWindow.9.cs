@@ -32,8 +32,8 @@ namespace App.ParamEditor {
             window.AlarmsPage.RunButton.IsEnabled = true;
             window.AlarmsPage.ResetButton.IsEnabled = true;
             window.AlarmsPage.OptionsPanel.IsEnabled = true;
-            window.AlarmsPage.ClearButton.IsEnabled = true;
-            ((TimerControl)(window.AlarmsPage.TimerHost.Content)).StopRun(false);
+            window.AlarmsPage.clearChartButton.IsEnabled = true;
+            ((TimerControl)(window.AlarmsPage.optionsHost.Content)).StopRun(false);
         }
 
         /// <summary>

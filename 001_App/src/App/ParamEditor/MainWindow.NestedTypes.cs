@@ -35,7 +35,7 @@ namespace App.ParamEditor
             {
                 // The layout is applied before ShowDialog, because the modal call blocks until the
                 // dialog closes.
-                MessageDialog k = new MessageDialog(this.Host, this.Argument, MessageDialog.MessageKind.Information); this.Host.ConfigureWindowLayout(k); k.ShowDialog();
+                MessageDialog k = new MessageDialog(this.Host, this.Argument, 0); this.Host.ConfigureWindowLayout(k); k.ShowDialog();
             }
         }
         private sealed class ErrorDispatch
@@ -44,7 +44,7 @@ namespace App.ParamEditor
             public string Argument;
             internal void Launch()
             {
-                MessageDialog k = new MessageDialog(this.Host, this.Argument, MessageDialog.MessageKind.Error); this.Host.ConfigureWindowLayout(k); k.ShowDialog();
+                MessageDialog k = new MessageDialog(this.Host, this.Argument, 1); this.Host.ConfigureWindowLayout(k); k.ShowDialog();
             }
         }
         private sealed class ConfirmDispatch
@@ -57,7 +57,7 @@ namespace App.ParamEditor
             {
                 // Result and Confirmed are copied only after the modal dialog closes. Read them
                 // after Run returns.
-                MessageDialog k = new MessageDialog(this.Host, this.Input, MessageDialog.MessageKind.Question); this.Host.ConfigureWindowLayout(k); k.ShowDialog(); Result = k.Outcome.Result; Confirmed = k.Outcome.Confirmed;
+                MessageDialog k = new MessageDialog(this.Host, this.Input, 2); this.Host.ConfigureWindowLayout(k); k.ShowDialog(); Result = k.Outcome.Result; Confirmed = k.Outcome.RememberChoice;
             }
         }
         private sealed class ExtendedDialogLauncher
@@ -67,7 +67,7 @@ namespace App.ParamEditor
             public string Extra;
             internal void Run()
             {
-                MessageDialog k = new MessageDialog(this.Host, this.Source, MessageDialog.MessageKind.Information, this.Extra); this.Host.ConfigureWindowLayout(k); k.ShowDialog();
+                MessageDialog k = new MessageDialog(this.Host, this.Source, 0, this.Extra); this.Host.ConfigureWindowLayout(k); k.ShowDialog();
             }
         }
         private sealed class FileFilter
@@ -178,9 +178,9 @@ namespace App.ParamEditor
                             this.host.ButtonPanel.IsEnabled = true;
                             this.host.MainGrid.IsEnabled = true;
                             this.host.AlarmsPage.ReadButton.IsEnabled = false;
-                            this.host.AlarmsPage.ClearButton.IsEnabled = false;
+                            this.host.AlarmsPage.clearChartButton.IsEnabled = false;
                             this.host.AlarmsPage.ExportButton.IsEnabled = false;
-                            this.host.AlarmsPage.PrintButton.IsEnabled = false;
+                            this.host.AlarmsPage.printInfoButton.IsEnabled = false;
                         }
                         q = this.host.ExecuteDeviceOperationAsync(this.command, this.subCommand, this.parameters).GetAwaiter();
                         if (!q.IsCompleted)
