@@ -18,8 +18,8 @@ namespace App.ParamEditor
         public event PropertyChangedEventHandler PropertyChanged;
 
         internal MainWindow rdz;
-        internal MainWindow sop;
-        public DeviceSelection(MainWindow rdz, MainWindow sop)
+        internal StationWindow sop;
+        public DeviceSelection(MainWindow rdz, StationWindow sop)
         {
             InitializeComponent();
             // Bindings in the XAML resolve against this tile's own properties, so the tile needs
