@@ -336,7 +336,7 @@ namespace App.ParamEditor
                 ButtonAdvanced.Visibility = Visibility.Visible;
             }
 
-            ConnectionInfo = new ConnectionInfo();
+            ConnectionInfo = new DataAccess();
 
             ShowReportButton(false);
 
