@@ -335,14 +335,14 @@ namespace App.ParamEditor
                     this.LoadDataButton.Click += new System.Windows.RoutedEventHandler((object sender, RoutedEventArgs e) =>
                 {
                     AppConstants.ImportResult dtSource = Controller.ImportKeyFile("dsWMBUS");
-                    if (dtSource.juv)
+                    if (dtSource.Success)
                     {
-                        this.dataGrid.ItemsSource = new DataView(dtSource.jux);
+                        this.dataGrid.ItemsSource = new DataView(dtSource.Table);
                         this.dataGrid.SelectedIndex = 0;
-                        Controller.DevicesTable = dtSource.jux;
+                        Controller.DevicesTable = dtSource.Table;
 
                         ExportGridToXml();
-                        Controller.ShowMessage(dtSource.juz);
+                        Controller.ShowMessage(dtSource.Comment);
                     }
                     return;
                 });

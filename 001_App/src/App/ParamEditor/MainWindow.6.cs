@@ -543,7 +543,7 @@ namespace App.ParamEditor
                         foreach (System.Data.DataRow dataRow in this.SettingsTable.Rows)
                         {
                             dataRow.SetField<int>(StringLookup.Get(-787203475), 1);
-                            dataRow.SetField<string>(StringLookup.Get(-787190645), this.GetVersion());
+                            dataRow.SetField<string>(StringLookup.Get(-787190645), GetVersion());
                         }
 
                         // WriteXml needs a table name. Writing the schema lets ReadXml restore the

@@ -159,11 +159,11 @@ namespace App.ParamEditor
                     m_Driver.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
 
                     AppConstants.ExportSettings param1 = new AppConstants.ExportSettings();
-                    param1.jte = AppConstants.ExportKind.ReadValues;
-                    param1.jtf = param;
+                    param1.Kind = AppConstants.ExportKind.ReadValues;
+                    param1.Source = param;
                     // The read result must carry a List<string>. Any other non-null type throws
                     // InvalidCastException into the catch.
-                    param1.jtg = (List<string>)readResult.dataObject;
+                    param1.Lines = (List<string>)readResult.dataObject;
                     m_Driver.ExportReportToPdf(null, param1, string.Empty, m_Tree);
                     // Setting DialogResult needs a window opened with ShowDialog. WPF throws
                     // otherwise, and the catch below receives that exception.

@@ -246,8 +246,8 @@ namespace App.ParamEditor
                                     // Each archive gets its own time range from its label and the
                                     // file name, and is stored at once. A failed archive therefore
                                     // records an interrupted row while the loop continues.
-                                    state.ReadData = ed.VanillaExecute(COMMAND.COMMAND_73_Read_Archives, iv[j].SubCommand, Controller.CreateTimeRange(Controller.SubCommandLabel(iv[j].SubCommand), nazevSouboru));
-                                    UpdateArchive(VyrobniCisloC, nazevSouboru, iv[j].SubCommand, state.ReadData);
+                                    state.ReadData = ed.VanillaExecute(COMMAND.COMMAND_73_Read_Archives, iv[j].subCommand, Controller.CreateTimeRange(Controller.SubCommandLabel(iv[j].subCommand), nazevSouboru));
+                                    UpdateArchive(VyrobniCisloC, nazevSouboru, iv[j].subCommand, state.ReadData);
                                 }
                             }
                             else
