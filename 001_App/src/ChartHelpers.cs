@@ -13,7 +13,7 @@ public static class ChartHelpers
     /// Установка интервала для вертикальной оси
     /// </summary>
     /// <param name="axis">Ось</param>
-    internal static void ShowAxisZeroLevel(AxisY2D axis)
+    public static void ShowAxisZeroLevel(AxisY2D axis)
     {
         // A new axis may have no WholeRange, and the attached property below needs a Range object
         // to sit on.
@@ -28,7 +28,7 @@ public static class ChartHelpers
     /// </summary>
     /// <param name="chart">График</param>
     /// <param name="checkBox">Кнопка</param>
-    internal static void SetLegendVisibility(ChartControl chart, CheckBox checkBox)
+    public static void SetLegendVisibility(ChartControl chart, CheckBox checkBox)
     {
         // событие отображения легенды
         if (Equals(checkBox.IsChecked, true))
@@ -42,7 +42,7 @@ public static class ChartHelpers
     /// </summary>
     /// <param name="chart">График</param>
     /// <param name="xyDiagram">Диаграмма</param>
-    internal static void EnableNavigation(ChartControl chart, XYDiagram2D xyDiagram)
+    public static void EnableNavigation(ChartControl chart, XYDiagram2D xyDiagram)
     {
         // This lets the chart receive WPF touch manipulation events alongside the axis navigation.
         chart.IsManipulationEnabled = true;
@@ -54,7 +54,7 @@ public static class ChartHelpers
     /// Создание легенды
     /// </summary>
     /// <param name="chart">График</param>
-    internal static void ConfigureLegend(ChartControl chart)
+    public static void ConfigureLegend(ChartControl chart)
     {
         // Any existing legend is replaced. CheckBox markers let the user toggle series from the
         // legend.
@@ -70,7 +70,7 @@ public static class ChartHelpers
     /// </summary>
     /// <param name="chart">График</param>
     /// <param name="title">Заголовок</param>
-    internal static void AddChartTitle(ChartControl chart, string title)
+    public static void AddChartTitle(ChartControl chart, string title)
     {
         Title mainTitle = new Title();
         mainTitle.HorizontalAlignment = HorizontalAlignment.Center;
@@ -86,7 +86,7 @@ public static class ChartHelpers
     /// <param name="chart"></param>
     /// <param name="value"></param>
     /// <param name="chk"></param>
-    internal static void UpdateSeriesLegend(ChartControl chart, bool value, CheckBox chk)
+    public static void UpdateSeriesLegend(ChartControl chart, bool value, CheckBox chk)
     {
         // With no diagram there are no series, and the checkbox is left unchanged.
         if (chart.Diagram == null)

@@ -131,7 +131,7 @@ namespace App.Resources
                     this.secondaryAxis = new SecondaryAxisY2D();
                     ((XYDiagram2D)this.chart.Diagram).SecondaryAxesY.Add(this.secondaryAxis);
                     series.AxisY = this.secondaryAxis;
-                    ChartHelper.kg(this.secondaryAxis);
+                    ChartHelpers.ShowAxisZeroLevel(this.secondaryAxis);
                 }
             }
 
@@ -418,7 +418,7 @@ namespace App.Resources
                         this.secondaryAxis = new SecondaryAxisY2D();
                         ((XYDiagram2D)this.chart.Diagram).SecondaryAxesY.Add(this.secondaryAxis);
                         ((MarkerSeries2D)this.chart.Diagram.Series[index]).AxisY = this.secondaryAxis;
-                        ChartHelper.kg(this.secondaryAxis);
+                        ChartHelpers.ShowAxisZeroLevel(this.secondaryAxis);
                         this.secondaryAxis.Title = new AxisTitle()
                                                    {
                                                        Content    = this.chart.Diagram.Series[index].DisplayName,
@@ -435,15 +435,15 @@ namespace App.Resources
                 }
             }
 
-            ChartHelper.ki(this.chart,
+            ChartHelpers.EnableNavigation(this.chart,
                            ((XYDiagram2D)this.chart.Diagram));
 
-            ChartHelper.kj(this.chart);
+            ChartHelpers.ConfigureLegend(this.chart);
 
-            ChartHelper.kk(this.chart,
+            ChartHelpers.AddChartTitle(this.chart,
                            (AppResources.Text31 + ResourceLookup.jl(1752816712) + this.exportWindow.ResultTable.TableName));
 
-            ChartHelper.kg(((XYDiagram2D)this.chart.Diagram).ActualAxisY);
+            ChartHelpers.ShowAxisZeroLevel(((XYDiagram2D)this.chart.Diagram).ActualAxisY);
 
             ((XYDiagram2D)this.chart.Diagram).ActualAxisX.DateTimeScaleOptions = new ManualDateTimeScaleOptions()
                                                                                  {
@@ -474,7 +474,7 @@ namespace App.Resources
 
             if (sender == this.toggleAllCheckBox)
             {
-                ChartHelper.kh(this.chart,
+                ChartHelpers.SetLegendVisibility(this.chart,
                                this.toggleAllCheckBox);
             }
 
@@ -510,7 +510,7 @@ namespace App.Resources
                     }
                     else
                     {
-                        ChartHelper.kl(this.chart,
+                        ChartHelpers.UpdateSeriesLegend(this.chart,
                                        false,
                                        this.labelsCheckBox);
                         // Tells the user why the second axis was not applied.
@@ -539,13 +539,13 @@ namespace App.Resources
             {
                 if (this.labelsCheckBox.IsChecked == true)
                 {
-                    ChartHelper.kl(this.chart,
+                    ChartHelpers.UpdateSeriesLegend(this.chart,
                                    true,
                                    this.labelsCheckBox);
                 }
                 else
                 {
-                    ChartHelper.kl(this.chart,
+                    ChartHelpers.UpdateSeriesLegend(this.chart,
                                    false,
                                    this.labelsCheckBox);
                 }

@@ -131,8 +131,8 @@ namespace App.Resources
         private void InitChart(DataTable dt_on, DataTable dt_of, DataTable dt_show)
         {
             XYDiagram2D A = new XYDiagram2D();
-            ChartHelper.DiagramGridSettingsToChart(chart, A);
-            ChartHelper.GetGraphFirst(chart);
+            ChartHelpers.EnableNavigation(chart, A);
+            ChartHelpers.ConfigureLegend(chart);
             
             chart.Legend.ReverseItems = true;
  
@@ -152,7 +152,7 @@ namespace App.Resources
             ((XYDiagram2D)chart.Diagram).ActualAxisX.DateTimeOptions = new DateTimeOptions { Format = DateTimeFormat.Custom, FormatString = ResourceLookup.pvdx("OTm7FNJF") };
             chart.CrosshairOptions = new CrosshairOptions { GroupHeaderPattern = ResourceLookup.pvdx("vG9OaWXO"), CrosshairLabelMode = CrosshairLabelMode.ShowForNearestSeries, ContentShowMode = CrosshairContentShowMode.Default, ShowOnlyInFocusedPane = false };
 
-            ChartHelper.DiagramGridSettingsOfAxisPakZobrazit(((XYDiagram2D)chart.Diagram).ActualAxisY);
+            ChartHelpers.ShowAxisZeroLevel(((XYDiagram2D)chart.Diagram).ActualAxisY);
 
             chart.CustomDrawCrosshair += new CustomDrawCrosshairEventHandler(chartControl1_CustomDrawCrosshair);
 
@@ -228,12 +228,12 @@ namespace App.Resources
             var A = true;
             if (sender == labelsCheckBox)
             {
-            ChartHelper.DiagramZeroShow(chart, labelsCheckBox);
+            ChartHelpers.SetLegendVisibility(chart, labelsCheckBox);
             }
 
             if (sender == crosshairCheckBox)
             {
-                if (crosshairCheckBox.IsChecked == A) { ChartHelper.DiagramSerie_View(chart, true, crosshairCheckBox); } else { ChartHelper.DiagramSerie_View(chart, false, crosshairCheckBox); }
+                if (crosshairCheckBox.IsChecked == A) { ChartHelpers.UpdateSeriesLegend(chart, true, crosshairCheckBox); } else { ChartHelpers.UpdateSeriesLegend(chart, false, crosshairCheckBox); }
             }
         }
 

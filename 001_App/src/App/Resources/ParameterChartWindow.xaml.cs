@@ -99,10 +99,10 @@ namespace App.Resources
             axisTitle2.Content = Strings.LocalizedText98;
             axisTitle2.FontSize = 22.0;
             actualAxisY.Title = axisTitle2;
-            ChartHelper.ConfigureDiagram(this.chart, this.diagram);
-            ChartHelper.ConfigureChart(this.chart);
-            ChartHelper.SetTitle(this.chart, Strings.Label158);
-            ChartHelper.ConfigureAxis(((XYDiagram2D) this.chart.Diagram).ActualAxisY);
+            ChartHelpers.EnableNavigation(this.chart, this.diagram);
+            ChartHelpers.ConfigureLegend(this.chart);
+            ChartHelpers.AddChartTitle(this.chart, Strings.Label158);
+            ChartHelpers.ShowAxisZeroLevel(((XYDiagram2D) this.chart.Diagram).ActualAxisY);
             ThemeManager.SetThemeName(this.ChartHost, "Dark");
             this.ChartHost.Content = this.chart;
             // This runs after the series exist because the selection handler walks the series
@@ -628,7 +628,7 @@ namespace App.Resources
         {
             if (sender != this.ShowLabelsCheck)
                 return;
-            ChartHelper.ToggleLabels(this.chart, this.ShowLabelsCheck);
+            ChartHelpers.SetLegendVisibility(this.chart, this.ShowLabelsCheck);
         }
     }
 }
