@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Threading;
 using System.Windows;
 using Telves.Comms.Core.Communication;
@@ -106,6 +108,53 @@ namespace App.Resources
         internal void ExitApplication()
         {
             Application.Current.Shutdown();
+        }
+
+        // Reads the decrypted key file back as seven 16-byte blocks. A line counts when it is the
+        // block number 1 to 7, a space and 32 hex digits, the form ExportTable writes; a block
+        // with no such line stays all zeros.
+        internal byte[][] ParseKeyFile(MemoryStream stream)
+        {
+            byte[][] blocks = new byte[7][];
+            for (int i = 0; i < blocks.Length; i++)
+            {
+                blocks[i] = new byte[16];
+            }
+            stream.Position = 0;
+            using (StreamReader reader = new StreamReader(stream, Encoding.ASCII, false, 1024, true))
+            {
+                string line;
+                while ((line = reader.ReadLine()) != null && line.Length > 0)
+                {
+                    if (line.Length == 34 && line[0] >= '1' && line[0] <= '7' && line[1] == ' ')
+                    {
+                        for (int j = 0; j < 16; j++)
+                        {
+                            blocks[line[0] - '1'][j] = byte.Parse(line.Substring(2 + 2 * j, 2), NumberStyles.AllowHexSpecifier);
+                        }
+                    }
+                }
+            }
+            return blocks;
+        }
+
+        // Each row of the key table takes the next block: its number (1-based) and its key text
+        // as 32 hex digits, the text that the key upload turns back into bytes.
+        internal bool StoreKeysInTable(byte[][] keys)
+        {
+            int index = 0;
+            foreach (DataRow row in ChannelTable.Rows)
+            {
+                string text = string.Empty;
+                for (int j = 0; j < keys[index].Length; j++)
+                {
+                    text += keys[index][j].ToString("X2");
+                }
+                index++;
+                row.SetField<int?>(ResourceLookup.GetString(1752815771), index);
+                row.SetField<string>(ResourceLookup.GetString(1752818820), text);
+            }
+            return true;
         }
     }
 }
