@@ -1,11 +1,10 @@
 using static AHoHASP.HASP;
 using System;
 using System.Data;
-using System.Diagnostics;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
@@ -177,35 +176,58 @@ namespace App.Resources
     }
 
     /// <summary>
-    /// This is a hand-built async entry point. State -1 marks the machine as not started, and Start
-    /// runs it synchronously up to its first incomplete await. The returned task completes when the
-    /// state machine finishes.
+    /// Loads the module layout. Without system data the device is asked for them first; only
+    /// their constParam is kept. With the Umi_ELCOR3 flag the layout comes from the stored copy
+    /// (when enabled and one matches) or else from the device's module info; without it a default
+    /// ModuleConfig is used and the device is never asked for module info.
     /// </summary>
-    internal Task ProcessAsync(bool enabled, SYSTEMDATAKONST systemData)
+    internal async Task ProcessAsync(bool enabled, SYSTEMDATAKONST systemData)
     {
-      MainWindow.ProcessAsyncState state = new MainWindow.ProcessAsyncState();
-      state.Builder = AsyncTaskMethodBuilder.Create();
-      state.Owner = this;
-      state.Enabled = enabled;
-      state.SystemData = systemData;
-      state.State = -1;
-      state.Builder.Start<MainWindow.ProcessAsyncState>(ref state);
-      return state.Builder.Task;
+      SYSTEMDATAKONST settings = systemData;
+      if (settings == null)
+        settings = (await ExecuteOperationAsync(ElgasII.COMMAND.READ_SYSTEM_DATA, ElgasII.SUB_COMMAND.NONE, null)).constParam;
+      if (((OBJEKTDATA) settings).Umi_ELCOR3)
+      {
+        // Layout is cleared first so the null test below decides whether module info must be
+        // fetched.
+        Layout = null;
+        if (enabled)
+        {
+          byte[] bytes = LoadCachedConfig(settings);
+          if (bytes != null)
+            Layout = new ModuleConfig(bytes);
+        }
+        if (Layout == null)
+          Layout = new ModuleConfig(await GetModuleInfoAsync());
+      }
+      else
+        Layout = new ModuleConfig();
     }
 
     /// <summary>
-    /// Same pattern as ProcessAsync. The task's result is set by GetModuleInfoAsyncState.
+    /// Reads the module info, then the tree (with the PG66 block cleared first) and stores both
+    /// under the station's folder, where LoadCachedConfig finds them. Without module data the
+    /// tree may already be stored, but an error is shown and null returned.
     /// </summary>
-    [DebuggerStepThrough]
-    [AsyncStateMachine(typeof (MainWindow.GetModuleInfoAsyncState))]
-    internal Task<MODULYINFO> GetModuleInfoAsync()
+    internal async Task<MODULYINFO> GetModuleInfoAsync()
     {
-      MainWindow.GetModuleInfoAsyncState state = new MainWindow.GetModuleInfoAsyncState();
-      state.Builder = AsyncTaskMethodBuilder<MODULYINFO>.Create();
-      state.Owner = this;
-      state.State = -1;
-      state.Builder.Start<MainWindow.GetModuleInfoAsyncState>(ref state);
-      return state.Builder.Task;
+      MODULYINFO modulyInfo = (MODULYINFO) (await ExecuteOperationAsync(ElgasII.COMMAND.GetModulyInfo, ElgasII.SUB_COMMAND.None, null)).dataObject;
+      ((ElgasII.ElgasIIDriver) Driver).requestFactory.elgasIIDevice.souborDT.zmazBlok(ElgasII.PacketGroup.PG66);
+      structReadData treeData = await ExecuteOperationAsync(ElgasII.COMMAND.ReadTreeStruktura, ElgasII.SUB_COMMAND.None, null);
+      string text = ActiveVersion + BuildStationName(ElgasII.TYPE_NAME_DT.TreeStructure, treeData.souborDT.treeStructure) + "/";
+      if (treeData.souborDT.treeStructure != null)
+      {
+        DetailView2.mb(text, "TreeStructure");
+        DetailView2.mf(text, treeData.souborDT.treeStructure);
+      }
+      if (modulyInfo.Data != null)
+      {
+        DetailView2.mb(text, "Konstantni");
+        DetailView2.mi(text, treeData.constParam, modulyInfo.Serialize().ToArray());
+        return modulyInfo;
+      }
+      ShowError(Strings.FetchLabel104());
+      return null;
     }
 
     /// <summary>

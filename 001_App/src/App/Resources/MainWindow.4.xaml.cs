@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
@@ -21,135 +19,6 @@ namespace App.Resources
 {
     public sealed partial class MainWindow : Window
     {
-        private sealed partial class ProcessAsyncState : IAsyncStateMachine
-        {
-            /// <summary>
-            /// Resumable body of the layout load. State -1 starts a fresh run, 0 resumes after the
-            /// system-data read, 1 resumes after the module-info read, and -2 marks it finished.
-            /// Each await that does not complete at once stores its awaiter and returns; the next
-            /// MoveNext call jumps back in by state.
-            /// </summary>
-            void IAsyncStateMachine.MoveNext()
-            {
-                int currentState = State;
-                try
-                {
-                    TaskAwaiter<MODULYINFO> infoAwaiter = default(TaskAwaiter<MODULYINFO>);
-                    bool moduleInfoPending = false;
-                    if (currentState == 1)
-                    {
-                        // The stored awaiter is taken out and the field cleared, and the state
-                        // goes back to -1 before any further work. A later suspension then starts
-                        // from a clean state.
-                        infoAwaiter = moduleAwaiter;
-                        moduleAwaiter = default(TaskAwaiter<MODULYINFO>);
-                        State = (currentState = -1);
-                        moduleInfoPending = true;
-                    }
-                    else
-                    {
-                        TaskAwaiter<structReadData> readAwaiter = default(TaskAwaiter<structReadData>);
-                        bool readPending = false;
-                        if (currentState == 0)
-                        {
-                            readAwaiter = firstAwaiter;
-                            firstAwaiter = default(TaskAwaiter<structReadData>);
-                            State = (currentState = -1);
-                            readPending = true;
-                        }
-                        else if (SystemData == null)
-                        {
-                            readAwaiter = Owner.ExecuteOperationAsync(COMMAND.READ_SYSTEM_DATA, SUB_COMMAND.NONE, null).GetAwaiter();
-                            if (!readAwaiter.IsCompleted)
-                            {
-                                State = (currentState = 0);
-                                firstAwaiter = readAwaiter;
-                                ProcessAsyncState readMachine = this;
-                                Builder.AwaitUnsafeOnCompleted(ref readAwaiter, ref readMachine);
-                                return;
-                            }
-                            readPending = true;
-                        }
-                        else
-                        {
-                            settings = SystemData;
-                        }
-
-                        if (readPending)
-                        {
-                            readData = readAwaiter.GetResult();
-                            firstReadData = readData;
-                            readData = default(structReadData);
-                            // Only constParam is kept from the read result; the rest of the read
-                            // data is dropped.
-                            settings = firstReadData.constParam;
-                            firstReadData = default(structReadData);
-                        }
-
-                        if (((OBJEKTDATA)settings).Umi_ELCOR3)
-                        {
-                            // Layout is cleared first so the null test below decides whether
-                            // module info must be fetched. That happens when the cache is
-                            // disabled, holds nothing for these settings, or Enabled is false.
-                            Owner.Layout = null;
-                            if (Enabled)
-                            {
-                                bytes = Owner.LoadCachedConfig(settings);
-                                if (bytes != null)
-                                {
-                                    Owner.Layout = new ModuleConfig(bytes);
-                                }
-                                bytes = null;
-                            }
-                            if (Owner.Layout == null)
-                            {
-                                infoAwaiter = Owner.GetModuleInfoAsync().GetAwaiter();
-                                if (!infoAwaiter.IsCompleted)
-                                {
-                                    State = (currentState = 1);
-                                    moduleAwaiter = infoAwaiter;
-                                    ProcessAsyncState infoMachine = this;
-                                    Builder.AwaitUnsafeOnCompleted(ref infoAwaiter, ref infoMachine);
-                                    return;
-                                }
-                                moduleInfoPending = true;
-                            }
-                        }
-                        else
-                        {
-                            // Without the Umi_ELCOR3 flag, a default ModuleConfig is used and the
-                            // device is never asked for module info.
-                            Owner.Layout = new ModuleConfig();
-                        }
-                    }
-
-                    if (moduleInfoPending)
-                    {
-                        moduleInfo = infoAwaiter.GetResult();
-                        Owner.Layout = new ModuleConfig(moduleInfo);
-                        moduleInfo = null;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    // Settings are cleared on both exit paths so the finished task does not keep
-                    // the system data alive.
-                    State = -2;
-                    settings = null;
-                    Builder.SetException(ex);
-                    return;
-                }
-                State = -2;
-                settings = null;
-                Builder.SetResult();
-            }
-
-            [DebuggerHidden]
-            void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
-            {
-            }
-        }
-
         private sealed class GridRowDetailsHandler
         {
             public FrameworkElementFactory rowDetailsFactory;
@@ -240,161 +109,56 @@ namespace App.Resources
             }
         }
 
-        private sealed class ExportStateMachine : IAsyncStateMachine
+        /// <summary>
+        /// Shows the status button's warnings. Offline devices get no check at all. When the
+        /// export is ready, only the executable date is compared with lastMode. Otherwise the
+        /// published version is fetched and the executable's age is checked.
+        /// </summary>
+        internal async Task ExportAsync()
         {
-            public int state;
-
-            public AsyncTaskMethodBuilder builder;
-
-            public MainWindow owner;
-
-            private FileInfo exeFile;
-
-            private DateTime lastWrite;
-
-            private HttpClient httpClient;
-
-            private string responseText;
-
-            private string remoteVersion;
-
-            private string localVersion;
-
-            private string responseTemp;
-
-            private HttpRequestException requestError;
-
-            private TaskAwaiter<string> stringAwaiter;
-
-            /// <summary>
-            /// Shows the status button's warnings. Offline devices get no check at all. When the
-            /// export is ready, only the executable date is compared with lastMode. Otherwise the
-            /// published version is fetched and the executable's age is checked.
-            /// </summary>
-            void IAsyncStateMachine.MoveNext()
+            StatusButton.Visibility = Visibility.Collapsed;
+            if (DeviceKindValue == ConfigTables.DeviceKind.Offline)
+                return;
+            DateTime lastWrite = new FileInfo(Assembly.GetEntryAssembly().Location).LastWriteTime;
+            if (exportReady)
             {
-                int currentState = state;
+                LoadConfigFile();
+                // Short-circuit evaluation means lastMode is parsed only for jeTovarniKlic, and an
+                // unparseable value throws there. Example: with lastMode at 10:00, an executable
+                // written at 9:57 is flagged, while one written at 9:59 is not.
+                if (HaspInfo.jeTovarniKlic && lastWrite < Convert.ToDateTime(lastMode).AddMinutes(-2.0))
+                {
+                    SetButtonTooltip(string.Concat(ResourceLookup.jl(1752800468), FormatDate(lastWrite), ResourceLookup.jl(1752800388), FormatDate(Convert.ToDateTime(lastMode))));
+                }
+                // This path skips both the version request and the age check.
+                return;
+            }
+            using (HttpClient httpClient = new HttpClient())
+            {
                 try
                 {
-                    bool checkOnline = true;
-                    if (currentState != 0)
+                    string responseText = await httpClient.GetStringAsync(ResourceLookup.jl(1752800313));
+                    string remoteVersion = MainWindow.ExtractFirstGroup(responseText);
+                    string localVersion = GetTypeShortName(true);
+                    // Both versions must parse as whole numbers. A FormatException is not caught
+                    // by the HttpRequestException handler, so it faults the task and the age check
+                    // below does not run.
+                    if (Convert.ToInt32(remoteVersion) > Convert.ToInt32(localVersion))
                     {
-                        owner.StatusButton.Visibility = Visibility.Collapsed;
-                        if (owner.DeviceKindValue == ConfigTables.DeviceKind.Offline)
-                        {
-                            checkOnline = false;
-                        }
-                        else
-                        {
-                            exeFile = new FileInfo(Assembly.GetEntryAssembly().Location);
-                            lastWrite = exeFile.LastWriteTime;
-                            if (owner.exportReady)
-                            {
-                                owner.LoadConfigFile();
-                                // Short-circuit evaluation means lastMode is parsed only for
-                                // jeTovarniKlic, and an unparseable value throws there. Example:
-                                // with lastMode at 10:00, an executable written at 9:57 is
-                                // flagged, while one written at 9:59 is not.
-                                bool clockBehind = HaspInfo.jeTovarniKlic && lastWrite < Convert.ToDateTime(owner.lastMode).AddMinutes(-2.0);
-                                if (clockBehind)
-                                {
-                                    owner.SetButtonTooltip(string.Concat(ResourceLookup.jl(1752800468), owner.FormatDate(lastWrite), ResourceLookup.jl(1752800388), owner.FormatDate(Convert.ToDateTime(owner.lastMode))));
-                                }
-                                exeFile = null;
-                                // This path skips both the version request and the age check.
-                                checkOnline = false;
-                            }
-                            else
-                            {
-                                httpClient = new HttpClient();
-                            }
-                        }
-                    }
-
-                    if (checkOnline)
-                    {
-                        try
-                        {
-                            try
-                            {
-                                TaskAwaiter<string> responseAwaiter;
-                                if (currentState != 0)
-                                {
-                                    responseAwaiter = httpClient.GetStringAsync(ResourceLookup.jl(1752800313)).GetAwaiter();
-                                    if (!responseAwaiter.IsCompleted)
-                                    {
-                                        state = (currentState = 0);
-                                        stringAwaiter = responseAwaiter;
-                                        ExportStateMachine machine = this;
-                                        builder.AwaitUnsafeOnCompleted(ref responseAwaiter, ref machine);
-                                        return;
-                                    }
-                                }
-                                else
-                                {
-                                    responseAwaiter = stringAwaiter;
-                                    stringAwaiter = default(TaskAwaiter<string>);
-                                    state = (currentState = -1);
-                                }
-
-                                responseTemp = responseAwaiter.GetResult();
-                                responseText = responseTemp;
-                                responseTemp = null;
-                                remoteVersion = MainWindow.ExtractFirstGroup(responseText);
-                                localVersion = owner.GetTypeShortName(true);
-                                // Both versions must parse as whole numbers. A FormatException is
-                                // not caught by the HttpRequestException handler, so it faults the
-                                // task and the age check below does not run.
-                                bool newerAvailable = Convert.ToInt32(remoteVersion) > Convert.ToInt32(localVersion);
-                                if (newerAvailable)
-                                {
-                                    owner.SetButtonTooltip(AppResources.LoadText13());
-                                }
-                                responseText = null;
-                                remoteVersion = null;
-                                localVersion = null;
-                            }
-                            catch (HttpRequestException ex)
-                            {
-                                requestError = ex;
-                                Console.WriteLine(requestError.Message);
-                            }
-                        }
-                        finally
-                        {
-                            // The state is 0 only while suspended on the request, so the client
-                            // stays open across the await. It is disposed once the request has
-                            // finished or failed.
-                            if (currentState < 0 && httpClient != null)
-                            {
-                                ((IDisposable)httpClient).Dispose();
-                            }
-                        }
-                        httpClient = null;
-                        // This also runs after a failed request, because HttpRequestException is
-                        // caught above. Example: an executable written four months ago gets the
-                        // tooltip, and one written two months ago does not.
-                        bool outdated = lastWrite < DateTime.Now.AddMonths(-3);
-                        if (outdated)
-                        {
-                            owner.SetButtonTooltip(global::App.Resources.Resources.GetLocalizedText027());
-                        }
-                        exeFile = null;
+                        SetButtonTooltip(AppResources.LoadText13());
                     }
                 }
-                catch (Exception ex)
+                catch (HttpRequestException ex)
                 {
-                    state = -2;
-                    builder.SetException(ex);
-                    return;
+                    Console.WriteLine(ex.Message);
                 }
-                state = -2;
-                builder.SetResult();
             }
-
-            [DebuggerHidden]
-            void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+            // This also runs after a failed request, because HttpRequestException is caught
+            // above. Example: an executable written four months ago gets the tooltip, and one
+            // written two months ago does not.
+            if (lastWrite < DateTime.Now.AddMonths(-3))
             {
+                SetButtonTooltip(global::App.Resources.Resources.GetLocalizedText027());
             }
         }
 
