@@ -94,6 +94,13 @@ public sealed partial class ModuleDirectory
     public MODULYINFO Source;
 
     /// <summary>
+    /// Default layout with no modules, used when the device has no module configuration.
+    /// </summary>
+    public ModuleDirectory()
+    {
+        Entries = new ModuleEntry[0];
+    }
+    /// <summary>
     /// Konstruktor vytvoreny jen z dat UI
     /// </summary>
     public ModuleDirectory(MODULYINFO hw)

@@ -446,7 +446,7 @@ namespace App.Resources
 			if (flag)
 			{
 				moduleData = Convert.FromBase64String((string)dataTable2.Rows[0].ItemArray[dataTable2.Columns.IndexOf(ResourceLookup.GetString(1752800301))]);
-				mainWindow.Layout = new ModuleConfig(moduleData);
+				mainWindow.Layout = new ModuleDirectory(moduleData);
 				bool flag2 = sender == ViewTreeButton;
 				if (flag2)
 				{

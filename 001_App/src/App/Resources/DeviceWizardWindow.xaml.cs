@@ -143,14 +143,14 @@ namespace App.Resources
                     // This is called twice on purpose. The first call acts on the view that exists
                     // before the read. The second call, inside the branch, acts on the DetailPage
                     // created from the fresh data.
-                    mainWindow.ApplyModuleFlags(mainWindow.DetailView, mainWindow.Layout.un);
+                    mainWindow.ApplyModuleFlags(mainWindow.DetailView, mainWindow.Layout.Entries);
                     structReadData readData = await ReadDeviceDataAsync();
                     mainWindow.DetailView = new DetailPage(mainWindow, readData.souborDT);
                     // The parameter file is written and the wizard advances only when this flag is
                     // set. Otherwise the wizard stays on the connection screen.
                     if (mainWindow.DetailView.has.SystemData.Umi_ELCOR3)
                     {
-                        mainWindow.ApplyModuleFlags(mainWindow.DetailView, mainWindow.Layout.un);
+                        mainWindow.ApplyModuleFlags(mainWindow.DetailView, mainWindow.Layout.Entries);
                         ConnectionFactory factory = new ConnectionFactory();
                         factory.mb(mainWindow.ConfigFile.mbf, ResourceLookup.jl(1752815996));
                         factory.mf(mainWindow.ConfigFile.mbf, mainWindow.CurrentTreeStructure);

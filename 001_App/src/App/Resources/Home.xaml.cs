@@ -242,29 +242,29 @@ namespace App.Resources
         /// </summary>
         internal string BuildTreeReport(TreeStructure tree)
         {
-            ParamEntry[] data = Layout.un;
+            ModuleEntry[] data = Layout.Entries;
             string result, output, outputSettings;
             bool found = false;
 
             outputSettings = string.Empty;
             for (int i = 0; i < data.Length; i++)
             {
-                int kind = (int)data[i].ui;
+                int kind = (int)data[i].Code;
 
                 for (int k = 0; k < tree.Nodes[0].Nodes.Count; k++)
                 {
                     var tag = tree.Nodes[0].Nodes[k].Tag;
 
                     if (AddressedKinds.Contains(kind)
-                        && tag.Typ == data[i].um
-                        && ((DISPLAYDATA)(ZARIZENIDATA)tag).Adresa == data[i].ud
-                        && ((ZARIZENIDATA)tag).Bit_PORT == data[i].uc)
+                        && tag.Typ == data[i].Type
+                        && ((DISPLAYDATA)(ZARIZENIDATA)tag).Adresa == data[i].Address
+                        && ((ZARIZENIDATA)tag).Bit_PORT == data[i].PortType)
                     {
                         found = true;
                         break;
                     }
 
-                    if (TypedKinds.Contains(kind) && tag.Typ == data[i].um)
+                    if (TypedKinds.Contains(kind) && tag.Typ == data[i].Type)
                     {
                         found = true;
                         break;
@@ -274,7 +274,7 @@ namespace App.Resources
                     // barometric pressure. It is listed once, and the node scan for it stops.
                     if (kind == BarometricKind && !tree.JeBarometrickyTlak)
                     {
-                        outputSettings += data[i].ub + "\r\n";
+                        outputSettings += data[i].ModuleName + "\r\n";
                         break;
                     }
 
@@ -283,8 +283,8 @@ namespace App.Resources
 
                 // BarometricKind is in neither list, so a barometric entry is never added a second
                 // time here.
-                if (!found && data[i].ub != null && (AddressedKinds.Contains(kind) || TypedKinds.Contains(kind)))
-                    outputSettings += data[i].ub + "\r\n";
+                if (!found && data[i].ModuleName != null && (AddressedKinds.Contains(kind) || TypedKinds.Contains(kind)))
+                    outputSettings += data[i].ModuleName + "\r\n";
             }
 
             OBJEKTCISLODATA pressure = tree.FindObjectTypCislo((Enums.TYP)141, 0);
@@ -294,11 +294,11 @@ namespace App.Resources
                 {
                     // Only entries before the first one whose type equals the pressure object's
                     // type are checked. The rest are skipped.
-                    if (((OBJEKTDATA)pressure).Typ == data[j].um)
+                    if (((OBJEKTDATA)pressure).Typ == data[j].Type)
                         break;
 
-                    if (data[j].ub != null && PressureKinds.Contains((int)data[j].ui))
-                        outputSettings += data[j].ub + "\r\n";
+                    if (data[j].ModuleName != null && PressureKinds.Contains((int)data[j].Code))
+                        outputSettings += data[j].ModuleName + "\r\n";
                 }
             }
 
@@ -315,20 +315,20 @@ namespace App.Resources
 
                 for (int j = 0; j < data.Length; j++)
                 {
-                    int kind = (int)data[j].ui;
+                    int kind = (int)data[j].Code;
 
                     // The node lists differ from the settings lists. Here 61446 matches by type
                     // only, and 61443 matches by address and port first, then by type.
                     if (NodeAddressedKinds.Contains(kind)
-                        && tag.Typ == data[j].um
-                        && ((DISPLAYDATA)(ZARIZENIDATA)tag).Adresa == data[j].ud
-                        && ((ZARIZENIDATA)tag).Bit_PORT == data[j].uc)
+                        && tag.Typ == data[j].Type
+                        && ((DISPLAYDATA)(ZARIZENIDATA)tag).Adresa == data[j].Address
+                        && ((ZARIZENIDATA)tag).Bit_PORT == data[j].PortType)
                     {
                         matched = true;
                         break;
                     }
 
-                    if (NodeTypedKinds.Contains(kind) && tag.Typ == data[j].um)
+                    if (NodeTypedKinds.Contains(kind) && tag.Typ == data[j].Type)
                     {
                         matched = true;
                         break;
@@ -346,7 +346,7 @@ namespace App.Resources
             {
                 // Only a barometric tree combined with a BarometricKind entry counts as covered.
                 // Otherwise the pressure input node, if any, is listed.
-                if (tree.JeBarometrickyTlak && (int)data[j].ui == BarometricKind)
+                if (tree.JeBarometrickyTlak && (int)data[j].Code == BarometricKind)
                 {
                     barometric = true;
                     break;
@@ -372,7 +372,7 @@ namespace App.Resources
 
                     for (int j = 0; j < data.Length; j++)
                     {
-                        if (data[j].ub != null && PressureKinds.Contains((int)data[j].ui) && child.Typ == data[j].um)
+                        if (data[j].ModuleName != null && PressureKinds.Contains((int)data[j].Code) && child.Typ == data[j].Type)
                         {
                             inputFound = true;
                             break;

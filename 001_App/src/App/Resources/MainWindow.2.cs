@@ -24,7 +24,7 @@ namespace App.Resources
     /// shown if any entry matches, and an empty array leaves all three collapsed before
     /// UpdatePanelVisibility runs.
     /// </summary>
-    internal void ApplyModuleFlags(DetailPage page, ParamEntry[] entries)
+    internal void ApplyModuleFlags(DetailPage page, ModuleEntry[] entries)
     {
       bool hasInput = (object) page != null && entries != null;
       if (hasInput)
@@ -35,13 +35,13 @@ namespace App.Resources
           int index = 0;
           while (index < entries.Length)
           {
-            ushort id = entries[index].ue;
+            ushort id = entries[index].Id;
             // Id 34816 alone is not enough: ud 164 shows hfz and ud 166 shows hga, and any other
             // ud shows neither.
-            bool showSecond = id == (ushort) 34816 && entries[index].ud == (byte) 164;
+            bool showSecond = id == (ushort) 34816 && entries[index].Address == (byte) 164;
             if (showSecond)
               page.hfz.Visibility = Visibility.Visible;
-            bool showThird = id == (ushort) 34816 && entries[index].ud == (byte) 166;
+            bool showThird = id == (ushort) 34816 && entries[index].Address == (byte) 166;
             if (showThird)
               page.hga.Visibility = Visibility.Visible;
             // Ids 36864 through 36872, plus 33793, show hfy.
@@ -179,7 +179,7 @@ namespace App.Resources
     /// Loads the module layout. Without system data the device is asked for them first; only
     /// their constParam is kept. With the Umi_ELCOR3 flag the layout comes from the stored copy
     /// (when enabled and one matches) or else from the device's module info; without it a default
-    /// ModuleConfig is used and the device is never asked for module info.
+    /// ModuleDirectory is used and the device is never asked for module info.
     /// </summary>
     internal async Task ProcessAsync(bool enabled, SYSTEMDATAKONST systemData)
     {
@@ -195,13 +195,13 @@ namespace App.Resources
         {
           byte[] bytes = LoadCachedConfig(settings);
           if (bytes != null)
-            Layout = new ModuleConfig(bytes);
+            Layout = new ModuleDirectory(bytes);
         }
         if (Layout == null)
-          Layout = new ModuleConfig(await GetModuleInfoAsync());
+          Layout = new ModuleDirectory(await GetModuleInfoAsync());
       }
       else
-        Layout = new ModuleConfig();
+        Layout = new ModuleDirectory();
     }
 
     /// <summary>

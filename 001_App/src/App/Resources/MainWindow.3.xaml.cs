@@ -321,7 +321,7 @@ namespace App.Resources
                     // built from the same data.
                     await this.ProcessAsync(true, thirteenthReadData.constParam);
                     this.DetailView = new DetailPage(this, thirteenthReadData.souborDT);
-                    this.ApplyModuleFlags(this.DetailView, this.Layout.Modules);
+                    this.ApplyModuleFlags(this.DetailView, this.Layout.Entries);
                     if (separateWindow || this.ExtendedMode)
                     {
                         this.DetailView.Show();
@@ -413,7 +413,7 @@ namespace App.Resources
                         else
                         {
                             await this.ProcessAsync(false, fifteenthReadData.constParam);
-                            this.ShowStatusMessage(string.Concat(new string[] { AppResources.LocalizedString1752771303(), ResourceLookup.Get(1752817651), Strings.Label041, ResourceLookup.Get(1752818195), this.Layout.GetPackageName() }));
+                            this.ShowStatusMessage(string.Concat(new string[] { AppResources.LocalizedString1752771303(), ResourceLookup.Get(1752817651), Strings.Label041, ResourceLookup.Get(1752818195), this.Layout.JoinModuleNames() }));
                         }
                     }
                     else

@@ -144,7 +144,7 @@ namespace App.Resources
 
 		public ElgasIIDevice elgasDevice;
 
-		public ModuleConfig Layout;
+		public ModuleDirectory Layout;
 
 		public bool UsePointDecimal;
 

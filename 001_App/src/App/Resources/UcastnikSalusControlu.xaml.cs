@@ -22,7 +22,7 @@ namespace App.Resources
 		/// Only channels with an Identifier containing "-" are checked, and only top-level
 		/// controllers of the two listed types.
 		/// </summary>
-		internal string BuildMismatchReport(TreeStructure tree, ChannelSpec[] channels)
+		internal string BuildMismatchReport(TreeStructure tree, ModuleEntry[] channels)
 		  {
 			string odl = string.Empty;
 			string retVal;
@@ -30,7 +30,7 @@ namespace App.Resources
 
 			for (int i = 0; i < channels.Length; i++)
 			  {
-				if (channels[i].Identifier != null && channels[i].Identifier.Contains("-"))
+				if (channels[i].ModuleName != null && channels[i].ModuleName.Contains("-"))
 				  {
 					for (int j = 0; j < tree.Nodes[0].Nodes.Count; j++)
 					  {//controllers
@@ -38,7 +38,7 @@ namespace App.Resources
 							Telves.Comms.Core.Enums.TYP.CONTROLLER_X,
 							Telves.Comms.Core.Enums.TYP.CONTROLLER_CC))
 						  {
-							if (((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag).VyrobniCislo == channels[i].SerialNumber && ((DISPLAYDATA)((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag)).Adresa != channels[i].Address)
+							if (((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag).VyrobniCislo == channels[i].SerialNo && ((DISPLAYDATA)((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag)).Adresa != channels[i].Address)
 							  {
 								odl += "; " + AppResources.Text04 + ": " + ((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag).VyrobniCislo
 									+ "; " + Strings.Text172 + StringTable.jl(1752816773) + Strings.Label181 + StringTable.jl(1752793624) + ((DISPLAYDATA)((TLAKELGASDATA)tree.Nodes[0].Nodes[j].Tag)).Adresa

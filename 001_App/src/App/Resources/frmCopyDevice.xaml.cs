@@ -367,7 +367,7 @@ namespace App.Resources
         {
             // Layout is replaced whichever button raised the event; the config window opens only
             // for DeviceConfigButton.
-            mainWindow.Layout = new ModuleConfig(ContentData.treeStructure.ZarizeniHW.KonfiguraceModulu);
+            mainWindow.Layout = new ModuleDirectory(ContentData.treeStructure.ZarizeniHW.KonfiguraceModulu);
             if (sender == DeviceConfigButton)
             {
                 DeviceConfigWindow configWindow = new DeviceConfigWindow(mainWindow, ContentData.treeStructure);
