@@ -32,7 +32,7 @@ namespace App.Configuration
 
 			HomeIcon.MouseDown += OnMouseButtonAsync;
 			UpdateButton.Click += OnUpdateButtonClick;
-			BreakButton.Click += OnBreakClick;
+			CancelButton.Click += OnBreakClick;
 
 			foreach (ButtonBase button in new ButtonBase[]
 			{
@@ -40,8 +40,8 @@ namespace App.Configuration
 				RibbonButton05, RibbonButton06, RibbonButton17, RibbonButton07, RibbonButton18,
 				RibbonButton09, RibbonButton10, RibbonButton11, RibbonButton12, RibbonButton19,
 				RibbonButton20, RibbonButton21, RibbonButton13, RibbonButton22, RibbonButton23,
-				RibbonButton14, F5Button, MenuButton01, MenuButton02, MenuButton03, ExtraButton,
-				MenuButton04, MenuButton05, MenuButton06, ToolsButton, MenuButton07, MenuButton08,
+				RibbonButton14, F5Button, ToolButton1, ToolButton2, ToolButton3, ExtraButton,
+				ToolButton4, ToolButton5, ToolButton6, ToolsButton, ToolButton7, ToolButton8,
 				F6Button, F8Button, FactoryButton, TimeoutButton1, TimeoutButton2, ExportButton,
 				AdminButton
 			})
@@ -81,12 +81,12 @@ namespace App.Configuration
 			// Hit testing is off while the pointer is over this panel and back on when it leaves.
 			HoverPanel.MouseEnter += OnHoverPanelEnter;
 
-			foreach (StackPanel panel in new[] { MenuGroup1, MenuGroup2, MenuGroup3, DropPanel, MenuGroup5, MenuGroup6, MenuGroup7 })
+			foreach (StackPanel panel in new[] { DeviceHeaderPanel, ModuleHeaderPanel, AddressHeaderPanel, DropPanel, TimeoutHeaderPanel, RetryHeaderPanel, LimitHeaderPanel })
 			{
 				panel.MouseLeave += OnPanelLeave;
 			}
 
-			foreach (ToggleButton toggle in new[] { MenuToggle1, MenuToggle2, MenuToggle3, MenuToggle4, MenuToggle5, MenuToggle6, MenuToggle7 })
+			foreach (ToggleButton toggle in new[] { DeviceToggle, ModuleToggle, AddressToggle, DropToggle, TimeoutToggle, RetryToggle, LimitToggle })
 			{
 				toggle.MouseEnter += OnPanelHover;
 			}
@@ -117,12 +117,12 @@ namespace App.Configuration
 
 		private void ApplyMenuLayout(double toggleWidth, Visibility imageVisibility)
 		{
-			foreach (ToggleButton toggle in new[] { MenuToggle1, MenuToggle2, MenuToggle3, MenuToggle4, MenuToggle5, MenuToggle6, MenuToggle7 })
+			foreach (ToggleButton toggle in new[] { DeviceToggle, ModuleToggle, AddressToggle, DropToggle, TimeoutToggle, RetryToggle, LimitToggle })
 			{
 				toggle.Width = toggleWidth;
 			}
 
-			foreach (Image image in new[] { MenuImage2, MenuImage4, MenuImage3, MenuImage6, MenuImage1, MenuImage5, MenuImage7 })
+			foreach (Image image in new[] { ModuleToggleIcon, DropToggleIcon, AddressToggleIcon, RetryToggleIcon, DeviceToggleIcon, TimeoutToggleIcon, LimitToggleIcon })
 			{
 				image.Visibility = imageVisibility;
 			}

@@ -292,14 +292,14 @@ namespace App.Configuration
             AppDomainName = AppDomain.CurrentDomain.FriendlyName;
 
             // Index 0 matches either of two names. Indices 1 to 6 are checked afterwards, so
-            // AppNames needs at least seven entries. Without a match, the previous BaseTitle is
+            // ApplicationNames needs at least seven entries. Without a match, the previous BaseTitle is
             // returned.
-            if (AppDomainName == ViewModes.AppNames[0] || AppDomainName == ResourceStrings.Get(-103276747))
+            if (AppDomainName == ViewModes.ApplicationNames[0] || AppDomainName == ResourceStrings.Get(-103276747))
                 BaseTitle = ViewModes.VariantTitles[0];
 
             for (int i = 1; i <= 6; i++)
             {
-                if (AppDomainName == ViewModes.AppNames[i])
+                if (AppDomainName == ViewModes.ApplicationNames[i])
                     BaseTitle = ViewModes.VariantTitles[i];
             }
 

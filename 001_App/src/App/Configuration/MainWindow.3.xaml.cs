@@ -255,13 +255,13 @@ namespace App.Configuration
 
 		public void ShowOverview()
 		{
-			this.WaitDialog = new WaitWindow(this);
-			this.WaitDialog.Show();
+			this.WaitPanel = new WaitWindow(this);
+			this.WaitPanel.Show();
 		}
 
 		public void CloseOverview()
 		{
-			this.WaitDialog.Close();
+			this.WaitPanel.Close();
 		}
 
 		internal void DisconnectChannel(ICommunicationChannel k)
@@ -518,39 +518,39 @@ namespace App.Configuration
 
 		private void OnPanelHover(object k, MouseEventArgs q)
 		{
-			bool flag = k == this.ChannelButton;
+			bool flag = k == this.DeviceToggle;
 			if (flag)
 			{
 				this.ChannelPanel.Visibility = Visibility.Visible;
 			}
-			bool flag2 = k == this.ModuleButton;
+			bool flag2 = k == this.ModuleToggle;
 			if (flag2)
 			{
 				this.ModulePanel.Visibility = Visibility.Visible;
 			}
-			bool flag3 = k == this.AddressButton;
+			bool flag3 = k == this.AddressToggle;
 			if (flag3)
 			{
 				this.AddressPanel.Visibility = Visibility.Visible;
 			}
-			bool flag4 = k == this.BaudButton;
+			bool flag4 = k == this.DropToggle;
 			if (flag4)
 			{
 				this.BaudPanel.Visibility = Visibility.Visible;
 			}
-			bool flag5 = k == this.TimeoutButton;
+			bool flag5 = k == this.TimeoutToggle;
 			if (flag5)
 			{
 				this.TimeoutPanel.Visibility = Visibility.Visible;
 			}
-			bool flag6 = k == this.RetryButton;
+			bool flag6 = k == this.RetryToggle;
 			if (flag6)
 			{
 				// The admin button is refreshed before the retry panel becomes visible.
 				this.UpdateAdminButton();
 				this.RetryPanel.Visibility = Visibility.Visible;
 			}
-			bool flag7 = k == this.LimitButton;
+			bool flag7 = k == this.LimitToggle;
 			if (flag7)
 			{
 				this.LimitPanel.Visibility = Visibility.Visible;

@@ -597,128 +597,27 @@ namespace App.Configuration
 			public int Length;
 		}
 
-		private sealed class MouseAsyncState : IAsyncStateMachine
+		private async void OnMouseButtonAsync(object sender, MouseButtonEventArgs e)
 		{
-			public int State;
-
-			public AsyncVoidMethodBuilder Builder;
-
-			public object Sender;
-
-			public MouseButtonEventArgs EventArgs;
-
-			public MainWindow Owner;
-
-			private TaskAwaiter<bool> Awaiter;
-
-			void IAsyncStateMachine.MoveNext()
+			if (this.MainDetail != null)
 			{
-				int num = State;
-				try
-				{
-					TaskAwaiter<bool> awaiter;
-					if (num == 0)
-					{
-						awaiter = Awaiter;
-						Awaiter = default(TaskAwaiter<bool>);
-						State = -1;
-						awaiter.GetResult();
-					}
-					else if (Owner.MainDetail != null)
-					{
-						awaiter = Owner.MainDetail.flb().GetAwaiter();
-						if (!awaiter.IsCompleted)
-						{
-							State = 0;
-							Awaiter = awaiter;
-							MouseAsyncState stateMachine = this;
-							Builder.AwaitUnsafeOnCompleted(ref awaiter, ref stateMachine);
-							return;
-						}
-						awaiter.GetResult();
-					}
-					Owner.ShowSplashAndClose();
-				}
-				catch (Exception exception)
-				{
-					State = -2;
-					Builder.SetException(exception);
-					return;
-				}
-				State = -2;
-				Builder.SetResult();
+				await this.MainDetail.flb();
 			}
-
-			[DebuggerHidden]
-			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
-			{
-			}
+			this.ShowSplashAndClose();
 		}
 
-		private sealed class CloseConfirmStateMachine : IAsyncStateMachine
+		private async void OnWindowClosing(object sender, CancelEventArgs e)
 		{
-			public int State;
-
-			public AsyncVoidMethodBuilder Builder;
-
-			public object Sender;
-
-			public CancelEventArgs EventArgs;
-
-			public MainWindow Owner;
-
-			private TaskAwaiter<bool> Awaiter;
-
-			void IAsyncStateMachine.MoveNext()
+			// Closing is cancelled up front. The flag is cleared only after the
+			// optional flb step finishes or is skipped.
+			e.Cancel = true;
+			// The flb step runs only when MainDetail exists, has unsaved changes (IsDirty) and the
+			// key is not a factory key.
+			if (this.MainDetail != null && this.MainDetail.IsDirty && !HaspInfo.jeTovarniKlic)
 			{
-				int num = State;
-				try
-				{
-					TaskAwaiter<bool> awaiter;
-					if (num == 0)
-					{
-						awaiter = Awaiter;
-						Awaiter = default(TaskAwaiter<bool>);
-						State = -1;
-						awaiter.GetResult();
-					}
-					else
-					{
-						// Closing is cancelled up front. The flag is cleared only after the
-						// optional flb step finishes or is skipped.
-						EventArgs.Cancel = true;
-						// The flb step runs only when MainDetail exists, dre is set and the key is
-						// not a factory key.
-						if (Owner.MainDetail != null && Owner.MainDetail.dre && !HaspInfo.jeTovarniKlic)
-						{
-							awaiter = Owner.MainDetail.flb().GetAwaiter();
-							if (!awaiter.IsCompleted)
-							{
-								State = 0;
-								Awaiter = awaiter;
-								CloseConfirmStateMachine stateMachine = this;
-								Builder.AwaitUnsafeOnCompleted(ref awaiter, ref stateMachine);
-								return;
-							}
-							awaiter.GetResult();
-						}
-					}
-					EventArgs.Cancel = false;
-				}
-				catch (Exception exception)
-				{
-					State = -2;
-					Builder.SetException(exception);
-					return;
-				}
-				State = -2;
-				Builder.SetResult();
+				await this.MainDetail.flb();
 			}
-
-			[DebuggerHidden]
-			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
-			{
-			}
+			e.Cancel = false;
 		}
 	}
 }

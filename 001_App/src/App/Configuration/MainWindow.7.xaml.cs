@@ -108,11 +108,11 @@ namespace App.Configuration
         {
             // ConstParam is stored before the new editor is built on the same Tree. The old
             // Parameters view is closed before the replacement is shown.
-            structReadData readData = await hostWindow.SendCommandAsync(COMMAND.ELSETUP, SUB_COMMAND.NONE, null);
+            structReadData readData = await hostWindow.ExecuteCommandAsync(COMMAND.ELSETUP, SUB_COMMAND.NONE, null);
             Tree.ConstParam = readData.constParam;
-            hostWindow.CloseView(hostWindow.FindView(ButtonAction.Parameters));
-            hostWindow.ParameterEditor = new ParameterEditorWindow(hostWindow, Tree);
-            hostWindow.ShowView(ButtonAction.Parameters, hostWindow.ParameterEditor);
+            hostWindow.RemoveTabByName(hostWindow.GetPageTitle(ViewModes.ButtonAction.Parameters));
+            hostWindow.MainDetail = new ParameterEditorWindow(hostWindow, Tree);
+            hostWindow.AddPageTab(ViewModes.ButtonAction.Parameters, hostWindow.MainDetail);
         }
 
         private async void AddObjectMenuItem_Click(object sender, RoutedEventArgs e)

@@ -129,5 +129,15 @@ namespace App.Configuration
             if (window.ActualWidth != 0 && window.ActualHeight != 0)
                 window.Owner = this;
         }
+
+        /// <summary>
+        /// Collapses the seven fly-out panels that hovering a menu toggle opens (OnPanelHover);
+        /// runs when the pointer leaves a menu group and before a page opens.
+        /// </summary>
+        internal void HideOptionalPanels()
+        {
+            foreach (StackPanel panel in new[] { ChannelPanel, ModulePanel, AddressPanel, BaudPanel, TimeoutPanel, RetryPanel, LimitPanel })
+                panel.Visibility = Visibility.Collapsed;
+        }
     }
 }

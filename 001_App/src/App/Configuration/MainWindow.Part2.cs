@@ -115,9 +115,9 @@ namespace App.Configuration {
             IsDataSaved = true;
 
             int languageId = ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103280970));
-            // On a start where Version is 1 after the increment, the kar[1] match forces language
+            // On a start where Version is 1 after the increment, the ApplicationNames[1] match forces language
             // 2 and saves it. Later starts then read the stored value instead.
-            if (AppDomainName == ViewModes.kar[1] && Version == 1) {
+            if (AppDomainName == ViewModes.ApplicationNames[1] && Version == 1) {
                 languageId = 2;
                 foreach (DataRow row in ArchiveTable2.Rows) {
                     row.SetField<int?>(ResourceStrings.jj(-103280970), languageId);
@@ -149,25 +149,25 @@ namespace App.Configuration {
             // The variant is chosen by the process's AppDomain friendly name, which for the
             // default domain is the executable's file name. If no name matches, ApplyDeviceInfo is
             // not called at all.
-            if (AppDomainName == ViewModes.kar[0]) {
+            if (AppDomainName == ViewModes.ApplicationNames[0]) {
                 ApplyDeviceInfo(ResourceStrings.jj(-103280915), ResourceStrings.jj(-103280915), ResourceStrings.jj(-103280902), 0.1, ResourceStrings.jj(-103280933), ResourceStrings.jj(-103281116), (OEM_Version)0, (ViewModes.DeviceKind)0, ResourceStrings.jj(-103281140), ResourceStrings.jj(-103281135), ResourceStrings.jj(-103281054));
             }
-            if (AppDomainName == ViewModes.kar[1]) {
+            if (AppDomainName == ViewModes.ApplicationNames[1]) {
                 ApplyDeviceInfo(ResourceStrings.jj(-103281077), ResourceStrings.jj(-103281077), ResourceStrings.jj(-103281072), 0.3, ResourceStrings.jj(-103280734), ResourceStrings.jj(-103280734), (OEM_Version)4, (ViewModes.DeviceKind)1, ResourceStrings.jj(-103280759), ResourceStrings.jj(-103280741), ResourceStrings.jj(-103280671));
             }
-            if (AppDomainName == ViewModes.kar[2]) {
+            if (AppDomainName == ViewModes.ApplicationNames[2]) {
                 ApplyDeviceInfo(ResourceStrings.jj(-103280654), ResourceStrings.jj(-103280654), ResourceStrings.jj(-103280679), 0.3, ResourceStrings.jj(-103280851), ResourceStrings.jj(-103280851), (OEM_Version)16, (ViewModes.DeviceKind)2, ResourceStrings.jj(-103280846), ResourceStrings.jj(-103280654), ResourceStrings.jj(-103280654));
             }
-            if (AppDomainName == ViewModes.kar[3]) {
+            if (AppDomainName == ViewModes.ApplicationNames[3]) {
                 ApplyDeviceInfo(ResourceStrings.jj(-103280915), ResourceStrings.jj(-103280915), ResourceStrings.jj(-103280902), 0.1, ResourceStrings.jj(-103280933), ResourceStrings.jj(-103281116), (OEM_Version)7, (ViewModes.DeviceKind)3, ResourceStrings.jj(-103280879), ResourceStrings.jj(-103281135), ResourceStrings.jj(-103281054));
             }
-            if (AppDomainName == ViewModes.kar[4]) {
+            if (AppDomainName == ViewModes.ApplicationNames[4]) {
                 ApplyDeviceInfo(ResourceStrings.jj(-103280915), ResourceStrings.jj(-103280915), ResourceStrings.jj(-103280902), 0.1, ResourceStrings.jj(-103280933), ResourceStrings.jj(-103281116), (OEM_Version)6, (ViewModes.DeviceKind)4, ResourceStrings.jj(-103280879), ResourceStrings.jj(-103281135), ResourceStrings.jj(-103281054));
             }
-            if (AppDomainName == ViewModes.kar[5]) {
+            if (AppDomainName == ViewModes.ApplicationNames[5]) {
                 ApplyDeviceInfo(ResourceStrings.jj(-103280915), ResourceStrings.jj(-103280915), ResourceStrings.jj(-103280902), 0.1, ResourceStrings.jj(-103280933), ResourceStrings.jj(-103281116), (OEM_Version)7, (ViewModes.DeviceKind)5, ResourceStrings.jj(-103280879), ResourceStrings.jj(-103281135), ResourceStrings.jj(-103281054));
             }
-            if (AppDomainName == ViewModes.kar[6]) {
+            if (AppDomainName == ViewModes.ApplicationNames[6]) {
                 ApplyDeviceInfo(ResourceStrings.jj(-103280771), ResourceStrings.jj(-103280771), ResourceStrings.jj(-103280828), 0.1, ResourceStrings.jj(-103280933), ResourceStrings.jj(-103281116), (OEM_Version)17, (ViewModes.DeviceKind)6, ResourceStrings.jj(-103281492), ResourceStrings.jj(-103280771), ResourceStrings.jj(-103280771));
             }
 

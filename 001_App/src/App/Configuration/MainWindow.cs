@@ -108,8 +108,8 @@ namespace App.Configuration
             row[ResourceStrings.jj(-103277129)] = 1;
             row[ResourceStrings.jj(-103275626)] = 0;
             row[ResourceStrings.jj(-103254954)] = 0;
-            // Gets 1 only when AppDomainName equals kar[2], otherwise 0.
-            bool isSpecialDomain = this.AppDomainName == ViewModes.kar[2];
+            // Gets 1 only when AppDomainName equals ApplicationNames[2], otherwise 0.
+            bool isSpecialDomain = this.AppDomainName == ViewModes.ApplicationNames[2];
             row[ResourceStrings.jj(-103284147)] = isSpecialDomain ? 1 : 0;
             row[ResourceStrings.jj(-103283817)] = string.Empty;
             row[ResourceStrings.jj(-103283738)] = string.Empty;

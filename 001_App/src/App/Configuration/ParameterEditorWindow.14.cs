@@ -496,8 +496,8 @@ namespace App.Configuration
             ChoiceBoxes = new List<System.Windows.Controls.ComboBox>();
             ChoiceBoxes.Add(ChoiceBox706);
             ChoiceBoxes.Add(ArchivePeriodCombo);
-            ChoiceBoxes[0].Tag = hostWindow.ayh.Tree.SystemData;
-            ChoiceBoxes[1].Tag = hostWindow.ayh.Tree.SystemData;
+            ChoiceBoxes[0].Tag = hostWindow.MainDetail.Tree.SystemData;
+            ChoiceBoxes[1].Tag = hostWindow.MainDetail.Tree.SystemData;
             ChoiceBoxes[0].Foreground = System.Windows.Media.Brushes.Black;
             ChoiceBoxes[1].Foreground = System.Windows.Media.Brushes.Black;
             ChoiceBox706.Tag = ChoiceBoxes[0].Tag;
@@ -509,14 +509,14 @@ namespace App.Configuration
                 FillArchivePeriodCombo(ChoiceBoxes[boxIndex]);
             }
             List<object> inputDevices = new List<object>();
-            for (int nodeIndex = 0; nodeIndex < hostWindow.ayh.Tree.Nodes[0].Nodes.Count; nodeIndex++)
+            for (int nodeIndex = 0; nodeIndex < hostWindow.MainDetail.Tree.Nodes[0].Nodes.Count; nodeIndex++)
             {
                 // Only direct children of the first root node are considered, excluding
                 // AVRIDLO_HW_E3 and P0017_DESKA.
-                bool isInputDevice = hostWindow.ayh.Tree.Nodes[0].Nodes[nodeIndex].Tag.Typ != Telves.Comms.Core.Enums.TYP.AVRIDLO_HW_E3 && !(hostWindow.ayh.Tree.Nodes[0].Nodes[nodeIndex].Tag.Typ == Telves.Comms.Core.Enums.TYP.P0017_DESKA);
+                bool isInputDevice = hostWindow.MainDetail.Tree.Nodes[0].Nodes[nodeIndex].Tag.Typ != Telves.Comms.Core.Enums.TYP.AVRIDLO_HW_E3 && !(hostWindow.MainDetail.Tree.Nodes[0].Nodes[nodeIndex].Tag.Typ == Telves.Comms.Core.Enums.TYP.P0017_DESKA);
                 if (isInputDevice)
                 {
-                    inputDevices.Add(hostWindow.ayh.Tree.Nodes[0].Nodes[nodeIndex].Tag);
+                    inputDevices.Add(hostWindow.MainDetail.Tree.Nodes[0].Nodes[nodeIndex].Tag);
                 }
             }
             for (int deviceIndex = 0; deviceIndex < inputDevices.Count; deviceIndex++)

@@ -781,7 +781,7 @@ namespace App.Configuration
                     // input while switching off stays enabled.
                     if ((ChoiceBox669.SelectedIndex == 0))
                         if (
-                             hostWindow.bjq($"{ResourceString.GetString("sVlastni_GPRS_I")} {CommonCore.Properties.Resources.sPozor}, {ResourceString.GetString("sVlastni_GPRS_Vst")}") == EventReturn.Ok
+                             hostWindow.ShowConfirmDialog($"{ResourceString.GetString("sVlastni_GPRS_I")} {CommonCore.Properties.Resources.sPozor}, {ResourceString.GetString("sVlastni_GPRS_Vst")}") == EventReturn.Ok
                             )
                         {
                             ((MODEMDATA)SelectedObject).AdresaVstBituOvlModemu.Update((OBJEKTCISLODATA)null);
@@ -922,7 +922,7 @@ namespace App.Configuration
                 // Confirming sends the address to the sensor, with SavedItems holding the new
                 // address and the serial number; on this path the object's Adresa is not set here.
                 // Declining stores the address only on the object.
-                if (hostWindow.bjq(CommonCore.Properties.Resources.sZapsatDoCidla) == EventReturn.Ok)
+                if (hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sZapsatDoCidla) == EventReturn.Ok)
                 {
                     // Zapsat hodnotu do cídla
                     SavedItems[0] = Convert.ToByte(((ComboBoxItem)ChoiceBox374.SelectedItem).Tag);

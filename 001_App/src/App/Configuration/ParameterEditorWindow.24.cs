@@ -26,89 +26,22 @@ namespace App.Configuration
             }
         }
 
-        private sealed class AsyncLoadState : System.Runtime.CompilerServices.IAsyncStateMachine
+        /// <summary>
+        /// Asks whether to save (only while IsEditing) and, on yes, runs the read/write of the
+        /// ActionButton969 command. Both normal exits leave MainDetail.IsDirty false; a failed
+        /// read faults the task and leaves it as it was.
+        /// </summary>
+        internal async System.Threading.Tasks.Task<bool> flb()
         {
-            public int State;
-            public System.Runtime.CompilerServices.AsyncTaskMethodBuilder<bool> Builder;
-            public ParameterEditorWindow Owner;
-            private Telves.Comms.Core.Drivers.structReadData readResult;
-            private Telves.Comms.Core.Drivers.structReadData tempReadResult;
-            private System.Runtime.CompilerServices.TaskAwaiter<Telves.Comms.Core.Drivers.structReadData> readAwaiter;
-
-            void System.Runtime.CompilerServices.IAsyncStateMachine.MoveNext()
+            bool proceed = IsEditing && hostWindow.ShowConfirmDialog(string.Concat(Title, ResourceStrings.jj(-103267667), CommonCore.Properties.Resources.sUlozit, ResourceStrings.jj(-103255771))) == (Telves.Comms.Core.DataFabric.PARAM.EventReturn)1;
+            if (!proceed)
             {
-                int state = State;
-                bool result;
-                try
-                {
-                    // Resuming with state 0 short-circuits the prompt, so the question is never
-                    // asked twice for one load. On a first pass the read only runs when IsEditing
-                    // is true and bjq returns 1. When IsEditing is false, bjq is not called and
-                    // the load reports false.
-                    bool proceed = state == 0
-                        || (Owner.IsEditing && Owner.hostWindow.bjq(string.Concat(Owner.Title, ResourceStrings.jj(-103267667), CommonCore.Properties.Resources.sUlozit, ResourceStrings.jj(-103255771))) == (Telves.Comms.Core.DataFabric.PARAM.EventReturn)1);
-                    if (!proceed)
-                    {
-                        // The flag is cleared on the declined path and after a completed read, so
-                        // both normal exits leave dre false. The exception path does not touch it.
-                        Owner.hostWindow.ayh.dre = false;
-                        result = false;
-                    }
-                    else
-                    {
-                        System.Runtime.CompilerServices.TaskAwaiter<Telves.Comms.Core.Drivers.structReadData> awaiter;
-                        if (state != 0)
-                        {
-                            awaiter = Owner.ReadDataAsync(Owner.ActionButton969).GetAwaiter();
-                            if (!awaiter.IsCompleted)
-                            {
-                                // State 0 marks "suspended on the read". The next MoveNext takes
-                                // the else branch and skips both the prompt and a second
-                                // ReadDataAsync call.
-                                State = state = 0;
-                                readAwaiter = awaiter;
-                                AsyncLoadState machine = this;
-                                Builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
-                                return;
-                            }
-                        }
-                        else
-                        {
-                            awaiter = readAwaiter;
-                            // The stored awaiter is reset before GetResult, so the machine no
-                            // longer keeps the finished read task once it has resumed.
-                            readAwaiter = default(System.Runtime.CompilerServices.TaskAwaiter<Telves.Comms.Core.Drivers.structReadData>);
-                            State = state = -1;
-                        }
-                        // GetResult rethrows a failed read here. The catch then faults the
-                        // returned task instead of throwing to the caller.
-                        tempReadResult = awaiter.GetResult();
-                        readResult = tempReadResult;
-                        tempReadResult = default(Telves.Comms.Core.Drivers.structReadData);
-                        Owner.hostWindow.ayh.dre = false;
-                        result = true;
-                    }
-                }
-                catch (System.Exception exception)
-                {
-                    // -2 marks the machine as finished. It is set before the builder is completed
-                    // on both the fault and the success path.
-                    State = -2;
-                    Builder.SetException(exception);
-                    return;
-                }
-                State = -2;
-                Builder.SetResult(result);
+                hostWindow.MainDetail.IsDirty = false;
+                return false;
             }
-
-            /// <summary>
-            /// Nothing is stored here: the machine is a class, and the builder is handed this same
-            /// instance when it suspends.
-            /// </summary>
-            [System.Diagnostics.DebuggerHidden]
-            void System.Runtime.CompilerServices.IAsyncStateMachine.SetStateMachine(System.Runtime.CompilerServices.IAsyncStateMachine stateMachine)
-            {
-            }
+            await ReadDataAsync(ActionButton969);
+            hostWindow.MainDetail.IsDirty = false;
+            return true;
         }
 
         [System.Serializable]
