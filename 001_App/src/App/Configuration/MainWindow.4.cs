@@ -52,7 +52,7 @@ namespace App.Configuration
         /// UI path when the request has no device, or directly from the device when it has one. The
         /// returned value stays default when constParam was supplied.
         /// </summary>
-        private async Task<structReadData> LoadModuleInfoAsync(structReadData request, bool needsModuleInfo)
+        internal async Task<structReadData> LoadModuleInfoAsync(structReadData request, bool needsModuleInfo)
         {
             SYSTEMDATAKONST systemData = null;
             structReadData readResult = default(structReadData);

@@ -243,16 +243,16 @@ namespace App.Configuration
                             // command 42. The data object is cast to PasswordsFabric.
                             structReadData sef = await ExecuteCommandAsync((COMMAND)42, (SUB_COMMAND)0, new object[] { request });
 
-                            PasswordsPanel = new PasswordSettingsWindow(this, (PasswordsFabric)sef.dataObject, adminData.constParam);
+                            PasswordPanel = new PasswordSettingsWindow(this, (PasswordsFabric)sef.dataObject, adminData.constParam);
 
                             if (openInWindow || IsAutoRepeatEnabled)
                             {
-                                PasswordsPanel.Show();
-                                PasswordsPanel.Activate();
+                                PasswordPanel.Show();
+                                PasswordPanel.Activate();
                             }
                             else
                             {
-                                AddPageTab(ViewModes.ButtonAction.Passwords, PasswordsPanel);
+                                AddPageTab(ViewModes.ButtonAction.Passwords, PasswordPanel);
                             }
                         }
                         else
@@ -284,16 +284,16 @@ namespace App.Configuration
                         DisplayModeSetting = ViewModes.DisplayMode.Events;
                         RemoveTabByName(GetPageTitle(ViewModes.ButtonAction.Events));
 
-                        EventsPanel = new EventsWindow(this);
+                        EventPanel = new EventWindow(this);
 
                         if (openInWindow || IsAutoRepeatEnabled)
                         {
-                            EventsPanel.Show();
-                            EventsPanel.Activate();
+                            EventPanel.Show();
+                            EventPanel.Activate();
                         }
                         else
                         {
-                            AddPageTab(ViewModes.ButtonAction.Events, EventsPanel);
+                            AddPageTab(ViewModes.ButtonAction.Events, EventPanel);
                         }
                     }
 
@@ -380,7 +380,7 @@ namespace App.Configuration
                         // souborDT.
                         if (((PARAM.OBJEKTDATA)parameters.constParam).Umi_ELCOR3)
                         {
-                            await ReadDataWithFlagAsync(parameters, true);
+                            await LoadModuleInfoAsync(parameters, true);
                         }
 
                         MainDetail = new ParameterEditorWindow(this, parameters.souborDT);
@@ -388,7 +388,7 @@ namespace App.Configuration
                         // Read commands are applied only when ParameterSet is not null.
                         if (ParameterSet != null)
                         {
-                            ApplyReadCommands(MainDetail, ParameterSet.ReadCommands);
+                            ApplyReadCommands(MainDetail, ParameterSet.Entries);
                         }
 
                         if (openInWindow || IsAutoRepeatEnabled)
@@ -508,7 +508,7 @@ namespace App.Configuration
                         // cleared and logs the modules.
                         if (sender == ModuleInfoButton)
                         {
-                            await ReadDataWithFlagAsync(default(structReadData), true);
+                            await LoadModuleInfoAsync(default(structReadData), true);
 
                             if (ModuleInfoPanel == null)
                             {
@@ -529,11 +529,11 @@ namespace App.Configuration
                         }
                         else
                         {
-                            // ParameterSet must be non-null here, because DescribeModules is
+                            // ParameterSet must be non-null here, because JoinNames is
                             // called on it below.
-                            await ReadDataWithFlagAsync(default(structReadData), false);
+                            await LoadModuleInfoAsync(default(structReadData), false);
 
-                            ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden + ResourceStrings.jj(-103268089) + CommonCore.Properties.Resources.sModulyE3 + ResourceStrings.jj(-103282002) + ParameterSet.DescribeModules());
+                            ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden + ResourceStrings.jj(-103268089) + CommonCore.Properties.Resources.sModulyE3 + ResourceStrings.jj(-103282002) + ParameterSet.JoinNames());
                         }
                     }
 
@@ -567,18 +567,18 @@ namespace App.Configuration
                         // hasStoredPassword selects the HelpText constructor. The file selection
                         // page below makes the same choice.
                         if (hasStoredPassword)
-                            ArchiveViewPanel = new ArchiveWindow(this, HelpText);
+                            ArchiveListPanel = new ArchiveWindow(this, HelpText);
                         else
-                            ArchiveViewPanel = new ArchiveWindow(this);
+                            ArchiveListPanel = new ArchiveWindow(this);
 
                         if (openInWindow || IsAutoRepeatEnabled)
                         {
-                            ArchiveViewPanel.Show();
-                            ArchiveViewPanel.Activate();
+                            ArchiveListPanel.Show();
+                            ArchiveListPanel.Activate();
                         }
                         else
                         {
-                            AddPageTab(ViewModes.ButtonAction.ArchiveView, ArchiveViewPanel);
+                            AddPageTab(ViewModes.ButtonAction.ArchiveView, ArchiveListPanel);
                         }
                     }
 
@@ -629,7 +629,7 @@ namespace App.Configuration
 
                     if (sender == ModeButtonA)
                     {
-                        ModeSelectWindow modeDialog = new ModeSelectWindow(this, false);
+                        ModeSelectionWindow modeDialog = new ModeSelectionWindow(this, false);
 
                         if (modeDialog.ShowDialog() == true)
                         {
@@ -642,7 +642,7 @@ namespace App.Configuration
 
                     if (sender == ModeButtonB)
                     {
-                        ModeSelectWindow modeDialog = new ModeSelectWindow(this, true);
+                        ModeSelectionWindow modeDialog = new ModeSelectionWindow(this, true);
 
                         if (modeDialog.ShowDialog() == true)
                         {
@@ -908,12 +908,12 @@ namespace App.Configuration
 
                     if (sender == RibbonButton04)
                     {
-                        BoardSerialDialog okno = new BoardSerialDialog(this, ViewModes.WindowMode.BoardSerial, null, 0);
+                        ValueEntryWindow okno = new ValueEntryWindow(this, ViewModes.WindowMode.BoardSerial, null, 0);
 
                         if (okno.ShowDialog() == true)
                         {
                             VyrobniInformaceFabric[] b = new VyrobniInformaceFabric[] { new VyrobniInformaceFabric() };
-                            b[0].VyrobniCisloDesky = okno.result.BoardSerialNumber;
+                            b[0].VyrobniCisloDesky = okno.result.serialNumber;
 
                             // The entered serial goes out in the request, and the response then
                             // replaces b[0].
@@ -942,7 +942,7 @@ namespace App.Configuration
                             b[0].VerzeHW = 6;
                             b[0].VyrobniCisloPristroje = 0;
                             b[0].oem = default(OEM_Version);
-                            b[0].VyrobniCisloDesky = okno.result.BoardSerialNumber;
+                            b[0].VyrobniCisloDesky = okno.result.serialNumber;
 
                             var klicKomprimovany = await ExecuteCommandAsync((COMMAND)52, (SUB_COMMAND)0, b);
 

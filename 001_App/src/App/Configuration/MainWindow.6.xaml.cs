@@ -132,7 +132,7 @@ namespace App.Configuration
 				// factory key and a ticked licence check in an open maintenance window.
 				if (HaspInfo.jeTovarniKlic)
 				{
-					MaintenanceWindow maintenanceWindow = Owner.ayw;
+					MaintenanceWindow maintenanceWindow = Owner.MaintenancePanel;
 					if (maintenanceWindow != null && maintenanceWindow.LicenseCheck.IsChecked == true)
 					{
 						IsLicensed = true;
@@ -158,8 +158,8 @@ namespace App.Configuration
 				messageDialog.ShowDialog();
 				// The dialog result is read only after ShowDialog returns, once the dialog has
 				// closed.
-				Result = messageDialog.Result.idu;
-				DontAskAgain = messageDialog.Result.idv;
+				Result = messageDialog.Result.Answer;
+				DontAskAgain = messageDialog.Result.AlwaysContinue;
 			}
 		}
 
@@ -210,117 +210,29 @@ namespace App.Configuration
 			}
 		}
 
-		private sealed class ReadDataStateMachine : IAsyncStateMachine
+		/// <summary>
+		/// Reads the module information (command 35). With no device in input, a command-2 round
+		/// trip first supplies the read data; otherwise input is passed straight on. The tree
+		/// structure and the module data are each stored only when present.
+		/// </summary>
+		internal async System.Threading.Tasks.Task<structReadData> ReadDataAsync(structReadData input)
 		{
-			public int State;
-
-			public AsyncTaskMethodBuilder<structReadData> Builder;
-
-			public structReadData Input;
-
-			public MainWindow Driver;
-
-			private structReadData ReadResult;
-
-			private MODULYINFO ModuleInfo;
-
-			private string StoragePath;
-
-			private structReadData FetchResult;
-
-			private TaskAwaiter<structReadData> Awaiter;
-
-			void IAsyncStateMachine.MoveNext()
+			structReadData readResult = input.device == null ? await this.ExecuteCommandAsync((COMMAND)2, (SUB_COMMAND)0, null) : input;
+			readResult = this.ReadDeviceData(readResult, (COMMAND)35, (SUB_COMMAND)0, null);
+			// Throws InvalidCastException if the command-35 result holds any other type.
+			MODULYINFO moduleInfo = (MODULYINFO)readResult.dataObject;
+			string storagePath = ResourceStrings.jj(-103282520) + this.DataFolder + this.BuildFileName(TYPE_NAME_DT.DATE_TIME, readResult.souborDT.treeStructure) + ResourceStrings.jj(-103282504);
+			if (readResult.souborDT.treeStructure != null)
 			{
-				// State 0 means resuming after the command-2 await; any other value is a fresh
-				// start. The state machine ends at -2, whether it succeeds or fails.
-				int num = State;
-				structReadData structReadData;
-				try
-				{
-					TaskAwaiter<structReadData> awaiter = default(TaskAwaiter<structReadData>);
-					bool awaited;
-					if (num == 0)
-					{
-						awaiter = Awaiter;
-						Awaiter = default(TaskAwaiter<structReadData>);
-						State = -1;
-						awaited = true;
-					}
-					else
-					{
-						ReadResult = default(structReadData);
-						// With no device in Input, a command-2 round trip first supplies the read
-						// data. Otherwise Input is passed straight on. Both paths then issue
-						// command 35.
-						awaited = Input.device == null;
-						if (awaited)
-						{
-							awaiter = Driver.ExecuteCommandAsync((COMMAND)2, (SUB_COMMAND)0, null).GetAwaiter();
-							// If the fetch is still pending, the awaiter is stored and MoveNext
-							// returns. The builder calls MoveNext again with State 0 when the
-							// fetch completes.
-							if (!awaiter.IsCompleted)
-							{
-								State = 0;
-								Awaiter = awaiter;
-								ReadDataStateMachine stateMachine = this;
-								Builder.AwaitUnsafeOnCompleted(ref awaiter, ref stateMachine);
-								return;
-							}
-						}
-					}
-					if (awaited)
-					{
-						FetchResult = awaiter.GetResult();
-						ReadResult = FetchResult;
-						FetchResult = default(structReadData);
-						ReadResult = Driver.ReadDeviceData(ReadResult, (COMMAND)35, (SUB_COMMAND)0, null);
-					}
-					else
-					{
-						ReadResult = Driver.ReadDeviceData(Input, (COMMAND)35, (SUB_COMMAND)0, null);
-					}
-					// Throws InvalidCastException if the command-35 result holds any other type.
-					// The exception faults the returned task through SetException.
-					ModuleInfo = (MODULYINFO)ReadResult.dataObject;
-					StoragePath = ResourceStrings.jj(-103282520) + Driver.DataFolder + Driver.BuildFileName(TYPE_NAME_DT.DATE_TIME, ReadResult.souborDT.treeStructure) + ResourceStrings.jj(-103282504);
-					// The tree structure and the module data are each written only when present. A
-					// read that yields neither still returns ReadResult unchanged.
-					if (ReadResult.souborDT.treeStructure != null)
-					{
-						Driver.Navigation.DropTable(StoragePath, ResourceStrings.jj(-103266786));
-						Driver.Navigation.SaveTreeStructure(StoragePath, ReadResult.souborDT.treeStructure);
-					}
-					if (ModuleInfo.Data != null)
-					{
-						Driver.Navigation.DropTable(StoragePath, ResourceStrings.jj(-103282510));
-						Driver.Navigation.SaveSystemData(StoragePath, ReadResult.constParam, ((EntityFabric)ModuleInfo).Serialize().ToArray());
-					}
-					structReadData = ReadResult;
-				}
-				catch (Exception ex)
-				{
-					State = -2;
-					// Fields are cleared on both exits so a finished state machine holds no read
-					// data or path.
-					ReadResult = default(structReadData);
-					ModuleInfo = null;
-					StoragePath = null;
-					Builder.SetException(ex);
-					return;
-				}
-				State = -2;
-				ReadResult = default(structReadData);
-				ModuleInfo = null;
-				StoragePath = null;
-				Builder.SetResult(structReadData);
+				this.Navigation.DropTable(storagePath, ResourceStrings.jj(-103266786));
+				this.Navigation.SaveTreeStructure(storagePath, readResult.souborDT.treeStructure);
 			}
-
-			[DebuggerHidden]
-			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+			if (moduleInfo.Data != null)
 			{
+				this.Navigation.DropTable(storagePath, ResourceStrings.jj(-103282510));
+				this.Navigation.SaveSystemData(storagePath, readResult.constParam, ((EntityFabric)moduleInfo).Serialize().ToArray());
 			}
+			return readResult;
 		}
 
 		private sealed class DeviceEventHandlers
@@ -356,11 +268,11 @@ namespace App.Configuration
 			internal void PromptForDataObject()
 			{
 				bool flag = true;
-				dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd editDialog = new dje_qJUNE36TVWZ7XYLKMPVB7N9BBX989UPEH7WJK2T5UU8SXX5FGW7LA_ejd(Owner, ViewModes.WindowMode.Default, (string)EventArgs.DataObject, 1);
+				ValueEntryWindow editDialog = new ValueEntryWindow(Owner, ViewModes.WindowMode.Default, (string)EventArgs.DataObject, 1);
 				bool? flag2 = editDialog.ShowDialog();
 				if (flag2.GetValueOrDefault() == flag & flag2.HasValue)
 				{
-					EventArgs.DataObject = editDialog.result.hdi;
+					EventArgs.DataObject = editDialog.result.multiplier;
 					Return = EventReturn.YES;
 				}
 			}
@@ -478,7 +390,7 @@ namespace App.Configuration
 			{
 				bool flag = true;
 				string tiskni = string.Empty;
-				dje_q6NL2DRF2G6KKDQVHLWBEMS8U4T9MAUPPK874FTCNY6X2RNC8P48Q_ejd dateTimeDialog;
+				TimeSelectionWindow dateTimeDialog;
 				bool? flag2;
 				// The current device time is pre-filled only when the sender is an ElgasIIDriver.
 				// Otherwise the dialog opens with an empty string.
@@ -486,11 +398,11 @@ namespace App.Configuration
 				{
 					tiskni = Owner.FormatDateShort(((ElgasIIDriver)Sender).requestFactory.elgasIIDevice.TimeDevice.GetDateTime());
 				}
-				dateTimeDialog = new dje_q6NL2DRF2G6KKDQVHLWBEMS8U4T9MAUPPK874FTCNY6X2RNC8P48Q_ejd(Owner, true, tiskni);
+				dateTimeDialog = new TimeSelectionWindow(Owner, true, tiskni);
 				flag2 = dateTimeDialog.ShowDialog();
 				if (flag2.GetValueOrDefault() == flag & flag2.HasValue)
 				{
-					EventArgs.DataObject = dateTimeDialog.Result.cch;
+					EventArgs.DataObject = dateTimeDialog.Result.SelectedTime;
 					Return = EventReturn.YES;
 				}
 			}

@@ -10,6 +10,11 @@ namespace App.Configuration
     public sealed partial class MainWindow
     {
         /// <summary>
+        /// Set by OpenPageAsync: false when a page command starts, true when it failed.
+        /// </summary>
+        internal bool commandFailed;
+
+        /// <summary>
         /// What ParseField read from a text box: HasError when the text does not fit the kind,
         /// else Value holds it boxed as the type the callers cast it to.
         /// </summary>

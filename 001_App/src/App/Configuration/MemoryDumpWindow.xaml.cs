@@ -96,7 +96,7 @@ namespace App.Configuration
                     // Each request asks for at most 1024 bytes, so the length always fits the
                     // ushort field.
                     object[] test = new byte[][] { this.BuildReadCommand(position, (ushort)Math.Min(1024u, remaining)) };
-                    readData = await _core.ReadDataAsync(COMMAND.MEM_WRITE_ACTIVE_FIRMWARE, SUB_COMMAND.DEFAULT, test[0]);
+                    readData = await _core.ExecuteCommandAsync(COMMAND.MEM_WRITE_ACTIVE_FIRMWARE, SUB_COMMAND.DEFAULT, test[0]);
                     byte[] data = (byte[])readData.dataObject;
                     received = BitConverter.ToString(data).Replace('-', ' ');
                     this.OutputText.AppendText(string.Concat(this.FormatHexDump(received, position, true), Environment.NewLine));

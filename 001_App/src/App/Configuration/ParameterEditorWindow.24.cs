@@ -271,7 +271,7 @@ namespace App.Configuration
                         // Index and Flags are boxed because the command takes an object array.
                         commandArgs[1] = (object)Index;
                         commandArgs[2] = (object)Flags;
-                        awaiter = Owner.hostWindow.bkc((Telves.Comms.Core.Drivers.ElgasII.COMMAND)45, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)0, commandArgs).GetAwaiter();
+                        awaiter = Owner.hostWindow.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)45, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)0, commandArgs).GetAwaiter();
                         if (!awaiter.IsCompleted)
                         {
                             State = state = 0;

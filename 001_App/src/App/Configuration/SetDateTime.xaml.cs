@@ -131,7 +131,7 @@ namespace App.Configuration
                     object[] datetime = new object[1];
                     this.dateTimeFabric = new DATETIMEFabric(DateTime.Now);
                     datetime[0] = this.dateTimeFabric;
-                    await this.mainWindow.ReadDataAsync(ElgasII.COMMAND.ELGASII_COMMAND_TIMESTAMP_SET, ElgasII.SUB_COMMAND.ELGASII_SUB_COMMAND_0, datetime).ConfigureAwait(true);
+                    await this.mainWindow.ExecuteCommandAsync(ElgasII.COMMAND.ELGASII_COMMAND_TIMESTAMP_SET, ElgasII.SUB_COMMAND.ELGASII_SUB_COMMAND_0, datetime).ConfigureAwait(true);
                     await this.ReadTimestampAsync().ConfigureAwait(true);
                 }
                 if (sender == this.readButton)
@@ -143,7 +143,7 @@ namespace App.Configuration
                     object[] datetime = new object[1];
                     this.dateTimeFabric = new DATETIMEFabric(this.pickerControl.ParseDateFromText());
                     datetime[0] = this.dateTimeFabric;
-                    await this.mainWindow.ReadDataAsync(ElgasII.COMMAND.ELGASII_COMMAND_TIMESTAMP_SET, ElgasII.SUB_COMMAND.ELGASII_SUB_COMMAND_0, datetime).ConfigureAwait(true);
+                    await this.mainWindow.ExecuteCommandAsync(ElgasII.COMMAND.ELGASII_COMMAND_TIMESTAMP_SET, ElgasII.SUB_COMMAND.ELGASII_SUB_COMMAND_0, datetime).ConfigureAwait(true);
                     await this.ReadTimestampAsync().ConfigureAwait(true);
                 }
                 if (sender == this.startButton)
@@ -274,7 +274,7 @@ namespace App.Configuration
                             // catch stops the cycle.
                             time = this.nextTime.AddSeconds((double)(-(double)int.Parse(this.offsetTextBox.Text)));
                             datetime[0] = new DATETIMEFabric(time);
-                            await this.mainWindow.ReadDataAsync(ElgasII.COMMAND.ELGASII_COMMAND_TIMESTAMP_SET, ElgasII.SUB_COMMAND.ELGASII_SUB_COMMAND_0, datetime).ConfigureAwait(true);
+                            await this.mainWindow.ExecuteCommandAsync(ElgasII.COMMAND.ELGASII_COMMAND_TIMESTAMP_SET, ElgasII.SUB_COMMAND.ELGASII_SUB_COMMAND_0, datetime).ConfigureAwait(true);
                             this.counterLabel.Content = 
                                 TextLookup.Get(-103251443) + (++this.cycleCount) + TextLookup.Get(-103268089);
                             this.firstCycle = false;
@@ -297,7 +297,7 @@ namespace App.Configuration
                 }
                 if (sender == this.resetButton)
                 {
-                    await this.mainWindow.ReadDataAsync(ElgasII.COMMAND.ELGASII_COMMAND_INTERNAL_FILE_SAVE, 
+                    await this.mainWindow.ExecuteCommandAsync(ElgasII.COMMAND.ELGASII_COMMAND_INTERNAL_FILE_SAVE, 
                         ElgasII.SUB_COMMAND.ELGASII_SUB_COMMAND_0, null).ConfigureAwait(true);
                 }
                 // The start branch keeps the device between timer ticks, so it is not released
@@ -353,7 +353,7 @@ namespace App.Configuration
 
         internal async Task ReadTimestampAsync()
         {
-            structReadData structReadData = await this.mainWindow.ReadDataAsync(ElgasII.COMMAND.ELGASII_COMMAND_TIMESTAMP_GET, ElgasII.SUB_COMMAND.ELGASII_SUB_COMMAND_TIMESTAMP_6C, null).ConfigureAwait(true);
+            structReadData structReadData = await this.mainWindow.ExecuteCommandAsync(ElgasII.COMMAND.ELGASII_COMMAND_TIMESTAMP_GET, ElgasII.SUB_COMMAND.ELGASII_SUB_COMMAND_TIMESTAMP_6C, null).ConfigureAwait(true);
             this.readData = structReadData;
             // Expects the 6C timestamp response. Any other payload type throws on this cast.
             DateTime time = ((ElgasII.ReadData.ElgasIIReadTimestamp6CResponse)this.readData.dataObject).Time.GetDateTime();

@@ -121,7 +121,7 @@ namespace App.Configuration
             {
                 if (sender is COMMAND && (COMMAND)sender == COMMAND.read_param)
                 {
-                    structReadData readData = await this.mainWindow.ReadDataWithFlagAsync(default(structReadData), true);
+                    structReadData readData = await this.mainWindow.LoadModuleInfoAsync(default(structReadData), true);
                     readData = this.mainWindow.ReadDeviceData(readData, COMMAND.BLUETOOTH_READ_WIFI_MODUL, SUB_COMMAND.UNKNOW, null);
                     readData = this.mainWindow.ReadDeviceData(readData, COMMAND.read_AD, SUB_COMMAND.UNKNOW, null);
                     this.mainWindow.SetTreeStructure(readData.souborDT.treeStructure);
