@@ -19,6 +19,14 @@ namespace App.Configuration
         private static string settingThree;
         private static CultureInfo uiCulture;
 
+        /// <summary>
+        /// The settings table (MainWindow.ArchiveTable2) as MainWindow saves it: its file in
+        /// ConfigFolder, its table name and its language column.
+        /// </summary>
+        public static readonly string SettingsFileName = ResourceStrings.jj(-103254648);
+        public static readonly string SettingsTableName = ResourceStrings.jj(-103254619);
+        public static readonly string LanguageColumn = ResourceStrings.jj(-103280970);
+
         public static string GetSettingOne()
         {
             return settingOne;

@@ -361,7 +361,7 @@ namespace App.Configuration
                     memoryStream.Position = memoryStream.Length;
                     memoryStream.Write(buffer, 0, buffer.Length);
                     memoryStream = KeyManager.ClassKeyManager.CryptKeys.KryptujStream((Stream)memoryStream,
-                      ViewModes.ConfigKey);
+                      ViewModes.CryptKey);
                     // DataFolder is joined without a separator, so it has to end with one. This
                     // file is replaced on every MS save.
                     fileStream = new FileStream(this.DataFolder + "MaintenanseManagerData.dat",
@@ -425,7 +425,7 @@ namespace App.Configuration
         internal byte[][] ReadKeyBlocks()
         {
             // Closing the reader below also closes this stream.
-            var stream = this.LoadConfigFile2().Stream;
+            var stream = this.LoadConfigFile2().Content;
             var numArray = new byte[7][];
             for (var index = 0; index < numArray.Length; ++index)
                 numArray[index] = new byte[16];

@@ -477,9 +477,9 @@ namespace App.Configuration
             channel = ((ElgasIIDriver)DeviceDriver).GetChannel();
             // A tunnel is appended only when a device is selected and the driver has none.
             // device.Tag must hold a ZARIZENIDATA.
-            if (device != null && ((ElgasIIDriver)DeviceDriver).requestFactory.elgasIIDevice.Tunel == null)
+            if (SelectedNode != null && ((ElgasIIDriver)DeviceDriver).requestFactory.elgasIIDevice.Tunel == null)
             {
-                ((ElgasIIDriver)DeviceDriver).AppendTunel((ZARIZENIDATA)device.Tag);
+                ((ElgasIIDriver)DeviceDriver).AppendTunel((ZARIZENIDATA)SelectedNode.Tag);
             }
 
             return DeviceDriver;

@@ -203,7 +203,7 @@ namespace App.Configuration
                     return CommonCore.Properties.Resources.sDatumCas + @" (" + CommonCore.Properties.Resources.sNastaveni + @")";
                 case ViewModes.WIZZARD.DateTimeSourceCheck:
                     // The title depends on DateTimeSource2, not on the page alone.
-                    if (DateTimeSource2 == ViewModes.AnalogMode.Primary)
+                    if (DateTimeSource2 == ViewModes.DeviceKind.Primary)
                     {
                         return CommonCore.Properties.Resources.sDatumCas;
                     }

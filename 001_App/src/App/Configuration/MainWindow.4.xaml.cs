@@ -63,7 +63,7 @@ namespace App.Configuration
                     if (download.DeviceList.Items.Count > 0)
                     {
                         // The user area is read from the first device in the list only.
-                        var serialnumber = ((DeviceInfo2)download.DeviceList.Items[0]).Serial;
+                        var serialnumber = ((DeviceInfo3)download.DeviceList.Items[0]).Serial;
                         ReportBytes = download.ReadUserArea(serialnumber);
                         // The cursor is reset here only when a device was found. Otherwise
                         // InitializeOnDispatcher resets it after this call.

@@ -271,7 +271,7 @@ namespace App.Configuration {
             UpdateExportButton(false);
             UpdateHelpButtonVisibility();
             ExtraButton.Visibility = Visibility.Collapsed;
-            ExecuteAsync();
+            CheckForUpdateAsync();
             // Dropping onto DropPanel is enabled only for a jeTovarniKlic key.
             if (AHoHASP.HASP.HaspInfo.jeTovarniKlic) {
                 DropPanel.AllowDrop = true;

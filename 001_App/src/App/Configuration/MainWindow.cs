@@ -418,7 +418,7 @@ namespace App.Configuration
 
         internal void OnConnectClick(object sender, RoutedEventArgs e)
         {
-            this.ExecuteAsync();
+            this.CheckForUpdateAsync();
             this.ClickedSender = sender;
             this.HideOptionalPanels();
             // Remembered for the repeat timer. Reconnect and the F5 to F8 keys don't set it, so
@@ -429,7 +429,7 @@ namespace App.Configuration
 
         internal void OnReconnectClick(object sender, RoutedEventArgs e)
         {
-            this.ExecuteAsync();
+            this.CheckForUpdateAsync();
             this.HideOptionalPanels();
             this.OpenPageAsync(sender, ViewModes.ButtonAction.Connect, false);
         }
