@@ -422,7 +422,7 @@ namespace App.Configuration
 						{
 							for (int j = 0; j < dataTable.Rows.Count; j++)
 							{
-								StationEntry entry = new StationEntry(this.AppState, this);
+								StationTile entry = new StationTile(this.AppState, this);
 								entry.Time = dataTable.Rows[j].ItemArray[0].ToString();
 								entry.Name_station = dataTable.Rows[j].ItemArray[1].ToString();
 								entry.Serial_number = dataTable.Rows[j].ItemArray[2].ToString();

@@ -75,7 +75,7 @@ namespace App.Configuration
             }
         }
 
-        internal void OpenStoredPage(StationEntry station)
+        internal void OpenStoredPage(StationTile station)
         {
             if (Client.TableExists(station.stanice_CS, TextLookup.GetString(-103266786)))
             {
@@ -92,7 +92,7 @@ namespace App.Configuration
             this.AppState.ShowLogMessage(CommonCore.Properties.Resources.sNeobsahujeData);
         }
 
-        internal void OpenPageEditor(StationEntry station)
+        internal void OpenPageEditor(StationTile station)
         {
             if (Client.TableExists(station.stanice_CS, TextLookup.GetString(-103266786)))
             {
@@ -106,7 +106,7 @@ namespace App.Configuration
             this.AppState.ShowLogMessage(CommonCore.Properties.Resources.sNeobsahujeData);
         }
 
-        internal StackPanel BuildValuePanel(StationEntry station)
+        internal StackPanel BuildValuePanel(StationTile station)
         {
             StackPanel stackPanel = new StackPanel();
             BrushConverter brushConverter = new BrushConverter();
@@ -222,11 +222,11 @@ namespace App.Configuration
         }
         internal COMMAND GetCommand()
         {
-            CommandSelection selection = new CommandSelection();
-            selection.Owner = this;
-            selection.Command = COMMAND.RM_ZAKLAD;
+            CommandSelector selection = new CommandSelector();
+            selection.OwnerWindow = this;
+            selection.SelectedCommand = COMMAND.RM_ZAKLAD;
             Application.Current.Dispatcher.Invoke(new Action(selection.ReadSelectedCommand));
-            return selection.Command;
+            return selection.SelectedCommand;
         }
 
         internal SUB_COMMAND GetSubCommand()
