@@ -560,7 +560,7 @@ namespace App.Configuration
             bodacasu.casOd = new DATETIMEFabric(Constants.MIN_TIME_VALUE);
             bodacasu.casDo = new DATETIMEFabric(Constants.MAX_TIME_VALUE);
 
-            if (mainWindow.ayw?.ExtraCheck.IsChecked == true)
+            if (mainWindow.MaintenancePanel?.ExtraCheck.IsChecked == true)
             {
                 TimeRangeDialog interval = new TimeRangeDialog(mainWindow, false);
                 if (interval.ShowDialog() == true && interval.Selection.Mode == ViewModes.ArchiveRange.Custom)
@@ -574,7 +574,7 @@ namespace App.Configuration
             {
                 if (HaspInfo.jeTovarniKlic)
                 {
-                    if (mainWindow.ayw?.OptionTwoCheck.IsChecked == true || mainWindow.ayw?.OptionThreeCheck.IsChecked == true || (int)HaspInfo.RoleKlic == FactoryRoleId)
+                    if (mainWindow.MaintenancePanel?.OptionTwoCheck.IsChecked == true || mainWindow.MaintenancePanel?.OptionThreeCheck.IsChecked == true || (int)HaspInfo.RoleKlic == FactoryRoleId)
                     {
                         // The last matching rule wins. Default is 2 decimals; OptionTwo gives 6;
                         // OptionThree overrides that to 4; role FactoryRoleId overrides both to 6.
@@ -582,11 +582,11 @@ namespace App.Configuration
                         byte b = 2;
 
 
-                        if (mainWindow.ayw?.OptionTwoCheck.IsChecked == true)
+                        if (mainWindow.MaintenancePanel?.OptionTwoCheck.IsChecked == true)
                         {
                             b = 6;
                         }
-                        if (mainWindow.ayw?.OptionThreeCheck.IsChecked == true)
+                        if (mainWindow.MaintenancePanel?.OptionThreeCheck.IsChecked == true)
                         {
                             b = 4;
                         }

@@ -966,5 +966,26 @@ namespace App.Configuration {
             
             SYSTEMOVE_VELICNY_2 = 11,
         }
+        
+        /// <summary>
+        /// The map section the editor was opened for (the caller's tab index); the members are in
+        /// the order the switches over it list them.
+        /// </summary>
+        public enum ValueKind {
+            
+            Value = 0,
+            
+            DataArchive = 1,
+            
+            BinaryValue = 2,
+            
+            DailyArchive = 3,
+            
+            MonthlyArchive = 4,
+            
+            BinaryTime = 5,
+            
+            Parameter = 6,
+        }
     }
 }
