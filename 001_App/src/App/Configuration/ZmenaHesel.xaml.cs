@@ -50,13 +50,13 @@ namespace App.Configuration
             PasswordTextBox.Visibility = Visibility.Hidden;
             ActivateButton.Visibility = Visibility.Hidden;
             // Session 999 is shown with the sNikdo text instead of a number.
-            if ((int)WMain.Session.bxu == 999)
+            if ((int)WMain.Session.PasswordId == 999)
             {
                 LoggedAsLabel.Content = CommonCore.Properties.Resources.sLoggedAs + " " + CommonCore.Properties.Resources.sNikdo;
             }
             else
             {
-                LoggedAsLabel.Content = CommonCore.Properties.Resources.sLoggedAs + " " + WMain.Session.bxu.ToString();
+                LoggedAsLabel.Content = CommonCore.Properties.Resources.sLoggedAs + " " + WMain.Session.PasswordId.ToString();
             }
             int j;
             FillPasswordLevels();
@@ -71,10 +71,10 @@ namespace App.Configuration
             // Sessions 801–810 are administrator logins. Login 801 sees items 0–9 and the first
             // item of each other group. Other administrator logins see their own item and those
             // first items.
-            if ((int)WMain.Session.bxu > 800 && (int)WMain.Session.bxu < 811)
+            if ((int)WMain.Session.PasswordId > 800 && (int)WMain.Session.PasswordId < 811)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaAdmin;
-                if ((int)WMain.Session.bxu == 801)
+                if ((int)WMain.Session.PasswordId == 801)
                 {
                     // The fixed indexes rely on each FillComboItems call adding ten items in call
                     // order, so group k starts at index 10*k.
@@ -91,7 +91,7 @@ namespace App.Configuration
                     // Selects the item whose Tag equals the session ID. If no Tag matches, the
                     // selection stays at 0 from FillPasswordLevels.
                     for (int i = 0; i < PasswordLevelCombo.Items.Count; i++)
-                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.bxu)
+                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.PasswordId)
                         {
                             ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
                             PasswordLevelCombo.SelectedIndex = i;
@@ -105,10 +105,10 @@ namespace App.Configuration
             }
             // Login 811 sees the whole service group, 811–820. Other service logins see only their
             // own item. The three user groups below follow the same pattern.
-            if ((int)WMain.Session.bxu > 810 && (int)WMain.Session.bxu < 821)
+            if ((int)WMain.Session.PasswordId > 810 && (int)WMain.Session.PasswordId < 821)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaServis;
-                if ((int)WMain.Session.bxu == 811)
+                if ((int)WMain.Session.PasswordId == 811)
                 {
                     for (int i = 10; i < 20; i++)
                         ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
@@ -117,17 +117,17 @@ namespace App.Configuration
                 else
                 {
                     for (int i = 0; i < PasswordLevelCombo.Items.Count; i++)
-                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.bxu)
+                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.PasswordId)
                         {
                             ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
                             PasswordLevelCombo.SelectedIndex = i;
                         }
                 }
             }
-            if ((int)WMain.Session.bxu > 820 && (int)WMain.Session.bxu < 831)
+            if ((int)WMain.Session.PasswordId > 820 && (int)WMain.Session.PasswordId < 831)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaUziv1;
-                if ((int)WMain.Session.bxu == 821)
+                if ((int)WMain.Session.PasswordId == 821)
                 {
                     for (int i = 20; i < 30; i++)
                         ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
@@ -136,17 +136,17 @@ namespace App.Configuration
                 else
                 {
                     for (int i = 0; i < PasswordLevelCombo.Items.Count; i++)
-                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.bxu)
+                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.PasswordId)
                         {
                             ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
                             PasswordLevelCombo.SelectedIndex = i;
                         }
                 }
             }
-            if ((int)WMain.Session.bxu > 830 && (int)WMain.Session.bxu < 841)
+            if ((int)WMain.Session.PasswordId > 830 && (int)WMain.Session.PasswordId < 841)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaUziv2;
-                if ((int)WMain.Session.bxu == 831)
+                if ((int)WMain.Session.PasswordId == 831)
                 {
                     for (int i = 30; i < 40; i++)
                         ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
@@ -155,17 +155,17 @@ namespace App.Configuration
                 else
                 {
                     for (int i = 0; i < PasswordLevelCombo.Items.Count; i++)
-                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.bxu)
+                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.PasswordId)
                         {
                             ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
                             PasswordLevelCombo.SelectedIndex = i;
                         }
                 }
             }
-            if ((int)WMain.Session.bxu > 840 && (int)WMain.Session.bxu < 851)
+            if ((int)WMain.Session.PasswordId > 840 && (int)WMain.Session.PasswordId < 851)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaUziv3;
-                if ((int)WMain.Session.bxu == 841)
+                if ((int)WMain.Session.PasswordId == 841)
                 {
                     for (int i = 40; i < 50; i++)
                         ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
@@ -174,7 +174,7 @@ namespace App.Configuration
                 else
                 {
                     for (int i = 0; i < PasswordLevelCombo.Items.Count; i++)
-                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.bxu)
+                        if (Convert.ToUInt16(((ComboBoxItem)PasswordLevelCombo.Items[i]).Tag) == WMain.Session.PasswordId)
                         {
                             ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
                             PasswordLevelCombo.SelectedIndex = i;
@@ -337,8 +337,8 @@ namespace App.Configuration
                             WMain.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
                         }
                         // Resets the settings when the session's own ID receives a password
-                        // different from WMain.Session.bxt.
-                        if ((heslo != WMain.Session.bxt) && (id == WMain.Session.bxu))
+                        // different from WMain.Session.Password.
+                        if ((heslo != WMain.Session.Password) && (id == WMain.Session.PasswordId))
                             WMain.ResetSettingsDefaults();
                     }
                 }
@@ -457,7 +457,7 @@ namespace App.Configuration
                 // it was.
                 if (cMHeslo.ShowDialog() == true)
                 {
-                    DataRowExtensions.SetField<string>(DataTables[SeletedTab()].Rows[DataGrids[SeletedTab()].Items.IndexOf(DataGrids[SeletedTab()].SelectedItem)], CommonCore.Properties.Resources.sHeslo, cMHeslo.Result.jtl);
+                    DataRowExtensions.SetField<string>(DataTables[SeletedTab()].Rows[DataGrids[SeletedTab()].Items.IndexOf(DataGrids[SeletedTab()].SelectedItem)], CommonCore.Properties.Resources.sHeslo, cMHeslo.Result.Password);
                 }
             }
         }
