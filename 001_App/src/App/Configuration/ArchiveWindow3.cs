@@ -527,8 +527,8 @@ namespace App.Configuration
 
         private void OnExtraSettingsClick(object sender, RoutedEventArgs e)
         {
-            mainWindow.aza = new NotificationWindow(mainWindow);
-            mainWindow.aza.Show();
+            mainWindow.NotificationPanel = new NotificationWindow(mainWindow);
+            mainWindow.NotificationPanel.Show();
         }
 
         private void OnModuleFilterChanged(object sender, SelectionChangedEventArgs e)
@@ -2438,9 +2438,9 @@ namespace App.Configuration
         /// </summary>
         internal void ShowResult(string s, DataGrid grid)
         {
-            if (mainWindow.aza != null)
+            if (mainWindow.NotificationPanel != null)
             {
-                mainWindow.aza.messageTextBox.Text = s;
+                mainWindow.NotificationPanel.messageTextBox.Text = s;
             }
             else
             {

@@ -149,7 +149,7 @@ namespace App.Configuration
 			SetTextWithLimit(SimNumberBox, modem.ModemCisloSIM);
 			ValueBox625.Text = modem.ListeningPort.ToString();
 
-			hostWindow.bpu(ChoiceBox669, CommonParam.Dict_Vazby(CreateComboItems(0, modem)));
+			hostWindow.FillComboBox(ChoiceBox669, CommonParam.Dict_Vazby(CreateComboItems(0, modem)));
 			// If the combo is empty, the loop body never runs and no item is selected.
 			for (int i = 0; i < ChoiceBox669.Items.Count; i++)
 			{
@@ -163,7 +163,7 @@ namespace App.Configuration
 				}
 				FindAddressItem(ChoiceBox669, modem.AdresaVstBituOvlModemu);
 			}
-			hostWindow.bpu(ChoiceBox671, CommonParam.Dict_Vazby(CreateComboItems(1, modem)));
+			hostWindow.FillComboBox(ChoiceBox671, CommonParam.Dict_Vazby(CreateComboItems(1, modem)));
 			for (int i = 0; i < ChoiceBox671.Items.Count; i++)
 			{
 				// With no linked output bit, the first item is selected.

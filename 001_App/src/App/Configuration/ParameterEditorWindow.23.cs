@@ -467,7 +467,7 @@ namespace App.Configuration
                 // && binds tighter than ||, so this block runs when ComponentToggleNine is checked
                 // for any object type, or when the access level is automatic and the selected
                 // object is a counter.
-                if (ComponentToggleNine.IsChecked == true || hostWindow.baa == ViewModes.AccessLevel.Automaticky && SelectedObject.Typ == TYP.CITAC)
+                if (ComponentToggleNine.IsChecked == true || hostWindow.CurrentAccess == ViewModes.AccessLevel.Automaticky && SelectedObject.Typ == TYP.CITAC)
                 {
                     if (end.SelectedIndex == 0)
                     {
@@ -556,7 +556,7 @@ namespace App.Configuration
                 if (SelectedObject.Typ == TYP.IMPULSY_VYST) this.LoadImpulseParameter((IMPVYSTUPDATA)SelectedObject);
                 if (SelectedObject.Typ == TYP.ANALOG)       this.LoadAnalogParameter((ANALOGDATA)SelectedObject);
                 // The equation button is updated only at the standard access level.
-                if (hostWindow.baa == ViewModes.AccessLevel.Standard) UpdateEquationButton();
+                if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Standard) UpdateEquationButton();
                 ((ComboBox)sender).SelectionChanged += this.OnSelectionChanged;
             }
 

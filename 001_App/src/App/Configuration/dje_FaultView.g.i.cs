@@ -25,7 +25,7 @@ namespace App.Configuration {
         }
         
         private void OnWindowClosed(object sender, global::System.EventArgs e) {
-            this.mainWindow.aza = null;
+            this.mainWindow.NotificationPanel = null;
         }
         
         /// <summary>
