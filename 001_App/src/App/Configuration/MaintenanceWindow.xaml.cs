@@ -90,8 +90,8 @@ namespace App.Configuration {
         /// <param name="e">Event data</param>
         private void OnMainTabsSelectionChanged( object sender, SelectionChangedEventArgs e ) {
             if( MainTabs.SelectedItem == ExtensionTab ) {
-                mainWindow.LicenseView = new LicenseWindow( mainWindow );
-                ExtensionTab.Content   = mainWindow.LicenseView.Content;
+                mainWindow.LicensePanel = new LicenseWindow( mainWindow );
+                ExtensionTab.Content   = mainWindow.LicensePanel.Content;
             }
         }
         private void OnShowPasswordChecked( object sender, RoutedEventArgs e ) {

@@ -38,7 +38,7 @@ namespace App.Configuration
             
            // Disabled entries are hidden only while ExtraOptionCheck is checked. With no
            // MaintenanceView, null never equals true, so disabled entries stay visible and greyed.
-           if (hostWindow.MaintenanceView?.ExtraOptionCheck.IsChecked == isMenu)
+           if (hostWindow.MaintenancePanel?.ExtraCheck.IsChecked == isMenu)
                 if (!mn.IsEnabled)
                     mn.Visibility = Visibility.Collapsed;
 

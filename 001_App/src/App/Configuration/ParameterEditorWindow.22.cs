@@ -70,7 +70,7 @@ namespace App.Configuration
 					structReadData secondResult = await this.ReadDataAsync(this.Items);
 					if ((TYPEERRORCOMMUNICATION)secondResult.dataObject == TYPEERRORCOMMUNICATION.NoError)
 					{
-						if (this.hostWindow.Mode == ViewModes.AccessLevel.PSEUDOCISTIC)
+						if (this.hostWindow.CurrentAccess == ViewModes.AccessLevel.PSEUDOCISTIC)
 						{
 							this.LoadAnalogItems();
 							this.DeviceList.SelectedIndex = this.DeviceList.Items.Count - 1;

@@ -1199,7 +1199,7 @@ namespace App.Configuration
 
             if (counterCount < 2)
             {
-                this.hostWindow.ShowInfo(CommonCore.Properties.Resources.sPodminkyVymenaCitacu);
+                this.hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPodminkyVymenaCitacu);
                 return;
             }
 
@@ -1250,7 +1250,7 @@ namespace App.Configuration
 
             Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog();
             dialog.InitialDirectory = this.hostWindow.ParameterDirectory;
-            dialog.FileName = this.hostWindow.BuildFileName((Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)3, this.hostWindow.DeviceInfo);
+            dialog.FileName = this.hostWindow.BuildFileName((Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)3, this.hostWindow.CurrentStructure);
             if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && this.hostWindow.LastParameterFile != string.Empty)
             {
                 dialog.InitialDirectory = Path.GetDirectoryName(this.hostWindow.LastParameterFile);

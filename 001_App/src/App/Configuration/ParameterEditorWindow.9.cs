@@ -175,7 +175,7 @@ namespace App.Configuration
                 }
 
                 //Aktualizuje visualizaci seznamu
-                if (hostWindow.UserAccess == ViewModes.AccessLevel.Manager)
+                if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Manager)
                 {
                     // Only the manager level updates the tree label. ObjectTree.SelectedItem must
                     // be a TreeViewItem whose Header is a StackPanel with a TextBlock at index 1.
@@ -303,7 +303,7 @@ namespace App.Configuration
 
                 // The metrology lock applies here only to channel binary inputs, and not when
                 // UserAccess is 0.
-                if (((ListView)sender).SelectedItem != null && item.GetActive() && typ == E.TYP.BINARNI_VSTUP_KANALU && hostWindow.UserAccess != 0)
+                if (((ListView)sender).SelectedItem != null && item.GetActive() && typ == E.TYP.BINARNI_VSTUP_KANALU && hostWindow.CurrentAccess != 0)
                 {
                     SetDetailState(false, Visibility.Visible, CommonCore.Properties.Resources.seditInMetrology);
                 }

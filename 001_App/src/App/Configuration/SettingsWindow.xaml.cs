@@ -104,7 +104,7 @@ namespace App.Configuration
 			internal void ResetSelection()
 			{
 				mainWindow.ActiveDriver       = null;
-				mainWindow.PelmelioDevice    = null;
+				mainWindow.ElgasDevice    = null;
 				
 				mainWindow.StatusPanel.Visibility = Visibility.Collapsed;
 				
