@@ -35,8 +35,8 @@ namespace App.Configuration
             if (deviceData != null && deviceData.InformaceZabezpeceniPristroj != null)
                 Application.Current.Dispatcher.Invoke(new Action(() => { sProgramVersion = GetProgramVersion(); }));
 
-            // Kept in a field. The progress update below reads e2, not e.
-            e2 = e;
+            // Kept in a field. The progress update below reads progressArgs, not e.
+            progressArgs = e;
 
             // Reset on every event. Only the non-WAIT error and warning types set it back to true.
             ErrorTimer = false;
@@ -175,9 +175,9 @@ namespace App.Configuration
                             // pending input and rendering go first.
                             LoadProgress.Dispatcher.Invoke(new Action(() =>
                             {
-                                LoadProgress.Value = (double)(e2.DataObject as ProgressInfo).ActualStep;
-                                LoadProgress.Maximum = (double)(e2.DataObject as ProgressInfo).TotalSteps;
-                                StatusLabel.Content = (e2.DataObject as ProgressInfo).Action + " " + (e2.DataObject as ProgressInfo).Detail;
+                                LoadProgress.Value = (double)(progressArgs.DataObject as ProgressInfo).ActualStep;
+                                LoadProgress.Maximum = (double)(progressArgs.DataObject as ProgressInfo).TotalSteps;
+                                StatusLabel.Content = (progressArgs.DataObject as ProgressInfo).Action + " " + (progressArgs.DataObject as ProgressInfo).Detail;
                             }), DispatcherPriority.Background);
                         }
                         break;

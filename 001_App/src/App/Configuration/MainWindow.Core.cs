@@ -15,6 +15,17 @@ namespace App.Configuration
         internal bool commandFailed;
 
         /// <summary>
+        /// HandleCommunicationEvent: true for a plain (non-WAIT) error or warning, which shows
+        /// message boxes; WAIT events only update the status.
+        /// </summary>
+        private bool ErrorTimer;
+
+        /// <summary>
+        /// The wrong-key warning shows once; HandleCommunicationEvent clears this after showing it.
+        /// </summary>
+        private bool showWrongKeyMessage = true;
+
+        /// <summary>
         /// What ParseField read from a text box: HasError when the text does not fit the kind,
         /// else Value holds it boxed as the type the callers cast it to.
         /// </summary>
