@@ -73,7 +73,7 @@ namespace App.Configuration
             }
 
             shell.AppDomainName = AppDomain.CurrentDomain.FriendlyName;
-            SplashWindow splash = new SplashWindow();
+            ExportProgressWindow splash = new ExportProgressWindow();
             // Any other application name keeps the splash's default image.
             if (shell.AppDomainName == ViewModes.ApplicationNames[1])
                 splash.previewImage.Source = shell.LoadBitmap("pack://application:,,,/Resources/SplashGT.png");
