@@ -31,7 +31,7 @@ namespace App.Configuration
             LoadPackets();
 
             // The list scrolls to the last packet and then back to the first, so the first packet
-            // ends up selected. Each change raises SelectionChanged, which leaves lastLog at 0.
+            // ends up selected. Each change raises SelectionChanged, which leaves Preferences.Number at 0.
             // With zero or one packet, nothing is selected and the count stays blank.
             if (PacketList.Items.Count > 1)
             {
@@ -73,7 +73,7 @@ namespace App.Configuration
 
                 item.Index = i;
                 item.Key = content[0];
-                item.Line = content[2];
+                item.Value = content[2];
 
                 item.Title = content[1];
 
@@ -140,7 +140,7 @@ namespace App.Configuration
         private void PacketList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             int index = 0;
-            // A cleared selection (-1) is stored as 0, so lastLog always holds a non-negative
+            // A cleared selection (-1) is stored as 0, so Preferences.Number always holds a non-negative
             // index.
             if (PacketList.SelectedIndex == -1)
             {
@@ -150,7 +150,7 @@ namespace App.Configuration
             {
                 index = PacketList.SelectedIndex;
             }
-            _parent.Preferences.lastLog = index;
+            _parent.Preferences.Number = index;
             SelectionLabel.Content = "#" + index;
         }
     }

@@ -26,6 +26,11 @@ namespace App.Configuration
         private bool showWrongKeyMessage = true;
 
         /// <summary>
+        /// The protocol log viewer SettingsWindow opens; at most one is open at a time.
+        /// </summary>
+        internal LogDlg ProtocolViewer;
+
+        /// <summary>
         /// What ParseField read from a text box: HasError when the text does not fit the kind,
         /// else Value holds it boxed as the type the callers cast it to.
         /// </summary>

@@ -103,7 +103,7 @@ namespace App.Configuration
                     break;
                 case TYP.SMSCTRACC:
                     SMSCTRMAPADATA pe = (SMSCTRMAPADATA)item;
-                    SmsCounterMappingWindow phem = new SmsCounterMappingWindow(hostWindow, ref pe);
+                    SmsCtrProfilesWindow phem = new SmsCtrProfilesWindow(hostWindow, ref pe);
                     result = phem.ShowDialog();
                     if (result == true)
                     {
@@ -303,22 +303,22 @@ namespace App.Configuration
             bool? result = dialog.ShowDialog();
             if (result == true)
             {
-                CalorificHeatBox.Text = dialog.Result.Text;
+                CalorificHeatBox.Text = dialog.Result.Value;
                 // The entered value is changed from the default unit into the stored unit as value
                 // / digit + offset. For example, 36 with digit 3.6 and offset 0 is stored as 10.
-                Tree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ParseValue(CalorificHeatBox, ViewModes.FieldKind.Decimal).Value / Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]);
+                Tree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ParseField(CalorificHeatBox, ViewModes.FieldKind.Decimal).Value / Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]);
             }
         }
 
         private void EditSecondaryValue(object sender, RoutedEventArgs e)
         {
-            DensityDialog dialog = new DensityDialog(CalorificValueBox.Text, this, hostWindow);
+            DensityConversionWindow dialog = new DensityConversionWindow(CalorificValueBox.Text, this, hostWindow);
             bool? result = dialog.ShowDialog();
             if (result == true)
             {
-                CalorificValueBox.Text = dialog.Result.Text;
+                CalorificValueBox.Text = dialog.Result.ResultText;
                 // Density is stored as entered, with no unit change.
-                Tree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ParseValue(CalorificValueBox, ViewModes.FieldKind.Decimal).Value);
+                Tree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ParseField(CalorificValueBox, ViewModes.FieldKind.Decimal).Value);
             }
         }
 

@@ -221,7 +221,7 @@ namespace App.Configuration {
         }
         
         private void OnEditFormulaClick(object sender, System.Windows.RoutedEventArgs e) {
-            ExpressionEditorWindow dialog = new ExpressionEditorWindow(this.hostWindow);
+            EquationWizardWindow dialog = new EquationWizardWindow(this.hostWindow);
             // ShowDialog returns a nullable bool, so comparing with true treats both false and
             // null as a cancel. On cancel the formula is set from dialog.expression rather than
             // left as it was. In both branches SelectedObject must be a ROVNICEDATA, otherwise the

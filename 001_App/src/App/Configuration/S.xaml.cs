@@ -637,7 +637,7 @@ namespace App.Configuration
         /// </summary>
         private void OnTextViewClick(object sender, RoutedEventArgs e)
         {
-            TextViewerWindow Prohlizec = new TextViewerWindow(mainWindow, false)
+            CompressibilityWindow Prohlizec = new CompressibilityWindow(mainWindow, false)
             {
                 optionsPanel = { Visibility = Visibility.Collapsed },
                 tableGrid = { Visibility = Visibility.Collapsed },

@@ -507,7 +507,7 @@ namespace App.Configuration
 					mainWindow.ProtocolViewer.Close();
 				}
 				
-				mainWindow.ProtocolViewer = new ProtocolViewWindow(mainWindow, pathTextBox.Text);
+				mainWindow.ProtocolViewer = new LogDlg(mainWindow, pathTextBox.Text);
 				
 				mainWindow.ProtocolViewer.Show();
 				
@@ -946,7 +946,7 @@ namespace App.Configuration
 				pathTextBox.Text    = path;
 				pathTextBox.ToolTip = mainWindow.CreateErrorBanner(path);
 				
-				mainWindow.Preferences.LastFilePath = path;
+				mainWindow.Preferences.Text = path;
 			}
 			
 			private void TextChangedTextBlock(object sender, TextChangedEventArgs e)
