@@ -49,7 +49,7 @@ namespace App.Configuration
                     }
                     // The flag alone allows any count; otherwise active rows must not exceed
                     // NumberOfUse. With 5 active and NumberOfUse 4 the read is refused.
-                    bool isAllowed = HaspInfo.jeTovarniKlic || !(activeCount > AppState.deviceInfo.NumberOfUse);
+                    bool isAllowed = HaspInfo.jeTovarniKlic || !(activeCount > AppState.CurrentUserIp.NumberOfUse);
                     if (isAllowed)
                     {
                         // Only rows whose ActiveTimer is exactly 1 yield a station, in table
@@ -120,7 +120,7 @@ namespace App.Configuration
             }
             catch (Exception exception)
             {
-                AppState.HandleException(exception, true);
+                AppState.HandleNackError(exception, true);
             }
         }
         #endregion

@@ -29,7 +29,7 @@ namespace App.Configuration
         /// <param name="action">pozadovana akce</param>
         /// <param name="openInWindow">otevrit v samostatnem okne</param>
         /// <returns>vraci task</returns>
-        private async Task OpenPageAsync(object sender, ViewModes.ButtonAction action, bool openInWindow)
+        internal async Task OpenPageAsync(object sender, ViewModes.ButtonAction action, bool openInWindow)
         {
             try
             {
