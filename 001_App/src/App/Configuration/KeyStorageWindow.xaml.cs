@@ -126,7 +126,7 @@ namespace App.Configuration
                         getDekrypto.Write(read, 0, (int)stream.Length);
                         stream.Close();
 
-                        KeyPasswordDialog passwordDialog = new KeyPasswordDialog(mainWindow); passwordDialog.ShowDialog();
+                        VersionLogin passwordDialog = new VersionLogin(mainWindow); passwordDialog.ShowDialog();
                         if (passwordDialog.DialogResult == true)
                         {
                             byte[][] keyManager = ClassKeyManager.CryptKeys.DekryptujStreamKlicu(getDekrypto, passwordDialog.result.Password);
@@ -149,7 +149,7 @@ namespace App.Configuration
                 }
                 else
                 {
-                    KeyPasswordDialog passwordDialog = new KeyPasswordDialog(mainWindow); passwordDialog.ShowDialog();
+                    VersionLogin passwordDialog = new VersionLogin(mainWindow); passwordDialog.ShowDialog();
                     if (passwordDialog.DialogResult == true)
                     {
                         if (el.StoragePassword == passwordDialog.result.Password) ShowLoadedKeys(mainWindow.ReadKeyBlocks());

@@ -315,7 +315,7 @@ namespace App.Configuration
             var password = string.Empty;
             if (interactive)
             {
-                var passwordWindow = new PasswordEntryWindow(this);
+                var passwordWindow = new VersionLogin(this);
                 bool? nullable = passwordWindow.ShowDialog();
                 if (nullable.GetValueOrDefault() == flag && nullable.HasValue)
                     password = passwordWindow.result.Password;
