@@ -218,7 +218,7 @@ namespace App.Configuration
                 if (showAreBeta)
                 {
                     StatusText.Inlines.Clear();
-                    _ = StatusText.Inlines.Add(new Run(@"Keys are new and don't have password or master keys! Data are loss. It's BETA version") { Foreground = Brushes.Black });
+                    StatusText.Inlines.Add(new Run(@"Keys are new and don't have password or master keys! Data are loss. It's BETA version") { Foreground = Brushes.Black });
                 }
                 else if (HaspInfo.jeTovarniKlic)
                 {
@@ -307,7 +307,7 @@ namespace App.Configuration
         internal string FormatKeyStatus(string k)
         {
             string vystup;
-            if (k == Properties.Resources.swNeni)
+            if (k == CommonCore.Properties.Resources.swNeni)
             {
                 vystup = CommonCore.Properties.Resources.sNedostupne;
             }
@@ -325,7 +325,7 @@ namespace App.Configuration
         {
             string vystup;
             // Unlike keys, an empty password also counts as unavailable.
-            if ((k == string.Empty) || (k == Properties.Resources.swNeni)) { vystup = CommonCore.Properties.Resources.sNedostupne; }
+            if ((k == string.Empty) || (k == CommonCore.Properties.Resources.swNeni)) { vystup = CommonCore.Properties.Resources.sNedostupne; }
             else if (mainWindow.IsFeatureEnabled(ViewModes.FeatureKind.Developer)) { vystup = k; }
             else { vystup = CommonCore.Properties.Resources.sOK; }
             return vystup;
@@ -494,7 +494,7 @@ namespace App.Configuration
             }
             else
             {
-                mainWindow.ShowLogMessage(Properties.Resources.sChybnyVstup);
+                mainWindow.ShowLogMessage(CommonCore.Properties.Resources.sChybnyVstup);
             }
         }
     }

@@ -143,7 +143,7 @@ namespace App.Configuration
             {
                 ViewModes.ConfigData el = mainWindow.LoadConfigFile2();
                 // An empty stored password loads the key blocks without asking.
-                if (el.StoragePassword == System.String.Empty)
+                if (el.Footer == System.String.Empty)
                 {
                     ShowLoadedKeys(mainWindow.ReadKeyBlocks());
                 }
@@ -152,7 +152,7 @@ namespace App.Configuration
                     VersionLogin passwordDialog = new VersionLogin(mainWindow); passwordDialog.ShowDialog();
                     if (passwordDialog.DialogResult == true)
                     {
-                        if (el.StoragePassword == passwordDialog.result.Password) ShowLoadedKeys(mainWindow.ReadKeyBlocks());
+                        if (el.Footer == passwordDialog.result.Password) ShowLoadedKeys(mainWindow.ReadKeyBlocks());
                         else mainWindow.ShowLogMessage(Properties.Resources.sSpatneHesloKlice);
                     }
                 }
@@ -183,16 +183,16 @@ namespace App.Configuration
                     {
                         if (ApplyToAllCheck.IsChecked == true)
                         {
-                            mainWindow.ModePanel.ConnectButton.IsEnabled = false;
+                            mainWindow.ModePanel.connectButton.IsEnabled = false;
                             // With the option on, connecting is blocked and the tooltip gives the
                             // reason; turning it off re-enables connect and names the protocol it
                             // works with.
-                            mainWindow.ModePanel.ConnectButton.ToolTip = mainWindow.CreateErrorBanner(Properties.Resources.sNelzePripojit);
+                            mainWindow.ModePanel.connectButton.ToolTip = mainWindow.CreateErrorBanner(Properties.Resources.sNelzePripojit);
                         }
                         else
                         {
-                            mainWindow.ModePanel.ConnectButton.IsEnabled = true;
-                            mainWindow.ModePanel.ConnectButton.ToolTip = mainWindow.CreateErrorBanner(System.String.Format(Properties.Resources.sFungujePro, CommonParam.dejNazevPelmelioProtokol(mainWindow.OemVersion)));
+                            mainWindow.ModePanel.connectButton.IsEnabled = true;
+                            mainWindow.ModePanel.connectButton.ToolTip = mainWindow.CreateErrorBanner(System.String.Format(Properties.Resources.sFungujePro, CommonParam.dejNazevPelmelioProtokol(mainWindow.OemVersion)));
                         }
                     }
                 }
@@ -565,7 +565,7 @@ namespace App.Configuration
                 {
                     if (HasAvailableDevices())
                     {
-                        DeviceListWindow deviceList = new DeviceListWindow(DeviceIds, mainWindow); deviceList.ShowDialog();
+                        DeviceKeysWindow deviceList = new DeviceKeysWindow(DeviceIds, mainWindow); deviceList.ShowDialog();
                     }
                 }
             }
@@ -900,7 +900,7 @@ namespace App.Configuration
                     KeyEntryWindow window = new KeyEntryWindow(mainWindow, nvm);
                     if (window.ShowDialog() == Switch)
                     {
-                        keyTable.Rows[KeyGrid.Items.IndexOf(KeyGrid.SelectedItem)].SetField<string>("Hex", window.Result.HexValue);
+                        keyTable.Rows[KeyGrid.Items.IndexOf(KeyGrid.SelectedItem)].SetField<string>("Hex", window.Result.Key);
                         KeyGrid.ItemsSource = new DataView(keyTable);
                     }
                 }

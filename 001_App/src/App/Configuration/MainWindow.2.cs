@@ -351,7 +351,7 @@ namespace App.Configuration
                 {
                     // The password is written into an 11-byte buffer and then cut to 10 bytes.
                     // Those 10 bytes go at the end of the plain text before it is encrypted with
-                    // ConfigKey, so the password sits inside the encrypted file.
+                    // CryptKey, so the password sits inside the encrypted file.
                     buffer = new byte[11];
                     Telves.Comms.Core.DataFabric.EntityFabric.StringToArray(password, buffer,
                       this.GetTreeEncoding());

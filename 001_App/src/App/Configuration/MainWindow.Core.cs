@@ -31,6 +31,12 @@ namespace App.Configuration
         internal LogDlg ProtocolViewer;
 
         /// <summary>
+        /// Set by KeyStorageWindow: true while the built-in PGP key is in use (a source with no
+        /// key file), false while a key file is.
+        /// </summary>
+        internal bool DefaultKeyActive;
+
+        /// <summary>
         /// What ParseField read from a text box: HasError when the text does not fit the kind,
         /// else Value holds it boxed as the type the callers cast it to.
         /// </summary>
