@@ -38,7 +38,7 @@ namespace App.Configuration
 
          // With PocetCidelIB0 at two or more, port one is unavailable, so port two is preselected
          // and the tooltip on port one shows why.
-         if (mainWindow.MainDetail.dqk.PocetCidelIB0 >= 2)
+         if (mainWindow.MainDetail.Tree.PocetCidelIB0 >= 2)
          {
             PortRadioTwo.IsChecked = true;
             PortRadioOne.IsEnabled = false;

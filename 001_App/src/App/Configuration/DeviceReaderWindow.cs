@@ -1145,7 +1145,7 @@ namespace App.Configuration
 
         private void SaveSettings()
         { 
-            dje_qMT5Q7AHL7CFVKY2DBLJMWDDEL5EQUQK33F985AERE6AUW2BSAECA_ejd settings = new dje_qMT5Q7AHL7CFVKY2DBLJMWDDEL5EQUQK33F985AERE6AUW2BSAECA_ejd( mainWindow );
+            KeyStorageWindow settings = new KeyStorageWindow( mainWindow );
             settings.SaveStorageSettings();
         }
     }

@@ -31,7 +31,7 @@ namespace App.Configuration
             modeCombo.SelectedIndex = 2;
             // The tree's selected node must carry a ROVNICEDATA in its Tag, otherwise this cast
             // fails.
-            equation = (ROVNICEDATA)mainWindow.MainDetail.dqk.SelectedNode.Tag;
+            equation = (ROVNICEDATA)mainWindow.MainDetail.Tree.SelectedNode.Tag;
             expression = equation.MatVyraz;
             resultText.Text = equation.MatVyraz;
         }

@@ -37,6 +37,11 @@ namespace App.Configuration
         internal bool DefaultKeyActive;
 
         /// <summary>
+        /// The number of FTDI adapters the identification window (MainWindow2) last found.
+        /// </summary>
+        internal int DeviceCount;
+
+        /// <summary>
         /// What ParseField read from a text box: HasError when the text does not fit the kind,
         /// else Value holds it boxed as the type the callers cast it to.
         /// </summary>
@@ -155,6 +160,15 @@ namespace App.Configuration
             window.SizeToContent = SizeToContent.WidthAndHeight;
             if (window.ActualWidth != 0 && window.ActualHeight != 0)
                 window.Owner = this;
+        }
+
+        internal void ScrollGridToEnd(DataGrid grid, int rowsFromEnd)
+        {
+            // Brings the row rowsFromEnd from the end into view: 1 is the last row. An empty grid
+            // is left as it is.
+            int index = grid.Items.Count - rowsFromEnd;
+            if (index >= 0 && index < grid.Items.Count)
+                grid.ScrollIntoView(grid.Items[index]);
         }
 
         /// <summary>

@@ -808,10 +808,10 @@ namespace App.Configuration
       {
         Compass._Mapy.TemplateTarifni tarTable = new Compass._Mapy.TemplateTarifni(drTarifTable);
 
-        if (Okno.ParseField((TextBox)tetxbx, ViewModes.FieldKind.Integer).error)
+        if (Okno.ParseField((TextBox)tetxbx, ViewModes.FieldKind.Integer).HasError)
           continue;
 
-        int hodnota = System.Convert.ToInt32(Okno.ParseField((TextBox)tetxbx, ViewModes.FieldKind.Integer).output);
+        int hodnota = System.Convert.ToInt32(Okno.ParseField((TextBox)tetxbx, ViewModes.FieldKind.Integer).Value);
 
         if (tetxbx == TariffOneYearBox || tetxbx == TariffTwoYearBox)
           tarTable.TariffYear = hodnota;

@@ -14,7 +14,7 @@ namespace App.Configuration
             InitializeComponent();
             mainWindow = owner;
             mainWindow.ConfigureDialogWindow(this);
-            tree = mainWindow.MainDetail.dqk;
+            tree = mainWindow.MainDetail.Tree;
             FillCounters();
 
         }
