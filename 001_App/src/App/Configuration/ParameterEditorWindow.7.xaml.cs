@@ -77,12 +77,12 @@ namespace App.Configuration
                 case 51: this.DeviceList = this.WireList(target, this.OnAnalogListSelectionChanged); break;
                 case 52: this.DeviceEmptyText = (TextBlock)target; break;
                 case 53: this.Panel72 = (StackPanel)target; break;
-                case 54: this.ActionButton73 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 55: this.ActionButton74 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 56: this.ActionButton75 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 57: this.ActionButton76 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 58: this.ActionButton77 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 59: this.ActionButton78 = this.WireButton(target, this.OnTabClickedAsync); break;
+                case 54: this.ActionButton73 = this.WireButton(target, this.ListButton_Click); break;
+                case 55: this.ActionButton74 = this.WireButton(target, this.ListButton_Click); break;
+                case 56: this.ActionButton75 = this.WireButton(target, this.ListButton_Click); break;
+                case 57: this.ActionButton76 = this.WireButton(target, this.ListButton_Click); break;
+                case 58: this.ActionButton77 = this.WireButton(target, this.ListButton_Click); break;
+                case 59: this.ActionButton78 = this.WireButton(target, this.ListButton_Click); break;
                 case 60: this.ChannelPanel = (Grid)target; break;
                 case 61: this.Panel80 = (StackPanel)target; break;
                 case 62: this.ChannelTabOne = this.WireToggle(target, this.OnSubMenuClick); break;
@@ -95,12 +95,12 @@ namespace App.Configuration
                 case 69: this.ChannelList = this.WireList(target, this.OnObjectListSelectionChanged); break;
                 case 70: this.InfoText89 = (TextBlock)target; break;
                 case 71: this.Panel90 = (StackPanel)target; break;
-                case 72: this.ActionButton91 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 73: this.ActionButton92 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 74: this.ActionButton93 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 75: this.ActionButton94 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 76: this.ActionButton95 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 77: this.ActionButton96 = this.WireButton(target, this.OnTabClickedAsync); break;
+                case 72: this.ActionButton91 = this.WireButton(target, this.ListButton_Click); break;
+                case 73: this.ActionButton92 = this.WireButton(target, this.ListButton_Click); break;
+                case 74: this.ActionButton93 = this.WireButton(target, this.ListButton_Click); break;
+                case 75: this.ActionButton94 = this.WireButton(target, this.ListButton_Click); break;
+                case 76: this.ActionButton95 = this.WireButton(target, this.ListButton_Click); break;
+                case 77: this.ActionButton96 = this.WireButton(target, this.ListButton_Click); break;
                 case 78: this.FieldLabel97 = (Label)target; break;
                 case 79: this.ItemList98 = this.WireList(target, this.OnAvailableItemSelected); break;
                 case 80: this.ListColumn99 = (GridViewColumn)target; break;
@@ -152,12 +152,12 @@ namespace App.Configuration
                 case 127: this.ItemList = this.WireList(target, this.OnSetpointListSelectionChanged); break;
                 case 128: this.InfoText146 = (TextBlock)target; break;
                 case 129: this.ItemToolbar = (StackPanel)target; break;
-                case 130: this.ActionButton148 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 131: this.ActionButton149 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 132: this.ActionButton150 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 133: this.ActionButton151 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 134: this.ActionButton152 = this.WireButton(target, this.OnTabClickedAsync); break;
-                case 135: this.ActionButton153 = this.WireButton(target, this.OnTabClickedAsync); break;
+                case 130: this.ActionButton148 = this.WireButton(target, this.ListButton_Click); break;
+                case 131: this.ActionButton149 = this.WireButton(target, this.ListButton_Click); break;
+                case 132: this.ActionButton150 = this.WireButton(target, this.ListButton_Click); break;
+                case 133: this.ActionButton151 = this.WireButton(target, this.ListButton_Click); break;
+                case 134: this.ActionButton152 = this.WireButton(target, this.ListButton_Click); break;
+                case 135: this.ActionButton153 = this.WireButton(target, this.ListButton_Click); break;
                 case 136: this.FilterPanel = (Grid)target; break;
                 case 137: this.FilterOptionOne = this.WireToggle(target, this.OnObjectTypeChecked); break;
                 case 138: this.ComponentToggleEleven = this.WireToggle(target, this.OnObjectTypeChecked); break;
@@ -1271,12 +1271,12 @@ namespace App.Configuration
                     if (dialog.FilterIndex == 1)
                     {
                         Telves.Comms.Core.Logs.FilePar.WriteParamToFilePar(this.Tree, dialog.FileName);
-                        this.hostWindow.ShowFileResult(dialog.FileName, CommonCore.Properties.Resources.sPrikazProveden);
+                        this.hostWindow.ShowTitledMessage(CommonCore.Properties.Resources.sPrikazProveden, dialog.FileName);
                     }
                     if (dialog.FilterIndex == 2 && AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                     {
                         File.WriteAllText(dialog.FileName, new Telves.Comms.Core.DataFabric.PARAM.TreeStructureXML().ParamAsXML(this.Tree));
-                        this.hostWindow.ShowFileResult(dialog.FileName, CommonCore.Properties.Resources.sPrikazProveden);
+                        this.hostWindow.ShowTitledMessage(CommonCore.Properties.Resources.sPrikazProveden, dialog.FileName);
                     }
                     this.ApplySelection();
                 }
