@@ -37,7 +37,7 @@ namespace App.Configuration
             {
                 ((CITACROZDILDATA)SelectedObject).Rozdil = Rozdil.VAR2;
             }
-            if (sender == (object)err && err.IsChecked == true)
+            if (sender == (object)DiffAbsoluteRadio && DiffAbsoluteRadio.IsChecked == true)
             {
                 ((CITACROZDILDATA)SelectedObject).Rozdil = Rozdil.VAR1;
             }

@@ -732,7 +732,7 @@ namespace App.Configuration
                 case 681: this.DifferencePanel = (StackPanel)target; break;
                 case 682: this.DiffNoneRadio = this.WireRadio(target, this.OnRozdilChecked); break;
                 case 683: this.DiffForwardRadio = this.WireRadio(target, this.OnRozdilChecked); break;
-                case 684: this.DiffOtherRadio = this.WireRadio(target, this.OnRozdilChecked); break;
+                case 684: this.DiffAbsoluteRadio = this.WireRadio(target, this.OnRozdilChecked); break;
                 case 685: this.Panel703 = (StackPanel)target; break;
                 case 686: this.TariffCombo = this.WireCombo(target); break;
                 case 687: this.Panel705 = (StackPanel)target; break;

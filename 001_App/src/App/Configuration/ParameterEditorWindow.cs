@@ -766,7 +766,7 @@ namespace App.Configuration
     internal StackPanel DifferencePanel;
     internal RadioButton DiffNoneRadio;
     internal RadioButton DiffForwardRadio;
-    internal RadioButton ModeRadio702;
+    internal RadioButton DiffAbsoluteRadio;
     internal StackPanel Panel703;
     internal ComboBox TariffCombo;
     internal StackPanel Panel705;
