@@ -401,7 +401,7 @@ namespace App.Configuration
             }
             // The init string is split into InitParts before either branch reads it.
             ParseInitString(((MODEMDATA)SelectedObject).SpecialInicializace, ref InitParts.SpecInitIsText, ref InitParts.SpecInit, ref InitParts.SpecInitCode);
-            if (Convert.ToBoolean(InitIsTextCheck.IsChecked))
+            if (Convert.ToBoolean(RawInitCheckBox.IsChecked))
             {
                 InitTextBox.Text = ((MODEMDATA)SelectedObject).SpecialInicializace;
                 Panel645.Visibility = Visibility.Visible;

@@ -608,7 +608,7 @@ namespace App.Configuration
                 case 563: this.ValueBox15AL = this.WireTextBox(target); break;
                 case 564: this.EquationPanel = (StackPanel)target; break;
                 case 565: this.FieldLabel583 = (Label)target; break;
-                case 566: this.ChoiceBox584 = this.WireCombo(target); break;
+                case 566: this.OutputCombo = this.WireCombo(target); break;
                 case 567: this.CoefficientPanel = (StackPanel)target; break;
                 case 568: this.CoefficientABox = this.WireTextBox(target); break;
                 case 569: this.CoefficientsPanel = (StackPanel)target; break;
@@ -636,7 +636,7 @@ namespace App.Configuration
                 case 591: this.ChoiceBox609 = this.WireCombo(target); break;
                 case 592: this.StatusIcon610 = (Image)target; break;
                 case 593: this.Panel611 = (StackPanel)target; break;
-                case 594: this.OptionCheck612 = this.WireCheckBox(target); break;
+                case 594: this.RawInitCheckBox = this.WireCheckBox(target); break;
                 case 595: this.StatusIcon613 = (Image)target; break;
                 case 596: this.Panel614 = (StackPanel)target; break;
                 case 597: this.InitTextBox = this.WireTextBox(target); break;

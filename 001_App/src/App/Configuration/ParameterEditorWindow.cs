@@ -638,7 +638,7 @@ namespace App.Configuration
     internal TextBox ValueBox15AL;
     internal StackPanel EquationPanel;
     internal Label FieldLabel583;
-    internal ComboBox ChoiceBox584;
+    internal ComboBox OutputCombo;
     internal StackPanel CoefficientPanel;
     internal TextBox CoefficientABox;
     internal StackPanel CoefficientsPanel;
@@ -666,7 +666,7 @@ namespace App.Configuration
     internal ComboBox ChoiceBox609;
     internal Image StatusIcon610;
     internal StackPanel Panel611;
-    internal CheckBox OptionCheck612;
+    internal CheckBox RawInitCheckBox;
     internal Image StatusIcon613;
     internal StackPanel Panel614;
     internal TextBox InitTextBox;
