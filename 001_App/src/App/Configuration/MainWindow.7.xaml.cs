@@ -21,11 +21,11 @@ namespace App.Configuration
 
         internal struct InitStringParts
         {
-            public string Part1;
+            public string Prefix;
 
-            public string Part2;
+            public string Command;
 
-            public string Part3;
+            public string Suffix;
         }
 
         public struct ChannelBindings

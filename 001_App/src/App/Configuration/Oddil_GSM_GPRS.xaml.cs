@@ -70,29 +70,29 @@ namespace App.Configuration
 
 		private void LoadMeasurementBindings()
 		{
-			Filter.fzw = (KOEFPREPDATA)Tree.FindObjectTypCislo((TYP)36, 0);
-			Filter.fzx = (KOEFPREPDATA)Tree.FindObjectTypCislo((TYP)36, 1);
+			Filter.CoefficientConverter1 = (KOEFPREPDATA)Tree.FindObjectTypCislo((TYP)36, 0);
+			Filter.CoefficientConverter2 = (KOEFPREPDATA)Tree.FindObjectTypCislo((TYP)36, 1);
 			// These lookups must run after fzx is loaded above, and the counter lookups below must
 			// run after fzy and fzz. Each field is assigned only when a match exists, so a miss
 			// keeps the field's earlier value.
 			var primary = Tree.ListOfVeliciny(MatchesPrimaryAddress);
-			if (primary.Count > 0) Filter.fzy = (CITACPREPDATA)primary[0];
+			if (primary.Count > 0) Filter.CounterConverter1 = (CITACPREPDATA)primary[0];
 			var secondary = Tree.ListOfVeliciny(MatchesSecondaryAddress);
-			if (secondary.Count > 0) Filter.fzz = (CITACPREPDATA)secondary[0];
+			if (secondary.Count > 0) Filter.CounterConverter2 = (CITACPREPDATA)secondary[0];
 			var pressure = Tree.ListOfVeliciny(MatchesPressureAddress);
-			if (pressure.Count > 0) Filter.gaa = (ANALOGDATA)pressure[0];
+			if (pressure.Count > 0) Filter.Analog1 = (ANALOGDATA)pressure[0];
 			// The type test runs before the cast. When fzx is null, the right side is null and
 			// nothing matches.
-			var pressureSource = Tree.ListOfVeliciny(x => x.Typ == (TYP)30 && (ANALOGDATA)x == Filter.fzx?.AdresaDatTlaku.TypCisloObjekt);
-			if (pressureSource.Count > 0) Filter.gab = (ANALOGDATA)pressureSource[0];
+			var pressureSource = Tree.ListOfVeliciny(x => x.Typ == (TYP)30 && (ANALOGDATA)x == Filter.CoefficientConverter2?.AdresaDatTlaku.TypCisloObjekt);
+			if (pressureSource.Count > 0) Filter.Analog2 = (ANALOGDATA)pressureSource[0];
 			var temperature = Tree.ListOfVeliciny(MatchesTemperatureAddress);
-			if (temperature.Count > 0) Filter.gac = (ANALOGDATA)temperature[0];
-			var temperatureSource = Tree.ListOfVeliciny(x => x.Typ == (TYP)30 && (ANALOGDATA)x == Filter.fzx?.AdresaDatTeploty.TypCisloObjekt);
-			if (temperatureSource.Count > 0) Filter.gad = (ANALOGDATA)temperatureSource[0];
-			var primaryCounter = Tree.ListOfVeliciny(x => x.Typ == (TYP)53 && (CITACDATA)x == Filter.fzy?.AdresaDatCitace.TypCisloObjekt);
-			if (primaryCounter.Count > 0) Filter.gae = (CITACDATA)primaryCounter[0];
-			var secondaryCounter = Tree.ListOfVeliciny(x => x.Typ == (TYP)53 && (CITACDATA)x == Filter.fzz?.AdresaDatCitace.TypCisloObjekt);
-			if (secondaryCounter.Count > 0) Filter.gaf = (CITACDATA)secondaryCounter[0];
+			if (temperature.Count > 0) Filter.Analog3 = (ANALOGDATA)temperature[0];
+			var temperatureSource = Tree.ListOfVeliciny(x => x.Typ == (TYP)30 && (ANALOGDATA)x == Filter.CoefficientConverter2?.AdresaDatTeploty.TypCisloObjekt);
+			if (temperatureSource.Count > 0) Filter.Analog4 = (ANALOGDATA)temperatureSource[0];
+			var primaryCounter = Tree.ListOfVeliciny(x => x.Typ == (TYP)53 && (CITACDATA)x == Filter.CounterConverter1?.AdresaDatCitace.TypCisloObjekt);
+			if (primaryCounter.Count > 0) Filter.Counter1 = (CITACDATA)primaryCounter[0];
+			var secondaryCounter = Tree.ListOfVeliciny(x => x.Typ == (TYP)53 && (CITACDATA)x == Filter.CounterConverter2?.AdresaDatCitace.TypCisloObjekt);
+			if (secondaryCounter.Count > 0) Filter.Counter2 = (CITACDATA)secondaryCounter[0];
 		}
 
 		private void ShowModemData(MODEMDATA modem)
@@ -131,7 +131,7 @@ namespace App.Configuration
 			}
 			SetTextWithLimit(LabelTextBox, modem.UzivatelskeJmeno);
 			InitTextBox.Text = modem.SpecialInicializace;
-			ParseInitString(modem.SpecialInicializace, ref InitParts.fzt, ref InitParts.fzu, ref InitParts.fzv);
+			ParseInitString(modem.SpecialInicializace, ref InitParts.Prefix, ref InitParts.Command, ref InitParts.Suffix);
 			SmsNumbersBox.Text = modem.CislaSMS;
 			Field21ABox.Text = modem.IPAdresaAlarm + ResourceStrings.jj(-103263505) + modem.SWPortAlarm.ToString();
 			ModemInitBox.Text = modem.ModemInicializace;

@@ -400,7 +400,7 @@ namespace App.Configuration
                 Panel624.Visibility = Visibility.Collapsed;
             }
             // The init string is split into InitParts before either branch reads it.
-            ParseInitString(((MODEMDATA)SelectedObject).SpecialInicializace, ref InitParts.SpecInitIsText, ref InitParts.SpecInit, ref InitParts.SpecInitCode);
+            ParseInitString(((MODEMDATA)SelectedObject).SpecialInicializace, ref InitParts.Prefix, ref InitParts.Command, ref InitParts.Suffix);
             if (Convert.ToBoolean(RawInitCheckBox.IsChecked))
             {
                 InitTextBox.Text = ((MODEMDATA)SelectedObject).SpecialInicializace;
@@ -431,7 +431,7 @@ namespace App.Configuration
             else
             {
                 // In code mode the box shows only the parsed text part, not the raw string.
-                InitTextBox.Text = InitParts.SpecInit;
+                InitTextBox.Text = InitParts.Command;
                 Panel645.Visibility = Visibility.Collapsed;
                 Panel618.Visibility = Visibility.Collapsed;
                 StatusIcon616.Visibility = Visibility.Collapsed;

@@ -67,8 +67,8 @@ namespace App.Configuration
         private bool HasBothFabrics()
         {
             // True only when both fzw and fzx are set.
-            var jeNaplneno = Filter.fzw != null
-                && Filter.fzx != null;
+            var jeNaplneno = Filter.CoefficientConverter1 != null
+                && Filter.CoefficientConverter2 != null;
 
             return jeNaplneno ? true : false;
         }
@@ -312,7 +312,7 @@ namespace App.Configuration
 
             Telves.Comms.Core.Enums.TYP typUtvar;
 
-            typUtvar = GetTypeForTabIndex(Convert.ToByte(editState.gbe));
+            typUtvar = GetTypeForTabIndex(Convert.ToByte(editState.SelectedIndex5));
 
             // Only the direct children of the root, the devices, are scanned for free inputs.
             for (int i = 0; i < Tree.Nodes[0].Nodes.Count; i++)

@@ -476,7 +476,7 @@ namespace App.Configuration
         private void BuildInputEditors()
         {
             LoadMeasurementBindings();
-            editState.gaz = ComponentToggleEleven;
+            editState.Object7 = ComponentToggleEleven;
             ComponentToggleEleven.IsChecked = true;
             CollapseAllPanels();
             LayoutGrid141.Visibility = System.Windows.Visibility.Visible;

@@ -9,10 +9,10 @@ namespace App.Configuration {
         internal void UpdateDiagnosticStatus(Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA setpoint) {
             Telves.Comms.Core.DataFabric.PARAM.DIAGNOSTIKADATA diagnostics = (Telves.Comms.Core.DataFabric.PARAM.DIAGNOSTIKADATA)(Tree.FindObjectTypCislo(Telves.Comms.Core.Enums.TYP.DIAGNOSTIKADATA, (byte)0));
             Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA source = setpoint.AdresaDatVeliciny.TypCisloObjekt;
-            Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA channel1 = Filter.gaa;
-            Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA channel2 = Filter.gab;
-            Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA channel3 = Filter.gac;
-            Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA channel4 = Filter.gad;
+            Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA channel1 = Filter.Analog1;
+            Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA channel2 = Filter.Analog2;
+            Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA channel3 = Filter.Analog3;
+            Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA channel4 = Filter.Analog4;
             // Only the first object (number 0) of types 34 and 35 is looked up. These are the same
             // type numbers as the case labels below, so a setpoint tied to any other object of
             // those types changes nothing.
@@ -80,7 +80,7 @@ namespace App.Configuration {
         internal void ApplyMainCounterHeader(Telves.Comms.Core.DataFabric.PARAM.CITACDATA counter) {
             // The header is appended to, so a second call for the main counter adds the suffix
             // again.
-            if (Filter.gae != null && Filter.gae == counter) DetailGroup.Header += $" ({CommonCore.Properties.Resources.sHlavniCitac})";
+            if (Filter.Counter1 != null && Filter.Counter1 == counter) DetailGroup.Header += $" ({CommonCore.Properties.Resources.sHlavniCitac})";
         }
 
         internal void FillSetpointItems(System.Windows.Controls.ComboBox combo) {

@@ -134,17 +134,17 @@ namespace App.Configuration
                 UpdateCountLabel();
             }
 
-            // editState.gbc selects which channel's speed is written: 1 is the IR head, and 2 to 4
+            // editState.SelectedIndex3 selects which channel's speed is written: 1 is the IR head, and 2 to 4
             // are channels 0 to 2. Any other value writes nothing.
             if (sender == ChoiceBox593)
             {
-                if (editState.gbc == 1)
+                if (editState.SelectedIndex3 == 1)
                     Tree.SystemData.Rychlost_IRHlavice = Convert.ToByte(((ComboBoxItem)ChoiceBox593.SelectedItem).Tag);
-                if (editState.gbc == 2)
+                if (editState.SelectedIndex3 == 2)
                     Tree.SystemData.Rychlost_0 = Convert.ToByte(((ComboBoxItem)ChoiceBox593.SelectedItem).Tag);
-                if (editState.gbc == 3)
+                if (editState.SelectedIndex3 == 3)
                     Tree.SystemData.Rychlost_1 = Convert.ToByte(((ComboBoxItem)ChoiceBox593.SelectedItem).Tag);
-                if (editState.gbc == 4)
+                if (editState.SelectedIndex3 == 4)
                     Tree.SystemData.Rychlost_2 = Convert.ToByte(((ComboBoxItem)ChoiceBox593.SelectedItem).Tag);
             }
 
@@ -156,7 +156,7 @@ namespace App.Configuration
 
             if (sender == ChoiceBox595)
             {
-                if (editState.gbc == 1)
+                if (editState.SelectedIndex3 == 1)
                 {
                     // For the IR head the target depends on Umi_ELCOR3: with it the IR-head
                     // protocol is set, without it the general Protokol.
@@ -166,11 +166,11 @@ namespace App.Configuration
                         Tree.SystemData.Protokol = (PROTOCOLS)((ComboBoxItem)ChoiceBox595.SelectedItem).Tag;
                 }
 
-                if (editState.gbc == 2)
+                if (editState.SelectedIndex3 == 2)
                     Tree.SystemData.Protokol_0 = (PROTOCOLS)((ComboBoxItem)ChoiceBox595.SelectedItem).Tag;
-                if (editState.gbc == 3)
+                if (editState.SelectedIndex3 == 3)
                     Tree.SystemData.Protokol_1 = (PROTOCOLS)((ComboBoxItem)ChoiceBox595.SelectedItem).Tag;
-                if (editState.gbc == 4)
+                if (editState.SelectedIndex3 == 4)
                     Tree.SystemData.Protokol_2 = (PROTOCOLS)((ComboBoxItem)ChoiceBox595.SelectedItem).Tag;
 
                 UpdateProtocolPanel();

@@ -190,7 +190,7 @@ namespace App.Configuration
                 // The set-point buttons appear only when the device kind is Off and the item is
                 // one of the four filter channels, compared by reference.
                 if (hostWindow.DateTimeSource2 == ViewModes.DeviceKind.Off
-                    && (data == Filter.Channel1 || data == Filter.Channel2 || data == Filter.Channel3 || data == Filter.Channel4))
+                    && (data == Filter.Analog1 || data == Filter.Analog2 || data == Filter.Analog3 || data == Filter.Analog4))
                 {
                     Panel928.Visibility = Visibility.Visible;
                     ActionButton929.Visibility = Visibility.Visible;

@@ -198,7 +198,7 @@ namespace App.Configuration
                         // The stored string is split back into prefix, body and suffix. The next
                         // keystroke in non-raw mode then wraps the body with the parts taken from
                         // this value.
-                        ParseInitString(((MODEMDATA)SelectedObject).SpecialInicializace, ref InitParts.Prefix, ref InitParts.Body, ref InitParts.Suffix);
+                        ParseInitString(((MODEMDATA)SelectedObject).SpecialInicializace, ref InitParts.Prefix, ref InitParts.Command, ref InitParts.Suffix);
                     }
 
                     if (sender == ModemInitBox)

@@ -24,7 +24,7 @@ namespace App.Configuration
         /// </summary>
         private void OnTabChecked(object k, RoutedEventArgs q)
         {
-            editState.gav = CommonParam.TYP_DS.None;
+            editState.DataSource = CommonParam.TYP_DS.None;
             ToggleButton toggleButton = (ToggleButton)k;
             toggleButton.IsChecked = true;
             LayoutGrid52.Visibility = Visibility.Collapsed;
@@ -63,9 +63,9 @@ namespace App.Configuration
                 ComponentToggleTwo.IsChecked = true;
                 LayoutGrid52.Visibility = Visibility.Visible;
                 ContentScroller51.Visibility = Visibility.Visible;
-                if (editState.gas != null)
+                if (editState.Object1 != null)
                 {
-                    OnSetupItemClick(editState.gas, q);
+                    OnSetupItemClick(editState.Object1, q);
                 }
             }
             if (k == ComponentToggleThree && ComponentToggleThree.IsChecked == true)
@@ -83,7 +83,7 @@ namespace App.Configuration
                 activeList = DeviceList;
                 // gbb is the saved list index, and -1 means nothing was selected, so there is no
                 // detail area to show.
-                if (editState.gbb == -1)
+                if (editState.SelectedIndex2 == -1)
                 {
                     ScrollArea.Visibility = Visibility.Collapsed;
                 }
@@ -92,7 +92,7 @@ namespace App.Configuration
                     ScrollArea.Visibility = Visibility.Visible;
                     ScrollArea.IsEnabled = true;
                 }
-                DeviceList.SelectedIndex = editState.gbb;
+                DeviceList.SelectedIndex = editState.SelectedIndex2;
                 if (DeviceList.SelectedIndex != -1)
                 {
                     DeviceList.SelectedItem = DeviceList.Items[DeviceList.SelectedIndex];
@@ -145,17 +145,17 @@ namespace App.Configuration
                 // gbe records which channel sub-tab (1 to 6) was open, and each sub-tab has its
                 // own saved index (gbi to gbn). For any other gbe value no sub-tab is opened, and
                 // ScrollArea stays collapsed from the reset above.
-                if (editState.gbe == 1)
+                if (editState.SelectedIndex5 == 1)
                 {
                     OnSubMenuClick(ChannelTabOne, null);
 
-                    ChannelList.SelectedIndex = editState.gbi;
+                    ChannelList.SelectedIndex = editState.SelectedIndex9;
                     if (ChannelList.SelectedIndex != -1)
                     {
                         ChannelList.SelectedItem = ChannelList.Items[ChannelList.SelectedIndex];
                     }
 
-                    if (editState.gbi == -1)
+                    if (editState.SelectedIndex9 == -1)
                     {
                         ScrollArea.Visibility = Visibility.Collapsed;
                     }
@@ -165,16 +165,16 @@ namespace App.Configuration
                         ScrollArea.IsEnabled = true;
                     }
                 }
-                if (editState.gbe == 2)
+                if (editState.SelectedIndex5 == 2)
                 {
                     OnSubMenuClick(ChannelTabTwo, null);
 
-                    ChannelList.SelectedIndex = editState.gbj;
+                    ChannelList.SelectedIndex = editState.SelectedIndex10;
                     if (ChannelList.SelectedIndex != -1)
                     {
                         ChannelList.SelectedItem = ChannelList.Items[ChannelList.SelectedIndex];
                     }
-                    if (editState.gbj == -1)
+                    if (editState.SelectedIndex10 == -1)
                     {
                         ScrollArea.Visibility = Visibility.Collapsed;
                     }
@@ -184,16 +184,16 @@ namespace App.Configuration
                         ScrollArea.IsEnabled = true;
                     }
                 }
-                if (editState.gbe == 3)
+                if (editState.SelectedIndex5 == 3)
                 {
                     OnSubMenuClick(ChannelTabThree, null);
 
-                    ChannelList.SelectedIndex = editState.gbk;
+                    ChannelList.SelectedIndex = editState.SelectedIndex11;
                     if (ChannelList.SelectedIndex != -1)
                     {
                         ChannelList.SelectedItem = ChannelList.Items[ChannelList.SelectedIndex];
                     }
-                    if (editState.gbk == -1)
+                    if (editState.SelectedIndex11 == -1)
                     {
                         ScrollArea.Visibility = Visibility.Collapsed;
                     }
@@ -203,16 +203,16 @@ namespace App.Configuration
                         ScrollArea.IsEnabled = true;
                     }
                 }
-                if (editState.gbe == 4)
+                if (editState.SelectedIndex5 == 4)
                 {
                     OnSubMenuClick(ChannelTabFour, null);
 
-                    ChannelList.SelectedIndex = editState.gbl;
+                    ChannelList.SelectedIndex = editState.SelectedIndex12;
                     if (ChannelList.SelectedIndex != -1)
                     {
                         ChannelList.SelectedItem = ChannelList.Items[ChannelList.SelectedIndex];
                     }
-                    if (editState.gbl == -1)
+                    if (editState.SelectedIndex12 == -1)
                     {
                         ScrollArea.Visibility = Visibility.Collapsed;
                     }
@@ -222,16 +222,16 @@ namespace App.Configuration
                         ScrollArea.IsEnabled = true;
                     }
                 }
-                if (editState.gbe == 5)
+                if (editState.SelectedIndex5 == 5)
                 {
                     OnSubMenuClick(ChannelTabFive, null);
 
-                    ChannelList.SelectedIndex = editState.gbm;
+                    ChannelList.SelectedIndex = editState.SelectedIndex13;
                     if (ChannelList.SelectedIndex != -1)
                     {
                         ChannelList.SelectedItem = ChannelList.Items[ChannelList.SelectedIndex];
                     }
-                    if (editState.gbm == -1)
+                    if (editState.SelectedIndex13 == -1)
                     {
                         ScrollArea.Visibility = Visibility.Collapsed;
                     }
@@ -241,16 +241,16 @@ namespace App.Configuration
                         ScrollArea.IsEnabled = true;
                     }
                 }
-                if (editState.gbe == 6)
+                if (editState.SelectedIndex5 == 6)
                 {
                     OnSubMenuClick(ChannelTabSix, null);
 
-                    ChannelList.SelectedIndex = editState.gbn;
+                    ChannelList.SelectedIndex = editState.SelectedIndex14;
                     if (ChannelList.SelectedIndex != -1)
                     {
                         ChannelList.SelectedItem = ChannelList.Items[ChannelList.SelectedIndex];
                     }
-                    if (editState.gbn == -1)
+                    if (editState.SelectedIndex14 == -1)
                     {
                         ScrollArea.Visibility = Visibility.Collapsed;
                     }
@@ -270,9 +270,9 @@ namespace App.Configuration
                 hostWindow.DisplayModeSetting = ViewModes.DisplayMode.Alarms;
                 // Replays the last port click, if there was one, before the panel is shown so its
                 // contents match the remembered port.
-                if (editState.gau != null)
+                if (editState.Object3 != null)
                 {
-                    OnCommPortClick(editState.gau, null);
+                    OnCommPortClick(editState.Object3, null);
                 }
                 hostWindow.UpdateDetailVisibility(this);
 
@@ -294,7 +294,7 @@ namespace App.Configuration
                 ResetComponentToggles();
                 ComponentToggleSeven.IsChecked = true;
                 LayoutGrid109.Visibility = Visibility.Visible;
-                OnDataSourceSelected(editState.gaw, null);
+                OnDataSourceSelected(editState.Object4, null);
                 // The archive period must appear in Constants.PeriodaCas, because the same index
                 // is used to read TxtPolePeriodaArchivu.
                 int Index_setting = Array.IndexOf(Constants.PeriodaCas, Tree.SystemData.PeriodaArchivuSekund);
@@ -309,9 +309,9 @@ namespace App.Configuration
                 FilterToggle137.IsChecked = true;
                 // This tab always reopens on the FilterToggle137 source, and gbf records that
                 // choice.
-                editState.gbf = 1;
+                editState.SelectedIndex6 = 1;
                 activeList = ItemList139;
-                if(editState.gbf == 1)
+                if(editState.SelectedIndex6 == 1)
                 {
                     OnAltSourceChecked(FilterToggle137, null);
                 }
@@ -356,7 +356,7 @@ namespace App.Configuration
 
                 // Restored only after FillTypeSeventyList, so the saved index refers to the
                 // freshly filled items.
-                ItemList.SelectedIndex = editState.gbg;
+                ItemList.SelectedIndex = editState.SelectedIndex7;
             }
 
             if (k == ComponentToggleTen && ComponentToggleTen.IsChecked == true)
@@ -372,40 +372,40 @@ namespace App.Configuration
                 }
                 // gaz holds the last chosen option control and is compared by reference. If it is
                 // null or unmatched, no option is replayed.
-                if (editState.gaz == (object)FilterOptionOne)
+                if (editState.Object7 == (object)FilterOptionOne)
                 {
                     OnObjectTypeChecked(FilterOptionOne, null);
                 }
-                if (editState.gaz == (object)ComponentToggleEleven)
+                if (editState.Object7 == (object)ComponentToggleEleven)
                 {
                     OnObjectTypeChecked(ComponentToggleEleven, null);
                 }
-                if (editState.gaz == (object)FilterOptionThree)
+                if (editState.Object7 == (object)FilterOptionThree)
                 {
                     OnObjectTypeChecked(FilterOptionThree, null);
                 }
-                if (editState.gaz == (object)FilterOptionFour)
+                if (editState.Object7 == (object)FilterOptionFour)
                 {
                     OnObjectTypeChecked(FilterOptionFour, null);
                 }
-                if (editState.gaz == (object)FilterOptionFive)
+                if (editState.Object7 == (object)FilterOptionFive)
                 {
                     OnObjectTypeChecked(FilterOptionFive, null);
                 }
-                if (editState.gaz == (object)FilterOptionSix)
+                if (editState.Object7 == (object)FilterOptionSix)
                 {
                     OnObjectTypeChecked(FilterOptionSix, null);
                 }
-                if (editState.gaz == (object)FilterOptionSeven)
+                if (editState.Object7 == (object)FilterOptionSeven)
                 {
                     OnObjectTypeChecked(FilterOptionSeven, null);
                 }
                 // Only FilterOptionEight has a saved index (gbh) that decides whether the detail
                 // area is shown here.
-                if (editState.gaz == (object)FilterOptionEight)
+                if (editState.Object7 == (object)FilterOptionEight)
                 {
                     OnObjectTypeChecked(FilterOptionEight, null);
-                    if (editState.gbh == -1)
+                    if (editState.SelectedIndex8 == -1)
                     {
                         ScrollArea.Visibility = Visibility.Collapsed;
                     }

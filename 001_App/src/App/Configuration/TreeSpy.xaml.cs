@@ -32,7 +32,7 @@ namespace App.Configuration
                     IsEditing = true;
                     // The checkbox must be two-state, because IsChecked.Value throws when it is
                     // null.
-                    CommonParam.nastavBit((OBJEKTDATA)((ListItemModel)checkBox.DataContext).Tag, editState.gav, checkBox.IsChecked.Value);
+                    CommonParam.nastavBit((OBJEKTDATA)((ListItemModel)checkBox.DataContext).Tag, editState.DataSource, checkBox.IsChecked.Value);
                     RefreshView();
                 }
             }
@@ -41,7 +41,7 @@ namespace App.Configuration
         internal void RefreshView()
         {
             RefreshAll();
-            OnDataSourceSelected(editState.gaw, null);
+            OnDataSourceSelected(editState.Object4, null);
             FieldLabel126.Content = BuildArchiveLengthText();
         }
 

@@ -571,13 +571,13 @@ namespace App.Configuration
                     citac1 = null;
                     citac2 = null;
                     this.ResultsGrid.Visibility = System.Windows.Visibility.Collapsed;
-                    if (this.mainWindow.MainDetail.Filter.gae != null)
+                    if (this.mainWindow.MainDetail.Filter.Counter1 != null)
                     {
-                        citac1 = this.mainWindow.MainDetail.Filter.gae;
+                        citac1 = this.mainWindow.MainDetail.Filter.Counter1;
                     }
-                    if (this.mainWindow.MainDetail.Filter.gaf != null)
+                    if (this.mainWindow.MainDetail.Filter.Counter2 != null)
                     {
-                        citac2 = this.mainWindow.MainDetail.Filter.gaf;
+                        citac2 = this.mainWindow.MainDetail.Filter.Counter2;
                     }
                     // Requires ActualData from the connect read. Only visible counters whose edit
                     // type for NORMALI is greater than zero are listed.

@@ -68,7 +68,7 @@ namespace App.Configuration
 
                     // This is a reference comparison with the main counter; the entry is labelled
                     // in both boxes.
-                    bool isMainCounter = mainWindow.MainDetail.dqp.gae != null && mainWindow.MainDetail.dqp.gae == counter;
+                    bool isMainCounter = mainWindow.MainDetail.Filter.Counter1 != null && mainWindow.MainDetail.Filter.Counter1 == counter;
 
 
                     if (isMainCounter)
@@ -86,7 +86,7 @@ namespace App.Configuration
             // The main counter becomes the old selection; if several match, the last one wins.
             for (int index = 0; index < oldCounterComboBox.Items.Count; index++)
             {
-                var isMain = mainWindow.MainDetail.dqp.gae != null && mainWindow.MainDetail.dqp.gae == (CITACDATA)((System.Windows.Controls.ComboBoxItem)oldCounterComboBox.Items[index]).Tag;
+                var isMain = mainWindow.MainDetail.Filter.Counter1 != null && mainWindow.MainDetail.Filter.Counter1 == (CITACDATA)((System.Windows.Controls.ComboBoxItem)oldCounterComboBox.Items[index]).Tag;
                 if (isMain)
                     oldCounterComboBox.SelectedIndex = index;
             }
