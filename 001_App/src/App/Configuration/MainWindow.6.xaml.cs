@@ -196,15 +196,15 @@ namespace App.Configuration
 			{
 				// Every item is reset to black first so that only the new selection ends up green.
 				// All items must be ListViewItem instances.
-				for (int i = 0; i < Owner.ayy.jsm.Items.Count; i++)
+				for (int i = 0; i < Owner.ProtocolViewer.PacketList.Items.Count; i++)
 				{
-					((ListViewItem)Owner.ayy.jsm.Items[i]).Foreground = new SolidColorBrush(Colors.Black);
+					((ListViewItem)Owner.ProtocolViewer.PacketList.Items[i]).Foreground = new SolidColorBrush(Colors.Black);
 				}
-				Owner.ayy.jsm.SelectedIndex = Index;
-				Owner.ayy.jsg.Content = ResourceStrings.jj(-103252367) + Index;
+				Owner.ProtocolViewer.PacketList.SelectedIndex = Index;
+				Owner.ProtocolViewer.SelectionLabel.Content = ResourceStrings.jj(-103252367) + Index;
 				// Index must be a valid position. Otherwise SelectedItem is null and the next line
 				// throws.
-				ListViewItem listViewItem = (ListViewItem)Owner.ayy.jsm.SelectedItem;
+				ListViewItem listViewItem = (ListViewItem)Owner.ProtocolViewer.PacketList.SelectedItem;
 				listViewItem.Foreground = new SolidColorBrush(Colors.Green);
 				listViewItem.BringIntoView();
 			}

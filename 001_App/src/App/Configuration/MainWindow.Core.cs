@@ -26,11 +26,6 @@ namespace App.Configuration
         private bool showWrongKeyMessage = true;
 
         /// <summary>
-        /// The protocol log viewer SettingsWindow opens; at most one is open at a time.
-        /// </summary>
-        internal LogDlg ProtocolViewer;
-
-        /// <summary>
         /// Set by KeyStorageWindow: true while the built-in PGP key is in use (a source with no
         /// key file), false while a key file is.
         /// </summary>

@@ -50,7 +50,7 @@ namespace App.Configuration
 		public FileSelectWindow FileSelectPanel;
 		public MaintenanceWindow MaintenancePanel;
 		public LicenseWindow LicensePanel;
-		public ConfigWindow ConfigPanel;
+		public LogDlg ProtocolViewer;
 		public CommunicationWindow LicenseWindowInstance;
 		public NotificationWindow NotificationPanel;
 		private INFORMACEDOWNLOADU downloadInfo;
