@@ -133,6 +133,16 @@ public sealed partial class CommunicationWindow : Window
 		return true;
 	}
 
+	/// <summary>
+	/// The SM AMR window MainWindow.ShowLicenseWindow opens; its controls are built in code by
+	/// InitializeComponent.
+	/// </summary>
+	public CommunicationWindow(MainWindow appState)
+	{
+		AppState = appState;
+		InitializeComponent();
+	}
+
 	public void InitializeComponent()
 	{
 		if (isInitialized)
