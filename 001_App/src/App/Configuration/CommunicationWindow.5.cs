@@ -344,13 +344,13 @@ public sealed partial class CommunicationWindow : Window
 		footerPanel.Children.Add(AddButton);
 
 		addButton = new Button { Content = "Add" };
-		addButton.Click += OnListEditClick;
+		addButton.Click += ReadButton_Click;
 		footerPanel.Children.Add(addButton);
 		removeButton = new Button { Content = "Remove" };
-		removeButton.Click += OnListEditClick;
+		removeButton.Click += ReadButton_Click;
 		footerPanel.Children.Add(removeButton);
 		upButton = new Button { Content = "Up" };
-		upButton.Click += OnListEditClick;
+		upButton.Click += ReadButton_Click;
 		footerPanel.Children.Add(upButton);
 
 		runAllButton = new Button { Content = "Stop" };

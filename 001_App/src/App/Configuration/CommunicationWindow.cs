@@ -109,14 +109,14 @@ namespace App.Configuration
         internal Button upButton;
         internal Button runAllButton;
         internal Button exportButton;
-        internal Button importButton;
+        internal Button saveButton;
         internal Button browseButton;
         internal Grid FirstModeGrid;
         internal ListView DownloadList;
         internal Grid SecondModeGrid;
         internal TextBox PathTextBox;
         internal Grid ThirdModeGrid;
-        internal StackPanel statusPanel;
+        internal StackPanel callersPanel;
 
         private bool isInitialized;
         private static readonly object lockObject = new object();

@@ -11,18 +11,6 @@ namespace App.Configuration
 {
     public sealed partial class CommunicationWindow : Window
     {
-        internal Task<List<DeviceConnection>> ScanDevicesAsync()
-        {
-            var stateMachine = new CollectRecordsStateMachine();
-            stateMachine.builder = AsyncTaskMethodBuilder<List<DeviceConnection>>.Create();
-            stateMachine.owner = this;
-            stateMachine.state = -1;
-            // Start runs the body on this thread up to the first incomplete await; state -1 marks
-            // not yet started.
-            stateMachine.builder.Start(ref stateMachine);
-            return stateMachine.builder.Task;
-        }
-
         internal DeviceConnection CreateConnection(TcpSocket socket)
         {
             // DeviceConnection is a value type, so the caller receives its own copy.
