@@ -149,7 +149,7 @@ namespace App.Configuration
 			Application.Current.Dispatcher.Invoke(delegate
 			{
 				this.ArchiveToggle.IsEnabled = enabled;
-				this.cmd.IsEnabled = enabled;
+				this.FirstModeToggle.IsEnabled = enabled;
 				this.SecondModeToggle.IsEnabled = enabled;
 			});
 		}
@@ -288,7 +288,7 @@ namespace App.Configuration
 		/// </summary>
 		internal void OnModeChanged(object sender, RoutedEventArgs e)
 		{
-			this.cmd.IsChecked = new bool?(false);
+			this.FirstModeToggle.IsChecked = new bool?(false);
 			this.SecondModeToggle.IsChecked = new bool?(false);
 			this.ArchiveToggle.IsChecked = new bool?(false);
 			((ToggleButton)sender).IsChecked = new bool?(true);
@@ -302,8 +302,8 @@ namespace App.Configuration
 			this.PathTextBox.Visibility = Visibility.Collapsed;
 			this.DateRangePanel.Visibility = Visibility.Collapsed;
 			this.ThirdModeCheckBox.Visibility = Visibility.Collapsed;
-			this.cos.Children.Clear();
-			bool firstMode = this.cmd.IsChecked == true;
+			this.callersPanel.Children.Clear();
+			bool firstMode = this.FirstModeToggle.IsChecked == true;
 			if (firstMode)
 			{
 				this.LoadDownloadList(true);

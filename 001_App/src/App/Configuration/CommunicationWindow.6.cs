@@ -169,9 +169,9 @@ namespace App.Configuration
             {
                 // The first matching panel wins; station stays null when none matches, and
                 // children that are not StationPanel are skipped.
-                for (int i = 0; i < owner.cos.Children.Count; i++)
+                for (int i = 0; i < owner.callersPanel.Children.Count; i++)
                 {
-                    StationPanel panel = owner.cos.Children[i] as StationPanel;
+                    StationPanel panel = owner.callersPanel.Children[i] as StationPanel;
                     // This compares with the decimal text of the id, so 42 matches "42" but not
                     // "042".
                     if (panel != null && panel.stationVC == stationId.ToString())

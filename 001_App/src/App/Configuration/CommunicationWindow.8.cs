@@ -19,6 +19,9 @@ public sealed partial class CommunicationWindow : Window
 {
     private sealed partial class ContextHolder
     {
+        public ContextItem Progress;
+        public StationPanel OwnerWindow;
+
         /// <summary>
         /// Copies step, total and "Action - Detail" text onto the window. DataObject must be a
         /// ProgressInfo, or the cast throws.
@@ -145,7 +148,7 @@ public sealed partial class CommunicationWindow : Window
                 StationPanel(Progress.Context.OwnerWindow.AppState);
                 panel.stationVC = Device.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
 
-                Progress.Context.OwnerWindow.cos.Children.Add(panel);
+                Progress.Context.OwnerWindow.callersPanel.Children.Add(panel);
         }
     }
 }
