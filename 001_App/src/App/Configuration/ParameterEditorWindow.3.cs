@@ -127,27 +127,27 @@ namespace App.Configuration
             // Every load clears the edit-state references and counters and sets the data source to
             // DS_ELCOR3, whatever the device type.
             this.ComponentToggleTwo.IsChecked = true;
-            this.editState.Reference1 = null;
-            this.editState.Reference2 = null;
-            this.editState.Reference3 = null;
+            this.editState.Object1 = null;
+            this.editState.Object2 = null;
+            this.editState.Object3 = null;
             this.editState.DataSource = CommonParam.TYP_DS.DS_ELCOR3;
-            this.editState.Reference6 = null;
-            this.editState.Reference8 = null;
-            this.editState.Value1 = 0;
-            this.editState.Value2 = 0;
-            this.editState.Value3 = 0;
-            this.editState.Value4 = 0;
-            this.editState.Value5 = 0;
-            this.editState.Value7 = 0;
-            this.editState.Value9 = 0;
-            this.editState.Value10 = 0;
-            this.editState.Value11 = 0;
-            this.editState.Value12 = 0;
-            this.editState.Value13 = 0;
-            this.editState.Value14 = 0;
-            this.editState.Value15 = 0;
-            this.editState.Value16 = 0;
-            this.editState.Value8 = 0;
+            this.editState.Object5 = null;
+            this.editState.Object7 = null;
+            this.editState.SelectedIndex1 = 0;
+            this.editState.SelectedIndex2 = 0;
+            this.editState.SelectedIndex3 = 0;
+            this.editState.SelectedIndex4 = 0;
+            this.editState.SelectedIndex5 = 0;
+            this.editState.SelectedIndex7 = 0;
+            this.editState.SelectedIndex9 = 0;
+            this.editState.SelectedIndex10 = 0;
+            this.editState.SelectedIndex11 = 0;
+            this.editState.SelectedIndex12 = 0;
+            this.editState.SelectedIndex13 = 0;
+            this.editState.SelectedIndex14 = 0;
+            this.editState.SelectedIndex15 = 0;
+            this.editState.SelectedIndex16 = 0;
+            this.editState.SelectedIndex8 = 0;
             // These flags are only ever set to true here. A true value left from an earlier call
             // is not cleared when the device switch is off.
             if (this.Tree.ConstParam.PrepinacMetrologicky)

@@ -87,16 +87,16 @@ namespace App.Configuration
                     // Port 1 maps to the IR bit and ports 2 to 4 map to Bit_0 to Bit_2. Any other
                     // port value writes nothing.
                     if (encrypt) {
-                        if (editState.SelectedPort == 1) {
+                        if (editState.SelectedIndex3 == 1) {
                             Tree.SystemData.BitIR_Kryptovat = (bool)OptionCheck597.IsChecked;
                         }
-                        if (editState.SelectedPort == 2) {
+                        if (editState.SelectedIndex3 == 2) {
                             Tree.SystemData.Bit_0_Kryptovat = (bool)OptionCheck597.IsChecked;
                         }
-                        if (editState.SelectedPort == 3) {
+                        if (editState.SelectedIndex3 == 3) {
                             Tree.SystemData.Bit_1_Kryptovat = (bool)OptionCheck597.IsChecked;
                         }
-                        if (editState.SelectedPort == 4) {
+                        if (editState.SelectedIndex3 == 4) {
                             Tree.SystemData.Bit_2_Kryptovat = (bool)OptionCheck597.IsChecked;
                         }
                     }
@@ -117,16 +117,16 @@ namespace App.Configuration
                         }
                     }
                     if (logging) {
-                        if (editState.SelectedPort == 1) {
+                        if (editState.SelectedIndex3 == 1) {
                             Tree.SystemData.BitIR_Logovat = (bool)OptionCheck601.IsChecked;
                         }
-                        if (editState.SelectedPort == 2) {
+                        if (editState.SelectedIndex3 == 2) {
                             Tree.SystemData.Bit_0_Logovat = (bool)OptionCheck601.IsChecked;
                         }
-                        if (editState.SelectedPort == 3) {
+                        if (editState.SelectedIndex3 == 3) {
                             Tree.SystemData.Bit_1_Logovat = (bool)OptionCheck601.IsChecked;
                         }
-                        if (editState.SelectedPort == 4) {
+                        if (editState.SelectedIndex3 == 4) {
                             Tree.SystemData.Bit_2_Logovat = (bool)OptionCheck601.IsChecked;
                         }
                     }
@@ -134,16 +134,16 @@ namespace App.Configuration
                 // Per-port address bit with no confirmation, using the same port mapping as
                 // encryption.
                 if (sender == OptionCheck603) {
-                    if (editState.SelectedPort == 1) {
+                    if (editState.SelectedIndex3 == 1) {
                         Tree.SystemData.BitIR_Nerozoznavat_Adresu = (bool)OptionCheck603.IsChecked;
                     }
-                    if (editState.SelectedPort == 2) {
+                    if (editState.SelectedIndex3 == 2) {
                         Tree.SystemData.Bit_0_Nerozoznavat_Adresu = (bool)OptionCheck603.IsChecked;
                     }
-                    if (editState.SelectedPort == 3) {
+                    if (editState.SelectedIndex3 == 3) {
                         Tree.SystemData.Bit_1_Nerozoznavat_Adresu = (bool)OptionCheck603.IsChecked;
                     }
-                    if (editState.SelectedPort == 4) {
+                    if (editState.SelectedIndex3 == 4) {
                         Tree.SystemData.Bit_2_Nerozoznavat_Adresu = (bool)OptionCheck603.IsChecked;
                     }
                 }

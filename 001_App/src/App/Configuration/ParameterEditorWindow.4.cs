@@ -25,7 +25,7 @@ namespace App.Configuration
             LayoutGrid129.Visibility = System.Windows.Visibility.Hidden;
             HeaderPanel.Visibility = System.Windows.Visibility.Hidden;
             Panel34.Visibility = System.Windows.Visibility.Hidden;
-            editState.SelectedSourceButton = k;
+            editState.Object4 = k;
             SectionGroup124.Header = CommonCore.Properties.Resources.sOther;
             // Re-enabled on every selection because only the dS10 branch restricts it. Without
             // this reset, the list would stay disabled after leaving dS10.

@@ -156,7 +156,7 @@ namespace App.Configuration
                 // skipped.
                 if (hostWindow.CurrentAccess == ViewModes.ViewMode.All && AdvancedExpander.IsExpanded)
                 {
-                    OnSetupItemClick(editState.SetupItem, e);
+                    OnSetupItemClick(editState.Object1, e);
                     return; 
                 }
 
@@ -478,18 +478,18 @@ namespace App.Configuration
                 // Any other port number stores nothing.
                 BitControl_Modem q = CommonCore.CommonParam.dejMaskaModem(((ListItemModel)((ComboBoxItem)ChoiceBox599.SelectedItem).Tag).GetOrder());
                 // nastaveni
-                if (editState.PortNumber == 2)
+                if (editState.SelectedIndex3 == 2)
                     Tree.SystemData.Bit_0_Modem = q;
-                if (editState.PortNumber == 3)
+                if (editState.SelectedIndex3 == 3)
                     Tree.SystemData.Bit_1_Modem = q;
-                if (editState.PortNumber == 4)
+                if (editState.SelectedIndex3 == 4)
                     Tree.SystemData.Bit_2_Modem = q;
 
                 // Each of ports 2 and 3 disables the list item matching the modem already set on
                 // the other port: item 1 for Modem1, item 2 for Modem2. No modem (0) re-enables
                 // both. Port 4 has no such exclusion. The Count checks keep short lists from
                 // throwing.
-                if (editState.PortNumber == 3)
+                if (editState.SelectedIndex3 == 3)
                 {
                     if (Tree.SystemData.Bit_0_Modem == 0)
                     {
@@ -513,7 +513,7 @@ namespace App.Configuration
                             ((ComboBoxItem)ChoiceBox599.Items[2]).IsEnabled = false;
                     }
                 }
-                if (editState.PortNumber == 2)
+                if (editState.SelectedIndex3 == 2)
                 {
                     if (Tree.SystemData.Bit_1_Modem == 0)
                     {

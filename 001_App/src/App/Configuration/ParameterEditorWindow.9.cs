@@ -315,29 +315,29 @@ namespace App.Configuration
             // selection (-1) keeps the last stored index.
             if (sender == ChannelList && !(((ListView)sender).SelectedIndex == -1))
             {
-                if (editState.ChannelMode == 1)
+                if (editState.SelectedIndex5 == 1)
                 {
-                    editState.ChannelIndex1 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex9 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 2)
+                if (editState.SelectedIndex5 == 2)
                 {
-                    editState.ChannelIndex2 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex10 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 3)
+                if (editState.SelectedIndex5 == 3)
                 {
-                    editState.ChannelIndex3 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex11 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 4)
+                if (editState.SelectedIndex5 == 4)
                 {
-                    editState.ChannelIndex4 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex12 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 5)
+                if (editState.SelectedIndex5 == 5)
                 {
-                    editState.ChannelIndex5 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex13 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 6)
+                if (editState.SelectedIndex5 == 6)
                 {
-                    editState.ChannelIndex6 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex14 = ((ListView)sender).SelectedIndex;
                 }
             }
 

@@ -23,8 +23,8 @@ namespace App.Configuration {
             this.Panel220.IsEnabled = true;
             this.UpdateSummaryVisibility();
             if ((sender == this.ActionButton54)) {
-                this.editState.SelectedSection = 1;
-                this.editState.SelectedSectionButton = this.ActionButton54;
+                this.editState.SelectedIndex1 = 1;
+                this.editState.Object1 = this.ActionButton54;
                 this.ShowBasicPanels();
                 // This is true only when the radio is checked. A null (indeterminate) state counts
                 // as unchecked, so the active-only list is loaded. The same test picks "all" or
@@ -37,8 +37,8 @@ namespace App.Configuration {
                 }
             }
             if ((sender == this.ActionButton55)) {
-                this.editState.SelectedSection = 2;
-                this.editState.SelectedSectionButton = this.ActionButton55;
+                this.editState.SelectedIndex1 = 2;
+                this.editState.Object1 = this.ActionButton55;
                 this.ShowStatusPanels();
                 if (this.ModeRadio183.IsChecked.GetValueOrDefault() == true & this.ModeRadio183.IsChecked.HasValue) {
                     this.LoadConversionCounter(this.Filter.ConversionCountersAll);
@@ -48,8 +48,8 @@ namespace App.Configuration {
                 }
             }
             if ((sender == this.ActionButton58)) {
-                this.editState.SelectedSection = 5;
-                this.editState.SelectedSectionButton = this.ActionButton58;
+                this.editState.SelectedIndex1 = 5;
+                this.editState.Object1 = this.ActionButton58;
                 // The header text is read from the clicked button's visual tree: a StackPanel
                 // whose second child is a Button holding a TextBlock. Any change to that XAML
                 // shape makes these casts throw InvalidCastException or
@@ -58,22 +58,22 @@ namespace App.Configuration {
                 this.ShowTemperatureSettings();
             }
             if ((sender == this.ActionButton)) {
-                this.editState.SelectedSection = 7;
-                this.editState.SelectedSectionButton = this.ActionButton;
+                this.editState.SelectedIndex1 = 7;
+                this.editState.Object1 = this.ActionButton;
                 this.DetailGroup.Header = ((System.Windows.Controls.TextBlock)(((System.Windows.Controls.Button)(((System.Windows.Controls.StackPanel)(((System.Windows.Controls.Button)(sender)).Content)).Children[1])).Content)).Text;
                 this.ShowCalorificSettings();
             }
             if ((sender == this.ActionButton61)) {
-                this.editState.SelectedSection = 6;
-                this.editState.SelectedSectionButton = this.ActionButton61;
+                this.editState.SelectedIndex1 = 6;
+                this.editState.Object1 = this.ActionButton61;
                 // This button wraps its TextBlock in a Viewbox, so the path differs from the
                 // temperature and calorific buttons by one Child step.
                 this.DetailGroup.Header = ((System.Windows.Controls.TextBlock)(((System.Windows.Controls.Viewbox)(((System.Windows.Controls.Button)(((System.Windows.Controls.StackPanel)(((System.Windows.Controls.Button)(sender)).Content)).Children[1])).Content)).Child)).Text;
                 this.ShowPressureSettings();
             }
             if ((sender == this.ActionButton63)) {
-                this.editState.SelectedSection = 3;
-                this.editState.SelectedSectionButton = this.ActionButton63;
+                this.editState.SelectedIndex1 = 3;
+                this.editState.Object1 = this.ActionButton63;
                 if (this.ModeRadio183.IsChecked.GetValueOrDefault() == true & this.ModeRadio183.IsChecked.HasValue) {
                     this.LoadAnalogInput(this.Filter.AnalogInputsAll);
                 }
@@ -82,8 +82,8 @@ namespace App.Configuration {
                 }
             }
             if ((sender == this.ActionButton64)) {
-                this.editState.SelectedSection = 4;
-                this.editState.SelectedSectionButton = this.ActionButton64;
+                this.editState.SelectedIndex1 = 4;
+                this.editState.Object1 = this.ActionButton64;
                 // On devices with fixed analog inputs, the full secondary list is always loaded
                 // and Panel375 is hidden, so the all/active radio has no effect here.
                 if (this.hostWindow.HasFixedAnalogInputs(this.Tree)) {
@@ -100,8 +100,8 @@ namespace App.Configuration {
                 }
             }
             if ((sender == this.ActionButton66)) {
-                this.editState.SelectedSection = 8;
-                this.editState.SelectedSectionButton = this.ActionButton66;
+                this.editState.SelectedIndex1 = 8;
+                this.editState.Object1 = this.ActionButton66;
                 this.Panel242.Visibility = System.Windows.Visibility.Visible;
                 this.DetailGroup.Header = ((System.Windows.Controls.TextBlock)(((System.Windows.Controls.Viewbox)(((System.Windows.Controls.Button)(((System.Windows.Controls.StackPanel)(((System.Windows.Controls.Button)(sender)).Content)).Children[1])).Content)).Child)).Text;
                 this.ShowDetailPanels();
@@ -398,8 +398,8 @@ namespace App.Configuration {
             // Port numbers kept in editState: 1 infrared head, 2 COM0, 3 COM1, 4 COM2.
             if ((sender == this.FilterToggle102)) {
                 this.ActionButton606.Visibility = System.Windows.Visibility.Collapsed;
-                this.editState.SelectedPort = 1;
-                this.editState.SelectedPortButton = this.FilterToggle102;
+                this.editState.SelectedIndex3 = 1;
+                this.editState.Object3 = this.FilterToggle102;
                 this.FilterToggle102.IsChecked = true;
                 this.Panel598.Visibility = System.Windows.Visibility.Collapsed;
                 // Only the infrared head passes true when building the speed list; the COM ports
@@ -423,8 +423,8 @@ namespace App.Configuration {
             }
             if ((sender == this.FilterToggle103)) {
                 this.FillObjectList(true, 0);
-                this.editState.SelectedPort = 2;
-                this.editState.SelectedPortButton = this.FilterToggle103;
+                this.editState.SelectedIndex3 = 2;
+                this.editState.Object3 = this.FilterToggle103;
                 this.FilterToggle103.IsChecked = true;
                 this.hostWindow.FillComboBox(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
                 this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_0);
@@ -456,8 +456,8 @@ namespace App.Configuration {
                 }
                 else {
                     this.FillObjectList(true, 1);
-                    this.editState.SelectedPort = 3;
-                    this.editState.SelectedPortButton = this.FilterToggle104;
+                    this.editState.SelectedIndex3 = 3;
+                    this.editState.Object3 = this.FilterToggle104;
                     this.hostWindow.FillComboBox(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
                     this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_1);
                     this.hostWindow.SelectMatchingItem(this.ChoiceBox595, ((int)(this.Tree.SystemData.Protokol_1)));
@@ -477,8 +477,8 @@ namespace App.Configuration {
                 }
                 else {
                     this.FillObjectList(false, 1);
-                    this.editState.SelectedPort = 4;
-                    this.editState.SelectedPortButton = this.FilterToggle105;
+                    this.editState.SelectedIndex3 = 4;
+                    this.editState.Object3 = this.FilterToggle105;
                     this.ActionButton606.Visibility = System.Windows.Visibility.Collapsed;
                     this.hostWindow.FillComboBox(this.ChoiceBox593, CommonCore.CommonParam.Dict_Rychlosti(this.Tree, false));
                     this.hostWindow.SelectMatchingItem(this.ChoiceBox593, this.Tree.SystemData.Rychlost_2);
@@ -536,18 +536,18 @@ namespace App.Configuration {
             this.ChannelTabFive.IsChecked = false;
             this.ChannelTabSix.IsChecked = false;
             if ((sender == this.ChannelTabOne)) {
-                this.editState.SelectedSubMenu = 1;
-                this.editState.SelectedSubMenuButton = this.ChannelTabOne;
+                this.editState.SelectedIndex5 = 1;
+                this.editState.Object5 = this.ChannelTabOne;
                 this.ChannelTabOne.IsChecked = true;
                 this.LoadQuantityList(this.ChannelList);
-                this.ChannelList.SelectedIndex = this.editState.QuantityListIndex;
+                this.ChannelList.SelectedIndex = this.editState.SelectedIndex9;
             }
             if ((sender == this.ChannelTabTwo)) {
-                this.editState.SelectedSubMenu = 2;
-                this.editState.SelectedSubMenuButton = this.ChannelTabTwo;
+                this.editState.SelectedIndex5 = 2;
+                this.editState.Object5 = this.ChannelTabTwo;
                 this.ChannelTabTwo.IsChecked = true;
                 this.LoadParentFilteredItems(this.ChannelList);
-                this.ChannelList.SelectedIndex = this.editState.ParentListIndex;
+                this.ChannelList.SelectedIndex = this.editState.SelectedIndex10;
                 // On restricted devices ActionButton95 and ActionButton96 are hidden for tabs two
                 // and three; they were made visible above for every tab.
                 if (this.hostWindow.IsRestrictedDevice(this.Tree)) {
@@ -556,36 +556,36 @@ namespace App.Configuration {
                 }
             }
             if ((sender == this.ChannelTabThree)) {
-                this.editState.SelectedSubMenu = 3;
-                this.editState.SelectedSubMenuButton = this.ChannelTabThree;
+                this.editState.SelectedIndex5 = 3;
+                this.editState.Object5 = this.ChannelTabThree;
                 this.ChannelTabThree.IsChecked = true;
                 this.LoadFilteredByType(this.ChannelList);
-                this.ChannelList.SelectedIndex = this.editState.TypeListIndex;
+                this.ChannelList.SelectedIndex = this.editState.SelectedIndex11;
                 if (this.hostWindow.IsRestrictedDevice(this.Tree)) {
                     this.ActionButton95.Visibility = System.Windows.Visibility.Collapsed;
                     this.ActionButton96.Visibility = System.Windows.Visibility.Collapsed;
                 }
             }
             if ((sender == this.ChannelTabFour)) {
-                this.editState.SelectedSubMenu = 4;
-                this.editState.SelectedSubMenuButton = this.ChannelTabFour;
+                this.editState.SelectedIndex5 = 4;
+                this.editState.Object5 = this.ChannelTabFour;
                 this.ChannelTabFour.IsChecked = true;
                 this.LoadSubtypeItems(this.ChannelList);
-                this.ChannelList.SelectedIndex = this.editState.SubtypeListIndex;
+                this.ChannelList.SelectedIndex = this.editState.SelectedIndex12;
             }
             if ((sender == this.ChannelTabFive)) {
-                this.editState.SelectedSubMenu = 5;
-                this.editState.SelectedSubMenuButton = this.ChannelTabFive;
+                this.editState.SelectedIndex5 = 5;
+                this.editState.Object5 = this.ChannelTabFive;
                 this.ChannelTabFive.IsChecked = true;
                 this.LoadVelicinaItems(this.ChannelList);
-                this.ChannelList.SelectedIndex = this.editState.VelicinaListIndex;
+                this.ChannelList.SelectedIndex = this.editState.SelectedIndex13;
             }
             if ((sender == this.ChannelTabSix)) {
-                this.editState.SelectedSubMenu = 6;
-                this.editState.SelectedSubMenuButton = this.ChannelTabSix;
+                this.editState.SelectedIndex5 = 6;
+                this.editState.Object5 = this.ChannelTabSix;
                 this.ChannelTabSix.IsChecked = true;
                 this.FillValueList(this.ChannelList);
-                this.ChannelList.SelectedIndex = this.editState.ValueListIndex;
+                this.ChannelList.SelectedIndex = this.editState.SelectedIndex14;
             }
             // An empty list is replaced by InfoText89, so the user sees a message instead of a
             // blank list.
