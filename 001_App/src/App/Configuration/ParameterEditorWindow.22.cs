@@ -23,22 +23,22 @@ namespace App.Configuration
 
 		private bool MatchesPrimaryAddress(OBJEKTCISLODATA item)
 		{
-			return ((OBJEKTDATA)item).Typ == TYP.TERMOMETR && ((CITACPREPDATA)item).AdresaDatPrepoctu.TypCisloObjekt == this.Filter.Primary;
+			return ((OBJEKTDATA)item).Typ == TYP.TERMOMETR && ((CITACPREPDATA)item).AdresaDatPrepoctu.TypCisloObjekt == this.Filter.CoefficientConverter1;
 		}
 
 		private bool MatchesSecondaryAddress(OBJEKTCISLODATA item)
 		{
-			return ((OBJEKTDATA)item).Typ == TYP.TERMOMETR && ((CITACPREPDATA)item).AdresaDatPrepoctu.TypCisloObjekt == this.Filter.Secondary;
+			return ((OBJEKTDATA)item).Typ == TYP.TERMOMETR && ((CITACPREPDATA)item).AdresaDatPrepoctu.TypCisloObjekt == this.Filter.CoefficientConverter2;
 		}
 
 		private bool MatchesPressureAddress(OBJEKTCISLODATA item)
 		{
-			return ((OBJEKTDATA)item).Typ == TYP.MANOMETR && ((ANALOGDATA)item).VolaniOZP == (this.Filter.Primary != null ? this.Filter.Primary.AdresaDatTlaku.TypCisloObjekt : null);
+			return ((OBJEKTDATA)item).Typ == TYP.MANOMETR && ((ANALOGDATA)item).VolaniOZP == (this.Filter.CoefficientConverter1 != null ? this.Filter.CoefficientConverter1.AdresaDatTlaku.TypCisloObjekt : null);
 		}
 
 		private bool MatchesTemperatureAddress(OBJEKTCISLODATA item)
 		{
-			return ((OBJEKTDATA)item).Typ == TYP.MANOMETR && ((ANALOGDATA)item).VolaniOZP == (this.Filter.Primary != null ? this.Filter.Primary.AdresaDatTeploty.TypCisloObjekt : null);
+			return ((OBJEKTDATA)item).Typ == TYP.MANOMETR && ((ANALOGDATA)item).VolaniOZP == (this.Filter.CoefficientConverter1 != null ? this.Filter.CoefficientConverter1.AdresaDatTeploty.TypCisloObjekt : null);
 		}
 
 		private async Task<TLAKELGASDATA> AddGasDeviceAsync(TYP? selectedType)
