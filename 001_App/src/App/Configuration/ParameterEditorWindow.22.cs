@@ -48,16 +48,16 @@ namespace App.Configuration
 			TLAKELGASDATA node = null;
 			if (selectionDialog.ShowDialog() == true)
 			{
-				byte address = this.FindFreeDeviceAddress(selectionDialog.Options.Port);
-				node = (TLAKELGASDATA)((OBJEKTDATA)this.Tree.SystemData).OwnerTreeNodeStructure.Add(selectionDialog.Options.DeviceType, 0);
-				((ZARIZENIDATA)node).Bit_PORT = selectionDialog.Options.Port;
+				byte address = this.FindFreeDeviceAddress(selectionDialog.Options.PortType);
+				node = (TLAKELGASDATA)((OBJEKTDATA)this.Tree.SystemData).OwnerTreeNodeStructure.Add(selectionDialog.Options.ConnectionType, 0);
+				((ZARIZENIDATA)node).Bit_PORT = selectionDialog.Options.PortType;
 				((DISPLAYDATA)node).Adresa = address;
 				if (((OBJEKTDATA)node).OwnerTreeNodeStructure.Nodes.Count > 0 && ((OBJEKTDATA)node).OwnerTreeNodeStructure.Nodes[0].Tag is VELICINADATA)
 				{
-					((VELICINADATA)((OBJEKTDATA)node).OwnerTreeNodeStructure.Nodes[0].Tag).Bit_VelicinaMetrolog = selectionDialog.Options.MetrologicalQuantity;
+					((VELICINADATA)((OBJEKTDATA)node).OwnerTreeNodeStructure.Nodes[0].Tag).Bit_VelicinaMetrolog = selectionDialog.Options.FirstOptionEnabled;
 				}
 				this.RefreshAll();
-				if (!selectionDialog.Options.ReadAfterAdd)
+				if (!selectionDialog.Options.ManualEntryEnabled)
 				{
 					return node;
 				}
@@ -66,7 +66,7 @@ namespace App.Configuration
 				{
 					this.Tree.SelectedNode = ((OBJEKTDATA)node).OwnerTreeNodeStructure;
 					this.Items[0] = ((DISPLAYDATA)node).Adresa;
-					this.Items[1] = selectionDialog.Options.ReadCommand;
+					this.Items[1] = selectionDialog.Options.ParsedNumber;
 					structReadData secondResult = await this.ReadDataAsync(this.Items);
 					if ((TYPEERRORCOMMUNICATION)secondResult.dataObject == TYPEERRORCOMMUNICATION.NoError)
 					{
