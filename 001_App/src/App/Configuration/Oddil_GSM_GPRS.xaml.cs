@@ -72,8 +72,8 @@ namespace App.Configuration
 		{
 			Filter.CoefficientConverter1 = (KOEFPREPDATA)Tree.FindObjectTypCislo((TYP)36, 0);
 			Filter.CoefficientConverter2 = (KOEFPREPDATA)Tree.FindObjectTypCislo((TYP)36, 1);
-			// These lookups must run after fzx is loaded above, and the counter lookups below must
-			// run after fzy and fzz. Each field is assigned only when a match exists, so a miss
+			// These lookups must run after CoefficientConverter2 is loaded above, and the counter lookups below must
+			// run after CounterConverter1 and CounterConverter2. Each field is assigned only when a match exists, so a miss
 			// keeps the field's earlier value.
 			var primary = Tree.ListOfVeliciny(MatchesPrimaryAddress);
 			if (primary.Count > 0) Filter.CounterConverter1 = (CITACPREPDATA)primary[0];
@@ -81,7 +81,7 @@ namespace App.Configuration
 			if (secondary.Count > 0) Filter.CounterConverter2 = (CITACPREPDATA)secondary[0];
 			var pressure = Tree.ListOfVeliciny(MatchesPressureAddress);
 			if (pressure.Count > 0) Filter.Analog1 = (ANALOGDATA)pressure[0];
-			// The type test runs before the cast. When fzx is null, the right side is null and
+			// The type test runs before the cast. When CoefficientConverter2 is null, the right side is null and
 			// nothing matches.
 			var pressureSource = Tree.ListOfVeliciny(x => x.Typ == (TYP)30 && (ANALOGDATA)x == Filter.CoefficientConverter2?.AdresaDatTlaku.TypCisloObjekt);
 			if (pressureSource.Count > 0) Filter.Analog2 = (ANALOGDATA)pressureSource[0];

@@ -66,7 +66,7 @@ namespace App.Configuration
         /// <returns></returns>
         private bool HasBothFabrics()
         {
-            // True only when both fzw and fzx are set.
+            // True only when both CoefficientConverter1 and CoefficientConverter2 are set.
             var jeNaplneno = Filter.CoefficientConverter1 != null
                 && Filter.CoefficientConverter2 != null;
 

@@ -42,24 +42,24 @@ namespace App.Configuration
 
             // The first channel is tested before the second. An entity that matches both gets the
             // first-channel title.
-            if (Filter.FirstPressure != null && entity == Filter.FirstPressure.Parent)
+            if (Filter.Analog1 != null && entity == Filter.Analog1.Parent)
                 title = CommonCore.Properties.Resources.sPrvniKanal + @" -> " + CommonCore.Properties.Resources.sPressure + @" [bar]";
-            else if (Filter.FirstTemperature != null && entity == Filter.FirstTemperature.Parent)
+            else if (Filter.Analog3 != null && entity == Filter.Analog3.Parent)
                 title = CommonCore.Properties.Resources.sPrvniKanal + @" -> " + CommonCore.Properties.Resources.sTemperature + @" [°C]";
-            else if (Filter.FirstVolume != null && entity == Filter.FirstVolume.Parent)
+            else if (Filter.Counter1 != null && entity == Filter.Counter1.Parent)
             {
                 // When both volume channels share one parent, a single combined title covers both,
                 // e.g. first -> second -> volumes [l].
-                if (Filter.SecondVolume != null && Filter.FirstVolume.Parent == Filter.SecondVolume.Parent)
+                if (Filter.Counter2 != null && Filter.Counter1.Parent == Filter.Counter2.Parent)
                     title = CommonCore.Properties.Resources.sPrvniKanal + @" -> " + CommonCore.Properties.Resources.sDruhyKanal + " -> " + CommonCore.Properties.Resources.sVolumes + @" [l]";
                 else
                     title = CommonCore.Properties.Resources.sPrvniKanal + @" -> " + CommonCore.Properties.Resources.sObjem + @" [l]";
             }
-            else if (Filter.SecondPressure != null && entity == Filter.SecondPressure.Parent)
+            else if (Filter.Analog2 != null && entity == Filter.Analog2.Parent)
                 title = CommonCore.Properties.Resources.sDruhyKanal + @" -> " + CommonCore.Properties.Resources.sPressure + @" [bar]";
-            else if (Filter.SecondTemperature != null && entity == Filter.SecondTemperature.Parent)
+            else if (Filter.Analog4 != null && entity == Filter.Analog4.Parent)
                 title = CommonCore.Properties.Resources.sDruhyKanal + @" -> " + CommonCore.Properties.Resources.sTemperature + @" [°C]";
-            else if (Filter.SecondVolume != null && entity == Filter.SecondVolume.Parent)
+            else if (Filter.Counter2 != null && entity == Filter.Counter2.Parent)
                 title = CommonCore.Properties.Resources.sDruhyKanal + @" -> " + CommonCore.Properties.Resources.sObjem + @" [l]";
             else
                 title = string.Empty;

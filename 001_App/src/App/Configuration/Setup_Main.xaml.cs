@@ -81,7 +81,7 @@ namespace App.Configuration
                 LoadAnalogItems();
                 ContentScroller51.Visibility = Visibility.Collapsed;
                 activeList = DeviceList;
-                // gbb is the saved list index, and -1 means nothing was selected, so there is no
+                // SelectedIndex2 is the saved list index, and -1 means nothing was selected, so there is no
                 // detail area to show.
                 if (editState.SelectedIndex2 == -1)
                 {
@@ -142,8 +142,8 @@ namespace App.Configuration
                 ChannelPanel.Visibility = Visibility.Visible;
                 activeList = ChannelList;
 
-                // gbe records which channel sub-tab (1 to 6) was open, and each sub-tab has its
-                // own saved index (gbi to gbn). For any other gbe value no sub-tab is opened, and
+                // SelectedIndex5 records which channel sub-tab (1 to 6) was open, and each sub-tab has its
+                // own saved index (SelectedIndex9 to SelectedIndex14). For any other SelectedIndex5 value no sub-tab is opened, and
                 // ScrollArea stays collapsed from the reset above.
                 if (editState.SelectedIndex5 == 1)
                 {
@@ -307,7 +307,7 @@ namespace App.Configuration
                 ComponentToggleEight.IsChecked = true;
                 LayoutGrid136.Visibility = Visibility.Visible;
                 FilterToggle137.IsChecked = true;
-                // This tab always reopens on the FilterToggle137 source, and gbf records that
+                // This tab always reopens on the FilterToggle137 source, and SelectedIndex6 records that
                 // choice.
                 editState.SelectedIndex6 = 1;
                 activeList = ItemList139;
@@ -370,7 +370,7 @@ namespace App.Configuration
                 {
                     FilterHintBadge.Visibility = Visibility.Collapsed;
                 }
-                // gaz holds the last chosen option control and is compared by reference. If it is
+                // Object7 holds the last chosen option control and is compared by reference. If it is
                 // null or unmatched, no option is replayed.
                 if (editState.Object7 == (object)FilterOptionOne)
                 {
@@ -400,7 +400,7 @@ namespace App.Configuration
                 {
                     OnObjectTypeChecked(FilterOptionSeven, null);
                 }
-                // Only FilterOptionEight has a saved index (gbh) that decides whether the detail
+                // Only FilterOptionEight has a saved index (SelectedIndex8) that decides whether the detail
                 // area is shown here.
                 if (editState.Object7 == (object)FilterOptionEight)
                 {
