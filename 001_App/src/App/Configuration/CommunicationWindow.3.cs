@@ -149,7 +149,7 @@ namespace App.Configuration
 			Application.Current.Dispatcher.Invoke(delegate
 			{
 				this.ArchiveToggle.IsEnabled = enabled;
-				this.cmd.IsEnabled = enabled;
+				this.FirstModeToggle.IsEnabled = enabled;
 				this.SecondModeToggle.IsEnabled = enabled;
 			});
 		}
@@ -288,7 +288,7 @@ namespace App.Configuration
 		/// </summary>
 		internal void OnModeChanged(object sender, RoutedEventArgs e)
 		{
-			this.cmd.IsChecked = new bool?(false);
+			this.FirstModeToggle.IsChecked = new bool?(false);
 			this.SecondModeToggle.IsChecked = new bool?(false);
 			this.ArchiveToggle.IsChecked = new bool?(false);
 			((ToggleButton)sender).IsChecked = new bool?(true);
@@ -302,8 +302,8 @@ namespace App.Configuration
 			this.PathTextBox.Visibility = Visibility.Collapsed;
 			this.DateRangePanel.Visibility = Visibility.Collapsed;
 			this.ThirdModeCheckBox.Visibility = Visibility.Collapsed;
-			this.cos.Children.Clear();
-			bool firstMode = this.cmd.IsChecked == true;
+			this.callersPanel.Children.Clear();
+			bool firstMode = this.FirstModeToggle.IsChecked == true;
 			if (firstMode)
 			{
 				this.LoadDownloadList(true);
@@ -422,7 +422,7 @@ namespace App.Configuration
 						{
 							for (int j = 0; j < dataTable.Rows.Count; j++)
 							{
-								StationEntry entry = new StationEntry(this.AppState, this);
+								StationTile entry = new StationTile(this.AppState, this);
 								entry.Time = dataTable.Rows[j].ItemArray[0].ToString();
 								entry.Name_station = dataTable.Rows[j].ItemArray[1].ToString();
 								entry.Serial_number = dataTable.Rows[j].ItemArray[2].ToString();

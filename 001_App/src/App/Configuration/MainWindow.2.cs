@@ -315,7 +315,7 @@ namespace App.Configuration
             var password = string.Empty;
             if (interactive)
             {
-                var passwordWindow = new PasswordEntryWindow(this);
+                var passwordWindow = new VersionLogin(this);
                 bool? nullable = passwordWindow.ShowDialog();
                 if (nullable.GetValueOrDefault() == flag && nullable.HasValue)
                     password = passwordWindow.result.Password;
@@ -351,7 +351,7 @@ namespace App.Configuration
                 {
                     // The password is written into an 11-byte buffer and then cut to 10 bytes.
                     // Those 10 bytes go at the end of the plain text before it is encrypted with
-                    // ConfigKey, so the password sits inside the encrypted file.
+                    // CryptKey, so the password sits inside the encrypted file.
                     buffer = new byte[11];
                     Telves.Comms.Core.DataFabric.EntityFabric.StringToArray(password, buffer,
                       this.GetTreeEncoding());
@@ -361,7 +361,7 @@ namespace App.Configuration
                     memoryStream.Position = memoryStream.Length;
                     memoryStream.Write(buffer, 0, buffer.Length);
                     memoryStream = KeyManager.ClassKeyManager.CryptKeys.KryptujStream((Stream)memoryStream,
-                      ViewModes.ConfigKey);
+                      ViewModes.CryptKey);
                     // DataFolder is joined without a separator, so it has to end with one. This
                     // file is replaced on every MS save.
                     fileStream = new FileStream(this.DataFolder + "MaintenanseManagerData.dat",
@@ -425,7 +425,7 @@ namespace App.Configuration
         internal byte[][] ReadKeyBlocks()
         {
             // Closing the reader below also closes this stream.
-            var stream = this.LoadConfigFile2().Stream;
+            var stream = this.LoadConfigFile2().Content;
             var numArray = new byte[7][];
             for (var index = 0; index < numArray.Length; ++index)
                 numArray[index] = new byte[16];

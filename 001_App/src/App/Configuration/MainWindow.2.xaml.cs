@@ -35,8 +35,8 @@ namespace App.Configuration
             if (deviceData != null && deviceData.InformaceZabezpeceniPristroj != null)
                 Application.Current.Dispatcher.Invoke(new Action(() => { sProgramVersion = GetProgramVersion(); }));
 
-            // Kept in a field. The progress update below reads e2, not e.
-            e2 = e;
+            // Kept in a field. The progress update below reads progressArgs, not e.
+            progressArgs = e;
 
             // Reset on every event. Only the non-WAIT error and warning types set it back to true.
             ErrorTimer = false;
@@ -175,9 +175,9 @@ namespace App.Configuration
                             // pending input and rendering go first.
                             LoadProgress.Dispatcher.Invoke(new Action(() =>
                             {
-                                LoadProgress.Value = (double)(e2.DataObject as ProgressInfo).ActualStep;
-                                LoadProgress.Maximum = (double)(e2.DataObject as ProgressInfo).TotalSteps;
-                                StatusLabel.Content = (e2.DataObject as ProgressInfo).Action + " " + (e2.DataObject as ProgressInfo).Detail;
+                                LoadProgress.Value = (double)(progressArgs.DataObject as ProgressInfo).ActualStep;
+                                LoadProgress.Maximum = (double)(progressArgs.DataObject as ProgressInfo).TotalSteps;
+                                StatusLabel.Content = (progressArgs.DataObject as ProgressInfo).Action + " " + (progressArgs.DataObject as ProgressInfo).Detail;
                             }), DispatcherPriority.Background);
                         }
                         break;
@@ -292,14 +292,14 @@ namespace App.Configuration
             AppDomainName = AppDomain.CurrentDomain.FriendlyName;
 
             // Index 0 matches either of two names. Indices 1 to 6 are checked afterwards, so
-            // AppNames needs at least seven entries. Without a match, the previous BaseTitle is
+            // ApplicationNames needs at least seven entries. Without a match, the previous BaseTitle is
             // returned.
-            if (AppDomainName == ViewModes.AppNames[0] || AppDomainName == ResourceStrings.Get(-103276747))
+            if (AppDomainName == ViewModes.ApplicationNames[0] || AppDomainName == ResourceStrings.Get(-103276747))
                 BaseTitle = ViewModes.VariantTitles[0];
 
             for (int i = 1; i <= 6; i++)
             {
-                if (AppDomainName == ViewModes.AppNames[i])
+                if (AppDomainName == ViewModes.ApplicationNames[i])
                     BaseTitle = ViewModes.VariantTitles[i];
             }
 
@@ -477,9 +477,9 @@ namespace App.Configuration
             channel = ((ElgasIIDriver)DeviceDriver).GetChannel();
             // A tunnel is appended only when a device is selected and the driver has none.
             // device.Tag must hold a ZARIZENIDATA.
-            if (device != null && ((ElgasIIDriver)DeviceDriver).requestFactory.elgasIIDevice.Tunel == null)
+            if (SelectedNode != null && ((ElgasIIDriver)DeviceDriver).requestFactory.elgasIIDevice.Tunel == null)
             {
-                ((ElgasIIDriver)DeviceDriver).AppendTunel((ZARIZENIDATA)device.Tag);
+                ((ElgasIIDriver)DeviceDriver).AppendTunel((ZARIZENIDATA)SelectedNode.Tag);
             }
 
             return DeviceDriver;

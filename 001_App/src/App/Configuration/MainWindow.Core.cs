@@ -10,6 +10,33 @@ namespace App.Configuration
     public sealed partial class MainWindow
     {
         /// <summary>
+        /// Set by OpenPageAsync: false when a page command starts, true when it failed.
+        /// </summary>
+        internal bool commandFailed;
+
+        /// <summary>
+        /// HandleCommunicationEvent: true for a plain (non-WAIT) error or warning, which shows
+        /// message boxes; WAIT events only update the status.
+        /// </summary>
+        private bool ErrorTimer;
+
+        /// <summary>
+        /// The wrong-key warning shows once; HandleCommunicationEvent clears this after showing it.
+        /// </summary>
+        private bool showWrongKeyMessage = true;
+
+        /// <summary>
+        /// Set by KeyStorageWindow: true while the built-in PGP key is in use (a source with no
+        /// key file), false while a key file is.
+        /// </summary>
+        internal bool DefaultKeyActive;
+
+        /// <summary>
+        /// The number of FTDI adapters the identification window (MainWindow2) last found.
+        /// </summary>
+        internal int DeviceCount;
+
+        /// <summary>
         /// What ParseField read from a text box: HasError when the text does not fit the kind,
         /// else Value holds it boxed as the type the callers cast it to.
         /// </summary>
@@ -128,6 +155,25 @@ namespace App.Configuration
             window.SizeToContent = SizeToContent.WidthAndHeight;
             if (window.ActualWidth != 0 && window.ActualHeight != 0)
                 window.Owner = this;
+        }
+
+        internal void ScrollGridToEnd(DataGrid grid, int rowsFromEnd)
+        {
+            // Brings the row rowsFromEnd from the end into view: 1 is the last row. An empty grid
+            // is left as it is.
+            int index = grid.Items.Count - rowsFromEnd;
+            if (index >= 0 && index < grid.Items.Count)
+                grid.ScrollIntoView(grid.Items[index]);
+        }
+
+        /// <summary>
+        /// Collapses the seven fly-out panels that hovering a menu toggle opens (OnPanelHover);
+        /// runs when the pointer leaves a menu group and before a page opens.
+        /// </summary>
+        internal void HideOptionalPanels()
+        {
+            foreach (StackPanel panel in new[] { ChannelPanel, ModulePanel, AddressPanel, BaudPanel, TimeoutPanel, RetryPanel, LimitPanel })
+                panel.Visibility = Visibility.Collapsed;
         }
     }
 }

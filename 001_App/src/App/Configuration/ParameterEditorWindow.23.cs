@@ -134,17 +134,17 @@ namespace App.Configuration
                 UpdateCountLabel();
             }
 
-            // editState.gbc selects which channel's speed is written: 1 is the IR head, and 2 to 4
+            // editState.SelectedIndex3 selects which channel's speed is written: 1 is the IR head, and 2 to 4
             // are channels 0 to 2. Any other value writes nothing.
             if (sender == ChoiceBox593)
             {
-                if (editState.gbc == 1)
+                if (editState.SelectedIndex3 == 1)
                     Tree.SystemData.Rychlost_IRHlavice = Convert.ToByte(((ComboBoxItem)ChoiceBox593.SelectedItem).Tag);
-                if (editState.gbc == 2)
+                if (editState.SelectedIndex3 == 2)
                     Tree.SystemData.Rychlost_0 = Convert.ToByte(((ComboBoxItem)ChoiceBox593.SelectedItem).Tag);
-                if (editState.gbc == 3)
+                if (editState.SelectedIndex3 == 3)
                     Tree.SystemData.Rychlost_1 = Convert.ToByte(((ComboBoxItem)ChoiceBox593.SelectedItem).Tag);
-                if (editState.gbc == 4)
+                if (editState.SelectedIndex3 == 4)
                     Tree.SystemData.Rychlost_2 = Convert.ToByte(((ComboBoxItem)ChoiceBox593.SelectedItem).Tag);
             }
 
@@ -156,7 +156,7 @@ namespace App.Configuration
 
             if (sender == ChoiceBox595)
             {
-                if (editState.gbc == 1)
+                if (editState.SelectedIndex3 == 1)
                 {
                     // For the IR head the target depends on Umi_ELCOR3: with it the IR-head
                     // protocol is set, without it the general Protokol.
@@ -166,11 +166,11 @@ namespace App.Configuration
                         Tree.SystemData.Protokol = (PROTOCOLS)((ComboBoxItem)ChoiceBox595.SelectedItem).Tag;
                 }
 
-                if (editState.gbc == 2)
+                if (editState.SelectedIndex3 == 2)
                     Tree.SystemData.Protokol_0 = (PROTOCOLS)((ComboBoxItem)ChoiceBox595.SelectedItem).Tag;
-                if (editState.gbc == 3)
+                if (editState.SelectedIndex3 == 3)
                     Tree.SystemData.Protokol_1 = (PROTOCOLS)((ComboBoxItem)ChoiceBox595.SelectedItem).Tag;
-                if (editState.gbc == 4)
+                if (editState.SelectedIndex3 == 4)
                     Tree.SystemData.Protokol_2 = (PROTOCOLS)((ComboBoxItem)ChoiceBox595.SelectedItem).Tag;
 
                 UpdateProtocolPanel();
@@ -467,7 +467,7 @@ namespace App.Configuration
                 // && binds tighter than ||, so this block runs when ComponentToggleNine is checked
                 // for any object type, or when the access level is automatic and the selected
                 // object is a counter.
-                if (ComponentToggleNine.IsChecked == true || hostWindow.baa == ViewModes.AccessLevel.Automaticky && SelectedObject.Typ == TYP.CITAC)
+                if (ComponentToggleNine.IsChecked == true || hostWindow.CurrentAccess == ViewModes.AccessLevel.Automaticky && SelectedObject.Typ == TYP.CITAC)
                 {
                     if (end.SelectedIndex == 0)
                     {
@@ -556,7 +556,7 @@ namespace App.Configuration
                 if (SelectedObject.Typ == TYP.IMPULSY_VYST) this.LoadImpulseParameter((IMPVYSTUPDATA)SelectedObject);
                 if (SelectedObject.Typ == TYP.ANALOG)       this.LoadAnalogParameter((ANALOGDATA)SelectedObject);
                 // The equation button is updated only at the standard access level.
-                if (hostWindow.baa == ViewModes.AccessLevel.Standard) UpdateEquationButton();
+                if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Standard) UpdateEquationButton();
                 ((ComboBox)sender).SelectionChanged += this.OnSelectionChanged;
             }
 
@@ -781,7 +781,7 @@ namespace App.Configuration
                     // input while switching off stays enabled.
                     if ((ChoiceBox669.SelectedIndex == 0))
                         if (
-                             hostWindow.bjq($"{ResourceString.GetString("sVlastni_GPRS_I")} {CommonCore.Properties.Resources.sPozor}, {ResourceString.GetString("sVlastni_GPRS_Vst")}") == EventReturn.Ok
+                             hostWindow.ShowConfirmDialog($"{ResourceString.GetString("sVlastni_GPRS_I")} {CommonCore.Properties.Resources.sPozor}, {ResourceString.GetString("sVlastni_GPRS_Vst")}") == EventReturn.Ok
                             )
                         {
                             ((MODEMDATA)SelectedObject).AdresaVstBituOvlModemu.Update((OBJEKTCISLODATA)null);
@@ -922,7 +922,7 @@ namespace App.Configuration
                 // Confirming sends the address to the sensor, with SavedItems holding the new
                 // address and the serial number; on this path the object's Adresa is not set here.
                 // Declining stores the address only on the object.
-                if (hostWindow.bjq(CommonCore.Properties.Resources.sZapsatDoCidla) == EventReturn.Ok)
+                if (hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sZapsatDoCidla) == EventReturn.Ok)
                 {
                     // Zapsat hodnotu do cídla
                     SavedItems[0] = Convert.ToByte(((ComboBoxItem)ChoiceBox374.SelectedItem).Tag);

@@ -175,7 +175,7 @@ namespace App.Configuration
                 }
 
                 //Aktualizuje visualizaci seznamu
-                if (hostWindow.UserAccess == ViewModes.AccessLevel.Manager)
+                if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Manager)
                 {
                     // Only the manager level updates the tree label. ObjectTree.SelectedItem must
                     // be a TreeViewItem whose Header is a StackPanel with a TextBlock at index 1.
@@ -303,7 +303,7 @@ namespace App.Configuration
 
                 // The metrology lock applies here only to channel binary inputs, and not when
                 // UserAccess is 0.
-                if (((ListView)sender).SelectedItem != null && item.GetActive() && typ == E.TYP.BINARNI_VSTUP_KANALU && hostWindow.UserAccess != 0)
+                if (((ListView)sender).SelectedItem != null && item.GetActive() && typ == E.TYP.BINARNI_VSTUP_KANALU && hostWindow.CurrentAccess != 0)
                 {
                     SetDetailState(false, Visibility.Visible, CommonCore.Properties.Resources.seditInMetrology);
                 }
@@ -315,29 +315,29 @@ namespace App.Configuration
             // selection (-1) keeps the last stored index.
             if (sender == ChannelList && !(((ListView)sender).SelectedIndex == -1))
             {
-                if (editState.ChannelMode == 1)
+                if (editState.SelectedIndex5 == 1)
                 {
-                    editState.ChannelIndex1 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex9 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 2)
+                if (editState.SelectedIndex5 == 2)
                 {
-                    editState.ChannelIndex2 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex10 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 3)
+                if (editState.SelectedIndex5 == 3)
                 {
-                    editState.ChannelIndex3 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex11 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 4)
+                if (editState.SelectedIndex5 == 4)
                 {
-                    editState.ChannelIndex4 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex12 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 5)
+                if (editState.SelectedIndex5 == 5)
                 {
-                    editState.ChannelIndex5 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex13 = ((ListView)sender).SelectedIndex;
                 }
-                if (editState.ChannelMode == 6)
+                if (editState.SelectedIndex5 == 6)
                 {
-                    editState.ChannelIndex6 = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex14 = ((ListView)sender).SelectedIndex;
                 }
             }
 
