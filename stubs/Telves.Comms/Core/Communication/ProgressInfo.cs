@@ -4,9 +4,9 @@ namespace Telves.Comms.Core.Communication
 {
     public class ProgressInfo
     {
-        public int ActualStep { get; set; }
+        public uint ActualStep { get; set; }
 
-        public int TotalSteps { get; set; }
+        public uint TotalSteps { get; set; }
 
         public string Action { get; set; }
 
