@@ -726,5 +726,9 @@ namespace App {
       // fields.
       this.SaveSettings(sender);
     }
+    /// <summary>
+    /// The database that ExecuteQuery and GetRecordCount work on.
+    /// </summary>
+    internal enum DatabaseType { SQLite, SqlServer }
   }
 }

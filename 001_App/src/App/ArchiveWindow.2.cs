@@ -180,7 +180,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                archiveModel.AddStatusMessage("Error copying CSV file " + ex.Message);
+                archiveModel.AppendStatus("Error copying CSV file " + ex.Message);
             }
 
         }

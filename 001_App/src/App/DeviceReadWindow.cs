@@ -140,7 +140,7 @@ namespace App {
                                     await this.mainWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.XY_WR_HODNOTY, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.None, stats);
                                 }
                                 catch (System.Exception ) {
-                                    this.mainWindow.WriteLog(ano.Name + StringTable.Get(-434671531) + ano.Mark + StringTable.Get(-434648177));
+                                    this.mainWindow.AppendStatus(ano.Name + StringTable.Get(-434671531) + ano.Mark + StringTable.Get(-434648177));
                                 }
                             }
                         }

@@ -140,7 +140,7 @@ namespace App
         {
             _AnsyncCopyAndInit,
             FiremniZalozec,
-            Sv,
+            Světový,
             Servis,
             Remote,
             Connected,

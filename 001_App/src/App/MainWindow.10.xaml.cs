@@ -82,7 +82,7 @@ namespace App
             }
             catch (Exception exery)
             {
-                message(exery.Message);
+                ShowMessage(exery.Message);
             }
         }
         /// <summary>

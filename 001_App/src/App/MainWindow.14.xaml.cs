@@ -425,7 +425,7 @@ namespace App
             string sVersion;
             string sVersionPart;
             int index;
-            sVersion = this.GetAssemblyVersion();
+            sVersion = GetAssemblyVersion();
             index = sVersion.LastIndexOf('.');
 
             bool b = index >= 0 && index < sVersion.Length - 1;

@@ -120,7 +120,7 @@ namespace App
 			dataRow[StringTable.Get(-434685737)] = string.Empty;
 			dataRow[StringTable.Get(-434685704)] = string.Empty;
 			// This is the only default taken from a method call rather than a constant.
-			dataRow[StringTable.Get(-434694163)] = this.GetAssemblyVersion();
+			dataRow[StringTable.Get(-434694163)] = GetAssemblyVersion();
 			dataRow[StringTable.Get(-434694215)] = string.Empty;
 			dataRow[StringTable.Get(-434670389)] = 0;
 			dataRow[StringTable.Get(-434686086)] = 0;

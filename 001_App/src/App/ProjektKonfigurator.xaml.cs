@@ -97,16 +97,16 @@ namespace App
                     // because the check after the loop only covers jePristroj and jeModul codes.
                     if (zpravaKontroly[i].Code == ModuleCode.ZarizeniBarometrickyTlak && !root.JeBarometrickyTlak)
                     {
-                        sNeniVparametrech = sNeniVparametrech + zpravaKontroly[i].Name + Environment.NewLine;
+                        sNeniVparametrech = sNeniVparametrech + zpravaKontroly[i].ModuleName + Environment.NewLine;
                         break;
                     }
                 }
 
                 // Entries with a null Name, or with a code outside both sets, are never reported
                 // as missing.
-                if (!bNalezeno && zpravaKontroly[i].Name != null && (jePristroj || jeModul))
+                if (!bNalezeno && zpravaKontroly[i].ModuleName != null && (jePristroj || jeModul))
                 {
-                    sNeniVparametrech = sNeniVparametrech + zpravaKontroly[i].Name + Environment.NewLine;
+                    sNeniVparametrech = sNeniVparametrech + zpravaKontroly[i].ModuleName + Environment.NewLine;
                 }
             }
 
@@ -127,7 +127,7 @@ namespace App
                         break;
                     }
 
-                    if (zpravaKontroly[k].Name != null &&
+                    if (zpravaKontroly[k].ModuleName != null &&
                         (zpravaKontroly[k].Code == ModuleCode.Event0 ||
                          zpravaKontroly[k].Code == ModuleCode.Event1 ||
                          zpravaKontroly[k].Code == ModuleCode.Event2 ||
@@ -139,7 +139,7 @@ namespace App
                          zpravaKontroly[k].Code == ModuleCode.Event8 ||
                          zpravaKontroly[k].Code == ModuleCode.Event9))
                     {
-                        sNeniVparametrech = sNeniVparametrech + zpravaKontroly[k].Name + Environment.NewLine;
+                        sNeniVparametrech = sNeniVparametrech + zpravaKontroly[k].ModuleName + Environment.NewLine;
                     }
                 }
             }
@@ -246,7 +246,7 @@ namespace App
                         bNalezeno = false;
                         for (k = 0; k < zpravaKontroly.Length; k++)
                         {
-                            if ((zpravaKontroly[k].Name != null) &&
+                            if ((zpravaKontroly[k].ModuleName != null) &&
                                 (zpravaKontroly[k].Code == ModuleCode.Event0 ||
                                  zpravaKontroly[k].Code == ModuleCode.Event1 ||
                                  zpravaKontroly[k].Code == ModuleCode.Event2 ||

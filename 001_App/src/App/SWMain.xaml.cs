@@ -15,6 +15,7 @@ using static AHoHASP.HASP;
 using CommonCore;
 using Spire.DataExport.XLS;
 using Telves.Comms.Core;
+using Telves.Comms.Core.Custom.RBCPro.RBCCommunication;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
