@@ -1,6 +1,6 @@
 /*
  * Handles text edits in the parameter window by sending each changed box to the field it feeds,
- * either on this.curr or on the shared ParamTree.SystemData. Only a box that has keyboard focus is
+ * either on this.currentObject or on the shared ParamTree.SystemData. Only a box that has keyboard focus is
  * written back. This keeps programmatic refreshes, such as the partner box of a reciprocal pair or
  * text reset after a warning, from being stored as user input. Most numeric boxes go through
  * CalculationHelpers.CheckBox_ClipBexTextChanged: its Returned flag cancels the write, and its
@@ -30,7 +30,7 @@ namespace App
         /// </summary>
         internal void OnParameterTextChanged(object Object, TextChangedEventArgs e)
         {
-            // One try covers the whole dispatch, so a failed cast of this.curr, a Convert overflow
+            // One try covers the whole dispatch, so a failed cast of this.currentObject, a Convert overflow
             // or any other exception ends the edit with an error message. Assignments made earlier
             // in the same branch are not rolled back and stay in the parameter objects.
             try
@@ -48,13 +48,13 @@ namespace App
                     // its previous Jednotky.
                     if (Object == this.UnitText)
                     {
-                        if (this.curr is CITACDATA && UnitText.Text != string.Empty)
+                        if (this.currentObject is CITACDATA && UnitText.Text != string.Empty)
                         {
-                            ((CITACDATA)this.curr).Jednotky = UnitText.Text;
+                            ((CITACDATA)this.currentObject).Jednotky = UnitText.Text;
                             // This runs after Jednotky is assigned, so anything
                             // PrepisDoOdvozeneVeliciny copies from this object already carries the
                             // new unit text.
-                            ParamTree.PrepisDoOdvozeneVeliciny(this.curr, true);
+                            ParamTree.PrepisDoOdvozeneVeliciny(this.currentObject, true);
                             // Each title is resource prefix, then the typed unit, then the
                             // s1Minutove suffix. For example, a unit text of "m3" gives
                             // sProcetlaObjekta + "m3" + s1Minutove.
@@ -63,30 +63,30 @@ namespace App
                             // Unlike the two titles above, this label takes its unit from
                             // GetFlowUnit on the object rather than from the typed text. The copy
                             // label is given the same content object so both always match.
-                            lbl_Cit_TitleBinAb.Content = CommonCore.Properties.Resources.sBinPulsyObjekta + GetFlowUnit((CITACDATA)this.curr) + CommonCore.Properties.Resources.s1Minutove;
+                            lbl_Cit_TitleBinAb.Content = CommonCore.Properties.Resources.sBinPulsyObjekta + GetFlowUnit((CITACDATA)this.currentObject) + CommonCore.Properties.Resources.s1Minutove;
                             lbl_Cit_TitleBinAbCopy.Content = lbl_Cit_TitleBinAb.Content;
 
                             // ShowUnitInfo is given the object after Jednotky has changed, so the
                             // info it shows follows the new text.
-                            ShowUnitInfo((CITACDATA)this.curr);
+                            ShowUnitInfo((CITACDATA)this.currentObject);
                         }
                         // IMPVYSTUPDATA objects get the same two titles as CITACDATA but no
                         // binary-pulse titles or unit info. Here PrepisDoOdvozeneVeliciny runs
                         // after the labels rather than before them.
-                        if (this.curr is IMPVYSTUPDATA && UnitText.Text != string.Empty)
+                        if (this.currentObject is IMPVYSTUPDATA && UnitText.Text != string.Empty)
                         {
-                            ((IMPVYSTUPDATA)this.curr).Jednotky = UnitText.Text;
+                            ((IMPVYSTUPDATA)this.currentObject).Jednotky = UnitText.Text;
                             lbl_Cit_TitleCalcCit.Content = CommonCore.Properties.Resources.sProcetlaObjekta + UnitText.Text + CommonCore.Properties.Resources.s1Minutove;
                             lbl_Cit_TitleImp.Content = CommonCore.Properties.Resources.sImpulsuObjekta + UnitText.Text + CommonCore.Properties.Resources.s1Minutove;
-                            this.ParamTree.PrepisDoOdvozeneVeliciny(this.curr, true);
+                            this.ParamTree.PrepisDoOdvozeneVeliciny(this.currentObject, true);
                         }
 
                         // PRUTOKDATA objects only take the unit and the derived update; no labels
                         // depend on them in this handler.
-                        if (this.curr is PRUTOKDATA && UnitText.Text != string.Empty)
+                        if (this.currentObject is PRUTOKDATA && UnitText.Text != string.Empty)
                         {
-                            ((PRUTOKDATA)this.curr).Jednotky = UnitText.Text;
-                            ParamTree.PrepisDoOdvozeneVeliciny(this.curr, true);
+                            ((PRUTOKDATA)this.currentObject).Jednotky = UnitText.Text;
+                            ParamTree.PrepisDoOdvozeneVeliciny(this.currentObject, true);
                         }
                     }
 
@@ -102,7 +102,7 @@ namespace App
                         // called again to fetch resultInt for each use.
                         if (this.txtBox_CitacDigCteni.Text != "" && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).Returned)
                         {
-                            ((CITACDIGITYDATA)this.curr).DigitZakladni = (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).resultInt;
+                            ((CITACDIGITYDATA)this.currentObject).DigitZakladni = (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).resultInt;
                             // The reciprocal is computed in double arithmetic, so a reading of 0
                             // yields infinity instead of throwing.
                             this.txtBox_CitacDigValue.Text = (1d / (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).resultInt).ToString();
@@ -119,7 +119,7 @@ namespace App
                     {
                         if (this.txtBox_CitacDigValue.Text != "" && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).Returned)
                         {
-                            ((CITACDIGITYDATA)this.curr).DigitZakladni = 1d / (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).resultInt;
+                            ((CITACDIGITYDATA)this.currentObject).DigitZakladni = 1d / (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).resultInt;
                             this.txtBox_CitacDigCteni.Text = (1d / (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).resultInt).ToString();
                             // The argument is parsed from txtBox_CitacDigCteni, which the line
                             // above has just set to the reciprocal. As a result, both directions
@@ -130,15 +130,15 @@ namespace App
                     }
 
                     // Here the Float check is part of the box test itself. Even an accepted number
-                    // is stored only when curr is a PRUTOKDATA; for any other type the box has no
+                    // is stored only when currentObject is a PRUTOKDATA; for any other type the box has no
                     // effect.
                     if (Object == this.DigitsTextBox && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.DigitsTextBox, DisplayMode.FieldIndex.Float).Returned)
                     {
                         if (this.DigitsTextBox.Text != string.Empty)
                         {
-                            if (this.curr is PRUTOKDATA)
+                            if (this.currentObject is PRUTOKDATA)
                             {
-                                ((PRUTOKDATA)this.curr).DigitZakladni = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DigitsTextBox, DisplayMode.FieldIndex.Float).resultInt;
+                                ((PRUTOKDATA)this.currentObject).DigitZakladni = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DigitsTextBox, DisplayMode.FieldIndex.Float).resultInt;
                             }
                         }
                     }
@@ -147,26 +147,26 @@ namespace App
                     // box is skipped, so clearing the field keeps the last stored value.
                     if (Object == this.txtBox_VyrobniCisloPlynomeru_CITAC && txtBox_VyrobniCisloPlynomeru_CITAC.Text != string.Empty)
                     {
-                        ((CITACDATA)this.curr).VyrobniCisloPlynomeru = txtBox_VyrobniCisloPlynomeru_CITAC.Text;
+                        ((CITACDATA)this.currentObject).VyrobniCisloPlynomeru = txtBox_VyrobniCisloPlynomeru_CITAC.Text;
                     }
 
                     // MaxPrutok and MinPrutok are parsed as floats and stored independently; each
                     // branch reads only its own box.
                     if (Object == this.txtBox_MaxPrutok_CITAC && txtBox_MaxPrutok_CITAC.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MaxPrutok_CITAC, DisplayMode.FieldIndex.Float).Returned)
                     {
-                        ((CITACDATA)this.curr).MaxPrutok = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MaxPrutok_CITAC, DisplayMode.FieldIndex.Float).resultInt;
+                        ((CITACDATA)this.currentObject).MaxPrutok = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MaxPrutok_CITAC, DisplayMode.FieldIndex.Float).resultInt;
                     }
 
                     if (Object == this.txtBox_MinPrutok_CITAC && txtBox_MinPrutok_CITAC.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MinPrutok_CITAC, DisplayMode.FieldIndex.Float).Returned)
                     {
-                        ((CITACDATA)this.curr).MinPrutok = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MinPrutok_CITAC, DisplayMode.FieldIndex.Float).resultInt;
+                        ((CITACDATA)this.currentObject).MinPrutok = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MinPrutok_CITAC, DisplayMode.FieldIndex.Float).resultInt;
                     }
 
                     // The UInt16 field mode lets the helper decide which texts are accepted before
                     // the value is narrowed to ushort for CasRozbehDobeh.
                     if (Object == this.txtBox_CasRozbehDobeh_CIT && txtBox_CasRozbehDobeh_CIT.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CasRozbehDobeh_CIT, DisplayMode.FieldIndex.UInt16).Returned)
                     {
-                        ((CITACDATA)this.curr).CasRozbehDobeh = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CasRozbehDobeh_CIT, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((CITACDATA)this.currentObject).CasRozbehDobeh = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CasRozbehDobeh_CIT, DisplayMode.FieldIndex.UInt16).resultInt;
                     }
 
                     // NahradniTlak is kept in the base unit: stored = (entered −
@@ -199,8 +199,8 @@ namespace App
                         // The double is turned into text and parsed back by Convert.ToSingle, both
                         // in the current culture, to produce the float that NahradniTlak holds.
                         string sValue = fValue.ToString();
-                        ((KOEFPREPDATA)this.curr).AdresaDatTlaku.Update(obj);
-                        ((KOEFPREPDATA)this.curr).NahradniTlak = Convert.ToSingle(sValue);
+                        ((KOEFPREPDATA)this.currentObject).AdresaDatTlaku.Update(obj);
+                        ((KOEFPREPDATA)this.currentObject).NahradniTlak = Convert.ToSingle(sValue);
                     }
 
                     // NahradniTeplota follows the same pattern with the temperature combo and
@@ -225,32 +225,32 @@ namespace App
                         double fValue = (((double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.TemperatureText, DisplayMode.FieldIndex.Double).resultInt - Constants.OffsetJednotek[eUnitType]) / Constants.DigitJednotek[eUnitType]);
                         string sValue = fValue.ToString();
 
-                        ((KOEFPREPDATA)this.curr).AdresaDatTeploty.Update(obj);
-                        ((KOEFPREPDATA)this.curr).NahradniTeplota = Convert.ToSingle(sValue);
+                        ((KOEFPREPDATA)this.currentObject).AdresaDatTeploty.Update(obj);
+                        ((KOEFPREPDATA)this.currentObject).NahradniTeplota = Convert.ToSingle(sValue);
                     }
 
                     // NahradniKompresibilita is stored as the parsed float, without any unit
                     // table.
                     if (Object == this.txtBox_nahKompres_ANALOG && txtBox_nahKompres_ANALOG.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_nahKompres_ANALOG, DisplayMode.FieldIndex.Float).Returned)
                     {
-                        ((KOEFPREPDATA)this.curr).NahradniKompresibilita = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_nahKompres_ANALOG, DisplayMode.FieldIndex.Float).resultInt;
+                        ((KOEFPREPDATA)this.currentObject).NahradniKompresibilita = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_nahKompres_ANALOG, DisplayMode.FieldIndex.Float).resultInt;
                     }
 
                     // The modem text fields from here to the IP boxes copy Text as it is, with no
                     // format check and no empty check, so clearing a box stores an empty string.
                     if (Object == this.txtBox_ModPIN_MODEM)
                     {
-                        ((MODEMDATA)this.curr).PIN = txtBox_ModPIN_MODEM.Text;
+                        ((MODEMDATA)this.currentObject).PIN = txtBox_ModPIN_MODEM.Text;
                     }
 
                     if (Object == this.CodeBox)
                     {
-                        ((MODEMDATA)this.curr).Heslo = CodeBox.Text;
+                        ((MODEMDATA)this.currentObject).Heslo = CodeBox.Text;
                     }
 
                     if (Object == this.DescriptionBox)
                     {
-                        ((MODEMDATA)this.curr).UzivatelskeJmeno = DescriptionBox.Text;
+                        ((MODEMDATA)this.currentObject).UzivatelskeJmeno = DescriptionBox.Text;
                     }
 
                     // When chk_SpecInicializace_MODEM is checked, the typed text becomes the whole
@@ -260,39 +260,39 @@ namespace App
                     if (Object == this.NameBox)
                     {
                         if (chk_SpecInicializace_MODEM.IsChecked.GetValueOrDefault())
-                            ((MODEMDATA)this.curr).SpecialInicializace = NameBox.Text;
+                            ((MODEMDATA)this.currentObject).SpecialInicializace = NameBox.Text;
                         else
-                            ((MODEMDATA)this.curr).SpecialInicializace = $"{ParsedInit.LeftBound}{(NameBox.Text)}{ParsedInit.RightBound}";
+                            ((MODEMDATA)this.currentObject).SpecialInicializace = $"{ParsedInit.LeftBound}{(NameBox.Text)}{ParsedInit.RightBound}";
                         
                         // Re-splitting the string just stored refreshes all three ParsedInit parts
                         // by ref. The next edit in unchecked mode therefore wraps the text with
                         // bounds taken from the current SpecialInicializace.
-                        ParseInitString(((MODEMDATA)this.curr).SpecialInicializace, ref ParsedInit.LeftBound, ref ParsedInit.MiddlePart, ref ParsedInit.RightBound);
+                        ParseInitString(((MODEMDATA)this.currentObject).SpecialInicializace, ref ParsedInit.LeftBound, ref ParsedInit.MiddlePart, ref ParsedInit.RightBound);
                     }
 
                     if (Object == this.txt_InicializacniRetezec_MODEM)
                     {
-                        ((MODEMDATA)this.curr).ModemInicializace = txt_InicializacniRetezec_MODEM.Text;
+                        ((MODEMDATA)this.currentObject).ModemInicializace = txt_InicializacniRetezec_MODEM.Text;
                     }
                     if (Object == this.txt_VytaceciRetezec_MODEM)
                     {
-                        ((MODEMDATA)this.curr).ModemVytoceni = txt_VytaceciRetezec_MODEM.Text;
+                        ((MODEMDATA)this.currentObject).ModemVytoceni = txt_VytaceciRetezec_MODEM.Text;
                     }
                     if (Object == this.txt_ZaveseniRetezec_MODEM)
                     {
-                        ((MODEMDATA)this.curr).ModemZaveseni = txt_ZaveseniRetezec_MODEM.Text;
+                        ((MODEMDATA)this.currentObject).ModemZaveseni = txt_ZaveseniRetezec_MODEM.Text;
                     }
                     if (Object == this.txt_PrikazovyRezim_MODEM)
                     {
-                        ((MODEMDATA)this.curr).ModemPrikazovyRezim = txt_PrikazovyRezim_MODEM.Text;
+                        ((MODEMDATA)this.currentObject).ModemPrikazovyRezim = txt_PrikazovyRezim_MODEM.Text;
                     }
                     if (Object == this.txt_CisloSIM_MODEM)
                     {
-                        ((MODEMDATA)this.curr).ModemCisloSIM = txt_CisloSIM_MODEM.Text;
+                        ((MODEMDATA)this.currentObject).ModemCisloSIM = txt_CisloSIM_MODEM.Text;
                     }
                     if (Object == this.txt_CislaSMS_MODEM)
                     {
-                        ((MODEMDATA)this.curr).CislaSMS = txt_CislaSMS_MODEM.Text;
+                        ((MODEMDATA)this.currentObject).CislaSMS = txt_CislaSMS_MODEM.Text;
                     }
                     // For address-with-port boxes, the whole text, port included, becomes the
                     // address, and the port field gets ElgasConvert.ParsePort of the same text. A
@@ -302,8 +302,8 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.AddressBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
                         {
-                            ((MODEMDATA)this.curr).IPAdresaAlarm = AddressBox.Text;
-                            ((MODEMDATA)this.curr).SWPortAlarm = ElgasConvert.ParsePort(AddressBox.Text);
+                            ((MODEMDATA)this.currentObject).IPAdresaAlarm = AddressBox.Text;
+                            ((MODEMDATA)this.currentObject).SWPortAlarm = ElgasConvert.ParsePort(AddressBox.Text);
                         }
                     }
 
@@ -313,8 +313,8 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_IPAdresaReg_MODEM, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
                         {
-                            ((MODEMDATA)this.curr).IPAdresaRegistrace = txt_IPAdresaReg_MODEM.Text;
-                            ((MODEMDATA)this.curr).SWPortRegistrace = ElgasConvert.ParsePort(txt_IPAdresaReg_MODEM.Text);
+                            ((MODEMDATA)this.currentObject).IPAdresaRegistrace = txt_IPAdresaReg_MODEM.Text;
+                            ((MODEMDATA)this.currentObject).SWPortRegistrace = ElgasConvert.ParsePort(txt_IPAdresaReg_MODEM.Text);
                         }
                     }
 
@@ -325,24 +325,24 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.qdtIpAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
                         {
-                            ((DAESUNGKLIENTDATA)this.curr).IPAdresaQDT = qdtIpAddressTextBox.Text;
-                            ((DAESUNGKLIENTDATA)this.curr).IPPortQDT = ElgasConvert.ParsePort(qdtIpAddressTextBox.Text);
+                            ((DAESUNGKLIENTDATA)this.currentObject).IPAdresaQDT = qdtIpAddressTextBox.Text;
+                            ((DAESUNGKLIENTDATA)this.currentObject).IPPortQDT = ElgasConvert.ParsePort(qdtIpAddressTextBox.Text);
                         }
                     }
                     if (Object == this.bsIpAddressTextBox)
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.bsIpAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
                         {
-                            ((DAESUNGKLIENTDATA)this.curr).IPAdresaBS = bsIpAddressTextBox.Text;
-                            ((DAESUNGKLIENTDATA)this.curr).IPPortBS = ElgasConvert.ParsePort(bsIpAddressTextBox.Text);
+                            ((DAESUNGKLIENTDATA)this.currentObject).IPAdresaBS = bsIpAddressTextBox.Text;
+                            ((DAESUNGKLIENTDATA)this.currentObject).IPPortBS = ElgasConvert.ParsePort(bsIpAddressTextBox.Text);
                         }
                     }
                     if (Object == this.lwm2mIpAddressTextBox)
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.lwm2mIpAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
                         {
-                            ((DAESUNGKLIENTDATA)this.curr).IPAdresaLWM2M = lwm2mIpAddressTextBox.Text;
-                            ((DAESUNGKLIENTDATA)this.curr).IPPortLWM2M = ElgasConvert.ParsePort(lwm2mIpAddressTextBox.Text);
+                            ((DAESUNGKLIENTDATA)this.currentObject).IPAdresaLWM2M = lwm2mIpAddressTextBox.Text;
+                            ((DAESUNGKLIENTDATA)this.currentObject).IPPortLWM2M = ElgasConvert.ParsePort(lwm2mIpAddressTextBox.Text);
                         }
                     }
                     // The ping target is checked in IpAddress mode, without a port, and only the
@@ -351,7 +351,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_IPAdresaPing_MODEM, DisplayMode.FieldIndex.IpAddress).Returned)
                         {
-                            ((MODEMDATA)this.curr).IPAdresaPing = txt_IPAdresaPing_MODEM.Text;
+                            ((MODEMDATA)this.currentObject).IPAdresaPing = txt_IPAdresaPing_MODEM.Text;
                         }
                     }
                     // This branch, like PLMN, EARFCN and band below, has no explicit empty-text
@@ -361,7 +361,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ListeningPort_MODEM, DisplayMode.FieldIndex.UInt16).Returned)
                         {
-                            ((MODEMDATA)this.curr).ListeningPort = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ListeningPort_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((MODEMDATA)this.currentObject).ListeningPort = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ListeningPort_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
                         }
                     }
 
@@ -370,7 +370,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PLMN_MODEM, DisplayMode.FieldIndex.UInt32).Returned)
                         {
-                            ((MODEMDATA)this.curr).PLMN = (uint)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PLMN_MODEM, DisplayMode.FieldIndex.UInt32).resultInt;
+                            ((MODEMDATA)this.currentObject).PLMN = (uint)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PLMN_MODEM, DisplayMode.FieldIndex.UInt32).resultInt;
                         }
                     }
                     // EARFCN is checked as UInt16 before being narrowed to ushort.
@@ -378,7 +378,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ModEARFCN_MODEM, DisplayMode.FieldIndex.UInt16).Returned)
                         {
-                            ((MODEMDATA)this.curr).EARFCN = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ModEARFCN_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((MODEMDATA)this.currentObject).EARFCN = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ModEARFCN_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
                         }
                     }
                     
@@ -387,7 +387,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_band_MODEM, DisplayMode.FieldIndex.Byte).Returned)
                         {
-                            ((MODEMDATA)this.curr).band = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_band_MODEM, DisplayMode.FieldIndex.Byte).resultInt;
+                            ((MODEMDATA)this.currentObject).band = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_band_MODEM, DisplayMode.FieldIndex.Byte).resultInt;
                         }
                     }
 
@@ -564,7 +564,7 @@ namespace App
                     if (Object == this.CommentTextBox && CommentTextBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.CommentTextBox, DisplayMode.FieldIndex.Float).Returned)
                     {
                         UpdateSummary();
-                        ((SETPOINTDATA)this.curr).Hodnota = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.CommentTextBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ((SETPOINTDATA)this.currentObject).Hodnota = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.CommentTextBox, DisplayMode.FieldIndex.Float).resultInt;
                     }
 
                     // CasTrvani is parsed as a float, and Convert.ToByte rounds it to the nearest
@@ -572,7 +572,7 @@ namespace App
                     // to 255 raise OverflowException, which the catch reports.
                     if (Object == this.DurationBox && DurationBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.DurationBox, DisplayMode.FieldIndex.Float).Returned)
                     {
-                        ((SETPOINTDATA)this.curr).CasTrvani = Convert.ToByte((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DurationBox, DisplayMode.FieldIndex.Float).resultInt);
+                        ((SETPOINTDATA)this.currentObject).CasTrvani = Convert.ToByte((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DurationBox, DisplayMode.FieldIndex.Float).resultInt);
                     }
 
                     // MatVyraz is rebuilt from the operand combo, the factor and the offset
@@ -638,7 +638,7 @@ namespace App
                     // as typed.
                     if (Object == this.txt_ImpulsStav_IMPVYSTUP && txt_ImpulsStav_IMPVYSTUP.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Returned)
                     {
-                        if (((IMPVYSTUPDATA)this.curr).Bit_KratkyPuls)
+                        if (((IMPVYSTUPDATA)this.currentObject).Bit_KratkyPuls)
                         {
                             // An entry over 100 shows a warning and resets the focused box to
                             // "50". That assignment re-runs this handler with 50, and the line
@@ -649,11 +649,11 @@ namespace App
                                 CalculationHelpers.ShowWarning($"{CommonCore.Properties.Resources.sMax}100ms{CommonCore.Properties.Resources.sHodnota}");
                                 this.txt_ImpulsStav_IMPVYSTUP.Text = $"50";
                             }
-                            ((IMPVYSTUPDATA)this.curr).CasSepnuti = Convert.ToByte((byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt * 2);
+                            ((IMPVYSTUPDATA)this.currentObject).CasSepnuti = Convert.ToByte((byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt * 2);
                         }
                         else
                         {
-                            ((IMPVYSTUPDATA)this.curr).CasSepnuti = ((byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt);
+                            ((IMPVYSTUPDATA)this.currentObject).CasSepnuti = ((byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt);
                         }
                     }
 
@@ -661,14 +661,14 @@ namespace App
                     // doubled.
                     if (Object == this.txt_DelkaRozepnuti_IMPVYSTUP && txt_DelkaRozepnuti_IMPVYSTUP.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DelkaRozepnuti_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Returned)
                     {
-                        ((IMPVYSTUPDATA)this.curr).CasRozepnuti = ((byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DelkaRozepnuti_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt);
+                        ((IMPVYSTUPDATA)this.currentObject).CasRozepnuti = ((byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DelkaRozepnuti_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt);
                     }
 
                     // IDVDatabazi is written into the VELICINADATA, and RefreshFields2 then runs
                     // so fields that depend on it follow.
                     if (Object == this.txt_Dig_ID_CITAC && txt_Dig_ID_CITAC.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Dig_ID_CITAC, DisplayMode.FieldIndex.UInt16).Returned)
                     {
-                        ((VELICINADATA)this.curr).IDVDatabazi = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Dig_ID_CITAC, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((VELICINADATA)this.currentObject).IDVDatabazi = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Dig_ID_CITAC, DisplayMode.FieldIndex.UInt16).resultInt;
                         RefreshFields2();
                     }
 
@@ -677,13 +677,13 @@ namespace App
                     if (Object == this.txt_AdresaTab1_KURZY && txt_AdresaTab1_KURZY.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_AdresaTab1_KURZY, DisplayMode.FieldIndex.UInt16).Returned)
                     {
                         ParamTree.SystemData.Adresa1 = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_AdresaTab1_KURZY, DisplayMode.FieldIndex.UInt16).resultInt;
-                        OnModeChanged(this.curr);
+                        OnModeChanged(this.currentObject);
                     }
 
                     if (Object == this.txt_AdresaTab2_KURZY && txt_AdresaTab2_KURZY.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_AdresaTab2_KURZY, DisplayMode.FieldIndex.Byte).Returned)
                     {
                         ParamTree.SystemData.Adresa2 = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_AdresaTab2_KURZY, DisplayMode.FieldIndex.Byte).resultInt;
-                        OnModeChanged(this.curr);
+                        OnModeChanged(this.currentObject);
                     }
 
                     // ELCOR2DATA takes Adresa1 from AddressTextBox as UInt16 and Adresa from
@@ -691,17 +691,17 @@ namespace App
                     // check.
                     if (Object == this.AddressTextBox && AddressTextBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.AddressTextBox, DisplayMode.FieldIndex.UInt16).Returned)
                     {
-                        ((ELCOR2DATA)this.curr).Adresa1 = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.AddressTextBox, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((ELCOR2DATA)this.currentObject).Adresa1 = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.AddressTextBox, DisplayMode.FieldIndex.UInt16).resultInt;
                     }
 
                     if (Object == this.DisplayAddressBox && DisplayAddressBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.DisplayAddressBox, DisplayMode.FieldIndex.Byte).Returned)
                     {
-                        ((ELCOR2DATA)this.curr).Adresa = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DisplayAddressBox, DisplayMode.FieldIndex.Byte).resultInt;
+                        ((ELCOR2DATA)this.currentObject).Adresa = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DisplayAddressBox, DisplayMode.FieldIndex.Byte).resultInt;
                     }
 
                     if (Object == this.PasswordBox)
                     {
-                        ((ELCOR2DATA)this.curr).Heslo = PasswordBox.Text;
+                        ((ELCOR2DATA)this.currentObject).Heslo = PasswordBox.Text;
                     }
 
                     // MatVyraz can also be typed directly; an empty box is ignored, and
@@ -719,36 +719,36 @@ namespace App
                     // skipped.
                     if (Object == this.txt_CasTrvani_BIN && txt_CasTrvani_BIN.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CasTrvani_BIN, DisplayMode.FieldIndex.Byte).Returned)
                     {
-                        ((VELICINABINDATA)this.curr).CasTrvani = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CasTrvani_BIN, DisplayMode.FieldIndex.Byte).resultInt;
+                        ((VELICINABINDATA)this.currentObject).CasTrvani = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CasTrvani_BIN, DisplayMode.FieldIndex.Byte).resultInt;
                     }
 
                     // TimeoutOpakovaniAlarmu (UInt16), PocetOpakovaniAlarmu (Byte) and PeriodaPing
                     // (UInt16) all skip empty text and refused values.
                     if (Object == this.txt_TimeoutVysl_MODEM && txt_TimeoutVysl_MODEM.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_TimeoutVysl_MODEM, DisplayMode.FieldIndex.UInt16).Returned)
                     {
-                        ((MODEMDATA)this.curr).TimeoutOpakovaniAlarmu = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_TimeoutVysl_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((MODEMDATA)this.currentObject).TimeoutOpakovaniAlarmu = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_TimeoutVysl_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
                     }
 
                     if (Object == this.txt_PocetOpakAlarmu_MODEM && txt_PocetOpakAlarmu_MODEM.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PocetOpakAlarmu_MODEM, DisplayMode.FieldIndex.Byte).Returned)
                     {
-                        ((MODEMDATA)this.curr).PocetOpakovaniAlarmu = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PocetOpakAlarmu_MODEM, DisplayMode.FieldIndex.Byte).resultInt;
+                        ((MODEMDATA)this.currentObject).PocetOpakovaniAlarmu = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PocetOpakAlarmu_MODEM, DisplayMode.FieldIndex.Byte).resultInt;
                     }
 
                     if (Object == this.txt_PeriodaPing_MODEM && txt_PeriodaPing_MODEM.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PeriodaPing_MODEM, DisplayMode.FieldIndex.UInt16).Returned)
                     {
-                        ((MODEMDATA)this.curr).PeriodaPing = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PeriodaPing_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((MODEMDATA)this.currentObject).PeriodaPing = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PeriodaPing_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
                     }
 
                     // MinMericiRozsah and MaxMericiRozsah are stored as parsed floats, with no
                     // unit conversion and no comparison between them.
                     if (Object == this.txt_MinMeric_ANALOG && txt_MinMeric_ANALOG.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MinMeric_ANALOG, DisplayMode.FieldIndex.Float).Returned)
                     {
-                        ((ANALOGDATA)this.curr).MinMericiRozsah = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MinMeric_ANALOG, DisplayMode.FieldIndex.Float).resultInt;
+                        ((ANALOGDATA)this.currentObject).MinMericiRozsah = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MinMeric_ANALOG, DisplayMode.FieldIndex.Float).resultInt;
                     }
 
                     if (Object == this.txt_MaxMeric_ANALOG && txt_MaxMeric_ANALOG.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MaxMeric_ANALOG, DisplayMode.FieldIndex.Float).Returned)
                     {
-                        ((ANALOGDATA)this.curr).MaxMericiRozsah = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MaxMeric_ANALOG, DisplayMode.FieldIndex.Float).resultInt;
+                        ((ANALOGDATA)this.currentObject).MaxMericiRozsah = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MaxMeric_ANALOG, DisplayMode.FieldIndex.Float).resultInt;
                     }
 
                     // ipAddressTextBox is shared by the FTPKLIENTDATA, HTTPKLIENTDATA and
@@ -756,28 +756,28 @@ namespace App
                     // the full text as IPAdresa and ParsePort's result as IPPort.
                     if (Object == this.ipAddressTextBox)
                     {
-                        if (this.curr is FTPKLIENTDATA)
+                        if (this.currentObject is FTPKLIENTDATA)
                         {
                             if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.ipAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
                             {
-                                ((FTPKLIENTDATA)this.curr).IPAdresa = ipAddressTextBox.Text;
-                                ((FTPKLIENTDATA)this.curr).IPPort = ElgasConvert.ParsePort(ipAddressTextBox.Text);
+                                ((FTPKLIENTDATA)this.currentObject).IPAdresa = ipAddressTextBox.Text;
+                                ((FTPKLIENTDATA)this.currentObject).IPPort = ElgasConvert.ParsePort(ipAddressTextBox.Text);
                             }
                         }
-                        if (this.curr is HTTPKLIENTDATA)
+                        if (this.currentObject is HTTPKLIENTDATA)
                         {
                             if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.ipAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
                             {
-                                ((HTTPKLIENTDATA)this.curr).IPAdresa = ipAddressTextBox.Text;
-                                ((HTTPKLIENTDATA)this.curr).IPPort = ElgasConvert.ParsePort(ipAddressTextBox.Text);
+                                ((HTTPKLIENTDATA)this.currentObject).IPAdresa = ipAddressTextBox.Text;
+                                ((HTTPKLIENTDATA)this.currentObject).IPPort = ElgasConvert.ParsePort(ipAddressTextBox.Text);
                             }
                         }
-                        if (this.curr is DAESUNGKLIENTDATA)
+                        if (this.currentObject is DAESUNGKLIENTDATA)
                         {
                             if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.ipAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
                             {
-                                ((DAESUNGKLIENTDATA)this.curr).IPAdresa = ipAddressTextBox.Text;
-                                ((DAESUNGKLIENTDATA)this.curr).IPPort = ElgasConvert.ParsePort(ipAddressTextBox.Text);
+                                ((DAESUNGKLIENTDATA)this.currentObject).IPAdresa = ipAddressTextBox.Text;
+                                ((DAESUNGKLIENTDATA)this.currentObject).IPPort = ElgasConvert.ParsePort(ipAddressTextBox.Text);
                             }
                         }
                     }
@@ -788,13 +788,13 @@ namespace App
                     {
                         if (this.txt_UzivJmeno_FTP_Obecny.Text != "")
                         {
-                            if (this.curr is FTPKLIENTDATA)
+                            if (this.currentObject is FTPKLIENTDATA)
                             {
-                                ((FTPKLIENTDATA)this.curr).UzivatelskeJmeno = this.txt_UzivJmeno_FTP_Obecny.Text;
+                                ((FTPKLIENTDATA)this.currentObject).UzivatelskeJmeno = this.txt_UzivJmeno_FTP_Obecny.Text;
                             }
-                            if (this.curr is HTTPKLIENTDATA)
+                            if (this.currentObject is HTTPKLIENTDATA)
                             {
-                                ((HTTPKLIENTDATA)this.curr).UzivatelskeJmeno = this.txt_UzivJmeno_FTP_Obecny.Text;
+                                ((HTTPKLIENTDATA)this.currentObject).UzivatelskeJmeno = this.txt_UzivJmeno_FTP_Obecny.Text;
                             }
                         }
                     }
@@ -803,13 +803,13 @@ namespace App
                     {
                         if (this.txt_Heslo_FTP_Obecny.Text != "")
                         {
-                            if (this.curr is FTPKLIENTDATA)
+                            if (this.currentObject is FTPKLIENTDATA)
                             {
-                                ((FTPKLIENTDATA)this.curr).UzivatelskeHeslo = this.txt_Heslo_FTP_Obecny.Text;
+                                ((FTPKLIENTDATA)this.currentObject).UzivatelskeHeslo = this.txt_Heslo_FTP_Obecny.Text;
                             }
-                            if (this.curr is HTTPKLIENTDATA)
+                            if (this.currentObject is HTTPKLIENTDATA)
                             {
-                                ((HTTPKLIENTDATA)this.curr).UzivatelskeHeslo = this.txt_Heslo_FTP_Obecny.Text;
+                                ((HTTPKLIENTDATA)this.currentObject).UzivatelskeHeslo = this.txt_Heslo_FTP_Obecny.Text;
                             }
                         }
                     }
@@ -820,13 +820,13 @@ namespace App
                     {
                         if (this.pathTextBox.Text != "")
                         {
-                            if (this.curr is FTPKLIENTDATA)
+                            if (this.currentObject is FTPKLIENTDATA)
                             {
-                                ((FTPKLIENTDATA)this.curr).Cesta = this.pathTextBox.Text;
+                                ((FTPKLIENTDATA)this.currentObject).Cesta = this.pathTextBox.Text;
                             }
-                            if (this.curr is HTTPKLIENTDATA)
+                            if (this.currentObject is HTTPKLIENTDATA)
                             {
-                                ((HTTPKLIENTDATA)this.curr).UzivatelskaAplikace = this.pathTextBox.Text;
+                                ((HTTPKLIENTDATA)this.currentObject).UzivatelskaAplikace = this.pathTextBox.Text;
                             }
                         }
                         ValidateRequiredField();
@@ -837,7 +837,7 @@ namespace App
                     {
                         if (this.fileNameTextBox.Text != "")
                         {
-                            ((FTPKLIENTDATA)this.curr).NazevSouboru = this.fileNameTextBox.Text;
+                            ((FTPKLIENTDATA)this.currentObject).NazevSouboru = this.fileNameTextBox.Text;
                         }
                     }
 
@@ -846,7 +846,7 @@ namespace App
                     {
                         if (this.lgSerialTextBox.Text != "")
                         {
-                            ((DAESUNGKLIENTDATA)this.curr).LGUSerial = this.lgSerialTextBox.Text;
+                            ((DAESUNGKLIENTDATA)this.currentObject).LGUSerial = this.lgSerialTextBox.Text;
                         }
                     }
 
@@ -857,7 +857,7 @@ namespace App
                     {
                         if (this.phoneNumberTextBox.Text != "")
                         {
-                            ((SYNCHRCASUDATA)this.curr).TelefonniCislo = this.phoneNumberTextBox.Text;
+                            ((SYNCHRCASUDATA)this.currentObject).TelefonniCislo = this.phoneNumberTextBox.Text;
                         }
                     }
 
@@ -865,7 +865,7 @@ namespace App
                     {
                         if (this.address1TextBox.Text != "")
                         {
-                            ((SYNCHRCASUDATA)this.curr).IPAdresa1 = this.address1TextBox.Text;
+                            ((SYNCHRCASUDATA)this.currentObject).IPAdresa1 = this.address1TextBox.Text;
                         }
                     }
 
@@ -873,7 +873,7 @@ namespace App
                     {
                         if (this.address2TextBox.Text != "")
                         {
-                            ((SYNCHRCASUDATA)this.curr).IPAdresa2 = this.address2TextBox.Text;
+                            ((SYNCHRCASUDATA)this.currentObject).IPAdresa2 = this.address2TextBox.Text;
                         }
                     }
 
@@ -881,7 +881,7 @@ namespace App
                     // skipped.
                     if (Object == this.txt_Timeout_COM_Prist_OBECNY && txt_Timeout_COM_Prist_OBECNY.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Timeout_COM_Prist_OBECNY, DisplayMode.FieldIndex.Byte).Returned)
                     {
-                        ((PRISTROJMODBUSDATA)this.curr).Timeout = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Timeout_COM_Prist_OBECNY, DisplayMode.FieldIndex.Byte).resultInt;
+                        ((PRISTROJMODBUSDATA)this.currentObject).Timeout = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Timeout_COM_Prist_OBECNY, DisplayMode.FieldIndex.Byte).resultInt;
                     }
 
                     // A non-empty codeword is checked in Codeword mode and stored as
@@ -893,12 +893,12 @@ namespace App
                         {
                             if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Codeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).Returned)
                             {
-                                ((DSFGKLIENTDATA)this.curr).Codeword1 = CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Codeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).resultInt.ToString();
+                                ((DSFGKLIENTDATA)this.currentObject).Codeword1 = CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Codeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).resultInt.ToString();
                             }
                         }
                         else
                         {
-                            ((DSFGKLIENTDATA)this.curr).Codeword1 = string.Empty;
+                            ((DSFGKLIENTDATA)this.currentObject).Codeword1 = string.Empty;
                         }
                     }
 
@@ -910,12 +910,12 @@ namespace App
                         {
                             if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_dalsiSpojeniCodeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).Returned)
                             {
-                                ((DSFGKLIENTDATA)this.curr).Codeword2 = CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_dalsiSpojeniCodeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).resultInt.ToString();
+                                ((DSFGKLIENTDATA)this.currentObject).Codeword2 = CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_dalsiSpojeniCodeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).resultInt.ToString();
                             }
                         }
                         else
                         {
-                            ((DSFGKLIENTDATA)this.curr).Codeword2 = string.Empty;
+                            ((DSFGKLIENTDATA)this.currentObject).Codeword2 = string.Empty;
                         }
                     }
 
@@ -925,28 +925,28 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE1, DisplayMode.FieldIndex.Char).Returned)
                         {
-                            ((DSFGKLIENTDATA)this.curr).instE_addresses[0] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE1, DisplayMode.FieldIndex.Char).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[0] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE1, DisplayMode.FieldIndex.Char).resultInt;
                         }
                     }
                     if (Object == this.Txt_DSFG_OBECNY_AdrInstE2)
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE2, DisplayMode.FieldIndex.Char).Returned)
                         {
-                            ((DSFGKLIENTDATA)this.curr).instE_addresses[1] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE2, DisplayMode.FieldIndex.Char).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[1] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE2, DisplayMode.FieldIndex.Char).resultInt;
                         }
                     }
                     if (Object == this.Txt_DSFG_OBECNY_AdrInstE3)
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE3, DisplayMode.FieldIndex.Char).Returned)
                         {
-                            ((DSFGKLIENTDATA)this.curr).instE_addresses[2] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE3, DisplayMode.FieldIndex.Char).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[2] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE3, DisplayMode.FieldIndex.Char).resultInt;
                         }
                     }
                     if (Object == this.Txt_DSFG_OBECNY_AdrInstE4)
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE4, DisplayMode.FieldIndex.Char).Returned)
                         {
-                            ((DSFGKLIENTDATA)this.curr).instE_addresses[3] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE4, DisplayMode.FieldIndex.Char).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[3] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE4, DisplayMode.FieldIndex.Char).resultInt;
                         }
                     }
 
@@ -954,35 +954,35 @@ namespace App
                     // and w3 to 3. Each slot takes the text without a check.
                     if (Object == this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_hi)
                     {
-                        ((DSFGKLIENTDATA)this.curr).ZentraleID[1] = this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_hi.Text;
+                        ((DSFGKLIENTDATA)this.currentObject).ZentraleID[1] = this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_hi.Text;
                     }
                     if (Object == this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_lo)
                     {
-                        ((DSFGKLIENTDATA)this.curr).ZentraleID[0] = this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_lo.Text;
+                        ((DSFGKLIENTDATA)this.currentObject).ZentraleID[0] = this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_lo.Text;
                     }
                     if (Object == this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_w2)
                     {
-                        ((DSFGKLIENTDATA)this.curr).ZentraleID[2] = this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_w2.Text;
+                        ((DSFGKLIENTDATA)this.currentObject).ZentraleID[2] = this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_w2.Text;
                     }
                     if (Object == this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_w3)
                     {
-                        ((DSFGKLIENTDATA)this.curr).ZentraleID[3] = this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_w3.Text;
+                        ((DSFGKLIENTDATA)this.currentObject).ZentraleID[3] = this.Txt_DSFG_OBECNY_MestoUlozeniZentraleID_w3.Text;
                     }
                     // busIdentification takes the box text as it is, including empty text.
                     if (Object == this.Txt_DSFG_OBECNY_MestoUlozeniDsfgIdentifikace)
                     {
-                        ((DSFGKLIENTDATA)this.curr).busIdentification = this.Txt_DSFG_OBECNY_MestoUlozeniDsfgIdentifikace.Text;
+                        ((DSFGKLIENTDATA)this.currentObject).busIdentification = this.Txt_DSFG_OBECNY_MestoUlozeniDsfgIdentifikace.Text;
                     }
 
                     // Archive group names fill archGroupNames indexes 0 and 1 without a check.
                     if (Object == this.txt_GrupNazev_DSFG_OBECNY1)
                     {
-                        ((DSFGKLIENTDATA)this.curr).archGroupNames[0] = this.txt_GrupNazev_DSFG_OBECNY1.Text;
+                        ((DSFGKLIENTDATA)this.currentObject).archGroupNames[0] = this.txt_GrupNazev_DSFG_OBECNY1.Text;
                     }
 
                     if (Object == this.txt_GrupNazev_DSFG_OBECNY2)
                     {
-                        ((DSFGKLIENTDATA)this.curr).archGroupNames[1] = this.txt_GrupNazev_DSFG_OBECNY2.Text;
+                        ((DSFGKLIENTDATA)this.currentObject).archGroupNames[1] = this.txt_GrupNazev_DSFG_OBECNY2.Text;
                     }
 
                     // CRC_seed is parsed in Hex16 mode before being narrowed to ushort.
@@ -990,7 +990,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CRCInit_DSFG_OBECNY, DisplayMode.FieldIndex.Hex16).Returned)
                         {
-                            ((DSFGKLIENTDATA)this.curr).CRC_seed = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CRCInit_DSFG_OBECNY, DisplayMode.FieldIndex.Hex16).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).CRC_seed = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CRCInit_DSFG_OBECNY, DisplayMode.FieldIndex.Hex16).resultInt;
                         }
                     }
 
@@ -999,7 +999,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DSFG_OBECNY_MaxRamce, DisplayMode.FieldIndex.UInt16).Returned)
                         {
-                            ((DSFGKLIENTDATA)this.curr).GPRS_maxPaketSize = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DSFG_OBECNY_MaxRamce, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).GPRS_maxPaketSize = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DSFG_OBECNY_MaxRamce, DisplayMode.FieldIndex.UInt16).resultInt;
                         }
                     }
 
@@ -1010,7 +1010,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForStart, DisplayMode.FieldIndex.UInt16).Returned)
                         {
-                            ((DLMSSERVERDATA)this.curr).pushSetupData[this.selectedIndex].startDelay = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForStart, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).pushSetupData[this.selectedIndex].startDelay = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForStart, DisplayMode.FieldIndex.UInt16).resultInt;
                         }
                     }
 
@@ -1018,7 +1018,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForReply, DisplayMode.FieldIndex.UInt16).Returned)
                         {
-                            ((DLMSSERVERDATA)this.curr).pushSetupData[this.selectedIndex].repetitionDelay = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForReply, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).pushSetupData[this.selectedIndex].repetitionDelay = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForReply, DisplayMode.FieldIndex.UInt16).resultInt;
                         }
                     }
 
@@ -1027,7 +1027,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_PP_PocetOpakovani, DisplayMode.FieldIndex.Byte).Returned)
                         {
-                            ((DLMSSERVERDATA)this.curr).pushSetupData[this.selectedIndex].numberOfRetries = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_PP_PocetOpakovani, DisplayMode.FieldIndex.Byte).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).pushSetupData[this.selectedIndex].numberOfRetries = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_PP_PocetOpakovani, DisplayMode.FieldIndex.Byte).resultInt;
                         }
                     }
 
@@ -1038,11 +1038,11 @@ namespace App
                     {
                         if (Object == this.txt_COSEM_OBECNY_ExpiraceAssoc && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_ExpiraceAssoc, DisplayMode.FieldIndex.BinaryByte).Returned)
                         {
-                            ((DLMSSERVERDATA)this.curr).IM_assocLockSetup.permission = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_ExpiraceAssoc, DisplayMode.FieldIndex.BinaryByte).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).IM_assocLockSetup.permission = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_ExpiraceAssoc, DisplayMode.FieldIndex.BinaryByte).resultInt;
                         }
                         if (Object == this.txt_COSEM_OBECNY_AS_CasPrekroceni && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_AS_CasPrekroceni, DisplayMode.FieldIndex.UInt32).Returned)
                         {
-                            ((DLMSSERVERDATA)this.curr).IM_assocLockSetup.preset_duration_s = (uint)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_AS_CasPrekroceni, DisplayMode.FieldIndex.UInt32).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).IM_assocLockSetup.preset_duration_s = (uint)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_AS_CasPrekroceni, DisplayMode.FieldIndex.UInt32).resultInt;
                         }
                     }
 
@@ -1051,7 +1051,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_orphanedThreshold, DisplayMode.FieldIndex.UInt16).Returned)
                         {
-                            ((DLMSSERVERDATA)this.curr).orphanedThreshold = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_orphanedThreshold, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).orphanedThreshold = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_orphanedThreshold, DisplayMode.FieldIndex.UInt16).resultInt;
                         }
                     }
 
@@ -1061,7 +1061,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_hi, DisplayMode.FieldIndex.UInt32).Returned)
                         {
-                            ((DLMSSERVERDATA)this.curr).frameCounterThresholds.high_threshold = (UInt32)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_hi, DisplayMode.FieldIndex.UInt32).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).frameCounterThresholds.high_threshold = (UInt32)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_hi, DisplayMode.FieldIndex.UInt32).resultInt;
                         }
                     }
 
@@ -1069,7 +1069,7 @@ namespace App
                     {
                         if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_low, DisplayMode.FieldIndex.Byte).Returned)
                         {
-                            ((DLMSSERVERDATA)this.curr).frameCounterThresholds.low_threshold = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_low, DisplayMode.FieldIndex.Byte).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).frameCounterThresholds.low_threshold = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_low, DisplayMode.FieldIndex.Byte).resultInt;
                         }
                     }
 
@@ -1130,7 +1130,7 @@ namespace App
                     // Preteceni of TIMERDATA is checked in UInt32 mode, and empty text is skipped.
                     if (Object == this.overflowTextBox && overflowTextBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.overflowTextBox, DisplayMode.FieldIndex.UInt32).Returned)
                     {
-                        ((TIMERDATA)this.curr).Preteceni = (uint)CalculationHelpers.CheckBox_ClipBexTextChanged(this.overflowTextBox, DisplayMode.FieldIndex.UInt32).resultInt;
+                        ((TIMERDATA)this.currentObject).Preteceni = (uint)CalculationHelpers.CheckBox_ClipBexTextChanged(this.overflowTextBox, DisplayMode.FieldIndex.UInt32).resultInt;
                     }
 
                 }

@@ -4,7 +4,7 @@
  * display. Both repair and refresh end in RefreshModel, so the displayed tree matches the changed
  * parameters. The fields errorIndex and warningIndex keep their cursor positions between clicks.
  * ReadSelectedAsync packs the selected node's tag, flags and mode into a READ_DATA command sent
- * through host, then passes currentObjectData to OnModeChanged.
+ * through host, then passes currentObject to OnModeChanged.
  */
 #pragma warning disable CS1591
 
@@ -135,7 +135,7 @@ namespace App
 
             structReadData readData = await host.SendCommandAsync(COMMAND.READ_DATA, SUB_COMMAND.NONE, commandArgs);
 
-            OnModeChanged(currentObjectData);
+            OnModeChanged(currentObject);
         }
     }
 }

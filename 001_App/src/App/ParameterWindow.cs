@@ -24,7 +24,7 @@ namespace App
         public DisplayMode.ConfigMode Filter;
         private byte stateByte;
         public bool optionFlag;
-        public PARAM.OBJEKTDATA objectData;
+        public PARAM.OBJEKTDATA currentObject;
         private PARAM.ROVNICEDATA equationData;
         private PARAM.VELICINABINDATA QuantityBinData;
         private ListView deviceList;
