@@ -124,41 +124,41 @@ namespace App
                 _structgetReg.Length = 50;
             }
 
-            this.AppendReportLine(CommonCore.Properties.Resources.sIdentifikaceStanice, reg.NazevStanice, ref _structgetReg);
-            this.AppendReportLine(CommonCore.Properties.Resources.sVyrobniCisloPristroje, reg.VyrobniCisloPristroje.ToString(), ref _structgetReg);
-            this.AppendReportLine(CommonCore.Properties.Resources.sVerzeFW + StringLookup.Get(-434671589) + CommonCore.Properties.Resources.sModem + StringLookup.Get(-434671600), reg.VerzeFWModem, ref _structgetReg);
-            this.AppendReportLine(CommonCore.Properties.Resources.sLokalniIP + StringLookup.Get(-434671589) + CommonCore.Properties.Resources.sPraveTed + StringLookup.Get(-434671600), reg.LocalIP, ref _structgetReg);
-            this.AppendReportLine(CommonCore.Properties.Resources.sIdSim, reg.ID_SIM, ref _structgetReg);
-            this.AppendReportLine(CommonCore.Properties.Resources.sIdModem, reg.ID_Modem, ref _structgetReg);
+            AppendReportLine(CommonCore.Properties.Resources.sIdentifikaceStanice, reg.NazevStanice, ref _structgetReg);
+            AppendReportLine(CommonCore.Properties.Resources.sVyrobniCisloPristroje, reg.VyrobniCisloPristroje.ToString(), ref _structgetReg);
+            AppendReportLine(CommonCore.Properties.Resources.sVerzeFW + StringLookup.Get(-434671589) + CommonCore.Properties.Resources.sModem + StringLookup.Get(-434671600), reg.VerzeFWModem, ref _structgetReg);
+            AppendReportLine(CommonCore.Properties.Resources.sLokalniIP + StringLookup.Get(-434671589) + CommonCore.Properties.Resources.sPraveTed + StringLookup.Get(-434671600), reg.LocalIP, ref _structgetReg);
+            AppendReportLine(CommonCore.Properties.Resources.sIdSim, reg.ID_SIM, ref _structgetReg);
+            AppendReportLine(CommonCore.Properties.Resources.sIdModem, reg.ID_Modem, ref _structgetReg);
             string text = CommonCore.Properties.Resources.sLastGSMpower;
             // ftemp is reused for signal strength and the two battery values. Each is formatted
             // with a looked-up format string and followed by a suffix, and voltage uses a
             // different format and suffix from the other two.
             ftemp = reg.SilaSignalu;
-            this.AppendReportLine(text, ftemp.ToString(StringLookup.Get(-434698826)) + StringLookup.Get(-434698833), ref _structgetReg);
+            AppendReportLine(text, ftemp.ToString(StringLookup.Get(-434698826)) + StringLookup.Get(-434698833), ref _structgetReg);
             string text2 = CommonCore.Properties.Resources.sModemBaterieKapacita;
             ftemp = reg.BatCapacityModem;
-            this.AppendReportLine(text2, ftemp.ToString(StringLookup.Get(-434698826)) + StringLookup.Get(-434698833), ref _structgetReg);
+            AppendReportLine(text2, ftemp.ToString(StringLookup.Get(-434698826)) + StringLookup.Get(-434698833), ref _structgetReg);
             string text3 = CommonCore.Properties.Resources.sModemBaterieNapeti;
             ftemp = reg.BatVoltageModem;
-            this.AppendReportLine(text3, ftemp.ToString(StringLookup.Get(-434698844)) + StringLookup.Get(-434698659), ref _structgetReg);
+            AppendReportLine(text3, ftemp.ToString(StringLookup.Get(-434698844)) + StringLookup.Get(-434698659), ref _structgetReg);
             // A LastErr equal to the enum's default value is shown as a fixed text. Any other
             // value is formatted with its byte code, its enum name and LastErrTime.
             boolBool = reg.LastErr == default(MODEM_ERROR);
             if (boolBool)
-                this.AppendReportLine(CommonCore.Properties.Resources.sPosledniChyba, StringLookup.Get(-434671608), ref _structgetReg);
+                AppendReportLine(CommonCore.Properties.Resources.sPosledniChyba, StringLookup.Get(-434671608), ref _structgetReg);
             else
-                this.AppendReportLine(CommonCore.Properties.Resources.sPosledniChyba, string.Format(StringLookup.Get(-434698678), (byte)reg.LastErr, reg.LastErr, reg.LastErrTime), ref _structgetReg);
+                AppendReportLine(CommonCore.Properties.Resources.sPosledniChyba, string.Format(StringLookup.Get(-434698678), (byte)reg.LastErr, reg.LastErr, reg.LastErrTime), ref _structgetReg);
             boolBool = reg.Verze > 2;
             if (boolBool)
             {
                 // These counters use plain ToString, with no format or unit suffix.
-                this.AppendReportLine(CommonCore.Properties.Resources.sModemText_1, reg.BatCapacityHours.ToString(), ref _structgetReg);
-                this.AppendReportLine(CommonCore.Properties.Resources.sModemText_2, reg.BatHours.ToString(), ref _structgetReg);
-                this.AppendReportLine(CommonCore.Properties.Resources.sModemText_3, reg.BatCapacityInit.ToString(), ref _structgetReg);
-                this.AppendReportLine(CommonCore.Properties.Resources.sModemText_4, reg.BatCapacityHoursModem.ToString(), ref _structgetReg);
-                this.AppendReportLine(CommonCore.Properties.Resources.sModemText_5, reg.BatHoursModem.ToString(), ref _structgetReg);
-                this.AppendReportLine(CommonCore.Properties.Resources.sModemText_6, reg.BatCapacityInitModem.ToString(), ref _structgetReg);
+                AppendReportLine(CommonCore.Properties.Resources.sModemText_1, reg.BatCapacityHours.ToString(), ref _structgetReg);
+                AppendReportLine(CommonCore.Properties.Resources.sModemText_2, reg.BatHours.ToString(), ref _structgetReg);
+                AppendReportLine(CommonCore.Properties.Resources.sModemText_3, reg.BatCapacityInit.ToString(), ref _structgetReg);
+                AppendReportLine(CommonCore.Properties.Resources.sModemText_4, reg.BatCapacityHoursModem.ToString(), ref _structgetReg);
+                AppendReportLine(CommonCore.Properties.Resources.sModemText_5, reg.BatHoursModem.ToString(), ref _structgetReg);
+                AppendReportLine(CommonCore.Properties.Resources.sModemText_6, reg.BatCapacityInitModem.ToString(), ref _structgetReg);
             }
 
             sTemp = _structgetReg.Builder.ToString();
@@ -266,7 +266,7 @@ namespace App
             {
                 string path1 = this.ArchiveFolder + StringLookup.Get(-434698466) + Path.GetFileName(pathFile);
                 string path2 = this.ArchiveFolder + StringLookup.Get(-434671296) + Path.GetFileName(pathFile);
-                string path3_ = this.ArchiveFolder + StringLookup.Get(-434698473) + outExtension + StringLookup.Get(-434671296) + getDateTimeStamp(DateTime.Now) + StringLookup.Get(-434669888);
+                string path3_ = this.ArchiveFolder + StringLookup.Get(-434698473) + outExtension + StringLookup.Get(-434671296) + FormatFileTime(DateTime.Now) + StringLookup.Get(-434669888);
                 // File.Move throws IOException when the target already exists.
                 bool b2 = File.Exists(path1);
                 if (b2)
