@@ -1,6 +1,7 @@
 /*
  * Members of the main window that its callers use and that no piece of the first commit holds,
- * written from those callers.
+ * written from those callers and from the same members of the other MainWindow versions
+ * (Configuration, ParamEditor).
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -23,6 +24,37 @@ namespace App
                     return;
                 }
             }
+        }
+
+        /// <summary>
+        /// Drops the path that a file drop or a start argument left for the next open (DroppedPath
+        /// with ExportPasswordSet), so the next open asks for a file again.
+        /// </summary>
+        internal void ClearExportPassword()
+        {
+            DroppedPath = string.Empty;
+            ExportPasswordSet = false;
+        }
+
+        /// <summary>
+        /// Hands the storage password to the key manager and keeps it in Footer for later requests.
+        /// </summary>
+        internal void SetPgpPassword(string password)
+        {
+            KeyManager.ClassKeyManager.PGPSetPassword(password);
+            PgpPasswordSet = true;
+            Footer = password;
+        }
+
+        /// <summary>
+        /// Forgets the storage password and the key index, so the next request asks for both.
+        /// </summary>
+        internal void ClearPgpPassword()
+        {
+            KeyManager.ClassKeyManager.PGPSetPassword(string.Empty);
+            PgpPasswordSet = false;
+            Footer = string.Empty;
+            PgpKeyIndex = null;
         }
     }
 }

@@ -62,12 +62,12 @@ namespace App
             switch (kind)
             {
                 case 0:
-                    this.Title = CommonCore.Properties.Resources.sInfo + this.owner.GetTitleSuffix(false);
+                    this.Title = CommonCore.Properties.Resources.sInfo + this.owner.getAppVersion(false);
                     this.HeaderIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Info.ico");
                     this.CloseButton.Visibility = System.Windows.Visibility.Visible;
                     break;
                 case 1:
-                    this.Title = CommonCore.Properties.Resources.sChyba + this.owner.GetTitleSuffix(false);
+                    this.Title = CommonCore.Properties.Resources.sChyba + this.owner.getAppVersion(false);
                     this.HeaderIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Error.ico");
                     this.CloseButton.Visibility = System.Windows.Visibility.Visible;
                     // Apply shows only when there is an error to pass to ResolveError and
@@ -76,7 +76,7 @@ namespace App
                         this.ApplyButton.Visibility = System.Windows.Visibility.Visible;
                     break;
                 case 2:
-                    this.Title = CommonCore.Properties.Resources.sInfo + this.owner.GetTitleSuffix(false);
+                    this.Title = CommonCore.Properties.Resources.sInfo + this.owner.getAppVersion(false);
                     this.HeaderIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Question.ico");
                     this.YesButton.Visibility = System.Windows.Visibility.Visible;
                     this.NoButton.Visibility = System.Windows.Visibility.Visible;

@@ -79,7 +79,7 @@ namespace App
             }
             // The delimited button names the file with BatteryTester and the padded one with ALL.
             // Both get a .csv extension.
-            string fileName = "Contoso_" + mainWindow.FormatDateForFileName(DateTime.Now) + "_" + (delimited == true ? "BatteryTester" : "ALL") + ".csv";
+            string fileName = "Contoso_" + mainWindow.FormatFileTime(DateTime.Now) + "_" + (delimited == true ? "BatteryTester" : "ALL") + ".csv";
             try
             {
                 // Folder and name are joined by plain concatenation, so no separator is added
