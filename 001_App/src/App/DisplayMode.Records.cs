@@ -10,13 +10,17 @@ namespace App
     public static partial class DisplayMode
     {
         /// <summary>
-        /// One device archive to read: the sub-command that selects it, its type and the time span.
+        /// One device archive to read: the sub-command that selects it, its type, the time span and its name.
         /// </summary>
         public sealed class ArchiveDescriptor
         {
             public Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND SubCommand;
             public ARCHIVETYPE ArchiveType;
             public Telves.Comms.Core.Drivers.ElgasII.TimeRange Period;
+            /// <summary>
+            /// The archive's name as the window shows it.
+            /// </summary>
+            public string Name;
         }
 
         /// <summary>

@@ -30,8 +30,8 @@ namespace App
 
             // Both buttons get the current descriptor's caption appended after their localized
             // resource text.
-            PrimaryButton.Content = CommonCore.Properties.Resources.sCti + " " + BuildArchiveDescriptor().Caption;
-            PrintButton.Content = CommonCore.Properties.Resources.sSmazat + " " + BuildArchiveDescriptor().Caption;
+            PrimaryButton.Content = CommonCore.Properties.Resources.sCti + " " + BuildArchiveDescriptor().Name;
+            PrintButton.Content = CommonCore.Properties.Resources.sSmazat + " " + BuildArchiveDescriptor().Name;
         }
         public void OnPlaceholderExecuted(object sender, ExecutedRoutedEventArgs e)
         {
