@@ -1,7 +1,7 @@
 /*
  * Loads and stores a gas composition, takes modem passwords, shows firmware details and builds a
  * model name, all through button and window events. One click handler either reads the first row
- * of the "Client_Data" table into the shared AppContext.SystemData gas fields and refreshes the
+ * of the "Client_Data" table into the shared ParamTree.SystemData gas fields and refreshes the
  * display, or writes those same fields back as a new row. Both branches use the same twenty-one
  * column names, so they must stay in step for a saved record to load back. Window activation
  * passes the active window to host.
@@ -41,27 +41,27 @@ namespace App
                     DataTable dt = oResult.Table;
                     // Field<float> throws on a null cell, so every column must hold a value; note
                     // that the "CH4" column feeds the field named C1H4.
-                    AppContext.SystemData.C1H4 = Convert.ToSingle(dt.Rows[0].Field<float>("CH4"));
-                    AppContext.SystemData.N2_H2 = Convert.ToSingle(dt.Rows[0].Field<float>("N2_H2"));
-                    AppContext.SystemData.CO2 = Convert.ToSingle(dt.Rows[0].Field<float>("CO2"));
-                    AppContext.SystemData.C2H6 = Convert.ToSingle(dt.Rows[0].Field<float>("C2H6"));
-                    AppContext.SystemData.C3H8 = Convert.ToSingle(dt.Rows[0].Field<float>("C3H8"));
-                    AppContext.SystemData.H2O = Convert.ToSingle(dt.Rows[0].Field<float>("H2O"));
-                    AppContext.SystemData.H2S = Convert.ToSingle(dt.Rows[0].Field<float>("H2S"));
-                    AppContext.SystemData.H2 = Convert.ToSingle(dt.Rows[0].Field<float>("H2"));
-                    AppContext.SystemData.CO = Convert.ToSingle(dt.Rows[0].Field<float>("CO"));
-                    AppContext.SystemData.O2 = Convert.ToSingle(dt.Rows[0].Field<float>("O2"));
-                    AppContext.SystemData.iC4H10 = Convert.ToSingle(dt.Rows[0].Field<float>("iC4H10"));
-                    AppContext.SystemData.nC4H10 = Convert.ToSingle(dt.Rows[0].Field<float>("nC4H10"));
-                    AppContext.SystemData.iC5H12 = Convert.ToSingle(dt.Rows[0].Field<float>("iC5H12"));
-                    AppContext.SystemData.nC5H12 = Convert.ToSingle(dt.Rows[0].Field<float>("nC5H12"));
-                    AppContext.SystemData.C6H14 = Convert.ToSingle(dt.Rows[0].Field<float>("C6H14"));
-                    AppContext.SystemData.C7H16 = Convert.ToSingle(dt.Rows[0].Field<float>("C7H16"));
-                    AppContext.SystemData.C8H18 = Convert.ToSingle(dt.Rows[0].Field<float>("C8H18"));
-                    AppContext.SystemData.C9H20 = Convert.ToSingle(dt.Rows[0].Field<float>("C9H20"));
-                    AppContext.SystemData.C10H22 = Convert.ToSingle(dt.Rows[0].Field<float>("C10H22"));
-                    AppContext.SystemData.He = Convert.ToSingle(dt.Rows[0].Field<float>("He"));
-                    AppContext.SystemData.Ar = Convert.ToSingle(dt.Rows[0].Field<float>("Ar"));
+                    ParamTree.SystemData.C1H4 = Convert.ToSingle(dt.Rows[0].Field<float>("CH4"));
+                    ParamTree.SystemData.N2_H2 = Convert.ToSingle(dt.Rows[0].Field<float>("N2_H2"));
+                    ParamTree.SystemData.CO2 = Convert.ToSingle(dt.Rows[0].Field<float>("CO2"));
+                    ParamTree.SystemData.C2H6 = Convert.ToSingle(dt.Rows[0].Field<float>("C2H6"));
+                    ParamTree.SystemData.C3H8 = Convert.ToSingle(dt.Rows[0].Field<float>("C3H8"));
+                    ParamTree.SystemData.H2O = Convert.ToSingle(dt.Rows[0].Field<float>("H2O"));
+                    ParamTree.SystemData.H2S = Convert.ToSingle(dt.Rows[0].Field<float>("H2S"));
+                    ParamTree.SystemData.H2 = Convert.ToSingle(dt.Rows[0].Field<float>("H2"));
+                    ParamTree.SystemData.CO = Convert.ToSingle(dt.Rows[0].Field<float>("CO"));
+                    ParamTree.SystemData.O2 = Convert.ToSingle(dt.Rows[0].Field<float>("O2"));
+                    ParamTree.SystemData.iC4H10 = Convert.ToSingle(dt.Rows[0].Field<float>("iC4H10"));
+                    ParamTree.SystemData.nC4H10 = Convert.ToSingle(dt.Rows[0].Field<float>("nC4H10"));
+                    ParamTree.SystemData.iC5H12 = Convert.ToSingle(dt.Rows[0].Field<float>("iC5H12"));
+                    ParamTree.SystemData.nC5H12 = Convert.ToSingle(dt.Rows[0].Field<float>("nC5H12"));
+                    ParamTree.SystemData.C6H14 = Convert.ToSingle(dt.Rows[0].Field<float>("C6H14"));
+                    ParamTree.SystemData.C7H16 = Convert.ToSingle(dt.Rows[0].Field<float>("C7H16"));
+                    ParamTree.SystemData.C8H18 = Convert.ToSingle(dt.Rows[0].Field<float>("C8H18"));
+                    ParamTree.SystemData.C9H20 = Convert.ToSingle(dt.Rows[0].Field<float>("C9H20"));
+                    ParamTree.SystemData.C10H22 = Convert.ToSingle(dt.Rows[0].Field<float>("C10H22"));
+                    ParamTree.SystemData.He = Convert.ToSingle(dt.Rows[0].Field<float>("He"));
+                    ParamTree.SystemData.Ar = Convert.ToSingle(dt.Rows[0].Field<float>("Ar"));
                     // The three refresh calls run only after every field is set, so they all see
                     // one complete composition; host.Connect_CH4 then receives the key from the
                     // same result.
@@ -103,27 +103,27 @@ namespace App
                 DataRow dr = dt.NewRow();
                 // Each value goes in as text from float.ToString(), which formats by the current
                 // culture, so 0.5 may be written as "0,5" on some systems.
-                dr["CH4"] = AppContext.SystemData.C1H4.ToString();
-                dr["N2_H2"] = AppContext.SystemData.N2_H2.ToString();
-                dr["CO2"] = AppContext.SystemData.CO2.ToString();
-                dr["C2H6"] = AppContext.SystemData.C2H6.ToString();
-                dr["C3H8"] = AppContext.SystemData.C3H8.ToString();
-                dr["H2O"] = AppContext.SystemData.H2O.ToString();
-                dr["H2S"] = AppContext.SystemData.H2S.ToString();
-                dr["H2"] = AppContext.SystemData.H2.ToString();
-                dr["CO"] = AppContext.SystemData.CO.ToString();
-                dr["O2"] = AppContext.SystemData.O2.ToString();
-                dr["iC4H10"] = AppContext.SystemData.iC4H10.ToString();
-                dr["nC4H10"] = AppContext.SystemData.nC4H10.ToString();
-                dr["iC5H12"] = AppContext.SystemData.iC5H12.ToString();
-                dr["nC5H12"] = AppContext.SystemData.nC5H12.ToString();
-                dr["C6H14"] = AppContext.SystemData.C6H14.ToString();
-                dr["C7H16"] = AppContext.SystemData.C7H16.ToString();
-                dr["C8H18"] = AppContext.SystemData.C8H18.ToString();
-                dr["C9H20"] = AppContext.SystemData.C9H20.ToString();
-                dr["C10H22"] = AppContext.SystemData.C10H22.ToString();
-                dr["He"] = AppContext.SystemData.He.ToString();
-                dr["Ar"] = AppContext.SystemData.Ar.ToString();
+                dr["CH4"] = ParamTree.SystemData.C1H4.ToString();
+                dr["N2_H2"] = ParamTree.SystemData.N2_H2.ToString();
+                dr["CO2"] = ParamTree.SystemData.CO2.ToString();
+                dr["C2H6"] = ParamTree.SystemData.C2H6.ToString();
+                dr["C3H8"] = ParamTree.SystemData.C3H8.ToString();
+                dr["H2O"] = ParamTree.SystemData.H2O.ToString();
+                dr["H2S"] = ParamTree.SystemData.H2S.ToString();
+                dr["H2"] = ParamTree.SystemData.H2.ToString();
+                dr["CO"] = ParamTree.SystemData.CO.ToString();
+                dr["O2"] = ParamTree.SystemData.O2.ToString();
+                dr["iC4H10"] = ParamTree.SystemData.iC4H10.ToString();
+                dr["nC4H10"] = ParamTree.SystemData.nC4H10.ToString();
+                dr["iC5H12"] = ParamTree.SystemData.iC5H12.ToString();
+                dr["nC5H12"] = ParamTree.SystemData.nC5H12.ToString();
+                dr["C6H14"] = ParamTree.SystemData.C6H14.ToString();
+                dr["C7H16"] = ParamTree.SystemData.C7H16.ToString();
+                dr["C8H18"] = ParamTree.SystemData.C8H18.ToString();
+                dr["C9H20"] = ParamTree.SystemData.C9H20.ToString();
+                dr["C10H22"] = ParamTree.SystemData.C10H22.ToString();
+                dr["He"] = ParamTree.SystemData.He.ToString();
+                dr["Ar"] = ParamTree.SystemData.Ar.ToString();
                 dt.Rows.Add(dr);
                 // The record label is "Client_Data", a space, then host.FormatDate applied to the
                 // current time.
@@ -210,7 +210,7 @@ namespace App
 
         /// <summary>
         /// Gives the model name from the first raw version byte, followed by "  Verze:" and
-        /// AppContext.SystemData.VerzeTelvesu; for example, a first byte of 4 gives "LX  Verze:"
+        /// ParamTree.SystemData.VerzeTelvesu; for example, a first byte of 4 gives "LX  Verze:"
         /// and then the version.
         /// </summary>
         public string GetTelvesuVersionName()
@@ -218,7 +218,7 @@ namespace App
             string ret = string.Empty;
 
             // Only element 0 is read, and an empty VerzeTelvesuRaw throws here.
-            switch (AppContext.SystemData.VerzeTelvesuRaw[0])
+            switch (ParamTree.SystemData.VerzeTelvesuRaw[0])
             {
                 // Code 9 falls through and gets the same name as code 1.
                 case 9:
@@ -234,7 +234,7 @@ namespace App
                 case 8: break;
                 default: break;
             }
-            string retFull = ret + "  Verze:" + AppContext.SystemData.VerzeTelvesu;
+            string retFull = ret + "  Verze:" + ParamTree.SystemData.VerzeTelvesu;
             return retFull;
         }
         private void OnWindowActivated(object oSender, EventArgs oE)

@@ -3,8 +3,8 @@
  * either on this.currentObject or on the shared ParamTree.SystemData. Only a box that has keyboard focus is
  * written back. This keeps programmatic refreshes, such as the partner box of a reciprocal pair or
  * text reset after a warning, from being stored as user input. Most numeric boxes go through
- * CalculationHelpers.CheckBox_ClipBexTextChanged: its Returned flag cancels the write, and its
- * resultInt carries the parsed value that is then cast to the target field's type. After a write,
+ * host.ValidateTextBox: its HasError flag cancels the write, and its
+ * Value carries the parsed value that is then cast to the target field's type. After a write,
  * some branches refresh labels or call ApplyDigitValue, UpdateCompositionText, RefreshFields2,
  * OnModeChanged or ValidateRequiredField. Every focused edit ends in ApplyTextEdit, and any
  * exception is reported through host.ShowError instead of propagating.
@@ -100,15 +100,15 @@ namespace App
                         // Empty text, or a value refused by the Double check, leaves DigitZakladni
                         // and the partner box unchanged. When the check passes, the helper is
                         // called again to fetch resultInt for each use.
-                        if (this.txtBox_CitacDigCteni.Text != "" && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).Returned)
+                        if (this.txtBox_CitacDigCteni.Text != "" && !host.ValidateTextBox(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).HasError)
                         {
-                            ((CITACDIGITYDATA)this.currentObject).DigitZakladni = (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).resultInt;
+                            ((CITACDIGITYDATA)this.currentObject).DigitZakladni = (double)host.ValidateTextBox(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).Value;
                             // The reciprocal is computed in double arithmetic, so a reading of 0
                             // yields infinity instead of throwing.
-                            this.txtBox_CitacDigValue.Text = (1d / (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).resultInt).ToString();
+                            this.txtBox_CitacDigValue.Text = (1d / (double)host.ValidateTextBox(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).Value).ToString();
                             // ApplyDigitValue always receives the reading itself (10 in the
                             // example above), never the reciprocal shown in the value box.
-                            ApplyDigitValue((double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).resultInt);
+                            ApplyDigitValue((double)host.ValidateTextBox(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).Value);
                         }
 
                     }
@@ -117,28 +117,28 @@ namespace App
                     // unfocused, so its own change event writes nothing.
                     if (Object == this.txtBox_CitacDigValue)
                     {
-                        if (this.txtBox_CitacDigValue.Text != "" && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).Returned)
+                        if (this.txtBox_CitacDigValue.Text != "" && !host.ValidateTextBox(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).HasError)
                         {
-                            ((CITACDIGITYDATA)this.currentObject).DigitZakladni = 1d / (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).resultInt;
-                            this.txtBox_CitacDigCteni.Text = (1d / (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).resultInt).ToString();
+                            ((CITACDIGITYDATA)this.currentObject).DigitZakladni = 1d / (double)host.ValidateTextBox(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).Value;
+                            this.txtBox_CitacDigCteni.Text = (1d / (double)host.ValidateTextBox(this.txtBox_CitacDigValue, DisplayMode.FieldIndex.Double).Value).ToString();
                             // The argument is parsed from txtBox_CitacDigCteni, which the line
                             // above has just set to the reciprocal. As a result, both directions
                             // hand ApplyDigitValue the reading (10 in the example), not the typed
                             // value.
-                            ApplyDigitValue((double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).resultInt);
+                            ApplyDigitValue((double)host.ValidateTextBox(this.txtBox_CitacDigCteni, DisplayMode.FieldIndex.Double).Value);
                         }
                     }
 
                     // Here the Float check is part of the box test itself. Even an accepted number
                     // is stored only when currentObject is a PRUTOKDATA; for any other type the box has no
                     // effect.
-                    if (Object == this.DigitsTextBox && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.DigitsTextBox, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.DigitsTextBox && !host.ValidateTextBox(this.DigitsTextBox, DisplayMode.FieldIndex.Float).HasError)
                     {
                         if (this.DigitsTextBox.Text != string.Empty)
                         {
                             if (this.currentObject is PRUTOKDATA)
                             {
-                                ((PRUTOKDATA)this.currentObject).DigitZakladni = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DigitsTextBox, DisplayMode.FieldIndex.Float).resultInt;
+                                ((PRUTOKDATA)this.currentObject).DigitZakladni = (float)host.ValidateTextBox(this.DigitsTextBox, DisplayMode.FieldIndex.Float).Value;
                             }
                         }
                     }
@@ -152,27 +152,27 @@ namespace App
 
                     // MaxPrutok and MinPrutok are parsed as floats and stored independently; each
                     // branch reads only its own box.
-                    if (Object == this.txtBox_MaxPrutok_CITAC && txtBox_MaxPrutok_CITAC.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MaxPrutok_CITAC, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.txtBox_MaxPrutok_CITAC && txtBox_MaxPrutok_CITAC.Text != string.Empty && !host.ValidateTextBox(this.txtBox_MaxPrutok_CITAC, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ((CITACDATA)this.currentObject).MaxPrutok = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MaxPrutok_CITAC, DisplayMode.FieldIndex.Float).resultInt;
+                        ((CITACDATA)this.currentObject).MaxPrutok = (float)host.ValidateTextBox(this.txtBox_MaxPrutok_CITAC, DisplayMode.FieldIndex.Float).Value;
                     }
 
-                    if (Object == this.txtBox_MinPrutok_CITAC && txtBox_MinPrutok_CITAC.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MinPrutok_CITAC, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.txtBox_MinPrutok_CITAC && txtBox_MinPrutok_CITAC.Text != string.Empty && !host.ValidateTextBox(this.txtBox_MinPrutok_CITAC, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ((CITACDATA)this.currentObject).MinPrutok = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_MinPrutok_CITAC, DisplayMode.FieldIndex.Float).resultInt;
+                        ((CITACDATA)this.currentObject).MinPrutok = (float)host.ValidateTextBox(this.txtBox_MinPrutok_CITAC, DisplayMode.FieldIndex.Float).Value;
                     }
 
                     // The UInt16 field mode lets the helper decide which texts are accepted before
                     // the value is narrowed to ushort for CasRozbehDobeh.
-                    if (Object == this.txtBox_CasRozbehDobeh_CIT && txtBox_CasRozbehDobeh_CIT.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CasRozbehDobeh_CIT, DisplayMode.FieldIndex.UInt16).Returned)
+                    if (Object == this.txtBox_CasRozbehDobeh_CIT && txtBox_CasRozbehDobeh_CIT.Text != string.Empty && !host.ValidateTextBox(this.txtBox_CasRozbehDobeh_CIT, DisplayMode.FieldIndex.UInt16).HasError)
                     {
-                        ((CITACDATA)this.currentObject).CasRozbehDobeh = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_CasRozbehDobeh_CIT, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((CITACDATA)this.currentObject).CasRozbehDobeh = (ushort)host.ValidateTextBox(this.txtBox_CasRozbehDobeh_CIT, DisplayMode.FieldIndex.UInt16).Value;
                     }
 
                     // NahradniTlak is kept in the base unit: stored = (entered −
                     // OffsetJednotek[unit]) / DigitJednotek[unit]. The unit comes from the analog
                     // input chosen in the pressure combo, or from the system default.
-                    if (Object == this.PressureText && PressureText.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.PressureText, DisplayMode.FieldIndex.Double).Returned)
+                    if (Object == this.PressureText && PressureText.Text != string.Empty && !host.ValidateTextBox(this.PressureText, DisplayMode.FieldIndex.Double).HasError)
                     {
                         OBJEKTCISLODATA obj = null;
                         UNIT eUnitType;
@@ -195,7 +195,7 @@ namespace App
                         // Worked example with hypothetical table values: if OffsetJednotek gives 0
                         // and DigitJednotek gives 1000 for the chosen unit, entering 2500 gives
                         // fValue = (2500 − 0) / 1000 = 2.5.
-                        double fValue = (((double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.PressureText, DisplayMode.FieldIndex.Double).resultInt - Constants.OffsetJednotek[eUnitType]) / Constants.DigitJednotek[eUnitType]);
+                        double fValue = (((double)host.ValidateTextBox(this.PressureText, DisplayMode.FieldIndex.Double).Value - Constants.OffsetJednotek[eUnitType]) / Constants.DigitJednotek[eUnitType]);
                         // The double is turned into text and parsed back by Convert.ToSingle, both
                         // in the current culture, to produce the float that NahradniTlak holds.
                         string sValue = fValue.ToString();
@@ -207,7 +207,7 @@ namespace App
                     // TypTeplotaDefaultJednotka. With a hypothetical offset of 10 and digit of 2,
                     // entering 30 stores (30 − 10) / 2 = 10, and AdresaDatTeploty receives the
                     // chosen input or null.
-                    if (Object == this.TemperatureText && TemperatureText.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.TemperatureText, DisplayMode.FieldIndex.Double).Returned)
+                    if (Object == this.TemperatureText && TemperatureText.Text != string.Empty && !host.ValidateTextBox(this.TemperatureText, DisplayMode.FieldIndex.Double).HasError)
                     {
                         OBJEKTCISLODATA obj = null;
                         UNIT eUnitType;
@@ -222,7 +222,7 @@ namespace App
                             eUnitType = ParamTree.SystemData.TypTeplotaDefaultJednotka;
                             obj = null;
                         }
-                        double fValue = (((double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.TemperatureText, DisplayMode.FieldIndex.Double).resultInt - Constants.OffsetJednotek[eUnitType]) / Constants.DigitJednotek[eUnitType]);
+                        double fValue = (((double)host.ValidateTextBox(this.TemperatureText, DisplayMode.FieldIndex.Double).Value - Constants.OffsetJednotek[eUnitType]) / Constants.DigitJednotek[eUnitType]);
                         string sValue = fValue.ToString();
 
                         ((KOEFPREPDATA)this.currentObject).AdresaDatTeploty.Update(obj);
@@ -231,9 +231,9 @@ namespace App
 
                     // NahradniKompresibilita is stored as the parsed float, without any unit
                     // table.
-                    if (Object == this.txtBox_nahKompres_ANALOG && txtBox_nahKompres_ANALOG.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_nahKompres_ANALOG, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.txtBox_nahKompres_ANALOG && txtBox_nahKompres_ANALOG.Text != string.Empty && !host.ValidateTextBox(this.txtBox_nahKompres_ANALOG, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ((KOEFPREPDATA)this.currentObject).NahradniKompresibilita = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txtBox_nahKompres_ANALOG, DisplayMode.FieldIndex.Float).resultInt;
+                        ((KOEFPREPDATA)this.currentObject).NahradniKompresibilita = (float)host.ValidateTextBox(this.txtBox_nahKompres_ANALOG, DisplayMode.FieldIndex.Float).Value;
                     }
 
                     // The modem text fields from here to the IP boxes copy Text as it is, with no
@@ -300,7 +300,7 @@ namespace App
                     // and port never come from different entries.
                     if (Object == this.AddressBox)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.AddressBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
+                        if (!host.ValidateTextBox(this.AddressBox, DisplayMode.FieldIndex.IpAddressWithPort).HasError)
                         {
                             ((MODEMDATA)this.currentObject).IPAdresaAlarm = AddressBox.Text;
                             ((MODEMDATA)this.currentObject).SWPortAlarm = ElgasConvert.ParsePort(AddressBox.Text);
@@ -311,7 +311,7 @@ namespace App
                     // pattern as the alarm target.
                     if (Object == this.txt_IPAdresaReg_MODEM)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_IPAdresaReg_MODEM, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
+                        if (!host.ValidateTextBox(this.txt_IPAdresaReg_MODEM, DisplayMode.FieldIndex.IpAddressWithPort).HasError)
                         {
                             ((MODEMDATA)this.currentObject).IPAdresaRegistrace = txt_IPAdresaReg_MODEM.Text;
                             ((MODEMDATA)this.currentObject).SWPortRegistrace = ElgasConvert.ParsePort(txt_IPAdresaReg_MODEM.Text);
@@ -323,7 +323,7 @@ namespace App
                     // pattern.
                     if (Object == this.qdtIpAddressTextBox)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.qdtIpAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
+                        if (!host.ValidateTextBox(this.qdtIpAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).HasError)
                         {
                             ((DAESUNGKLIENTDATA)this.currentObject).IPAdresaQDT = qdtIpAddressTextBox.Text;
                             ((DAESUNGKLIENTDATA)this.currentObject).IPPortQDT = ElgasConvert.ParsePort(qdtIpAddressTextBox.Text);
@@ -331,7 +331,7 @@ namespace App
                     }
                     if (Object == this.bsIpAddressTextBox)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.bsIpAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
+                        if (!host.ValidateTextBox(this.bsIpAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).HasError)
                         {
                             ((DAESUNGKLIENTDATA)this.currentObject).IPAdresaBS = bsIpAddressTextBox.Text;
                             ((DAESUNGKLIENTDATA)this.currentObject).IPPortBS = ElgasConvert.ParsePort(bsIpAddressTextBox.Text);
@@ -339,7 +339,7 @@ namespace App
                     }
                     if (Object == this.lwm2mIpAddressTextBox)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.lwm2mIpAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
+                        if (!host.ValidateTextBox(this.lwm2mIpAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).HasError)
                         {
                             ((DAESUNGKLIENTDATA)this.currentObject).IPAdresaLWM2M = lwm2mIpAddressTextBox.Text;
                             ((DAESUNGKLIENTDATA)this.currentObject).IPPortLWM2M = ElgasConvert.ParsePort(lwm2mIpAddressTextBox.Text);
@@ -349,7 +349,7 @@ namespace App
                     // address text is stored.
                     if (Object == this.txt_IPAdresaPing_MODEM)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_IPAdresaPing_MODEM, DisplayMode.FieldIndex.IpAddress).Returned)
+                        if (!host.ValidateTextBox(this.txt_IPAdresaPing_MODEM, DisplayMode.FieldIndex.IpAddress).HasError)
                         {
                             ((MODEMDATA)this.currentObject).IPAdresaPing = txt_IPAdresaPing_MODEM.Text;
                         }
@@ -359,190 +359,190 @@ namespace App
                     // mode.
                     if (Object == this.txt_ListeningPort_MODEM)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ListeningPort_MODEM, DisplayMode.FieldIndex.UInt16).Returned)
+                        if (!host.ValidateTextBox(this.txt_ListeningPort_MODEM, DisplayMode.FieldIndex.UInt16).HasError)
                         {
-                            ((MODEMDATA)this.currentObject).ListeningPort = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ListeningPort_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((MODEMDATA)this.currentObject).ListeningPort = (ushort)host.ValidateTextBox(this.txt_ListeningPort_MODEM, DisplayMode.FieldIndex.UInt16).Value;
                         }
                     }
 
                     // PLMN is checked as UInt32 before being narrowed to uint.
                     if (Object == this.txt_PLMN_MODEM)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PLMN_MODEM, DisplayMode.FieldIndex.UInt32).Returned)
+                        if (!host.ValidateTextBox(this.txt_PLMN_MODEM, DisplayMode.FieldIndex.UInt32).HasError)
                         {
-                            ((MODEMDATA)this.currentObject).PLMN = (uint)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PLMN_MODEM, DisplayMode.FieldIndex.UInt32).resultInt;
+                            ((MODEMDATA)this.currentObject).PLMN = (uint)host.ValidateTextBox(this.txt_PLMN_MODEM, DisplayMode.FieldIndex.UInt32).Value;
                         }
                     }
                     // EARFCN is checked as UInt16 before being narrowed to ushort.
                     if (Object == this.txt_ModEARFCN_MODEM)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ModEARFCN_MODEM, DisplayMode.FieldIndex.UInt16).Returned)
+                        if (!host.ValidateTextBox(this.txt_ModEARFCN_MODEM, DisplayMode.FieldIndex.UInt16).HasError)
                         {
-                            ((MODEMDATA)this.currentObject).EARFCN = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ModEARFCN_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((MODEMDATA)this.currentObject).EARFCN = (ushort)host.ValidateTextBox(this.txt_ModEARFCN_MODEM, DisplayMode.FieldIndex.UInt16).Value;
                         }
                     }
                     
                     // band is checked as Byte before being narrowed to byte.
                     if (Object == this.txt_band_MODEM)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_band_MODEM, DisplayMode.FieldIndex.Byte).Returned)
+                        if (!host.ValidateTextBox(this.txt_band_MODEM, DisplayMode.FieldIndex.Byte).HasError)
                         {
-                            ((MODEMDATA)this.currentObject).band = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_band_MODEM, DisplayMode.FieldIndex.Byte).resultInt;
+                            ((MODEMDATA)this.currentObject).band = (byte)host.ValidateTextBox(this.txt_band_MODEM, DisplayMode.FieldIndex.Byte).Value;
                         }
                     }
 
                     // BarometrickyTlak uses stored = entered / DigitJednotek + OffsetJednotek for
                     // the default pressure unit. With a hypothetical digit of 10 and offset of 0,
                     // entering 1013 stores 101.3.
-                    if ((Object == this.txt_BarTlak_KURZY) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_BarTlak_KURZY, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.txt_BarTlak_KURZY) && !host.ValidateTextBox(this.txt_BarTlak_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_BarTlak_KURZY, DisplayMode.FieldIndex.Float).resultInt / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                        ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle((float)host.ValidateTextBox(this.txt_BarTlak_KURZY, DisplayMode.FieldIndex.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
                     }
 
                     // Vyska uses the same divide-then-add formula with TypVyskaDefaultJednotka.
-                    if ((Object == this.txt_Vyska_KURZY) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Vyska_KURZY, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.txt_Vyska_KURZY) && !host.ValidateTextBox(this.txt_Vyska_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.Vyska = Convert.ToSingle((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Vyska_KURZY, DisplayMode.FieldIndex.Float).resultInt / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
+                        ParamTree.SystemData.Vyska = Convert.ToSingle((float)host.ValidateTextBox(this.txt_Vyska_KURZY, DisplayMode.FieldIndex.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
                     }
 
                     // SpalneTeplo uses the same divide-then-add formula with
                     // TypSpalneTeploDefaultJednotka.
-                    if ((Object == this.HeatingValueText) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.HeatingValueText, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.HeatingValueText) && !host.ValidateTextBox(this.HeatingValueText, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.HeatingValueText, DisplayMode.FieldIndex.Float).resultInt / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+                        ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)host.ValidateTextBox(this.HeatingValueText, DisplayMode.FieldIndex.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
                     }
 
                     // Hutnota is stored as parsed; no unit table is applied.
-                    if ((Object == this.DensityText) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.DensityText, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.DensityText) && !host.ValidateTextBox(this.DensityText, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.Hutnota = Convert.ToSingle((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DensityText, DisplayMode.FieldIndex.Float).resultInt);
+                        ParamTree.SystemData.Hutnota = Convert.ToSingle((float)host.ValidateTextBox(this.DensityText, DisplayMode.FieldIndex.Float).Value);
                     }
                     // Every gas component box follows one pattern: the parsed float goes into its
                     // SystemData field, then UpdateCompositionText runs, so the composition text
                     // follows each accepted edit. Refused text changes neither the field nor that
                     // text.
-                    if ((Object == this.methaneBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.methaneBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.methaneBox) && !host.ValidateTextBox(this.methaneBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.C1H4 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.methaneBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.C1H4 = (float)host.ValidateTextBox(this.methaneBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.nitrogenBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.nitrogenBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.nitrogenBox) && !host.ValidateTextBox(this.nitrogenBox, DisplayMode.FieldIndex.Float).HasError)
                     {
                         // nitrogenBox feeds the combined N2_H2 field, while H2Text below feeds the
                         // separate H2 field.
-                        ParamTree.SystemData.N2_H2 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.nitrogenBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.N2_H2 = (float)host.ValidateTextBox(this.nitrogenBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.Co2Text) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.Co2Text, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.Co2Text) && !host.ValidateTextBox(this.Co2Text, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.CO2 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Co2Text, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.CO2 = (float)host.ValidateTextBox(this.Co2Text, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.ethaneBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.ethaneBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.ethaneBox) && !host.ValidateTextBox(this.ethaneBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.C2H6 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.ethaneBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.C2H6 = (float)host.ValidateTextBox(this.ethaneBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.propaneBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.propaneBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.propaneBox) && !host.ValidateTextBox(this.propaneBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.C3H8 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.propaneBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.C3H8 = (float)host.ValidateTextBox(this.propaneBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.waterVaporBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.waterVaporBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.waterVaporBox) && !host.ValidateTextBox(this.waterVaporBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.H2O = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.waterVaporBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.H2O = (float)host.ValidateTextBox(this.waterVaporBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.hydrogenSulfideBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.hydrogenSulfideBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.hydrogenSulfideBox) && !host.ValidateTextBox(this.hydrogenSulfideBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.H2S = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.hydrogenSulfideBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.H2S = (float)host.ValidateTextBox(this.hydrogenSulfideBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
                     // H2 has its own field apart from N2_H2, and it also triggers
                     // UpdateCompositionText.
-                    if ((Object == this.H2Text) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.H2Text, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.H2Text) && !host.ValidateTextBox(this.H2Text, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.H2 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.H2Text, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.H2 = (float)host.ValidateTextBox(this.H2Text, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.carbonMonoxideBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.carbonMonoxideBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.carbonMonoxideBox) && !host.ValidateTextBox(this.carbonMonoxideBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.CO = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.carbonMonoxideBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.CO = (float)host.ValidateTextBox(this.carbonMonoxideBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.oxygenBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.oxygenBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.oxygenBox) && !host.ValidateTextBox(this.oxygenBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.O2 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.oxygenBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.O2 = (float)host.ValidateTextBox(this.oxygenBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.isobutaneBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.isobutaneBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.isobutaneBox) && !host.ValidateTextBox(this.isobutaneBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.iC4H10 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.isobutaneBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.iC4H10 = (float)host.ValidateTextBox(this.isobutaneBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
                     // Normal butane, isopentane, nonane and decane use txt_…_KURZY boxes, but they
                     // follow the same write-and-refresh pattern as the English-named component
                     // boxes.
-                    if ((Object == this.txt_nC4H10_KURZY) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_nC4H10_KURZY, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.txt_nC4H10_KURZY) && !host.ValidateTextBox(this.txt_nC4H10_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.nC4H10 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_nC4H10_KURZY, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.nC4H10 = (float)host.ValidateTextBox(this.txt_nC4H10_KURZY, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.txt_iC5H12_KURZY) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_iC5H12_KURZY, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.txt_iC5H12_KURZY) && !host.ValidateTextBox(this.txt_iC5H12_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.iC5H12 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_iC5H12_KURZY, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.iC5H12 = (float)host.ValidateTextBox(this.txt_iC5H12_KURZY, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.nPentaneBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.nPentaneBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.nPentaneBox) && !host.ValidateTextBox(this.nPentaneBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.nC5H12 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.nPentaneBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.nC5H12 = (float)host.ValidateTextBox(this.nPentaneBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.hexaneBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.hexaneBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.hexaneBox) && !host.ValidateTextBox(this.hexaneBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.C6H14 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.hexaneBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.C6H14 = (float)host.ValidateTextBox(this.hexaneBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.heptaneBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.heptaneBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.heptaneBox) && !host.ValidateTextBox(this.heptaneBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.C7H16 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.heptaneBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.C7H16 = (float)host.ValidateTextBox(this.heptaneBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.octaneBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.octaneBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.octaneBox) && !host.ValidateTextBox(this.octaneBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.C8H18 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.octaneBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.C8H18 = (float)host.ValidateTextBox(this.octaneBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.txt_C9H20_KURZY) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_C9H20_KURZY, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.txt_C9H20_KURZY) && !host.ValidateTextBox(this.txt_C9H20_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.C9H20 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_C9H20_KURZY, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.C9H20 = (float)host.ValidateTextBox(this.txt_C9H20_KURZY, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.txt_C10H22_KURZY) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_C10H22_KURZY, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.txt_C10H22_KURZY) && !host.ValidateTextBox(this.txt_C10H22_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.C10H22 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_C10H22_KURZY, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.C10H22 = (float)host.ValidateTextBox(this.txt_C10H22_KURZY, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.heliumBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.heliumBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.heliumBox) && !host.ValidateTextBox(this.heliumBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.He = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.heliumBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.He = (float)host.ValidateTextBox(this.heliumBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
-                    if ((Object == this.argonBox) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.argonBox, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.argonBox) && !host.ValidateTextBox(this.argonBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.Ar = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.argonBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.Ar = (float)host.ValidateTextBox(this.argonBox, DisplayMode.FieldIndex.Float).Value;
                         UpdateCompositionText();
                     }
                     // VztaznaTeplota1 and VztaznaTeplota2 are stored as typed, without
                     // OffsetJednotek or DigitJednotek. referenceTemperatureBox, further down, does
                     // go through the default temperature unit.
-                    if ((Object == this.txt_TeplotaKoefK1_KURZY) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_TeplotaKoefK1_KURZY, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.txt_TeplotaKoefK1_KURZY) && !host.ValidateTextBox(this.txt_TeplotaKoefK1_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.VztaznaTeplota1 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_TeplotaKoefK1_KURZY, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.VztaznaTeplota1 = (float)host.ValidateTextBox(this.txt_TeplotaKoefK1_KURZY, DisplayMode.FieldIndex.Float).Value;
                     }
-                    if ((Object == this.txt_TeplotaKoefK2_KURZY) && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_TeplotaKoefK2_KURZY, DisplayMode.FieldIndex.Float).Returned)
+                    if ((Object == this.txt_TeplotaKoefK2_KURZY) && !host.ValidateTextBox(this.txt_TeplotaKoefK2_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.VztaznaTeplota2 = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_TeplotaKoefK2_KURZY, DisplayMode.FieldIndex.Float).resultInt;
+                        ParamTree.SystemData.VztaznaTeplota2 = (float)host.ValidateTextBox(this.txt_TeplotaKoefK2_KURZY, DisplayMode.FieldIndex.Float).Value;
                     }
 
                     // An empty box is ignored. Otherwise the typed NazevStanice is replaced by
@@ -561,18 +561,18 @@ namespace App
 
                     // Despite its name, this box edits SETPOINTDATA.Hodnota as a float, and
                     // UpdateSummary is called in this branch as well.
-                    if (Object == this.CommentTextBox && CommentTextBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.CommentTextBox, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.CommentTextBox && CommentTextBox.Text != string.Empty && !host.ValidateTextBox(this.CommentTextBox, DisplayMode.FieldIndex.Float).HasError)
                     {
                         UpdateSummary();
-                        ((SETPOINTDATA)this.currentObject).Hodnota = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.CommentTextBox, DisplayMode.FieldIndex.Float).resultInt;
+                        ((SETPOINTDATA)this.currentObject).Hodnota = (float)host.ValidateTextBox(this.CommentTextBox, DisplayMode.FieldIndex.Float).Value;
                     }
 
                     // CasTrvani is parsed as a float, and Convert.ToByte rounds it to the nearest
                     // whole number with ties to even (2.5 gives 2, 3.5 gives 4). Values outside 0
                     // to 255 raise OverflowException, which the catch reports.
-                    if (Object == this.DurationBox && DurationBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.DurationBox, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.DurationBox && DurationBox.Text != string.Empty && !host.ValidateTextBox(this.DurationBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ((SETPOINTDATA)this.currentObject).CasTrvani = Convert.ToByte((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DurationBox, DisplayMode.FieldIndex.Float).resultInt);
+                        ((SETPOINTDATA)this.currentObject).CasTrvani = Convert.ToByte((float)host.ValidateTextBox(this.DurationBox, DisplayMode.FieldIndex.Float).Value);
                     }
 
                     // MatVyraz is rebuilt from the operand combo, the factor and the offset
@@ -581,62 +581,62 @@ namespace App
                     // one, which additionally requires non-empty, accepted offset text.
                     if (Object == this.txt_ScaleFactor_KURZY || Object == this.txt_ScaleOffset_KURZY)
                     {
-                        if (txt_ScaleFactor_KURZY.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Returned)
+                        if (txt_ScaleFactor_KURZY.Text != string.Empty && !host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).HasError)
                         {
-                            if (CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).resultInt != null && CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).resultInt != null)
+                            if (host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value != null && host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value != null)
                             {
                                 // The result of BuildScaleFormula overwrites EditedDIG.MatVyraz,
                                 // the same expression that ExpressionBox edits directly further
                                 // down.
-                                this.EditedDIG.MatVyraz = BuildScaleFormula(this.cbx_ScaleOperand_KURZY, (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).resultInt, (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).resultInt);
+                                this.EditedDIG.MatVyraz = BuildScaleFormula(this.cbx_ScaleOperand_KURZY, (double)host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value, (double)host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value);
                             }
                         }
                     }
 
                     if (Object == this.txt_ScaleOffset_KURZY)
                     {
-                        if (txt_ScaleOffset_KURZY.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Returned)
+                        if (txt_ScaleOffset_KURZY.Text != string.Empty && !host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).HasError)
                         {
-                            if (CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).resultInt != null && CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).resultInt != null)
+                            if (host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value != null && host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value != null)
                             {
-                                this.EditedDIG.MatVyraz = BuildScaleFormula(this.cbx_ScaleOperand_KURZY, (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).resultInt, (double)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).resultInt);
+                                this.EditedDIG.MatVyraz = BuildScaleFormula(this.cbx_ScaleOperand_KURZY, (double)host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value, (double)host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value);
                             }
                         }
                     }
 
                     // PosunGMT is checked in SByte mode, so negative shifts are accepted, and is
                     // then narrowed to sbyte.
-                    if (Object == this.txt_PosunGMT_KURZY && txt_PosunGMT_KURZY.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PosunGMT_KURZY, DisplayMode.FieldIndex.SByte).Returned)
+                    if (Object == this.txt_PosunGMT_KURZY && txt_PosunGMT_KURZY.Text != string.Empty && !host.ValidateTextBox(this.txt_PosunGMT_KURZY, DisplayMode.FieldIndex.SByte).HasError)
                     {
-                        ParamTree.SystemData.PosunGMT = (sbyte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PosunGMT_KURZY, DisplayMode.FieldIndex.SByte).resultInt;
+                        ParamTree.SystemData.PosunGMT = (sbyte)host.ValidateTextBox(this.txt_PosunGMT_KURZY, DisplayMode.FieldIndex.SByte).Value;
                     }
 
                     // VztaznyTlak uses the subtract-then-divide formula of the substitute
                     // pressure, but always with TypTlakDefaultJednotka. A hypothetical offset of 0
                     // and digit of 1000 turns 101325 into 101.325.
-                    if (Object == this.referencePressureBox && referencePressureBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.referencePressureBox, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.referencePressureBox && referencePressureBox.Text != string.Empty && !host.ValidateTextBox(this.referencePressureBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.VztaznyTlak = Convert.ToSingle((((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.referencePressureBox, DisplayMode.FieldIndex.Float).resultInt - Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka])) / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                        ParamTree.SystemData.VztaznyTlak = Convert.ToSingle((((float)host.ValidateTextBox(this.referencePressureBox, DisplayMode.FieldIndex.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka])) / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
                     }
 
                     // VztaznaTeplota uses (entered − offset) / digit with the default temperature
                     // unit. A hypothetical offset of 10 and digit of 2 turns 30 into 10.
-                    if (Object == this.referenceTemperatureBox && referenceTemperatureBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.referenceTemperatureBox, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.referenceTemperatureBox && referenceTemperatureBox.Text != string.Empty && !host.ValidateTextBox(this.referenceTemperatureBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.VztaznaTeplota = Convert.ToSingle(((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.referenceTemperatureBox, DisplayMode.FieldIndex.Float).resultInt - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
+                        ParamTree.SystemData.VztaznaTeplota = Convert.ToSingle(((float)host.ValidateTextBox(this.referenceTemperatureBox, DisplayMode.FieldIndex.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
                     }
 
                     // MinMezTeploty uses the same formula and default temperature unit as
                     // VztaznaTeplota.
-                    if (Object == this.minTemperatureBox && minTemperatureBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.minTemperatureBox, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.minTemperatureBox && minTemperatureBox.Text != string.Empty && !host.ValidateTextBox(this.minTemperatureBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.MinMezTeploty = Convert.ToSingle(((float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.minTemperatureBox, DisplayMode.FieldIndex.Float).resultInt - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
+                        ParamTree.SystemData.MinMezTeploty = Convert.ToSingle(((float)host.ValidateTextBox(this.minTemperatureBox, DisplayMode.FieldIndex.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
                     }
 
                     // In Bit_KratkyPuls mode, the entry is limited to 100 ms and stored doubled,
                     // so typing 60 stores CasSepnuti = 120. Without that bit, the entry is stored
                     // as typed.
-                    if (Object == this.txt_ImpulsStav_IMPVYSTUP && txt_ImpulsStav_IMPVYSTUP.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Returned)
+                    if (Object == this.txt_ImpulsStav_IMPVYSTUP && txt_ImpulsStav_IMPVYSTUP.Text != string.Empty && !host.ValidateTextBox(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).HasError)
                     {
                         if (((IMPVYSTUPDATA)this.currentObject).Bit_KratkyPuls)
                         {
@@ -644,59 +644,59 @@ namespace App
                             // "50". That assignment re-runs this handler with 50, and the line
                             // below parses the current text again. Typing 150 therefore ends with
                             // CasSepnuti = 100.
-                            if (Convert.ToByte(CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt) > 100)
+                            if (Convert.ToByte(host.ValidateTextBox(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Value) > 100)
                             {
                                 CalculationHelpers.ShowWarning($"{CommonCore.Properties.Resources.sMax}100ms{CommonCore.Properties.Resources.sHodnota}");
                                 this.txt_ImpulsStav_IMPVYSTUP.Text = $"50";
                             }
-                            ((IMPVYSTUPDATA)this.currentObject).CasSepnuti = Convert.ToByte((byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt * 2);
+                            ((IMPVYSTUPDATA)this.currentObject).CasSepnuti = Convert.ToByte((byte)host.ValidateTextBox(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Value * 2);
                         }
                         else
                         {
-                            ((IMPVYSTUPDATA)this.currentObject).CasSepnuti = ((byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt);
+                            ((IMPVYSTUPDATA)this.currentObject).CasSepnuti = ((byte)host.ValidateTextBox(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Value);
                         }
                     }
 
                     // CasRozepnuti is stored as typed in both pulse modes; only CasSepnuti is
                     // doubled.
-                    if (Object == this.txt_DelkaRozepnuti_IMPVYSTUP && txt_DelkaRozepnuti_IMPVYSTUP.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DelkaRozepnuti_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Returned)
+                    if (Object == this.txt_DelkaRozepnuti_IMPVYSTUP && txt_DelkaRozepnuti_IMPVYSTUP.Text != string.Empty && !host.ValidateTextBox(this.txt_DelkaRozepnuti_IMPVYSTUP, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        ((IMPVYSTUPDATA)this.currentObject).CasRozepnuti = ((byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DelkaRozepnuti_IMPVYSTUP, DisplayMode.FieldIndex.Byte).resultInt);
+                        ((IMPVYSTUPDATA)this.currentObject).CasRozepnuti = ((byte)host.ValidateTextBox(this.txt_DelkaRozepnuti_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Value);
                     }
 
                     // IDVDatabazi is written into the VELICINADATA, and RefreshFields2 then runs
                     // so fields that depend on it follow.
-                    if (Object == this.txt_Dig_ID_CITAC && txt_Dig_ID_CITAC.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Dig_ID_CITAC, DisplayMode.FieldIndex.UInt16).Returned)
+                    if (Object == this.txt_Dig_ID_CITAC && txt_Dig_ID_CITAC.Text != string.Empty && !host.ValidateTextBox(this.txt_Dig_ID_CITAC, DisplayMode.FieldIndex.UInt16).HasError)
                     {
-                        ((VELICINADATA)this.currentObject).IDVDatabazi = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Dig_ID_CITAC, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((VELICINADATA)this.currentObject).IDVDatabazi = (ushort)host.ValidateTextBox(this.txt_Dig_ID_CITAC, DisplayMode.FieldIndex.UInt16).Value;
                         RefreshFields2();
                     }
 
                     // Adresa1 (UInt16) and Adresa2 (Byte) belong to SystemData. After either
                     // changes, OnModeChanged is run again for the current object.
-                    if (Object == this.txt_AdresaTab1_KURZY && txt_AdresaTab1_KURZY.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_AdresaTab1_KURZY, DisplayMode.FieldIndex.UInt16).Returned)
+                    if (Object == this.txt_AdresaTab1_KURZY && txt_AdresaTab1_KURZY.Text != string.Empty && !host.ValidateTextBox(this.txt_AdresaTab1_KURZY, DisplayMode.FieldIndex.UInt16).HasError)
                     {
-                        ParamTree.SystemData.Adresa1 = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_AdresaTab1_KURZY, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ParamTree.SystemData.Adresa1 = (ushort)host.ValidateTextBox(this.txt_AdresaTab1_KURZY, DisplayMode.FieldIndex.UInt16).Value;
                         OnModeChanged(this.currentObject);
                     }
 
-                    if (Object == this.txt_AdresaTab2_KURZY && txt_AdresaTab2_KURZY.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_AdresaTab2_KURZY, DisplayMode.FieldIndex.Byte).Returned)
+                    if (Object == this.txt_AdresaTab2_KURZY && txt_AdresaTab2_KURZY.Text != string.Empty && !host.ValidateTextBox(this.txt_AdresaTab2_KURZY, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        ParamTree.SystemData.Adresa2 = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_AdresaTab2_KURZY, DisplayMode.FieldIndex.Byte).resultInt;
+                        ParamTree.SystemData.Adresa2 = (byte)host.ValidateTextBox(this.txt_AdresaTab2_KURZY, DisplayMode.FieldIndex.Byte).Value;
                         OnModeChanged(this.currentObject);
                     }
 
                     // ELCOR2DATA takes Adresa1 from AddressTextBox as UInt16 and Adresa from
                     // DisplayAddressBox as Byte. Its Heslo comes from PasswordBox without any
                     // check.
-                    if (Object == this.AddressTextBox && AddressTextBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.AddressTextBox, DisplayMode.FieldIndex.UInt16).Returned)
+                    if (Object == this.AddressTextBox && AddressTextBox.Text != string.Empty && !host.ValidateTextBox(this.AddressTextBox, DisplayMode.FieldIndex.UInt16).HasError)
                     {
-                        ((ELCOR2DATA)this.currentObject).Adresa1 = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.AddressTextBox, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((ELCOR2DATA)this.currentObject).Adresa1 = (ushort)host.ValidateTextBox(this.AddressTextBox, DisplayMode.FieldIndex.UInt16).Value;
                     }
 
-                    if (Object == this.DisplayAddressBox && DisplayAddressBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.DisplayAddressBox, DisplayMode.FieldIndex.Byte).Returned)
+                    if (Object == this.DisplayAddressBox && DisplayAddressBox.Text != string.Empty && !host.ValidateTextBox(this.DisplayAddressBox, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        ((ELCOR2DATA)this.currentObject).Adresa = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.DisplayAddressBox, DisplayMode.FieldIndex.Byte).resultInt;
+                        ((ELCOR2DATA)this.currentObject).Adresa = (byte)host.ValidateTextBox(this.DisplayAddressBox, DisplayMode.FieldIndex.Byte).Value;
                     }
 
                     if (Object == this.PasswordBox)
@@ -717,38 +717,38 @@ namespace App
 
                     // CasTrvani of VELICINABINDATA is checked in Byte mode, and empty text is
                     // skipped.
-                    if (Object == this.txt_CasTrvani_BIN && txt_CasTrvani_BIN.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CasTrvani_BIN, DisplayMode.FieldIndex.Byte).Returned)
+                    if (Object == this.txt_CasTrvani_BIN && txt_CasTrvani_BIN.Text != string.Empty && !host.ValidateTextBox(this.txt_CasTrvani_BIN, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        ((VELICINABINDATA)this.currentObject).CasTrvani = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CasTrvani_BIN, DisplayMode.FieldIndex.Byte).resultInt;
+                        ((VELICINABINDATA)this.currentObject).CasTrvani = (byte)host.ValidateTextBox(this.txt_CasTrvani_BIN, DisplayMode.FieldIndex.Byte).Value;
                     }
 
                     // TimeoutOpakovaniAlarmu (UInt16), PocetOpakovaniAlarmu (Byte) and PeriodaPing
                     // (UInt16) all skip empty text and refused values.
-                    if (Object == this.txt_TimeoutVysl_MODEM && txt_TimeoutVysl_MODEM.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_TimeoutVysl_MODEM, DisplayMode.FieldIndex.UInt16).Returned)
+                    if (Object == this.txt_TimeoutVysl_MODEM && txt_TimeoutVysl_MODEM.Text != string.Empty && !host.ValidateTextBox(this.txt_TimeoutVysl_MODEM, DisplayMode.FieldIndex.UInt16).HasError)
                     {
-                        ((MODEMDATA)this.currentObject).TimeoutOpakovaniAlarmu = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_TimeoutVysl_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((MODEMDATA)this.currentObject).TimeoutOpakovaniAlarmu = (ushort)host.ValidateTextBox(this.txt_TimeoutVysl_MODEM, DisplayMode.FieldIndex.UInt16).Value;
                     }
 
-                    if (Object == this.txt_PocetOpakAlarmu_MODEM && txt_PocetOpakAlarmu_MODEM.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PocetOpakAlarmu_MODEM, DisplayMode.FieldIndex.Byte).Returned)
+                    if (Object == this.txt_PocetOpakAlarmu_MODEM && txt_PocetOpakAlarmu_MODEM.Text != string.Empty && !host.ValidateTextBox(this.txt_PocetOpakAlarmu_MODEM, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        ((MODEMDATA)this.currentObject).PocetOpakovaniAlarmu = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PocetOpakAlarmu_MODEM, DisplayMode.FieldIndex.Byte).resultInt;
+                        ((MODEMDATA)this.currentObject).PocetOpakovaniAlarmu = (byte)host.ValidateTextBox(this.txt_PocetOpakAlarmu_MODEM, DisplayMode.FieldIndex.Byte).Value;
                     }
 
-                    if (Object == this.txt_PeriodaPing_MODEM && txt_PeriodaPing_MODEM.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PeriodaPing_MODEM, DisplayMode.FieldIndex.UInt16).Returned)
+                    if (Object == this.txt_PeriodaPing_MODEM && txt_PeriodaPing_MODEM.Text != string.Empty && !host.ValidateTextBox(this.txt_PeriodaPing_MODEM, DisplayMode.FieldIndex.UInt16).HasError)
                     {
-                        ((MODEMDATA)this.currentObject).PeriodaPing = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_PeriodaPing_MODEM, DisplayMode.FieldIndex.UInt16).resultInt;
+                        ((MODEMDATA)this.currentObject).PeriodaPing = (ushort)host.ValidateTextBox(this.txt_PeriodaPing_MODEM, DisplayMode.FieldIndex.UInt16).Value;
                     }
 
                     // MinMericiRozsah and MaxMericiRozsah are stored as parsed floats, with no
                     // unit conversion and no comparison between them.
-                    if (Object == this.txt_MinMeric_ANALOG && txt_MinMeric_ANALOG.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MinMeric_ANALOG, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.txt_MinMeric_ANALOG && txt_MinMeric_ANALOG.Text != string.Empty && !host.ValidateTextBox(this.txt_MinMeric_ANALOG, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ((ANALOGDATA)this.currentObject).MinMericiRozsah = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MinMeric_ANALOG, DisplayMode.FieldIndex.Float).resultInt;
+                        ((ANALOGDATA)this.currentObject).MinMericiRozsah = (float)host.ValidateTextBox(this.txt_MinMeric_ANALOG, DisplayMode.FieldIndex.Float).Value;
                     }
 
-                    if (Object == this.txt_MaxMeric_ANALOG && txt_MaxMeric_ANALOG.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MaxMeric_ANALOG, DisplayMode.FieldIndex.Float).Returned)
+                    if (Object == this.txt_MaxMeric_ANALOG && txt_MaxMeric_ANALOG.Text != string.Empty && !host.ValidateTextBox(this.txt_MaxMeric_ANALOG, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ((ANALOGDATA)this.currentObject).MaxMericiRozsah = (float)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_MaxMeric_ANALOG, DisplayMode.FieldIndex.Float).resultInt;
+                        ((ANALOGDATA)this.currentObject).MaxMericiRozsah = (float)host.ValidateTextBox(this.txt_MaxMeric_ANALOG, DisplayMode.FieldIndex.Float).Value;
                     }
 
                     // ipAddressTextBox is shared by the FTPKLIENTDATA, HTTPKLIENTDATA and
@@ -758,7 +758,7 @@ namespace App
                     {
                         if (this.currentObject is FTPKLIENTDATA)
                         {
-                            if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.ipAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
+                            if (!host.ValidateTextBox(this.ipAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).HasError)
                             {
                                 ((FTPKLIENTDATA)this.currentObject).IPAdresa = ipAddressTextBox.Text;
                                 ((FTPKLIENTDATA)this.currentObject).IPPort = ElgasConvert.ParsePort(ipAddressTextBox.Text);
@@ -766,7 +766,7 @@ namespace App
                         }
                         if (this.currentObject is HTTPKLIENTDATA)
                         {
-                            if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.ipAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
+                            if (!host.ValidateTextBox(this.ipAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).HasError)
                             {
                                 ((HTTPKLIENTDATA)this.currentObject).IPAdresa = ipAddressTextBox.Text;
                                 ((HTTPKLIENTDATA)this.currentObject).IPPort = ElgasConvert.ParsePort(ipAddressTextBox.Text);
@@ -774,7 +774,7 @@ namespace App
                         }
                         if (this.currentObject is DAESUNGKLIENTDATA)
                         {
-                            if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.ipAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
+                            if (!host.ValidateTextBox(this.ipAddressTextBox, DisplayMode.FieldIndex.IpAddressWithPort).HasError)
                             {
                                 ((DAESUNGKLIENTDATA)this.currentObject).IPAdresa = ipAddressTextBox.Text;
                                 ((DAESUNGKLIENTDATA)this.currentObject).IPPort = ElgasConvert.ParsePort(ipAddressTextBox.Text);
@@ -879,9 +879,9 @@ namespace App
 
                     // Timeout of PRISTROJMODBUSDATA is checked in Byte mode, and empty text is
                     // skipped.
-                    if (Object == this.txt_Timeout_COM_Prist_OBECNY && txt_Timeout_COM_Prist_OBECNY.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Timeout_COM_Prist_OBECNY, DisplayMode.FieldIndex.Byte).Returned)
+                    if (Object == this.txt_Timeout_COM_Prist_OBECNY && txt_Timeout_COM_Prist_OBECNY.Text != string.Empty && !host.ValidateTextBox(this.txt_Timeout_COM_Prist_OBECNY, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        ((PRISTROJMODBUSDATA)this.currentObject).Timeout = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Timeout_COM_Prist_OBECNY, DisplayMode.FieldIndex.Byte).resultInt;
+                        ((PRISTROJMODBUSDATA)this.currentObject).Timeout = (byte)host.ValidateTextBox(this.txt_Timeout_COM_Prist_OBECNY, DisplayMode.FieldIndex.Byte).Value;
                     }
 
                     // A non-empty codeword is checked in Codeword mode and stored as
@@ -891,9 +891,9 @@ namespace App
                     {
                         if (this.txt_Codeword_DSFG_OBECNY.Text != "")
                         {
-                            if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Codeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).Returned)
+                            if (!host.ValidateTextBox(this.txt_Codeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).HasError)
                             {
-                                ((DSFGKLIENTDATA)this.currentObject).Codeword1 = CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_Codeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).resultInt.ToString();
+                                ((DSFGKLIENTDATA)this.currentObject).Codeword1 = host.ValidateTextBox(this.txt_Codeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).Value.ToString();
                             }
                         }
                         else
@@ -908,9 +908,9 @@ namespace App
                     {
                         if (this.txt_dalsiSpojeniCodeword_DSFG_OBECNY.Text != "")
                         {
-                            if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_dalsiSpojeniCodeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).Returned)
+                            if (!host.ValidateTextBox(this.txt_dalsiSpojeniCodeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).HasError)
                             {
-                                ((DSFGKLIENTDATA)this.currentObject).Codeword2 = CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_dalsiSpojeniCodeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).resultInt.ToString();
+                                ((DSFGKLIENTDATA)this.currentObject).Codeword2 = host.ValidateTextBox(this.txt_dalsiSpojeniCodeword_DSFG_OBECNY, DisplayMode.FieldIndex.Codeword).Value.ToString();
                             }
                         }
                         else
@@ -923,30 +923,30 @@ namespace App
                     // parsed in Char mode. A refused entry leaves that slot unchanged.
                     if (Object == this.Txt_DSFG_OBECNY_AdrInstE1)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE1, DisplayMode.FieldIndex.Char).Returned)
+                        if (!host.ValidateTextBox(this.Txt_DSFG_OBECNY_AdrInstE1, DisplayMode.FieldIndex.Char).HasError)
                         {
-                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[0] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE1, DisplayMode.FieldIndex.Char).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[0] = (char)host.ValidateTextBox(this.Txt_DSFG_OBECNY_AdrInstE1, DisplayMode.FieldIndex.Char).Value;
                         }
                     }
                     if (Object == this.Txt_DSFG_OBECNY_AdrInstE2)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE2, DisplayMode.FieldIndex.Char).Returned)
+                        if (!host.ValidateTextBox(this.Txt_DSFG_OBECNY_AdrInstE2, DisplayMode.FieldIndex.Char).HasError)
                         {
-                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[1] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE2, DisplayMode.FieldIndex.Char).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[1] = (char)host.ValidateTextBox(this.Txt_DSFG_OBECNY_AdrInstE2, DisplayMode.FieldIndex.Char).Value;
                         }
                     }
                     if (Object == this.Txt_DSFG_OBECNY_AdrInstE3)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE3, DisplayMode.FieldIndex.Char).Returned)
+                        if (!host.ValidateTextBox(this.Txt_DSFG_OBECNY_AdrInstE3, DisplayMode.FieldIndex.Char).HasError)
                         {
-                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[2] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE3, DisplayMode.FieldIndex.Char).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[2] = (char)host.ValidateTextBox(this.Txt_DSFG_OBECNY_AdrInstE3, DisplayMode.FieldIndex.Char).Value;
                         }
                     }
                     if (Object == this.Txt_DSFG_OBECNY_AdrInstE4)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE4, DisplayMode.FieldIndex.Char).Returned)
+                        if (!host.ValidateTextBox(this.Txt_DSFG_OBECNY_AdrInstE4, DisplayMode.FieldIndex.Char).HasError)
                         {
-                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[3] = (char)CalculationHelpers.CheckBox_ClipBexTextChanged(this.Txt_DSFG_OBECNY_AdrInstE4, DisplayMode.FieldIndex.Char).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).instE_addresses[3] = (char)host.ValidateTextBox(this.Txt_DSFG_OBECNY_AdrInstE4, DisplayMode.FieldIndex.Char).Value;
                         }
                     }
 
@@ -988,18 +988,18 @@ namespace App
                     // CRC_seed is parsed in Hex16 mode before being narrowed to ushort.
                     if (Object == this.txt_CRCInit_DSFG_OBECNY)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CRCInit_DSFG_OBECNY, DisplayMode.FieldIndex.Hex16).Returned)
+                        if (!host.ValidateTextBox(this.txt_CRCInit_DSFG_OBECNY, DisplayMode.FieldIndex.Hex16).HasError)
                         {
-                            ((DSFGKLIENTDATA)this.currentObject).CRC_seed = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_CRCInit_DSFG_OBECNY, DisplayMode.FieldIndex.Hex16).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).CRC_seed = (ushort)host.ValidateTextBox(this.txt_CRCInit_DSFG_OBECNY, DisplayMode.FieldIndex.Hex16).Value;
                         }
                     }
 
                     // GPRS_maxPaketSize is checked as UInt16.
                     if (Object == this.txt_DSFG_OBECNY_MaxRamce)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DSFG_OBECNY_MaxRamce, DisplayMode.FieldIndex.UInt16).Returned)
+                        if (!host.ValidateTextBox(this.txt_DSFG_OBECNY_MaxRamce, DisplayMode.FieldIndex.UInt16).HasError)
                         {
-                            ((DSFGKLIENTDATA)this.currentObject).GPRS_maxPaketSize = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_DSFG_OBECNY_MaxRamce, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((DSFGKLIENTDATA)this.currentObject).GPRS_maxPaketSize = (ushort)host.ValidateTextBox(this.txt_DSFG_OBECNY_MaxRamce, DisplayMode.FieldIndex.UInt16).Value;
                         }
                     }
 
@@ -1008,26 +1008,26 @@ namespace App
                     // picks the profile in the call-map branch below.
                     if (Object == this.txt_COSEM_OBECNY_PP_TimeForStart)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForStart, DisplayMode.FieldIndex.UInt16).Returned)
+                        if (!host.ValidateTextBox(this.txt_COSEM_OBECNY_PP_TimeForStart, DisplayMode.FieldIndex.UInt16).HasError)
                         {
-                            ((DLMSSERVERDATA)this.currentObject).pushSetupData[this.selectedIndex].startDelay = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForStart, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).pushSetupData[this.selectedIndex].startDelay = (ushort)host.ValidateTextBox(this.txt_COSEM_OBECNY_PP_TimeForStart, DisplayMode.FieldIndex.UInt16).Value;
                         }
                     }
 
                     if (Object == this.txt_COSEM_OBECNY_PP_TimeForReply)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForReply, DisplayMode.FieldIndex.UInt16).Returned)
+                        if (!host.ValidateTextBox(this.txt_COSEM_OBECNY_PP_TimeForReply, DisplayMode.FieldIndex.UInt16).HasError)
                         {
-                            ((DLMSSERVERDATA)this.currentObject).pushSetupData[this.selectedIndex].repetitionDelay = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_PP_TimeForReply, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).pushSetupData[this.selectedIndex].repetitionDelay = (ushort)host.ValidateTextBox(this.txt_COSEM_OBECNY_PP_TimeForReply, DisplayMode.FieldIndex.UInt16).Value;
                         }
                     }
 
                     // numberOfRetries of the selected push entry is checked in Byte mode.
                     if (Object == this.txt_COSEM_PP_PocetOpakovani)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_PP_PocetOpakovani, DisplayMode.FieldIndex.Byte).Returned)
+                        if (!host.ValidateTextBox(this.txt_COSEM_PP_PocetOpakovani, DisplayMode.FieldIndex.Byte).HasError)
                         {
-                            ((DLMSSERVERDATA)this.currentObject).pushSetupData[this.selectedIndex].numberOfRetries = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_PP_PocetOpakovani, DisplayMode.FieldIndex.Byte).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).pushSetupData[this.selectedIndex].numberOfRetries = (byte)host.ValidateTextBox(this.txt_COSEM_PP_PocetOpakovani, DisplayMode.FieldIndex.Byte).Value;
                         }
                     }
 
@@ -1036,22 +1036,22 @@ namespace App
                     // UInt32 into preset_duration_s.
                     if (Object == this.txt_COSEM_OBECNY_AS_CasPrekroceni || Object == this.txt_COSEM_OBECNY_ExpiraceAssoc)
                     {
-                        if (Object == this.txt_COSEM_OBECNY_ExpiraceAssoc && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_ExpiraceAssoc, DisplayMode.FieldIndex.BinaryByte).Returned)
+                        if (Object == this.txt_COSEM_OBECNY_ExpiraceAssoc && !host.ValidateTextBox(this.txt_COSEM_OBECNY_ExpiraceAssoc, DisplayMode.FieldIndex.BinaryByte).HasError)
                         {
-                            ((DLMSSERVERDATA)this.currentObject).IM_assocLockSetup.permission = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_ExpiraceAssoc, DisplayMode.FieldIndex.BinaryByte).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).IM_assocLockSetup.permission = (byte)host.ValidateTextBox(this.txt_COSEM_OBECNY_ExpiraceAssoc, DisplayMode.FieldIndex.BinaryByte).Value;
                         }
-                        if (Object == this.txt_COSEM_OBECNY_AS_CasPrekroceni && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_AS_CasPrekroceni, DisplayMode.FieldIndex.UInt32).Returned)
+                        if (Object == this.txt_COSEM_OBECNY_AS_CasPrekroceni && !host.ValidateTextBox(this.txt_COSEM_OBECNY_AS_CasPrekroceni, DisplayMode.FieldIndex.UInt32).HasError)
                         {
-                            ((DLMSSERVERDATA)this.currentObject).IM_assocLockSetup.preset_duration_s = (uint)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_AS_CasPrekroceni, DisplayMode.FieldIndex.UInt32).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).IM_assocLockSetup.preset_duration_s = (uint)host.ValidateTextBox(this.txt_COSEM_OBECNY_AS_CasPrekroceni, DisplayMode.FieldIndex.UInt32).Value;
                         }
                     }
 
                     // orphanedThreshold is checked as UInt16.
                     if (Object == this.txt_COSEM_OBECNY_orphanedThreshold)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_orphanedThreshold, DisplayMode.FieldIndex.UInt16).Returned)
+                        if (!host.ValidateTextBox(this.txt_COSEM_OBECNY_orphanedThreshold, DisplayMode.FieldIndex.UInt16).HasError)
                         {
-                            ((DLMSSERVERDATA)this.currentObject).orphanedThreshold = (ushort)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_orphanedThreshold, DisplayMode.FieldIndex.UInt16).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).orphanedThreshold = (ushort)host.ValidateTextBox(this.txt_COSEM_OBECNY_orphanedThreshold, DisplayMode.FieldIndex.UInt16).Value;
                         }
                     }
 
@@ -1059,17 +1059,17 @@ namespace App
                     // UInt32, while low_threshold is only a Byte.
                     if (Object == this.txt_COSEM_OBECNY_FrameCounterTreshhold_hi)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_hi, DisplayMode.FieldIndex.UInt32).Returned)
+                        if (!host.ValidateTextBox(this.txt_COSEM_OBECNY_FrameCounterTreshhold_hi, DisplayMode.FieldIndex.UInt32).HasError)
                         {
-                            ((DLMSSERVERDATA)this.currentObject).frameCounterThresholds.high_threshold = (UInt32)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_hi, DisplayMode.FieldIndex.UInt32).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).frameCounterThresholds.high_threshold = (UInt32)host.ValidateTextBox(this.txt_COSEM_OBECNY_FrameCounterTreshhold_hi, DisplayMode.FieldIndex.UInt32).Value;
                         }
                     }
 
                     if (Object == this.txt_COSEM_OBECNY_FrameCounterTreshhold_low)
                     {
-                        if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_low, DisplayMode.FieldIndex.Byte).Returned)
+                        if (!host.ValidateTextBox(this.txt_COSEM_OBECNY_FrameCounterTreshhold_low, DisplayMode.FieldIndex.Byte).HasError)
                         {
-                            ((DLMSSERVERDATA)this.currentObject).frameCounterThresholds.low_threshold = (byte)CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_COSEM_OBECNY_FrameCounterTreshhold_low, DisplayMode.FieldIndex.Byte).resultInt;
+                            ((DLMSSERVERDATA)this.currentObject).frameCounterThresholds.low_threshold = (byte)host.ValidateTextBox(this.txt_COSEM_OBECNY_FrameCounterTreshhold_low, DisplayMode.FieldIndex.Byte).Value;
                         }
                     }
 
@@ -1098,7 +1098,7 @@ namespace App
                                         case (KOMUNIKACNIKANAL)2:
                                         case (KOMUNIKACNIKANAL)5:
                                         {
-                                            if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_KURZY_BarTlak, DisplayMode.FieldIndex.IpAddressWithPort).Returned)
+                                            if (!host.ValidateTextBox(this.txt_KURZY_BarTlak, DisplayMode.FieldIndex.IpAddressWithPort).HasError)
                                             {
                                                 VolaniPortMap.MapaHodnot[i].KomunikacniKontakt = this.txt_KURZY_BarTlak.Text;
                                             }
@@ -1106,7 +1106,7 @@ namespace App
                                         }
                                         case (KOMUNIKACNIKANAL)4:
                                         {
-                                            if (!CalculationHelpers.CheckBox_ClipBexTextChanged(this.txt_KURZY_BarTlak, DisplayMode.FieldIndex.IpAddress).Returned)
+                                            if (!host.ValidateTextBox(this.txt_KURZY_BarTlak, DisplayMode.FieldIndex.IpAddress).HasError)
                                             {
                                                 VolaniPortMap.MapaHodnot[i].KomunikacniKontakt = this.txt_KURZY_BarTlak.Text;
                                             }
@@ -1128,9 +1128,9 @@ namespace App
                     }
 
                     // Preteceni of TIMERDATA is checked in UInt32 mode, and empty text is skipped.
-                    if (Object == this.overflowTextBox && overflowTextBox.Text != string.Empty && !CalculationHelpers.CheckBox_ClipBexTextChanged(this.overflowTextBox, DisplayMode.FieldIndex.UInt32).Returned)
+                    if (Object == this.overflowTextBox && overflowTextBox.Text != string.Empty && !host.ValidateTextBox(this.overflowTextBox, DisplayMode.FieldIndex.UInt32).HasError)
                     {
-                        ((TIMERDATA)this.currentObject).Preteceni = (uint)CalculationHelpers.CheckBox_ClipBexTextChanged(this.overflowTextBox, DisplayMode.FieldIndex.UInt32).resultInt;
+                        ((TIMERDATA)this.currentObject).Preteceni = (uint)host.ValidateTextBox(this.overflowTextBox, DisplayMode.FieldIndex.UInt32).Value;
                     }
 
                 }

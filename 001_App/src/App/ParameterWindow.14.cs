@@ -35,10 +35,10 @@ namespace App
             Co2Text.Text = "0" + "," + "8";
             // The text is built with a comma as the decimal separator, read back through
             // ParseInput, and its Value is converted to float before it goes into SystemData.
-            ParamTree.SystemData.CO2 = Convert.ToSingle(host.ParseInput(Co2Text, DisplayMode.FieldIndex.Decimal).Value);
+            ParamTree.SystemData.CO2 = Convert.ToSingle(host.ValidateTextBox(Co2Text, DisplayMode.FieldIndex.Decimal).Value);
             // h2
             H2Text.Text = "0" + "," + "5";
-            ParamTree.SystemData.H2 = Convert.ToSingle(host.ParseInput(H2Text, DisplayMode.FieldIndex.Decimal).Value);
+            ParamTree.SystemData.H2 = Convert.ToSingle(host.ValidateTextBox(H2Text, DisplayMode.FieldIndex.Decimal).Value);
             // Spalne teplo
             FillUnitComboBoxFrom(FlueUnitCombo, UNIT._kWp3, ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
             // Hutnota
@@ -79,9 +79,9 @@ namespace App
             // Relativni hustota (vypocteme primo, jelikoz se v Setup Wizardu nezadava)
             DensityText.Text = string.Format("{0:0.00}", density * (Constants.PrepocetHustotyPlynu[(int)UNIT._kg3] / Constants.HustotaVzduchu[(int)UNIT._kg3]));
             // Spalne teplo
-            ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((Convert.ToDouble(host.ParseInput(HeatingValueText, DisplayMode.FieldIndex.Decimal).Value) / Constants.DigitJednotek[(int)ParamTree.SystemData.TypSpalneTeploDefaultJednotka]) + (double)Constants.OffsetJednotek[(int)ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+            ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((Convert.ToDouble(host.ValidateTextBox(HeatingValueText, DisplayMode.FieldIndex.Decimal).Value) / Constants.DigitJednotek[(int)ParamTree.SystemData.TypSpalneTeploDefaultJednotka]) + (double)Constants.OffsetJednotek[(int)ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
             // Hustota
-            ParamTree.SystemData.Hutnota = Convert.ToSingle((Convert.ToDouble(host.ParseInput(DensityText, DisplayMode.FieldIndex.Decimal).Value)));
+            ParamTree.SystemData.Hutnota = Convert.ToSingle((Convert.ToDouble(host.ValidateTextBox(DensityText, DisplayMode.FieldIndex.Decimal).Value)));
 
             // Labels are refreshed after the unit types have been set, so they show the preset's
             // units.
