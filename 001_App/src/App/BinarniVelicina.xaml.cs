@@ -193,11 +193,11 @@ namespace App
                 {
                     // The text shows sAno when the current test has the calibration-completed
                     // code, otherwise sNe_nesouhlas; with no test it shows sNedostupne.
-                    dje_zJZAKYLLTE6KQQC9HGGPRD_ejd.Text = host.CurrentTest.ContainsModuleCode(ModuleDirectory.ModuleCode.CalibrationCompleted) ? Resources.sAno : Resources.sNe_nesouhlas;
+                    dje_zJZAKYLLTE6KQQC9HGGPRD_ejd.Text = host.CurrentTest.ContainsModuleCode(ModuleDirectory.ModuleCode.CalibrationCompleted) ? CommonCore.Properties.Resources.sAno : CommonCore.Properties.Resources.sNe_nesouhlas;
                 }
                 else
                 {
-                    dje_zJZAKYLLTE6KQQC9HGGPRD_ejd.Text = Resources.sNedostupne;
+                    dje_zJZAKYLLTE6KQQC9HGGPRD_ejd.Text = CommonCore.Properties.Resources.sNedostupne;
                 }
             }
         }
@@ -236,7 +236,7 @@ namespace App
             Okno.TypOkna = windowType;
             // The archive bit is set only when the user answers Yes; the record is added and typed
             // either way.
-            if (host.AskUser(Resources.sArchivovatNovouVelicinu) == EventReturn.Yes)
+            if (host.AskUser(CommonCore.Properties.Resources.sArchivovatNovouVelicinu) == EventReturn.Yes)
             {
                 SetArchiveBit(Okno, CommonParam.TYP_DS.TYP_DS_Setup, true);
             }

@@ -55,7 +55,7 @@ namespace App
                         // instead.
                         if (ParamTree.SelectedNode.Tag.Typ == TYP.WNORMDataUC)
                         {
-                            if (host.AskUser(Resources.sNovyParPodsystem + StringTable.Get(-434670637) + Resources.sPokracovat) == EventReturn.true_)
+                            if (host.AskUser(CommonCore.Properties.Resources.sNovyParPodsystem + StringTable.Get(-434670637) + CommonCore.Properties.Resources.sPokracovat) == EventReturn.true_)
                             {
                                 // Settings are reset before the node is taken over. The parent and
                                 // owner links on both the node and its tag are then cleared, so
@@ -78,7 +78,7 @@ namespace App
                                 host.CloseTab(host.GetTabTitle(DisplayMode.ConfigMode.POPUP_PRIJEM_KANALU));
                                 host.CloseTab(host.GetTabTitle(DisplayMode.ConfigMode.POPUP_INFO));
                                 host.okIcon.Visibility = Visibility.Visible;
-                                host.ShowMessage(Resources.sPodSystemON + StringTable.Get(-434671531) + Resources.sPripojeni_k_Zarizeni);
+                                host.ShowMessage(CommonCore.Properties.Resources.sPodSystemON + StringTable.Get(-434671531) + CommonCore.Properties.Resources.sPripojeni_k_Zarizeni);
                             }
                         }
                         else
@@ -119,7 +119,7 @@ namespace App
                     // branch below, suppress this confirmation.
                     if (host.showResultMessage)
                     {
-                        host.ShowMessage(Resources.sPrikazProveden);
+                        host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     }
                     isDirty = false;
                 }
@@ -163,7 +163,7 @@ namespace App
                             // the two values passed to ChangePasswordAsync; the confirmation
                             // appears only after it completes.
                             await ChangePasswordAsync(firstCache.Output.Value, (byte)secondCache.Output.Value);
-                            host.ShowMessage(Resources.sPrikazProveden);
+                            host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                         }
                     }
                     if (resultObject == Arguments)
@@ -220,7 +220,7 @@ namespace App
                     // error instead of asking the user.
                     if (ParamTree.SelectedNode != null)
                     {
-                        if (host.AskUser(Resources.sUpozorneniEnkoder + StringTable.Get(-434670637) + Resources.sPokracovat) == EventReturn.true_)
+                        if (host.AskUser(CommonCore.Properties.Resources.sUpozorneniEnkoder + StringTable.Get(-434670637) + CommonCore.Properties.Resources.sPokracovat) == EventReturn.true_)
                         {
                             object[] encoderArgs = new object[1];
                             // MDL_ devices pass the selected node's tag. Others pass the first
@@ -252,12 +252,12 @@ namespace App
                             {
                                 await host.ExecuteCommandAsync(COMMAND.ENKODER_CISLA_KAL_PRUTOKU, SUB_COMMAND.READ_DATA, encoderArgs);
                             }
-                            host.ShowMessage(Resources.sPrikazProveden);
+                            host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                         }
                     }
                     else
                     {
-                        host.ShowError(Resources.sNenalezeno + StringTable.Get(-434671496) + Resources.sEnkoder);
+                        host.ShowError(CommonCore.Properties.Resources.sNenalezeno + StringTable.Get(-434671496) + CommonCore.Properties.Resources.sEnkoder);
                     }
                 }
                 if (resultObject == AddButton)
@@ -288,7 +288,7 @@ namespace App
                             ParamTree.SelectedNode.Tag
                         };
                         await host.ExecuteCommandAsync(COMMAND.NAHRANI_FIRMWARE, SUB_COMMAND.NAHRANI_FW, dialogArgs);
-                        host.ShowMessage(Resources.sFWNahran);
+                        host.ShowMessage(CommonCore.Properties.Resources.sFWNahran);
                     }
                 }
                 if (resultObject == FirmwareV62Button)
@@ -309,7 +309,7 @@ namespace App
                             ParamTree
                         };
                         await host.ExecuteCommandAsync(COMMAND.NAHRANI_FIRMWARE, SUB_COMMAND.NAHRANI_FW_V62_PROTOKOL, secondDialogArgs);
-                        host.ShowMessage(Resources.sFWNahran);
+                        host.ShowMessage(CommonCore.Properties.Resources.sFWNahran);
                     }
                 }
                 if (resultObject == Elcor3FirmwareButton)
@@ -323,7 +323,7 @@ namespace App
                     await host.ExecuteCommandAsync(COMMAND.ELCOR3_NAHRANI_FW, SUB_COMMAND.READ_DATA, null);
                     await ReadDataAsync(OpenButton);
                     OnModeChanged(SelectedObject);
-                    host.ShowMessage(Resources.sPrikazProveden);
+                    host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     host.showResultMessage = true;
                 }
                 if (resultObject == CorrectionTableButton || resultObject == CorrectionTable2Button)
@@ -352,7 +352,7 @@ namespace App
                                     ParamTree.SelectedNode.Tag,
                                     statusByte
                                 });
-                                host.ShowMessage(Resources.sPrikazProveden);
+                                host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                             }
                             else
                             {
@@ -386,7 +386,7 @@ namespace App
                                         {
                                             ParamTree.SelectedNode.Tag
                                         });
-                                        host.ShowMessage(Resources.sPrikazProveden);
+                                        host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                                     }
                                     else
                                     {
@@ -394,12 +394,12 @@ namespace App
                                         {
                                             ParamTree.SelectedNode.Tag
                                         });
-                                        host.ShowMessage(Resources.sPrikazProveden);
+                                        host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                                     }
                                 }
                                 else
                                 {
-                                    host.ShowError(Resources.sSpatnaKorTab + StringTable.Get(-434669380));
+                                    host.ShowError(CommonCore.Properties.Resources.sSpatnaKorTab + StringTable.Get(-434669380));
                                 }
                             }
                         }
@@ -408,7 +408,7 @@ namespace App
                             // The inner catch turns file parsing and command failures for a table
                             // into a correction-table error with the exception message, so they
                             // never reach HandleCommError.
-                            host.ShowError(Resources.sChybaKorTab + StringTable.Get(-434641307) + failure.Message);
+                            host.ShowError(CommonCore.Properties.Resources.sChybaKorTab + StringTable.Get(-434641307) + failure.Message);
                         }
                     }
                 }
@@ -424,7 +424,7 @@ namespace App
                             new DATETIMEFabric(tempStore.Output.SelectedDate)
                         };
                         await host.ExecuteCommandAsync(COMMAND.ELCOR3_KONVERTUJ_PLATNOST_NA_DATUM, SUB_COMMAND.READ_DATA, tempArgs);
-                        host.ShowMessage(Resources.sPrikazProveden);
+                        host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     }
                 }
                 if (resultObject == ModuleParamsButton || resultObject == ModuleDateButton)
@@ -455,7 +455,7 @@ namespace App
                                 finalStore.moduleComboBox.SelectedIndex
                             });
                         }
-                        host.ShowMessage(Resources.sPrikazProveden);
+                        host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     }
                 }
                 if (resultObject == XmlWriteButton)
@@ -466,7 +466,7 @@ namespace App
                     {
                         ParamTree.SelectedNode.Tag
                     });
-                    host.ShowMessage(Resources.sPrikazProveden);
+                    host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                 }
                 if (resultObject == FlowBoostOnButton || resultObject == FlowBoostOffButton)
                 {
