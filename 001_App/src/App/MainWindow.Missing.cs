@@ -56,5 +56,18 @@ namespace App
             Footer = string.Empty;
             PgpKeyIndex = null;
         }
+
+        /// <summary>
+        /// The shared fields that the CommunicationContext handlers (MainWindow.7.cs) work through:
+        /// the window, the device, the event's arguments and sender, and the answer they give back.
+        /// </summary>
+        private sealed partial class CommunicationContext
+        {
+            public MainWindow Owner;
+            public Telves.Comms.Core.Devices.ElgasIIDevice Device;
+            public Telves.Comms.Core.DataFabric.PARAM.MyProgressChangedEventArgs Args;
+            public Telves.Comms.Core.DataFabric.PARAM.EventReturn Result;
+            public object Sender;
+        }
     }
 }
