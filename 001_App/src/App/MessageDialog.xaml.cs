@@ -70,7 +70,7 @@ namespace App
                     this.Title = CommonCore.Properties.Resources.sChyba + this.owner.getAppVersion(false);
                     this.HeaderIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Error.ico");
                     this.CloseButton.Visibility = System.Windows.Visibility.Visible;
-                    // Apply shows only when there is an error to pass to ResolveError and
+                    // Apply shows only when there is an error to pass to ShowError and
                     // AHoHASP.HASP.HaspInfo.jeTovarniKlic is true.
                     if (this.owner.LastError != string.Empty && AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                         this.ApplyButton.Visibility = System.Windows.Visibility.Visible;
@@ -107,9 +107,9 @@ namespace App
                 Close();
             if (sender == this.ApplyButton)
             {
-                // Runs before LastError is cleared below, so ResolveError still gets the stored
+                // Runs before LastError is cleared below, so ShowError still gets the stored
                 // error.
-                this.owner.ResolveError(this.owner.LastError);
+                this.owner.ShowError(this.owner.LastError);
                 Close();
             }
             if (sender == this.YesButton)
