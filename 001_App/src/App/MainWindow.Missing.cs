@@ -3,8 +3,10 @@
  * written from those callers and from the same members of the other MainWindow versions
  * (Configuration, ParamEditor).
  */
+using System.Data;
 using System.Windows;
 using System.Windows.Controls;
+using Microsoft.Win32;
 
 namespace App
 {
@@ -55,6 +57,45 @@ namespace App
             PgpPasswordSet = false;
             Footer = string.Empty;
             PgpKeyIndex = null;
+        }
+
+        /// <summary>
+        /// Saves one table to an XML file the user picks in the export folder; the table gets
+        /// tableName, which OpenKeyFile checks when the file is read back.
+        /// </summary>
+        internal void ExportTable(string tableName, DataTable source, string fileName)
+        {
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.FileName = fileName == string.Empty ? CommonCore.Properties.Resources.sExport : fileName;
+            saveFileDialog.DefaultExt = "xml";
+            saveFileDialog.ValidateNames = true;
+            saveFileDialog.InitialDirectory = ExportFolder;
+            if (saveFileDialog.ShowDialog() == true)
+            {
+                source.TableName = tableName;
+                source.WriteXml(saveFileDialog.FileName, XmlWriteMode.WriteSchema);
+                ShowFileMessage(saveFileDialog.FileName, CommonCore.Properties.Resources.sPrikazProveden);
+            }
+        }
+
+        /// <summary>
+        /// Reads a table that ExportTable saved; a file of another table (or one that does not load)
+        /// is refused with a message, a cancelled dialog without one.
+        /// </summary>
+        internal DisplayMode.ImportResult OpenKeyFile(string tableName)
+        {
+            DataTable table = new DataTable();
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.InitialDirectory = ExportFolder;
+            if (openFileDialog.ShowDialog() != true)
+                return new DisplayMode.ImportResult { Success = false };
+            try { table.ReadXml(openFileDialog.FileName); } catch { table.TableName = string.Empty; }
+            if (table.TableName != tableName)
+            {
+                ShowMessage(CommonCore.Properties.Resources.sNespravnySoubor);
+                return new DisplayMode.ImportResult { Success = false };
+            }
+            return new DisplayMode.ImportResult { Success = true, Table = table, Message = CommonCore.Properties.Resources.sPrikazProveden };
         }
 
         /// <summary>
