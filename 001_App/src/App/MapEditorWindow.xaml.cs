@@ -266,7 +266,7 @@ namespace App
                 mergedTable.Merge(dataTables[i]);
             }
             
-            mainWindow.ExportTable(StringTable.Get(-434657726), mergedTable, StringTable.Get(-434657686) + mainWindow.FormatTimestamp(DateTime.Now));
+            mainWindow.ExportTable(StringTable.Get(-434657726), mergedTable, StringTable.Get(-434657686) + mainWindow.FormatFileTime(DateTime.Now));
         }
 
         /// <summary>

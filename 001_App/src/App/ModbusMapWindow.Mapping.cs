@@ -240,7 +240,7 @@ namespace App
                 // time.
                 if (currentFileName == string.Empty)
                 {
-                    fn = MapData.ID.ToString() + " - " + Controller.FormatTimestamp(DateTime.Now);
+                    fn = MapData.ID.ToString() + " - " + Controller.FormatFileTime(DateTime.Now);
                 }
                 else
                 {

@@ -353,7 +353,7 @@ namespace App
         /// </summary>
         private void OnSaveClick(object sender, RoutedEventArgs e)
         {
-            WinParam.ExportTable("ScheduleTable", DTInternal, "Schedule_" + WinParam.FormatDate(DateTime.Now));
+            WinParam.ExportTable("ScheduleTable", DTInternal, "Schedule_" + WinParam.FormatFileTime(DateTime.Now));
         }
 
         private void OnImportClick(object sender, RoutedEventArgs e)
