@@ -99,7 +99,7 @@ namespace App
 
         // The path is OutputFolder, a separator, the type name, a separator, the current timestamp
         // and an extension. File.WriteAllBytes overwrites any file that already has the same name.
-        string path = archiveModel.OutputFolder + StringTable.Get(-434670044) + typeName + StringTable.Get(-434671296) + archiveModel.FormatTimestamp(DateTime.Now) + StringTable.Get(-434669888);
+        string path = archiveModel.OutputFolder + StringTable.Get(-434670044) + typeName + StringTable.Get(-434671296) + archiveModel.FormatFileTime(DateTime.Now) + StringTable.Get(-434669888);
         File.WriteAllBytes(path, content.Get(ARCHIVETYPE.BINARY).ToArray());
         archiveModel.ReportFileSaved(path, typeName);
       }
