@@ -247,7 +247,7 @@ namespace App
         {
             // The prompt is two resource strings around the button's Content; a null Content adds
             // nothing to the concatenation. Only EventReturn.Yes counts as consent.
-            bool result = AHoCoreWindow.AskUser(Properties.Resources.sPripojResetZamekACTIV + ((RadioButton)sender).Content?.ToString() + Properties.Resources.sPokracovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes;
+            bool result = AHoCoreWindow.AskUser(CommonCore.Properties.Resources.sPripojResetZamekACTIV + ((RadioButton)sender).Content?.ToString() + CommonCore.Properties.Resources.sPokracovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes;
             if (result)
             {
                 ((RadioButton)sender).IsChecked = true;
@@ -271,7 +271,7 @@ namespace App
         /// </summary>
         private void RB_PreviewMouseLeftButtonDownOptions(object sender, MouseButtonEventArgs e)
         {
-            bool result = AHoCoreWindow.AskUser(Properties.Resources.sPripojResetZamekACTIV + ((RadioButton)sender).Content?.ToString() + Properties.Resources.sPokracovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes;
+            bool result = AHoCoreWindow.AskUser(CommonCore.Properties.Resources.sPripojResetZamekACTIV + ((RadioButton)sender).Content?.ToString() + CommonCore.Properties.Resources.sPokracovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes;
             if (result)
             {
                 ((RadioButton)sender).IsChecked = true;
