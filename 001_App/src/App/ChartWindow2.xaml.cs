@@ -597,7 +597,7 @@ namespace App
             // The file name is ArchiveFolder, then the sGraf resource, then the current time with
             // dots instead of colons, because colons are not allowed in Windows file names,
             // followed by the PDF extension.
-            this.rodič.ExportChartToPdf(this.rodič.ArchiveFolder + CommonCore.Properties.Resources.sGraf + string.Format("{0: d. M. yyyy HH.mm.ss}", DateTime.Now) + "." + Properties.Resources.sFileTypePdf, graf);
+            this.rodič.ExportChartToPdf(this.rodič.ArchiveFolder + CommonCore.Properties.Resources.sGraf + string.Format("{0: d. M. yyyy HH.mm.ss}", DateTime.Now) + "." + CommonCore.Properties.Resources.sFileTypePdf, graf);
         }
 
         private void RefreshButton_Click(object sender, RoutedEventArgs e)

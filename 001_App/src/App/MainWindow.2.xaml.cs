@@ -26,9 +26,9 @@ namespace App
             LoadParameter(data);
 
             dsfgHeaderLeft.ToolTip = host.CreateWarningPanel(
-                Properties.Resources.sAdresaInstalace + ", " + Properties.Resources.sGPRSAKCEzakaze);
+                CommonCore.Properties.Resources.sAdresaInstalace + ", " + CommonCore.Properties.Resources.sGPRSAKCEzakaze);
             dsfgHeaderRight.ToolTip = host.CreateWarningPanel(
-                Properties.Resources.sAdresaInstalace + ", " + Properties.Resources.sGPRSAKCEzakaze);
+                CommonCore.Properties.Resources.sAdresaInstalace + ", " + CommonCore.Properties.Resources.sGPRSAKCEzakaze);
 
             codeword1Box.Text = data.Codeword1;
             codeword2Box.Text = data.Codeword2;
@@ -59,39 +59,39 @@ namespace App
 
             // The seed is formatted with the invariant culture and then inserted into the resource
             // format string.
-            keySeedBox.Text = string.Format(Properties.Resources.sSec256KeySeed,
+            keySeedBox.Text = string.Format(CommonCore.Properties.Resources.sSec256KeySeed,
                 data.CRC_seed.ToString(CommonCore.CultureHelper.INV));
             maxPacketSizeBox.Text = data.GPRS_maxPaketSize.ToString();
             instAddress1Box.ToolTip = host.CreateWarningPanel(
-                CommonCore.Properties.Resources.sInstalAddress1 + ", " + Properties.Resources.sInstalAddressC1 + ", " + Properties.Resources.sInstalMutiplPeriod);
+                CommonCore.Properties.Resources.sInstalAddress1 + ", " + CommonCore.Properties.Resources.sInstalAddressC1 + ", " + CommonCore.Properties.Resources.sInstalMutiplPeriod);
             instAddress2Box.ToolTip = host.CreateWarningPanel(
-                CommonCore.Properties.Resources.sInstalAddress2 + ", " + Properties.Resources.sInstalAddressC2 + ", " + Properties.Resources.sInstalMutiplPeriod);
+                CommonCore.Properties.Resources.sInstalAddress2 + ", " + CommonCore.Properties.Resources.sInstalAddressC2 + ", " + CommonCore.Properties.Resources.sInstalMutiplPeriod);
             instAddress3Box.ToolTip = host.CreateWarningPanel(
-                CommonCore.Properties.Resources.sInstalAddress3 + ", " + Properties.Resources.sInstalAddressC3 + ", " + Properties.Resources.sInstalMutiplPeriod);
+                CommonCore.Properties.Resources.sInstalAddress3 + ", " + CommonCore.Properties.Resources.sInstalAddressC3 + ", " + CommonCore.Properties.Resources.sInstalMutiplPeriod);
             instAddress4Box.ToolTip = host.CreateWarningPanel(
-                CommonCore.Properties.Resources.sInstalAddress4 + ", " + Properties.Resources.sInstalAddressC4 + ", " + Properties.Resources.sInstalMutiplPeriod);
+                CommonCore.Properties.Resources.sInstalAddress4 + ", " + CommonCore.Properties.Resources.sInstalAddressC4 + ", " + CommonCore.Properties.Resources.sInstalMutiplPeriod);
             centralId1Box.ToolTip = host.CreateWarningPanel(
-                Properties.Resources.sLonVercateAdresaCentraly1);
+                CommonCore.Properties.Resources.sLonVercateAdresaCentraly1);
             centralId2Box.ToolTip = host.CreateWarningPanel(
-                Properties.Resources.sLonVercateAdresaCentraly2);
+                CommonCore.Properties.Resources.sLonVercateAdresaCentraly2);
             centralId3Box.ToolTip = host.CreateWarningPanel(
-                Properties.Resources.sLonVercateAdresaCentraly3);
+                CommonCore.Properties.Resources.sLonVercateAdresaCentraly3);
             centralId4Box.ToolTip = host.CreateWarningPanel(
-                Properties.Resources.sLonVercateAdresaCentraly4);
-            codeword1Box.ToolTip = host.CreateWarningPanel(Properties.Resources.sVenderPassword1);
-            codeword2Box.ToolTip = host.CreateWarningPanel(Properties.Resources.sVenderPassword2);
+                CommonCore.Properties.Resources.sLonVercateAdresaCentraly4);
+            codeword1Box.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sVenderPassword1);
+            codeword2Box.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sVenderPassword2);
             // The bus identification box gets a tooltip built from an empty string.
             busIdBox.ToolTip = host.CreateWarningPanel(string.Empty);
             archGroupName1Box.ToolTip = host.CreateWarningPanel(
-                 Properties.Resources.sNazevAGZaznamu);
+                 CommonCore.Properties.Resources.sNazevAGZaznamu);
             archGroupName2Box.ToolTip = host.CreateWarningPanel(
-                Properties.Resources.sNazevAGZaznamu);
+                CommonCore.Properties.Resources.sNazevAGZaznamu);
             dsfgModeCombo.ToolTip = host.CreateWarningPanel(
-                Properties.Resources.sSignDataArrayType);
+                CommonCore.Properties.Resources.sSignDataArrayType);
             signatureTypeCombo.ToolTip = host.CreateWarningPanel(
-                 Properties.Resources.sUpozorneniTypPodpisu);
-            keySeedBox.ToolTip = host.CreateWarningPanel(Properties.Resources.sSec256KeySeedHelp);
-            maxPacketSizeBox.ToolTip = host.CreateWarningPanel(Properties.Resources.sMaximalPacketSize);
+                 CommonCore.Properties.Resources.sUpozorneniTypPodpisu);
+            keySeedBox.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sSec256KeySeedHelp);
+            maxPacketSizeBox.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sMaximalPacketSize);
 
 
         }
@@ -105,7 +105,7 @@ namespace App
             dlmsExtraPanel.Visibility = Visibility.Collapsed;
             callMapLabel.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sMapaVolani);
             callMapCombo.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sMapaVolani);
-            deviationMinimizeBox.ToolTip = host.CreateWarningPanel(Properties.Resources.sMinimalizaceOdchylek);
+            deviationMinimizeBox.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sMinimalizaceOdchylek);
             deviationLabel.ToolTip = host.CreateWarningPanel(
                 CommonCore.Properties.Resources.sDeviationHelp1 + " ITC " + CommonCore.Properties.Resources.sDeviationHelp2);
 
@@ -154,19 +154,19 @@ namespace App
             // device type in ParamTree.
             if (!CalculationHelpers.IsHamerFlowDevice(ParamTree))
             {
-                energyAlarmsCheck.Content = Properties.Resources.sDOWNEnergeticAlarms;
-                generalAlarmsImprovedCheck.Content = Properties.Resources.sDOWNGeneralAlarmsForDLMScommImprove;
-                generalAlarmsCheck.Content = Properties.Resources.sDOWNGeneralAlarms;
-                soundAlarmCheck.Content = Properties.Resources.sSoundAlarm;
+                energyAlarmsCheck.Content = CommonCore.Properties.Resources.sDOWNEnergeticAlarms;
+                generalAlarmsImprovedCheck.Content = CommonCore.Properties.Resources.sDOWNGeneralAlarmsForDLMScommImprove;
+                generalAlarmsCheck.Content = CommonCore.Properties.Resources.sDOWNGeneralAlarms;
+                soundAlarmCheck.Content = CommonCore.Properties.Resources.sSoundAlarm;
 
                 hamerFlowPanel.Visibility = Visibility.Collapsed;
             }
             else
             {
-                energyAlarmsCheck.Content = Properties.Resources.sDOWNHamerFlowAndEnergeticAlarms;
-                generalAlarmsImprovedCheck.Content = Properties.Resources.sDOWNGeneralAlarmsHamerFlowForDLMScommImprove;
-                generalAlarmsCheck.Content = Properties.Resources.sDOWNGeneralAlarmsHamerFlow;
-                soundAlarmCheck.Content = Properties.Resources.sSoundAlarmHamerFlow;
+                energyAlarmsCheck.Content = CommonCore.Properties.Resources.sDOWNHamerFlowAndEnergeticAlarms;
+                generalAlarmsImprovedCheck.Content = CommonCore.Properties.Resources.sDOWNGeneralAlarmsHamerFlowForDLMScommImprove;
+                generalAlarmsCheck.Content = CommonCore.Properties.Resources.sDOWNGeneralAlarmsHamerFlow;
+                soundAlarmCheck.Content = CommonCore.Properties.Resources.sSoundAlarmHamerFlow;
 
                 hamerFlowPanel.Visibility = Visibility.Visible;
             }

@@ -205,7 +205,7 @@ namespace App {
             }
             Controller.ShowMessage(Constants.LineBreak);
             Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
-            dialog.Filter = Properties.Resources.StrImportHeader;
+            dialog.Filter = CommonCore.Properties.Resources.StrImportHeader;
             dialog.Multiselect = true;
             DialogDirectoryCache.SetInitialDirectory(DialogDirectoryCache.DialogKind.ModbusMap, dialog, Controller.GetUnitLabel(DialogDirectoryCache.DialogKind.ModbusMap));
             if (dialog.ShowDialog().GetValueOrDefault()) {
