@@ -352,6 +352,16 @@ namespace Telves.Comms.Core.DataFabric
             }
         }
 
+        /// <summary>The object has taken a new number: the other object of its type that held it takes the number the object had.</summary>
+        public static void ProhodZavislost(OBJEKTCISLODATA objekt, byte puvodni)
+        {
+            if (objekt?.OwnerTreeStructure == null) return;
+            foreach (OBJEKTCISLODATA o in objekt.OwnerTreeStructure.ListOfPoradiZobrazeni())
+            {
+                if (o != objekt && o.Typ == objekt.Typ && o.Cislo == objekt.Cislo) o.Cislo = puvodni;
+            }
+        }
+
         private static readonly List<KeyValuePair<object, UserRequest>> userRequests = new List<KeyValuePair<object, UserRequest>>();
 
         /// <summary>Registers the handler through which the library asks the program.</summary>
