@@ -762,17 +762,6 @@ public static partial class ConfigTables
         Text, Table
     }
 
-    public struct ViewSettings
-    {
-        public bool HasInfo;
-        public string InfoLine1;
-        public string InfoLine2;
-        public string InfoLine3;
-        public string InfoLine4;
-        public string InfoLine5;
-        public string InfoLine6;
-    }
-
     public struct ConfigDescriptor
     {
         public string FilePath;

@@ -469,7 +469,7 @@ public sealed class SqliteStore
     /// Nalezen is true whenever RecordExists succeeds, even if the table has no rows, in which case
     /// the string fields stay at their defaults.
     /// </summary>
-    internal AccessKind.RecordEntry ReadDeviceRecord(string dbFile)
+    public AccessKind.RecordEntry ReadDeviceRecord(string dbFile)
     {
         AccessKind.RecordEntry ret = new AccessKind.RecordEntry();
         ret.Nalezen = false;
@@ -574,7 +574,7 @@ public sealed class SqliteStore
     /// dbFile is passed as the connection-string argument of SQLiteConnection's (string, bool)
     /// constructor. The returned connection is not open, so each caller opens and closes it.
     /// </summary>
-    internal SQLiteConnection CreateConnection(string dbFile)
+    public SQLiteConnection CreateConnection(string dbFile)
     {
         SQLiteConnection cnn = null;
         cnn = new SQLiteConnection(dbFile, true);
@@ -601,7 +601,7 @@ public sealed class SqliteStore
     /// escaped kind. The statement runs once, and only if the download table has a row whose column
     /// 2 equals kind.
     /// </summary>
-    internal void UpdateDownloadRecord(object record, string dbFile, string kind)
+    public void UpdateDownloadRecord(object record, string dbFile, string kind)
     {
         string type = kind;
 
@@ -663,7 +663,7 @@ public sealed class SqliteStore
     /// not empty, then deserializes the Base64 held in the named column. When nothing matches, it
     /// returns a freshly constructed INFORMACEDOWNLOADU.
     /// </summary>
-    internal INFORMACEDOWNLOADU LoadDownload(string kind, string dbFile)
+    public INFORMACEDOWNLOADU LoadDownload(string kind, string dbFile)
     {
         SQLiteConnection cnn = CreateConnection(dbFile);
         cnn.Open();
@@ -712,7 +712,7 @@ public sealed class SqliteStore
     /// when tableName is the excluded looked-up name. Otherwise it parses the first column of the
     /// last row the query returns.
     /// </summary>
-    internal System.DateTime GetLastUpdate(string dbFile, string tableName)
+    public System.DateTime GetLastUpdate(string dbFile, string tableName)
     {
         DateTime datum = Constants.MIN_TIME_VALUE;
         if (File.Exists(dbFile))
@@ -745,7 +745,7 @@ public sealed class SqliteStore
     /// with matching linkedRows for one specific table. The returned request carries the return
     /// code and a message with the count.
     /// </summary>
-    internal AccessKind.PendingRequest MergeTables(string tableName, DataTable newRows, DataTable linkedRows, string dbFile, string targetDbFile, string codePrefix, string returnCode)
+    public AccessKind.PendingRequest MergeTables(string tableName, DataTable newRows, DataTable linkedRows, string dbFile, string targetDbFile, string codePrefix, string returnCode)
     {
         // These three fixed tables are copied wholesale from the source into the target.
         // ReplaceTableData skips any table that the source does not have.

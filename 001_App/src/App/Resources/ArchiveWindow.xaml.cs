@@ -45,7 +45,7 @@ namespace App.Resources
         public ConfigTables.ButtonId CurrentMode;
         public ACTUAL_INFORMATION CurrentInfo;
         public bool HasExtendedAccess;
-        public ConnectionFactory Store;
+        public SqliteStore Store;
         /// <summary>
         /// True after LoadContent or LoadArchive and false after ShowDataTable. Only when it is
         /// true does selecting the Status tab show the detail panel.
@@ -159,7 +159,7 @@ namespace App.Resources
             CurrentMode = ConfigTables.ButtonId.Serial;
             // The Status detail panel stays hidden until a Status archive is loaded.
             DetailPanel.Visibility = Visibility.Collapsed;
-            Store = new ConnectionFactory();
+            Store = new SqliteStore();
         }
 
         /// <summary>
@@ -1067,19 +1067,19 @@ namespace App.Resources
             bool hasPath = path != null;
             if (hasPath)
             {
-                gui.ViewSettingsState = Store.LoadInfo(path);
+                gui.ViewSettingsState = Store.ReadDeviceRecord(path);
                 InfoScroller.Visibility = Visibility.Visible;
                 // The notes can be edited only when the window is editable.
                 InfoScroller.IsEnabled = editable;
-                bool hasInfo = gui.ViewSettingsState.HasInfo;
+                bool hasInfo = gui.ViewSettingsState.Nalezen;
                 if (hasInfo)
                 {
-                    InfoTextOne.Text = gui.ViewSettingsState.InfoLine1;
-                    InfoTextTwo.Text = gui.ViewSettingsState.InfoLine2;
-                    InfoTextThree.Text = gui.ViewSettingsState.InfoLine3;
-                    InfoTextFour.Text = gui.ViewSettingsState.InfoLine4;
-                    InfoTextFive.Text = gui.ViewSettingsState.InfoLine5;
-                    InfoTextSix.Text = gui.ViewSettingsState.InfoLine6;
+                    InfoTextOne.Text = gui.ViewSettingsState.dbAnlage1_4;
+                    InfoTextTwo.Text = gui.ViewSettingsState.dbAnlage5_6;
+                    InfoTextThree.Text = gui.ViewSettingsState.MaximalniPocetKruhu;
+                    InfoTextFour.Text = gui.ViewSettingsState.ProvozniTlak;
+                    InfoTextFive.Text = gui.ViewSettingsState.DatumPrvniZkoušky;
+                    InfoTextSix.Text = gui.ViewSettingsState.VyrobniCislo;
                 }
             }
         }
@@ -1105,8 +1105,8 @@ namespace App.Resources
                     bool isStation = gui.ConfigTable.Rows[0].Field<int>(StringTable.Get(1752815954)) == 1;
                     if (isStation)
                     {
-                        ConfigTables.LabelSet labels = Store.BuildLabels(GetSelectedArchiveKey(), ArchiveTables[GetSelectedTabIndex()], ctmpTabAlarmSetup, gui.ConfigFile.DatabaseFile, gui.ConfigFile.ActiveGroup, gui.ActiveVersion, gui.ConfigFile.ConnectionString);
-                        gui.NotifyFileSaved(labels.ChannelNames, labels.ReadingNames);
+                        AccessKind.PendingRequest labels = Store.MergeTables(GetSelectedArchiveKey(), ArchiveTables[GetSelectedTabIndex()], ctmpTabAlarmSetup, gui.ConfigFile.DatabaseFile, gui.ConfigFile.ActiveGroup, gui.ActiveVersion, gui.ConfigFile.ConnectionString);
+                        gui.NotifyFileSaved(labels.ReturnCode, labels.Message);
                     }
                 }
             }
@@ -1151,8 +1151,8 @@ namespace App.Resources
             // The tree is stored before loading: old entries under this key are cleared first,
             // then the current tree is saved, then the content is converted.
             gui.SetTreeStructure(k.treeStructure);
-            Store.ClearEntries(gui.ConfigFile.DatabaseFile, StringTable.Get(1752815996));
-            Store.SaveTree(gui.ConfigFile.DatabaseFile, gui.CurrentTreeStructure);
+            Store.DropTable(gui.ConfigFile.DatabaseFile, StringTable.Get(1752815996));
+            Store.SaveDeviceParameters(gui.ConfigFile.DatabaseFile, gui.CurrentTreeStructure);
             LoadContent(k, q);
         }
 
@@ -1464,8 +1464,8 @@ namespace App.Resources
                 bool saveLabels = sender == ReadBlockButton;
                 if (saveLabels)
                 {
-                    ConfigTables.LabelSet labels = Store.BuildLabels(GetSelectedArchiveKey(), ArchiveTables[GetSelectedTabIndex()], ctmpTabAlarmSetup, gui.ConfigFile.DatabaseFile, gui.ConfigFile.ActiveGroup, gui.ActiveVersion, gui.ConfigFile.ConnectionString);
-                    gui.NotifyFileSaved(labels.ChannelNames, labels.ReadingNames);
+                    AccessKind.PendingRequest labels = Store.MergeTables(GetSelectedArchiveKey(), ArchiveTables[GetSelectedTabIndex()], ctmpTabAlarmSetup, gui.ConfigFile.DatabaseFile, gui.ConfigFile.ActiveGroup, gui.ActiveVersion, gui.ConfigFile.ConnectionString);
+                    gui.NotifyFileSaved(labels.ReturnCode, labels.Message);
                 }
             }
             catch (Exception ex)
@@ -1989,8 +1989,8 @@ namespace App.Resources
         {
             // Earlier note entries are cleared before saving, so only the newest set stays in the
             // database.
-            Store.ClearEntries(gui.ConfigFile.DatabaseFile, StringTable.Get(1752815709));
-            Store.SaveInfo(gui.ConfigFile.DatabaseFile, InfoTextOne.Text, InfoTextTwo.Text, InfoTextThree.Text, InfoTextFour.Text, gui.CurrentTreeStructure.SystemData.NazevStaniceJakoCesta, gui.GetNodeName(gui.CurrentTreeStructure), gui.CurrentTreeStructure.ConstParam.VyrobniCisloPristrojeText);
+            Store.DropTable(gui.ConfigFile.DatabaseFile, StringTable.Get(1752815709));
+            Store.InsertDeviceRecord(gui.ConfigFile.DatabaseFile, InfoTextOne.Text, InfoTextTwo.Text, InfoTextThree.Text, InfoTextFour.Text, gui.CurrentTreeStructure.SystemData.NazevStaniceJakoCesta, gui.GetNodeName(gui.CurrentTreeStructure), gui.CurrentTreeStructure.ConstParam.VyrobniCisloPristrojeText);
             gui.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText099());
         }
 

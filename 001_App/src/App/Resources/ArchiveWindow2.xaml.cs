@@ -25,7 +25,7 @@ namespace App.Resources
 		/// </summary>
 		public string CurrentPath = string.Empty;
 
-		public ConnectionFactory Repository;
+		public SqliteStore Repository;
 
 		/// <summary>
 		/// Set from outside; read only when the "Parameters" page is opened.
@@ -40,7 +40,7 @@ namespace App.Resources
 			DisableButtons();
 			UpdateLicenseVisibility();
 			mainWindow.ClearErrorState();
-			Repository = new ConnectionFactory();
+			Repository = new SqliteStore();
 		}
 
 		public ArchiveWindow2(MainWindow owner, string path)
@@ -52,7 +52,7 @@ namespace App.Resources
 			UpdateLicenseVisibility();
 			LoadFile(path);
 			mainWindow.ClearErrorState();
-			Repository = new ConnectionFactory();
+			Repository = new SqliteStore();
 		}
 
 		/// <summary>
@@ -154,21 +154,21 @@ namespace App.Resources
 		/// </summary>
 		private void EnableAvailableButtons()
 		{
-			Archive1Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816201));
-			Archive3Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816219));
-			Archive4Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816230));
-			Archive9Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816243));
-			Archive0Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816152));
-			Archive6Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816165));
-			Archive7Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816176));
-			Archive2Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816323));
-			Archive8Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816367));
-			Archive10Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816379));
-			Archive11Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816287));
-			Archive5Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816295));
-			Archive13Button.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752816306));
-			ViewTreeButton.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752800301));
-			SaveButton.IsEnabled = Repository.TableExists(CurrentPath, ResourceLookup.GetString(1752815996));
+			Archive1Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816201));
+			Archive3Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816219));
+			Archive4Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816230));
+			Archive9Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816243));
+			Archive0Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816152));
+			Archive6Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816165));
+			Archive7Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816176));
+			Archive2Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816323));
+			Archive8Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816367));
+			Archive10Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816379));
+			Archive11Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816287));
+			Archive5Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816295));
+			Archive13Button.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752816306));
+			ViewTreeButton.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752800301));
+			SaveButton.IsEnabled = Repository.RecordExists(CurrentPath, ResourceLookup.GetString(1752815996));
 			// "All" is enabled when at least one archive button is; the parameter buttons do not
 			// count.
 			bool flag = Archive1Button.IsEnabled || Archive3Button.IsEnabled || Archive4Button.IsEnabled || Archive9Button.IsEnabled || Archive0Button.IsEnabled || Archive6Button.IsEnabled || Archive7Button.IsEnabled || Archive2Button.IsEnabled || Archive8Button.IsEnabled || Archive10Button.IsEnabled || Archive11Button.IsEnabled || Archive5Button.IsEnabled || Archive13Button.IsEnabled;
@@ -225,7 +225,7 @@ namespace App.Resources
 			bool flag = sender == Archive1Button;
 			if (flag)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816201));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816201));
 				archiveWindow.ArchiveTables[0] = archive;
 				archiveWindow.ArchiveGrid01.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.EVENTS, archive);
@@ -233,7 +233,7 @@ namespace App.Resources
 			bool flag2 = sender == Archive3Button;
 			if (flag2)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816219));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816219));
 				archiveWindow.ArchiveTables[1] = archive;
 				archiveWindow.ArchiveGrid02.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.ENERGY_INT, archive);
@@ -241,7 +241,7 @@ namespace App.Resources
 			bool flag3 = sender == Archive4Button;
 			if (flag3)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816230));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816230));
 				archiveWindow.ArchiveTables[2] = archive;
 				archiveWindow.ArchiveGrid03.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.TARRIF_PROFILE, archive);
@@ -249,7 +249,7 @@ namespace App.Resources
 			bool flag4 = sender == Archive9Button;
 			if (flag4)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816243));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816243));
 				archiveWindow.ArchiveTables[3] = archive;
 				archiveWindow.ArchiveGrid04.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING, archive);
@@ -257,7 +257,7 @@ namespace App.Resources
 			bool flag5 = sender == Archive0Button;
 			if (flag5)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816152));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816152));
 				archiveWindow.ArchiveTables[4] = archive;
 				archiveWindow.ArchiveGrid05.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_DAILY, archive);
@@ -265,7 +265,7 @@ namespace App.Resources
 			bool flag6 = sender == Archive6Button;
 			if (flag6)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816165));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816165));
 				archiveWindow.ArchiveTables[5] = archive;
 				archiveWindow.ArchiveGrid06.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_SEASON, archive);
@@ -273,7 +273,7 @@ namespace App.Resources
 			bool flag7 = sender == Archive7Button;
 			if (flag7)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816176));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816176));
 				archiveWindow.ArchiveTables[6] = archive;
 				archiveWindow.ArchiveGrid07.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_SPECIAL_MONTH, archive);
@@ -281,7 +281,7 @@ namespace App.Resources
 			bool flag8 = sender == Archive2Button;
 			if (flag8)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816323));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816323));
 				archiveWindow.ArchiveTables[7] = archive;
 				archiveWindow.DetailGridOne.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_DAILY_INT, archive);
@@ -289,7 +289,7 @@ namespace App.Resources
 			bool flag9 = sender == Archive8Button;
 			if (flag9)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816367));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816367));
 				archiveWindow.ArchiveTables[8] = archive;
 				archiveWindow.ArchiveGrid09.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_DAILY_MONTH, archive);
@@ -297,7 +297,7 @@ namespace App.Resources
 			bool flag10 = sender == Archive10Button;
 			if (flag10)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816379));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816379));
 				archiveWindow.ArchiveTables[9] = archive;
 				archiveWindow.ArchiveGrid10.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_DAILY_RECENT, archive);
@@ -305,7 +305,7 @@ namespace App.Resources
 			bool flag11 = sender == Archive11Button;
 			if (flag11)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816287));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816287));
 				archiveWindow.ArchiveTables[10] = archive;
 				archiveWindow.ArchiveGrid11.Tag = archive;
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_SEASON_RECENT, archive);
@@ -313,17 +313,17 @@ namespace App.Resources
 			bool flag12 = sender == Archive5Button;
 			if (flag12)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816295));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816295));
 				archiveWindow.ArchiveTables[11] = archive;
 				archiveWindow.ArchiveGrid12.Tag = archive;
 				// This is the only archive whose third argument is a second table loaded from the
 				// file, not the archive itself.
-				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.PROFILE_DAILY_TABLE, Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752815946)));
+				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.PROFILE_DAILY_TABLE, Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752815946)));
 			}
 			bool flag13 = sender == Archive13Button;
 			if (flag13)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816306));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816306));
 				archiveWindow.ShowDataTable(archive, ARCHIVETYPE.TOU_PROFILE, archive);
 			}
 			// "All" skips tables that come back null, so a file with only some archives still
@@ -331,7 +331,7 @@ namespace App.Resources
 			bool flag14 = sender == LoadAllButton;
 			if (flag14)
 			{
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816201));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816201));
 				bool flag15 = archive != null;
 				if (flag15)
 				{
@@ -339,7 +339,7 @@ namespace App.Resources
 					archiveWindow.ArchiveGrid01.Tag = archive;
 					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.EVENTS, archive);
 				}
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816219));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816219));
 				bool flag16 = archive != null;
 				if (flag16)
 				{
@@ -347,7 +347,7 @@ namespace App.Resources
 					archiveWindow.ArchiveGrid02.Tag = archive;
 					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.ENERGY_INT, archive);
 				}
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816230));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816230));
 				bool flag17 = archive != null;
 				if (flag17)
 				{
@@ -355,7 +355,7 @@ namespace App.Resources
 					archiveWindow.ArchiveGrid03.Tag = archive;
 					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.TARRIF_PROFILE, archive);
 				}
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816243));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816243));
 				bool flag18 = archive != null;
 				if (flag18)
 				{
@@ -363,7 +363,7 @@ namespace App.Resources
 					archiveWindow.ArchiveGrid04.Tag = archive;
 					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING, archive);
 				}
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816152));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816152));
 				bool flag19 = archive != null;
 				if (flag19)
 				{
@@ -371,7 +371,7 @@ namespace App.Resources
 					archiveWindow.ArchiveGrid05.Tag = archive;
 					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_DAILY, archive);
 				}
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816323));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816323));
 				bool flag20 = archive != null;
 				if (flag20)
 				{
@@ -379,7 +379,7 @@ namespace App.Resources
 					archiveWindow.DetailGridOne.Tag = archive;
 					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_DAILY_INT, archive);
 				}
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816367));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816367));
 				bool flag21 = archive != null;
 				if (flag21)
 				{
@@ -387,7 +387,7 @@ namespace App.Resources
 					archiveWindow.ArchiveGrid09.Tag = archive;
 					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_DAILY_MONTH, archive);
 				}
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816379));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816379));
 				bool flag22 = archive != null;
 				if (flag22)
 				{
@@ -395,13 +395,13 @@ namespace App.Resources
 					archiveWindow.ArchiveGrid10.Tag = archive;
 					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.BILLING_DAILY_RECENT, archive);
 				}
-				archive = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752816295));
+				archive = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752816295));
 				bool flag23 = archive != null;
 				if (flag23)
 				{
 					archiveWindow.ArchiveTables[11] = archive;
 					archiveWindow.ArchiveGrid12.Tag = archive;
-					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.PROFILE_DAILY_TABLE, Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752815946)));
+					archiveWindow.ShowDataTable(archive, ARCHIVETYPE.PROFILE_DAILY_TABLE, Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752815946)));
 				}
 			}
 			// Called once after all the tables for this click have been assigned.
@@ -415,7 +415,7 @@ namespace App.Resources
 		/// </summary>
 		private void LoadTreeStructure()
 		{
-			DataTable profile = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752815996));
+			DataTable profile = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752815996));
 			bool flag = profile != null;
 			if (flag)
 			{
@@ -436,8 +436,8 @@ namespace App.Resources
 		/// </summary>
 		private void OnParametersClick(object sender, RoutedEventArgs e)
 		{
-			DataTable dataTable = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752815996));
-			DataTable dataTable2 = Repository.LoadTable(CurrentPath, ResourceLookup.GetString(1752800301));
+			DataTable dataTable = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752815996));
+			DataTable dataTable2 = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752800301));
 			treeDefinition = Convert.FromBase64String((string)dataTable.Rows[0].ItemArray[dataTable.Columns.IndexOf(ResourceLookup.GetString(1752803690))]);
 			treeValues = Convert.FromBase64String((string)dataTable.Rows[0].ItemArray[dataTable.Columns.IndexOf(ResourceLookup.GetString(1752803697))]);
 			// The module layout is replaced for either button whenever the module table exists.

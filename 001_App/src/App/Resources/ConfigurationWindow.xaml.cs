@@ -135,7 +135,7 @@ namespace App.Resources
                                 {
                                     text2 = ((ElgasIIReadTimestamp6CResponse)context.ReadData.dataObject).InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
                                     deviceFolder = BuildPath(text2);
-                                    array2[0] = settings.CreateDownloadInfo(text2, ResourceLookup.GetString(1752800267) + deviceFolder);
+                                    array2[0] = settings.LoadDownload(text2, ResourceLookup.GetString(1752800267) + deviceFolder);
                                 }
                                 else
                                 {
@@ -143,7 +143,7 @@ namespace App.Resources
                                     text2 = context.ReadData.constParam.VyrobniCisloPristrojeText;
                                     deviceFolder = BuildPath(text2);
                                     SaveReceivedData(ResourceLookup.GetString(1752800267) + deviceFolder, context.ReadData, result);
-                                    array2[0] = settings.CreateDownloadInfo(text2, ResourceLookup.GetString(1752800267) + deviceFolder);
+                                    array2[0] = settings.LoadDownload(text2, ResourceLookup.GetString(1752800267) + deviceFolder);
                                 }
                                 result.SerialNumber = text2;
                                 // Erase is only sent when a download address is set. If the info
@@ -259,7 +259,7 @@ namespace App.Resources
                                 {
                                     bool found = false;
                                     TYP moduleType = TYP._0x95;
-                                    foreach (string set in Directory.GetFiles(settings.FirmwareFolder, ResourceLookup.GetString(1752794207)))
+                                    foreach (string set in Directory.GetFiles(settings.DataDirectory, ResourceLookup.GetString(1752794207)))
                                     {
                                         // An empty text matches every file name, since
                                         // Contains("") is always true.
@@ -274,10 +274,10 @@ namespace App.Resources
                                         SetDataTypeName(device, false);
                                         LogMessage(ResourceLookup.GetString(1752758669), text);
                                         context.ReadData = device.driver.ExecuteOperation(COMMAND.ReadConstants, SUB_COMMAND.Standard, null);
-                                        bool flag20 = !Directory.Exists(settings.FirmwareFolder + ResourceLookup.GetString(1752758712));
+                                        bool flag20 = !Directory.Exists(settings.DataDirectory + ResourceLookup.GetString(1752758712));
                                         if (flag20)
                                         {
-                                            Directory.CreateDirectory(settings.FirmwareFolder + ResourceLookup.GetString(1752758712));
+                                            Directory.CreateDirectory(settings.DataDirectory + ResourceLookup.GetString(1752758712));
                                         }
                                         // The module is looked up as the first object of type 0x95
                                         // in the constants tree.
@@ -535,7 +535,7 @@ namespace App.Resources
                     {
                         setupData = Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure_SetupArchive_part(archive);
                     }
-                    settings.ExportArchive(controller.GetSubCommandName(subCommand), archiveData, setupData, ResourceLookup.GetString(1752800267) + deviceFolder, ResourceLookup.GetString(1752800267) + deviceFolder, controller.ActiveVersion, deviceFolder);
+                    settings.MergeTables(controller.GetSubCommandName(subCommand), archiveData, setupData, ResourceLookup.GetString(1752800267) + deviceFolder, ResourceLookup.GetString(1752800267) + deviceFolder, controller.ActiveVersion, deviceFolder);
                     UpdateRecord(serialNumber, Strings.Message116(), 0u);
                 }
             }

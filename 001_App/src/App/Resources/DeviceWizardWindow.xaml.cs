@@ -151,9 +151,9 @@ namespace App.Resources
                     if (mainWindow.DetailView.has.SystemData.Umi_ELCOR3)
                     {
                         mainWindow.ApplyModuleFlags(mainWindow.DetailView, mainWindow.Layout.Entries);
-                        ConnectionFactory factory = new ConnectionFactory();
-                        factory.mb(mainWindow.ConfigFile.mbf, ResourceLookup.jl(1752815996));
-                        factory.mf(mainWindow.ConfigFile.mbf, mainWindow.CurrentTreeStructure);
+                        SqliteStore factory = new SqliteStore();
+                        factory.DropTable(mainWindow.ConfigFile.mbf, ResourceLookup.jl(1752815996));
+                        factory.SaveDeviceParameters(mainWindow.ConfigFile.mbf, mainWindow.CurrentTreeStructure);
                         NextButton.IsEnabled = true;
                         // File name is active version + station name + current timestamp + a fixed
                         // suffix, with no separators added here.

@@ -338,12 +338,12 @@ namespace App.Resources
                     ushort row = 1;
                     List<string> headerLines = this.mainWindow.BuildReportHeader(this.mainWindow.activeTree);
 
-                    headerLines.Add(Strings.Label084 + this.mainWindow.ViewSettingsState.InfoLine1);
-                    headerLines.Add(Strings.Text044 + this.mainWindow.ViewSettingsState.InfoLine2);
-                    headerLines.Add(global::App.Resources.Resources.LocalizedText091 + this.mainWindow.ViewSettingsState.InfoLine3);
-                    headerLines.Add(AppResources.LocalizedString1752771750 + this.mainWindow.ViewSettingsState.InfoLine4);
-                    headerLines.Add(global::App.Resources.Resources.LocalizedText093 + this.mainWindow.ViewSettingsState.InfoLine5);
-                    headerLines.Add(AppResources.Text06 + this.mainWindow.ViewSettingsState.InfoLine6);
+                    headerLines.Add(Strings.Label084 + this.mainWindow.ViewSettingsState.dbAnlage1_4);
+                    headerLines.Add(Strings.Text044 + this.mainWindow.ViewSettingsState.dbAnlage5_6);
+                    headerLines.Add(global::App.Resources.Resources.LocalizedText091 + this.mainWindow.ViewSettingsState.MaximalniPocetKruhu);
+                    headerLines.Add(AppResources.LocalizedString1752771750 + this.mainWindow.ViewSettingsState.ProvozniTlak);
+                    headerLines.Add(global::App.Resources.Resources.LocalizedText093 + this.mainWindow.ViewSettingsState.DatumPrvniZkoušky);
+                    headerLines.Add(AppResources.Text06 + this.mainWindow.ViewSettingsState.VyrobniCislo);
                     headerLines.Add(string.Empty);
                     for (int l = 0; l < headerLines.Count; l++)
                     {

@@ -138,10 +138,10 @@ namespace App.Resources
                     if (path.Contains("Setting3.dat"))
                         continue;
 
-                    if (!DetailView2.TableExists(path, "SetProtocolBar2"))
+                    if (!DetailView2.RecordExists(path, "SetProtocolBar2"))
                         continue;
 
-                    DataTable dataT = DetailView2.LoadTable(path, "SetProtocolBar2");
+                    DataTable dataT = DetailView2.QueryTable(path, "SetProtocolBar2");
 
                     for (int j = 0; j < dataT.Rows.Count; j++)
                     {
@@ -349,7 +349,7 @@ namespace App.Resources
         internal Cas_Od_Do CreateTimeRange(string tc, string ctd)
         {
             Cas_Od_Do ddoCD = new Cas_Od_Do();
-            ddoCD.casOd = new DATETIMEFabric(DetailView2.ReadTime(ctd, tc));
+            ddoCD.casOd = new DATETIMEFabric(DetailView2.GetLastUpdate(ctd, tc));
             ddoCD.casDo = new DATETIMEFabric(Constants.MAX_TIME_VALUE);
             Console.WriteLine(tc + ddoCD.casOd.ToString(string.Empty));
 

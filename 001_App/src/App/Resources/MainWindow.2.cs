@@ -217,13 +217,13 @@ namespace App.Resources
       string text = ActiveVersion + BuildStationName(ElgasII.TYPE_NAME_DT.TreeStructure, treeData.souborDT.treeStructure) + "/";
       if (treeData.souborDT.treeStructure != null)
       {
-        DetailView2.mb(text, "TreeStructure");
-        DetailView2.mf(text, treeData.souborDT.treeStructure);
+        DetailView2.DropTable(text, "TreeStructure");
+        DetailView2.SaveDeviceParameters(text, treeData.souborDT.treeStructure);
       }
       if (modulyInfo.Data != null)
       {
-        DetailView2.mb(text, "Konstantni");
-        DetailView2.mi(text, treeData.constParam, modulyInfo.Serialize().ToArray());
+        DetailView2.DropTable(text, "Konstantni");
+        DetailView2.SaveSystemData(text, treeData.constParam, modulyInfo.Serialize().ToArray());
         return modulyInfo;
       }
       ShowError(Strings.FetchLabel104());

@@ -84,7 +84,7 @@ namespace App.Resources
 
         public DeviceSettings SelectedRecord = default(DeviceSettings);
 
-        public ConfigTables.ViewSettings ViewSettingsState = default(ConfigTables.ViewSettings);
+        public AccessKind.RecordEntry ViewSettingsState = new AccessKind.RecordEntry();
 
         internal bool IsAutoRefresh = true;
 
@@ -456,7 +456,7 @@ namespace App.Resources
                 ServiceButton.Visibility = Visibility.Visible;
             }
 
-            DetailView2 = new ConnectionFactory();
+            DetailView2 = new SqliteStore();
             SetLicenseButtonVisibility(false);
             UpdateVisibility();
             ExtraButton.Visibility = Visibility.Collapsed;

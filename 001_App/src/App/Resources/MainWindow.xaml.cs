@@ -138,7 +138,7 @@ namespace App.Resources
 
 		internal int payloadLength;
 
-		public ConnectionFactory DetailView2;
+		public SqliteStore DetailView2;
 
 		public TreeNodeStructure selectedNode;
 

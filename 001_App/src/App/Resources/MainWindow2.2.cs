@@ -267,13 +267,13 @@ namespace App.Resources
         internal void LoadDeviceList(bool checkLimit)
         {
             FileList.Items.Clear();
-            if (!Directory.Exists(settings.kn))
+            if (!Directory.Exists(settings.DataDirectory))
             {
                 return;
             }            
             this.FileList.Items.Add(new PlaceholderControl());
             
-            var files = Directory.GetFiles(settings.kn, ResourceLookup.jl(1752809283));
+            var files = Directory.GetFiles(settings.DataDirectory, ResourceLookup.jl(1752809283));
 
 
 
@@ -314,14 +314,14 @@ namespace App.Resources
                 }
             }
 
-            files = Directory.GetFiles(settings.kn, ResourceLookup.jl(1752809283));
+            files = Directory.GetFiles(settings.DataDirectory, ResourceLookup.jl(1752809283));
             this.HeaderText.Text = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.dje_qP36SRJH2CVPCNJ4G4PF3RTPA7A_ejd + ResourceLookup.jl(1752816773) + files.Length.ToString() + ResourceLookup.jl(1752816798);
             for (int i = 0; i < files.Length; i++)
             {
                 var file = ResourceLookup.jl(1752800267) + files[i];
-                if (settings.mc(file, ResourceLookup.jl(1752815996)))
+                if (settings.RecordExists(file, ResourceLookup.jl(1752815996)))
                 {
-                    var stationTable = this.settings.ma(file, ResourceLookup.jl(1752815996));
+                    var stationTable = this.settings.QueryTable(file, ResourceLookup.jl(1752815996));
                     try
                     {
                         for (int row = 0; row < stationTable.Rows.Count; row++)
@@ -367,12 +367,12 @@ namespace App.Resources
                         this.controller.ShowError(ResourceLookup.jl(1752759200) + e.ToString());
                     }
                 }
-                if (settings.mc(file, ResourceLookup.jl(1752816201)))
+                if (settings.RecordExists(file, ResourceLookup.jl(1752816201)))
                 {
-                    var logTable = this.settings.ma(file, ResourceLookup.jl(1752816201));
+                    var logTable = this.settings.QueryTable(file, ResourceLookup.jl(1752816201));
                     try
                     {
-                        controller.ExportTableToFile(new System.Collections.Generic.List<string>(), logTable, settings.kn + ExtractDeviceId(file) + ResourceLookup.jl(1752757453));
+                        controller.ExportTableToFile(new System.Collections.Generic.List<string>(), logTable, settings.DataDirectory + ExtractDeviceId(file) + ResourceLookup.jl(1752757453));
                     }
                     catch (Exception e)
                     {
@@ -488,18 +488,18 @@ namespace App.Resources
 
         public void SaveReceivedData(string databaseFile, structReadData readData, ExecutionResult commandResult)
         {
-            Directory.CreateDirectory(settings.kn);
+            Directory.CreateDirectory(settings.DataDirectory);
             if (null != readData.souborDT && null != readData.souborDT.treeStructure && (int)((OBJEKTDATA)readData.souborDT.treeStructure.ConstParam).Typ != 0)
             {
                 var tree = readData.souborDT.treeStructure;
-                var connection = settings.mk(databaseFile);
+                var connection = settings.CreateConnection(databaseFile);
                 connection.Open();
                 var createSql = ResourceLookup.jl(1752757501);
                 var createCommand = new System.Data.SQLite.SQLiteCommand(createSql, connection);
                 createCommand.ExecuteNonQuery();
-                if (settings.mc(databaseFile, ResourceLookup.jl(1752815996)))
+                if (settings.RecordExists(databaseFile, ResourceLookup.jl(1752815996)))
                 {
-                    var stationTable = settings.ma(databaseFile, ResourceLookup.jl(1752815996));
+                    var stationTable = settings.QueryTable(databaseFile, ResourceLookup.jl(1752815996));
                     bool updated = false;
                     if (stationTable.Rows.Count > 0)
                     {
@@ -530,7 +530,7 @@ namespace App.Resources
             }
             else if (commandResult.ke != string.Empty)
             {
-                settings.mm(commandResult, databaseFile, commandResult.ke);
+                settings.UpdateDownloadRecord(commandResult, databaseFile, commandResult.ke);
             }
         }
 

@@ -26,9 +26,9 @@ namespace App.Resources
         internal void ShowRecordDialog(StationRecord dvr)
     {
       // The PROTOCOLS table must exist for the station. Otherwise only a status message is shown.
-      if (settings.funCheckDB(dvr.stanice_CS, ("PROTOCOLS")))
+      if (settings.RecordExists(dvr.stanice_CS, ("PROTOCOLS")))
       {
-        DataTable dt = settings.fungetDBtabPROTOCOLS(dvr.stanice_CS, "PROTOCOLS");
+        DataTable dt = settings.QueryTable(dvr.stanice_CS, "PROTOCOLS");
 
         ContentWindow dmg = new ContentWindow(controller);
         // The row is chosen by using Nastenka_ID as a row index, and its BITMAP column is decoded
@@ -47,9 +47,9 @@ namespace App.Resources
 
     internal void ShowEditDialog(StationRecord dvr)
     {
-      if (settings.funCheckDB(dvr.stanice_CS, ("PROTOCOLS")))
+      if (settings.RecordExists(dvr.stanice_CS, ("PROTOCOLS")))
       {
-        DataTable dt = settings.fungetDBtabPROTOCOLS(dvr.stanice_CS, "PROTOCOLS");
+        DataTable dt = settings.QueryTable(dvr.stanice_CS, "PROTOCOLS");
 
         ArchiveWindow2 dj = new ArchiveWindow2(controller);
         dj.LoadFile(dvr.stanice_CS);
@@ -68,9 +68,9 @@ namespace App.Resources
       // always gets a panel back.
       try
       {
-        if (settings.funCheckDB(dvr.stanice_CS, ("PROTOCOLS")))
+        if (settings.RecordExists(dvr.stanice_CS, ("PROTOCOLS")))
         {
-          DataTable dt = settings.fungetDBtabPROTOCOLS(dvr.stanice_CS, "PROTOCOLS");
+          DataTable dt = settings.QueryTable(dvr.stanice_CS, "PROTOCOLS");
           MemoryStream msm = new MemoryStream(Convert.FromBase64String((string)dt.Rows[dvr.Nastenka_ID].ItemArray[dt.Columns.IndexOf("BITMAP")]));
           ContentDT content = new ContentDT(msm, true);
           _ = content.treeStructure;
@@ -336,7 +336,7 @@ namespace App.Resources
     {
       // Path is BasePath, then the name, then a fixed suffix, with no separator inserted between
       // them.
-      return settings.BasePath + name + StringTable.Get(1752756329);
+      return settings.DataDirectory + name + StringTable.Get(1752756329);
     }
 
     internal void UpdatePasswordVisibility()

@@ -169,7 +169,7 @@ namespace App.Resources
         {
             ContainsFilter filter = new ContainsFilter();
             filter.Pattern = fileName;
-            string path = settings.kn;
+            string path = settings.DataDirectory;
 
             if (Directory.Exists(path))
             {

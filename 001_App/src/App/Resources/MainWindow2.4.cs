@@ -101,7 +101,7 @@ namespace App.Resources
 						smartRead = false,
 						souborDT = new ContentDT
 						{
-							destinationDT = this.Owner.settings.kn,
+							destinationDT = this.Owner.settings.DataDirectory,
 							typeNameDT = default(TYPE_NAME_DT)
 						},
 						SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)this.Owner.controller.cvk.Rows[0].Field<int>(ResourceLookup.jl(1752819183)),
@@ -405,7 +405,7 @@ namespace App.Resources
 					{
 						// This uses the same lock as the other log writer. Failures are swallowed,
 						// so the entry still appears on screen when the file write fails.
-						File.AppendAllText(this.Owner.settings.kn + ResourceLookup.jl(1752759478), text + Environment.NewLine);
+						File.AppendAllText(this.Owner.settings.DataDirectory + ResourceLookup.jl(1752759478), text + Environment.NewLine);
 					}
 					catch
 					{

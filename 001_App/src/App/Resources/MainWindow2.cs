@@ -42,7 +42,7 @@ namespace App.Resources
         private int retryCount;
         private List<DeviceContext> downloadResults;
         private bool logErrors;
-        public ConnectionFactory settings;
+        public SqliteStore settings;
         public int pageNumber;
         private TcpCommunicationChannel tcpChannel;
         private static int activeCount;
@@ -286,7 +286,7 @@ namespace App.Resources
                                     // throws InvalidCastException, which the catch below handles.
                                     // The stored path is the fixed prefix followed by the folder
                                     // built from the serial number.
-                                    this.settings.mm((INFORMACEDOWNLOADU)holder.progressHolder.eventArgs.DataObject, ResourceLookup.jl(1752800267) + path, downloadDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString());
+                                    this.settings.UpdateDownloadRecord((INFORMACEDOWNLOADU)holder.progressHolder.eventArgs.DataObject, ResourceLookup.jl(1752800267) + path, downloadDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString());
                                 }
                             }
                         } break;

@@ -36,7 +36,7 @@ if(System.Data.DataRowExtensions.Field<int>(controller.ConfigTable.Rows[0], Reso
                 smartRead = false,
                 souborDT = new Telves.Comms.Core.DataFabric.ContentDT
                 {
-                    destinationDT = settings.kn,
+                    destinationDT = settings.DataDirectory,
                     typeNameDT=Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.NORMAL_DT,
                 },
                 SourceUserPasswordsKeys = (Telves.Comms.Core.Devices.EnumSourcePasswordsKeys)System.Data.DataRowExtensions.Field<int>(controller.ConfigTable.Rows[0], ResourceLookup.jl(1752819183)),

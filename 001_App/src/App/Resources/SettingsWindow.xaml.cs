@@ -20,7 +20,7 @@ namespace App.Resources
 
         MainWindow mainWindow;
 
-        public ConnectionFactory DbFactory;
+        public SqliteStore DbFactory;
         public DataTable[] Tables = new DataTable[10];
         private TabItem[] tabItems = new TabItem[10];
         private string connectionString = string.Empty;
@@ -72,7 +72,7 @@ namespace App.Resources
                 SecondOptionCheck.IsChecked = true;
             }
 
-            DbFactory = new ConnectionFactory();
+            DbFactory = new SqliteStore();
 
 
             ToolsPanel.Visibility = Visibility.Collapsed;
@@ -158,7 +158,7 @@ namespace App.Resources
         {
             if (kind == DatabaseKind.Sqlite)
             {
-                SQLiteConnection connection = DbFactory.Create(mainWindow.ConfigFile.DatabasePath);
+                SQLiteConnection connection = DbFactory.CreateConnection(mainWindow.ConfigFile.DatabasePath);
                 connection.Open();
                 SQLiteCommand command = new SQLiteCommand(sql, connection);
                 command.ExecuteNonQuery();
@@ -186,7 +186,7 @@ namespace App.Resources
 
             if (kind == DatabaseKind.Sqlite)
             {
-                SQLiteConnection connection = DbFactory.Create(mainWindow.ConfigFile.DatabasePath);
+                SQLiteConnection connection = DbFactory.CreateConnection(mainWindow.ConfigFile.DatabasePath);
                 connection.Open();
                 SQLiteCommand command = new SQLiteCommand(ResourceLookup.GetString(1752802957), connection);
                 count = Convert.ToInt32(command.ExecuteScalar());

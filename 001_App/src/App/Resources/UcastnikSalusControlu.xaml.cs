@@ -596,7 +596,7 @@ namespace App.Resources
 						// A null stream sends nothing.
 						if (stream != null)
 						  {
-							this.DetailView2.UploadFile(target, name, stream, this.LicenseOwner);
+							this.DetailView2.SaveDownloadRecord(target, name, stream, this.LicenseOwner);
 						  }
 					  }
 					else

@@ -136,8 +136,8 @@ namespace App.Resources
             string text = ActiveVersion + BuildStationName(TYPE_NAME_DT.TreeStructure, tahaecek.souborDT.treeStructure) + "/";
             if (tahaecek.souborDT.treeStructure != null)
             {
-                DetailView2.mb(text, "TreeStructure");
-                DetailView2.mf(text, tahaecek.souborDT.treeStructure);
+                DetailView2.DropTable(text, "TreeStructure");
+                DetailView2.SaveDeviceParameters(text, tahaecek.souborDT.treeStructure);
             }
 
 
@@ -145,8 +145,8 @@ namespace App.Resources
             // reports an error and returns null, so callers must handle null.
             if (modulyInfo.Data != null)
             {
-                DetailView2.mb(text, "Konstantni");
-                DetailView2.mi(text, tahaecek.constParam, modulyInfo.Serialize().ToArray());
+                DetailView2.DropTable(text, "Konstantni");
+                DetailView2.SaveSystemData(text, tahaecek.constParam, modulyInfo.Serialize().ToArray());
 
                 return (MODULYINFO)modulyInfo;
             }
