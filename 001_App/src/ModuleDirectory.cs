@@ -130,7 +130,7 @@ public sealed partial class ModuleDirectory
     /// Vrati zakodovany retezec vsech modulu v aktualnim ini
     /// </summary>
     /// <returns>Retezec ve formatu Nazev modulu,Nazev modulu</returns>
-    internal string JoinModuleNames()
+    public string JoinModuleNames()
     {
         // Each non-null name is trimmed and followed by the delimiter, so the result always ends
         // with a delimiter: names " A " and "B" give A, delimiter, B, delimiter, and with no

@@ -48,7 +48,7 @@ public struct ModuleEntry
     /// <summary>
     /// Systemovy kod modulu
     /// </summary>
-    internal ModuleDirectory.ModuleCode Code;
+    public ModuleDirectory.ModuleCode Code;
     public bool IsEnabled;
     public bool IsActive;
     /// <summary>
