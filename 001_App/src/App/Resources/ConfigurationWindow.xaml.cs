@@ -32,7 +32,7 @@ namespace App.Resources
             System.Threading.Thread.CurrentThread.CurrentUICulture = controller.Culture;
             ICommunicationChannel channel = device.channel;
             context.ReadData = default(structReadData);
-            ExecutionResult result = new ExecutionResult();
+            CommandResult result = new CommandResult();
             string deviceFolder = string.Empty;
             string text = string.Empty;
             uint serialNumber = 0;
@@ -145,7 +145,7 @@ namespace App.Resources
                                     SaveReceivedData(ResourceLookup.GetString(1752800267) + deviceFolder, context.ReadData, result);
                                     array2[0] = settings.LoadDownload(text2, ResourceLookup.GetString(1752800267) + deviceFolder);
                                 }
-                                result.SerialNumber = text2;
+                                result.StationId = text2;
                                 // Erase is only sent when a download address is set. If the info
                                 // is complete after erasing, the switch case ends without loading
                                 // a file.
@@ -415,21 +415,21 @@ namespace App.Resources
                 bool flag29 = ((ElgasIIDriver)device.driver).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj != null;
                 if (flag29)
                 {
-                    result.SerialNumber = ((ElgasIIDriver)device.driver).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
-                    bool flag30 = result.SerialNumber == string.Empty || (result.SerialNumber == ResourceLookup.GetString(1752807475) && ((ElgasIIDriver)device.driver).requestFactory.elgasIIDevice.ConstParam != null);
+                    result.StationId = ((ElgasIIDriver)device.driver).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
+                    bool flag30 = result.StationId == string.Empty || (result.StationId == ResourceLookup.GetString(1752807475) && ((ElgasIIDriver)device.driver).requestFactory.elgasIIDevice.ConstParam != null);
                     if (flag30)
                     {
-                        result.SerialNumber = ((ElgasIIDriver)device.driver).requestFactory.elgasIIDevice.ConstParam.VyrobniCisloPristrojeText;
+                        result.StationId = ((ElgasIIDriver)device.driver).requestFactory.elgasIIDevice.ConstParam.VyrobniCisloPristrojeText;
                     }
-                    deviceFolder = BuildPath(result.SerialNumber);
+                    deviceFolder = BuildPath(result.StationId);
                 }
                 if (result.Error != string.Empty)
                 {
-                    LogMessage(result.Error, result.SerialNumber);
+                    LogMessage(result.Error, result.StationId);
                 }
                 // Disconnects before saving, so the save below needs no open link.
                 controller.DisconnectChannel(channel);
-                LogMessage(Strings.LocalizedText163(), result.SerialNumber);
+                LogMessage(Strings.LocalizedText163(), result.StationId);
                 Application.Current.Dispatcher.Invoke(new Action(context.MarkDetailChanged));
                 // Received data is saved even when the command failed, and result carries the
                 // error text. DownloaderControl3h and ReadArchive may therefore save constants

@@ -337,10 +337,10 @@ namespace App.Resources
                             item.stanice_CS = file;
                             if (stationTable.Rows[row].ItemArray[8].ToString() != string.Empty)
                             {
-                                ExecutionResult commandResult = new ExecutionResult();
+                                CommandResult commandResult = new CommandResult();
                                 commandResult.Deserialize(new MemoryStream(Convert.FromBase64String((string)stationTable.Rows[row].ItemArray[stationTable.Columns.IndexOf(ResourceLookup.jl(1752759290))])));
-                                item.PosledniCommand = commandResult.ka;
-                                item.PosledniChyba = commandResult.kd == string.Empty ? Strings.Label157.ToUpper() : commandResult.kd;
+                                item.PosledniCommand = commandResult.Command;
+                                item.PosledniChyba = commandResult.Error == string.Empty ? Strings.Label157.ToUpper() : commandResult.Error;
                                 if (item.PosledniChyba == Telves.Comms.Core.ResourceString.GetString(ResourceLookup.jl(1752759172)))
                                 {
                                     item.IkonaObrazek = this.controller.LoadImage(ResourceLookup.jl(1752807102));
@@ -486,7 +486,7 @@ namespace App.Resources
             return version;
         }
 
-        public void SaveReceivedData(string databaseFile, structReadData readData, ExecutionResult commandResult)
+        public void SaveReceivedData(string databaseFile, structReadData readData, CommandResult commandResult)
         {
             Directory.CreateDirectory(settings.DataDirectory);
             if (null != readData.souborDT && null != readData.souborDT.treeStructure && (int)((OBJEKTDATA)readData.souborDT.treeStructure.ConstParam).Typ != 0)
@@ -508,7 +508,7 @@ namespace App.Resources
                             if (tree.ConstParam.VyrobniCisloPristrojeText == stationTable.Rows[i].ItemArray[2].ToString())
                             {
                                 var actionCount = (int)stationTable.Rows[i].ItemArray[7];
-                                if (commandResult.ka != Telves.Comms.Core.Drivers.ElgasII.COMMAND.EMPinfo.ToString())
+                                if (commandResult.Command != Telves.Comms.Core.Drivers.ElgasII.COMMAND.EMPinfo.ToString())
                                     actionCount++;
 
                                 var updateSql = ResourceLookup.jl(1752757717) + DateTime.Now.ToString() + ResourceLookup.jl(1752757642) + tree.SystemData.NazevStanice + ResourceLookup.jl(1752757651) + tree.ConstParam.VyrobniCisloPristrojeText + ResourceLookup.jl(1752757685) + ((byte)((OBJEKTDATA)tree.ConstParam).Typ).ToString() + ResourceLookup.jl(1752757853) + Convert.ToBase64String(((EntityFabric)tree.ConstParam).Serialize().ToArray()) + ResourceLookup.jl(1752757858) + Convert.ToBase64String(tree.Serialize().ToArray()) + ResourceLookup.jl(1752757770) + tree.ConstParam.CRCPARAMETRU.ToString() + ResourceLookup.jl(1752757805) + actionCount.ToString() + ResourceLookup.jl(1752757819) + Convert.ToBase64String(commandResult.Serialize().ToArray()) + ResourceLookup.jl(1752757955) + Convert.ToBase64String(readData.memoryStream.ToArray()) + ResourceLookup.jl(1752744415) + tree.ConstParam.VyrobniCisloPristrojeText + ResourceLookup.jl(1752744270);
@@ -528,9 +528,9 @@ namespace App.Resources
                 }
                 connection.Close();
             }
-            else if (commandResult.ke != string.Empty)
+            else if (commandResult.StationId != string.Empty)
             {
-                settings.UpdateDownloadRecord(commandResult, databaseFile, commandResult.ke);
+                settings.UpdateDownloadRecord(commandResult, databaseFile, commandResult.StationId);
             }
         }
 
