@@ -267,13 +267,13 @@ namespace App.Resources
         internal void LoadDeviceList(bool checkLimit)
         {
             FileList.Items.Clear();
-            if (!Directory.Exists(settings.kn))
+            if (!Directory.Exists(settings.DataDirectory))
             {
                 return;
             }            
             this.FileList.Items.Add(new PlaceholderControl());
             
-            var files = Directory.GetFiles(settings.kn, ResourceLookup.jl(1752809283));
+            var files = Directory.GetFiles(settings.DataDirectory, ResourceLookup.jl(1752809283));
 
 
 
@@ -314,14 +314,14 @@ namespace App.Resources
                 }
             }
 
-            files = Directory.GetFiles(settings.kn, ResourceLookup.jl(1752809283));
+            files = Directory.GetFiles(settings.DataDirectory, ResourceLookup.jl(1752809283));
             this.HeaderText.Text = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.dje_qP36SRJH2CVPCNJ4G4PF3RTPA7A_ejd + ResourceLookup.jl(1752816773) + files.Length.ToString() + ResourceLookup.jl(1752816798);
             for (int i = 0; i < files.Length; i++)
             {
                 var file = ResourceLookup.jl(1752800267) + files[i];
-                if (settings.mc(file, ResourceLookup.jl(1752815996)))
+                if (settings.RecordExists(file, ResourceLookup.jl(1752815996)))
                 {
-                    var stationTable = this.settings.ma(file, ResourceLookup.jl(1752815996));
+                    var stationTable = this.settings.QueryTable(file, ResourceLookup.jl(1752815996));
                     try
                     {
                         for (int row = 0; row < stationTable.Rows.Count; row++)
@@ -337,10 +337,10 @@ namespace App.Resources
                             item.stanice_CS = file;
                             if (stationTable.Rows[row].ItemArray[8].ToString() != string.Empty)
                             {
-                                ExecutionResult commandResult = new ExecutionResult();
+                                CommandResult commandResult = new CommandResult();
                                 commandResult.Deserialize(new MemoryStream(Convert.FromBase64String((string)stationTable.Rows[row].ItemArray[stationTable.Columns.IndexOf(ResourceLookup.jl(1752759290))])));
-                                item.PosledniCommand = commandResult.ka;
-                                item.PosledniChyba = commandResult.kd == string.Empty ? Strings.Label157.ToUpper() : commandResult.kd;
+                                item.PosledniCommand = commandResult.Command;
+                                item.PosledniChyba = commandResult.Error == string.Empty ? Strings.Label157.ToUpper() : commandResult.Error;
                                 if (item.PosledniChyba == Telves.Comms.Core.ResourceString.GetString(ResourceLookup.jl(1752759172)))
                                 {
                                     item.IkonaObrazek = this.controller.LoadImage(ResourceLookup.jl(1752807102));
@@ -367,12 +367,12 @@ namespace App.Resources
                         this.controller.ShowError(ResourceLookup.jl(1752759200) + e.ToString());
                     }
                 }
-                if (settings.mc(file, ResourceLookup.jl(1752816201)))
+                if (settings.RecordExists(file, ResourceLookup.jl(1752816201)))
                 {
-                    var logTable = this.settings.ma(file, ResourceLookup.jl(1752816201));
+                    var logTable = this.settings.QueryTable(file, ResourceLookup.jl(1752816201));
                     try
                     {
-                        controller.ExportTableToFile(new System.Collections.Generic.List<string>(), logTable, settings.kn + ExtractDeviceId(file) + ResourceLookup.jl(1752757453));
+                        controller.ExportTableToFile(new System.Collections.Generic.List<string>(), logTable, settings.DataDirectory + ExtractDeviceId(file) + ResourceLookup.jl(1752757453));
                     }
                     catch (Exception e)
                     {
@@ -486,20 +486,20 @@ namespace App.Resources
             return version;
         }
 
-        public void SaveReceivedData(string databaseFile, structReadData readData, ExecutionResult commandResult)
+        public void SaveReceivedData(string databaseFile, structReadData readData, CommandResult commandResult)
         {
-            Directory.CreateDirectory(settings.kn);
+            Directory.CreateDirectory(settings.DataDirectory);
             if (null != readData.souborDT && null != readData.souborDT.treeStructure && (int)((OBJEKTDATA)readData.souborDT.treeStructure.ConstParam).Typ != 0)
             {
                 var tree = readData.souborDT.treeStructure;
-                var connection = settings.mk(databaseFile);
+                var connection = settings.CreateConnection(databaseFile);
                 connection.Open();
                 var createSql = ResourceLookup.jl(1752757501);
                 var createCommand = new System.Data.SQLite.SQLiteCommand(createSql, connection);
                 createCommand.ExecuteNonQuery();
-                if (settings.mc(databaseFile, ResourceLookup.jl(1752815996)))
+                if (settings.RecordExists(databaseFile, ResourceLookup.jl(1752815996)))
                 {
-                    var stationTable = settings.ma(databaseFile, ResourceLookup.jl(1752815996));
+                    var stationTable = settings.QueryTable(databaseFile, ResourceLookup.jl(1752815996));
                     bool updated = false;
                     if (stationTable.Rows.Count > 0)
                     {
@@ -508,7 +508,7 @@ namespace App.Resources
                             if (tree.ConstParam.VyrobniCisloPristrojeText == stationTable.Rows[i].ItemArray[2].ToString())
                             {
                                 var actionCount = (int)stationTable.Rows[i].ItemArray[7];
-                                if (commandResult.ka != Telves.Comms.Core.Drivers.ElgasII.COMMAND.EMPinfo.ToString())
+                                if (commandResult.Command != Telves.Comms.Core.Drivers.ElgasII.COMMAND.EMPinfo.ToString())
                                     actionCount++;
 
                                 var updateSql = ResourceLookup.jl(1752757717) + DateTime.Now.ToString() + ResourceLookup.jl(1752757642) + tree.SystemData.NazevStanice + ResourceLookup.jl(1752757651) + tree.ConstParam.VyrobniCisloPristrojeText + ResourceLookup.jl(1752757685) + ((byte)((OBJEKTDATA)tree.ConstParam).Typ).ToString() + ResourceLookup.jl(1752757853) + Convert.ToBase64String(((EntityFabric)tree.ConstParam).Serialize().ToArray()) + ResourceLookup.jl(1752757858) + Convert.ToBase64String(tree.Serialize().ToArray()) + ResourceLookup.jl(1752757770) + tree.ConstParam.CRCPARAMETRU.ToString() + ResourceLookup.jl(1752757805) + actionCount.ToString() + ResourceLookup.jl(1752757819) + Convert.ToBase64String(commandResult.Serialize().ToArray()) + ResourceLookup.jl(1752757955) + Convert.ToBase64String(readData.memoryStream.ToArray()) + ResourceLookup.jl(1752744415) + tree.ConstParam.VyrobniCisloPristrojeText + ResourceLookup.jl(1752744270);
@@ -528,9 +528,9 @@ namespace App.Resources
                 }
                 connection.Close();
             }
-            else if (commandResult.ke != string.Empty)
+            else if (commandResult.StationId != string.Empty)
             {
-                settings.mm(commandResult, databaseFile, commandResult.ke);
+                settings.UpdateDownloadRecord(commandResult, databaseFile, commandResult.StationId);
             }
         }
 
