@@ -255,7 +255,7 @@ namespace App
 
                                 // This serial can still be replaced in finally when the driver's
                                 // device holds InformaceZabezpeceniPristroj.
-                                result.SerialNumber = cisloPristroje;
+                                result.StationId = cisloPristroje;
 
                                 // Nothing is sent when the last read returned an error.
                                 if (commandContext.parent.readData.error == null)
