@@ -489,18 +489,20 @@ public sealed partial class MainWindow : Window, IComponentConnector, IStyleConn
 
 	internal void ShowError(string message)
 	{
-		MessageRelay relay = new MessageRelay();
-		relay.owner = this;
-		relay.message = message;
-		relay.kind = 1;
-		Application.Current.Dispatcher.Invoke(new Action(relay.OpenDialog));
+		OpenMessageRelay(message, 1, null);
 	}
 
 	internal void ShowFileMessage(string path, string message)
 	{
+		OpenMessageRelay(message, 0, path);
+	}
+
+	private void OpenMessageRelay(string message, int kind, string path)
+	{
 		MessageRelay relay = new MessageRelay();
 		relay.owner = this;
 		relay.message = message;
+		relay.kind = kind;
 		relay.path = path;
 		Application.Current.Dispatcher.Invoke(new Action(relay.OpenDialog));
 	}
