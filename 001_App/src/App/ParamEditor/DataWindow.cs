@@ -23,7 +23,7 @@ namespace App.ParamEditor
 		{
 			// Set before Close so the flag is already true while the window is closing.
 			this.ExitPending = true;
-			new StartWindow(true).Show();
+			new MainWindow(true).Show();
 			base.Close();
 		}
 

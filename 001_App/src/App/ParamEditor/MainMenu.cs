@@ -209,6 +209,7 @@ namespace App.ParamEditor
                 if (!boolHw1)
                 {
                     ShowError(CommonCore.Properties.Resources.sNemaPravoSetup);
+                    StartupAborted = true;
                     Application.Current.Shutdown();
                 }
             }
@@ -336,7 +337,7 @@ namespace App.ParamEditor
                 ButtonAdvanced.Visibility = Visibility.Visible;
             }
 
-            ConnectionInfo = new DataAccess();
+            ConnectionInfo = new SqliteStore();
 
             ShowReportButton(false);
 
@@ -345,7 +346,7 @@ namespace App.ParamEditor
             ButtonLicense.Visibility = Visibility.Collapsed;
 
             // This runs last, after every control's visibility and tooltip has been set.
-            RunAsync();
+            CheckForUpdatesAsync();
         }
     }
 }

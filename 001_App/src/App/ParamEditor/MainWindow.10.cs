@@ -407,8 +407,8 @@ namespace App.ParamEditor
                         OpenTab(AppConstants.ActionCode.ParameterEditor, ActiveReportWindow);
                     }
 
-                    ConnectionInfo.SetValue(ParamBindings.EditorKey, StringLookup.Get(-787203517));
-                    ConnectionInfo.SetNode(ParamBindings.EditorKey, CurrentNode);
+                    ConnectionInfo.DropTable(ParamBindings.EditorKey, StringLookup.Get(-787203517));
+                    ConnectionInfo.SaveDeviceParameters(ParamBindings.EditorKey, CurrentNode);
 
                     // Reset after setup, so loading values into the editor does not count as an
                     // unsaved change.

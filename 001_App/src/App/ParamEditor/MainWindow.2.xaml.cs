@@ -34,7 +34,7 @@ namespace App.ParamEditor
 
         private bool isLogging;
 
-        public DataAccess Settings;
+        public SqliteStore Settings;
 
         public int pollInterval;
 

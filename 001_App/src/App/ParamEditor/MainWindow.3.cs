@@ -279,10 +279,10 @@ namespace App.ParamEditor
 					// The "..\\" prefix is what ExtractStationId's pattern expects. The same
 					// string is kept in stanice_CS for later dialogs.
 					string text2 = "..\\" + files[num];
-					bool flag7 = this.Settings.ue(text2, "NASTAVENISTANICE");
+					bool flag7 = this.Settings.RecordExists(text2, "NASTAVENISTANICE");
 					if (flag7)
 					{
-						DataTable dataTable = this.Settings.uc(text2, "NASTAVENISTANICE");
+						DataTable dataTable = this.Settings.QueryTable(text2, "NASTAVENISTANICE");
 						// One bad row (an unreadable value or bad Base64) stops the remaining rows
 						// of this file, though the next file is still read.
 						try
@@ -346,10 +346,10 @@ namespace App.ParamEditor
 							this.Controller.ShowError("Chyba -->" + ex2.ToString());
 						}
 					}
-					bool flag12 = this.Settings.ue(text2, "VYROBCIS_13");
+					bool flag12 = this.Settings.RecordExists(text2, "VYROBCIS_13");
 					if (flag12)
 					{
-						DataTable outDT = this.Settings.uc(text2, "VYROBCIS_13");
+						DataTable outDT = this.Settings.QueryTable(text2, "VYROBCIS_13");
 						try
 						{
 							this.Controller.WriteTableToFile(new List<string>(), outDT, this.Settings.sp + this.ExtractStationId(text2) + "\\EXPORT\\VYROBNICIS_13.XML");
@@ -509,10 +509,10 @@ namespace App.ParamEditor
 				string sqlcommand = "CREATE TABLE if not exists NASTAVENISTANICE (\r\nDATETIME VARCHAR(100) NOT NULL,\r\nSTATIONNAME VARCHAR(100) NOT NULL,\r\nVYROBNICISLO VARCHAR(100) NOT NULL,\r\nTYPPRISTROJE VARCHAR(100) NOT NULL,\r\nPAREMETERSERIALIZED VARCHAR(20000) NOT NULL,\r\nTREESARTUCTUREPARAMETERS VARCHAR(50000) NOT NULL, \r\nCRC_PARAM VARCHAR(20000) NOT NULL,\r\nPOCETAKCI VARCHAR(20000) NOT NULL,\r\nLASTCOMMAND MEDIUMBLOB NOT NULL,\r\nVYROBNIANALYZA MEDIUMBLOB NOT NULL,\r\nIDDISTRPRI VARCHAR(20000) NOT NULL, \r\nPOSLEDNIKALIBRACE VARCHAR(20000) NOT NULL);\r\n";
 				SQLiteCommand sqlcomand = new SQLiteCommand(sqlcommand, sqlcon);
 				sqlcomand.ExecuteNonQuery();
-				bool flag2 = this.Settings.ue(serial, "NASTAVENISTANICE");
+				bool flag2 = this.Settings.RecordExists(serial, "NASTAVENISTANICE");
 				if (flag2)
 				{
-					DataTable dataTable = this.Settings.uc(serial, "NASTAVENISTANICE");
+					DataTable dataTable = this.Settings.QueryTable(serial, "NASTAVENISTANICE");
 					bool flag3 = false;
 					bool flag4 = dataTable.Rows.Count > 0;
 					if (flag4)
@@ -595,10 +595,10 @@ namespace App.ParamEditor
 
 		internal void OpenDataDialog(DeviceSelection okno)
 		{
-			bool flag = this.Settings.ue(okno.stanice_CS, "NASTAVENISTANICE");
+			bool flag = this.Settings.RecordExists(okno.stanice_CS, "NASTAVENISTANICE");
 			if (flag)
 			{
-				DataTable dataTable = this.Settings.uc(okno.stanice_CS, "NASTAVENISTANICE");
+				DataTable dataTable = this.Settings.QueryTable(okno.stanice_CS, "NASTAVENISTANICE");
 				ParameterDialog dialog = new ParameterDialog(this.Controller);
 				// Nastenka_ID selects the row by position, so it must match the row order used
 				// when the list was built.
@@ -618,10 +618,10 @@ namespace App.ParamEditor
 
 		internal void OpenSettingsDialog(DeviceSelection okno)
 		{
-			bool flag = this.Settings.ue(okno.stanice_CS, "NASTAVENISTANICE");
+			bool flag = this.Settings.RecordExists(okno.stanice_CS, "NASTAVENISTANICE");
 			if (flag)
 			{
-				this.Settings.uc(okno.stanice_CS, "NASTAVENISTANICE");
+				this.Settings.QueryTable(okno.stanice_CS, "NASTAVENISTANICE");
 				StationDetailDialog dialog = new StationDetailDialog(this.Controller);
 				dialog.djw(okno.stanice_CS);
 				dialog.diw = true;

@@ -139,7 +139,7 @@ namespace App.ParamEditor {
         
         internal int retryCount;
         
-        public DataAccess ConnectionInfo;
+        public SqliteStore ConnectionInfo;
         
         public Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure SelectedNode;
         

@@ -254,7 +254,7 @@ public sealed partial class MainWindow : Window
               break;
             case 3:
               string pathToFile = this.GetDesktopPath(StringLookup.ws(-787191547));
-              CustomProperties v = new CustomProperties(this, pathToFile);
+              SelectedFileWindow v = new SelectedFileWindow(this, pathToFile);
               v.ShowReport(v.ReportButton, null);
               break;
             case 4:
@@ -345,7 +345,7 @@ public sealed partial class MainWindow : Window
 
       if (File.Exists(pathToFile))
       {
-        this.ActiveReportWindow = new FormDefault(this, pathToFile);
+        this.ActiveReportWindow = new ParameterWindow(this, pathToFile);
         this.OpenTab(AppConstants.ActionCode.Deault, this.ActiveReportWindow);
       }
     }

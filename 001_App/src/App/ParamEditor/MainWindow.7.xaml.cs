@@ -383,14 +383,14 @@ namespace App.ParamEditor
                 HASP.HASP_Info info = HASP.HaspInfo;
                 ClassKeyManager.CryptKeys.DekodujHWKlic(HASP.HASP_Info.TYP_KLICE.HW);
                 // While an exit is already pending the comparison is skipped. On a variant change
-                // a new StartWindow replaces this window; ExitPending is reset to false below in
+                // a new MainWindow replaces this window; ExitPending is reset to false below in
                 // every case.
                 if (ExitPending == false)
                     if (HASP.HaspInfo.VariantaSW != info.VariantaSW)
                     {
                         ShowMessage(CommonCore.Properties.Resources.sZmenaOpravneniHW_Klic);
                         ExitPending = true;
-                        StartWindow newWindowA = new StartWindow(true);
+                        MainWindow newWindowA = new MainWindow(true);
                         newWindowA.Show();
                         Close();
                     }

@@ -95,13 +95,13 @@ namespace App.ParamEditor
 			string fileKey = StringLookup.Get(-787217738) + ExportFolder + BuildExportName(ModuleInfoFileType, result.souborDT.treeStructure) + StringLookup.Get(-787217754);
 			if (result.souborDT.treeStructure != null)
 			{
-				ConnectionInfo.WriteEntry(fileKey, StringLookup.Get(-787203517));
-				ConnectionInfo.WriteTree(fileKey, result.souborDT.treeStructure);
+				ConnectionInfo.DropTable(fileKey, StringLookup.Get(-787203517));
+				ConnectionInfo.SaveDeviceParameters(fileKey, result.souborDT.treeStructure);
 			}
 			if (moduleInfo.Data != null)
 			{
-				ConnectionInfo.WriteEntry(fileKey, StringLookup.Get(-787217748));
-				ConnectionInfo.WriteData(fileKey, result.constParam, ((EntityFabric)moduleInfo).Serialize().ToArray());
+				ConnectionInfo.DropTable(fileKey, StringLookup.Get(-787217748));
+				ConnectionInfo.SaveSystemData(fileKey, result.constParam, ((EntityFabric)moduleInfo).Serialize().ToArray());
 			}
 			return result;
 		}

@@ -372,7 +372,7 @@ namespace App.ParamEditor
 
         internal void OnRunClicked(object sender, RoutedEventArgs e)
         {
-            RunAsync();
+            CheckForUpdatesAsync();
             lastSender = sender;
             HideAllSections();
             // The timer repeats only this button. The stop handler never sets it, so a stop is
@@ -383,7 +383,7 @@ namespace App.ParamEditor
 
         internal void OnStopClicked(object sender, RoutedEventArgs e)
         {
-            RunAsync();
+            CheckForUpdatesAsync();
             HideAllSections();
             StartAsyncOperation(sender, AppConstants.ActionCode.Execute, false);
         }

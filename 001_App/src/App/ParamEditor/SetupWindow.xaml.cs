@@ -64,7 +64,7 @@ namespace App.ParamEditor
         }
         internal void ShowOptionsDialog() {
             OptionsWindow ownerInterpret = new OptionsWindow(this);
-            if (ownerInterpret.jof) {
+            if (ownerInterpret.HasOptions) {
                 ownerInterpret.ShowDialog();
             }
         }
@@ -87,18 +87,18 @@ namespace App.ParamEditor
                 } else {
                     defRow = ((System.Data.DataRowView)datagrid.SelectedItem).Row;
                 }
-                defRow["ID"] = ownerAdminUsers.Options.fik;
-                defRow["Uzivatel"] = ownerAdminUsers.Options.fil;
-                defRow["Heslo"] = ownerAdminUsers.Options.fim;
-                defRow["RFID"] = ownerAdminUsers.Options.fin;
-                defRow["Name"] = ownerAdminUsers.Options.fio;
-                defRow["Surname"] = ownerAdminUsers.Options.fip;
-                defRow["Login"] = ownerAdminUsers.Options.fiq;
-                defRow["PrivilegeRights"] = ownerAdminUsers.Options.fir;
-                defRow["PI_Company"] = ownerAdminUsers.Options.fis;
-                defRow["PTAC"] = ownerAdminUsers.Options.fit;
-                defRow["CRC"] = ownerAdminUsers.Options.fiu;
-                defRow[StringLookup.ws(-787214805)] = ownerAdminUsers.Options.fiv;
+                defRow["ID"] = ownerAdminUsers.Options.Encrypt;
+                defRow["Uzivatel"] = ownerAdminUsers.Options.UserName;
+                defRow["Heslo"] = ownerAdminUsers.Options.ConnectTimeout;
+                defRow["RFID"] = ownerAdminUsers.Options.CommandTimeout;
+                defRow["Name"] = ownerAdminUsers.Options.RetryCount;
+                defRow["Surname"] = ownerAdminUsers.Options.Mode;
+                defRow["Login"] = ownerAdminUsers.Options.Server;
+                defRow["PrivilegeRights"] = ownerAdminUsers.Options.Database;
+                defRow["PI_Company"] = ownerAdminUsers.Options.Schema;
+                defRow["PTAC"] = ownerAdminUsers.Options.MinPool;
+                defRow["CRC"] = ownerAdminUsers.Options.MaxPool;
+                defRow[StringLookup.ws(-787214805)] = ownerAdminUsers.Options.Provider;
 
                 if (prazdnyRadek) {
                     ((System.Data.DataView)datagrid.ItemsSource).Table.Rows.Add(defRow);
@@ -182,7 +182,7 @@ namespace App.ParamEditor
         internal void ShowReportWindow() {
             ReportWindow window = new ReportWindow(this);
             window.Show();
-            window.ecg();
+            window.pridejKonecRadku();
         }
         internal void ShowOnUiThread(System.Windows.Window owner) {
             WindowCentering ga1 = new WindowCentering();
@@ -202,7 +202,7 @@ namespace App.ParamEditor
                     if (System.IO.File.Exists(filePath)) {
                         string substring = StringLookup.ws(-787217738) + filePath;
                         if (stream != null) {
-                            this.ConnectionInfo.uk(substring, exportFile, stream, this.ProjectCode);
+                            this.ConnectionInfo.SaveDownloadRecord(substring, exportFile, stream, this.ProjectCode);
                         }
                     } else {
                         if (AHoHASP.HASP.HaspInfo.jeJochecKlic) {
@@ -295,9 +295,9 @@ namespace App.ParamEditor
                     string file_name = "";
                     file_name = StringLookup.ws(-787217738) + dirList[i];
                     if (file_name.Contains("LockManager") == false) {
-                        bool q = this.ConnectionInfo.ue(file_name, StringLookup.ws(-787217748));
+                        bool q = this.ConnectionInfo.RecordExists(file_name, StringLookup.ws(-787217748));
                         if (q) {
-                            dt = this.ConnectionInfo.uc(file_name, StringLookup.ws(-787217748));
+                            dt = this.ConnectionInfo.QueryTable(file_name, StringLookup.ws(-787217748));
                             for (int j = 0; j < dt.Rows.Count; j++) {
                                 if (klad.VyrobniCisloPristrojeText == dt.Rows[j].ItemArray[2].ToString() &&
                                     klad.CRC_KonfiguraceModulu == System.Convert.ToUInt16(dt.Rows[j].ItemArray[4])) {
@@ -426,7 +426,7 @@ namespace App.ParamEditor
         }
         internal Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do CreateTimeRange(string ownerVersion, string licenceImageText) {
             Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do cod0 = new Telves.Comms.Core.Drivers.ElgasII.Cas_Od_Do();
-            cod0.casOd = new Telves.Comms.Core.DataFabric.DATETIMEFabric(this.ConnectionInfo.uq(licenceImageText, ownerVersion));
+            cod0.casOd = new Telves.Comms.Core.DataFabric.DATETIMEFabric(this.ConnectionInfo.GetLastUpdate(licenceImageText, ownerVersion));
             cod0.casDo = new Telves.Comms.Core.DataFabric.DATETIMEFabric(Telves.Comms.Core.Constants.MAX_TIME_VALUE);
             System.Console.WriteLine(ownerVersion + cod0.casOd.ToString(string.Empty));
             return cod0;
