@@ -56,5 +56,19 @@ namespace App.ParamEditor
         {
             HideAllSections();
         }
+
+        /// <summary>
+        /// Extension of the communication archives that BrowseArchive offers and the GPRS norm
+        /// check reads (the ipi files the Resources program checks the same way).
+        /// </summary>
+        private const string ArchiveKomunikaceExtension = ".IPI";
+
+        /// <summary>
+        /// Parameters of the channel that plays a saved communication file back.
+        /// </summary>
+        private Telves.Comms.Win.Channels.CommunicationChannelParamsBase CreateFileParams(string path)
+        {
+            return new Telves.Comms.Win.Channels.FileChannelParams(path);
+        }
     }
 }
