@@ -87,18 +87,18 @@ namespace App.ParamEditor
                 } else {
                     defRow = ((System.Data.DataRowView)datagrid.SelectedItem).Row;
                 }
-                defRow["ID"] = ownerAdminUsers.Options.Encrypt;
-                defRow["Uzivatel"] = ownerAdminUsers.Options.UserName;
-                defRow["Heslo"] = ownerAdminUsers.Options.ConnectTimeout;
-                defRow["RFID"] = ownerAdminUsers.Options.CommandTimeout;
-                defRow["Name"] = ownerAdminUsers.Options.RetryCount;
-                defRow["Surname"] = ownerAdminUsers.Options.Mode;
-                defRow["Login"] = ownerAdminUsers.Options.Server;
-                defRow["PrivilegeRights"] = ownerAdminUsers.Options.Database;
-                defRow["PI_Company"] = ownerAdminUsers.Options.Schema;
-                defRow["PTAC"] = ownerAdminUsers.Options.MinPool;
-                defRow["CRC"] = ownerAdminUsers.Options.MaxPool;
-                defRow[StringLookup.ws(-787214805)] = ownerAdminUsers.Options.Provider;
+                defRow["ID"] = ownerAdminUsers.Options.fik;
+                defRow["Uzivatel"] = ownerAdminUsers.Options.fil;
+                defRow["Heslo"] = ownerAdminUsers.Options.fim;
+                defRow["RFID"] = ownerAdminUsers.Options.fin;
+                defRow["Name"] = ownerAdminUsers.Options.fio;
+                defRow["Surname"] = ownerAdminUsers.Options.fip;
+                defRow["Login"] = ownerAdminUsers.Options.fiq;
+                defRow["PrivilegeRights"] = ownerAdminUsers.Options.fir;
+                defRow["PI_Company"] = ownerAdminUsers.Options.fis;
+                defRow["PTAC"] = ownerAdminUsers.Options.fit;
+                defRow["CRC"] = ownerAdminUsers.Options.fiu;
+                defRow[StringLookup.ws(-787214805)] = ownerAdminUsers.Options.fiv;
 
                 if (prazdnyRadek) {
                     ((System.Data.DataView)datagrid.ItemsSource).Table.Rows.Add(defRow);
@@ -182,7 +182,7 @@ namespace App.ParamEditor
         internal void ShowReportWindow() {
             ReportWindow window = new ReportWindow(this);
             window.Show();
-            window.pridejKonecRadku();
+            window.ecg();
         }
         internal void ShowOnUiThread(System.Windows.Window owner) {
             WindowCentering ga1 = new WindowCentering();
