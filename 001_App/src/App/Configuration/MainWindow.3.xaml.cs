@@ -17,7 +17,7 @@ using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.Configuration
 {
-	public sealed partial class MainWindow : Window, IComponentConnector, IStyleConnector
+	public sealed partial class MainWindow : Window, IComponentConnector
 	{
 		private void HandleMouseNavigation(object k, MouseButtonEventArgs q)
 		{

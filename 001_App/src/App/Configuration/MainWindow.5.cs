@@ -158,7 +158,7 @@ namespace App.Configuration
                         SaveReport(((Button)sender).Name, datatr.memoryStream);
                         SetTreeStructure(datatr.souborDT.treeStructure);
 
-                        LogFilePanel = new LogFileWindow(this, datatr.souborDT, false);
+                        LogFilePanel = new DeviceStatusWindow(this, datatr.souborDT, false);
 
                         if (openInWindow || IsAutoRepeatEnabled)
                         {

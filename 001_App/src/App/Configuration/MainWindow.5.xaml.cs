@@ -25,7 +25,7 @@ using GPRSNorm;
 
 namespace App.Configuration
 {
-	public sealed partial class MainWindow : Window, IComponentConnector, IStyleConnector
+	public sealed partial class MainWindow : Window, IComponentConnector
 	{
 		private const int RoleKeyUpdate = 1312;
 		private const int RoleKeyFtd2xx = 1557;

@@ -16,7 +16,7 @@ using Telves.Comms.Driver.Channels;
 
 namespace App.Configuration {
 
-    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         private readonly CommunicationChannelFactory channelFactory = new CommunicationChannelFactory();
         public DataTable ArchiveTable = new DataTable();
         public DataTable ParameterTable = new DataTable();

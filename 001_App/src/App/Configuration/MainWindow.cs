@@ -10,7 +10,7 @@ namespace App.Configuration
     using System.Windows.Input;
     using System.Windows.Markup;
 
-    public sealed partial class MainWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class MainWindow : Window, IComponentConnector
     {
         /// <summary>
         /// Clear first because ReadXml adds the file's rows to the rows already held, so a second

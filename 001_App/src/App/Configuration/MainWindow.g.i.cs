@@ -7,7 +7,7 @@ namespace App.Configuration {
     /// <summary>
     /// MainWindow
     /// </summary>
-    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
 
         internal System.Data.DataTable QueryTable(string query) {
             string connectionString = KeyManager.ClassKeyManager.GetInitString(ResourceStrings.jj(-103284364));

@@ -28,7 +28,7 @@ namespace App.Configuration
 
         private GprsRegistrationWindow gprsWindow;
         private DiagnosticsWindow diagnosticsWindow;
-        private ArchiveStructureWindow structureWindow;
+        private DeviceStatusWindow structureWindow;
         private ReadingsWindow readingsWindow;
         private DeviceTimeWindow deviceTimeWindow;
         internal ArchiveWindow3 archiveListWindow;
@@ -533,7 +533,7 @@ namespace App.Configuration
         /// </summary>
         private void OnArchiveStructureClick(object sender, RoutedEventArgs e)
         {
-            structureWindow = new ArchiveStructureWindow(mainWindow, ContentData, true);
+            structureWindow = new DeviceStatusWindow(mainWindow, ContentData, true);
             structureWindow.Show();
         }
 

@@ -511,5 +511,38 @@ namespace App.Configuration
                 return MemberwiseClone();
             }
         }
+
+        /// <summary>
+        /// Names of the single-instance mutexes CalculatorApp.OnStartup takes; one name, the program's own.
+        /// </summary>
+        public static readonly string[] kas = { "CalculatorApp" };
+
+        /// <summary>
+        /// The process names of the seven variants, matched against AppDomain.FriendlyName (the executable's
+        /// name). Only the first, this program's own name, is known; the other variants match no name.
+        /// </summary>
+        public static readonly string[] ApplicationNames = { "CalculatorApp", "", "", "", "", "", "" };
+
+        /// <summary>
+        /// The window titles of the seven variants, by the index of ApplicationNames.
+        /// </summary>
+        public static readonly string[] VariantTitles = { "CalculatorApp", "", "", "", "", "", "" };
+
+        /// <summary>
+        /// Rows of the defaults table (12 cells each); none are known, so the table is written with its
+        /// columns only.
+        /// </summary>
+        public static readonly object[,] kay = new object[0, 12];
+
+        /// <summary>
+        /// Key serials allowed to run OEM version 7 below variant 4; none are known, so that check refuses.
+        /// </summary>
+        public static readonly uint[] kbb = new uint[0];
+        public static readonly uint[] kbc = new uint[0];
+
+        /// <summary>
+        /// Password of the DATA.MPDX and maintenance data files; not known, so it stays unset.
+        /// </summary>
+        public static readonly string CryptKey;
     }
 }
