@@ -21,7 +21,7 @@ public sealed partial class ModuleList
         this.Info = info;
     }
 
-    internal string JoinNames()
+    public string JoinNames()
     {
         string text = string.Empty;
         int i = 0;

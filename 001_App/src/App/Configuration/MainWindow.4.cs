@@ -25,7 +25,7 @@ namespace App.Configuration
             bool lockPanel = (ElgasII.COMMAND)1 == command && (ElgasII.SUB_COMMAND)4 == subCommand && !(bool)arguments[1] && !this.breakRequested;
             if (lockPanel && this.DevicePanel != null)
             {
-                this.bdu.IsEnabled = true;
+                this.NavigationPanel.IsEnabled = true;
                 this.mainGrid.IsEnabled = true;
                 this.DevicePanel.gcw.IsEnabled = false;
                 this.DevicePanel.gdh.IsEnabled = false;
