@@ -21,7 +21,7 @@ public sealed partial class ModuleList
         this.Info = info;
     }
 
-    public string JoinNames()
+    internal string JoinNames()
     {
         string text = string.Empty;
         int i = 0;

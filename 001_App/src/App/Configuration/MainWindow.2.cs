@@ -673,7 +673,7 @@ namespace App.Configuration
                     str = this.DataFolder + this.BuildFileName((Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)3, tree) + "Rename.pdf";
                 else
                     str = fileName;
-                var reDocument = new PdfExporter(this, table, request);
+                var reDocument = new DeviceReport(this, table, request);
                 var flag = reDocument.isValid;
                 if (!flag)
                     return;

@@ -859,7 +859,7 @@ namespace App.Configuration
                         if (MainDetail != null)
                         {
                             // The open parameter editor is validated before the key change.
-                            await MainDetail.ValidateAsync();
+                            await MainDetail.flb();
                         }
 
                         // HaspInfo is taken before ApplyKeyChange so that its VariantaSW can be

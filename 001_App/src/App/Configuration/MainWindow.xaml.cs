@@ -36,7 +36,6 @@ namespace App.Configuration
 		public ParameterEditorWindow MainDetail;
 		public ReadingsWindow DevicePanel;
 		public ArchiveWindow3 ArchivePanel;
-		public DataWindow DataPanel;
 		public DiagnosticsWindow DiagnosticsPanel;
 		public EventWindow EventPanel;
 		public SettingsWindow ModePanel;

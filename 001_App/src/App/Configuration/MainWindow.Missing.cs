@@ -1,0 +1,94 @@
+using System.Data;
+using System.IO.Ports;
+
+namespace App.Configuration
+{
+    public sealed partial class MainWindow
+    {
+        /// <summary>
+        /// Gives the rows that name the first protocol of the program's list under its plain name the
+        /// name this OEM version shows for it (as SeznamProtokoluProgram_RenamePelmelio does for the
+        /// lists); a table without a Protokol column stays as it is.
+        /// </summary>
+        internal void ApplyProtocolNameToRows(DataTable table)
+        {
+            if (!table.Columns.Contains("Protokol"))
+                return;
+            string plainName = CommonCore.CommonParam.SeznamProtokoluProgram[0];
+            string oemName = CommonCore.CommonParam.dejNazevPelmelioProtokol(OemVersion);
+            foreach (DataRow row in table.Rows)
+            {
+                if (row.Field<string>("Protokol") == plainName)
+                    row["Protokol"] = oemName;
+            }
+        }
+
+        /// <summary>
+        /// Set nowhere in the tree, so CreateDeviceDriver takes the table TypFram selects.
+        /// </summary>
+        internal bool useCalibrationTable;
+
+        /// <summary>
+        /// Set nowhere in the tree: without T3000 information the step events leave the bar alone.
+        /// </summary>
+        internal object infomraceT3000;
+
+        /// <summary>
+        /// The program version, refreshed when a device with security information reports.
+        /// </summary>
+        internal string sProgramVersion;
+
+        internal string GetProgramVersion()
+        {
+            return GetAppVersion();
+        }
+
+        /// <summary>
+        /// The serial ports of this computer, for the port-in-use message.
+        /// </summary>
+        internal string ListPortsUsed
+        {
+            get { return string.Join(", ", SerialPort.GetPortNames()); }
+        }
+
+        private DeviceMessages messageTexts;
+
+        /// <summary>
+        /// The communication messages HandleCommunicationEvent shows, each as an error message of this window.
+        /// </summary>
+        internal DeviceMessages message
+        {
+            get { return messageTexts ?? (messageTexts = new DeviceMessages(this)); }
+        }
+
+        internal sealed class DeviceMessages
+        {
+            private readonly MainWindow owner;
+
+            internal DeviceMessages(MainWindow owner)
+            {
+                this.owner = owner;
+            }
+
+            internal void OznameniPristroje(string text)
+            {
+                owner.ShowErrorMessage("Oznámení přístroje: " + text);
+            }
+
+            internal void NalezenoVicZarizeni(string text)
+            {
+                owner.ShowErrorMessage("Nalezeno více zařízení: " + text);
+            }
+
+            internal void NeniVlozenCteci(string ports)
+            {
+                owner.ShowErrorMessage("Port je již používán. Porty: " + ports);
+            }
+
+            internal void NeniPripojenPC()
+            {
+                owner.ShowErrorMessage("Port nebyl nalezen, přístroj není připojen k PC.");
+            }
+        }
+    }
+}
