@@ -371,8 +371,8 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                     if (dialog.ShowDialog() == true)
                     {
                         bool noData = true;
-                        System.DateTime rangeFrom = dialog.Result.dlh;
-                        System.DateTime rangeTo = dialog.Result.dli;
+                        System.DateTime rangeFrom = dialog.Result.StartDate;
+                        System.DateTime rangeTo = dialog.Result.EndDate;
                         AddRow(4, "", CommonCore.Properties.Resources.sOdberovyDiagram);
                         AddRow(3, CommonCore.Properties.Resources.sOdCasu + ": ", rangeFrom.ToString() + " - " + rangeTo.ToString());
                         AddRow(3, CommonCore.Properties.Resources.sVelicina + ": ", archTable.Columns[1].ColumnName);

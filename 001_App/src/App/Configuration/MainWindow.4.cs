@@ -27,10 +27,10 @@ namespace App.Configuration
             {
                 this.NavigationPanel.IsEnabled = true;
                 this.mainGrid.IsEnabled = true;
-                this.DevicePanel.gcw.IsEnabled = false;
-                this.DevicePanel.gdh.IsEnabled = false;
-                this.DevicePanel.gdn.IsEnabled = false;
-                this.DevicePanel.gef.IsEnabled = false;
+                this.DevicePanel.ValuesGrid.IsEnabled = false;
+                this.DevicePanel.ExportButtonsPanel.IsEnabled = false;
+                this.DevicePanel.OptionsBorder.IsEnabled = false;
+                this.DevicePanel.ChartPanelGrid.IsEnabled = false;
             }
             structReadData structReadData = await this.StartCommandTask(command, subCommand, arguments);
             this.HandleReadError(structReadData);
@@ -38,7 +38,7 @@ namespace App.Configuration
             // command ran, the data refresh branch runs instead.
             if ((ElgasII.COMMAND)1 == command && (ElgasII.SUB_COMMAND)4 == subCommand && !(bool)arguments[1] && !this.breakRequested)
             {
-                this.bbz.Visibility = Visibility.Visible;
+                this.IdlePanel.Visibility = Visibility.Visible;
             }
             else
             {

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace DevExpress.XtraReports.UI
 {
-    public class XtraReport : Band
+    public class XtraReport : Band, System.ComponentModel.ISupportInitialize
     {
         public XtraReport()
         {
@@ -26,6 +26,14 @@ namespace DevExpress.XtraReports.UI
             foreach (Band band in Bands.OrderBy(b => b is TopMarginBand ? 0 : b is GroupHeaderBand ? 1 : b is DetailBand ? 2 : b is GroupFooterBand ? 3 : 4))
                 radky.AddRange(band.Radky());
             DevExpress.XtraPrinting.PdfSoubor.ZapisText(path, radky, Landscape);
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
         }
     }
 }
