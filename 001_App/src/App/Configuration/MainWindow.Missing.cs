@@ -51,6 +51,21 @@ namespace App.Configuration
             get { return string.Join(", ", SerialPort.GetPortNames()); }
         }
 
+        /// <summary>
+        /// Set by SettingsWindow while it tries the serial ports.
+        /// </summary>
+        internal bool IsScanning;
+
+        /// <summary>
+        /// Read by the SettingsWindow port scan to stop early; set nowhere in the tree.
+        /// </summary>
+        internal bool CancelRequested;
+
+        /// <summary>
+        /// Asks SettingsWindow for a full read after a connection; set nowhere in the tree.
+        /// </summary>
+        internal bool AutoReadEnabled;
+
         private DeviceMessages messageTexts;
 
         /// <summary>

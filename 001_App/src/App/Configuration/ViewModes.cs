@@ -544,5 +544,21 @@ namespace App.Configuration
         /// Password of the DATA.MPDX and maintenance data files; not known, so it stays unset.
         /// </summary>
         public static readonly string CryptKey;
+
+        /// <summary>
+        /// Partner-key serials allowed the FCC_COOPERATION device data; none are known, so that check refuses.
+        /// </summary>
+        public static readonly uint[] kba = new uint[0];
+
+        /// <summary>
+        /// The command numbers CommandDialog offers and their descriptions, by the same index; none are known.
+        /// </summary>
+        public static readonly string[] kbe = new string[0];
+        public static readonly string[] kbf = new string[0];
+
+        /// <summary>
+        /// The factory choices SettingsWindow lists for a factory key; none are known.
+        /// </summary>
+        public static readonly Dictionary<object, string> FactoryOptions = new Dictionary<object, string>();
     }
 }
