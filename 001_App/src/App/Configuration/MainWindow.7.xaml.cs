@@ -15,7 +15,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {
-    public sealed partial class ParameterEditorWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class ParameterEditorWindow : Window, IComponentConnector
     {
         public delegate void TreeItemActionHandler(TreeView treeView, TreeViewItem firstItem, TreeViewItem secondItem);
 

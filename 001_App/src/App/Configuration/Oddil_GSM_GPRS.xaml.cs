@@ -9,7 +9,7 @@ using TYP = Telves.Comms.Core.Enums.TYP;
 
 namespace App.Configuration
 {
-	public sealed partial class ParameterEditorWindow : Window, IComponentConnector, IStyleConnector
+	public sealed partial class ParameterEditorWindow : Window, IComponentConnector
 	{
 		private void FillValueList(ListView listView)
 		{

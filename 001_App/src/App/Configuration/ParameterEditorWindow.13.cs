@@ -5,7 +5,7 @@ namespace App.Configuration
     using System.Windows.Controls;
     using System.Windows.Markup;
 
-    public sealed partial class ParameterEditorWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class ParameterEditorWindow : Window, IComponentConnector
     {
         /// <summary>
         /// Rebuilds the detail area for the selected tree node. It collapses every panel and then

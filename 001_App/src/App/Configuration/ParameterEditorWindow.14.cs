@@ -7,7 +7,7 @@ using System.Windows.Media;
 
 namespace App.Configuration
 {
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
         /// <summary>
         /// Picks the type label for a counter from its parent node type, then from its encoder mode

@@ -1,5 +1,5 @@
 namespace App.Configuration {
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         /// <summary>
         /// Rebuilds the input list for a quantity and decides whether the input panel is shown.
         /// </summary>

@@ -6,21 +6,9 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.Configuration
 {
-	public sealed partial class ParameterEditorWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+	public sealed partial class ParameterEditorWindow : Window, System.Windows.Markup.IComponentConnector
 	{
 		#region Methods
-		[System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0"), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), System.Diagnostics.DebuggerNonUserCode]
-		void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 105:
-				((System.Windows.Controls.CheckBox)target).Checked += new System.Windows.RoutedEventHandler(this.OnBitCheckChanged);
-				((System.Windows.Controls.CheckBox)target).Unchecked += new System.Windows.RoutedEventHandler(this.OnBitCheckChanged);
-				break;
-			}
-		}
-
 		private bool MatchesPrimaryAddress(OBJEKTCISLODATA item)
 		{
 			return ((OBJEKTDATA)item).Typ == TYP.TERMOMETR && ((CITACPREPDATA)item).AdresaDatPrepoctu.TypCisloObjekt == this.Filter.CoefficientConverter1;

@@ -1,6 +1,6 @@
 namespace App.Configuration
 {
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
         private sealed class AddressMatchFilter
         {

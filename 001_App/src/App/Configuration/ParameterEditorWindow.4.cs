@@ -1,6 +1,6 @@
 namespace App.Configuration
 {
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
         /// <summary>
         /// Resets every source toggle and hides every dependent panel before the sender's branch

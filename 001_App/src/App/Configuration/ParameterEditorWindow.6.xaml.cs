@@ -3,7 +3,7 @@
 namespace App.Configuration {
     
     
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         
         /// <summary>
         /// Caps every text box at what the matching device field can hold. Most lengths come from

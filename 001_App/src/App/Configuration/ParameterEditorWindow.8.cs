@@ -7,7 +7,7 @@ using FieldKind = App.Configuration.ViewModes.FieldKind;
 
 namespace App.Configuration
 {
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
         internal void OnFieldTextChanged(object sender, TextChangedEventArgs e)
         {

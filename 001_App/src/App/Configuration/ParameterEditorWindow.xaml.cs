@@ -7,7 +7,7 @@ namespace App.Configuration {
     using System.Windows.Media.Animation;
     
     
-    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class ParameterEditorWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         /// <summary>
         /// Resets the detail area and then shows the section belonging to the clicked button. Each
         /// `if` tests a different button, so at most one branch runs. Section numbers stored in
