@@ -23,7 +23,7 @@ namespace App.Configuration
     using System.Collections.Generic;
     using System.Text;
 
-    public sealed partial class CommunicationWindow : Window, IComponentConnector
+    public sealed partial class CommunicationWindow : Window
     {
         public void SaveReadData(string dataPath, structReadData readData, RecordEntity record)
         {

@@ -18,7 +18,7 @@ using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.Configuration
 {
-    public sealed partial class CommunicationWindow : Window, IComponentConnector
+    public sealed partial class CommunicationWindow : Window
     {
         private async Task<DeviceConnection> LoadDriverAsync()
         {
