@@ -330,7 +330,7 @@ namespace App.Configuration
 
             // The object list is rebuilt in mode 0 or 1, depending on which filter toggle is
             // active, before it is searched.
-            bool by = editState.ActiveToggle == (object)FilterToggle103;
+            bool by = editState.Object3 == (object)FilterToggle103;
             if (by)
             {
                 FillObjectList(true, 0);

@@ -431,7 +431,7 @@ namespace App.Configuration
                 // then refreshes the whole view.
                 if (sender == OptionCheck128) {
                     foreach (ListItemModel item in ItemList123.Items) {
-                        CommonParam.nastavBit((PARAM.OBJEKTDATA)item.Tag, editState.SelectedDataSource, (bool)OptionCheck128.IsChecked);
+                        CommonParam.nastavBit((PARAM.OBJEKTDATA)item.Tag, editState.DataSource, (bool)OptionCheck128.IsChecked);
                     }
                     RefreshView();
                 }

@@ -106,7 +106,7 @@ namespace App.Configuration
             }
 
             // Caches the numeric value of the source enum.
-            editState.DataSourceIndex = (int)editState.DataSource;
+            editState.SelectedIndex4 = (int)editState.DataSource;
             // Cleared before the refill so that items from the previous source do not remain.
             ItemList123.Items.Clear();
             System.Collections.ObjectModel.ObservableCollection<CommonCore.CommonParam.DS_ITEM> dsItemList = CommonCore.CommonParam.naplnDS(Tree, editState.DataSource);
@@ -163,11 +163,11 @@ namespace App.Configuration
             ItemList139.Visibility = System.Windows.Visibility.Hidden;
             InfoText140.Visibility = System.Windows.Visibility.Hidden;
             if (k == FilterToggle137) {
-                editState.AltSourceMode = 1;
-                editState.AltSourceButton = FilterToggle137;
+                editState.SelectedIndex6 = 1;
+                editState.Object6 = FilterToggle137;
                 FilterToggle137.IsChecked = new System.Nullable<bool>(true);
                 LoadAltSourceList(true, ItemList139);
-                ItemList139.SelectedIndex = editState.AltSourceIndex;
+                ItemList139.SelectedIndex = editState.SelectedIndex15;
             }
 
             OnObjectListSelectionChanged(ItemList139, null);
@@ -191,7 +191,7 @@ namespace App.Configuration
             ScrollArea.IsEnabled = false;
             CollapseAllPanels();
             if (k == FilterOptionOne) {
-                editState.SelectedObjectButton = FilterOptionOne;
+                editState.Object7 = FilterOptionOne;
                 FilterOptionOne.IsChecked = new System.Nullable<bool>(true);
                 OnSetupItemClick(ActionButton465, null);
             }
@@ -201,7 +201,7 @@ namespace App.Configuration
             }
 
             if (k == FilterOptionThree || k == FilterOptionFour || k == FilterOptionFive || k == FilterOptionSix || k == FilterOptionSeven) {
-                editState.SelectedObjectButton = (System.Windows.Controls.Primitives.ToggleButton)k;
+                editState.Object7 = (System.Windows.Controls.Primitives.ToggleButton)k;
                 ((System.Windows.Controls.Primitives.ToggleButton)k).IsChecked = new System.Nullable<bool>(true);
                 Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA objektVCislo;
                 // Looks up the object numbered 0 of the type mapped from the sender. If none
@@ -218,11 +218,11 @@ namespace App.Configuration
 
             if (k == FilterOptionEight) {
                 ItemList169.Visibility = System.Windows.Visibility.Visible;
-                editState.SelectedObjectButton = (System.Windows.Controls.Primitives.ToggleButton)k;
+                editState.Object7 = (System.Windows.Controls.Primitives.ToggleButton)k;
                 FilterOptionEight.IsChecked = new System.Nullable<bool>(true);
                 activeList = ItemList169;
                 FillChannelList(ItemList169);
-                ItemList169.SelectedIndex = editState.ChannelIndex;
+                ItemList169.SelectedIndex = editState.SelectedIndex8;
                 // With no selection, SelectedObject keeps its previous value and the editor is
                 // refreshed with it.
                 if (ItemList169.SelectedIndex != -1) {
@@ -235,7 +235,7 @@ namespace App.Configuration
             if (k == FilterHintBadge) {
                 ScrollArea.Visibility = System.Windows.Visibility.Visible;
                 ScrollArea.IsEnabled = true;
-                editState.SelectedObjectButton = (System.Windows.Controls.Primitives.ToggleButton)k;
+                editState.Object7 = (System.Windows.Controls.Primitives.ToggleButton)k;
                 FilterHintBadge.IsChecked = new System.Nullable<bool>(true);
                 ButtonWrap.Visibility = System.Windows.Visibility.Hidden;
                 Panel912.Visibility = System.Windows.Visibility.Hidden;

@@ -27,7 +27,7 @@ namespace App.Configuration
         {
             if (this.ItemList98.SelectedItem != null)
             {
-                byte tabIndex = (byte)this.editState.SelectedTab;
+                byte tabIndex = (byte)this.editState.SelectedIndex5;
                 ListItemModel selected = (ListItemModel)this.ItemList98.SelectedItem;
                 Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA added = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)selected.Tag).OwnerTreeNodeStructure.Add(this.GetTypeForTabIndex(tabIndex), Convert.ToByte(selected.GetRank()));
                 this.OnTabChecked(this.ChannelTab, null);
@@ -63,7 +63,7 @@ namespace App.Configuration
                 this.Panel200.Visibility = Visibility.Visible;
                 this.ButtonWrap.Visibility = Visibility.Visible;
                 this.UpdateDefaultWarning();
-                this.editState.SelectedListIndex = list.SelectedIndex;
+                this.editState.SelectedIndex17 = list.SelectedIndex;
                 this.UpdateDefaultIndicators();
             }
         }

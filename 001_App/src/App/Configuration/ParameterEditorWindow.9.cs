@@ -220,7 +220,7 @@ namespace App.Configuration
         {
             if (((ListView)sender).SelectedItem != null)
             {
-                editState.AnalogIndex = ((ListView)sender).SelectedIndex;
+                editState.SelectedIndex2 = ((ListView)sender).SelectedIndex;
                 ScrollArea.Visibility = Visibility.Visible;
                 ScrollArea.IsEnabled = true;
                 FieldLabel185.Visibility = Visibility.Collapsed;
@@ -344,10 +344,10 @@ namespace App.Configuration
 
             if (sender == ItemList139)
             {
-                // SecondaryIndex is stored only in SecondaryMode 1.
-                if (editState.SecondaryMode == 1 && !(((ListView)sender).SelectedIndex == -1))
+                // The list index is stored only while SelectedIndex6 is 1 (the FilterToggle137 source).
+                if (editState.SelectedIndex6 == 1 && !(((ListView)sender).SelectedIndex == -1))
                 {
-                    editState.SecondaryIndex = ((ListView)sender).SelectedIndex;
+                    editState.SelectedIndex15 = ((ListView)sender).SelectedIndex;
                 }
 
                 // An empty list, or one with no selection, is replaced by InfoText140.
@@ -397,7 +397,7 @@ namespace App.Configuration
             if (((ListView)sender).SelectedItem != null)
             {
                 //uloží index vybraného setpointu
-                editState.SetpointIndex = ((ListView)sender).SelectedIndex;
+                editState.SelectedIndex16 = ((ListView)sender).SelectedIndex;
                 // The panels are collapsed before ShowTypePanels, so only the setpoint panels
                 // remain visible.
                 CollapseAllPanels();
@@ -515,7 +515,7 @@ namespace App.Configuration
         private void OnRefreshClick(object sender, RoutedEventArgs e)
         {
             //nastaví který z menu tabu bude zobrazen
-            switch (editState.ActiveTab)
+            switch (editState.SelectedIndex1)
             {
                 // Tabs other than 1 to 4 and 8 reopen nothing, and only the recalculation below
                 // runs.

@@ -30,10 +30,10 @@ namespace App.Configuration {
                 // as unchecked, so the active-only list is loaded. The same test picks "all" or
                 // "active" lists in every section below.
                 if (this.ModeRadio183.IsChecked.GetValueOrDefault() == true & this.ModeRadio183.IsChecked.HasValue) {
-                    this.LoadMeter(this.Filter.MetersAll);
+                    this.LoadMeter(this.Filter.Counter1);
                 }
                 else {
-                    this.LoadMeter(this.Filter.MetersActive);
+                    this.LoadMeter(this.Filter.Counter2);
                 }
             }
             if ((sender == this.ActionButton55)) {
@@ -41,10 +41,10 @@ namespace App.Configuration {
                 this.editState.Object1 = this.ActionButton55;
                 this.ShowStatusPanels();
                 if (this.ModeRadio183.IsChecked.GetValueOrDefault() == true & this.ModeRadio183.IsChecked.HasValue) {
-                    this.LoadConversionCounter(this.Filter.ConversionCountersAll);
+                    this.LoadConversionCounter(this.Filter.CounterConverter1);
                 }
                 else {
-                    this.LoadConversionCounter(this.Filter.ConversionCountersActive);
+                    this.LoadConversionCounter(this.Filter.CounterConverter2);
                 }
             }
             if ((sender == this.ActionButton58)) {
@@ -75,10 +75,10 @@ namespace App.Configuration {
                 this.editState.SelectedIndex1 = 3;
                 this.editState.Object1 = this.ActionButton63;
                 if (this.ModeRadio183.IsChecked.GetValueOrDefault() == true & this.ModeRadio183.IsChecked.HasValue) {
-                    this.LoadAnalogInput(this.Filter.AnalogInputsAll);
+                    this.LoadAnalogInput(this.Filter.Analog1);
                 }
                 else {
-                    this.LoadAnalogInput(this.Filter.AnalogInputsActive);
+                    this.LoadAnalogInput(this.Filter.Analog2);
                 }
             }
             if ((sender == this.ActionButton64)) {
@@ -87,15 +87,15 @@ namespace App.Configuration {
                 // On devices with fixed analog inputs, the full secondary list is always loaded
                 // and Panel375 is hidden, so the all/active radio has no effect here.
                 if (this.hostWindow.HasFixedAnalogInputs(this.Tree)) {
-                    this.LoadAnalogInput(this.Filter.SecondaryAnalogAll);
+                    this.LoadAnalogInput(this.Filter.Analog3);
                     this.Panel375.Visibility = System.Windows.Visibility.Collapsed;
                 }
                 else {
                     if (this.ModeRadio183.IsChecked.GetValueOrDefault() == true & this.ModeRadio183.IsChecked.HasValue) {
-                        this.LoadAnalogInput(this.Filter.SecondaryAnalogAll);
+                        this.LoadAnalogInput(this.Filter.Analog3);
                     }
                     else {
-                        this.LoadAnalogInput(this.Filter.SecondaryAnalogActive);
+                        this.LoadAnalogInput(this.Filter.Analog4);
                     }
                 }
             }
@@ -106,10 +106,10 @@ namespace App.Configuration {
                 this.DetailGroup.Header = ((System.Windows.Controls.TextBlock)(((System.Windows.Controls.Viewbox)(((System.Windows.Controls.Button)(((System.Windows.Controls.StackPanel)(((System.Windows.Controls.Button)(sender)).Content)).Children[1])).Content)).Child)).Text;
                 this.ShowDetailPanels();
                 if (this.ModeRadio183.IsChecked.GetValueOrDefault() == true & this.ModeRadio183.IsChecked.HasValue) {
-                    this.LoadCoefficientEditor(this.Filter.CoefficientsAll);
+                    this.LoadCoefficientEditor(this.Filter.CoefficientConverter1);
                 }
                 else {
-                    this.LoadCoefficientEditor(this.Filter.CoefficientsActive);
+                    this.LoadCoefficientEditor(this.Filter.CoefficientConverter2);
                 }
             }
             if ((sender == this.ActionButton465)) {
