@@ -158,7 +158,7 @@ namespace App.Configuration
                         SaveReport(((Button)sender).Name, datatr.memoryStream);
                         SetTreeStructure(datatr.souborDT.treeStructure);
 
-                        LogFilePanel = new LogFileWindow(this, datatr.souborDT, false);
+                        LogFilePanel = new DeviceStatusWindow(this, datatr.souborDT, false);
 
                         if (openInWindow || IsAutoRepeatEnabled)
                         {
@@ -859,7 +859,7 @@ namespace App.Configuration
                         if (MainDetail != null)
                         {
                             // The open parameter editor is validated before the key change.
-                            await MainDetail.ValidateAsync();
+                            await MainDetail.flb();
                         }
 
                         // HaspInfo is taken before ApplyKeyChange so that its VariantaSW can be
