@@ -580,27 +580,5 @@ namespace App.ParamEditor
             }
             return false;
         }
-
-        #region --- generated tags ---
-
-        /// <summary>
-        /// Connects event handlers and calls methods for named elements declared in XAML.
-        /// </summary>
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent()
-        {
-            if (isClosing)
-            {
-                return;
-            }
-            isClosing = true;
-            System.Uri resourceLocater = new System.Uri("/Workshop;component/loggingutilities/dje_qvneplgnqhn48zbak8dnpvvv8mg2t" +
-                    "34t4gq7phpys4ntm6tace6xa_ejd.xaml",
-                    System.UriKind.Relative);
-
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-        #endregion
     }
 }
