@@ -216,11 +216,11 @@ namespace App.ParamEditor
 		internal void LoadStations(bool synchro)
 		{
 			this.FilesList.Items.Clear();
-			bool flag = Directory.Exists(this.Settings.sp);
+			bool flag = Directory.Exists(this.Settings.DataDirectory);
 			if (flag)
 			{
 				this.FilesList.Items.Add(new PlaceholderControl());
-				string[] files = Directory.GetFiles(this.Settings.sp, "*\\TABLE_PARAM.dat");
+				string[] files = Directory.GetFiles(this.Settings.DataDirectory, "*\\TABLE_PARAM.dat");
 				// The station limit applies only when jeTovarniKlic is false and the caller asked
 				// for synchro.
 				bool flag2 = !HaspInfo.jeTovarniKlic && synchro;
@@ -271,7 +271,7 @@ namespace App.ParamEditor
 				}
 				// The file list is read again so the count and the rows below reflect any
 				// deletions.
-				files = Directory.GetFiles(this.Settings.sp, "*\\TABLE_PARAM.dat");
+				files = Directory.GetFiles(this.Settings.DataDirectory, "*\\TABLE_PARAM.dat");
 				this.InfoText.Text = Properties.Resources.sNastenka + "\n\n" + files.Length.ToString() + " - 1312";
 				int num = 0;
 				while (num < files.Length)
@@ -309,10 +309,10 @@ namespace App.ParamEditor
 								bool flag8 = dataTable.Rows[i].ItemArray[8].ToString() != string.Empty;
 								if (flag8)
 								{
-									ResponseStatus responseStatus = new ResponseStatus();
+									CommandResult responseStatus = new CommandResult();
 									responseStatus.Deserialize(new MemoryStream(Convert.FromBase64String((string)dataTable.Rows[i].ItemArray[dataTable.Columns.IndexOf("LASTCOMMAND")])));
-									donastenka.PosledniCommand = responseStatus.lr;
-									donastenka.PosledniChyba = ((responseStatus.lu == string.Empty) ? Properties.Resources.sOK.ToUpper() : responseStatus.lu);
+									donastenka.PosledniCommand = responseStatus.Command;
+									donastenka.PosledniChyba = ((responseStatus.Error == string.Empty) ? Properties.Resources.sOK.ToUpper() : responseStatus.Error);
 									bool flag9 = donastenka.PosledniChyba == ResourceString.GetString("OK");
 									if (flag9)
 									{
@@ -352,7 +352,7 @@ namespace App.ParamEditor
 						DataTable outDT = this.Settings.QueryTable(text2, "VYROBCIS_13");
 						try
 						{
-							this.Controller.WriteTableToFile(new List<string>(), outDT, this.Settings.sp + this.ExtractStationId(text2) + "\\EXPORT\\VYROBNICIS_13.XML");
+							this.Controller.WriteTableToFile(new List<string>(), outDT, this.Settings.DataDirectory + this.ExtractStationId(text2) + "\\EXPORT\\VYROBNICIS_13.XML");
 						}
 						catch (Exception ex3)
 						{
@@ -493,16 +493,16 @@ namespace App.ParamEditor
 			return reader.Offset;
 		}
 
-		public void SaveReading(string serial, structReadData sRdata, ResponseStatus vDP1)
+		public void SaveReading(string serial, structReadData sRdata, CommandResult vDP1)
 		{
-			Directory.CreateDirectory(this.Settings.sp);
+			Directory.CreateDirectory(this.Settings.DataDirectory);
 			// Only a reading with a tree structure and a non-zero device type is stored in the
 			// table; anything else is passed to un when lv is non-empty.
 			bool flag = sRdata.souborDT != null && sRdata.souborDT.treeStructure != null && sRdata.souborDT.treeStructure.ConstParam.Typ != 0;
 			if (flag)
 			{
 				TreeStructure treeStructure = sRdata.souborDT.treeStructure;
-				SQLiteConnection sqlcon = this.Settings.ul(serial);
+				SQLiteConnection sqlcon = this.Settings.CreateConnection(serial);
 				sqlcon.Open();
 				// The schema is created once and never altered. The INSERT below depends on its
 				// twelve-column order.
@@ -528,7 +528,7 @@ namespace App.ParamEditor
 								int num2 = Convert.ToInt32(dataTable.Rows[num].ItemArray[7]);
 								// Every command except PREDpusteniPRACHU adds one to POCETAKCI. A
 								// non-numeric stored count makes Convert.ToInt32 throw.
-								bool flag6 = vDP1.lr != COMMAND.PREDpusteniPRACHU.ToString();
+								bool flag6 = vDP1.Command != COMMAND.PREDpusteniPRACHU.ToString();
 								if (flag6)
 								{
 									num2++;
@@ -585,10 +585,10 @@ namespace App.ParamEditor
 			}
 			else
 			{
-				bool flag8 = vDP1.lv != string.Empty;
+				bool flag8 = vDP1.StationId != string.Empty;
 				if (flag8)
 				{
-					this.Settings.un(vDP1, serial, vDP1.lv);
+					this.Settings.UpdateDownloadRecord(vDP1, serial, vDP1.StationId);
 				}
 			}
 		}

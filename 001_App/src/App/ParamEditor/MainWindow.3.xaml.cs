@@ -52,7 +52,7 @@ namespace App.ParamEditor
         {
             FileMatcher matcher = new FileMatcher { FileName = fileName };
 
-            string folder = Settings.sp;
+            string folder = Settings.DataDirectory;
             if (Directory.Exists(folder))
             {
                 string[] files = Directory.GetFiles(folder, "*.xls");

@@ -358,7 +358,7 @@ namespace App.ParamEditor
 					elgasIIDevice.smartRead = false;
 					elgasIIDevice.souborDT = new ContentDT
 					{
-						destinationDT = Owner.Settings.sp,
+						destinationDT = Owner.Settings.DataDirectory,
 						typeNameDT = TYPE_NAME_DT.ElgasIIDriver
 					};
 					elgasIIDevice.SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)Owner.Controller.hvg.Rows[0].Field<int>(StringLookup.ws(-787215982));
@@ -479,7 +479,7 @@ namespace App.ParamEditor
 				{
 					try
 					{
-						File.AppendAllText(Owner.Settings.sp + StringLookup.ws(-787183754), text + Environment.NewLine);
+						File.AppendAllText(Owner.Settings.DataDirectory + StringLookup.ws(-787183754), text + Environment.NewLine);
 					}
 					catch
 					{

@@ -36,7 +36,7 @@ namespace App.ParamEditor
             var ed = connection.Driver;
             ICommunicationChannel cc = connection.Channel;
             state.ReadData = default(structReadData);
-            ResponseStatus response = new ResponseStatus();
+            CommandResult response = new CommandResult();
             string nazevSouboru = string.Empty;
             string VyrobniCislo = string.Empty;
             uint VyrobniCisloDownload = 0;
@@ -158,7 +158,7 @@ namespace App.ParamEditor
                                 parameter[0] = Settings.GetDownloadInfo(jmenoSerioveho, StringLookup.Get(-787217738) + nazevSouboru);
                                 #endregion
                             }
-                            response.SerialNumber = jmenoSerioveho;
+                            response.StationId = jmenoSerioveho;
                             if (state.ReadData.error == null)
                             {
                                 // The loader-memory step runs only for a non-zero download
@@ -375,9 +375,9 @@ namespace App.ParamEditor
                     //--------------------
                     if (state.ReadData.error != null)
                     {
-                        response.ErrorMessage = state.ReadData.error.Message;
+                        response.Error = state.ReadData.error.Message;
                     }
-                    response.CommandName = command.ToString();
+                    response.Command = command.ToString();
                 }
             }
             catch (Exception eException)
@@ -385,7 +385,7 @@ namespace App.ParamEditor
                 // Resets the cursor, because an exception in the archive case skips the reset at
                 // the end of that case.
                 Application.Current.Dispatcher.Invoke(new Action(CursorReset.Instance.ResetCursor));
-                response.ErrorMessage = eException.Message;
+                response.Error = eException.Message;
                 Console.WriteLine(eException.Message);
             }
             finally
@@ -401,14 +401,14 @@ namespace App.ParamEditor
                 //
                 if (((ElgasIIDriver)ed).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj != null)
                 {
-                    response.SerialNumber = ((ElgasIIDriver)ed).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
-                    if (response.SerialNumber == string.Empty || (response.SerialNumber == StringLookup.Get(-787194218) && ((ElgasIIDriver)ed).requestFactory.elgasIIDevice.ConstParam != null)) response.SerialNumber = ((ElgasIIDriver)ed).requestFactory.elgasIIDevice.ConstParam.VyrobniCisloPristrojeText;
-                    nazevSouboru = BuildFilePath(response.SerialNumber);
+                    response.StationId = ((ElgasIIDriver)ed).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
+                    if (response.StationId == string.Empty || (response.StationId == StringLookup.Get(-787194218) && ((ElgasIIDriver)ed).requestFactory.elgasIIDevice.ConstParam != null)) response.StationId = ((ElgasIIDriver)ed).requestFactory.elgasIIDevice.ConstParam.VyrobniCisloPristrojeText;
+                    nazevSouboru = BuildFilePath(response.StationId);
                 }
-                if (response.ErrorMessage != string.Empty) Log(response.ErrorMessage, response.SerialNumber); // Logovací okno
+                if (response.Error != string.Empty) Log(response.Error, response.StationId); // Logovací okno
                 //
                 Controller.DisconnectChannel(cc);
-                Log(CommonCore.Properties.Resources.sKomunikaceDokoncena, response.SerialNumber);
+                Log(CommonCore.Properties.Resources.sKomunikaceDokoncena, response.StationId);
                 Application.Current.Dispatcher.Invoke(new Action(state.MarkReady));
                 if (jehodnota)
                 {
