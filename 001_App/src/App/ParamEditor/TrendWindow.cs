@@ -116,10 +116,10 @@ namespace App.ParamEditor
             axisYTitle.Content = CommonCore.Properties.Resources.sHodnoty;
 			axisYTitle.FontSize = 22;
             axisY.Title = axisYTitle;
-            ChartUtil.ApplyDiagramStyle(chart, diagram);
-            ChartUtil.ApplyLegendStyle(chart);
-            ChartUtil.SetChartTitle(chart, CommonCore.Properties.Resources.sOkamH);
-            ChartUtil.ApplyAxisStyle((chart.Diagram as XYDiagram2D).ActualAxisY);
+            ChartHelpers.EnableNavigation(chart, diagram);
+            ChartHelpers.ConfigureLegend(chart);
+            ChartHelpers.AddChartTitle(chart, CommonCore.Properties.Resources.sOkamH);
+            ChartHelpers.ShowAxisZeroLevel((chart.Diagram as XYDiagram2D).ActualAxisY);
             ThemeManager.SetThemeName(chartHost, StringLookup.Get(-787202178));
             chartHost.Content = chart;
             SyncSelectedRow();
@@ -663,7 +663,7 @@ namespace App.ParamEditor
         {
             if (sender == showSeriesCheck)
             {
-                ChartUtil.ToggleSeriesLabels(chart, showSeriesCheck);
+                ChartHelpers.SetLegendVisibility(chart, showSeriesCheck);
             }
         }
 

@@ -46,8 +46,8 @@ namespace App.ParamEditor
     /// </summary>
     internal void ConfirmSelection()
     {
-      Result.Start = StartDateInput.GetValue();
-      Result.End = EndDateInput.GetValue();
+      Result.Start = StartDateInput.GetDateTime();
+      Result.End = EndDateInput.GetDateTime();
 
       DialogResult = true;
       Close();
