@@ -4,7 +4,7 @@ using System.Windows.Input;
 
 namespace App.ParamEditor
 {
-    // Members that MainApplication and the shell's Connect (MainWindow.g.cs) call and that no
+    // Members that MainApplication and the shell's view (MainWindow.xaml) call and that no
     // piece of the window declares.
     public sealed partial class MainWindow : Window
     {
