@@ -6,11 +6,14 @@ namespace App.ParamEditor
 {
     /// <summary>
     /// A date and time typed as text in the program's short date format (the one FormatShortDate
-    /// writes). Written from its callers (DateRangeWindow, ConfirmWindow, TimerControl); the
-    /// calculator program's control of this kind is App.Configuration.DateTimeInput.
+    /// writes). Written from its callers (DateRangeWindow, ConfirmWindow, TimerControl and the
+    /// editor, which subscribes to its text changes); the calculator program's control of this
+    /// kind is App.Configuration.DateTimeInput.
     /// </summary>
     public sealed partial class DateTimeInput : UserControl
     {
+        private event TextChangedEventHandler textChangedHandlers;
+
         public DateTimeInput()
         {
             InitializeComponent();
@@ -34,9 +37,22 @@ namespace App.ParamEditor
             return parsed;
         }
 
+        internal void AddTextChanged(TextChangedEventHandler handler)
+        {
+            textChangedHandlers += handler;
+        }
+
+        internal void RemoveTextChanged(TextChangedEventHandler handler)
+        {
+            textChangedHandlers -= handler;
+        }
+
         private void OnDateTextChanged(object sender, TextChangedEventArgs e)
         {
             GetDateTime();
+            TextChangedEventHandler handlers = textChangedHandlers;
+            if (handlers != null)
+                handlers(this, e);
         }
     }
 }

@@ -3020,7 +3020,7 @@ namespace App.ParamEditor {
             this.dateTimePanel = ((System.Windows.Controls.StackPanel)(q));
             return;
             case 820:
-            this.dateTimeEditor = ((dje_qTLM9VWEGL2SXMYPX42MZEMTBG9E3SEMT3CVXH2HKCQQ4A65XTSUA_ejd)(q));
+            this.dateTimeEditor = ((DateTimeInput)(q));
             return;
             case 821:
             this.DateTimeTextBox1 = ((System.Windows.Controls.TextBox)(q));

@@ -23,7 +23,7 @@ namespace App.ParamEditor
             ValuePanel.Visibility = Visibility.Collapsed;
             ImpulsePanel.Visibility = Visibility.Collapsed;
             FourthPanel.Visibility = Visibility.Collapsed;
-            RangePanel.Visibility = Visibility.Collapsed;
+            rangePanel.Visibility = Visibility.Collapsed;
             DirectionPanel.Visibility = Visibility.Collapsed;
             ScalePanel.Visibility = Visibility.Collapsed;
             DecimalsPanel.Visibility = Visibility.Collapsed;
@@ -31,7 +31,7 @@ namespace App.ParamEditor
             MaximumPanel.Visibility = Visibility.Collapsed;
             DecimalsPanel.Visibility = Visibility.Collapsed;
             HysteresisPanel.Visibility = Visibility.Collapsed;
-            CorrectionPanel.Visibility = Visibility.Collapsed;
+            correctionPanel.Visibility = Visibility.Collapsed;
             unitPanel.Visibility = Visibility.Collapsed;
             unitValuePanel.Visibility = Visibility.Collapsed;
             sensorPanel.Visibility = Visibility.Collapsed;
@@ -55,7 +55,7 @@ namespace App.ParamEditor
             OutputHeaderPanel.Visibility = Visibility.Collapsed;
             OutputTypePanel.Visibility = Visibility.Collapsed;
             ModePanel2.Visibility = Visibility.Collapsed;
-            PrimaryPanel.Visibility = Visibility.Collapsed;
+            primaryPanel.Visibility = Visibility.Collapsed;
             SecondaryPanel.Visibility = Visibility.Collapsed;
             OutputValuePanel.Visibility = Visibility.Collapsed;
             outputPanel.Visibility = Visibility.Collapsed;
@@ -68,13 +68,13 @@ namespace App.ParamEditor
             FabricLinkPanel.Visibility = Visibility.Collapsed;
             HeaderPanel.Visibility = Visibility.Collapsed;
             NoSelectionLabel.Visibility = Visibility.Collapsed;
-            ErrorPanel.Visibility = Visibility.Collapsed;
-            InfoPanel.Visibility = Visibility.Collapsed;
+            errorPanel.Visibility = Visibility.Collapsed;
+            infoPanel.Visibility = Visibility.Collapsed;
             ThirdPanel.Visibility = Visibility.Collapsed;
             ConversionPanel.Visibility = Visibility.Collapsed;
             QualityPanel.Visibility = Visibility.Collapsed;
             QualityHeaderPanel.Visibility = Visibility.Collapsed;
-            ThresholdPanel.Visibility = Visibility.Collapsed;
+            thresholdPanel.Visibility = Visibility.Collapsed;
             DelayPanel.Visibility = Visibility.Collapsed;
             DelayValuePanel.Visibility = Visibility.Collapsed;
             TotalPanel.Visibility = Visibility.Collapsed;
@@ -170,7 +170,7 @@ namespace App.ParamEditor
             this.SecondPanel.Visibility = Visibility.Visible;
             this.ValuePanel.Visibility = Visibility.Visible;
             this.ImpulsePanel.Visibility = Visibility.Visible;
-            this.RangePanel.Visibility = Visibility.Visible;
+            this.rangePanel.Visibility = Visibility.Visible;
             this.DirectionPanel.Visibility = Visibility.Visible;
             this.ScalePanel.Visibility = Visibility.Visible;
             this.DecimalsPanel.Visibility = Visibility.Visible;
@@ -376,7 +376,7 @@ namespace App.ParamEditor
             this.OutputHeaderPanel.Visibility = Visibility.Visible;
             this.OutputTypePanel.Visibility = Visibility.Visible;
             this.ModePanel2.Visibility = Visibility.Visible;
-            this.PrimaryPanel.Visibility = Visibility.Visible;
+            this.primaryPanel.Visibility = Visibility.Visible;
             this.SecondaryPanel.Visibility = Visibility.Visible;
             this.OutputValuePanel.Visibility = Visibility.Visible;
             this.outputPanel.Visibility = Visibility.Visible;

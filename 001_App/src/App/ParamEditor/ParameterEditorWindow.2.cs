@@ -312,9 +312,9 @@ namespace App.ParamEditor
 		// 
 		private void LoadDlmsServerSettings(DLMSSERVERDATA data)
 		{
-			// hpi is called with OnScheduledTimeChanged before any control is filled, and hph with
+			// RemoveTextChanged is called with OnScheduledTimeChanged before any control is filled, and AddTextChanged with
 			// the same handler after the last one. Keep every assignment between these two calls.
-			dateTimeEditor.hpi(OnScheduledTimeChanged);
+			dateTimeEditor.RemoveTextChanged(OnScheduledTimeChanged);
 			MappingLabel.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sMapaVolani);
 			ContactLabel.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sMapaVolani);
 			LoadObject(data);
@@ -382,12 +382,12 @@ namespace App.ParamEditor
 				ScheduleBox.IsEnabled = false;
 			}
 			DateTime dateTime = data.IM_assocLockSetup.scheduled_time.GetDateTime();
-			dateTimeEditor.hpf.Text = hostWindow.iiu(dateTime);
+			dateTimeEditor.DateText.Text = hostWindow.FormatShortDate(dateTime);
 			PresetDurationTextBox.Text = data.IM_assocLockSetup.preset_duration_s.ToString();
 			OrphanedThresholdTextBox.Text = data.orphanedThreshold.ToString();
 			HighThresholdTextBox.Text = data.frameCounterThresholds.high_threshold.ToString();
 			LowThresholdTextBox.Text = data.frameCounterThresholds.low_threshold.ToString();
-			dateTimeEditor.hph(OnScheduledTimeChanged);
+			dateTimeEditor.AddTextChanged(OnScheduledTimeChanged);
 		}
 
 		// 

@@ -179,9 +179,9 @@ namespace App.ParamEditor
 
                    // Modem text fields are stored even when empty, so clearing a box clears the
                    // setting.
-                   if (k == pinTextBox)
+                   if (k == PinTextBox)
                    {
-                       ((MODEMDATA)SelectedObject).PIN = pinTextBox.Text;
+                       ((MODEMDATA)SelectedObject).PIN = PinTextBox.Text;
                    }
 
                    if (k == IdTextBox)
@@ -344,9 +344,9 @@ namespace App.ParamEditor
                        UpdateCompositionSummary();
                    }
 
-                   if (k == nitrogenTextBox && hostWindow.ValidateTextBox(nitrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == NitrogenTextBox && hostWindow.ValidateTextBox(NitrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.N2_H2 = (float)hostWindow.ValidateTextBox(nitrogenTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.N2_H2 = (float)hostWindow.ValidateTextBox(NitrogenTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
@@ -368,9 +368,9 @@ namespace App.ParamEditor
                        UpdateCompositionSummary();
                    }
 
-                   if (k == waterTextBox && hostWindow.ValidateTextBox(waterTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == WaterTextBox && hostWindow.ValidateTextBox(WaterTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.H2O = (float)hostWindow.ValidateTextBox(waterTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.H2O = (float)hostWindow.ValidateTextBox(WaterTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
@@ -380,9 +380,9 @@ namespace App.ParamEditor
                        UpdateCompositionSummary();
                    }
 
-                   if (k == hydrogenTextBox && hostWindow.ValidateTextBox(hydrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == HydrogenTextBox && hostWindow.ValidateTextBox(HydrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.H2 = (float)hostWindow.ValidateTextBox(hydrogenTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.H2 = (float)hostWindow.ValidateTextBox(HydrogenTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
@@ -392,9 +392,9 @@ namespace App.ParamEditor
                        UpdateCompositionSummary();
                    }
 
-                   if (k == oxygenTextBox && hostWindow.ValidateTextBox(oxygenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == OxygenTextBox && hostWindow.ValidateTextBox(OxygenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.O2 = (float)hostWindow.ValidateTextBox(oxygenTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.O2 = (float)hostWindow.ValidateTextBox(OxygenTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 

@@ -196,7 +196,7 @@ namespace App.ParamEditor {
         internal void RefreshUnitLabels() {
             this.DifferentialPressureLabel.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypTlakDefaultJednotka) + StringLookup.Get(-787202739);
             HeightLabel.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypVyskaDefaultJednotka) + StringLookup.Get(-787202739);
-            CalorificLabel.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypSpalneTeploDefaultJednotka) + StringLookup.Get(-787202739);
+            calorificLabel.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypSpalneTeploDefaultJednotka) + StringLookup.Get(-787202739);
         }
         internal string GetEncoderDescription(CITACDATA counter) {
             string description;

@@ -748,7 +748,7 @@ namespace App.ParamEditor
         internal System.Windows.Controls.TextBox MappingExtraTextBox;
         internal System.Windows.Controls.CheckBox MappingExtraCheck3;
         internal System.Windows.Controls.StackPanel dateTimePanel;
-        internal dje_qTLM9VWEGL2SXMYPX42MZEMTBG9E3SEMT3CVXH2HKCQQ4A65XTSUA_ejd dateTimeEditor;
+        internal DateTimeInput dateTimeEditor;
         internal System.Windows.Controls.TextBox DateTimeTextBox1;
         internal System.Windows.Controls.TextBox DateTimeTextBox2;
         internal System.Windows.Controls.TextBox DateTimeTextBox3;
