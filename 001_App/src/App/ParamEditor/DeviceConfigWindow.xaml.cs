@@ -61,7 +61,7 @@ namespace App.ParamEditor
 			public CITACDATA CitacSecond;
 		}
 
-		private async void OnListButtonClick(object sender, RoutedEventArgs e)
+		private async void OnRefreshClick(object sender, RoutedEventArgs e)
 		{
 			if (sender == MoveFirstButton)
 			{

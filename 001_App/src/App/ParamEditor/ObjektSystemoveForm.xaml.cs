@@ -219,7 +219,7 @@ namespace App.ParamEditor {
             }
         }
 
-        private async void OnStatusBorderClick(object sender, MouseButtonEventArgs e)
+        private async void HandleBorderClick(object sender, MouseButtonEventArgs e)
         {
             bool isRefreshClick = sender == this.refreshBorder;
             if (isRefreshClick)
