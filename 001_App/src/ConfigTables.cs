@@ -775,4 +775,12 @@ public static partial class ConfigTables
         public string DevicesSubPath;
         public string ActiveGroup;
     }
+
+    /// <summary>
+    /// Which of a board's two inputs a lookup asks for.
+    /// </summary>
+    public enum InputRef
+    {
+        First, Second
+    }
 }

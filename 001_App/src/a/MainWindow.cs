@@ -133,7 +133,7 @@ namespace a
         public bool flag1 = false;
         public bool flag2 = false;
 
-        public dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd childWindow01 = null;
+        public App.Resources.DetailPage childWindow01 = null;
         public dje_qAZFKFP4UQPHVU6UHNWPJJZHBT3W6UH7DHP6CT777NNB232QZEC9Q_ejd childWindow02 = null;
         public dje_qHETZNAM43QNA2JJDJRLLCPUX7EWT5C4G77BKFA2GPDLFV92Q463A_ejd childWindow03 = null;
         public dje_qMLDW9GCXFM7GNWFKVN9TA6AJQU5MFSRQ8DSCBUHW2E4LX8HBNDXQ_ejd childWindow04 = null;

@@ -1,12 +1,13 @@
+using a;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
-namespace a
+namespace App.Resources
 {
-    public sealed partial class dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class DetailPage : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
     {
         /// <summary>
         /// Rebuilds the edit panels for the selected tree node and loads its values. The switch

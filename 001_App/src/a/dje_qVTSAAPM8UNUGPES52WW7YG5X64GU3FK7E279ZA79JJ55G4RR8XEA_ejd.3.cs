@@ -1,5 +1,6 @@
-namespace a {
-    public sealed partial class dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+using a;
+namespace App.Resources {
+    public sealed partial class DetailPage : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
         [System.Diagnostics.DebuggerNonUserCode]
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         [System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
@@ -9,7 +10,7 @@ namespace a {
                 iln = true;
                 break;
             case 1:
-                hee = (dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd)target;
+                hee = (DetailPage)target;
                 hee.KeyDown += new System.Windows.Input.KeyEventHandler(ipu);
                 break;
             case 2:

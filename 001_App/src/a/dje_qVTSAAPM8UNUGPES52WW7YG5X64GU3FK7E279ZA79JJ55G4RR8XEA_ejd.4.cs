@@ -1,3 +1,4 @@
+using a;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
@@ -9,9 +10,9 @@ using System.Windows.Markup;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 
-namespace a
+namespace App.Resources
 {
-	public sealed partial class dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd : Window, IComponentConnector, IStyleConnector
+	public sealed partial class DetailPage : Window, IComponentConnector, IStyleConnector
 	{
 		[DebuggerNonUserCode]
 		[EditorBrowsable(EditorBrowsableState.Never)]

@@ -1,3 +1,4 @@
+using a;
 /*
  * Handles clicks from the tree's context-menu items in one async handler that tells commands apart
  * by comparing the sender with named menu-item fields. The delete item asks for confirmation and
@@ -7,7 +8,7 @@
  * new TreeStructure or add to the existing one, and the rest go through ipk or ilu. Every add path
  * ends by passing the new node's data to iwl, or by calling isc when nothing was created.
  */
-namespace a
+namespace App.Resources
 {
     using System;
     using System.Windows;
@@ -15,7 +16,7 @@ namespace a
     using System.Windows.Markup;
     using static Telves.Comms.Core.DataFabric.PARAM;
 
-    public sealed partial class dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd : Window, IComponentConnector, IStyleConnector
+    public sealed partial class DetailPage : Window, IComponentConnector, IStyleConnector
     {
         /// <summary>
         /// The method is async void, so it hands control back to WPF at its only await (the TYP

@@ -1,9 +1,10 @@
+using a;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace a
+namespace App.Resources
 {
-    public sealed partial class dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd : Window
+    public sealed partial class DetailPage : Window
     {
         #region Event handlers
         /// <summary>

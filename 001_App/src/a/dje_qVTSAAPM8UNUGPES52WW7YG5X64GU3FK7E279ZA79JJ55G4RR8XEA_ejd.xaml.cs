@@ -1,3 +1,4 @@
+using a;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,9 +8,9 @@ using System.Windows.Controls.Primitives;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
-namespace a
+namespace App.Resources
 {
-    public sealed partial class dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd : Window
+    public sealed partial class DetailPage : Window
     {
         /// <summary>
         /// Shared click handler for the section toggle buttons. It collapses every section panel,

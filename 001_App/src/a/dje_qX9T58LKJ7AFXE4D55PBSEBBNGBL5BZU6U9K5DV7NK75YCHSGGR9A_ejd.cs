@@ -321,7 +321,7 @@ namespace a
                     this.jjh = (PARAM.TreeStructure)structReadData.dataObject;
                     // jjh is assigned and jse is awaited before the registers view is constructed.
                     await this.jse(true, structReadData.dataKonst);
-                    this.jjw = new dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd(this, structReadData.memoryStream);
+                    this.jjw = new App.Resources.DetailPage(this, structReadData.memoryStream);
                     this.jrs(this.jjw, this.jko);
                     if (openInWindow || this.jjv)
                     {
@@ -347,7 +347,7 @@ namespace a
                     // shown.
                     if (this.jmf)
                     {
-                        this.jjw = new dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd(this, this.jmg);
+                        this.jjw = new App.Resources.DetailPage(this, this.jmg);
                         // The view is handed to jsk only when jlc is true and the new view's hdf
                         // is false. Otherwise it is created but not placed.
                         if (this.jlc && !this.jjw.hdf)
@@ -365,7 +365,7 @@ namespace a
                         if (openFileDialog.ShowDialog() == true)
                         {
                             this.jsh(this.jsi(fn.Registers));
-                            this.jjw = new dje_qVTSAAPM8UNUGPES52WW7YG5X64GU3FK7E279ZA79JJ55G4RR8XEA_ejd(this, openFileDialog.FileName);
+                            this.jjw = new App.Resources.DetailPage(this, openFileDialog.FileName);
                             if (this.jlc && !this.jjw.hdf)
                             {
                                 this.jsk(fn.Registers, this.jjw);
