@@ -2,9 +2,13 @@ using System;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows;
+using System.Windows.Media.Animation;
+using DevExpress.Xpf.Charts;
+using DevExpress.Xpf.Printing;
 using Telves.Comms.Core.Communication;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
@@ -155,6 +159,70 @@ namespace App.Resources
                 row.SetField<string>(ResourceLookup.GetString(1752818820), text);
             }
             return true;
+        }
+
+        // After a break or a refused command: the connection page's lists are enabled again and
+        // the window leaves its busy state, both on the UI thread.
+        internal void ReloadAll()
+        {
+            if (ConnectionWindowInstance != null)
+            {
+                Application.Current.Dispatcher.Invoke(new Action(EnableSectionsAfterLoad));
+                Application.Current.Dispatcher.Invoke(new Action(ShowReadyState));
+            }
+        }
+
+        // The saved file is named in the status line after the message.
+        internal void ShowLogEntry(string message, string fileName)
+        {
+            ShowStatusMessage(string.Concat(message, " ", fileName));
+        }
+
+        // The data folder without its trailing separator; callers append their own parts.
+        internal string GetDataFolder()
+        {
+            return DataFolder.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+        }
+
+        // Space to '~' only, as IsPrintableAscii accepts for text.
+        internal bool HasOnlyPrintableBytes(byte[] bytes)
+        {
+            return bytes.All(b => b >= (byte)' ' && b <= (byte)'~');
+        }
+
+        // Fades the element in and out: for ever, or the given number of times; off removes the
+        // running animation.
+        internal void StartOpacityAnimation(UIElement element, bool on, bool forever, double count)
+        {
+            if (on)
+            {
+                DoubleAnimation animation = new DoubleAnimation(0.0, 1.0, new Duration(TimeSpan.FromSeconds(1.5)));
+                if (forever)
+                    animation.RepeatBehavior = RepeatBehavior.Forever;
+                else
+                    animation.RepeatBehavior = new RepeatBehavior(count);
+                animation.AutoReverse = true;
+                element.BeginAnimation(UIElement.OpacityProperty, animation);
+            }
+            else
+            {
+                element.BeginAnimation(UIElement.OpacityProperty, null);
+            }
+        }
+
+        // The chart on one landscape A4 page, stretched, written as a PDF.
+        internal void PrintChartToPdf(string fileName, ChartControl chart)
+        {
+            PrintableControlLink link = new PrintableControlLink(chart);
+            link.Landscape = true;
+            link.Margins = new System.Drawing.Printing.Margins(10, 10, 10, 10);
+            link.PaperKind = System.Drawing.Printing.PaperKind.A4;
+            chart.PrintOptions = new ChartPrintOptions
+            {
+                SizeMode = PrintSizeMode.Stretch
+            };
+            link.ExportToPdf(fileName);
+            NotifyFileSaved(fileName, CommonCore.Properties.Resources.sPrikazProveden);
         }
     }
 }
