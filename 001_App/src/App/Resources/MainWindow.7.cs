@@ -224,5 +224,42 @@ namespace App.Resources
             link.ExportToPdf(fileName);
             NotifyFileSaved(fileName, CommonCore.Properties.Resources.sPrikazProveden);
         }
+
+        // The serial ports present now, in the order the system gives them.
+        internal void FillPortList(System.Windows.Controls.ComboBox comboBox)
+        {
+            comboBox.ItemsSource = null;
+            comboBox.ItemsSource = new System.Collections.Generic.List<string>(System.IO.Ports.SerialPort.GetPortNames());
+        }
+
+        // A copy of the program's speed list, so the shared list is not changed; the first is
+        // selected.
+        internal void FillSpeedList(System.Windows.Controls.ComboBox comboBox)
+        {
+            comboBox.ItemsSource = new System.Collections.Generic.List<string>(CommonCore.CommonParam.SeznamRychlostiProgram);
+            comboBox.SelectedIndex = 0;
+        }
+
+        // The protocols named for the device's OEM version; the first is selected.
+        internal void FillVersionList(System.Windows.Controls.ComboBox comboBox)
+        {
+            comboBox.ItemsSource = CommonCore.CommonParam.SeznamProtokoluProgram_RenamePelmelio(DeviceVersion);
+            comboBox.SelectedIndex = 0;
+        }
+
+        // The key store's password, kept also for the certificates made with it.
+        internal void SetPassword(string password)
+        {
+            KeyManager.ClassKeyManager.PGPSetPassword(password);
+            IsPasswordSet = true;
+            Password = password;
+        }
+
+        internal void ClearPassword()
+        {
+            KeyManager.ClassKeyManager.PGPSetPassword(string.Empty);
+            IsPasswordSet = false;
+            Password = string.Empty;
+        }
     }
 }
