@@ -195,11 +195,11 @@ namespace App.Resources
 
 		private void EnableSectionsAfterLoad()
 		{
-			ConnectionWindowInstance.dwv.IsEnabled = true;
-			ConnectionWindowInstance.dxg.IsEnabled = true;
-			ConnectionWindowInstance.dxl.IsEnabled = true;
-			ConnectionWindowInstance.dxy.IsEnabled = true;
-			((TimerControl)ConnectionWindowInstance.dxk.Content).Reset(false);
+			ConnectionWindowInstance.ParameterGrid.IsEnabled = true;
+			ConnectionWindowInstance.RightPanel.IsEnabled = true;
+			ConnectionWindowInstance.OptionsBorder.IsEnabled = true;
+			ConnectionWindowInstance.ActionGrid.IsEnabled = true;
+			((TimerControl)ConnectionWindowInstance.OptionsHost.Content).Reset(false);
 		}
 
 		internal void ShowBusyState()

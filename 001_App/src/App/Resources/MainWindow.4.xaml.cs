@@ -56,10 +56,10 @@ namespace App.Resources
             {
                 leftPanel.IsEnabled = true;
                 MainGrid.IsEnabled = true;
-                ConnectionWindowInstance.dwv.IsEnabled = false;
-                ConnectionWindowInstance.dxg.IsEnabled = false;
-                ConnectionWindowInstance.dxl.IsEnabled = false;
-                ConnectionWindowInstance.dxy.IsEnabled = false;
+                ConnectionWindowInstance.ParameterGrid.IsEnabled = false;
+                ConnectionWindowInstance.RightPanel.IsEnabled = false;
+                ConnectionWindowInstance.OptionsBorder.IsEnabled = false;
+                ConnectionWindowInstance.ActionGrid.IsEnabled = false;
             }
             // When the download starts, the panels stay enabled but the connection
             // window's lists are locked while it runs.
