@@ -1,0 +1,61 @@
+using System.Windows;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.DataFabric.PARAM;
+
+namespace App.Resources
+{
+    /// <summary>
+    /// The device's parameter page. Its view (DetailPage.xaml) holds the controls that the Connect
+    /// of its hidden-name pieces (src/a) names; this piece holds what its callers here build it
+    /// from and read back.
+    /// </summary>
+    public sealed partial class DetailPage : Window
+    {
+        private MainWindow mainWindow;
+
+        internal ContentDT content;
+
+        // The parameter tree the page shows.
+        internal TreeStructure has;
+
+        internal bool hbo;
+
+        internal bool hbh;
+
+        internal bool IsModified;
+
+        internal ConfigTables.SaveState saveState;
+
+        public DetailPage()
+        {
+            InitializeComponent();
+        }
+
+        public DetailPage(MainWindow window, ContentDT data)
+            : this()
+        {
+            mainWindow = window;
+            LoadContent(data);
+        }
+
+        // A data file chosen by the user.
+        public DetailPage(MainWindow window, string file)
+            : this(window, new ContentDT(file))
+        {
+        }
+
+        // A tree stored as its constants and parameter arrays.
+        public DetailPage(MainWindow window, byte[] constants, byte[] parameters)
+            : this()
+        {
+            mainWindow = window;
+            has = CreateTreeStructureFromArray(constants, parameters, false);
+        }
+
+        internal void LoadContent(ContentDT data)
+        {
+            content = data;
+            has = data.treeStructure;
+        }
+    }
+}
