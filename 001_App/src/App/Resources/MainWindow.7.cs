@@ -261,5 +261,30 @@ namespace App.Resources
             IsPasswordSet = false;
             Password = string.Empty;
         }
+
+        // No access level yet: the stored password is emptied and the level set to 999, so the
+        // next password request asks again.
+        internal void ResetScanSettings()
+        {
+            ScanSettingsInstance.code = string.Empty;
+            ScanSettingsInstance.flags = 999;
+        }
+
+        // A KL_SIZE nack carried as the read's data, or any error of the read, is thrown again
+        // after the window leaves its busy state; the error's stack trace is kept in ErrorLog.
+        internal void CheckReadResult(Telves.Comms.Core.Drivers.structReadData data)
+        {
+            if (data.dataObject is NackException && Telves.Comms.Core.Enums.In(((NackException)data.dataObject).Code, new Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION[] { Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.KL_SIZE }))
+            {
+                Application.Current.Dispatcher.Invoke(new Action(ShowReadyState));
+                throw (NackException)data.dataObject;
+            }
+            if (data.error != null)
+            {
+                ErrorLog = ErrorLog + data.error.StackTrace;
+                Application.Current.Dispatcher.Invoke(new Action(ShowReadyState));
+                throw data.error;
+            }
+        }
     }
 }
