@@ -365,9 +365,9 @@ namespace App.Resources
 			{
 				// dhy runs twice. Status changes only when duj is false and otherwise keeps its
 				// prior value.
-				if (!this.Owner.controller.dhy(this.Owner.SearchBox, default(ConfigTables.ColumnType)).duj)
+				if (!this.Owner.controller.ValidateInput(this.Owner.SearchBox, default(ConfigTables.ColumnType)).isSuccess)
 				{
-					this.Status = (int)this.Owner.controller.dhy(this.Owner.SearchBox, default(ConfigTables.ColumnType)).duk;
+					this.Status = (int)this.Owner.controller.ValidateInput(this.Owner.SearchBox, default(ConfigTables.ColumnType)).payload;
 				}
 			}
 		}

@@ -95,7 +95,7 @@ namespace App.Resources {
 					// The licence limit counts rows whose flag column equals 1; a factory key
 					// skips the limit. For example, 5 flagged rows with NumberOfUse 4 are refused
 					// and only logged.
-					if (HaspInfo.jeTovarniKlic || matchCount <= controller.cyq.NumberOfUse) {
+					if (HaspInfo.jeTovarniKlic || matchCount <= controller.currentLock.NumberOfUse) {
 						List<DeviceContext> elements = await LoadResultsAsync();
 						downloadResults = elements;
 
@@ -132,7 +132,7 @@ namespace App.Resources {
 					}
 				}
 			} catch (Exception exception) {
-				controller.div(exception, true);
+				controller.HandleCommunicationError(exception, true);
 			}
 		}
 
@@ -258,9 +258,9 @@ namespace App.Resources {
 			internal void ReadValue() {
 				// Value changes only when duj is false; otherwise it keeps its previous value.
 				if (!Owner.controller
-					.dhy(Owner.MinBox, default(ConfigTables.ColumnType)).duj)
+					.ValidateInput(Owner.MinBox, default(ConfigTables.ColumnType)).isSuccess)
 					Value = (int)Owner.controller
-						.dhy(Owner.MinBox, default(ConfigTables.ColumnType)).duk;
+						.ValidateInput(Owner.MinBox, default(ConfigTables.ColumnType)).payload;
 			}
 		}
 
