@@ -407,7 +407,7 @@ namespace App.Resources {
 
         private void OnActionButtonClick(object sender, RoutedEventArgs e) {
             if (sender == viewStreamButton) {
-                DataFileViewer viewer = new DataFileViewer(mainWindow);
+                frmCopyDevice viewer = new frmCopyDevice(mainWindow);
                 // The action buttons are enabled only after ShowDeviceDetails finishes, and they
                 // are disabled again by any serial text change.
                 viewer.FileData = connector.Devices[GetSelectedDeviceIndex()].contentDT.streamDtFile;
@@ -551,7 +551,7 @@ namespace App.Resources {
         internal void ShowDeviceDetails(int index) {
             try {
                 logText = string.Empty;
-                DataFileViewer viewer = new DataFileViewer(mainWindow);
+                frmCopyDevice viewer = new frmCopyDevice(mainWindow);
                 viewer.FileData = connector.Devices[index].contentDT.streamDtFile;
                 // Every line is hidden first, so keys missing from this device leave no stale
                 // line. A line becomes visible only when its key has a non-null value.

@@ -169,9 +169,9 @@ namespace App.Resources
             System.Windows.Application.Current.Dispatcher.Invoke(delegate { this.EnabledCheck.Content = AppResources.LocalizedString1752772515(); });
             this.LogMessage(Strings.Message024() + ResourceLookup.jl(1752817651) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.dje_qYTH7TJF6Q5VYEU6ZU5NSKE2RJX_ejd.ToUpper(), string.Empty);
         }
-        internal dje_qKT5RLREL5AQ9WSVER9DRM8H7AC6E8SPYZ5HFUK94ZAWZD4Z8MCHP5VN8UL2V2DY77RV8FBGT3QAAQ_ejd GetConnectionInfo(uint stationNumber)
+        internal UserControl1 GetConnectionInfo(uint stationNumber)
         {
-            dje_qKT5RLREL5AQ9WSVER9DRM8H7AC6E8SPYZ5HFUK94ZAWZD4Z8MCHP5VN8UL2V2DY77RV8FBGT3QAAQ_ejd station = null;
+            UserControl1 station = null;
             System.Windows.Application.Current.Dispatcher.Invoke(delegate
             {
                 switch (stationNumber)

@@ -30,7 +30,7 @@ namespace App.Resources
       {
         DataTable dt = settings.QueryTable(dvr.stanice_CS, "PROTOCOLS");
 
-        ContentWindow dmg = new ContentWindow(controller);
+        frmCopyDevice dmg = new frmCopyDevice(controller);
         // The row is chosen by using Nastenka_ID as a row index, and its BITMAP column is decoded
         // from Base64. The dialog opens only if LoadContent accepts the stream.
         dmg.FileData = new MemoryStream(Convert.FromBase64String((string)dt.Rows[dvr.Nastenka_ID].ItemArray[dt.Columns.IndexOf("BITMAP")]));

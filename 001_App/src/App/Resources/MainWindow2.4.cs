@@ -190,7 +190,7 @@ namespace App.Resources
 
 			public uint StationNumber;
 
-			public dje_qKT5RLREL5AQ9WSVER9DRM8H7AC6E8SPYZ5HFUK94ZAWZD4Z8MCHP5VN8UL2V2DY77RV8FBGT3QAAQ_ejd FoundStation;
+			public UserControl1 FoundStation;
 
 			internal void FindStation()
 			{
@@ -198,10 +198,10 @@ namespace App.Resources
 				// FoundStation keeps its previous value when nothing matches.
 				for (int index = 0; index < this.Owner.MessagePanel.Children.Count; index++)
 				{
-					if (this.Owner.MessagePanel.Children[index] is dje_qKT5RLREL5AQ9WSVER9DRM8H7AC6E8SPYZ5HFUK94ZAWZD4Z8MCHP5VN8UL2V2DY77RV8FBGT3QAAQ_ejd
-						&& (this.Owner.MessagePanel.Children[index] as dje_qKT5RLREL5AQ9WSVER9DRM8H7AC6E8SPYZ5HFUK94ZAWZD4Z8MCHP5VN8UL2V2DY77RV8FBGT3QAAQ_ejd).stationVC == this.StationNumber.ToString())
+					if (this.Owner.MessagePanel.Children[index] is UserControl1
+						&& (this.Owner.MessagePanel.Children[index] as UserControl1).stationVC == this.StationNumber.ToString())
 					{
-						this.FoundStation = this.Owner.MessagePanel.Children[index] as dje_qKT5RLREL5AQ9WSVER9DRM8H7AC6E8SPYZ5HFUK94ZAWZD4Z8MCHP5VN8UL2V2DY77RV8FBGT3QAAQ_ejd;
+						this.FoundStation = this.Owner.MessagePanel.Children[index] as UserControl1;
 						break;
 					}
 				}
@@ -307,7 +307,7 @@ namespace App.Resources
 
 		private sealed class StationActionClosure
 		{
-			public dje_qKT5RLREL5AQ9WSVER9DRM8H7AC6E8SPYZ5HFUK94ZAWZD4Z8MCHP5VN8UL2V2DY77RV8FBGT3QAAQ_ejd Station;
+			public UserControl1 Station;
 
 			public MainWindow2.ConfigurationHolder Config;
 
@@ -509,7 +509,7 @@ namespace App.Resources
 
 		private sealed class ItemUpdater
 		{
-			public dje_qKT5RLREL5AQ9WSVER9DRM8H7AC6E8SPYZ5HFUK94ZAWZD4Z8MCHP5VN8UL2V2DY77RV8FBGT3QAAQ_ejd Station;
+			public UserControl1 Station;
 
 			public string Action;
 

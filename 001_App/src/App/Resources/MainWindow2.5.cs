@@ -164,7 +164,7 @@ namespace App.Resources {
 			public ConfigurationHolder Context;
 
 			internal void AddDeviceItem() {
-				StationControl stationControl = new StationControl(Context.progressHolder.window.controller);
+				UserControl1 stationControl = new UserControl1(Context.progressHolder.window.controller);
 
 				stationControl.stationVC = Device.InformaceZabezpeceniPristroj
 					.VyrobniCisloPristroje
@@ -265,7 +265,7 @@ namespace App.Resources {
 		}
 
 		private sealed partial class DeviceItemHolder {
-			public StationControl Item;
+			public UserControl1 Item;
 
 			public DeviceItemAdder Context;
 		}

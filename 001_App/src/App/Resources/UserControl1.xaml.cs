@@ -93,7 +93,7 @@ namespace App.Resources
             // shown.
             if (System.IO.File.Exists(stationPathDT))
             {
-                ShowLog log = new ShowLog(hostController, stationPathDT);
+                frmCopyDevice log = new frmCopyDevice(hostController, stationPathDT);
                 log.closeOnSave = true;
                 log.ShowDialog();
             }
@@ -102,6 +102,15 @@ namespace App.Resources
                 hostController.ShowStatusMessage("Žurnal trenutnih upisa ne postoji");
             }
 
+        }
+
+        // The names of the properties that the view binds to.
+        private static class PropertyNames
+        {
+            public const string Step = "stationStep";
+            public const string stepTotal = "stationStepTotal";
+            public const string FilePath = "stationPathDT";
+            public const string Action = "stationAction";
         }
     }
 }
