@@ -185,7 +185,7 @@ namespace App.Resources
                     // Entry 0 appears only with a factory key; entries 1 and up always appear.
                     if (HASP.HaspInfo.jeTovarniKlic && i == 0)
                     {
-                        KeyRecord item = new KeyRecord
+                        KeyItem item = new KeyItem
                         {
                             Klic = Strings.LocalizedText158 + " " + i.ToString(),
                             Mark = GetKeyTypeName(i, true),
@@ -197,7 +197,7 @@ namespace App.Resources
 
                     if (i > 0)
                     {
-                        KeyRecord item = new KeyRecord
+                        KeyItem item = new KeyItem
                         {
                             Klic = Strings.LocalizedText158 + " " + i.ToString(),
                             Mark = GetKeyTypeName(i, true),
@@ -216,7 +216,7 @@ namespace App.Resources
                 {
                     if (HASP.HaspInfo.jeTovarniKlic && i == 0)
                     {
-                        KeyRecord item = new KeyRecord
+                        KeyItem item = new KeyItem
                         {
 
                             Klic = Strings.LocalizedText77 + " " + i.ToString(),
@@ -230,7 +230,7 @@ namespace App.Resources
 
                     if (i > 0)
                     {
-                        KeyRecord item = new KeyRecord
+                        KeyItem item = new KeyItem
                         {
                             Klic = Strings.LocalizedText77 + " " + (800 + i).ToString(),
 
@@ -249,7 +249,7 @@ namespace App.Resources
             // text to an error.
             if (Heslo is null && Poznamka is null && dtLastCalibration != string.Empty)
             {
-                KeyRecord item = new KeyRecord
+                KeyItem item = new KeyItem
                 {
                     Klic = "NEPODARILO SE NAČÍST",
                     Mark = "NEPODARILO SE NAČÍST",
