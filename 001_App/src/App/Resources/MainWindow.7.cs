@@ -286,5 +286,22 @@ namespace App.Resources
                 throw data.error;
             }
         }
+
+        // The port-scan progress window, over this window until CloseReportWindow.
+        internal void ShowReportWindow()
+        {
+            CloseReportWindow();
+            ReportWindowInstance = new ReportWindow(this);
+            ReportWindowInstance.Show();
+        }
+
+        internal void CloseReportWindow()
+        {
+            if (ReportWindowInstance != null)
+            {
+                ReportWindowInstance.Close();
+                ReportWindowInstance = null;
+            }
+        }
     }
 }

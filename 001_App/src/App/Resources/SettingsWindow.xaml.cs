@@ -148,7 +148,7 @@ namespace App.Resources
         {
             if (SettingsTabs.SelectedItem == SecondTab)
             {
-                mainWindow.diagnosticsTab = new DiagnosticsWindow(mainWindow);
+                mainWindow.diagnosticsTab = new DiagnosticsPanel(mainWindow);
                 SecondTab.Content = mainWindow.diagnosticsTab.Content;
             }
 
