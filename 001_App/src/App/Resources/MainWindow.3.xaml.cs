@@ -488,11 +488,11 @@ namespace App.Resources
                 {
                     PARAM.MODBUSMAPADATA modbusMapData = new PARAM.MODBUSMAPADATA();
                     ModbusMapDialog readingPanel = new ModbusMapDialog(this, ref modbusMapData);
-                    // The map dialog opens only when LoadMap succeeds. Apply is disabled first, so
+                    // The map dialog opens only when LoadFromFile succeeds. OK is disabled first, so
                     // it is shown for viewing only.
-                    if (readingPanel.LoadMap(false))
+                    if (readingPanel.LoadFromFile(false))
                     {
-                        readingPanel.ApplyButton.IsEnabled = false;
+                        readingPanel.okButton.IsEnabled = false;
                         readingPanel.ShowDialog();
                     }
                 }

@@ -194,329 +194,58 @@ namespace App.Resources
             return true;
         }
         
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
+        // The window's handlers that its view (MainWindow2.xaml) wires.
+        private void OnLicenseWindowClosed(object sender, EventArgs e)
         {
-            if (isClosing)
+            // Once the window is closed, the controller's licenseWindow reference is
+            // cleared.
+            this.controller.licenseWindow = null;
+        }
+
+        private void OnLicenseWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            // Both checks run independently. When both hold, both status messages are
+            // shown and the close stays cancelled.
+            if (GetFlag())
             {
+                this.controller.ShowStatusMessage(AppResources.LocalizedString1752770461());
+                e.Cancel = true;
             }
-            else
+
+            // Content, when not null, must be a TimerControl, otherwise this cast
+            // throws while closing.
+            if (this.ContentHost.Content != null && ((TimerControl)this.ContentHost.Content).IsStarting)
             {
-                isClosing = true;
-                System.Uri resourceLocater = new System.Uri("/SetupSoftware;component/softwarewindow.xaml", System.UriKind.Relative);
-                System.Windows.Application.LoadComponent(this, resourceLocater);
+                this.controller.ShowStatusMessage(AppResources.LocalizedString1752771803());
+                e.Cancel = true;
             }
         }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            // Each id must match the order of the named elements in the XAML. Reassigning ids
-            // without regenerating would wire handlers to the wrong controls or throw on the
-            // casts.
-            switch (connectionId)
-            {
-                case 1:
-                    ((MainWindow2)(target)).Closed += new System.EventHandler((sender, e) =>
-                    {
-                        // Once the window is closed, the controller's licenseWindow reference is
-                        // cleared.
-                        this.controller.licenseWindow = null;
-                    });
-                    ((MainWindow2)(target)).Closing += new System.ComponentModel.CancelEventHandler((sender, e) =>
-                    {
-                        // Both checks run independently. When both hold, both status messages are
-                        // shown and the close stays cancelled.
-                        if (GetFlag())
-                        {
-                            this.controller.ShowStatusMessage(AppResources.LocalizedString1752770461());
-                            e.Cancel = true;
-                        }
 
-                        // Content, when not null, must be a TimerControl, otherwise this cast
-                        // throws while closing.
-                        if (this.ContentHost.Content != null && ((TimerControl)this.ContentHost.Content).IsStarting)
-                        {
-                            this.controller.ShowStatusMessage(AppResources.LocalizedString1752771803());
-                            e.Cancel = true;
-                        }
-                    });
-                    return;
-                    
-                case 2:
-                    ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OnPrintExecuted);
-                    return;
-                case 3:
-                    ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OnCloseExecuted);
-                    return;
-                case 4:
-                    this.RootGrid = ((System.Windows.Controls.Grid)(target));
-                    return;
-                case 5:
-                    this.ToolbarPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 6:
-                    this.ModeToggle = ((System.Windows.Controls.Primitives.ToggleButton)(target));
-                    this.ModeToggle.Click += new System.Windows.RoutedEventHandler(this.OnModeChanged);
-                    return;
-                case 7:
-                    this.HeaderText = ((System.Windows.Controls.TextBlock)(target));
-                    return;
-                case 8:
-                    this.SecondToggle = ((System.Windows.Controls.Primitives.ToggleButton)(target));
-                    this.SecondToggle.Click += new System.Windows.RoutedEventHandler(this.OnModeChanged);
-                    return;
-                case 9:
-                    this.PasswordToggle = ((System.Windows.Controls.Primitives.ToggleButton)(target));
-                    this.PasswordToggle.Click += new System.Windows.RoutedEventHandler(this.OnModeChanged);
-                    return;
-                case 10:
-                    this.FilterPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 11:
-                    this.SortPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 12:
-                    this.CommandBox = ((System.Windows.Controls.ComboBox)(target));
-                    this.CommandBox.PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.OnComboKeyDown);
-                    this.CommandBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnSourceSelectionChanged);
-                    return;
-                case 13:
-                    this.SecondCombo = ((System.Windows.Controls.ComboBox)(target));
-                    this.SecondCombo.PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.OnComboKeyDown);
-                    this.SecondCombo.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnSourceSelectionChanged);
-                    return;
-                case 14:
-                    this.FirstCheck = ((System.Windows.Controls.CheckBox)(target));
-                    return;
-                case 15:
-                    this.SecondCheck = ((System.Windows.Controls.CheckBox)(target));
-                    this.SecondCheck.Checked += new System.Windows.RoutedEventHandler(this.OnPasswordToggleClicked);
-                    this.SecondCheck.Unchecked += new System.Windows.RoutedEventHandler(this.OnPasswordToggleClicked);
-                    return;
-                case 16:
-                    this.OptionsPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 17:
-                    this.DetailsPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 18:
-                    this.DetailsLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 19:
-                    this.DetailCombo = ((System.Windows.Controls.ComboBox)(target));
-                    this.DetailCombo.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler((sender, e) =>
-                    {
-                        // Only the combo's own SelectionChanged updates the labels. Events
-                        // bubbling from elsewhere do not.
-                        if (sender == this.DetailCombo)
-                        {
-                            if (this.DetailCombo != null)
-                            {
-                                this.controller.SetModeLabels(this.DetailCombo.SelectedIndex, this.NameBox, this.ValueBox);
-                            }
-                        }
-                    });
-                    this.DetailCombo.PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.OnComboKeyDown);
-                    return;
-                case 20:
-                    this.EditPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 21:
-                    this.NameBox = ((System.Windows.Controls.TextBox)(target));
-                    return;
-                case 22:
-                    this.ValueBox = ((System.Windows.Controls.TextBox)(target));
-                    return;
-                case 23:
-                    this.MinBox = ((System.Windows.Controls.TextBox)(target));
-                    return;
-                case 24:
-                    this.MaxBox = ((System.Windows.Controls.TextBox)(target));
-                    return;
-                case 25:
-                    this.StatusLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 26:
-                    this.EnabledCheck = ((System.Windows.Controls.CheckBox)(target));
-                    this.EnabledCheck.Checked += new System.Windows.RoutedEventHandler(this.OnAutoUpdateChanged);
-                    this.EnabledCheck.Unchecked += new System.Windows.RoutedEventHandler(this.OnAutoUpdateChanged);
-                    return;
-                case 27:
-                    this.CounterLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 28:
-                    this.ResetButton = ((System.Windows.Controls.Button)(target));
-                    this.ResetButton.Click += new System.Windows.RoutedEventHandler(this.OnResetClick);
-                    return;
-                case 29:
-                    this.ContentBorder = ((System.Windows.Controls.Border)(target));
-                    return;
-                case 30:
-                    this.CommandLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 31:
-                    this.ActiveCheck = ((System.Windows.Controls.CheckBox)(target));
-                    this.ActiveCheck.Checked += new System.Windows.RoutedEventHandler(this.OnAutoUpdateChanged);
-                    this.ActiveCheck.Unchecked += new System.Windows.RoutedEventHandler(this.OnAutoUpdateChanged);
-                    return;
-                case 32:
-                    this.ActionPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 33:
-                    this.SearchBox = ((System.Windows.Controls.TextBox)(target));
-                    return;
-                case 34:
-                    this.RefreshButton = ((System.Windows.Controls.Button)(target));
-                    this.RefreshButton.Click += new System.Windows.RoutedEventHandler(this.OnRefreshClick);
-                    return;
-                case 35:
-                    this.ButtonPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 36:
-                    this.CloseButton = ((System.Windows.Controls.Button)(target));
-                    this.CloseButton.Click += new System.Windows.RoutedEventHandler(this.OnBrowseClicked);
-                    return;
-                case 37:
-                    this.FilePathLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 38:
-                    this.ContentHost = ((System.Windows.Controls.ContentControl)(target));
-                    return;
-                case 39:
-                    this.GridPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 40:
-                    this.RecordsGrid = ((System.Windows.Controls.DataGrid)(target));
-                    this.RecordsGrid.KeyDown += new System.Windows.Input.KeyEventHandler((sender, e) =>
-                    {
-                    });
-                    this.RecordsGrid.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnSelectionChanged);
-                    this.RecordsGrid.MouseDoubleClick += new System.Windows.Input.MouseButtonEventHandler(this.OnGridMouseDown);
-                    return;
-                case 41:
-                    this.SelectColumn = ((System.Windows.Controls.DataGridCheckBoxColumn)(target));
-                    return;
-                case 42:
-                    this.TextColumn1 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 43:
-                    this.TextColumn2 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 44:
-                    this.TextColumn3 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 45:
-                    this.TextColumn4 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 46:
-                    this.TextColumn5 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 47:
-                    this.TextColumn6 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 48:
-                    this.TextColumn7 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 49:
-                    this.TextColumn8 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 50:
-                    this.TextColumn9 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 51:
-                    this.TextColumn10 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 52:
-                    this.TextColumn11 = ((System.Windows.Controls.DataGridTextColumn)(target));
-                    return;
-                case 53:
-                    this.FooterPanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
-                case 54:
-                    this.FirstButton = ((System.Windows.Controls.Button)(target));
-                    this.FirstButton.Click += new System.Windows.RoutedEventHandler(this.OnNavigateClicked);
-                    return;
-                case 55:
-                    this.PreviousButton = ((System.Windows.Controls.Button)(target));
-                    this.PreviousButton.Click += new System.Windows.RoutedEventHandler(this.OnNavigateClicked);
-                    return;
-                case 56:
-                    this.NextButton = ((System.Windows.Controls.Button)(target));
-                    this.NextButton.Click += new System.Windows.RoutedEventHandler(this.OnNavigateClicked);
-                    return;
-                case 57:
-                    this.LastButton = ((System.Windows.Controls.Button)(target));
-                    this.LastButton.Click += new System.Windows.RoutedEventHandler(this.OnNavigateClicked);
-                    return;
-                case 58:
-                    this.DeleteButton = ((System.Windows.Controls.Button)(target));
-                    this.DeleteButton.Click += new System.Windows.RoutedEventHandler(this.OnNavigateClicked);
-                    return;
-                case 59:
-                    this.AddButton = ((System.Windows.Controls.Button)(target));
-                    this.AddButton.Click += new System.Windows.RoutedEventHandler(this.OnNavigateClicked);
-                    return;
-                case 60:
-                    this.NavButton1 = ((System.Windows.Controls.Button)(target));
-                    this.NavButton1.Click += new System.Windows.RoutedEventHandler(this.OnExecuteClick);
-                    return;
-                case 61:
-                    this.NavButton2 = ((System.Windows.Controls.Button)(target));
-                    this.NavButton2.Click += new System.Windows.RoutedEventHandler(this.OnExecuteClick);
-                    return;
-                case 62:
-                    this.NavButton3 = ((System.Windows.Controls.Button)(target));
-                    this.NavButton3.Click += new System.Windows.RoutedEventHandler(this.OnExecuteClick);
-                    return;
-                case 63:
-                    this.StartButton = ((System.Windows.Controls.Button)(target));
-                    this.StartButton.Click += new System.Windows.RoutedEventHandler(this.StopAllSessions);
-                    return;
-                case 64:
-                    this.StopButton = ((System.Windows.Controls.Button)(target));
-                    this.StopButton.Click += new System.Windows.RoutedEventHandler(this.OnLoadDataClick);
-                    return;
-                case 65:
-                    this.ExportDataButton = ((System.Windows.Controls.Button)(target));
-                    this.ExportDataButton.Click += new System.Windows.RoutedEventHandler((sender, e) =>
-                    {
-                        DataTable table = new DataTable();
-                        // ItemsSource must be a DataView or the cast throws. DataView.Table is the
-                        // whole underlying table, so rows hidden by the view's filter are exported
-                        // too.
-                        table = ((DataView)this.RecordsGrid.ItemsSource).Table;
-                        this.controller.SaveTableToFile(string.Empty, table, string.Empty + this.controller.FormatTimestamp(DateTime.Now));
-                    });
-                    return;
-                case 66:
-                    this.ClearButton = ((System.Windows.Controls.Button)(target));
-                    this.ClearButton.Click += new System.Windows.RoutedEventHandler(this.OnLoadFilesRequested);
-                    return;
-                case 67:
-                    this.LogGrid = ((System.Windows.Controls.Grid)(target));
-                    return;
-                case 68:
-                    this.FileList = ((System.Windows.Controls.ListView)(target));
-                    return;
-                case 69:
-                    this.ChartGrid = ((System.Windows.Controls.Grid)(target));
-                    return;
-                case 70:
-                    this.err = ((System.Windows.Controls.TextBox)(target));
-                    return;
-                case 71:
-                    this.ListGrid = ((System.Windows.Controls.Grid)(target));
-                    return;
-                case 72:
-                    this.MessagePanel = ((System.Windows.Controls.StackPanel)(target));
-                    return;
+        private void OnDetailComboSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Only the combo's own SelectionChanged updates the labels. Events
+            // bubbling from elsewhere do not.
+            if (sender == this.DetailCombo)
+            {
+                if (this.DetailCombo != null)
+                {
+                    this.controller.SetModeLabels(this.DetailCombo.SelectedIndex, this.NameBox, this.ValueBox);
+                }
             }
-            // Every case returns, so this runs only for an id not listed above.
-            this.isClosing = true;
+        }
+
+        private void OnRecordsGridKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+        }
+
+        private void OnExportDataButtonClick(object sender, RoutedEventArgs e)
+        {
+            DataTable table = new DataTable();
+            // ItemsSource must be a DataView or the cast throws. DataView.Table is the
+            // whole underlying table, so rows hidden by the view's filter are exported
+            // too.
+            table = ((DataView)this.RecordsGrid.ItemsSource).Table;
+            this.controller.SaveTableToFile(string.Empty, table, string.Empty + this.controller.FormatTimestamp(DateTime.Now));
         }
 
         private void SetDefaultStatus()

@@ -61,77 +61,7 @@ namespace App.Resources
         private bool cancelRequested;
         private string archiveFolder;
 
-        internal Grid RootGrid;
-        internal StackPanel ToolbarPanel;
-        internal ToggleButton ModeToggle;
-        internal TextBlock HeaderText;
-        internal ToggleButton SecondToggle;
-        internal ToggleButton PasswordToggle;
-        internal StackPanel FilterPanel;
-        internal StackPanel SortPanel;
-        internal ComboBox CommandBox;
-        internal ComboBox SecondCombo;
-        internal CheckBox FirstCheck;
-        internal CheckBox SecondCheck;
-        internal StackPanel OptionsPanel;
-        internal StackPanel DetailsPanel;
-        internal Label DetailsLabel;
-        internal ComboBox DetailCombo;
-        internal StackPanel EditPanel;
-        internal TextBox NameBox;
-        internal TextBox ValueBox;
-        internal TextBox MinBox;
-        internal TextBox MaxBox;
-        internal Label StatusLabel;
-        internal CheckBox EnabledCheck;
-        internal Label CounterLabel;
-        internal Button ResetButton;
-        internal Border ContentBorder;
-        internal Label CommandLabel;
-        internal CheckBox ActiveCheck;
-        internal StackPanel ActionPanel;
-        internal TextBox SearchBox;
-        internal Button RefreshButton;
-        internal StackPanel ButtonPanel;
-        internal Button CloseButton;
-        internal Label FilePathLabel;
-        internal ContentControl ContentHost;
-        internal StackPanel GridPanel;
-        internal DataGrid RecordsGrid;
-        internal DataGridCheckBoxColumn SelectColumn;
-        internal DataGridTextColumn TextColumn1;
-        internal DataGridTextColumn TextColumn2;
-        internal DataGridTextColumn TextColumn3;
-        internal DataGridTextColumn TextColumn4;
-        internal DataGridTextColumn TextColumn5;
-        internal DataGridTextColumn TextColumn6;
-        internal DataGridTextColumn TextColumn7;
-        internal DataGridTextColumn TextColumn8;
-        internal DataGridTextColumn TextColumn9;
-        internal DataGridTextColumn TextColumn10;
-        internal DataGridTextColumn TextColumn11;
-        internal StackPanel FooterPanel;
-        internal Button FirstButton;
-        internal Button PreviousButton;
-        internal Button NextButton;
-        internal Button LastButton;
-        internal Button DeleteButton;
-        internal Button AddButton;
-        internal Button NavButton1;
-        internal Button NavButton2;
-        internal Button NavButton3;
-        internal Button StartButton;
-        internal Button StopButton;
-        internal Button ExportDataButton;
-        internal Button ClearButton;
-        internal Grid LogGrid;
-        internal ListView FileList;
-        internal Grid ChartGrid;
-        internal TextBox err;
-        internal Grid ListGrid;
-        internal StackPanel MessagePanel;
 
-        private bool isClosing;
         private static readonly object channelLock = new object();
         private static readonly object sessionLock = new object();
 
@@ -479,6 +409,23 @@ namespace App.Resources
             return task;
         }
 
+
+        // The station server window of the licence button: its main window, the channel
+        // factory and store it works with, and empty lists until it runs.
+        public MainWindow2(MainWindow owner)
+        {
+            InitializeComponent();
+            controller = owner;
+            channelFactory = new CommunicationChannelFactory();
+            settings = new SqliteStore();
+            pendingSockets = new Queue<TcpSocket>();
+            changedRows = new HashSet<int>();
+            deviceListA = new uint[0];
+            deviceListB = new uint[0];
+            deviceListC = new uint[0];
+            deviceListD = new uint[0];
+            checksumTable = new uint[0];
+        }
     }
 
 }
