@@ -73,7 +73,7 @@ namespace App.Resources
 				Context.IsErrorSet = false;
 			}
 			Context.AppDomainName = AppDomain.CurrentDomain.FriendlyName;
-			dje_qEF88CYAYE6U9D39LCKMSNDG9NPZHST9XDH7Y3CM7UAHE2X7VE5VQ_ejd splash = new dje_qEF88CYAYE6U9D39LCKMSNDG9NPZHST9XDH7Y3CM7UAHE2X7VE5VQ_ejd();
+			UKAZOBJEKTY_3DATA splash = new UKAZOBJEKTY_3DATA();
 			bool flag7 = Context.AppDomainName == ConfigTables.PrimaryLabels[1];
 			if (flag7)
 			{
