@@ -1134,7 +1134,7 @@ namespace App.Resources
 		{
 			bool flag = true;
 			bool result = false;
-			PasswordPrompt passwordPrompt = new PasswordPrompt(this.mainWindow, true, MessageOfQuestion, false, true);
+			ManageLogin passwordPrompt = new ManageLogin(this.mainWindow, true, MessageOfQuestion, false, true);
 			bool? flag2 = passwordPrompt.ShowDialog();
 			bool flag3 = flag2.GetValueOrDefault() == flag && flag2 != null;
 			if (flag3)
