@@ -350,13 +350,13 @@ namespace App.Resources
 						bool flag3 = isChecked2.GetValueOrDefault() == isChecked && isChecked2 != null;
 						if (flag3)
 						{
-							this.mainWindow.ChannelWindowInstance.KeyButton.IsEnabled = false;
-							this.mainWindow.ChannelWindowInstance.KeyButton.ToolTip = this.mainWindow.CreateMessagePanel(Strings.FetchLabel099());
+							this.mainWindow.ChannelWindowInstance.ConnectButton.IsEnabled = false;
+							this.mainWindow.ChannelWindowInstance.ConnectButton.ToolTip = this.mainWindow.CreateMessagePanel(Strings.FetchLabel099());
 						}
 						else
 						{
-							this.mainWindow.ChannelWindowInstance.KeyButton.IsEnabled = true;
-							this.mainWindow.ChannelWindowInstance.KeyButton.ToolTip = this.mainWindow.CreateMessagePanel(string.Format(Strings.LocalizedText13(), this.mainWindow.DefaultKey));
+							this.mainWindow.ChannelWindowInstance.ConnectButton.IsEnabled = true;
+							this.mainWindow.ChannelWindowInstance.ConnectButton.ToolTip = this.mainWindow.CreateMessagePanel(string.Format(Strings.LocalizedText13(), this.mainWindow.DefaultKey));
 						}
 					}
 				}
