@@ -53,7 +53,7 @@ namespace App.Resources
                 Visibility.Collapsed;
                 this.SectionGroup.
                 Header = 
-                LocalizedStrings.
+                Strings.
                 Label192;
                 if (deviceInfo.oem ==
                 Telves.Comms.Core.Enums.OEM_Version.
@@ -69,7 +69,7 @@ namespace App.Resources
             else
             {
                 this.SectionGroup.
-                Header = LocalizedStrings.
+                Header = Strings.
                 UseInformation;
                 OemImage.Visibility =
                 Visibility.Visible;

@@ -166,5 +166,11 @@ namespace App.Resources {
                 return NamedResourceManager().GetString("TextFileName", resourceCulture);
             }
         }
+
+        public static string UseInformation {
+            get {
+                return NamedResourceManager().GetString("UseInformation", resourceCulture);
+            }
+        }
     }
 }
