@@ -95,7 +95,7 @@ namespace App.Resources {
 					// The licence limit counts rows whose flag column equals 1; a factory key
 					// skips the limit. For example, 5 flagged rows with NumberOfUse 4 are refused
 					// and only logged.
-					if (HaspInfo.jeTovarniKlic || matchCount <= controller.cyq.NumberOfUse) {
+					if (HaspInfo.jeTovarniKlic || matchCount <= controller.currentLock.NumberOfUse) {
 						List<DeviceContext> elements = await LoadResultsAsync();
 						downloadResults = elements;
 
@@ -132,7 +132,7 @@ namespace App.Resources {
 					}
 				}
 			} catch (Exception exception) {
-				controller.div(exception, true);
+				controller.HandleCommunicationError(exception, true);
 			}
 		}
 
@@ -164,7 +164,7 @@ namespace App.Resources {
 			public ConfigurationHolder Context;
 
 			internal void AddDeviceItem() {
-				StationControl stationControl = new StationControl(Context.progressHolder.window.controller);
+				UserControl1 stationControl = new UserControl1(Context.progressHolder.window.controller);
 
 				stationControl.stationVC = Device.InformaceZabezpeceniPristroj
 					.VyrobniCisloPristroje
@@ -258,14 +258,14 @@ namespace App.Resources {
 			internal void ReadValue() {
 				// Value changes only when duj is false; otherwise it keeps its previous value.
 				if (!Owner.controller
-					.dhy(Owner.MinBox, default(ConfigTables.ColumnType)).duj)
+					.ValidateInput(Owner.MinBox, default(ConfigTables.ColumnType)).isSuccess)
 					Value = (int)Owner.controller
-						.dhy(Owner.MinBox, default(ConfigTables.ColumnType)).duk;
+						.ValidateInput(Owner.MinBox, default(ConfigTables.ColumnType)).payload;
 			}
 		}
 
 		private sealed partial class DeviceItemHolder {
-			public StationControl Item;
+			public UserControl1 Item;
 
 			public DeviceItemAdder Context;
 		}
