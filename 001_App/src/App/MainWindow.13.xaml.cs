@@ -41,7 +41,7 @@ namespace App
     using LockManager;
     using static AHoHASP.HASP;
 
-    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
         /// <summary>
         /// Scans the groups under the tree's first root node and returns the Nazev of the first

@@ -27,7 +27,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App;
 
-public sealed partial class MainWindow : Window, IComponentConnector, IStyleConnector
+public sealed partial class MainWindow : Window, IComponentConnector
 {
 	private void HandleKeyDown(object sender, KeyEventArgs e)
 	{

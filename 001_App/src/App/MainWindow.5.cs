@@ -2,7 +2,7 @@
  * Drives the main window through a device read. ExecuteReadCommandAsync locks the session panels
  * for a plain read-data command, runs it, then either shows the busy indicator or resets progress.
  * ResetToIdle, RestoreStartView and EnableSessionControls switch the same panels between opposite
- * states. CompleteRun ends a run on the progress dispatcher, and Window_Closing saves the detail
+ * states. CompleteRun ends a run on the progress dispatcher, and OnWindowClosing saves the detail
  * view before the window closes.
  */
 using System;
@@ -80,7 +80,7 @@ namespace App
       format.Builder.AppendLine(label.PadRight(format.Start) + string.Empty + value.PadRight(format.Length));
     }
 
-    private async void Window_Closing(object sender, CancelEventArgs e)
+    private async void OnWindowClosing(object sender, CancelEventArgs e)
     {
       // Cancel is set before the only await, so the close stays cancelled while a save is awaited.
       // When there is nothing to save, Cancel goes back to false and the window closes.

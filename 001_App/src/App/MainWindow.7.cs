@@ -8,7 +8,7 @@
  */
 namespace App
 {
-    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
         private sealed partial class CommunicationContext
         {

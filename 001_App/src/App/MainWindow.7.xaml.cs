@@ -11,7 +11,7 @@ using System.Windows;
 
 namespace App
 {
-	public sealed partial class MainWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+	public sealed partial class MainWindow : Window, System.Windows.Markup.IComponentConnector
 	{
 		/// <summary>
 		/// Builds the table held in DeviceTable with twelve columns, then lets

@@ -145,7 +145,7 @@ namespace App
     /// </summary>
     private void OnRepeatCheckChanged(object sender, RoutedEventArgs e)
     {
-      if (dje_zB9RSCV6K4LWS72LEMQHQ7A7YYCXHSERDG6ANDAS8_ejd.IsChecked.GetValueOrDefault())
+      if (TraceCheckBox.IsChecked.GetValueOrDefault())
       {
         refreshTimer.Tick -= new EventHandler(OnRefreshTick);
         refreshTimer.Tick += new EventHandler(OnRefreshTick);
@@ -240,7 +240,7 @@ namespace App
       if (RepeatButton != null) {
 
         activeTabIndex++;
-        dje_zB9RSCV6K4LWS72LEMQHQ7A7YYCXHSERDG6ANDAS8_ejd.Content = activeTabIndex.ToString();
+        TraceCheckBox.Content = activeTabIndex.ToString();
         RepeatButton.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
 
       }

@@ -110,5 +110,14 @@ namespace App
             public Telves.Comms.Core.DataFabric.PARAM.EventReturn Result;
             public object Sender;
         }
+
+        /// <summary>
+        /// The view's Loaded handler: runs the release check (CheckForUpdatesAsync, which shows
+        /// UpdateButton when a newer version or an old build is found) once the window is shown.
+        /// </summary>
+        private async void OnWindowLoaded(object sender, RoutedEventArgs e)
+        {
+            await CheckForUpdatesAsync();
+        }
     }
 }
