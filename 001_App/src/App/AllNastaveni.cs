@@ -464,7 +464,7 @@ namespace App {
               this.mainWindow.ArchiveFolder);
         if (sender == this.buttonDeleteSecond)
           this.DeleteAllFiles(
-              this.mainWindow.dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd);
+              this.mainWindow.SettingsFolder);
         if (sender == this.buttonDeleteThird)
           this.DeleteAllFiles(
               this.mainWindow.ExportFolder);
@@ -662,7 +662,7 @@ namespace App {
       // WriteSchema stores the column types with the data, so reading the file back gives the int
       // and string columns that the Field calls expect.
       this.mainWindow.SettingsTable.WriteXml(
-          this.mainWindow.dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd +
+          this.mainWindow.SettingsFolder +
           StringLookup.dje_zR4969SHZ_ejd(-434680955),
           System.Data.XmlWriteMode.WriteSchema);
     }

@@ -22,7 +22,7 @@ namespace App
         /// </summary>
         internal byte[][] ReadKeyTable() {
             System.IO.MemoryStream memoryStream;
-            memoryStream = this.LoadLicense().dje_zTEQD283B_ejd;
+            memoryStream = this.LoadLicense().streamBytes;
             byte[][] array;
             // Seven slots, one for each leading digit '1' to '7' that the line filter accepts.
             array = new byte[7][];

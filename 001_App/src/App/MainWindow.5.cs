@@ -45,29 +45,29 @@ namespace App
     /// </summary>
     private void ResetToIdle()
     {
-      this.dje_zHECLUM3NTMM2SRXFCLQCS_ejd.IsEnabled = false;
+      this.sideContainer.IsEnabled = false;
       this.MainGrid.IsEnabled = false;
       this.ApplyState(this.Device, false);
       this.StartPanel.Visibility = Visibility.Hidden;
-      this.dje_z4M2ZV338JFYCU9TKL3YES_ejd.Visibility = Visibility.Visible;
+      this.statusBorder.Visibility = Visibility.Visible;
     }
 
     private void RestoreStartView()
     {
       this.HideLegacyImages();
-      this.dje_zHECLUM3NTMM2SRXFCLQCS_ejd.IsEnabled = true;
+      this.sideContainer.IsEnabled = true;
       this.MainGrid.IsEnabled = true;
       this.Progress.Value = 0.0;
       this.StatusLabel.Content = string.Empty;
       this.StartPanel.Visibility = Visibility.Visible;
-      this.dje_z4M2ZV338JFYCU9TKL3YES_ejd.Visibility = Visibility.Hidden;
+      this.statusBorder.Visibility = Visibility.Hidden;
       this.ApplyState(this.Device, true);
     }
 
     private void CompleteRun()
     {
       this.DispatchProgressUpdate();
-      this.Progress.Dispatcher.Invoke(new MainWindow.ProgressUpdater(this.dje_zTAVKWPTND5A7B6BRT7BHARX3PL4XZEL833_ejd), DispatcherPriority.Background);
+      this.Progress.Dispatcher.Invoke(new MainWindow.ProgressUpdater(this.OnEventsChangeProgress), DispatcherPriority.Background);
       this.LoadSerialFromDevice();
       // Clearing the override lets each control's own cursor show again.
       Mouse.OverrideCursor = null;
@@ -99,7 +99,7 @@ namespace App
       {
         if (this.ActiveSession != null)
         {
-          this.dje_zHECLUM3NTMM2SRXFCLQCS_ejd.IsEnabled = true;
+          this.sideContainer.IsEnabled = true;
           this.MainGrid.IsEnabled = true;
           this.ActiveSession.ValuesGrid.IsEnabled = false;
           this.ActiveSession.RightPanel.IsEnabled = false;
@@ -112,7 +112,7 @@ namespace App
       // The test runs again after the await, so a breakRequested set while the command runs sends
       // control to the progress reset.
       if (command == ReadCommand && subCommand == ReadDataSubCommand && !(bool) parameters[1] && !this.breakRequested)
-        this.dje_z4M2ZV338JFYCU9TKL3YES_ejd.Visibility = Visibility.Visible;
+        this.statusBorder.Visibility = Visibility.Visible;
       else
         this.DispatchProgressReset();
       return readResult;

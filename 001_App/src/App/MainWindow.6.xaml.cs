@@ -98,7 +98,7 @@ namespace App
             {
                 // Every table file path is the same prefix followed by a name from the string
                 // table.
-                bool settingsFileExists = File.Exists(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434680955));
+                bool settingsFileExists = File.Exists(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434680955));
 
                 if (settingsFileExists)
                 {
@@ -142,7 +142,7 @@ namespace App
                         // WriteSchema stores the columns in the file so that ReadXml can rebuild
                         // them later.
                         SettingsTable.TableName = StringTable.dje_zR4969SHZ_ejd(-434680944);
-                        SettingsTable.WriteXml(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434680955), XmlWriteMode.WriteSchema);
+                        SettingsTable.WriteXml(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434680955), XmlWriteMode.WriteSchema);
                         // Reloading makes the in-memory table match the file that was just
                         // written.
                         LoadRecordTable();
@@ -155,7 +155,7 @@ namespace App
 
                 // Each of these files is paired with its own creator, which runs only when that
                 // file is missing. A failure in any step goes to the catch.
-                if (File.Exists(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434687661)))
+                if (File.Exists(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434687661)))
                 {
                     LoadParamsTable();
                 }
@@ -163,7 +163,7 @@ namespace App
                 {
                     SavePortSettings();
                 }
-                if (File.Exists(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434690964)))
+                if (File.Exists(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434690964)))
                 {
                     LoadArchiveTable();
                 }
@@ -171,7 +171,7 @@ namespace App
                 {
                     SaveSecondaryPortSettings();
                 }
-                if (File.Exists(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434687716)))
+                if (File.Exists(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434687716)))
                 {
                     LoadDeviceTable();
                 }
@@ -179,7 +179,7 @@ namespace App
                 {
                     CreateSettingsTable();
                 }
-                if (File.Exists(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434680397)))
+                if (File.Exists(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434680397)))
                 {
                     LoadModuleTable();
                 }
@@ -212,20 +212,20 @@ namespace App
         {
             // Clear comes before ReadXml so that calling this again replaces the rows instead of
             // adding duplicates. The same pattern is used in every loader below.
-            dje_zYHE9EPWZADZ6Y5P5UWAEDARR2MNYUF8UUX_ejd.Clear();
-            dje_zYHE9EPWZADZ6Y5P5UWAEDARR2MNYUF8UUX_ejd.ReadXml(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434687661));
+            ParameterTable.Clear();
+            ParameterTable.ReadXml(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434687661));
         }
 
         internal void LoadArchiveTable()
         {
-            dje_zHUCD5JDMW73ET8G5TUWSWN2SFBUNMGKA33_ejd.Clear();
-            dje_zHUCD5JDMW73ET8G5TUWSWN2SFBUNMGKA33_ejd.ReadXml(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434690964));
+            ProtocolTable.Clear();
+            ProtocolTable.ReadXml(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434690964));
         }
 
         internal void LoadDeviceTable()
         {
             DeviceTable.Clear();
-            DeviceTable.ReadXml(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434687716));
+            DeviceTable.ReadXml(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434687716));
         }
 
         /// <summary>
@@ -235,13 +235,13 @@ namespace App
         internal void LoadRecordTable()
         {
             SettingsTable.Clear();
-            SettingsTable.ReadXml(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434680955));
+            SettingsTable.ReadXml(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434680955));
         }
 
         internal void LoadCertificateTable()
         {
             CertificateTable.Clear();
-            CertificateTable.ReadXml(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434694238));
+            CertificateTable.ReadXml(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434694238));
         }
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace App
         internal void LoadModuleTable()
         {
             ArchiveTable.Clear();
-            ArchiveTable.ReadXml(dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.dje_zR4969SHZ_ejd(-434680397));
+            ArchiveTable.ReadXml(SettingsFolder + StringTable.dje_zR4969SHZ_ejd(-434680397));
         }
     }
 }

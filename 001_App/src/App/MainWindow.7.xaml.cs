@@ -42,7 +42,7 @@ namespace App
 			// Path.Combine, so any separator must already be in one of them; WriteSchema embeds
 			// the XSD so a later ReadXml restores the column types. An existing file at that path
 			// is replaced.
-			this.DeviceTable.WriteXml(this.dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.Get(-434687716), XmlWriteMode.WriteSchema);
+			this.DeviceTable.WriteXml(this.SettingsFolder + StringTable.Get(-434687716), XmlWriteMode.WriteSchema);
 		}
 
 		/// <summary>
@@ -132,7 +132,7 @@ namespace App
 			// half-filled row when it is written.
 			this.SettingsTable.Rows.Add(dataRow);
 			this.SettingsTable.TableName = StringTable.Get(-434680944);
-			this.SettingsTable.WriteXml(this.dje_zJAGWJUR2RXN46W8BU82N9BPRSSU4PC2Z93_ejd + StringTable.Get(-434680955), XmlWriteMode.WriteSchema);
+			this.SettingsTable.WriteXml(this.SettingsFolder + StringTable.Get(-434680955), XmlWriteMode.WriteSchema);
 		}
 	}
 }

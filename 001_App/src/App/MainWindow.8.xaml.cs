@@ -68,21 +68,21 @@ namespace App
     /// </summary>
     internal void LoadChannelRows()
     {
-      for (int i = 0; i < DisplayMode.dje_z4R3676AZWQT288Z_ejd.GetLength(0); i++)
+      for (int i = 0; i < DisplayMode.DefaultChannels.GetLength(0); i++)
       {
         DataRow row = ArchiveTable.NewRow();
-        row[StringTable.dje_zR4969SHZ_ejd(-434694066)] = (int)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 0];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680311)] = (string)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 1];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680257)] = (int)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 2];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680245)] = (int)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 3];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680251)] = (int)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 4];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680273)] = (string)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 5];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680202)] = (string)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 6];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680231)] = (string)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 7];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680099)] = (int)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 8];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680209)] = (int)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 9];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680290)] = (int)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 10];
-        row[StringTable.dje_zR4969SHZ_ejd(-434680119)] = (string)DisplayMode.dje_z4R3676AZWQT288Z_ejd[i, 11];
+        row[StringTable.dje_zR4969SHZ_ejd(-434694066)] = (int)DisplayMode.DefaultChannels[i, 0];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680311)] = (string)DisplayMode.DefaultChannels[i, 1];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680257)] = (int)DisplayMode.DefaultChannels[i, 2];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680245)] = (int)DisplayMode.DefaultChannels[i, 3];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680251)] = (int)DisplayMode.DefaultChannels[i, 4];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680273)] = (string)DisplayMode.DefaultChannels[i, 5];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680202)] = (string)DisplayMode.DefaultChannels[i, 6];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680231)] = (string)DisplayMode.DefaultChannels[i, 7];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680099)] = (int)DisplayMode.DefaultChannels[i, 8];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680209)] = (int)DisplayMode.DefaultChannels[i, 9];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680290)] = (int)DisplayMode.DefaultChannels[i, 10];
+        row[StringTable.dje_zR4969SHZ_ejd(-434680119)] = (string)DisplayMode.DefaultChannels[i, 11];
         ArchiveTable.Rows.Add(row);
       }
     }
@@ -180,7 +180,7 @@ namespace App
     /// </summary>
     internal void OnStartClicked(object sender, RoutedEventArgs e) {
 
-      dje_zRF4NJACTH53LSX8S3ZNGCYHBRG2A_ejd();
+      CheckForUpdatesAsync();
       PendingItem = sender;
       HideAllPanels();
       RepeatButton = (Button)sender;
@@ -196,7 +196,7 @@ namespace App
 
       CurrentTest = null;
 
-      dje_zRF4NJACTH53LSX8S3ZNGCYHBRG2A_ejd();
+      CheckForUpdatesAsync();
       HideAllPanels();
       ProcessAsync(sender, DisplayMode.ConfigMode.BRB_SET, false);
     }
@@ -223,7 +223,7 @@ namespace App
     internal void RefreshOnUiThread() {
       if (ActiveSession != null) {
 
-        System.Windows.Application.Current.Dispatcher.Invoke(new Action(dje_zN3WEEN99FB6K83BEQG4NG8NLEMPBE2XNCQ_ejd));
+        System.Windows.Application.Current.Dispatcher.Invoke(new Action(EnableSessionControls));
         DispatchProgressReset();
       }
 
@@ -304,23 +304,23 @@ namespace App
         FirstToggle.Width = 200;
         SecondToggle.Width = 200;
         SectionToggle3.Width = 200;
-        dje_zH9TD9WV674BTN62_ejd.Width = 200;
+        SectionToggle4.Width = 200;
         FifthToggle.Width = 200;
-        dje_zJPY6XH6MSMY49DA_ejd.Width = 200;
+        SectionToggle6.Width = 200;
         SectionToggle7.Width = 200;
         SecondIcon.Visibility = Visibility.Visible;
         FourthIcon.Visibility = Visibility.Visible;
         ThirdIcon.Visibility = Visibility.Visible;
-        dje_zAF8AEBX7W6FUEF6KFE6CD_ejd.Visibility = Visibility.Visible;
+        SixthIcon.Visibility = Visibility.Visible;
         FirstIcon.Visibility = Visibility.Visible;
         FifthIcon.Visibility = Visibility.Visible;
         SeventhIcon.Visibility = Visibility.Visible;
-        dje_zHECLUM3NTMM2SRXFCLQCS_ejd.HorizontalAlignment = HorizontalAlignment.Left;
+        sideContainer.HorizontalAlignment = HorizontalAlignment.Left;
 
         if (e.NewSize.Width <= mediumWidth) {
           SidePanel.Visibility = Visibility.Collapsed;
           IconImage.Visibility = Visibility.Visible;
-          dje_zHECLUM3NTMM2SRXFCLQCS_ejd.HorizontalAlignment = HorizontalAlignment.Left;
+          sideContainer.HorizontalAlignment = HorizontalAlignment.Left;
 
           if (e.NewSize.Width < narrowWidth) {
             SidePanel.Visibility = Visibility.Collapsed;
@@ -328,18 +328,18 @@ namespace App
             FirstToggle.Width = 140;
             SecondToggle.Width = 140;
             SectionToggle3.Width = 140;
-            dje_zH9TD9WV674BTN62_ejd.Width = 140;
+            SectionToggle4.Width = 140;
             FifthToggle.Width = 140;
-            dje_zJPY6XH6MSMY49DA_ejd.Width = 140;
+            SectionToggle6.Width = 140;
             SectionToggle7.Width = 140;
             SecondIcon.Visibility = Visibility.Collapsed;
             FourthIcon.Visibility = Visibility.Collapsed;
             ThirdIcon.Visibility = Visibility.Collapsed;
-            dje_zAF8AEBX7W6FUEF6KFE6CD_ejd.Visibility = Visibility.Collapsed;
+            SixthIcon.Visibility = Visibility.Collapsed;
             FirstIcon.Visibility = Visibility.Collapsed;
             FifthIcon.Visibility = Visibility.Collapsed;
             SeventhIcon.Visibility = Visibility.Collapsed;
-            dje_zHECLUM3NTMM2SRXFCLQCS_ejd.HorizontalAlignment = HorizontalAlignment.Left;
+            sideContainer.HorizontalAlignment = HorizontalAlignment.Left;
 
           }
         }
@@ -349,7 +349,7 @@ namespace App
       if (e.NewSize.Width > narrowWidth) {
         SidePanel.Visibility = Visibility.Collapsed;
         IconImage.Visibility = Visibility.Visible;
-        dje_zHECLUM3NTMM2SRXFCLQCS_ejd.HorizontalAlignment = HorizontalAlignment.Left;
+        sideContainer.HorizontalAlignment = HorizontalAlignment.Left;
 
         if (e.NewSize.Width >= mediumWidth) {
           SidePanel.Visibility = Visibility.Collapsed;
@@ -357,7 +357,7 @@ namespace App
           if (e.NewSize.Width >= wideWidth) {
             SidePanel.Visibility = Visibility.Visible;
             IconImage.Visibility = Visibility.Collapsed;
-            dje_zHECLUM3NTMM2SRXFCLQCS_ejd.HorizontalAlignment = HorizontalAlignment.Left;
+            sideContainer.HorizontalAlignment = HorizontalAlignment.Left;
 
           }
         }

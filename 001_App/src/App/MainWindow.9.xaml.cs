@@ -108,9 +108,9 @@ namespace App
         {
             // Touches controls, so it must run on the UI thread, and it assumes DataObject holds a
             // ProgressInfo. For example, ActualStep 3 and TotalSteps 10 put the bar at 3 of 10.
-            Progress.Value = ((ProgressInfo)this.dje_zFTTMTE6M_ejd.DataObject).ActualStep;
-            Progress.Maximum = ((ProgressInfo)this.dje_zFTTMTE6M_ejd.DataObject).TotalSteps;
-            StatusLabel.Content = $"{((ProgressInfo)this.dje_zFTTMTE6M_ejd.DataObject).Action}" + CommonCore.Properties.Resources.sIR_Hlavice + $"{((ProgressInfo)this.dje_zFTTMTE6M_ejd.DataObject).Detail}";
+            Progress.Value = ((ProgressInfo)this.progressEvent.DataObject).ActualStep;
+            Progress.Maximum = ((ProgressInfo)this.progressEvent.DataObject).TotalSteps;
+            StatusLabel.Content = $"{((ProgressInfo)this.progressEvent.DataObject).Action}" + CommonCore.Properties.Resources.sIR_Hlavice + $"{((ProgressInfo)this.progressEvent.DataObject).Detail}";
         }
 
         private void OnEventsChangeProgress()
@@ -129,8 +129,8 @@ namespace App
 
         internal void DispatchProgressReset()
         {
-            // Runs frmBackUpClose_Second on the UI thread and blocks the caller until it returns.
-            Application.Current.Dispatcher.Invoke(new Action(frmBackUpClose_Second));
+            // Runs RestoreStartView on the UI thread and blocks the caller until it returns.
+            Application.Current.Dispatcher.Invoke(new Action(RestoreStartView));
         }
 
         #endregion
@@ -373,7 +373,7 @@ namespace App
             {
                 SectionPanel3.Visibility = Visibility.Visible;
             }
-            if (sender == dje_zH9TD9WV674BTN62_ejd)
+            if (sender == SectionToggle4)
             {
                 SectionPanel4.Visibility = Visibility.Visible;
             }
@@ -381,7 +381,7 @@ namespace App
             {
                 SectionPanel5.Visibility = Visibility.Visible;
             }
-            if (sender == dje_zJPY6XH6MSMY49DA_ejd)
+            if (sender == SectionToggle6)
             {
                 // Panel 6 is prepared before it is made visible.
                 PrepareSectionPanel6();

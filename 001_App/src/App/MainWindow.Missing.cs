@@ -112,12 +112,18 @@ namespace App
         }
 
         /// <summary>
-        /// The view's Loaded handler: runs the release check (CheckForUpdatesAsync, which shows
-        /// UpdateButton when a newer version or an old build is found) once the window is shown.
+        /// The product name for the executable name the program runs under (DisplayMode.ProductNames
+        /// against ProductTitles); ProductName keeps its value when no name matches.
         /// </summary>
-        private async void OnWindowLoaded(object sender, RoutedEventArgs e)
+        internal string ResolveProductName()
         {
-            await CheckForUpdatesAsync();
+            AppName = System.AppDomain.CurrentDomain.FriendlyName;
+            for (int i = 0; i < DisplayMode.ProductNames.Length; i++)
+            {
+                if (AppName == DisplayMode.ProductNames[i])
+                    ProductName = DisplayMode.ProductTitles[i];
+            }
+            return ProductName;
         }
     }
 }
