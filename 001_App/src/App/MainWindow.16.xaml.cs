@@ -1,7 +1,7 @@
 /*
  * Runs one user action against the connected device and shows its result. The clicked control
  * (awaiterHolder) or a requested view mode (downloadModels) selects the action. Each action sends
- * driver commands through ExecuteCommandAsync, optionally saves the raw response with SaveRawData,
+ * driver commands through ExecuteCommandAsync, optionally saves the raw response with SaveDownload,
  * and refreshes the shared parameter tree with SetParamTree. It then builds a view and shows it
  * either as its own window or as a tab in MainTabControl. The checks are independent ifs, not
  * else-ifs, so every block whose sender or mode matches runs, in order. View fields such as
@@ -40,7 +40,7 @@ namespace App
                 {
                 // The key handler is detached while commands are awaited, so no shortcut can start
                 // a second action during the await; the finally block always reattaches it.
-                KeyDown -= MainWindow_KeyDown;
+                KeyDown -= HandleKeyDown;
                 // Cleared at the start of each call and set again only in the catch block, so
                 // after the call it tells whether this particular action failed.
                 commandFailed = false;
@@ -56,7 +56,7 @@ namespace App
                     // below.
                     CloseTab(GetTabTitle((DisplayMode.ConfigMode)0));
                     structReadData driverReadA = await ExecuteCommandAsync((COMMAND)5, (SUB_COMMAND)0, null);
-                    SaveRawData(((Button)awaiterHolder).Name, driverReadA.memoryStream);
+                    SaveDownload(((Button)awaiterHolder).Name, driverReadA.memoryStream);
                     SetParamTree(driverReadA.souborDT.treeStructure);
                     // StatusType is overwritten from a configured integer field before the
                     // structure is created, so the readings view sees that value rather than the
@@ -123,7 +123,7 @@ namespace App
                     {
                     CloseTab(GetTabTitle((DisplayMode.ConfigMode)3));
                     structReadData driverReadE = await ExecuteCommandAsync((COMMAND)25, (SUB_COMMAND)0, null);
-                    SaveRawData(((Button)awaiterHolder).Name, driverReadE.memoryStream);
+                    SaveDownload(((Button)awaiterHolder).Name, driverReadE.memoryStream);
                     historyPanel = new DiagnosticsWindow(this, new ContentDT(driverReadE.memoryStream, true), false);
                     if (showStandalone || IsRepeatEnabled)
                         {
@@ -141,7 +141,7 @@ namespace App
                     CurrentStartMode = (DisplayMode.StartMode)12;
                     CloseTab(GetTabTitle((DisplayMode.ConfigMode)4));
                     structReadData driverReadG = await ExecuteCommandAsync((COMMAND)2, (SUB_COMMAND)0, null);
-                    SaveRawData(((Button)awaiterHolder).Name, driverReadG.memoryStream);
+                    SaveDownload(((Button)awaiterHolder).Name, driverReadG.memoryStream);
                     SetParamTree(driverReadG.souborDT.treeStructure);
                     logPanel = new ContentEditWindow(this, driverReadG.souborDT, false);
                     if (showStandalone || IsRepeatEnabled)
@@ -201,7 +201,7 @@ namespace App
                     CurrentStartMode = (DisplayMode.StartMode)9;
                     CloseTab(GetTabTitle((DisplayMode.ConfigMode)6));
                     structReadData driverReadI = await ExecuteCommandAsync((COMMAND)3, (SUB_COMMAND)0, null);
-                    SaveRawData(((Button)awaiterHolder).Name, driverReadI.memoryStream);
+                    SaveDownload(((Button)awaiterHolder).Name, driverReadI.memoryStream);
                     // When Umi_ELCOR3 is false, a nested call is made with calibrationButton as
                     // the sender. That call reaches the calibrationButton block below, because
                     // mode 10 matches none of the mode checks in this method.
@@ -338,7 +338,7 @@ namespace App
                     CurrentStartMode = (DisplayMode.StartMode)1;
                     CloseTab(GetTabTitle((DisplayMode.ConfigMode)12));
                     structReadData driverReadM = await ExecuteCommandAsync((COMMAND)2, (SUB_COMMAND)0, null);
-                    SaveRawData(((Button)awaiterHolder).Name, driverReadM.memoryStream);
+                    SaveDownload(((Button)awaiterHolder).Name, driverReadM.memoryStream);
                     SetParamTree(driverReadM.souborDT.treeStructure);
                     if (((PARAM.OBJEKTDATA)driverReadM.constParam).Umi_ELCOR3)
                         await ReadModulesAsync(driverReadM, true);
@@ -821,7 +821,7 @@ namespace App
                     if (((VyrobniInformaceFabric)driverReadAA.dataObject).OutOfFactoryAssembly == 0)
                         {
                         driverReadAA = await ExecuteCommandAsync((COMMAND)56, (SUB_COMMAND)0, null);
-                        SaveRawData(((Button)awaiterHolder).Name, driverReadAA.memoryStream);
+                        SaveDownload(((Button)awaiterHolder).Name, driverReadAA.memoryStream);
                         }
                     // Both cases reach the same ConfigurationDialog, but with true as its first
                     // flag; the newButton block below passes false.
@@ -833,7 +833,7 @@ namespace App
                 if (awaiterHolder == newButton)
                     {
                     structReadData driverReadAD = await ExecuteCommandAsync((COMMAND)56, (SUB_COMMAND)0, null);
-                    SaveRawData(((Button)awaiterHolder).Name, driverReadAD.memoryStream);
+                    SaveDownload(((Button)awaiterHolder).Name, driverReadAD.memoryStream);
                     ConfigurationDialog infoDialog = new ConfigurationDialog(this, (VyrobniInformaceFabric)driverReadAD.dataObject, false, false, driverReadAD.constParam);
                     infoDialog.ShowDialog();
                     infoDialog = null;
@@ -933,7 +933,7 @@ namespace App
                     // array is passed to command 65 as one argument.
                     object[] argsH = new byte[][] { new byte[] { 0, 1, 224, 15, 48, 0 } };
                     structReadData driverReadAN = await ExecuteCommandAsync((COMMAND)65, (SUB_COMMAND)0, argsH);
-                    SaveRawData(((Button)awaiterHolder).Name, driverReadAN.memoryStream);
+                    SaveDownload(((Button)awaiterHolder).Name, driverReadAN.memoryStream);
                     // Only the first 28 bytes of the response are checked; Take returns fewer if
                     // the response is shorter. The outcome chooses between the info text and the
                     // message text.
@@ -1029,7 +1029,7 @@ namespace App
                 {
                 // Runs on every exit path, including failures. It reattaches the handler removed
                 // at the start and calls EnableHitTest.
-                KeyDown += MainWindow_KeyDown;
+                KeyDown += HandleKeyDown;
                 EnableHitTest();
                 }
             }

@@ -125,5 +125,8 @@ namespace App
             }
             return ProductName;
         }
+
+        /// <summary>Set when a ProcessAsync action failed; cleared at the start of each action.</summary>
+        internal bool commandFailed;
     }
 }

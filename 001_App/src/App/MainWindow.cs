@@ -59,8 +59,8 @@ namespace App
     public DiagnosticsWindow historyPanel;
     public ContentEditWindow logPanel;
     public ConfigWindow PreviewPanel;
-    public FirmwareView Control_ERROR_7Window;
-    public CalibrationView Control_Power_withdrawal_9window;
+    public FirmwareView passwordsPanel;
+    public CalibrationView calibrationPanel;
     public KeyImportWindow scheduledPanel;
     public ContentView SecondarySlot;
     public NetworkWindow networkPanel;
