@@ -35,6 +35,12 @@ namespace App
         /// </summary>
         public static string[] StartupArgs;
         /// <summary>
+        /// A column header's Tag: the direction its next click sorts in (as the Configuration
+        /// version's header sort keeps it).
+        /// </summary>
+        private const string strSortAscending = "Ascending";
+        private const string strSortDescending = "Descending";
+        /// <summary>
         /// Mutexes stay referenced here for the life of the process, so the names stay held; the
         /// array is replaced with one sized to DisplayMode.mMutexNames when the check runs.
         /// </summary>
@@ -158,10 +164,10 @@ namespace App
                             // descending, so the first click sorts descending and stores
                             // strSortAscending; the second sorts ascending and stores
                             // strSortDescending.
-                            var nextSortTag = columnHeader.Tag as string ?? Setup.strSortDescending;
-                            ListSortDirection nextSortDirection = nextSortTag == Setup.strSortDescending ? ListSortDirection.Descending : ListSortDirection.Ascending;
+                            var nextSortTag = columnHeader.Tag as string ?? strSortDescending;
+                            ListSortDirection nextSortDirection = nextSortTag == strSortDescending ? ListSortDirection.Descending : ListSortDirection.Ascending;
 
-                            columnHeader.Tag = nextSortDirection == ListSortDirection.Ascending ? Setup.strSortDescending : Setup.strSortAscending;
+                            columnHeader.Tag = nextSortDirection == ListSortDirection.Ascending ? strSortDescending : strSortAscending;
 
                             // Clearing first keeps only one sort column at a time.
                             dataGrid.Items.SortDescriptions.Clear();
@@ -200,7 +206,7 @@ namespace App
 
             if (sortedLabel != null)
             {
-                string sortDirection = columnHeader.Tag as string ?? Setup.strSortDescending;
+                string sortDirection = columnHeader.Tag as string ?? strSortDescending;
                 sortedLabel.Content = sortDirection;
             }
         }
@@ -364,7 +370,7 @@ namespace App
                         Label sortedLabel = columnHeader.Template.FindName("fieldNameTextBlock", columnHeader) as Label;
                         if (sortedLabel != null)
                         {
-                            sortedLabel.Content = Setup.strSortDescending;
+                            sortedLabel.Content = strSortDescending;
                         }
 
                         TextBox filterTextBox = columnHeader.Template.FindName("filterTextBox", columnHeader) as TextBox;
@@ -422,7 +428,7 @@ namespace App
                         ContentPresenter sortedLabel = columnHeader.Template.FindName("SortIcon", columnHeader) as ContentPresenter;
                         if (sortedLabel != null)
                         {
-                            sortedLabel.ToolTip = dialog.ViewModel.ziskejZdroj(CommonCore.Properties.Resources.sCasReset);
+                            sortedLabel.ToolTip = dialog.ViewModel.CreateWarningPanel(CommonCore.Properties.Resources.sCasReset);
                         }
                     }
                 }

@@ -99,7 +99,7 @@ namespace App
 
             // The splash logo changes only when AppName equals entry 1, 2 or 6 of
             // DisplayMode.ProductNames; otherwise it keeps its default image.
-            var splash = new SplashWindow();
+            var splash = new SplashScreenModifierWindow();
     
             if (ViewModel.AppName == DisplayMode.ProductNames[1])
                 splash.LogoImage.Source =(ImageSource) ViewModel.LoadIconImage(StringTable.Get(-434654390));
@@ -229,7 +229,7 @@ namespace App
 
         private void OnWindowClosed(object sender, EventArgs e)
         {
-            ViewModel.OnStartWindowClosed();
+            ViewModel.ExitApplication();
         }
 
         private void OnComboPreviewKeyDown(object sender, KeyEventArgs e)

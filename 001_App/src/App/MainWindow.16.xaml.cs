@@ -844,14 +844,14 @@ namespace App
                 // written back with command 57.
                 if (awaiterHolder == undoButton)
                     {
-                    SerialNumberDialog tariffTableA = new SerialNumberDialog(this, (DisplayMode.Create2)3, null, 0);
+                    ValueEntryWindow tariffTableA = new ValueEntryWindow(this, (DisplayMode.Create2)3, null, 0);
                     if (tariffTableA.ShowDialog().GetValueOrDefault())
                         {
                         // The array's runtime type is VyrobniInformaceFabric[]. The store into
                         // argsG[0] below therefore works only if command 56 returns that type; any
                         // other type throws ArrayTypeMismatchException.
                         object[] argsG = new VyrobniInformaceFabric[] { new VyrobniInformaceFabric() };
-                        ((VyrobniInformaceFabric)argsG[0]).VyrobniCisloDesky = tariffTableA.Output.BoardSerialNumber;
+                        ((VyrobniInformaceFabric)argsG[0]).VyrobniCisloDesky = tariffTableA.Output.SerialNumber;
                         structReadData driverReadAF = await ExecuteCommandAsync((COMMAND)56, (SUB_COMMAND)0, argsG);
                         argsG[0] = driverReadAF.dataObject;
                         // production and argsG[0] are the same object, so all the field resets
@@ -877,7 +877,7 @@ namespace App
                         production.oem = (OEM_Version)0;
                         // The board serial number is set again after the resets, so the dialog's
                         // value, not the one the device returned, is what gets signed and written.
-                        production.VyrobniCisloDesky = tariffTableA.Output.BoardSerialNumber;
+                        production.VyrobniCisloDesky = tariffTableA.Output.SerialNumber;
                         // Command 52 runs with the reset record and its byte result is passed to
                         // SignPCB. Signing must happen before command 57 sends the same record to
                         // the device.
@@ -946,7 +946,7 @@ namespace App
 
                 if (awaiterHolder == commandButton)
                     {
-                    CommandWindow calibrationDataA = new CommandWindow(this);
+                    MemoryDumpWindow calibrationDataA = new MemoryDumpWindow(this);
                     calibrationDataA.ShowDialog();
                     calibrationDataA = null;
                     }

@@ -39,10 +39,10 @@ namespace App
             /// </summary>
             internal void ShowChangeDataDialog()
             {
-                DataEditWindow dialog = new DataEditWindow(Owner, default(global::App.DisplayMode.Create2), (string)Args.DataObject, 1);
+                ValueEntryWindow dialog = new ValueEntryWindow(Owner, default(global::App.DisplayMode.Create2), (string)Args.DataObject, 1);
                 if (dialog.ShowDialog().GetValueOrDefault())
                 {
-                    Args.DataObject = dialog.Output.Value;
+                    Args.DataObject = dialog.Output.Ratio;
                     Result = ParamChanged;
                 }
             }

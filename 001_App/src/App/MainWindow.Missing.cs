@@ -128,5 +128,31 @@ namespace App
 
         /// <summary>Set when a ProcessAsync action failed; cleared at the start of each action.</summary>
         internal bool commandFailed;
+
+        /// <summary>
+        /// An integer setting of the first SettingsTable row by column name (the start tab the
+        /// application opens); 0, the plain start, when the settings hold no such column.
+        /// </summary>
+        internal int GetSetupParam(string name)
+        {
+            if (SettingsTable.Rows.Count == 0 || !SettingsTable.Columns.Contains(name))
+                return 0;
+            return SettingsTable.Rows[0].Field<int>(name);
+        }
+
+        /// <summary>
+        /// On the first start (start counter 1) greets the user and opens the settings tab, as the
+        /// settings action (mode 16) of ProcessAsync opens it.
+        /// </summary>
+        internal void ShowWelcomeIfFirstRun()
+        {
+            if (StartupStage == 1)
+            {
+                ShowMessage(CommonCore.Properties.Resources.sVitejteText);
+                CloseTab(GetTabTitle((DisplayMode.ConfigMode)16));
+                eventLogPanel = new SettingsWindow3(this);
+                OpenTab((DisplayMode.ConfigMode)16, eventLogPanel);
+            }
+        }
     }
 }
