@@ -5,7 +5,7 @@
  * → FindMatchingKey → GetKeyBytes, and each call rebuilds the table from the licence stream. Read
  * results go through HandleReadError, which throws, while caught exceptions go through
  * HandleCommError, which decides on resets and whether LogException runs. Shared state includes
- * LastError, OemVersion and the dje_zPFC4BUY22P5RPUAFBGJWE_ejd field, which LoadSerialFromDevice
+ * LastError, OemVersion and the headUserArea field, which LoadSerialFromDevice
  * fills once.
  */
 using System;
@@ -240,7 +240,7 @@ namespace App
                         flag3 = (ReadData.constParam != null && ReadData.constParam.outOfFactoryAssembly == System.Convert.ToByte(1) && ((Telves.Comms.Core.Communication.NackException)ReadData.error).PacketId == Telves.Comms.Core.Drivers.ElgasII.PacketGroup.MASTER);
                         if (flag3)
                         {
-                            this.dje_z6V64BD9QM9SUZR2_ejd(StringTable.dje_zR4969SHZ_ejd(-434693013));
+                            this.ShowError(StringTable.dje_zR4969SHZ_ejd(-434693013));
                         }
                     }
                 }
@@ -297,7 +297,7 @@ namespace App
         /// clears the PGP password, the same side effect as the VALID_CODE path in HandleCommError.
         /// </summary>
         internal void LogException(System.Exception ex) {
-            this.dje_z6V64BD9QM9SUZR2_ejd(ex.Message);
+            this.ShowError(ex.Message);
             bool flag3;
             flag3 = ex.Message.Contains(StringTable.dje_zR4969SHZ_ejd(-434692641));
             if (flag3)
@@ -393,7 +393,7 @@ namespace App
                     this.ShowFileMessage(text2, CommonCore.Properties.Resources.sPrikazProveden);
                 }
             } catch (System.Exception e) {
-                this.dje_z6V64BD9QM9SUZR2_ejd(global::CommonCore.Properties.Resources.sChybaOperace + e.Message);
+                this.ShowError(global::CommonCore.Properties.Resources.sChybaOperace + e.Message);
             }
         }
         internal void FillPortNames(System.Windows.Controls.ComboBox vyberPortu) {
@@ -443,7 +443,7 @@ namespace App
             }
         }
         /// <summary>
-        /// Only for the Je_OEM_Pakistan OEM, and only while dje_zPFC4BUY22P5RPUAFBGJWE_ejd is still
+        /// Only for the Je_OEM_Pakistan OEM, and only while headUserArea is still
         /// null. It loads the device list in a DeviceWindow that is never shown, takes the serial
         /// of the first device and stores the result of looking it up.
         /// </summary>
@@ -456,7 +456,7 @@ namespace App
                 try
                 {
                     System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-                    flag2 = this.dje_zPFC4BUY22P5RPUAFBGJWE_ejd == null;
+                    flag2 = this.headUserArea == null;
                     if (flag2)
                     {
                         DeviceWindow deviceWindow;
@@ -467,7 +467,7 @@ namespace App
                         {
                             string text;
                             text = ((DeviceInfo2)deviceWindow.DeviceList.Items[0]).Serial;
-                            this.dje_zPFC4BUY22P5RPUAFBGJWE_ejd = deviceWindow.dje_zJKG56F432X7UPS4Y9JWEF_ejd(text);
+                            this.headUserArea = deviceWindow.ReadUserArea(text);
                             System.Windows.Input.Mouse.OverrideCursor = null;
                         }
                     }

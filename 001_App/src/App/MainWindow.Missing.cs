@@ -154,5 +154,11 @@ namespace App
                 OpenTab((DisplayMode.ConfigMode)16, eventLogPanel);
             }
         }
+
+        /// <summary>
+        /// The EEPROM user area of the first reading head (DeviceWindow.ReadUserArea), read once by
+        /// LoadSerialFromDevice; null until then.
+        /// </summary>
+        internal byte[] headUserArea;
     }
 }
