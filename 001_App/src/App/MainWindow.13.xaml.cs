@@ -314,11 +314,11 @@ namespace App
             {
                 if (IsServiceAllowed(OemVersion))
                 {
-                    dje_zR845N4VGUWNK6DEMC8MZM4QTFU6TLS6JLX_ejd.Visibility = System.Windows.Visibility.Visible;
+                    passwordsButton.Visibility = System.Windows.Visibility.Visible;
                 }
                 else
                 {
-                    dje_zR845N4VGUWNK6DEMC8MZM4QTFU6TLS6JLX_ejd.Visibility = System.Windows.Visibility.Collapsed;
+                    passwordsButton.Visibility = System.Windows.Visibility.Collapsed;
                 }
             }
         }
@@ -540,7 +540,7 @@ namespace App
             // Only ever makes the control visible. Passing false, or failing CanAddStations,
             // leaves its current visibility unchanged.
             if (isVisible && CanAddStations())
-                dje_z9NERWEF9JCUL5DL7KWC4J6SYWPBQ_ejd.Visibility = System.Windows.Visibility.Visible;
+                calibrationButton.Visibility = System.Windows.Visibility.Visible;
         }
 
         internal bool HasExtendedAccess()

@@ -269,22 +269,21 @@ namespace App
             ProtocolTable.WriteXml(SettingsFolder + StringTable.Get(-434690964), XmlWriteMode.WriteSchema);
             ArchiveTable.WriteXml(SettingsFolder + StringTable.Get(-434680397), XmlWriteMode.WriteSchema);
 
-            // The tables are bound only after the name replacement, and before the grids are
-            // configured.
-            BindTables();
-            ConfigureGrids();
+            // The logo tooltips name the data folder; the service button follows the OEM version.
+            UpdateToolTips();
+            UpdateServiceButton();
             // When CultureHelper.JeNemcina is set, the footer icon is hidden and
-            // GroupBoxPresypavani is narrowed to 150, with previewText at 149 inside it. Thickness
+            // previewViewbox is narrowed to 150, with previewText at 149 inside it. Thickness
             // is a struct, so the margin is copied, its Left set to 10 and assigned back; changing
             // Margin.Left in place would not compile.
             if (CultureHelper.JeNemcina)
             {
                 footerIcon.Visibility = Visibility.Hidden;
-                GroupBoxPresypavani.MaxWidth = 150;
+                previewViewbox.MaxWidth = 150;
                 previewText.Width = 149;
-                Thickness margin = GroupBoxPresypavani.Margin;
+                Thickness margin = previewViewbox.Margin;
                 margin.Left = 10.0;
-                GroupBoxPresypavani.Margin = margin;
+                previewViewbox.Margin = margin;
             }
             // Registers OnCommunicationEvent with PARAM as this window's user-request handler.
             PARAM.RegisterUserReq(this, new PARAM.UserRequest(OnCommunicationEvent));
@@ -376,7 +375,7 @@ namespace App
             UpdateAddButton(false);
             UpdateHelpVisibility();
             ButtonTestovaci.Visibility = Visibility.Hidden;
-            RefreshState();
+            CheckForUpdatesAsync();
             // Dropping onto toolPanel is enabled only for a key with jeTovarniKlic; otherwise the
             // constructor leaves AllowDrop untouched.
             if (HASP.HaspInfo.jeTovarniKlic)

@@ -160,5 +160,23 @@ namespace App
         /// LoadSerialFromDevice; null until then.
         /// </summary>
         internal byte[] headUserArea;
+
+        /// <summary>
+        /// The window title: the product name, with the key owner and variant when both are known
+        /// (as the Configuration version's constructor sets its title).
+        /// </summary>
+        internal void UpdateTitle()
+        {
+            FocusTarget.Title = ProductName;
+            if (KeyOwner != string.Empty && KeyVariant != string.Empty)
+                FocusTarget.Title = FocusTarget.Title + " - " + KeyOwner + " (" + KeyVariant + ")";
+        }
+
+        /// <summary>The two logos show the product and the data folder (the Configuration version's UpdateToolTips).</summary>
+        internal void UpdateToolTips()
+        {
+            SecondImage.ToolTip = CreateWarningPanel(ProductName + " - " + DataFolder);
+            IconImage.ToolTip = CreateWarningPanel(ProductName + " - " + DataFolder);
+        }
     }
 }
