@@ -250,14 +250,20 @@ namespace App
                         else
                             result.HasError = true;
                         break;
+                    // Decimal (gas composition, heating value, density) and T_Float (a ratio) are read
+                    // back as float by their callers.
                     case DisplayMode.FieldIndex.Float:
+                    case DisplayMode.FieldIndex.Decimal:
+                    case DisplayMode.FieldIndex.T_Float:
                         float fValue;
                         if (float.TryParse(aTextBox.Text, out fValue))
                             result.Value = float.Parse(aTextBox.Text);
                         else
                             result.HasError = true;
                         break;
+                    // T_UInt32 (a serial number) is read back as UInt32 by its caller.
                     case DisplayMode.FieldIndex.UInt:
+                    case DisplayMode.FieldIndex.T_UInt32:
                         uint uiValue;
                         if (uint.TryParse(aTextBox.Text, out uiValue))
                             result.Value = uint.Parse(aTextBox.Text);

@@ -287,7 +287,7 @@ namespace App {
                 // The entered value is converted to the default unit of the stored calorific
                 // value: it is divided by that unit's factor and then the unit's offset is added.
                 // For example, 40 with factor 4 and offset 1 gives 40 / 4 + 1 = 11.
-                ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)host.ParseValue(HeatingValueText, DisplayMode.FieldIndex.Decimal).Value /
+                ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)host.ValidateTextBox(HeatingValueText, DisplayMode.FieldIndex.Decimal).Value /
                     Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
             }
         }
@@ -299,7 +299,7 @@ namespace App {
                 DensityText.Text = humidityDlg.Output.Density;
                 // Unlike the calorific value, density is stored as parsed, with no unit factor or
                 // offset applied.
-                ParamTree.SystemData.Hutnota = Convert.ToSingle((float)host.ParseValue(DensityText, DisplayMode.FieldIndex.Decimal).Value);
+                ParamTree.SystemData.Hutnota = Convert.ToSingle((float)host.ValidateTextBox(DensityText, DisplayMode.FieldIndex.Decimal).Value);
             }
         }
         
