@@ -341,7 +341,7 @@ namespace App
                     SaveDownload(((Button)awaiterHolder).Name, driverReadM.memoryStream);
                     SetParamTree(driverReadM.souborDT.treeStructure);
                     if (((PARAM.OBJEKTDATA)driverReadM.constParam).Umi_ELCOR3)
-                        await ReadModulesAsync(driverReadM, true);
+                        await ReadSystemDataAsync(driverReadM, true);
                     DetailView = new ParameterWindow(this, driverReadM.souborDT);
                     // When a CurrentTest exists, its visibility items are applied to the new view
                     // before it is shown.
@@ -354,11 +354,11 @@ namespace App
                         }
                     else
                         OpenTab((DisplayMode.ConfigMode)12, DetailView);
-                    // The configuration file receives a StringTable value and then the current
-                    // ParamTree. SetParamTree above runs first, so the tree written is the one
-                    // just read.
-                    ConfigReader.WriteValue(Paths.ConfigFile, StringTable.Get(-434670080));
-                    ConfigReader.WriteTree(Paths.ConfigFile, ParamTree);
+                    // The configuration file's parameter table is dropped and rewritten with the
+                    // current ParamTree. SetParamTree above runs first, so the tree written is the
+                    // one just read.
+                    ConfigReader.DropTable(Paths.ConfigFile, StringTable.Get(-434670080));
+                    ConfigReader.SaveDeviceParameters(Paths.ConfigFile, ParamTree);
                     // Cleared last, so anything done to the view while it opens or while the
                     // config is written does not count as a user edit.
                     DetailView.isDirty = false;
@@ -450,7 +450,7 @@ namespace App
                         {
                         // Starts from an empty structReadData, so ReadModulesAsync does not build
                         // on an earlier parameter read.
-                        structReadData driverReadO = await ReadModulesAsync(default(structReadData), true);
+                        structReadData driverReadO = await ReadSystemDataAsync(default(structReadData), true);
                         // A ModulesWindow opens only when networkPanel is null. It needs its own
                         // command 2 read, because the window is built from that result's tree.
                         if (networkPanel == null)
@@ -468,7 +468,7 @@ namespace App
                         }
                     else
                         {
-                        await ReadModulesAsync(default(structReadData), false);
+                        await ReadSystemDataAsync(default(structReadData), false);
                         // The message joins sPrikazProveden, a separator, sModulyE3, another
                         // StringTable text and CurrentTest.JoinModuleNames().
                         ShowMessage(string.Concat(new string[] { CommonCore.Properties.Resources.sPrikazProveden, StringTable.Get(-434671531), CommonCore.Properties.Resources.sModulyE3, StringTable.Get(-434684294), CurrentTest.JoinModuleNames() }));

@@ -45,13 +45,13 @@ namespace App {
       // Each section is written only when its data exists, tree first, so the file can end up with
       // neither, one or both sections.
       if (result.souborDT.treeStructure != null) {
-        ConfigReader.AddSection(text, StringTable.Get(-434670080));
-        ConfigReader.WriteTreeStructure(text, result.souborDT.treeStructure);
+        ConfigReader.DropTable(text, StringTable.Get(-434670080));
+        ConfigReader.SaveDeviceParameters(text, result.souborDT.treeStructure);
       }
 
       if (moduleInfo.Data != null) {
-        ConfigReader.AddSection(text, StringTable.Get(-434691986));
-        ConfigReader.WriteModuleData(text, result.constParam, ((Telves.Comms.Core.DataFabric.EntityFabric)moduleInfo).Serialize().ToArray());
+        ConfigReader.DropTable(text, StringTable.Get(-434691986));
+        ConfigReader.SaveSystemData(text, result.constParam, ((Telves.Comms.Core.DataFabric.EntityFabric)moduleInfo).Serialize().ToArray());
       }
 
       return result;
@@ -82,7 +82,7 @@ namespace App {
       // localized message.
       if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)systemData).Umi_ELCOR3) {
         if (hasCachedModule) {
-          byte[] buffer = LoadCachedModules(systemData);
+          byte[] buffer = GetConfigTable(systemData);
           if (buffer != null) {
             CurrentTest = new ModuleDirectory(buffer);
           }

@@ -63,7 +63,7 @@ namespace App
     public CalibrationView calibrationPanel;
     public KeyImportWindow scheduledPanel;
     public ContentView SecondarySlot;
-    public NetworkWindow networkPanel;
+    public ModulesWindow networkPanel;
     public DeviceInfoWindow backupPanel;
     public ArchiveWindow3 exportPanel;
     public ArchiveWindow2 importPanel;
