@@ -99,7 +99,7 @@ public sealed partial class MainWindow : Window, IComponentConnector
 		{
 			if (e.Key == Key.F5)
 			{
-				ProcessAsync(ButtonF5, (DisplayMode.ConfigMode)10, false);
+				ProcessAsync(readParametersButton, (DisplayMode.ConfigMode)10, false);
 			}
 			if (e.Key == Key.F6)
 			{
@@ -148,22 +148,22 @@ public sealed partial class MainWindow : Window, IComponentConnector
 		}
 		// The first extra button either exports ParamTree to a path from
 		// CommonParam.dejCestaPlocha when jeJochecKlic is set, or sets Device to 2 and starts
-		// processing as if ButtonF5 were clicked.
+		// processing as if readParametersButton (F5) were clicked.
 		if (Mouse.XButton1 == MouseButtonState.Pressed)
 		{
 			if (AHoHASP.HASP.HaspInfo.jeJochecKlic)
 			{
-				ExportTree(ParamTree, CommonParam.dejCestaPlocha(StringTable.Get(-434684544)));
+				Telves.Comms.Core.Logs.FilePar.WriteParamToFilePar(ParamTree, CommonParam.dejCestaPlocha(StringTable.Get(-434684544)));
 			}
 			else
 			{
 				Device = (DisplayMode.Cancel)2;
-				OnStartClicked(ButtonF5, null);
+				OnStartClicked(readParametersButton, null);
 			}
 		}
-		// Both extra buttons can act in one press; the second one also needs CanOpenTab to
+		// Both extra buttons can act in one press; the second one also needs CanAddStations to
 		// succeed.
-		if (Mouse.XButton2 != MouseButtonState.Pressed || !CanOpenTab())
+		if (Mouse.XButton2 != MouseButtonState.Pressed || !CanAddStations())
 		{
 			return;
 		}
@@ -230,7 +230,7 @@ public sealed partial class MainWindow : Window, IComponentConnector
 
 	internal void OpenTreeFile(string fileName)
 	{
-		if (!CanOpenTab())
+		if (!CanAddStations())
 		{
 			return;
 		}

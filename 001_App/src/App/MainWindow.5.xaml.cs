@@ -288,7 +288,7 @@ namespace App
             // Registers OnCommunicationEvent with PARAM as this window's user-request handler.
             PARAM.RegisterUserReq(this, new PARAM.UserRequest(OnCommunicationEvent));
 
-            SetControlVisibility(this, DisplayMode.PanelKind.formDRZENI, Visibility.Visible);
+            SetPanelVisibility(this, DisplayMode.PanelKind.formDRZENI, Visibility.Visible);
 
             // KeyManager receives a path inside ArchiveFolder, which already exists because it was
             // created above.
