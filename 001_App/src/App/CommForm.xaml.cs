@@ -1263,5 +1263,17 @@ namespace App {
             System.Data.DataRow[] array = table.Select(System.String.Format(StringTable.Get(-434684597), index));
             array[0][StringTable.Get(-434686298)] = value;
         }
+
+        /// <summary>
+        /// Written from its callers (ProcessAsync, ExportWindow), which pass the main window and
+        /// show the result: the view is built, the window styled like the other dialogs and the
+        /// key-mode list filled (LoadDictionary, which nothing else calls).
+        /// </summary>
+        public KeyImportWindow(MainWindow owner) {
+            InitializeComponent();
+            mainWindow = owner;
+            mainWindow.ConfigureWindow(this);
+            LoadDictionary();
+        }
     }
 }
