@@ -85,8 +85,8 @@ namespace App
       // Cancel is set before the only await, so the close stays cancelled while a save is awaited.
       // When there is nothing to save, Cancel goes back to false and the window closes.
       e.Cancel = true;
-      if (this.DetailView != null && this.DetailView.dje_zU8T8YCYNMKD7SFSUBYTNQ_ejd && !AHoHASP.HASP.HaspInfo.jeTovarniKlic)
-        await this.DetailView.dje_z5XUMZBR3Z55ZR2ULRQPFM75WA55Y35BF6S_ejd();
+      if (this.DetailView != null && this.DetailView.isDirty && !AHoHASP.HASP.HaspInfo.jeTovarniKlic)
+        await this.DetailView.ConfirmSaveAsync();
       e.Cancel = false;
     }
 

@@ -21,19 +21,19 @@ namespace App
         /// <summary>
         /// Asks whether pending changes should be saved
         /// </summary>
-        private async Task<bool> ConfirmSaveAsync()
+        internal async Task<bool> ConfirmSaveAsync()
         {
             // The question is only asked when isDirty is set, so a clean window returns false
             // without prompting.
             if (this.isDirty && this.host.AskQuestion(string.Concat(this.Title, StringTable.Get(-434671496), CommonCore.Properties.Resources.sUlozit, StringTable.Get(-434681758))) == EventReturn.Yes)
             {
                 await this.ReadDataAsync(this.ReadArguments);
-                this.host.ParamWindow.isDirty = false;
+                this.host.DetailView.isDirty = false;
                 return true;
             }
-            // Both paths clear the flag on host.ParamWindow, so a declined prompt also discards
+            // Both paths clear the flag on host.DetailView, so a declined prompt also discards
             // the pending state.
-            this.host.ParamWindow.isDirty = false;
+            this.host.DetailView.isDirty = false;
             return false;
         }
 
@@ -49,8 +49,8 @@ namespace App
             this.host.RemoveView(this.host.FindView(DisplayMode.ConfigMode.Parameters));
             // The new window is built from ParamTree, which already holds the freshly read
             // constant parameters.
-            this.host.ParamWindow = new ParameterWindow(this.host, this.ParamTree);
-            this.host.AddView(DisplayMode.ConfigMode.Parameters, this.host.ParamWindow);
+            this.host.DetailView = new ParameterWindow(this.host, this.ParamTree);
+            this.host.AddView(DisplayMode.ConfigMode.Parameters, this.host.DetailView);
         }
 
         /// <summary>

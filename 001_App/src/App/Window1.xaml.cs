@@ -28,7 +28,7 @@ namespace App
 			// Restart runs only after pending detail changes are saved; with no detail view it
 			// restarts at once.
 			if (DetailView != null)
-				await DetailView.SaveChangesAsync();
+				await DetailView.ConfirmSaveAsync();
 
 			Restart();
 		}
