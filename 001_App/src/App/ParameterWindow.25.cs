@@ -25,7 +25,7 @@ namespace App
         {
             // The question is only asked when isDirty is set, so a clean window returns false
             // without prompting.
-            if (this.isDirty && this.host.AskQuestion(string.Concat(this.Title, StringTable.Get(-434671496), CommonCore.Properties.Resources.sUlozit, StringTable.Get(-434681758))) == EventReturn.Yes)
+            if (this.isDirty && this.host.AskUser(string.Concat(this.Title, StringTable.Get(-434671496), CommonCore.Properties.Resources.sUlozit, StringTable.Get(-434681758))) == EventReturn.Yes)
             {
                 await this.ReadDataAsync(this.ReadArguments);
                 this.host.DetailView.isDirty = false;
@@ -46,11 +46,11 @@ namespace App
             this.ParamTree.ConstParam = readResult.constParam;
             // The old Parameters view is removed first, so only one view stays registered for that
             // mode.
-            this.host.RemoveView(this.host.FindView(DisplayMode.ConfigMode.Parameters));
+            this.host.CloseTab(this.host.GetTabTitle(DisplayMode.ConfigMode.Parameters));
             // The new window is built from ParamTree, which already holds the freshly read
             // constant parameters.
             this.host.DetailView = new ParameterWindow(this.host, this.ParamTree);
-            this.host.AddView(DisplayMode.ConfigMode.Parameters, this.host.DetailView);
+            this.host.OpenTab(DisplayMode.ConfigMode.Parameters, this.host.DetailView);
         }
 
         /// <summary>
