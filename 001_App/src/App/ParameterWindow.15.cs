@@ -312,7 +312,7 @@ namespace App
 				text = CommonCore.Properties.Resources.sMapaSmsTxt;
 			}
 			// Nothing is added unless the user answers Yes.
-			if (this.host.AskQuestion(CommonCore.Properties.Resources.sNenalezeno + StringTable.Get(-434671496) + text + StringTable.Get(-434671393) + CommonCore.Properties.Resources.sPridat + StringTable.Get(-434681758)) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes)
+			if (this.host.Confirm(CommonCore.Properties.Resources.sNenalezeno + StringTable.Get(-434671496) + text + StringTable.Get(-434671393) + CommonCore.Properties.Resources.sPridat + StringTable.Get(-434681758)) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes)
 			{
 				((Telves.Comms.Core.DataFabric.PARAM.UPSDATA)this.ParamTree.Vypocty).Add(id, 0);
 				// After the entry is added, the model is refreshed and the toggle's checked

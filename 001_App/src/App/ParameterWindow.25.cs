@@ -25,7 +25,7 @@ namespace App
         {
             // The question is only asked when isDirty is set, so a clean window returns false
             // without prompting.
-            if (this.isDirty && this.host.AskUser(string.Concat(this.Title, StringTable.Get(-434671496), CommonCore.Properties.Resources.sUlozit, StringTable.Get(-434681758))) == EventReturn.Yes)
+            if (this.isDirty && this.host.Confirm(string.Concat(this.Title, StringTable.Get(-434671496), CommonCore.Properties.Resources.sUlozit, StringTable.Get(-434681758))) == EventReturn.Yes)
             {
                 await this.ReadDataAsync(this.ReadArguments);
                 this.host.DetailView.isDirty = false;
