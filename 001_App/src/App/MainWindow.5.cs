@@ -2,7 +2,7 @@
  * Drives the main window through a device read. ExecuteReadCommandAsync locks the session panels
  * for a plain read-data command, runs it, then either shows the busy indicator or resets progress.
  * ResetToIdle, RestoreStartView and EnableSessionControls switch the same panels between opposite
- * states. CompleteRun ends a run on the progress dispatcher, and Window_Closing saves the detail
+ * states. CompleteRun ends a run on the progress dispatcher, and OnWindowClosing saves the detail
  * view before the window closes.
  */
 using System;
@@ -45,29 +45,29 @@ namespace App
     /// </summary>
     private void ResetToIdle()
     {
-      this.dje_zHECLUM3NTMM2SRXFCLQCS_ejd.IsEnabled = false;
+      this.sideContainer.IsEnabled = false;
       this.MainGrid.IsEnabled = false;
       this.ApplyState(this.Device, false);
       this.StartPanel.Visibility = Visibility.Hidden;
-      this.dje_z4M2ZV338JFYCU9TKL3YES_ejd.Visibility = Visibility.Visible;
+      this.statusBorder.Visibility = Visibility.Visible;
     }
 
     private void RestoreStartView()
     {
       this.HideLegacyImages();
-      this.dje_zHECLUM3NTMM2SRXFCLQCS_ejd.IsEnabled = true;
+      this.sideContainer.IsEnabled = true;
       this.MainGrid.IsEnabled = true;
       this.Progress.Value = 0.0;
       this.StatusLabel.Content = string.Empty;
       this.StartPanel.Visibility = Visibility.Visible;
-      this.dje_z4M2ZV338JFYCU9TKL3YES_ejd.Visibility = Visibility.Hidden;
+      this.statusBorder.Visibility = Visibility.Hidden;
       this.ApplyState(this.Device, true);
     }
 
     private void CompleteRun()
     {
       this.DispatchProgressUpdate();
-      this.Progress.Dispatcher.Invoke(new MainWindow.ProgressUpdater(this.dje_zTAVKWPTND5A7B6BRT7BHARX3PL4XZEL833_ejd), DispatcherPriority.Background);
+      this.Progress.Dispatcher.Invoke(new MainWindow.ProgressUpdater(this.OnEventsChangeProgress), DispatcherPriority.Background);
       this.LoadSerialFromDevice();
       // Clearing the override lets each control's own cursor show again.
       Mouse.OverrideCursor = null;
@@ -80,13 +80,13 @@ namespace App
       format.Builder.AppendLine(label.PadRight(format.Start) + string.Empty + value.PadRight(format.Length));
     }
 
-    private async void Window_Closing(object sender, CancelEventArgs e)
+    private async void OnWindowClosing(object sender, CancelEventArgs e)
     {
       // Cancel is set before the only await, so the close stays cancelled while a save is awaited.
       // When there is nothing to save, Cancel goes back to false and the window closes.
       e.Cancel = true;
-      if (this.DetailView != null && this.DetailView.dje_zU8T8YCYNMKD7SFSUBYTNQ_ejd && !AHoHASP.HASP.HaspInfo.jeTovarniKlic)
-        await this.DetailView.dje_z5XUMZBR3Z55ZR2ULRQPFM75WA55Y35BF6S_ejd();
+      if (this.DetailView != null && this.DetailView.isDirty && !AHoHASP.HASP.HaspInfo.jeTovarniKlic)
+        await this.DetailView.ConfirmSaveAsync();
       e.Cancel = false;
     }
 
@@ -99,7 +99,7 @@ namespace App
       {
         if (this.ActiveSession != null)
         {
-          this.dje_zHECLUM3NTMM2SRXFCLQCS_ejd.IsEnabled = true;
+          this.sideContainer.IsEnabled = true;
           this.MainGrid.IsEnabled = true;
           this.ActiveSession.ValuesGrid.IsEnabled = false;
           this.ActiveSession.RightPanel.IsEnabled = false;
@@ -112,7 +112,7 @@ namespace App
       // The test runs again after the await, so a breakRequested set while the command runs sends
       // control to the progress reset.
       if (command == ReadCommand && subCommand == ReadDataSubCommand && !(bool) parameters[1] && !this.breakRequested)
-        this.dje_z4M2ZV338JFYCU9TKL3YES_ejd.Visibility = Visibility.Visible;
+        this.statusBorder.Visibility = Visibility.Visible;
       else
         this.DispatchProgressReset();
       return readResult;

@@ -110,5 +110,73 @@ namespace App
             public Telves.Comms.Core.DataFabric.PARAM.EventReturn Result;
             public object Sender;
         }
+
+        /// <summary>
+        /// The product name for the executable name the program runs under (DisplayMode.ProductNames
+        /// against ProductTitles); ProductName keeps its value when no name matches.
+        /// </summary>
+        internal string ResolveProductName()
+        {
+            AppName = System.AppDomain.CurrentDomain.FriendlyName;
+            for (int i = 0; i < DisplayMode.ProductNames.Length; i++)
+            {
+                if (AppName == DisplayMode.ProductNames[i])
+                    ProductName = DisplayMode.ProductTitles[i];
+            }
+            return ProductName;
+        }
+
+        /// <summary>Set when a ProcessAsync action failed; cleared at the start of each action.</summary>
+        internal bool commandFailed;
+
+        /// <summary>
+        /// An integer setting of the first SettingsTable row by column name (the start tab the
+        /// application opens); 0, the plain start, when the settings hold no such column.
+        /// </summary>
+        internal int GetSetupParam(string name)
+        {
+            if (SettingsTable.Rows.Count == 0 || !SettingsTable.Columns.Contains(name))
+                return 0;
+            return SettingsTable.Rows[0].Field<int>(name);
+        }
+
+        /// <summary>
+        /// On the first start (start counter 1) greets the user and opens the settings tab, as the
+        /// settings action (mode 16) of ProcessAsync opens it.
+        /// </summary>
+        internal void ShowWelcomeIfFirstRun()
+        {
+            if (StartupStage == 1)
+            {
+                ShowMessage(CommonCore.Properties.Resources.sVitejteText);
+                CloseTab(GetTabTitle((DisplayMode.ConfigMode)16));
+                eventLogPanel = new SettingsWindow3(this);
+                OpenTab((DisplayMode.ConfigMode)16, eventLogPanel);
+            }
+        }
+
+        /// <summary>
+        /// The EEPROM user area of the first reading head (DeviceWindow.ReadUserArea), read once by
+        /// LoadSerialFromDevice; null until then.
+        /// </summary>
+        internal byte[] headUserArea;
+
+        /// <summary>
+        /// The window title: the product name, with the key owner and variant when both are known
+        /// (as the Configuration version's constructor sets its title).
+        /// </summary>
+        internal void UpdateTitle()
+        {
+            FocusTarget.Title = ProductName;
+            if (KeyOwner != string.Empty && KeyVariant != string.Empty)
+                FocusTarget.Title = FocusTarget.Title + " - " + KeyOwner + " (" + KeyVariant + ")";
+        }
+
+        /// <summary>The two logos show the product and the data folder (the Configuration version's UpdateToolTips).</summary>
+        internal void UpdateToolTips()
+        {
+            SecondImage.ToolTip = CreateWarningPanel(ProductName + " - " + DataFolder);
+            IconImage.ToolTip = CreateWarningPanel(ProductName + " - " + DataFolder);
+        }
     }
 }
