@@ -323,7 +323,7 @@ namespace App.Configuration
                                 // The wait cursor set here is cleared at the end of the case. If
                                 // an exception skips that, the catch resets Mouse.OverrideCursor
                                 // instead.
-                                Application.Current.Dispatcher.Invoke(new Action(ActionCache.Instance.SetWaitCursor));
+                                Application.Current.Dispatcher.Invoke(new Action(() => Mouse.OverrideCursor = Cursors.Wait));
                                 copier.Session.structure = connection.Driver.ExecuteOperation(COMMAND.PRODUCTINFO, SUB_COMMAND.NONE, (object[])null);
                                 uint confVC = copier.Session.structure.constParam.VyrobniCisloPristroje;
                                 dataPath = this.BuildDataPath(copier.Session.structure.constParam.VyrobniCisloPristrojeText);
@@ -352,7 +352,7 @@ namespace App.Configuration
                                     this.ProcessReadResult(confVC, dataPath, subCommand, copier.Session.structure);
                                 }
                                 connection.Driver.Logout(COMMAND.CLOCKINFO, SUB_COMMAND.NONE);
-                                Application.Current.Dispatcher.Invoke(new Action(ActionCache.Instance.ClearWaitCursor));
+                                Application.Current.Dispatcher.Invoke(new Action(() => Mouse.OverrideCursor = null));
                                 break;
                             #endregion
 

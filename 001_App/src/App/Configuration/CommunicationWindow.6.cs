@@ -23,7 +23,7 @@ namespace App.Configuration
         private async Task<DeviceConnection> LoadDriverAsync()
         {
             ContentDT contentDT = new ContentDT();
-            contentDT.destinationDT = Client.qw;
+            contentDT.destinationDT = Client.DirectoryPath;
             contentDT.typeNameDT = TYPE_NAME_DT.TYPE_ELGAS_II;
             DataRow dataRow = AppState.aya.Rows[clf];
             Dictionary<string, object> driverParams = new Dictionary<string, object>
@@ -91,7 +91,7 @@ namespace App.Configuration
 
             internal void Refresh()
             {
-                CommunicationWindow window = owner.cxl.owner;
+                CommunicationWindow window = owner.Session.owner;
                 window.progressWindow.Title = window.BuildStatusReport(structure.ActualInformation);
                 window.progressWindow.ValuesGrid.ItemsSource = dataTable.DefaultView;
                 // Removing the handler before adding it keeps exactly one ColorizeRow

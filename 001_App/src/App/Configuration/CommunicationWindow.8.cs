@@ -65,13 +65,13 @@ public sealed partial class CommunicationWindow : Window
             OwnerWindow.PathTextBox.Text += k;
             OwnerWindow.PathTextBox.ScrollToEnd();
             // The lock keeps appends from several callers from interleaving in the file.
-            lock (ckz)
+            lock (lockObject)
             {
                 try
                 {
                     // The prefix and "Log.TXT" are joined with no separator added. A failed write
                     // is dropped, and the entry stays on screen.
-                    File.AppendAllText(OwnerWindow.Client.qw + @"Log.TXT", k + Environment.NewLine);
+                    File.AppendAllText(OwnerWindow.Client.DirectoryPath + @"Log.TXT", k + Environment.NewLine);
 
 
                 }
@@ -181,5 +181,43 @@ public sealed partial class CommunicationWindow : Window
         public ICommunicationChannel Channel;
     }
 
+}
+
+public sealed partial class CommunicationWindow : Window
+{
+    /// <summary>
+    /// The state ExecuteCommand shares with the UI calls it dispatches (the twin of ResourcesApp's
+    /// ReadContext): the read result, the live-values window it opens and the list it reloads.
+    /// </summary>
+    private sealed class ReadSession
+    {
+        public CommunicationWindow owner;
+        public structReadData structure;
+
+        internal void ShowTreeWindow()
+        {
+            // The polling loop attaches this tree to every later read before converting it.
+            owner.cachedTree = structure.souborDT.treeStructure;
+            owner.progressWindow = new ReadingsWindow(owner.AppState, CreateActualStructureFromContentDT(structure.souborDT, false));
+            owner.resultTable = owner.progressWindow.Readings;
+            owner.progressWindow.ResizeMode = ResizeMode.CanResize;
+            owner.progressWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            owner.progressWindow.Height = SystemParameters.PrimaryScreenHeight * 0.8;
+            owner.progressWindow.Width = SystemParameters.PrimaryScreenWidth * 0.8;
+            owner.progressWindow.Show();
+            owner.progressWindow.Activate();
+        }
+
+        internal void MarkDetailVisible()
+        {
+            // ReadButton_Click stops the interval timer's ticks before the stations are read.
+            ((IntervalTimerControl)owner.ArchiveContent.Content).IsTickEnabled = true;
+        }
+
+        internal void SetBusy()
+        {
+            owner.LoadDownloadList(false);
+        }
+    }
 }
 }

@@ -552,7 +552,7 @@ namespace App.Configuration
                                 ClassKeyManager.Save(EnumKey.PCB, deviceInfo.VyrobniCisloDesky, deviceInfo.VyrobniCisloPristroje, ref slotKey, ref slotKeyID, null);//klíč desky
 
                                 //kod pro nacteni klice slotu
-                                Functions lordg = new Functions(mainWindow);
+                                KeyStorageWindow lordg = new KeyStorageWindow(mainWindow);
                                 // Persists the storage settings after the second board key has
                                 // been saved.
                                 lordg.SaveStorageSettings();

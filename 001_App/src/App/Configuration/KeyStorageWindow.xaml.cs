@@ -40,6 +40,15 @@ namespace App.Configuration
         internal bool dataLoaded;
         private DataTable keyTable;
 
+        public KeyStorageWindow(MainWindow owner)
+        {
+            InitializeComponent();
+            mainWindow = owner;
+            mainWindow.ConfigureDialogWindow(this);
+            // The key settings are the Kyes table that StoreSourceSettings writes as ArchiveTable2.
+            settingsTable = mainWindow.ArchiveTable2;
+        }
+
         internal void LoadKeyData()
         {
             // Builds a fresh table and rebinds the grid; later edits go to this table, not to the
