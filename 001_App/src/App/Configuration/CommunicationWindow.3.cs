@@ -277,7 +277,7 @@ namespace App.Configuration
 			{
 				// Only panels directly inside FirstModeGrid are searched; the result is null if
 				// none matches.
-				result = this.FirstModeGrid.Children.OfType<StationPanel>().FirstOrDefault((StationPanel station) => station.Nastenka_ID == stationId);
+				result = this.FirstModeGrid.Children.OfType<StationPanel>().FirstOrDefault((StationPanel station) => station.stationVC == stationId.ToString());
 			});
 			return result;
 		}

@@ -92,7 +92,7 @@ namespace App.Configuration
                     // a one-item list.
                     currentRowIndex = PageGrid.
                         SelectedIndex;
-                    DeviceConnection device = await GetCurrentDeviceAsync();
+                    DeviceConnection device = await LoadDriverAsync();
                     stations = new List<DeviceConnection>();
                     stations.Add(device);
                     bool isAddButton = sender == addButton;
@@ -115,7 +115,7 @@ namespace App.Configuration
                             stations[0]
                         );
                     }
-                    device = null;
+                    device = default(DeviceConnection);
                 }
             }
             catch (Exception exception)
@@ -138,11 +138,11 @@ namespace App.Configuration
                     Rows[rowIndex].Field<int>("ActiveTimer") == 1;
                 if (isActive)
                 {
-                    DeviceConnection current = await GetCurrentDeviceAsync();
+                    DeviceConnection current = await LoadDriverAsync();
                     records.Add(current);
                 }
                 // Advances on every row, active or not, so it equals rowIndex when
-                // GetCurrentDeviceAsync runs, and ends at the row count.
+                // LoadDriverAsync runs, and ends at the row count.
                 currentRowIndex = currentRowIndex + 1;
             }
             return records;

@@ -46,6 +46,8 @@ namespace App.Configuration
         private HashSet<int> changedRows;
         private bool keepPolling;
         private string BasePath;
+        // The station-table row LoadDriverAsync builds its driver from; ScanDevicesAsync and the page buttons set it.
+        private int currentRowIndex;
 
         internal Grid ContentGrid;
         internal StackPanel sidePanel;

@@ -16,7 +16,7 @@ namespace App.Configuration
             // DeviceConnection is a value type, so the caller receives its own copy.
             var connection = default(DeviceConnection);
             ICommunicationChannel channel;
-            IDeviceDriver driver = ResolveDriver(out channel, socket);
+            IDeviceDriver driver = CreateDriver(out channel, socket);
             connection.Channel = channel;
             connection.Driver = driver;
             return connection;
@@ -36,13 +36,8 @@ namespace App.Configuration
 
         private void ProcessSocketAsync(TcpSocket socket)
         {
-            var stateMachine = new SocketProcessingStateMachine();
-            stateMachine.Builder = AsyncVoidMethodBuilder.Create();
-            stateMachine.Owner = this;
-            stateMachine.Socket = socket;
-            stateMachine.State = -1;
             // Nothing is returned, so callers cannot await completion or see failures.
-            stateMachine.Builder.Start(ref stateMachine);
+            this.ProcessIncomingSocket(socket);
         }
 
         private Task<structReadData> ReadDataAsync(COMMAND command, SUB_COMMAND subCommand, object[] parameters, DeviceConnection connection)

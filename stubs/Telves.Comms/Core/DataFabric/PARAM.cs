@@ -580,5 +580,11 @@ namespace Telves.Comms.Core.DataFabric
             if (rodic is OBJEKTDATA p) o.Parent = p;
             return o;
         }
+
+        /// <summary>The whole archive of the given kind that the data file holds, with no time range.</summary>
+        public static ArchiveStructure CreateArchiveStructureFromDT(ContentDT contentDT, Telves.Comms.Core.Enums.ARCHIVETYPE typArchivu, bool vse)
+        {
+            return CreateArchiveStructureFromDT(contentDT, typArchivu, DateTime.MinValue, DateTime.MaxValue, vse);
+        }
     }
 }
