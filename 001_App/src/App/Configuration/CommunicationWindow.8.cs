@@ -220,4 +220,25 @@ public sealed partial class CommunicationWindow : Window
         }
     }
 }
+
+public sealed partial class CommunicationWindow : Window
+{
+    /// <summary>
+    /// The station panel update NotifyValueChanged dispatches (as ResourcesApp's twin ItemUpdater):
+    /// the panel shows the action text with the station serial, and the step.
+    /// </summary>
+    private sealed class StationStepUpdate
+    {
+        public uint StationId;
+        public string StationName;
+        public uint Step;
+        public StationPanel Station;
+
+        internal void UpdateStationStep()
+        {
+            Station.stationAction = StationName + " " + StationId.ToString();
+            Station.stationStep = Step;
+        }
+    }
+}
 }

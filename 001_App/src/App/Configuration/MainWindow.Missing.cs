@@ -66,6 +66,12 @@ namespace App.Configuration
         /// </summary>
         internal bool AutoReadEnabled;
 
+        /// <summary>
+        /// The editor's view mode, read by ParameterEditorWindow and set nowhere in the tree, so
+        /// the editor shows everything (All).
+        /// </summary>
+        internal ViewModes.ViewMode CurrentViewMode;
+
         private DeviceMessages messageTexts;
 
         /// <summary>
