@@ -138,11 +138,11 @@ namespace App.Configuration
                         case TYP.TLAKDATA:
                         case TYP.TLAKELGASDATA:
                             {
-                                // For Umi_ELCOR3, pressure data comes from LoadGasDataAsync rather
+                                // For Umi_ELCOR3, pressure data comes from AddGasDeviceAsync rather
                                 // than a plain Add under the selected node.
                                 if (((OBJEKTDATA)Tree.SystemData).Umi_ELCOR3)
                                 {
-                                    TLAKELGASDATA tlakeGasData = await LoadGasDataAsync(availableType.Typ);
+                                    TLAKELGASDATA tlakeGasData = await AddGasDeviceAsync(availableType.Typ);
                                     entity = tlakeGasData;
                                 }
                                 else
@@ -306,7 +306,7 @@ namespace App.Configuration
 
             if (sender == ActionButton78)
             {
-                await LoadGasDataAsync(null);
+                await AddGasDeviceAsync(null);
                 OnTabChecked(ComponentToggleThree, null);
             }
         }

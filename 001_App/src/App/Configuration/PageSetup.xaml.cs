@@ -262,7 +262,7 @@ namespace App.Configuration
             {
                 // ToList fixes the sorted result, so Count below reads the same items that were
                 // added.
-                var objects = Tree.ListOfVeliciny(IsTypeOneFortyOne).
+                var objects = Tree.ListOfVeliciny(FilterCache.Default.IsTypeOneFortyOne).
                         OrderBy(dx => dx.Cislo).ToList();
 
                 foreach (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA obj in objects)

@@ -408,7 +408,7 @@ namespace App.Configuration
 
                 if (this.SelectedObject is MODEMDATA)
                 {
-                    if (this.Tree.ListOfVeliciny(IsTypeOneFiftyThree).Count > 0)
+                    if (this.Tree.ListOfVeliciny(FilterCache.Default.IsTypeOneFiftyThree).Count > 0)
                     {
                         // Caps apply only on GPRS to a MODEMDATA object when at least one quantity
                         // passes IsTypeOneFiftyThree.
