@@ -154,7 +154,7 @@ namespace App.Configuration
                 // With full access and the advanced expander open, the setup item is reloaded
                 // instead. The derived-quantity rewrite and the panel reload below are then
                 // skipped.
-                if (hostWindow.CurrentAccess == ViewModes.ViewMode.All && AdvancedExpander.IsExpanded)
+                if (hostWindow.CurrentViewMode == ViewModes.ViewMode.All && AdvancedExpander.IsExpanded)
                 {
                     OnSetupItemClick(editState.Object1, e);
                     return; 
