@@ -38,7 +38,7 @@ namespace App.Configuration
             // command ran, the data refresh branch runs instead.
             if ((ElgasII.COMMAND)1 == command && (ElgasII.SUB_COMMAND)4 == subCommand && !(bool)arguments[1] && !this.breakRequested)
             {
-                this.IdlePanel.Visibility = Visibility.Visible;
+                this.BusyBorder.Visibility = Visibility.Visible;
             }
             else
             {
