@@ -106,7 +106,7 @@ namespace App.Configuration
 				mainWindow.ActiveDriver       = null;
 				mainWindow.ElgasDevice    = null;
 				
-				mainWindow.StatusPanel.Visibility = Visibility.Collapsed;
+				mainWindow.StatusIcon.Visibility = Visibility.Collapsed;
 				
 				mainWindow.ResetSettingsDefaults();
 			}
