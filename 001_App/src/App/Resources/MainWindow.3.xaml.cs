@@ -506,10 +506,10 @@ namespace App.Resources
                 }
                 if (sender == this.cropButton)
                 {
-                    RewriteSelectionDialog channelPanel = new RewriteSelectionDialog(this);
+                    ModeSelectDialog channelPanel = new ModeSelectDialog(this);
                     if (channelPanel.ShowDialog().GetValueOrDefault() == true)
                     {
-                        await this.ExecuteOperationAsync(COMMAND.id_Drv_Elgas2_REQUEST_REWRITE, SUB_COMMAND.Default, new object[] { channelPanel.SelectionCombo.SelectedIndex });
+                        await this.ExecuteOperationAsync(COMMAND.id_Drv_Elgas2_REQUEST_REWRITE, SUB_COMMAND.Default, new object[] { channelPanel.ModeComboBox.SelectedIndex });
                         this.ShowStatusMessage(AppResources.LocalizedString1752771303());
                     }
                 }
