@@ -366,50 +366,6 @@ namespace App
 
             OnObjectListSelectionChanged(GroupItemList, null);
         }
-        /// <summary>
-        /// Element references used by the handlers above; none of them is null-checked, so all must
-        /// be assigned before any toggle handler runs.
-        /// </summary>
-        internal System.Windows.Controls.StackPanel PreviewPanel;
-        internal System.Windows.Controls.Primitives.ToggleButton OptionOneToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton OptionTwoToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton OptionThreeToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton OptionFourToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton OptionFiveToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton OptionSixToggle;
-        internal System.Windows.Controls.ListView ValueList;
-        internal System.Windows.Controls.TextBlock NoValuesMessage;
-        internal System.Windows.Controls.StackPanel ValueListPanel;
-        internal System.Windows.Controls.Button ConfirmButton;
-        internal System.Windows.Controls.Button CancelButton;
-        internal System.Windows.Controls.Label DetailHeaderLabel;
-        internal System.Windows.Controls.ListView DetailList;
-        internal System.Windows.Controls.Label DetailLabel;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeOneToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeTwoToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeThreeToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeFourToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeFiveToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeSixToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeSevenToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeEightToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeNineToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeTenToggle;
-        internal System.Windows.Controls.Primitives.ToggleButton TypeElevenToggle;
-        internal System.Windows.Controls.ListView DsItemList;
-        internal System.Windows.Controls.GroupBox DsGroupBox;
-        internal System.Windows.Controls.StackPanel DsOptionsPanel;
-        internal System.Windows.Controls.Label DsTitleLabel;
-        internal System.Windows.Controls.StackPanel SecondaryPanel;
-        internal System.Windows.Controls.Grid OrderGrid2;
-        internal System.Windows.Controls.Label OrderLabel;
-        internal System.Windows.Controls.CheckBox InfoCheckBox;
-        internal System.Windows.Controls.Grid InfoGrid;
-        internal System.Windows.Controls.Primitives.ToggleButton GroupToggle;
-        internal System.Windows.Controls.ListView GroupItemList;
-        internal System.Windows.Controls.TextBlock EmptyMessage;
-        internal System.Windows.Controls.Grid PreviewGrid;
-
         
     }
 
