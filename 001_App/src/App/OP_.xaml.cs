@@ -17,32 +17,6 @@ namespace App
         /// position rather than from the passed data.
         /// </summary>
         public Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA SelectedObject;
-        /// <summary>
-        /// Named controls from the XAML, assigned when the component connector wires up the markup.
-        /// </summary>
-        internal System.Windows.Controls.GroupBox ObjectGroup;
-        internal System.Windows.Controls.ComboBox FirstTypeCombo;
-        internal System.Windows.Controls.ComboBox SecondSourceCombo;
-        internal System.Windows.Controls.TextBox UnitText;
-        internal System.Windows.Controls.ComboBox DecimalsCombo;
-        internal System.Windows.Controls.StackPanel BarometricPanel;
-        internal System.Windows.Controls.CheckBox BarometricRefCheck;
-        internal System.Windows.Controls.StackPanel ValuePanel3;
-        internal System.Windows.Controls.ComboBox PressureSourceCombo;
-        internal System.Windows.Controls.TextBox PressureText;
-        internal System.Windows.Controls.Image InfoImage2;
-        internal System.Windows.Controls.ComboBox TemperatureSourceCombo;
-        internal System.Windows.Controls.TextBox TemperatureText;
-        internal System.Windows.Controls.ComboBox CompressibilityCombo;
-        internal System.Windows.Controls.TextBox CompressibilityText;
-        internal System.Windows.Controls.StackPanel EditPanel;
-        internal System.Windows.Controls.ComboBox GasCombo;
-        internal System.Windows.Controls.TextBox VolumeText;
-        internal System.Windows.Controls.ComboBox ActiveBitCombo;
-        internal System.Windows.Controls.TextBox DurationText;
-        internal System.Windows.Controls.ComboBox GasSecondCombo;
-        internal System.Windows.Controls.StackPanel TariffPanel;
-        internal System.Windows.Controls.ComboBox TariffCombo;
         #endregion
 
         #region CITACTARIF
