@@ -44,19 +44,19 @@ namespace App {
                 for (int j = 0; (j < Telves.Comms.Core.Constants.TxtPoleModbusTyp.Length); j = (j + 1)) {
                     typeItems.Add(new Telves.Comms.Core.DataFabric.PARAM.MyClassComboItem(null, Telves.Comms.Core.Constants.TxtPoleModbusTyp[j], j));
                 }
-                this.dje_z5LQUAUJ965DESR8GL94Z5HLUSQAQE9XBUP923UXN_ejd.SelectedValueBinding = this.Tab1Column3.Binding;
-                this.dje_z5LQUAUJ965DESR8GL94Z5HLUSQAQE9XBUP923UXN_ejd.DisplayMemberPath = StringTable.Get(-434638494);
-                this.dje_z5LQUAUJ965DESR8GL94Z5HLUSQAQE9XBUP923UXN_ejd.SelectedValuePath = StringTable.Get(-434638570);
-                this.dje_z5LQUAUJ965DESR8GL94Z5HLUSQAQE9XBUP923UXN_ejd.ItemsSource = typeItems;
-                this.dje_zU8ML5PTEAEFS2B4BBBNLUPNAM9J5FSVQEDD9EPX9_ejd.SelectedValueBinding = this.Tab2Column3.Binding;
-                this.dje_zU8ML5PTEAEFS2B4BBBNLUPNAM9J5FSVQEDD9EPX9_ejd.DisplayMemberPath = StringTable.Get(-434638494);
-                this.dje_zU8ML5PTEAEFS2B4BBBNLUPNAM9J5FSVQEDD9EPX9_ejd.SelectedValuePath = StringTable.Get(-434638570);
-                this.dje_zU8ML5PTEAEFS2B4BBBNLUPNAM9J5FSVQEDD9EPX9_ejd.ItemsSource = typeItems;
-                this.Tab3ChoiceColumn12.SelectedValueBinding = this.dje_zKEXW6QZYA4DHB4MNTTXN3_ejd.Binding;
+                this.Tab1ChoiceColumn12.SelectedValueBinding = this.Tab1Column3.Binding;
+                this.Tab1ChoiceColumn12.DisplayMemberPath = StringTable.Get(-434638494);
+                this.Tab1ChoiceColumn12.SelectedValuePath = StringTable.Get(-434638570);
+                this.Tab1ChoiceColumn12.ItemsSource = typeItems;
+                this.Tab2ChoiceColumn12.SelectedValueBinding = this.Tab2Column3.Binding;
+                this.Tab2ChoiceColumn12.DisplayMemberPath = StringTable.Get(-434638494);
+                this.Tab2ChoiceColumn12.SelectedValuePath = StringTable.Get(-434638570);
+                this.Tab2ChoiceColumn12.ItemsSource = typeItems;
+                this.Tab3ChoiceColumn12.SelectedValueBinding = this.Tab3Column3.Binding;
                 this.Tab3ChoiceColumn12.DisplayMemberPath = StringTable.Get(-434638494);
                 this.Tab3ChoiceColumn12.SelectedValuePath = StringTable.Get(-434638570);
                 this.Tab3ChoiceColumn12.ItemsSource = typeItems;
-                this.Tab4ChoiceColumn12.SelectedValueBinding = this.dje_zSCRTW3HUSJJM8AUV9AKKE_ejd.Binding;
+                this.Tab4ChoiceColumn12.SelectedValueBinding = this.Tab4Column3.Binding;
                 this.Tab4ChoiceColumn12.DisplayMemberPath = StringTable.Get(-434638494);
                 this.Tab4ChoiceColumn12.SelectedValuePath = StringTable.Get(-434638570);
                 this.Tab4ChoiceColumn12.ItemsSource = typeItems;
@@ -76,10 +76,10 @@ namespace App {
                 for (int j = 0; (j < Telves.Comms.Core.Constants.TxtPoleModbusRW.Length); j = (j + 1)) {
                     accessItems.Add(new Telves.Comms.Core.DataFabric.PARAM.MyClassComboItem(Telves.Comms.Core.Constants.TxtPoleModbusRW[j], null, j));
                 }
-                this.dje_zM8FDX9L25DRMLKJ94GRANJ5KQ9P4EBU8ES_ejd.SelectedValueBinding = this.RwValueColumn1.Binding;
-                this.dje_zM8FDX9L25DRMLKJ94GRANJ5KQ9P4EBU8ES_ejd.DisplayMemberPath = StringTable.Get(-434638494);
-                this.dje_zM8FDX9L25DRMLKJ94GRANJ5KQ9P4EBU8ES_ejd.SelectedValuePath = StringTable.Get(-434638570);
-                this.dje_zM8FDX9L25DRMLKJ94GRANJ5KQ9P4EBU8ES_ejd.ItemsSource = accessItems;
+                this.RwComboColumn1.SelectedValueBinding = this.RwValueColumn1.Binding;
+                this.RwComboColumn1.DisplayMemberPath = StringTable.Get(-434638494);
+                this.RwComboColumn1.SelectedValuePath = StringTable.Get(-434638570);
+                this.RwComboColumn1.ItemsSource = accessItems;
                 this.RwComboColumn2.SelectedValueBinding = this.RwValueColumn2.Binding;
                 this.RwComboColumn2.DisplayMemberPath = StringTable.Get(-434638494);
                 this.RwComboColumn2.SelectedValuePath = StringTable.Get(-434638570);
