@@ -101,6 +101,7 @@ namespace App
             public bool Success;
             public DataTable Table;
             public string Message;
+            public string FilePath;
         }
 
         /// <summary>

@@ -93,9 +93,9 @@ namespace App
             if (table.TableName != tableName)
             {
                 ShowMessage(CommonCore.Properties.Resources.sNespravnySoubor);
-                return new DisplayMode.ImportResult { Success = false };
+                return new DisplayMode.ImportResult { Success = false, FilePath = openFileDialog.FileName };
             }
-            return new DisplayMode.ImportResult { Success = true, Table = table, Message = CommonCore.Properties.Resources.sPrikazProveden };
+            return new DisplayMode.ImportResult { Success = true, Table = table, Message = CommonCore.Properties.Resources.sPrikazProveden, FilePath = openFileDialog.FileName };
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace App {
   /// <summary>
   /// Interakční logika a možností pro zobrazení a úpravu mapy
   /// </summary>
-  public sealed partial class ModbusMapEditor {
+  public sealed partial class ModbusMapWindow {
 
     /// <summary>
     /// Nastaví viditelnost sloupce v závislosti na tom, zda je načtená velicina 
@@ -97,15 +97,15 @@ namespace App {
     /// </summary>
     internal void SelectFirstDeviceType() {
       bool found = false;
-      for (int index = 0; index < dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd.Length;
+      for (int index = 0; index < Grids.Length;
         index++)
       {
         // The first grid whose table has rows decides the device type, read from its first
         // displayed item as a map template.
-        if (0 < ((DataView)dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].ItemsSource).Table.Rows.Count)
+        if (0 < ((DataView)Grids[index].ItemsSource).Table.Rows.Count)
         {
           TemplateModbusMapa
-            template = new TemplateModbusMapa(((DataRowView)dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].Items[0]).Row);
+            template = new TemplateModbusMapa(((DataRowView)Grids[index].Items[0]).Row);
           DeviceTypeBox.SelectedIndex = template.DeviceType;
           found = true;
           break;
@@ -289,11 +289,11 @@ namespace App {
           // With auto-save on, the item list is rebuilt from scratch from every grid row, in tab
           // order and then row order.
           mapCopy.MapaHodnot = new List<PRVEKMAPY>();
-          for (int index = 0; index < dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd.Length;
+          for (int index = 0; index < Grids.Length;
             index++)
           {
             foreach (DataRow gridRow in
-              ((DataView)dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].ItemsSource).Table.Rows) {
+              ((DataView)Grids[index].ItemsSource).Table.Rows) {
               var template = new TemplateModbusMapa(gridRow);
               var mapItem = new PRVEKMAPY(mapCopy);
               mapItem.Bit_Mod = template.Mod;
@@ -335,8 +335,8 @@ namespace App {
     internal void UpdateTabEnabledState() {
       // The grid array and GridPanels are parallel; a panel is enabled only while its grid shows
       // at least one item.
-      for (int index = 0; index < dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd.Length; index++) {
-        if (dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].Items.Count > 0)
+      for (int index = 0; index < Grids.Length; index++) {
+        if (Grids[index].Items.Count > 0)
           GridPanels[index].IsEnabled = true;
         else
           GridPanels[index].IsEnabled = false;

@@ -26,13 +26,13 @@ namespace App
         /// </summary>
         internal void InitializeControlArrays()
         {
-            ModeGrids[0] = Mod0Grid;
-            ModeGrids[1] = Mod1Grid;
-            ModeGrids[2] = Mod2Grid;
-            ModeGrids[3] = Mod3Grid;
-            ModeGrids[4] = Mod4Grid;
-            ModeGrids[5] = Mod5Grid;
-            ModeGrids[6] = Mod6Grid;
+            Grids[0] = Mod0Grid;
+            Grids[1] = Mod1Grid;
+            Grids[2] = Mod2Grid;
+            Grids[3] = Mod3Grid;
+            Grids[4] = Mod4Grid;
+            Grids[5] = Mod5Grid;
+            Grids[6] = Mod6Grid;
 
             // Each table starts empty with no columns, so it only gets rows once LoadMapFile
             // imports them.
@@ -198,7 +198,7 @@ namespace App
         {
             // InformaceArchivPoradi maps mode i to an archive slot. A value of -1 or one past the
             // end of InformaceArchiv skips that mode.
-            for (int i = 0; i < ModeGrids.Length; i++)
+            for (int i = 0; i < Grids.Length; i++)
             {
                 int typArchivu = arch_data.InformaceArchivPoradi[i];
                 if (typArchivu != -1 && typArchivu < arch_data.InformaceArchiv.Length)
@@ -210,7 +210,7 @@ namespace App
                     arch_data.BitControlModbus &= (byte)(~(1 << typArchivu));
                     // The grid's ItemsSource must be a DataView, as LoadMapFile sets, or the cast
                     // throws.
-                    foreach (System.Data.DataRow item in ((System.Data.DataView)ModeGrids[i].ItemsSource).Table.Rows)
+                    foreach (System.Data.DataRow item in ((System.Data.DataView)Grids[i].ItemsSource).Table.Rows)
                     {
                         TemplateModbusMapa temp = new TemplateModbusMapa(item);
                         // The cast to ushort keeps only the low 16 bits of NumberRecords.
@@ -291,9 +291,9 @@ namespace App
                 // The cells are translated before the grids are rebound, so the new views show the
                 // translated tables.
                 TranslateGridCells();
-                for (int i = 0; i < ModeGrids.Length; i++)
+                for (int i = 0; i < Grids.Length; i++)
                 {
-                    ModeGrids[i].ItemsSource = new System.Data.DataView(DataTables[i]);
+                    Grids[i].ItemsSource = new System.Data.DataView(DataTables[i]);
                 }
                 RefreshModeControls();
                 UpdateTabEnabledState();
