@@ -101,9 +101,9 @@ namespace App
         {
             // Dark blue marks a value that is still the default, and its reset button is shown
             // only once the value has been changed.
-            if(dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd is OBJEKTCISLODATA)
+            if(EditedObject is OBJEKTCISLODATA)
             {
-                if (((OBJEKTCISLODATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).NazevJeDefault)
+                if (((OBJEKTCISLODATA)EditedObject).NazevJeDefault)
                 {
                     dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Foreground = System.Windows.Media.Brushes.DarkBlue;
                     NameDefaultButton.Visibility = Visibility.Collapsed;
@@ -114,7 +114,7 @@ namespace App
                     NameDefaultButton.Visibility = Visibility.Visible;
                 }
 
-                if (((OBJEKTCISLODATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).OznaceniJeDefault)
+                if (((OBJEKTCISLODATA)EditedObject).OznaceniJeDefault)
                 {
                     dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Foreground = System.Windows.Media.Brushes.DarkBlue;
                     MarkDefaultButton.Visibility = Visibility.Collapsed;
@@ -126,14 +126,14 @@ namespace App
                 }
             }
 
-            if (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd is VELICINABINDATA)
+            if (EditedObject is VELICINABINDATA)
             {
-                RefreshTextProLogVisibility((VELICINABINDATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd);
+                RefreshTextProLogVisibility((VELICINABINDATA)EditedObject);
             }
 
             // A setpoint has no texts of its own, so the texts of QuantityBinData are marked, when
             // that is set.
-            if (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd is SETPOINTDATA && QuantityBinData != null)
+            if (EditedObject is SETPOINTDATA && QuantityBinData != null)
             {
                 RefreshTextProLogVisibility(QuantityBinData);
             }

@@ -289,7 +289,7 @@ namespace App
         {
             // The panel stays visible if either the marking or the name has been changed from its
             // default. It collapses only when both are default.
-            if (!((OBJEKTCISLODATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).OznaceniJeDefault || !((OBJEKTCISLODATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).NazevJeDefault)
+            if (!((OBJEKTCISLODATA)EditedObject).OznaceniJeDefault || !((OBJEKTCISLODATA)EditedObject).NazevJeDefault)
             {
                 defaultNamePanel.Visibility = Visibility.Visible;
             }
@@ -343,7 +343,7 @@ namespace App
             // ShowDialog returns a nullable bool; GetValueOrDefault treats null as false, so the
             // meter details are reloaded only after the dialog closes with true.
             if (frm.ShowDialog().GetValueOrDefault())
-                ShowMeterDetails((CITACDATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd);
+                ShowMeterDetails((CITACDATA)EditedObject);
         }
 
         internal void FillDigitsComboBox(ComboBox comboBox)

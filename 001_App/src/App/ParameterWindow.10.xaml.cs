@@ -142,28 +142,28 @@ namespace App {
         /// PocetVstupuWiegandVF. For example, PocetEnkoder 2 with Vstup 2 matches the first case.
         /// </summary>
         internal void NormalizeInputFlags() {
-            var quantity = (VELICINADATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd;
-            if((dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Typ == TYP.TYP_CITAC && ((dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as CITACDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU)
-                 && (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as CITACDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetEnkoder
-                 || dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Typ == TYP.TYP_CITAC && (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
+            var quantity = (VELICINADATA)EditedObject;
+            if((EditedObject.Typ == TYP.TYP_CITAC && ((EditedObject as CITACDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU)
+                 && (EditedObject as CITACDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetEnkoder
+                 || EditedObject.Typ == TYP.TYP_CITAC && (EditedObject as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
                   && !quantity.Bit_SmerWiegand && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetVstupuNamurVF
-                 || dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Typ == TYP.TYP_CITAC && (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
+                 || EditedObject.Typ == TYP.TYP_CITAC && (EditedObject as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
                   && quantity.Bit_SmerWiegand && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetVstupuWiegandVF)) {
                 // Any matching case resets the input to plain: VF and Wiegand direction off,
                 // encoder set to BEZ_ENCODERU.
                 quantity.Bit_VFVstup = false;
                 quantity.Bit_SmerWiegand = false;
-                (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as CITACDATA).TypEncoderu = TYPENKODERU.BEZ_ENCODERU;
-            } if((dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Typ == TYP.TYP_PRUTOK && ((dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as PRUTOKDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU)
-                 && (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as PRUTOKDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetEnkoder
-                 || dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Typ == TYP.TYP_PRUTOK && (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as PRUTOKDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
+                (EditedObject as CITACDATA).TypEncoderu = TYPENKODERU.BEZ_ENCODERU;
+            } if((EditedObject.Typ == TYP.TYP_PRUTOK && ((EditedObject as PRUTOKDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU)
+                 && (EditedObject as PRUTOKDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetEnkoder
+                 || EditedObject.Typ == TYP.TYP_PRUTOK && (EditedObject as PRUTOKDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
                   && !quantity.Bit_SmerWiegand && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetVstupuNamurVF
-                 || dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Typ == TYP.TYP_PRUTOK && (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as PRUTOKDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
+                 || EditedObject.Typ == TYP.TYP_PRUTOK && (EditedObject as PRUTOKDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
                   && quantity.Bit_SmerWiegand && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetVstupuWiegandVF)) {
                 // Same reset as the counter block, applied to a PRUTOKDATA quantity.
                 quantity.Bit_VFVstup = false;
                 quantity.Bit_SmerWiegand = false;
-                (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as PRUTOKDATA).TypEncoderu = TYPENKODERU.BEZ_ENCODERU;
+                (EditedObject as PRUTOKDATA).TypEncoderu = TYPENKODERU.BEZ_ENCODERU;
             } if(quantity.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.TYP_TSAU) {
                 // Under a TSAU parent, input 2 loses Wiegand direction. This branch never calls
                 // RecalculateDerived.
@@ -188,8 +188,8 @@ namespace App {
                         quantity.Bit_VFVstup = true;
                     }
                 }
-                else if(dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Typ == TYP.TYP_CITAC && (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA) {
-                    (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as CITACDATA).Bit_VFVstup = false;
+                else if(EditedObject.Typ == TYP.TYP_CITAC && (EditedObject as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA) {
+                    (EditedObject as CITACDATA).Bit_VFVstup = false;
                 }
                 else {
                     // For other parents, odd inputs lose Wiegand direction, so input 3 is cleared
@@ -197,7 +197,7 @@ namespace App {
                     if(quantity.Vstup % 2 == 1) {
                         quantity.Bit_SmerWiegand = false;
                     }
-                } this.RecalculateDerived(dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd);
+                } this.RecalculateDerived(EditedObject);
             }
         }
         /// <summary>

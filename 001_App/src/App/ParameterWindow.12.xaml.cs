@@ -242,12 +242,12 @@ void OnTreeMouseButtonDown(object sender,MouseButtonEventArgs e)
                             }else { host.ShowMessage("nelze kopírovat, nemají stejný typ "+ host.selectedObject.Typ.ToString() + "<>" + ParamTree.SelectedNode.Tag.Typ.ToString() + " Problém s vkládáním velčiny. Vyřeše nahrání blokpostupu z jednotky"); }
                             // This runs after a successful paste and after a mismatch message
                             // alike, so the view is refreshed in both cases.
-                            OnModeChanged(dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd);//echo
+                            OnModeChanged(EditedObject);//echo
                         }
                 }}
                  if (e.ChangedButton == MouseButton.Middle  && Keyboard.IsKeyDown(Key.LeftShift)) //shift+middle
                 {if (host.AskUser("Pro vybranou kategorii nastavit přednastavené parametry " ) == EventReturn.Yes)// reset
-                    {ParamTree.SelectedNode.Tag.ToDefault(255); OnModeChanged(dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd);}
+                    {ParamTree.SelectedNode.Tag.ToDefault(255); OnModeChanged(EditedObject);}
                 } 
                   }}
 

@@ -199,10 +199,10 @@ namespace App {
         /// default-name visibility.
         /// </summary>
         private void ClearNames(object sender, RoutedEventArgs e) {
-            ((VELICINADATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Oznaceni = string.Empty;
-            ((VELICINADATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Nazev = string.Empty;
-            dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = ((VELICINADATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Oznaceni;
-            dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = ((VELICINADATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Nazev;
+            ((VELICINADATA)EditedObject).Oznaceni = string.Empty;
+            ((VELICINADATA)EditedObject).Nazev = string.Empty;
+            dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = ((VELICINADATA)EditedObject).Oznaceni;
+            dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = ((VELICINADATA)EditedObject).Nazev;
 
             RefreshFields2();
             RefreshInputState();
@@ -216,26 +216,26 @@ namespace App {
         private void ApplyDigitValue(double stupnice)
         {
             // Nothing happens when no item is selected or the item is a converted flow.
-            if (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd != null)
+            if (EditedObject != null)
             {
-                if (!(dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Typ == TYP.PRUTOK_PREPOCTENY))
+                if (!(EditedObject.Typ == TYP.PRUTOK_PREPOCTENY))
                 {
                     // Scans every node under the item's parent. A flow takes the new base digit
                     // only when its Vstup equals the counter's Vstup: with the counter on input 2,
                     // a flow on input 2 is updated and a flow on input 3 is not.
-                    for (int i = 0; i < dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Parent.OwnerTreeNodeStructure.Nodes.Count; i++)
+                    for (int i = 0; i < EditedObject.Parent.OwnerTreeNodeStructure.Nodes.Count; i++)
                     {
-                        OBJEKTDATA child = dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Parent.OwnerTreeNodeStructure.Nodes[i].Tag;
+                        OBJEKTDATA child = EditedObject.Parent.OwnerTreeNodeStructure.Nodes[i].Tag;
                         if (child.Typ == TYP.PRUTOK)
                         {
                             // Casts the selected item to CITACDATA, so this path expects a
                             // counter. Convert.ToSingle rounds the double to the nearest float.
-                            if (((PRUTOKDATA)child).Vstup == ((CITACDATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Vstup)
+                            if (((PRUTOKDATA)child).Vstup == ((CITACDATA)EditedObject).Vstup)
                                 ((PRUTOKDATA)child).DigitZakladni = Convert.ToSingle(stupnice);
                         }
                     }
                     // The counter's digit is recomputed after its flows are updated.
-                    Telves.Comms.Core.DataFabric.PARAM.VypoctiCitacDigit(dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd);
+                    Telves.Comms.Core.DataFabric.PARAM.VypoctiCitacDigit(EditedObject);
                 }
             }
         }

@@ -211,12 +211,12 @@ namespace App
         {
             if (((ListView)sender).SelectedItem != null)
             {
-                dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd = (OBJEKTDATA)((ItemTag)((ListView)sender).SelectedItem).Tag;
+                EditedObject = (OBJEKTDATA)((ItemTag)((ListView)sender).SelectedItem).Tag;
 
                 dje_zAZ887Y6TW5XYZAYLJDS7C_ejd();
 
-                dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as OBJEKTCISLODATA).Oznaceni;
-                dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as OBJEKTCISLODATA).Nazev;
+                dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = (EditedObject as OBJEKTCISLODATA).Oznaceni;
+                dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = (EditedObject as OBJEKTCISLODATA).Nazev;
                 ObjectGroup.Header = CommonCore.Properties.Resources.sVelicina;
 
                 ContentScroller.Visibility = Visibility.Visible;

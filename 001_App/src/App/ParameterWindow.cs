@@ -44,5 +44,11 @@ namespace App
         internal List<string> selectedNames;
         private string lastFilePath;
         internal ParameterWindow parentWindow;
+
+        /// <summary>
+        /// The object being edited (the list or tree item picked last); the other pieces read its
+        /// type to choose which panels and values to show.
+        /// </summary>
+        public PARAM.OBJEKTDATA EditedObject;
     }
 }
