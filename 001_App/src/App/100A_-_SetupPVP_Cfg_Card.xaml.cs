@@ -47,12 +47,12 @@ namespace App
             InitializeComponent();
             mainWindow = owner;
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            // Each serial becomes an ItemTag whose Name is its decimal text. FilterItem and the
+            // Each serial becomes an DisplayItem whose Name is its decimal text. FilterItem and the
             // selection handlers later match on and parse back this text.
             for (int i = 0; i < serials.Count; i++)
             {
                 ulong ulSnCard = serials[i];
-                ItemTag item = new ItemTag { Name = ulSnCard.ToString() };
+                DisplayItem item = new DisplayItem { Name = ulSnCard.ToString() };
                 KeyList.Items.Add(item);
             }
             CountText.Text += StringTable.Get(-434671531) + serials.Count.ToString();
@@ -121,11 +121,11 @@ namespace App
         /// <summary>
         /// An empty search box passes every item. Otherwise an item passes when its Name contains
         /// the search text, ignoring case. For example, "12" matches "4012345678". The cast assumes
-        /// every list entry is an ItemTag, as the constructor adds.
+        /// every list entry is an DisplayItem, as the constructor adds.
         /// </summary>
         private bool   FilterItem(object item)
         {
-            return string.IsNullOrEmpty(SearchBox.Text) || (item as ItemTag).Name.IndexOf(SearchBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
+            return string.IsNullOrEmpty(SearchBox.Text) || (item as DisplayItem).Name.IndexOf(SearchBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
         }
         /// <summary>
         /// FilterBox is wired to this handler too, but the handler reads only SearchBox, so typing
@@ -318,7 +318,7 @@ namespace App
                     {
                         for (int i = 0; i < KeyList.Items.Count; i++)
                         {
-                            if (Convert.ToUInt32((KeyList.Items[i] as ItemTag).Name) == Convert.ToUInt32(SearchBox.Text))
+                            if (Convert.ToUInt32((KeyList.Items[i] as DisplayItem).Name) == Convert.ToUInt32(SearchBox.Text))
                             {
                                 KeyList.SelectedItem = KeyList.Items[i];
                             }
@@ -426,7 +426,7 @@ namespace App
         {
             // SelectedItem can be null when the selection is cleared, and loading is skipped then.
             if (KeyList.SelectedItem != null)
-                ShowKeys(Convert.ToUInt32((KeyList.SelectedItem as ItemTag).Name));
+                ShowKeys(Convert.ToUInt32((KeyList.SelectedItem as DisplayItem).Name));
         }
         private void OnPrintClick(object sender, RoutedEventArgs e)
         {
@@ -461,7 +461,7 @@ namespace App
         {
             string          list = string.Empty;
             for (int i = 0; i < KeyList.Items.Count; i++)
-                list += (KeyList.Items[i] as ItemTag).Name + StringTable.Get(-434670351);
+                list += (KeyList.Items[i] as DisplayItem).Name + StringTable.Get(-434670351);
 
             string  path = mainWindow.ArchiveFolder + StringTable.Get(-434683229);
             System.IO.File.WriteAllText(path, list);

@@ -139,7 +139,7 @@ namespace App
                 // the tree can be matched by reference.
                 foreach (OBJEKTCISLODATA obj in tree.ListOfVeliciny(o => o != null))
                 {
-                    ItemTag row = new ItemTag();
+                    DisplayItem row = new DisplayItem();
                     FillRow(ref row, obj);
                     listView.Items.Add(row);
                 }
@@ -152,7 +152,7 @@ namespace App
             }
         }
 
-        internal void FillRow(ref ItemTag row, OBJEKTCISLODATA obj)
+        internal void FillRow(ref DisplayItem row, OBJEKTCISLODATA obj)
         {
             // A missing icon resource throws from LoadResourceImage, which aborts the fill in
             // FillItemList.
@@ -259,7 +259,7 @@ namespace App
                 // The tree handler is detached because SelectNodeByTag selects a tree item, which
                 // would otherwise re-sync the list.
                 NavigationTree.SelectedItemChanged -= OnTreeSelectionChanged;
-                ItemTag row = (ItemTag)detailList.SelectedItem;
+                DisplayItem row = (DisplayItem)detailList.SelectedItem;
                 ParamTree.SelectedNode = ((OBJEKTDATA)row.Tag).OwnerTreeNodeStructure;
                 SelectedObject = (OBJEKTDATA)row.Tag;
                 SelectNodeByTag(row.Tag);

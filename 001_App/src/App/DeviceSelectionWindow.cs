@@ -2,7 +2,7 @@
  * Lets the user choose units in one of three modes and hands the choice back through Result,
  * selectedIds and DialogResult. The constructor seeds the range from the first and last entries of
  * the given id list, then applies range mode through OnModeToggleClick. The three toggles act as
- * one exclusive group. List and search modes fill deviceListView through LoadDevices with ItemTag
+ * one exclusive group. List and search modes fill deviceListView through LoadDevices with DisplayItem
  * rows that all start checked, and UpdateTotals recounts the checks after every change. Range
  * edits go straight into Result, while Confirm collects checked rows or manually typed ids, stores
  * the expiry and closes with a true DialogResult.
@@ -147,12 +147,12 @@ namespace App
 				{
 					for (int i = 0; i < this.deviceListView.Items.Count; i++)
 					{
-						bool boolCheckBox = ((ItemTag)this.deviceListView.Items[i]).BoolCheckBox;
+						bool boolCheckBox = ((DisplayItem)this.deviceListView.Items[i]).BoolCheckBox;
 						if (boolCheckBox)
 						{
 							// Name was produced from a ulong by LoadDevices, so it converts back
 							// to the same id.
-							this.selectedIds.Add(Convert.ToUInt64(((ItemTag)this.deviceListView.Items[i]).Name));
+							this.selectedIds.Add(Convert.ToUInt64(((DisplayItem)this.deviceListView.Items[i]).Name));
 						}
 					}
 				}
@@ -193,7 +193,7 @@ namespace App
 			{
 				for (int i = 0; i < this.deviceListView.Items.Count; i++)
 				{
-					((ItemTag)this.deviceListView.Items[i]).BoolCheckBox = true;
+					((DisplayItem)this.deviceListView.Items[i]).BoolCheckBox = true;
 				}
 				// Items.Refresh rebuilds the displayed rows so the check boxes show the changed
 				// BoolCheckBox values.
@@ -204,7 +204,7 @@ namespace App
 			{
 				for (int i = 0; i < this.deviceListView.Items.Count; i++)
 				{
-					((ItemTag)this.deviceListView.Items[i]).BoolCheckBox = false;
+					((DisplayItem)this.deviceListView.Items[i]).BoolCheckBox = false;
 				}
 				this.deviceListView.Items.Refresh();
 			}
@@ -253,7 +253,7 @@ namespace App
 			{
 				for (int i = 0; i < this.selectedIds.Count; i++)
 				{
-					ItemTag item = new ItemTag
+					DisplayItem item = new DisplayItem
 					{
 						BoolCheckBox = true,
 						Name = this.selectedIds[i].ToString()
@@ -331,7 +331,7 @@ namespace App
 			int num = 0;
 			for (int i = 0; i < this.deviceListView.Items.Count; i++)
 			{
-				bool boolCheckBox = ((ItemTag)this.deviceListView.Items[i]).BoolCheckBox;
+				bool boolCheckBox = ((DisplayItem)this.deviceListView.Items[i]).BoolCheckBox;
 				if (boolCheckBox)
 				{
 					num++;

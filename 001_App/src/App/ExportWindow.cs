@@ -447,7 +447,7 @@ namespace App
                 // Back in list mode, the selected device is written into the code box again so
                 // that the actions and a reload use it.
                 if (DeviceList.SelectedItem != null)
-                    CodeTextBox.Text = ((ItemTag)DeviceList.SelectedItem).Name;
+                    CodeTextBox.Text = ((DisplayItem)DeviceList.SelectedItem).Name;
             }
             if (sender == ScrollRadio)
             {
@@ -784,14 +784,14 @@ namespace App
                 // table's long ids.
                 fLis = foundIds.Select(i => (long)i).ToList();
                 List<long> list = new List<long>();
-                list = connector.GetListVyrC(((ItemTag)ProductList.SelectedItem).Tag.ToString());
+                list = connector.GetListVyrC(((DisplayItem)ProductList.SelectedItem).Tag.ToString());
                 fLis = fLis.Intersect(list).ToList();
             }
-            else fLis = connector.GetListVyrC(((ItemTag)ProductList.SelectedItem).Tag.ToString());
+            else fLis = connector.GetListVyrC(((DisplayItem)ProductList.SelectedItem).Tag.ToString());
 
             for (Int32 i = 0; i < fLis.Count; i++)
             {
-                ItemTag list = new ItemTag();
+                DisplayItem list = new DisplayItem();
                 list.Name = fLis[i].ToString();
                 DeviceList.Items.Add(list);
             }
@@ -820,7 +820,7 @@ namespace App
                 CodeTextBox.Text = string.Empty;
                 // This runs before the branches below, so FillDeviceGrid(false) uses the table of
                 // the product now selected.
-                connector.TableName = ((ItemTag)ProductList.SelectedItem).Tag.ToString();
+                connector.TableName = ((DisplayItem)ProductList.SelectedItem).Tag.ToString();
             }
 
             if (sender == ProductList)
@@ -832,7 +832,7 @@ namespace App
                     Mouse.OverrideCursor = Cursors.Wait;
                     // The device name becomes the code box text because GetSelectedId reads the id
                     // to load from there.
-                    CodeTextBox.Text = ((ItemTag)DeviceList.SelectedItem).Name;
+                    CodeTextBox.Text = ((DisplayItem)DeviceList.SelectedItem).Name;
                     FillDeviceGrid(false);
                     Mouse.OverrideCursor = null;
                 }
@@ -855,7 +855,7 @@ namespace App
                     // and 24, which is 6 entries.
                     if (i > 17 && i != 21)
                     {
-                        ItemTag list = new ItemTag();
+                        DisplayItem list = new DisplayItem();
                         list.Name = connector.GetListTable()[i].Item1;
                         list.Tag = connector.GetListTable()[i].Item2;
                         ProductList.Items.Add(list);
@@ -863,7 +863,7 @@ namespace App
                 }
                 else
                 {
-                    ItemTag list = new ItemTag();
+                    DisplayItem list = new DisplayItem();
                     list.Name = connector.GetListTable()[i].Item1;
                     list.Tag = connector.GetListTable()[i].Item2;
                     ProductList.Items.Add(list);
@@ -1065,7 +1065,7 @@ namespace App
         /// </summary>
         internal void SelectInLists(string tableName, string deviceName)
         {
-            foreach (ItemTag elem in ProductList.Items)
+            foreach (DisplayItem elem in ProductList.Items)
             {
                 if (elem.Tag.ToString() == tableName)
                 {
@@ -1075,7 +1075,7 @@ namespace App
                 }
             }
 
-            foreach (ItemTag elem in DeviceList.Items)
+            foreach (DisplayItem elem in DeviceList.Items)
             {
                 if (elem.Name == deviceName)
                 {

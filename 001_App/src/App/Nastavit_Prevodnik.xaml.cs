@@ -39,13 +39,13 @@ namespace App
             if (sender is CheckBox && ((CheckBox)sender).IsFocused)
             {
                 // WPF gives a detached item container the DisconnectedSource sentinel as its
-                // DataContext, and casting that to ItemTag would fail.
+                // DataContext, and casting that to DisplayItem would fail.
                 if (((CheckBox)sender).DataContext != BindingOperations.DisconnectedSource)
                 {
                     isDirty = true;
                     // The bit is set or cleared under the current selection.Mask on the object
-                    // carried in the ItemTag.
-                    CommonParam.nastavBit((OBJEKTDATA)((ItemTag)((CheckBox)sender).DataContext).Tag, selection.Mask, ((CheckBox)sender).IsChecked.Value);
+                    // carried in the DisplayItem.
+                    CommonParam.nastavBit((OBJEKTDATA)((DisplayItem)((CheckBox)sender).DataContext).Tag, selection.Mask, ((CheckBox)sender).IsChecked.Value);
                     RefreshView();
                 }
             }

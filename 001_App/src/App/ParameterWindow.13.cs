@@ -158,7 +158,7 @@ namespace App {
                         ((OBJEKTDATA)((TreeViewItem)NavigationTree.SelectedItem).Tag).Typ == TYP.PRIDAVNY_MODUL) {
                         for (int j = 0; j < ((TreeViewItem)NavigationTree.SelectedItem).Items.Count; j++)
                             for (var i = 0; i < detailList.Items.Count; i++) {
-                                if (((ItemTag)detailList.Items[i]).Tag == ((TreeViewItem)((TreeViewItem)NavigationTree.SelectedItem).Items[j]).Tag) {
+                                if (((DisplayItem)detailList.Items[i]).Tag == ((TreeViewItem)((TreeViewItem)NavigationTree.SelectedItem).Items[j]).Tag) {
                                     detailList.SelectedItems.Add(detailList.Items[i]);
                                     // SelectedItem is the first item of a multi-selection, so the
                                     // view scrolls to the first match, not to the row just added.
@@ -175,7 +175,7 @@ namespace App {
                         ((OBJEKTDATA)((TreeViewItem)NavigationTree.SelectedItem).Tag).Typ != TYP.CAROVY_KOD &&
                         ((OBJEKTDATA)((TreeViewItem)NavigationTree.SelectedItem).Tag).Typ != TYP.PRIDAVNY_MODUL)
                         for (var i = 0; i < detailList.Items.Count; i++) {
-                            if (((ItemTag)detailList.Items[i]).Tag == ((TreeViewItem)NavigationTree.SelectedItem).Tag) {
+                            if (((DisplayItem)detailList.Items[i]).Tag == ((TreeViewItem)NavigationTree.SelectedItem).Tag) {
                                 detailList.SelectedItems.Add(detailList.Items[i]);
                                 detailList.ScrollIntoView(detailList.SelectedItem);
                             }
@@ -316,7 +316,7 @@ namespace App {
             // Selects the ModelBox entry whose tag points at the modem's tree node. If several
             // entries match, the last one wins. If none match, the previous selection stays.
             for (int i = 0; i < ModelBox.Items.Count; i++)
-                if (((ItemTag)((ComboBoxItem)ModelBox.Items[i]).Tag).Tag != null && ((ItemTag)((ComboBoxItem)ModelBox.Items[i]).Tag).Tag == modemTag.Tag)
+                if (((DisplayItem)((ComboBoxItem)ModelBox.Items[i]).Tag).Tag != null && ((DisplayItem)((ComboBoxItem)ModelBox.Items[i]).Tag).Tag == modemTag.Tag)
                     ModelBox.SelectedIndex = i;
 
             // The modem bits are applied after the combo selection is set, and the command message

@@ -109,7 +109,7 @@ namespace App
                 // the selection. If nothing matches, the current selection is left unchanged.
                 for (int i = 0; i < SetpointList.Items.Count; i++)
                 {
-                    if (setpoint == (Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA)((ItemTag)SetpointList.Items[i]).Tag)
+                    if (setpoint == (Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA)((DisplayItem)SetpointList.Items[i]).Tag)
                     {
                         SetpointList.SelectedIndex = i;
                         break;

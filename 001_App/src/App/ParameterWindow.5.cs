@@ -171,7 +171,7 @@ namespace App
             if (sender == TypeOneToggle)
             {
                 TypeOneToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_STROJ_NASTAVENI;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_STROJ_NASTAVENI;
 
                 DsGroupBox.Visibility = Visibility.Visible;
                 DsOptionsPanel.Visibility = Visibility.Visible;
@@ -181,37 +181,37 @@ namespace App
             if (sender == TypeTwoToggle)
             {
                 TypeTwoToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_KALIBRACE;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_KALIBRACE;
             }
 
             if (sender == TypeThreeToggle)
             {
                 TypeThreeToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_SERVISNI_NASTAVENI;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_SERVISNI_NASTAVENI;
             }
 
             if (sender == TypeFourToggle)
             {
                 TypeFourToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_VYROBNI_NASTAVENI;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_VYROBNI_NASTAVENI;
             }
 
             if (sender == TypeFiveToggle)
             {
                 TypeFiveToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_SIS_NASTAVENI;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_SIS_NASTAVENI;
             }
 
             if (sender == TypeSixToggle)
             {
                 TypeSixToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_MODEL_NASTAVENI;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_MODEL_NASTAVENI;
             }
 
             if (sender == TypeSevenToggle)
             {
                 TypeSevenToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_STROJ_UPRAVA_PORADI;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_STROJ_UPRAVA_PORADI;
 
                 DsGroupBox.Visibility = Visibility.Visible;
                 OrderGrid2.Visibility = Visibility.Visible;
@@ -235,28 +235,28 @@ namespace App
             if (sender == TypeEightToggle)
             {
                 TypeEightToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_PROMENNE;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_PROMENNE;
 
             }
 
             if (sender == TypeNineToggle)
             {
                 TypeNineToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_PAR_ZAPIS;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_PAR_ZAPIS;
 
             }
 
             if (sender == TypeTenToggle)
             {
                 TypeTenToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_PAR_ZOBR;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_PAR_ZOBR;
 
             }
 
             if (sender == TypeElevenToggle)
             {
                 TypeElevenToggle.IsChecked = true;
-                selection.DsType = CommonCore.CommonParam.TYP_DS.DS_PAR_CMD;
+                selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS_PAR_CMD;
 
                 // The command list is editable when AllowEdit is set or when any one of the three
                 // HASP key flags is true; otherwise the items are shown but cannot be changed.
@@ -268,19 +268,19 @@ namespace App
 
             // The index is the enum's underlying integer value, not the toggle's position in the
             // row.
-            selection.DsTypeIndex = (int)selection.DsType;
+            selection.DsTypeIndex = (int)selection.DataSetType;
 
             // Clearing first is required; without it, items from the previously chosen type would
             // stay in the list next to the new ones.
             DsItemList.Items.Clear();
 
-            ObservableCollection<CommonCore.CommonParam.DS_ITEM>  dsItems = CommonCore.CommonParam.naplnDS(ParamTree, selection.DsType);
+            ObservableCollection<CommonCore.CommonParam.DS_ITEM>  dsItems = CommonCore.CommonParam.naplnDS(ParamTree, selection.DataSetType);
 
             foreach (CommonCore.CommonParam.DS_ITEM dsItem in dsItems)
             { 
-                // Each DS_ITEM is copied into an ItemTag, and its icon path is turned into image
+                // Each DS_ITEM is copied into an DisplayItem, and its icon path is turned into image
                 // data through LoadImage.
-                ItemTag item = new ItemTag();
+                DisplayItem item = new DisplayItem();
                 
                 item.BoolCheckBox = dsItem.BoolCheckBox;
                 item.ImageData = LoadImage(dsItem.IconPath);
@@ -294,7 +294,7 @@ namespace App
 
             // When the type is DS_NONE the list, group box and preview stay collapsed as set at
             // the top of the handler.
-            if (selection.DsType != CommonCore.CommonParam.TYP_DS.DS_NONE)
+            if (selection.DataSetType != CommonCore.CommonParam.TYP_DS.DS_NONE)
             {
                 DsItemList.Visibility = Visibility.Visible;
                 // The MP_SW licence shows the group box for every type, including types whose

@@ -56,9 +56,9 @@ namespace App
                 ContentScroller.Visibility = Visibility.Visible;
                 ContentScroller.IsEnabled = true;
 
-                // The SelectedItem is an ItemTag whose Tag holds the object data; each branch
+                // The SelectedItem is an DisplayItem whose Tag holds the object data; each branch
                 // casts Tag to the class that fits the TYP it checked.
-                var item = (ItemTag)((ListView)sender).SelectedItem;
+                var item = (DisplayItem)((ListView)sender).SelectedItem;
                 var type = ((OBJEKTDATA)item.Tag).Typ;
 
                 // Two TYP values share the meter view; only the second of them also gets the
@@ -96,7 +96,7 @@ namespace App
                     ShowSummaryPanels();
                     LoadAnalogData((ANALOGDATA)item.Tag);
                 }
-                // The status message appears only for that TYP, when the ItemTag's own check holds
+                // The status message appears only for that TYP, when the DisplayItem's own check holds
                 // and host.Device is nonzero.
                 if (((ListView)sender).SelectedItem != null && item.dje_z7Q7G7HR7K642X7UADDQPNFND9W733Q8WX2_ejd() && type == TYP.dje_z6QQUJT_ejd)
                 {
@@ -194,8 +194,8 @@ namespace App
                 SetpointPanel2.Visibility = Visibility.Visible;
 
                 ShowFooterPanels();
-                // The setpoint list's ItemTag must carry a SETPOINTDATA in Tag.
-                SETPOINTDATA setpoint = (SETPOINTDATA)((ItemTag)((ListView)sender).SelectedItem).Tag;
+                // The setpoint list's DisplayItem must carry a SETPOINTDATA in Tag.
+                SETPOINTDATA setpoint = (SETPOINTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag;
                 dje_zUCJT3SGUZYN3W5HLUTTS4_ejd(setpoint);
                 dje_zNAFFRN665BHQJ7Q3WSP3EP68J9KQMQ5QFTVG2K5C_ejd();
             }
@@ -211,7 +211,7 @@ namespace App
         {
             if (((ListView)sender).SelectedItem != null)
             {
-                EditedObject = (OBJEKTDATA)((ItemTag)((ListView)sender).SelectedItem).Tag;
+                EditedObject = (OBJEKTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag;
 
                 dje_zAZ887Y6TW5XYZAYLJDS7C_ejd();
 

@@ -1,7 +1,7 @@
 /*
  * Fills the measured-quantity selector and refreshes which parameter and unit panels the window
  * shows. FillLevelItems rebuilds ModelBox with a leading "none" entry, the quantities read from
- * ParamTree and sometimes one fixed extra entry, each wrapped in an ItemTag that carries its setup
+ * ParamTree and sometimes one fixed extra entry, each wrapped in an DisplayItem that carries its setup
  * source. RefreshFields writes the chosen standard into ParamTree.SystemData and collapses every
  * parameter panel. It then reopens the panels that standard uses and picks a unit-rule index from
  * which object types exist. It passes that index to ApplyFormulaRows and finally loads the density
@@ -32,7 +32,7 @@ namespace App
             ModelBox.Items.Clear();
             ComboBoxItem cmbxi = new ComboBoxItem();
             cmbxi.Content = CommonCore.Properties.Resources.sNeni;
-            ItemTag veliciny = new ItemTag();
+            DisplayItem veliciny = new DisplayItem();
             veliciny.Tag = null;
             veliciny.setSetupSource(0);
             cmbxi.Tag = veliciny;
@@ -47,7 +47,7 @@ namespace App
                 {
                     cmbxi = new ComboBoxItem();
                     cmbxi.Content = velicina.Oznaceni;
-                    veliciny = new ItemTag();
+                    veliciny = new DisplayItem();
                     veliciny.Tag = velicina;
                     // Source is Cislo plus one because 0 is already taken by the "none" entry; for
                     // example, a quantity with Cislo 0 gets source 1 and one with Cislo 4 gets
@@ -83,7 +83,7 @@ namespace App
                     cmbxi.Content = StringTable.GetValue(StringTable.ID.He4He100);
                 else
                     cmbxi.Content = StringTable.GetValue(StringTable.ID.He3He100);
-                veliciny = new ItemTag();
+                veliciny = new DisplayItem();
                 veliciny.Tag = null;
                 veliciny.setSetupSource(3);
                 cmbxi.Tag = veliciny;

@@ -123,17 +123,17 @@ namespace App
 				return true;
 			}
 			// Matches a case-insensitive substring of Name, so "mod" keeps "Modem A". An item that
-			// is not an ItemTag yields null, and null >= 0 is false, so that item is hidden.
-			return (item as ItemTag)?.Name.IndexOf(SearchBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
+			// is not an DisplayItem yields null, and null >= 0 is false, so that item is hidden.
+			return (item as DisplayItem)?.Name.IndexOf(SearchBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
 		}
 
 		private void RefreshSelectedModel()
 		{
-			// Requires a selected ComboBoxItem whose ItemTag carries a non-null Tag.
+			// Requires a selected ComboBoxItem whose DisplayItem carries a non-null Tag.
 			// InitializeModemView runs only after LoadModemData has taken that MODEMDATA.
-			if (ModelBox.SelectedItem != null && ((ItemTag)((ComboBoxItem)ModelBox.SelectedItem).Tag).Tag != null)
+			if (ModelBox.SelectedItem != null && ((DisplayItem)((ComboBoxItem)ModelBox.SelectedItem).Tag).Tag != null)
 			{
-				LoadModemData((MODEMDATA)((ItemTag)((ComboBoxItem)ModelBox.SelectedItem).Tag).Tag);
+				LoadModemData((MODEMDATA)((DisplayItem)((ComboBoxItem)ModelBox.SelectedItem).Tag).Tag);
 				InitializeModemView();
 			}
 			else
