@@ -173,7 +173,7 @@ namespace App {
             }
             else {
                 // DIL and VM3K parents clear Wiegand direction on input 3.
-                if(In(quantity.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.TYP_DIL, TYP.TYP_VM3K)) {
+                if(Telves.Comms.Core.Enums.In(quantity.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.TYP_DIL, TYP.TYP_VM3K)) {
                     if(quantity.Vstup == 3) {
                         quantity.Bit_SmerWiegand = false;
                     }

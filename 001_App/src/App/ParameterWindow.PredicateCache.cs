@@ -28,27 +28,27 @@ namespace App
 
             internal bool IsTypeIn53(OBJEKTCISLODATA item)
             {
-                return In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)53 });
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)53 });
             }
 
             internal bool IsTypeIn32Or53(OBJEKTCISLODATA item)
             {
-                return In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)32, (TYP)53 });
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)32, (TYP)53 });
             }
 
             internal bool IsTypeIn31(OBJEKTCISLODATA item)
             {
-                return In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)31 });
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)31 });
             }
 
             internal bool IsTypeIn51(OBJEKTCISLODATA item)
             {
-                return In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)51 });
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)51 });
             }
 
             internal bool IsTypeIn50(OBJEKTCISLODATA item)
             {
-                return In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)50 });
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)50 });
             }
 
             internal bool IsNotNullValue(OBJEKTCISLODATA item)
@@ -58,22 +58,22 @@ namespace App
 
             internal bool IsListedTypeCode60(OBJEKTCISLODATA item)
             {
-                return In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)60 });
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)60 });
             }
 
             internal bool IsTypeIn48(OBJEKTCISLODATA item)
             {
-                return In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)48 });
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)48 });
             }
 
             internal bool IsTypeIn77Or78(OBJEKTDATA item)
             {
-                return In(item.Typ, new TYP[] { (TYP)77, (TYP)78 });
+                return Telves.Comms.Core.Enums.In(item.Typ, new TYP[] { (TYP)77, (TYP)78 });
             }
 
             internal bool IsTypeIn89Number(OBJEKTCISLODATA item)
             {
-                return In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)89 });
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)89 });
             }
 
             internal bool IsQuantityValue(OBJEKTCISLODATA item)

@@ -50,5 +50,12 @@ namespace App
         /// type to choose which panels and values to show.
         /// </summary>
         public PARAM.OBJEKTDATA EditedObject;
+
+        /// <summary>
+        /// The cursors of the next-error and next-warning buttons (ParameterWindow.27), each
+        /// stepping round its own list; reset to 0 when the lists are rebuilt.
+        /// </summary>
+        int errorIndex;
+        int warningIndex;
     }
 }
