@@ -35,7 +35,7 @@ namespace App
 		{
 			// Nothing happens unless the host is in DisplayMode.Cancel.Comtrade and the tree has a
 			// selected node, so in any other mode the panels keep whatever state they already had.
-			bool flag = host.Mode == DisplayMode.Cancel.Comtrade && ParamTree != null && ParamTree.SelectedNode != null;
+			bool flag = host.Device == DisplayMode.Cancel.Comtrade && ParamTree != null && ParamTree.SelectedNode != null;
 			if (flag)
 			{
 				TreeNodeStructure selectedNode = ParamTree.SelectedNode;

@@ -111,7 +111,7 @@ namespace App
         /// </summary>
         internal void RefreshSelectionState()
         {
-            if (host.Mode == DisplayMode.Cancel.Online && modeToggle.IsChecked.GetValueOrDefault())
+            if (host.Device == DisplayMode.Cancel.Online && modeToggle.IsChecked.GetValueOrDefault())
             {
                 // The handler is detached while OnModeToggleChecked runs, so combo selection
                 // changes made by that call do not raise OnNormSelectionChanged. It is reattached
@@ -293,7 +293,7 @@ namespace App
         {
             // Runs only for a non-empty tree in offline mode. Online, existing highlights are left
             // as they are.
-            if (NavigationTree.Items.Count > 0 && host.Mode == DisplayMode.Cancel.Offline)
+            if (NavigationTree.Items.Count > 0 && host.Device == DisplayMode.Cancel.Offline)
             {
                 // Visits exactly three levels: top, child and leaf. Nodes below the third level
                 // are never highlighted. Each item is cast to TreeViewItem.

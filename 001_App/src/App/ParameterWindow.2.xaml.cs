@@ -171,7 +171,7 @@ namespace App
 				// The archive switching rows are shown only in Online mode, and grdArcFa also
 				// needs IsRestrictedDevice to be false; outside Online mode these lines leave
 				// their visibility as it was.
-				if (host.Mode == DisplayMode.Cancel.Online)
+				if (host.Device == DisplayMode.Cancel.Online)
                 {
 					if (!host.IsRestrictedDevice(ParamTree))
 						grdArcFa.Visibility = Visibility.Visible;
@@ -251,7 +251,7 @@ namespace App
 				// The factory information rows are refreshed only when jeTovarniKlic is true and
 				// the mode is not Simulation; otherwise only lblMenuAlarmy is collapsed and those
 				// rows keep their earlier content.
-				if (HaspInfo.jeTovarniKlic == true && host.Mode != DisplayMode.Cancel.Simulation)
+				if (HaspInfo.jeTovarniKlic == true && host.Device != DisplayMode.Cancel.Simulation)
 				{
 					lblMenuAlarmy.Visibility = Visibility.Visible;
 					// The three build stamps are converted to DateTime once here and later shown

@@ -33,7 +33,7 @@ namespace App
                     // the method before any control is changed.
                     if (!((PARAM.OBJEKTDATA)this.ParamTree.SystemData).Umi_ELCOR3)
                     {
-                        if (this.host.Mode == DisplayMode.Cancel.Legacy || this.host.Mode == DisplayMode.Cancel.LegacyBasic)
+                        if (this.host.Device == DisplayMode.Cancel.Legacy || this.host.Device == DisplayMode.Cancel.LegacyBasic)
                             throw new Exception(Properties.Resources.sStarePouzePro);
                         if (!this.host.HasFeature(DisplayMode.FeatureFlag.SetupParameters))
                             throw new Exception(Properties.Resources.sNepodporovano);
@@ -258,7 +258,7 @@ namespace App
                             this.PasswordsText.Inlines.Add(new Run(StringTable.Get(-434640170)) { Foreground = Brushes.IndianRed });
                         }
                     }
-                    if (this.host.Mode == DisplayMode.Cancel.GasMeasurement)//plynova mereni
+                    if (this.host.Device == DisplayMode.Cancel.GasMeasurement)//plynova mereni
                     {
                         // In gas-measurement mode, only ApplyToggle, ToggleFive and ToggleSeven
                         // stay visible among the mode toggles, and the first tree node is

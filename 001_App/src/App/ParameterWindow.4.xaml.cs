@@ -40,7 +40,7 @@ namespace App
 
 				// The setpoint sliders and the block text appear only while connected and only for
 				// the four analog inputs held by Model.
-				if (host.Mode == DisplayMode.ConnectionMode.Connected && (inAnaDat == Model.AnalogFirst || inAnaDat == Model.AnalogSecond || inAnaDat == Model.AnalogThird || inAnaDat == Model.AnalogFourth))
+				if (host.ConnectionState == DisplayMode.ConnectionMode.Connected && (inAnaDat == Model.AnalogFirst || inAnaDat == Model.AnalogSecond || inAnaDat == Model.AnalogThird || inAnaDat == Model.AnalogFourth))
 				{
 					TB_VybenteniBlok.Visibility = Visibility.Visible;
 					sl_Setpoint_2Min.Visibility = Visibility.Visible;

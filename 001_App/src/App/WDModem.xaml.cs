@@ -219,7 +219,7 @@ namespace App
 
             // This sets the special-initialization group by display mode, but InitializeModemView
             // later overrides it from cbSpecialInicializace.
-            if (this.host.Mode == DisplayMode.Cancel.Expert)
+            if (this.host.Device == DisplayMode.Cancel.Expert)
                 this.gpbSpecialInicializace.Visibility = Visibility.Visible;
             else
                 this.gpbSpecialInicializace.Visibility = Visibility.Collapsed;
