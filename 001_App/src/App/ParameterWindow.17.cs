@@ -103,7 +103,7 @@ namespace App
 				// když se změnil typ zařízení a otevřeli jsme dialogové okno pro Geo čidlo
 				if (host.Device == DisplayMode.Cancel.AKTUALIZACE && DetailsExpander.IsExpanded)
 				{
-					dje_zPGSN7A5T7ALDD8Z_ejd(selection.dje_zDCWYJUBZV2UANJA_ejd, e);
+					SectionButton_Click(selection.btnSender, e);
 				}
 				else
 				{

@@ -312,13 +312,13 @@ namespace App
         /// </summary>
         private void OnStateChangeRequested(object sender, RoutedEventArgs e)
         {
-            switch (selection.dje_zGFASM2EA4GWMUTVD9LNB5_ejd)
+            switch (selection.GridPanelNfig)
             {
-                case 1: dje_zPGSN7A5T7ALDD8Z_ejd(dje_z9CHUD22HYYJ2KCQ_ejd, null); break;
-                case 2: dje_zPGSN7A5T7ALDD8Z_ejd(StepTwoButton, null); break;
-                case 3: dje_zPGSN7A5T7ALDD8Z_ejd(StepThreeButton, null); break;
-                case 4: dje_zPGSN7A5T7ALDD8Z_ejd(StepFourButton, null); break;
-                case 8: dje_zPGSN7A5T7ALDD8Z_ejd(StepEightButton, null); break;
+                case 1: SectionButton_Click(StepOneButton, null); break;
+                case 2: SectionButton_Click(StepTwoButton, null); break;
+                case 3: SectionButton_Click(StepThreeButton, null); break;
+                case 4: SectionButton_Click(StepFourButton, null); break;
+                case 8: SectionButton_Click(StepEightButton, null); break;
                 case 5:break;
                 case 6:break;
                 case 7:break;

@@ -36,9 +36,9 @@ namespace App
 			if (sender == ExpandToggle)
 			{
 				ExpandToggle.IsChecked = true;
-				// Calls dje_zPGSN7A5T7ALDD8Z_ejd as if SelectButton had raised it, passing null
+				// Calls SectionButton_Click as if SelectButton had raised it, passing null
 				// event args.
-				dje_zPGSN7A5T7ALDD8Z_ejd(SelectButton, null);
+				SectionButton_Click(SelectButton, null);
 			}
 			if (sender == SecondToggle)
 			{
