@@ -347,7 +347,7 @@ namespace App {
     }
 
     private void OnGridLoaded(object sender, RoutedEventArgs e) {
-      Controller.SetupDataGrid((DataGrid)sender, 1);
+      Controller.scrol_to((DataGrid)sender, 1);
     }
     internal List<string> GetLocalizedGroupNames(string cultureName) {
 
