@@ -158,7 +158,7 @@ namespace App {
                         ((OBJEKTDATA)((TreeViewItem)NavigationTree.SelectedItem).Tag).Typ == TYP.PRIDAVNY_MODUL) {
                         for (int j = 0; j < ((TreeViewItem)NavigationTree.SelectedItem).Items.Count; j++)
                             for (var i = 0; i < detailList.Items.Count; i++) {
-                                if (((ItemTag)detailList.Items[i]).Tag == ((TreeViewItem)((TreeViewItem)NavigationTree.SelectedItem).Items[j]).Tag) {
+                                if (((DisplayItem)detailList.Items[i]).Tag == ((TreeViewItem)((TreeViewItem)NavigationTree.SelectedItem).Items[j]).Tag) {
                                     detailList.SelectedItems.Add(detailList.Items[i]);
                                     // SelectedItem is the first item of a multi-selection, so the
                                     // view scrolls to the first match, not to the row just added.
@@ -175,7 +175,7 @@ namespace App {
                         ((OBJEKTDATA)((TreeViewItem)NavigationTree.SelectedItem).Tag).Typ != TYP.CAROVY_KOD &&
                         ((OBJEKTDATA)((TreeViewItem)NavigationTree.SelectedItem).Tag).Typ != TYP.PRIDAVNY_MODUL)
                         for (var i = 0; i < detailList.Items.Count; i++) {
-                            if (((ItemTag)detailList.Items[i]).Tag == ((TreeViewItem)NavigationTree.SelectedItem).Tag) {
+                            if (((DisplayItem)detailList.Items[i]).Tag == ((TreeViewItem)NavigationTree.SelectedItem).Tag) {
                                 detailList.SelectedItems.Add(detailList.Items[i]);
                                 detailList.ScrollIntoView(detailList.SelectedItem);
                             }
@@ -199,10 +199,10 @@ namespace App {
         /// default-name visibility.
         /// </summary>
         private void ClearNames(object sender, RoutedEventArgs e) {
-            ((VELICINADATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Oznaceni = string.Empty;
-            ((VELICINADATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Nazev = string.Empty;
-            dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = ((VELICINADATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Oznaceni;
-            dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = ((VELICINADATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Nazev;
+            ((VELICINADATA)EditedObject).Oznaceni = string.Empty;
+            ((VELICINADATA)EditedObject).Nazev = string.Empty;
+            dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = ((VELICINADATA)EditedObject).Oznaceni;
+            dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = ((VELICINADATA)EditedObject).Nazev;
 
             RefreshFields2();
             RefreshInputState();
@@ -216,26 +216,26 @@ namespace App {
         private void ApplyDigitValue(double stupnice)
         {
             // Nothing happens when no item is selected or the item is a converted flow.
-            if (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd != null)
+            if (EditedObject != null)
             {
-                if (!(dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Typ == TYP.PRUTOK_PREPOCTENY))
+                if (!(EditedObject.Typ == TYP.PRUTOK_PREPOCTENY))
                 {
                     // Scans every node under the item's parent. A flow takes the new base digit
                     // only when its Vstup equals the counter's Vstup: with the counter on input 2,
                     // a flow on input 2 is updated and a flow on input 3 is not.
-                    for (int i = 0; i < dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Parent.OwnerTreeNodeStructure.Nodes.Count; i++)
+                    for (int i = 0; i < EditedObject.Parent.OwnerTreeNodeStructure.Nodes.Count; i++)
                     {
-                        OBJEKTDATA child = dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd.Parent.OwnerTreeNodeStructure.Nodes[i].Tag;
+                        OBJEKTDATA child = EditedObject.Parent.OwnerTreeNodeStructure.Nodes[i].Tag;
                         if (child.Typ == TYP.PRUTOK)
                         {
                             // Casts the selected item to CITACDATA, so this path expects a
                             // counter. Convert.ToSingle rounds the double to the nearest float.
-                            if (((PRUTOKDATA)child).Vstup == ((CITACDATA)dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd).Vstup)
+                            if (((PRUTOKDATA)child).Vstup == ((CITACDATA)EditedObject).Vstup)
                                 ((PRUTOKDATA)child).DigitZakladni = Convert.ToSingle(stupnice);
                         }
                     }
                     // The counter's digit is recomputed after its flows are updated.
-                    Telves.Comms.Core.DataFabric.PARAM.VypoctiCitacDigit(dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd);
+                    Telves.Comms.Core.DataFabric.PARAM.VypoctiCitacDigit(EditedObject);
                 }
             }
         }
@@ -316,7 +316,7 @@ namespace App {
             // Selects the ModelBox entry whose tag points at the modem's tree node. If several
             // entries match, the last one wins. If none match, the previous selection stays.
             for (int i = 0; i < ModelBox.Items.Count; i++)
-                if (((ItemTag)((ComboBoxItem)ModelBox.Items[i]).Tag).Tag != null && ((ItemTag)((ComboBoxItem)ModelBox.Items[i]).Tag).Tag == modemTag.Tag)
+                if (((DisplayItem)((ComboBoxItem)ModelBox.Items[i]).Tag).Tag != null && ((DisplayItem)((ComboBoxItem)ModelBox.Items[i]).Tag).Tag == modemTag.Tag)
                     ModelBox.SelectedIndex = i;
 
             // The modem bits are applied after the combo selection is set, and the command message

@@ -56,9 +56,9 @@ namespace App
                 ContentScroller.Visibility = Visibility.Visible;
                 ContentScroller.IsEnabled = true;
 
-                // The SelectedItem is an ItemTag whose Tag holds the object data; each branch
+                // The SelectedItem is an DisplayItem whose Tag holds the object data; each branch
                 // casts Tag to the class that fits the TYP it checked.
-                var item = (ItemTag)((ListView)sender).SelectedItem;
+                var item = (DisplayItem)((ListView)sender).SelectedItem;
                 var type = ((OBJEKTDATA)item.Tag).Typ;
 
                 // Two TYP values share the meter view; only the second of them also gets the
@@ -96,7 +96,7 @@ namespace App
                     ShowSummaryPanels();
                     LoadAnalogData((ANALOGDATA)item.Tag);
                 }
-                // The status message appears only for that TYP, when the ItemTag's own check holds
+                // The status message appears only for that TYP, when the DisplayItem's own check holds
                 // and host.Device is nonzero.
                 if (((ListView)sender).SelectedItem != null && item.dje_z7Q7G7HR7K642X7UADDQPNFND9W733Q8WX2_ejd() && type == TYP.dje_z6QQUJT_ejd)
                 {
@@ -194,8 +194,8 @@ namespace App
                 SetpointPanel2.Visibility = Visibility.Visible;
 
                 ShowFooterPanels();
-                // The setpoint list's ItemTag must carry a SETPOINTDATA in Tag.
-                SETPOINTDATA setpoint = (SETPOINTDATA)((ItemTag)((ListView)sender).SelectedItem).Tag;
+                // The setpoint list's DisplayItem must carry a SETPOINTDATA in Tag.
+                SETPOINTDATA setpoint = (SETPOINTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag;
                 dje_zUCJT3SGUZYN3W5HLUTTS4_ejd(setpoint);
                 dje_zNAFFRN665BHQJ7Q3WSP3EP68J9KQMQ5QFTVG2K5C_ejd();
             }
@@ -211,12 +211,12 @@ namespace App
         {
             if (((ListView)sender).SelectedItem != null)
             {
-                dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd = (OBJEKTDATA)((ItemTag)((ListView)sender).SelectedItem).Tag;
+                EditedObject = (OBJEKTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag;
 
                 dje_zAZ887Y6TW5XYZAYLJDS7C_ejd();
 
-                dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as OBJEKTCISLODATA).Oznaceni;
-                dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = (dje_zUERDR3QSMHN4M9PKGMQUKDPHAVMA_ejd as OBJEKTCISLODATA).Nazev;
+                dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = (EditedObject as OBJEKTCISLODATA).Oznaceni;
+                dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = (EditedObject as OBJEKTCISLODATA).Nazev;
                 ObjectGroup.Header = CommonCore.Properties.Resources.sVelicina;
 
                 ContentScroller.Visibility = Visibility.Visible;
@@ -312,13 +312,13 @@ namespace App
         /// </summary>
         private void OnStateChangeRequested(object sender, RoutedEventArgs e)
         {
-            switch (selection.dje_zGFASM2EA4GWMUTVD9LNB5_ejd)
+            switch (selection.GridPanelNfig)
             {
-                case 1: dje_zPGSN7A5T7ALDD8Z_ejd(dje_z9CHUD22HYYJ2KCQ_ejd, null); break;
-                case 2: dje_zPGSN7A5T7ALDD8Z_ejd(StepTwoButton, null); break;
-                case 3: dje_zPGSN7A5T7ALDD8Z_ejd(StepThreeButton, null); break;
-                case 4: dje_zPGSN7A5T7ALDD8Z_ejd(StepFourButton, null); break;
-                case 8: dje_zPGSN7A5T7ALDD8Z_ejd(StepEightButton, null); break;
+                case 1: SectionButton_Click(StepOneButton, null); break;
+                case 2: SectionButton_Click(StepTwoButton, null); break;
+                case 3: SectionButton_Click(StepThreeButton, null); break;
+                case 4: SectionButton_Click(StepFourButton, null); break;
+                case 8: SectionButton_Click(StepEightButton, null); break;
                 case 5:break;
                 case 6:break;
                 case 7:break;
