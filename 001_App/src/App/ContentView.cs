@@ -1,0 +1,86 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace App
+{
+    // Exists nowhere in the tree under any name: its plainest working form, read off its callers
+    // (the wizard: the shell and the language window open it; the arrow keys step it through the WIZZARD steps
+    // and on the connect, diagnostics and last steps press the matching button instead). A done step moves on; finish closes it.
+    public sealed class ContentView : Window
+    {
+        private MainWindow mainWindow;
+
+        private readonly DisplayMode.WIZZARD[] steps = (DisplayMode.WIZZARD[])Enum.GetValues(typeof(DisplayMode.WIZZARD));
+
+        private int stepIndex;
+
+        private readonly Label stepLabel = new Label();
+
+        internal Button ConnectButton = new Button();
+
+        internal Button DiagnosticsButton = new Button();
+
+        internal Button FinishButton = new Button();
+
+        internal DisplayMode.WIZZARD CurrentStep
+        {
+            get { return steps[stepIndex]; }
+        }
+
+        public ContentView(MainWindow owner)
+        {
+            mainWindow = owner;
+            ConnectButton.Click += OnConnectClick;
+            DiagnosticsButton.Click += OnDiagnosticsClick;
+            FinishButton.Click += OnFinishClick;
+            StackPanel panel = new StackPanel();
+            panel.Children.Add(stepLabel);
+            panel.Children.Add(ConnectButton);
+            panel.Children.Add(DiagnosticsButton);
+            panel.Children.Add(FinishButton);
+            Content = panel;
+            ShowStep();
+            mainWindow.ConfigureWindow(this);
+        }
+
+        private void ShowStep()
+        {
+            stepLabel.Content = CurrentStep.ToString();
+        }
+
+        internal bool IsFinalStep()
+        {
+            return stepIndex == steps.Length - 1;
+        }
+
+        internal void NextStep()
+        {
+            if (!IsFinalStep())
+                stepIndex++;
+            ShowStep();
+        }
+
+        internal void PreviousStep()
+        {
+            if (stepIndex > 0)
+                stepIndex--;
+            ShowStep();
+        }
+
+        internal void OnConnectClick(object sender, RoutedEventArgs e)
+        {
+            NextStep();
+        }
+
+        internal void OnDiagnosticsClick(object sender, RoutedEventArgs e)
+        {
+            NextStep();
+        }
+
+        internal void OnFinishClick(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+    }
+}
