@@ -251,15 +251,15 @@ namespace App {
         void OnOpenSettingsClick(object sender, RoutedEventArgs e) {
             // Each click creates a new window and replaces the reference on archiveModel, which
             // UpdateGridStatus then uses.
-            this.archiveModel.settingsWindow = new SettingsWindow(this.archiveModel);
-            this.archiveModel.settingsWindow.Show();
+            this.archiveModel.CommunicationWindow = new SettingsWindow(this.archiveModel);
+            this.archiveModel.CommunicationWindow.Show();
         }
 
         internal void UpdateGridStatus(string v, DataGrid dgParametryNAS) {
             // The text is mirrored only while a settings window has been opened; the row details
             // template is added to the grid either way.
-            if(this.archiveModel.settingsWindow != null) {
-                this.archiveModel.settingsWindow.tbText.Text =
+            if(this.archiveModel.CommunicationWindow != null) {
+                this.archiveModel.CommunicationWindow.tbText.Text =
                 v;
             };
 

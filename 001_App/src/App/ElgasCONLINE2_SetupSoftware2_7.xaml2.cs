@@ -244,10 +244,10 @@ namespace App
             /// </summary>
             internal void ComputeValue()
             {
-                if (!this.Owner.host.ValidateField(this.Owner.TimeoutTextBox, DisplayMode.FieldIndex.Integer).HasError)
+                if (!this.Owner.host.ValidateTextBox(this.Owner.TimeoutTextBox, DisplayMode.FieldIndex.Integer).HasError)
                 {
                     // The field is validated a second time to get its value, which is cast to int.
-                    this.Timeout = (int)this.Owner.host.ValidateField(this.Owner.TimeoutTextBox, DisplayMode.FieldIndex.Integer).Value;
+                    this.Timeout = (int)this.Owner.host.ValidateTextBox(this.Owner.TimeoutTextBox, DisplayMode.FieldIndex.Integer).Value;
                 }
             }
 

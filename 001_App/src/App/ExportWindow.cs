@@ -407,7 +407,7 @@ namespace App
                 CodeTextBox.ToolTip = null;
                 LoadButton.IsEnabled = true;
             }
-            else if (!mainWindow.ValidateField(CodeTextBox, DisplayMode.FieldIndex.SerialNumber).HasError && CodeTextBox.Text.Length == 10)
+            else if (!mainWindow.ValidateTextBox(CodeTextBox, DisplayMode.FieldIndex.SerialNumber).HasError && CodeTextBox.Text.Length == 10)
             {
                 LoadButton.IsEnabled = true;
             }
@@ -1101,7 +1101,7 @@ namespace App
         /// Reads the id from the code box through field validation and casts its Value to UInt32;
         /// callers rely on the text being a valid serial number at that point.
         /// </summary>
-        internal UInt32 GetSelectedId() => (UInt32)mainWindow.ValidateField(CodeTextBox, DisplayMode.FieldIndex.SerialNumber).Value;
+        internal UInt32 GetSelectedId() => (UInt32)mainWindow.ValidateTextBox(CodeTextBox, DisplayMode.FieldIndex.SerialNumber).Value;
         #endregion
         /// <summary>
         /// Rewrites an exported key file in place: a fixed header of 58 columns (one name, 7

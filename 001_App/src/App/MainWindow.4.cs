@@ -202,7 +202,7 @@ namespace App
         /// null for any other sender. The checks run in sequence with no early return, so if a
         /// sender matched more than one type, the last matching check would decide the result.
         /// </summary>
-        internal ElgasIIDevice ResolvePelmelioDevice(object sender)
+        internal ElgasIIDevice ResolveElgasDevice(object sender)
         {
             bool flag = sender is DeviceCommandExecutor;
             ElgasIIDevice result = null;

@@ -52,7 +52,7 @@ namespace App
                 // The margin is not reset at the top, so it keeps the value from the last branch
                 // that set it. This branch sets zero and the RDG branch sets a top margin of 10.
                 ContentScroller.Margin = new System.Windows.Thickness(left: 0d, top: 0d, right: 0d, bottom: 0d);
-                host.CurrentMode = DisplayMode.StartMode.MapInc;
+                host.CurrentStartMode = DisplayMode.StartMode.MapInc;
                 // Clear all toggles first and re-check this one afterwards. This order leaves it
                 // checked even if the clearing call touches it. Every branch below repeats the
                 // same pattern.
@@ -72,7 +72,7 @@ namespace App
                 {
                     // Cubing shows its panel together with ButtonBar. Several other branches
                     // collapse ButtonBar, so its state depends on the last mode that set it.
-                    host.CurrentMode = DisplayMode.StartMode.MapCubing;
+                    host.CurrentStartMode = DisplayMode.StartMode.MapCubing;
                     UncheckModeToggles();
                     ToggleTwo.IsChecked = true;
                     CubingPanel.Visibility = System.Windows.Visibility.Visible;
@@ -93,7 +93,7 @@ namespace App
                         // hidden again further down when the parameter tree is read-only.
                         DeviceAddButton.Visibility = System.Windows.Visibility.Visible;
                         DeviceSpecialButton.Visibility = System.Windows.Visibility.Visible;
-                        host.CurrentMode = DisplayMode.StartMode.MapGridLine;
+                        host.CurrentStartMode = DisplayMode.StartMode.MapGridLine;
                         UncheckModeToggles();
                         ToggleThree.IsChecked = true;
                         GridLinePanel.Visibility = System.Windows.Visibility.Visible;
@@ -170,7 +170,7 @@ namespace App
                         bool isCompVal = ToggleFour.IsChecked.GetValueOrDefault() && sender == ToggleFour;
                         if (isCompVal)
                         {
-                            host.CurrentMode = DisplayMode.StartMode.MapCompVal;
+                            host.CurrentStartMode = DisplayMode.StartMode.MapCompVal;
                             UncheckModeToggles();
                             ToggleFour.IsChecked = true;
                             CompValPanel.Visibility = System.Windows.Visibility.Visible;
@@ -303,7 +303,7 @@ namespace App
                                 // The RDG view uses a top margin of 10 on the scroller, and that
                                 // margin stays until a later mode changes it.
                                 ContentScroller.Margin = new System.Windows.Thickness(left: 0d, top: 10d, right: 0d, bottom: 0d);
-                                host.CurrentMode = DisplayMode.StartMode.MapRDG;
+                                host.CurrentStartMode = DisplayMode.StartMode.MapRDG;
                                 // The stored connection type is replayed before host rebuilds the
                                 // RDG view, so the view is built for that type. When nothing was
                                 // stored, the replay is skipped.
@@ -327,7 +327,7 @@ namespace App
                                     // The satellite view only switches mode and shows its panel.
                                     // It restores no selection and does not touch deviceList or
                                     // the scroller.
-                                    host.CurrentMode = DisplayMode.StartMode.MapSat;
+                                    host.CurrentStartMode = DisplayMode.StartMode.MapSat;
                                     UncheckModeToggles();
                                     ToggleSix.IsChecked = true;
                                     SatPanel.Visibility = System.Windows.Visibility.Visible;
@@ -337,7 +337,7 @@ namespace App
                                     bool isCompCast = ToggleSeven.IsChecked.GetValueOrDefault() && sender == ToggleSeven;
                                     if (isCompCast)
                                     {
-                                        host.CurrentMode = DisplayMode.StartMode.MapCompCast;
+                                        host.CurrentStartMode = DisplayMode.StartMode.MapCompCast;
                                         UncheckModeToggles();
                                         ToggleSeven.IsChecked = true;
                                         CompCastPanel.Visibility = System.Windows.Visibility.Visible;
@@ -361,7 +361,7 @@ namespace App
                                         bool isGeoLok = ToggleEight.IsChecked.GetValueOrDefault() && sender == ToggleEight;
                                         if (isGeoLok)
                                         {
-                                            host.CurrentMode = DisplayMode.StartMode.MapCompGeoLok;
+                                            host.CurrentStartMode = DisplayMode.StartMode.MapCompGeoLok;
                                             UncheckModeToggles();
                                             ToggleEight.IsChecked = true;
                                             GeoLokPanel.Visibility = System.Windows.Visibility.Visible;
@@ -382,7 +382,7 @@ namespace App
                                             bool isImpUDal = ToggleNine.IsChecked.GetValueOrDefault() && sender == ToggleNine;
                                             if (isImpUDal)
                                             {
-                                                host.CurrentMode = DisplayMode.StartMode.MapCompImpUDal;
+                                                host.CurrentStartMode = DisplayMode.StartMode.MapCompImpUDal;
                                                 UncheckModeToggles();
                                                 ToggleNine.IsChecked = true;
                                                 // The scroller, empty label and list are all hidden
@@ -436,7 +436,7 @@ namespace App
                                                 bool isArchive = ToggleTen.IsChecked.GetValueOrDefault() && sender == ToggleTen;
                                                 if (isArchive)
                                                 {
-                                                    host.CurrentMode = DisplayMode.StartMode.MapArchive;
+                                                    host.CurrentStartMode = DisplayMode.StartMode.MapArchive;
                                                     UncheckModeToggles();
                                                     ToggleTen.IsChecked = true;
                                                     ArchivePanel.Visibility = System.Windows.Visibility.Visible;

@@ -253,7 +253,7 @@ namespace App
 		{
 			// Every row gets the same value from the radio buttons: 0 for both views, 1 for tree
 			// only, 2 for list only. If no radio is checked the field is left as it was.
-			foreach (object obj in this.host.RowFlagsTable.Rows)
+			foreach (object obj in this.host.SettingsTable.Rows)
 			{
 				DataRow dataRow = (DataRow)obj;
 				bool? flag = this.showBothRadio.IsChecked;
@@ -274,8 +274,8 @@ namespace App
 			}
 			// The table name is set before writing, and the schema is written with the data, so
 			// the file carries its table name and column types.
-			this.host.RowFlagsTable.TableName = StringTable.Get(-434680944);
-			this.host.RowFlagsTable.WriteXml(this.host.DataFolder + StringTable.Get(-434680955), XmlWriteMode.WriteSchema);
+			this.host.SettingsTable.TableName = StringTable.Get(-434680944);
+			this.host.SettingsTable.WriteXml(this.host.DataFolder + StringTable.Get(-434680955), XmlWriteMode.WriteSchema);
 		}
 
 		private void AddMapEntry(object sender)

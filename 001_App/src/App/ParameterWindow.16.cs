@@ -76,7 +76,7 @@ namespace App
                 {
                     // In the upgrade mode, the slots are reloaded before the wizard moves on, so
                     // the next page sees the replaced counters.
-                    bool flag5 = this.host.CurrentMode == DisplayMode.Cancel.S3_upgrade_plynomer;
+                    bool flag5 = this.host.Device == DisplayMode.Cancel.S3_upgrade_plynomer;
                     if (flag5)
                     {
                         this.LoadSlots();
@@ -86,7 +86,7 @@ namespace App
                     // flag6 is true only in the S4 pair mode with ToggleTwo checked. A null check
                     // state counts as unchecked, and in every other mode flag6 is false.
                     bool flag6;
-                    if (this.host.CurrentMode == DisplayMode.Cancel.S4_pair_UpgradeUS)
+                    if (this.host.Device == DisplayMode.Cancel.S4_pair_UpgradeUS)
                     {
                         flag3 = new bool? (this.ToggleTwo.IsChecked);
                         flag6 = flag3.GetValueOrDefault();

@@ -186,8 +186,8 @@ namespace App
 				// formatted serial label and a trailing resource part, with a single space before
 				// that last part.
 				ObjectGroup.Header = tbNazevMereni.Text + CommonCore.Properties.Resources.sVyrobniC + lblVyrCisloPristr.Text + " " + CommonCore.Properties.Resources.sElcorCast2;
-				tBoxDen.ToolTip = host.toolTip(CommonCore.Properties.Resources.sDny + CommonCore.Properties.Resources.sVyrobniC);
-				cBoxDen.ToolTip = host.toolTip(CommonCore.Properties.Resources.sDny + CommonCore.Properties.Resources.sVyrobniC);
+				tBoxDen.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sDny + CommonCore.Properties.Resources.sVyrobniC);
+				cBoxDen.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sDny + CommonCore.Properties.Resources.sVyrobniC);
 				// The billing day, month and period, then the switch-over minute, hour, day, month
 				// and year, are each matched into their combo; the switch-over cause is cast to
 				// byte first.
@@ -219,9 +219,9 @@ namespace App
 
 				UpdateDetailsVisibility();
 
-				host.DrawEvent(cBoxCasStavu, ParamTree.SystemData.PlynarenskaHodina);
-				lblCasStavu.ToolTip = host.toolTip(CommonCore.Properties.Resources.sHelpPlynHodina);
-				host.DrawEvent(cBoxCasInit, (int)ParamTree.SystemData.RegionDST);
+				host.SelectMatchingItem(cBoxCasStavu, ParamTree.SystemData.PlynarenskaHodina);
+				lblCasStavu.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sHelpPlynHodina);
+				host.SelectMatchingItem(cBoxCasInit, (int)ParamTree.SystemData.RegionDST);
 				// Both US date-format controls are collapsed first, so they appear only when
 				// UmiUpravyUS_JednoTlacitko is true.
 				viewboxUSDateFormat.Visibility = Visibility.Collapsed;
@@ -231,15 +231,15 @@ namespace App
 				{
 					viewboxUSDateFormat.Visibility = Visibility.Visible;
 					grdUSUprava.Visibility = Visibility.Visible;
-					host.DrawEvent(cboxUSFormat, (int)ParamTree.SystemData.DateFormat);
+					host.SelectMatchingItem(cboxUSFormat, (int)ParamTree.SystemData.DateFormat);
 				}
 
 				textBlockPosun.Text = ParamTree.SystemData.PosunGMT.ToString();
 				// The label text is the shift-format resource followed by the literal "(0,25 " and
 				// the gas-hour resource in lower case.
 				lblDataPosunCasu.Text = CommonCore.Properties.Resources.sPosunCasuFormat + "(0,25 " + CommonCore.Properties.Resources.sPlynHodina.ToLower();
-				host.DrawEvent(cBoxJazyk, (object)ParamTree.SystemData.JazykPristroje);
-				host.DrawEvent(cboxJazykPouziti, (int)ParamTree.SystemData.RegionPouziti);
+				host.SelectMatchingItem(cBoxJazyk, (object)ParamTree.SystemData.JazykPristroje);
+				host.SelectMatchingItem(cboxJazykPouziti, (int)ParamTree.SystemData.RegionPouziti);
 				FillUnitComboBoxFrom(cboxTlak1, UNIT.PRESSURE_bar, ParamTree.SystemData.TypTlakDefaultJednotka);
 				FillUnitComboBoxFrom(cboxTepl1, UNIT.TEMPERATURE_C, ParamTree.SystemData.TypTeplotaDefaultJednotka);
 				FillUnitComboBoxFrom(FlueUnitCombo, UNIT.CALORIC_KCAL, ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
@@ -294,7 +294,7 @@ namespace App
 				}
 				else
 				{
-					cb_menuHeslo.ToolTip = host.toolTip(CommonCore.Properties.Resources.sHelpMenuHeslo);
+					cb_menuHeslo.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sHelpMenuHeslo);
 					grdMenuHeslo.Visibility = Visibility.Visible;
 					chboxChranitMenuHeslem.IsChecked = ParamTree.SystemData.Bit_ChranitMenuHeslem;
 				}
@@ -364,7 +364,7 @@ namespace App
 				// least 1.16; for example, 1.15 keeps the grid collapsed.
 				if (jeVerzePcKlient_17_0 == true && ParamTree.ConstParam.iVerzeSW >= 1.16)
 				{
-					cboxRozsireneZobrazeni.ToolTip = host.toolTip(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
+					cboxRozsireneZobrazeni.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
 					grdRozsireneZobr.Visibility = Visibility.Visible;
 					ccBoxRozsireneZobrazeni.IsChecked = ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni;
 				}

@@ -96,7 +96,7 @@ namespace App
                     var retRead = await this.ReadDataAsync(this.Arguments);
                     if ((TYPEERRORCOMMUNICATION)retRead.dataObject == TYPEERRORCOMMUNICATION.NOERROR)
                     {
-                        if (this.host.CurrentMode == DisplayMode.Cancel.Service)
+                        if (this.host.Device == DisplayMode.Cancel.Service)
                         {
                             this.UpDateDLLGas();
                             this.cmbTooling.SelectedIndex = this.cmbTooling.Items.Count - 1;

@@ -197,16 +197,16 @@ namespace App
 				bool flag4 = device.Typ == Enums.TYP.DualAnalogModule;
 				if (flag4)
 				{
-					bool flag5 = this.host.FindAnalogInput(this.ParamTree, DisplayMode.AnalogInputKind.First) != null;
+					bool flag5 = this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.First) != null;
 					if (flag5)
 					{
-						PARAM.ANALOGDATA firstAnalog = (PARAM.ANALOGDATA)this.host.FindAnalogInput(this.ParamTree, DisplayMode.AnalogInputKind.First);
+						PARAM.ANALOGDATA firstAnalog = (PARAM.ANALOGDATA)this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.First);
 						this.AddQuantityItem(this.DeviceQuantityList, firstAnalog);
 					}
-					bool flag6 = this.host.FindAnalogInput(this.ParamTree, DisplayMode.AnalogInputKind.Second) != null;
+					bool flag6 = this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.Second) != null;
 					if (flag6)
 					{
-						PARAM.ANALOGDATA secondAnalog = (PARAM.ANALOGDATA)this.host.FindAnalogInput(this.ParamTree, DisplayMode.AnalogInputKind.Second);
+						PARAM.ANALOGDATA secondAnalog = (PARAM.ANALOGDATA)this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.Second);
 						this.AddQuantityItem(this.DeviceQuantityList, secondAnalog);
 					}
 				}
