@@ -238,7 +238,7 @@ namespace App
 			{
 				// The same true flag is passed for every failure here, whether it comes from a
 				// device command, a header cast or the page request.
-				archiveModel.HandleError(ex, true);
+				archiveModel.HandleCommError(ex, true);
 			}
 		}
 	}

@@ -134,7 +134,7 @@ namespace App
                     headerText = null;
                 }
             }
-            catch (Exception err) { archiveModel.HandleError(err, true); }
+            catch (Exception err) { archiveModel.HandleCommError(err, true); }
         }
     }
 }

@@ -322,7 +322,7 @@ namespace App {
             }
 
             settingsTable.TableName = StringTable.Get(-434680944);
-            settingsTable.WriteXml(mainWindow.ConfigFolder + StringTable.Get(-434680955), System.Data.XmlWriteMode.WriteSchema);
+            settingsTable.WriteXml(mainWindow.SettingsFolder + StringTable.Get(-434680955), System.Data.XmlWriteMode.WriteSchema);
         }
 
         /// <summary>
@@ -669,7 +669,7 @@ namespace App {
             }
 
             mainWindow.SettingsTable.TableName = StringTable.Get(-434680944);
-            mainWindow.SettingsTable.WriteXml(mainWindow.ConfigFolder + StringTable.Get(-434680955), System.Data.XmlWriteMode.WriteSchema);
+            mainWindow.SettingsTable.WriteXml(mainWindow.SettingsFolder + StringTable.Get(-434680955), System.Data.XmlWriteMode.WriteSchema);
         }
 
         private void OnKeyButtonClick(object sender, System.Windows.RoutedEventArgs e) {

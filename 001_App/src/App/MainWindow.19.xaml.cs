@@ -92,7 +92,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                host.HandleException(ex, true);
+                host.HandleCommError(ex, true);
             }
         }
     }

@@ -31,14 +31,14 @@ namespace App
         {
             if (sender == valueSelector)
             {
-                host.CopyText(selectedValueBox.Text);
+                host.CopyToClipboard(selectedValueBox.Text);
                 valueCopiedHint.Visibility = Visibility.Visible;
             }
             if (sender == serialSelector)
             {
                 // The copied text is the ToString of ParamTree.ConstParam.VyrobniCisloDesky, not
                 // any text box content.
-                host.CopyText(ParamTree.ConstParam.VyrobniCisloDesky.ToString());
+                host.CopyToClipboard(ParamTree.ConstParam.VyrobniCisloDesky.ToString());
                 serialCopiedHint.Visibility = Visibility.Visible;
             }
         }

@@ -671,7 +671,7 @@ namespace App
                 // entry found from the removed item's Tag is revalidated. Any other index adds the
                 // chosen item as equation part 0.
                 if (ToggleNine.IsChecked.GetValueOrDefault() ||
-                    host.EditMode == (DisplayMode.Cancel)2 && currentObject.Typ == (Enums.TYP)70)
+                    host.Device == (DisplayMode.Cancel)2 && currentObject.Typ == (Enums.TYP)70)
                 {
                     if (equationComboBox.SelectedIndex == 0)
                     {
@@ -786,7 +786,7 @@ namespace App
 
                 // In edit mode 1 the equation list is refilled while the handler is still
                 // detached, so the refill is not handled as a pick.
-                if (host.EditMode == (DisplayMode.Cancel)1)
+                if (host.Device == (DisplayMode.Cancel)1)
                 {
                     FillEquationList();
                 }
