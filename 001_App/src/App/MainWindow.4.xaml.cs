@@ -247,7 +247,7 @@ namespace App
           // On ExportTab, print is always on. Primary depends on jeTovarniKlic or the
           // JE_HLAVNI_KOM feature, and primaryEnabled keeps a copy of that choice.
           PrintButton.IsEnabled = true;
-          if (AHoHASP.HASP.HaspInfo.jeTovarniKlic || archiveModel.HasFeature(DisplayMode.FeatureFlag.JE_HLAVNI_KOM)) {
+          if (AHoHASP.HASP.HaspInfo.jeTovarniKlic || archiveModel.CheckLicenseFeature(DisplayMode.FeatureFlag.JE_HLAVNI_KOM)) {
             PrimaryButton.IsEnabled = true;
             primaryEnabled = true;
           }

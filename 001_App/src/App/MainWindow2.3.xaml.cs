@@ -134,14 +134,14 @@ namespace App
 
             /// <summary>
             /// Status changes only when the serial box passes integer validation, otherwise it
-            /// keeps its earlier value, zero if never set; Validate runs once to check and again to
+            /// keeps its earlier value, zero if never set; ValidateTextBox runs once to check and again to
             /// read.
             /// </summary>
             internal void ReadLimit()
             {
-                if (!Owner.host.Validate(Owner.SerialTextBox, DisplayMode.FieldIndex.Integer).IsInvalid)
+                if (!Owner.host.ValidateTextBox(Owner.SerialTextBox, DisplayMode.FieldIndex.Integer).HasError)
                 {
-                    Status = (int)Owner.host.Validate(Owner.SerialTextBox, DisplayMode.FieldIndex.Integer).Value;
+                    Status = (int)Owner.host.ValidateTextBox(Owner.SerialTextBox, DisplayMode.FieldIndex.Integer).Value;
                 }
             }
         }

@@ -35,7 +35,7 @@ namespace App
                     {
                         if (this.host.Device == DisplayMode.Cancel.Legacy || this.host.Device == DisplayMode.Cancel.LegacyBasic)
                             throw new Exception(Properties.Resources.sStarePouzePro);
-                        if (!this.host.HasFeature(DisplayMode.FeatureFlag.SetupParameters))
+                        if (!this.host.CheckLicenseFeature(DisplayMode.FeatureFlag.SetupParameters))
                             throw new Exception(Properties.Resources.sNepodporovano);
                     }
 
