@@ -561,7 +561,7 @@ namespace App
                     AppendLog(result.ErrorMessage, result.SerialNumber);
                 }
                 // The channel is closed on every path, before the completion log and the save.
-                host.CloseChannel(communicationChannel);
+                host.DisconnectChannel(communicationChannel);
                 AppendLog(CommonCore.Properties.Resources.sKomunikaceDokoncena, result.SerialNumber);
                 Application.Current.Dispatcher.Invoke(new Action(individual.MarkContentChecked));
                 // This save depends only on generatePrefix and not on the "Neznámé" test. It

@@ -157,7 +157,7 @@ namespace App
       return name;
     }
     public int GetSelectedIndex() {
-      return archiveModel.GetSelectedIndex(ArchiveTabs);
+      return archiveModel.GetSelectedTabIndex(ArchiveTabs);
     }
     private void OnArchiveSelectionChanged(object sender) {
       // ArchiveType0Tab skips the dialog and starts with Ostatni and a default TimeRange. Other
@@ -227,7 +227,7 @@ namespace App
           // connection, or Je_OEM_Pakistan is false and jeMetrologickyKlic is set.
           if (ArchiveTabs.SelectedItem == ArchiveType5Tab) {
             PrintButton.IsEnabled = false;
-            if (Telves.Comms.Core.DataFabric.PARAM.Je_OEM_Pakistan(archiveModel.OemVersion) && archiveModel.CurrentConnectionMode == DisplayMode.ConnectionMode.Remote) {
+            if (Telves.Comms.Core.DataFabric.PARAM.Je_OEM_Pakistan(archiveModel.OemVersion) && archiveModel.ConnectionState == DisplayMode.ConnectionMode.Remote) {
               PrintButton.IsEnabled = true;
             }
             if (!Telves.Comms.Core.DataFabric.PARAM.Je_OEM_Pakistan(archiveModel.OemVersion) && AHoHASP.HASP.HaspInfo.jeMetrologickyKlic) {

@@ -389,7 +389,7 @@ namespace App
                 numberRow[StringTable.Get(-434694066)] = 32;
                 // Bytes are decoded with the owner window's encoding, and OK writes them back
                 // through EntityFabric.StringToArray.
-                numberRow[StringTable.Get(-434657773)] = EntityFabric.GetString(smsMapData.TelefonniCislo[i],mainWindow.GetEncoding());
+                numberRow[StringTable.Get(-434657773)] = EntityFabric.GetString(smsMapData.TelefonniCislo[i],mainWindow.GetTextEncoding());
                 workTable.Rows.Add(numberRow);
             }
         }
@@ -503,7 +503,7 @@ namespace App
                     ((DataView)dataGrids[tabIndex].ItemsSource).Table.Rows.Add(newRow);
                 }
 
-                mainWindow.SelectGridRow(dataGrids[tabIndex], 1);
+                mainWindow.scrol_to(dataGrids[tabIndex], 1);
                 
             }
 

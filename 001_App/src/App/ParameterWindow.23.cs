@@ -338,7 +338,7 @@ namespace App
 
         /// <summary>
         /// The window registered for ParameterEditor is looked up and closed before
-        /// host.ParameterEditorWindow is replaced. A new window is then built for lastFilePath and
+        /// host.DetailView is replaced. A new window is then built for lastFilePath and
         /// shown under the same mode, and a status text is set last.
         /// </summary>
         private void OnMiddleButtonReplace(object sender, MouseButtonEventArgs e)
@@ -348,8 +348,8 @@ namespace App
                 if (Mouse.MiddleButton == MouseButtonState.Pressed)
                 {
                     host.CloseWindow(host.GetWindow(DisplayMode.ConfigMode.ParameterEditor));
-                    host.ParameterEditorWindow = new ParameterWindow(host, lastFilePath);
-                    host.ShowWindow(DisplayMode.ConfigMode.ParameterEditor, host.ParameterEditorWindow);
+                    host.DetailView = new ParameterWindow(host, lastFilePath);
+                    host.OpenTab(DisplayMode.ConfigMode.ParameterEditor, host.DetailView);
                     host.SetStatus(StringTable.Get(-434648422));
                 }
             }

@@ -1078,7 +1078,7 @@ namespace App
             {
                 if (regionComboBox.SelectedItem != null)
                 {
-                    Enums.REGIONPOUZITI region = (Enums.REGIONPOUZITI)host.GetSelectedValue(regionComboBox);
+                    Enums.REGIONPOUZITI region = (Enums.REGIONPOUZITI)host.GetSelectedTag(regionComboBox);
                     ParamTree.SystemData.RegionPouziti = region;
                     UpdateRegionItems();
 

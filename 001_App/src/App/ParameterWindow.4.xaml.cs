@@ -317,7 +317,7 @@ namespace App
 				lb_PulsuNaJednotku.Content = StringTable.Get(-434646069) + inVystup.Jednotky + StringTable.Get(-434670774);
 				lb_JednotekNaPuls.Content = StringTable.Get(-434670766) + inVystup.Jednotky + StringTable.Get(-434646075);
 
-				host.SelectComboValue(cmb_AktivniUroven, Convert.ToInt32(inVystup.Bit_AktivniUroven));
+				host.SelectMatchingItem(cmb_AktivniUroven, Convert.ToInt32(inVystup.Bit_AktivniUroven));
 
 				if (inVystup.Bit_KratkyPuls)
 				{

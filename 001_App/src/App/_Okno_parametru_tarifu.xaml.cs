@@ -1028,7 +1028,7 @@ namespace App
                     // to move to a row.
                     DataRow dr = DataRadek(index);
                     tDataTable[index].Rows.Add(dr);
-                    objZamek.PrepniDatagridNaRadek(gGrid[index], 1);
+                    objZamek.scrol_to(gGrid[index], 1);
                 }
                 else
                 {
