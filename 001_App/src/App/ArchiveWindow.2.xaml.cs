@@ -52,7 +52,7 @@ namespace App
                             // on that shared ConstParam is overwritten from a stored setting each
                             // time a status cell is decoded.
                             PARAM.TreeStructure treeStructure = archiveModel.ArchiveTree == null ? archiveModel.DeviceTree : archiveModel.ArchiveTree;
-                            treeStructure.ConstParam.StatusType = (Telves.Comms.Core.Enums.TYPDLMSDIAG)archiveModel.ReadIntSetting(StringLookup.Get(-434670389));
+                            treeStructure.ConstParam.StatusType = (Telves.Comms.Core.Enums.TYPDLMSDIAG)archiveModel.GetIntField(StringLookup.Get(-434670389));
                             // Every occurrence of the marker is removed before hex conversion.
                             // BitConverter then needs at least 8 bytes in buffer, because it reads
                             // two 32-bit words at offsets 0 and 4 in the machine's byte order.
