@@ -306,7 +306,7 @@ namespace App
             for (int index = 0; index < dataRowArray.Length; ++index)
                 table.ImportRow(dataRowArray[index]);
             this.MeterGrid.ItemsSource = new System.Data.DataView(table);
-            this.archiveModel.ApplyGridLayout(this.MeterGrid, 1);
+            this.archiveModel.scrol_to(this.MeterGrid, 1);
         }
         /// <summary>
         /// Open passes its sender to OnArchiveSelectionChanged, the same path a double click takes

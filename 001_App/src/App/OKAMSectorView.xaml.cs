@@ -835,7 +835,7 @@ namespace App
         private void ValuesGrid_Loaded(object sender, RoutedEventArgs e)
         {
             ValuesGrid.SelectionChanged -= ValuesGrid_SelectionChanged;
-            mainWindow.ConfigureGrid(ValuesGrid, 1);
+            mainWindow.scrol_to(ValuesGrid, 1);
             SelectedSeriesIndex = -1;
             ValuesGrid.SelectionChanged += ValuesGrid_SelectionChanged;
             SelectDefaultSeries();

@@ -785,7 +785,7 @@ namespace App
                     var lin = NewDataLine();
                     olRadekDT.Rows.Add(lin);
                     // Lets WinParam adjust the grid after the new row.
-                    WinParam.PrepareDataGridPocet(recordsGrid, 1);
+                    WinParam.scrol_to(recordsGrid, 1);
 
                     if (recordsGrid.SelectedIndex != -1) { actualizeCurrentRow(0, recordsGrid.SelectedIndex); } //if exists new line => do this
 
