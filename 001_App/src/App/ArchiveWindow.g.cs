@@ -9,7 +9,7 @@ namespace App {
     public sealed partial class ArchiveWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         public void BindArchiveGrids(System.Data.DataTable dataTable, Telves.Comms.Core.Enums.ARCHIVETYPE archiveType, System.Data.DataTable secondaryTable) {
             
-            dataTable = archiveModel.NormalizeTable(dataTable);
+            dataTable = archiveModel.TrimColumnNames(dataTable);
 
             Telves.Comms.Core.Drivers.ElgasII.TimeRange cas_trv = this.GetSelectedTimeRange();
 

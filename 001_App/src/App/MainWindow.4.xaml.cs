@@ -5,7 +5,7 @@
  * the grid and puts the row count in the tab header. ApplyLicenseState first hides and disables
  * everything, then turns controls back on according to AutoRefresh, the key flags and the selected
  * tab. ExportArchive feeds structure and configuration to the driver before BuildArchive runs.
- * SaveArchiveFile writes a binary archive into OutputFolder. Every method relies on the shared
+ * SaveArchiveFile writes a binary archive into DataFolder. Every method relies on the shared
  * archiveModel.
  */
 namespace App
@@ -41,7 +41,7 @@ namespace App
           // suffix to filePath.
           if (archiveModel.DeviceTable.Rows[0].Field<int>(StringTable.Get(-434670062)) == 1) {
             DisplayMode.ArchiveInfo info = Publisher.BuildArchiveInfo(GetCurrentArchiveName(), table, combinedTable,
-              archiveModel.Connection.Driver, archiveModel.Connection.SerialNumber, archiveModel.OutputFolder, archiveModel.Connection.DeviceName);
+              archiveModel.Connection.Driver, archiveModel.Connection.SerialNumber, archiveModel.DataFolder, archiveModel.Connection.DeviceName);
             filePath = filePath + info.FileName + StringTable.Get(-434670351);
           }
         }
@@ -55,7 +55,7 @@ namespace App
       grid.Tag = archive;
       tab.Tag = grid;
 
-      grid.ItemsSource = new DataView(archiveModel.FormatTable(table));
+      grid.ItemsSource = new DataView(archiveModel.TrimColumnNames(table));
       // The header TextBlock's Tag holds the base caption, and Text is rebuilt from it on every
       // call, so counts never pile up. For example, base "X" with 25 rows gives "X" + separator +
       // "25" + suffix. With zero rows the header keeps whatever text it had before.
@@ -95,13 +95,13 @@ namespace App
     /// </summary>
     public void SaveArchiveFile(ContentDT content) {
       if (content.IsArchiv(ARCHIVETYPE.BINARY)) {
-        string typeName = archiveModel.GetTypeName(Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.BINARNI, content.treeStructure);
+        string typeName = archiveModel.GetExportName(Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.BINARNI, content.treeStructure);
 
-        // The path is OutputFolder, a separator, the type name, a separator, the current timestamp
+        // The path is DataFolder, a separator, the type name, a separator, the current timestamp
         // and an extension. File.WriteAllBytes overwrites any file that already has the same name.
-        string path = archiveModel.OutputFolder + StringTable.Get(-434670044) + typeName + StringTable.Get(-434671296) + archiveModel.FormatFileTime(DateTime.Now) + StringTable.Get(-434669888);
+        string path = archiveModel.DataFolder + StringTable.Get(-434670044) + typeName + StringTable.Get(-434671296) + archiveModel.FormatFileTime(DateTime.Now) + StringTable.Get(-434669888);
         File.WriteAllBytes(path, content.Get(ARCHIVETYPE.BINARY).ToArray());
-        archiveModel.ReportFileSaved(path, typeName);
+        archiveModel.ImportArchive(path, typeName);
       }
       else {
         archiveModel.ShowError(StringTable.Get(-434669828));
