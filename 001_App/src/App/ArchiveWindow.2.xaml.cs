@@ -77,7 +77,7 @@ namespace App
                                 w32_1 = BitConverter.ToUInt32(buffer, 4) };
                             // Each decoded cell adds its column header, the decoded description
                             // and looked-up separators to the running summary.
-                            s1 = s1 + ((DataGrid)sender).Columns[index].Header?.ToString() + StringLookup.Get(-434670344) + archiveModel.DescribeStatus(ActualInformation) + StringLookup.Get(-434670351);
+                            s1 = s1 + ((DataGrid)sender).Columns[index].Header?.ToString() + StringLookup.Get(-434670344) + archiveModel.BuildStatusReport(ActualInformation) + StringLookup.Get(-434670351);
                         }
                     }
 

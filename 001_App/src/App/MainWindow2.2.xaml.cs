@@ -139,8 +139,8 @@ namespace App
             {
                 // The read file's tree structure becomes the host's current structure, and the
                 // window keeps the same reference.
-                owner.host.CurrentStructure = readData.souborDT.treeStructure;
-                owner.currentStructure = owner.host.CurrentStructure;
+                owner.host.ParamTree = readData.souborDT.treeStructure;
+                owner.currentStructure = owner.host.ParamTree;
 
                 // The new ReadingsWindow overwrites connectionState; any window referenced before
                 // is not closed here.
