@@ -410,7 +410,7 @@ internal sealed class BatteryDiagnostics
 			}
 			catch (Exception ex)
 			{
-				mainWindow.LogError(StringLookup.Get(-434743313) + ex.Message);
+				mainWindow.ShowError(StringLookup.Get(-434743313) + ex.Message);
 			}
 		}
 	}

@@ -52,7 +52,7 @@ namespace App
                                 }
                                 catch (Exception e)
                                 {
-                                    this.host.LogError(e.ToString());
+                                    this.host.ShowError(e.ToString());
                                 }
                             }
                         }
@@ -124,7 +124,7 @@ namespace App
                         }
                         catch (Exception tS)
                         {
-                            host.LogError(StringLookup.Get(-434660777) + tS.ToString());
+                            host.ShowError(StringLookup.Get(-434660777) + tS.ToString());
                         }
                     }
                     Settings.RecordExists(temp1, StringLookup.Get(-434669707));

@@ -386,9 +386,9 @@ namespace App
                         }
                         catch (Exception ex)
                         {
-                            // Only the message is logged; reload keeps whatever value it had
+                            // Only the message is shown; reload keeps whatever value it had
                             // before the failure.
-                            mainWindow.LogError(ex.Message);
+                            mainWindow.ShowError(ex.Message);
                         }
                         // After a reload a new window replaces this one in the tab, so this
                         // instance skips all updates.
@@ -460,7 +460,7 @@ namespace App
                             }
                             catch (Exception ex)
                             {
-                                mainWindow.LogError(ex.ToString());
+                                mainWindow.ShowError(ex.ToString());
                             }
                         }
                     }
