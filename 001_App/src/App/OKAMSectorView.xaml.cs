@@ -507,7 +507,7 @@ namespace App
         internal async Task ReloadStructureAsync()
         {
             mainWindow.RefreshOnUiThread();
-            mainWindow.SetStatusText(mainWindow.GetTabTitle(DisplayMode.ConfigMode.SouborPristroj));
+            mainWindow.CloseTab(mainWindow.GetTabTitle(DisplayMode.ConfigMode.SouborPristroj));
             structReadData kni = await mainWindow.ExecuteCommandAsync(COMMAND.HW_TEST, SUB_COMMAND.U_ID, null);
             mainWindow.SetParamTree(kni.souborDT.treeStructure);
             ActualStructure structure = Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(kni.souborDT, false);
