@@ -52,7 +52,7 @@ namespace App
                             // on that shared ConstParam is overwritten from a stored setting each
                             // time a status cell is decoded.
                             PARAM.TreeStructure treeStructure = archiveModel.ArchiveTree == null ? archiveModel.DeviceTree : archiveModel.ArchiveTree;
-                            treeStructure.ConstParam.StatusType = (Telves.Comms.Core.Enums.TYPDLMSDIAG)archiveModel.ReadIntSetting(StringLookup.Get(-434670389));
+                            treeStructure.ConstParam.StatusType = (Telves.Comms.Core.Enums.TYPDLMSDIAG)archiveModel.GetIntField(StringLookup.Get(-434670389));
                             // Every occurrence of the marker is removed before hex conversion.
                             // BitConverter then needs at least 8 bytes in buffer, because it reads
                             // two 32-bit words at offsets 0 and 4 in the machine's byte order.
@@ -77,7 +77,7 @@ namespace App
                                 w32_1 = BitConverter.ToUInt32(buffer, 4) };
                             // Each decoded cell adds its column header, the decoded description
                             // and looked-up separators to the running summary.
-                            s1 = s1 + ((DataGrid)sender).Columns[index].Header?.ToString() + StringLookup.Get(-434670344) + archiveModel.DescribeStatus(ActualInformation) + StringLookup.Get(-434670351);
+                            s1 = s1 + ((DataGrid)sender).Columns[index].Header?.ToString() + StringLookup.Get(-434670344) + archiveModel.BuildStatusReport(ActualInformation) + StringLookup.Get(-434670351);
                         }
                     }
 
@@ -306,7 +306,7 @@ namespace App
             for (int index = 0; index < dataRowArray.Length; ++index)
                 table.ImportRow(dataRowArray[index]);
             this.MeterGrid.ItemsSource = new System.Data.DataView(table);
-            this.archiveModel.ApplyGridLayout(this.MeterGrid, 1);
+            this.archiveModel.scrol_to(this.MeterGrid, 1);
         }
         /// <summary>
         /// Open passes its sender to OnArchiveSelectionChanged, the same path a double click takes

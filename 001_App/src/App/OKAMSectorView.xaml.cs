@@ -386,9 +386,9 @@ namespace App
                         }
                         catch (Exception ex)
                         {
-                            // Only the message is logged; reload keeps whatever value it had
+                            // Only the message is shown; reload keeps whatever value it had
                             // before the failure.
-                            mainWindow.LogError(ex.Message);
+                            mainWindow.ShowError(ex.Message);
                         }
                         // After a reload a new window replaces this one in the tab, so this
                         // instance skips all updates.
@@ -460,7 +460,7 @@ namespace App
                             }
                             catch (Exception ex)
                             {
-                                mainWindow.LogError(ex.ToString());
+                                mainWindow.ShowError(ex.ToString());
                             }
                         }
                     }
@@ -507,7 +507,7 @@ namespace App
         internal async Task ReloadStructureAsync()
         {
             mainWindow.RefreshOnUiThread();
-            mainWindow.SetStatusText(mainWindow.GetTabTitle(DisplayMode.ConfigMode.SouborPristroj));
+            mainWindow.CloseTab(mainWindow.GetTabTitle(DisplayMode.ConfigMode.SouborPristroj));
             structReadData kni = await mainWindow.ExecuteCommandAsync(COMMAND.HW_TEST, SUB_COMMAND.U_ID, null);
             mainWindow.SetParamTree(kni.souborDT.treeStructure);
             ActualStructure structure = Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(kni.souborDT, false);
@@ -835,7 +835,7 @@ namespace App
         private void ValuesGrid_Loaded(object sender, RoutedEventArgs e)
         {
             ValuesGrid.SelectionChanged -= ValuesGrid_SelectionChanged;
-            mainWindow.ConfigureGrid(ValuesGrid, 1);
+            mainWindow.scrol_to(ValuesGrid, 1);
             SelectedSeriesIndex = -1;
             ValuesGrid.SelectionChanged += ValuesGrid_SelectionChanged;
             SelectDefaultSeries();
