@@ -103,7 +103,7 @@ namespace App
                 else
                 {
                     //Zobrazim kartu podle nastaveni
-                    switch (dialog.ViewModel.GetSetupParam("InitialTab"))
+                    switch (dialog.ViewModel.GetIntField("InitialTab"))
                     {
                         case 0:
                             break;

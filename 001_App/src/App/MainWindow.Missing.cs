@@ -130,17 +130,6 @@ namespace App
         internal bool commandFailed;
 
         /// <summary>
-        /// An integer setting of the first SettingsTable row by column name (the start tab the
-        /// application opens); 0, the plain start, when the settings hold no such column.
-        /// </summary>
-        internal int GetSetupParam(string name)
-        {
-            if (SettingsTable.Rows.Count == 0 || !SettingsTable.Columns.Contains(name))
-                return 0;
-            return SettingsTable.Rows[0].Field<int>(name);
-        }
-
-        /// <summary>
         /// On the first start (start counter 1) greets the user and opens the settings tab, as the
         /// settings action (mode 16) of ProcessAsync opens it.
         /// </summary>
