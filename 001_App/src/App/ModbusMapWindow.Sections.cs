@@ -2,8 +2,8 @@
  * The per-tab steps this window's other pieces call, joined from the same window of the
  * configuration program (Configuration/ModbusMapa.xaml.cs) under the names used here: reading the
  * selected tab, loading each tab's header (record count box and profile radios) from its first row,
- * writing header edits back into the rows, checking the rows before saving, swapping localized
- * labels and reading the map number from a file name.
+ * writing header edits back into the rows and reading the map number from a file name. The row
+ * check, the tab labels and the label swap are this window's own, in TabTemplateMapa.xaml.cs.
  */
 using System;
 using System.Collections.Generic;
@@ -150,115 +150,6 @@ namespace App
             {
                 TemplateModbusMapa mapa = new TemplateModbusMapa(row);
                 mapa.ProfileOfRecords = byQuantity;
-            }
-        }
-
-        /// <summary>
-        /// Checks every row of all tabs and reports every unfilled field in one message. RW at its
-        /// default, address 0 and type 255 each count as unfilled.
-        /// </summary>
-        internal bool ValidateMapEntries()
-        {
-            string errors = string.Empty;
-            for (int section = 0; section < Grids.Length; section++)
-            {
-                foreach (DataRow row in ((DataView)Grids[section].ItemsSource).Table.Rows)
-                {
-                    TemplateModbusMapa mapa = new TemplateModbusMapa(row);
-                    string message = string.Empty;
-                    if (mapa.RW == default(Telves.Comms.Core.Enums.MODBUS_RW))
-                    {
-                        message = message + mapa.Group + ResourceStrings.jj(-103268089) + mapa.Mark + ResourceStrings.jj(-103268089) + mapa.Name + ResourceStrings.jj(-103267702) + CommonCore.Properties.Resources.sRW + ResourceStrings.jj(-103270151) + CommonCore.Properties.Resources.sNeniVyplnene + ResourceStrings.jj(-103268015);
-                    }
-                    if (mapa.Address == 0)
-                    {
-                        message = message + mapa.Group + ResourceStrings.jj(-103268089) + mapa.Mark + ResourceStrings.jj(-103268089) + mapa.Name + ResourceStrings.jj(-103267702) + CommonCore.Properties.Resources.sAdresa + ResourceStrings.jj(-103270151) + CommonCore.Properties.Resources.sNeniVyplnene + ResourceStrings.jj(-103268015);
-                    }
-                    if ((int)mapa.Type == 255)
-                    {
-                        message = message + mapa.Group + ResourceStrings.jj(-103268089) + mapa.Mark + ResourceStrings.jj(-103268089) + mapa.Name + ResourceStrings.jj(-103267702) + CommonCore.Properties.Resources.sModbusType + ResourceStrings.jj(-103270151) + CommonCore.Properties.Resources.sNeniVyplnene + ResourceStrings.jj(-103268015);
-                    }
-                    if (message != string.Empty)
-                    {
-                        message += ResourceStrings.jj(-103268015);
-                    }
-                    errors += message;
-                }
-            }
-            if (errors != string.Empty)
-            {
-                Controller.ShowError(errors);
-                return false;
-            }
-            return true;
-        }
-
-        /// <summary>
-        /// Indexes follow the tab order. Any other value yields the not-found text.
-        /// </summary>
-        internal string GetTypeLabel(int section)
-        {
-            switch (section)
-            {
-                case 0:
-                    return CommonCore.Properties.Resources.sOkamHParametry;
-                case 1:
-                    return CommonCore.Properties.Resources.sA_Datovy;
-                case 2:
-                    return CommonCore.Properties.Resources.sA_Binarni;
-                case 3:
-                    return CommonCore.Properties.Resources.sA_Denni;
-                case 4:
-                    return CommonCore.Properties.Resources.sA_Mesicni;
-                case 5:
-                    return CommonCore.Properties.Resources.sBinarniOkamH;
-                case 6:
-                    return CommonCore.Properties.Resources.sA_Statusovy;
-                default:
-                    return CommonCore.Properties.Resources.sNenalezeno;
-            }
-        }
-
-        /// <summary>
-        /// Runs only with jeTovarniKlic set. Text in columns 1 and 3 is swapped between the two
-        /// label lists by position; text that matches no label stays as it is.
-        /// </summary>
-        internal void TranslateGridCells()
-        {
-            if (!AHoHASP.HASP.HaspInfo.jeTovarniKlic)
-            {
-                return;
-            }
-            List<string> czech = GetLocalizedGroupNames(ResourceStrings.jj(-103269324));
-            List<string> english = GetLocalizedGroupNames(ResourceStrings.jj(-103269376));
-            for (int section = 0; section < DataTables.Length; section++)
-            {
-                DataTable table = DataTables[section];
-                for (int r = 0; r < table.Rows.Count; r++)
-                {
-                    for (int i = 0; i < czech.Count; i++)
-                    {
-                        if (table.Rows[r].ItemArray[1].ToString() == czech[i] && CommonCore.CultureHelper.JeENG_GB)
-                        {
-                            table.Rows[r][1] = english[i];
-                        }
-                        if (table.Rows[r].ItemArray[3].ToString() == czech[i] && CommonCore.CultureHelper.JeENG_GB)
-                        {
-                            table.Rows[r][3] = english[i];
-                        }
-                    }
-                    for (int i = 0; i < english.Count; i++)
-                    {
-                        if (table.Rows[r].ItemArray[1].ToString() == english[i] && CommonCore.CultureHelper.JeCestina)
-                        {
-                            table.Rows[r][1] = czech[i];
-                        }
-                        if (table.Rows[r].ItemArray[3].ToString() == english[i] && CommonCore.CultureHelper.JeCestina)
-                        {
-                            table.Rows[r][3] = czech[i];
-                        }
-                    }
-                }
             }
         }
 

@@ -20,7 +20,7 @@ namespace App
     /// <summary>
     /// Interakční logika pro MapTemplateWindow.xaml
     /// </summary>
-    public sealed partial class MapTemplateWindow : Window
+    public sealed partial class ModbusMapWindow : Window
     {
         #region editace properties
         private void OnActionButtonClick(object sender, RoutedEventArgs e)
