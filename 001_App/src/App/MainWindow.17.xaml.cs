@@ -31,7 +31,7 @@ namespace App
         /// caught here, so a failure reaches the caller only through readData.error or the log.
         /// result is not returned but handed to SaveStationData.
         /// </summary>
-        internal structReadData ExecuteCommand(ElgasII.COMMAND message, ElgasII.SUB_COMMAND subCommand, object[] param, CommsContext mainWindowLogic)
+        internal structReadData ExecuteCommand(ElgasII.COMMAND message, ElgasII.SUB_COMMAND subCommand, object[] param, Telves.Comms.Driver.DriverConnection mainWindowLogic)
         {
             // logInput and startDelay only describe the channel in the start log. They stay empty
             // when the channel is neither TCP nor serial.
@@ -40,7 +40,7 @@ namespace App
             PageContext individual = new PageContext();
             individual.owner = this;
             CommonCore.CultureHelper.nastavCulture(null);
-            ICommunicationChannel communicationChannel = mainWindowLogic.FormChannel;
+            ICommunicationChannel communicationChannel = mainWindowLogic.Channel;
             individual.readData = default(structReadData);
             CommandResult result = new CommandResult();
             string ini = string.Empty, puvInformace = string.Empty;
@@ -77,7 +77,7 @@ namespace App
 
                 // device is only read for the log line below: its MaxDataLength, its
                 // MaxReadingErrorsCountInLine and the timeout text gathered above.
-                var device = ((ElgasIIDriver)mainWindowLogic.comms)?.requestFactory.elgasIIDevice;
+                var device = ((ElgasIIDriver)mainWindowLogic.DeviceDriver)?.requestFactory.elgasIIDevice;
 
                 AppendLog(CommonCore.Properties.Resources.sMaxPaket +
                     StringTable.Get(-434671496) + device.MaxDataLength.ToString() +
@@ -106,7 +106,7 @@ namespace App
                 if (allowTwoWay)
                 {
                     Console.WriteLine("otherVersion");
-                    var buffRead = mainWindowLogic.comms.ReadDeviceCryOut();
+                    var buffRead = mainWindowLogic.DeviceDriver.ReadDeviceCryOut();
                     serialNumber = buffRead.VyrobniCisloPristroje;
                     puvInformace = serialNumber.ToString();
                     AppendLog(CommonCore.Properties.Resources.sVC_kratke + StringTable.Get(-434671531) + CommonCore.Properties.Resources.sVC_cryout, puvInformace);
@@ -114,7 +114,7 @@ namespace App
                     // SwitchProtocol, so every later request in this method uses the values the
                     // device reported.
                     AppendLog(CommonCore.Properties.Resources.sStartuji + StringTable.Get(-434671496) + buffRead.Protokol.ToString() + StringTable.Get(-434671589) + buffRead.Adresa1.ToString() + StringTable.Get(-434669433) + buffRead.Adresa2.ToString() + StringTable.Get(-434671600), puvInformace);
-                    ((ElgasIIDriver)mainWindowLogic.comms).SwitchProtocol(buffRead.Protokol, 0, buffRead.Adresa1, buffRead.Adresa2);
+                    ((ElgasIIDriver)mainWindowLogic.DeviceDriver).SwitchProtocol(buffRead.Protokol, 0, buffRead.Adresa1, buffRead.Adresa2);
                 }
                 else
                 {
@@ -124,7 +124,7 @@ namespace App
                     {
                         // This reply stays in individual.readData; the x09 branch reports on it
                         // without sending anything new.
-                        individual.readData = mainWindowLogic.comms.ExecuteOperation(COMMAND.x09, SUB_COMMAND.x080000, null);
+                        individual.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(COMMAND.x09, SUB_COMMAND.x080000, null);
                         puvInformace = ((ElgasII.ReadData.ElgasIIReadTimestamp6CResponse)individual.readData.dataObject).InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
                         AppendLog(CommonCore.Properties.Resources.sVC_kratke + StringTable.Get(-434671531) + CommonCore.Properties.Resources.sVC_Time, puvInformace);
                     }
@@ -135,7 +135,7 @@ namespace App
                 if (message == COMMAND.x2C) //download
                 {
                     generatePrefix = crcTable.Contains(serialNumber) || sboxTable.Contains(serialNumber) ||
-                        lookupTable.Contains(serialNumber) || roundConstants.Contains(serialNumber);
+                        mixTable.Contains(serialNumber) || roundConstants.Contains(serialNumber);
                 }
                 // Without two-way mode the table result is thrown away and generatePrefix is
                 // forced back to true.
@@ -171,8 +171,8 @@ namespace App
                                 isBusy = false;
                                 // The first reply to the requested command is shown through
                                 // UpdateView on the UI thread before polling starts.
-                                commandContext.parent.readData = mainWindowLogic.comms.ExecuteOperation(message, subCommand, param);
-                                Application.Current.Dispatcher.Invoke(new Action(commandContext.parent.UpdateView));
+                                commandContext.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(message, subCommand, param);
+                                Application.Current.Dispatcher.Invoke(new Action(commandContext.parent.ShowReadingsWindow));
                                 while (!isBusy)
                                 {
                                     DownloadContext syncedData = new DownloadContext();
@@ -181,12 +181,12 @@ namespace App
                                     // gives Thread.Sleep(3000). It then reads COMMAND.x01 with
                                     // x000004 for fresh values.
                                     System.Threading.Thread.Sleep(GetStatusCode() * 1000);
-                                    syncedData.Host.parent.readData = mainWindowLogic.comms.ExecuteOperation(COMMAND.x01, SUB_COMMAND.x000004, param);
+                                    syncedData.Host.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(COMMAND.x01, SUB_COMMAND.x000004, param);
                                     // The shared treeStructure is attached to the returned
                                     // souborDT before it is turned into a structure. The timestamp
                                     // from ActualInformation.Cas and the data table are both taken
                                     // from that structure.
-                                    syncedData.Host.parent.readData.souborDT.treeStructure = treeStructure;
+                                    syncedData.Host.parent.readData.souborDT.treeStructure = treeStructureFilter;
                                     syncedData.Structure = PARAM.CreateActualStructureFromContentDT(syncedData.Host.parent.readData.souborDT, false);
                                     syncedData.Timestamp = syncedData.Structure.ActualInformation.Cas.GetDateTime();
                                     syncedData.Table = syncedData.Structure.TotDataTable();
@@ -208,7 +208,7 @@ namespace App
                                 host.ShowError(commandContext.parent.readData.error.Message);
                             else
                             {
-                                host.ShowMessage(CommonCore.Properties.Resources.sTestPripojeniOK + host.DescribeData(commandContext.parent.readData.dataObject));
+                                host.ShowMessage(CommonCore.Properties.Resources.sTestPripojeniOK + host.GetFactoryInfo(commandContext.parent.readData.dataObject));
                             }
                             break;
 
@@ -228,7 +228,7 @@ namespace App
                                 // When it is set, the serial comes from this same reply. Otherwise
                                 // COMMAND.x02 is read and the station data are saved before any
                                 // download.
-                                commandContext.parent.readData = mainWindowLogic.comms.ExecuteOperation(COMMAND.x09, SUB_COMMAND.x080000, null); //reading des number
+                                commandContext.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(COMMAND.x09, SUB_COMMAND.x080000, null); //reading des number
                                 bool SlaveAparatInitalised = ((ElgasII.ReadData.ElgasIIReadTimestamp6CResponse)commandContext.parent.readData.dataObject).jeLoader;
 
                                 if (SlaveAparatInitalised)
@@ -239,17 +239,17 @@ namespace App
                                     // firmwareInfo[0] is the INFORMACEDOWNLOADU that
                                     // Settings.GetFirmwareInfo returns for this serial and its
                                     // file path. firmwareInfo[1] is true on both paths.
-                                    firmwareInfo[0] = Settings.GetFirmwareInfo(cisloPristroje, StringTable.Get(-434692032) + ini);
+                                    firmwareInfo[0] = Settings.LoadDownload(cisloPristroje, StringTable.Get(-434692032) + ini);
                                     firmwareInfo[1] = true; //firmware kompatibilni
                                 }
                                 else
                                 {
                                     Console.WriteLine("standard download");
-                                    commandContext.parent.readData = mainWindowLogic.comms.ExecuteOperation(COMMAND.x02, SUB_COMMAND.NOSUBCOMMAND, null); //reading des number
+                                    commandContext.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(COMMAND.x02, SUB_COMMAND.NOSUBCOMMAND, null); //reading des number
                                     cisloPristroje = commandContext.parent.readData.constParam.VyrobniCisloPristrojeText;
                                     ini = BuildFilePath(cisloPristroje);
                                     SaveStationData(StringTable.Get(-434692032) + ini, commandContext.parent.readData, result);
-                                    firmwareInfo[0] = Settings.GetFirmwareInfo(cisloPristroje, StringTable.Get(-434692032) + ini);
+                                    firmwareInfo[0] = Settings.LoadDownload(cisloPristroje, StringTable.Get(-434692032) + ini);
                                     firmwareInfo[1] = true; //firmware kompatibilni
                                 }
 
@@ -266,7 +266,7 @@ namespace App
                                     if (((INFORMACEDOWNLOADU)firmwareInfo[0]).AdresaDownloadu != 0x00)
                                     {
                                         Console.WriteLine("update firmware working");
-                                        if (((ElgasIIDriver)mainWindowLogic.comms)?.requestFactory.elgasIIDevice.DLMS != null)
+                                        if (((ElgasIIDriver)mainWindowLogic.DeviceDriver)?.requestFactory.elgasIIDevice.DLMS != null)
                                         {
                                             Console.WriteLine("update to ORIGINAL SLAVE DEVICE TransferToCosemDownloadMode");
                                             subCommand = SUB_COMMAND.x10F;
@@ -276,7 +276,7 @@ namespace App
                                             Console.WriteLine("update to ORIGINAL SLAVE DEVICE TransferToIventoryMode");
                                             subCommand = SUB_COMMAND.x10D;
                                         }
-                                        commandContext.parent.readData = mainWindowLogic.comms.ExecuteOperation(message, subCommand, firmwareInfo);
+                                        commandContext.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(message, subCommand, firmwareInfo);
 
                                         bool fileDownloadComplete = ((INFORMACEDOWNLOADU)firmwareInfo[0]).IsDownloadComplete;
                                         // When IsDownloadComplete is true after that send, break
@@ -298,7 +298,7 @@ namespace App
                                     if (downloadComplete || nackRecieved)
                                     {
                                         Console.WriteLine("sending loader");
-                                        if (((ElgasIIDriver)mainWindowLogic.comms)?.requestFactory.elgasIIDevice.DLMS != null)
+                                        if (((ElgasIIDriver)mainWindowLogic.DeviceDriver)?.requestFactory.elgasIIDevice.DLMS != null)
                                         {
                                             Console.WriteLine("is loader");
                                             subCommand = SUB_COMMAND.x10F;
@@ -310,7 +310,7 @@ namespace App
                                             subCommand = SUB_COMMAND.NOSUBCOMMAND;
                                         }
                                         Console.WriteLine("oppened to send");
-                                        commandContext.parent.readData = mainWindowLogic.comms.ExecuteOperation(message, subCommand, commandContext.values);
+                                        commandContext.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(message, subCommand, commandContext.values);
                                     }
                                 }
                             }
@@ -332,40 +332,40 @@ namespace App
                             // Reading COMMAND.x02 first gives the serial and the ini path that
                             // every parameter payload below is built from. The station data are
                             // saved before any write.
-                            commandContext.parent.readData = mainWindowLogic.comms.ExecuteOperation(COMMAND.x02, SUB_COMMAND.NOSUBCOMMAND, null); //reading des number
+                            commandContext.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(COMMAND.x02, SUB_COMMAND.NOSUBCOMMAND, null); //reading des number
                             uint devNumber = commandContext.parent.readData.constParam.VyrobniCisloPristroje;
                             ini = BuildFilePath(commandContext.parent.readData.constParam.VyrobniCisloPristrojeText);
                             SaveStationData(StringTable.Get(-434692032) + ini, commandContext.parent.readData, result);
 
-                            ((ElgasIIDriver)mainWindowLogic.comms).requestFactory.elgasIIDevice.souborDT.nameDT = null;
+                            ((ElgasIIDriver)mainWindowLogic.DeviceDriver).requestFactory.elgasIIDevice.souborDT.nameDT = null;
                             // All parameter writes happen between this Login and the Logout below,
                             // both for COMMAND.x4a.
-                            mainWindowLogic.comms.Login(COMMAND.x4a, SUB_COMMAND.NOSUBCOMMAND);
+                            mainWindowLogic.DeviceDriver.Login(COMMAND.x4a, SUB_COMMAND.NOSUBCOMMAND);
 
                             // When GetSubCommand returns no sub-command, every item from
-                            // host.GetArchiveItems is written in turn. Otherwise only the
+                            // host.BuildArchiveEntries is written in turn. Otherwise only the
                             // subCommand passed in is written. Each reply goes to
-                            // WriteParameterResult, so readData ends up holding the last reply.
+                            // SaveArchive, so readData ends up holding the last reply.
                             if (GetSubCommand() == SUB_COMMAND.NOSUBCOMMAND)
                             {
-                                var data = host.GetArchiveItems();
+                                var data = host.BuildArchiveEntries();
 
                                 foreach (var items in data)
                                 {
-                                    commandContext.parent.readData = mainWindowLogic.comms.VanillaExecute(COMMAND.x4a, items.SubCommand,
-                                        host.BuildParameterData(host.GetParameterTemplate(items.SubCommand), ini));
-                                    WriteParameterResult(devNumber, ini, items.SubCommand, commandContext.parent.readData);
+                                    commandContext.parent.readData = mainWindowLogic.DeviceDriver.VanillaExecute(COMMAND.x4a, items.SubCommand,
+                                        host.GetReadingDates(host.GetSubCommandName(items.SubCommand), ini));
+                                    SaveArchive(devNumber, ini, items.SubCommand, commandContext.parent.readData);
                                 }
                             }
                             else
                             {
-                                commandContext.parent.readData = mainWindowLogic.comms.VanillaExecute(message, subCommand,
-                                    host.BuildParameterData(host.GetParameterTemplate(subCommand), ini));
-                                WriteParameterResult(devNumber, ini, subCommand, commandContext.parent.readData);
+                                commandContext.parent.readData = mainWindowLogic.DeviceDriver.VanillaExecute(message, subCommand,
+                                    host.GetReadingDates(host.GetSubCommandName(subCommand), ini));
+                                SaveArchive(devNumber, ini, subCommand, commandContext.parent.readData);
                             }
                             // Logout and clearing the wait cursor run only when every write above
                             // returned without throwing.
-                            mainWindowLogic.comms.Logout(COMMAND.x4a, SUB_COMMAND.NOSUBCOMMAND);
+                            mainWindowLogic.DeviceDriver.Logout(COMMAND.x4a, SUB_COMMAND.NOSUBCOMMAND);
                             Application.Current.Dispatcher.Invoke(new Action(FileDateSorter.Instance.ClearWaitCursor));
                             break;
 
@@ -397,7 +397,7 @@ namespace App
                                     // set with true before the temporary copy is saved.
                                     ApplyElgasTypeName(mainWindowLogic, false);
                                     AppendLog("logování:", puvInformace);
-                                    commandContext.parent.readData = mainWindowLogic.comms.ExecuteOperation(COMMAND.x02, SUB_COMMAND.NOSUBCOMMAND, null); //reading des number
+                                    commandContext.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(COMMAND.x02, SUB_COMMAND.NOSUBCOMMAND, null); //reading des number
                                     // The TmpSouborDT folder under DataDirectory is created if it
                                     // is missing.
                                     if (!Directory.Exists(Settings.DataDirectory + "\\TmpSouborDT"))
@@ -419,7 +419,7 @@ namespace App
                                         // afterwards, because the x04 return value is not kept.
                                         try
                                         {
-                                            mainWindowLogic.comms.ExecuteOperation(COMMAND.x04, SUB_COMMAND.NOSUBCOMMAND, bufferArgs);
+                                            mainWindowLogic.DeviceDriver.ExecuteOperation(COMMAND.x04, SUB_COMMAND.NOSUBCOMMAND, bufferArgs);
                                         }
                                         catch (Exception err)
                                         {
@@ -470,7 +470,7 @@ namespace App
                                         object[] bufferArgs = new object[2];
                                         bufferArgs[0] = filefullPath;
                                         bufferArgs[1] = treeStructForLoaded;
-                                        commandContext.parent.readData = mainWindowLogic.comms.ExecuteOperation(COMMAND.x07, SUB_COMMAND.x10E, bufferArgs);
+                                        commandContext.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(COMMAND.x07, SUB_COMMAND.x10E, bufferArgs);
 
                                         if (commandContext.parent.readData.error != null)
                                             AppendLog(commandContext.parent.readData.error.Message, puvInformace);
@@ -484,7 +484,7 @@ namespace App
                                         // The x04 return value is discarded here too. Parse and
                                         // the check below work on the souborDT in the x07/x10E
                                         // reply now held in readData.
-                                        mainWindowLogic.comms.ExecuteOperation(COMMAND.x04, SUB_COMMAND.NOSUBCOMMAND, bufferARGS);
+                                        mainWindowLogic.DeviceDriver.ExecuteOperation(COMMAND.x04, SUB_COMMAND.NOSUBCOMMAND, bufferARGS);
                                         commandContext.parent.readData.souborDT.Parse(DT_Type.elgasII);
                                         bool fileFullyLoaded = IsModuleVersion111(commandContext.parent.readData, syncTyp);
                                         if (fileFullyLoaded)
@@ -503,26 +503,26 @@ namespace App
                             // For x32 the device's souborDT is marked as Logger before the generic
                             // request is sent.
                             if (message == ElgasII.COMMAND.x32)
-                                ((ElgasIIDriver)mainWindowLogic.comms).requestFactory.elgasIIDevice.souborDT.typeNameDT = TYPE_NAME_DT.Logger;
+                                ((ElgasIIDriver)mainWindowLogic.DeviceDriver).requestFactory.elgasIIDevice.souborDT.typeNameDT = TYPE_NAME_DT.Logger;
                             // Any other command is sent as passed in, with param. ini is built
                             // from the reply's serial text, which is null when constParam is null.
-                            commandContext.parent.readData = mainWindowLogic.comms.ExecuteOperation(message, subCommand, param);
+                            commandContext.parent.readData = mainWindowLogic.DeviceDriver.ExecuteOperation(message, subCommand, param);
                             ini = BuildFilePath(commandContext.parent.readData.constParam?.VyrobniCisloPristrojeText);
                             break;
                     }
-                    // Only individual.readData.error is copied into result.ErrorMessage; errors
+                    // Only individual.readData.error is copied into result.Error; errors
                     // logged inside the x2C branch do not reach result.
                     if (individual.readData.error != null)
-                        result.ErrorMessage = individual.readData.error.Message;
-                    result.CommandName = message.ToString();
+                        result.Error = individual.readData.error.Message;
+                    result.Command = message.ToString();
                 }
             }
             catch (Exception ex)
             {
                 // Any exception ends the command. The cursor is reset on the UI thread, and the
-                // message becomes result.ErrorMessage for the log and the save below.
+                // message becomes result.Error for the log and the save below.
                 Application.Current.Dispatcher.Invoke(new Action(FileDateSorter.Instance.ResetCursor));
-                result.ErrorMessage = ex.Message;
+                result.Error = ex.Message;
                 Console.WriteLine(ex.Message);
             }
             finally
@@ -535,7 +535,7 @@ namespace App
                     {
                         var debugEnable = new SYNCHRONIZACECASU();
                         debugEnable.flags = 0b1;
-                        mainWindowLogic.comms.VanillaExecute(COMMAND.x1F, SUB_COMMAND.NOSUBCOMMAND, debugEnable);
+                        mainWindowLogic.DeviceDriver.VanillaExecute(COMMAND.x1F, SUB_COMMAND.NOSUBCOMMAND, debugEnable);
 
                     }
                 }
@@ -544,25 +544,25 @@ namespace App
                 // whatever a branch stored. ConstParam's text is used instead when that serial is
                 // empty, or when it is "Neznámé" and ConstParam is set. ini is then rebuilt from
                 // the final serial.
-                if (((ElgasIIDriver)mainWindowLogic.comms).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj != null)
+                if (((ElgasIIDriver)mainWindowLogic.DeviceDriver).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj != null)
                 {
-                    result.SerialNumber = ((ElgasIIDriver)mainWindowLogic.comms).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
-                    if (result.SerialNumber == string.Empty || (result.SerialNumber == "Neznámé")
-                        && (((ElgasIIDriver)mainWindowLogic.comms).requestFactory.elgasIIDevice.ConstParam != null))
+                    result.StationId = ((ElgasIIDriver)mainWindowLogic.DeviceDriver).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
+                    if (result.StationId == string.Empty || (result.StationId == "Neznámé")
+                        && (((ElgasIIDriver)mainWindowLogic.DeviceDriver).requestFactory.elgasIIDevice.ConstParam != null))
                     {
-                        result.SerialNumber = ((ElgasIIDriver)mainWindowLogic.comms).requestFactory.elgasIIDevice.ConstParam.VyrobniCisloPristrojeText;
+                        result.StationId = ((ElgasIIDriver)mainWindowLogic.DeviceDriver).requestFactory.elgasIIDevice.ConstParam.VyrobniCisloPristrojeText;
                     }
-                    ini = BuildFilePath(result.SerialNumber);
+                    ini = BuildFilePath(result.StationId);
                 }
                 // The error text is logged under the serial number, so the log entry is tied to
                 // the device.
-                if (result.ErrorMessage != string.Empty)
+                if (result.Error != string.Empty)
                 {
-                    AppendLog(result.ErrorMessage, result.SerialNumber);
+                    AppendLog(result.Error, result.StationId);
                 }
                 // The channel is closed on every path, before the completion log and the save.
                 host.DisconnectChannel(communicationChannel);
-                AppendLog(CommonCore.Properties.Resources.sKomunikaceDokoncena, result.SerialNumber);
+                AppendLog(CommonCore.Properties.Resources.sKomunikaceDokoncena, result.StationId);
                 Application.Current.Dispatcher.Invoke(new Action(individual.MarkContentChecked));
                 // This save depends only on generatePrefix and not on the "Neznámé" test. It
                 // writes individual.readData and result to the ini path.

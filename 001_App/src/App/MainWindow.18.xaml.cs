@@ -68,7 +68,7 @@ namespace App
                 }
                 files = System.IO.Directory.GetFiles(Settings.DataDirectory, StringLookup.Get(-434699195));
 
-                dje_z2MCTATYN5SRFXFABQCHHZ_ejd.Text = CommonCore.Properties.Resources.sNastenka + StringLookup.Get(-434671589) + files.Length.ToString() + StringLookup.Get(-434671600);
+                ExpandText.Text = CommonCore.Properties.Resources.sNastenka + StringLookup.Get(-434671589) + files.Length.ToString() + StringLookup.Get(-434671600);
 
                 for (int fileIndex = 0; fileIndex < files.Length; fileIndex++)
                 {
@@ -191,22 +191,26 @@ namespace App
 
         internal int GetUsageCount()
         {
-            int usageCount = 0;
-            Application.Current.Dispatcher.Invoke(()
-                => this.license.UsageCount = usageCount = this.ReadCounter(npFTChipIDNET.Counter.UsageIndex));
-            return usageCount;
+            ReadFlagClosure reader = new ReadFlagClosure();
+            reader.Owner = this;
+            Application.Current.Dispatcher.Invoke(new Action(reader.ComputeValue));
+            return reader.Timeout;
         }
         internal int GetPageSize()
         {
-            int pageSize = 20;
-            Application.Current.Dispatcher.Invoke(() => pageSize = this.ReadCounter(20));
-            return pageSize;
+            LimitReader reader = new LimitReader();
+            reader.Owner = this;
+            reader.Status = 20;
+            Application.Current.Dispatcher.Invoke(new Action(reader.ReadLimit));
+            return reader.Status;
         }
         internal int GetStatusCode()
         {
-            int statusCode = 1;
-            Application.Current.Dispatcher.Invoke(() => statusCode = this.ReadCounter(1));
-            return statusCode;
+            FlagReader reader = new FlagReader();
+            reader.owner = this;
+            reader.statusCode = 1;
+            Application.Current.Dispatcher.Invoke(new Action(reader.ReadStatus));
+            return reader.statusCode;
         }
         public void SaveStationData(string databasePath, structReadData readData, CommandResult command)
         {
@@ -312,7 +316,7 @@ namespace App
 
 
             if ((command.StationId != string.Empty))
-                this.AppendLog(dt1.ToString() + StringLookup.Get(-434667984) + command.StationId + StringLookup.Get(-434667984) + command.Command + StringLookup.Get(-434667984) + System.Text.RegularExpressions.Regex.Replace(command.Error, StringLookup.Get(-434660092), StringLookup.Get(-434671531)));
+                this.AppendLog(dt1.ToString() + StringLookup.Get(-434667984) + command.StationId + StringLookup.Get(-434667984) + command.Command + StringLookup.Get(-434667984) + System.Text.RegularExpressions.Regex.Replace(command.Error, StringLookup.Get(-434660092), StringLookup.Get(-434671531)), string.Empty);
 
         }
 

@@ -8,6 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Threading.Tasks;
 using System.Windows;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
@@ -39,11 +40,11 @@ namespace App
 
                     int iGood = 0;
 
-                    for (int iRow = 0; iRow < host.myTable.Rows.Count; iRow++)
+                    for (int iRow = 0; iRow < host.ProtocolTable.Rows.Count; iRow++)
                     {
                         // Field<int> throws on DBNull or a non-int value, which sends control to
                         // the catch below.
-                        if (host.myTable.Rows[iRow].Field<int>("validity") == 1)
+                        if (host.ProtocolTable.Rows[iRow].Field<int>("validity") == 1)
                         {
                             iGood++;
                         }
@@ -51,7 +52,7 @@ namespace App
 
                     // For example, 5 valid rows with NumberOfUse 4 take this branch, and no device
                     // is read.
-                    if (!AHoHASP.HASP.HaspInfo.jeTovarniKlic && iGood > host.dsHaspResponse.NumberOfUse)
+                    if (!AHoHASP.HASP.HaspInfo.jeTovarniKlic && iGood > host.UserLock.NumberOfUse)
                     {
                         AppendLog(archiveFolder, string.Empty);
                     }
@@ -78,9 +79,9 @@ namespace App
                     // SelectedIndex is -1 when no row is selected.
                     messageCounter = MainDataGrid.SelectedIndex;
 
-                    DeviceEntry selectedDriver = await ConnectAsync();
+                    Telves.Comms.Driver.DriverConnection selectedDriver = await ConnectAsync();
 
-                    pendingItems = new List<DeviceEntry>();
+                    pendingItems = new List<Telves.Comms.Driver.DriverConnection>();
                     pendingItems.Add(selectedDriver);
 
                     // Reset ignores the chosen command and always reads X-data values.
@@ -94,6 +95,25 @@ namespace App
             {
                 host.HandleCommError(ex, true);
             }
+        }
+
+        /// <summary>
+        /// Connects, row by row, every row of the connection table whose validity is 1
+        /// (messageCounter walks the rows for ConnectAsync), and returns those connections.
+        /// </summary>
+        private async Task<List<Telves.Comms.Driver.DriverConnection>> LoadAvailableDriversAsync()
+        {
+            messageCounter = 0;
+            List<Telves.Comms.Driver.DriverConnection> drivers = new List<Telves.Comms.Driver.DriverConnection>();
+            for (int iRow = 0; iRow < host.ProtocolTable.Rows.Count; iRow++)
+            {
+                if (host.ProtocolTable.Rows[iRow].Field<int>("validity") == 1)
+                {
+                    drivers.Add(await ConnectAsync());
+                }
+                messageCounter++;
+            }
+            return drivers;
         }
     }
 }

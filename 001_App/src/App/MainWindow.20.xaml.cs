@@ -80,12 +80,12 @@ namespace App
                 MainWindow2 owner = Host.parent.owner;
                 ReadingsWindow readings = owner.connectionState;
 
-                readings.Title = owner.BuildStatusReport(Structure.ActualInformation);
-                readings.ReadingsGrid.ItemsSource = Table.DefaultView;
+                readings.Title = owner.host.BuildStatusReport(Structure.ActualInformation);
+                readings.ValuesGrid.ItemsSource = Table.DefaultView;
                 // Removing the handler before adding it keeps ColorizeRow attached exactly once,
                 // however often Refresh runs.
-                readings.ReadingsGrid.LoadingRow -= new EventHandler<DataGridRowEventArgs>(owner.ColorizeRow);
-                readings.ReadingsGrid.LoadingRow += new EventHandler<DataGridRowEventArgs>(owner.ColorizeRow);
+                readings.ValuesGrid.LoadingRow -= new EventHandler<DataGridRowEventArgs>(owner.ColorizeRow);
+                readings.ValuesGrid.LoadingRow += new EventHandler<DataGridRowEventArgs>(owner.ColorizeRow);
                 // The chart gets new points from the same structure and timestamp as the grid, so
                 // table and chart show the same download.
                 readings.AddSeriesPoints(Structure, Timestamp);
@@ -221,7 +221,7 @@ namespace App
                 {
                     try
                     {
-                        File.AppendAllText(OwnerWindow.Settings.LogDirectory + StringTable.Get(-434662967), entry + Environment.NewLine);
+                        File.AppendAllText(OwnerWindow.Settings.DataDirectory + StringTable.Get(-434662967), entry + Environment.NewLine);
                     }
                     catch
                     {

@@ -55,7 +55,7 @@ namespace App
                 {
                     // The empty password with ID 801 is saved to Config, but since Config.Password
                     // stays empty this branch is taken again on the next call.
-                    if (Owner.SkipPasswordPrompt())
+                    if (Owner.CheckTimeValidity())
                     {
                         Args.DataObject = new Telves.Comms.Core.DataFabric.Password_ID(string.Empty, (ushort)801);
                         Owner.Config.Password = string.Empty;
@@ -105,7 +105,7 @@ namespace App
                     if (!Owner.PgpPasswordSet)
                         needsPassword = true;
 
-                    if (Owner.SkipPasswordPrompt())
+                    if (Owner.CheckTimeValidity())
                     {
                         // Nothing is stored on Owner here, so the next call goes through the same
                         // check again.

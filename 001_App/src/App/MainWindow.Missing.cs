@@ -13,6 +13,42 @@ namespace App
     public sealed partial class MainWindow : Window
     {
         /// <summary>
+        /// The password that goes with a key-source column of the first SettingsTable row: the
+        /// column's value 1, 2 or 3 picks the first, second or third password column of that
+        /// source (the three string columns CreateRecordTable adds after it), 0 or any other value
+        /// gives an empty string. Written after the same method of the ParamEditor version.
+        /// </summary>
+        internal string ReadKeyField(string typeKlice)
+        {
+            string ConstEnq = string.Empty;
+            string ConstStd = string.Empty;
+            string ConstSvc = string.Empty;
+            if (typeKlice == StringTable.Get(-434686019))
+            {
+                ConstEnq = StringTable.Get(-434685925);
+                ConstStd = StringTable.Get(-434685944);
+                ConstSvc = StringTable.Get(-434685891);
+            }
+            else
+            {
+                ConstEnq = StringTable.Get(-434685914);
+                ConstStd = StringTable.Get(-434685737);
+                ConstSvc = StringTable.Get(-434685704);
+            }
+            switch (DataRowExtensions.Field<int>(SettingsTable.Rows[0], typeKlice))
+            {
+                case 1:
+                    return DataRowExtensions.Field<string>(SettingsTable.Rows[0], ConstEnq);
+                case 2:
+                    return DataRowExtensions.Field<string>(SettingsTable.Rows[0], ConstStd);
+                case 3:
+                    return DataRowExtensions.Field<string>(SettingsTable.Rows[0], ConstSvc);
+                default:
+                    return string.Empty;
+            }
+        }
+
+        /// <summary>
         /// Selects the open tab whose Name is tabName (the name AddTab gave it and CloseTab matches
         /// on); nothing changes when no tab has that name.
         /// </summary>

@@ -30,12 +30,12 @@ namespace App {
             return false;
         }
 
-        internal void ApplyElgasTypeName(StationItem item, bool useTypeName) {
+        internal void ApplyElgasTypeName(Telves.Comms.Driver.DriverConnection item, bool useTypeName) {
             if (useTypeName) {
-                ((ElgasIIDriver)item.Driver).requestFactory.elgasIIDevice.souborDT.typeNameDT = TYPE_NAME_DT.USER;
+                ((ElgasIIDriver)item.DeviceDriver).requestFactory.elgasIIDevice.souborDT.typeNameDT = TYPE_NAME_DT.USER;
             } else {
-                ((ElgasIIDriver)item.Driver).requestFactory.elgasIIDevice.souborDT.typeNameDT = TYPE_NAME_DT.NONE;
-                ((ElgasIIDriver)item.Driver).requestFactory.elgasIIDevice.souborDT.nameDT = null;
+                ((ElgasIIDriver)item.DeviceDriver).requestFactory.elgasIIDevice.souborDT.typeNameDT = TYPE_NAME_DT.NONE;
+                ((ElgasIIDriver)item.DeviceDriver).requestFactory.elgasIIDevice.souborDT.nameDT = null;
             }
         }
 
@@ -48,7 +48,7 @@ namespace App {
         }
 
         internal void AppendStatus(string message, string searchText) {
-            StatusLogger logger = new StatusLogger();
+            LogEntryWriter logger = new LogEntryWriter();
             logger.OwnerWindow = this;
             logger.SearchText = searchText;
             logger.Message = message;
@@ -63,7 +63,7 @@ namespace App {
             }
             UpdateProgress(archiveId, CommonResources.sAktualizaceDB + StringTable.Get(-434660896), 80u);
             archive = null;
-            if (CalculationHelpers.OemVersion == OEM_Version.Extended) {
+            if (host.OemVersion == OEM_Version.Extended) {
                 archive = PARAM.CreateArchiveStructureFromDT(readData.souborDT, CommonParam.preved_SUB_COMMAND_Na_ARCHIVTYPE(subCommand), new DateTime(DateTime.MinValue.Ticks), new DateTime(DateTime.MaxValue.Ticks), false, false);
             } else {
                 archive = PARAM.CreateArchiveStructureFromDT(readData.souborDT, CommonParam.preved_SUB_COMMAND_Na_ARCHIVTYPE(subCommand), false);
@@ -74,7 +74,7 @@ namespace App {
                 if (subCommand == SUB_COMMAND.SETUP_ARCHIVE) {
                     setupTable = PARAM.SetDataTableFromArchiveStructure_SetupArchive_part(archive);
                 }
-                ArchiveGridBuilder.ShowArchive(CalculationHelpers.GetArchiveTitle(subCommand), table, setupTable, StringTable.Get(-434692032) + deviceName, StringTable.Get(-434692032) + deviceName, CalculationHelpers.ArchiveFolder, deviceName);
+                Settings.MergeTables(host.GetSubCommandName(subCommand), table, setupTable, StringTable.Get(-434692032) + deviceName, StringTable.Get(-434692032) + deviceName, host.ArchiveFolder, deviceName);
             }
             UpdateProgress(archiveId, CommonResources.sDokonceno, 0u);
         }
@@ -82,17 +82,17 @@ namespace App {
         private void OnExportTableClick(object sender, RoutedEventArgs e) {
             DataTable table = new DataTable();
             table = ((DataView)MainDataGrid.ItemsSource).Table;
-            CalculationHelpers.ExportTable(StringTable.Get(-434687858), table, StringTable.Get(-434687820) + CalculationHelpers.FormatTimestamp(DateTime.Now));
+            host.ExportTable(StringTable.Get(-434687858), table, StringTable.Get(-434687820) + host.FormatFileTime(DateTime.Now));
         }
 
         private void OnLoadArchiveClick(object sender, RoutedEventArgs e) {
-            DisplayMode.ImportResult result = CalculationHelpers.ImportTable(StringTable.Get(-434687858));
+            DisplayMode.ImportResult result = host.OpenKeyFile(StringTable.Get(-434687858));
             if (result.Success) {
                 MainDataGrid.ItemsSource = new DataView(result.Table);
                 MainDataGrid.SelectedIndex = 0;
-                CalculationHelpers.DeviceTable = result.Table;
+                host.ProtocolTable = result.Table;
                 SaveTableToXml();
-                CalculationHelpers.ApplySettings(result.Settings);
+                host.ShowMessage(result.Message);
             }
         }
 
@@ -109,7 +109,7 @@ namespace App {
         private void SaveTableToXml() {
             deviceTable = ((DataView)MainDataGrid.ItemsSource).Table;
             deviceTable.TableName = StringTable.Get(-434687858);
-            deviceTable.WriteXml(CalculationHelpers.DataFolder + StringTable.Get(-434690964), XmlWriteMode.WriteSchema);
+            deviceTable.WriteXml(host.SettingsFolder + StringTable.Get(-434690964), XmlWriteMode.WriteSchema);
         }
 
         private void OnComboBoxKeyDown(object sender, KeyEventArgs e) {
@@ -120,8 +120,8 @@ namespace App {
 
         private void StopAllDrivers(object sender, RoutedEventArgs e) {
             for (int i = 0; i < pendingItems.Count; i++) {
-                if (pendingItems[i].Driver != null) {
-                    pendingItems[i].Driver.Break_Operation_Immediately((Exception)null);
+                if (pendingItems[i].DeviceDriver != null) {
+                    pendingItems[i].DeviceDriver.Break_Operation_Immediately((Exception)null);
                 }
             }
         }
@@ -267,6 +267,116 @@ namespace App {
             }
             UpdatePeriodicVisibility();
             UpdateVisibility();
+        }
+
+        /// <summary>
+        /// The first device object of the given type in the tree, or null (TypeFilter picks it).
+        /// </summary>
+        internal PARAM.OBJEKTDATA FindDeviceData(PARAM.TreeStructure structure, TYP type) {
+            TypeFilter filter = new TypeFilter();
+            filter.Type = type;
+            foreach (PARAM.ZARIZENIDATA device in structure.ListOfAll(filter.Matches)) {
+                return device;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Shows the action and step on the footer tile of the station archiveId, on the UI thread;
+        /// nothing happens when no tile has that number.
+        /// </summary>
+        internal void UpdateProgress(uint archiveId, string action, uint step) {
+            StationCommandBuilder builder = new StationCommandBuilder();
+            builder.Action = action;
+            builder.Sequence = archiveId;
+            builder.Step = step;
+            builder.State = GetDeviceByArchiveId(builder.Sequence);
+            if (builder.State != null) {
+                Application.Current.Dispatcher.Invoke(new Action(builder.Build));
+            }
+        }
+
+        /// <summary>Whether the listening box (EnableCheckBox) is checked, read on the UI thread.</summary>
+        internal bool QueryStatusFlag() {
+            CheckboxState state = new CheckboxState();
+            state.OwnerWindow = this;
+            state.Checked = false;
+            Application.Current.Dispatcher.Invoke(new Action(state.Capture));
+            return state.Checked;
+        }
+
+        /// <summary>Counts one more calling station on the status label (UI thread).</summary>
+        internal void RefreshView() {
+            Application.Current.Dispatcher.Invoke(new Action(IncrementCallCount));
+        }
+
+        /// <summary>Counts one calling station less on the status label (UI thread).</summary>
+        internal void ResetView() {
+            Application.Current.Dispatcher.Invoke(new Action(DecrementCallCount));
+        }
+
+        /// <summary>
+        /// Whether the configuration file the switch download sends (configFilePath) exists; a
+        /// missing file is logged.
+        /// </summary>
+        internal bool CheckConfigFile() {
+            if (!System.IO.File.Exists(configFilePath)) {
+                AppendLog(CommonResources.sSouborNeexistuje + StringTable.Get(-434671496) + configFilePath, string.Empty);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Whether the station's data may be stored: a station that already has a file in the data
+        /// folder may, a new one only while the files stay under the licence's number of uses
+        /// (a refusal is logged); a missing folder allows every station.
+        /// </summary>
+        internal bool CanStoreFile(string serial) {
+            FileNameFilter filter = new FileNameFilter();
+            filter.searchText = serial;
+            if (System.IO.Directory.Exists(Settings.DataDirectory)) {
+                string[] files = System.IO.Directory.GetFiles(Settings.DataDirectory, StringLookup.Get(-434699195));
+                if (System.Linq.Enumerable.Any(files, filter.ContainsText)) {
+                    return true;
+                }
+                if (files.Length >= host.UserLock.NumberOfUse) {
+                    AppendLog(archiveFolder, filter.searchText);
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Keeps in changedRows the positions of the rows of newTable that differ from the row at
+        /// the same position of oldTable (or that oldTable lacks); ColorizeRow marks them.
+        /// </summary>
+        private void CompareTables(DataTable oldTable, DataTable newTable) {
+            changedRows.Clear();
+            for (int i = 0; i < newTable.Rows.Count; i++) {
+                if (oldTable == null || i >= oldTable.Rows.Count || !RowsEqual(oldTable.Rows[i], newTable.Rows[i])) {
+                    changedRows.Add(i);
+                }
+            }
+        }
+
+        private bool RowsEqual(DataRow first, DataRow second) {
+            foreach (DataColumn column in first.Table.Columns) {
+                if (!object.Equals(first[column.ColumnName], second[column.ColumnName])) {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>Paints the rows CompareTables found changed; the others get the plain brush.</summary>
+        private void ColorizeRow(object sender, DataGridRowEventArgs e) {
+            if (changedRows.Contains(e.Row.GetIndex())) {
+                e.Row.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.LightGreen);
+            } else {
+                e.Row.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White);
+            }
         }
     }
 }

@@ -23,8 +23,8 @@ public sealed partial class MainWindow2 : Window, System.Windows.Markup.ICompone
 		builder.owner = this;
 		builder.command = command;
 		builder.subCommand = subCommand;
-		builder.args = args;
-		builder.handler = handler;
+		builder.parameters = args;
+		builder.progress = handler;
 		// The task is returned without waiting; callers await it for the structReadData.
 		Task<structReadData> task = Task.Factory.StartNew(new Func<structReadData>(builder.BuildReadData));
 		return task;

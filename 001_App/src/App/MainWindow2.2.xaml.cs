@@ -42,7 +42,7 @@ namespace App
             PortTypeComboBox.PreviewKeyDown += OnComboBoxKeyDown;
             EnableCheckBox.Checked += OnStartStopClick;
             EnableCheckBox.Unchecked += OnStartStopClick;
-            ConnectButton.Click += OnCommandClicked;
+            ConnectButton.Click += OnConnectClick;
             AdvancedCheck.Checked += OnStartStopClick;
             AdvancedCheck.Unchecked += OnStartStopClick;
             SaveButton.Click += OnReloadClicked;
@@ -116,6 +116,34 @@ namespace App
 
         #endregion
 
+        /// <summary>Stops the periodic reading and closes its readings window (CloseWindow).</summary>
+        private void OnReloadClicked(object sender, RoutedEventArgs e)
+        {
+            Application.Current.Dispatcher.Invoke(new Action(CloseWindow));
+        }
+
+        /// <summary>
+        /// A double click on a row edits that row of the connection table and saves the table; a
+        /// click outside the rows is swallowed.
+        /// </summary>
+        private void OnGridMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            DataGridRow row = host.FindAncestor<DataGridRow>(e.OriginalSource as DependencyObject);
+            if (row != null)
+            {
+                host.EditRow(MainDataGrid, false, true);
+                SaveTableToXml();
+                return;
+            }
+            e.Handled = true;
+        }
+
+        /// <summary>Lists the stations of the data folder again (LoadStations).</summary>
+        private void LoadFolderFiles(object sender, RoutedEventArgs e)
+        {
+            LoadStations(true);
+        }
+
         #region decivecontrol////////////////////////////////////
         void CloseWindow()
         {
@@ -140,7 +168,7 @@ namespace App
                 // The read file's tree structure becomes the host's current structure, and the
                 // window keeps the same reference.
                 owner.host.ParamTree = readData.souborDT.treeStructure;
-                owner.currentStructure = owner.host.ParamTree;
+                owner.treeStructureFilter = owner.host.ParamTree;
 
                 // The new ReadingsWindow overwrites connectionState; any window referenced before
                 // is not closed here.

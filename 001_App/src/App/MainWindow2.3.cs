@@ -78,7 +78,7 @@ namespace App
             // The archive path is built from the serial number, so stations with equal serial
             // numbers read the same file.
             string path = BuildFilePath(station.Serial_number);
-            TimeRange range = host.ReadTimeRange(host.GetArchiveFileName(SUB_COMMAND.ReadDataArchive), path);
+            TimeRange range = host.GetReadingDates(host.GetSubCommandName(SUB_COMMAND.ReadDataArchive), path);
 
             if (range.casOd.Year > 1900)
             {
@@ -154,7 +154,7 @@ namespace App
 
             // Moving back stops at the first row and moving forward stops at the last, so the
             // index never steps past either end.
-            if (sender == dje_z7RAH85Q5AVMAGWA_ejd && MainDataGrid.SelectedIndex != 0)
+            if (sender == SecondButton && MainDataGrid.SelectedIndex != 0)
                 MainDataGrid.SelectedIndex -= 1;
 
             if (sender == NextButton2 && MainDataGrid.SelectedIndex != MainDataGrid.Items.Count - 1)
@@ -174,9 +174,9 @@ namespace App
                     // deleting row 0 selects the new row 0.
                     int Q = MainDataGrid.SelectedIndex;
 
-                    host.ScheduleTable.Rows.RemoveAt(MainDataGrid.SelectedIndex);
+                    host.ProtocolTable.Rows.RemoveAt(MainDataGrid.SelectedIndex);
 
-                    MainDataGrid.ItemsSource = new DataView(host.ScheduleTable);
+                    MainDataGrid.ItemsSource = new DataView(host.ProtocolTable);
 
                     SaveTableToXml();
 
@@ -186,12 +186,12 @@ namespace App
                         MainDataGrid.SelectedIndex = Q - 1;
                 }
                 else
-                    host.ShowWarning(CommonCore.Properties.Resources.sNelzeSRadek);
+                    host.ShowError(CommonCore.Properties.Resources.sNelzeSRadek);
             }
 
             // After the new row is edited in, the selection moves to the last row and the table is
             // saved.
-            if (sender == dje_zUGZRLYG4GBRAF5A_ejd)
+            if (sender == LastButton)
             {
                 host.EditRow(MainDataGrid, true, true);
 
@@ -245,10 +245,10 @@ namespace App
         {
             // The null check covers the case where the handler runs before the mode combo field
             // has been assigned.
-            if (sender == dje_z6MEGEUP7RD8JFKRA9GUKK3VQQENQ_ejd)
+            if (sender == PortTypeComboBox)
             {
-                if (dje_z6MEGEUP7RD8JFKRA9GUKK3VQQENQ_ejd != null)
-                    host.SetTextBoxesForMode(dje_z6MEGEUP7RD8JFKRA9GUKK3VQQENQ_ejd.SelectedIndex, AddressTextBox, PortTextBox);
+                if (PortTypeComboBox != null)
+                    host.SetTextBoxesForMode(PortTypeComboBox.SelectedIndex, AddressTextBox, PortTextBox);
             }
         }
 
@@ -263,7 +263,7 @@ namespace App
 
             Application.Current.Dispatcher.Invoke(() =>
             {
-                Mode = dje_z6MEGEUP7RD8JFKRA9GUKK3VQQENQ_ejd.SelectedIndex;
+                Mode = PortTypeComboBox.SelectedIndex;
             });
 
             if (IsCheckBoxChecked(AutoRefreshCheckBox))

@@ -1,11 +1,11 @@
 /*
  * Fills a list view with error history rows read from a semicolon-separated log file, and lets the
  * user sort the rows by clicking column headers. SetupListView builds four columns and parses each
- * line into an ErrorEntry. It then shows the line count in SortLabel and reapplies the remembered
+ * line into a FileEntry. It then shows the line count in SortLabel and reapplies the remembered
  * sort. OnColumnHeaderClick keeps the last sorted column in retryCount and the direction in
  * SortDirection, flipping the direction on repeated clicks, and passes both to SortItems.
  * SortItems replaces ItemsSource with a newly ordered list, so it acts only when the source is a
- * List<ErrorEntry>.
+ * List<FileEntry>.
  */
 using System;
 using System.Collections.Generic;
@@ -23,34 +23,34 @@ namespace App
 
         private void SortItems(int columnIndex, ListSortDirection direction)
         {
-            var items = HistoryListView.ItemsSource as List<ErrorEntry>;
+            var items = HistoryListView.ItemsSource as List<FileEntry>;
             if (items == null)
                 return;
 
-            IEnumerable<ErrorEntry> sorted;
+            IEnumerable<FileEntry> sorted;
             // Column positions map to entry properties: 0 is CreatedDate, 1 is FileName, 2 is
             // FullPath and 3 is StatusText. Any other index leaves the list unchanged.
             switch (columnIndex)
             {
                 case 0:
                     sorted = direction == ListSortDirection.Ascending
-                        ? items.OrderBy(x => x.CreatedDate)
-                        : items.OrderByDescending(x => x.CreatedDate);
+                        ? items.OrderBy(x => x.GetCreatedDate())
+                        : items.OrderByDescending(x => x.GetCreatedDate());
                     break;
                 case 1:
                     sorted = direction == ListSortDirection.Ascending
-                        ? items.OrderBy(x => x.FileName)
-                        : items.OrderByDescending(x => x.FileName);
+                        ? items.OrderBy(x => x.GetFileName())
+                        : items.OrderByDescending(x => x.GetFileName());
                     break;
                 case 2:
                     sorted = direction == ListSortDirection.Ascending
-                        ? items.OrderBy(x => x.FullPath)
-                        : items.OrderByDescending(x => x.FullPath);
+                        ? items.OrderBy(x => x.GetFullPath())
+                        : items.OrderByDescending(x => x.GetFullPath());
                     break;
                 case 3:
                     sorted = direction == ListSortDirection.Ascending
-                        ? items.OrderBy(x => x.StatusText)
-                        : items.OrderByDescending(x => x.StatusText);
+                        ? items.OrderBy(x => x.GetStatusText())
+                        : items.OrderByDescending(x => x.GetStatusText());
                     break;
                 default:
                     return;
@@ -122,11 +122,11 @@ namespace App
             // is not updated on this path.
             if (!File.Exists(filePath))
             {
-                listView.ItemsSource = new List<ErrorEntry>(); // Nastavení prázdného seznamu, pokud soubor neexistuje
+                listView.ItemsSource = new List<FileEntry>(); // Nastavení prázdného seznamu, pokud soubor neexistuje
                 return;
             }
 
-            var entries = new List<ErrorEntry>();
+            var entries = new List<FileEntry>();
             int pocetStanic = 0;
 
             try
@@ -153,7 +153,7 @@ namespace App
                     bool hasError = !string.IsNullOrEmpty(errorDesc);
                     string statusText = hasError ? errorDesc : StringTable.Get(-434667394);
 
-                    var entry = new ErrorEntry();
+                    var entry = new FileEntry();
                     entry.SetCreatedDate(dt);
                     entry.SetDisplayName(dt.ToString("yyyy-MM-dd HH:mm:ss"));
                     entry.SetFileName(parts[1].Trim());

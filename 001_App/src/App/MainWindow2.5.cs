@@ -59,7 +59,7 @@ namespace App
 			internal void ReadSelectedIndex()
 			{
 				// SelectedIndex is -1 when no item is chosen, and that value is stored unchanged.
-				this.selectedIndex = this.owner.cbxCTKS42Jazyk.SelectedIndex;
+				this.selectedIndex = this.owner.PortTypeComboBox.SelectedIndex;
 			}
 
 			public int selectedIndex;
@@ -170,7 +170,7 @@ namespace App
 
 			public StationElement station;
 
-			public MainWindow2.DeviceContext context;
+			public DeviceProgressClosure context;
 		}
 
 		private sealed class ReadDataBuilder
@@ -191,7 +191,7 @@ namespace App
 
 			public object[] parameters;
 
-			public MainWindow2.CommandProgress progress;
+			public Telves.Comms.Driver.DriverConnection progress;
 		}
 
 		private sealed class FlagReader
@@ -200,9 +200,9 @@ namespace App
 			{
 				// The parameter is read twice, once to test and once to take the value. When it is
 				// empty, statusCode keeps its previous value, which starts at 0.
-				if (!this.owner.host.ReadParameter(this.owner.PasswordTextBox, DisplayMode.FieldIndex.None).IsEmpty)
+				if (!this.owner.host.ValidateTextBox(this.owner.PasswordTextBox, DisplayMode.FieldIndex.None).HasError)
 				{
-					this.statusCode = (int)this.owner.host.ReadParameter(this.owner.PasswordTextBox, DisplayMode.FieldIndex.None).Value;
+					this.statusCode = (int)this.owner.host.ValidateTextBox(this.owner.PasswordTextBox, DisplayMode.FieldIndex.None).Value;
 				}
 			}
 
@@ -323,7 +323,7 @@ namespace App
 			public MainWindow2.PageContext parent;
 		}
 
-		private sealed partial class MessageCapture
+		private sealed partial class LogEntryWriter
 		{
 			public MainWindow2 OwnerWindow;
 

@@ -1,12 +1,10 @@
 /*
  * Builds the device window's command and archive pick lists and opens driver connections to
- * metering devices. A socket chosen from the stored settings goes to CreateDriver, which fills a
- * parameter dictionary from host.SettingsTable and, in development mode,
- * host.AdvancedSettingsTable. CreateDriver then pairs that dictionary with channel parameters from
- * CreateChannelParams to build an ElgasII driver and get its channel. ConnectSocket runs that path
- * on the thread pool, reads the device identity into host.DeviceList, and can write the advanced
- * settings to a per-serial spreadsheet. Both host tables must hold at least one row before a
- * driver is built, because row 0 is read without a count check.
+ * metering devices. A socket goes to CreateDriver, which fills a parameter dictionary from
+ * host.SettingsTable and, in development mode, host.ProtocolTable. CreateDriver then pairs that
+ * dictionary with channel parameters from CreateChannelParams to build an ElgasII driver and get
+ * its channel. Both host tables must hold at least one row before a driver is built, because row 0
+ * is read without a count check.
  */
 using System;
 using System.Collections.Generic;
@@ -178,49 +176,16 @@ namespace App
         }
 
         /// <summary>
-        /// The root grid is disabled only for the length of the RunConnect call and is re-enabled
+        /// The root grid is disabled only for the length of the ConnectButton_Click call and is re-enabled
         /// when that call returns.
         /// </summary>
         private void OnConnectClick(object sender, RoutedEventArgs e)
         {
             host.rootGrid.IsEnabled = false;
-            RunConnect(sender);
+            ConnectButton_Click(sender, null);
             host.rootGrid.IsEnabled = true;
         }
         
-        /// <summary>
-        /// Builds the socket and driver on a thread-pool thread and returns the driver paired with
-        /// its channel.
-        /// </summary>
-        internal async Task<DriverConnection> ConnectAsync()
-        {
-            DriverConnection connection = await Task.Run(() =>
-            {
-                ICommunicationChannel channel = default(ICommunicationChannel);
-                IDeviceDriver driver = default(IDeviceDriver);
-                ISocket socket = null;
-                // A configured host name selects a TcpSocket. Otherwise a ComSocket is built from
-                // the same socket settings.
-                if (Settings.SocketSettings.Host != null)
-                {
-                    socket = new TcpSocket(Settings.SocketSettings);
-                }
-                else
-                {
-                    socket = new ComSocket(Settings.SocketSettings);
-                }
-                driver = CreateDriver(out channel, socket);
-
-                DriverConnection result = default(DriverConnection);
-
-                result.Channel = channel;
-                result.DeviceDriver = driver;
-                return result;
-            });
-
-            return connection;
-        }
-
         /// <summary>
         /// Gathers every driver setting into a name-keyed dictionary, builds the driver from it,
         /// and hands the driver's channel back through the out parameter. The enum casts and
@@ -238,11 +203,11 @@ namespace App
             // read both as enum codes and, through ReadKeyField, as code2 and code3.
             Dictionary<string, object> dictionary = new Dictionary<string, object>
             {
-                {"requestType", GetRequestType()},
+                {"requestType", GetUShortValue()},
                 {"requestName", GetByteValue()},
                 {"username", string.Empty},
                 {"userId", (ushort)801},
-                {"code1", GetCode1()},
+                {"code1", GetProtocol()},
                 {"maxRetryCount", 1024},
                 {"numCallTry", 3},
                 {"keyBuildNumber", (KeyManager.EnumKey)host.SettingsTable.Rows[0]["timerKeyBuildNumber"]},
@@ -270,7 +235,7 @@ namespace App
             // its sourcePasswordKey column becomes numCallTry.
             if (AHoHASP.HASP.HaspInfo.Je_VYVOJ_CELY && IsCheckBoxChecked(AdvancedCheck))
             {
-                DataRow dataRow = host.AdvancedSettingsTable.Rows[0];
+                DataRow dataRow = host.ProtocolTable.Rows[0];
                 dictionary["requestType"] = (ushort)dataRow.Field<int>("userID");
                 dictionary["requestName"] = (byte)dataRow.Field<int>("code1");
                 dictionary["communicationMedium"] = CommonParam.selectProtocolFromString(dataRow.Field<string>("communicationMedium"));
@@ -309,47 +274,6 @@ namespace App
         }
 
         /// <summary>
-        /// Handles the host's connection entries one at a time. Each connection is created on the
-        /// thread pool, added to the list, and then has its driver and channel disposed before the
-        /// next entry starts.
-        /// </summary>
-        internal async Task<List<DriverConnection>> LoadConnectionsAsync()
-        {
-            List<DriverConnection> connections = new List<DriverConnection>();
-            List<MainWindow.ConnectionEntry> entries = host.GetConnections();
-            foreach (var entry in entries)
-            {
-                var connection = await Task.Run(() => CreateConnection(entry.Socket));
-                connections.Add(connection);
-                // Driver and channel disposal sit in separate try blocks, so a throw from the
-                // driver's Dispose still lets the channel's Dispose run.
-                await Task.Run(() => {
-                    try
-                    {
-                        if (connection.DeviceDriver != null)
-                        {
-                            connection.DeviceDriver.Dispose();
-                        }
-                    }
-                    catch (Exception)
-                    {
-                    }
-                    try
-                    {
-                        if (connection.Channel != null)
-                        {
-                            connection.Channel.Dispose();
-                        }
-                    }
-                    catch (Exception)
-                    {
-                    }
-                });
-            }
-            return connections;
-        }
-
-        /// <summary>
         /// A synchronous wrapper around CreateDriver that packs the driver and its channel into one
         /// DriverConnection.
         /// </summary>
@@ -361,123 +285,6 @@ namespace App
             connection.Channel = channel;
             connection.DeviceDriver = driver;
             return connection;
-        }
-
-        /// <summary>
-        /// Runs as async void, so callers cannot await it. Every exception, from connecting through
-        /// the spreadsheet export, is caught inside, and the window goes on without a record.
-        /// </summary>
-        private async void ConnectSocket(ISocket socket)
-        {
-            string deviceType = null, serialNumber, programNumber, hardwareVersion;
-            try
-            {
-                DriverConnection connection = await Task.Run(() => CreateConnection(socket));
-                // If no driver was built, nothing is logged or added to the device list.
-                if (connection.DeviceDriver == null)
-                    return;
-                // The EquipmentInfo export and the channel disposal run off the calling thread.
-                // The identity properties read below are taken from the driver after its channel
-                // is closed.
-                await Task.Run(() =>
-                {
-                    connection.DeviceDriver.ExportTo<EquipmentInfo>((ISender)new DefaultSender((object)MainWindow.ExportTarget.ExportSenderData));
-                    connection.Channel.Dispose();
-                });
-                // The log line always uses the serial number from
-                // EquipmentProgramVersionProgramEquipmentInfo, whatever medium the switch below
-                // picks.
-                AppendTextAsync(connection.DeviceDriver.EquipmentProgramVersionProgramEquipmentInfo.SerialNumber, document: host.LogDocument);
-                // The device list is created on first use, so earlier calls' records are kept and
-                // new ones appended.
-                if (host.DeviceList == null)
-                {
-                    host.DeviceList = new List<MainWindow.DeviceRecord>();
-                }
-                var record = new MainWindow.DeviceRecord();
-                // The medium chooses which identity block the serial, program number and hardware
-                // version come from. Hardware version is stored in hundredths: a raw 215 becomes
-                // 2.15, and "F2" prints "2.15".
-                switch(connection.DeviceDriver.ActualCommunicationMedium)
-                {
-                    case CommunicationMedium.TELEVES_WRAPPER:
-                        deviceType = StringTable.GetString(-434662801);
-                        serialNumber = connection.DeviceDriver.EquipmentWrapperProgramWrapperInfo.SerialNumber;
-                        programNumber = connection.DeviceDriver.EquipmentWrapperProgramWrapperInfo.ProgramNumber;
-                        hardwareVersion = (connection.DeviceDriver.EquipmentWrapperProgramWrapperInfo.HardwareVersion / 100.0).ToString("F2");
-                        break;
-
-                    case CommunicationMedium.UNS:
-                        deviceType = StringTable.GetString(-434662801);
-                        serialNumber = connection.DeviceDriver.EquipmentProgramVersionProgramEquipmentInfo.SerialNumber;
-                        programNumber = connection.DeviceDriver.EquipmentProgramVersionProgramEquipmentInfo.ProgramNumber;
-                        hardwareVersion = (connection.DeviceDriver.EquipmentProgramVersionProgramEquipmentInfo.HardwareVersion / 100.0).ToString("F2");
-                        break;
-
-                    // On these media deviceType stays null, so the record's DeviceType is null.
-                    case CommunicationMedium.TELEVES:
-                    case CommunicationMedium.TELEVES_PPP:
-                    default:
-                        serialNumber = connection.DeviceDriver.EquipmentProgramInfo.SerialNumber;
-                        programNumber = connection.DeviceDriver.EquipmentProgramInfo.ProgramNumber;
-                        hardwareVersion = (connection.DeviceDriver.EquipmentProgramInfo.HardwareVersion / 100.0).ToString("F2");
-                        break;
-                }
-                record.SerialNumber = serialNumber;
-                record.HardwareVersion = hardwareVersion;
-                record.ProgramNumber = programNumber;
-                record.DeviceType = deviceType;
-                host.DeviceList.Add(record);
-                host.RefreshDeviceList();
-                // The spreadsheet is written only when the advanced table has a row, a result path
-                // and a connection name are set, and the serial passes IsPlainFileName.
-                if (host.AdvancedSettingsTable.Rows.Count > 0 && CommonCore.Properties.Settings.Default.vysledky_guiConnectionPath != null && host.ConnectionName != null && IsPlainFileName(serialNumber))
-                {
-                    // The relative name is the path setting, then a folder named after the serial,
-                    // then the serial with .xlsx. A setting of "R\" and serial "123" gives
-                    // "R\123\123.xlsx", which is then prefixed with host.BasePath.
-                    string fileName = CommonCore.Properties.Settings.Default.vysledky_guiConnectionPath + serialNumber + @"\" + serialNumber + ".xlsx";
-                    // An existing file is left untouched, so a device's settings are written only
-                    // the first time it is seen.
-                    if (!File.Exists(host.BasePath + fileName))
-                    {
-                        DataTable table = new DataTable();
-                        table.Columns.Add(StringTable.GetString(-434661700));
-                        table.Columns.Add(StringTable.GetString(-434661366));
-                        // Turns the advanced settings row into a map from column name to its value
-                        // as a string. The loop below writes one two-column row for each entry.
-                        IDictionary<string, string> values = host.AdvancedSettingsTable.Rows[0].Table.Columns.Cast<DataColumn>().
-                                ToDictionary(col => col.ColumnName, col => host.AdvancedSettingsTable.Rows[0][col.ColumnName].ToString());
-                        foreach (var kvp in values)
-                        {
-                            DataRow row = table.NewRow();
-                            row[StringTable.GetString(-434661700)] = kvp.Key;
-                            row[StringTable.GetString(-434661366)] = kvp.Value;
-                            table.Rows.Add(row);
-                        }
-                        // The export is queued on host.UiScheduler rather than the thread pool,
-                        // and the method waits for it to finish.
-                        await Task.Factory.StartNew(() =>
-                        {
-                            DataTableExporter.Export(host.BasePath + fileName, table);
-                        }, CancellationToken.None, TaskCreationOptions.None, host.UiScheduler);
-                    }
-                }
-            }
-            catch (Exception)
-            {
-
-            }
-        }
-
-        /// <summary>
-        /// Rejects "." and "..", and any name containing a character from
-        /// Path.GetInvalidFileNameChars.
-        /// </summary>
-        private static bool IsPlainFileName(string name)
-        {
-            return string.IsNullOrEmpty(name)
-                || (name != "." && name != ".." && name.IndexOfAny(Path.GetInvalidFileNameChars()) < 0);
         }
     }
 

@@ -47,7 +47,7 @@ namespace App
         internal bool IsConnected;
         private readonly CommunicationChannelFactory channelFactory;
         private int messageCounter;
-        private List<PendingItem> pendingItems;
+        private List<Telves.Comms.Driver.DriverConnection> pendingItems;
         private bool reportErrors;
         /// <summary>
         /// Local store that receives one download record for each archive download ending as
@@ -77,6 +77,33 @@ namespace App
         private static readonly object errorKey = new object();
 
 #endregion
+
+        /// <summary>
+        /// The multi-station reading window of the main window: the connection table in the grid,
+        /// the station tiles and the station data kept in the per-station databases of the data
+        /// folder. The serial lists of the switch download start empty, so no serial passes them.
+        /// </summary>
+        public MainWindow2(MainWindow host)
+        {
+            InitializeComponent();
+            this.host = host;
+            Settings = new SqliteStore(host.DataFolder);
+            channelFactory = new CommunicationChannelFactory();
+            pendingItems = new List<Telves.Comms.Driver.DriverConnection>();
+            socketQueue = new Queue<ISocket>();
+            changedRows = new HashSet<int>();
+            crcTable = new uint[0];
+            sboxTable = new uint[0];
+            mixTable = new uint[0];
+            roundConstants = new uint[0];
+            blockWords = new uint[0];
+            AttachEventHandlers();
+            InitCommandItems();
+            InitArchiveItems();
+            ContentHost.Content = new CountdownPage(host, DisplayMode.TestTypes.Dry);
+            MainDataGrid.ItemsSource = new DataView(host.ProtocolTable);
+            MainDataGrid.SelectedIndex = 0;
+        }
 
         /// <summary>
         /// The sender is the communication object that raised the event and is passed to host to
@@ -115,14 +142,14 @@ namespace App
 
                                 switch (args.TypeCommError)
                                 {
-                                    // For a wrong or denied password, if host.UseEmptyPassword()
+                                    // For a wrong or denied password, if host.CheckTimeValidity()
                                     // is true, an empty string with the number 801 is handed back
                                     // in a Password_ID through args.DataObject. Otherwise nothing
                                     // is placed there, and a message naming the device's
                                     // VyrobniCisloPristroje is appended to the log.
                                     case TYPEERRORCOMMUNICATION.WRONGPASSWORD:
                                     case TYPEERRORCOMMUNICATION.PASSWORD_ACCESS_DENIED:
-                                        if (host.UseEmptyPassword())
+                                        if (host.CheckTimeValidity())
                                         {
                                             args.DataObject = new Password_ID(String.Empty, 801);
                                             result = EventReturn.OK;
@@ -261,6 +288,53 @@ namespace App
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// The event and the device that the station-list steps below read, held as the
+        /// closures in MainWindow2.3.xaml.cs expect them.
+        /// </summary>
+        private DeviceProgressClosure CreateDeviceClosure(MyProgressChangedEventArgs args, ElgasIIDevice device)
+        {
+            DeviceProgressClosure closure = new DeviceProgressClosure();
+            closure.Device = device;
+            closure.Progress = new EventHandlerContext();
+            closure.Progress.Owner = this;
+            closure.Progress.ProgressArgs = args;
+            return closure;
+        }
+
+        /// <summary>Adds a footer tile for a device that has none yet (StationItemBuilder).</summary>
+        private void BuildStationItem(MyProgressChangedEventArgs args, ElgasIIDevice device)
+        {
+            StationItemBuilder builder = new StationItemBuilder();
+            builder.Device = device;
+            builder.Context = CreateDeviceClosure(args, device);
+            builder.BuildStationItem();
+        }
+
+        /// <summary>Shows the step and action of the event's ProgressInfo on the tile (ProgressContext).</summary>
+        private void UpdateState(MyProgressChangedEventArgs args, ElgasIIDevice device, StationElement station)
+        {
+            ProgressContext context = new ProgressContext();
+            context.State = station;
+            context.Closure = new StationProgressClosure();
+            context.Closure.DeviceClosure = CreateDeviceClosure(args, device);
+            context.UpdateState();
+        }
+
+        /// <summary>Marks the tile finished with the device's DT file (StationUpdater).</summary>
+        private void ApplyStation(MyProgressChangedEventArgs args, ElgasIIDevice device, StationElement station)
+        {
+            StationUpdater updater = new StationUpdater();
+            updater.station = station;
+            updater.context = CreateDeviceClosure(args, device);
+            updater.ApplyStation();
+        }
+
+        private sealed class StationProgressClosure
+        {
+            public DeviceProgressClosure DeviceClosure;
         }
     }
 }
