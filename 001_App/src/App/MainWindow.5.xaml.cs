@@ -286,7 +286,7 @@ namespace App
                 previewViewbox.Margin = margin;
             }
             // Registers OnCommunicationEvent with PARAM as this window's user-request handler.
-            PARAM.RegisterUserReq(this, new PARAM.UserRequest(OnCommunicationEvent));
+            PARAM.RegisterUserReq(this, new PARAM.UserRequest(OnCommunicationEvent), (PARAM.EventReturn)0);
 
             SetPanelVisibility(this, DisplayMode.PanelKind.formDRZENI, Visibility.Visible);
 

@@ -49,6 +49,147 @@ namespace App
         }
 
         /// <summary>
+        /// The driver's request handler of this window (registered with PARAM and handed to every
+        /// driver it creates): passwords and the device time are asked for and go back in the
+        /// event's DataObject, other errors are put to the user, device messages and progress go
+        /// to the status bar and a download's information is kept for the firmware upload. Written
+        /// after the same handler of the other versions, through the CommunicationContext steps.
+        /// </summary>
+        internal Telves.Comms.Core.DataFabric.PARAM.EventReturn OnCommunicationEvent(object sender, Telves.Comms.Core.DataFabric.PARAM.MyProgressChangedEventArgs e)
+        {
+            CommunicationContext context = new CommunicationContext();
+            context.Owner = this;
+            context.Sender = sender;
+            context.Args = e;
+            context.Result = Telves.Comms.Core.DataFabric.PARAM.EventReturn.OK;
+            context.Device = ResolveElgasDevice(sender);
+            if (context.Device != null && context.Device.InformaceZabezpeceniPristroj != null)
+                Application.Current.Dispatcher.Invoke(new System.Action(context.UpdateVisibility));
+            if (e == null)
+                return context.Result;
+            switch (e.TypeMessage)
+            {
+                case Telves.Comms.Core.Enums.TYPEMESSAGE.COMERROROCCUREDDURINGSENDINGDATA:
+                case Telves.Comms.Core.Enums.TYPEMESSAGE.SENDINGDATAHASOCCUREDTIMEOUT:
+                    switch (e.TypeCommError)
+                    {
+                        case Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.WRONGPASSWORD:
+                            Application.Current.Dispatcher.Invoke(new System.Action(context.ResolvePassword));
+                            break;
+                        case Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.PASSWORD_ACCESS_DENIED:
+                            Application.Current.Dispatcher.Invoke(new System.Action(context.RequestPassword));
+                            break;
+                        case Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.DATETIME_ERROR:
+                            Application.Current.Dispatcher.Invoke(new System.Action(context.ShowDeviceTimeDialog));
+                            break;
+                        default:
+                            context.Result = AskUser(e.StringCommError);
+                            break;
+                    }
+                    break;
+                case Telves.Comms.Core.Enums.TYPEMESSAGE.CONNECTHASFINISHED:
+                case Telves.Comms.Core.Enums.TYPEMESSAGE.CONNECTWILLSTART:
+                    if (e.TypeCommError == Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.DEVICE_MESSAGE)
+                        Application.Current.Dispatcher.Invoke(new System.Action(context.ShowStatus));
+                    else if (e.TypeCommError != Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.NONE && e.StringCommError != string.Empty)
+                        ShowMessage(e.StringCommError);
+                    break;
+                case Telves.Comms.Core.Enums.TYPEMESSAGE.WAIT_FOR_SENDING:
+                case Telves.Comms.Core.Enums.TYPEMESSAGE.WAIT_FOR_RESPONDING:
+                    if (e.DataObject is Telves.Comms.Core.Communication.ProgressInfo)
+                    {
+                        progressEvent = e;
+                        Application.Current.Dispatcher.Invoke(new System.Action(UpdateProgress));
+                    }
+                    break;
+                case Telves.Comms.Core.Enums.TYPEMESSAGE.DOWNLOADINFORMATION:
+                    if (e.DataObject != null)
+                        DownloadInfo = (Telves.Comms.Core.DataFabric.INFORMACEDOWNLOADU)e.DataObject;
+                    break;
+            }
+            return context.Result;
+        }
+
+        /// <summary>
+        /// The file channel of mode 2: the file a file driver reads (Value) and the step its
+        /// interface starts from (StepHandler). Written from CreateDriver and CreateFileDriver,
+        /// which read it, after Preferences of the Configuration version.
+        /// </summary>
+        internal FileChannelSettings ChannelDefaults;
+
+        internal struct FileChannelSettings
+        {
+            public string Value;
+            public int StepHandler;
+        }
+
+        /// <summary>
+        /// The file interface's step report: in file mode (mode 2 of the first SettingsTable row)
+        /// it moves the progress bar to the step. Written after HandleStepUserRequest of the
+        /// Configuration version.
+        /// </summary>
+        private void OnSettingsRowChanged(object sender, int step)
+        {
+            if (DataRowExtensions.Field<int>(SettingsTable.Rows[0], StringTable.Get(-434680132)) == 2)
+            {
+                Application.Current.Dispatcher.Invoke(new System.Action(() => { Progress.Value = step; }));
+            }
+        }
+
+        /// <summary>
+        /// With checkKey, decodes the hardware key again; when its software variant changed and no
+        /// change was reported yet, the user is told and the program restarts through the
+        /// language window. Written after ApplyKeyChange of the Configuration version.
+        /// </summary>
+        internal void CheckHardwareChange(bool checkKey)
+        {
+            if (checkKey)
+            {
+                AHoHASP.HASP.HASP_Info previousInfo = AHoHASP.HASP.HaspInfo;
+                KeyManager.ClassKeyManager.CryptKeys.DekodujHWKlic(default(AHoHASP.HASP.HASP_Info.TYP_KLICE));
+                if (!HardwareChangeShown && AHoHASP.HASP.HaspInfo.VariantaSW != previousInfo.VariantaSW)
+                {
+                    ShowMessage(CommonCore.Properties.Resources.sZmenaOpravneniHW_Klic);
+                    Restart();
+                }
+                HardwareChangeShown = false;
+            }
+        }
+
+        /// <summary>
+        /// Shows the hardware key's owner, variant, number and ID, or that no key was found.
+        /// Written after the same method of the Configuration version.
+        /// </summary>
+        internal void ShowKeyDetails()
+        {
+            if ((int)AHoHASP.HASP.HaspInfo.VariantaSW != -1)
+            {
+                ShowMessage(CommonCore.Properties.Resources.sHwKlic + StringTable.Get(-434671496) + System.Environment.NewLine
+                    + CommonCore.Properties.Resources.sUzivatel + StringTable.Get(-434671496) + AHoHASP.HASP.HaspInfo.MajitelKlice + System.Environment.NewLine
+                    + CommonCore.Properties.Resources.sVarianta + StringTable.Get(-434671496) + AHoHASP.HASP.HaspInfo.VariantaSW.ToString() + System.Environment.NewLine
+                    + CommonCore.Properties.Resources.sCislo + StringTable.Get(-434671496) + AHoHASP.HASP.HaspInfo.PoradoveCisloKlice.ToString() + System.Environment.NewLine
+                    + CommonCore.Properties.Resources.sID + StringTable.Get(-434671496) + string.Format("0x{0:X8}", AHoHASP.HASP.HaspInfo.IDKlice));
+            }
+            else
+            {
+                ShowMessage(CommonCore.Properties.Resources.sNenalezeno + StringTable.Get(-434671496) + CommonCore.Properties.Resources.sHwKlic);
+            }
+        }
+
+        /// <summary>
+        /// Shows or hides one panel: formDRZENI is the main window's secondary button (the only
+        /// panel this program switches). Written after the same method of the Configuration
+        /// version.
+        /// </summary>
+        internal void SetPanelVisibility(Window window, DisplayMode.PanelKind panel, Visibility visibility)
+        {
+            if (panel == DisplayMode.PanelKind.formDRZENI)
+            {
+                ((MainWindow)window).SecondaryButton.Visibility = visibility;
+            }
+        }
+
+        /// <summary>
         /// Selects the open tab whose Name is tabName (the name AddTab gave it and CloseTab matches
         /// on); nothing changes when no tab has that name.
         /// </summary>

@@ -88,7 +88,7 @@ namespace App
             int indInTable = 0;
 
             // When logged out, the mode value picks the row: 0 and 2 use DeviceTable row 0, and 1
-            // uses DeviceDataTable at the stored index. Any other mode leaves dt null, so the
+            // uses ProtocolTable at the stored index. Any other mode leaves dt null, so the
             // dt.Rows access below throws. When logged in, ArchiveTable at the stored index is
             // used.
             if (!isLoggedIn)
@@ -100,7 +100,7 @@ namespace App
                 }
                 if (rowshared.Field<int>(StringTable.Get(-434680132)) == 1)
                 {
-                    dt = DeviceDataTable;
+                    dt = ProtocolTable;
                     indInTable = rowshared.Field<int>(StringTable.Get(-434680438));
                 }
                 if (rowshared.Field<int>(StringTable.Get(-434680132)) == 2)
@@ -120,12 +120,12 @@ namespace App
                 Config.Id == 0)
                 ResetSettings();
 
-            // contextRequest is cleared here before it is wrapped in HlaviceHIE below, so the
+            // headUserArea is cleared here before it is wrapped in HlaviceHIE below, so the
             // dictionary then receives a wrapper around null.
             if (dt.Rows[indInTable].Field<string>(StringTable.Get(-434680273)) != StringTable.Get(-434695031) &&
                 PARAM.Je_OEM_Pakistan(OemVersion) == true)
             {
-                contextRequest = null;
+                headUserArea = null;
                 ScheduleOemUpdate();
             }
 
@@ -165,7 +165,7 @@ namespace App
                         { StringTable.Get(-434694684), ReadKeyField(StringTable.Get(-434686019)) },
                         { StringTable.Get(-434694727), ReadKeyField(StringTable.Get(-434686045)) },
                         { StringTable.Get(-434694575), NewContentDT },
-                        { StringTable.Get(-434694592), new HlaviceHIE(contextRequest) },
+                        { StringTable.Get(-434694592), new HlaviceHIE(headUserArea) },
                         { StringTable.Get(-434694543), new PARAM.UserRequest(OnCommunicationEvent) },
                     };
             // The export path entry exists only when this setting equals exactly 1.
@@ -255,7 +255,7 @@ namespace App
                 { StringTable.Get(-434694684), ReadKeyField(StringTable.Get(-434686019)) },
                 { StringTable.Get(-434694727), ReadKeyField(StringTable.Get(-434686045)) },
                 { StringTable.Get(-434694575), NewContentDT  },
-                { StringTable.Get(-434694592), new HlaviceHIE(contextRequest)},
+                { StringTable.Get(-434694592), new HlaviceHIE(headUserArea)},
                 { StringTable.Get(-434694543), new PARAM.UserRequest(OnCommunicationEvent)},
             };
 

@@ -72,7 +72,7 @@ namespace App
         internal void HideLegacyImages()
         {
             // Collapsed rather than Hidden, so the images also give up their layout space.
-            dje_zMEUFTACN_ejd.Visibility = Visibility.Collapsed;
+            EncryptionImage.Visibility = Visibility.Collapsed;
             CenterImage.Visibility = Visibility.Collapsed;
             RightImage.Visibility = Visibility.Collapsed;
         }
