@@ -300,10 +300,10 @@ namespace App
 
                 // DataTable.WriteXml needs a table name, and that name becomes the element for
                 // each row. WriteSchema embeds the column types so a later ReadXml can rebuild
-                // them. FullFilePath is joined directly with the file name, so it must end with a
+                // them. SettingsFolder is joined directly with the file name, so it must end with a
                 // separator.
                 AHoCoreWindow.SettingsTable.TableName = "TAB_Parameters";
-                AHoCoreWindow.SettingsTable.WriteXml(AHoCoreWindow.FullFilePath + "EBuild.xml", XmlWriteMode.WriteSchema);
+                AHoCoreWindow.SettingsTable.WriteXml(AHoCoreWindow.SettingsFolder + "EBuild.xml", XmlWriteMode.WriteSchema);
 
                 // Only options four to six, values 3 to 5, also call ShowMessage with the
                 // EBuild.xslt name before the restart.

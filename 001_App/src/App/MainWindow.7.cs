@@ -248,13 +248,13 @@ namespace App
                 // All entries are reset to black first, so only the selected one ends up green.
                 // Each item is cast to ListViewItem, so the list must hold ListViewItem objects
                 // directly.
-                for (int i = 0; i < Owner.Controller.ItemsListView.Items.Count; i++)
-                    ((System.Windows.Controls.ListViewItem)Owner.Controller.ItemsListView.Items[i]).Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Black);
-                Owner.Controller.ItemsListView.SelectedIndex = Index;
+                for (int i = 0; i < Owner.Controller.logList.Items.Count; i++)
+                    ((System.Windows.Controls.ListViewItem)Owner.Controller.logList.Items[i]).Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Black);
+                Owner.Controller.logList.SelectedIndex = Index;
                 // The label shows a table string followed by the same index that was used for
                 // selection.
-                Owner.Controller.PositionLabel.Content = StringTable.Get(-434687087) + Index.ToString();
-                System.Windows.Controls.ListViewItem item = (System.Windows.Controls.ListViewItem)Owner.Controller.ItemsListView.SelectedItem;
+                Owner.Controller.indexLabel.Content = StringTable.Get(-434687087) + Index.ToString();
+                System.Windows.Controls.ListViewItem item = (System.Windows.Controls.ListViewItem)Owner.Controller.logList.SelectedItem;
                 // BringIntoView runs after the selection so the highlighted entry is scrolled into
                 // sight.
                 item.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Green);

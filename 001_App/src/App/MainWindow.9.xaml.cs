@@ -220,10 +220,10 @@ namespace App
                 {
                     // The file driver needs a non-null path that exists; otherwise the thrown
                     // exception goes through the same catch as any other failure.
-                    bool dekryptuj = dje_zQACR3AVYAUSQYJL3PWY7EAB63SKA_ejd.Name != null && File.Exists(dje_zQACR3AVYAUSQYJL3PWY7EAB63SKA_ejd.Name);
+                    bool dekryptuj = ChannelDefaults.Value != null && File.Exists(ChannelDefaults.Value);
                     if (dekryptuj)
                     {
-                        DeviceDriver = CreateFileDriver(out communicationChannel, dje_zQACR3AVYAUSQYJL3PWY7EAB63SKA_ejd.Name);
+                        DeviceDriver = CreateFileDriver(out communicationChannel, ChannelDefaults.Value);
                     }
                     else
                     {
@@ -322,12 +322,12 @@ namespace App
                 dekryptTo.CopyTo(byteEntity, (int)dekryptTo.Length - 10);
 
                 // The last 10 decrypted bytes are the check bytes. For example, with 110 decrypted
-                // bytes, bytes 100 to 109 become hashBytes through GetHashEncoding.
+                // bytes, bytes 100 to 109 become hashBytes through GetTextEncoding.
                 arrCrc = new byte[10];
                 Buffer.BlockCopy(hashString, hashString.Length - 10, arrCrc, 0, arrCrc.Length);
 
                 result.streamBytes = byteEntity;
-                result.hashBytes = EntityFabric.GetString(arrCrc, GetHashEncoding());
+                result.hashBytes = EntityFabric.GetString(arrCrc, GetTextEncoding());
 
                 return result;
             }

@@ -189,6 +189,9 @@ namespace App
             }
         }
 
+        /// <summary>Set when the service wait window (ServiceWindowView) has closed.</summary>
+        internal bool IsWaitCancelled;
+
         /// <summary>
         /// Selects the open tab whose Name is tabName (the name AddTab gave it and CloseTab matches
         /// on); nothing changes when no tab has that name.

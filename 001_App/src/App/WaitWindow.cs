@@ -32,9 +32,9 @@ namespace App
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
             Topmost = true;
             mainWindow = owner;
-            // Applies the application-wide theme name from Global to the indicator; the named
+            // Applies the theme name of the program's wait indicators (as ThemedWaitView does); the named
             // control exists only after InitializeComponent.
-            DevExpress.Xpf.Core.ThemeManager.SetThemeName(waitIndicator, Global.ThemeName);
+            DevExpress.Xpf.Core.ThemeManager.SetThemeName(waitIndicator, StringTable.Get(-434671503));
         }
 
         private void OnWindowClosed(object sender, EventArgs e)
