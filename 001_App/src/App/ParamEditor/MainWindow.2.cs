@@ -64,7 +64,7 @@ namespace App.ParamEditor
             device.souborDT = new ContentDT()
             {
                 typeNameDT = TYPE_NAME_DT.DT_PG,
-                destinationDT = this.Settings.DestinationFolder
+                destinationDT = this.Settings.DataDirectory
             };
             device.SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)Controller.SettingsTable.Rows[0].Field<int>(StringLookup.Get(-787215982));
             device.SourceFactoryPasswordsKeys = (EnumSourcePasswordsKeys)Controller.SettingsTable.Rows[0].Field<int>(StringLookup.Get(-787206231));
@@ -111,16 +111,25 @@ namespace App.ParamEditor
             this.StartReading(sender);
             this.Controller.RootGrid.IsEnabled = true;
         }
-        internal Task<List<DeviceConnection>> LoadConnections()
+        /// <summary>
+        /// Opens a connection for every row of the devices table whose flag column holds 1, one
+        /// after another. requestCount is the row LoadDevicesAsync reads, so it follows the row
+        /// index whether the row is flagged or not.
+        /// </summary>
+        internal async Task<List<DeviceConnection>> LoadConnections()
         {
-            RowLoaderStateMachine machine = new RowLoaderStateMachine();
-            machine.Builder = AsyncTaskMethodBuilder<List<DeviceConnection>>.Create();
-            machine.Owner = this;
-            // A State of -1 marks the machine as not started. Start runs it synchronously up to
-            // its first pending await.
-            machine.State = -1;
-            machine.Builder.Start<RowLoaderStateMachine>(ref machine);
-            return machine.Builder.Task;
+            this.requestCount = 0;
+            List<DeviceConnection> connections = new List<DeviceConnection>();
+            for (int row = 0; row < this.Controller.DevicesTable.Rows.Count; row++)
+            {
+                if (this.Controller.DevicesTable.Rows[row].Field<int>(StringLookup.ws(-787191002)) == 1)
+                {
+                    DeviceConnection connection = await this.LoadDevicesAsync();
+                    connections.Add(connection);
+                }
+                this.requestCount++;
+            }
+            return connections;
         }
         internal DeviceConnection CreateConnection(TcpSocket socket)
         {
@@ -136,23 +145,100 @@ namespace App.ParamEditor
             connection.Driver = driver;
             return connection;
         }
-        internal void StartReading(object sender)
+        /// <summary>
+        /// The ninth button reads every flagged device of the devices table, the seventh and eighth
+        /// the device of the selected grid row. Errors of the reads go to HandleNackError and end
+        /// the run.
+        /// </summary>
+        internal async void StartReading(object sender)
         {
-            ReadDataMachine machine = new ReadDataMachine();
-            machine.Builder = AsyncVoidMethodBuilder.Create();
-            machine.Owner = this;
-            machine.Current = sender;
-            machine.State = -1;
-            machine.Builder.Start<ReadDataMachine>(ref machine);
+            // The log box is cleared once per run.
+            this.SearchTextBox.Text = string.Empty;
+            try
+            {
+                COMMAND command = this.GetCommand();
+                SUB_COMMAND subCommand = this.GetSubCommand();
+                // Command 9 always travels with sub-command 524288, whatever the second combo
+                // shows.
+                if (command == (COMMAND)9)
+                {
+                    subCommand = (SUB_COMMAND)524288;
+                }
+                if (sender == this.NinthActionButton)
+                {
+                    ((TimerControl)this.DetailContent.Content).IsActive = false;
+                    int flagged = 0;
+                    // Counts table rows whose flag column holds 1. A factory key skips the limit.
+                    // Otherwise the read runs only while the count is at most NumberOfUse: with
+                    // NumberOfUse 5, six flagged rows block it.
+                    for (int row = 0; row < this.Controller.DevicesTable.Rows.Count; row++)
+                    {
+                        if (this.Controller.DevicesTable.Rows[row].Field<int>(StringLookup.ws(-787191002)) == 1)
+                        {
+                            flagged++;
+                        }
+                    }
+                    if (HaspInfo.jeTovarniKlic || !(flagged > this.Controller.CurrentUserIp.NumberOfUse))
+                    {
+                        this.deviceList = await this.LoadConnections();
+                        for (int i = 0; i < this.deviceList.Count; i++)
+                        {
+                            // When checked, each read is started and not awaited, so all devices
+                            // are queried at once and the loop ends before any finishes.
+                            if (this.IsCheckBoxChecked(this.EnableCheck))
+                            {
+                                _ = this.ExecuteCommand(command, subCommand, null, this.deviceList[i]);
+                                continue;
+                            }
+                            await this.ExecuteCommand(command, subCommand, null, this.deviceList[i]);
+                        }
+                    }
+                    else
+                    {
+                        this.Log(this.destinationPath, string.Empty);
+                    }
+                }
+                if (sender == this.SeventhActionButton || sender == this.EighthActionButton)
+                {
+                    // LoadDevicesAsync takes its row index from requestCount. With no selection it
+                    // is -1, and the row lookup throws.
+                    this.requestCount = this.dataGrid.SelectedIndex;
+                    DeviceConnection connection = await this.LoadDevicesAsync();
+                    // The list is replaced, so later code sees only this one device.
+                    this.deviceList = new List<DeviceConnection>();
+                    this.deviceList.Add(connection);
+                    // The seventh button ignores both combos and always sends command 9 with
+                    // sub-command 524288.
+                    if (sender == this.SeventhActionButton)
+                    {
+                        await this.ExecuteCommand((COMMAND)9, (SUB_COMMAND)524288, null, this.deviceList[0]);
+                    }
+                    else
+                    {
+                        await this.ExecuteCommand(command, subCommand, null, this.deviceList[0]);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                this.Controller.HandleNackError(ex, true);
+            }
         }
-        private void ReadFromSocket(TcpSocket socket)
+        /// <summary>
+        /// Reads the device on an accepted socket with the chosen command. When EnableCheck is
+        /// checked the read is started without waiting for it.
+        /// </summary>
+        private async void ReadFromSocket(TcpSocket socket)
         {
-            ReadDataStateMachine machine = new ReadDataStateMachine();
-            machine.Builder = AsyncVoidMethodBuilder.Create();
-            machine.Owner = this;
-            machine.Socket = socket;
-            machine.State = -1;
-            machine.Builder.Start<ReadDataStateMachine>(ref machine);
+            DeviceConnection connection = this.CreateConnection(socket);
+            COMMAND command = this.GetCommand();
+            SUB_COMMAND subCommand = this.GetSubCommand();
+            if (this.IsCheckBoxChecked(this.EnableCheck))
+            {
+                _ = this.ExecuteCommand(command, subCommand, null, connection);
+                return;
+            }
+            await this.ExecuteCommand(command, subCommand, null, connection);
         }
         private Task<structReadData> ExecuteCommand(COMMAND command, SUB_COMMAND subCommand, object[] arguments, DeviceConnection connection)
         {

@@ -237,6 +237,9 @@ namespace App.ParamEditor
             flagWords = new uint[0];
             rawWords = new uint[0];
             InitializeComponent();
+            // The periodic read of the stations runs from this timer; its ticks reload this window
+            // (SourceKind.Expiry).
+            DetailContent.Content = new TimerControl(controller, AppConstants.SourceKind.Expiry);
         }
 
         /// <summary>
@@ -392,7 +395,7 @@ namespace App.ParamEditor
                                         // The cast throws if DataObject holds another type. The
                                         // outer catch absorbs that, and the statistics are not
                                         // saved.
-                                        Settings.SaveDownloadStatistics((INFORMACEDOWNLOADU)context.Holder.Args.DataObject, "Aktuální statistika k SSD paměti:" + filePath, statisticsDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString());
+                                        Settings.UpdateDownloadRecord((INFORMACEDOWNLOADU)context.Holder.Args.DataObject, "Aktuální statistika k SSD paměti:" + filePath, statisticsDevice.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString());
                                     }
                                 }
                             }

@@ -84,7 +84,7 @@ namespace App.ParamEditor
 				{
 					tcpSocket = this.pendingSockets.Dequeue();
 				}
-				this.hgg(tcpSocket);
+				this.ReadFromSocket(tcpSocket);
 			}
 		}
 
@@ -599,7 +599,7 @@ namespace App.ParamEditor
 			if (flag)
 			{
 				DataTable dataTable = this.Settings.QueryTable(okno.stanice_CS, "NASTAVENISTANICE");
-				ParameterDialog dialog = new ParameterDialog(this.Controller);
+				SelectedFileWindow dialog = new SelectedFileWindow(this.Controller);
 				// Nastenka_ID selects the row by position, so it must match the row order used
 				// when the list was built.
 				dialog.CurrentStream = new MemoryStream(Convert.FromBase64String((string)dataTable.Rows[okno.Nastenka_ID].ItemArray[dataTable.Columns.IndexOf("PAREMETERSERIALIZED")]));
@@ -623,8 +623,8 @@ namespace App.ParamEditor
 			{
 				this.Settings.QueryTable(okno.stanice_CS, "NASTAVENISTANICE");
 				StationDetailDialog dialog = new StationDetailDialog(this.Controller);
-				dialog.djw(okno.stanice_CS);
-				dialog.diw = true;
+				dialog.LoadFile(okno.stanice_CS);
+				dialog.IsReadOnly = true;
 				dialog.ShowDialog();
 			}
 			else

@@ -282,7 +282,7 @@ namespace App.ParamEditor
                     this.ColumnSerial = ((System.Windows.Controls.DataGridTextColumn)(target));
                     return;
                 case 51:
-                    this.hex = ((System.Windows.Controls.DataGridTextColumn)(target));
+                    this.ColumnState = ((System.Windows.Controls.DataGridTextColumn)(target));
                     return;
                 case 52:
                     this.ColumnNote = ((System.Windows.Controls.DataGridTextColumn)(target));
@@ -558,30 +558,6 @@ namespace App.ParamEditor
                 Status.stationAction = Prefix + "failed, error: 0x" + Code.ToString() + " !";
                 Status.stationStep = Step;
             }
-        }
-
-        private sealed partial class ReadDataMachine : System.Runtime.CompilerServices.IAsyncStateMachine
-        {
-            public int State;
-
-            public System.Runtime.CompilerServices.AsyncVoidMethodBuilder Builder;
-
-            public object Current;
-
-            public StationWindow Owner;
-
-            private COMMAND Command;
-            private SUB_COMMAND SubCommand;
-            private int ErrorCount;
-            private int RowIndex;
-            private List<DeviceConnection> Entries;
-            private int EntryIndex;
-            private StationWindow.DeviceConnection CurrentEntry;
-            private StationWindow.DeviceConnection PendingEntry;
-            private System.Exception Exception;
-            private System.Runtime.CompilerServices.TaskAwaiter<List<DeviceConnection>> EntriesAwaiter;
-            private System.Runtime.CompilerServices.TaskAwaiter<structReadData> ReadAwaiter;
-            private System.Runtime.CompilerServices.TaskAwaiter<DeviceConnection> EntryAwaiter;
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using CommonCore;
 using static AHoHASP.HASP;
 using Telves.Comms.Core.Communication;
 using Telves.Comms.Core.DataFabric;
@@ -144,7 +145,7 @@ namespace App.ParamEditor
                                 #region Loader
                                 jmenoSerioveho = ((ElgasIIReadTimestamp6CResponse)state.ReadData.dataObject).InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString();
                                 nazevSouboru = BuildFilePath(jmenoSerioveho);
-                                parameter[0] = Settings.GetDownloadInfo(jmenoSerioveho, StringLookup.Get(-787217738) + nazevSouboru);
+                                parameter[0] = Settings.LoadDownload(jmenoSerioveho, StringLookup.Get(-787217738) + nazevSouboru);
                                 #endregion
                             }
                             else
@@ -155,7 +156,7 @@ namespace App.ParamEditor
                                 // --------------- data 
                                 nazevSouboru = BuildFilePath(jmenoSerioveho);
                                 SaveReading(StringLookup.Get(-787217738) + nazevSouboru, state.ReadData, response);
-                                parameter[0] = Settings.GetDownloadInfo(jmenoSerioveho, StringLookup.Get(-787217738) + nazevSouboru);
+                                parameter[0] = Settings.LoadDownload(jmenoSerioveho, StringLookup.Get(-787217738) + nazevSouboru);
                                 #endregion
                             }
                             response.StationId = jmenoSerioveho;
@@ -266,7 +267,7 @@ namespace App.ParamEditor
                             {
                                 bool soubpra_KonkretniObjekt = false;
                                 TYP o_dd = TYP.Z049_ELGA_PM175;
-                                foreach (string f in Directory.GetFiles(Settings.ServerFilesFolder, StringLookup.Get(-787191303)))
+                                foreach (string f in Directory.GetFiles(Settings.DataDirectory, StringLookup.Get(-787191303)))
                                 {
                                     // Contains matches substrings. Serial 12 also matches a file
                                     // named for 1234, and an empty serial matches every file, so
@@ -285,7 +286,7 @@ namespace App.ParamEditor
                                     Log(StringLookup.Get(-787184705), VyrobniCislo);
                                     #region Avtualizace Certifikat
                                     state.ReadData = ed.ExecuteOperation(COMMAND.Command_02_Individual_Reads_Version_And_Param_Part_1, SUB_COMMAND.Command_02_Individual_Reads_Version_And_Param_Part_1_ConstParam, null);
-                                    if (!Directory.Exists(Settings.ServerFilesFolder + StringLookup.Get(-787184756))) Directory.CreateDirectory(Settings.ServerFilesFolder + StringLookup.Get(-787184756));
+                                    if (!Directory.Exists(Settings.DataDirectory + StringLookup.Get(-787184756))) Directory.CreateDirectory(Settings.DataDirectory + StringLookup.Get(-787184756));
                                     // Can be null when the tree holds no PM175 object;
                                     // IsLegacyModule then returns false.
                                     PARAM.OBJEKTDATA module = FindFirstObject(state.ReadData.souborDT.treeStructure, o_dd);
@@ -483,11 +484,11 @@ namespace App.ParamEditor
                 // cut by time.
                 if (Controller.OemVersion == OEM_Version.Elgas)
                 {
-                    archive = PARAM.CreateArchiveStructureFromDT(data.souborDT, ToArchiveType(subCommand), DateTime.MinValue, DateTime.MaxValue, false, true, false);
+                    archive = PARAM.CreateArchiveStructureFromDT(data.souborDT, CommonParam.preved_SUB_COMMAND_Na_ARCHIVTYPE(subCommand), DateTime.MinValue, DateTime.MaxValue, false, true, false);
                 }
                 else
                 {
-                    archive = PARAM.CreateArchiveStructureFromDT(data.souborDT, ToArchiveType(subCommand), false);
+                    archive = PARAM.CreateArchiveStructureFromDT(data.souborDT, CommonParam.preved_SUB_COMMAND_Na_ARCHIVTYPE(subCommand), false);
                 }
                 // An archive without rows saves nothing and adds no completion row.
                 if (archive.Rows.Count > 0)
@@ -500,7 +501,7 @@ namespace App.ParamEditor
                     {
                         setupTable = PARAM.SetDataTableFromArchiveStructure_SetupArchive_part(archive);
                     }
-                    Settings.SaveArchive(Controller.SubCommandLabel(subCommand), archiveTable, setupTable, StringLookup.Get(-787217738) + fileName, StringLookup.Get(-787217738) + fileName, Controller.ExportFolder, fileName);
+                    Settings.MergeTables(Controller.SubCommandLabel(subCommand), archiveTable, setupTable, StringLookup.Get(-787217738) + fileName, StringLookup.Get(-787217738) + fileName, Controller.ExportFolder, fileName);
                     AddRow(serialNumber, CommonCore.Properties.Resources.sDokonceno, 0);
                 }
             }

@@ -15,5 +15,21 @@ namespace App.ParamEditor
             mainWindow = owner;
             mainWindow.ConfigureWindowLayout(this);
         }
+
+        /// <summary>
+        /// Set by the station window, which opens a station's stored data for viewing only.
+        /// </summary>
+        internal bool IsReadOnly;
+
+        /// <summary>
+        /// The station data file shown; empty until LoadFile.
+        /// </summary>
+        internal string FilePath = string.Empty;
+
+        internal void LoadFile(string path)
+        {
+            FilePath = path;
+            Title = path;
+        }
     }
 }

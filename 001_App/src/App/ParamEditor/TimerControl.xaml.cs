@@ -55,14 +55,14 @@ namespace App.ParamEditor
                         {
                             if (this.parentWindow.AlarmsPage != null && this.SourceKind == AppConstants.SourceKind.Alarms)
                             {
-                                this.parentWindow.AlarmsPage.LoadAlarms(this.parentWindow.AlarmsPage.CurrentFilter, AppConstants.ActionCode.Refresh, false, true);
+                                this.parentWindow.AlarmsPage.RunRefreshAsync(this.parentWindow.AlarmsPage.refreshButton, AppConstants.ActionCode.Refresh, false, true);
                                 this.SecondaryTimer.Interval = (TimeSpan)((ComboBoxItem)this.IntervalCombo.SelectedItem).Tag;
                                 this.StartCountdown();
                                 this.Remaining = this.SecondaryTimer.Interval;
                             }
                             if (this.parentWindow.ExpiryWindowInstance != null && this.SourceKind == AppConstants.SourceKind.Expiry)
                             {
-                                this.parentWindow.ExpiryWindowInstance.LoadRecords(this.parentWindow.ExpiryWindowInstance.CurrentFilter);
+                                this.parentWindow.ExpiryWindowInstance.StartReading(this.parentWindow.ExpiryWindowInstance.NinthActionButton);
                                 this.SecondaryTimer.Interval = (TimeSpan)((ComboBoxItem)this.IntervalCombo.SelectedItem).Tag;
                                 this.StartCountdown();
                                 this.Remaining = this.SecondaryTimer.Interval;
@@ -186,8 +186,8 @@ namespace App.ParamEditor
                 if (this.parentWindow.AlarmsPage != null && this.SourceKind == AppConstants.SourceKind.Alarms)
                 {
                     // Unlike the time-window tick, this clears the alarm list before reloading it.
-                    this.parentWindow.AlarmsPage.AlarmList.Clear();
-                    this.parentWindow.AlarmsPage.LoadAlarms(this.parentWindow.AlarmsPage.CurrentFilter, AppConstants.ActionCode.Refresh, false, true);
+                    this.parentWindow.AlarmsPage.ClearSeries();
+                    this.parentWindow.AlarmsPage.RunRefreshAsync(this.parentWindow.AlarmsPage.refreshButton, AppConstants.ActionCode.Refresh, false, true);
                     // The interval is read from the combo on every tick. The combo is disabled
                     // while a run is active, so the value stays fixed for the run.
                     this.PrimaryTimer.Interval = (TimeSpan)((ComboBoxItem)this.IntervalCombo.SelectedItem).Tag;
@@ -196,7 +196,7 @@ namespace App.ParamEditor
                 }
                 if (this.parentWindow.ExpiryWindowInstance != null && this.SourceKind == AppConstants.SourceKind.Expiry)
                 {
-                    this.parentWindow.ExpiryWindowInstance.LoadRecords(this.parentWindow.ExpiryWindowInstance.CurrentFilter);
+                    this.parentWindow.ExpiryWindowInstance.StartReading(this.parentWindow.ExpiryWindowInstance.NinthActionButton);
                     this.PrimaryTimer.Interval = (TimeSpan)((ComboBoxItem)this.IntervalCombo.SelectedItem).Tag;
                     this.StartCountdown();
                     this.Remaining = this.PrimaryTimer.Interval;
