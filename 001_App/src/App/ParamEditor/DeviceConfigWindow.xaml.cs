@@ -183,7 +183,7 @@ namespace App.ParamEditor
 					{
 						// The device tree is reloaded only in tree mode, and the last sensor is
 						// then selected.
-						if (hostWindow.Mode == AppConstants.ViewMode.Tree)
+						if (hostWindow.CurrentViewState == AppConstants.ViewMode.Tree)
 						{
 							LoadDeviceTree();
 							SensorList.SelectedIndex = SensorList.Items.Count - 1;

@@ -47,6 +47,15 @@ namespace App.ParamEditor
             ShowStep();
         }
 
+        /// <summary>
+        /// Goes straight to the given step, as the editor does after the meters were exchanged.
+        /// </summary>
+        internal void Navigate(AppConstants.WIZZARD step)
+        {
+            EnmProcess = step;
+            ShowStep();
+        }
+
         internal void EndDiag_Click(object sender, RoutedEventArgs e)
         {
             Next_Click(sender, e);

@@ -3490,7 +3490,7 @@ namespace App.ParamEditor {
             if (dialog.ShowDialog() == true)
             {
                 this.HutnotaTextBox.Text = dialog.Result.eqc;
-                this.ParamTree.SystemData.Hutnota = System.Convert.ToSingle((float)this.hostWindow.ihv(this.HutnotaTextBox, AppConstants.FieldRole.Real).iut);
+                this.ParamTree.SystemData.Hutnota = System.Convert.ToSingle((float)this.hostWindow.ValidateTextBox(this.HutnotaTextBox, AppConstants.FieldRole.Real).Value);
             }
         }
 
@@ -3517,7 +3517,7 @@ namespace App.ParamEditor {
                     allHidden = false;
             }
             if (allHidden)
-                this.hostWindow.igt(CommonCore.Properties.Resources.sHlaskaVztaznaTeplotaMID);
+                this.hostWindow.ShowMessage(CommonCore.Properties.Resources.sHlaskaVztaznaTeplotaMID);
         }
 
         private void OnClearNamesClick(object sender, RoutedEventArgs e)
@@ -3551,7 +3551,7 @@ namespace App.ParamEditor {
 
             if (metrologicalCount < 2)
             {
-                this.hostWindow.igt(CommonCore.Properties.Resources.sPodminkyVymenaCitacu);
+                this.hostWindow.ShowMessage(CommonCore.Properties.Resources.sPodminkyVymenaCitacu);
                 return;
             }
 
@@ -3559,12 +3559,12 @@ namespace App.ParamEditor {
             if (dialog.ShowDialog() != true)
                 return;
 
-            if (this.hostWindow.hxf == AppConstants.ViewMode.Wizard)
+            if (this.hostWindow.CurrentViewState == AppConstants.ViewMode.Wizard)
             {
                 this.LoadCoefficientsAndSummary();
-                this.hostWindow.hvw.gak(AppConstants.WIZZARD.ParametryPlynomeru);
+                this.hostWindow.ActiveDeviceWindow.Navigate(AppConstants.WIZZARD.ParametryPlynomeru);
             }
-            if (this.hostWindow.hxf == AppConstants.ViewMode.Standard && this.GasToggle2.IsChecked == true)
+            if (this.hostWindow.CurrentViewState == AppConstants.ViewMode.Standard && this.GasToggle2.IsChecked == true)
             {
                 this.LoadCoefficientsAndSummary();
                 this.LoadSelectedView(this.GasViewButton1, null);
@@ -3584,7 +3584,7 @@ namespace App.ParamEditor {
         {
             if ((object)this.ParamTree == null)
             {
-                this.hostWindow.igv(CommonCore.Properties.Resources.sParametryPrazdne);
+                this.hostWindow.ShowError(CommonCore.Properties.Resources.sParametryPrazdne);
                 return;
             }
 
@@ -3592,17 +3592,17 @@ namespace App.ParamEditor {
             this.ParamTree.Zkontroluj((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST)null);
             if (this.ParamTree.ListChyb.Count > 0)
             {
-                if (this.hostWindow.igw(CommonCore.Properties.Resources.sParChyby + StringLookup.ws(-787202851) + CommonCore.Properties.Resources.sPokracovat) != (Telves.Comms.Core.DataFabric.PARAM.EventReturn)1)
+                if (this.hostWindow.AskUserConfirmation(CommonCore.Properties.Resources.sParChyby + StringLookup.ws(-787202851) + CommonCore.Properties.Resources.sPokracovat) != (Telves.Comms.Core.DataFabric.PARAM.EventReturn)1)
                     return;
             }
 
             Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog();
-            dialog.InitialDirectory = this.hostWindow.hwj;
-            dialog.FileName = this.hostWindow.ikx((Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)3, this.hostWindow.hux);
-            if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && this.hostWindow.hyc != string.Empty)
+            dialog.InitialDirectory = this.hostWindow.ExportFolder;
+            dialog.FileName = this.hostWindow.BuildExportName((Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)3, this.hostWindow.CurrentNode);
+            if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && this.hostWindow.LastExportPath != string.Empty)
             {
-                dialog.InitialDirectory = System.IO.Path.GetDirectoryName(this.hostWindow.hyc);
-                dialog.FileName = System.IO.Path.GetFileName(this.hostWindow.hyc);
+                dialog.InitialDirectory = System.IO.Path.GetDirectoryName(this.hostWindow.LastExportPath);
+                dialog.FileName = System.IO.Path.GetFileName(this.hostWindow.LastExportPath);
             }
             dialog.ValidateNames = true;
             dialog.DefaultExt = StringLookup.ws(-787172901);
@@ -3618,18 +3618,18 @@ namespace App.ParamEditor {
                 if (dialog.FilterIndex == 1)
                 {
                     Telves.Comms.Core.Logs.FilePar.WriteParamToFilePar(this.ParamTree, dialog.FileName);
-                    this.hostWindow.iii(dialog.FileName, CommonCore.Properties.Resources.sPrikazProveden);
+                    this.hostWindow.ShowExportedMessage(dialog.FileName, CommonCore.Properties.Resources.sPrikazProveden);
                 }
                 if (dialog.FilterIndex == 2 && AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                 {
                     System.IO.File.WriteAllText(dialog.FileName, new Telves.Comms.Core.DataFabric.PARAM.TreeStructureXML().ParamAsXML(this.ParamTree));
-                    this.hostWindow.iii(dialog.FileName, CommonCore.Properties.Resources.sPrikazProveden);
+                    this.hostWindow.ShowExportedMessage(dialog.FileName, CommonCore.Properties.Resources.sPrikazProveden);
                 }
                 this.RefreshOverview();
             }
             catch (Exception ex)
             {
-                this.hostWindow.igv(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
+                this.hostWindow.ShowError(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
             }
         }
 

@@ -165,7 +165,7 @@ namespace App.ParamEditor
                 CalorificTextBox.Text = calculateWindow.Result.LastInput;
                 // The entered value is converted with the default unit's table entries: value /
                 // Digit + Offset. For example, 10 with a digit of 2 and an offset of 0 stores 5.
-                ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.DisolveInput(CalorificTextBox, AppConstants.FieldRole.CV).value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+                ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.CV).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
             }
         }
 

@@ -517,7 +517,7 @@ namespace App.ParamEditor
             if (sender == NameCombo)
             {
                 ((ComboBox)sender).SelectionChanged -= OnSelectionChanged;
-                if (ExpandToggle.IsChecked == true || (hostWindow.Mode == AppConstants.ViewMode.Extended && SelectedObject.Typ == TYP.VSTUPZARIZENI))
+                if (ExpandToggle.IsChecked == true || (hostWindow.CurrentViewState == AppConstants.ViewMode.Extended && SelectedObject.Typ == TYP.VSTUPZARIZENI))
                 {
                     if (NameCombo.SelectedIndex == 0)
                     {
@@ -602,7 +602,7 @@ namespace App.ParamEditor
                 {
                     LoadAnalogDetails((ANALOGDATA)SelectedObject);
                 }
-                if (hostWindow.Mode == AppConstants.ViewMode.Basic)
+                if (hostWindow.CurrentViewState == AppConstants.ViewMode.Basic)
                 {
                     UpdateEquationLabel();
                 }
@@ -853,7 +853,7 @@ namespace App.ParamEditor
                     // The warning only informs. The region stays set to CMI.
                     if (region == REGIONPOUZITI.CMI)
                     {
-                        hostWindow.ShowWarning(CommonCore.Properties.Resources.sZmenaGenericNaCMI);
+                        hostWindow.ShowMessage(CommonCore.Properties.Resources.sZmenaGenericNaCMI);
                     }
                     RefreshRegionSettings();
                     // The combustion-heat unit list is refilled after a region change, with MJm3
@@ -883,7 +883,7 @@ namespace App.ParamEditor
                     // runs: it clears the input address and leaves the flag true.
                     if (ModemPowerInputCombo.SelectedIndex == 0)
                     {
-                        if (hostWindow.AskQuestion(string.Concat(ResourceString.GetString(StringLookup.Get(-787202002)), StringLookup.Get(-787202603), ResourceString.GetString(StringLookup.Get(-787202044)))) == EventReturn.Yes)
+                        if (hostWindow.AskUserConfirmation(string.Concat(ResourceString.GetString(StringLookup.Get(-787202002)), StringLookup.Get(-787202603), ResourceString.GetString(StringLookup.Get(-787202044)))) == EventReturn.Yes)
                         {
                             ((MODEMDATA)SelectedObject).AdresaVstBituOvlModemu.Update((OBJEKTCISLODATA)null);
                             ((MODEMDATA)SelectedObject).Bit_VypinatModem = false;
@@ -1040,9 +1040,9 @@ namespace App.ParamEditor
                 // and either path continues.
                 if (Convert.ToByte(((ComboBoxItem)ThresholdCombo.SelectedItem).Tag) > 10)
                 {
-                    hostWindow.ShowWarning(string.Concat(CommonCore.Properties.Resources.sPozor, CommonCore.Properties.Resources.sAdresaCidlaUpozorneni, StringLookup.Get(-787203266)));
+                    hostWindow.ShowMessage(string.Concat(CommonCore.Properties.Resources.sPozor, CommonCore.Properties.Resources.sAdresaCidlaUpozorneni, StringLookup.Get(-787203266)));
                 }
-                if (hostWindow.AskQuestion(CommonCore.Properties.Resources.sZapsatDoCidla) == EventReturn.Yes)
+                if (hostWindow.AskUserConfirmation(CommonCore.Properties.Resources.sZapsatDoCidla) == EventReturn.Yes)
                 {
                     // Slot 0 carries the newly chosen address and slot 1 the sensor's serial
                     // number. ReadDataAsync receives both.
@@ -1240,7 +1240,7 @@ namespace App.ParamEditor
 
             if (sender == MappingCombo)
             {
-                foreach (VOLANIMAPADATA callMap in hostWindow.Tree.ListOfVeliciny(k => k.Typ.In(new TYP[] { TYP.VOLANIMAPA })))
+                foreach (VOLANIMAPADATA callMap in hostWindow.CurrentNode.ListOfVeliciny(k => k.Typ.In(new TYP[] { TYP.VOLANIMAPA })))
                 {
                     // Only the first entry in each call map whose profile matches selectedChannel
                     // is updated. The channel is the combo's index cast to KOMUNIKACNIKANAL, so

@@ -119,7 +119,7 @@ namespace App.ParamEditor {
             this.ParamTree.ConstParam = data.constParam;
             // The tab is closed and a new form instance is opened, so the view is built again with
             // the freshly read constant parameters.
-            this.hostWindow.CloseTab(this.hostWindow.GetTab(AppConstants.ActionCode.osTabTest));
+            this.hostWindow.RemoveTabByName(this.hostWindow.GetTabTitle(AppConstants.ActionCode.osTabTest));
             this.hostWindow.SystemForm = new ParameterWindow(this.hostWindow, this.ParamTree);
             this.hostWindow.OpenTab(AppConstants.ActionCode.osTabTest, this.hostWindow.SystemForm);
         }

@@ -50,7 +50,7 @@ namespace App.ParamEditor
             {
                 // One question covers every missing item. If the user declines, no quantity,
                 // window or diagnostics block is added, but the modem step below still runs.
-                if (hostWindow.igw(
+                if (hostWindow.AskUserConfirmation(
                     CommonCore.Properties.Resources.sOstatniVelicinyModem) == EventReturn.Yes)
                 {
                     VytvoritNovou = true;
@@ -58,7 +58,7 @@ namespace App.ParamEditor
                     // This is asked only after the first Yes. Its answer is passed to every
                     // SetBitIfRequested call, so either all new objects get the requested bit or
                     // none do.
-                    if (VytvoritNovou && hostWindow.igw(
+                    if (VytvoritNovou && hostWindow.AskUserConfirmation(
                         CommonCore.Properties.Resources.sArchivovatNovouVelicinu) == EventReturn.Yes)
                         ZmenilJsemKonfiguraci = true;
                 }
@@ -196,7 +196,7 @@ namespace App.ParamEditor
                 ChessBoard.Visibility = Visibility.Visible;
                 ChessBoard_Show.IsChecked = ParamTree.SystemData.Bit1_NoveSchemaVs;
 
-                if (hostWindow.hxg == AppConstants.ConnectionMode.Lite && hostWindow.hxf == AppConstants.ViewMode.Basic)
+                if (hostWindow.DeviceConnection == AppConstants.ConnectionMode.Lite && hostWindow.CurrentViewState == AppConstants.ViewMode.Basic)
                     ChessBoard.Visibility = Visibility.Collapsed;
             }
             else
@@ -370,7 +370,7 @@ namespace App.ParamEditor
 
         internal void ResetEquationSelection()
         {
-            if (hostWindow.hxf == AppConstants.ViewMode.Advanced && GasToggle4.IsChecked == true)
+            if (hostWindow.CurrentViewState == AppConstants.ViewMode.Advanced && GasToggle4.IsChecked == true)
             {
                 // The handler is detached so the programmatic reset in OnTabChecked does not
                 // trigger OnSelectionChanged. It is reattached right after.

@@ -327,7 +327,7 @@ namespace App.ParamEditor
 			// The defaults set just above stay when no map entry has Bit_Profil equal to
 			// selectedChannel. The break leaves only the inner loop, so when several
 			// VOLANIMAPADATA items match, the last one wins.
-			foreach (VOLANIMAPADATA item in hostWindow.hux.ListOfVeliciny(PredicateCache.Instance.IsTypeSet89))
+			foreach (VOLANIMAPADATA item in hostWindow.CurrentNode.ListOfVeliciny(PredicateCache.Instance.IsTypeSet89))
 			{
 				for (int i = 0; i < item.MapaHodnot.Count; i++)
 				{
@@ -353,7 +353,7 @@ namespace App.ParamEditor
 			Cf65CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF65;
 			// Only the else branch shows Cf64Panel. The Cf64 and Cf65 check boxes are filled in
 			// either case.
-			if (!hostWindow.iej(ParamTree))
+			if (!hostWindow.IsDeviceNode(ParamTree))
 			{
 				Cf51Label.Content = StringLookup.ws(-787172680);
 				Cf61Label.Content = StringLookup.ws(-787172699);

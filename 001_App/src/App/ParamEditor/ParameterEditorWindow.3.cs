@@ -560,7 +560,7 @@ namespace App.ParamEditor
                        {
                            if ((Convert.ToByte(hostWindow.ValidateTextBox(activeTimeTextBox, AppConstants.FieldRole.Byte).Value) > 100))
                            {
-                               hostWindow.ShowWarning(CommonCore.Properties.Resources.sMax + ", " + CommonCore.Properties.Resources.sHodnota);
+                               hostWindow.ShowMessage(CommonCore.Properties.Resources.sMax + ", " + CommonCore.Properties.Resources.sHodnota);
                                // Writing "100" into the focused box re-enters this handler, which
                                // stores 100 × 2 = 200. The outer pass then reads the box again,
                                // now "100", and stores the same 200.
@@ -941,7 +941,7 @@ namespace App.ParamEditor
                    if (k == callContactTextBox)
                    {
                        // Every mapping of this type is scanned, not only the selected object.
-                       foreach (VOLANIMAPADATA model in hostWindow.Configuration.ListOfVeliciny(vb => Enums.In<TYP>(vb.Typ, new[] { TYP._VOLPROF_KONTAKTVOLANICISLAP_NAZEV })))
+                       foreach (VOLANIMAPADATA model in hostWindow.CurrentNode.ListOfVeliciny(vb => Enums.In<TYP>(vb.Typ, new[] { TYP._VOLPROF_KONTAKTVOLANICISLAP_NAZEV })))
                        {
                            for (int i = 0; i < model.MapaHodnot.Count; i++)
                            {

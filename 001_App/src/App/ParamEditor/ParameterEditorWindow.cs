@@ -241,7 +241,7 @@ namespace App.ParamEditor
             if (State.DataSourceType != 0)
                 {
                 DataSourceList.Visibility = System.Windows.Visibility.Visible;
-                if (hostWindow.IsFeatureActive(AppConstants.FeatureFlag.GPRS))
+                if (hostWindow.IsFeatureLicensed(AppConstants.FeatureFlag.GPRS))
                     {
                     DataSourceOptionsGroup.Visibility = System.Windows.Visibility.Visible;
                     GprsPanel.Visibility = System.Windows.Visibility.Visible;
@@ -267,9 +267,9 @@ namespace App.ParamEditor
         {
             HeaderGrid.Visibility = System.Windows.Visibility.Collapsed;
             SidePanel.Visibility = System.Windows.Visibility.Collapsed;
-            if (hostWindow.IsFeatureActive(AppConstants.FeatureFlag.USB))
+            if (hostWindow.IsFeatureLicensed(AppConstants.FeatureFlag.USB))
                 {
-                if (hostWindow.DeviceMode == AppConstants.ViewMode.PFM3500 || hostWindow.DeviceMode == AppConstants.ViewMode.Dobrich15Hz)
+                if (hostWindow.CurrentViewState == AppConstants.ViewMode.PFM3500 || hostWindow.CurrentViewState == AppConstants.ViewMode.Dobrich15Hz)
                     {
                     HeaderGrid.Visibility = System.Windows.Visibility.Visible;
                     if (visibility == System.Windows.Visibility.Visible)
@@ -470,12 +470,12 @@ namespace App.ParamEditor
                 // can add zero, one or two entries. Finding neither is not reported.
                 if (obj.Typ == (Telves.Comms.Core.Enums.TYP)154)
                     {
-                        var firstSource = hostWindow.FindImpulseSource(ParamTree, AppConstants.InputChannel.First);
+                        var firstSource = hostWindow.FindInputByChannel(ParamTree, AppConstants.InputChannel.First);
                         if (firstSource != null)
                         {
                             AddListItem(SensorList, (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)firstSource);
                         }
-                        var secondSource = hostWindow.FindImpulseSource(ParamTree, AppConstants.InputChannel.Second);
+                        var secondSource = hostWindow.FindInputByChannel(ParamTree, AppConstants.InputChannel.Second);
                         if (secondSource != null)
                         {
                             AddListItem(SensorList, (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)secondSource);

@@ -191,7 +191,7 @@ namespace App.ParamEditor {
             ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Decimal).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
             ParamTree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ValidateTextBox(HutnotaTextBox, AppConstants.FieldRole.Decimal).Value);
             RefreshUnitLabels();
-            hostWindow.AddMessage(CommonCore.Properties.Resources.sPrikazProveden);
+            hostWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
         }
         internal void RefreshUnitLabels() {
             this.DifferentialPressureLabel.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypTlakDefaultJednotka) + StringLookup.Get(-787202739);

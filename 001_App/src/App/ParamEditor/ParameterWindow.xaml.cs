@@ -77,12 +77,12 @@ namespace App.ParamEditor
                 // IR uses the speed list built with true, while the numbered ports use the list
                 // built with false. The list is refilled before the stored speed is selected, so
                 // the selection matches the current items.
-                this.hostWindow.FillCombo(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, true));
-                this.hostWindow.SelectComboValue(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_IRHlavice);
+                this.hostWindow.FillComboBox(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, true));
+                this.hostWindow.SelectItemByTag(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_IRHlavice);
                 // The IR head has its own protocol field only on ELCOR3-capable devices; otherwise
                 // it shows the device-wide protocol.
                 PROTOCOLS result = this.ParamTree.SystemData.Umi_ELCOR3 ? this.ParamTree.SystemData.Protokol_IRHlavice : this.ParamTree.SystemData.Protokol;
-                this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) result);
+                this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) result);
                 this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Kryptovat);
                 this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Logovat);
                 this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Nerozoznavat_Adresu);
@@ -94,9 +94,9 @@ namespace App.ParamEditor
                 this.State.IndexK = 2;
                 this.State.ThirdRef = this.Port0Toggle;
                 this.Port0Toggle.IsChecked = true;
-                this.hostWindow.FillCombo(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
-                this.hostWindow.SelectComboValue(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_0);
-                this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_0);
+                this.hostWindow.FillComboBox(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                this.hostWindow.SelectItemByTag(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_0);
+                this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_0);
                 this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Kryptovat);
                 this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Logovat);
                 this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu);
@@ -131,9 +131,9 @@ namespace App.ParamEditor
                     this.PopulateObjectCombo(true, 1);
                     this.State.IndexK = 3;
                     this.State.ThirdRef = this.Port1Toggle;
-                    this.hostWindow.FillCombo(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
-                    this.hostWindow.SelectComboValue(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_1);
-                    this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_1);
+                    this.hostWindow.FillComboBox(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                    this.hostWindow.SelectItemByTag(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_1);
+                    this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_1);
                     this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Kryptovat);
                     this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Logovat);
                     this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu);
@@ -160,9 +160,9 @@ namespace App.ParamEditor
                     this.State.IndexK = 4;
                     this.State.ThirdRef = this.Port2Toggle;
                     this.ReadButton2.Visibility = Visibility.Collapsed;
-                    this.hostWindow.FillCombo(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
-                    this.hostWindow.SelectComboValue(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_2);
-                    this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_2);
+                    this.hostWindow.FillComboBox(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                    this.hostWindow.SelectItemByTag(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_2);
+                    this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_2);
                     this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Kryptovat);
                     this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Logovat);
                     this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu);
@@ -319,7 +319,7 @@ namespace App.ParamEditor
                 this.inputTypePanel.Visibility = Visibility.Visible;
                 this.flowTypePanel.Visibility = Visibility.Visible;
                 this.StatusPanel.Visibility = Visibility.Collapsed;
-                if (this.hostWindow.Mode == AppConstants.ViewMode.Service)
+                if (this.hostWindow.CurrentViewState == AppConstants.ViewMode.Service)
                 {
                     // The counter type can be changed only in Service mode, and only when the
                     // device does not fix it.
@@ -408,8 +408,8 @@ namespace App.ParamEditor
                 }
                 this.GmtOffsetText.Text = this.ParamTree.SystemData.PosunGMT.ToString();
                 this.GmtOffsetLabel.Text = CommonCore.Properties.Resources.sPosunCasuFormat + StringLookup.Get(-787203904) + CommonCore.Properties.Resources.sPlynHodina.ToLower();
-                this.hostWindow.SelectComboValue(this.LanguageCombo, this.ParamTree.SystemData.JazykPristroje);
-                this.hostWindow.SelectComboValue(this.RegionCombo, (int) this.ParamTree.SystemData.RegionPouziti);
+                this.hostWindow.SelectItemByTag(this.LanguageCombo, this.ParamTree.SystemData.JazykPristroje);
+                this.hostWindow.SelectItemByTag(this.RegionCombo, (int) this.ParamTree.SystemData.RegionPouziti);
                 this.FillUnitComboWithSelection(this.PressureUnitComboBox, PressureUnit, this.ParamTree.SystemData.TypTlakDefaultJednotka);
                 this.FillUnitComboWithSelection(this.TemperatureUnitComboBox, TemperatureUnit, this.ParamTree.SystemData.TypTeplotaDefaultJednotka);
                 this.FillUnitComboWithSelection(this.CombustionHeatUnitComboBox, EnergyUnit, this.ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
@@ -419,7 +419,7 @@ namespace App.ParamEditor
                 this.WriteStatusInlines(this.DailyRecordCountText, CommonCore.Properties.Resources.sPocetZaznamuDenni, this.ParamTree.SystemData.PocetZaznamuArchivuDen.ToString(), "", "");
                 // Build dates, CRCs and hardware details are shown only with a factory HASP key
                 // and outside Basic mode.
-                if (HaspInfo.jeTovarniKlic && (this.hostWindow.Mode != AppConstants.ViewMode.Basic))
+                if (HaspInfo.jeTovarniKlic && (this.hostWindow.CurrentViewState != AppConstants.ViewMode.Basic))
                 {
                     this.DeviceInfoPanel.Visibility = Visibility.Visible;
                     DateTime time = this.ParamTree.ConstParam.BuildLOADER.GetDateTime();

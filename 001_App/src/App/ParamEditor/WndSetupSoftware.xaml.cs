@@ -90,7 +90,7 @@ namespace App.ParamEditor
                     {
                         // Turning encryption on needs a Yes. On No the box is cleared again and no
                         // port bit is written. Turning it off is applied without asking.
-                        confirmed = (hostWindow.ShowYesNoDialog(CommonCore.Properties.Resources.sOpravduKryptovat) ==
+                        confirmed = (hostWindow.AskUserConfirmation(CommonCore.Properties.Resources.sOpravduKryptovat) ==
                                      EventReturn.Yes);
                         if (confirmed)
                             ok = true;
@@ -129,7 +129,7 @@ namespace App.ParamEditor
                     {
                         // Same confirmation rule as for encryption: on No the box is cleared and
                         // the logging bit keeps its previous value.
-                        confirmed = (hostWindow.ShowYesNoDialog(CommonCore.Properties.Resources.sOpravduLogovat) ==
+                        confirmed = (hostWindow.AskUserConfirmation(CommonCore.Properties.Resources.sOpravduLogovat) ==
                                      EventReturn.Yes);
                         if (confirmed)
                             ok = true;
@@ -322,7 +322,7 @@ namespace App.ParamEditor
                     // for the new value.
                     if (ch == true && SelectedObject.Typ == TYP.ZARIZENI && ((ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund < 30)
                     {
-                        hostWindow.ShowMessageDialog(string.Format(
+                        hostWindow.ShowMessage(string.Format(
                             Telves.Comms.Core.ResourceString.GetString(CommonCore.Properties.Resources.sZmenaPeriodyArchivu),
                             Telves.Comms.Core.ResourceString.GetString(
                                 Constants.TxtPolePeriodaArchivu[System.Array.IndexOf(Constants.PeriodaCas,
@@ -345,7 +345,7 @@ namespace App.ParamEditor
                     if (SelectedObject is ZARIZENIDATA)
                     {
                         UpdateCounterOptions();
-                        hostWindow.ShowMessageDialog(CommonCore.Properties.Resources.sPozorZapisPar);
+                        hostWindow.ShowMessage(CommonCore.Properties.Resources.sPozorZapisPar);
                     }
                 }
 
