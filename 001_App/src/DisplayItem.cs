@@ -9,7 +9,7 @@ using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 
-internal sealed class DisplayItem
+public sealed class DisplayItem
 {
     /// <summary>
     /// This is reached only through GetIsSelected and SetIsSelected, not through a property, so WPF
@@ -46,6 +46,32 @@ internal sealed class DisplayItem
     public string Description { get; set; }
 
     public string Subtitle { get; set; }
+
+    /// <summary>
+    /// Whether the item's quantity is metrological; set from the Tag by the editors' metrology
+    /// refresh, and like isSelected reached only through its Get/Set pair.
+    /// </summary>
+    private bool isMetrological;
+
+    public bool IsInMetrology()
+    {
+        return this.isMetrological;
+    }
+
+    public void SetMetrological(bool value)
+    {
+        this.isMetrological = value;
+    }
+
+    /// <summary>
+    /// The modification text of a device entry (its offer number and suffixes).
+    /// </summary>
+    public string DeviceModification { get; set; }
+
+    /// <summary>
+    /// The user-facing kind of a quantity (computed, statistical, or its device).
+    /// </summary>
+    public string VelicinaProUzivatele { get; set; }
 
     public int GetIndex()
     {

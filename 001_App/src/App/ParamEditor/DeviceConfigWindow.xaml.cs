@@ -83,7 +83,7 @@ namespace App.ParamEditor
 				MeterList.SelectedIndex = MeterList.Items.Count - 1;
 			}
 			if (sender == RemoveMeterButton && MeterList.SelectedItem != null
-				&& TryRemoveNode2(((OBJEKTDATA)((ComboItemTag)MeterList.SelectedItem).Tag).OwnerTreeNodeStructure))
+				&& TryRemoveNode2(((OBJEKTDATA)((DisplayItem)MeterList.SelectedItem).Tag).OwnerTreeNodeStructure))
 			{
 				// These are reset to -1 before OnTabChecked rebuilds the tab, because the list no
 				// longer holds the removed meter.
@@ -104,7 +104,7 @@ namespace App.ParamEditor
 			if (sender == CalibrationRefreshButton)
 			{
 				if (CalibrationList.SelectedItem != null
-					&& TryRemoveNode(((OBJEKTDATA)((ComboItemTag)CalibrationList.SelectedItem).Tag).OwnerTreeNodeStructure))
+					&& TryRemoveNode(((OBJEKTDATA)((DisplayItem)CalibrationList.SelectedItem).Tag).OwnerTreeNodeStructure))
 				{
 					State.CategoryIndex = -1;
 					OnTabChecked(ExpandToggle, null);
@@ -128,7 +128,7 @@ namespace App.ParamEditor
 			// This removes the parent of the selected sensor's object, not the sensor entry
 			// itself.
 			if (sender == SensorExportButton && SensorList.SelectedItem != null
-				&& TryRemoveNode2(((OBJEKTDATA)((ComboItemTag)SensorList.SelectedItem).Tag).Parent.OwnerTreeNodeStructure))
+				&& TryRemoveNode2(((OBJEKTDATA)((DisplayItem)SensorList.SelectedItem).Tag).Parent.OwnerTreeNodeStructure))
 			{
 				State.IndexJ = -1;
 				OnTabChecked(GasToggle3, null);

@@ -3422,7 +3422,7 @@ namespace App.ParamEditor {
                 return;
 
             byte headerIndex = (byte)this.State.IndexM;
-            Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA added = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)this.ItemsList.SelectedItem).Tag).OwnerTreeNodeStructure.Add(this.GetTypeForHeaderIndex(headerIndex), System.Convert.ToByte(((ComboItemTag)this.ItemsList.SelectedItem).sj()));
+            Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA added = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)this.ItemsList.SelectedItem).Tag).OwnerTreeNodeStructure.Add(this.GetTypeForHeaderIndex(headerIndex), System.Convert.ToByte(((DisplayItem)this.ItemsList.SelectedItem).GetOrder()));
             this.OnTabChecked(this.GasToggle4, null);
             this.MeterList.SelectedIndex = this.MeterList.Items.Count - 1;
             this.ItemsHeaderLabel.Visibility = Visibility.Collapsed;
@@ -3430,7 +3430,7 @@ namespace App.ParamEditor {
             this.EmptyMessageLabel.Visibility = Visibility.Collapsed;
             for (int i = 0; i < this.MeterList.Items.Count; i++)
             {
-                if ((Telves.Comms.Core.DataFabric.EntityFabric)(Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboItemTag)this.MeterList.Items[i]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)added)
+                if ((Telves.Comms.Core.DataFabric.EntityFabric)(Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((DisplayItem)this.MeterList.Items[i]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)added)
                     this.MeterList.SelectedIndex = i;
             }
             this.RefreshValidation();
@@ -3448,7 +3448,7 @@ namespace App.ParamEditor {
                 this.NoSelectionLabel.Visibility = Visibility.Collapsed;
                 this.CalibrationPanel.Visibility = Visibility.Visible;
                 this.ShowBmjPanels();
-                this.LoadSetpoint((Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA)((ComboItemTag)list.SelectedItem).Tag);
+                this.LoadSetpoint((Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA)((DisplayItem)list.SelectedItem).Tag);
                 this.UpdateDefaultIndicators();
             }
             this.UpdateButtonStates(this.CalibrationList);
@@ -3460,7 +3460,7 @@ namespace App.ParamEditor {
             if (list.SelectedItem == null)
                 return;
 
-            this.SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)list.SelectedItem).Tag;
+            this.SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)list.SelectedItem).Tag;
             this.cka();
             this.DesignationTextBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Oznaceni;
             this.NameTextBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Nazev;

@@ -232,7 +232,7 @@ namespace App.ParamEditor
                     TreeStructure ts = structure;
                     foreach (OBJEKTCISLODATA ocd in ts.ListOfVeliciny(a => a != null))
                     {
-                        var m = new ComboItemTag();
+                        var m = new DisplayItem();
                         PopulateItem(ref m, ocd);
                         listView1.Items.Add(m);
                     }
@@ -245,7 +245,7 @@ namespace App.ParamEditor
             }
         }
 
-        internal void PopulateItem(ref ComboItemTag m, OBJEKTCISLODATA ocd)
+        internal void PopulateItem(ref DisplayItem m, OBJEKTCISLODATA ocd)
         {
             m.ImageData = LoadTypeIcon(((OBJEKTDATA)ocd).Typ);
             m.Mark = CommonParam.dejOznaceniKoncovka(ocd);
@@ -357,10 +357,10 @@ namespace App.ParamEditor
                 // and start the sync again in the other direction.
                 ErrorTree.SelectedItemChanged -= OnTreeSelectionChanged;
 
-                ParamTree.SelectedNode = ((OBJEKTDATA)((ComboItemTag)ObjectList.SelectedItem).Tag).OwnerTreeNodeStructure;
-                SelectedObject = (OBJEKTDATA)((ComboItemTag)ObjectList.SelectedItem).Tag;
+                ParamTree.SelectedNode = ((OBJEKTDATA)((DisplayItem)ObjectList.SelectedItem).Tag).OwnerTreeNodeStructure;
+                SelectedObject = (OBJEKTDATA)((DisplayItem)ObjectList.SelectedItem).Tag;
 
-                SelectTreeItem(((ComboItemTag)ObjectList.SelectedItem).Tag);
+                SelectTreeItem(((DisplayItem)ObjectList.SelectedItem).Tag);
                 ApplySelectedNode();
                 ErrorTree.SelectedItemChanged += OnTreeSelectionChanged;
             }

@@ -59,7 +59,7 @@ namespace App.ParamEditor
                             {
                                 // A list entry matches when its Tag is the same object as the tree
                                 // item's Tag.
-                                if (((ComboItemTag)ObjectList.Items[i]).Tag == ((TreeViewItem)((TreeViewItem)ErrorTree.SelectedItem).Items[j]).Tag)
+                                if (((DisplayItem)ObjectList.Items[i]).Tag == ((TreeViewItem)((TreeViewItem)ErrorTree.SelectedItem).Items[j]).Tag)
                                 {
                                     ObjectList.SelectedItems.Add(ObjectList.Items[i]);
                                     // SelectedItem is the first selected entry, so each call
@@ -79,7 +79,7 @@ namespace App.ParamEditor
                     {
                         for (i = 0; i < ObjectList.Items.Count; i++)
                         {
-                            if (((ComboItemTag)ObjectList.Items[i]).Tag == ((TreeViewItem)ErrorTree.SelectedItem).Tag)
+                            if (((DisplayItem)ObjectList.Items[i]).Tag == ((TreeViewItem)ErrorTree.SelectedItem).Tag)
                             {
                                 ObjectList.SelectedItems.Add(ObjectList.Items[i]);
                                 ObjectList.ScrollIntoView(ObjectList.SelectedItem);
@@ -189,7 +189,7 @@ namespace App.ParamEditor
             // matches, the previous selection stays.
             while (i < ModemBitComboBox.Items.Count)
             {
-                ComboItemTag itemTag = (ComboItemTag)((ComboBoxItem)ModemBitComboBox.Items[i]).Tag;
+                DisplayItem itemTag = (DisplayItem)((ComboBoxItem)ModemBitComboBox.Items[i]).Tag;
                 // Entries with a null tag are skipped. Any other tag must be an EntityFabric, or
                 // the cast throws.
                 if (itemTag.Tag != null && (EntityFabric)itemTag.Tag == (EntityFabric)cnvDec.Tag)

@@ -18,13 +18,13 @@ namespace App.ParamEditor {
             // rewrites flag bits.
             if (k is CheckBox && ((CheckBox)k).IsFocused) {
                 // A detached container gets WPF's DisconnectedSource sentinel as its DataContext,
-                // and the ComboItemTag cast below would throw on it.
+                // and the DisplayItem cast below would throw on it.
                 if (((CheckBox)k).DataContext != BindingOperations.DisconnectedSource) {
                     IsDirty = true;
 
                     // IsChecked.Value requires a two-state check box; a null state would throw
                     // here.
-                    CommonParam.nastavBit((OBJEKTDATA)((ComboItemTag)((CheckBox)k).DataContext).Tag,
+                    CommonParam.nastavBit((OBJEKTDATA)((DisplayItem)((CheckBox)k).DataContext).Tag,
                         State.DataSourceType, ((CheckBox)k).IsChecked.Value);
 
                     RefreshView();

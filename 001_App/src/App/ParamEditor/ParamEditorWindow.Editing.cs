@@ -111,8 +111,8 @@ namespace App.ParamEditor
 				bool flag4 = flag3;
 				if (flag4)
 				{
-					((ComboItemTag)this.ActiveList.SelectedItem).Name = nazev;
-					((ComboItemTag)this.ActiveList.SelectedItem).Mark = oznaceni;
+					((DisplayItem)this.ActiveList.SelectedItem).Name = nazev;
+					((DisplayItem)this.ActiveList.SelectedItem).Mark = oznaceni;
 					// Refreshing the view re-sorts and redraws the list with the changed Name and
 					// Mark.
 					System.ComponentModel.ICollectionView defaultView = System.Windows.Data.CollectionViewSource.GetDefaultView(this.ActiveList.Items);
@@ -160,9 +160,9 @@ namespace App.ParamEditor
 					bool flag14 = flag13;
 					if (flag14)
 					{
-						((ComboItemTag)this.ObjectList.SelectedItem).Name = nazev;
-						((ComboItemTag)this.ObjectList.SelectedItem).Mark = text;
-						((ComboItemTag)this.ObjectList.SelectedItem).VisAddr = num;
+						((DisplayItem)this.ObjectList.SelectedItem).Name = nazev;
+						((DisplayItem)this.ObjectList.SelectedItem).Mark = text;
+						((DisplayItem)this.ObjectList.SelectedItem).VisAddr = num;
 						System.ComponentModel.ICollectionView defaultView2 = System.Windows.Data.CollectionViewSource.GetDefaultView(this.ObjectList.Items);
 						defaultView2.Refresh();
 					}
@@ -190,9 +190,9 @@ namespace App.ParamEditor
 				this.ContentScroller.IsEnabled = true;
 				this.NoSelectionLabel.Visibility = System.Windows.Visibility.Collapsed;
 				// The selected item's Tag must be an ANALOGDATA, or the cast throws.
-				this.LoadAnalogDetails((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((ComboItemTag)((System.Windows.Controls.ListView)sender).SelectedItem).Tag);
+				this.LoadAnalogDetails((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((DisplayItem)((System.Windows.Controls.ListView)sender).SelectedItem).Tag);
 			}
-			bool flag2 = ((System.Windows.Controls.ListView)sender).SelectedItem != null && ((ComboItemTag)((System.Windows.Controls.ListView)sender).SelectedItem).IsInMetrology();
+			bool flag2 = ((System.Windows.Controls.ListView)sender).SelectedItem != null && ((DisplayItem)((System.Windows.Controls.ListView)sender).SelectedItem).IsInMetrology();
 			bool flag3 = flag2;
 			if (flag3)
 			{
@@ -203,7 +203,7 @@ namespace App.ParamEditor
 			{
 				// The device description is appended to whatever header is current. This assumes
 				// the item's Tag is an OBJEKTDATA whose tree parent holds a ZARIZENIDATA.
-				this.OutputGroup.Header = this.OutputGroup.Header?.ToString() + " [" + this.GetDeviceDescription((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)((System.Windows.Controls.ListView)sender).SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag) + "]";
+				this.OutputGroup.Header = this.OutputGroup.Header?.ToString() + " [" + this.GetDeviceDescription((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)((System.Windows.Controls.ListView)sender).SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag) + "]";
 			}
 			// Button states are always updated for SensorList, whichever list raised the event.
 			this.UpdateButtonStates(this.SensorList);
@@ -222,7 +222,7 @@ namespace App.ParamEditor
 			{
 				this.ContentScroller.Visibility = System.Windows.Visibility.Visible;
 				this.ContentScroller.IsEnabled = true;
-				ComboItemTag selectedTag = (ComboItemTag)((System.Windows.Controls.ListView)sender).SelectedItem;
+				DisplayItem selectedTag = (DisplayItem)((System.Windows.Controls.ListView)sender).SelectedItem;
 				Telves.Comms.Core.Enums.TYP typ = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)selectedTag.Tag).Typ;
 				bool flag2 = typ == Telves.Comms.Core.Enums.TYP.VELICINAPREP || typ == Telves.Comms.Core.Enums.TYP.VELICINASLECH;
 				bool flag3 = flag2;
@@ -717,7 +717,7 @@ namespace App.ParamEditor
 			bool flag6 = flag5;
 			if (flag6)
 			{
-				bool flag7 = listView.SelectedIndex == -1 || (listView.SelectedItem != null && ((ComboItemTag)listView.SelectedItem).IsInMetrology());
+				bool flag7 = listView.SelectedIndex == -1 || (listView.SelectedItem != null && ((DisplayItem)listView.SelectedItem).IsInMetrology());
 				bool flag8 = flag7;
 				if (flag8)
 				{
@@ -727,7 +727,7 @@ namespace App.ParamEditor
 				{
 					// An object that other objects reference through ZavislostiAdresaDat cannot be
 					// exported.
-					bool flag9 = listView.SelectedItem != null && this.ParamTree.ZavislostiAdresaDat((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)listView.SelectedItem).Tag).Count > 0;
+					bool flag9 = listView.SelectedItem != null && this.ParamTree.ZavislostiAdresaDat((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).Count > 0;
 					bool flag10 = flag9;
 					if (flag10)
 					{
@@ -739,7 +739,7 @@ namespace App.ParamEditor
 					}
 					// The lock check runs last, so it can disable the button even after the
 					// dependency check enabled it. Devices of type ZARIZENI_ADAM500DO are exempt.
-					bool flag11 = this.hostWindow.IsLocked(this.ParamTree) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)listView.SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag.Typ != Telves.Comms.Core.Enums.TYP.ZARIZENI_ADAM500DO;
+					bool flag11 = this.hostWindow.IsLocked(this.ParamTree) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag.Typ != Telves.Comms.Core.Enums.TYP.ZARIZENI_ADAM500DO;
 					bool flag12 = flag11;
 					if (flag12)
 					{
@@ -762,11 +762,11 @@ namespace App.ParamEditor
 					this.MeterExportButton.IsEnabled = true;
 					// For the meter list, the dependency check applies only to metrology items and
 					// VELICINASLECH quantities. Other selected items keep the button enabled.
-					bool flag17 = (listView.SelectedItem != null && ((ComboItemTag)listView.SelectedItem).IsInMetrology()) || ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)listView.SelectedItem).Tag).Typ == Telves.Comms.Core.Enums.TYP.VELICINASLECH;
+					bool flag17 = (listView.SelectedItem != null && ((DisplayItem)listView.SelectedItem).IsInMetrology()) || ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).Typ == Telves.Comms.Core.Enums.TYP.VELICINASLECH;
 					bool flag18 = flag17;
 					if (flag18)
 					{
-						bool flag19 = listView.SelectedItem != null && this.ParamTree.ZavislostiAdresaDat((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)listView.SelectedItem).Tag).Count > 0;
+						bool flag19 = listView.SelectedItem != null && this.ParamTree.ZavislostiAdresaDat((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).Count > 0;
 						bool flag20 = flag19;
 						if (flag20)
 						{

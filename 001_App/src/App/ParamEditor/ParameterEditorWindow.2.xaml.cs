@@ -214,7 +214,7 @@ namespace App.ParamEditor
                 ApplyModemSelection();
                 BitControl_Modem new_brb = Telves.Comms.Core.Enums.BitControl_Modem.DISABLE;
                 // Only tag values 0..3 map to a mode. Any other value stores DISABLE.
-                switch (((ComboItemTag)((ComboBoxItem)ModemBitComboBox.SelectedItem).Tag).sl())
+                switch (((DisplayItem)((ComboBoxItem)ModemBitComboBox.SelectedItem).Tag).GetIndex())
                 {
                     default:
                         break;

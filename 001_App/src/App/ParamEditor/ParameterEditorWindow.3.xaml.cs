@@ -651,7 +651,7 @@ namespace App.ParamEditor
                 this.LoadSetpoint(setpoint);
                 for (int i = 0; i < this.CalibrationList.Items.Count; i++)
                 {
-                    if (setpoint == (SETPOINTDATA)((ComboItemTag)this.CalibrationList.Items[i]).Tag)
+                    if (setpoint == (SETPOINTDATA)((DisplayItem)this.CalibrationList.Items[i]).Tag)
                     {
                         this.CalibrationList.SelectedIndex = i;
                         break;

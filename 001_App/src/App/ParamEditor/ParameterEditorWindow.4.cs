@@ -255,12 +255,12 @@ namespace App.ParamEditor
                 {
                     byte addByte;
                     addByte = nabidka;
-                    ComboItemTag entry = new ComboItemTag()
+                    DisplayItem entry = new DisplayItem()
                     {
                         Name = ParamTree.Nodes[0].Nodes[i].Tag.OwnerTreeNodeStructure.Text,
                         DeviceModification = (addByte + 1).ToString()
                     };
-                    entry.sk(addByte);
+                    entry.SetOrder(addByte);
                     entry.Mark = GetDeviceDescription((ZARIZENIDATA)ParamTree.Nodes[0].Nodes[i].Tag);
                     entry.Tag = ParamTree.Nodes[0].Nodes[i].Tag;
 

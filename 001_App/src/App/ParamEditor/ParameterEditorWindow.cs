@@ -225,7 +225,7 @@ namespace App.ParamEditor
             // the source object, so later selection handlers can reach it.
             foreach (CommonParam.DS_ITEM dsItem in CommonParam.naplnDS(ParamTree, State.DataSourceType))
                 {
-                ComboItemTag entry = new ComboItemTag();
+                DisplayItem entry = new DisplayItem();
                 entry.BoolCheckBox = dsItem.BoolCheckBox;
                 entry.ImageData = LoadBitmapResource(dsItem.IconPath);
                 entry.Mark = dsItem.Mark;
@@ -356,7 +356,7 @@ namespace App.ParamEditor
                     {
                     // Items filled by PopulateListView must carry an OBJEKTDATA in Tag, or this
                     // cast throws.
-                    SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboItemTag)LogLevelList.Items[LogLevelList.SelectedIndex]).Tag;
+                    SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)LogLevelList.Items[LogLevelList.SelectedIndex]).Tag;
                     }
                 RefreshSelection();
                 }
@@ -406,7 +406,7 @@ namespace App.ParamEditor
         /// </summary>
         internal void AddListItem(System.Windows.Controls.ListView list,Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item)
         {
-            ComboItemTag entry = new ComboItemTag();
+            DisplayItem entry = new DisplayItem();
             entry.Name = item.Nazev;
             entry.Mark = item.Oznaceni;
             entry.Tag = item;
@@ -415,22 +415,22 @@ namespace App.ParamEditor
 
 
         /// <summary>
-        /// Every item must be a ComboItemTag. Each call rewrites both the text and the flag, so
+        /// Every item must be a DisplayItem. Each call rewrites both the text and the flag, so
         /// running it again after a refill is harmless.
         /// </summary>
         internal void UpdateMetrologyMarks(System.Windows.Controls.ListView list)
         {
             for (int i = 0; i < list.Items.Count; i++)
                 {
-                if (CommonParam.jeVelicinaMetrologicka(((ComboItemTag)list.Items[i]).Tag))
+                if (CommonParam.jeVelicinaMetrologicka(((DisplayItem)list.Items[i]).Tag))
                     {
-                    ((ComboItemTag)list.Items[i]).MetrologyText = CommonCore.Properties.Resources.sAno;
-                    ((ComboItemTag)list.Items[i]).SetMetrological(true);
+                    ((DisplayItem)list.Items[i]).Description = CommonCore.Properties.Resources.sAno;
+                    ((DisplayItem)list.Items[i]).SetMetrological(true);
                     }
                 else
                     {
-                    ((ComboItemTag)list.Items[i]).MetrologyText = CommonCore.Properties.Resources.sNe_nesouhlas;
-                    ((ComboItemTag)list.Items[i]).SetMetrological(false);
+                    ((DisplayItem)list.Items[i]).Description = CommonCore.Properties.Resources.sNe_nesouhlas;
+                    ((DisplayItem)list.Items[i]).SetMetrological(false);
                     }
                 }
         }

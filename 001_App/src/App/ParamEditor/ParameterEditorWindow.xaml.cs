@@ -53,18 +53,18 @@ namespace App.ParamEditor
             {
                 return true;
             }
-            // Lifted comparison: when the item is not a ComboItemTag, null >= 0 is false, so such
+            // Lifted comparison: when the item is not a DisplayItem, null >= 0 is false, so such
             // items are hidden whenever search text is present. The match is a case-insensitive
             // substring test.
-            return (item as ComboItemTag)?.Name.IndexOf(searchTextBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
+            return (item as DisplayItem)?.Name.IndexOf(searchTextBox.Text, StringComparison.OrdinalIgnoreCase) >= 0;
         }
         private void ApplyModemSelection()
         {
-            // The selected item must be a ComboBoxItem tagged with a ComboItemTag. When its inner
+            // The selected item must be a ComboBoxItem tagged with a DisplayItem. When its inner
             // Tag is null, or nothing is selected, the modem panel is hidden.
-            if (ModemBitComboBox.SelectedItem != null && ((ComboItemTag)((System.Windows.Controls.ComboBoxItem)ModemBitComboBox.SelectedItem).Tag).Tag != null)
+            if (ModemBitComboBox.SelectedItem != null && ((DisplayItem)((System.Windows.Controls.ComboBoxItem)ModemBitComboBox.SelectedItem).Tag).Tag != null)
             {
-                LoadModemSettings((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)((ComboItemTag)((System.Windows.Controls.ComboBoxItem)ModemBitComboBox.SelectedItem).Tag).Tag);
+                LoadModemSettings((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)((DisplayItem)((System.Windows.Controls.ComboBoxItem)ModemBitComboBox.SelectedItem).Tag).Tag);
                 RefreshModemPanel();
             } 
             else
@@ -441,12 +441,12 @@ namespace App.ParamEditor
         {
             if (((System.Windows.Controls.CheckBox)sender).IsFocused)
             {
-                int id = (int)((ComboItemTag)((System.Windows.Controls.ListViewItem)((System.Windows.Controls.CheckBox)sender).Tag).Tag).Tag;
+                int id = (int)((DisplayItem)((System.Windows.Controls.ListViewItem)((System.Windows.Controls.CheckBox)sender).Tag).Tag).Tag;
                 UpdateStatusBit((System.Windows.Controls.CheckBox)sender, id);
             }
         }
         /// <summary>
-        /// Each bit gets a row whose ComboItemTag.Tag holds PoradiBitu. RefreshBitStatusList looks
+        /// Each bit gets a row whose DisplayItem.Tag holds PoradiBitu. RefreshBitStatusList looks
         /// up bits[id] with that value, so every PoradiBitu must also be a key of the dictionary
         /// passed there, or the lookup throws KeyNotFoundException.
         /// </summary>
@@ -470,13 +470,13 @@ namespace App.ParamEditor
                 stkP.Children.Add(lblNazev);
                 var lvi = new System.Windows.Controls.ListViewItem();
                 lvi.Content = stkP;
-                var bdn = new ComboItemTag();
+                var bdn = new DisplayItem();
                 bdn.Name = item.Value.NazevLng;
                 bdn.Tag = item.Value.PoradiBitu;
                 lvi.Tag = bdn;
                 list.Items.Add(lvi);
                 // OnBitCheckboxFocused follows this chain: CheckBox.Tag, then ListViewItem, then
-                // ComboItemTag, then the bit order.
+                // DisplayItem, then the bit order.
                 cbx.Tag = lvi;
             }
         }
@@ -484,7 +484,7 @@ namespace App.ParamEditor
         {
             for (int i = 0; i < list.Items.Count; i++)
             {
-                int id = (int)((ComboItemTag)((System.Windows.Controls.ListViewItem)list.Items[i]).Tag).Tag;
+                int id = (int)((DisplayItem)((System.Windows.Controls.ListViewItem)list.Items[i]).Tag).Tag;
                 ((System.Windows.Controls.CheckBox)((System.Windows.Controls.StackPanel)((System.Windows.Controls.ListViewItem)list.Items[i]).Content).Children[0]).IsChecked = bits[id].Stav;
                 ((System.Windows.Controls.Label)((System.Windows.Controls.StackPanel)((System.Windows.Controls.ListViewItem)list.Items[i]).Content).Children[1]).Content = bits[id].NazevLng;
                 ((System.Windows.Controls.ListViewItem)list.Items[i]).IsEnabled = bits[id].Enable;

@@ -351,7 +351,7 @@ namespace App.ParamEditor {
         }
         internal int FindModemIndex(BitControl_Modem modemBit) {
             for (var i = 0; i < ModemBitComboBox.Items.Count; i++) {
-                if (((ComboItemTag)((ComboBoxItem)ModemBitComboBox.Items[i]).Tag).GetValue() == (int)modemBit)
+                if (((DisplayItem)((ComboBoxItem)ModemBitComboBox.Items[i]).Tag).GetIndex() == (int)modemBit)
                     return i;
             }
 

@@ -424,7 +424,7 @@ namespace App.ParamEditor
             ComboBoxItem item = new ComboBoxItem {
                 Content = CommonCore.Properties.Resources.sNeni
             };
-            ComboItemTag value = new ComboItemTag();
+            DisplayItem value = new DisplayItem();
             value.Tag = null;
             value.SetIndex(0);
             item.Tag = value;
@@ -441,7 +441,7 @@ namespace App.ParamEditor
                     ComboBoxItem item2 = new ComboBoxItem {
                         Content = objekt.Oznaceni
                     };
-                    ComboItemTag value2 = new ComboItemTag();
+                    DisplayItem value2 = new DisplayItem();
                     value2.Tag = objekt;
                     // Index 0 belongs to the leading "none" entry, so each quantity is shifted by
                     // one, e.g. Cislo 0 gets index 1 and Cislo 4 gets index 5.
@@ -482,7 +482,7 @@ namespace App.ParamEditor
                 {
                     item3.Content = StringLookup.Get(-787173080);
                 }
-                ComboItemTag value3 = new ComboItemTag();
+                DisplayItem value3 = new DisplayItem();
                 value3.Tag = null;
                 value3.SetIndex(3);
                 item3.Tag = value3;

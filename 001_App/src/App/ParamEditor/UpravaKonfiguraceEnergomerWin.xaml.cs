@@ -252,7 +252,7 @@ namespace App.ParamEditor
             foreach (OBJEKTCISLODATA objekt in ParamTree.ListOfVeliciny(osCtrl => (osCtrl != null)))
             {
                 obcis = objekt;
-                ComboItemTag itemPro = new ComboItemTag();
+                DisplayItem itemPro = new DisplayItem();
                 PopulateItem(ref itemPro, obcis);
 
                 // Parents other than SUMACE and ZPRACOVANIRADU must be ZARIZENIDATA, or the cast

@@ -502,7 +502,7 @@ namespace App.ParamEditor
                     // Applies to every item listed in lbSignalV, not only the selected object. The
                     // bit is chosen by State.DataSourceType, and the view is refreshed once
                     // afterwards.
-                    foreach (ComboItemTag item in lbSignalV.Items)
+                    foreach (DisplayItem item in lbSignalV.Items)
                     {
                         OBJEKTDATA pss = (OBJEKTDATA)item.Tag;
                         CommonParam.nastavBit(pss, State.DataSourceType, cbInverseDisplay.IsChecked.Value);
