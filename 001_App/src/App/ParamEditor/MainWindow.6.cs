@@ -248,9 +248,51 @@ namespace App.ParamEditor
         /// </summary>
         internal async System.Threading.Tasks.Task<Telves.Comms.Core.Drivers.structReadData> ReadDataAsync(Telves.Comms.Core.Drivers.structReadData request, bool forceReload)
         {
-            // Uses the current node's Xp over CommsLink, and forceReload is passed through
-            // unchanged.
-            return await CommsLogic.CommsLogicExt.ReadFWE3(this.CommsLink, CurrentNode.Xp, request, forceReload);
+            Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST metadata = null;
+            Telves.Comms.Core.Drivers.structReadData cachedResult = default(Telves.Comms.Core.Drivers.structReadData);
+            // The table is cleared on every read, so a table from an earlier device never
+            // survives. Unless forceReload loads stored bytes, ReadDataInitAsync always runs.
+            this.ParameterTable = null;
+            // Only when both constParam and device are null is the parameter read awaited here.
+            // With a device but no constParam, it is read synchronously through ReadOnDispatcher.
+            if (request.constParam == null && request.device == null)
+            {
+                cachedResult = await this.ExecuteDeviceOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ReadParam, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.None, null);
+                metadata = cachedResult.constParam;
+            }
+            else if (request.constParam == null)
+            {
+                cachedResult = this.ReadOnDispatcher(request, Telves.Comms.Core.Drivers.ElgasII.COMMAND.ReadParam, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.None, null);
+                metadata = cachedResult.constParam;
+            }
+            else
+            {
+                metadata = request.constParam;
+            }
+            // metadata must be an OBJEKTDATA. If it is null the property access throws, and like
+            // the check below, this faults the task.
+            if (!((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)metadata).Umi_ELCOR3)
+            {
+                throw new System.Exception(Telves.Comms.Core.ResourceString.GetString(StringLookup.Get(-787217792)));
+            }
+            if (forceReload)
+            {
+                byte[] data = this.LoadConfigurationBytes(metadata);
+                // If LoadConfigurationBytes returns null the table stays null, and the module
+                // info is read from the device instead.
+                if (data != null)
+                {
+                    this.ParameterTable = new ModuleList(data);
+                }
+            }
+            // dataObject of the init result must be a MODULYINFO. The task returns cachedResult,
+            // not this result; it is default when the caller supplied constParam.
+            if (this.ParameterTable == null)
+            {
+                Telves.Comms.Core.Drivers.structReadData moduleResult = await this.ReadDataInitAsync(request);
+                this.ParameterTable = new ModuleList((Telves.Comms.Core.DataFabric.PARAM.MODULYINFO)moduleResult.dataObject);
+            }
+            return cachedResult;
         }
 
         /// <summary>
@@ -258,9 +300,9 @@ namespace App.ParamEditor
         /// </summary>
         internal async System.Threading.Tasks.Task<Telves.Comms.Core.Drivers.structReadData> ReadDataInitAsync(Telves.Comms.Core.Drivers.structReadData input)
         {
-            // ActiveReportWindow is cleared when the wizard or parameters tab closes, so this
-            // needs one of those tabs to be open.
-            return await this.ActiveReportWindow.ReadInitDataAsync(input);
+            // The module information (a MODULYINFO), read from the device and stored with its
+            // tree in the export folder.
+            return await this.ReadModuleInfoAsync(input);
         }
         #endregion
 
