@@ -89,6 +89,15 @@ internal sealed class ModbusRowMapper
         public object Flags = DBNull.Value;
 
         public object GroupLabel = DBNull.Value;
+
+        /// <summary>
+        /// The text a text-map row shows for the chosen value (SmsMappingWindow puts it in its text
+        /// column): the caption.
+        /// </summary>
+        public object kn
+        {
+            get { return Caption; }
+        }
     }
     /// <summary>
     /// A missing column is skipped with a console message instead of throwing. A null content is
@@ -477,4 +486,40 @@ internal sealed class ModbusRowMapper
     }
 
 
+}
+
+/// <summary>
+/// A map item chosen in the value editor (ValueEditorWindow.Helper), as ModbusRowMapper.BuildFromBf
+/// reads it: Length packs the group (bits 0 to 4) and the mode (bits 5 and up).
+/// </summary>
+public interface IModbusData
+{
+    int Length { get; }
+    int ParamIndex { get; }
+    int SliderChanNum { get; }
+    int ikeNetID { get; }
+    string Name { get; }
+    string Label { get; }
+    object ConstValue { get; }
+    TypDat GetModbusType();
+}
+
+/// <summary>
+/// The grid columns of the map windows that ModbusRowMapper.FillRow writes (the same keys the map
+/// windows create their columns with); a window without one of them skips it.
+/// </summary>
+internal static class MD_Columns
+{
+    public static readonly string TypePrvekMapy = TextLookup.jj(-103275940);
+    public static readonly string WhereColor = TextLookup.jj(-103271269);
+    public static readonly string Name = TextLookup.jj(-103267787);
+    public static readonly string Mutation = TextLookup.jj(-103267344);
+    public static readonly string Address = TextLookup.jj(-103271211);
+    public static readonly string Index = TextLookup.jj(-103271173);
+    public static readonly string Output = TextLookup.jj(-103271217);
+    public static readonly string MutRealName = TextLookup.jj(-103271273);
+    public static readonly string Const = TextLookup.jj(-103267594);
+    public static readonly string DigitOfSlider = TextLookup.jj(-103269604);
+    public static readonly string ShiftOfSlider = TextLookup.jj(-103269508);
+    public static readonly string Model = TextLookup.jj(-103250860);
 }

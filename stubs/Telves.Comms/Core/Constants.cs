@@ -90,7 +90,8 @@ namespace Telves.Comms.Core
         public static DateTime MAX_TIME_VALUE { get; set; } = new DateTime(2099, 12, 31);
         public static int[] MaxVerzeSW { get; set; } = new int[64];
         public static int[] MinVerzeSW { get; set; } = new int[64];
-        public static int[] MoznaKombinaceRegionNormaElcor3 { get; set; } = new int[64];
+        /// <summary>Whether a conversion standard may be used in a region (region, standard): the table PARAM.KONST holds.</summary>
+        public static bool[,] MoznaKombinaceRegionNormaElcor3 { get { return Telves.Comms.Core.DataFabric.PARAM.KONST.MoznaKombinaceRegionNormaElcor3; } }
         /// <summary>Whether the program may work with a device of the OEM variant: any variant the library knows.</summary>
         public static bool OEMKombinaceProgramPristroj(OEM_Version oem)
         {
@@ -143,6 +144,8 @@ namespace Telves.Comms.Core
         public static string[] TxtPovolenyModbusAdrRozsah { get; set; } = Tokens("TxtPovolenyModbusAdrRozsah", 64);
         public static string[] TxtPrepocetHustoty { get; set; } = Tokens("TxtPrepocetHustoty", 16);
         public static string[] TxtPrepocetSpalnehoTepla { get; set; } = Tokens("TxtPrepocetSpalnehoTepla", 16);
+        /// <summary>The factor of each calorific-value conversion of TxtPrepocetSpalnehoTepla: the stand-in knows no reference conditions, so each keeps the value (1).</summary>
+        public static double[] PrepocetSpalnehoTepla { get; set; } = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat(1.0, 16));
         public static string[] TxtREGIONPOUZITI { get; set; } = Tokens("TxtREGIONPOUZITI", 16);
         public static string VEJPle { get; set; } = "VEJPle";
         public static string Ws { get; set; } = " ";

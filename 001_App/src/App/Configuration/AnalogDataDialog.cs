@@ -86,6 +86,15 @@ namespace App.Configuration
 
         }
 
+        /// <summary>
+        /// The inputs CorrectLevel keeps at their live scaling (the device's own transducers): their
+        /// range is fixed, only its unit can change.
+        /// </summary>
+        private bool IsRangeLocked(PARAM.ANALOGDATA analogFileData)
+        {
+            return !CorrectLevel(analogFileData);
+        }
+
         private bool CorrectLevel(PARAM.ANALOGDATA analogFileData)
         {
             if (analogFileData.Typ == TYP.DATAANALOG)

@@ -23,7 +23,7 @@ namespace App.Configuration {
 		private void LoadTimer(TIMERDATA k)
 		{
 			this.SelectedObject = k;
-			this.ShowCurrentObject();
+			this.RefreshObjectView();
 			this.ChoiceBox859.Tag = TYP.BinarniStatTimer;
 			this.hostWindow.FillComboBox(this.ChoiceBox859, (CommonParam.Dict_Vazby(CreateComboItems(0, k))));
 			this.FindAddressItem(this.ChoiceBox859, (k.AdresaBituCitani));
@@ -315,7 +315,7 @@ namespace App.Configuration {
 		private void LoadElcor2Device(ELCOR2DATA k)
 		{
 			this.SelectedObject = k;
-			this.ShowCurrentObject();
+			this.RefreshObjectView();
 			this.CodeBox5J.Text = k.Adresa1.ToString();
 			this.CodeBox3J.Text = k.Adresa.ToString();
 			//Porty
@@ -387,7 +387,7 @@ namespace App.Configuration {
 		private void LoadModbusDevice(PRISTROJMODBUSDATA k)
 		{
 			this.SelectedObject = k;
-			this.ShowCurrentObject();
+			this.RefreshObjectView();
 			//Adresa
 			this.ChoiceBox875.SelectedIndex = (int)((DISPLAYDATA)k).Adresa;
 			//RychlostRS232

@@ -222,7 +222,7 @@ namespace App.Configuration
                         Success = true,
                         TableName = table.TableName,
                         Table = table,
-                        FileName = openFileDialog.FileName,
+                        kcf = openFileDialog.FileName,
                         Message = CommonCore.Properties.Resources.sPrikazProveden
                     };
                 this.ShowLogMessage(CommonCore.Properties.Resources.sNespravnySoubor);

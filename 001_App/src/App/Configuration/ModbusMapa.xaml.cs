@@ -201,6 +201,42 @@ namespace App.Configuration
         }
 
         /// <summary>
+        /// Rebuilds the map's items from the grid rows, section by section, as CreateRow and the
+        /// value editor's row (ModbusRowMapper) filled them: group and mode, parameter id, the
+        /// addressed object found by type and number in the map's tree, constant, digit and
+        /// offset, register (the inverse of CreateRow's 40001/1 offset), data type, bit order and
+        /// read/write bits; then the archive records and the map type. Returns the map it wrote.
+        /// </summary>
+        internal PARAM.MODBUSMAPADATA WriteMapData(PARAM.MODBUSMAPADATA data)
+        {
+            data.MapaHodnot = new List<PARAM.PRVEKMAPY>();
+            for (int section = 0; section < Grids.Length; section++)
+            {
+                foreach (DataRow row in ((DataView)Grids[section].ItemsSource).Table.Rows)
+                {
+                    TemplateModbusMapa mapa = new TemplateModbusMapa(row);
+                    PARAM.PRVEKMAPY item = new PARAM.PRVEKMAPY(data);
+                    item.Bit_Mod = mapa.Mod;
+                    item.Bit_Velicina = mapa.Velicina;
+                    item.IdParametruVeliciny = mapa.IdParameter;
+                    item.AdresaDat.Update(data.OwnerTreeStructure.FindObjectTypCislo(mapa.TypeMeasurand, (byte)mapa.NumberMeasurand));
+                    item.HodnotaKonstanty = mapa.Value;
+                    item.Digit = (float)mapa.Digit;
+                    item.Ofset = (float)mapa.Offset;
+                    item.ModbusAdresa = (ushort)(mapa.Address - (mapa.Mod != 5 ? 40001 : 1));
+                    item.ModbusDatovyTyp = mapa.Type;
+                    item.PoradiBitu = (byte)mapa.BitNumber;
+                    item.Bit_Zapis = ((int)mapa.RW & 2) != 0;
+                    item.Bit_Cteni = ((int)mapa.RW & 1) != 0;
+                    data.MapaHodnot.Add(item);
+                }
+            }
+            SaveArchiveRecords(data);
+            ApplyMapType(data);
+            return data;
+        }
+
+        /// <summary>
         /// Writes each section's record count and profile flag into its archive slot.
         /// InformaceArchivPoradi maps section to archive, and -1 means the section has no archive.
         /// </summary>
@@ -424,7 +460,7 @@ namespace App.Configuration
         internal DataRow CreateRow(PARAM.PRVEKMAPY item)
         {
             DataRow row = mapTable.NewRow();
-            new ObjectRowFiller(item, MapData.OwnerTreeNodeStructure, row);
+            new ModbusRowMapper(item, MapData.OwnerTreeNodeStructure, row);
             switch (MapData.Bit_TypMapa)
             {
                 case Telves.Comms.Core.Enums.TypMapa.ENRON:
@@ -1264,7 +1300,7 @@ namespace App.Configuration
             if (editor.ShowDialog() == true)
             {
                 DataRow row = InsertNewRow(section);
-                new ObjectRowFiller(editor.Helper, MapData.OwnerTreeNodeStructure, row);
+                new ModbusRowMapper(editor.Helper, MapData.OwnerTreeNodeStructure, row);
                 // Sections 0 and 5 carry no record count or profile, matching CreateRow and the
                 // Excel export.
                 if (section != 0 && section != 5)

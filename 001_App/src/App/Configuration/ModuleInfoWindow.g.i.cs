@@ -89,7 +89,7 @@ namespace App.Configuration {
                         }
                     }
                     this.BuildModuleButtons();
-                    missingMessage = mainWindow.BuildMissingParameterMessage(treeStructure);
+                    missingMessage = mainWindow.BuildAddressConflictMessage(treeStructure, mainWindow.ParameterSet.Entries);
                     if ((missingMessage != string.Empty)) {
                         mainWindow.ShowLogMessage(missingMessage);
                     }

@@ -42,7 +42,7 @@ namespace App.Configuration
                 if (!mn.IsEnabled)
                     mn.Visibility = Visibility.Collapsed;
 
-            mn.Click += new System.Windows.RoutedEventHandler(OnMenuItemClick);
+            mn.Click += new System.Windows.RoutedEventHandler(AddObjectMenuItem_Click);
 
             // Entries whose Menu is UNDEFINED become separators. BuildContextMenu relies on this
             // and reads Tag only from entries that are MenuItem.
@@ -192,7 +192,7 @@ namespace App.Configuration
                 string fieldName = ((System.Windows.Data.Binding)ListColumn173.DisplayMemberBinding).Path.Path;
                 SortListView(fieldName, ListSortDirection.Ascending, DetailList);
                 SortTreeItems(ObjectTree);
-                UpdateControlStates();
+                UpdateNodeVisibility();
                 ShowNodeDetails();
                 this.DetailList.SelectionChanged += OnListSelectionChanged;
                 this.ObjectTree.SelectedItemChanged += OnTreeSelectionChanged;

@@ -393,7 +393,7 @@ namespace App.Configuration
                 // Stored on every accepted selection, including kinds the switch leaves empty,
                 // before the two refresh calls run.
                 SelectedObject = node.Tag;
-                RefreshControlStates();
+                ResetSchemaToggle();
                 UpdateDefaultIndicators();
             }
         }

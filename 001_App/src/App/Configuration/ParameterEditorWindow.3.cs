@@ -283,7 +283,7 @@ namespace App.Configuration
             this.ActionButton926.ToolTip = this.hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sVymenaKorTabulky + " " + CommonCore.Properties.Resources.sPlynomeru);
             this.ActionButton927.ToolTip = this.hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sVymenaKorTabulky + " " + CommonCore.Properties.Resources.sPlynomeru);
             this.LoadDisplayOrderGrid();
-            this.RefreshExtraPanels();
+            this.RefreshCheckStatus();
             if (this.hostWindow.IsTypeB(this.Tree))
             {
                 this.FilterToggle105.Visibility = System.Windows.Visibility.Collapsed;

@@ -318,8 +318,8 @@ namespace App.Configuration
                 if (deviceObjektData.Typ == Telves.Comms.Core.Enums.TYP.POL_ANALOG) {
                     // The lookup takes only Tree, not the current device, so every POL_ANALOG
                     // device adds whatever it returns.
-                    if (hostWindow.FindDeviceAnalog(Tree) != null) {
-                        objektVSerii = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindDeviceAnalog(Tree);
+                    if (hostWindow.FindHardwareInput(Tree) != null) {
+                        objektVSerii = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindHardwareInput(Tree);
                     }
                 }
 

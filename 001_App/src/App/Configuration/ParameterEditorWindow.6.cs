@@ -38,7 +38,7 @@ namespace App.Configuration
                 { ActiveLevelCombo.SelectedIndex = 1; }
                 else { ActiveLevelCombo.SelectedIndex = 0; }
                 ValueBox15AL.Text = k.CasTrvani.ToString();
-                Panel570.ToolTip = hostWindow.FormatToolTip(CommonCore.Properties.Resources.sFunkujeKdyz + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sPoradoveC + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine);
+                Panel570.ToolTip = hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sFunkujeKdyz + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sPoradoveC + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine);
                 OptionCheck571.IsChecked = k.Bit_ArchivStatus;
                 FieldLabel583.Content = CommonCore.Properties.Resources.sVystup;
                 //Nahození seznamu výstupů
@@ -199,7 +199,7 @@ namespace App.Configuration
             equationData = k;
             ShowObject(k);
             ValueBox687.Text = k.MatVyraz;
-            StatusIcon688.ToolTip = hostWindow.FormatToolTip(CommonCore.CommonParam.napovedaRovnice());
+            StatusIcon688.ToolTip = hostWindow.CreateErrorBanner(CommonCore.CommonParam.napovedaRovnice());
             // The checkbox shows "calculate", the inverse of the stored Bit_Nepocitat.
             OptionCheck685.IsChecked = !k.Bit_Nepocitat;
             // ChoiceBox208 is shared by the equation, compression, counter, energy and flow

@@ -53,7 +53,7 @@ namespace App.Configuration
             if (list.SelectedItem != null)
             {
                 this.SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ListItemModel)list.SelectedItem).Tag;
-                this.ResetDetailView();
+                this.ResetObjectView();
                 this.DesignationBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Oznaceni;
                 this.FirstValueBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Nazev;
                 this.DetailGroup.Header = CommonCore.Properties.Resources.sVelicina;

@@ -369,7 +369,7 @@ namespace App.Configuration {
             this.ValueBox15AE.Text = string.Format(ResourceStrings.Get(-103230250), ((this.Tree.SystemData.Vyska 
                             * Telves.Comms.Core.Constants.DigitJednotek[this.Tree.SystemData.TypVyskaDefaultJednotka]) 
                             + Telves.Comms.Core.Constants.OffsetJednotek[this.Tree.SystemData.TypVyskaDefaultJednotka]));
-            this.UpdateAnalogPanel(this.hostWindow.FindPressureObject(this.Tree));
+            this.UpdateAnalogPanel(this.hostWindow.FindHardwareInput(this.Tree));
         }
         
         public void OnCommPortClick(object sender, RoutedEventArgs e) {

@@ -173,7 +173,7 @@ namespace App.Configuration
                 
                 DataRow dr = (DataRow)dt.NewRow();
 
-                ObjectRowFiller tm = new ObjectRowFiller(o, qbmd.OwnerTreeNodeStructure, dr);
+                ModbusRowMapper tm = new ModbusRowMapper(o, qbmd.OwnerTreeNodeStructure, dr);
                 dr[CommonCore.Properties.Resources.sMod] = qbmd.NazevStranky[o.Bit_Stranka];
 
                 dt.Rows.Add(dr);                
@@ -329,7 +329,7 @@ namespace App.Configuration
             {
                 DataRow dr = GetNewLine(GetNumRow());
 
-                ObjectRowFiller tm = new ObjectRowFiller(mk.Helper, qbmd.OwnerTreeNodeStructure, dr);
+                ModbusRowMapper tm = new ModbusRowMapper(mk.Helper, qbmd.OwnerTreeNodeStructure, dr);
                 
                 // The selected tab's caption is stored in sMod.
                 dr[CommonCore.Properties.Resources.sMod] = GetSelectedProfileName();

@@ -935,6 +935,110 @@ namespace App.Configuration {
         }
         
         /// <summary>
+        /// Tree mode picks an object of the owner tree by number: NumberComboBox lists its
+        /// numbered objects, each with the object as Tag.
+        /// </summary>
+        private void LoadOwnerTree() {
+            this.NumberComboBox.Items.Clear();
+            foreach (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item in this.OwnerTree.ListOfVeliciny(o => o is Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)) {
+                System.Windows.Controls.ComboBoxItem entry = new System.Windows.Controls.ComboBoxItem();
+                entry.Content = item.Oznaceni;
+                entry.Tag = item;
+                this.NumberComboBox.Items.Add(entry);
+            }
+            this.NumberComboBox.SelectedIndex = this.NumberComboBox.Items.Count > 0 ? 0 : -1;
+        }
+
+        /// <summary>
+        /// Stores the choice in Helper for the map windows (ModbusRowMapper reads it): the group
+        /// from the checked kind radio's scope, the mode from the kind the window was opened for,
+        /// the primary value, the type and number from the tree object or the typed fields.
+        /// A number field that does not parse leaves the dialog open.
+        /// </summary>
+        private void OnConfirmClick(object sender, System.Windows.RoutedEventArgs e) {
+            ValueEditorWindow.ValueScope scope = this.GetSelectedScope();
+            this.Helper.DataType = ValueEditorWindow.FormatHelper.ToDataType(scope);
+            this.Helper.Length = (int)this.Helper.DataType & 0x1F | (int)this.selectedKind << 5;
+            this.Helper.ParamIndex = System.Convert.ToInt32(this.PrimaryComboBox.SelectedValue);
+            this.Helper.SliderChanNum = System.Convert.ToInt32(this.SecondaryComboBox.SelectedValue);
+            this.Helper.Name = this.NameTextBox.Text;
+            this.Helper.Label = this.NameTextBox.Text;
+            if (this.NumberComboBox.Visibility == System.Windows.Visibility.Visible && this.NumberComboBox.SelectedItem != null) {
+                Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((System.Windows.Controls.ComboBoxItem)this.NumberComboBox.SelectedItem).Tag;
+                this.Helper.SliderChanNum = (int)item.Typ;
+                this.Helper.ikeNetID = item.Cislo;
+            }
+            if (this.AddressTextBox.Visibility == System.Windows.Visibility.Visible) {
+                uint number;
+                if (!uint.TryParse(this.AddressTextBox.Text, out number)) {
+                    this.AddressTextBox.Background = System.Windows.Media.Brushes.IndianRed;
+                    return;
+                }
+                this.Helper.ikeNetID = (int)number;
+                this.Helper.ConstValue = number;
+            }
+            this.DialogResult = true;
+        }
+
+        /// <summary>
+        /// The value chosen in the editor, in the form ModbusRowMapper.BuildFromBf reads.
+        /// </summary>
+        public sealed class FormatHelper : IModbusData {
+
+            public int Length { get; set; }
+
+            public int ParamIndex { get; set; }
+
+            public int SliderChanNum { get; set; }
+
+            public int ikeNetID { get; set; }
+
+            public string Name { get; set; }
+
+            public string Label { get; set; }
+
+            public object ConstValue { get; set; }
+
+            public Telves.Comms.Core.Enums.TypDat DataType { get; set; }
+
+            public Telves.Comms.Core.Enums.TypDat GetModbusType() {
+                return this.DataType;
+            }
+
+            /// <summary>
+            /// The map data kind of a scope, as ModbusRowMapper.ResolveLabel names each kind's
+            /// caption list (quantities, their times, parameters, system quantities and
+            /// parameters, constants, item indexes).
+            /// </summary>
+            internal static Telves.Comms.Core.Enums.TypDat ToDataType(ValueEditorWindow.ValueScope scope) {
+                switch (scope) {
+                    case ValueEditorWindow.ValueScope.CAS_VELICINY:
+                    case ValueEditorWindow.ValueScope.CAS_ZAZNAMU_ARCHIVU:
+                        return Telves.Comms.Core.Enums.TypDat.ChanMod;
+                    case ValueEditorWindow.ValueScope.PARAMETRY_VELICINY:
+                        return Telves.Comms.Core.Enums.TypDat.ParamVeliciny;
+                    case ValueEditorWindow.ValueScope.SYSTEMOVA_VELICINA:
+                    case ValueEditorWindow.ValueScope.SYSTEMOVE_VELICNY_2:
+                        return Telves.Comms.Core.Enums.TypDat.SysVelicina;
+                    case ValueEditorWindow.ValueScope.SYSTEMOVY_PARAMETR:
+                        return Telves.Comms.Core.Enums.TypDat.SysParametr;
+                    case ValueEditorWindow.ValueScope.KONST_H:
+                        return Telves.Comms.Core.Enums.TypDat.Konstanta;
+                    case ValueEditorWindow.ValueScope.ID_MENU:
+                        return Telves.Comms.Core.Enums.TypDat.Tag;
+                    case ValueEditorWindow.ValueScope.ObjectCounter:
+                        return Telves.Comms.Core.Enums.TypDat.VelicinaZGroupNet;
+                    case ValueEditorWindow.ValueScope.BINARNI_VELICINY:
+                        return Telves.Comms.Core.Enums.TypDat.VelicinaKodu;
+                    case ValueEditorWindow.ValueScope.POSLEDNI_UDALOST:
+                        return Telves.Comms.Core.Enums.TypDat.Err;
+                    default:
+                        return Telves.Comms.Core.Enums.TypDat.Konfigurovatelny;
+                }
+            }
+        }
+
+        /// <summary>
         /// These values are stored in the kind radios' Tag. None (-1) means no selection or an
         /// unmapped index.
         /// </summary>

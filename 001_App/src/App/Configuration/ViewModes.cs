@@ -402,7 +402,7 @@ namespace App.Configuration
             public bool Success;
             public string TableName;
             public System.Data.DataTable Table;
-            public string FileName;
+            public string kcf;
             public string Message;
         }
 

@@ -25,6 +25,12 @@ namespace Telves.Comms.Core.DataFabric
             return typ;
         }
 
+        /// <summary>The double-precision counter type of a type: the stand-in's types have no separate double variants, so the type stays.</summary>
+        public static Telves.Comms.Core.Enums.TYP PrevedTypNaDouble(Telves.Comms.Core.Enums.TYP typ)
+        {
+            return typ;
+        }
+
         /// <summary>The table of CTR ids and names.</summary>
         public static CTRITEM[] CTR_List { get; set; } = new CTRITEM[0];
 

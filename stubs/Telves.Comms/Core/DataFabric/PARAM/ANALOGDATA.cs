@@ -9,7 +9,6 @@ namespace Telves.Comms.Core.DataFabric
         public class ANALOGDATA : VELICINADIGITFLOATDATA
         {
             public bool Bit_VystupPovolen2 { get; set; }
-            public int Digit { get; set; }
             public double Offset { get; set; }
             public double MinMericiRozsah { get; set; }
             public double MaxMericiRozsah { get; set; }
@@ -18,7 +17,7 @@ namespace Telves.Comms.Core.DataFabric
             /// <summary>The least number of decimals the quantity is shown with (its digits, or more when asked).</summary>
             public int MinPocetDesetiny(int desetiny = 0)
             {
-                return Math.Max(desetiny, Digit);
+                return Math.Max(desetiny, (int)Digit);
             }
             public int TypKanalu { get; set; }
             public OBJEKTCISLODATA VolaniOZP { get; set; }

@@ -15,7 +15,7 @@ namespace Telves.Comms.Core.DataFabric
                 return typ is ActualValueSetup.TYPEVALUE t ? PARAM.TypeEditActualValue(this, t) : 0;
             }
             public string Unit { get; set; }
-            public double Value { get; set; }
+            public object Value { get; set; }
             public CITACDATA Velicina { get; set; }
         }
     }

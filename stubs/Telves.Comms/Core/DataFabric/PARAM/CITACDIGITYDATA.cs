@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class CITACDIGITYDATA : CITACDATA
         {
+            public new double DigitZobrazeni { get; set; }
         }
     }
 }

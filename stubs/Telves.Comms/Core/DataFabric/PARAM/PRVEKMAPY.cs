@@ -13,6 +13,7 @@ namespace Telves.Comms.Core.DataFabric
             public uint HodnotaKonstanty { get; set; }
             public int IdParametruVeliciny { get; set; }
             public float Ofset { get; set; }
+            public new float Digit { get; set; }
             public Telves.Comms.Core.Enums.PRVEKMAPY_MOD eBit_Mod { get; set; }
             public bool Bit_Cteni { get; set; }
             public Telves.Comms.Core.Enums.TYPVAL Bit_TypZdroje { get; set; }

@@ -7,7 +7,7 @@ namespace Telves.Comms.Core.DataFabric
         public class SETPOINTDATA : VELICINADATA
         {
             public float Hodnota { get; set; }
-            public uint AdresaDatVeliciny2 { get; set; }
+            public ADRESATYPCISLO AdresaDatVeliciny2 { get; set; } = new ADRESATYPCISLO();
             public int Kriterium { get; set; }
             /// <summary>Whether the setpoint watches a flow (only then can it be the Qmax/Qmin status bit).</summary>
             public bool MuzeBytStatusBitQmaxQmin()

@@ -10,6 +10,8 @@ namespace Telves.Comms.Core.DataFabric
         {
             public int PocetTlfCisel { get; set; }
             public new List<QUICKBUTTONPRVEKMAPY> MapaHodnot { get; set; } = new List<QUICKBUTTONPRVEKMAPY>();
+            /// <summary>The phone numbers of the map, each in its own buffer.</summary>
+            public new List<byte[]> TelefonniCislo { get; set; } = new List<byte[]>();
         }
     }
 }

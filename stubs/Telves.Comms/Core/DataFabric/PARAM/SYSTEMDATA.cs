@@ -23,7 +23,7 @@ namespace Telves.Comms.Core.DataFabric
             public float H2O { get; set; }
             public float H2S { get; set; }
             public float He { get; set; }
-            public string Hutnota { get; set; }
+            public float Hutnota { get; set; }
             public float N2_H2 { get; set; }
             public string NazevStanice { get; set; }
             public float O2 { get; set; }
@@ -50,7 +50,7 @@ namespace Telves.Comms.Core.DataFabric
             public float nC5H12 { get; set; }
             public ushort PeriodaArchivuSekund { get; set; }
             public byte Adresa2 { get; set; }
-            public long AdresaBituChybaSite { get; set; }
+            public ADRESATYPCISLO AdresaBituChybaSite { get; set; } = new ADRESATYPCISLO();
             public byte ArchivFakturaceDen { get; set; }
             public byte ArchivFakturaceMesic { get; set; }
             public byte ArchivFakturacePerioda { get; set; }

@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINADIGITDOUBLEDATA : VELICINAJEDNDESETINYDATA
         {
+            public new double Digit { get; set; }
         }
     }
 }

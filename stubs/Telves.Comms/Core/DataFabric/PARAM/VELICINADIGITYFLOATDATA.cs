@@ -6,6 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINADIGITYFLOATDATA : VELICINAJEDNDESETINYDATA
         {
+            public new float DigitZobrazeni { get; set; }
         }
     }
 }
