@@ -72,6 +72,75 @@ namespace App.Configuration
         /// </summary>
         internal ViewModes.ViewMode CurrentViewMode;
 
+        /// <summary>
+        /// The parameter editor window that was last activated (set by the editor).
+        /// </summary>
+        internal ParameterEditorWindow ActiveEditorWindow;
+
+        /// <summary>
+        /// The editor's extra header and list sections: both open only with a factory key, as the
+        /// program's other factory functions do (IsFeatureEnabled).
+        /// </summary>
+        internal bool HasFeature(ViewModes.AccessRight right)
+        {
+            return AHoHASP.HASP.HaspInfo.jeTovarniKlic;
+        }
+
+        /// <summary>
+        /// A calculation page that rebuilds and recalculates when the editor changes units.
+        /// </summary>
+        internal interface ICalculations
+        {
+            void Rebuild();
+            void Recalculate();
+        }
+
+        /// <summary>
+        /// No page of this program registers itself here (set nowhere in the tree), so the editor's
+        /// recalculation step is skipped.
+        /// </summary>
+        internal ICalculations Calculations;
+
+        /// <summary>
+        /// Set when the equation dialog closes.
+        /// </summary>
+        internal bool azy;
+
+        /// <summary>
+        /// The cancel button whose click (OnBreakClick) breaks the running device operation; the
+        /// interval timer stops the operation through it.
+        /// </summary>
+        internal System.Windows.Controls.Button msg
+        {
+            get { return CancelButton; }
+        }
+
+        /// <summary>
+        /// The station table the AMR reader steps (the ParameterTable CommunicationWindow loads
+        /// and shows in its grid).
+        /// </summary>
+        internal DataTable timerESS
+        {
+            get { return ParameterTable; }
+        }
+
+        /// <summary>
+        /// The key settings row (key kinds and password sources), kept in ArchiveTable2 with the
+        /// key storage settings.
+        /// </summary>
+        internal DataTable ayc
+        {
+            get { return ArchiveTable2; }
+        }
+
+        /// <summary>
+        /// A status line with the book it belongs to: shown in the log.
+        /// </summary>
+        internal void ShowStatusMessage(string text, CommonCore.Dictionaries.EnumKniha book)
+        {
+            ShowLogMessage(text);
+        }
+
         private DeviceMessages messageTexts;
 
         /// <summary>

@@ -251,7 +251,7 @@ namespace App.Configuration
 
 					RefreshModeOptions(counter);
 
-					LoadCounterInputs(counter);
+					UpdateEnableStates(counter);
 
 					// Devices without E3 constants take the VF/normal choice from Bit_VFVstup and
 					// lose the digit and constant panels enabled just above.

@@ -209,7 +209,7 @@ namespace App.Configuration
                     ((PARAM.VELICINADATA)SelectedObject).Bit_SmerWiegand = (bool)EnableCheckBox.IsChecked;
                     if (SelectedObject is PARAM.CITACDATA) {
                         RecalculateDerivedValues((PARAM.CITACDATA)SelectedObject);
-                        RefreshCounterValues((PARAM.CITACDATA)SelectedObject);
+                        UpdateEnableStates((PARAM.CITACDATA)SelectedObject);
                     }
                     UpdateEncoderVisibility((PARAM.VELICINADATA)SelectedObject);
                 }

@@ -141,7 +141,7 @@ namespace App.Configuration
                     }
                     else
                     {
-                        hostWindow.ShowWarning(DetailGroup.Header?.ToString() + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sNelzeUrcitVystup + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sVystup.ToLower() + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorSentence);
+                        hostWindow.ShowLogMessage(DetailGroup.Header?.ToString() + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sNelzeUrcitVystup + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sVystup.ToLower() + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorSentence);
                     }
                 }
                 // These run last because they read the output combo and panels set above.

@@ -114,7 +114,7 @@ namespace App.Configuration
                 if (this.hostWindow.CurrentAccess == ViewModes.AccessLevel.Wizard)
                 {
                     this.LoadMeasurementBindings();
-                    this.hostWindow.WizardNavigator.ShowPage(ViewModes.WIZZARD.ParametryPlynomeru);
+                    this.hostWindow.TertiaryDetail.LoadStepAsync(ViewModes.WIZZARD.ParametryPlynomeru);
                 }
                 if (this.hostWindow.CurrentAccess == ViewModes.AccessLevel.Expert && this.ComponentToggleTwo.IsChecked == true)
                 {
@@ -154,12 +154,12 @@ namespace App.Configuration
             }
 
             Microsoft.Win32.SaveFileDialog dialog = new Microsoft.Win32.SaveFileDialog();
-            dialog.InitialDirectory = this.hostWindow.ParameterDirectory;
+            dialog.InitialDirectory = this.hostWindow.DataFolder;
             dialog.FileName = this.hostWindow.BuildFileName((Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)3, this.hostWindow.CurrentStructure);
-            if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && this.hostWindow.LastParameterFile != string.Empty)
+            if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && this.hostWindow.LastWarning != string.Empty)
             {
-                dialog.InitialDirectory = Path.GetDirectoryName(this.hostWindow.LastParameterFile);
-                dialog.FileName = Path.GetFileName(this.hostWindow.LastParameterFile);
+                dialog.InitialDirectory = Path.GetDirectoryName(this.hostWindow.LastWarning);
+                dialog.FileName = Path.GetFileName(this.hostWindow.LastWarning);
             }
             dialog.ValidateNames = true;
             dialog.DefaultExt = ResourceStrings.Get(-103227749);

@@ -186,7 +186,7 @@ namespace App.Configuration
 							{
 								if (mainWindow.TertiaryDetail != null)
 								{
-									mainWindow.TertiaryDetail.ReadButton.IsEnabled = true;
+									mainWindow.TertiaryDetail.ConnectButton.IsEnabled = true;
 								}
 
 								isConnected = true;
@@ -470,7 +470,7 @@ namespace App.Configuration
 				{
 					if (mainWindow.TertiaryDetail != null)
 					{
-						mainWindow.TertiaryDetail.ReadButton.IsEnabled = false;
+						mainWindow.TertiaryDetail.ConnectButton.IsEnabled = false;
 					}
 
 					mainWindow.HandleNackError(ex, true);
