@@ -71,6 +71,12 @@ internal sealed class ListItemModel
     public string PageTotalItem { get; set; }
 
     /// <summary>
+    /// The shown input number of a free-input entry (one-based, with the notes the parameter
+    /// editor appends).
+    /// </summary>
+    public string dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd { get; set; }
+
+    /// <summary>
     /// Возвращает ранг
     /// </summary>
     public int GetRank()

@@ -69,4 +69,25 @@ namespace App.Configuration
             public DateTime Timestamp;
         }
     }
+
+    /// <summary>
+    /// The texts of the login prompt: the message and the two field labels (user, password).
+    /// </summary>
+    internal static class NeedInput
+    {
+        internal static string UserName
+        {
+            get { return CommonCore.Properties.Resources.sUzivatel + " / " + CommonCore.Properties.Resources.sHeslo; }
+        }
+
+        internal static string Name
+        {
+            get { return CommonCore.Properties.Resources.sUzivatel; }
+        }
+
+        internal static string Password
+        {
+            get { return CommonCore.Properties.Resources.sHeslo; }
+        }
+    }
 }

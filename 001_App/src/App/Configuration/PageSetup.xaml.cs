@@ -252,7 +252,7 @@ namespace App.Configuration
 
             var emptyTag = new ListItemModel();
             emptyTag.Tag = null;
-            emptyTag.oj(0);
+            emptyTag.SetOrder(0);
 
             var itemEmpty = new ComboBoxItem() { Content = CommonCore.Properties.Resources.sNeni, Tag = emptyTag };
 
@@ -271,7 +271,7 @@ namespace App.Configuration
                     objectTag.Tag = obj;
                     // Each object passes Cislo + 1, so an object with Cislo 0 passes 1 and does
                     // not repeat the 0 of the empty entry.
-                    objectTag.oj(obj.Cislo + 1);
+                    objectTag.SetOrder(obj.Cislo + 1);
 
                     var item = new ComboBoxItem() { Content = obj.Oznaceni, Tag = objectTag };
                     ChoiceBox599.Items.Add(item);
@@ -298,7 +298,7 @@ namespace App.Configuration
             {
                 var settingsTag = new ListItemModel();
                 settingsTag.Tag = null;
-                settingsTag.oj(3);
+                settingsTag.SetOrder(3);
 
                 var itemSettings = new ComboBoxItem() { Content = settingsVariant == 0 ? ResourceStrings.jj(-103229059) : ResourceStrings.jj(-103229108), Tag = settingsTag };
                 ChoiceBox599.Items.Add(itemSettings);

@@ -41,7 +41,7 @@ namespace App.Configuration
     internal DateTime lastReadTime;
     public bool ReadRequested;
     public DataTable OriginalTable = new DataTable();
-    private ChartControl chart = new ChartControl();
+    internal ChartControl chart = new ChartControl();
     private XYDiagram2D diagram = new XYDiagram2D();
     private List<LineSeries2D> series = new List<LineSeries2D>();
     private DataTable exportData = new DataTable();

@@ -397,6 +397,18 @@ namespace App.Configuration
         /// <summary>
         /// The answer of ImportDataFile: the table read from the chosen file.
         /// </summary>
+        /// <summary>
+        /// The archive columns ArchiveReportBuilder's consumption report writes per column (with
+        /// and without a modem); no file names any, so none is written.
+        /// </summary>
+        public enum SLOUPCE_DIAG
+        {
+        }
+
+        public enum SLOUPCE_DIAG_MODEM
+        {
+        }
+
         public struct LookupResult
         {
             public bool Success;

@@ -86,7 +86,7 @@ namespace App.Configuration {
 					if (DateTime.Now > WindowStart.ParseDateFromText()) {
 						if (ScheduledRadio.IsChecked == true) {
 							if (Main.DevicePanel != null && Mode == ViewModes.ReadSource.Oscilloscope) {
-								Main.DevicePanel.Click(Main.DevicePanel.clickMix, ViewModes.ButtonAction.Capture, false, true);
+								Main.DevicePanel.StartRead(Main.DevicePanel.ReadButton, ViewModes.ButtonAction.Capture, false, true);
 								WindowTimer.Interval = (TimeSpan)((ComboBoxItem)IntervalBox.SelectedItem).Tag;
 								RestartTimer();
 								Remaining = WindowTimer.Interval;
@@ -194,7 +194,7 @@ namespace App.Configuration {
 			if (IsTickEnabled) {
 				StopButton.Content = CommonCore.Properties.Resources.sStop.ToUpper();
 				if (Main.DevicePanel != null && Mode == ViewModes.ReadSource.Oscilloscope) {
-					Main.DevicePanel.Click(Main.DevicePanel.clickMix, ViewModes.ButtonAction.Capture, false, true);
+					Main.DevicePanel.StartRead(Main.DevicePanel.ReadButton, ViewModes.ButtonAction.Capture, false, true);
 					RepeatTimer.Interval = (TimeSpan)((ComboBoxItem)IntervalBox.SelectedItem).Tag;
 					RestartTimer();
 					Remaining = RepeatTimer.Interval;

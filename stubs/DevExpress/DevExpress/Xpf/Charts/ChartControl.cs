@@ -27,6 +27,16 @@ namespace DevExpress.Xpf.Charts
 
         public event CustomDrawCrosshairEventHandler CustomDrawCrosshair;
 
+        /// <summary>Removes the points of every series (the oscilloscope view starts a new capture) and redraws.</summary>
+        public void Clear()
+        {
+            XYDiagram2D diagram = Diagram as XYDiagram2D;
+            if (diagram != null)
+                foreach (Series serie in diagram.Series)
+                    serie.Points.Clear();
+            InvalidateVisual();
+        }
+
         /// <summary>Draws each visible series as a line scaled to the control; arguments are spread evenly.</summary>
         protected override void OnRender(DrawingContext dc)
         {
