@@ -53,13 +53,6 @@ namespace App
             public int Index15;
             public int Index16;
             public int Index17;
-
-            /// <summary>
-            /// The section shown last (SectionButton_Click sets 1 to 8) and the button that opened
-            /// it, so a state change can open the same section again.
-            /// </summary>
-            public int GridPanelNfig;
-            public object btnSender;
         }
 
         /// <summary>

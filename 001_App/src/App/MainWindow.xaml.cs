@@ -20,7 +20,7 @@ namespace App
         {
             // Every mode sets the device type to DS2 before any panel or handler runs, so the
             // handlers replayed below see that type.
-            selection.DeviceType = CommonCore.CommonParam.TYP_DS.DS2;
+            selection.DataSetType = CommonCore.CommonParam.TYP_DS.DS2;
             ((System.Windows.Controls.Primitives.ToggleButton)sender).IsChecked = true;
             // Start from a blank state: all mode panels, the content scroller and the placeholder
             // are hidden, and MainPanel is the default. A branch below then shows only what its
@@ -56,7 +56,7 @@ namespace App
                 // Clear all toggles first and re-check this one afterwards. This order leaves it
                 // checked even if the clearing call touches it. Every branch below repeats the
                 // same pattern.
-                UncheckModeToggles();
+                ClearToggles();
                 ApplyToggle.IsChecked = true;
                 // The mode change is applied to currentObject before MainPanel is swapped for
                 // IncPanel.
@@ -73,15 +73,15 @@ namespace App
                     // Cubing shows its panel together with ButtonBar. Several other branches
                     // collapse ButtonBar, so its state depends on the last mode that set it.
                     host.CurrentStartMode = DisplayMode.StartMode.MapCubing;
-                    UncheckModeToggles();
+                    ClearToggles();
                     ToggleTwo.IsChecked = true;
                     CubingPanel.Visibility = System.Windows.Visibility.Visible;
                     ButtonBar.Visibility = System.Windows.Visibility.Visible;
                     // A null CubingSource means no earlier cubing choice is stored, so no replay
                     // happens and the panel stays in its default state.
-                    if (selection.CubingSource != null)
+                    if (selection.SelectedObject != null)
                     {
-                        OnCubingChecked(selection.CubingSource, e);
+                        SectionButton_Click(selection.SelectedObject, e);
                     }
                 }
                 else
@@ -94,7 +94,7 @@ namespace App
                         DeviceAddButton.Visibility = System.Windows.Visibility.Visible;
                         DeviceSpecialButton.Visibility = System.Windows.Visibility.Visible;
                         host.CurrentStartMode = DisplayMode.StartMode.MapGridLine;
-                        UncheckModeToggles();
+                        ClearToggles();
                         ToggleThree.IsChecked = true;
                         GridLinePanel.Visibility = System.Windows.Visibility.Visible;
                         // The list is filled before the stored index is applied, so the index
@@ -107,7 +107,7 @@ namespace App
                         deviceList = GridLineList;
                         // An index of -1 means nothing was selected, so the detail area stays
                         // hidden. Any other index shows the scroller and enables it.
-                        if (selection.GridLineIndex == -1)
+                        if (selection.Index2 == -1)
                         {
                             ContentScroller.Visibility = System.Windows.Visibility.Collapsed;
                         }
@@ -116,7 +116,7 @@ namespace App
                             ContentScroller.Visibility = System.Windows.Visibility.Visible;
                             ContentScroller.IsEnabled = true;
                         }
-                        GridLineList.SelectedIndex = selection.GridLineIndex;
+                        GridLineList.SelectedIndex = selection.Index2;
                         // This reads SelectedIndex back from the list instead of using the stored
                         // value, so SelectedItem is only set when the list holds a selection.
                         if (GridLineList.SelectedIndex != -1)
@@ -151,9 +151,9 @@ namespace App
                             GridLineDownButton.IsEnabled = true;
                             DeviceAddButton.IsEnabled = true;
                         }
-                        // The special button's enabled state comes from CanUseSpecialDevice alone
+                        // The special button's enabled state comes from IsElcor3Restricted alone
                         // and does not depend on the item count.
-                        DeviceSpecialButton.IsEnabled = CanUseSpecialDevice();
+                        DeviceSpecialButton.IsEnabled = IsElcor3Restricted();
                         // In read-only mode the add and special buttons are hidden outright,
                         // whatever their enabled state is.
                         if (host.IsReadOnly(ParamTree))
@@ -171,7 +171,7 @@ namespace App
                         if (isCompVal)
                         {
                             host.CurrentStartMode = DisplayMode.StartMode.MapCompVal;
-                            UncheckModeToggles();
+                            ClearToggles();
                             ToggleFour.IsChecked = true;
                             CompValPanel.Visibility = System.Windows.Visibility.Visible;
                             deviceList = ObjectList;
@@ -180,10 +180,10 @@ namespace App
                             // stays hidden from the reset above. In each block the option handler
                             // runs first and the stored index is applied afterwards, so the index
                             // refers to the list as that handler leaves it.
-                            if (selection.OptionNumber == 1)
+                            if (selection.Index5 == 1)
                             {
                                 OnOptionChecked2(OptionOneToggle, null);
-                                ObjectList.SelectedIndex = selection.OptionOneIndex;
+                                ObjectList.SelectedIndex = selection.Index9;
                                 if (ObjectList.SelectedIndex != -1)
                                 {
                                     ObjectList.SelectedItem = ObjectList.Items[ObjectList.SelectedIndex];
@@ -191,7 +191,7 @@ namespace App
                                 // Scroller visibility follows the stored index, not the
                                 // SelectedIndex the list ended up with. The five blocks below
                                 // repeat this pattern for options two to six.
-                                if (selection.OptionOneIndex == -1)
+                                if (selection.Index9 == -1)
                                 {
                                     ContentScroller.Visibility = System.Windows.Visibility.Collapsed;
                                 }
@@ -201,15 +201,15 @@ namespace App
                                     ContentScroller.IsEnabled = true;
                                 }
                             }
-                            if (selection.OptionNumber == 2)
+                            if (selection.Index5 == 2)
                             {
                                 OnOptionChecked2(OptionTwoToggle, null);
-                                ObjectList.SelectedIndex = selection.OptionTwoIndex;
+                                ObjectList.SelectedIndex = selection.Index10;
                                 if (ObjectList.SelectedIndex != -1)
                                 {
                                     ObjectList.SelectedItem = ObjectList.Items[ObjectList.SelectedIndex];
                                 }
-                                if (selection.OptionTwoIndex == -1)
+                                if (selection.Index10 == -1)
                                 {
                                     ContentScroller.Visibility = System.Windows.Visibility.Collapsed;
                                 }
@@ -219,15 +219,15 @@ namespace App
                                     ContentScroller.IsEnabled = true;
                                 }
                             }
-                            if (selection.OptionNumber == 3)
+                            if (selection.Index5 == 3)
                             {
                                 OnOptionChecked2(OptionThreeToggle, null);
-                                ObjectList.SelectedIndex = selection.OptionThreeIndex;
+                                ObjectList.SelectedIndex = selection.Index11;
                                 if (ObjectList.SelectedIndex != -1)
                                 {
                                     ObjectList.SelectedItem = ObjectList.Items[ObjectList.SelectedIndex];
                                 }
-                                if (selection.OptionThreeIndex == -1)
+                                if (selection.Index11 == -1)
                                 {
                                     ContentScroller.Visibility = System.Windows.Visibility.Collapsed;
                                 }
@@ -237,15 +237,15 @@ namespace App
                                     ContentScroller.IsEnabled = true;
                                 }
                             }
-                            if (selection.OptionNumber == 4)
+                            if (selection.Index5 == 4)
                             {
                                 OnOptionChecked2(OptionFourToggle, null);
-                                ObjectList.SelectedIndex = selection.OptionFourIndex;
+                                ObjectList.SelectedIndex = selection.Index12;
                                 if (ObjectList.SelectedIndex != -1)
                                 {
                                     ObjectList.SelectedItem = ObjectList.Items[ObjectList.SelectedIndex];
                                 }
-                                if (selection.OptionFourIndex == -1)
+                                if (selection.Index12 == -1)
                                 {
                                     ContentScroller.Visibility = System.Windows.Visibility.Collapsed;
                                 }
@@ -255,15 +255,15 @@ namespace App
                                     ContentScroller.IsEnabled = true;
                                 }
                             }
-                            if (selection.OptionNumber == 5)
+                            if (selection.Index5 == 5)
                             {
                                 OnOptionChecked2(OptionFiveToggle, null);
-                                ObjectList.SelectedIndex = selection.OptionFiveIndex;
+                                ObjectList.SelectedIndex = selection.Index13;
                                 if (ObjectList.SelectedIndex != -1)
                                 {
                                     ObjectList.SelectedItem = ObjectList.Items[ObjectList.SelectedIndex];
                                 }
-                                if (selection.OptionFiveIndex == -1)
+                                if (selection.Index13 == -1)
                                 {
                                     ContentScroller.Visibility = System.Windows.Visibility.Collapsed;
                                 }
@@ -273,15 +273,15 @@ namespace App
                                     ContentScroller.IsEnabled = true;
                                 }
                             }
-                            if (selection.OptionNumber == 6)
+                            if (selection.Index5 == 6)
                             {
                                 OnOptionChecked2(OptionSixToggle, null);
-                                ObjectList.SelectedIndex = selection.OptionSixIndex;
+                                ObjectList.SelectedIndex = selection.Index14;
                                 if (ObjectList.SelectedIndex != -1)
                                 {
                                     ObjectList.SelectedItem = ObjectList.Items[ObjectList.SelectedIndex];
                                 }
-                                if (selection.OptionSixIndex == -1)
+                                if (selection.Index14 == -1)
                                 {
                                     ContentScroller.Visibility = System.Windows.Visibility.Collapsed;
                                 }
@@ -307,12 +307,12 @@ namespace App
                                 // The stored connection type is replayed before host rebuilds the
                                 // RDG view, so the view is built for that type. When nothing was
                                 // stored, the replay is skipped.
-                                if (selection.ConnectionTypeSource != null)
+                                if (selection.SelectedDevice != null)
                                 {
-                                    OnConnectionTypeChecked(selection.ConnectionTypeSource, null);
+                                    OnConnectionTypeChecked(selection.SelectedDevice, null);
                                 }
                                 host.UpdateRdgView(this);
-                                UncheckModeToggles();
+                                ClearToggles();
                                 ToggleFive.IsChecked = true;
                                 RdgPanel.Visibility = System.Windows.Visibility.Visible;
                                 // The add button is updated only after the RDG panel is visible
@@ -328,7 +328,7 @@ namespace App
                                     // It restores no selection and does not touch deviceList or
                                     // the scroller.
                                     host.CurrentStartMode = DisplayMode.StartMode.MapSat;
-                                    UncheckModeToggles();
+                                    ClearToggles();
                                     ToggleSix.IsChecked = true;
                                     SatPanel.Visibility = System.Windows.Visibility.Visible;
                                 }
@@ -338,12 +338,12 @@ namespace App
                                     if (isCompCast)
                                     {
                                         host.CurrentStartMode = DisplayMode.StartMode.MapCompCast;
-                                        UncheckModeToggles();
+                                        ClearToggles();
                                         ToggleSeven.IsChecked = true;
                                         CompCastPanel.Visibility = System.Windows.Visibility.Visible;
                                         // The stored type source is replayed so the panel shows
                                         // the earlier type choice.
-                                        OnTypeChecked(selection.TypeSource, null);
+                                        OnTypeChecked(selection.SelectedGroup, null);
                                         // The archive period is looked up by value in PeriodaCas.
                                         // The resulting position then selects the matching name in
                                         // TxtPolePeriodaArchivu, so the two arrays must stay in
@@ -362,7 +362,7 @@ namespace App
                                         if (isGeoLok)
                                         {
                                             host.CurrentStartMode = DisplayMode.StartMode.MapCompGeoLok;
-                                            UncheckModeToggles();
+                                            ClearToggles();
                                             ToggleEight.IsChecked = true;
                                             GeoLokPanel.Visibility = System.Windows.Visibility.Visible;
                                             // Each time this mode opens, group mode is forced to 1
@@ -370,9 +370,9 @@ namespace App
                                             // just before the test, OnGroupChecked runs on every
                                             // entry, with GroupItemList as the device list.
                                             GroupToggle.IsChecked = true;
-                                            selection.GroupMode = 1;
+                                            selection.Index6 = 1;
                                             deviceList = GroupItemList;
-                                            if (selection.GroupMode == 1)
+                                            if (selection.Index6 == 1)
                                             {
                                                 OnGroupChecked(GroupToggle, null);
                                             }
@@ -383,7 +383,7 @@ namespace App
                                             if (isImpUDal)
                                             {
                                                 host.CurrentStartMode = DisplayMode.StartMode.MapCompImpUDal;
-                                                UncheckModeToggles();
+                                                ClearToggles();
                                                 ToggleNine.IsChecked = true;
                                                 // The scroller, empty label and list are all hidden
                                                 // before filling. The item count below then decides
@@ -429,7 +429,7 @@ namespace App
                                                 // not the stored index. The index is applied without
                                                 // the SelectedItem step used in the grid-line and
                                                 // option branches.
-                                                SetpointList.SelectedIndex = selection.SetpointIndex;
+                                                SetpointList.SelectedIndex = selection.Index7;
                                             }
                                             else
                                             {
@@ -437,7 +437,7 @@ namespace App
                                                 if (isArchive)
                                                 {
                                                     host.CurrentStartMode = DisplayMode.StartMode.MapArchive;
-                                                    UncheckModeToggles();
+                                                    ClearToggles();
                                                     ToggleTen.IsChecked = true;
                                                     ArchivePanel.Visibility = System.Windows.Visibility.Visible;
                                                     // CollapseAllPanels runs after ArchivePanel is made
@@ -454,41 +454,41 @@ namespace App
                                                     // replayed through OnSourceChecked. If it matches
                                                     // none, for example when it is null, no source
                                                     // handler runs and the scroller stays hidden.
-                                                    if (selection.ArchiveSource == SourceOneToggle)
+                                                    if (selection.SelectedValue == SourceOneToggle)
                                                     {
                                                         OnSourceChecked(SourceOneToggle, null);
                                                     }
-                                                    if (selection.ArchiveSource == SourceTwoToggle)
+                                                    if (selection.SelectedValue == SourceTwoToggle)
                                                     {
                                                         OnSourceChecked(SourceTwoToggle, null);
                                                     }
-                                                    if (selection.ArchiveSource == SetpointToggle)
+                                                    if (selection.SelectedValue == SetpointToggle)
                                                     {
                                                         OnSourceChecked(SetpointToggle, null);
                                                     }
-                                                    if (selection.ArchiveSource == ObjectToggle)
+                                                    if (selection.SelectedValue == ObjectToggle)
                                                     {
                                                         OnSourceChecked(ObjectToggle, null);
                                                     }
-                                                    if (selection.ArchiveSource == DataToggle)
+                                                    if (selection.SelectedValue == DataToggle)
                                                     {
                                                         OnSourceChecked(DataToggle, null);
                                                     }
-                                                    if (selection.ArchiveSource == SourceThreeToggle)
+                                                    if (selection.SelectedValue == SourceThreeToggle)
                                                     {
                                                         OnSourceChecked(SourceThreeToggle, null);
                                                     }
-                                                    if (selection.ArchiveSource == SourceFourToggle)
+                                                    if (selection.SelectedValue == SourceFourToggle)
                                                     {
                                                         OnSourceChecked(SourceFourToggle, null);
                                                     }
-                                                    if (selection.ArchiveSource == SourceFiveToggle)
+                                                    if (selection.SelectedValue == SourceFiveToggle)
                                                     {
                                                         OnSourceChecked(SourceFiveToggle, null);
                                                         // Only the fifth source also sets the scroller from
                                                         // a stored index, with -1 meaning nothing was
                                                         // selected.
-                                                        if (selection.ArchiveSetpointIndex == -1)
+                                                        if (selection.Index8 == -1)
                                                         {
                                                             ContentScroller.Visibility = System.Windows.Visibility.Collapsed;
                                                         }

@@ -43,9 +43,9 @@ namespace App
                 if (((CheckBox)sender).DataContext != BindingOperations.DisconnectedSource)
                 {
                     isDirty = true;
-                    // The bit is set or cleared under the current selection.Mask on the object
+                    // The bit is set or cleared under the current selection.DataSetType on the object
                     // carried in the DisplayItem.
-                    CommonParam.nastavBit((OBJEKTDATA)((DisplayItem)((CheckBox)sender).DataContext).Tag, selection.Mask, ((CheckBox)sender).IsChecked.Value);
+                    CommonParam.nastavBit((OBJEKTDATA)((DisplayItem)((CheckBox)sender).DataContext).Tag, selection.DataSetType, ((CheckBox)sender).IsChecked.Value);
                     RefreshView();
                 }
             }
@@ -56,7 +56,7 @@ namespace App
             // The model has to be refreshed first, because re-running OnTypeChecked with the
             // active check box re-applies the type filter to the fresh data.
             RefreshModel();
-            OnTypeChecked(selection.ActiveCheckBox, null);
+            OnTypeChecked(selection.SelectedGroup, null);
             DsTitleLabel.Content = GetArchiveLengthText();
         }
 

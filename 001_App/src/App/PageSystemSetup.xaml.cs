@@ -129,8 +129,8 @@ namespace App
                 // Each channel gets its own number from 1 to 6 (IR 1, whole RS232 2, port 1 3,
                 // port 2 4, modem A 5, modem B 6), stored in the selection together with its
                 // button.
-                this.selection.PortNumber = 1;
-                this.selection.ActiveButton = this.IrHeadButton;
+                this.selection.Index3 = 1;
+                this.selection.SelectedDevice = this.IrHeadButton;
                 this.IrHeadButton.IsChecked = true;
 
                 this.ModemSelectionPanel.Visibility = Visibility.Collapsed;
@@ -158,8 +158,8 @@ namespace App
             if (sender == this.ToggleDefault)
             {
                 this.FillLevelItems(true);
-                this.selection.PortNumber = 2;
-                this.selection.ActiveButton = this.ToggleDefault;
+                this.selection.Index3 = 2;
+                this.selection.SelectedDevice = this.ToggleDefault;
                 this.ToggleDefault.IsChecked = true;
 
                 this.host.FillComboBox(this.BaudRateBox, CommonParam.Dict_Rychlosti(this.ParamTree, CommonParam.KOMUNIKACE.RS232_CelysystemRychlost));
@@ -205,8 +205,8 @@ namespace App
                     // Port 1 passes true and port 2 passes false as the first FillLevelItems
                     // argument, and both pass 1 as the second.
                     this.FillLevelItems(true, 1);
-                    this.selection.PortNumber = 3;
-                    this.selection.ActiveButton = this.Port1Button;
+                    this.selection.Index3 = 3;
+                    this.selection.SelectedDevice = this.Port1Button;
 
                     this.host.FillComboBox(this.BaudRateBox, CommonParam.Dict_Rychlosti(this.ParamTree, CommonParam.KOMUNIKACE.RS232_Port1Rychlost));
                     this.host.SelectMatchingItem(this.BaudRateBox, this.ParamTree.SystemData.Rychlost_1);
@@ -236,8 +236,8 @@ namespace App
                 else
                 {
                     this.FillLevelItems(false, 1);
-                    this.selection.PortNumber = 4;
-                    this.selection.ActiveButton = this.Port2Button;
+                    this.selection.Index3 = 4;
+                    this.selection.SelectedDevice = this.Port2Button;
 
                     this.IrForwardingPanel.Visibility = Visibility.Collapsed;
 
@@ -262,8 +262,8 @@ namespace App
             {
                 this.ModemAButton.IsChecked = true;
 
-                this.selection.PortNumber = 5;
-                this.selection.ActiveButton = this.ModemAButton;
+                this.selection.Index3 = 5;
+                this.selection.SelectedDevice = this.ModemAButton;
 
                 this.ModemSelectionPanel.Visibility = Visibility.Collapsed;
                 this.IrForwardingPanel.Visibility = Visibility.Collapsed;
@@ -298,8 +298,8 @@ namespace App
             {
                 this.ModemBButton.IsChecked = true;
 
-                this.selection.PortNumber = 6;
-                this.selection.ActiveButton = this.ModemBButton;
+                this.selection.Index3 = 6;
+                this.selection.SelectedDevice = this.ModemBButton;
 
                 this.ModemSelectionPanel.Visibility = Visibility.Collapsed;
                 this.IrForwardingPanel.Visibility = Visibility.Collapsed;

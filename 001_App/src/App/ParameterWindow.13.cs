@@ -308,7 +308,7 @@ namespace App {
             TreeNodeStructure modemTag = ((OBJEKTDATA)selectedModem).OwnerTreeNodeStructure;
             // The level list is filled with 0 when the active control is ToggleDefault and with 1
             // otherwise, before the combo is searched.
-            if (selection.ActiveControl == ToggleDefault)
+            if (selection.SelectedDevice == ToggleDefault)
                 FillLevelItems(true, 0);
             else
                 FillLevelItems(true, 1);

@@ -27,7 +27,7 @@ namespace App
 			// Slots load before the panel is shown, and all panels collapse before the period
 			// panel becomes visible, so only this view stays on screen.
 			this.LoadSlots();
-			this.selection.ActiveToggle = this.PeriodsToggle;
+			this.selection.SelectedValue = this.PeriodsToggle;
 			this.PeriodsToggle.IsChecked = new bool?(true);
 			this.CollapseAllPanels();
 			this.periodsPanel.Visibility = Visibility.Visible;

@@ -103,7 +103,7 @@ namespace App
 				// když se změnil typ zařízení a otevřeli jsme dialogové okno pro Geo čidlo
 				if (host.Device == DisplayMode.Cancel.AKTUALIZACE && DetailsExpander.IsExpanded)
 				{
-					SectionButton_Click(selection.btnSender, e);
+					SectionButton_Click(selection.SelectedObject, e);
 				}
 				else
 				{
@@ -225,7 +225,7 @@ namespace App
 		/// </summary>
 		/// <param name="input"></param>
 		/// <returns></returns>
-		internal bool UpdateInputOptions(CITACDATA input)
+		internal bool UpdateCounterUnits(CITACDATA input)
 		{
 			bool isChecked;
 

@@ -34,10 +34,10 @@ namespace App
 			RefreshControlsState();
 			if (sender == StepOneButton)
 			{
-				// GridPanelNfig and btnSender are written in every branch, which keeps selection
+				// Index1 and SelectedObject are written in every branch, which keeps selection
 				// in step with the section that is currently open.
-				selection.GridPanelNfig = 1;
-				selection.btnSender = StepOneButton;
+				selection.Index1 = 1;
+				selection.SelectedObject = StepOneButton;
 				ShowMainPanels();
 				// IsChecked is a nullable bool, so comparing it with true sends both unchecked and
 				// indeterminate states to the second channel.
@@ -54,8 +54,8 @@ namespace App
 
 			if (sender == StepTwoButton)
 			{
-				selection.GridPanelNfig = 2;
-				selection.btnSender = StepTwoButton;
+				selection.Index1 = 2;
+				selection.SelectedObject = StepTwoButton;
 				ShowDefaultPanels();
 				switch (rbNascist.IsChecked == true)
 				{
@@ -70,8 +70,8 @@ namespace App
 
 			if (sender == StepFiveButton)
 			{
-				selection.GridPanelNfig = 5;
-				selection.btnSender = StepFiveButton;
+				selection.Index1 = 5;
+				selection.SelectedObject = StepFiveButton;
 				// The header text is taken from the button's visual content, which must be a
 				// StackPanel whose second child is a Button holding a TextBlock; any other layout
 				// makes these direct casts throw InvalidCastException.
@@ -81,16 +81,16 @@ namespace App
 
 			if (sender == StepSevenButton)
 			{
-				selection.GridPanelNfig = 7;
-				selection.btnSender = StepSevenButton;
+				selection.Index1 = 7;
+				selection.SelectedObject = StepSevenButton;
 				ObjectGroup.Header = ((TextBlock)((Button)((StackPanel)((Button)sender).Content).Children[1]).Content).Text;
 				UpdateCalorificValueDisplay();
 			}
 
 			if (sender == StepSixButton)
 			{
-				selection.GridPanelNfig = 6;
-				selection.btnSender = StepSixButton;
+				selection.Index1 = 6;
+				selection.SelectedObject = StepSixButton;
 				// Here the TextBlock sits inside a Viewbox within the inner button, so this cast
 				// chain differs from the one used for steps five and seven.
 				ObjectGroup.Header = ((TextBlock)((Viewbox)((Button)((StackPanel)((Button)sender).Content).Children[1]).Content).Child).Text;
@@ -99,8 +99,8 @@ namespace App
 
 			if (sender == StepThreeButton)
 			{
-				selection.GridPanelNfig = 3;
-				selection.btnSender = StepThreeButton;
+				selection.Index1 = 3;
+				selection.SelectedObject = StepThreeButton;
 				switch (rbNascist.IsChecked == true)
 				{
 					case true:
@@ -114,8 +114,8 @@ namespace App
 
 			if (sender == StepFourButton)
 			{
-				selection.GridPanelNfig = 4;
-				selection.btnSender = StepFourButton;
+				selection.Index1 = 4;
+				selection.SelectedObject = StepFourButton;
 				// When jeVolKanal is true for ParamTree, step four always shows AnalogThird and
 				// hides cbBot, whatever the radio button says; otherwise the radio button picks
 				// AnalogThird or AnalogFourth.
@@ -140,8 +140,8 @@ namespace App
 
 			if (sender == StepEightButton)
 			{
-				selection.GridPanelNfig = 8;
-				selection.btnSender = StepEightButton;
+				selection.Index1 = 8;
+				selection.SelectedObject = StepEightButton;
 				DetailPanel.Visibility = Visibility.Visible;
 				ObjectGroup.Header = ((TextBlock)((Viewbox)((Button)((StackPanel)((Button)sender).Content).Children[1]).Content).Child).Text;
 				ShowTopPanels();

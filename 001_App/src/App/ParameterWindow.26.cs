@@ -196,32 +196,32 @@ namespace App
                 UpdateResultLabel();
             }
 
-            // selection.PortIndex picks the target speed field. Values 1 to 4 write SystemData
+            // selection.Index3 picks the target speed field. Values 1 to 4 write SystemData
             // fields; 5 and 6 write RychlostRS232 of the type-141 object that FindObject returns
             // for index 0 or 1. Any other PortIndex writes nothing.
             if (sender == baudRateComboBox)
             {
-                if (selection.PortIndex == 1)
+                if (selection.Index3 == 1)
                 {
                     ParamTree.SystemData.Rychlost_IRHlavice = Convert.ToByte(((ComboBoxItem)baudRateComboBox.SelectedItem).Tag);
                 }
 
-                if (selection.PortIndex == 2)
+                if (selection.Index3 == 2)
                 {
                     ParamTree.SystemData.Rychlost_0 = Convert.ToByte(((ComboBoxItem)baudRateComboBox.SelectedItem).Tag);
                 }
 
-                if (selection.PortIndex == 3)
+                if (selection.Index3 == 3)
                 {
                     ParamTree.SystemData.Rychlost_1 = Convert.ToByte(((ComboBoxItem)baudRateComboBox.SelectedItem).Tag);
                 }
 
-                if (selection.PortIndex == 4)
+                if (selection.Index3 == 4)
                 {
                     ParamTree.SystemData.Rychlost_2 = Convert.ToByte(((ComboBoxItem)baudRateComboBox.SelectedItem).Tag);
                 }
 
-                if (selection.PortIndex == 5)
+                if (selection.Index3 == 5)
                 {
                     // The object FindObject returns is cast to MODEMDATA, so a type-141 object
                     // with this index must exist in ParamTree.
@@ -229,7 +229,7 @@ namespace App
                     modem.RychlostRS232 = Convert.ToByte(((ComboBoxItem)baudRateComboBox.SelectedItem).Tag);
                 }
 
-                if (selection.PortIndex == 6)
+                if (selection.Index3 == 6)
                 {
                     PARAM.MODEMDATA modem = (PARAM.MODEMDATA)(object)FindObject(ParamTree, (Enums.TYP)141, 1);
                     modem.RychlostRS232 = Convert.ToByte(((ComboBoxItem)baudRateComboBox.SelectedItem).Tag);
@@ -253,7 +253,7 @@ namespace App
             // Umi_ELCOR3 capability of SystemData decides between Protokol_IRHlavice and Protokol.
             if (sender == portProtocolComboBox)
             {
-                if (selection.PortIndex == 1)
+                if (selection.Index3 == 1)
                 {
                     if (((PARAM.OBJEKTDATA)ParamTree.SystemData).Umi_ELCOR3)
                     {
@@ -265,22 +265,22 @@ namespace App
                     }
                 }
 
-                if (selection.PortIndex == 2)
+                if (selection.Index3 == 2)
                 {
                     ParamTree.SystemData.Protokol_0 = (Enums.PROTOCOLS)((ComboBoxItem)portProtocolComboBox.SelectedItem).Tag;
                 }
 
-                if (selection.PortIndex == 3)
+                if (selection.Index3 == 3)
                 {
                     ParamTree.SystemData.Protokol_1 = (Enums.PROTOCOLS)((ComboBoxItem)portProtocolComboBox.SelectedItem).Tag;
                 }
 
-                if (selection.PortIndex == 4)
+                if (selection.Index3 == 4)
                 {
                     ParamTree.SystemData.Protokol_2 = (Enums.PROTOCOLS)((ComboBoxItem)portProtocolComboBox.SelectedItem).Tag;
                 }
 
-                if (selection.PortIndex == 5)
+                if (selection.Index3 == 5)
                 {
                     PARAM.MODEMDATA modem = (PARAM.MODEMDATA)(object)FindObject(ParamTree, (Enums.TYP)141, 0);
                     modem.Protokol = (Enums.PROTOCOLS)((ComboBoxItem)portProtocolComboBox.SelectedItem).Tag;
@@ -289,7 +289,7 @@ namespace App
                     protocolOptionsPanel.Visibility = modem.Protokol == (Enums.PROTOCOLS)7 ? Visibility.Visible : Visibility.Collapsed;
                 }
 
-                if (selection.PortIndex == 6)
+                if (selection.Index3 == 6)
                 {
                     PARAM.MODEMDATA modem = (PARAM.MODEMDATA)(object)FindObject(ParamTree, (Enums.TYP)141, 1);
                     modem.Protokol = (Enums.PROTOCOLS)((ComboBoxItem)portProtocolComboBox.SelectedItem).Tag;

@@ -140,27 +140,27 @@ namespace App
                     // Puts the archive selection back to its start state: minute archive, no
                     // items, no date range, and all indices, offsets, counters and paging at zero.
                     this.ToggleTwo.IsChecked = true;
-                    this.selection.FirstItem = null;
-                    this.selection.SecondItem = null;
-                    this.selection.ThirdItem = null;
-                    this.selection.ArchiveType = TYP_DS.MINUTA;
-                    this.selection.DateFrom = null;
-                    this.selection.DateTo = null;
-                    this.selection.StartIndex = 0;
-                    this.selection.EndIndex = 0;
-                    this.selection.RowCount = 0;
-                    this.selection.ColumnCount = 0;
-                    this.selection.PageIndex = 0;
-                    this.selection.PageCount = 0;
-                    this.selection.FirstOffset = 0;
-                    this.selection.SecondOffset = 0;
-                    this.selection.ThirdOffset = 0;
-                    this.selection.FourthOffset = 0;
-                    this.selection.FirstCounter = 0;
-                    this.selection.SecondCounter = 0;
-                    this.selection.ThirdCounter = 0;
-                    this.selection.FourthCounter = 0;
-                    this.selection.TotalCount = 0;
+                    this.selection.SelectedObject = null;
+                    this.selection.SelectedParent = null;
+                    this.selection.SelectedDevice = null;
+                    this.selection.DataSetType = TYP_DS.MINUTA;
+                    this.selection.SelectedSetpoint = null;
+                    this.selection.SelectedValue = null;
+                    this.selection.Index1 = 0;
+                    this.selection.Index2 = 0;
+                    this.selection.Index3 = 0;
+                    this.selection.Index4 = 0;
+                    this.selection.Index5 = 0;
+                    this.selection.Index7 = 0;
+                    this.selection.Index9 = 0;
+                    this.selection.Index10 = 0;
+                    this.selection.Index11 = 0;
+                    this.selection.Index12 = 0;
+                    this.selection.Index13 = 0;
+                    this.selection.Index14 = 0;
+                    this.selection.Index15 = 0;
+                    this.selection.Index16 = 0;
+                    this.selection.Index8 = 0;
 
                     // The flags are only ever raised here, never cleared, so a true value set
                     // earlier stays true even if the switch is now off.

@@ -49,21 +49,21 @@ namespace App
             // sender matching none leaves ValueList with its previous contents.
             if (sender == OptionOneToggle)
             {
-                selection.OptionIndex = 1;
-                selection.OptionButton = OptionOneToggle;
+                selection.Index5 = 1;
+                selection.SelectedSetpoint = OptionOneToggle;
                 OptionOneToggle.IsChecked = true;
                 
                 LoadAllQuantities(ValueList);
-                ValueList.SelectedIndex = selection.AllSelectedIndex; 
+                ValueList.SelectedIndex = selection.Index9; 
             }
 
             if (sender == OptionTwoToggle)
             {
-                selection.OptionIndex = 2;
-                selection.OptionButton = OptionTwoToggle;
+                selection.Index5 = 2;
+                selection.SelectedSetpoint = OptionTwoToggle;
                 OptionTwoToggle.IsChecked = true;
                 LoadInputQuantities(ValueList);
-                ValueList.SelectedIndex = selection.InputSelectedIndex;
+                ValueList.SelectedIndex = selection.Index10;
 
                 // Only options two and three hide the confirm and cancel buttons for this tree
                 // type; the other options keep the Visible state set at the top.
@@ -76,11 +76,11 @@ namespace App
 
             if (sender == OptionThreeToggle)
             {
-                selection.OptionIndex = 3;
-                selection.OptionButton = OptionThreeToggle;
+                selection.Index5 = 3;
+                selection.SelectedSetpoint = OptionThreeToggle;
                 OptionThreeToggle.IsChecked = true;
                 LoadOutputQuantities(ValueList);
-                ValueList.SelectedIndex = selection.OutputSelectedIndex;
+                ValueList.SelectedIndex = selection.Index11;
 
                 if (host.IsTypeCode137(ParamTree))
                 {
@@ -91,29 +91,29 @@ namespace App
 
             if (sender == OptionFourToggle)
             {
-                selection.OptionIndex = 4;
-                selection.OptionButton = OptionFourToggle;
+                selection.Index5 = 4;
+                selection.SelectedSetpoint = OptionFourToggle;
                 OptionFourToggle.IsChecked = true;
                 FillListByPrimaryFilter(ValueList);
-                ValueList.SelectedIndex = selection.PrimaryFilterSelectedIndex;
+                ValueList.SelectedIndex = selection.Index12;
             }
 
             if (sender == OptionFiveToggle)
             {
-                selection.OptionIndex = 5;
-                selection.OptionButton = OptionFiveToggle;
+                selection.Index5 = 5;
+                selection.SelectedSetpoint = OptionFiveToggle;
                 OptionFiveToggle.IsChecked = true;
                 FillListBySecondaryFilter(ValueList);
-                ValueList.SelectedIndex = selection.SecondaryFilterSelectedIndex;
+                ValueList.SelectedIndex = selection.Index13;
             }
 
             if (sender == OptionSixToggle)
             {
-                selection.OptionIndex = 6;
-                selection.OptionButton = OptionSixToggle;
+                selection.Index5 = 6;
+                selection.SelectedSetpoint = OptionSixToggle;
                 OptionSixToggle.IsChecked = true;
                 FillListByTertiaryFilter(ValueList);
-                ValueList.SelectedIndex = selection.TertiaryFilterSelectedIndex;
+                ValueList.SelectedIndex = selection.Index14;
             }
 
             // An empty result swaps the list for the message; for example, a filter that yields
@@ -162,7 +162,7 @@ namespace App
 
             // The raw sender is kept as the type button, so later code can tell which toggle set
             // the type.
-            selection.TypeButton = sender;
+            selection.SelectedGroup = sender;
 
             // Header and enabled state are reset on every click; only the machine-settings branch
             // changes the title label and only the command branch can disable the list.
@@ -268,7 +268,7 @@ namespace App
 
             // The index is the enum's underlying integer value, not the toggle's position in the
             // row.
-            selection.DsTypeIndex = (int)selection.DataSetType;
+            selection.Index4 = (int)selection.DataSetType;
 
             // Clearing first is required; without it, items from the previously chosen type would
             // stay in the list next to the new ones.
@@ -356,12 +356,12 @@ namespace App
 
             if (sender == GroupToggle)
             {
-                selection.GroupIndex = 1;
-                selection.GroupButton = GroupToggle;
+                selection.Index6 = 1;
+                selection.SelectedChild = GroupToggle;
                 GroupToggle.IsChecked = true;
 
                 FillGroupList(true, GroupItemList);
-                GroupItemList.SelectedIndex = selection.GroupSelectedIndex;
+                GroupItemList.SelectedIndex = selection.Index15;
             }
 
             OnObjectListSelectionChanged(GroupItemList, null);

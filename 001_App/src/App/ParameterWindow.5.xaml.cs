@@ -108,33 +108,33 @@ namespace App
 
             }
             // For the main object list, the index is stored in one of six selection fields chosen
-            // by selection.dje_z8XWBEPD85U46JXA_ejd (1 to 6); any other mode stores nothing.
+            // by selection.Index5 (1 to 6); any other mode stores nothing.
             // Example: mode 3 with index 7 sets dje_zX8C77XQFSAWXWWBN6966V_ejd to 7.
             if (sender == dje_zAPEYU3USHMSXEUMFXE3G9HB6TT5M5SSXZJTY3Z95_ejd && ((ListView)sender).SelectedIndex != -1)
             {
-                if (selection.dje_z8XWBEPD85U46JXA_ejd == 1)
+                if (selection.Index5 == 1)
                 {
-                    selection.dje_zWALCD9GWG4Z8V3H2C825Q_ejd = ((ListView)sender).SelectedIndex;
+                    selection.Index9 = ((ListView)sender).SelectedIndex;
                 }
-                if (selection.dje_z8XWBEPD85U46JXA_ejd == 2)
+                if (selection.Index5 == 2)
                 {
-                    selection.dje_zH2WKNGWQ49ZDB7ENS4C25_ejd = ((ListView)sender).SelectedIndex;
+                    selection.Index10 = ((ListView)sender).SelectedIndex;
                 }
-                if (selection.dje_z8XWBEPD85U46JXA_ejd == 3)
+                if (selection.Index5 == 3)
                 {
-                    selection.dje_zX8C77XQFSAWXWWBN6966V_ejd = ((ListView)sender).SelectedIndex;
+                    selection.Index11 = ((ListView)sender).SelectedIndex;
                 }
-                if (selection.dje_z8XWBEPD85U46JXA_ejd == 4)
+                if (selection.Index5 == 4)
                 {
-                    selection.dje_zQYQPDEWTJH5K9UQEYVVME_ejd = ((ListView)sender).SelectedIndex;
+                    selection.Index12 = ((ListView)sender).SelectedIndex;
                 }
-                if (selection.dje_z8XWBEPD85U46JXA_ejd == 5)
+                if (selection.Index5 == 5)
                 {
-                    selection.dje_zPFSH54MHMPYLEXJDB8W5V_ejd = ((ListView)sender).SelectedIndex;
+                    selection.Index13 = ((ListView)sender).SelectedIndex;
                 }
-                if (selection.dje_z8XWBEPD85U46JXA_ejd == 6)
+                if (selection.Index5 == 6)
                 {
-                    selection.dje_zYGQQY3MEB3CNE7NR5GSHQ_ejd = ((ListView)sender).SelectedIndex;
+                    selection.Index14 = ((ListView)sender).SelectedIndex;
                 }
             }
            
@@ -142,8 +142,8 @@ namespace App
             // when it is empty or has nothing selected.
             if (sender == GroupItemList)
             {
-                if (selection.dje_z8CDBCFYU7LNWP2SFQABUX_ejd == 1 && ((ListView)sender).SelectedIndex != -1)
-                    selection.dje_zAS48SMUBCXXH98FPXXTQA_ejd = ((ListView)sender).SelectedIndex;
+                if (selection.Index6 == 1 && ((ListView)sender).SelectedIndex != -1)
+                    selection.Index15 = ((ListView)sender).SelectedIndex;
                 if (((ListView)sender).Items.Count == 0 || ((ListView)sender).SelectedIndex == -1)
                 {
                     ((ListView)sender).Visibility = Visibility.Hidden;
@@ -185,7 +185,7 @@ namespace App
         {
             if (((ListView)sender).SelectedItem != null)
             {
-                selection.dje_zGFN9GSP76REXZZA_ejd = ((ListView)sender).SelectedIndex;
+                selection.Index2 = ((ListView)sender).SelectedIndex;
                 CollapseAllPanels();
                 ContentScroller.Visibility = Visibility.Visible;
                 ContentScroller.IsEnabled = true;
@@ -228,7 +228,7 @@ namespace App
 
                 UpdateDefaultNameVisibility();
 
-                selection.dje_zFV5QX3BWWK6MMNA_ejd = ((ListView)sender).SelectedIndex;
+                selection.Index16 = ((ListView)sender).SelectedIndex;
                 dje_zNAFFRN665BHQJ7Q3WSP3EP68J9KQMQ5QFTVG2K5C_ejd();
             }
         }
@@ -312,7 +312,7 @@ namespace App
         /// </summary>
         private void OnStateChangeRequested(object sender, RoutedEventArgs e)
         {
-            switch (selection.GridPanelNfig)
+            switch (selection.Index1)
             {
                 case 1: SectionButton_Click(StepOneButton, null); break;
                 case 2: SectionButton_Click(StepTwoButton, null); break;

@@ -2,7 +2,7 @@
  * The window switches which settings view is visible and fills list views with a device's
  * quantities, its input quantities and its output quantities. OnSourceChecked makes the toggles
  * act as a radio group: it clears every toggle and hides the content area, then checks only the
- * sender, shows its view and stores the sender in selection.ActiveToggle. Each Load method clears
+ * sender, shows its view and stores the sender in selection.SelectedValue. Each Load method clears
  * its list, adds one DisplayItem per matching quantity through AddQuantityItem, and ends with
  * RefreshMetrologicalFlags, which only walks items already in the list and so must run after the
  * list is filled. All of them read ParamTree and share selection, currentObject and deviceList.
@@ -38,7 +38,7 @@ namespace App
 			// button as the sender and no event arguments.
 			if (sender == this.SelectionToggle)
 			{
-				this.selection.ActiveToggle = this.SelectionToggle;
+				this.selection.SelectedValue = this.SelectionToggle;
 				this.SelectionToggle.IsChecked = true;
 				this.OnSelectClick(this.SelectButton, null);
 			}
@@ -53,7 +53,7 @@ namespace App
 			bool flag = sender == this.SetpointToggle || sender == this.ObjectToggle || sender == this.DataToggle || sender == this.ParamToggle || sender == this.ConfigToggle;
 			if (flag)
 			{
-				this.selection.ActiveToggle = sender;
+				this.selection.SelectedValue = sender;
 				((System.Windows.Controls.Primitives.ToggleButton)sender).IsChecked = true;
 				PARAM.OBJEKTCISLODATA objectData = this.ParamTree.FindObjectTypCislo(this.GetObjectType(sender), 0);
 				bool flag2 = objectData != null;
@@ -71,14 +71,14 @@ namespace App
 			if (sender == this.StatisticsToggle)
 			{
 				this.StatisticsList.Visibility = System.Windows.Visibility.Visible;
-				this.selection.ActiveToggle = this.StatisticsToggle;
+				this.selection.SelectedValue = this.StatisticsToggle;
 				this.StatisticsToggle.IsChecked = true;
 				// deviceList is pointed at the statistics list before that list is filled.
 				this.deviceList = this.StatisticsList;
 				this.FillStatisticsList(this.StatisticsList);
 				// The stored StatisticsIndex is restored. When it is -1, currentObject keeps its
 				// earlier value, but RefreshObjectView still runs.
-				this.StatisticsList.SelectedIndex = this.selection.StatisticsIndex;
+				this.StatisticsList.SelectedIndex = this.selection.Index8;
 				bool flag3 = this.StatisticsList.SelectedIndex != -1;
 				if (flag3)
 				{
@@ -90,7 +90,7 @@ namespace App
 			{
 				this.ContentScroller.Visibility = System.Windows.Visibility.Visible;
 				this.ContentScroller.IsEnabled = true;
-				this.selection.ActiveToggle = this.EncoderToggle;
+				this.selection.SelectedValue = this.EncoderToggle;
 				this.EncoderToggle.IsChecked = true;
 				// The panels start hidden under the not-found header. Only the direct children of
 				// the first root node are scanned, and any encoder unit among them shows the

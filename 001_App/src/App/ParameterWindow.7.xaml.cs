@@ -38,7 +38,7 @@ namespace App
             DisplayItem item;
             DetailList.Items.Clear();
             int i;
-            Telves.Comms.Core.Enums.TYP vstupTyp = ResolveItemType(Convert.ToByte(selection.SelectedType));
+            Telves.Comms.Core.Enums.TYP vstupTyp = ResolveItemType(Convert.ToByte(selection.Index5));
             for (i = 0; i < ParamTree.Nodes[0].Nodes.Count; i++)
             {
                 List<byte> volneVstupy = ParamTree.SeznamVolnychVstupu(ParamTree.Nodes[0].Nodes[i].Tag, vstupTyp);

@@ -4,7 +4,7 @@
  * serves every checkbox and works out which option changed by comparing the sender with each named
  * checkbox. Most options write into the object being edited (currentObject), whose type the
  * handler relies on through direct casts. Channel-related options write into ParamTree.SystemData
- * or a modem found in ParamTree, picked by selection.ChannelIndex. Encryption and logging ask the
+ * or a modem found in ParamTree, picked by selection.Index3. Encryption and logging ask the
  * host for a yes/no before they are switched on. Every handled change marks the window dirty and
  * ends with RefreshView3.
  */
@@ -24,7 +24,7 @@ namespace App {
         /// <summary>
         /// Shared Checked/Unchecked handler. The sender comparisons are independent if blocks, not
         /// an else-if chain, so a sender is tested against every checkbox in turn and may match
-        /// more than one block (dsBit9CheckBox, dsBit10CheckBox and dsBit11CheckBox each have a
+        /// more than one block (CallCheck, OutputCheck and MetrologicalCheck each have a
         /// write block and a view block). currentObject is cast to the type each option belongs to,
         /// so a checkbox must only be visible while an object of that type is selected.
         /// </summary>
@@ -50,36 +50,36 @@ namespace App {
                 // later blocks cast currentObject without a null test.
                 if (currentObject != null && currentObject.Typ == Telves.Comms.Core.Enums.TYP.MODEM)
                 {
-                    if (sender == sendAlarmCheckBox)
-                        ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA) currentObject).Bit_PoslatAlarm = sendAlarmCheckBox.IsChecked.Value;
+                    if (sender == SendAlarmCheckBox)
+                        ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA) currentObject).Bit_PoslatAlarm = SendAlarmCheckBox.IsChecked.Value;
                     // SMS on or off is passed to SetSmsEnabled rather than stored here. The modem
                     // view is rebuilt straight away so that the SMS-related fields follow the new
                     // state before the common rebuild below.
-                    if (sender == smsCheckBox)
+                    if (sender == SendSmsCheckBox)
                     {
-                        if (smsCheckBox.IsChecked.GetValueOrDefault())
+                        if (SendSmsCheckBox.IsChecked.GetValueOrDefault())
                             SetSmsEnabled(true);
                         else
                             SetSmsEnabled(false);
                         InitializeModemView();
                     }
-                    if (sender == internalModemCheckBox)
-                        ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA) currentObject).Bit_InterniModem = internalModemCheckBox.IsChecked.Value;
-                    if (sender == repeatAlarmCheckBox)
+                    if (sender == InternalModemCheckBox)
+                        ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA) currentObject).Bit_InterniModem = InternalModemCheckBox.IsChecked.Value;
+                    if (sender == RepeatAlarmCheckBox)
                     {
-                        if (System.Convert.ToBoolean(repeatAlarmCheckBox.IsChecked))
+                        if (System.Convert.ToBoolean(RepeatAlarmCheckBox.IsChecked))
                         {
                             ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA) currentObject).TimeoutOpakovaniAlarmu = 1;
-                            repeatAlarmTextBox.Text = StringTable.Get(-434637950);
+                            AlarmRepeatTimeoutBox.Text = StringTable.Get(-434637950);
                         }
                         else
                         {
                             ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA) currentObject).TimeoutOpakovaniAlarmu = 0;
-                            repeatAlarmTextBox.Text = StringTable.Get(-434698795);
+                            AlarmRepeatTimeoutBox.Text = StringTable.Get(-434698795);
                         }
                     }
-                    if (sender == nbIotCheckBox)
-                        ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA) currentObject).Bit_Option_NB_IoT = nbIotCheckBox.IsChecked.Value;
+                    if (sender == NbIotCheckBox)
+                        ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA) currentObject).Bit_Option_NB_IoT = NbIotCheckBox.IsChecked.Value;
                     // Runs after any modem checkbox change, including ones not matched above, so
                     // the modem panel always reflects the values just written.
                     InitializeModemView();
@@ -87,23 +87,23 @@ namespace App {
                 #endregion
                 #region datové veličiny
                 // Encryption is stored per communication channel, chosen by
-                // selection.ChannelIndex. Channel 1 uses the IR bit, channels 2 to 4 use the Bit_0
+                // selection.Index3. Channel 1 uses the IR bit, channels 2 to 4 use the Bit_0
                 // to Bit_2 fields of SystemData, and channels 5 and 6 use the first and second
                 // modem in the tree. Any other index writes nothing.
-                if (sender == encryptCheckBox)
+                if (sender == EncryptCheck)
                 {
                     encryptConfirmed = true;
                     // Only switching encryption on needs a Yes from the host. If the answer is not
                     // Ano, the box is unticked again and nothing is written, so the stored flag
                     // keeps its previous value.
-                    if (encryptCheckBox.IsChecked.GetValueOrDefault())
+                    if (EncryptCheck.IsChecked.GetValueOrDefault())
                     {
-                        if (host.AskYesNo(CommonCore.Properties.Resources.sOpravduKryptovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Ano)
+                        if (host.AskUser(CommonCore.Properties.Resources.sOpravduKryptovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Ano)
                             encryptConfirmed = true;
                         else
                         {
                             encryptConfirmed = false;
-                            encryptCheckBox.IsChecked = false;
+                            EncryptCheck.IsChecked = false;
                         }
                     }
                     // At this point the checkbox shows the value to store. Example: the user ticks
@@ -111,74 +111,74 @@ namespace App {
                     // answers No, encryptConfirmed is false and this block is skipped.
                     if (encryptConfirmed)
                     {
-                        if (selection.ChannelIndex == 1)
-                            ParamTree.SystemData.BitIR_Kryptovat = encryptCheckBox.IsChecked.Value;
-                        if (selection.ChannelIndex == 2)
-                            ParamTree.SystemData.Bit_0_Kryptovat = encryptCheckBox.IsChecked.Value;
-                        if (selection.ChannelIndex == 3)
-                            ParamTree.SystemData.Bit_1_Kryptovat = encryptCheckBox.IsChecked.Value;
-                        if (selection.ChannelIndex == 4)
-                            ParamTree.SystemData.Bit_2_Kryptovat = encryptCheckBox.IsChecked.Value;
+                        if (selection.Index3 == 1)
+                            ParamTree.SystemData.BitIR_Kryptovat = EncryptCheck.IsChecked.Value;
+                        if (selection.Index3 == 2)
+                            ParamTree.SystemData.Bit_0_Kryptovat = EncryptCheck.IsChecked.Value;
+                        if (selection.Index3 == 3)
+                            ParamTree.SystemData.Bit_1_Kryptovat = EncryptCheck.IsChecked.Value;
+                        if (selection.Index3 == 4)
+                            ParamTree.SystemData.Bit_2_Kryptovat = EncryptCheck.IsChecked.Value;
                         // Modems are looked up by type and ordinal in ParamTree on every change
                         // rather than cached, so channel 5 maps to modem 0 and channel 6 to modem
                         // 1. The result is used without a null test, so the modem must exist for
                         // these channels.
-                        if (selection.ChannelIndex == 5)
+                        if (selection.Index3 == 5)
                         {
                             Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem =
                                (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)FindObject(ParamTree, Telves.Comms.Core.Enums.TYP.MODEM, 0);
-                            modem.Bit_Kryptovat = encryptCheckBox.IsChecked.Value;
+                            modem.Bit_Kryptovat = EncryptCheck.IsChecked.Value;
                         }
-                        if (selection.ChannelIndex == 6)
+                        if (selection.Index3 == 6)
                         {
                             Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem =
                                (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)FindObject(ParamTree, Telves.Comms.Core.Enums.TYP.MODEM, 1);
-                            modem.Bit_Kryptovat = encryptCheckBox.IsChecked.Value;
+                            modem.Bit_Kryptovat = EncryptCheck.IsChecked.Value;
                         }
                     }
                 }
                 // Same confirm-then-write pattern as encryption, but logging is stored only for
                 // channels 1 to 4. On channels 5 and 6 the confirmation can still be asked, yet no
                 // field is written.
-                if (sender == logCheckBox)
+                if (sender == LogCheck)
                 {
                     logConfirmed = true;
-                    if (logCheckBox.IsChecked.GetValueOrDefault())
+                    if (LogCheck.IsChecked.GetValueOrDefault())
                     {
-                        if (host.AskYesNo(CommonCore.Properties.Resources.sOpravduLogovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Ano)
+                        if (host.AskUser(CommonCore.Properties.Resources.sOpravduLogovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Ano)
                             logConfirmed = true;
                         else
                         {
                             logConfirmed = false;
-                            logCheckBox.IsChecked = false;
+                            LogCheck.IsChecked = false;
                         }
                     }
                     if (logConfirmed)
                     {
-                        if (selection.ChannelIndex == 1)
-                            ParamTree.SystemData.BitIR_Logovat = logCheckBox.IsChecked.Value;
-                        if (selection.ChannelIndex == 2)
-                            ParamTree.SystemData.Bit_0_Logovat = logCheckBox.IsChecked.Value;
-                        if (selection.ChannelIndex == 3)
-                            ParamTree.SystemData.Bit_1_Logovat = logCheckBox.IsChecked.Value;
-                        if (selection.ChannelIndex == 4)
-                            ParamTree.SystemData.Bit_2_Logovat = logCheckBox.IsChecked.Value;
+                        if (selection.Index3 == 1)
+                            ParamTree.SystemData.BitIR_Logovat = LogCheck.IsChecked.Value;
+                        if (selection.Index3 == 2)
+                            ParamTree.SystemData.Bit_0_Logovat = LogCheck.IsChecked.Value;
+                        if (selection.Index3 == 3)
+                            ParamTree.SystemData.Bit_1_Logovat = LogCheck.IsChecked.Value;
+                        if (selection.Index3 == 4)
+                            ParamTree.SystemData.Bit_2_Logovat = LogCheck.IsChecked.Value;
                     }
 
                 }
 
                 // Stores the address-recognition flag per channel, using the same 1 to 4 mapping
                 // as logging. It needs no confirmation.
-                if (sender == ignoreAddressCheckBox)
+                if (sender == IgnoreAddressCheck)
                 {
-                    if (selection.ChannelIndex == 1)
-                        ParamTree.SystemData.BitIR_Nerozoznavat_Adresu = ignoreAddressCheckBox.IsChecked.Value;
-                    if (selection.ChannelIndex == 2)
-                        ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu = ignoreAddressCheckBox.IsChecked.Value;
-                    if (selection.ChannelIndex == 3)
-                        ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu = ignoreAddressCheckBox.IsChecked.Value;
-                    if (selection.ChannelIndex == 4)
-                        ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu = ignoreAddressCheckBox.IsChecked.Value;
+                    if (selection.Index3 == 1)
+                        ParamTree.SystemData.BitIR_Nerozoznavat_Adresu = IgnoreAddressCheck.IsChecked.Value;
+                    if (selection.Index3 == 2)
+                        ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu = IgnoreAddressCheck.IsChecked.Value;
+                    if (selection.Index3 == 3)
+                        ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu = IgnoreAddressCheck.IsChecked.Value;
+                    if (selection.Index3 == 4)
+                        ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu = IgnoreAddressCheck.IsChecked.Value;
                 }
 
                 // Switches a setpoint between two criteria. Ticked sets Kriterium 1, shows the
@@ -200,8 +200,8 @@ namespace App {
                         // Called after the refill because the selection is matched against the new
                         // item list. Calling it before the refill would select among the old
                         // items.
-                        UpdateComboSelection(PrimaryCombo);
-                        UpdateComboSelection(SecondaryCombo);
+                        SelectAddressTypeForCombo(PrimaryCombo);
+                        SelectAddressTypeForCombo(SecondaryCombo);
                         ManualPanel.Visibility = System.Windows.Visibility.Collapsed;
                     }
                     else
@@ -213,24 +213,24 @@ namespace App {
                         host.FillComboBox(
                                 PrimaryCombo,
                                 CommonCore.CommonParam.Dict_Vazby(CreateBindingList(0, currentObject)));
-                        UpdateComboSelection(PrimaryCombo);
+                        SelectAddressTypeForCombo(PrimaryCombo);
                         ManualPanel.Visibility = System.Windows.Visibility.Visible;
                     }
                 }
                 // The switching time is rescaled together with the pulse mode so that the stored
                 // number keeps the same meaning under the new label. Example: a value of 3 becomes
                 // 6 when the short pulse is ticked and goes back to 3 when it is unticked.
-                if (sender == shortPulseCheckBox)
+                if (sender == chk_KratkyPuls)
                 {
-                    if (shortPulseCheckBox.IsChecked.GetValueOrDefault())
+                    if (chk_KratkyPuls.IsChecked.GetValueOrDefault())
                     {
-                        activeTimeLabel.Content = CommonCore.Properties.Resources.sAktivniCas2;
+                        lb_CasSepnuti.Content = CommonCore.Properties.Resources.sAktivniCas2;
                         ((Telves.Comms.Core.DataFabric.PARAM.IMPVYSTUPDATA)currentObject).Bit_KratkyPuls = true;
                         ((Telves.Comms.Core.DataFabric.PARAM.IMPVYSTUPDATA)currentObject).CasSepnuti *= 2;
                     }
                     else
                     {
-                        activeTimeLabel.Content = CommonCore.Properties.Resources.sAktivniCas;
+                        lb_CasSepnuti.Content = CommonCore.Properties.Resources.sAktivniCas;
                         ((Telves.Comms.Core.DataFabric.PARAM.IMPVYSTUPDATA)currentObject).Bit_KratkyPuls = false;
                         ((Telves.Comms.Core.DataFabric.PARAM.IMPVYSTUPDATA)currentObject).CasSepnuti /= 2;
                     }
@@ -238,31 +238,31 @@ namespace App {
                 // With no release, the release time is forced to 0 and its field is hidden and
                 // cleared. Unticking restores a release time of 1 and shows the field with the
                 // matching table text, so the model and the text box start out in agreement.
-                if (sender == noReleaseCheckBox)
+                if (sender == chk_BezRozepnuti)
                 {
-                    if (noReleaseCheckBox.IsChecked.GetValueOrDefault())
+                    if (chk_BezRozepnuti.IsChecked.GetValueOrDefault())
                     {
                         ((Telves.Comms.Core.DataFabric.PARAM.IMPVYSTUPDATA)currentObject).CasRozepnuti = 0;
-                        releaseTimePanel.Visibility = System.Windows.Visibility.Collapsed;
-                        releaseTimeTextBox.Text = string.Empty;
+                        spnl_CasRozepnuti.Visibility = System.Windows.Visibility.Collapsed;
+                        tb_CasRozepnuti.Text = string.Empty;
                     }
                     else
                     {
                         ((Telves.Comms.Core.DataFabric.PARAM.IMPVYSTUPDATA)currentObject).CasRozepnuti = 1;
-                        releaseTimePanel.Visibility = System.Windows.Visibility.Visible;
-                        releaseTimeTextBox.Text = StringTable.Get(-434637950);
+                        spnl_CasRozepnuti.Visibility = System.Windows.Visibility.Visible;
+                        tb_CasRozepnuti.Text = StringTable.Get(-434637950);
                     }
                 }
 
                 // The Wiegand direction bit lives on every quantity, but only counters have
                 // counter-specific panels and units to rebuild. Field visibility is updated last,
                 // for every quantity, after the bit has been written.
-                if (sender == wiegandDirectionCheckBox)
+                if (sender == dje_zP8LELWHCT4JPFL2_ejd)
                 {
-                    ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)currentObject).Bit_SmerWiegand = wiegandDirectionCheckBox.IsChecked.Value;
+                    ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)currentObject).Bit_SmerWiegand = dje_zP8LELWHCT4JPFL2_ejd.IsChecked.Value;
                     if (currentObject is Telves.Comms.Core.DataFabric.PARAM.CITACDATA)
                     {
-                        UpdateCounterView((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)currentObject);
+                        RecalculateDerived((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)currentObject);
                         UpdateCounterUnits((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)currentObject);
                     }
                     UpdateFieldVisibility(((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)currentObject));
@@ -291,7 +291,7 @@ namespace App {
                     // Only the LC counter has a counter view to rebuild here. The Elster counter
                     // goes straight to the visibility update.
                     if (currentObject.Typ == Telves.Comms.Core.Enums.TYP.CITAC_PLYN_LC)
-                        UpdateCounterView((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)currentObject);
+                        RecalculateDerived((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)currentObject);
                     UpdateFieldVisibility(((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)currentObject));
                 }
 
@@ -303,8 +303,8 @@ namespace App {
                     OnModeChanged(currentObject);
                 }
 
-                if (sender == absoluteDensityCheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.HUSTOTADATA)currentObject).AbsolutniHustota = absoluteDensityCheckBox.IsChecked.Value;
+                if (sender == chxHustotaVypocetAbs)
+                    ((Telves.Comms.Core.DataFabric.PARAM.HUSTOTADATA)currentObject).AbsolutniHustota = chxHustotaVypocetAbs.IsChecked.Value;
 
                 if (sender == ArchiveOhCheck)
                     ((Telves.Comms.Core.DataFabric.PARAM.DIAGNOSTIKADATA)currentObject).Bit_ArchivOH = ArchiveOhCheck.IsChecked.Value;
@@ -315,37 +315,37 @@ namespace App {
                 // These two options cast currentObject to SYSTEMDATA, unlike the later display
                 // options that go through ParamTree.SystemData, so they apply only while the
                 // system object itself is selected.
-                if (sender == menuPasswordCheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)currentObject).Bit_ChranitMenuHeslem = menuPasswordCheckBox.IsChecked.Value;
+                if (sender == chboxChranitMenuHeslem)
+                    ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)currentObject).Bit_ChranitMenuHeslem = chboxChranitMenuHeslem.IsChecked.Value;
 
-                if (sender == gasHourCheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)currentObject).Bit_PlynarenskaHodinaBezLC = gasHourCheckBox.IsChecked.Value;
+                if (sender == chboxPlynarenskaHodZobrBezLC)
+                    ((Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATA)currentObject).Bit_PlynarenskaHodinaBezLC = chboxPlynarenskaHodZobrBezLC.IsChecked.Value;
                 
                 // Billing archive sending is a per-modem bit. The first checkbox always targets
                 // modem 0 and the second modem 1, whatever object is currently selected.
-                if (sender == billingArchiveModem1CheckBox)
+                if (sender == chkPosilatArchivFa)
                 {
                     Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem =
                        (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)FindObject(ParamTree, Telves.Comms.Core.Enums.TYP.MODEM, 0);
-                    modem.Bit_PosilatFaktArchiv = billingArchiveModem1CheckBox.IsChecked.Value;
+                    modem.Bit_PosilatFaktArchiv = chkPosilatArchivFa.IsChecked.Value;
                 }
-                if (sender == billingArchiveModem2CheckBox)
+                if (sender == chkPosilatArchivFaR)
                 {
                     Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem =
                        (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)FindObject(ParamTree, Telves.Comms.Core.Enums.TYP.MODEM, 1);
-                    modem.Bit_PosilatFaktArchiv = billingArchiveModem2CheckBox.IsChecked.Value;
+                    modem.Bit_PosilatFaktArchiv = chkPosilatArchivFaR.IsChecked.Value;
                 }
                
-                if (sender == noMeasureCheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)currentObject).Bit_Nemerit = noMeasureCheckBox.IsChecked.Value;
+                if (sender == NoMeasureCheck)
+                    ((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)currentObject).Bit_Nemerit = NoMeasureCheck.IsChecked.Value;
 
                 // Turning on asynchronous messages is allowed only with a shortest archive period
                 // of at least 30 seconds. Example: a device with a period of 10 seconds gets a
                 // message and has its period raised to 30 before the bit is set. Unticking, or a
                 // period already of 30 or more, writes the bit only.
-                if (sender == asyncMessageCheckBox)
+                if (sender == AsyncMessageCheck)
                 {
-                    if (System.Convert.ToBoolean(asyncMessageCheckBox.IsChecked) &&
+                    if (System.Convert.ToBoolean(AsyncMessageCheck.IsChecked) &&
                         currentObject.Typ == Telves.Comms.Core.Enums.TYP.ZARIZENI &&
                         ((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)currentObject).NejmensiPeriodaSekund < 30)
                     {
@@ -364,10 +364,10 @@ namespace App {
                         // follow the change.
                         Telves.Comms.Core.DataFabric.PARAM.PeriodMeasureChange(currentObject, 30);
                     }
-                    ((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)currentObject).Bit_Asynchr_MSG = asyncMessageCheckBox.IsChecked.Value;
+                    ((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)currentObject).Bit_Asynchr_MSG = AsyncMessageCheck.IsChecked.Value;
                 }
-                if (sender == volumeCorrectionCheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)currentObject).Bit_KorekceVm = volumeCorrectionCheckBox.IsChecked.Value;
+                if (sender == VmCorrectionCheck)
+                    ((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)currentObject).Bit_KorekceVm = VmCorrectionCheck.IsChecked.Value;
 
                 // This option writes nothing itself. For devices it recomputes the counted
                 // quantities and warns the user through the host with a resource message.
@@ -375,7 +375,7 @@ namespace App {
                 {
                     if (currentObject is Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)
                     {
-                        UpdateCountedQuantities();
+                        OnWiegandSmeruChanged();
                         host.ShowMessage(CommonCore.Properties.Resources.sPozorZapisPar);
                     }
                 }
@@ -452,12 +452,12 @@ namespace App {
                     if (currentObject is Telves.Comms.Core.DataFabric.PARAM.DAESUNGKLIENTDATA)
                         ((Telves.Comms.Core.DataFabric.PARAM.DAESUNGKLIENTDATA)currentObject).Bit_LogOperaci = operationLogCheckBox.IsChecked.Value;
                 }
-                if (sender == timeSyncCheckBox)
+                if (sender == syncTimeCheckBox)
                 {
                     if (currentObject is Telves.Comms.Core.DataFabric.PARAM.HTTPKLIENTDATA)
-                        ((Telves.Comms.Core.DataFabric.PARAM.HTTPKLIENTDATA)currentObject).Bit_CasSynchronizace = timeSyncCheckBox.IsChecked.Value;
+                        ((Telves.Comms.Core.DataFabric.PARAM.HTTPKLIENTDATA)currentObject).Bit_CasSynchronizace = syncTimeCheckBox.IsChecked.Value;
                     if (currentObject is Telves.Comms.Core.DataFabric.PARAM.DAESUNGKLIENTDATA)
-                        ((Telves.Comms.Core.DataFabric.PARAM.DAESUNGKLIENTDATA)currentObject).Bit_CasSynchronizace = timeSyncCheckBox.IsChecked.Value;
+                        ((Telves.Comms.Core.DataFabric.PARAM.DAESUNGKLIENTDATA)currentObject).Bit_CasSynchronizace = syncTimeCheckBox.IsChecked.Value;
                 }
                 if (sender == commandsCheckBox)
                 {
@@ -474,10 +474,10 @@ namespace App {
                 // ParamTree.SystemData, whichever object is selected.
                 if (sender == newSchemaCheckBox)
                     ParamTree.SystemData.Bit1_NoveSchemaVs = newSchemaCheckBox.IsChecked.Value;
-                if (sender == extendedDisplayCheckBox)
-                    ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni = extendedDisplayCheckBox.IsChecked.Value;
-                if (sender == singleButtonCheckBox)
-                    ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem = singleButtonCheckBox.IsChecked.Value;
+                if (sender == ccBoxRozsireneZobrazeni)
+                    ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni = ccBoxRozsireneZobrazeni.IsChecked.Value;
+                if (sender == ccBoxUSUprava)
+                    ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem = ccBoxUSUprava.IsChecked.Value;
                 // The info grid is shown exactly when user-defined quantity display order is on,
                 // and the header flag in StrktParametru follows the checkbox.
                 if (sender == InfoCheckBox)
@@ -499,45 +499,45 @@ namespace App {
                 if (sender == ArchivedCheckBox)
                 {
                     ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)(Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA)currentObject).Bit_ArchivStatus = ArchivedCheckBox.IsChecked.Value;
-                    UpdateSetpointView((Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA)currentObject);
+                    UpdateSetpointDiagnostics((Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA)currentObject);
                 }
-                if (sender == averageWithoutZerosCheckBox)
+                if (sender == chk_DigPrumerovaniSirkaPrumerBezNuly)
                 {
-                    if (System.Convert.ToBoolean(averageWithoutZerosCheckBox.IsChecked))
+                    if (System.Convert.ToBoolean(chk_DigPrumerovaniSirkaPrumerBezNuly.IsChecked))
                         ((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)currentObject).Bit_PrumerBezNul = true;
                     else
                         ((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)currentObject).Bit_PrumerBezNul = false;
                 }
                 // Inverted like the compute option: ticking rollover clears Bit_Nepretacet, which
                 // is the "do not roll over" bit, and unticking sets it.
-                if (sender == rolloverCheckBox)
+                if (sender == Dulezite)
                 {
-                    if (System.Convert.ToBoolean(rolloverCheckBox.IsChecked))
+                    if (System.Convert.ToBoolean(Dulezite.IsChecked))
                         ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)currentObject).Bit_Nepretacet = false;
                     else
                         ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)currentObject).Bit_Nepretacet = true;
                 }
-                if (sender == absolutePressureCheckBox)
+                if (sender == AbsolutePressureCheck)
                 {
-                    if (System.Convert.ToBoolean(absolutePressureCheckBox.IsChecked))
+                    if (System.Convert.ToBoolean(AbsolutePressureCheck.IsChecked))
                         ((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)currentObject).Bit_TlakABS = true;
                     else
                         ((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)currentObject).Bit_TlakABS = false;
                 }
                 #endregion
                 #region vstupy/výstupy
-                // Applies the same data-structure bit, selected by selection.DataStructure, to
-                // every object listed in DsItemList. Each item must be a BitTag whose Tag is an
+                // Applies the same data-structure bit, selected by selection.DataSetType, to
+                // every object listed in DsItemList. Each item must be a DisplayItem whose Tag is an
                 // OBJEKTDATA, or the cast fails.
                 if (sender == allItemsCheckBox)
                 {
-                    foreach (BitTag item in DsItemList.Items)
+                    foreach (DisplayItem item in DsItemList.Items)
                     {
                         Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA objekt =
                             (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)item.Tag;
                         CommonCore.CommonParam.nastavBit(
                             objekt,
-                            selection.DataStructure, allItemsCheckBox.IsChecked.Value);
+                            selection.DataSetType, allItemsCheckBox.IsChecked.Value);
                     }
                     // One refresh after the whole loop, so the list is redrawn once with every
                     // item already updated.
@@ -545,102 +545,102 @@ namespace App {
                 }
                 // Port routing is stored as a byte, 1 for ticked and 0 otherwise, on modem 0 for
                 // channel 5 or modem 1 for channel 6. Other channels write nothing.
-                if (sender == routeToPortCheckBox)
+                if (sender == RouteToPortCheck)
                 {
-                    if (selection.ChannelIndex == 5)
+                    if (selection.Index3 == 5)
                     {
                         Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem =
                             (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)FindObject(ParamTree, Telves.Comms.Core.Enums.TYP.MODEM, 0);
-                        modem.SmerovatNaPort = System.Convert.ToByte(routeToPortCheckBox.IsChecked);
+                        modem.SmerovatNaPort = System.Convert.ToByte(RouteToPortCheck.IsChecked);
                     }
-                    if (selection.ChannelIndex == 6)
+                    if (selection.Index3 == 6)
                     {
                         Telves.Comms.Core.DataFabric.PARAM.MODEMDATA modem =
                             (Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)FindObject(ParamTree, Telves.Comms.Core.Enums.TYP.MODEM, 1);
-                        modem.SmerovatNaPort = System.Convert.ToByte(routeToPortCheckBox.IsChecked);
+                        modem.SmerovatNaPort = System.Convert.ToByte(RouteToPortCheck.IsChecked);
                     }
                 }
                 #endregion
                 // Convert.ToBoolean on the nullable IsChecked gives false for an unset state, so
                 // these DLMS flags never receive a null.
-                if (sender == nonDlmsDeviationCheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).nonDLMS_deviation = System.Convert.ToBoolean(nonDlmsDeviationCheckBox.IsChecked);
+                if (sender == nonDlmsDeviationCheck)
+                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).nonDLMS_deviation = System.Convert.ToBoolean(nonDlmsDeviationCheck.IsChecked);
 
                 // The CF bits belong to one push setup entry, chosen by selectedIndex, so the
                 // entry must be selected before its bits are edited.
-                if (sender == cf51CheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF51 = System.Convert.ToBoolean(cf51CheckBox.IsChecked);
+                if (sender == cf51Check)
+                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF51 = System.Convert.ToBoolean(cf51Check.IsChecked);
 
-                if (sender == cf61CheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF61 = System.Convert.ToBoolean(cf61CheckBox.IsChecked);
+                if (sender == cf61Check)
+                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF61 = System.Convert.ToBoolean(cf61Check.IsChecked);
 
-                if (sender == cf62CheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF62 = System.Convert.ToBoolean(cf62CheckBox.IsChecked);
+                if (sender == cf62Check)
+                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF62 = System.Convert.ToBoolean(cf62Check.IsChecked);
 
-                if (sender == cf63CheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF63 = System.Convert.ToBoolean(cf63CheckBox.IsChecked);
+                if (sender == cf63Check)
+                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF63 = System.Convert.ToBoolean(cf63Check.IsChecked);
 
-                if (sender == cf64CheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF64 = System.Convert.ToBoolean(cf64CheckBox.IsChecked);
+                if (sender == cf64Check)
+                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF64 = System.Convert.ToBoolean(cf64Check.IsChecked);
 
-                if (sender == cf65CheckBox)
-                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF65 = System.Convert.ToBoolean(cf65CheckBox.IsChecked);
+                if (sender == cf65Check)
+                    ((Telves.Comms.Core.DataFabric.PARAM.DLMSSERVERDATA)currentObject).pushSetupData[selectedIndex].Bit_CF65 = System.Convert.ToBoolean(cf65Check.IsChecked);
 
                 #region DLMS
                 // Each data-structure checkbox passes a fixed TYP_DS value to nastavBit on the
                 // selected object. The blocks are not in numeric order, but each matches only its
                 // own checkbox, so the order has no effect.
-                if (sender == dsBit1CheckBox)
+                if (sender == DataArchiveCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)1, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
-                if (sender == dsBit2CheckBox)
+                if (sender == DayArchiveCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)2, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
-                if (sender == dsBit3CheckBox)
+                if (sender == MonthArchiveCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)3, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
-                if (sender == dsBit5CheckBox)
+                if (sender == BinaryArchiveCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)5, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
-                if (sender == dsBit6CheckBox)
+                if (sender == ExtremeArchiveCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)6, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
-                if (sender == dsBit4CheckBox)
+                if (sender == BillingArchiveCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)4, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
-                if (sender == dsBit7CheckBox)
+                if (sender == DisplayCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)7, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
-                if (sender == dsBit11CheckBox)
+                if (sender == MetrologicalCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)11, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
-                if (sender == dsBit9CheckBox)
+                if (sender == CallCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)9, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
 
-                if (sender == dsBit8CheckBox)
+                if (sender == AlarmCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)8, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
-                if (sender == dsBit10CheckBox)
+                if (sender == OutputCheck)
                     CommonCore.CommonParam.nastavBit(currentObject, (CommonCore.CommonParam.TYP_DS)10, ((System.Windows.Controls.CheckBox)sender).IsChecked.Value);
 
                 // Runs after the bit 9 write above, so the window view is rebuilt from the updated
                 // bit, and only for window objects.
-                if (sender == dsBit9CheckBox)
+                if (sender == CallCheck)
                 {
                     if (currentObject is Telves.Comms.Core.DataFabric.PARAM.OKNODATA)
-                        UpdateWindowView((Telves.Comms.Core.DataFabric.PARAM.OKNODATA)currentObject);
+                        LoadBinaryWindow((Telves.Comms.Core.DataFabric.PARAM.OKNODATA)currentObject);
                 }
                 // Same pattern for bit 10: the output state display is refreshed from the quantity
                 // after the bit has been stored.
-                if (sender == dsBit10CheckBox)
+                if (sender == OutputCheck)
                 {
                     if (currentObject is Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)
                         ShowOutputState((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)currentObject);
                 }
                 // Bit 11 changes the mode in the same way as the compression option, so
                 // OnModeChanged runs after the bit has been written.
-                if (sender == dsBit11CheckBox)
+                if (sender == MetrologicalCheck)
                     OnModeChanged(currentObject);
 
                 // Runs after every focused change, whichever option it was, as the last step after

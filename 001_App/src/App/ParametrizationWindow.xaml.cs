@@ -30,12 +30,12 @@ namespace App
         {
             // Runs only while a source item is picked, so clearing DetailList's selection does
             // nothing. The picked BitTag's Tag is read as OBJEKTDATA, and the new item is added to
-            // that object's owner tree node. Its type comes from selection.ItemType through
+            // that object's owner tree node. Its type comes from selection.Index5 through
             // ResolveItemType, and its number from dejCislo; a number outside 0 to 255 makes
             // Convert.ToByte throw.
             if (DetailList.SelectedItem != null)
             {
-                byte bTyp = (byte)selection.ItemType;
+                byte bTyp = (byte)selection.Index5;
                 OBJEKTDATA oObjekt = ((OBJEKTDATA)((BitTag)DetailList.SelectedItem).Tag).OwnerTreeNodeStructure.Add(
                     ResolveItemType(bTyp), Convert.ToByte(((BitTag)DetailList.SelectedItem).dejCislo()));
 
@@ -75,8 +75,8 @@ namespace App
             if (((ListView)sender).SelectedItem != null)
             {
                 // Keeps the chosen index in the shared selection object, which AddSelectedSource
-                // also reads through selection.ItemType.
-                selection.SelectedDeviceIndex = ((ListView)sender).SelectedIndex;
+                // also reads through selection.Index5.
+                selection.Index17 = ((ListView)sender).SelectedIndex;
 
                 ContentScroller.Visibility = Visibility.Visible;
                 ContentScroller.IsEnabled = true;

@@ -186,7 +186,7 @@ namespace App
             Telves.Comms.Core.Enums.BitControl_Modem f = CommonCore.CommonParam.dejMaskaModem(((BitTag)((ComboBoxItem)this.ModelBox.SelectedItem).Tag).dje_z8EBGLXV5S5CGUZXHCJ5NQ_ejd());
             // The index picks the slot that receives the mask: 2 goes to Bit_0, 3 to Bit_1 and 4
             // to Bit_2. Any other index stores nothing.
-            var index = this.selection.dje_zD68YF86YL6M2XLZZ9NYNSPGG7LCA_ejd;
+            var index = this.selection.Index3;
 
             if (index == 2)
             {
