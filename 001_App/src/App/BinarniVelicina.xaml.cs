@@ -105,23 +105,23 @@ namespace App
             {
                 if (((OBJEKTCISLODATA)EditedObject).NazevJeDefault)
                 {
-                    dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Foreground = System.Windows.Media.Brushes.DarkBlue;
+                    NameText.Foreground = System.Windows.Media.Brushes.DarkBlue;
                     NameDefaultButton.Visibility = Visibility.Collapsed;
                 }
                 else
                 {
-                    dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Foreground = System.Windows.Media.Brushes.Black;
+                    NameText.Foreground = System.Windows.Media.Brushes.Black;
                     NameDefaultButton.Visibility = Visibility.Visible;
                 }
 
                 if (((OBJEKTCISLODATA)EditedObject).OznaceniJeDefault)
                 {
-                    dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Foreground = System.Windows.Media.Brushes.DarkBlue;
+                    LabelText.Foreground = System.Windows.Media.Brushes.DarkBlue;
                     MarkDefaultButton.Visibility = Visibility.Collapsed;
                 }
                 else
                 {
-                    dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Foreground = System.Windows.Media.Brushes.Black;
+                    LabelText.Foreground = System.Windows.Media.Brushes.Black;
                     MarkDefaultButton.Visibility = Visibility.Visible;
                 }
             }

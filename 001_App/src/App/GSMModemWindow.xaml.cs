@@ -225,14 +225,14 @@ namespace App
 			bool flag = sender == this.NameDefaultButton;
 			if (flag)
 			{
-				this.dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = string.Empty;
-				this.ApplyTextEdit(this.dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd, true);
+				this.NameText.Text = string.Empty;
+				this.ApplyTextEdit(this.NameText, true);
 			}
 			bool flag2 = sender == this.MarkDefaultButton;
 			if (flag2)
 			{
-				this.dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = string.Empty;
-				this.ApplyTextEdit(this.dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd, true);
+				this.LabelText.Text = string.Empty;
+				this.ApplyTextEdit(this.LabelText, true);
 			}
 			bool flag3 = sender == this.TextProLog0DefaultButton;
 			if (flag3)

@@ -33,6 +33,16 @@ namespace App
         }
 
         /// <summary>
+        /// The map section the editor is opened for: the caller passes its tab index, and the
+        /// switches over it list the members in this order.
+        /// </summary>
+        public enum ValueGroup
+        {
+            VELICINA = 0, CAS_VELICINY = 1, CAS_ZAZNAMU_ARCHIVU = 2, SYSTEMOVA_VELICINA = 3,
+            BINARNI_VELICINY = 4, POSLEDNI_UDALOST = 5, OBJEKT_CTR = 6
+        }
+
+        /// <summary>
         /// Built at runtime by BuildKindRadios, one radio per caption line. The array index is the
         /// position that GetSelectedIndex returns and that MapToKind and the RefreshLists switches
         /// interpret, so its order must follow the caption order.

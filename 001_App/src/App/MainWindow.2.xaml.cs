@@ -101,7 +101,7 @@ namespace App
             // The handler is detached so that the writes to TimeTextBox below do not fire
             // OnScheduledTimeChanged. It is reattached at the end of the method. If anything
             // throws in between, it stays detached.
-            activeSection.DetachTextChanged(OnScheduledTimeChanged);
+            activeSection.RemoveTextChangedHandler(OnScheduledTimeChanged);
             dlmsExtraPanel.Visibility = Visibility.Collapsed;
             callMapLabel.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sMapaVolani);
             callMapCombo.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sMapaVolani);
@@ -123,7 +123,7 @@ namespace App
             // equals selectedIndex wins, and break leaves only the inner loop, so a match in a
             // later item overwrites an earlier one. Example: with selectedIndex 2 and entries with
             // profiles 0, 2, 2, entry 1 supplies the channel and contact.
-            foreach (VOLANIMAPADATA callMap in CalculationHelpers.ParamTree.ListOfVeliciny(PredicateCache.Shared.IsCallMapData))
+            foreach (VOLANIMAPADATA callMap in ParamTree.ListOfVeliciny(PredicateCache.Shared.IsCallMapData))
             {
                 for (var mapIndex = 0; mapIndex < callMap.MapaHodnot.Count; mapIndex++)
                 {
@@ -187,13 +187,13 @@ namespace App
             // is immediate there is no stored time, so the current time fills the field.
             if (lockImmediatelyCheck.IsChecked.GetValueOrDefault())
             {
-                activeSection.TimeTextBox.Text = CalculationHelpers.FormatDateTime(DateTime.Now);
+                activeSection.DateBox.Text = host.FormatDateTime(DateTime.Now);
             }
             else
             {
                 // Only in the scheduled case is the stored time decoded into a DateTime.
                 var scheduledTime = data.IM_assocLockSetup.scheduled_time.GetDateTime();
-                activeSection.TimeTextBox.Text = CalculationHelpers.FormatDateTime(scheduledTime);
+                activeSection.DateBox.Text = host.FormatDateTime(scheduledTime);
             }
             lockDurationBox.Text = data.IM_assocLockSetup.preset_duration_s.ToString();
             orphanedThresholdBox.Text = data.orphanedThreshold.ToString();
@@ -203,16 +203,16 @@ namespace App
 
             // Reattached only after every field is set, so later edits by the user reach
             // OnScheduledTimeChanged.
-            activeSection.AttachTextChanged(OnScheduledTimeChanged);
+            activeSection.AddTextChangedHandler(OnScheduledTimeChanged);
         }
 
         /// <summary>
-        /// Uses the FormatCasu format rather than FormatDateTime. The handler is not detached here,
+        /// Writes the FormatCasu text directly rather than through host.FormatDateTime. The handler is not detached here,
         /// so OnScheduledTimeChanged fires if it is attached.
         /// </summary>
         public void ShowCurrentTime()
         {
-            activeSection.TimeTextBox.Text = DateTime.Now.ToString(CommonCore.CultureHelper.FormatCasu);
+            activeSection.DateBox.Text = DateTime.Now.ToString(CommonCore.CultureHelper.FormatCasu);
         }
 
         private void LoadModbusDeviceData(PRISTROJMODBUSDATA device)

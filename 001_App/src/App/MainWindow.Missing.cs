@@ -167,5 +167,14 @@ namespace App
             SecondImage.ToolTip = CreateWarningPanel(ProductName + " - " + DataFolder);
             IconImage.ToolTip = CreateWarningPanel(ProductName + " - " + DataFolder);
         }
+
+        /// <summary>
+        /// A date as the parameter window's date boxes show and parse it (DateEntryView reads
+        /// CultureHelper.FormatCasu back); the Configuration version's FormatDateShort.
+        /// </summary>
+        internal string FormatDateTime(System.DateTime date)
+        {
+            return date.ToString(CommonCore.CultureHelper.FormatCasu);
+        }
     }
 }

@@ -42,7 +42,7 @@ namespace App
                 {
                     LinkedCheckBox.IsChecked = false;
                     host.FillComboBox(PrimaryCombo, CommonCore.CommonParam.Dict_Vazby(CreateBindingList(0, aSetpointData)));
-                    dje_zEXSC8LQ4RNYG4SGVAR4DZXPLUCNQ_ejd(PrimaryCombo);
+                    SelectAddressTypeForCombo(PrimaryCombo);
                     ConfirmPanel.Visibility = Visibility.Collapsed;
                     ManualPanel.Visibility = Visibility.Visible;
                 }
@@ -51,8 +51,8 @@ namespace App
                     LinkedCheckBox.IsChecked = true;
                     host.FillComboBox(PrimaryCombo, CommonCore.CommonParam.Dict_Vazby(CreateBindingList(1, aSetpointData)));
                     host.FillComboBox(SecondaryCombo, CommonCore.CommonParam.Dict_Vazby(CreateBindingList(1, aSetpointData)));
-                    dje_zEXSC8LQ4RNYG4SGVAR4DZXPLUCNQ_ejd(PrimaryCombo);
-                    dje_zEXSC8LQ4RNYG4SGVAR4DZXPLUCNQ_ejd(SecondaryCombo);
+                    SelectAddressTypeForCombo(PrimaryCombo);
+                    SelectAddressTypeForCombo(SecondaryCombo);
                     ConfirmPanel.Visibility = Visibility.Visible;
                     ManualPanel.Visibility = Visibility.Collapsed;
                 }
@@ -111,10 +111,10 @@ namespace App
                 List<ROVNICEDATA> list = GetEquationsForTag(((OBJEKTDATA)aSetpointData).OwnerTreeNodeStructure);
                 if (list.Count == 1)
                 {
-                    this.dje_z99T7N2LPJD3CALLMD7982M9GUN77C6NP6S_ejd = list[0];
-                    if ((Telves.Comms.Core.DataFabric.EntityFabric)this.dje_z99T7N2LPJD3CALLMD7982M9GUN77C6NP6S_ejd != (Telves.Comms.Core.DataFabric.EntityFabric)null)
+                    this.equationData = list[0];
+                    if ((Telves.Comms.Core.DataFabric.EntityFabric)this.equationData != (Telves.Comms.Core.DataFabric.EntityFabric)null)
                     {
-                        VELICINADATA velDataByRovnice = FindVariable(this.dje_z99T7N2LPJD3CALLMD7982M9GUN77C6NP6S_ejd);
+                        VELICINADATA velDataByRovnice = FindVariable(this.equationData);
                         // On QUATERO, QuantityBinData is reset first, so it stays null unless a
                         // list item matches the quantity the equation writes to.
                         if (host.Device == DisplayMode.Cancel.QUATERO)
@@ -128,7 +128,7 @@ namespace App
                                 if ((OBJEKTDATA)((ComboBoxItem)this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items[index]).Tag != null && (Telves.Comms.Core.DataFabric.EntityFabric)(OBJEKTDATA)((ComboBoxItem)this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items[index]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)velDataByRovnice)
                                 {
                                     this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.SelectedIndex = index;
-                                    this.dje_zJCALV3T5S9PZ9EQ_ejd.Visibility = Visibility.Visible;
+                                    this.BinaryPanel.Visibility = Visibility.Visible;
                                     this.BindingDetailsPanel.Visibility = Visibility.Visible;
                                     // The matched item's Tag is cast to VELICINABINDATA and
                                     // becomes the data the log texts load from.
@@ -182,7 +182,7 @@ namespace App
         /// </summary>
         private ROVNICEDATA FindEquation(OBJEKTCISLODATA aAdresaDatVel)
         {
-            foreach (ROVNICEDATA item in ParamTree.ListOfVeliciny(IsRovniceData))
+            foreach (ROVNICEDATA item in ParamTree.ListOfVeliciny(PredicateCache.Shared.IsListedTypeCode60))
                 if ((Telves.Comms.Core.DataFabric.EntityFabric)item.AdresaDatVeliciny.TypCisloObjekt == (Telves.Comms.Core.DataFabric.EntityFabric)aAdresaDatVel)
                     return item;
             return (ROVNICEDATA)null;
@@ -195,7 +195,7 @@ namespace App
         private List<ROVNICEDATA> ListRovniceByAdrDatVel(OBJEKTCISLODATA aOddObject)
         {
             List<ROVNICEDATA> listOfRovnice = new List<ROVNICEDATA>();
-            foreach (ROVNICEDATA oddItem in ParamTree.ListOfVeliciny(IsRovniceData))
+            foreach (ROVNICEDATA oddItem in ParamTree.ListOfVeliciny(PredicateCache.Shared.IsListedTypeCode60))
             {
                 if ((Telves.Comms.Core.DataFabric.EntityFabric)oddItem.AdresaDatVeliciny.TypCisloObjekt == (Telves.Comms.Core.DataFabric.EntityFabric)aOddObject)
                 {
@@ -212,7 +212,7 @@ namespace App
         /// </summary>
         internal VELICINADATA FindVariable(Object aObj)
         {
-            foreach (VELICINADATA item in ParamTree.ListOfVeliciny(IsVelicinaData))
+            foreach (VELICINADATA item in ParamTree.ListOfVeliciny(PredicateCache.Shared.IsQuantityValue))
                 if ((Telves.Comms.Core.DataFabric.EntityFabric)item == (Telves.Comms.Core.DataFabric.EntityFabric)((ROVNICEDATA)aObj).AdresaDatVeliciny.TypCisloObjekt)
                     return item;
             return (VELICINADATA)null;
@@ -225,7 +225,7 @@ namespace App
         {
             // Overwrites the equation field shared with RegistrujObjekt, so later code sees this
             // equation.
-            dje_z99T7N2LPJD3CALLMD7982M9GUN77C6NP6S_ejd = aRovniceData;
+            equationData = aRovniceData;
             LoadParameter(aRovniceData);
             ExpressionBox.Text = aRovniceData.MatVyraz;
             HelpImage.ToolTip = host.CreateWarningPanel(CommonCore.CommonParam.napovedaRovnice());

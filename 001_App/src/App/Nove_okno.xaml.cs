@@ -47,7 +47,7 @@ namespace App
                 TBMaxPrutok.Text = pSelectedData.MaxPrutok.ToString();
                 TBMinPrutok.Text = pSelectedData.MinPrutok.ToString();
 
-                LbQMin.ToolTip = CalculationHelpers.Prelozit(CommonCore.Properties.Resources.sHelpQMin);
+                LbQMin.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sHelpQMin);
 
                 TBCasRozbehu.Text = pSelectedData.CasRozbehDobeh.ToString();
 
@@ -170,14 +170,14 @@ namespace App
                     {
                         ToolbarPanel.Visibility = Visibility.Visible;
                         StackPanelPrutokTeploty.Visibility = Visibility.Visible;
-                        StackPanelPrutokTeploty.ToolTip = CalculationHelpers.Prelozit(CommonCore.Properties.Resources.sVymenaDvouProvoznichObjemu);
+                        StackPanelPrutokTeploty.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sVymenaDvouProvoznichObjemu);
                     }
 
                     // The order matters: QMin is enabled, shown in expert mode, and then disabled
                     // again when jeVybraneZarizeni holds, which also collapses the range and digit
                     // controls.
                     TBQMin.IsEnabled = true;
-                    if (CalculationHelpers.Crl == DisplayMode.Cancel.Expert)
+                    if (host.Device == DisplayMode.Cancel.Expert)
                     {
                         TBQMin.Visibility = Visibility.Visible;
                     }
@@ -262,7 +262,7 @@ namespace App
             FirstTypeCombo.Tag = TYP.CITAC_KOREKCE;
             // The combo is filled from the bindings of input 0. The stored address is then
             // selected only if present, and the unit combo is refreshed last, after both steps.
-            CalculationHelpers.PlnComboArchivValoriBox(FirstTypeCombo, CommonParam.Dict_Vazby(CreateBindingList(0, TEPLOTA1)));
+            host.FillComboBox(FirstTypeCombo, CommonParam.Dict_Vazby(CreateBindingList(0, TEPLOTA1)));
             SelectAddressTypeIfFound(FirstTypeCombo, TEPLOTA1.AdresaDatCitace);
             RefreshUnitComboBox(FirstTypeCombo);
         }
@@ -277,7 +277,7 @@ namespace App
             DecimalsCombo.SelectedIndex = TEPLOTA2.Desetiny;
 
             FirstTypeCombo.Tag = TEPLOTA2.Typ;
-            CalculationHelpers.PlnComboArchivValoriBox(FirstTypeCombo, CommonParam.Dict_Vazby(CreateBindingList(0, TEPLOTA2)));
+            host.FillComboBox(FirstTypeCombo, CommonParam.Dict_Vazby(CreateBindingList(0, TEPLOTA2)));
             SelectAddressTypeIfFound(FirstTypeCombo, TEPLOTA2.AdresaDatCitace);
             RefreshUnitComboBox(FirstTypeCombo);
 

@@ -646,7 +646,7 @@ namespace App
                             // CasSepnuti = 100.
                             if (Convert.ToByte(host.ValidateTextBox(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Value) > 100)
                             {
-                                CalculationHelpers.ShowWarning($"{CommonCore.Properties.Resources.sMax}100ms{CommonCore.Properties.Resources.sHodnota}");
+                                host.ShowMessage($"{CommonCore.Properties.Resources.sMax}100ms{CommonCore.Properties.Resources.sHodnota}");
                                 this.txt_ImpulsStav_IMPVYSTUP.Text = $"50";
                             }
                             ((IMPVYSTUPDATA)this.currentObject).CasSepnuti = Convert.ToByte((byte)host.ValidateTextBox(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Value * 2);
@@ -1123,7 +1123,7 @@ namespace App
                         }
                         else
                         {
-                            CalculationHelpers.ShowWarning($"{CommonCore.Properties.Resources.sMapaVolani}{CommonCore.Properties.Resources.sNenalezeno}");
+                            host.ShowMessage($"{CommonCore.Properties.Resources.sMapaVolani}{CommonCore.Properties.Resources.sNenalezeno}");
                         }
                     }
 

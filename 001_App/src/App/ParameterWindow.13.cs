@@ -201,8 +201,8 @@ namespace App {
         private void ClearNames(object sender, RoutedEventArgs e) {
             ((VELICINADATA)EditedObject).Oznaceni = string.Empty;
             ((VELICINADATA)EditedObject).Nazev = string.Empty;
-            dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = ((VELICINADATA)EditedObject).Oznaceni;
-            dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = ((VELICINADATA)EditedObject).Nazev;
+            LabelText.Text = ((VELICINADATA)EditedObject).Oznaceni;
+            NameText.Text = ((VELICINADATA)EditedObject).Nazev;
 
             RefreshFields2();
             RefreshInputState();

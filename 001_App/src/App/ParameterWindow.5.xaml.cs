@@ -215,8 +215,8 @@ namespace App
 
                 dje_zAZ887Y6TW5XYZAYLJDS7C_ejd();
 
-                dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Text = (EditedObject as OBJEKTCISLODATA).Oznaceni;
-                dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Text = (EditedObject as OBJEKTCISLODATA).Nazev;
+                LabelText.Text = (EditedObject as OBJEKTCISLODATA).Oznaceni;
+                NameText.Text = (EditedObject as OBJEKTCISLODATA).Nazev;
                 ObjectGroup.Header = CommonCore.Properties.Resources.sVelicina;
 
                 ContentScroller.Visibility = Visibility.Visible;
@@ -340,7 +340,7 @@ namespace App
         /// <summary>
         /// A new equation is always added to ParamTree.Vypocty and pointed at quantity. The
         /// expression text, however, describes the quantity selected in the combo box. Modes edit_2
-        /// and copy_3 also keep the new equation in dje_z99T7N2LPJD3CALLMD7982M9GUN77C6NP6S_ejd;
+        /// and copy_3 also keep the new equation in equationData;
         /// add_1 does not. Any other mode leaves MatVyraz empty.
         /// </summary>
         internal void AddEquation(VELICINADATA quantity, DisplayMode.EquationPart mode)
@@ -359,12 +359,12 @@ namespace App
             if (mode == DisplayMode.EquationPart.edit_2)
             {
                 expression = GetDisplayLabel(DisplayMode.EquationPart.edit_2, selected);
-                dje_z99T7N2LPJD3CALLMD7982M9GUN77C6NP6S_ejd = equation;
+                equationData = equation;
             }
             if (mode == DisplayMode.EquationPart.copy_3)
             {
                 expression = BuildValueText(selected);
-                dje_z99T7N2LPJD3CALLMD7982M9GUN77C6NP6S_ejd = equation;
+                equationData = equation;
             }
             equation.MatVyraz = expression;
             RefreshModel();

@@ -66,7 +66,7 @@ namespace App
                     // case its visibility is not changed.
                     if (CalculationHelpers.SetupModulIsDV(ParamTree) && items.Count > 0)
                         cmbxObjTypeSetup.Visibility = Visibility.Collapsed;
-                    else if (CalculationHelpers.SetupModul != DisplayMode.Cancel.Second)
+                    else if (host.Device != DisplayMode.Cancel.Second)
                         cmbxObjTypeSetup.Visibility = Visibility.Visible;
                 }
                 else
@@ -232,7 +232,7 @@ namespace App
             cmbxHutnota.SelectedIndex = (int)ParamTree.SystemData.PodminkyProHutnotu;
             // The heating value is converted together with its default unit type into the app's
             // display format, not shown with its raw ToString.
-            HeatingValueText.Text = CalculationHelpers.RegionalToAppFormatString(ParamTree.SystemData.SpalneTeplo, ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
+            HeatingValueText.Text = host.FormatValue(ParamTree.SystemData.SpalneTeplo, ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
             lblVypocetHustoty.SelectedIndex = (int)ParamTree.SystemData.PodminkyProSpalneTeplo;
         }
 
@@ -246,14 +246,14 @@ namespace App
             // UnitRule is called once per panel with the same three arguments, and each call reads
             // one visibility property. Together the calls set the visibility of all eight unit
             // panels from one rule, whatever the switch in RefreshFields set.
-            spFireWobbeUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, CalculationHelpers.SetupModul).FireWobbePanel;
-            spHeatingValueUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, CalculationHelpers.SetupModul).HeatingValuePanel;
-            spDensityUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, CalculationHelpers.SetupModul).DensityPanel;
-            spVirialCoefUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, CalculationHelpers.SetupModul).VirialCoefPanel;
-            spSlopeToWobbeUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, CalculationHelpers.SetupModul).SlopeToWobbePanel;
-            spWobbeleptakonstUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, CalculationHelpers.SetupModul).WobbeConstPanel;
-            spMolarWeightUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, CalculationHelpers.SetupModul).MolarWeightPanel;
-            ThirdToggle.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, CalculationHelpers.SetupModul).ThirdTogglePanel;
+            spFireWobbeUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, host.Device).FireWobbePanel;
+            spHeatingValueUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, host.Device).HeatingValuePanel;
+            spDensityUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, host.Device).DensityPanel;
+            spVirialCoefUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, host.Device).VirialCoefPanel;
+            spSlopeToWobbeUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, host.Device).SlopeToWobbePanel;
+            spWobbeleptakonstUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, host.Device).WobbeConstPanel;
+            spMolarWeightUnitSetup.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, host.Device).MolarWeightPanel;
+            ThirdToggle.Visibility = DisplayMode.UnitRule(index, jednotkaIndex, host.Device).ThirdTogglePanel;
         }
 
         private void OnHeaderMouseDown(object sender, MouseButtonEventArgs e)
