@@ -101,9 +101,9 @@ namespace App
         {
             // Dark blue marks a value that is still the default, and its reset button is shown
             // only once the value has been changed.
-            if(EditedObject is OBJEKTCISLODATA)
+            if(currentObject is OBJEKTCISLODATA)
             {
-                if (((OBJEKTCISLODATA)EditedObject).NazevJeDefault)
+                if (((OBJEKTCISLODATA)currentObject).NazevJeDefault)
                 {
                     NameText.Foreground = System.Windows.Media.Brushes.DarkBlue;
                     NameDefaultButton.Visibility = Visibility.Collapsed;
@@ -114,7 +114,7 @@ namespace App
                     NameDefaultButton.Visibility = Visibility.Visible;
                 }
 
-                if (((OBJEKTCISLODATA)EditedObject).OznaceniJeDefault)
+                if (((OBJEKTCISLODATA)currentObject).OznaceniJeDefault)
                 {
                     LabelText.Foreground = System.Windows.Media.Brushes.DarkBlue;
                     MarkDefaultButton.Visibility = Visibility.Collapsed;
@@ -126,14 +126,14 @@ namespace App
                 }
             }
 
-            if (EditedObject is VELICINABINDATA)
+            if (currentObject is VELICINABINDATA)
             {
-                RefreshTextProLogVisibility((VELICINABINDATA)EditedObject);
+                RefreshTextProLogVisibility((VELICINABINDATA)currentObject);
             }
 
             // A setpoint has no texts of its own, so the texts of QuantityBinData are marked, when
             // that is set.
-            if (EditedObject is SETPOINTDATA && QuantityBinData != null)
+            if (currentObject is SETPOINTDATA && QuantityBinData != null)
             {
                 RefreshTextProLogVisibility(QuantityBinData);
             }

@@ -1,7 +1,7 @@
 /*
  * Checks the parameter tree for duplicate numbers or IDs and renumbers it, and handles window
  * controls that edit a DLMS server object, clear text fields, label the main counter and filter
- * options. The DLMS handlers act only when EditedObject holds a
+ * options. The DLMS handlers act only when currentObject holds a
  * DLMSSERVERDATA. The mode radio buttons set selectedIndex and reload the server view, and the
  * date box stores a checked lock time. UpdateSetpointDiagnostics maps a setpoint's target object
  * to pairs of diagnostic items. State shared across calls lives on ParamTree, Model and host.
@@ -67,7 +67,7 @@ namespace App
 		/// </summary>
 		private void OnAccessModeChecked(object sender, RoutedEventArgs e)
 		{
-			bool flag = !(this.EditedObject is DLMSSERVERDATA);
+			bool flag = !(this.currentObject is DLMSSERVERDATA);
 			if (!flag)
 			{
 				bool value = this.radioMode0.IsChecked.GetValueOrDefault();
@@ -90,12 +90,12 @@ namespace App
 				{
 					this.selectedIndex = 3;
 				}
-				this.LoadDlmsServerData((DLMSSERVERDATA)this.EditedObject);
+				this.LoadDlmsServerData((DLMSSERVERDATA)this.currentObject);
 			}
 		}
 		private void OnScheduledTimeChanged(object sender, TextChangedEventArgs e)
 		{
-			bool flag = !(this.EditedObject is DLMSSERVERDATA);
+			bool flag = !(this.currentObject is DLMSSERVERDATA);
 			if (!flag)
 			{
 				// The handler detaches itself so that resetting the box text on a bad date does
@@ -132,7 +132,7 @@ namespace App
 				bool flag6 = flag2;
 				if (flag6)
 				{
-					((DLMSSERVERDATA)this.EditedObject).IM_assocLockSetup.scheduled_time = dateTime2;
+					((DLMSSERVERDATA)this.currentObject).IM_assocLockSetup.scheduled_time = dateTime2;
 				}
 				else
 				{

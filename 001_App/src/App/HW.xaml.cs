@@ -4,7 +4,7 @@
  * panels for that kind and passes the Tag, cast to its concrete data class, to a loader. After the
  * switch, separate class checks on the Tag (ZARIZENIDATA, SYSTEMDATA, VELICINADATA,
  * OBJEKTCISLODATA and the VELICINADESETINYDATA pair) add more panels and values, and one node can
- * pass through several of them. Last, the Tag is stored in selectedObject before bindings and
+ * pass through several of them. Last, the Tag is stored in currentObject before bindings and
  * button states are refreshed, so those two calls run on the finished layout.
  */
 using System;
@@ -76,7 +76,7 @@ namespace App
 				case TYP.MODULROZDILDATA:
 				{
 					ShowPanelGroupB();
-					ShowDifferenceData((CITACROZDILDATA)selectedNode.Tag);
+					NastavKorekciTeploty2((CITACROZDILDATA)selectedNode.Tag);
 					break;
 				}
 				case TYP.HW_PARAMER_TARIF:
@@ -125,7 +125,7 @@ namespace App
 				case TYP.SETPOINT:
 				{
 					ShowFooterPanels();
-					ShowSetpointData((SETPOINTDATA)selectedNode.Tag);
+					RegistrujObjekt((SETPOINTDATA)selectedNode.Tag);
 					break;
 				}
 				case TYP.KOMUNIKACEMODUL:
@@ -140,7 +140,7 @@ namespace App
 				case TYP.DEFINOVANA:
 				{
 					ShowDefaultPanels();
-					ShowDefinedCounterData((CITACPREPDATA)selectedNode.Tag);
+					ShowCounterConversion((CITACPREPDATA)selectedNode.Tag);
 					break;
 				}
 				case TYP.KOEFICIENTYMODULPREP:
@@ -175,7 +175,7 @@ namespace App
 				case TYP.MODULPREPNAHRDATA:
 				{
 					ShowPanelGroupB();
-					LoadDefinedCitationData((CITACPREPNAHRDATA)selectedNode.Tag);
+					LoadCitationPrepData((CITACPREPNAHRDATA)selectedNode.Tag);
 					break;
 				}
 				case TYP.ROZDIL_VYHREVNOST:
@@ -225,7 +225,7 @@ namespace App
 				case TYP.MODULOKNO:
 				{
 					ShowReportPanels();
-					ShowWindowData((OKNODATA)selectedNode.Tag);
+					LoadBinaryWindow((OKNODATA)selectedNode.Tag);
 					break;
 				}
 				case TYP.MODULDIAGNOSTIKA:
@@ -392,7 +392,7 @@ namespace App
 							// body never runs.
 							for (int i = 0; i < selectedNode.Tag.OwnerTreeNodeStructure.Nodes.Count; i++)
 							{
-								bool flag7 = host.FindNode(ParamTree) != null;
+								bool flag7 = host.FindAnalogInput7(ParamTree) != null;
 								if (flag7)
 								{
 									SerialNumberPanel.Visibility = Visibility.Visible;
@@ -438,7 +438,7 @@ namespace App
 					// System nodes call the select and toggle handlers directly with null event
 					// args; PeriodPanel is collapsed after OnSelectClick and before
 					// OnToggleChecked.
-					OnSelectClick(SelectButton, null);
+					SectionButton_Click(SelectButton, null);
 					PeriodPanel.Visibility = Visibility.Collapsed;
 					SystemPanel.Visibility = Visibility.Visible;
 					OnToggleChecked(SystemToggle, null);
@@ -524,9 +524,9 @@ namespace App
 				}
 				// selectedObject is set only after all panels are filled, and the binding and
 				// button refreshes follow in that order.
-				selectedObject = selectedNode.Tag;
-				RefreshBindings();
-				UpdateButtonStates();
+				currentObject = selectedNode.Tag;
+				RefreshControlsState();
+				RefreshDefaultMarks();
 			}
 		}
 	}

@@ -289,7 +289,7 @@ namespace App
         {
             // The panel stays visible if either the marking or the name has been changed from its
             // default. It collapses only when both are default.
-            if (!((OBJEKTCISLODATA)EditedObject).OznaceniJeDefault || !((OBJEKTCISLODATA)EditedObject).NazevJeDefault)
+            if (!((OBJEKTCISLODATA)currentObject).OznaceniJeDefault || !((OBJEKTCISLODATA)currentObject).NazevJeDefault)
             {
                 defaultNamePanel.Visibility = Visibility.Visible;
             }
@@ -343,7 +343,7 @@ namespace App
             // ShowDialog returns a nullable bool; GetValueOrDefault treats null as false, so the
             // meter details are reloaded only after the dialog closes with true.
             if (frm.ShowDialog().GetValueOrDefault())
-                ShowMeterDetails((CITACDATA)EditedObject);
+                ShowMeterDetails((CITACDATA)currentObject);
         }
 
         internal void FillDigitsComboBox(ComboBox comboBox)

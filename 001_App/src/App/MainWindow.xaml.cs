@@ -156,7 +156,7 @@ namespace App
                         DeviceSpecialButton.IsEnabled = IsElcor3Restricted();
                         // In read-only mode the add and special buttons are hidden outright,
                         // whatever their enabled state is.
-                        if (host.IsReadOnly(ParamTree))
+                        if (host.IsTypeCode137(ParamTree))
                         {
                             DeviceAddButton.Visibility = System.Windows.Visibility.Collapsed;
                             DeviceSpecialButton.Visibility = System.Windows.Visibility.Collapsed;
@@ -445,7 +445,7 @@ namespace App
                                                     CollapseAllPanels();
                                                     // When the archive is locked, the edit panel is
                                                     // hidden. This method never makes it visible again.
-                                                    if (host.IsArchiveLocked(ParamTree))
+                                                    if (host.IsTypeCode134(ParamTree))
                                                     {
                                                         ArchiveEditPanel.Visibility = System.Windows.Visibility.Collapsed;
                                                     }

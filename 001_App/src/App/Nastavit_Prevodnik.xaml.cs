@@ -221,7 +221,7 @@ namespace App
 
         private void OnEditObjectClick(object sender, RoutedEventArgs e)
         {
-            ObjectEditorWindow editor = new ObjectEditorWindow(host, ParamTree, (OBJEKTCISLODATA)EditedObject);
+            ObjectEditorWindow editor = new ObjectEditorWindow(host, ParamTree, (OBJEKTCISLODATA)currentObject);
             // The dialog is shown only if the editor set itself up and allows editing; a null
             // Result or a cancel leaves the mode unchanged.
             if (!editor.InitFailed && editor.CanEdit)
@@ -241,9 +241,9 @@ namespace App
 
             // For a DVKE object the same field is cast to IMPVYSTUPDATA so its outputs are
             // reloaded.
-            if (EditedObject.Typ == TYP.DVKE)
+            if (currentObject.Typ == TYP.DVKE)
             {
-                LoadOutputData((IMPVYSTUPDATA)EditedObject);
+                LoadOutputData((IMPVYSTUPDATA)currentObject);
 
             }
 

@@ -39,7 +39,7 @@ namespace App
 
                 TBOJednotkyNadpis.Content = CommonCore.Properties.Resources.sPrutok + pSelectedData.Jednotky + CommonCore.Properties.Resources.sZaHodinu;
                 TBOJednotkyNadpis2.Content = CommonCore.Properties.Resources.sCelkovyPrutok + pSelectedData.Jednotky + CommonCore.Properties.Resources.sZaCelouDobuMereni;
-                TBOJednotky3.Content = CommonCore.Properties.Resources.sProvoznihoObjemu + GetFlowUnit((CITACDATA)(object)selectedObject) + CommonCore.Properties.Resources.sZaCelouDobuMereni;
+                TBOJednotky3.Content = CommonCore.Properties.Resources.sProvoznihoObjemu + GetFlowUnit((CITACDATA)(object)currentObject) + CommonCore.Properties.Resources.sZaCelouDobuMereni;
                 TBOJednotky3B.Content = TBOJednotky3.Content;
 
                 SetTruncatedText(TBVyrobniCislo, pSelectedData.VyrobniCisloPlynomeru);
@@ -234,7 +234,7 @@ namespace App
         }
 
         /// <summary>
-        /// Loads a density object. The absolute-density checkbox reads the window's selectedObject
+        /// Loads a density object. The absolute-density checkbox reads the window's currentObject
         /// rather than the argument, and the label joins the density text, the whole-digit unit and
         /// the absolute-unit suffix.
         /// </summary>
@@ -244,8 +244,8 @@ namespace App
             LoadParameter(pSOUCET);
             DecimalsCombo.SelectedIndex = pSOUCET.Desetiny;
             PanelVyrobnimCislem.Visibility = Visibility.Visible;
-            chxHustotaVypocetAbs.IsChecked = ((HUSTOTADATA)(object)selectedObject).AbsolutniHustota;
-            LbHustotaJednotky.Content = CommonCore.Properties.Resources.sHustota + CVJednotek(PocetCelychMist) + CommonCore.Properties.Resources.sAbs + CVJednotek3(selectedObject);
+            chxHustotaVypocetAbs.IsChecked = ((HUSTOTADATA)(object)currentObject).AbsolutniHustota;
+            LbHustotaJednotky.Content = CommonCore.Properties.Resources.sHustota + CVJednotek(PocetCelychMist) + CommonCore.Properties.Resources.sAbs + CVJednotek3(currentObject);
         }
 
         /// <summary>

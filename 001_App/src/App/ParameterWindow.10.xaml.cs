@@ -3,7 +3,7 @@
  * lines. It also clears counter and flow input settings that the parent device node cannot
  * support. ShowDiagnostics picks one severity dictionary and uses FillBitList to build the rows,
  * then RefreshBitStates to set their checks, texts and enabled state. Each checkbox finds its bit
- * index through its ListViewItem's BitTag. NormalizeInputFlags resets unsupported encoder and
+ * index through its ListViewItem's DisplayItem. NormalizeInputFlags resets unsupported encoder and
  * input bits, then calls RecalculateDerived except when the parent is TSAU.
  */
 using Telves.Comms.Core;
@@ -55,11 +55,11 @@ namespace App {
         /// <summary>
         /// The focus check keeps RefreshBitStates from calling ToggleStatusBit when it sets
         /// IsChecked on an unfocused box. The index is found by following CheckBox.Tag to the
-        /// ListViewItem, then its BitTag, then that tag's Tag (PoradiBitu).
+        /// ListViewItem, then its DisplayItem, then that tag's Tag (PoradiBitu).
         /// </summary>
         private void OnBitCheckChanged(object sender, RoutedEventArgs e) {
             if(((CheckBox)sender).IsFocused) {
-                Int32 bitIndex = (Int32)((BitTag)(((ListViewItem)(((CheckBox)sender)).Tag)).Tag).Tag;
+                Int32 bitIndex = (Int32)((DisplayItem)(((ListViewItem)(((CheckBox)sender)).Tag)).Tag).Tag;
                 this.ToggleStatusBit((CheckBox)sender, bitIndex);
             }
         }
@@ -83,7 +83,7 @@ namespace App {
                 panel.Children.Add(label);
                 var listItem = new ListViewItem();
                 listItem.Content = panel;
-                var bitTag = new BitTag();
+                var bitTag = new DisplayItem();
                 bitTag.Name = bit.Value.NazevLng;
                 // RefreshBitStates looks the bit up by this value, so each dictionary key must
                 // equal its PoradiBitu or the lookup throws.
@@ -99,7 +99,7 @@ namespace App {
             // Copies Stav, NazevLng and Enable for each row. It relies on the rows having been
             // built from a dictionary with the same keys.
             for(Int32 index = 0; index < listView.Items.Count; index++) {
-                var key = (Int32)((BitTag)(((ListViewItem)(listView.Items[index])).Tag)).Tag;
+                var key = (Int32)((DisplayItem)(((ListViewItem)(listView.Items[index])).Tag)).Tag;
                 ((CheckBox)((StackPanel)(((ListViewItem)(listView.Items[index])).Content)).Children[0]).IsChecked = bits[key].Stav;
                 ((Label)((StackPanel)(((ListViewItem)(listView.Items[index])).Content)).Children[1]).Content = bits[key].NazevLng;
                 ((ListViewItem)(listView.Items[index])).IsEnabled = bits[key].Enable;
@@ -142,28 +142,28 @@ namespace App {
         /// PocetVstupuWiegandVF. For example, PocetEnkoder 2 with Vstup 2 matches the first case.
         /// </summary>
         internal void NormalizeInputFlags() {
-            var quantity = (VELICINADATA)EditedObject;
-            if((EditedObject.Typ == TYP.TYP_CITAC && ((EditedObject as CITACDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU)
-                 && (EditedObject as CITACDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetEnkoder
-                 || EditedObject.Typ == TYP.TYP_CITAC && (EditedObject as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
+            var quantity = (VELICINADATA)currentObject;
+            if((currentObject.Typ == TYP.TYP_CITAC && ((currentObject as CITACDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU)
+                 && (currentObject as CITACDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetEnkoder
+                 || currentObject.Typ == TYP.TYP_CITAC && (currentObject as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
                   && !quantity.Bit_SmerWiegand && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetVstupuNamurVF
-                 || EditedObject.Typ == TYP.TYP_CITAC && (EditedObject as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
+                 || currentObject.Typ == TYP.TYP_CITAC && (currentObject as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
                   && quantity.Bit_SmerWiegand && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetVstupuWiegandVF)) {
                 // Any matching case resets the input to plain: VF and Wiegand direction off,
                 // encoder set to BEZ_ENCODERU.
                 quantity.Bit_VFVstup = false;
                 quantity.Bit_SmerWiegand = false;
-                (EditedObject as CITACDATA).TypEncoderu = TYPENKODERU.BEZ_ENCODERU;
-            } if((EditedObject.Typ == TYP.TYP_PRUTOK && ((EditedObject as PRUTOKDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU)
-                 && (EditedObject as PRUTOKDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetEnkoder
-                 || EditedObject.Typ == TYP.TYP_PRUTOK && (EditedObject as PRUTOKDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
+                (currentObject as CITACDATA).TypEncoderu = TYPENKODERU.BEZ_ENCODERU;
+            } if((currentObject.Typ == TYP.TYP_PRUTOK && ((currentObject as PRUTOKDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU)
+                 && (currentObject as PRUTOKDATA).TypEncoderu != TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetEnkoder
+                 || currentObject.Typ == TYP.TYP_PRUTOK && (currentObject as PRUTOKDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
                   && !quantity.Bit_SmerWiegand && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetVstupuNamurVF
-                 || EditedObject.Typ == TYP.TYP_PRUTOK && (EditedObject as PRUTOKDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
+                 || currentObject.Typ == TYP.TYP_PRUTOK && (currentObject as PRUTOKDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU && quantity.Bit_VFVstup
                   && quantity.Bit_SmerWiegand && quantity.Vstup >= quantity.OwnerTreeNodeStructure.Parent.Tag.AttribZarizeni.PocetVstupuWiegandVF)) {
                 // Same reset as the counter block, applied to a PRUTOKDATA quantity.
                 quantity.Bit_VFVstup = false;
                 quantity.Bit_SmerWiegand = false;
-                (EditedObject as PRUTOKDATA).TypEncoderu = TYPENKODERU.BEZ_ENCODERU;
+                (currentObject as PRUTOKDATA).TypEncoderu = TYPENKODERU.BEZ_ENCODERU;
             } if(quantity.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.TYP_TSAU) {
                 // Under a TSAU parent, input 2 loses Wiegand direction. This branch never calls
                 // RecalculateDerived.
@@ -188,8 +188,8 @@ namespace App {
                         quantity.Bit_VFVstup = true;
                     }
                 }
-                else if(EditedObject.Typ == TYP.TYP_CITAC && (EditedObject as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA) {
-                    (EditedObject as CITACDATA).Bit_VFVstup = false;
+                else if(currentObject.Typ == TYP.TYP_CITAC && (currentObject as CITACDATA).TypEncoderu == TYPENKODERU.BEZ_ENCODERU_PLUS_ENCODEROVA_LISTA) {
+                    (currentObject as CITACDATA).Bit_VFVstup = false;
                 }
                 else {
                     // For other parents, odd inputs lose Wiegand direction, so input 3 is cleared
@@ -197,7 +197,7 @@ namespace App {
                     if(quantity.Vstup % 2 == 1) {
                         quantity.Bit_SmerWiegand = false;
                     }
-                } this.RecalculateDerived(EditedObject);
+                } this.RecalculateDerived(currentObject);
             }
         }
         /// <summary>

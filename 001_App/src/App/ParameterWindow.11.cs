@@ -68,6 +68,16 @@ namespace App
 
 
         /// <summary>
+        /// The six input/output tabs (selection.Index5, 1 to 6) in the order their tab toggles set
+        /// them; Configuration's GetTypeForTabIndex numbers the same tabs 1 to 6.
+        /// </summary>
+        internal enum FL_Tag : byte
+        {
+            Vstup_CitacE = 1, Vstup_CitacA = 2, Vstup_CitacI = 3,
+            Vystup_CitacE = 4, Vystup_CitacA = 5, Vystup_CitacI = 6
+        }
+
+        /// <summary>
         /// Maps an input or output FL_Tag byte to an item type and, as a side effect, sets
         /// DirectionGroup.Header to the input or output resource string.
         /// </summary>
@@ -157,7 +167,7 @@ namespace App
 
         /// <summary>
         /// Recomputes the remove or confirm button for whichever of the three lists raised the
-        /// selection change. Items in these lists are cast to BitTag, so they must hold BitTag
+        /// selection change. Items in these lists are cast to DisplayItem, so they must hold DisplayItem
         /// objects.
         /// </summary>
         internal void UpdateButtonStates(ListView listView)
@@ -183,11 +193,11 @@ namespace App
                 // A data item cannot be removed when nothing is selected or the item is read-only.
                 // The next branch also blocks removal when ZavislostiAdresaDat returns any entries
                 // for the item's tag.
-                if (listView.SelectedIndex == -1 || (listView.SelectedItem != null && ((BitTag)listView.SelectedItem).IsReadOnly()))
+                if (listView.SelectedIndex == -1 || (listView.SelectedItem != null && ((DisplayItem)listView.SelectedItem).GetIsSelected()))
                 {
                     DataRemoveButton.IsEnabled = false;
                 }
-                else if (listView.SelectedItem != null && ParamTree.ZavislostiAdresaDat(((BitTag)listView.SelectedItem).Tag).Count > 0)
+                else if (listView.SelectedItem != null && ParamTree.ZavislostiAdresaDat((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).Count > 0)
                 {
                     DataRemoveButton.IsEnabled = false;
                 }
@@ -197,7 +207,7 @@ namespace App
 
                     // In a restricted tree, removal stays allowed only for items whose owner
                     // node's parent is of type FILE_37_DALKOVOD.
-                    if (host.IsRestricted(ParamTree) && !(((BitTag)listView.SelectedItem).Tag.OwnerTreeNodeStructure.Parent.Tag.Typ == Enums.TYP.FILE_37_DALKOVOD))
+                    if (host.IsTypeCode128(ParamTree) && !(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag.Typ == Enums.TYP.FILE_37_DALKOVOD))
                     {
                         DataRemoveButton.IsEnabled = false;
                     }
@@ -219,9 +229,9 @@ namespace App
                 {
                     ConfirmButton.IsEnabled = true;
 
-                    if (listView.SelectedItem != null && (((BitTag)listView.SelectedItem).IsReadOnly() || ((BitTag)listView.SelectedItem).Tag.Typ == Enums.TYP.FILE_53_CITACFAKTUR))
+                    if (listView.SelectedItem != null && (((DisplayItem)listView.SelectedItem).GetIsSelected() || ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).Typ == Enums.TYP.FILE_53_CITACFAKTUR))
                     {
-                        if (listView.SelectedItem != null && ParamTree.ZavislostiAdresaDat(((BitTag)listView.SelectedItem).Tag).Count > 0)
+                        if (listView.SelectedItem != null && ParamTree.ZavislostiAdresaDat((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).Count > 0)
                         {
                             ConfirmButton.IsEnabled = false;
                         }

@@ -242,12 +242,12 @@ void OnTreeMouseButtonDown(object sender,MouseButtonEventArgs e)
                             }else { host.ShowMessage("nelze kopírovat, nemají stejný typ "+ host.selectedObject.Typ.ToString() + "<>" + ParamTree.SelectedNode.Tag.Typ.ToString() + " Problém s vkládáním velčiny. Vyřeše nahrání blokpostupu z jednotky"); }
                             // This runs after a successful paste and after a mismatch message
                             // alike, so the view is refreshed in both cases.
-                            OnModeChanged(EditedObject);//echo
+                            OnModeChanged(currentObject);//echo
                         }
                 }}
                  if (e.ChangedButton == MouseButton.Middle  && Keyboard.IsKeyDown(Key.LeftShift)) //shift+middle
                 {if (host.AskUser("Pro vybranou kategorii nastavit přednastavené parametry " ) == EventReturn.Yes)// reset
-                    {ParamTree.SelectedNode.Tag.ToDefault(255); OnModeChanged(EditedObject);}
+                    {ParamTree.SelectedNode.Tag.ToDefault(255); OnModeChanged(currentObject);}
                 } 
                   }}
 

@@ -199,10 +199,10 @@ namespace App {
         /// default-name visibility.
         /// </summary>
         private void ClearNames(object sender, RoutedEventArgs e) {
-            ((VELICINADATA)EditedObject).Oznaceni = string.Empty;
-            ((VELICINADATA)EditedObject).Nazev = string.Empty;
-            LabelText.Text = ((VELICINADATA)EditedObject).Oznaceni;
-            NameText.Text = ((VELICINADATA)EditedObject).Nazev;
+            ((VELICINADATA)currentObject).Oznaceni = string.Empty;
+            ((VELICINADATA)currentObject).Nazev = string.Empty;
+            LabelText.Text = ((VELICINADATA)currentObject).Oznaceni;
+            NameText.Text = ((VELICINADATA)currentObject).Nazev;
 
             RefreshFields2();
             RefreshInputState();
@@ -216,26 +216,26 @@ namespace App {
         private void ApplyDigitValue(double stupnice)
         {
             // Nothing happens when no item is selected or the item is a converted flow.
-            if (EditedObject != null)
+            if (currentObject != null)
             {
-                if (!(EditedObject.Typ == TYP.PRUTOK_PREPOCTENY))
+                if (!(currentObject.Typ == TYP.PRUTOK_PREPOCTENY))
                 {
                     // Scans every node under the item's parent. A flow takes the new base digit
                     // only when its Vstup equals the counter's Vstup: with the counter on input 2,
                     // a flow on input 2 is updated and a flow on input 3 is not.
-                    for (int i = 0; i < EditedObject.Parent.OwnerTreeNodeStructure.Nodes.Count; i++)
+                    for (int i = 0; i < currentObject.Parent.OwnerTreeNodeStructure.Nodes.Count; i++)
                     {
-                        OBJEKTDATA child = EditedObject.Parent.OwnerTreeNodeStructure.Nodes[i].Tag;
+                        OBJEKTDATA child = currentObject.Parent.OwnerTreeNodeStructure.Nodes[i].Tag;
                         if (child.Typ == TYP.PRUTOK)
                         {
                             // Casts the selected item to CITACDATA, so this path expects a
                             // counter. Convert.ToSingle rounds the double to the nearest float.
-                            if (((PRUTOKDATA)child).Vstup == ((CITACDATA)EditedObject).Vstup)
+                            if (((PRUTOKDATA)child).Vstup == ((CITACDATA)currentObject).Vstup)
                                 ((PRUTOKDATA)child).DigitZakladni = Convert.ToSingle(stupnice);
                         }
                     }
                     // The counter's digit is recomputed after its flows are updated.
-                    Telves.Comms.Core.DataFabric.PARAM.VypoctiCitacDigit(EditedObject);
+                    Telves.Comms.Core.DataFabric.PARAM.VypoctiCitacDigit(currentObject);
                 }
             }
         }

@@ -357,7 +357,7 @@ namespace App
         }
 
         /// <summary>
-        /// Searches ModelBox, not ModeComboBox, comparing each item's BitTag value with the modem's
+        /// Searches ModelBox, not ModeComboBox, comparing each item's DisplayItem value with the modem's
         /// integer value and returning the first match. When nothing matches it returns 0, the same
         /// result as a match on the first item.
         /// </summary>
@@ -365,7 +365,7 @@ namespace App
         {
             for (int i = 0; i < ModelBox.Items.Count; i++)
             {
-                if (((BitTag)((ComboBoxItem)ModelBox.Items[i]).Tag).GetValue() == (int)modem)
+                if (((DisplayItem)((ComboBoxItem)ModelBox.Items[i]).Tag).GetOrder() == (int)modem)
                 {
                     return i;
                 }

@@ -105,12 +105,12 @@ namespace App
                         this.OnActionClick(this.actionButton, null);
                     }
 
-                    // OnModeChanged refreshes the editor for selectedObject, but only while a tree
+                    // OnModeChanged refreshes the editor for currentObject, but only while a tree
                     // node is selected. With no selection, the editor is not refreshed.
                     bool flag8 = this.ParamTree.SelectedNode != null;
                     if (flag8)
                     {
-                        this.OnModeChanged(this.selectedObject);
+                        this.OnModeChanged(this.currentObject);
                     }
                 }
             }

@@ -1,6 +1,6 @@
 /*
  * Handles part of ParameterWindow. It writes the period and consumption radio choices into the
- * current object held in EditedObject, runs the analog range dialog and
+ * current object held in currentObject, runs the analog range dialog and
  * then refreshes the panels, picks the port list mode for each device type, fills combo boxes and
  * decides when the checkbox dje_zP8LELWHCT4JPFL2_ejd may be enabled. Every method reads that same
  * current object or ParamTree. Results are written onto controls as side effects, not returned.
@@ -34,7 +34,7 @@ namespace App
 			{
 				// Types not listed here are ignored, and each case casts the current object to the
 				// data class that type uses, so the two groups set different enum members.
-				switch (EditedObject.Typ)
+				switch (currentObject.Typ)
 				{
 					case TYP.TYP_STAT_PRUTOK:
 					case TYP.TYP_STAT_IMPULZY:
@@ -46,9 +46,9 @@ namespace App
 							// Convert.ToBoolean turns a null IsChecked into false, so an
 							// indeterminate radio writes nothing.
 							if (Convert.ToBoolean(DayRadio.IsChecked))
-								((ANALOGTIMESTATDATA) EditedObject).HodDenSpotreba = HodDenSpotreba.DEN;
+								((ANALOGTIMESTATDATA) currentObject).HodDenSpotreba = HodDenSpotreba.DEN;
 							if (Convert.ToBoolean(DailyRadio.IsChecked))
-								((ANALOGTIMESTATDATA) EditedObject).HodDenSpotreba = HodDenSpotreba.HODINA;
+								((ANALOGTIMESTATDATA) currentObject).HodDenSpotreba = HodDenSpotreba.HODINA;
 						}
 
 						break;
@@ -59,12 +59,12 @@ namespace App
 						if (sender == DayRadio || sender == DailyRadio)
 						{
 							if (Convert.ToBoolean(DayRadio.IsChecked))
-								((CITACSTATDATA) EditedObject).HodDenSpotreba = HodDenSpotreba.DEN_STAT_ROVNA;
+								((CITACSTATDATA) currentObject).HodDenSpotreba = HodDenSpotreba.DEN_STAT_ROVNA;
 							// Choosing this radio also clears Bit_ArchivDenni.
 							if (Convert.ToBoolean(DailyRadio.IsChecked))
 							{
-								((CITACSTATDATA) EditedObject).HodDenSpotreba = HodDenSpotreba.HODNOTA;
-								((CITACSTATDATA) EditedObject).Bit_ArchivDenni = false;
+								((CITACSTATDATA) currentObject).HodDenSpotreba = HodDenSpotreba.HODNOTA;
+								((CITACSTATDATA) currentObject).Bit_ArchivDenni = false;
 							}
 						}
 
@@ -73,11 +73,11 @@ namespace App
 						if (sender == ConsumptionRadioSum || sender == ConsumptionRadioPeak || sender == ConsumptionRadioOff)
 						{
 							if (Convert.ToBoolean(ConsumptionRadioSum.IsChecked))
-								((CITACSTATDATA) EditedObject).Spotreba = Spotreba.HODINOVA;
+								((CITACSTATDATA) currentObject).Spotreba = Spotreba.HODINOVA;
 							if (Convert.ToBoolean(ConsumptionRadioPeak.IsChecked))
-								((CITACSTATDATA) EditedObject).Spotreba = Spotreba.DENNI;
+								((CITACSTATDATA) currentObject).Spotreba = Spotreba.DENNI;
 							if (Convert.ToBoolean(ConsumptionRadioOff.IsChecked))
-								((CITACSTATDATA) EditedObject).Spotreba = Spotreba.AKTUALNI;
+								((CITACSTATDATA) currentObject).Spotreba = Spotreba.AKTUALNI;
 						}
 
 						break;
@@ -95,7 +95,7 @@ namespace App
 		{
 			// The dialog gets the current object cast to ANALOGDATA, which throws
 			// InvalidCastException if it is of another class.
-			AnalogRangeDialog dialog = new AnalogRangeDialog(host, (ANALOGDATA) EditedObject);
+			AnalogRangeDialog dialog = new AnalogRangeDialog(host, (ANALOGDATA) currentObject);
 
 			// ShowDialog returns a nullable bool, so both false and null skip the refresh.
 			if (dialog.ShowDialog() == true)
@@ -108,16 +108,16 @@ namespace App
 				else
 				{
 					// zpracování do určovaný veličin
-					ParamTree.PrepisDoOdvozeneVeliciny(EditedObject, false);
+					ParamTree.PrepisDoOdvozeneVeliciny(currentObject, false);
 					
 					// Derived quantities are rewritten first, so the panel choice and
 					// LoadAnalogData both work on the updated object.
-					if (In<TYP>(EditedObject.Typ, TYP.TYP_CITAC_PRUTOK, TYP.TYP_VYP_PRUTOK))
+					if (In<TYP>(currentObject.Typ, TYP.TYP_CITAC_PRUTOK, TYP.TYP_VYP_PRUTOK))
 						ShowAdvancedPanels();
 					else
 						ShowSummaryPanels();
 
-					LoadAnalogData((ANALOGDATA) EditedObject);
+					LoadAnalogData((ANALOGDATA) currentObject);
 				}
 			}
 		}

@@ -145,7 +145,7 @@ namespace App
                 // Every matching equation without Bit_Nepocitat overwrites the label and
                 // selectedEquation, so the last match in list order wins. With no match,
                 // selectedEquation keeps its earlier value.
-                if (equation.AdresaDatVeliciny.TypCisloObjekt == selectedObject)
+                if (equation.AdresaDatVeliciny.TypCisloObjekt == currentObject)
                 {
                     if (!equation.Bit_Nepocitat)
                     {

@@ -3,7 +3,7 @@
  * numbers in combo boxes, enabling timer modes, capping modem text fields for one OEM edition,
  * flagging quantity labels with leading or trailing whitespace, and showing device and hint
  * information. Several methods read the shared ParamTree and host and the
- * EditedObject field. FillInputCombo rebuilds the input list, then calls
+ * currentObject field. FillInputCombo rebuilds the input list, then calls
  * ShowDeviceInfo and UpdateInfoImage to refresh the labels and icons. On load, the modem init text
  * is stored first and then split by ParseInitString into the ParsedInit parts.
  */
@@ -103,7 +103,7 @@ namespace App
                 CodeBox.ToolTip = null;     
                 DescriptionBox.ToolTip = null;     
                 AddressBox.ToolTip = null;
-                if (EditedObject is Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)
+                if (currentObject is Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)
                 {
                     // Caps apply only when the edited object is MODEMDATA and the tree holds at
                     // least one quantity of area AA_VSTUP. Otherwise the fields stay unlimited.
@@ -273,7 +273,7 @@ namespace App
             {
                 string ksFak = string.Empty;
                 string descriptionText = BuildDescription();
-                string typeText = GetTypeDescription(EditedObject.Typ);
+                string typeText = GetTypeDescription(currentObject.Typ);
 
                 if (descriptionText != string.Empty)
                     ksFak += descriptionText;
@@ -346,15 +346,15 @@ namespace App
         {
             // Casts the field to MODEMDATA unchecked, so loading expects that type. The default
             // init text depends on whether the modem type is SHDSL.
-            if (((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)EditedObject).TypModemu == TYPMODEMU.MODEM_SHDSL)
+            if (((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)currentObject).TypModemu == TYPMODEMU.MODEM_SHDSL)
                 NameBox.Text = "[SET]SPEED210[END]";
             else
                 NameBox.Text = "[SET]ATI18%TAZDR00[END]";
-            ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)EditedObject).SpecialInicializace = NameBox.Text;
+            ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)currentObject).SpecialInicializace = NameBox.Text;
 
             // The text is stored in SpecialInicializace before parsing, so the parsed ParsedInit
             // parts always match the stored value.
-            ParseInitString(((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)EditedObject).SpecialInicializace, ref ParsedInit.Prefix, ref ParsedInit.Body, ref ParsedInit.Suffix);
+            ParseInitString(((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)currentObject).SpecialInicializace, ref ParsedInit.Prefix, ref ParsedInit.Body, ref ParsedInit.Suffix);
         }
     }
 }

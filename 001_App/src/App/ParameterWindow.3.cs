@@ -25,7 +25,7 @@ namespace App
         {
             // The tree is attached before anything reads it, so every later step, including the
             // support checks, works on the attached ParamTree and the host's state.
-            host.Attach(this.ParamTree);
+            host.SetParamTree(this.ParamTree);
             {
                 {
                     // Only devices without the Umi_ELCOR3 flag go through these checks. The cast
@@ -92,16 +92,16 @@ namespace App
                     this.RefreshFields();
 
                     // A display value of 0 means user menu and 128 means scroll menu. Any other
-                    // value leaves userMenu and MenuTypeText as they already were.
+                    // value leaves optionFlag and MenuTypeText as they already were.
                     if (ParamTree.ConstParam.display == 0)
                     {
-                        this.userMenu = true;
+                        this.optionFlag = true;
                         this.MenuTypeText.Text = Properties.Resources.sUzivatelMenu;
                     }
 
                     if (ParamTree.ConstParam.display == 128)
                     {
-                        this.userMenu = false;
+                        this.optionFlag = false;
                         this.MenuTypeText.Text = Properties.Resources.sScrollMenu;
 
                         // In scroll-menu mode, items tagged 11 or -11 are disabled in each
@@ -168,14 +168,14 @@ namespace App
                         this.AllowEdit = true;
 
                     if (this.ParamTree.ConstParam.PrepinacServisni == true)
-                        this.AllowService = true;
+                        this.pendingUpdate = true;
 
                     // Each of the four branches rebuilds SwitchesText from scratch. It writes two
                     // label runs in black, and after each label a status run: the green text when
                     // the switch is on and the IndianRed text when it is off. For example, with
-                    // AllowEdit true and AllowService false, the result is label, green, label,
+                    // AllowEdit true and pendingUpdate false, the result is label, green, label,
                     // red.
-                    if (this.AllowEdit && this.AllowService)
+                    if (this.AllowEdit && this.pendingUpdate)
                     {
                         this.SwitchesText.Inlines.Clear();
                         this.SwitchesText.Inlines.Add(new Run(Properties.Resources.sPrepinace + StringTable.Get(-434671496) +
@@ -184,7 +184,7 @@ namespace App
                         this.SwitchesText.Inlines.Add(new Run(StringTable.Get(-434669433) + Properties.Resources.sPrepinacServisni + StringTable.Get(-434671496)) { Foreground = Brushes.Black });
                         this.SwitchesText.Inlines.Add(new Run((StringTable.Get(-434640167))) { Foreground = Brushes.Green });
                     }
-                    else if (this.AllowEdit && !this.AllowService)
+                    else if (this.AllowEdit && !this.pendingUpdate)
                     {
                         this.SwitchesText.Inlines.Clear();
                         this.SwitchesText.Inlines.Add(new Run(Properties.Resources.sPrepinace + StringTable.Get(-434671496) +
@@ -193,7 +193,7 @@ namespace App
                         this.SwitchesText.Inlines.Add(new Run(StringTable.Get(-434669433) + Properties.Resources.sPrepinacServisni + StringTable.Get(-434671496)) { Foreground = Brushes.Black });
                         this.SwitchesText.Inlines.Add(new Run(StringTable.Get(-434640170)) { Foreground = Brushes.IndianRed });
                     }
-                    else if (!this.AllowEdit && this.AllowService)
+                    else if (!this.AllowEdit && this.pendingUpdate)
                     {
                         this.SwitchesText.Inlines.Clear();
                         this.SwitchesText.Inlines.Add(new Run(Properties.Resources.sPrepinace + StringTable.Get(-434671496) +
@@ -202,7 +202,7 @@ namespace App
                         this.SwitchesText.Inlines.Add(new Run(StringTable.Get(-434669433) + Properties.Resources.sPrepinacServisni + StringTable.Get(-434671496)) { Foreground = Brushes.Black });
                         this.SwitchesText.Inlines.Add(new Run(StringTable.Get(-434640167)) { Foreground = Brushes.Green });
                     }
-                    else if (!this.AllowEdit && !this.AllowService)
+                    else if (!this.AllowEdit && !this.pendingUpdate)
                     {
                         this.SwitchesText.Inlines.Clear();
                         this.SwitchesText.Inlines.Add(new Run(Properties.Resources.sPrepinace + StringTable.Get(-434671496) +
@@ -278,11 +278,11 @@ namespace App
                         this.ParamTree.SelectedNode = this.ParamTree.Nodes[0];
                         this.GasOptionsPanel.Visibility = System.Windows.Visibility.Visible;
 
-                        // checkedToggle is stored before OnModeToggleChecked is called directly,
+                        // selectedItem is stored before OnModeToggleChecked is called directly,
                         // with ApplyToggle as the sender and no event arguments, so the handler
                         // runs without any click.
                         this.ExpandToggle.IsChecked = true;
-                        this.checkedToggle = this.ExpandToggle;
+                        this.selectedItem = this.ExpandToggle;
                         this.OnModeToggleChecked(this.ApplyToggle, null);
 
                         this.ContentScroller.Margin = new Thickness(0, 0, 0, 0);
@@ -332,7 +332,7 @@ namespace App
 
                     // Restricted trees hide the whole edit panel after the buttons have been
                     // updated.
-                    if (this.host.IsRestricted(this.ParamTree))
+                    if (this.host.IsTypeCode128(this.ParamTree))
                         this.EditPanel.Visibility = System.Windows.Visibility.Hidden;
 
                     // The factory tools are hidden first, so they stay hidden unless the
@@ -361,7 +361,7 @@ namespace App
                             this.LastFileButton.ToolTip = this.host.CreateWarningPanel(StringTable.Get(-434639253) + this.lastFilePath);
                         }
                     }
-                    this.host.StationInfoText.Text = this.host.GetStationInfo(this.ParamTree);
+                    this.host.StatusText2.Text = this.host.BuildStationIdentity(this.ParamTree);
 
                     // This checks the host's ParamTree, not this window's, before collapsing the
                     // search panel and setting the options tooltip.
@@ -374,7 +374,7 @@ namespace App
                     // A warning is shown when the station name differs from its path form, which
                     // means the name holds characters that change when used as a path.
                     if (this.ParamTree.SystemData.NazevStanice != this.ParamTree.SystemData.NazevStaniceJakoCesta)
-                        this.host.ShowWarning(Properties.Resources.sSpatneZnaky);
+                        this.host.ShowMessage(Properties.Resources.sSpatneZnaky);
 
                     // Reset to unchecked first, so the box is checked only when the development
                     // flag is set.

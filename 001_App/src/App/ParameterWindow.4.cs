@@ -1,5 +1,5 @@
 /*
- * Passes the window's stored value for EditedObject to OnModeChanged
+ * Passes the window's stored value for currentObject to OnModeChanged
  * again, but only while ApplyToggle is checked; otherwise the call does nothing.
  */
 using System.CodeDom.Compiler;
@@ -37,7 +37,7 @@ namespace App
             if ( sensorChecked == true ) {
                 // The field's current value is passed as it stands, with no null or validity check
                 // made here.
-                OnModeChanged(EditedObject);
+                OnModeChanged(currentObject);
             }
         }
     }

@@ -172,7 +172,7 @@ namespace App
 
             // Button states always follow the main object list, whichever list raised the event.
             UpdateButtonStates(dje_zAPEYU3USHMSXEUMFXE3G9HB6TT5M5SSXZJTY3Z95_ejd);
-            dje_zNAFFRN665BHQJ7Q3WSP3EP68J9KQMQ5QFTVG2K5C_ejd();
+            RefreshDefaultMarks();
            
             
         }
@@ -197,7 +197,7 @@ namespace App
                 // The setpoint list's DisplayItem must carry a SETPOINTDATA in Tag.
                 SETPOINTDATA setpoint = (SETPOINTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag;
                 dje_zUCJT3SGUZYN3W5HLUTTS4_ejd(setpoint);
-                dje_zNAFFRN665BHQJ7Q3WSP3EP68J9KQMQ5QFTVG2K5C_ejd();
+                RefreshDefaultMarks();
             }
             UpdateButtonStates(SetpointList);
         }
@@ -211,12 +211,12 @@ namespace App
         {
             if (((ListView)sender).SelectedItem != null)
             {
-                EditedObject = (OBJEKTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag;
+                currentObject = (OBJEKTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag;
 
                 dje_zAZ887Y6TW5XYZAYLJDS7C_ejd();
 
-                LabelText.Text = (EditedObject as OBJEKTCISLODATA).Oznaceni;
-                NameText.Text = (EditedObject as OBJEKTCISLODATA).Nazev;
+                LabelText.Text = (currentObject as OBJEKTCISLODATA).Oznaceni;
+                NameText.Text = (currentObject as OBJEKTCISLODATA).Nazev;
                 ObjectGroup.Header = CommonCore.Properties.Resources.sVelicina;
 
                 ContentScroller.Visibility = Visibility.Visible;
@@ -229,7 +229,7 @@ namespace App
                 UpdateDefaultNameVisibility();
 
                 selection.Index16 = ((ListView)sender).SelectedIndex;
-                dje_zNAFFRN665BHQJ7Q3WSP3EP68J9KQMQ5QFTVG2K5C_ejd();
+                RefreshDefaultMarks();
             }
         }
 

@@ -40,7 +40,7 @@ namespace App
 			{
 				this.selection.SelectedValue = this.SelectionToggle;
 				this.SelectionToggle.IsChecked = true;
-				this.OnSelectClick(this.SelectButton, null);
+				this.SectionButton_Click(this.SelectButton, null);
 			}
 			if (sender == this.ExtraToggle)
 			{

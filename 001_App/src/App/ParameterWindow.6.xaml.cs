@@ -4,7 +4,7 @@
  * UpdateCompositionText sums the gas components in ParamTree.SystemData and restyles the text when
  * the total strays from 100. UpdateResultLabel builds a zero mask for counter values from
  * whole-digit and decimal settings, and UpdateSummary assembles the logic-setting sentence from
- * several combos and the comment box. All of them read shared state: EditedObject, ParamTree and
+ * several combos and the comment box. All of them read shared state: currentObject, ParamTree and
  * the window's named controls.
  */
 using System;
@@ -99,7 +99,7 @@ namespace App
         {
             // The as-cast yields null for any edited object that is not a VELICINADATA, which
             // skips the whole update.
-            VELICINADATA quantity = EditedObject as VELICINADATA;
+            VELICINADATA quantity = currentObject as VELICINADATA;
             
             // jde se o editaci
             if (quantity != null &&
@@ -205,8 +205,8 @@ namespace App
         {
             // Only the two counter types get a mask. For anything else, including no edited
             // object, ResultLabel keeps its previous content.
-            if (EditedObject != null)
-                if (EditedObject.Typ.In(TYP.InRHOdAllU264, TYP.OutprocOdAllU264))
+            if (currentObject != null)
+                if (currentObject.Typ.In(TYP.InRHOdAllU264, TYP.OutprocOdAllU264))
                 {
                     int maxDigits = 0;
                     int defaultWholeDigits = 0;
@@ -225,7 +225,7 @@ namespace App
 
                     int wholeDigits = 0;
 
-                    if (EditedObject.Typ == TYP.InRHOdAllU264)
+                    if (currentObject.Typ == TYP.InRHOdAllU264)
                     {
                         // A stored count of zero means unset and falls back to the default.
                         if (ParamTree.SystemData.PocetCelychMistObjemPrep == 0)
@@ -237,17 +237,17 @@ namespace App
                             wholeDigits = ParamTree.SystemData.PocetCelychMistObjemPrep;
                         }
                     }
-                    else if (EditedObject.Typ == TYP.OutprocOdAllU264)
+                    else if (currentObject.Typ == TYP.OutprocOdAllU264)
                     {
                         // This branch casts the edited object to CITACDATA and reads the
                         // whole-digit count from the counter itself.
-                        if (((CITACDATA)EditedObject).PocetCelychMist == 0)
+                        if (((CITACDATA)currentObject).PocetCelychMist == 0)
                         {
                             wholeDigits = defaultWholeDigits;
                         }
                         else
                         {
-                            wholeDigits = ((CITACDATA)EditedObject).PocetCelychMist;
+                            wholeDigits = ((CITACDATA)currentObject).PocetCelychMist;
                         }
                     }
 
@@ -266,8 +266,8 @@ namespace App
                         // unset count, there are 10 whole digits and a cap of 14 - 1 - 10 = 3.
                         // Desetiny 2 then yields ten zeros, the separator and two zeros, while
                         // Desetiny 5 is cut to three. A zero or negative cap adds no decimals.
-                        if (((VELICINAJEDNDESETINYDATA)EditedObject).Desetiny < (maxDigits - 1 - wholeDigits))
-                            for (int i = 0; i < ((VELICINAJEDNDESETINYDATA)EditedObject).Desetiny; i++)
+                        if (((VELICINAJEDNDESETINYDATA)currentObject).Desetiny < (maxDigits - 1 - wholeDigits))
+                            for (int i = 0; i < ((VELICINAJEDNDESETINYDATA)currentObject).Desetiny; i++)
                                 sMezera += "0";
                         else
                             for (int i = 0; i < maxDigits - 1 - wholeDigits; i++)
@@ -329,9 +329,9 @@ namespace App
             }
             // This check runs last, so for a setpoint whose Kriterium is 1 the panel ends up
             // hidden even after the summary was built and shown above.
-            if (EditedObject is SETPOINTDATA)
+            if (currentObject is SETPOINTDATA)
             {
-                if (((SETPOINTDATA)EditedObject).Kriterium == 1)
+                if (((SETPOINTDATA)currentObject).Kriterium == 1)
                 {
                     ResultPanel.Visibility = Visibility.Collapsed;
                 }

@@ -81,12 +81,12 @@ namespace App
                 // is set before the check, a non-matching entry is still kept. Example: entries A
                 // (MODUL_1) then B (MODUL_2) with Cislo 1 give found = A, no break, then found = B
                 // and break. If nothing matches, the last entry of windowType remains.
-                if (EditedObject.Typ == TYP.MODBUS_MBUS_MODUL)
+                if (currentObject.Typ == TYP.MODBUS_MBUS_MODUL)
                 {
                     found = item;          
                     // pro MBUS moduly je to jinak
-                    if (found.VolaniMapa == VOLANINA.MODBUS_MBUS_MODUL_1 && ((OBJEKTCISLODATA)EditedObject).Cislo == 0) { break; }
-                    if (found.VolaniMapa == VOLANINA.MODBUS_MBUS_MODUL_2 && ((OBJEKTCISLODATA)EditedObject).Cislo == 1) { break; }
+                    if (found.VolaniMapa == VOLANINA.MODBUS_MBUS_MODUL_1 && ((OBJEKTCISLODATA)currentObject).Cislo == 0) { break; }
+                    if (found.VolaniMapa == VOLANINA.MODBUS_MBUS_MODUL_2 && ((OBJEKTCISLODATA)currentObject).Cislo == 1) { break; }
                 } else
                 {
                     found = item;

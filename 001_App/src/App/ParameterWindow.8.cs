@@ -34,7 +34,7 @@ namespace App
             cmbxi.Content = CommonCore.Properties.Resources.sNeni;
             DisplayItem veliciny = new DisplayItem();
             veliciny.Tag = null;
-            veliciny.setSetupSource(0);
+            veliciny.SetOrder(0);
             cmbxi.Tag = veliciny;
             ModelBox.Items.Add(cmbxi);
 
@@ -52,7 +52,7 @@ namespace App
                     // Source is Cislo plus one because 0 is already taken by the "none" entry; for
                     // example, a quantity with Cislo 0 gets source 1 and one with Cislo 4 gets
                     // source 5.
-                    veliciny.setSetupSource(velicina.Cislo + 1);
+                    veliciny.SetOrder(velicina.Cislo + 1);
                     cmbxi.Tag = veliciny;
                     ModelBox.Items.Add(cmbxi);
                 }
@@ -85,7 +85,7 @@ namespace App
                     cmbxi.Content = StringTable.GetValue(StringTable.ID.He3He100);
                 veliciny = new DisplayItem();
                 veliciny.Tag = null;
-                veliciny.setSetupSource(3);
+                veliciny.SetOrder(3);
                 cmbxi.Tag = veliciny;
                 ModelBox.Items.Add(cmbxi);
             }

@@ -3,7 +3,7 @@
  * detailList by the text in SearchBox. Combo boxes route their changes by identity: InputCombo,
  * CategoryBox and ModelBox each trigger their own update. The selected ModelBox item either loads
  * modem data into DetailsPanel or hides that panel. Two further combos choose the pressure and
- * temperature source on the object held in EditedObject, and refresh the
+ * temperature source on the object held in currentObject, and refresh the
  * shown value and its unit.
  */
 using System;
@@ -154,18 +154,18 @@ namespace App
 			{
 				if (dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedIndex == 0)
 				{
-					((KOEFPREPDATA)EditedObject).ModVypoctuTlaku = false;
-					((KOEFPREPDATA)EditedObject).AdresaDatTlaku.Update((OBJEKTCISLODATA)null);
-					PressureText.Text = host.FormatValue(((KOEFPREPDATA)EditedObject).NahradniTlak, ParamTree.SystemData.TypTlakDefaultJednotka);
+					((KOEFPREPDATA)currentObject).ModVypoctuTlaku = false;
+					((KOEFPREPDATA)currentObject).AdresaDatTlaku.Update((OBJEKTCISLODATA)null);
+					PressureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTlak, ParamTree.SystemData.TypTlakDefaultJednotka);
 					dje_zQP6WPSMUW4DZV6QQARS3F_ejd.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(ParamTree.SystemData.TypTlakDefaultJednotka) + StringTable.dje_zR4969SHZ_ejd(-434670774);
 				}
 				else
 				{
-					((KOEFPREPDATA)EditedObject).ModVypoctuTlaku = true;
-					((KOEFPREPDATA)EditedObject).AdresaDatTlaku.Update((OBJEKTCISLODATA)(ANALOGDATA)((ComboBoxItem)dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedItem).Tag);
+					((KOEFPREPDATA)currentObject).ModVypoctuTlaku = true;
+					((KOEFPREPDATA)currentObject).AdresaDatTlaku.Update((OBJEKTCISLODATA)(ANALOGDATA)((ComboBoxItem)dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedItem).Tag);
 					// NahradniTlak is still the value shown, but it is now formatted in the unit
 					// of the chosen input.
-					PressureText.Text = host.FormatValue(((KOEFPREPDATA)EditedObject).NahradniTlak, ((ANALOGDATA)((ComboBoxItem)dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedItem).Tag).TypJednotky);
+					PressureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTlak, ((ANALOGDATA)((ComboBoxItem)dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedItem).Tag).TypJednotky);
 					dje_zQP6WPSMUW4DZV6QQARS3F_ejd.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(((ANALOGDATA)((ComboBoxItem)dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedItem).Tag).TypJednotky) + StringTable.dje_zR4969SHZ_ejd(-434670774);
 				}
 			}
@@ -175,16 +175,16 @@ namespace App
 			{
 				if (dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedIndex == 0)
 				{
-					((KOEFPREPDATA)EditedObject).ModVypoctuTeploty = false;
-					((KOEFPREPDATA)EditedObject).AdresaDatTeploty.Update((OBJEKTCISLODATA)null);
-					TemperatureText.Text = host.FormatValue(((KOEFPREPDATA)EditedObject).NahradniTeplota, ParamTree.SystemData.TypTeplotaDefaultJednotka);
+					((KOEFPREPDATA)currentObject).ModVypoctuTeploty = false;
+					((KOEFPREPDATA)currentObject).AdresaDatTeploty.Update((OBJEKTCISLODATA)null);
+					TemperatureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTeplota, ParamTree.SystemData.TypTeplotaDefaultJednotka);
 					TemperatureUnitLabel.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringTable.dje_zR4969SHZ_ejd(-434670774);
 				}
 				else
 				{
-					((KOEFPREPDATA)EditedObject).ModVypoctuTeploty = true;
-					((KOEFPREPDATA)EditedObject).AdresaDatTeploty.Update((OBJEKTCISLODATA)(ANALOGDATA)((ComboBoxItem)dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedItem).Tag);
-					TemperatureText.Text = host.FormatValue(((KOEFPREPDATA)EditedObject).NahradniTeplota, ((ANALOGDATA)((ComboBoxItem)dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedItem).Tag).TypJednotky);
+					((KOEFPREPDATA)currentObject).ModVypoctuTeploty = true;
+					((KOEFPREPDATA)currentObject).AdresaDatTeploty.Update((OBJEKTCISLODATA)(ANALOGDATA)((ComboBoxItem)dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedItem).Tag);
+					TemperatureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTeplota, ((ANALOGDATA)((ComboBoxItem)dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedItem).Tag).TypJednotky);
 					TemperatureUnitLabel.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(((ANALOGDATA)((ComboBoxItem)dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedItem).Tag).TypJednotky) + StringTable.dje_zR4969SHZ_ejd(-434670774);
 				}
 			}

@@ -46,12 +46,6 @@ namespace App
         internal ParameterWindow parentWindow;
 
         /// <summary>
-        /// The object being edited (the list or tree item picked last); the other pieces read its
-        /// type to choose which panels and values to show.
-        /// </summary>
-        public PARAM.OBJEKTDATA EditedObject;
-
-        /// <summary>
         /// The cursors of the next-error and next-warning buttons (ParameterWindow.27), each
         /// stepping round its own list; reset to 0 when the lists are rebuilt.
         /// </summary>

@@ -29,15 +29,15 @@ namespace App
         private void AddSelectedSource(object sender, SelectionChangedEventArgs e)
         {
             // Runs only while a source item is picked, so clearing DetailList's selection does
-            // nothing. The picked BitTag's Tag is read as OBJEKTDATA, and the new item is added to
+            // nothing. The picked DisplayItem's Tag is read as OBJEKTDATA, and the new item is added to
             // that object's owner tree node. Its type comes from selection.Index5 through
             // ResolveItemType, and its number from dejCislo; a number outside 0 to 255 makes
             // Convert.ToByte throw.
             if (DetailList.SelectedItem != null)
             {
                 byte bTyp = (byte)selection.Index5;
-                OBJEKTDATA oObjekt = ((OBJEKTDATA)((BitTag)DetailList.SelectedItem).Tag).OwnerTreeNodeStructure.Add(
-                    ResolveItemType(bTyp), Convert.ToByte(((BitTag)DetailList.SelectedItem).dejCislo()));
+                OBJEKTDATA oObjekt = ((OBJEKTDATA)((DisplayItem)DetailList.SelectedItem).Tag).OwnerTreeNodeStructure.Add(
+                    ResolveItemType(bTyp), Convert.ToByte(((DisplayItem)DetailList.SelectedItem).GetIndex()));
 
                 // Calls the toggle handler directly, as if ToggleParametrizationBlockButton had
                 // been checked, before ListParametrizationBlockItem is read below.
@@ -54,7 +54,7 @@ namespace App
 
                 for (int iIndex = 0; iIndex < ListParametrizationBlockItem.Items.Count; iIndex++)
                 {
-                    if ((OBJEKTCISLODATA)((BitTag)ListParametrizationBlockItem.Items[iIndex]).Tag == oObjekt)
+                    if ((OBJEKTCISLODATA)((DisplayItem)ListParametrizationBlockItem.Items[iIndex]).Tag == oObjekt)
                         ListParametrizationBlockItem.SelectedIndex = iIndex;
                 }
 
@@ -82,14 +82,14 @@ namespace App
                 ContentScroller.IsEnabled = true;
                 PlaceholderLabel.Visibility = Visibility.Collapsed;
 
-                // The selected BitTag's Tag is passed on as ANALOGDATA.
-                LoadAnalogData((ANALOGDATA)((BitTag)((ListView)sender).SelectedItem).Tag);
+                // The selected DisplayItem's Tag is passed on as ANALOGDATA.
+                LoadAnalogData((ANALOGDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag);
             }
 
             // Items that dejIsObjectBitOrSetpoint reports as an object bit or a setpoint get the
             // seditInMetrology status text, shown with false as the first argument.
             if (((ListView)sender).SelectedItem != null && 
-                ((BitTag)((ListView)sender).SelectedItem).dejIsObjectBitOrSetpoint())
+                ((DisplayItem)((ListView)sender).SelectedItem).GetIsSelected())
             {
                 SetStatus(false, Visibility.Visible, CommonCore.Properties.Resources.seditInMetrology);
             }
@@ -98,7 +98,7 @@ namespace App
                 // Appends to the current header the port description of the owning device, taken
                 // from the parent tree node's Tag, between two StringTable pieces.
                 ObjectGroup.Header += StringTable.Get(-434646713) +
-                                      GetDevicePortDescription((ZARIZENIDATA)((OBJEKTDATA)((BitTag)((ListView)sender).SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag) +
+                                      GetDevicePortDescription((ZARIZENIDATA)((OBJEKTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag) +
                                       StringTable.Get(-434671600);
             }
             
@@ -127,12 +127,12 @@ namespace App
         /// </summary>
         private void RefreshFields2()
         {
-            // Everything here is driven by OldObjek, the object being edited. Name and mark are
+            // Everything here is driven by currentObject, the object being edited. Name and mark are
             // handled only for OBJEKTCISLODATA.
-            if (OldObjek != null && OldObjek is OBJEKTCISLODATA)
+            if (currentObject != null && currentObject is OBJEKTCISLODATA)
             {
-                string sOznaceni = ((OBJEKTCISLODATA)OldObjek).Oznaceni;
-                string sNazev = ((OBJEKTCISLODATA)OldObjek).Nazev;
+                string sOznaceni = ((OBJEKTCISLODATA)currentObject).Oznaceni;
+                string sNazev = ((OBJEKTCISLODATA)currentObject).Nazev;
 
                 NameTextBox.Text = sNazev;
                 MarkTextBox.Text = sOznaceni;
@@ -142,10 +142,10 @@ namespace App
 
                 if (deviceList != null && deviceList.SelectedItem != null)
                 {
-                    ((BitTag)deviceList.SelectedItem).Name = sNazev;
-                    ((BitTag)deviceList.SelectedItem).Mark = sOznaceni;
+                    ((DisplayItem)deviceList.SelectedItem).Name = sNazev;
+                    ((DisplayItem)deviceList.SelectedItem).Mark = sOznaceni;
                     // The default collection view is refreshed so the list shows the new Name and
-                    // Mark of the selected BitTag.
+                    // Mark of the selected DisplayItem.
                     ICollectionView oCollectionView = CollectionViewSource.GetDefaultView(deviceList.Items);
                     oCollectionView.Refresh();
                 }
@@ -153,9 +153,9 @@ namespace App
                 // Only when the parent node holds a ZARIZENIDATA of type 37 or 38 is the header
                 // rebuilt with its port description; other parents keep the plain name-and-mark
                 // header.
-                if (OldObjek.OwnerTreeNodeStructure.Parent.Tag is ZARIZENIDATA)
+                if (currentObject.OwnerTreeNodeStructure.Parent.Tag is ZARIZENIDATA)
                 {
-                    var oZarizeni = (ZARIZENIDATA)OldObjek.OwnerTreeNodeStructure.Parent.Tag;
+                    var oZarizeni = (ZARIZENIDATA)currentObject.OwnerTreeNodeStructure.Parent.Tag;
                     if (Enums.In(oZarizeni.Typ, new[] { (TYP)37, (TYP)38 }))
                         ObjectGroup.Header = sNazev + StringTable.Get(-434671531) + sOznaceni + StringTable.Get(-434646713) +
                                              GetDevicePortDescription(oZarizeni) + StringTable.Get(-434671600);
@@ -165,23 +165,23 @@ namespace App
                 // form. That form is then written into the tree node and the detail list.
                 if (host.Device == DisplayMode.Cancel.Parametrization)
                 {
-                    sOznaceni = CommonParam.dejOznaceniKoncovka((OBJEKTCISLODATA)OldObjek);
+                    sOznaceni = CommonParam.dejOznaceniKoncovka((OBJEKTCISLODATA)currentObject);
 
                     // VisAddr stays null unless the object is a VELICINADATA. The selected tree
                     // node's header is expected to be a StackPanel whose second child is the
                     // TextBlock.
                     int? iVisAddr = null;
-                    if (OldObjek is VELICINADATA)
-                        iVisAddr = (int)((VELICINADATA)OldObjek).IDVDatabazi;
+                    if (currentObject is VELICINADATA)
+                        iVisAddr = (int)((VELICINADATA)currentObject).IDVDatabazi;
 
                     ((TextBlock)((StackPanel)((TreeViewItem)NavigationTree.SelectedItem).Header).Children[1]).Text =
                         sOznaceni + StringTable.Get(-434672522) + sNazev;
 
                     if (detailList != null && detailList.SelectedItem != null)
                     {
-                        ((BitTag)detailList.SelectedItem).Name = sNazev;
-                        ((BitTag)detailList.SelectedItem).Mark = sOznaceni;
-                        ((BitTag)detailList.SelectedItem).VisAddr = iVisAddr;
+                        ((DisplayItem)detailList.SelectedItem).Name = sNazev;
+                        ((DisplayItem)detailList.SelectedItem).Mark = sOznaceni;
+                        ((DisplayItem)detailList.SelectedItem).VisAddr = iVisAddr;
                         ICollectionView oDetailView = CollectionViewSource.GetDefaultView(detailList.Items);
                         oDetailView.Refresh();
                     }
@@ -189,14 +189,14 @@ namespace App
             }
 
             // Binary quantities show their own texts for logical 0 and 1.
-            if (OldObjek != null && OldObjek is VELICINABINDATA)
+            if (currentObject != null && currentObject is VELICINABINDATA)
             {
-                TextProLog0Box.Text = ((VELICINABINDATA)OldObjek).TextProLog0;
-                TextProLog1Box.Text = ((VELICINABINDATA)OldObjek).TextProLog1;
+                TextProLog0Box.Text = ((VELICINABINDATA)currentObject).TextProLog0;
+                TextProLog1Box.Text = ((VELICINABINDATA)currentObject).TextProLog1;
             }
 
             // Setpoints show the logic texts held in QuantityBinData instead.
-            if (OldObjek is SETPOINTDATA && (object)QuantityBinData != null)
+            if (currentObject is SETPOINTDATA && (object)QuantityBinData != null)
             {
                 TextProLog0Box.Text = QuantityBinData.TextProLog0;
                 TextProLog1Box.Text = QuantityBinData.TextProLog1;
@@ -229,45 +229,45 @@ namespace App
                 if (host.OemVersion == (OEM_Version)4 && sText == string.Empty && !bKeepEmpty)
                     sText = StringTable.Get(-434671531);
 
-                // Name and mark are written through an OBJEKTCISLODATA cast of OldObjek.
+                // Name and mark are written through an OBJEKTCISLODATA cast of currentObject.
                 if (sender == NameTextBox)
                 {
-                    ((OBJEKTCISLODATA)OldObjek).Nazev = sText;
+                    ((OBJEKTCISLODATA)currentObject).Nazev = sText;
                     if (sText == StringTable.Get(-434671531))
                         NameDefaultButton.Visibility = Visibility.Visible;
                 }
 
                 if (sender == MarkTextBox)
                 {
-                    ((OBJEKTCISLODATA)OldObjek).Oznaceni = sText;
+                    ((OBJEKTCISLODATA)currentObject).Oznaceni = sText;
                     if (sText == StringTable.Get(-434671531))
                         MarkDefaultButton.Visibility = Visibility.Visible;
                 }
 
-                // For binary quantities, the logic texts are stored on OldObjek itself.
-                if (sender == TextProLog0Box && OldObjek is VELICINABINDATA)
+                // For binary quantities, the logic texts are stored on currentObject itself.
+                if (sender == TextProLog0Box && currentObject is VELICINABINDATA)
                 {
-                    ((VELICINABINDATA)OldObjek).TextProLog0 = sText;
+                    ((VELICINABINDATA)currentObject).TextProLog0 = sText;
                     if (sText == StringTable.Get(-434671531))
                         TextProLog0DefaultButton.Visibility = Visibility.Visible;
                 }
 
-                if (sender == TextProLog1Box && OldObjek is VELICINABINDATA)
+                if (sender == TextProLog1Box && currentObject is VELICINABINDATA)
                 {
-                    ((VELICINABINDATA)OldObjek).TextProLog1 = sText;
+                    ((VELICINABINDATA)currentObject).TextProLog1 = sText;
                     if (sText == StringTable.Get(-434671531))
                         TextProLog1DefaultButton.Visibility = Visibility.Visible;
                 }
 
                 // For setpoints, the same texts go to QuantityBinData, and only when it exists.
-                if (sender == TextProLog0Box && OldObjek is SETPOINTDATA && QuantityBinData != null)
+                if (sender == TextProLog0Box && currentObject is SETPOINTDATA && QuantityBinData != null)
                 {
                     QuantityBinData.TextProLog0 = sText;
                     if (sText == StringTable.Get(-434671531))
                         TextProLog0DefaultButton.Visibility = Visibility.Visible;
                 }
 
-                if (sender == TextProLog1Box && OldObjek is SETPOINTDATA && QuantityBinData != null)
+                if (sender == TextProLog1Box && currentObject is SETPOINTDATA && QuantityBinData != null)
                 {
                     QuantityBinData.TextProLog1 = sText;
                     if (sText == StringTable.Get(-434671531))

@@ -20,7 +20,7 @@ namespace App
     {
         #region User defined methods
         /// <summary>
-        /// Assumes EditedObject is a MODEMDATA, since the cast would throw for any other object.
+        /// Assumes currentObject is a MODEMDATA, since the cast would throw for any other object.
         /// The order of the steps matters: panels are hidden first, the switch reveals them per
         /// type, and the later blocks collapse or re-show panels regardless of what the switch did.
         /// </summary>
@@ -28,7 +28,7 @@ namespace App
         {
             this.HideAllOptionPanels();
 
-            MODEMDATA modem = (MODEMDATA)(object)this.EditedObject;
+            MODEMDATA modem = (MODEMDATA)(object)this.currentObject;
 
             // Case 0 shows only panelModem. Case 1 shows a message built from resources and leaves
             // every panel hidden. The other known types map to ShowModemOptions(IP, TCP): 3 gives
@@ -287,7 +287,7 @@ namespace App
         /// </summary>
         private void OnSettingsLoaded(object sender, RoutedEventArgs e)
         {
-            this.LoadObject2(this.EditedObject);
+            this.LoadObject2(this.currentObject);
         }
 
         /// <summary>

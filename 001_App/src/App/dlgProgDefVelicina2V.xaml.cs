@@ -14,7 +14,7 @@ namespace App
     {
         private void LoadDeviceData(Telves.Comms.Core.DataFabric.PARAM.ELCOR2DATA data)
         {
-            EditedObject = data;
+            currentObject = data;
             dje_zAZ887Y6TW5XYZAYLJDS7C_ejd();
             this.AddressTextBox.Text = data.Adresa1.ToString();
             // The display address comes from the record viewed as DISPLAYDATA, apart from Adresa1

@@ -27,14 +27,14 @@ namespace App
         {
             string e = string.Empty;
 
-            if (!(this.EditedObject is Telves.Comms.Core.DataFabric.PARAM.VELICINADATA))
+            if (!(this.currentObject is Telves.Comms.Core.DataFabric.PARAM.VELICINADATA))
             {
                 return e;
             }
 
             // The parent tree node's Tag is cast directly to ZARIZENIDATA, so a node without an
             // owner or parent, or with another Tag type, throws here.
-            Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA g = (ZARIZENIDATA)this.EditedObject.OwnerTreeNodeStructure.Parent.Tag;
+            Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA g = (ZARIZENIDATA)this.currentObject.OwnerTreeNodeStructure.Parent.Tag;
             this.RefreshControlStates(g);
             this.DetailPanel3.Visibility = Visibility.Collapsed;
 
@@ -51,17 +51,17 @@ namespace App
             {
                 e = string.Empty;
 
-                if (Telves.Comms.Core.Enums.In<Telves.Comms.Core.Enums.TYP>(this.EditedObject.Typ, new Telves.Comms.Core.Enums.TYP[] { (Telves.Comms.Core.Enums.TYP)53, (Telves.Comms.Core.Enums.TYP)31 }))
+                if (Telves.Comms.Core.Enums.In<Telves.Comms.Core.Enums.TYP>(this.currentObject.Typ, new Telves.Comms.Core.Enums.TYP[] { (Telves.Comms.Core.Enums.TYP)53, (Telves.Comms.Core.Enums.TYP)31 }))
                 {
                     // Vstup counts from zero and the text counts from one, so Vstup 2 is shown as
                     // 3.
-                    int input = ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.EditedObject).Vstup + 1;
+                    int input = ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.currentObject).Vstup + 1;
                     e = StringTable.dje_zR4969SHZ_ejd(-434644246) + StringTable.dje_zR4969SHZ_ejd(-434644255) + input.ToString() + StringTable.dje_zR4969SHZ_ejd(-434644321);
                 }
 
-                if (Telves.Comms.Core.Enums.In<Telves.Comms.Core.Enums.TYP>(this.EditedObject.Typ, new Telves.Comms.Core.Enums.TYP[] { (Telves.Comms.Core.Enums.TYP)52, (Telves.Comms.Core.Enums.TYP)51, (Telves.Comms.Core.Enums.TYP)50 }))
+                if (Telves.Comms.Core.Enums.In<Telves.Comms.Core.Enums.TYP>(this.currentObject.Typ, new Telves.Comms.Core.Enums.TYP[] { (Telves.Comms.Core.Enums.TYP)52, (Telves.Comms.Core.Enums.TYP)51, (Telves.Comms.Core.Enums.TYP)50 }))
                 {
-                    int input = ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.EditedObject).Vstup + 1;
+                    int input = ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.currentObject).Vstup + 1;
                     e = StringTable.dje_zR4969SHZ_ejd(-434644344) + StringTable.dje_zR4969SHZ_ejd(-434644348) + input.ToString() + StringTable.dje_zR4969SHZ_ejd(-434644321);
                 }
 
@@ -103,14 +103,14 @@ namespace App
                 case (Telves.Comms.Core.Enums.TYP)140:
                     // For a node of Typ 30 the whole string is replaced, dropping the mode text.
                     // The last piece depends only on whether Vstup is zero.
-                    if (this.EditedObject.Typ == (Telves.Comms.Core.Enums.TYP)30)
+                    if (this.currentObject.Typ == (Telves.Comms.Core.Enums.TYP)30)
                     {
                         e = StringTable.dje_zR4969SHZ_ejd(-434644203) + StringTable.dje_zR4969SHZ_ejd(-434644219);
-                        e += ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.EditedObject).Vstup == 0 ? StringTable.dje_zR4969SHZ_ejd(-434644192) : StringTable.dje_zR4969SHZ_ejd(-434644175);
+                        e += ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.currentObject).Vstup == 0 ? StringTable.dje_zR4969SHZ_ejd(-434644192) : StringTable.dje_zR4969SHZ_ejd(-434644175);
                     }
                     else
                     {
-                        byte j = ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.EditedObject).Vstup;
+                        byte j = ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.currentObject).Vstup;
 
                         // Vstup 0 or 1 adds a terminal suffix. Vstup 2 to 7 replaces the whole
                         // text with a one-based input number, so j=4 gives 5. Values above 7 leave
@@ -136,7 +136,7 @@ namespace App
                     break;
 
                 case (Telves.Comms.Core.Enums.TYP)152:
-                    e = e + terminal + (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.EditedObject).Vstup == 0 ? StringTable.dje_zR4969SHZ_ejd(-434643889) : StringTable.dje_zR4969SHZ_ejd(-434643878));
+                    e = e + terminal + (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.currentObject).Vstup == 0 ? StringTable.dje_zR4969SHZ_ejd(-434643889) : StringTable.dje_zR4969SHZ_ejd(-434643878));
                     break;
 
                 case (Telves.Comms.Core.Enums.TYP)147:
@@ -144,7 +144,7 @@ namespace App
                     // module code. It picks between two texts for inputs 0 and 1.
                     bool h = this.host.CurrentTest != null && this.host.CurrentTest.ContainsModuleCode(ModuleDirectory.ModuleCode.FTLR002);
 
-                    switch (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.EditedObject).Vstup)
+                    switch (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.currentObject).Vstup)
                     {
                         case 0:
                             e = e + terminal + (h ? StringTable.dje_zR4969SHZ_ejd(-434643867) : StringTable.dje_zR4969SHZ_ejd(-434643856));
@@ -164,7 +164,7 @@ namespace App
                     break;
 
                 case (Telves.Comms.Core.Enums.TYP)148:
-                    e = e + terminal + (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.EditedObject).Vstup == 0 ? StringTable.dje_zR4969SHZ_ejd(-434643813) : StringTable.dje_zR4969SHZ_ejd(-434643728));
+                    e = e + terminal + (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)this.currentObject).Vstup == 0 ? StringTable.dje_zR4969SHZ_ejd(-434643813) : StringTable.dje_zR4969SHZ_ejd(-434643728));
                     break;
             }
 
@@ -173,7 +173,7 @@ namespace App
 
         /// <summary>
         /// Does nothing when no model is selected. RefreshSelectedModel runs before the mask is
-        /// read from the selected item's BitTag.
+        /// read from the selected item's DisplayItem.
         /// </summary>
         internal void ApplyModemBits()
         {
@@ -183,7 +183,7 @@ namespace App
             }
 
             RefreshSelectedModel();
-            Telves.Comms.Core.Enums.BitControl_Modem f = CommonCore.CommonParam.dejMaskaModem(((BitTag)((ComboBoxItem)this.ModelBox.SelectedItem).Tag).dje_z8EBGLXV5S5CGUZXHCJ5NQ_ejd());
+            Telves.Comms.Core.Enums.BitControl_Modem f = CommonCore.CommonParam.dejMaskaModem(((DisplayItem)((ComboBoxItem)this.ModelBox.SelectedItem).Tag).GetOrder());
             // The index picks the slot that receives the mask: 2 goes to Bit_0, 3 to Bit_1 and 4
             // to Bit_2. Any other index stores nothing.
             var index = this.selection.Index3;
@@ -277,17 +277,17 @@ namespace App
             // so unchecked events are ignored.
             if (sender == (object)this.SplitNoneRadio && this.SplitNoneRadio.IsChecked.GetValueOrDefault())
             {
-                ((Telves.Comms.Core.DataFabric.PARAM.CITACROZDILDATA)this.EditedObject).Rozdil = (Telves.Comms.Core.Enums.Rozdil)0;
+                ((Telves.Comms.Core.DataFabric.PARAM.CITACROZDILDATA)this.currentObject).Rozdil = (Telves.Comms.Core.Enums.Rozdil)0;
             }
 
             if (sender == (object)this.SplitTwoRadio && this.SplitTwoRadio.IsChecked.GetValueOrDefault())
             {
-                ((Telves.Comms.Core.DataFabric.PARAM.CITACROZDILDATA)this.EditedObject).Rozdil = (Telves.Comms.Core.Enums.Rozdil)2;
+                ((Telves.Comms.Core.DataFabric.PARAM.CITACROZDILDATA)this.currentObject).Rozdil = (Telves.Comms.Core.Enums.Rozdil)2;
             }
 
             if (sender == (object)this.SplitOneRadio && this.SplitOneRadio.IsChecked.GetValueOrDefault())
             {
-                ((Telves.Comms.Core.DataFabric.PARAM.CITACROZDILDATA)this.EditedObject).Rozdil = (Telves.Comms.Core.Enums.Rozdil)1;
+                ((Telves.Comms.Core.DataFabric.PARAM.CITACROZDILDATA)this.currentObject).Rozdil = (Telves.Comms.Core.Enums.Rozdil)1;
             }
         }
 

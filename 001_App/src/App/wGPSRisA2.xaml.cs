@@ -4,7 +4,7 @@
  * detail view. It also fills a restriction label once from four codes looked up in a two-column
  * table, and writes a report that pairs the lines of two files. For a device node in service mode,
  * it sets up the counted checkbox and copies its state into the device's do-not-count flag. All
- * methods work on shared window state: EditedObject, ParamTree, host and the named controls.
+ * methods work on shared window state: currentObject, ParamTree, host and the named controls.
  */
 using CommonCore;
 using Telves.Comms.Core.DataFabric;
@@ -26,7 +26,7 @@ namespace App
         /// <summary>
         /// The selected ComboBoxItem's Tag is read twice: once as an InputMode, and once as a
         /// number minus 2 for the encoder type. For example, a Tag of 4 gives TYPENKODERU value 2.
-        /// The node in EditedObject is cast to the counter or flow data types according to its Typ.
+        /// The node in currentObject is cast to the counter or flow data types according to its Typ.
         /// </summary>
         internal void ApplyInputMode(ComboBox sndr)
         {
@@ -35,54 +35,54 @@ namespace App
             // branch. For the first two choices it is computed but never used.
             TYPENKODERU typEnckdr = (TYPENKODERU)(Convert.ToInt32(((ComboBoxItem)sndr.SelectedItem).Tag) - 2);
 
-            switch (EditedObject.Typ)
+            switch (currentObject.Typ)
             {
                 case (TYP.CITAC):
                     // The whole update is skipped when the node already matches the selection. For
                     // example, picking nikde while the VF bit is clear and the encoder is NIC
                     // returns at once, so nothing is recalculated and UpdateInputControls is not
                     // called.
-                    if (!((selectedIdx == DisplayMode.InputMode.nikde && !((VELICINADATA)EditedObject).Bit_VFVstup && ((CITACDATA)EditedObject).TypEncoderu == TYPENKODERU.NIC)
-                        || (selectedIdx == DisplayMode.InputMode.NAMUR_VF && ((VELICINADATA)EditedObject).Bit_VFVstup && !((VELICINADATA)EditedObject).Bit_SmerWiegand && ((CITACDATA)EditedObject).TypEncoderu == TYPENKODERU.NIC)
-                        || (selectedIdx >= DisplayMode.InputMode.Wng_Encoder && !((VELICINADATA)EditedObject).Bit_VFVstup && !((VELICINADATA)EditedObject).Bit_SmerWiegand && ((CITACDATA)EditedObject).TypEncoderu == typEnckdr)))
+                    if (!((selectedIdx == DisplayMode.InputMode.nikde && !((VELICINADATA)currentObject).Bit_VFVstup && ((CITACDATA)currentObject).TypEncoderu == TYPENKODERU.NIC)
+                        || (selectedIdx == DisplayMode.InputMode.NAMUR_VF && ((VELICINADATA)currentObject).Bit_VFVstup && !((VELICINADATA)currentObject).Bit_SmerWiegand && ((CITACDATA)currentObject).TypEncoderu == TYPENKODERU.NIC)
+                        || (selectedIdx >= DisplayMode.InputMode.Wng_Encoder && !((VELICINADATA)currentObject).Bit_VFVstup && !((VELICINADATA)currentObject).Bit_SmerWiegand && ((CITACDATA)currentObject).TypEncoderu == typEnckdr)))
                     {
                         switch (selectedIdx)
                         {
                             case DisplayMode.InputMode.nikde:     // Nenastaveno
-                                ((VELICINADATA)EditedObject).Bit_VFVstup = false;
+                                ((VELICINADATA)currentObject).Bit_VFVstup = false;
                                 // The Wiegand direction bit is cleared only when the parent is
                                 // neither a ZARIZENI nor a ProfilIO8 node. Under those two parent
                                 // types the bit is kept as it was.
-                                bool jeDalsiN = EditedObject.OwnerTreeNodeStructure.Parent.Tag.Typ != TYP.ZARIZENI && !(EditedObject.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ProfilIO8);
+                                bool jeDalsiN = currentObject.OwnerTreeNodeStructure.Parent.Tag.Typ != TYP.ZARIZENI && !(currentObject.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ProfilIO8);
                                 if (jeDalsiN)
                                 {
-                                    ((VELICINADATA)EditedObject).Bit_SmerWiegand = false;
+                                    ((VELICINADATA)currentObject).Bit_SmerWiegand = false;
                                 }
-                                ((CITACDATA)EditedObject).TypEncoderu = TYPENKODERU.NIC;
+                                ((CITACDATA)currentObject).TypEncoderu = TYPENKODERU.NIC;
                                 break;
                             case DisplayMode.InputMode.NAMUR_VF:	// NAMUR_VF
                                 // NAMUR is accepted only when the input index is below the
                                 // device's NAMUR input count. Otherwise the combo goes back to its
                                 // first item and the flags stay unchanged. Digits and details are
                                 // still recomputed below.
-                                if (((VELICINADATA)EditedObject).Vstup < EditedObject.Parent.AttribZarizeni.PocetVstupuNamurVF)
+                                if (((VELICINADATA)currentObject).Vstup < currentObject.Parent.AttribZarizeni.PocetVstupuNamurVF)
                                 {
-                                    ((VELICINADATA)EditedObject).Bit_VFVstup = true;
-                                    bool plati = EditedObject.OwnerTreeNodeStructure.Parent.Tag.Typ != TYP.ZARIZENI && !(EditedObject.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ProfilIO8);
+                                    ((VELICINADATA)currentObject).Bit_VFVstup = true;
+                                    bool plati = currentObject.OwnerTreeNodeStructure.Parent.Tag.Typ != TYP.ZARIZENI && !(currentObject.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ProfilIO8);
                                     if (plati)
                                     {
-                                        ((VELICINADATA)EditedObject).Bit_SmerWiegand = false;
+                                        ((VELICINADATA)currentObject).Bit_SmerWiegand = false;
                                     }
-                                    ((CITACDATA)EditedObject).TypEncoderu = TYPENKODERU.NIC;
+                                    ((CITACDATA)currentObject).TypEncoderu = TYPENKODERU.NIC;
                                     // Under the two modem parent types, the counter's measuring
                                     // period is set to the device's smallest period. It is then
                                     // propagated to the flow side through propisPerioduDoPrutoku.
-                                    bool datDobu = Telves.Comms.Core.Enums.In(EditedObject.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.ModemGprsAdsl, TYP.ModemGsAnaFtp);
+                                    bool datDobu = Telves.Comms.Core.Enums.In(currentObject.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.ModemGprsAdsl, TYP.ModemGsAnaFtp);
                                     if (datDobu)
                                     {
-                                        ((CITACPERIODAMERENIDATA)EditedObject).PeriodaMereniSekund =
-                                            ((ZARIZENIDATA)EditedObject.Parent).NejmensiPeriodaSekund;
-                                        PARAM.propisPerioduDoPrutoku((CITACDATA)EditedObject);
+                                        ((CITACPERIODAMERENIDATA)currentObject).PeriodaMereniSekund =
+                                            ((ZARIZENIDATA)currentObject.Parent).NejmensiPeriodaSekund;
+                                        PARAM.propisPerioduDoPrutoku((CITACDATA)currentObject);
                                     }
                                 }
                                 else
@@ -95,13 +95,13 @@ namespace App
                                 // encoder count. The measuring period comes from
                                 // dejMinPeriodaCitacPrutok with argument 1, and is then propagated
                                 // like in the NAMUR case.
-                                if (((VELICINADATA)EditedObject).Vstup < EditedObject.Parent.AttribZarizeni.PocetEnkoder)
+                                if (((VELICINADATA)currentObject).Vstup < currentObject.Parent.AttribZarizeni.PocetEnkoder)
                                 {
-                                    ((CITACDATA)EditedObject).TypEncoderu = typEnckdr;
-                                    ((VELICINADATA)EditedObject).Bit_VFVstup = false;
-                                    ((VELICINADATA)EditedObject).Bit_SmerWiegand = false;
-                                    ((CITACPERIODAMERENIDATA)EditedObject).PeriodaMereniSekund = PARAM.dejMinPeriodaCitacPrutok((VELICINADATA)EditedObject, 1);
-                                    PARAM.propisPerioduDoPrutoku((CITACDATA)EditedObject);
+                                    ((CITACDATA)currentObject).TypEncoderu = typEnckdr;
+                                    ((VELICINADATA)currentObject).Bit_VFVstup = false;
+                                    ((VELICINADATA)currentObject).Bit_SmerWiegand = false;
+                                    ((CITACPERIODAMERENIDATA)currentObject).PeriodaMereniSekund = PARAM.dejMinPeriodaCitacPrutok((VELICINADATA)currentObject, 1);
+                                    PARAM.propisPerioduDoPrutoku((CITACDATA)currentObject);
                                 }
                                 else
                                 {
@@ -111,8 +111,8 @@ namespace App
                         }
                         // This runs after all flags are written, so the digit calculation and the
                         // detail view see the new mode.
-                        PARAM.VypoctiCitacDigit(EditedObject);
-                        ShowMeterDetails((CITACDATA)EditedObject);
+                        PARAM.VypoctiCitacDigit(currentObject);
+                        ShowMeterDetails((CITACDATA)currentObject);
                     }
                     else
                     {
@@ -123,30 +123,30 @@ namespace App
                     // Flow channels use the same "already in this mode" test as counters. Unlike
                     // counters, they have no input-count limits, no parent-type exception for the
                     // Wiegand bit, and no period changes.
-                    if (!((selectedIdx == DisplayMode.InputMode.nikde && !((VELICINADATA)EditedObject).Bit_VFVstup && ((PRUTOKDATA)EditedObject).TypEncoderu == TYPENKODERU.NIC)
-                        || (selectedIdx == DisplayMode.InputMode.NAMUR_VF && ((VELICINADATA)EditedObject).Bit_VFVstup && !((VELICINADATA)EditedObject).Bit_SmerWiegand && ((PRUTOKDATA)EditedObject).TypEncoderu == TYPENKODERU.NIC)
-                        || (selectedIdx >= DisplayMode.InputMode.Wng_Encoder && !((VELICINADATA)EditedObject).Bit_VFVstup && !((VELICINADATA)EditedObject).Bit_SmerWiegand && ((PRUTOKDATA)EditedObject).TypEncoderu == typEnckdr)))
+                    if (!((selectedIdx == DisplayMode.InputMode.nikde && !((VELICINADATA)currentObject).Bit_VFVstup && ((PRUTOKDATA)currentObject).TypEncoderu == TYPENKODERU.NIC)
+                        || (selectedIdx == DisplayMode.InputMode.NAMUR_VF && ((VELICINADATA)currentObject).Bit_VFVstup && !((VELICINADATA)currentObject).Bit_SmerWiegand && ((PRUTOKDATA)currentObject).TypEncoderu == TYPENKODERU.NIC)
+                        || (selectedIdx >= DisplayMode.InputMode.Wng_Encoder && !((VELICINADATA)currentObject).Bit_VFVstup && !((VELICINADATA)currentObject).Bit_SmerWiegand && ((PRUTOKDATA)currentObject).TypEncoderu == typEnckdr)))
                     {
                         switch (selectedIdx)
                         {
                             case DisplayMode.InputMode.nikde:     // Nenastaveno
-                                ((VELICINADATA)EditedObject).Bit_VFVstup = false;
-                                ((VELICINADATA)EditedObject).Bit_SmerWiegand = false;
-                                ((PRUTOKDATA)EditedObject).TypEncoderu = TYPENKODERU.NIC;
+                                ((VELICINADATA)currentObject).Bit_VFVstup = false;
+                                ((VELICINADATA)currentObject).Bit_SmerWiegand = false;
+                                ((PRUTOKDATA)currentObject).TypEncoderu = TYPENKODERU.NIC;
                                 break;
                             case DisplayMode.InputMode.NAMUR_VF:	// NAMUR_VF
-                                ((VELICINADATA)EditedObject).Bit_VFVstup = true;
-                                ((VELICINADATA)EditedObject).Bit_SmerWiegand = false;
-                                ((PRUTOKDATA)EditedObject).TypEncoderu = TYPENKODERU.NIC;
+                                ((VELICINADATA)currentObject).Bit_VFVstup = true;
+                                ((VELICINADATA)currentObject).Bit_SmerWiegand = false;
+                                ((PRUTOKDATA)currentObject).TypEncoderu = TYPENKODERU.NIC;
                                 break;
                             default:
-                                ((PRUTOKDATA)EditedObject).TypEncoderu = typEnckdr;
-                                ((VELICINADATA)EditedObject).Bit_VFVstup = false;
-                                ((VELICINADATA)EditedObject).Bit_SmerWiegand = false;
+                                ((PRUTOKDATA)currentObject).TypEncoderu = typEnckdr;
+                                ((VELICINADATA)currentObject).Bit_VFVstup = false;
+                                ((VELICINADATA)currentObject).Bit_SmerWiegand = false;
                                 break;
                         }
-                        PARAM.VypoctiCitacDigit(EditedObject);
-                        LoadFlow((PRUTOKDATA)EditedObject);
+                        PARAM.VypoctiCitacDigit(currentObject);
+                        LoadFlow((PRUTOKDATA)currentObject);
                     }
                     else
                     {
@@ -156,7 +156,7 @@ namespace App
             }
             // This is reached only after a change was applied, or when Typ is neither a counter
             // nor a flow.
-            UpdateInputControls(EditedObject);
+            UpdateInputControls(currentObject);
         }
         /// <summary>
         /// The label is built only while its Content is null, so later calls just make the panel

@@ -53,6 +53,7 @@ namespace CommonCore
             DEN = DENNI,
             DS_ARCHIV_MESICNI = MESICNI,
             MES = MESICNI,
+            MINUTA = DS_ELCOR3,
             DS_ARCHIV_FAKTURACNI = FAKTURACNI,
             DS_ARCHIV_BINARNI = BINARNI,
             DS_ARCHIV_EXTREM = EXTREMU,
