@@ -346,6 +346,16 @@ namespace App
                 ShowMeterDetails((CITACDATA)currentObject);
         }
 
+        /// <summary>
+        /// Puts a new quantity into a data structure only when archiving was asked for; a false
+        /// flag never clears a bit that is already set (ParamEditor's SetBitIfRequested).
+        /// </summary>
+        internal void AddToDataStructure(VELICINADATA velicina, CommonCore.CommonParam.TYP_DS structure, bool archivovat)
+        {
+            if (archivovat)
+                CommonCore.CommonParam.nastavBit(velicina, structure, archivovat);
+        }
+
         internal void FillDigitsComboBox(ComboBox comboBox)
         {
             // Fills the combo box with the decimal-place choices from DisplayMode.DecimalValues.

@@ -77,7 +77,8 @@ namespace App
         }
 
         /// <summary>
-        /// Holds a name, value and unit as three separate strings.
+        /// The three parts ParseInitString splits a modem init string into: the text before the
+        /// editable part (Name), the editable part (Value) and the text after it (Unit).
         /// </summary>
         internal struct InitParts
         {

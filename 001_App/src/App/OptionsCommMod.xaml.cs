@@ -67,7 +67,7 @@ namespace App
             NameBox.Text = modem.SpecialInicializace;
             // The three ParsedInit fields are filled by reference from the special initialisation
             // string and are kept alongside the raw text shown in NameBox.
-            ParseInitString(modem.SpecialInicializace, ref ParsedInit.InitPrefix, ref ParsedInit.InitValue, ref ParsedInit.InitSuffix);
+            ParseInitString(modem.SpecialInicializace, ref ParsedInit.Name, ref ParsedInit.Value, ref ParsedInit.Unit);
             SmsNumbersBox.Text = modem.CislaSMS;
 
             AddressBox.Text = modem.IPAdresaAlarm + ":" + modem.SWPortAlarm.ToString();

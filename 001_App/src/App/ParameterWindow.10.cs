@@ -255,19 +255,19 @@ namespace App
 
                     // When chk_SpecInicializace_MODEM is checked, the typed text becomes the whole
                     // SpecialInicializace. Otherwise it is only the middle part, wrapped in the
-                    // stored LeftBound and RightBound; for example, bounds "A" and "C" with typed
+                    // stored ParsedInit.Name and ParsedInit.Unit; for example, bounds "A" and "C" with typed
                     // "b" give "AbC".
                     if (Object == this.NameBox)
                     {
                         if (chk_SpecInicializace_MODEM.IsChecked.GetValueOrDefault())
                             ((MODEMDATA)this.currentObject).SpecialInicializace = NameBox.Text;
                         else
-                            ((MODEMDATA)this.currentObject).SpecialInicializace = $"{ParsedInit.LeftBound}{(NameBox.Text)}{ParsedInit.RightBound}";
+                            ((MODEMDATA)this.currentObject).SpecialInicializace = $"{ParsedInit.Name}{(NameBox.Text)}{ParsedInit.Unit}";
                         
                         // Re-splitting the string just stored refreshes all three ParsedInit parts
                         // by ref. The next edit in unchecked mode therefore wraps the text with
                         // bounds taken from the current SpecialInicializace.
-                        ParseInitString(((MODEMDATA)this.currentObject).SpecialInicializace, ref ParsedInit.LeftBound, ref ParsedInit.MiddlePart, ref ParsedInit.RightBound);
+                        ParseInitString(((MODEMDATA)this.currentObject).SpecialInicializace, ref ParsedInit.Name, ref ParsedInit.Value, ref ParsedInit.Unit);
                     }
 
                     if (Object == this.txt_InicializacniRetezec_MODEM)

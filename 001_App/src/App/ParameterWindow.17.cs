@@ -112,7 +112,7 @@ namespace App
 					
 					// Derived quantities are rewritten first, so the panel choice and
 					// LoadAnalogData both work on the updated object.
-					if (In<TYP>(currentObject.Typ, TYP.TYP_CITAC_PRUTOK, TYP.TYP_VYP_PRUTOK))
+					if (Telves.Comms.Core.Enums.In<TYP>(currentObject.Typ, TYP.TYP_CITAC_PRUTOK, TYP.TYP_VYP_PRUTOK))
 						ShowAdvancedPanels();
 					else
 						ShowSummaryPanels();

@@ -354,7 +354,7 @@ namespace App
 
             // The text is stored in SpecialInicializace before parsing, so the parsed ParsedInit
             // parts always match the stored value.
-            ParseInitString(((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)currentObject).SpecialInicializace, ref ParsedInit.Prefix, ref ParsedInit.Body, ref ParsedInit.Suffix);
+            ParseInitString(((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)currentObject).SpecialInicializace, ref ParsedInit.Name, ref ParsedInit.Value, ref ParsedInit.Unit);
         }
     }
 }

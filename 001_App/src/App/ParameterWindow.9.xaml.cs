@@ -22,11 +22,11 @@ namespace App
 		/// <summary>
 		/// Unchecks all five toggles, then checks only the sender, so they act as a radio group. A
 		/// sender that matches none of them leaves every toggle unchecked and every panel
-		/// collapsed. The sender is stored in dje_zP7V7NDAJSP2FEC2_ejd first.
+		/// collapsed. The sender is stored in selectedItem first.
 		/// </summary>
 		private void OnToggleChecked(object sender, RoutedEventArgs e)
 		{
-			dje_zP7V7NDAJSP2FEC2_ejd = sender;
+			selectedItem = sender;
 			CollapseAllPanels();
 			ExpandToggle.IsChecked = false;
 			SecondToggle.IsChecked = false;
@@ -58,7 +58,7 @@ namespace App
 			if (sender == FifthToggle)
 			{
 				FifthToggle.IsChecked = true;
-				dje_zEFWLC6YUE88YBR5W3NNGASAPADEDFK997X_ejd();
+				ShowMeterPeriods();
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace App
 			}
 			if (sender == CategoryBox)
 			{
-				dje_zPRZE9V36GTMM4ZFFAVJ7LP4C4NVS6LS8TZ7F4EY2_ejd();
+				RefreshObsazeniAdres();
 			}
 			if (sender == ModelBox)
 			{
@@ -150,9 +150,9 @@ namespace App
 		/// </summary>
 		private void ApplyMeasurementSource(ComboBox combo)
 		{
-			if ((object)combo == dje_zG5DW8FQMXTN75TURRB5BW_ejd && dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedItem != null)
+			if ((object)combo == PressureSourceCombo && PressureSourceCombo.SelectedItem != null)
 			{
-				if (dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedIndex == 0)
+				if (PressureSourceCombo.SelectedIndex == 0)
 				{
 					((KOEFPREPDATA)currentObject).ModVypoctuTlaku = false;
 					((KOEFPREPDATA)currentObject).AdresaDatTlaku.Update((OBJEKTCISLODATA)null);
@@ -162,18 +162,18 @@ namespace App
 				else
 				{
 					((KOEFPREPDATA)currentObject).ModVypoctuTlaku = true;
-					((KOEFPREPDATA)currentObject).AdresaDatTlaku.Update((OBJEKTCISLODATA)(ANALOGDATA)((ComboBoxItem)dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedItem).Tag);
+					((KOEFPREPDATA)currentObject).AdresaDatTlaku.Update((OBJEKTCISLODATA)(ANALOGDATA)((ComboBoxItem)PressureSourceCombo.SelectedItem).Tag);
 					// NahradniTlak is still the value shown, but it is now formatted in the unit
 					// of the chosen input.
-					PressureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTlak, ((ANALOGDATA)((ComboBoxItem)dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedItem).Tag).TypJednotky);
-					dje_zQP6WPSMUW4DZV6QQARS3F_ejd.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(((ANALOGDATA)((ComboBoxItem)dje_zG5DW8FQMXTN75TURRB5BW_ejd.SelectedItem).Tag).TypJednotky) + StringTable.dje_zR4969SHZ_ejd(-434670774);
+					PressureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTlak, ((ANALOGDATA)((ComboBoxItem)PressureSourceCombo.SelectedItem).Tag).TypJednotky);
+					dje_zQP6WPSMUW4DZV6QQARS3F_ejd.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(((ANALOGDATA)((ComboBoxItem)PressureSourceCombo.SelectedItem).Tag).TypJednotky) + StringTable.dje_zR4969SHZ_ejd(-434670774);
 				}
 			}
 			// Follows the same pattern for temperature, using ModVypoctuTeploty, AdresaDatTeploty
 			// and NahradniTeplota.
-			if ((object)combo == dje_zSKBY77R66PZ47LYAGCLY5_ejd && dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedItem != null)
+			if ((object)combo == TemperatureSourceCombo && TemperatureSourceCombo.SelectedItem != null)
 			{
-				if (dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedIndex == 0)
+				if (TemperatureSourceCombo.SelectedIndex == 0)
 				{
 					((KOEFPREPDATA)currentObject).ModVypoctuTeploty = false;
 					((KOEFPREPDATA)currentObject).AdresaDatTeploty.Update((OBJEKTCISLODATA)null);
@@ -183,9 +183,9 @@ namespace App
 				else
 				{
 					((KOEFPREPDATA)currentObject).ModVypoctuTeploty = true;
-					((KOEFPREPDATA)currentObject).AdresaDatTeploty.Update((OBJEKTCISLODATA)(ANALOGDATA)((ComboBoxItem)dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedItem).Tag);
-					TemperatureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTeplota, ((ANALOGDATA)((ComboBoxItem)dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedItem).Tag).TypJednotky);
-					TemperatureUnitLabel.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(((ANALOGDATA)((ComboBoxItem)dje_zSKBY77R66PZ47LYAGCLY5_ejd.SelectedItem).Tag).TypJednotky) + StringTable.dje_zR4969SHZ_ejd(-434670774);
+					((KOEFPREPDATA)currentObject).AdresaDatTeploty.Update((OBJEKTCISLODATA)(ANALOGDATA)((ComboBoxItem)TemperatureSourceCombo.SelectedItem).Tag);
+					TemperatureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTeplota, ((ANALOGDATA)((ComboBoxItem)TemperatureSourceCombo.SelectedItem).Tag).TypJednotky);
+					TemperatureUnitLabel.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(((ANALOGDATA)((ComboBoxItem)TemperatureSourceCombo.SelectedItem).Tag).TypJednotky) + StringTable.dje_zR4969SHZ_ejd(-434670774);
 				}
 			}
 		}

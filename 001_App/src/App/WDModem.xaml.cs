@@ -57,7 +57,7 @@ namespace App
 
             // Splits SpecialInicializace into head, body and tail through the ParsedInit fields.
             // Only the body is used below, as the edit text when special initialization is off.
-            ParseInitString(modem.SpecialInicializace, ref this.ParsedInit.Head, ref this.ParsedInit.Body, ref this.ParsedInit.Tail);
+            ParseInitString(modem.SpecialInicializace, ref this.ParsedInit.Name, ref this.ParsedInit.Value, ref this.ParsedInit.Unit);
 
             // IsChecked is a nullable bool, and a null state reaches Convert.ToBoolean as a null
             // object, which gives false, so the indeterminate state takes the else branch.
@@ -97,7 +97,7 @@ namespace App
             {
                 // With special initialization off, only the parsed body is shown for editing, not
                 // the full stored string.
-                this.NameBox.Text = this.ParsedInit.Body;
+                this.NameBox.Text = this.ParsedInit.Value;
                 this.gpbSpecialInicializace.Visibility = Visibility.Collapsed;
                 this.panelCekani.Visibility = Visibility.Collapsed;
                 this.lblCekaniModuluNaCinnost.Visibility = Visibility.Collapsed;
