@@ -101,39 +101,39 @@ namespace App
         {
             // Dark blue marks a value that is still the default, and its reset button is shown
             // only once the value has been changed.
-            if(EditedObject is OBJEKTCISLODATA)
+            if(currentObject is OBJEKTCISLODATA)
             {
-                if (((OBJEKTCISLODATA)EditedObject).NazevJeDefault)
+                if (((OBJEKTCISLODATA)currentObject).NazevJeDefault)
                 {
-                    dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Foreground = System.Windows.Media.Brushes.DarkBlue;
+                    NameText.Foreground = System.Windows.Media.Brushes.DarkBlue;
                     NameDefaultButton.Visibility = Visibility.Collapsed;
                 }
                 else
                 {
-                    dje_zK7BVGQTJHZW8BL9PWEFFBMABREMA_ejd.Foreground = System.Windows.Media.Brushes.Black;
+                    NameText.Foreground = System.Windows.Media.Brushes.Black;
                     NameDefaultButton.Visibility = Visibility.Visible;
                 }
 
-                if (((OBJEKTCISLODATA)EditedObject).OznaceniJeDefault)
+                if (((OBJEKTCISLODATA)currentObject).OznaceniJeDefault)
                 {
-                    dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Foreground = System.Windows.Media.Brushes.DarkBlue;
+                    LabelText.Foreground = System.Windows.Media.Brushes.DarkBlue;
                     MarkDefaultButton.Visibility = Visibility.Collapsed;
                 }
                 else
                 {
-                    dje_zXDTFRMPTLWXNU5H3HD2LKA7HHAY2M2V9NA_ejd.Foreground = System.Windows.Media.Brushes.Black;
+                    LabelText.Foreground = System.Windows.Media.Brushes.Black;
                     MarkDefaultButton.Visibility = Visibility.Visible;
                 }
             }
 
-            if (EditedObject is VELICINABINDATA)
+            if (currentObject is VELICINABINDATA)
             {
-                RefreshTextProLogVisibility((VELICINABINDATA)EditedObject);
+                RefreshTextProLogVisibility((VELICINABINDATA)currentObject);
             }
 
             // A setpoint has no texts of its own, so the texts of QuantityBinData are marked, when
             // that is set.
-            if (EditedObject is SETPOINTDATA && QuantityBinData != null)
+            if (currentObject is SETPOINTDATA && QuantityBinData != null)
             {
                 RefreshTextProLogVisibility(QuantityBinData);
             }

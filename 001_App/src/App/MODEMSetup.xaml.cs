@@ -289,7 +289,7 @@ namespace App
         {
             // The panel stays visible if either the marking or the name has been changed from its
             // default. It collapses only when both are default.
-            if (!((OBJEKTCISLODATA)EditedObject).OznaceniJeDefault || !((OBJEKTCISLODATA)EditedObject).NazevJeDefault)
+            if (!((OBJEKTCISLODATA)currentObject).OznaceniJeDefault || !((OBJEKTCISLODATA)currentObject).NazevJeDefault)
             {
                 defaultNamePanel.Visibility = Visibility.Visible;
             }
@@ -343,7 +343,17 @@ namespace App
             // ShowDialog returns a nullable bool; GetValueOrDefault treats null as false, so the
             // meter details are reloaded only after the dialog closes with true.
             if (frm.ShowDialog().GetValueOrDefault())
-                ShowMeterDetails((CITACDATA)EditedObject);
+                ShowMeterDetails((CITACDATA)currentObject);
+        }
+
+        /// <summary>
+        /// Puts a new quantity into a data structure only when archiving was asked for; a false
+        /// flag never clears a bit that is already set (ParamEditor's SetBitIfRequested).
+        /// </summary>
+        internal void AddToDataStructure(VELICINADATA velicina, CommonCore.CommonParam.TYP_DS structure, bool archivovat)
+        {
+            if (archivovat)
+                CommonCore.CommonParam.nastavBit(velicina, structure, archivovat);
         }
 
         internal void FillDigitsComboBox(ComboBox comboBox)

@@ -53,13 +53,6 @@ namespace App
             public int Index15;
             public int Index16;
             public int Index17;
-
-            /// <summary>
-            /// The section shown last (SectionButton_Click sets 1 to 8) and the button that opened
-            /// it, so a state change can open the same section again.
-            /// </summary>
-            public int GridPanelNfig;
-            public object btnSender;
         }
 
         /// <summary>
@@ -84,7 +77,8 @@ namespace App
         }
 
         /// <summary>
-        /// Holds a name, value and unit as three separate strings.
+        /// The three parts ParseInitString splits a modem init string into: the text before the
+        /// editable part (Name), the editable part (Value) and the text after it (Unit).
         /// </summary>
         internal struct InitParts
         {

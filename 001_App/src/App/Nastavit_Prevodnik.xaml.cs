@@ -43,9 +43,9 @@ namespace App
                 if (((CheckBox)sender).DataContext != BindingOperations.DisconnectedSource)
                 {
                     isDirty = true;
-                    // The bit is set or cleared under the current selection.Mask on the object
+                    // The bit is set or cleared under the current selection.DataSetType on the object
                     // carried in the DisplayItem.
-                    CommonParam.nastavBit((OBJEKTDATA)((DisplayItem)((CheckBox)sender).DataContext).Tag, selection.Mask, ((CheckBox)sender).IsChecked.Value);
+                    CommonParam.nastavBit((OBJEKTDATA)((DisplayItem)((CheckBox)sender).DataContext).Tag, selection.DataSetType, ((CheckBox)sender).IsChecked.Value);
                     RefreshView();
                 }
             }
@@ -56,7 +56,7 @@ namespace App
             // The model has to be refreshed first, because re-running OnTypeChecked with the
             // active check box re-applies the type filter to the fresh data.
             RefreshModel();
-            OnTypeChecked(selection.ActiveCheckBox, null);
+            OnTypeChecked(selection.SelectedGroup, null);
             DsTitleLabel.Content = GetArchiveLengthText();
         }
 
@@ -221,7 +221,7 @@ namespace App
 
         private void OnEditObjectClick(object sender, RoutedEventArgs e)
         {
-            ObjectEditorWindow editor = new ObjectEditorWindow(host, ParamTree, (OBJEKTCISLODATA)EditedObject);
+            ObjectEditorWindow editor = new ObjectEditorWindow(host, ParamTree, (OBJEKTCISLODATA)currentObject);
             // The dialog is shown only if the editor set itself up and allows editing; a null
             // Result or a cancel leaves the mode unchanged.
             if (!editor.InitFailed && editor.CanEdit)
@@ -241,9 +241,9 @@ namespace App
 
             // For a DVKE object the same field is cast to IMPVYSTUPDATA so its outputs are
             // reloaded.
-            if (EditedObject.Typ == TYP.DVKE)
+            if (currentObject.Typ == TYP.DVKE)
             {
-                LoadOutputData((IMPVYSTUPDATA)EditedObject);
+                LoadOutputData((IMPVYSTUPDATA)currentObject);
 
             }
 

@@ -39,7 +39,7 @@ namespace App
 
                 TBOJednotkyNadpis.Content = CommonCore.Properties.Resources.sPrutok + pSelectedData.Jednotky + CommonCore.Properties.Resources.sZaHodinu;
                 TBOJednotkyNadpis2.Content = CommonCore.Properties.Resources.sCelkovyPrutok + pSelectedData.Jednotky + CommonCore.Properties.Resources.sZaCelouDobuMereni;
-                TBOJednotky3.Content = CommonCore.Properties.Resources.sProvoznihoObjemu + GetFlowUnit((CITACDATA)(object)selectedObject) + CommonCore.Properties.Resources.sZaCelouDobuMereni;
+                TBOJednotky3.Content = CommonCore.Properties.Resources.sProvoznihoObjemu + GetFlowUnit((CITACDATA)(object)currentObject) + CommonCore.Properties.Resources.sZaCelouDobuMereni;
                 TBOJednotky3B.Content = TBOJednotky3.Content;
 
                 SetTruncatedText(TBVyrobniCislo, pSelectedData.VyrobniCisloPlynomeru);
@@ -47,7 +47,7 @@ namespace App
                 TBMaxPrutok.Text = pSelectedData.MaxPrutok.ToString();
                 TBMinPrutok.Text = pSelectedData.MinPrutok.ToString();
 
-                LbQMin.ToolTip = CalculationHelpers.Prelozit(CommonCore.Properties.Resources.sHelpQMin);
+                LbQMin.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sHelpQMin);
 
                 TBCasRozbehu.Text = pSelectedData.CasRozbehDobeh.ToString();
 
@@ -170,14 +170,14 @@ namespace App
                     {
                         ToolbarPanel.Visibility = Visibility.Visible;
                         StackPanelPrutokTeploty.Visibility = Visibility.Visible;
-                        StackPanelPrutokTeploty.ToolTip = CalculationHelpers.Prelozit(CommonCore.Properties.Resources.sVymenaDvouProvoznichObjemu);
+                        StackPanelPrutokTeploty.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sVymenaDvouProvoznichObjemu);
                     }
 
                     // The order matters: QMin is enabled, shown in expert mode, and then disabled
                     // again when jeVybraneZarizeni holds, which also collapses the range and digit
                     // controls.
                     TBQMin.IsEnabled = true;
-                    if (CalculationHelpers.Crl == DisplayMode.Cancel.Expert)
+                    if (host.Device == DisplayMode.Cancel.Expert)
                     {
                         TBQMin.Visibility = Visibility.Visible;
                     }
@@ -234,7 +234,7 @@ namespace App
         }
 
         /// <summary>
-        /// Loads a density object. The absolute-density checkbox reads the window's selectedObject
+        /// Loads a density object. The absolute-density checkbox reads the window's currentObject
         /// rather than the argument, and the label joins the density text, the whole-digit unit and
         /// the absolute-unit suffix.
         /// </summary>
@@ -244,8 +244,8 @@ namespace App
             LoadParameter(pSOUCET);
             DecimalsCombo.SelectedIndex = pSOUCET.Desetiny;
             PanelVyrobnimCislem.Visibility = Visibility.Visible;
-            chxHustotaVypocetAbs.IsChecked = ((HUSTOTADATA)(object)selectedObject).AbsolutniHustota;
-            LbHustotaJednotky.Content = CommonCore.Properties.Resources.sHustota + CVJednotek(PocetCelychMist) + CommonCore.Properties.Resources.sAbs + CVJednotek3(selectedObject);
+            chxHustotaVypocetAbs.IsChecked = ((HUSTOTADATA)(object)currentObject).AbsolutniHustota;
+            LbHustotaJednotky.Content = CommonCore.Properties.Resources.sHustota + CVJednotek(PocetCelychMist) + CommonCore.Properties.Resources.sAbs + CVJednotek3(currentObject);
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace App
             FirstTypeCombo.Tag = TYP.CITAC_KOREKCE;
             // The combo is filled from the bindings of input 0. The stored address is then
             // selected only if present, and the unit combo is refreshed last, after both steps.
-            CalculationHelpers.PlnComboArchivValoriBox(FirstTypeCombo, CommonParam.Dict_Vazby(CreateBindingList(0, TEPLOTA1)));
+            host.FillComboBox(FirstTypeCombo, CommonParam.Dict_Vazby(CreateBindingList(0, TEPLOTA1)));
             SelectAddressTypeIfFound(FirstTypeCombo, TEPLOTA1.AdresaDatCitace);
             RefreshUnitComboBox(FirstTypeCombo);
         }
@@ -277,7 +277,7 @@ namespace App
             DecimalsCombo.SelectedIndex = TEPLOTA2.Desetiny;
 
             FirstTypeCombo.Tag = TEPLOTA2.Typ;
-            CalculationHelpers.PlnComboArchivValoriBox(FirstTypeCombo, CommonParam.Dict_Vazby(CreateBindingList(0, TEPLOTA2)));
+            host.FillComboBox(FirstTypeCombo, CommonParam.Dict_Vazby(CreateBindingList(0, TEPLOTA2)));
             SelectAddressTypeIfFound(FirstTypeCombo, TEPLOTA2.AdresaDatCitace);
             RefreshUnitComboBox(FirstTypeCombo);
 

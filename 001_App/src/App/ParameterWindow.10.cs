@@ -255,19 +255,19 @@ namespace App
 
                     // When chk_SpecInicializace_MODEM is checked, the typed text becomes the whole
                     // SpecialInicializace. Otherwise it is only the middle part, wrapped in the
-                    // stored LeftBound and RightBound; for example, bounds "A" and "C" with typed
+                    // stored ParsedInit.Name and ParsedInit.Unit; for example, bounds "A" and "C" with typed
                     // "b" give "AbC".
                     if (Object == this.NameBox)
                     {
                         if (chk_SpecInicializace_MODEM.IsChecked.GetValueOrDefault())
                             ((MODEMDATA)this.currentObject).SpecialInicializace = NameBox.Text;
                         else
-                            ((MODEMDATA)this.currentObject).SpecialInicializace = $"{ParsedInit.LeftBound}{(NameBox.Text)}{ParsedInit.RightBound}";
+                            ((MODEMDATA)this.currentObject).SpecialInicializace = $"{ParsedInit.Name}{(NameBox.Text)}{ParsedInit.Unit}";
                         
                         // Re-splitting the string just stored refreshes all three ParsedInit parts
                         // by ref. The next edit in unchecked mode therefore wraps the text with
                         // bounds taken from the current SpecialInicializace.
-                        ParseInitString(((MODEMDATA)this.currentObject).SpecialInicializace, ref ParsedInit.LeftBound, ref ParsedInit.MiddlePart, ref ParsedInit.RightBound);
+                        ParseInitString(((MODEMDATA)this.currentObject).SpecialInicializace, ref ParsedInit.Name, ref ParsedInit.Value, ref ParsedInit.Unit);
                     }
 
                     if (Object == this.txt_InicializacniRetezec_MODEM)
@@ -646,7 +646,7 @@ namespace App
                             // CasSepnuti = 100.
                             if (Convert.ToByte(host.ValidateTextBox(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Value) > 100)
                             {
-                                CalculationHelpers.ShowWarning($"{CommonCore.Properties.Resources.sMax}100ms{CommonCore.Properties.Resources.sHodnota}");
+                                host.ShowMessage($"{CommonCore.Properties.Resources.sMax}100ms{CommonCore.Properties.Resources.sHodnota}");
                                 this.txt_ImpulsStav_IMPVYSTUP.Text = $"50";
                             }
                             ((IMPVYSTUPDATA)this.currentObject).CasSepnuti = Convert.ToByte((byte)host.ValidateTextBox(this.txt_ImpulsStav_IMPVYSTUP, DisplayMode.FieldIndex.Byte).Value * 2);
@@ -1123,7 +1123,7 @@ namespace App
                         }
                         else
                         {
-                            CalculationHelpers.ShowWarning($"{CommonCore.Properties.Resources.sMapaVolani}{CommonCore.Properties.Resources.sNenalezeno}");
+                            host.ShowMessage($"{CommonCore.Properties.Resources.sMapaVolani}{CommonCore.Properties.Resources.sNenalezeno}");
                         }
                     }
 

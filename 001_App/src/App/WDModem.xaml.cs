@@ -20,7 +20,7 @@ namespace App
     {
         #region User defined methods
         /// <summary>
-        /// Assumes EditedObject is a MODEMDATA, since the cast would throw for any other object.
+        /// Assumes currentObject is a MODEMDATA, since the cast would throw for any other object.
         /// The order of the steps matters: panels are hidden first, the switch reveals them per
         /// type, and the later blocks collapse or re-show panels regardless of what the switch did.
         /// </summary>
@@ -28,7 +28,7 @@ namespace App
         {
             this.HideAllOptionPanels();
 
-            MODEMDATA modem = (MODEMDATA)(object)this.EditedObject;
+            MODEMDATA modem = (MODEMDATA)(object)this.currentObject;
 
             // Case 0 shows only panelModem. Case 1 shows a message built from resources and leaves
             // every panel hidden. The other known types map to ShowModemOptions(IP, TCP): 3 gives
@@ -57,7 +57,7 @@ namespace App
 
             // Splits SpecialInicializace into head, body and tail through the ParsedInit fields.
             // Only the body is used below, as the edit text when special initialization is off.
-            ParseInitString(modem.SpecialInicializace, ref this.ParsedInit.Head, ref this.ParsedInit.Body, ref this.ParsedInit.Tail);
+            ParseInitString(modem.SpecialInicializace, ref this.ParsedInit.Name, ref this.ParsedInit.Value, ref this.ParsedInit.Unit);
 
             // IsChecked is a nullable bool, and a null state reaches Convert.ToBoolean as a null
             // object, which gives false, so the indeterminate state takes the else branch.
@@ -97,7 +97,7 @@ namespace App
             {
                 // With special initialization off, only the parsed body is shown for editing, not
                 // the full stored string.
-                this.NameBox.Text = this.ParsedInit.Body;
+                this.NameBox.Text = this.ParsedInit.Value;
                 this.gpbSpecialInicializace.Visibility = Visibility.Collapsed;
                 this.panelCekani.Visibility = Visibility.Collapsed;
                 this.lblCekaniModuluNaCinnost.Visibility = Visibility.Collapsed;
@@ -287,7 +287,7 @@ namespace App
         /// </summary>
         private void OnSettingsLoaded(object sender, RoutedEventArgs e)
         {
-            this.LoadObject2(this.EditedObject);
+            this.LoadObject2(this.currentObject);
         }
 
         /// <summary>
