@@ -26,7 +26,7 @@ namespace App
             {
                 // Only the listed grids take this branch, and only while a row is selected;
                 // SelectedItem is expected to be a DataRowView.
-                if (((DataGrid)sender).SelectedItem != null && (sender == ArchiveType1Grid || sender == ArchiveType3Grid || sender == AlarmsGrid || sender == ArchiveType9Grid || sender == DiagnosticGrid || sender == ArchiveGrid || sender == ArchiveType14Grid || sender == AboutGrid))
+                if (((DataGrid)sender).SelectedItem != null && (sender == ArchiveType1Grid || sender == ArchiveType3Grid || sender == AlarmsGrid || sender == ArchiveType9Grid || sender == ArchiveType8Grid || sender == ArchiveGrid || sender == ArchiveType14Grid || sender == AboutGrid))
                 {
                     string s1 = string.Empty;
                     // Scans every cell of the selected row. A cell is decoded as a status word
@@ -317,11 +317,11 @@ namespace App
             this.OnArchiveSelectionChanged(sender);
         }
         /// <summary>
-        /// Close is handled entirely by HandleClose, which receives the clicked element.
+        /// Close is handled entirely by ArchiveButton_Click, which tells the clicked button by sender.
         /// </summary>
         private void OnCloseClicked(object sender, System.Windows.RoutedEventArgs e)
         {
-            this.HandleClose(sender);
+            this.ArchiveButton_Click(sender, e);
         }
     }
 }

@@ -58,7 +58,7 @@ namespace App
 						case 3:
 						{
 							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)4096, null);
-							UpdateTabHeader(ArchiveType4Tab);
+							UpdateTabHeader(ArchiveType9Tab);
 							break;
 						}
 						case 4:
@@ -143,7 +143,7 @@ namespace App
 					// The selection is read again after the await, so the message and grid follow
 					// the tab selected at that moment. Tab 13 gets a fixed message text and keeps
 					// its grid visible, while every other index collapses the grid at its position
-					// in ArchiveGrids.
+					// in dataGrids.
 					bool flag2 = ArchiveTabs.SelectedIndex != 13;
 					if (flag2)
 					{
@@ -151,7 +151,7 @@ namespace App
 						// cast throws, and the catch below reports the error instead of the
 						// success message.
 						archiveModel.ShowMessage(string.Concat(CommonCore.Properties.Resources.sArchiv, ((string)((System.Windows.Controls.TextBlock)TabItems[ArchiveTabs.SelectedIndex].Header).Tag).ToLower(), CommonCore.Properties.Resources.sSmazan));
-						ArchiveGrids[ArchiveTabs.SelectedIndex].Visibility = System.Windows.Visibility.Collapsed;
+						dataGrids[ArchiveTabs.SelectedIndex].Visibility = System.Windows.Visibility.Collapsed;
 					}
 					else
 					{
@@ -167,13 +167,13 @@ namespace App
 					UpdateTabHeader(ArchiveType1Tab);
 					UpdateTabHeader(ArchiveType3Tab);
 					UpdateTabHeader(AlarmsTab);
-					UpdateTabHeader(ArchiveType4Tab);
+					UpdateTabHeader(ArchiveType9Tab);
 					UpdateTabHeader(ArchiveType0Tab);
 					UpdateTabHeader(ArchiveType6Tab);
 					UpdateTabHeader(ArchiveType7Tab);
 					UpdateTabHeader(ArchiveType2Tab);
 					// Grids are hidden by archive kind here, whereas the single-tab path collapses
-					// them by position in ArchiveGrids.
+					// them by position in dataGrids.
 					HideArchiveGrid(DisplayMode.ArchiveKind.Type1);
 					HideArchiveGrid(DisplayMode.ArchiveKind.Type3);
 					HideArchiveGrid(DisplayMode.ArchiveKind.Alarms);
@@ -194,7 +194,7 @@ namespace App
 					UpdateTabHeader(ArchiveType1Tab);
 					UpdateTabHeader(ArchiveType3Tab);
 					UpdateTabHeader(AlarmsTab);
-					UpdateTabHeader(ArchiveType4Tab);
+					UpdateTabHeader(ArchiveType9Tab);
 					UpdateTabHeader(ArchiveType0Tab);
 					UpdateTabHeader(ArchiveType6Tab);
 					UpdateTabHeader(ArchiveType7Tab);

@@ -209,15 +209,15 @@ namespace App {
         }
 
         internal double ParseTextValue() {
-            // The control starts disabled on every call and is enabled again only in the branch
-            // below.
-            dje_zMLAYH5DH4KT7TP89SFUB2_ejd.IsEnabled = false;
-            // When the text is not empty and the check reports CteSeOK as false, the control is
-            // enabled and the check's Vysledek is returned; empty text or a passing check gives 0
-            // with the control left disabled.
-            if(SearchBox.Text != string.Empty && !archiveModel.zkontrolujPerioduNaHB(SearchBox, DisplayMode.FieldIndex.Nastaveni).CteSeOK) {
-                dje_zMLAYH5DH4KT7TP89SFUB2_ejd.IsEnabled = true;
-                return archiveModel.zkontrolujPerioduNaHB(SearchBox, DisplayMode.FieldIndex.Nastaveni).Vysledek;
+            // The save button starts disabled on every call and is enabled again only in the
+            // branch below.
+            SaveButton.IsEnabled = false;
+            // When the text is not empty and the check reports no error, the button is enabled
+            // and the checked value is returned; empty text or a failed check gives 0 with the
+            // button left disabled.
+            if(SearchBox.Text != string.Empty && !archiveModel.ValidateTextBox(SearchBox, DisplayMode.FieldIndex.Nastaveni).HasError) {
+                SaveButton.IsEnabled = true;
+                return (double)archiveModel.ValidateTextBox(SearchBox, DisplayMode.FieldIndex.Nastaveni).Value;
             }
             else
                 return 0;

@@ -38,12 +38,12 @@ namespace App
                     }
                     if (operation == FilterButton)
                     {
-                        items = archiveModel.GetSelectedArchives();
+                        items = archiveModel.BuildArchiveEntries();
                     }
                     // Its serial number text and station path, joined with table strings, form
                     // headerText, which the Incremental spans use.
-                    structReadData readData = await archiveModel.ReadDataAsync(COMMAND.IDENTIFICATION, SUB_COMMAND.STANDARD, null);
-                    string headerText = archiveModel.HeaderPrefix + readData.constParam.VyrobniCisloPristrojeText + StringTable.Get(-434671296) + readData.souborDT.treeStructure.SystemData.NazevStaniceJakoCesta + StringTable.Get(-434670804);
+                    structReadData readData = await archiveModel.ExecuteCommandAsync(COMMAND.IDENTIFICATION, SUB_COMMAND.STANDARD, null);
+                    string headerText = archiveModel.DataFolder + readData.constParam.VyrobniCisloPristrojeText + StringTable.Get(-434671296) + readData.souborDT.treeStructure.SystemData.NazevStaniceJakoCesta + StringTable.Get(-434670804);
                     DisplayMode.ArchiveKind selectedMode = mode;
                     switch(selectedMode) {
                         case DisplayMode.ArchiveKind.Full:
@@ -64,7 +64,7 @@ namespace App
                         case DisplayMode.ArchiveKind.Incremental:
                             // The span comes from the stored info of currentItem's archive,
                             // combined with headerText.
-                            casData = archiveModel.CreateRange(archiveModel.GetArchiveInfo(currentItem.SubCommand), headerText);
+                            casData = archiveModel.GetReadingDates(archiveModel.GetSubCommandName(currentItem.SubCommand), headerText);
                             break;
                     }
                     if (operation == FilterButton)
@@ -81,7 +81,7 @@ namespace App
                                     items[i].Period = casData;
                                     break;
                                 case DisplayMode.ArchiveKind.Incremental:
-                                    items[i].Period = archiveModel.CreateRange(archiveModel.GetArchiveInfo(items[i].SubCommand), headerText);
+                                    items[i].Period = archiveModel.GetReadingDates(archiveModel.GetSubCommandName(items[i].SubCommand), headerText);
                                     break;
                             }
                         }
@@ -90,7 +90,7 @@ namespace App
                     {
                         // The read uses the identification data and the span in casData, and the
                         // result is saved before it is exported or written out.
-                        structReadData archiveData = archiveModel.ReadArchive(readData, COMMAND.EVENT_DATA, currentItem.SubCommand, casData);
+                        structReadData archiveData = archiveModel.ReadDataOnUiThread(readData, COMMAND.EVENT_DATA, currentItem.SubCommand, casData);
                         archiveData.souborDT.Save();
                         if (currentItem.ArchiveType != ARCHIVETYPE._201336_en_ExtPower)
                         {
@@ -114,7 +114,7 @@ namespace App
                         {
                             // Each item is read with its own Range, saved and exported in list
                             // order, and an exception stops the remaining items.
-                            structReadData itemData = archiveModel.ReadArchive(readData, COMMAND.EVENT_DATA, items[i].SubCommand, items[i].Period);
+                            structReadData itemData = archiveModel.ReadDataOnUiThread(readData, COMMAND.EVENT_DATA, items[i].SubCommand, items[i].Period);
                             itemData.souborDT.Save();
                             ExportArchive(itemData.souborDT, items[i].ArchiveType);
                             if (items[i].ArchiveType == ARCHIVETYPE._2013312_en_Prehled_alarmy)

@@ -23,12 +23,6 @@ namespace App
 
         private System.Data.DataTable archiveType11Table;
 
-        /// <summary>
-        /// Grids and TabItems are indexed by ArchiveTabs.SelectedIndex, so their order must match
-        /// the tab order; Tables instead uses the fixed slot that the switch assigns to each type.
-        /// </summary>
-        private DataGrid[] Grids;
-
 
 		public void LoadArchive(PARAM.ArchiveStructure newArchive, ARCHIVETYPE archiveType)
 		{
@@ -156,7 +150,7 @@ namespace App
 						case (ARCHIVETYPE)15:
 							archiveType15Table = PARAM.SetDataTableFromArchiveStructure(archive);
 							Tables[15] = archiveType15Table;
-							RefreshArchiveTab(archiveType15Table, AboutGrid, AboutTab, refreshGrid);
+							RefreshArchiveTab(archiveType15Table, AboutGrid, ArchiveType15Tab, refreshGrid);
 							break;
 						}
 					}
@@ -168,7 +162,7 @@ namespace App
 							'('
 						})[0].TrimEnd();
 						// Only the grid is collapsed; the tab itself stays as it was.
-						Grids[ArchiveTabs.SelectedIndex].Visibility = Visibility.Collapsed;
+						dataGrids[ArchiveTabs.SelectedIndex].Visibility = Visibility.Collapsed;
 						if (archiveType == (ARCHIVETYPE)5)
 						{
 							MeterGrid.Visibility = Visibility.Collapsed;
@@ -188,7 +182,7 @@ namespace App
 					}
 					if (archive.Rows.Count > 0)
 					{
-						Grids[ArchiveTabs.SelectedIndex].Visibility = Visibility.Visible;
+						dataGrids[ArchiveTabs.SelectedIndex].Visibility = Visibility.Visible;
 					}
 				}
 				else if (AutoRefresh)

@@ -11,9 +11,9 @@ namespace App {
             
             dataTable = archiveModel.TrimColumnNames(dataTable);
 
-            Telves.Comms.Core.Drivers.ElgasII.TimeRange cas_trv = this.GetSelectedTimeRange();
+            Telves.Comms.Core.Drivers.ElgasII.TimeRange cas_trv = this.ZjistiDanyDatum();
 
-            if (this.IsDateFilterEnabled() && (archiveModel.IsFilterAllowed() || (int)AHoHASP.HASP.HaspInfo.RoleKlic == 1395 ))
+            if (this.dajBoolHaspInfoKalibraceJeTovarniKlic() && (archiveModel.IsFilterAllowed() || (int)AHoHASP.HASP.HaspInfo.RoleKlic == 1395 ))
                 {
                     dataTable = this.FilterRowsByDate(dataTable, cas_trv.casOd.GetDateTime(), cas_trv.casDo.GetDateTime());
                     }

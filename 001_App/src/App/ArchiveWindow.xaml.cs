@@ -33,152 +33,12 @@ namespace App {
         public bool IsModified;
         public SqliteStore Publisher;
         public bool IsContentLoaded;
-        private string filePath;
         /// <summary>
-        /// These internal element fields are filled by InitializeComponent from the markup, so they
-        /// are null until that call returns.
+        /// Whether the export tab may open a read: set with PrimaryButton's state in
+        /// ApplyLicenseState, read by a tab header double click.
         /// </summary>
-        internal Grid RootGrid;
-
-        internal Xceed.Wpf.Toolkit.Magnifier ZoomLens;
-
-        internal ScrollViewer ContentScroller;
-
-        internal StackPanel AddressPanel;
-
-        internal TextBox AddressBox;
-
-        internal StackPanel PortPanel;
-
-        internal TextBox PortBox;
-
-        internal StackPanel TimeoutPanel;
-
-        internal TextBox TimeoutBox;
-
-        internal StackPanel ScalePanel;
-
-        internal TextBox ScaleBox;
-
-        internal StackPanel ChannelPanel;
-
-        internal TextBox ChannelBox;
-
-        internal StackPanel OffsetPanel;
-
-        internal TextBox OffsetBox;
-
-        internal Button ExportButton;
-
-        internal TabControl ArchiveTabs;
-
-        internal TabItem ArchiveType1Tab;
-
-        internal DataGrid ArchiveType1Grid;
-
-        internal TabItem ArchiveType3Tab;
-
-        internal DataGrid ArchiveType3Grid;
-
-        internal TabItem AlarmsTab;
-
-        internal DataGrid AlarmsGrid;
-
-        internal TabItem ArchiveType9Tab;
-
-        internal DataGrid ArchiveType9Grid;
-
-        internal TabItem ArchiveType0Tab;
-
-        internal DataGrid ArchiveType0Grid;
-
-        internal TabItem ArchiveType6Tab;
-
-        internal DataGrid ArchiveType6Grid;
-
-        internal TabItem ArchiveType7Tab;
-
-        internal DataGrid ArchiveType7Grid;
-
-        internal TabItem ArchiveType2Tab;
-
-        internal StackPanel ActionPanel;
-
-        internal System.Windows.Controls.RadioButton SummaryRadio;
-
-        internal System.Windows.Controls.RadioButton DetailRadio;
-
-        internal DataGrid ArchiveType2Grid;
-
-        internal DataGrid EventDetailGrid;
-
-        internal TabItem ArchiveType8Tab;
-
-        internal DataGrid ArchiveType8Grid;
-
-        internal TabItem ArchiveType10Tab;
-
-        internal DataGrid ArchiveType10Grid;
-
-        internal TabItem ArchiveTab;
-
-        internal DataGrid ArchiveGrid;
-
-        internal TabItem ArchiveType5Tab;
-
-        internal DataGrid ConfigGrid;
-
-        internal DataGrid MeterGrid;
-
-        internal TabItem ArchiveType13Tab;
-
-        internal DataGrid ArchiveType13Grid;
-
-        internal TabItem ExportTab;
-
-        internal TabItem ArchiveType14Tab;
-
-        internal DataGrid ArchiveType14Grid;
-
-        internal TabItem AboutTab;
-
-        internal DataGrid AboutGrid;
-
-        internal Button PrimaryButton;
-
-        internal Button PrintButton;
-
-        internal Button FilterButton;
-
-        internal Button ResetButton;
-
-        internal Button NextPageButton;
-
-        internal Button PreviousPageButton;
-
-        internal Button ReadButton;
-
-        internal Button WriteButton;
-
-        internal Button CloseButton;
-
-        internal Button GraphButton;
-
-        internal StackPanel StatusPanel;
-
-        internal Label PeriodLabel;
-
-        internal Label StatusLabel;
-
-        internal ComboBox FormatSelector;
-
-        internal StackPanel SearchPanel;
-
-        internal TextBox SearchBox;
-
-        internal Button SearchButton;
-
-        internal Button ClearSearchButton;
+        internal bool AllowExportOpen;
+        private string filePath;
 
         private bool isInitialized;
         /// <summary>
@@ -262,7 +122,7 @@ namespace App {
             this.TabItems[12] = this.ArchiveType13Tab;
             this.TabItems[13] = this.ExportTab;
             this.TabItems[14] = this.ArchiveType14Tab;
-            this.TabItems[15] = this.AboutTab;
+            this.TabItems[15] = this.ArchiveType15Tab;
             this.CurrentMode = DisplayMode.ConfigMode.Archive;
             // ActionPanel starts collapsed in every instance.
             this.ActionPanel.Visibility = Visibility.Collapsed;
@@ -289,7 +149,7 @@ namespace App {
                 this.HideArchiveTabs();
             } else {
                 if (AHoHASP.HASP.HaspInfo.jeTovarniKlic) {
-                    // Covers all sixteen TabItems entries, including ExportTab and AboutTab.
+                    // Covers all sixteen TabItems entries, including ExportTab and ArchiveType15Tab.
                     // Because it calls archiveModel, it depends on the mainWindow argument not
                     // being null.
                     foreach (TabItem i in this.TabItems) {

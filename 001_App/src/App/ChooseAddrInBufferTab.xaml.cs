@@ -18,7 +18,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 
 namespace App {
-    public sealed partial class ChooseAddrInBufferTab : Window {
+    public sealed partial class ModbusMapWindow : Window {
         /// <summary>
         /// Every column that CreateMapRow and AddMapRow write by name must be declared here,
         /// because a DataRow name indexer throws ArgumentException for an unknown column.
@@ -177,8 +177,8 @@ namespace App {
 
             // Grid i is bound to DataTables[i], so DataTables needs at least as many entries as
             // the grid array.
-            for (int index = 0; index < dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd.Length; index++) {
-                dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].ItemsSource = new DataView(DataTables[index]);
+            for (int index = 0; index < Grids.Length; index++) {
+                Grids[index].ItemsSource = new DataView(DataTables[index]);
             }
         }
 
@@ -237,23 +237,23 @@ namespace App {
             DetachHandlers();
             Int32 index = 0;
 
-            while (index < dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd.Length) {
+            while (index < Grids.Length) {
                 // Text boxes may be null for some tabs, but the radio and profile buttons are used
                 // for every index without a check.
                 if (AddressTextBoxes[index] != null) {
-                    if (((DataView)dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].ItemsSource).Table.Rows.Count > 0) {
-                        TemplateModbusMapa template = new TemplateModbusMapa(((DataRowView)dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].Items[0]).Row);
+                    if (((DataView)Grids[index].ItemsSource).Table.Rows.Count > 0) {
+                        TemplateModbusMapa template = new TemplateModbusMapa(((DataRowView)Grids[index].Items[0]).Row);
                         AddressTextBoxes[index].Text = template.NumberRecords.ToString();
                     } else {
                         AddressTextBoxes[index].Text = StringTable.Get(-434637950);
                     }
                 }
 
-                if (((DataView)dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].ItemsSource).Table.Rows.Count > 0) {
-                    TemplateModbusMapa template = new TemplateModbusMapa(((DataRowView)dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].Items[0]).Row);
+                if (((DataView)Grids[index].ItemsSource).Table.Rows.Count > 0) {
+                    TemplateModbusMapa template = new TemplateModbusMapa(((DataRowView)Grids[index].Items[0]).Row);
                     // Both buttons follow ProfileOfRecords of the first row only.
-                    AccessRadioButtons[index].IsChecked = new Boolean?(((DataView)dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].ItemsSource).Table.Rows.Count > 0 && !template.ProfileOfRecords);
-                    ProfileOnButtons[index].IsChecked = new Boolean?(((DataView)dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[index].ItemsSource).Table.Rows.Count > 0 && template.ProfileOfRecords);
+                    AccessRadioButtons[index].IsChecked = new Boolean?(((DataView)Grids[index].ItemsSource).Table.Rows.Count > 0 && !template.ProfileOfRecords);
+                    ProfileOnButtons[index].IsChecked = new Boolean?(((DataView)Grids[index].ItemsSource).Table.Rows.Count > 0 && template.ProfileOfRecords);
                 } else {
                     AccessRadioButtons[index].IsChecked = new Boolean?(true);
                 }
@@ -279,14 +279,14 @@ namespace App {
             // index 3 and the selection moves to 3. With no selection it is appended and becomes
             // the selected last row.
             DataRow row = DataTables[tabIndex].NewRow();
-            Int32 selectedIndex = dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[tabIndex].SelectedIndex;
+            Int32 selectedIndex = Grids[tabIndex].SelectedIndex;
 
-            if (dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[tabIndex].SelectedIndex != -1) {
+            if (Grids[tabIndex].SelectedIndex != -1) {
                 DataTables[tabIndex].Rows.InsertAt(row, selectedIndex + 1);
-                dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[tabIndex].SelectedIndex = selectedIndex + 1;
+                Grids[tabIndex].SelectedIndex = selectedIndex + 1;
             } else {
                 DataTables[tabIndex].Rows.InsertAt(row, DataTables[tabIndex].Rows.Count);
-                dje_zX2MLEE7SZW2LM8GJPJ9PR_ejd[tabIndex].SelectedIndex = DataTables[tabIndex].Rows.Count - 1;
+                Grids[tabIndex].SelectedIndex = DataTables[tabIndex].Rows.Count - 1;
             }
 
             // GetTabModeOffset reads MainTabControl's selected tab, not tabIndex, so callers pass

@@ -27,13 +27,13 @@ namespace App
   public sealed partial class ArchiveWindow : Window, System.Windows.Markup.IComponentConnector {
     /// <summary>
     /// Preparation through Publisher runs only when archiveModel is set and reload is true, and
-    /// never for ArchiveType14Tab or ConfigArchiveTab. Binding always runs, whatever the result of
+    /// never for ArchiveType14Tab or ArchiveType15Tab. Binding always runs, whatever the result of
     /// those checks.
     /// </summary>
     private void RefreshArchiveTab(DataTable table, DataGrid grid, TabItem tab, bool reload) {
       if (archiveModel != null && reload) {
         if (tab != ArchiveType14Tab
-          && tab != ConfigArchiveTab)
+          && tab != ArchiveType15Tab)
         {
           Publisher.PrepareTable(archiveModel.Connection.Driver, GetCurrentArchiveName(), table, reload);
           // This reads the first row of DeviceTable, so an empty DeviceTable throws here. Only an
@@ -165,11 +165,11 @@ namespace App
       if (ArchiveTabs.SelectedItem != ArchiveType0Tab) {
         DateRangeDialog dialog = new DateRangeDialog(archiveModel, false);
         if (dialog.ShowDialog().GetValueOrDefault()) {
-          StartArchiveOperation(sender, dialog.Selection.Mode, dialog.Selection.Range);
+          ReadArchives(sender, dialog.Output.Kind, dialog.Output.Range);
         }
       }
       else {
-        StartArchiveOperation(sender, DisplayMode.ArchiveKind.Ostatni, default(Telves.Comms.Core.Drivers.ElgasII.TimeRange));
+        ReadArchives(sender, DisplayMode.ArchiveKind.Ostatni, default(Telves.Comms.Core.Drivers.ElgasII.TimeRange));
       }
     }
     /// <summary>
@@ -200,7 +200,7 @@ namespace App
       if (AutoRefresh && AHoHASP.HASP.HaspInfo.jeTovarniKlic) {
         ArchiveTab.Visibility = Visibility.Visible;
         ArchiveType13Tab.Visibility = Visibility.Visible;
-        ServiceArchiveTab.Visibility = Visibility.Visible;
+        ArchiveType6Tab.Visibility = Visibility.Visible;
         ArchiveType7Tab.Visibility = Visibility.Visible;
         ReadButton.Visibility = Visibility.Visible;
         ReadButton.ToolTip = archiveModel.CreateWarningPanel(StringTable.Get(-434669568));
@@ -245,15 +245,15 @@ namespace App
         }
         else {
           // On ExportTab, print is always on. Primary depends on jeTovarniKlic or the
-          // JE_HLAVNI_KOM feature, and primaryEnabled keeps a copy of that choice.
+          // JE_HLAVNI_KOM feature, and AllowExportOpen keeps a copy of that choice.
           PrintButton.IsEnabled = true;
           if (AHoHASP.HASP.HaspInfo.jeTovarniKlic || archiveModel.CheckLicenseFeature(DisplayMode.FeatureFlag.JE_HLAVNI_KOM)) {
             PrimaryButton.IsEnabled = true;
-            primaryEnabled = true;
+            AllowExportOpen = true;
           }
           else {
             PrimaryButton.IsEnabled = false;
-            primaryEnabled = false;
+            AllowExportOpen = false;
           }
         }
       }

@@ -29,12 +29,12 @@ namespace App
 
 
 
-        MapEditorWindow m_MapyType;
+        ModbusMapWindow m_MapyType;
 
         MODBUSMAPADATA m_map;
         List<DataRow> lsrows;
 
-        public MapCheckWindow(MODBUSMAPADATA map, MapEditorWindow typ)
+        public MapCheckWindow(MODBUSMAPADATA map, ModbusMapWindow typ)
         {
             InitializeComponent();
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
@@ -54,11 +54,11 @@ namespace App
             if (m_MapyType.AutoSaveEnabled)
             {
                 lsrows = new List<DataRow>();
-                for (int s1 = 0; s1 < m_MapyType.MapLists.Length; s1++)
+                for (int s1 = 0; s1 < m_MapyType.Grids.Length; s1++)
                 {
-                    for (int s2 = 0; s2 < m_MapyType.MapLists[s1].Items.Count; s2++)
+                    for (int s2 = 0; s2 < m_MapyType.Grids[s1].Items.Count; s2++)
                     {
-                        DataRow r = ((DataRowView)m_MapyType.MapLists[s1].Items[s2]).Row;
+                        DataRow r = ((DataRowView)m_MapyType.Grids[s1].Items[s2]).Row;
                         lsrows.Add(r);
                     }
                 }

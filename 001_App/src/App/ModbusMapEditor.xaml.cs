@@ -111,12 +111,12 @@ namespace App {
           break;
         }
       }
-      // With no rows in any grid the box falls back to index 0, and UpdateDeviceTypeView is called
+      // With no rows in any grid the box falls back to index 0, and ApplyDeviceType is called
       // directly so the view is refreshed even if index 0 was already selected.
       if (!found)
       {
         DeviceTypeBox.SelectedIndex = 0;
-        UpdateDeviceTypeView();
+        ApplyDeviceType();
       }
     }
 
@@ -220,7 +220,7 @@ namespace App {
           {
             var actionPrefix = row.ItemArray[3].ToString();
             if (row.ItemArray[7] != DBNull.Value)
-              row.SetField<string>("Akce", actionPrefix + "Generuj metodu pro zápis PT " + Controller.GetParameterName(((OBJEKTDATA)MapData).OwnerTreeStructure, ushort.Parse(row.ItemArray[7].ToString())) + ".");
+              row.SetField<string>("Akce", actionPrefix + "Generuj metodu pro zápis PT " + Controller.GetQuantityName(((OBJEKTDATA)MapData).OwnerTreeStructure, ushort.Parse(row.ItemArray[7].ToString())) + ".");
             else
             {
               OBJEKTCISLODATA

@@ -10,7 +10,7 @@ using System.Windows.Input;
 
 namespace App
 {
-    public sealed partial class ParamEditor : Window
+    public sealed partial class ModbusMapWindow : Window
     {
         /// <summary>
         /// Header and footer join the DockPanel before the tab control because a DockPanel's last

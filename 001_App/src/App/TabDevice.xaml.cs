@@ -21,7 +21,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using static AHoHASP.HASP;
 
 namespace App {
-    public sealed partial class ParamEditor : Window {
+    public sealed partial class ModbusMapWindow : Window {
 
         #region OnChange funkce
         /// <summary>
@@ -46,8 +46,8 @@ namespace App {
                     TemplateModbusMapa template = new TemplateModbusMapa(row);
                     // The check does not depend on the row, so either every row gets the count or
                     // none does when the text is invalid.
-                    if (!Controller.ValidateField(AddressTextBoxes[MainTabControl.SelectedIndex], DisplayMode.FieldIndex.RecordCount).IsValid) { continue; }
-                    template.NumberRecords = (int)Controller.ValidateField(AddressTextBoxes[MainTabControl.SelectedIndex], DisplayMode.FieldIndex.RecordCount).Value;
+                    if (Controller.ValidateTextBox(AddressTextBoxes[MainTabControl.SelectedIndex], DisplayMode.FieldIndex.RecordCount).HasError) { continue; }
+                    template.NumberRecords = (int)Controller.ValidateTextBox(AddressTextBoxes[MainTabControl.SelectedIndex], DisplayMode.FieldIndex.RecordCount).Value;
                 }
             }
         }
@@ -163,7 +163,7 @@ namespace App {
         private void OnGridSelectionChanged(object sender, SelectionChangedEventArgs e) {
             UpdateTabEnabledState();
             RefreshModeControls();
-            Controller.UpdateGridButtons(DataGrids, GetSelectedTabIndex(), PrimaryButtons, SecondaryButtons);
+            Controller.UpdateGridButtons(Grids, GetSelectedTabIndex(), PrimaryButtons, SecondaryButtons);
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace App {
         /// users, and only when a DataRowView was just added to the selection.
         /// </summary>
         private void OnGridRowSelected(object sender, SelectionChangedEventArgs e) {
-            Controller.UpdateGridButtons(DataGrids, GetSelectedTabIndex(), PrimaryButtons, SecondaryButtons);
+            Controller.UpdateGridButtons(Grids, GetSelectedTabIndex(), PrimaryButtons, SecondaryButtons);
             if (HaspInfo.jeTovarniKlic && ((DataGrid)sender).SelectedItem != null &&
                 e.AddedItems.Count > 0 && e.AddedItems[0] is DataRowView) {
                 string info;
@@ -264,7 +264,7 @@ namespace App {
                     if (hasVariant) break;
                 }
                 if (hasVariant) {
-                    DataView view = (DataView)DataGrids[tabIndex].ItemsSource;
+                    DataView view = (DataView)Grids[tabIndex].ItemsSource;
                     // Clears the table behind the grid's current view; AddMapRow then appends new
                     // rows to the same tab.
                     view.Table.Clear();
@@ -344,9 +344,9 @@ namespace App {
         /// to a new view of the same table.
         /// </summary>
         internal void ClearGridAt(int tabIndex) {
-            if (DataGrids[tabIndex].Items.Count != 0) {
+            if (Grids[tabIndex].Items.Count != 0) {
                 DataTables[tabIndex].Rows.Clear();
-                DataGrids[tabIndex].ItemsSource = new DataView(DataTables[tabIndex]);
+                Grids[tabIndex].ItemsSource = new DataView(DataTables[tabIndex]);
             }
         }
     }

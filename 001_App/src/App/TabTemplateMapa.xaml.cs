@@ -45,13 +45,13 @@ namespace App
         internal void Edit(object sender)
         {
             // The four checks are separate ifs rather than a chain, so a sender matching none of
-            // the button sets does nothing. SetSelectedFlag always acts on the grid of the
+            // the button sets does nothing. DataGridSortRow always acts on the grid of the
             // currently selected tab.
             if (IsInsertButton(sender)) { InsertRow(); }
             if (IsDeleteButton(sender)) { DeleteRow(); }
 
-            if (IsEnableFlagButton(sender)) { Controller.SetSelectedFlag(Grids[GetSelectedTabIndex()], true); }
-            if (IsDisableFlagButton(sender)) { Controller.SetSelectedFlag(Grids[GetSelectedTabIndex()], false); }
+            if (IsEnableFlagButton(sender)) { Controller.DataGridSortRow(Grids[GetSelectedTabIndex()], true); }
+            if (IsDisableFlagButton(sender)) { Controller.DataGridSortRow(Grids[GetSelectedTabIndex()], false); }
         }
 
         internal void InsertRow()
@@ -82,10 +82,10 @@ namespace App
                 {
                     // The address column is written only when the tab's address box parses as a
                     // decimal without error. Otherwise the value left by MapRowWriter is kept.
-                    if (!Controller.ParseTextBox(AddressTextBoxes[currentTab], DisplayMode.FieldIndex.Decimal).HasError)
+                    if (!Controller.ValidateTextBox(AddressTextBoxes[currentTab], DisplayMode.FieldIndex.Decimal).HasError)
                     {
                         row[StringTable.Get(-434637882)] = currentTab > 0 ?
-                            (int)Controller.ParseTextBox(AddressTextBoxes[currentTab], DisplayMode.FieldIndex.Decimal).Value : 0;
+                            (int)Controller.ValidateTextBox(AddressTextBoxes[currentTab], DisplayMode.FieldIndex.Decimal).Value : 0;
                     }
                     // The column is set to the negation of the radio value. For example, a radio
                     // value that converts to true stores false, and one that converts to false
@@ -224,7 +224,7 @@ namespace App
             // found and the check fails.
             if (msgContent != string.Empty)
             {
-                Controller.ShowWarning(msgContent);
+                Controller.ShowError(msgContent);
                 return false;
             }
 

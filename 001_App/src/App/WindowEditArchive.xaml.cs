@@ -64,8 +64,8 @@ namespace App
         internal void HideArchiveGrid(DisplayMode.ArchiveKind grid)
         {
             // The enum's integer value is used directly as the array index, so the ArchiveKind values
-            // must match the order of archiveGrids.
-            archiveGrids[(int)grid].Visibility = Visibility.Collapsed;
+            // must match the order of dataGrids.
+            dataGrids[(int)grid].Visibility = Visibility.Collapsed;
         }
         /// <summary>
         /// Vrati nazev aktualni zalozky
@@ -319,7 +319,7 @@ namespace App
             ArchiveExporter export;
             DataTable dataTables;
 
-            // Tables and archiveGrids are both indexed by GetSelectedIndex, so the two must list
+            // Tables and dataGrids are both indexed by GetSelectedIndex, so the two must list
             // the archives in the same order.
             dataTables = Tables[GetSelectedIndex()];
 
@@ -377,8 +377,8 @@ namespace App
                         // handle. Both calls cast the grid's Tag to ArchiveStructure, so a Tag of
                         // another type throws InvalidCastException.
                         if (export.ShowExtendedColumns)
-                            export.WriteExtendedArchive((Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure)archiveGrids[GetSelectedIndex()].Tag, dataTables.Rows, soubor);
-                        export.WriteArchive((Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure)archiveGrids[GetSelectedIndex()].Tag, dataTables.Rows, soubor);
+                            export.WriteExtendedArchive((Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure)dataGrids[GetSelectedIndex()].Tag, dataTables.Rows, soubor);
+                        export.WriteArchive((Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure)dataGrids[GetSelectedIndex()].Tag, dataTables.Rows, soubor);
                     }
                 }
 
