@@ -51,7 +51,7 @@ namespace App
                             // Uses ArchiveTree when it exists and DeviceTree otherwise. StatusType
                             // on that shared ConstParam is overwritten from a stored setting each
                             // time a status cell is decoded.
-                            PARAM.TreeStructure treeStructure = archiveModel.ArchiveTree == null ? archiveModel.DeviceTree : archiveModel.ArchiveTree;
+                            PARAM.TreeStructure treeStructure = archiveModel.selectedTree == null ? archiveModel.ParamTree : archiveModel.selectedTree;
                             treeStructure.ConstParam.StatusType = (Telves.Comms.Core.Enums.TYPDLMSDIAG)archiveModel.GetIntField(StringLookup.Get(-434670389));
                             // Every occurrence of the marker is removed before hex conversion.
                             // BitConverter then needs at least 8 bytes in buffer, because it reads
@@ -185,7 +185,7 @@ namespace App
             string nodetagby1 = this.archiveModel.Settings.DatabasePath;
             string s1 = StringLookup.Get(-434670417);
             objectNodeHelper.DropTable(nodetagby1, s1);
-            this.Publisher.InsertDeviceRecord(this.archiveModel.Settings.DatabasePath, this.AddressBox.Text, this.PortBox.Text, this.TimeoutBox.Text, this.ScaleBox.Text, this.archiveModel.ArchiveTree.SystemData.NazevStaniceJakoCesta, CommonCore.CommonParam.dejNazevSystemuBezAdresy(this.archiveModel.ArchiveTree), this.archiveModel.ArchiveTree.ConstParam.VyrobniCisloPristrojeText);
+            this.Publisher.InsertDeviceRecord(this.archiveModel.Settings.DatabasePath, this.AddressBox.Text, this.PortBox.Text, this.TimeoutBox.Text, this.ScaleBox.Text, this.archiveModel.selectedTree.SystemData.NazevStaniceJakoCesta, CommonCore.CommonParam.dejNazevSystemuBezAdresy(this.archiveModel.selectedTree), this.archiveModel.selectedTree.ConstParam.VyrobniCisloPristrojeText);
             this.archiveModel.ShowMessage(CommonCore.Properties.Resources.sUlozeno);
         }
         private void OnAutoGeneratingColumn(object sender, System.Windows.Controls.DataGridAutoGeneratingColumnEventArgs e)
@@ -253,7 +253,7 @@ namespace App
         internal void OnRefreshClicked(object sender, System.Windows.RoutedEventArgs e)
         {
             if (this.GetSelectedIndex() == 11)
-                this.archiveModel.ExportToFile(new System.Collections.Generic.List<string>(), this.combinedTable, this.archiveModel.ExportFolder + StringLookup.Get(-434670259));
+                this.archiveModel.WriteTableToFile(new System.Collections.Generic.List<string>(), this.combinedTable, this.archiveModel.ExportFolder + StringLookup.Get(-434670259));
             this.ShowDataTable(this.GetCurrentTable());
         }
         internal System.Data.DataTable GetCurrentTable()

@@ -18,6 +18,7 @@ using System.Data;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core;
 using CommonCore;
+using ChartKit;
 using static AHoHASP.HASP;
 
 namespace App {
@@ -332,8 +333,8 @@ namespace App {
 
                 // The user's range is used only when the dialog closes with true and reports
                 // ArchiveKind.Ok; cancelling or any other result falls back to the full range.
-                if(odkazHB.ShowDialog() == true && odkazHB._dataOsobni.DBok == DisplayMode.ArchiveKind.Ok) {
-                    return odkazHB._dataOsobni.odpovedOsobaOdDo;
+                if(odkazHB.ShowDialog() == true && odkazHB.Output.Kind == DisplayMode.ArchiveKind.Ok) {
+                    return odkazHB.Output.Range;
                 }
             }
 
@@ -346,7 +347,7 @@ namespace App {
         internal bool dajBoolHaspInfoKalibraceJeTovarniKlic() {
            // True only when HaspInfo.jeTovarniKlic is true and the checkbox is checked; a missing
            // eventLogPanel or an unset IsChecked gives false.
-           return HaspInfo.jeTovarniKlic ? this.archiveModel.eventLogPanel?.cbKalibraceJeTovarniKlic.IsChecked ?? false : false;
+           return HaspInfo.jeTovarniKlic ? this.archiveModel.eventLogPanel?.checkOption5.IsChecked ?? false : false;
         }
 
         void OnShowChartClick(object sender, RoutedEventArgs e) {

@@ -175,7 +175,7 @@ namespace App
                     // The toggled series is the one moved to the new axis. For example, with B
                     // checked alone and then A checked, A goes onto axis2.
                     serie.AxisY = axis2;
-                    ChartConfigurator.ConfigureAxisY(axis2);
+                    ChartHelpers.ShowAxisZeroLevel(axis2);
                 }
             }
 
@@ -410,7 +410,7 @@ namespace App
                         axis2 = new SecondaryAxisY2D();
                         diagram.SecondaryAxesY.Add(axis2);
                         ((XYSeries2D)((MarkerSeries2D)graf.Diagram.Series[i])).AxisY = axis2;
-                        ChartConfigurator.ConfigureAxisY(axis2);
+                        ChartHelpers.ShowAxisZeroLevel(axis2);
 
                         axis2.Title = new AxisTitle { Content = graf.Diagram.Series[i].DisplayName, FontSize = 22, Foreground = GetSeriesBrush(graf.Diagram.Series[i]) };
                     }
@@ -421,10 +421,10 @@ namespace App
                 }
             }
 
-            ChartConfigurator.EnableNavigation(graf, diagram);
-            ChartConfigurator.ConfigureLegend(graf);
-            ChartConfigurator.AddTitle(graf, CommonCore.Properties.Resources.sArchiv + " - " + gridControl.WorkingTable.TableName);
-            ChartConfigurator.ConfigureAxisY(((XYDiagram2D)graf.Diagram).ActualAxisY);
+            ChartHelpers.EnableNavigation(graf, diagram);
+            ChartHelpers.ConfigureLegend(graf);
+            ChartHelpers.AddChartTitle(graf, CommonCore.Properties.Resources.sArchiv + " - " + gridControl.WorkingTable.TableName);
+            ChartHelpers.ShowAxisZeroLevel(((XYDiagram2D)graf.Diagram).ActualAxisY);
             ((XYDiagram2D)graf.Diagram).ActualAxisX.DateTimeScaleOptions = new ManualDateTimeScaleOptions()
             {
                 MeasureUnit = DateTimeMeasureUnit.Second,
@@ -454,7 +454,7 @@ namespace App
 
             if (sender == allSeriesCheckBox)
             {
-                ChartConfigurator.BindLegendVisibility(graf, allSeriesCheckBox);
+                ChartHelpers.SetLegendVisibility(graf, allSeriesCheckBox);
             }
 
             if (sender == pointsCheckBox)
@@ -473,11 +473,11 @@ namespace App
             { 
                 if ((bool)legendCheckBox.IsChecked)
                 {
-                    ChartConfigurator.SetSeriesCheckedInLegend(graf, true, legendCheckBox);
+                    ChartHelpers.UpdateSeriesLegend(graf, true, legendCheckBox);
                 }
                 else
                 {
-                    ChartConfigurator.SetSeriesCheckedInLegend(graf, false, legendCheckBox);
+                    ChartHelpers.UpdateSeriesLegend(graf, false, legendCheckBox);
                 }
             }
 
@@ -499,7 +499,7 @@ namespace App
                         // Otherwise SetSeriesCheckedInLegend is called with false, a message is
                         // shown, and the box is set again silently so the mode stays on for when
                         // two series are chosen.
-                        ChartConfigurator.SetSeriesCheckedInLegend(graf, false, legendCheckBox);
+                        ChartHelpers.UpdateSeriesLegend(graf, false, legendCheckBox);
                         rodič.ShowMessage(CommonCore.Properties.Resources.sVyberDve);
                         SetSecondaryAxisChecked(true);
                     }

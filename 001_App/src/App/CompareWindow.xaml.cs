@@ -467,7 +467,7 @@ namespace App
         {
             string SearchOnThisText = Search;
             SearchResults = SearchTree(tree, SearchOnThisText);
-            if (CollectionHelper.HasItems<TreeViewItem>(SearchResults))
+            if (System.Linq.Enumerable.Any<TreeViewItem>(SearchResults))
             {
                 // The modulo wraps the shared index; with three matches, successive clicks give 0,
                 // 1, 2, then 0 again. Because the index carries over, a new search may start past

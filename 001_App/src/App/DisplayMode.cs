@@ -19,23 +19,24 @@ namespace App
 
         public enum ArchiveKind
         {
-            Type0 = 0,
-            Type1 = 1,
-            Type2 = 2,
-            Type3 = 3,
-            Type4 = 4,
-            Type5 = 5,
-            Type6 = 6,
-            Type7 = 7,
+            // The archive window hides the grid at this value's position among its tabs
+            // (HideArchiveGrid), so each value is that tab's index: the order in which the
+            // window's erase handler lists them, tab 13 (communication) having no grid.
+            Type1 = 0,
+            Type3 = 1,
+            Alarms = 2,
+            Type4 = 3,
+            Type0 = 4,
+            Type6 = 5,
+            Type7 = 6,
+            Type2 = 7,
             Type8 = 8,
-            Type10 = 10,
-            Type13 = 13,
+            Type10 = 9,
+            Archive = 10,
+            Type5 = 11,
+            Type13 = 12,
             Type14 = 14,
             Type15 = 15,
-            // Alarms and Archive are the two grid positions (9, 11) between the numbered archive types;
-            // the archive window uses the value as the index of its grid.
-            Alarms = 9,
-            Archive = 11,
             Ok = 16,
             Full,
             Interval,
@@ -151,11 +152,6 @@ namespace App
             TrIoMatic,
             TrIoFerro,
             OrigoNastavitelnyClear
-        }
-
-        public enum ContentSource
-        {
-            File
         }
 
         public enum Create2
@@ -282,11 +278,6 @@ namespace App
             ITCFRANCE,
             SPANELSKO_GASNATURAL,
             ZADNE
-        }
-
-        public enum PageKind
-        {
-            Manual
         }
 
         public enum PanelKind

@@ -10,6 +10,7 @@
  * WriteButton branch of RunActionAsync.
  */
 using AHoHASP;
+using ChartKit;
 using DevExpress.Xpf.Charts;
 using DevExpress.Xpf.Core;
 using System;
@@ -142,10 +143,10 @@ namespace App
             CreateSeries(actualStructure);
             diagram.ActualAxisX.Title = new AxisTitle { Content = CommonCore.Properties.Resources.sCas, FontSize = 22 };
             diagram.ActualAxisY.Title = new AxisTitle { Content = CommonCore.Properties.Resources.sHodnoty, FontSize = 22 };
-            ChartHelper.EnableNavigation(chart, diagram);
-            ChartHelper.ConfigureLegend(chart);
-            ChartHelper.AddTitle(chart, CommonCore.Properties.Resources.sOkamH);
-            ChartHelper.ConfigureAxisY(((XYDiagram2D)chart.Diagram).ActualAxisY);
+            ChartHelpers.EnableNavigation(chart, diagram);
+            ChartHelpers.ConfigureLegend(chart);
+            ChartHelpers.AddChartTitle(chart, CommonCore.Properties.Resources.sOkamH);
+            ChartHelpers.ShowAxisZeroLevel(((XYDiagram2D)chart.Diagram).ActualAxisY);
 
             // The theme is set on the host before the chart is placed in it.
             ThemeManager.SetThemeName(ChartHost, StringTable.Get(-434671503));
@@ -167,7 +168,7 @@ namespace App
                 StartTimeLabel.Content = mainWindow.FormatTime(startTime);
                 // RunActionAsync casts OptionsHost.Content to CountdownPage on every call, so this
                 // content must be set before any refresh or write.
-                OptionsHost.Content = new CountdownPage(mainWindow, DisplayMode.PageKind.Manual);
+                OptionsHost.Content = new CountdownPage(mainWindow, DisplayMode.TestTypes.Wet);
                 SeriesCheckBox.IsChecked = true;
 
                 RawHelpIcon.ToolTip = mainWindow.CreateWarningPanel(CommonCore.Properties.Resources.sHelpOkamH_0);
@@ -768,7 +769,7 @@ namespace App
         {
             if (sender == SeriesCheckBox)
             {
-                ChartHelper.BindLegendVisibility(chart, SeriesCheckBox);
+                ChartHelpers.SetLegendVisibility(chart, SeriesCheckBox);
             }
         }
         #endregion
@@ -783,7 +784,7 @@ namespace App
             if (e.EditingElement is TextBox)
             {
                 valueEdited = true;
-                if (mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).IsValid)
+                if (mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).HasError == false)
                 {
                     EditedValue = (double)mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).Value;
                 }

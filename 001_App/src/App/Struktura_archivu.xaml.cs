@@ -47,7 +47,7 @@ namespace App
             // This is set before the try block, so it stays true even if building fails.
             IsContentLoaded = true;
             byte decimals;
-            TimeRange m_interval = GetSelectedInterval();
+            TimeRange m_interval = ZjistiDanyDatum();
             try
             {
                 bool annex_switch = AHoHASP.HASP.HaspInfo.jeTovarniKlic;

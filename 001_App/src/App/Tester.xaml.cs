@@ -175,7 +175,7 @@ namespace App
                     // In wet mode the cycle uses the session's recipe with the always-new-recipe
                     // config mode. The returned value is not used, so the tick does not wait for
                     // the cycle to finish.
-                    mainWindow.ActiveSession.ProcessAsync(mainWindow.ActiveSession.receptura, DisplayMode.ConfigMode.VzdyNovaReceptura, false, true);
+                    mainWindow.ActiveSession.RunActionAsync(mainWindow.ActiveSession.RefreshButton, DisplayMode.ConfigMode.VzdyNovaReceptura, false, true);
                     PeriodTimer.Interval = (TimeSpan)((ComboBoxItem)IntervalBox.SelectedItem).Tag;
                     StartCountdown();
                     Remaining = PeriodTimer.Interval;
@@ -210,7 +210,7 @@ namespace App
                     {
                         if (mainWindow.ActiveSession != null && Mode == DisplayMode.TestTypes.Wet)
                         {
-                            mainWindow.ActiveSession.ProcessAsync(mainWindow.ActiveSession.receptura, DisplayMode.ConfigMode.VzdyNovaReceptura, false, true);
+                            mainWindow.ActiveSession.RunActionAsync(mainWindow.ActiveSession.RefreshButton, DisplayMode.ConfigMode.VzdyNovaReceptura, false, true);
                             WindowTimer.Interval = (TimeSpan)((ComboBoxItem)IntervalBox.SelectedItem).Tag;
                             StartCountdown();
                             Remaining = WindowTimer.Interval;

@@ -21,6 +21,7 @@ using CommonCore;
 using KeyManager;
 using Telves.Comms.Core.DataFabric;
 using LockManager;
+using ChartKit;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 using Telves.Comms.Core;
@@ -621,7 +622,7 @@ namespace App
                 mainWindow.DetailView = new ParameterWindow(mainWindow, content);
 
                 mainWindow.DetailView.LoadContent(content);
-                mainWindow.DetailView.State = DisplayMode.ContentSource.File;                  
+                mainWindow.DetailView.State = DisplayMode.SourceKind.File;                  
 
                 mainWindow.OpenTab(DisplayMode.ConfigMode.eScada, mainWindow.DetailView);
 
@@ -806,7 +807,7 @@ namespace App
             {
                 TimeRange time = new TimeRange();
 
-                switch (dateIntervalWindow.SyncData.IntervalType)
+                switch (dateIntervalWindow.Output.Kind)
                 {
                     case DisplayMode.ArchiveKind.OD_DO_COMMUNICATION_INTERVAL_NONE:
                         time.casOd = new DATETIMEFabric(Constants.MIN_TIME_VALUE);
@@ -814,8 +815,8 @@ namespace App
                         break;
 
                     case DisplayMode.ArchiveKind.OD_DO_COMMUNICATION_INTERVAL_USER:                        
-                        time.casOd = dateIntervalWindow.SyncData.Interval.casOd;
-                        time.casDo = dateIntervalWindow.SyncData.Interval.casDo;                        
+                        time.casOd = dateIntervalWindow.Output.Range.casOd;
+                        time.casDo = dateIntervalWindow.Output.Range.casDo;                        
                         break;
 
                     case DisplayMode.ArchiveKind.OD_DO_COMMUNICATION_INTERVAL_ALL_CURRENT:                                              
