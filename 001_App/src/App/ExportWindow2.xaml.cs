@@ -69,6 +69,24 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 
 		internal ArchiveStructure Archive;
 
+		/// <summary>
+		/// Opens on one archive table: its columns are offered for export, name prefixes the file
+		/// name. The same steps as the Configuration version of this window (ExportWindow); the
+		/// editable flag is not kept there either.
+		/// </summary>
+		public ExportWindow2(MainWindow mainWindow, DataTable table, string name, bool editable, ArchiveStructure archive)
+	{
+			InitializeComponent();
+			this.mainWindow = mainWindow;
+			SourceTable = table;
+			WorkingTable = table.Copy();
+			SchemaTable = table;
+			FilePrefix = name;
+			Archive = archive;
+			mainWindow.ConfigureWindow(this);
+			FillAvailableColumns(SourceTable);
+		}
+
 		public void OnEmptyCommand(object sender, ExecutedRoutedEventArgs e)
 	{
 		}
@@ -403,7 +421,7 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 					CellExport cellExport = new CellExport();
 					cellExport.AutoFitColWidth = true;
 
-					mainWindow.ApplyExportSettings(cellExport);
+					mainWindow.ConfigureExport(cellExport);
 					cellExport.SheetOptions.AggregateFormat.Font.Name = StringTable.Get(-434678516);
 					cellExport.SheetOptions.CustomDataFormat.Font.Name = StringTable.Get(-434678516);
 					cellExport.SheetOptions.DefaultFont.Name = StringTable.Get(-434678516);

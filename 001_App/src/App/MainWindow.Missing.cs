@@ -167,5 +167,11 @@ namespace App
             SecondImage.ToolTip = CreateWarningPanel(ProductName + " - " + DataFolder);
             IconImage.ToolTip = CreateWarningPanel(ProductName + " - " + DataFolder);
         }
+
+        /// <summary>
+        /// How many reading heads DeviceWindow found on its last scan (also when the scan failed
+        /// part way); the Configuration MainWindow keeps the same count under this name.
+        /// </summary>
+        internal int DeviceCount;
     }
 }
