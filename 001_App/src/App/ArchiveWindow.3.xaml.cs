@@ -18,6 +18,7 @@ using System.Data;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using Telves.Comms.Core;
 using CommonCore;
+using ChartKit;
 using static AHoHASP.HASP;
 
 namespace App {
@@ -209,15 +210,15 @@ namespace App {
         }
 
         internal double ParseTextValue() {
-            // The control starts disabled on every call and is enabled again only in the branch
-            // below.
-            dje_zMLAYH5DH4KT7TP89SFUB2_ejd.IsEnabled = false;
-            // When the text is not empty and the check reports CteSeOK as false, the control is
-            // enabled and the check's Vysledek is returned; empty text or a passing check gives 0
-            // with the control left disabled.
-            if(SearchBox.Text != string.Empty && !archiveModel.zkontrolujPerioduNaHB(SearchBox, DisplayMode.FieldIndex.Nastaveni).CteSeOK) {
-                dje_zMLAYH5DH4KT7TP89SFUB2_ejd.IsEnabled = true;
-                return archiveModel.zkontrolujPerioduNaHB(SearchBox, DisplayMode.FieldIndex.Nastaveni).Vysledek;
+            // The save button starts disabled on every call and is enabled again only in the
+            // branch below.
+            SaveButton.IsEnabled = false;
+            // When the text is not empty and the check reports no error, the button is enabled
+            // and the checked value is returned; empty text or a failed check gives 0 with the
+            // button left disabled.
+            if(SearchBox.Text != string.Empty && !archiveModel.ValidateTextBox(SearchBox, DisplayMode.FieldIndex.Nastaveni).HasError) {
+                SaveButton.IsEnabled = true;
+                return (double)archiveModel.ValidateTextBox(SearchBox, DisplayMode.FieldIndex.Nastaveni).Value;
             }
             else
                 return 0;
@@ -332,8 +333,8 @@ namespace App {
 
                 // The user's range is used only when the dialog closes with true and reports
                 // ArchiveKind.Ok; cancelling or any other result falls back to the full range.
-                if(odkazHB.ShowDialog() == true && odkazHB._dataOsobni.DBok == DisplayMode.ArchiveKind.Ok) {
-                    return odkazHB._dataOsobni.odpovedOsobaOdDo;
+                if(odkazHB.ShowDialog() == true && odkazHB.Output.Kind == DisplayMode.ArchiveKind.Ok) {
+                    return odkazHB.Output.Range;
                 }
             }
 
@@ -346,7 +347,7 @@ namespace App {
         internal bool dajBoolHaspInfoKalibraceJeTovarniKlic() {
            // True only when HaspInfo.jeTovarniKlic is true and the checkbox is checked; a missing
            // eventLogPanel or an unset IsChecked gives false.
-           return HaspInfo.jeTovarniKlic ? this.archiveModel.eventLogPanel?.cbKalibraceJeTovarniKlic.IsChecked ?? false : false;
+           return HaspInfo.jeTovarniKlic ? this.archiveModel.eventLogPanel?.checkOption5.IsChecked ?? false : false;
         }
 
         void OnShowChartClick(object sender, RoutedEventArgs e) {

@@ -356,5 +356,11 @@ namespace App
         {
             return date.ToString(CommonCore.CultureHelper.FormatCasu);
         }
+
+        /// <summary>
+        /// How many reading heads DeviceWindow found on its last scan (also when the scan failed
+        /// part way); the Configuration MainWindow keeps the same count under this name.
+        /// </summary>
+        internal int DeviceCount;
     }
 }
