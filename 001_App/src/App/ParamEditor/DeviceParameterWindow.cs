@@ -362,7 +362,7 @@ namespace App.ParamEditor
                 if ((!node.Tag.Attrib.HardwarePristroje && node.Tag.Typ != NodeTypes.ExcludedDevice) || node.Tag.Typ == NodeTypes.Melcor2)
                 {
                     this.measurementPanel.Visibility = Visibility.Visible;
-                    this.notMeasuredCheckBox.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_Nemerit);
+                    this.OptionCheckA.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_Nemerit);
                     if (node.Tag.Typ == NodeTypes.Melcor2)
                     {
                         // The loop body does not use i. The serial-number row appears only when
@@ -391,9 +391,9 @@ namespace App.ParamEditor
                     if (node.Tag.Typ == NodeTypes.AsyncCorrector)
                     {
                         this.asyncMessagePanel.Visibility = Visibility.Visible;
-                        this.asyncMessageCheckBox.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_Asynchr_MSG);
+                        this.OptionCheckB.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_Asynchr_MSG);
                         this.volumeCorrectionPanel.Visibility = Visibility.Visible;
-                        this.volumeCorrectionCheckBox.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_KorekceVm);
+                        this.OptionCheckC.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_KorekceVm);
                     }
                 }
                 // Options are shown for every ZARIZENIDATA, even when the measurement condition
@@ -414,10 +414,10 @@ namespace App.ParamEditor
             if (node.Tag is VELICINADATA)
             {
                 this.quantitySettingsPanel.Visibility = Visibility.Visible;
-                this.databaseIdTextBox.Text = ((VELICINADATA) node.Tag).IDVDatabazi.ToString();
+                this.IdentifierTextBox.Text = ((VELICINADATA) node.Tag).IDVDatabazi.ToString();
                 // MaxLength is set after Text. In WPF it limits typing only, so a stored ID longer
                 // than five digits is still shown in full.
-                this.databaseIdTextBox.MaxLength = 5;
+                this.IdentifierTextBox.MaxLength = 5;
                 // This overwrites the node text set at the top. Quantity items show their name and
                 // designation instead.
                 this.OutputGroup.Header = CommonParam.dejNazevOznaceni((OBJEKTCISLODATA) ((VELICINADATA) node.Tag));

@@ -240,8 +240,8 @@ namespace App.ParamEditor
 			{
 				HeatValueLabel.Content = HeatValueLabel.Content?.ToString() + StringLookup.ws(-787170330) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.ws(-787170539);
 			}
-			Address1Text.Text = ParamTree.SystemData.Adresa1.ToString();
-			Address2Text.Text = ParamTree.SystemData.Adresa2.ToString();
+			InputTypeTextBox.Text = ParamTree.SystemData.Adresa1.ToString();
+			FlowTypeTextBox.Text = ParamTree.SystemData.Adresa2.ToString();
 			// The index is reset to -1 on every miss and the loop stops at the first match. The
 			// result is the first item whose Tag equals the stored norm, or -1 if none does. Every
 			// Tag must be a PREPOCETPODLENORMY, or the cast throws.

@@ -152,25 +152,25 @@ namespace App.ParamEditor
                 UpdateCounterLabel();
             }
 
-            if (sender == ChannelSpeedCombo)
+            if (sender == ProtocolModeCombo)
             {
                 // IndexK picks the channel: 1 is the IR head, and 2, 3 and 4 are channels 0, 1 and
                 // 2. Any other value writes nothing.
                 if (State.IndexK == 1)
                 {
-                    ParamTree.SystemData.Rychlost_IRHlavice = Convert.ToByte(((ComboBoxItem)ChannelSpeedCombo.SelectedItem).Tag);
+                    ParamTree.SystemData.Rychlost_IRHlavice = Convert.ToByte(((ComboBoxItem)ProtocolModeCombo.SelectedItem).Tag);
                 }
                 if (State.IndexK == 2)
                 {
-                    ParamTree.SystemData.Rychlost_0 = Convert.ToByte(((ComboBoxItem)ChannelSpeedCombo.SelectedItem).Tag);
+                    ParamTree.SystemData.Rychlost_0 = Convert.ToByte(((ComboBoxItem)ProtocolModeCombo.SelectedItem).Tag);
                 }
                 if (State.IndexK == 3)
                 {
-                    ParamTree.SystemData.Rychlost_1 = Convert.ToByte(((ComboBoxItem)ChannelSpeedCombo.SelectedItem).Tag);
+                    ParamTree.SystemData.Rychlost_1 = Convert.ToByte(((ComboBoxItem)ProtocolModeCombo.SelectedItem).Tag);
                 }
                 if (State.IndexK == 4)
                 {
-                    ParamTree.SystemData.Rychlost_2 = Convert.ToByte(((ComboBoxItem)ChannelSpeedCombo.SelectedItem).Tag);
+                    ParamTree.SystemData.Rychlost_2 = Convert.ToByte(((ComboBoxItem)ProtocolModeCombo.SelectedItem).Tag);
                 }
             }
 
@@ -326,9 +326,9 @@ namespace App.ParamEditor
                 }
             }
 
-            if (sender == CounterUnitCombo)
+            if (sender == ImpulseTypeCombo)
             {
-                if (CounterUnitCombo.SelectedItem != null)
+                if (ImpulseTypeCombo.SelectedItem != null)
                 {
                     // Unit changes from this list are applied only when UmiUpravyUS_JednoTlacitko
                     // is set. Otherwise the selection is left unhandled.
@@ -336,11 +336,11 @@ namespace App.ParamEditor
                     {
                         // Unhooked for the whole type block and re-hooked at its end. The
                         // Load/Show methods repopulate views that may set this combo's selection.
-                        CounterUnitCombo.SelectionChanged -= OnSelectionChanged;
+                        ImpulseTypeCombo.SelectionChanged -= OnSelectionChanged;
                         if (SelectedObject is CITACDATA)
                         {
-                            ((CITACDATA)SelectedObject).TypJednotky = (UNIT)Convert.ToByte(((ComboBoxItem)CounterUnitCombo.SelectedItem).Tag);
-                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)CounterUnitCombo.SelectedItem).Content.ToString();
+                            ((CITACDATA)SelectedObject).TypJednotky = (UNIT)Convert.ToByte(((ComboBoxItem)ImpulseTypeCombo.SelectedItem).Tag);
+                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)ImpulseTypeCombo.SelectedItem).Content.ToString();
                             ((OBJEKTDATA)SelectedObject).VypoctiCitacDigit();
                             ((VELICINADATA)SelectedObject).VypoctiPrutokZakladniZobrazovaciDigit();
                             ParamTree.PrepisDoOdvozeneVeliciny(SelectedObject, true);
@@ -348,52 +348,52 @@ namespace App.ParamEditor
                         }
                         if (SelectedObject is CITACPREPDATA)
                         {
-                            ((CITACPREPDATA)SelectedObject).TypJednotky = (UNIT)Convert.ToByte(((ComboBoxItem)CounterUnitCombo.SelectedItem).Tag);
-                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)CounterUnitCombo.SelectedItem).Content.ToString();
+                            ((CITACPREPDATA)SelectedObject).TypJednotky = (UNIT)Convert.ToByte(((ComboBoxItem)ImpulseTypeCombo.SelectedItem).Tag);
+                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)ImpulseTypeCombo.SelectedItem).Content.ToString();
                             ((OBJEKTDATA)SelectedObject).VypoctiCitacDigit();
                             ParamTree.PrepisDoOdvozeneVeliciny(SelectedObject, false);
                             LoadPrepCalculator((CITACPREPDATA)SelectedObject);
                         }
                         if (SelectedObject is PRUTOKDATA)
                         {
-                            ((PRUTOKDATA)SelectedObject).TypJednotky = (UNIT)Convert.ToByte(((ComboBoxItem)CounterUnitCombo.SelectedItem).Tag);
-                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)CounterUnitCombo.SelectedItem).Content.ToString();
+                            ((PRUTOKDATA)SelectedObject).TypJednotky = (UNIT)Convert.ToByte(((ComboBoxItem)ImpulseTypeCombo.SelectedItem).Tag);
+                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)ImpulseTypeCombo.SelectedItem).Content.ToString();
                             ((OBJEKTDATA)SelectedObject).VypoctiCitacDigit();
                             ((VELICINADATA)SelectedObject).VypoctiPrutokZakladniZobrazovaciDigit();
-                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)CounterUnitCombo.SelectedItem).Content.ToString();
+                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)ImpulseTypeCombo.SelectedItem).Content.ToString();
                             ParamTree.PrepisDoOdvozeneVeliciny(SelectedObject, true);
                             LoadFlowValues((PRUTOKDATA)SelectedObject);
                         }
                         if (SelectedObject is PRUTOKPREPDATA)
                         {
-                            ((PRUTOKPREPDATA)SelectedObject).TypJednotky = (UNIT)Convert.ToByte(((ComboBoxItem)CounterUnitCombo.SelectedItem).Tag);
-                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)CounterUnitCombo.SelectedItem).Content.ToString();
+                            ((PRUTOKPREPDATA)SelectedObject).TypJednotky = (UNIT)Convert.ToByte(((ComboBoxItem)ImpulseTypeCombo.SelectedItem).Tag);
+                            ((VELICINAJEDNDESETINYDATA)SelectedObject).Jednotky = ((ComboBoxItem)ImpulseTypeCombo.SelectedItem).Content.ToString();
                             ((OBJEKTDATA)SelectedObject).VypoctiCitacDigit();
                             ((PRUTOKPREPDATA)SelectedObject).VypoctiPrutokPrepZakladniDigit();
                             ParamTree.PrepisDoOdvozeneVeliciny(SelectedObject, true);
                             ShowFlowPrepSettings((PRUTOKPREPDATA)SelectedObject);
                         }
-                        CounterUnitCombo.SelectionChanged += OnSelectionChanged;
+                        ImpulseTypeCombo.SelectionChanged += OnSelectionChanged;
                     }
                 }
             }
 
-            if (sender == PressureUnitCombo)
+            if (sender == PressureUnitComboBox)
             {
-                if (PressureUnitCombo.SelectedItem != null)
+                if (PressureUnitComboBox.SelectedItem != null)
                 {
-                    ParamTree.SystemData.TypTlakDefaultJednotka = (UNIT)Convert.ToByte(((ComboBoxItem)PressureUnitCombo.SelectedItem).Tag);
-                    ParamTree.SystemData.TlakDefaultJednotka = ((ComboBoxItem)PressureUnitCombo.SelectedItem).Content.ToString();
+                    ParamTree.SystemData.TypTlakDefaultJednotka = (UNIT)Convert.ToByte(((ComboBoxItem)PressureUnitComboBox.SelectedItem).Tag);
+                    ParamTree.SystemData.TlakDefaultJednotka = ((ComboBoxItem)PressureUnitComboBox.SelectedItem).Content.ToString();
                     RefreshUnitLabels();
                 }
             }
 
-            if (sender == TemperatureUnitCombo)
+            if (sender == TemperatureUnitComboBox)
             {
-                if (TemperatureUnitCombo.SelectedItem != null)
+                if (TemperatureUnitComboBox.SelectedItem != null)
                 {
-                    ParamTree.SystemData.TypTeplotaDefaultJednotka = (UNIT)Convert.ToByte(((ComboBoxItem)TemperatureUnitCombo.SelectedItem).Tag);
-                    ParamTree.SystemData.TeplotaDefaultJednotka = ((ComboBoxItem)TemperatureUnitCombo.SelectedItem).Content.ToString();
+                    ParamTree.SystemData.TypTeplotaDefaultJednotka = (UNIT)Convert.ToByte(((ComboBoxItem)TemperatureUnitComboBox.SelectedItem).Tag);
+                    ParamTree.SystemData.TeplotaDefaultJednotka = ((ComboBoxItem)TemperatureUnitComboBox.SelectedItem).Content.ToString();
                     RefreshUnitLabels();
                 }
             }
@@ -417,12 +417,12 @@ namespace App.ParamEditor
                 ApplyUnitSelections();
             }
 
-            if (sender == HeightUnitCombo)
+            if (sender == EnergyUnitComboBox)
             {
-                if (HeightUnitCombo.SelectedItem != null)
+                if (EnergyUnitComboBox.SelectedItem != null)
                 {
-                    ParamTree.SystemData.TypVyskaDefaultJednotka = (UNIT)Convert.ToByte(((ComboBoxItem)HeightUnitCombo.SelectedItem).Tag);
-                    ParamTree.SystemData.VyskaDefaultJednotka = ((ComboBoxItem)HeightUnitCombo.SelectedItem).Content.ToString();
+                    ParamTree.SystemData.TypVyskaDefaultJednotka = (UNIT)Convert.ToByte(((ComboBoxItem)EnergyUnitComboBox.SelectedItem).Tag);
+                    ParamTree.SystemData.VyskaDefaultJednotka = ((ComboBoxItem)EnergyUnitComboBox.SelectedItem).Content.ToString();
                     RefreshUnitLabels();
                 }
             }
@@ -872,16 +872,16 @@ namespace App.ParamEditor
                 }
             }
 
-            if (sender == ModemPowerInputCombo)
+            if (sender == ConnectionCombo1)
             {
-                if (ModemPowerInputCombo.SelectedItem != null)
+                if (ConnectionCombo1.SelectedItem != null)
                 {
                     ((MODEMDATA)SelectedObject).Bit_VypinatModem = true;
                     // Bit_VypinatModem is set true before the index is checked. Only a confirmed
                     // "Yes" on index 0 turns it back off. If the user declines, the index is put
                     // back to 1 with the handler unhooked, and the index-1 branch below then still
                     // runs: it clears the input address and leaves the flag true.
-                    if (ModemPowerInputCombo.SelectedIndex == 0)
+                    if (ConnectionCombo1.SelectedIndex == 0)
                     {
                         if (hostWindow.AskQuestion(string.Concat(ResourceString.GetString(StringLookup.Get(-787202002)), StringLookup.Get(-787202603), ResourceString.GetString(StringLookup.Get(-787202044)))) == EventReturn.Yes)
                         {
@@ -890,36 +890,36 @@ namespace App.ParamEditor
                         }
                         else
                         {
-                            ModemPowerInputCombo.SelectionChanged -= OnSelectionChanged;
-                            ModemPowerInputCombo.SelectedIndex = 1;
-                            ModemPowerInputCombo.SelectionChanged += OnSelectionChanged;
+                            ConnectionCombo1.SelectionChanged -= OnSelectionChanged;
+                            ConnectionCombo1.SelectedIndex = 1;
+                            ConnectionCombo1.SelectionChanged += OnSelectionChanged;
                         }
                     }
                     // Index 1 means no controlling input. Indexes above 1 carry the input object
                     // in their Tag.
-                    if (ModemPowerInputCombo.SelectedIndex == 1)
+                    if (ConnectionCombo1.SelectedIndex == 1)
                     {
                         ((MODEMDATA)SelectedObject).AdresaVstBituOvlModemu.Update((OBJEKTCISLODATA)null);
                     }
-                    if (ModemPowerInputCombo.SelectedIndex > 1)
+                    if (ConnectionCombo1.SelectedIndex > 1)
                     {
-                        ((MODEMDATA)SelectedObject).AdresaVstBituOvlModemu.Update((OBJEKTCISLODATA)((ComboBoxItem)ModemPowerInputCombo.SelectedItem).Tag);
+                        ((MODEMDATA)SelectedObject).AdresaVstBituOvlModemu.Update((OBJEKTCISLODATA)((ComboBoxItem)ConnectionCombo1.SelectedItem).Tag);
                     }
                 }
             }
 
-            if (sender == ModemPowerOutputCombo)
+            if (sender == ConnectionCombo2)
             {
-                if (ModemPowerOutputCombo.SelectedItem != null)
+                if (ConnectionCombo2.SelectedItem != null)
                 {
                     // Index 0 means no output. Any other item binds its tagged object.
-                    if (ModemPowerOutputCombo.SelectedIndex == 0)
+                    if (ConnectionCombo2.SelectedIndex == 0)
                     {
                         ((MODEMDATA)SelectedObject).AdresaVystBituOvlModemu.Update((OBJEKTCISLODATA)null);
                     }
                     else
                     {
-                        ((MODEMDATA)SelectedObject).AdresaVystBituOvlModemu.Update((OBJEKTCISLODATA)((ComboBoxItem)ModemPowerOutputCombo.SelectedItem).Tag);
+                        ((MODEMDATA)SelectedObject).AdresaVystBituOvlModemu.Update((OBJEKTCISLODATA)((ComboBoxItem)ConnectionCombo2.SelectedItem).Tag);
                     }
                 }
             }
@@ -1000,19 +1000,19 @@ namespace App.ParamEditor
                 }
             }
 
-            if (sender == DisplayRollCombo)
+            if (sender == CounterTypeCombo)
             {
-                if (DisplayRollCombo.SelectedItem != null)
+                if (CounterTypeCombo.SelectedItem != null)
                 {
                     // The first two entries switch display rolling off (0) or on (1). Any later
                     // entry instead binds its tagged object to AdresaBituChybaSite.
-                    if (DisplayRollCombo.SelectedIndex == 0 || DisplayRollCombo.SelectedIndex == 1)
+                    if (CounterTypeCombo.SelectedIndex == 0 || CounterTypeCombo.SelectedIndex == 1)
                     {
-                        ParamTree.SystemData.Bit_RolovatDisplay = DisplayRollCombo.SelectedIndex == 1;
+                        ParamTree.SystemData.Bit_RolovatDisplay = CounterTypeCombo.SelectedIndex == 1;
                     }
                     else
                     {
-                        ParamTree.SystemData.AdresaBituChybaSite.Update((OBJEKTCISLODATA)((ComboBoxItem)DisplayRollCombo.SelectedItem).Tag);
+                        ParamTree.SystemData.AdresaBituChybaSite.Update((OBJEKTCISLODATA)((ComboBoxItem)CounterTypeCombo.SelectedItem).Tag);
                     }
                 }
             }
@@ -1198,42 +1198,42 @@ namespace App.ParamEditor
                 }
             }
 
-            if (sender == TimerSetBitCombo)
+            if (sender == ChannelFiveCombo)
             {
-                if (TimerSetBitCombo.SelectedItem != null)
+                if (ChannelFiveCombo.SelectedItem != null)
                 {
                     // Index 0 means no set bit and clears the address.
-                    if (TimerSetBitCombo.SelectedIndex == 0)
+                    if (ChannelFiveCombo.SelectedIndex == 0)
                     {
                         ((TIMERDATA)SelectedObject).AdresaBituNastaveni.Update((OBJEKTCISLODATA)null);
                     }
                     else
                     {
-                        ((TIMERDATA)SelectedObject).AdresaBituNastaveni.Update((OBJEKTCISLODATA)((ComboBoxItem)TimerSetBitCombo.SelectedItem).Tag);
+                        ((TIMERDATA)SelectedObject).AdresaBituNastaveni.Update((OBJEKTCISLODATA)((ComboBoxItem)ChannelFiveCombo.SelectedItem).Tag);
                     }
                 }
             }
 
-            if (sender == TimerCountBitCombo)
+            if (sender == ChannelExtraCombo)
             {
-                if (TimerCountBitCombo.SelectedItem != null)
+                if (ChannelExtraCombo.SelectedItem != null)
                 {
-                    ((TIMERDATA)SelectedObject).AdresaBituCitani.Update((OBJEKTCISLODATA)((ComboBoxItem)TimerCountBitCombo.SelectedItem).Tag);
+                    ((TIMERDATA)SelectedObject).AdresaBituCitani.Update((OBJEKTCISLODATA)((ComboBoxItem)ChannelExtraCombo.SelectedItem).Tag);
                 }
             }
 
-            if (sender == TimerOutputCombo)
+            if (sender == ChannelSixCombo)
             {
-                if (TimerOutputCombo.SelectedItem != null)
+                if (ChannelSixCombo.SelectedItem != null)
                 {
                     // Index 0 means no output and clears the address.
-                    if (TimerOutputCombo.SelectedIndex == 0)
+                    if (ChannelSixCombo.SelectedIndex == 0)
                     {
                         ((TIMERDATA)SelectedObject).AdresaVystupu.Update((OBJEKTCISLODATA)null);
                     }
                     else
                     {
-                        ((TIMERDATA)SelectedObject).AdresaVystupu.Update((OBJEKTCISLODATA)((ComboBoxItem)TimerOutputCombo.SelectedItem).Tag);
+                        ((TIMERDATA)SelectedObject).AdresaVystupu.Update((OBJEKTCISLODATA)((ComboBoxItem)ChannelSixCombo.SelectedItem).Tag);
                     }
                 }
             }

@@ -194,7 +194,7 @@ namespace App.ParamEditor
             {
                 ChessBoardToolTip.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaSchema);
                 ChessBoard.Visibility = Visibility.Visible;
-                ChessBoard_Show.IsChecked = ParamTree.SystemData.Bit1_NoveSchemaVs;
+                InputOptionCheck2.IsChecked = ParamTree.SystemData.Bit1_NoveSchemaVs;
 
                 if (hostWindow.hxg == AppConstants.ConnectionMode.Lite && hostWindow.hxf == AppConstants.ViewMode.Basic)
                     ChessBoard.Visibility = Visibility.Collapsed;
@@ -244,9 +244,9 @@ namespace App.ParamEditor
             // The reset button is shown when either the label or the name differs from its
             // default.
             if (!((OBJEKTCISLODATA)SelectedObject).OznaceniJeDefault || !((OBJEKTCISLODATA)SelectedObject).NazevJeDefault)
-                Button_EscAndOznaceniNazev.Visibility = Visibility.Visible;
+                clearNamesPanel.Visibility = Visibility.Visible;
             else
-                Button_EscAndOznaceniNazev.Visibility = Visibility.Collapsed;
+                clearNamesPanel.Visibility = Visibility.Collapsed;
         }
 
         internal void SetUnitButtons(TYP _Typ, UNIT _UNITtlakLab)

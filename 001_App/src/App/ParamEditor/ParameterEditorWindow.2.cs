@@ -82,18 +82,18 @@ namespace App.ParamEditor
 			// All address boxes in this file use the same separator lookup and share this form.
 			textBox.Text = iPAdresa + text + iPPort;
 			UserNameTextBox.Text = data.UzivatelskeJmeno;
-			PasswordTextBox.Text = data.UzivatelskeHeslo;
+			NameTextBoxB.Text = data.UzivatelskeHeslo;
 			NameTextBox3.Text = data.Cesta;
-			FileNameTextBox.Text = data.NazevSouboru;
-			TimeInNameCheckBox.IsChecked = data.Bit_CasVeJmene;
+			NameTextBoxD.Text = data.NazevSouboru;
+			ModelOptionCheck.IsChecked = data.Bit_CasVeJmene;
 			ClientLabel.Content = StringLookup.ws(-787172594);
 			ModelCombo.SelectedIndex = (int)data.FormatStruktury;
-			InstantValuesCheckBox.IsChecked = data.Bit_OkamziteHodnoty;
-			DataArchiveCheckBox.IsChecked = data.Bit_DatovyArchiv;
-			DailyArchiveCheckBox.IsChecked = data.Bit_DenniArchiv;
-			MonthlyArchiveCheckBox.IsChecked = data.Bit_MesicniArchiv;
-			BillingArchiveCheckBox.IsChecked = data.Bit_FakturacniArchiv;
-			BinaryArchiveCheckBox.IsChecked = data.Bit_BinarniArchiv;
+			FlagCheck1.IsChecked = data.Bit_OkamziteHodnoty;
+			FlagCheck2.IsChecked = data.Bit_DatovyArchiv;
+			FlagCheck3.IsChecked = data.Bit_DenniArchiv;
+			FlagCheck4.IsChecked = data.Bit_MesicniArchiv;
+			FlagCheck5.IsChecked = data.Bit_FakturacniArchiv;
+			FlagCheck6.IsChecked = data.Bit_BinarniArchiv;
 			SelectComboItemByTag(ConstantECombo, data.Depth_Day);
 			SelectComboItemByTag(ConstantFCombo, data.Depth_Hour);
 			SelectComboItemByTag(ConstantGCombo, data.Depth_Minute);
@@ -116,15 +116,15 @@ namespace App.ParamEditor
 			int iPPort = data.IPPort;
 			textBox.Text = iPAdresa + text + iPPort;
 			UserNameTextBox.Text = data.UzivatelskeJmeno;
-			PasswordTextBox.Text = data.UzivatelskeHeslo;
+			NameTextBoxB.Text = data.UzivatelskeHeslo;
 			NameTextBox3.Text = data.UzivatelskaAplikace;
 			ClientLabel.Content = StringLookup.ws(-787172358);
-			InstantValuesCheckBox.IsChecked = data.Bit_OkamziteHodnoty;
-			DataArchiveCheckBox.IsChecked = data.Bit_DatovyArchiv;
-			DailyArchiveCheckBox.IsChecked = data.Bit_DenniArchiv;
-			OperationLogCheckBox.IsChecked = data.Bit_LogOperaci;
-			TimeSyncCheckBox.IsChecked = data.Bit_CasSynchronizace;
-			CommandsCheckBox.IsChecked = data.Bit_Prikazy;
+			FlagCheck1.IsChecked = data.Bit_OkamziteHodnoty;
+			FlagCheck2.IsChecked = data.Bit_DatovyArchiv;
+			FlagCheck3.IsChecked = data.Bit_DenniArchiv;
+			FlagCheck7.IsChecked = data.Bit_LogOperaci;
+			FlagCheck8.IsChecked = data.Bit_CasSynchronizace;
+			FlagCheck9.IsChecked = data.Bit_Prikazy;
 		}
 
 		// 
@@ -136,7 +136,7 @@ namespace App.ParamEditor
 		private void LoadDaesClientSettings(DAESUNGKLIENTDATA data)
 		{
 			LoadObject(data);
-			CityGasProtocolCheckBox.IsChecked = data.Bit_ProtokolCityGAS;
+			RangeCheck.IsChecked = data.Bit_ProtokolCityGAS;
 			System.Windows.Controls.TextBox textBox = AddressTextBox;
 			string iPAdresa = data.IPAdresa;
 			string text = StringLookup.ws(-787205610);
@@ -162,13 +162,13 @@ namespace App.ParamEditor
 			string text4 = StringLookup.ws(-787205610);
 			int num = data.IPPortLWM2M;
 			textBox4.Text = iPAdresaLWM2M + text4 + num;
-			SerialTextBox.Text = data.LGUSerial;
-			InstantValuesCheckBox.IsChecked = data.Bit_OkamziteHodnoty;
-			DataArchiveCheckBox.IsChecked = data.Bit_DatovyArchiv;
-			DailyArchiveCheckBox.IsChecked = data.Bit_DenniArchiv;
-			OperationLogCheckBox.IsChecked = data.Bit_LogOperaci;
-			TimeSyncCheckBox.IsChecked = data.Bit_CasSynchronizace;
-			CommandsCheckBox.IsChecked = data.Bit_Prikazy;
+			RangeTextBoxD.Text = data.LGUSerial;
+			FlagCheck1.IsChecked = data.Bit_OkamziteHodnoty;
+			FlagCheck2.IsChecked = data.Bit_DatovyArchiv;
+			FlagCheck3.IsChecked = data.Bit_DenniArchiv;
+			FlagCheck7.IsChecked = data.Bit_LogOperaci;
+			FlagCheck8.IsChecked = data.Bit_CasSynchronizace;
+			FlagCheck9.IsChecked = data.Bit_Prikazy;
 			SelectComboItemByTag(ConstantECombo, data.Depth_Day);
 			SelectComboItemByTag(ConstantFCombo, data.Depth_Hour);
 			SelectComboItemByTag(ConstantGCombo, data.Depth_Minute);
@@ -194,9 +194,9 @@ namespace App.ParamEditor
 					break;
 				}
 			}
-			IpAddress1TextBox.Text = data.IPAdresa1;
-			IpAddress2TextBox.Text = data.IPAdresa2;
-			PhoneNumberTextBox.Text = data.TelefonniCislo;
+			RegionTextBox1.Text = data.IPAdresa1;
+			RegionTextBox2.Text = data.IPAdresa2;
+			RegionTextBox3.Text = data.TelefonniCislo;
 		}
 
 		// 
@@ -212,21 +212,21 @@ namespace App.ParamEditor
 			// uses SelectMatchingAddressType.
 			SelectedObject = data;
 			RefreshObjectView();
-			CountBitCombo.Tag = TYP.TIMER;
-			PopulateComboBox(0, data, CountBitCombo);
-			SelectMatchingAddressType(CountBitCombo, data.AdresaBituCitani);
-			SetBitCombo.Tag = TYP.TIMER;
-			PopulateComboBox(1, data, SetBitCombo);
-			SelectAddressTypeOrDefault(SetBitCombo, data.AdresaBituNastaveni);
-			OutputCombo.Tag = TYP.TIMER;
-			PopulateComboBox(2, data, OutputCombo);
-			SelectAddressTypeOrDefault(OutputCombo, data.AdresaVystupu);
+			ChannelExtraCombo.Tag = TYP.TIMER;
+			PopulateComboBox(0, data, ChannelExtraCombo);
+			SelectMatchingAddressType(ChannelExtraCombo, data.AdresaBituCitani);
+			ChannelFiveCombo.Tag = TYP.TIMER;
+			PopulateComboBox(1, data, ChannelFiveCombo);
+			SelectAddressTypeOrDefault(ChannelFiveCombo, data.AdresaBituNastaveni);
+			ChannelSixCombo.Tag = TYP.TIMER;
+			PopulateComboBox(2, data, ChannelSixCombo);
+			SelectAddressTypeOrDefault(ChannelSixCombo, data.AdresaVystupu);
 			// Each control value serves as a combo index, so the item order must follow the value
 			// order from 0.
 			ChannelOneCombo.SelectedIndex = Convert.ToInt32(data.timerControlMod);
 			ChannelTwoCombo.SelectedIndex = Convert.ToInt32(data.timerControlNahoruDolu);
 			ChannelThreeCombo.SelectedIndex = (int)data.timerControlCitani;
-			OverflowTextBox.Text = data.Preteceni.ToString();
+			ChannelTextBox.Text = data.Preteceni.ToString();
 			ChannelFourCombo.SelectedIndex = (int)data.timerControlNulovani;
 			MapLabelCombo.SelectedIndex = Convert.ToInt32(data.timerControlStopSamospusteni);
 			UpdateTimerItems((TIMERDATA)SelectedObject);
@@ -241,67 +241,67 @@ namespace App.ParamEditor
 		private void LoadDsfgClientSettings(DSFGKLIENTDATA data)
 		{
 			LoadObject(data);
-			Codeword1TextBox.Text = data.Codeword1;
-			Codeword2TextBox.Text = data.Codeword2;
+			DsfgTextBox9.Text = data.Codeword1;
+			DsfgTextBox10.Text = data.Codeword2;
 			DsfgModeCombo.SelectedIndex = (int)data.Bit_Rezim;
 			DsfgSignatureCombo.SelectedIndex = (int)data.Bit_TypPodpisu;
 			// All four boxes are set to white so that no background from an earlier load carries
 			// over.
-			InstanceAddress1TextBox.Background = System.Windows.Media.Brushes.White;
-			InstanceAddress0TextBox.Background = System.Windows.Media.Brushes.White;
-			InstanceAddress2TextBox.Background = System.Windows.Media.Brushes.White;
-			InstanceAddress3TextBox.Background = System.Windows.Media.Brushes.White;
+			DsfgTextBox1.Background = System.Windows.Media.Brushes.White;
+			DsfgTextBox3.Background = System.Windows.Media.Brushes.White;
+			DsfgTextBox5.Background = System.Windows.Media.Brushes.White;
+			DsfgTextBox7.Background = System.Windows.Media.Brushes.White;
 			// Trim('\0') strips NUL padding from both ends, so an all-NUL slot shows as an empty
 			// box. Indexes 0 to 3 must exist in instE_addresses and ZentraleID, and indexes 0 and
 			// 1 in archGroupNames.
-			InstanceAddress1TextBox.Text = data.instE_addresses[1].ToString().Trim('\0');
-			InstanceAddress0TextBox.Text = data.instE_addresses[0].ToString().Trim('\0');
-			InstanceAddress2TextBox.Text = data.instE_addresses[2].ToString().Trim('\0');
-			InstanceAddress3TextBox.Text = data.instE_addresses[3].ToString().Trim('\0');
-			CentralId1TextBox.Text = data.ZentraleID[1];
-			CentralId0TextBox.Text = data.ZentraleID[0];
-			CentralId2TextBox.Text = data.ZentraleID[2];
-			CentralId3TextBox.Text = data.ZentraleID[3];
-			BusIdTextBox.Text = data.busIdentification;
-			ArchiveGroup1TextBox.Text = data.archGroupNames[0];
-			ArchiveGroup2TextBox.Text = data.archGroupNames[1];
+			DsfgTextBox1.Text = data.instE_addresses[1].ToString().Trim('\0');
+			DsfgTextBox3.Text = data.instE_addresses[0].ToString().Trim('\0');
+			DsfgTextBox5.Text = data.instE_addresses[2].ToString().Trim('\0');
+			DsfgTextBox7.Text = data.instE_addresses[3].ToString().Trim('\0');
+			DsfgTextBox2.Text = data.ZentraleID[1];
+			DsfgTextBox4.Text = data.ZentraleID[0];
+			DsfgTextBox6.Text = data.ZentraleID[2];
+			DsfgTextBox8.Text = data.ZentraleID[3];
+			DsfgTextBox11.Text = data.busIdentification;
+			DsfgTextBox12.Text = data.archGroupNames[0];
+			DsfgTextBox13.Text = data.archGroupNames[1];
 			CrcSeedTextBox.Text = string.Format(StringLookup.ws(-787172412), data.CRC_seed.ToString(StringLookup.ws(-787204492)));
-			MaxPacketSizeTextBox.Text = data.GPRS_maxPaketSize.ToString();
-			InstanceAddress1TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172427));
-			InstanceAddress0TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172446));
-			InstanceAddress2TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172433));
-			InstanceAddress3TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172460));
-			CentralId1TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172479));
-			CentralId0TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172466));
-			CentralId2TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172741));
-			CentralId3TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172768));
-			Codeword1TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172755));
-			Codeword2TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172773));
-			BusIdTextBox.ToolTip = hostWindow.BuildErrorPanel(string.Empty);
-			ArchiveGroup1TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172799));
-			ArchiveGroup2TextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172786));
+			DsfgKeyTextBoxB.Text = data.GPRS_maxPaketSize.ToString();
+			DsfgTextBox1.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172427));
+			DsfgTextBox3.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172446));
+			DsfgTextBox5.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172433));
+			DsfgTextBox7.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172460));
+			DsfgTextBox2.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172479));
+			DsfgTextBox4.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172466));
+			DsfgTextBox6.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172741));
+			DsfgTextBox8.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172768));
+			DsfgTextBox9.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172755));
+			DsfgTextBox10.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172773));
+			DsfgTextBox11.ToolTip = hostWindow.BuildErrorPanel(string.Empty);
+			DsfgTextBox12.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172799));
+			DsfgTextBox13.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172786));
 			DsfgModeCombo.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172805));
 			DsfgSignatureCombo.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172832));
 			CrcSeedTextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172819));
-			MaxPacketSizeTextBox.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172643));
+			DsfgKeyTextBoxB.ToolTip = hostWindow.BuildErrorPanel(StringLookup.ws(-787172643));
 			// MaxLength limits only what the user types. Because it is set after Text, longer
 			// stored values stay untouched: a 20-character central ID still shows in full, but no
 			// more can be typed into it.
-			InstanceAddress1TextBox.MaxLength = 1;
-			InstanceAddress0TextBox.MaxLength = 1;
-			InstanceAddress2TextBox.MaxLength = 1;
-			InstanceAddress3TextBox.MaxLength = 1;
-			CentralId1TextBox.MaxLength = 16;
-			CentralId0TextBox.MaxLength = 16;
-			CentralId2TextBox.MaxLength = 16;
-			CentralId3TextBox.MaxLength = 16;
-			Codeword1TextBox.MaxLength = 41;
-			Codeword2TextBox.MaxLength = 41;
-			BusIdTextBox.MaxLength = 12;
-			ArchiveGroup1TextBox.MaxLength = 40;
-			ArchiveGroup2TextBox.MaxLength = 40;
+			DsfgTextBox1.MaxLength = 1;
+			DsfgTextBox3.MaxLength = 1;
+			DsfgTextBox5.MaxLength = 1;
+			DsfgTextBox7.MaxLength = 1;
+			DsfgTextBox2.MaxLength = 16;
+			DsfgTextBox4.MaxLength = 16;
+			DsfgTextBox6.MaxLength = 16;
+			DsfgTextBox8.MaxLength = 16;
+			DsfgTextBox9.MaxLength = 41;
+			DsfgTextBox10.MaxLength = 41;
+			DsfgTextBox11.MaxLength = 12;
+			DsfgTextBox12.MaxLength = 40;
+			DsfgTextBox13.MaxLength = 40;
 			CrcSeedTextBox.MaxLength = 4;
-			MaxPacketSizeTextBox.MaxLength = 4;
+			DsfgKeyTextBoxB.MaxLength = 4;
 		}
 
 		// 
@@ -323,7 +323,7 @@ namespace App.ParamEditor
 			channel2Radio.Content = CommonCore.Properties.Resources.sPush + StringLookup.ws(-787172662);
 			channel3Radio.Content = CommonCore.Properties.Resources.sPush + StringLookup.ws(-787172687);
 			MappingCombo.SelectedIndex = 0;
-			ContactTextBox.Text = string.Empty;
+			MappingTextBox.Text = string.Empty;
 			// The defaults set just above stay when no map entry has Bit_Profil equal to
 			// selectedChannel. The break leaves only the inner loop, so when several
 			// VOLANIMAPADATA items match, the last one wins.
@@ -335,7 +335,7 @@ namespace App.ParamEditor
 					if (flag)
 					{
 						MappingCombo.SelectedIndex = Convert.ToInt32(item.MapaHodnot[i].Bit_Kanal);
-						ContactTextBox.Text = item.MapaHodnot[i].KomunikacniKontakt;
+						MappingTextBox.Text = item.MapaHodnot[i].KomunikacniKontakt;
 						break;
 					}
 				}
@@ -370,23 +370,23 @@ namespace App.ParamEditor
 				Cf64Panel.Visibility = Visibility.Visible;
 			}
 			AssocEnabledCheckBox.IsChecked = Convert.ToBoolean(data.IM_assocEnabled);
-			PermissionTextBox.Text = data.IM_assocLockSetup.permission.ToString(StringLookup.ws(-787204217));
+			MappingExtraTextBox.Text = data.IM_assocLockSetup.permission.ToString(StringLookup.ws(-787204217));
 			// The box is checked exactly when the raw schedule is 0. The schedule editor is
 			// enabled first and disabled only in that case. The date is still formatted into the
 			// editor when the raw value is 0.
-			NoScheduleCheckBox.IsChecked = data.IM_assocLockSetup.scheduled_timeRaw == 0u;
+			MappingExtraCheck3.IsChecked = data.IM_assocLockSetup.scheduled_timeRaw == 0u;
 			ScheduleBox.IsEnabled = true;
-			bool? isChecked = NoScheduleCheckBox.IsChecked;
+			bool? isChecked = MappingExtraCheck3.IsChecked;
 			if (isChecked.GetValueOrDefault() == true && isChecked.HasValue)
 			{
 				ScheduleBox.IsEnabled = false;
 			}
 			DateTime dateTime = data.IM_assocLockSetup.scheduled_time.GetDateTime();
 			dateTimeEditor.DateText.Text = hostWindow.FormatShortDate(dateTime);
-			PresetDurationTextBox.Text = data.IM_assocLockSetup.preset_duration_s.ToString();
-			OrphanedThresholdTextBox.Text = data.orphanedThreshold.ToString();
-			HighThresholdTextBox.Text = data.frameCounterThresholds.high_threshold.ToString();
-			LowThresholdTextBox.Text = data.frameCounterThresholds.low_threshold.ToString();
+			DateTimeTextBox1.Text = data.IM_assocLockSetup.preset_duration_s.ToString();
+			DateTimeTextBox2.Text = data.orphanedThreshold.ToString();
+			DateTimeTextBox3.Text = data.frameCounterThresholds.high_threshold.ToString();
+			DateTimeTextBox4.Text = data.frameCounterThresholds.low_threshold.ToString();
 			dateTimeEditor.AddTextChanged(OnScheduledTimeChanged);
 		}
 
@@ -420,7 +420,7 @@ namespace App.ParamEditor
 			StepCombo.SelectedIndex = (int)(byte)data.Parity;
 			DeviceCombo.SelectedIndex = (int)data.Option;
 			TimeoutLabel.Content = CommonCore.Properties.Resources.sTimeOut + StringLookup.ws(-787173040);
-			TimeoutTextBox.Text = data.Timeout.ToString();
+			DeviceTextBox.Text = data.Timeout.ToString();
 		}
 
 		// 
@@ -433,7 +433,7 @@ namespace App.ParamEditor
 		{
 			SelectedObject = data;
 			RefreshObjectView();
-			Address1TextBox.Text = data.Adresa1.ToString();
+			BackupTextBox1.Text = data.Adresa1.ToString();
 			DisplayAddressTextBox.Text = ((DISPLAYDATA)data).Adresa.ToString();
 			for (int i = 0; i < SpeedBackupCombo.Items.Count; i++)
 			{
@@ -476,7 +476,7 @@ namespace App.ParamEditor
 			ConversionCombo.Tag = TYP.DIAGNOSTIKA;
 			PopulateComboBox(1, data, ConversionCombo);
 			SelectAddressTypeOrDefault(ConversionCombo, data.AdresaDatVelicinyBin2);
-			ArchiveValuesCheckBox.IsChecked = data.Bit_ArchivOH;
+			PortOptionCheck.IsChecked = data.Bit_ArchivOH;
 			UpdateValueLabels(SourceCombo);
 			UpdateValueLabels(ConversionCombo);
 		}
@@ -546,7 +546,7 @@ namespace App.ParamEditor
 			paramList.Items.Clear();
 			comboBox.Items.Clear();
 			NaplnNastavComboVazby(paramList, index, (OBJEKTDATA)source, false);
-			if (comboBox == SourceCombo || comboBox == ConversionCombo || comboBox == AuxCombo1 || comboBox == AuxCombo2 || comboBox == AuxCombo3 || comboBox == CountBitCombo || comboBox == SetBitCombo || comboBox == OutputCombo)
+			if (comboBox == SourceCombo || comboBox == ConversionCombo || comboBox == AuxCombo1 || comboBox == AuxCombo2 || comboBox == AuxCombo3 || comboBox == ChannelExtraCombo || comboBox == ChannelFiveCombo || comboBox == ChannelSixCombo)
 			{
 				FillCombo(comboBox);
 			}

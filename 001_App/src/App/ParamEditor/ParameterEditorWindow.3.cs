@@ -100,24 +100,24 @@ namespace App.ParamEditor
 
                    // An empty serial is not stored, so clearing the box leaves the previous serial
                    // in the object.
-                   if (k == meterSerialTextBox && meterSerialTextBox.Text != string.Empty)
+                   if (k == DirectionTextBox && DirectionTextBox.Text != string.Empty)
                    {
-                       ((CITACDATA)SelectedObject).VyrobniCisloPlynomeru = meterSerialTextBox.Text;
+                       ((CITACDATA)SelectedObject).VyrobniCisloPlynomeru = DirectionTextBox.Text;
                    }
 
-                   if (k == maxFlowTextBox && maxFlowTextBox.Text != string.Empty && hostWindow.ValidateTextBox(maxFlowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == LimitTextBox1 && LimitTextBox1.Text != string.Empty && hostWindow.ValidateTextBox(LimitTextBox1, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ((CITACDATA)SelectedObject).MaxPrutok = (float)hostWindow.ValidateTextBox(maxFlowTextBox, AppConstants.FieldRole.Float).Value;
+                       ((CITACDATA)SelectedObject).MaxPrutok = (float)hostWindow.ValidateTextBox(LimitTextBox1, AppConstants.FieldRole.Float).Value;
                    }
 
-                   if (k == minFlowTextBox && minFlowTextBox.Text != string.Empty && hostWindow.ValidateTextBox(minFlowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == LimitTextBox2 && LimitTextBox2.Text != string.Empty && hostWindow.ValidateTextBox(LimitTextBox2, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ((CITACDATA)SelectedObject).MinPrutok = (float)hostWindow.ValidateTextBox(minFlowTextBox, AppConstants.FieldRole.Float).Value;
+                       ((CITACDATA)SelectedObject).MinPrutok = (float)hostWindow.ValidateTextBox(LimitTextBox2, AppConstants.FieldRole.Float).Value;
                    }
 
-                   if (k == runUpTimeTextBox && runUpTimeTextBox.Text != string.Empty && hostWindow.ValidateTextBox(runUpTimeTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == ExtraTextBox && ExtraTextBox.Text != string.Empty && hostWindow.ValidateTextBox(ExtraTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((CITACDATA)SelectedObject).CasRozbehDobeh = (ushort)hostWindow.ValidateTextBox(runUpTimeTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((CITACDATA)SelectedObject).CasRozbehDobeh = (ushort)hostWindow.ValidateTextBox(ExtraTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    if (k == replacementPressureTextBox && replacementPressureTextBox.Text != string.Empty && hostWindow.ValidateTextBox(replacementPressureTextBox, AppConstants.FieldRole.Double).IsInvalid == false)
@@ -212,34 +212,34 @@ namespace App.ParamEditor
                        ParseInitString(((MODEMDATA)SelectedObject).SpecialInicializace, ref specialInitState.FirstLabel, ref specialInitState.SecondLabel, ref specialInitState.ThirdLabel);
                    }
 
-                   if (k == modemInitTextBox)
+                   if (k == NetworkTextBox1)
                    {
-                       ((MODEMDATA)SelectedObject).ModemInicializace = modemInitTextBox.Text;
+                       ((MODEMDATA)SelectedObject).ModemInicializace = NetworkTextBox1.Text;
                    }
 
-                   if (k == dialCommandTextBox)
+                   if (k == NetworkTextBox4)
                    {
-                       ((MODEMDATA)SelectedObject).ModemVytoceni = dialCommandTextBox.Text;
+                       ((MODEMDATA)SelectedObject).ModemVytoceni = NetworkTextBox4.Text;
                    }
 
-                   if (k == hangUpCommandTextBox)
+                   if (k == NetworkTextBox2)
                    {
-                       ((MODEMDATA)SelectedObject).ModemZaveseni = hangUpCommandTextBox.Text;
+                       ((MODEMDATA)SelectedObject).ModemZaveseni = NetworkTextBox2.Text;
                    }
 
-                   if (k == commandModeTextBox)
+                   if (k == NetworkTextBox3)
                    {
-                       ((MODEMDATA)SelectedObject).ModemPrikazovyRezim = commandModeTextBox.Text;
+                       ((MODEMDATA)SelectedObject).ModemPrikazovyRezim = NetworkTextBox3.Text;
                    }
 
-                   if (k == simNumberTextBox)
+                   if (k == ConnectionTextBox1)
                    {
-                       ((MODEMDATA)SelectedObject).ModemCisloSIM = simNumberTextBox.Text;
+                       ((MODEMDATA)SelectedObject).ModemCisloSIM = ConnectionTextBox1.Text;
                    }
 
-                   if (k == smsNumbersTextBox)
+                   if (k == UserTextBox)
                    {
-                       ((MODEMDATA)SelectedObject).CislaSMS = smsNumbersTextBox.Text;
+                       ((MODEMDATA)SelectedObject).CislaSMS = UserTextBox.Text;
                    }
 
                    // One entry holds both address and port. The same text is stored as the address
@@ -251,76 +251,76 @@ namespace App.ParamEditor
                    }
 
                    // Address and port are taken from one entry, as for the alarm address.
-                   if (k == registrationAddressTextBox)
+                   if (k == LogPeriodTextBox)
                    {
-                       ((MODEMDATA)SelectedObject).IPAdresaRegistrace = registrationAddressTextBox.Text;
-                       ((MODEMDATA)SelectedObject).SWPortRegistrace = ElgasConvert.ParsePort(registrationAddressTextBox.Text);
+                       ((MODEMDATA)SelectedObject).IPAdresaRegistrace = LogPeriodTextBox.Text;
+                       ((MODEMDATA)SelectedObject).SWPortRegistrace = ElgasConvert.ParsePort(LogPeriodTextBox.Text);
                    }
 
                    // Each client endpoint stores the full text as its address and parses the port
                    // from that same text.
-                   if (k == qdtAddressTextBox)
+                   if (k == RangeTextBoxA)
                    {
-                       ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaQDT = qdtAddressTextBox.Text;
-                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortQDT = ElgasConvert.ParsePort(qdtAddressTextBox.Text);
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaQDT = RangeTextBoxA.Text;
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortQDT = ElgasConvert.ParsePort(RangeTextBoxA.Text);
                    }
 
-                   if (k == bsAddressTextBox)
+                   if (k == RangeTextBoxB)
                    {
-                       ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaBS = bsAddressTextBox.Text;
-                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortBS = ElgasConvert.ParsePort(bsAddressTextBox.Text);
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaBS = RangeTextBoxB.Text;
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortBS = ElgasConvert.ParsePort(RangeTextBoxB.Text);
                    }
 
-                   if (k == lwm2mAddressTextBox)
+                   if (k == RangeTextBoxC)
                    {
-                       ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaLWM2M = lwm2mAddressTextBox.Text;
-                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortLWM2M = ElgasConvert.ParsePort(lwm2mAddressTextBox.Text);
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPAdresaLWM2M = RangeTextBoxC.Text;
+                       ((DAESUNGKLIENTDATA)SelectedObject).IPPortLWM2M = ElgasConvert.ParsePort(RangeTextBoxC.Text);
                    }
 
                    // Only the address is stored for ping. No port is parsed.
-                   if (k == pingAddressTextBox)
+                   if (k == LogLimitTextBox2)
                    {
-                       ((MODEMDATA)SelectedObject).IPAdresaPing = pingAddressTextBox.Text;
+                       ((MODEMDATA)SelectedObject).IPAdresaPing = LogLimitTextBox2.Text;
                    }
 
                    // There is no empty-text test here, so whether an empty box changes the port
                    // depends only on ReadValue's IsInvalid.
-                   if (k == listeningPortTextBox && hostWindow.ValidateTextBox(listeningPortTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == PortTextBox && hostWindow.ValidateTextBox(PortTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).ListeningPort = (ushort)hostWindow.ValidateTextBox(listeningPortTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((MODEMDATA)SelectedObject).ListeningPort = (ushort)hostWindow.ValidateTextBox(PortTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    // Parsed as a 32-bit unsigned value, not as text, so leading zeros are not
                    // kept.
-                   if (k == plmnTextBox && hostWindow.ValidateTextBox(plmnTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   if (k == ConnectionTextBox2 && hostWindow.ValidateTextBox(ConnectionTextBox2, AppConstants.FieldRole.UInt32).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).PLMN = (uint)hostWindow.ValidateTextBox(plmnTextBox, AppConstants.FieldRole.UInt32).Value;
+                       ((MODEMDATA)SelectedObject).PLMN = (uint)hostWindow.ValidateTextBox(ConnectionTextBox2, AppConstants.FieldRole.UInt32).Value;
                    }
 
-                   if (k == earfcnTextBox && hostWindow.ValidateTextBox(earfcnTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == ConnectionTextBox3 && hostWindow.ValidateTextBox(ConnectionTextBox3, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).EARFCN = (ushort)hostWindow.ValidateTextBox(earfcnTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((MODEMDATA)SelectedObject).EARFCN = (ushort)hostWindow.ValidateTextBox(ConnectionTextBox3, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    // Stored as a byte, so only values 0–255 pass as valid.
-                   if (k == bandTextBox && hostWindow.ValidateTextBox(bandTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == ConnectionTextBox4 && hostWindow.ValidateTextBox(ConnectionTextBox4, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).band = (byte)hostWindow.ValidateTextBox(bandTextBox, AppConstants.FieldRole.Byte).Value;
+                       ((MODEMDATA)SelectedObject).band = (byte)hostWindow.ValidateTextBox(ConnectionTextBox4, AppConstants.FieldRole.Byte).Value;
                    }
 
                    //Nastaveni->Vypocty
-                   if (k == barometricPressureTextBox && hostWindow.ValidateTextBox(barometricPressureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == ValueTextBoxA && hostWindow.ValidateTextBox(ValueTextBoxA, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Here the stored value is entry / factor + offset. With factor 2 and
                        // offset 1, an entry of 10 is stored as 6.
-                       ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle((float)hostWindow.ValidateTextBox(barometricPressureTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                       ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle((float)hostWindow.ValidateTextBox(ValueTextBoxA, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
                    }
 
-                   if (k == altitudeTextBox && hostWindow.ValidateTextBox(altitudeTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == ValueTextBoxB && hostWindow.ValidateTextBox(ValueTextBoxB, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Same form as the barometric pressure (entry / factor + offset), using the
                        // default altitude unit.
-                       ParamTree.SystemData.Vyska = Convert.ToSingle((float)hostWindow.ValidateTextBox(altitudeTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
+                       ParamTree.SystemData.Vyska = Convert.ToSingle((float)hostWindow.ValidateTextBox(ValueTextBoxB, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
                    }
 
                    if (k == CalorificTextBox && hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
@@ -336,119 +336,119 @@ namespace App.ParamEditor
                        ParamTree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ValidateTextBox(HutnotaTextBox, AppConstants.FieldRole.Float).Value);
                    }
 
-                   if (k == methaneTextBox && hostWindow.ValidateTextBox(methaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == HeaderRowTextBox && hostWindow.ValidateTextBox(HeaderRowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C1H4 = (float)hostWindow.ValidateTextBox(methaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C1H4 = (float)hostWindow.ValidateTextBox(HeaderRowTextBox, AppConstants.FieldRole.Float).Value;
                        // The summary is refreshed after each single component is stored, so it
                        // always reflects the component just changed.
                        UpdateCompositionSummary();
                    }
 
-                   if (k == NitrogenTextBox && hostWindow.ValidateTextBox(NitrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == MoistureTextBox && hostWindow.ValidateTextBox(MoistureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.N2_H2 = (float)hostWindow.ValidateTextBox(NitrogenTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.N2_H2 = (float)hostWindow.ValidateTextBox(MoistureTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == carbonDioxideTextBox && hostWindow.ValidateTextBox(carbonDioxideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == AshTextBox && hostWindow.ValidateTextBox(AshTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.CO2 = (float)hostWindow.ValidateTextBox(carbonDioxideTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.CO2 = (float)hostWindow.ValidateTextBox(AshTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == ethaneTextBox && hostWindow.ValidateTextBox(ethaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == VolatileTextBox && hostWindow.ValidateTextBox(VolatileTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C2H6 = (float)hostWindow.ValidateTextBox(ethaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C2H6 = (float)hostWindow.ValidateTextBox(VolatileTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == propaneTextBox && hostWindow.ValidateTextBox(propaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == CarbonTextBox && hostWindow.ValidateTextBox(CarbonTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C3H8 = (float)hostWindow.ValidateTextBox(propaneTextBox, AppConstants.FieldRole.Float).Value;
-                       UpdateCompositionSummary();
-                   }
-
-                   if (k == WaterTextBox && hostWindow.ValidateTextBox(WaterTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
-                   {
-                       ParamTree.SystemData.H2O = (float)hostWindow.ValidateTextBox(WaterTextBox, AppConstants.FieldRole.Float).Value;
-                       UpdateCompositionSummary();
-                   }
-
-                   if (k == hydrogenSulfideTextBox && hostWindow.ValidateTextBox(hydrogenSulfideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
-                   {
-                       ParamTree.SystemData.H2S = (float)hostWindow.ValidateTextBox(hydrogenSulfideTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C3H8 = (float)hostWindow.ValidateTextBox(CarbonTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
                    if (k == HydrogenTextBox && hostWindow.ValidateTextBox(HydrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.H2 = (float)hostWindow.ValidateTextBox(HydrogenTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.H2O = (float)hostWindow.ValidateTextBox(HydrogenTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == carbonMonoxideTextBox && hostWindow.ValidateTextBox(carbonMonoxideTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == NitrogenTextBox && hostWindow.ValidateTextBox(NitrogenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.CO = (float)hostWindow.ValidateTextBox(carbonMonoxideTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.H2S = (float)hostWindow.ValidateTextBox(NitrogenTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == SulphurTextBox && hostWindow.ValidateTextBox(SulphurTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.H2 = (float)hostWindow.ValidateTextBox(SulphurTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
                    if (k == OxygenTextBox && hostWindow.ValidateTextBox(OxygenTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.O2 = (float)hostWindow.ValidateTextBox(OxygenTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.CO = (float)hostWindow.ValidateTextBox(OxygenTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == isoButaneTextBox && hostWindow.ValidateTextBox(isoButaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == ChlorineTextBox && hostWindow.ValidateTextBox(ChlorineTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.iC4H10 = (float)hostWindow.ValidateTextBox(isoButaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.O2 = (float)hostWindow.ValidateTextBox(ChlorineTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == normalButaneTextBox && hostWindow.ValidateTextBox(normalButaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == WaterTextBox && hostWindow.ValidateTextBox(WaterTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.nC4H10 = (float)hostWindow.ValidateTextBox(normalButaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.iC4H10 = (float)hostWindow.ValidateTextBox(WaterTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == isoPentaneTextBox && hostWindow.ValidateTextBox(isoPentaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == ValueRowTextBox && hostWindow.ValidateTextBox(ValueRowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.iC5H12 = (float)hostWindow.ValidateTextBox(isoPentaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.nC4H10 = (float)hostWindow.ValidateTextBox(ValueRowTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == normalPentaneTextBox && hostWindow.ValidateTextBox(normalPentaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == FactorTextBox && hostWindow.ValidateTextBox(FactorTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.nC5H12 = (float)hostWindow.ValidateTextBox(normalPentaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.iC5H12 = (float)hostWindow.ValidateTextBox(FactorTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == hexaneTextBox && hostWindow.ValidateTextBox(hexaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == CorrectionRowTextBox && hostWindow.ValidateTextBox(CorrectionRowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C6H14 = (float)hostWindow.ValidateTextBox(hexaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.nC5H12 = (float)hostWindow.ValidateTextBox(CorrectionRowTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == heptaneTextBox && hostWindow.ValidateTextBox(heptaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == LimitRowTextBox && hostWindow.ValidateTextBox(LimitRowTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C7H16 = (float)hostWindow.ValidateTextBox(heptaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C6H14 = (float)hostWindow.ValidateTextBox(LimitRowTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == octaneTextBox && hostWindow.ValidateTextBox(octaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == TemperatureTextBox && hostWindow.ValidateTextBox(TemperatureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C8H18 = (float)hostWindow.ValidateTextBox(octaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C7H16 = (float)hostWindow.ValidateTextBox(TemperatureTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == nonaneTextBox && hostWindow.ValidateTextBox(nonaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == PressureTextBox && hostWindow.ValidateTextBox(PressureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C9H20 = (float)hostWindow.ValidateTextBox(nonaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C8H18 = (float)hostWindow.ValidateTextBox(PressureTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
-                   if (k == decaneTextBox && hostWindow.ValidateTextBox(decaneTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == DensityTextBox && hostWindow.ValidateTextBox(DensityTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.C10H22 = (float)hostWindow.ValidateTextBox(decaneTextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.C9H20 = (float)hostWindow.ValidateTextBox(DensityTextBox, AppConstants.FieldRole.Float).Value;
+                       UpdateCompositionSummary();
+                   }
+
+                   if (k == RatioTextBox && hostWindow.ValidateTextBox(RatioTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   {
+                       ParamTree.SystemData.C10H22 = (float)hostWindow.ValidateTextBox(RatioTextBox, AppConstants.FieldRole.Float).Value;
                        UpdateCompositionSummary();
                    }
 
@@ -464,32 +464,32 @@ namespace App.ParamEditor
                        UpdateCompositionSummary();
                    }
 
-                   if (k == referenceTemperature1TextBox && hostWindow.ValidateTextBox(referenceTemperature1TextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == CorrectionTextBox1 && hostWindow.ValidateTextBox(CorrectionTextBox1, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // The two extra reference temperatures are stored as entered, with no unit
                        // table, unlike the main reference temperature below.
-                       ParamTree.SystemData.VztaznaTeplota1 = (float)hostWindow.ValidateTextBox(referenceTemperature1TextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.VztaznaTeplota1 = (float)hostWindow.ValidateTextBox(CorrectionTextBox1, AppConstants.FieldRole.Float).Value;
                    }
 
-                   if (k == referenceTemperature2TextBox && hostWindow.ValidateTextBox(referenceTemperature2TextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == CorrectionTextBox2 && hostWindow.ValidateTextBox(CorrectionTextBox2, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       ParamTree.SystemData.VztaznaTeplota2 = (float)hostWindow.ValidateTextBox(referenceTemperature2TextBox, AppConstants.FieldRole.Float).Value;
+                       ParamTree.SystemData.VztaznaTeplota2 = (float)hostWindow.ValidateTextBox(CorrectionTextBox2, AppConstants.FieldRole.Float).Value;
                    }
 
                    //Nastaveni->Stanice
-                   if (k == stationNameTextBox)
+                   if (k == KeyTextBox)
                    {
                        // An empty station name is not stored, so the previous name stays.
-                       if (stationNameTextBox.Text != string.Empty)
+                       if (KeyTextBox.Text != string.Empty)
                        {
-                           ParamTree.SystemData.NazevStanice = stationNameTextBox.Text;
+                           ParamTree.SystemData.NazevStanice = KeyTextBox.Text;
                            // The name is replaced by its NazevStaniceJakoCesta form and written
                            // back to the focused box. That write re-enters this handler with the
                            // converted text. Setting Text to an unchanged value raises no
                            // TextChanged, so the re-entry stops once the conversion leaves the
                            // name as it is.
                            ParamTree.SystemData.NazevStanice = ParamTree.SystemData.NazevStaniceJakoCesta;
-                           stationNameTextBox.Text = ParamTree.SystemData.NazevStanice;
+                           KeyTextBox.Text = ParamTree.SystemData.NazevStanice;
                        }
                    }
 
@@ -526,29 +526,29 @@ namespace App.ParamEditor
                    }
 
                    // Stored as a signed byte, so only −128 to 127 pass as valid.
-                   if (k == gmtOffsetTextBox && gmtOffsetTextBox.Text != string.Empty && hostWindow.ValidateTextBox(gmtOffsetTextBox, AppConstants.FieldRole.SByte).IsInvalid == false)
+                   if (k == TimeZoneTextBox && TimeZoneTextBox.Text != string.Empty && hostWindow.ValidateTextBox(TimeZoneTextBox, AppConstants.FieldRole.SByte).IsInvalid == false)
                    {
-                       ParamTree.SystemData.PosunGMT = (sbyte)(hostWindow.ValidateTextBox(gmtOffsetTextBox, AppConstants.FieldRole.SByte).Value);
+                       ParamTree.SystemData.PosunGMT = (sbyte)(hostWindow.ValidateTextBox(TimeZoneTextBox, AppConstants.FieldRole.SByte).Value);
                    }
 
-                   if (k == referencePressureTextBox && referencePressureTextBox.Text != string.Empty && hostWindow.ValidateTextBox(referencePressureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == ReferenceTextBox1 && ReferenceTextBox1.Text != string.Empty && hostWindow.ValidateTextBox(ReferenceTextBox1, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Stored as (entry − offset) / factor in the system's default pressure
                        // unit. With offset 0 and factor 2, an entry of 10 is stored as 5.
-                       ParamTree.SystemData.VztaznyTlak = Convert.ToSingle(((float)hostWindow.ValidateTextBox(referencePressureTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                       ParamTree.SystemData.VztaznyTlak = Convert.ToSingle(((float)hostWindow.ValidateTextBox(ReferenceTextBox1, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
                    }
 
-                   if (k == referenceTemperatureTextBox && referenceTemperatureTextBox.Text != string.Empty && hostWindow.ValidateTextBox(referenceTemperatureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == CombustionTemperatureTextBox && CombustionTemperatureTextBox.Text != string.Empty && hostWindow.ValidateTextBox(CombustionTemperatureTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Same form as the reference pressure, using the default temperature unit.
-                       ParamTree.SystemData.VztaznaTeplota = Convert.ToSingle(((float)hostWindow.ValidateTextBox(referenceTemperatureTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
+                       ParamTree.SystemData.VztaznaTeplota = Convert.ToSingle(((float)hostWindow.ValidateTextBox(CombustionTemperatureTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
                    }
 
-                   if (k == minTemperatureLimitTextBox && minTemperatureLimitTextBox.Text != string.Empty && hostWindow.ValidateTextBox(minTemperatureLimitTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
+                   if (k == ReferenceTextBox3 && ReferenceTextBox3.Text != string.Empty && hostWindow.ValidateTextBox(ReferenceTextBox3, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
                        // Uses the same default-temperature conversion as the reference
                        // temperature.
-                       ParamTree.SystemData.MinMezTeploty = Convert.ToSingle(((float)hostWindow.ValidateTextBox(minTemperatureLimitTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
+                       ParamTree.SystemData.MinMezTeploty = Convert.ToSingle(((float)hostWindow.ValidateTextBox(ReferenceTextBox3, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
                    }
 
                    if (k == activeTimeTextBox && activeTimeTextBox.Text != string.Empty && hostWindow.ValidateTextBox(activeTimeTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
@@ -581,33 +581,33 @@ namespace App.ParamEditor
                    }
 
                    // The shown item is refreshed so it displays the new database id.
-                   if (k == databaseIdTextBox && databaseIdTextBox.Text != string.Empty && hostWindow.ValidateTextBox(databaseIdTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == IdentifierTextBox && IdentifierTextBox.Text != string.Empty && hostWindow.ValidateTextBox(IdentifierTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((VELICINADATA)SelectedObject).IDVDatabazi = (ushort)hostWindow.ValidateTextBox(databaseIdTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((VELICINADATA)SelectedObject).IDVDatabazi = (ushort)hostWindow.ValidateTextBox(IdentifierTextBox, AppConstants.FieldRole.UInt16).Value;
                        RefreshSelectedItemDisplay();
                    }
 
-                   if (k == address1TextBox && address1TextBox.Text != string.Empty && hostWindow.ValidateTextBox(address1TextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == InputTypeTextBox && InputTypeTextBox.Text != string.Empty && hostWindow.ValidateTextBox(InputTypeTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
                        // Adresa1 is a system-wide value, so the display of the current object is
                        // rebuilt after it changes.
-                       ParamTree.SystemData.Adresa1 = (ushort)hostWindow.ValidateTextBox(address1TextBox, AppConstants.FieldRole.UInt16).Value;
+                       ParamTree.SystemData.Adresa1 = (ushort)hostWindow.ValidateTextBox(InputTypeTextBox, AppConstants.FieldRole.UInt16).Value;
                        RefreshForObject(SelectedObject);
                    }
 
-                   if (k == address2TextBox && address2TextBox.Text != string.Empty && hostWindow.ValidateTextBox(address2TextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == FlowTypeTextBox && FlowTypeTextBox.Text != string.Empty && hostWindow.ValidateTextBox(FlowTypeTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
                        // Adresa2 is also system-wide and is limited to a byte, so the display is
                        // rebuilt.
-                       ParamTree.SystemData.Adresa2 = (byte)hostWindow.ValidateTextBox(address2TextBox, AppConstants.FieldRole.Byte).Value;
+                       ParamTree.SystemData.Adresa2 = (byte)hostWindow.ValidateTextBox(FlowTypeTextBox, AppConstants.FieldRole.Byte).Value;
                        RefreshForObject(SelectedObject);
                    }
 
                    // This address belongs to the selected device object, not to the system data
                    // above.
-                   if (k == deviceAddress1TextBox && deviceAddress1TextBox.Text != string.Empty && hostWindow.ValidateTextBox(deviceAddress1TextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == BackupTextBox1 && BackupTextBox1.Text != string.Empty && hostWindow.ValidateTextBox(BackupTextBox1, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((ELCOR2DATA)SelectedObject).Adresa1 = (ushort)hostWindow.ValidateTextBox(deviceAddress1TextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((ELCOR2DATA)SelectedObject).Adresa1 = (ushort)hostWindow.ValidateTextBox(BackupTextBox1, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    if (k == deviceAddressTextBox && deviceAddressTextBox.Text != string.Empty && hostWindow.ValidateTextBox(deviceAddressTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
@@ -616,9 +616,9 @@ namespace App.ParamEditor
                    }
 
                    // The password is stored even when empty.
-                   if (k == devicePasswordTextBox)
+                   if (k == ModbusTextBox)
                    {
-                       ((ELCOR2DATA)SelectedObject).Heslo = devicePasswordTextBox.Text;
+                       ((ELCOR2DATA)SelectedObject).Heslo = ModbusTextBox.Text;
                    }
 
                    if (k == ExpressionText && ExpressionText.Text != string.Empty)
@@ -635,19 +635,19 @@ namespace App.ParamEditor
                        ((VELICINABINDATA)SelectedObject).CasTrvani = (byte)(hostWindow.ValidateTextBox(DurationText, AppConstants.FieldRole.Byte).Value);
                    }
 
-                   if (k == alarmRetryTimeoutTextBox && alarmRetryTimeoutTextBox.Text != string.Empty && hostWindow.ValidateTextBox(alarmRetryTimeoutTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == LogOptionTextBox && LogOptionTextBox.Text != string.Empty && hostWindow.ValidateTextBox(LogOptionTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).TimeoutOpakovaniAlarmu = (ushort)hostWindow.ValidateTextBox(alarmRetryTimeoutTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((MODEMDATA)SelectedObject).TimeoutOpakovaniAlarmu = (ushort)hostWindow.ValidateTextBox(LogOptionTextBox, AppConstants.FieldRole.UInt16).Value;
                    }
 
-                   if (k == alarmRetryCountTextBox && alarmRetryCountTextBox.Text != string.Empty && hostWindow.ValidateTextBox(alarmRetryCountTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == LogOptionTextBox2 && LogOptionTextBox2.Text != string.Empty && hostWindow.ValidateTextBox(LogOptionTextBox2, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).PocetOpakovaniAlarmu = (byte)(hostWindow.ValidateTextBox(alarmRetryCountTextBox, AppConstants.FieldRole.Byte).Value);
+                       ((MODEMDATA)SelectedObject).PocetOpakovaniAlarmu = (byte)(hostWindow.ValidateTextBox(LogOptionTextBox2, AppConstants.FieldRole.Byte).Value);
                    }
 
-                   if (k == pingPeriodTextBox && pingPeriodTextBox.Text != string.Empty && hostWindow.ValidateTextBox(pingPeriodTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == LogLimitTextBox1 && LogLimitTextBox1.Text != string.Empty && hostWindow.ValidateTextBox(LogLimitTextBox1, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((MODEMDATA)SelectedObject).PeriodaPing = (ushort)hostWindow.ValidateTextBox(pingPeriodTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((MODEMDATA)SelectedObject).PeriodaPing = (ushort)hostWindow.ValidateTextBox(LogLimitTextBox1, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    // Range limits are stored as entered. Nothing here keeps the minimum below the
@@ -664,55 +664,55 @@ namespace App.ParamEditor
 
                    // The address and port go to whichever client type is selected. Other types are
                    // left untouched.
-                   if (k == serverAddressTextBox)
+                   if (k == NameSectionTextBox)
                    {
                        if (SelectedObject is FTPKLIENTDATA)
                        {
-                           ((FTPKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
-                           ((FTPKLIENTDATA)SelectedObject).IPPort = ElgasConvert.ParsePort(serverAddressTextBox.Text);
+                           ((FTPKLIENTDATA)SelectedObject).IPAdresa = NameSectionTextBox.Text;
+                           ((FTPKLIENTDATA)SelectedObject).IPPort = ElgasConvert.ParsePort(NameSectionTextBox.Text);
                        }
                        if (SelectedObject is HTTPKLIENTDATA)
                        {
-                           ((HTTPKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
-                           ((HTTPKLIENTDATA)SelectedObject).IPPort = ElgasConvert.ParsePort(serverAddressTextBox.Text);
+                           ((HTTPKLIENTDATA)SelectedObject).IPAdresa = NameSectionTextBox.Text;
+                           ((HTTPKLIENTDATA)SelectedObject).IPPort = ElgasConvert.ParsePort(NameSectionTextBox.Text);
                        }
                        if (SelectedObject is DAESUNGKLIENTDATA)
                        {
-                           ((DAESUNGKLIENTDATA)SelectedObject).IPAdresa = serverAddressTextBox.Text;
-                           ((DAESUNGKLIENTDATA)SelectedObject).IPPort = ElgasConvert.ParsePort(serverAddressTextBox.Text);
+                           ((DAESUNGKLIENTDATA)SelectedObject).IPAdresa = NameSectionTextBox.Text;
+                           ((DAESUNGKLIENTDATA)SelectedObject).IPPort = ElgasConvert.ParsePort(NameSectionTextBox.Text);
                        }
                    }
 
-                   if (k == userNameTextBox)
+                   if (k == NameTextBoxA)
                    {
                        // Empty entries are ignored, so a stored user name cannot be cleared from
                        // this box.
-                       if (userNameTextBox.Text != string.Empty)
+                       if (NameTextBoxA.Text != string.Empty)
                        {
                            if (SelectedObject is FTPKLIENTDATA)
                            {
-                               ((FTPKLIENTDATA)SelectedObject).UzivatelskeJmeno = userNameTextBox.Text;
+                               ((FTPKLIENTDATA)SelectedObject).UzivatelskeJmeno = NameTextBoxA.Text;
                            }
                            if (SelectedObject is HTTPKLIENTDATA)
                            {
-                               ((HTTPKLIENTDATA)SelectedObject).UzivatelskeJmeno = userNameTextBox.Text;
+                               ((HTTPKLIENTDATA)SelectedObject).UzivatelskeJmeno = NameTextBoxA.Text;
                            }
                        }
                    }
 
-                   if (k == userPasswordTextBox)
+                   if (k == NameTextBoxB)
                    {
                        // Empty entries are ignored, so a stored password cannot be cleared from
                        // this box.
-                       if (userPasswordTextBox.Text != string.Empty)
+                       if (NameTextBoxB.Text != string.Empty)
                        {
                            if (SelectedObject is FTPKLIENTDATA)
                            {
-                               ((FTPKLIENTDATA)SelectedObject).UzivatelskeHeslo = userPasswordTextBox.Text;
+                               ((FTPKLIENTDATA)SelectedObject).UzivatelskeHeslo = NameTextBoxB.Text;
                            }
                            if (SelectedObject is HTTPKLIENTDATA)
                            {
-                               ((HTTPKLIENTDATA)SelectedObject).UzivatelskeHeslo = userPasswordTextBox.Text;
+                               ((HTTPKLIENTDATA)SelectedObject).UzivatelskeHeslo = NameTextBoxB.Text;
                            }
                        }
                    }
@@ -736,66 +736,66 @@ namespace App.ParamEditor
                        ValidateName();
                    }
 
-                   if (k == fileNameTextBox)
+                   if (k == NameTextBoxD)
                    {
                        // An empty file name is not stored.
-                       if (fileNameTextBox.Text != string.Empty)
+                       if (NameTextBoxD.Text != string.Empty)
                        {
-                           ((FTPKLIENTDATA)SelectedObject).NazevSouboru = fileNameTextBox.Text;
+                           ((FTPKLIENTDATA)SelectedObject).NazevSouboru = NameTextBoxD.Text;
                        }
                    }
 
-                   if (k == lguSerialTextBox)
+                   if (k == RangeTextBoxD)
                    {
-                       if (lguSerialTextBox.Text != string.Empty)
+                       if (RangeTextBoxD.Text != string.Empty)
                        {
-                           ((DAESUNGKLIENTDATA)SelectedObject).LGUSerial = lguSerialTextBox.Text;
+                           ((DAESUNGKLIENTDATA)SelectedObject).LGUSerial = RangeTextBoxD.Text;
                        }
                    }
 
-                   if (k == timeSyncPhoneTextBox)
+                   if (k == RegionTextBox3)
                    {
                        // Empty entries leave the stored phone number unchanged.
-                       if (timeSyncPhoneTextBox.Text != string.Empty)
+                       if (RegionTextBox3.Text != string.Empty)
                        {
-                           ((SYNCHRCASUDATA)SelectedObject).TelefonniCislo = timeSyncPhoneTextBox.Text;
+                           ((SYNCHRCASUDATA)SelectedObject).TelefonniCislo = RegionTextBox3.Text;
                        }
                    }
 
-                   if (k == timeSyncAddress1TextBox)
+                   if (k == RegionTextBox1)
                    {
                        // Empty entries leave the stored first address unchanged.
-                       if (timeSyncAddress1TextBox.Text != string.Empty)
+                       if (RegionTextBox1.Text != string.Empty)
                        {
-                           ((SYNCHRCASUDATA)SelectedObject).IPAdresa1 = timeSyncAddress1TextBox.Text;
+                           ((SYNCHRCASUDATA)SelectedObject).IPAdresa1 = RegionTextBox1.Text;
                        }
                    }
 
-                   if (k == timeSyncAddress2TextBox)
+                   if (k == RegionTextBox2)
                    {
                        // Empty entries leave the stored second address unchanged.
-                       if (timeSyncAddress2TextBox.Text != string.Empty)
+                       if (RegionTextBox2.Text != string.Empty)
                        {
-                           ((SYNCHRCASUDATA)SelectedObject).IPAdresa2 = timeSyncAddress2TextBox.Text;
+                           ((SYNCHRCASUDATA)SelectedObject).IPAdresa2 = RegionTextBox2.Text;
                        }
                    }
 
                    // Stored as a byte, so 0–255.
-                   if (k == modbusTimeoutTextBox && modbusTimeoutTextBox.Text != string.Empty && hostWindow.ValidateTextBox(modbusTimeoutTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == DeviceTextBox && DeviceTextBox.Text != string.Empty && hostWindow.ValidateTextBox(DeviceTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((PRISTROJMODBUSDATA)SelectedObject).Timeout = (byte)(hostWindow.ValidateTextBox(modbusTimeoutTextBox, AppConstants.FieldRole.Byte).Value);
+                       ((PRISTROJMODBUSDATA)SelectedObject).Timeout = (byte)(hostWindow.ValidateTextBox(DeviceTextBox, AppConstants.FieldRole.Byte).Value);
                    }
 
                    #region OPTOMIOX
-                   if (k == codeword1TextBox)
+                   if (k == DsfgTextBox9)
                    {
-                       if (codeword1TextBox.Text != string.Empty)
+                       if (DsfgTextBox9.Text != string.Empty)
                        {
                            // An empty box clears the codeword, while an invalid entry leaves the
                            // previous one in place.
-                           if (hostWindow.ValidateTextBox(codeword1TextBox, AppConstants.FieldRole.Codeword).IsInvalid == false)
+                           if (hostWindow.ValidateTextBox(DsfgTextBox9, AppConstants.FieldRole.Codeword).IsInvalid == false)
                            {
-                               ((DSFGKLIENTDATA)SelectedObject).Codeword1 = hostWindow.ValidateTextBox(codeword1TextBox, AppConstants.FieldRole.Codeword).Value.ToString();
+                               ((DSFGKLIENTDATA)SelectedObject).Codeword1 = hostWindow.ValidateTextBox(DsfgTextBox9, AppConstants.FieldRole.Codeword).Value.ToString();
                            }
                        }
                        else
@@ -804,15 +804,15 @@ namespace App.ParamEditor
                        }
                    }
 
-                   if (k == codeword2TextBox)
+                   if (k == DsfgTextBox10)
                    {
                        // Same rule as the first codeword: empty clears it, invalid keeps the old
                        // value.
-                       if (codeword2TextBox.Text != string.Empty)
+                       if (DsfgTextBox10.Text != string.Empty)
                        {
-                           if (hostWindow.ValidateTextBox(codeword2TextBox, AppConstants.FieldRole.Codeword).IsInvalid == false)
+                           if (hostWindow.ValidateTextBox(DsfgTextBox10, AppConstants.FieldRole.Codeword).IsInvalid == false)
                            {
-                               ((DSFGKLIENTDATA)SelectedObject).Codeword2 = hostWindow.ValidateTextBox(codeword2TextBox, AppConstants.FieldRole.Codeword).Value.ToString();
+                               ((DSFGKLIENTDATA)SelectedObject).Codeword2 = hostWindow.ValidateTextBox(DsfgTextBox10, AppConstants.FieldRole.Codeword).Value.ToString();
                            }
                        }
                        else
@@ -823,74 +823,74 @@ namespace App.ParamEditor
 
                    // Boxes 1–4 map to indices 0–3. Each block checks its own box, so their order
                    // in the code does not matter.
-                   if (k == instanceAddress2TextBox && hostWindow.ValidateTextBox(instanceAddress2TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   if (k == DsfgTextBox1 && hostWindow.ValidateTextBox(DsfgTextBox1, AppConstants.FieldRole.Char).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[1] = (char)hostWindow.ValidateTextBox(instanceAddress2TextBox, AppConstants.FieldRole.Char).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[1] = (char)hostWindow.ValidateTextBox(DsfgTextBox1, AppConstants.FieldRole.Char).Value;
                    }
 
-                   if (k == instanceAddress1TextBox && hostWindow.ValidateTextBox(instanceAddress1TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   if (k == DsfgTextBox3 && hostWindow.ValidateTextBox(DsfgTextBox3, AppConstants.FieldRole.Char).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[0] = (char)hostWindow.ValidateTextBox(instanceAddress1TextBox, AppConstants.FieldRole.Char).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[0] = (char)hostWindow.ValidateTextBox(DsfgTextBox3, AppConstants.FieldRole.Char).Value;
                    }
 
-                   if (k == instanceAddress3TextBox && hostWindow.ValidateTextBox(instanceAddress3TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   if (k == DsfgTextBox5 && hostWindow.ValidateTextBox(DsfgTextBox5, AppConstants.FieldRole.Char).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[2] = (char)hostWindow.ValidateTextBox(instanceAddress3TextBox, AppConstants.FieldRole.Char).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[2] = (char)hostWindow.ValidateTextBox(DsfgTextBox5, AppConstants.FieldRole.Char).Value;
                    }
 
-                   if (k == instanceAddress4TextBox && hostWindow.ValidateTextBox(instanceAddress4TextBox, AppConstants.FieldRole.Char).IsInvalid == false)
+                   if (k == DsfgTextBox7 && hostWindow.ValidateTextBox(DsfgTextBox7, AppConstants.FieldRole.Char).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[3] = (char)hostWindow.ValidateTextBox(instanceAddress4TextBox, AppConstants.FieldRole.Char).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).instE_addresses[3] = (char)hostWindow.ValidateTextBox(DsfgTextBox7, AppConstants.FieldRole.Char).Value;
                    }
 
                    // Boxes 1–4 map to indices 0–3. The text is stored even when empty.
-                   if (k == centralId2TextBox)
+                   if (k == DsfgTextBox2)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[1] = centralId2TextBox.Text;
+                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[1] = DsfgTextBox2.Text;
                    }
 
-                   if (k == centralId1TextBox)
+                   if (k == DsfgTextBox4)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[0] = centralId1TextBox.Text;
+                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[0] = DsfgTextBox4.Text;
                    }
 
-                   if (k == centralId3TextBox)
+                   if (k == DsfgTextBox6)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[2] = centralId3TextBox.Text;
+                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[2] = DsfgTextBox6.Text;
                    }
 
-                   if (k == centralId4TextBox)
+                   if (k == DsfgTextBox8)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[3] = centralId4TextBox.Text;
+                       ((DSFGKLIENTDATA)SelectedObject).ZentraleID[3] = DsfgTextBox8.Text;
                    }
 
-                   if (k == busIdTextBox)
+                   if (k == DsfgTextBox11)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).busIdentification = busIdTextBox.Text;
+                       ((DSFGKLIENTDATA)SelectedObject).busIdentification = DsfgTextBox11.Text;
                    }
 
                    // Group boxes 1 and 2 fill indices 0 and 1.
-                   if (k == archiveGroup1TextBox)
+                   if (k == DsfgTextBox12)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).archGroupNames[0] = archiveGroup1TextBox.Text;
+                       ((DSFGKLIENTDATA)SelectedObject).archGroupNames[0] = DsfgTextBox12.Text;
                    }
-                   if (k == archiveGroup2TextBox)
+                   if (k == DsfgTextBox13)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).archGroupNames[1] = archiveGroup2TextBox.Text;
+                       ((DSFGKLIENTDATA)SelectedObject).archGroupNames[1] = DsfgTextBox13.Text;
                    }
 
                    // Read as hexadecimal into 16 bits.
-                   if (k == crcSeedTextBox && hostWindow.ValidateTextBox(crcSeedTextBox, AppConstants.FieldRole.HexUInt16).IsInvalid == false)
+                   if (k == DsfgKeyTextBoxA && hostWindow.ValidateTextBox(DsfgKeyTextBoxA, AppConstants.FieldRole.HexUInt16).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).CRC_seed = (ushort)hostWindow.ValidateTextBox(crcSeedTextBox, AppConstants.FieldRole.HexUInt16).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).CRC_seed = (ushort)hostWindow.ValidateTextBox(DsfgKeyTextBoxA, AppConstants.FieldRole.HexUInt16).Value;
                    }
                    #endregion
 
                    #region IEC61107
                    // Parsed as a 16-bit unsigned value, so 0–65535.
-                   if (k == maxPacketSizeTextBox && hostWindow.ValidateTextBox(maxPacketSizeTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == DsfgKeyTextBoxB && hostWindow.ValidateTextBox(DsfgKeyTextBoxB, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((DSFGKLIENTDATA)SelectedObject).GPRS_maxPaketSize = (ushort)hostWindow.ValidateTextBox(maxPacketSizeTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((DSFGKLIENTDATA)SelectedObject).GPRS_maxPaketSize = (ushort)hostWindow.ValidateTextBox(DsfgKeyTextBoxB, AppConstants.FieldRole.UInt16).Value;
                    }
                    #endregion
                    // DLMS PER OBJEKT
@@ -911,34 +911,34 @@ namespace App.ParamEditor
                    }
 
                    // Read as a hexadecimal byte.
-                   if (k == lockPermissionTextBox && hostWindow.ValidateTextBox(lockPermissionTextBox, AppConstants.FieldRole.HexByte).IsInvalid == false)
+                   if (k == MappingExtraTextBox && hostWindow.ValidateTextBox(MappingExtraTextBox, AppConstants.FieldRole.HexByte).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.permission = (byte)(hostWindow.ValidateTextBox(lockPermissionTextBox, AppConstants.FieldRole.HexByte).Value);
+                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.permission = (byte)(hostWindow.ValidateTextBox(MappingExtraTextBox, AppConstants.FieldRole.HexByte).Value);
                    }
 
-                   if (k == lockDurationTextBox && hostWindow.ValidateTextBox(lockDurationTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   if (k == DateTimeTextBox1 && hostWindow.ValidateTextBox(DateTimeTextBox1, AppConstants.FieldRole.UInt32).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.preset_duration_s = (uint)hostWindow.ValidateTextBox(lockDurationTextBox, AppConstants.FieldRole.UInt32).Value;
+                       ((DLMSSERVERDATA)SelectedObject).IM_assocLockSetup.preset_duration_s = (uint)hostWindow.ValidateTextBox(DateTimeTextBox1, AppConstants.FieldRole.UInt32).Value;
                    }
 
-                   if (k == orphanedThresholdTextBox && hostWindow.ValidateTextBox(orphanedThresholdTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == DateTimeTextBox2 && hostWindow.ValidateTextBox(DateTimeTextBox2, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).orphanedThreshold = (ushort)hostWindow.ValidateTextBox(orphanedThresholdTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((DLMSSERVERDATA)SelectedObject).orphanedThreshold = (ushort)hostWindow.ValidateTextBox(DateTimeTextBox2, AppConstants.FieldRole.UInt16).Value;
                    }
 
                    // The high threshold is 32-bit, while the low threshold below is a single byte.
-                   if (k == frameCounterHighTextBox && hostWindow.ValidateTextBox(frameCounterHighTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   if (k == DateTimeTextBox3 && hostWindow.ValidateTextBox(DateTimeTextBox3, AppConstants.FieldRole.UInt32).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.high_threshold = (uint)hostWindow.ValidateTextBox(frameCounterHighTextBox, AppConstants.FieldRole.UInt32).Value;
+                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.high_threshold = (uint)hostWindow.ValidateTextBox(DateTimeTextBox3, AppConstants.FieldRole.UInt32).Value;
                    }
 
 
-                   if (k == frameCounterLowTextBox && hostWindow.ValidateTextBox(frameCounterLowTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == DateTimeTextBox4 && hostWindow.ValidateTextBox(DateTimeTextBox4, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.low_threshold = (byte)hostWindow.ValidateTextBox(frameCounterLowTextBox, AppConstants.FieldRole.Byte).Value;
+                       ((DLMSSERVERDATA)SelectedObject).frameCounterThresholds.low_threshold = (byte)hostWindow.ValidateTextBox(DateTimeTextBox4, AppConstants.FieldRole.Byte).Value;
                    }
 
-                   if (k == callContactTextBox)
+                   if (k == MappingTextBox)
                    {
                        // Every mapping of this type is scanned, not only the selected object.
                        foreach (VOLANIMAPADATA model in hostWindow.Configuration.ListOfVeliciny(vb => Enums.In<TYP>(vb.Typ, new[] { TYP._VOLPROF_KONTAKTVOLANICISLAP_NAZEV })))
@@ -950,7 +950,7 @@ namespace App.ParamEditor
                                // mapping are skipped by the break.
                                if (model.MapaHodnot[i].Bit_Profil == selectedChannel)
                                {
-                                   model.MapaHodnot[i].KomunikacniKontakt = callContactTextBox.Text;
+                                   model.MapaHodnot[i].KomunikacniKontakt = MappingTextBox.Text;
                                    break;
                                }
                            }
@@ -958,9 +958,9 @@ namespace App.ParamEditor
                    }
 
                    // An empty box is skipped, so the stored overflow stays.
-                   if (k == timerOverflowTextBox && timerOverflowTextBox.Text != string.Empty && hostWindow.ValidateTextBox(timerOverflowTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
+                   if (k == ChannelTextBox && ChannelTextBox.Text != string.Empty && hostWindow.ValidateTextBox(ChannelTextBox, AppConstants.FieldRole.UInt32).IsInvalid == false)
                    {
-                       ((TIMERDATA)SelectedObject).Preteceni = (uint)hostWindow.ValidateTextBox(timerOverflowTextBox, AppConstants.FieldRole.UInt32).Value;
+                       ((TIMERDATA)SelectedObject).Preteceni = (uint)hostWindow.ValidateTextBox(ChannelTextBox, AppConstants.FieldRole.UInt32).Value;
                    }
 
                    #endregion

@@ -50,25 +50,25 @@ namespace App.ParamEditor {
             SaveCheckStatesToXml();
         }
         internal void ShowGasFractions() {
-            C1H4TextBox.Text = ParamTree.SystemData.C1H4.ToString();
-            N2H2TextBox.Text = ParamTree.SystemData.N2_H2.ToString();
-            CO2TextBox.Text = ParamTree.SystemData.CO2.ToString();
-            C2H6TextBox.Text = ParamTree.SystemData.C2H6.ToString();
-            C3H8TextBox.Text = ParamTree.SystemData.C3H8.ToString();
-            H2OTextBox.Text = ParamTree.SystemData.H2O.ToString();
-            H2STextBox.Text = ParamTree.SystemData.H2S.ToString();
-            H2TextBox.Text = ParamTree.SystemData.H2.ToString();
-            COTextBox.Text = ParamTree.SystemData.CO.ToString();
-            O2TextBox.Text = ParamTree.SystemData.O2.ToString();
-            IC4H10TextBox.Text = ParamTree.SystemData.iC4H10.ToString();
-            NC4H10TextBox.Text = ParamTree.SystemData.nC4H10.ToString();
-            IC5H12TextBox.Text = ParamTree.SystemData.iC5H12.ToString();
-            NC5H12TextBox.Text = ParamTree.SystemData.nC5H12.ToString();
-            C6H14TextBox.Text = ParamTree.SystemData.C6H14.ToString();
-            C7H16TextBox.Text = ParamTree.SystemData.C7H16.ToString();
-            C8H18TextBox.Text = ParamTree.SystemData.C8H18.ToString();
-            C9H20TextBox.Text = ParamTree.SystemData.C9H20.ToString();
-            C10H22TextBox.Text = ParamTree.SystemData.C10H22.ToString();
+            HeaderRowTextBox.Text = ParamTree.SystemData.C1H4.ToString();
+            MoistureTextBox.Text = ParamTree.SystemData.N2_H2.ToString();
+            AshTextBox.Text = ParamTree.SystemData.CO2.ToString();
+            VolatileTextBox.Text = ParamTree.SystemData.C2H6.ToString();
+            CarbonTextBox.Text = ParamTree.SystemData.C3H8.ToString();
+            HydrogenTextBox.Text = ParamTree.SystemData.H2O.ToString();
+            NitrogenTextBox.Text = ParamTree.SystemData.H2S.ToString();
+            SulphurTextBox.Text = ParamTree.SystemData.H2.ToString();
+            OxygenTextBox.Text = ParamTree.SystemData.CO.ToString();
+            ChlorineTextBox.Text = ParamTree.SystemData.O2.ToString();
+            WaterTextBox.Text = ParamTree.SystemData.iC4H10.ToString();
+            ValueRowTextBox.Text = ParamTree.SystemData.nC4H10.ToString();
+            FactorTextBox.Text = ParamTree.SystemData.iC5H12.ToString();
+            CorrectionRowTextBox.Text = ParamTree.SystemData.nC5H12.ToString();
+            LimitRowTextBox.Text = ParamTree.SystemData.C6H14.ToString();
+            TemperatureTextBox.Text = ParamTree.SystemData.C7H16.ToString();
+            PressureTextBox.Text = ParamTree.SystemData.C8H18.ToString();
+            DensityTextBox.Text = ParamTree.SystemData.C9H20.ToString();
+            RatioTextBox.Text = ParamTree.SystemData.C10H22.ToString();
             HeTextBox.Text = ParamTree.SystemData.He.ToString();
             ArTextBox.Text = ParamTree.SystemData.Ar.ToString();
         }
@@ -92,20 +92,20 @@ namespace App.ParamEditor {
             var comboBox = (System.Windows.Controls.ComboBox)sender;
             // A null selection, as after the items are cleared, changes nothing.
             if (comboBox.SelectedItem != null) {
-                if (sender == MeasurePeriodComboBox || sender == ArchivePeriodComboBox || sender == CounterPeriodComboBox1 || sender == CounterPeriodComboBox2) {
-                    if (sender == MeasurePeriodComboBox) {
+                if (sender == PortComboA || sender == PortComboB || sender == CounterPeriodComboBox1 || sender == CounterPeriodComboBox2) {
+                    if (sender == PortComboA) {
                         // SelectedIndex is used as an index into PeriodaCas, so the combo items
                         // must be in the same order as that table. The change is applied only when
                         // the period actually differs.
-                        if (ParamTree.SystemData.NejmensiPeriodaSekund != Constants.PeriodaCas[MeasurePeriodComboBox.SelectedIndex]) {
-                            PARAM.PeriodMeasureChange(ParamTree.Nodes[0].Tag, Constants.PeriodaCas[MeasurePeriodComboBox.SelectedIndex]);
+                        if (ParamTree.SystemData.NejmensiPeriodaSekund != Constants.PeriodaCas[PortComboA.SelectedIndex]) {
+                            PARAM.PeriodMeasureChange(ParamTree.Nodes[0].Tag, Constants.PeriodaCas[PortComboA.SelectedIndex]);
                         }
                     }
 
-                    if (sender == ArchivePeriodComboBox) {
-                        if (ParamTree.SystemData.PeriodaArchivuSekund != Constants.PeriodaCas[ArchivePeriodComboBox.SelectedIndex]) {
+                    if (sender == PortComboB) {
+                        if (ParamTree.SystemData.PeriodaArchivuSekund != Constants.PeriodaCas[PortComboB.SelectedIndex]) {
                             // The archive lengths are rebuilt only after the new period is stored.
-                            ParamTree.SystemData.PeriodaArchivuSekund = Constants.PeriodaCas[ArchivePeriodComboBox.SelectedIndex];
+                            ParamTree.SystemData.PeriodaArchivuSekund = Constants.PeriodaCas[PortComboB.SelectedIndex];
                             ParamTree.RebuildDelkyArchivu(null);
                         }
                     }
@@ -161,10 +161,10 @@ namespace App.ParamEditor {
             // after it.
             CompositionCombo.SelectedIndex = 2;
             ApplyNormMode();
-            CO2TextBox.Text = StringLookup.Get(-787194218);
-            ParamTree.SystemData.CO2 = (float)hostWindow.ValidateTextBox(CO2TextBox, AppConstants.FieldRole.Decimal).Value;
-            H2TextBox.Text = StringLookup.Get(-787194218);
-            ParamTree.SystemData.H2 = (float)hostWindow.ValidateTextBox(H2TextBox, AppConstants.FieldRole.Decimal).Value;
+            AshTextBox.Text = StringLookup.Get(-787194218);
+            ParamTree.SystemData.CO2 = (float)hostWindow.ValidateTextBox(AshTextBox, AppConstants.FieldRole.Decimal).Value;
+            SulphurTextBox.Text = StringLookup.Get(-787194218);
+            ParamTree.SystemData.H2 = (float)hostWindow.ValidateTextBox(SulphurTextBox, AppConstants.FieldRole.Decimal).Value;
             FillUnitComboWithSelection(CombustionHeatUnitComboBox, UNIT.SpalneTeplo, ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
             FillUnitComboWithSelection(BoilerWaterUnitComboBox, UNIT.Hustota, ParamTree.SystemData.TypHutnotaDefaultJednotka);
             // Unit selections are applied before the calorific value below is converted with the
@@ -195,8 +195,8 @@ namespace App.ParamEditor {
         }
         internal void RefreshUnitLabels() {
             this.DifferentialPressureLabel.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypTlakDefaultJednotka) + StringLookup.Get(-787202739);
-            HeightLabel.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypVyskaDefaultJednotka) + StringLookup.Get(-787202739);
-            calorificLabel.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypSpalneTeploDefaultJednotka) + StringLookup.Get(-787202739);
+            valueUnitLabelB.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypVyskaDefaultJednotka) + StringLookup.Get(-787202739);
+            calorificUnitLabel.Content = StringLookup.Get(-787203213) + ResourceString.GetJednotky(ParamTree.SystemData.TypSpalneTeploDefaultJednotka) + StringLookup.Get(-787202739);
         }
         internal string GetEncoderDescription(CITACDATA counter) {
             string description;

@@ -77,15 +77,15 @@ namespace App.ParamEditor
                 // IR uses the speed list built with true, while the numbered ports use the list
                 // built with false. The list is refilled before the stored speed is selected, so
                 // the selection matches the current items.
-                this.hostWindow.FillCombo(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, true));
-                this.hostWindow.SelectComboValue(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_IRHlavice);
+                this.hostWindow.FillCombo(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, true));
+                this.hostWindow.SelectComboValue(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_IRHlavice);
                 // The IR head has its own protocol field only on ELCOR3-capable devices; otherwise
                 // it shows the device-wide protocol.
                 PROTOCOLS result = this.ParamTree.SystemData.Umi_ELCOR3 ? this.ParamTree.SystemData.Protokol_IRHlavice : this.ParamTree.SystemData.Protokol;
                 this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) result);
-                this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Kryptovat);
-                this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Logovat);
-                this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Nerozoznavat_Adresu);
+                this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Kryptovat);
+                this.ModemOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Logovat);
+                this.ModemOptionCheck2.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Nerozoznavat_Adresu);
                 this.OutputGroup.Header = CommonCore.Properties.Resources.sNastaveni;
             }
             if (sender == this.Port0Toggle)
@@ -94,12 +94,12 @@ namespace App.ParamEditor
                 this.State.IndexK = 2;
                 this.State.ThirdRef = this.Port0Toggle;
                 this.Port0Toggle.IsChecked = true;
-                this.hostWindow.FillCombo(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
-                this.hostWindow.SelectComboValue(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_0);
+                this.hostWindow.FillCombo(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                this.hostWindow.SelectComboValue(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_0);
                 this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_0);
-                this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Kryptovat);
-                this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Logovat);
-                this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu);
+                this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Kryptovat);
+                this.ModemOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Logovat);
+                this.ModemOptionCheck2.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu);
                 this.ModemBitComboBox.SelectedIndex = this.FindModemIndex(this.ParamTree.SystemData.Bit_0_Modem);
                 this.ApplyModemSelection();
                 // Without ELCOR3 support, port 0 has no protocol choice, so both protocol rows are
@@ -131,12 +131,12 @@ namespace App.ParamEditor
                     this.PopulateObjectCombo(true, 1);
                     this.State.IndexK = 3;
                     this.State.ThirdRef = this.Port1Toggle;
-                    this.hostWindow.FillCombo(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
-                    this.hostWindow.SelectComboValue(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_1);
+                    this.hostWindow.FillCombo(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                    this.hostWindow.SelectComboValue(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_1);
                     this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_1);
-                    this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Kryptovat);
-                    this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Logovat);
-                    this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu);
+                    this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Kryptovat);
+                    this.ModemOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Logovat);
+                    this.ModemOptionCheck2.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu);
                     this.ModemBitComboBox.SelectedIndex = this.FindModemIndex(this.ParamTree.SystemData.Bit_1_Modem);
                     this.ApplyModemSelection();
                     this.OutputGroup.Header = CommonCore.Properties.Resources.sNastaveni;
@@ -160,12 +160,12 @@ namespace App.ParamEditor
                     this.State.IndexK = 4;
                     this.State.ThirdRef = this.Port2Toggle;
                     this.ReadButton2.Visibility = Visibility.Collapsed;
-                    this.hostWindow.FillCombo(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
-                    this.hostWindow.SelectComboValue(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_2);
+                    this.hostWindow.FillCombo(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                    this.hostWindow.SelectComboValue(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_2);
                     this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_2);
-                    this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Kryptovat);
-                    this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Logovat);
-                    this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu);
+                    this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Kryptovat);
+                    this.ModemOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Logovat);
+                    this.ModemOptionCheck2.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu);
                     this.ModemBitComboBox.SelectedIndex = this.FindModemIndex(this.ParamTree.SystemData.Bit_2_Modem);
                     this.OutputGroup.Header = CommonCore.Properties.Resources.sNastaveni;
                 }
@@ -331,9 +331,9 @@ namespace App.ParamEditor
                     this.wiegandPanel.Visibility = Visibility.Visible;
                     this.namurPanel.Visibility = Visibility.Visible;
                 }
-                this.StationNameText.Text = this.ParamTree.SystemData.NazevStanice;
-                this.SerialNumberText.Text = string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloPristroje);
-                this.OutputGroup.Header = this.StationNameText.Text + StringLookup.Get(-787202882) + this.SerialNumberText.Text + StringLookup.Get(-787188641);
+                this.KeyTextBox.Text = this.ParamTree.SystemData.NazevStanice;
+                this.KeyValueTextBox.Text = string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloPristroje);
+                this.OutputGroup.Header = this.KeyTextBox.Text + StringLookup.Get(-787202882) + this.KeyValueTextBox.Text + StringLookup.Get(-787188641);
                 this.SerialNumberHelp.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
                 this.SerialNumberHelp2.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
                 this.SelectComboItemByTag(this.ConstantACombo, this.ParamTree.SystemData.ArchivFakturaceDen);
@@ -406,7 +406,7 @@ namespace App.ParamEditor
                         }
                     }
                 }
-                this.GmtOffsetText.Text = this.ParamTree.SystemData.PosunGMT.ToString();
+                this.TimeZoneTextBox.Text = this.ParamTree.SystemData.PosunGMT.ToString();
                 this.GmtOffsetLabel.Text = CommonCore.Properties.Resources.sPosunCasuFormat + StringLookup.Get(-787203904) + CommonCore.Properties.Resources.sPlynHodina.ToLower();
                 this.hostWindow.SelectComboValue(this.LanguageCombo, this.ParamTree.SystemData.JazykPristroje);
                 this.hostWindow.SelectComboValue(this.RegionCombo, (int) this.ParamTree.SystemData.RegionPouziti);
@@ -436,17 +436,17 @@ namespace App.ParamEditor
                     {
                         this.WriteStatusInlines(this.OemText, StringLookup.Get(-787171298), AppConstants.OemNames[(int) this.ParamTree.ConstParam.oem], "", "");
                     }
-                    this.WriteStatusInlines(this.BoardText, StringLookup.Get(-787171077), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloDesky), StringLookup.Get(-787171120), this.ParamTree.ConstParam.VerzeHW.ToString());
-                    this.WriteStatusInlines(this.PeripheryText, StringLookup.Get(-787171135), string.Format(StringLookup.Get(-787214037), this.ParamTree.ConstParam.Periferie), StringLookup.Get(-787171151), this.ParamTree.ConstParam.Modifikace.ToString());
-                    this.WriteStatusInlines(this.BatteryText, StringLookup.Get(-787171168), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloBaterie), StringLookup.Get(-787171467), string.Format(StringLookup.Get(-787171516), this.ParamTree.ConstParam.TypBaterie));
-                    this.WriteStatusInlines(this.ModemBatteryText, StringLookup.Get(-787171536), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloBaterieModemu), StringLookup.Get(-787171581), string.Format(StringLookup.Get(-787171516), this.ParamTree.ConstParam.TypBaterieModemu));
-                    this.WriteStatusInlines(this.VariantText, StringLookup.Get(-787204421), this.ParamTree.ConstParam.VariantaPristroje.ToString(), "", "");
-                    this.WriteStatusInlines(this.DisplayText, StringLookup.Get(-787171334), this.ParamTree.ConstParam.display.ToString(), "", "");
+                    this.WriteStatusInlines(this.infoTextE, StringLookup.Get(-787171077), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloDesky), StringLookup.Get(-787171120), this.ParamTree.ConstParam.VerzeHW.ToString());
+                    this.WriteStatusInlines(this.detailText1, StringLookup.Get(-787171135), string.Format(StringLookup.Get(-787214037), this.ParamTree.ConstParam.Periferie), StringLookup.Get(-787171151), this.ParamTree.ConstParam.Modifikace.ToString());
+                    this.WriteStatusInlines(this.detailText2, StringLookup.Get(-787171168), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloBaterie), StringLookup.Get(-787171467), string.Format(StringLookup.Get(-787171516), this.ParamTree.ConstParam.TypBaterie));
+                    this.WriteStatusInlines(this.detailText3, StringLookup.Get(-787171536), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloBaterieModemu), StringLookup.Get(-787171581), string.Format(StringLookup.Get(-787171516), this.ParamTree.ConstParam.TypBaterieModemu));
+                    this.WriteStatusInlines(this.detailText4, StringLookup.Get(-787204421), this.ParamTree.ConstParam.VariantaPristroje.ToString(), "", "");
+                    this.WriteStatusInlines(this.detailText5, StringLookup.Get(-787171334), this.ParamTree.ConstParam.display.ToString(), "", "");
                     this.WriteStatusInlines(this.LoaderBuildText, StringLookup.Get(-787171352), string.Format(StringLookup.Get(-787171391), time), "", "");
                     this.WriteStatusInlines(this.SoftwareBuildText, StringLookup.Get(-787171404), string.Format(StringLookup.Get(-787171391), time2), "", "");
                     this.WriteStatusInlines(this.MetrologyBuildText, StringLookup.Get(-787171447), string.Format(StringLookup.Get(-787171391), time3), "", "");
-                    this.WriteStatusInlines(this.ParameterCrcText, StringLookup.Get(-787171740), string.Format(StringLookup.Get(-787171754), this.ParamTree.StrktParametru.CRC), "", "");
-                    this.WriteStatusInlines(this.DeviceCrcText, StringLookup.Get(-787171775), string.Format(StringLookup.Get(-787171754), this.ParamTree.ConstParam.CRCPARAMETRU), "", "");
+                    this.WriteStatusInlines(this.detailText9, StringLookup.Get(-787171740), string.Format(StringLookup.Get(-787171754), this.ParamTree.StrktParametru.CRC), "", "");
+                    this.WriteStatusInlines(this.detailText10, StringLookup.Get(-787171775), string.Format(StringLookup.Get(-787171754), this.ParamTree.ConstParam.CRCPARAMETRU), "", "");
                 }
                 else
                 {
@@ -462,20 +462,20 @@ namespace App.ParamEditor
                 {
                     this.MenuPasswordHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpMenuHeslo);
                     this.MenuPasswordRow.Visibility = Visibility.Visible;
-                    this.MenuPasswordCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_ChranitMenuHeslem);
+                    this.InputOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_ChranitMenuHeslem);
                 }
                 // The gas-hour-without-DST option appears for devices that support the Spin gas
                 // tariff or whose type equals SpinDeviceType.
                 if (this.ParamTree.ConstParam.UmiSpinPlynTarif || (this.ParamTree.ConstParam.Typ == SpinDeviceType))
                 {
                     this.GasHourWithoutDstLabel.Visibility = Visibility.Visible;
-                    this.GasHourWithoutDstCheck.Visibility = Visibility.Visible;
-                    this.GasHourWithoutDstCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_PlynarenskaHodinaBezLC);
+                    this.SyncCheck.Visibility = Visibility.Visible;
+                    this.SyncCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_PlynarenskaHodinaBezLC);
                 }
                 else
                 {
                     this.GasHourWithoutDstLabel.Visibility = Visibility.Collapsed;
-                    this.GasHourWithoutDstCheck.Visibility = Visibility.Collapsed;
+                    this.SyncCheck.Visibility = Visibility.Collapsed;
                 }
                 for (int i = 0; i < this.SecondsCombo.Items.Count; i++)
                 {
@@ -501,18 +501,18 @@ namespace App.ParamEditor
                         break;
                     }
                 }
-                this.PopulateComboBox(0, this.ParamTree.SystemData, this.MainsFailureCombo);
+                this.PopulateComboBox(0, this.ParamTree.SystemData, this.CounterTypeCombo);
                 // When Umi_RolovatDisplay is set, the combo works as an off/on pair: index 1 when
                 // Bit_RolovatDisplay is set, else 0. The loop breaks on its first pass. An empty
                 // combo selects nothing.
-                for (int i = 0; i < this.MainsFailureCombo.Items.Count; i++)
+                for (int i = 0; i < this.CounterTypeCombo.Items.Count; i++)
                 {
                     if (this.ParamTree.SystemData.Umi_RolovatDisplay)
                     {
-                        this.MainsFailureCombo.SelectedIndex = this.ParamTree.SystemData.Bit_RolovatDisplay ? 1 : 0;
+                        this.CounterTypeCombo.SelectedIndex = this.ParamTree.SystemData.Bit_RolovatDisplay ? 1 : 0;
                         break;
                     }
-                    this.SelectMatchingAddressType(this.MainsFailureCombo, this.ParamTree.SystemData.AdresaBituChybaSite);
+                    this.SelectMatchingAddressType(this.CounterTypeCombo, this.ParamTree.SystemData.AdresaBituChybaSite);
                 }
                 this.UpdateSchemaButtons();
                 this.ExtendedDisplayRow.Visibility = Visibility.Collapsed;
@@ -522,16 +522,16 @@ namespace App.ParamEditor
                 {
                     this.ExtendedDisplayHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
                     this.ExtendedDisplayRow.Visibility = Visibility.Visible;
-                    this.ExtendedDisplayCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni);
+                    this.InputOptionCheck3.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni);
                 }
                 this.SingleButtonRow.Visibility = Visibility.Collapsed;
                 if (this.ParamTree.ConstParam.UmiUpravyUS_JednoTlacitko)
                 {
                     this.SingleButtonRow.Visibility = Visibility.Visible;
-                    this.SingleButtonCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem);
+                    this.InputOptionCheck4.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem);
                     // The checkbox still shows the stored bit even when CanUseSingleButton
                     // disables editing.
-                    this.SingleButtonCheck.IsEnabled = this.CanUseSingleButton();
+                    this.InputOptionCheck4.IsEnabled = this.CanUseSingleButton();
                 }
                 if (this.ParamTree.SystemData.Umi_ELCOR3)
                 {
@@ -558,8 +558,8 @@ namespace App.ParamEditor
             {
                 this.ReferenceTemperatureRow.Visibility = Visibility.Visible;
                 this.ReferenceTemperatureLabel.Text = CommonCore.Properties.Resources.sTemperature + StringLookup.Get(-787171788);
-                this.ReferenceTemperature1Box.Text = this.ParamTree.SystemData.VztaznaTeplota1.ToString();
-                this.ReferenceTemperature2Box.Text = this.ParamTree.SystemData.VztaznaTeplota2.ToString();
+                this.CorrectionTextBox1.Text = this.ParamTree.SystemData.VztaznaTeplota1.ToString();
+                this.CorrectionTextBox2.Text = this.ParamTree.SystemData.VztaznaTeplota2.ToString();
             }
             this.StatusPanel.Visibility = Visibility.Collapsed;
             this.RefreshDisplay();
@@ -593,7 +593,7 @@ namespace App.ParamEditor
             this.BarometricPressureBox.Text = num.ToString(StringLookup.Get(-787171808));
             // Altitude uses the same factor-and-offset conversion, indexed by the default height
             // unit.
-            this.AltitudeBox.Text = string.Format(StringLookup.Get(-787171793), (this.ParamTree.SystemData.Vyska * Constants.DigitJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]) + Constants.OffsetJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]);
+            this.ValueTextBoxB.Text = string.Format(StringLookup.Get(-787171793), (this.ParamTree.SystemData.Vyska * Constants.DigitJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]) + Constants.OffsetJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]);
             this.UpdateAnswerPanel(this.hostWindow.GetAnswerData(this.ParamTree));
         }
     }

@@ -35,13 +35,13 @@ namespace App.ParamEditor
                 if ((Byte)((ComboBoxItem)MeterTypeCombo.Items[i]).Tag == (Int32)modem.TypModemu)
                     MeterTypeCombo.SelectedIndex = i;
             }
-            chInterniModem.IsChecked = modem.Bit_InterniModem;
-            chk_SMSPosilat.IsChecked = modem.Bit_SMSPosilat;
-            chk_PoslatAlarm.IsChecked = modem.Bit_PoslatAlarm;
+            MeterOptionCheck1.IsChecked = modem.Bit_InterniModem;
+            SecureCheck.IsChecked = modem.Bit_SMSPosilat;
+            MeterOptionCheck2.IsChecked = modem.Bit_PoslatAlarm;
 
             // All four credential boxes are hidden first, so only the pair chosen below is ever
             // visible.
-            txtPIN.Visibility = System.Windows.Visibility.Hidden;
+            PinTextBox.Visibility = System.Windows.Visibility.Hidden;
             IdTextBox.Visibility = System.Windows.Visibility.Hidden;
             PinBox.Visibility = System.Windows.Visibility.Hidden;
             PasswordBox.Visibility = System.Windows.Visibility.Hidden;
@@ -53,13 +53,13 @@ namespace App.ParamEditor
             // password boxes. Both pairs get the same 8 and 32 character limits.
             if (HaspInfo.jeTovarniKlic)
             {
-                txtPIN.Text = modem.PIN;
+                PinTextBox.Text = modem.PIN;
                 IdTextBox.Text = modem.Heslo;
-                txtPIN.Visibility = System.Windows.Visibility.Visible;
+                PinTextBox.Visibility = System.Windows.Visibility.Visible;
                 IdTextBox.Visibility = System.Windows.Visibility.Visible;
                 // MaxLength limits only what the user types, so a longer stored value is still
                 // shown in full.
-                txtPIN.MaxLength = elseif_MaxLengthPIN;
+                PinTextBox.MaxLength = elseif_MaxLengthPIN;
                 IdTextBox.MaxLength = elseif_MaxLengthHeslo;
             }
             else
@@ -75,12 +75,12 @@ namespace App.ParamEditor
             NameTextBox2.Text = modem.SpecialInicializace;
             ParseInitString(modem.SpecialInicializace, ref specialInitState.FirstLabel, ref specialInitState.SecondLabel, ref specialInitState.ThirdLabel);
                         
-            txtSeznamTelService.Text = modem.CislaSMS;            
+            UserTextBox.Text = modem.CislaSMS;            
             AddressTextBox.Text = modem.IPAdresaAlarm + ebSip.Separator + (port = modem.SWPortAlarm);            
-            txtModemInicializace.Text = modem.ModemInicializace;
-            txtModemNaVytoceni.Text = modem.ModemVytoceni;
-            txtModemZaveseni.Text = modem.ModemZaveseni;
-            txtModemPrikazovyRezim.Text = modem.ModemPrikazovyRezim;            
+            NetworkTextBox1.Text = modem.ModemInicializace;
+            NetworkTextBox4.Text = modem.ModemVytoceni;
+            NetworkTextBox2.Text = modem.ModemZaveseni;
+            NetworkTextBox3.Text = modem.ModemPrikazovyRezim;            
             LogPeriodCombo.SelectedIndex = (int)modem.PeriodaPosilaniRegistrDiagn;
             txtIpAddrReg.Text = modem.IPAdresaRegistrace + ebSip.Separator + (port = modem.SWPortRegistrace);
             
@@ -88,49 +88,49 @@ namespace App.ParamEditor
             // rather than a separate flag.
             chHasProvladaniUspesnostiAlarmu.IsChecked = modem.TimeoutOpakovaniAlarmu > 0;
             txtTimeoutOpakovaniAlarmu.Text = (port = modem.TimeoutOpakovaniAlarmu).ToString();
-            txtPocetOpakovaniAlarmu.Text = modem.PocetOpakovaniAlarmu.ToString();
-            txtPeriodaPing.Text = (port = modem.PeriodaPing).ToString();
-            txtPingIPAdresa.Text = modem.IPAdresaPing;
+            LogOptionTextBox2.Text = modem.PocetOpakovaniAlarmu.ToString();
+            LogLimitTextBox1.Text = (port = modem.PeriodaPing).ToString();
+            LogLimitTextBox2.Text = modem.IPAdresaPing;
 
             AuthenticationCombo.SelectedIndex = ((byte)modem.ModAutentizace);
-            txtModemNaCislo.Text = modem.ModemCisloSIM;
-            txtListeningPort.Text = (port = modem.ListeningPort).ToString();
+            ConnectionTextBox1.Text = modem.ModemCisloSIM;
+            PortTextBox.Text = (port = modem.ListeningPort).ToString();
             
-            PopulateComboBox(0, modem, cmbVstupPasivniKontrola);
+            PopulateComboBox(0, modem, ConnectionCombo1);
 
             // The loop index is unused. With no address object, the choice depends only on
             // Bit_VypinatModem: 1 when set, else 0. Otherwise the matching runs once per item, and
             // an empty list selects nothing.
-            for (int i = 0; i < cmbVstupPasivniKontrola.Items.Count; i++)
+            for (int i = 0; i < ConnectionCombo1.Items.Count; i++)
             {                
                 if (modem.AdresaVstBituOvlModemu.TypCisloObjekt == null)
                 {
                     if (modem.Bit_VypinatModem)
-                        cmbVstupPasivniKontrola.SelectedIndex = 1;
+                        ConnectionCombo1.SelectedIndex = 1;
                     else
-                        cmbVstupPasivniKontrola.SelectedIndex = 0;
+                        ConnectionCombo1.SelectedIndex = 0;
                     break;
                 }
                     
-                SelectMatchingAddressType(cmbVstupPasivniKontrola, modem.AdresaVstBituOvlModemu);
+                SelectMatchingAddressType(ConnectionCombo1, modem.AdresaVstBituOvlModemu);
             }
 
-            PopulateComboBox(1, modem, cmbVystupOvladani);
+            PopulateComboBox(1, modem, ConnectionCombo2);
 
-            for (int i = 0; i < cmbVystupOvladani.Items.Count; i++)
+            for (int i = 0; i < ConnectionCombo2.Items.Count; i++)
             {
                 if (modem.AdresaVystBituOvlModemu.TypCisloObjekt == null)
                 {
-                    cmbVystupOvladani.SelectedIndex = 0;
+                    ConnectionCombo2.SelectedIndex = 0;
                     break;
                 }
                 
-                SelectMatchingAddressType(cmbVystupOvladani, modem.AdresaVystBituOvlModemu);
+                SelectMatchingAddressType(ConnectionCombo2, modem.AdresaVystBituOvlModemu);
             }
             
             // The labels are refreshed after the output selection is made, so they describe the
             // chosen item.
-            UpdateValueLabels(cmbVystupOvladani);
+            UpdateValueLabels(ConnectionCombo2);
             ApplyModemLengthLimits(modem);            
 
             btnKonfLiniZar.ToolTip = ParameterService.GetToolTip(CommonCore.Properties.Resources.sPokrocilaKonfigurace);
@@ -145,9 +145,9 @@ namespace App.ParamEditor
                 StackPanelPovolZmenitPin.ToolTip = ParameterService.GetToolTip("Zaškrtnutím povolíte SW Guard s pomocí PIN kódu.");
             }
 
-            txt_plmn.Text = modem.PLMN.ToString();
-            txt_earfcn.Text = modem.EARFCN.ToString();
-            txt_nb_band.Text = modem.band.ToString();
+            ConnectionTextBox2.Text = modem.PLMN.ToString();
+            ConnectionTextBox3.Text = modem.EARFCN.ToString();
+            ConnectionTextBox4.Text = modem.band.ToString();
         }
 
         String GetDeviceDescription(ZARIZENIDATA zarizeniData)
@@ -297,11 +297,11 @@ namespace App.ParamEditor
                 txtModelJednotkaE1_2.Content = CommonCore.Properties.Resources.sModelUnit + "[" + GetFlowUnits((CITACDATA)SelectedObject) + CommonCore.Properties.Resources.sJednotkaZaHod;
                 txtModelJednotkyRevize.Content = txtModelJednotkaE1_2.Content;
 
-                txtVyrobniCisloPlynomeru.Text = citacData.VyrobniCisloPlynomeru;
-                txtMaxPrutok.Text = (ElseifValue = citacData.MaxPrutok).ToString();
-                txtMinPrutok.Text = (ElseifValue = citacData.MinPrutok).ToString();
+                DirectionTextBox.Text = citacData.VyrobniCisloPlynomeru;
+                LimitTextBox1.Text = (ElseifValue = citacData.MaxPrutok).ToString();
+                LimitTextBox2.Text = (ElseifValue = citacData.MinPrutok).ToString();
                 imgHelpQMin.ToolTip = ParameterService.GetToolTip(CommonCore.Properties.Resources.sHelpQMin);
-                txtCasRozbehDobeh.Text = citacData.CasRozbehDobeh.ToString();
+                ExtraTextBox.Text = citacData.CasRozbehDobeh.ToString();
                 PrimaryTextBox.Text = (ElseifDoubleValue = ((CITACDIGITYDATA)citacData).DigitZakladni).ToString();
                 // This is the reciprocal of the base digit, so 0.01 shows as 100. A base of zero
                 // gives infinity for a double rather than an exception, and then no

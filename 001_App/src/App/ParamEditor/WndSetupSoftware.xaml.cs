@@ -37,8 +37,8 @@ namespace App.ParamEditor
 
                 if ((SelectedObject != null) && (SelectedObject.Typ == TYP.MODEM))
                 {
-                    if (sender == cbPoslatAlarm)
-                        ((MODEMDATA)SelectedObject).Bit_PoslatAlarm = cbPoslatAlarm.IsChecked.Value;
+                    if (sender == MeterOptionCheck2)
+                        ((MODEMDATA)SelectedObject).Bit_PoslatAlarm = MeterOptionCheck2.IsChecked.Value;
 
                     if (sender == cbSkrytAplik)
                     {
@@ -53,8 +53,8 @@ namespace App.ParamEditor
                         RefreshModemPanel();
                     }
 
-                    if (sender == cbInterniModem)
-                        ((MODEMDATA)SelectedObject).Bit_InterniModem = cbInterniModem.IsChecked.Value;
+                    if (sender == MeterOptionCheck1)
+                        ((MODEMDATA)SelectedObject).Bit_InterniModem = MeterOptionCheck1.IsChecked.Value;
 
                     if (sender == cbAlarmOpakovat)
                     {
@@ -73,19 +73,19 @@ namespace App.ParamEditor
                         }
                     }
 
-                    if (sender == cbOptionNB_IoT)
-                        ((MODEMDATA)SelectedObject).Bit_Option_NB_IoT = cbOptionNB_IoT.IsChecked.Value;
+                    if (sender == ConnectionCheck)
+                        ((MODEMDATA)SelectedObject).Bit_Option_NB_IoT = ConnectionCheck.IsChecked.Value;
 
                     // Runs after any focused click while a modem is selected, including clicks on
                     // boxes handled outside this branch.
                     RefreshModemPanel();
                 }
 
-                if (sender == cbIR_Kryptovat)
+                if (sender == ProtocolOptionCheck)
                 {
                     ok = true;
 
-                    f = cbIR_Kryptovat.IsChecked;
+                    f = ProtocolOptionCheck.IsChecked;
                     if (f.GetValueOrDefault() == true)
                     {
                         // Turning encryption on needs a Yes. On No the box is cleared again and no
@@ -97,7 +97,7 @@ namespace App.ParamEditor
                         else
                         {
                             ok = false;
-                            cbIR_Kryptovat.IsChecked = false;
+                            ProtocolOptionCheck.IsChecked = false;
                         }
                     }
 
@@ -107,24 +107,24 @@ namespace App.ParamEditor
                         // bits of ports 0 to 2. Any other value writes nothing. These bits live in
                         // ParamTree.SystemData, not in SelectedObject.
                         if (State.IndexK == 1)
-                            ParamTree.SystemData.BitIR_Kryptovat = cbIR_Kryptovat.IsChecked.Value;
+                            ParamTree.SystemData.BitIR_Kryptovat = ProtocolOptionCheck.IsChecked.Value;
 
                         if (State.IndexK == 2)
-                            ParamTree.SystemData.Bit_0_Kryptovat = cbIR_Kryptovat.IsChecked.Value;
+                            ParamTree.SystemData.Bit_0_Kryptovat = ProtocolOptionCheck.IsChecked.Value;
 
                         if (State.IndexK == 3)
-                            ParamTree.SystemData.Bit_1_Kryptovat = cbIR_Kryptovat.IsChecked.Value;
+                            ParamTree.SystemData.Bit_1_Kryptovat = ProtocolOptionCheck.IsChecked.Value;
 
                         if (State.IndexK == 4)
-                            ParamTree.SystemData.Bit_2_Kryptovat = cbIR_Kryptovat.IsChecked.Value;
+                            ParamTree.SystemData.Bit_2_Kryptovat = ProtocolOptionCheck.IsChecked.Value;
                     }
                 }
 
-                if (sender == cbBitIR_Logovat)
+                if (sender == ModemOptionCheck1)
                 {
                     ok = true;
 
-                    f = cbBitIR_Logovat.IsChecked;
+                    f = ModemOptionCheck1.IsChecked;
                     if (f.GetValueOrDefault() == true)
                     {
                         // Same confirmation rule as for encryption: on No the box is cleared and
@@ -136,41 +136,41 @@ namespace App.ParamEditor
                         else
                         {
                             ok = false;
-                            cbBitIR_Logovat.IsChecked = false;
+                            ModemOptionCheck1.IsChecked = false;
                         }
                     }
 
                     if (ok)
                     {
                         if (State.IndexK == 1)
-                            ParamTree.SystemData.BitIR_Logovat = cbBitIR_Logovat.IsChecked.Value;
+                            ParamTree.SystemData.BitIR_Logovat = ModemOptionCheck1.IsChecked.Value;
 
                         if (State.IndexK == 2)
-                            ParamTree.SystemData.Bit_0_Logovat = cbBitIR_Logovat.IsChecked.Value;
+                            ParamTree.SystemData.Bit_0_Logovat = ModemOptionCheck1.IsChecked.Value;
 
                         if (State.IndexK == 3)
-                            ParamTree.SystemData.Bit_1_Logovat = cbBitIR_Logovat.IsChecked.Value;
+                            ParamTree.SystemData.Bit_1_Logovat = ModemOptionCheck1.IsChecked.Value;
 
                         if (State.IndexK == 4)
-                            ParamTree.SystemData.Bit_2_Logovat = cbBitIR_Logovat.IsChecked.Value;
+                            ParamTree.SystemData.Bit_2_Logovat = ModemOptionCheck1.IsChecked.Value;
                     }
                 }
 
-                if (sender == cbIR)
+                if (sender == ModemOptionCheck2)
                 {
                     // Same IndexK-to-port mapping as for encryption and logging, but with no
                     // confirmation.
                     if (State.IndexK == 1)
-                        ParamTree.SystemData.BitIR_Nerozoznavat_Adresu = cbIR.IsChecked.Value;
+                        ParamTree.SystemData.BitIR_Nerozoznavat_Adresu = ModemOptionCheck2.IsChecked.Value;
 
                     if (State.IndexK == 2)
-                        ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu = cbIR.IsChecked.Value;
+                        ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu = ModemOptionCheck2.IsChecked.Value;
 
                     if (State.IndexK == 3)
-                        ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu = cbIR.IsChecked.Value;
+                        ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu = ModemOptionCheck2.IsChecked.Value;
 
                     if (State.IndexK == 4)
-                        ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu = cbIR.IsChecked.Value;
+                        ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu = ModemOptionCheck2.IsChecked.Value;
                 }
 
                 if (sender == InvertedCheck)
@@ -284,14 +284,14 @@ namespace App.ParamEditor
                     RefreshForObject(SelectedObject);
                 }
 
-                if (sender == cbArchinOH)
-                    ((DIAGNOSTIKADATA)SelectedObject).Bit_ArchivOH = cbArchinOH.IsChecked.Value;
+                if (sender == PortOptionCheck)
+                    ((DIAGNOSTIKADATA)SelectedObject).Bit_ArchivOH = PortOptionCheck.IsChecked.Value;
 
-                if (sender == cbMenuPassword)
-                    ((SYSTEMDATA)SelectedObject).Bit_ChranitMenuHeslem = cbMenuPassword.IsChecked.Value;
+                if (sender == InputOptionCheck1)
+                    ((SYSTEMDATA)SelectedObject).Bit_ChranitMenuHeslem = InputOptionCheck1.IsChecked.Value;
 
-                if (sender == cbGasHourNoLc)
-                    ((SYSTEMDATA)SelectedObject).Bit_PlynarenskaHodinaBezLC = cbGasHourNoLc.IsChecked.Value;
+                if (sender == SyncCheck)
+                    ((SYSTEMDATA)SelectedObject).Bit_PlynarenskaHodinaBezLC = SyncCheck.IsChecked.Value;
 
                 if (sender == cbSent_InstReadouts)
                 {
@@ -308,12 +308,12 @@ namespace App.ParamEditor
                     mdm.Bit_PosilatFaktArchiv = cbSend_EventsImps.IsChecked.Value;
                 }
 
-                if (sender == cbNemerit)
-                    ((ZARIZENIDATA)SelectedObject).Bit_Nemerit = cbNemerit.IsChecked.Value;
+                if (sender == OptionCheckA)
+                    ((ZARIZENIDATA)SelectedObject).Bit_Nemerit = OptionCheckA.IsChecked.Value;
 
-                if (sender == cbAsynchrMsg)
+                if (sender == OptionCheckB)
                 {
-                    bool ch = Convert.ToBoolean(cbAsynchrMsg.IsChecked);
+                    bool ch = Convert.ToBoolean(OptionCheckB.IsChecked);
                     // If asynchronous messages are switched on while the smallest archive period
                     // is under 30 s, the period is raised to 30 s and passed to
                     // PeriodMeasureChange before the bit is set. Switching off never changes the
@@ -332,11 +332,11 @@ namespace App.ParamEditor
                         ((ZARIZENIDATA)SelectedObject).NejmensiPeriodaSekund = 30;
                         PARAM.PeriodMeasureChange(SelectedObject, 30);
                     }
-                    ((ZARIZENIDATA)SelectedObject).Bit_Asynchr_MSG = cbAsynchrMsg.IsChecked.Value;
+                    ((ZARIZENIDATA)SelectedObject).Bit_Asynchr_MSG = OptionCheckB.IsChecked.Value;
                 }
 
-                if (sender == cbKorekceVm)
-                    ((ZARIZENIDATA)SelectedObject).Bit_KorekceVm = cbKorekceVm.IsChecked.Value;
+                if (sender == OptionCheckC)
+                    ((ZARIZENIDATA)SelectedObject).Bit_KorekceVm = OptionCheckC.IsChecked.Value;
 
                 if (sender == CountedCheck)
                 {
@@ -362,88 +362,88 @@ namespace App.ParamEditor
                 if (sender == CalculatedCheck)
                     ((ROVNICEDATA)SelectedObject).Bit_Nepocitat = !CalculatedCheck.IsChecked.Value;
 
-                if (sender == cbCasVeJmene)
-                    ((FTPKLIENTDATA)SelectedObject).Bit_CasVeJmene = cbCasVeJmene.IsChecked.Value;
+                if (sender == ModelOptionCheck)
+                    ((FTPKLIENTDATA)SelectedObject).Bit_CasVeJmene = ModelOptionCheck.IsChecked.Value;
 
-                if (sender == cbOkamziteHodnoty)
+                if (sender == FlagCheck1)
                 {
                     // The archive options apply to whichever of the three client types is
                     // selected; any other selection writes nothing.
                     if (SelectedObject is FTPKLIENTDATA)
-                        ((FTPKLIENTDATA)SelectedObject).Bit_OkamziteHodnoty = cbOkamziteHodnoty.IsChecked.Value;
+                        ((FTPKLIENTDATA)SelectedObject).Bit_OkamziteHodnoty = FlagCheck1.IsChecked.Value;
                     if (SelectedObject is HTTPKLIENTDATA)
-                        ((HTTPKLIENTDATA)SelectedObject).Bit_OkamziteHodnoty = cbOkamziteHodnoty.IsChecked.Value;
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_OkamziteHodnoty = FlagCheck1.IsChecked.Value;
                     if (SelectedObject is DAESUNGKLIENTDATA)
-                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_OkamziteHodnoty = cbOkamziteHodnoty.IsChecked.Value;
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_OkamziteHodnoty = FlagCheck1.IsChecked.Value;
                 }
 
-                if (sender == cbDatovyArchiv)
+                if (sender == FlagCheck2)
                 {
                     if (SelectedObject is FTPKLIENTDATA)
-                        ((FTPKLIENTDATA)SelectedObject).Bit_DatovyArchiv = cbDatovyArchiv.IsChecked.Value;
+                        ((FTPKLIENTDATA)SelectedObject).Bit_DatovyArchiv = FlagCheck2.IsChecked.Value;
                     if (SelectedObject is HTTPKLIENTDATA)
-                        ((HTTPKLIENTDATA)SelectedObject).Bit_DatovyArchiv = cbDatovyArchiv.IsChecked.Value;
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_DatovyArchiv = FlagCheck2.IsChecked.Value;
                     if (SelectedObject is DAESUNGKLIENTDATA)
-                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_DatovyArchiv = cbDatovyArchiv.IsChecked.Value;
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_DatovyArchiv = FlagCheck2.IsChecked.Value;
                 }
 
-                if (sender == cbDenniArchiv)
+                if (sender == FlagCheck3)
                 {
                     if (SelectedObject is FTPKLIENTDATA)
-                        ((FTPKLIENTDATA)SelectedObject).Bit_DenniArchiv = cbDenniArchiv.IsChecked.Value;
+                        ((FTPKLIENTDATA)SelectedObject).Bit_DenniArchiv = FlagCheck3.IsChecked.Value;
                     if (SelectedObject is HTTPKLIENTDATA)
-                        ((HTTPKLIENTDATA)SelectedObject).Bit_DenniArchiv = cbDenniArchiv.IsChecked.Value;
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_DenniArchiv = FlagCheck3.IsChecked.Value;
                     if (SelectedObject is DAESUNGKLIENTDATA)
-                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_DenniArchiv = cbDenniArchiv.IsChecked.Value;
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_DenniArchiv = FlagCheck3.IsChecked.Value;
                 }
 
                 // This box and the next two cast straight to FTPKLIENTDATA, so they expect an FTP
                 // client to be selected.
-                if (sender == cbMesicniArchiv)
-                    ((FTPKLIENTDATA)SelectedObject).Bit_MesicniArchiv = cbMesicniArchiv.IsChecked.Value;
+                if (sender == FlagCheck4)
+                    ((FTPKLIENTDATA)SelectedObject).Bit_MesicniArchiv = FlagCheck4.IsChecked.Value;
 
-                if (sender == cbFakturacniArchiv)
-                    ((FTPKLIENTDATA)SelectedObject).Bit_FakturacniArchiv = cbFakturacniArchiv.IsChecked.Value;
+                if (sender == FlagCheck5)
+                    ((FTPKLIENTDATA)SelectedObject).Bit_FakturacniArchiv = FlagCheck5.IsChecked.Value;
 
-                if (sender == cbBinarniArchiv)
-                    ((FTPKLIENTDATA)SelectedObject).Bit_BinarniArchiv = cbBinarniArchiv.IsChecked.Value;
+                if (sender == FlagCheck6)
+                    ((FTPKLIENTDATA)SelectedObject).Bit_BinarniArchiv = FlagCheck6.IsChecked.Value;
 
-                if (sender == cbLogOperaci)
+                if (sender == FlagCheck7)
                 {
                     if (SelectedObject is HTTPKLIENTDATA)
-                        ((HTTPKLIENTDATA)SelectedObject).Bit_LogOperaci = cbLogOperaci.IsChecked.Value;
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_LogOperaci = FlagCheck7.IsChecked.Value;
                     if (SelectedObject is DAESUNGKLIENTDATA)
-                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_LogOperaci = cbLogOperaci.IsChecked.Value;
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_LogOperaci = FlagCheck7.IsChecked.Value;
                 }
 
-                if (sender == cbCasSynchronizace)
+                if (sender == FlagCheck8)
                 {
                     if (SelectedObject is HTTPKLIENTDATA)
-                        ((HTTPKLIENTDATA)SelectedObject).Bit_CasSynchronizace = cbCasSynchronizace.IsChecked.Value;
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_CasSynchronizace = FlagCheck8.IsChecked.Value;
                     if (SelectedObject is DAESUNGKLIENTDATA)
-                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_CasSynchronizace = cbCasSynchronizace.IsChecked.Value;
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_CasSynchronizace = FlagCheck8.IsChecked.Value;
                 }
 
-                if (sender == cbPrikazy)
+                if (sender == FlagCheck9)
                 {
                     if (SelectedObject is HTTPKLIENTDATA)
-                        ((HTTPKLIENTDATA)SelectedObject).Bit_Prikazy = cbPrikazy.IsChecked.Value;
+                        ((HTTPKLIENTDATA)SelectedObject).Bit_Prikazy = FlagCheck9.IsChecked.Value;
                     if (SelectedObject is DAESUNGKLIENTDATA)
-                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_Prikazy = cbPrikazy.IsChecked.Value;
+                        ((DAESUNGKLIENTDATA)SelectedObject).Bit_Prikazy = FlagCheck9.IsChecked.Value;
                 }
 
-                if (sender == cbProtocolCityGAS)
-                    ((DAESUNGKLIENTDATA)SelectedObject).Bit_ProtokolCityGAS = cbProtocolCityGAS.IsChecked.Value;
+                if (sender == RangeCheck)
+                    ((DAESUNGKLIENTDATA)SelectedObject).Bit_ProtokolCityGAS = RangeCheck.IsChecked.Value;
 
                 // These three flags go to ParamTree.SystemData regardless of the selection.
-                if (sender == cbNewSchema)
-                    ParamTree.SystemData.Bit1_NoveSchemaVs = cbNewSchema.IsChecked.Value;
+                if (sender == InputOptionCheck2)
+                    ParamTree.SystemData.Bit1_NoveSchemaVs = InputOptionCheck2.IsChecked.Value;
 
-                if (sender == cbExtendedDisplay)
-                    ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni = cbExtendedDisplay.IsChecked.Value;
+                if (sender == InputOptionCheck3)
+                    ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni = InputOptionCheck3.IsChecked.Value;
 
-                if (sender == cbOneButton)
-                    ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem = cbOneButton.IsChecked.Value;
+                if (sender == InputOptionCheck4)
+                    ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem = InputOptionCheck4.IsChecked.Value;
 
                 if (sender == cbUserOrder)
                 {
