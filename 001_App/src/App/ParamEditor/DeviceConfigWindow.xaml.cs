@@ -10,7 +10,7 @@ using static Telves.Comms.Core.Enums;
 namespace App.ParamEditor
 {
 
-	public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+	public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
 	{
 		public delegate void TreeSelectionHandler(TreeView p0, TreeViewItem p1, TreeViewItem p2);
 		public struct IndexState

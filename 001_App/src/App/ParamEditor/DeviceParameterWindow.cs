@@ -10,7 +10,7 @@ namespace App.ParamEditor
     using static Telves.Comms.Core.Enums;
     using CoreResources = CommonCore.Properties.Resources;
 
-    public sealed partial class ParameterWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class ParameterWindow : Window, IComponentConnector
     {
         /// <summary>
         /// Names for the raw TYP values the switch below dispatches on. The numbers have gaps.

@@ -13,7 +13,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-	public sealed partial class ParameterWindow : Window, IComponentConnector, IStyleConnector
+	public sealed partial class ParameterWindow : Window, IComponentConnector
 	{
 		internal void UpdateModeOptions(CITACDATA k)
 		{

@@ -223,22 +223,22 @@ namespace App.ParamEditor
 			RefreshUnitLabels();
 			// The base text is set first and then gets a suffix. Only unit values 32 to 35 add
 			// one; any other value leaves the base text alone.
-			HeatValueLabel.Content = CommonCore.Properties.Resources.sSpalneTeploProTeplotuHoreni;
+			calorificLabel.Content = CommonCore.Properties.Resources.sSpalneTeploProTeplotuHoreni;
 			if ((int)ParamTree.SystemData.TypTeplotaDefaultJednotka == 32)
 			{
-				HeatValueLabel.Content = HeatValueLabel.Content?.ToString() + StringLookup.ws(-787170517) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.ws(-787170539);
+				calorificLabel.Content = calorificLabel.Content?.ToString() + StringLookup.ws(-787170517) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.ws(-787170539);
 			}
 			if ((int)ParamTree.SystemData.TypTeplotaDefaultJednotka == 33)
 			{
-				HeatValueLabel.Content = HeatValueLabel.Content?.ToString() + StringLookup.ws(-787170532) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.ws(-787170539);
+				calorificLabel.Content = calorificLabel.Content?.ToString() + StringLookup.ws(-787170532) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.ws(-787170539);
 			}
 			if ((int)ParamTree.SystemData.TypTeplotaDefaultJednotka == 34)
 			{
-				HeatValueLabel.Content = HeatValueLabel.Content?.ToString() + StringLookup.ws(-787170547) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.ws(-787170539);
+				calorificLabel.Content = calorificLabel.Content?.ToString() + StringLookup.ws(-787170547) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.ws(-787170539);
 			}
 			if ((int)ParamTree.SystemData.TypTeplotaDefaultJednotka == 35)
 			{
-				HeatValueLabel.Content = HeatValueLabel.Content?.ToString() + StringLookup.ws(-787170330) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.ws(-787170539);
+				calorificLabel.Content = calorificLabel.Content?.ToString() + StringLookup.ws(-787170330) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.ws(-787170539);
 			}
 			InputTypeTextBox.Text = ParamTree.SystemData.Adresa1.ToString();
 			FlowTypeTextBox.Text = ParamTree.SystemData.Adresa2.ToString();
@@ -262,16 +262,16 @@ namespace App.ParamEditor
 			}
 			ApplyNormMode();
 			// Only display values 0 and 128 are handled. Any other value leaves IsExtended and
-			// MenuTypeText as they were.
+			// addressText4 as they were.
 			if (ParamTree.ConstParam.display == 0)
 			{
 				IsExtended = true;
-				MenuTypeText.Text = CommonCore.Properties.Resources.sUzivatelMenu;
+				addressText4.Text = CommonCore.Properties.Resources.sUzivatelMenu;
 			}
 			if (ParamTree.ConstParam.display == 128)
 			{
 				IsExtended = false;
-				MenuTypeText.Text = CommonCore.Properties.Resources.sScrollMenu;
+				addressText4.Text = CommonCore.Properties.Resources.sScrollMenu;
 				// Items tagged 11 or -11 are disabled in both combos. Convert.ToInt32 turns a null
 				// Tag into 0 and throws on a non-numeric string.
 				for (int num3 = 0; num3 < ModeCombo2.Items.Count; num3++)
@@ -339,80 +339,80 @@ namespace App.ParamEditor
 			// the on state and IndianRed the off state.
 			if (isLocked && isServiceSwitch)
 			{
-				SwitchesText.Inlines.Clear();
-				SwitchesText.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sMetrologicky + StringLookup.ws(-787202185))
+				flowTypeText.Inlines.Clear();
+				flowTypeText.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sMetrologicky + StringLookup.ws(-787202185))
 				{
 					Foreground = Brushes.Black
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787170352))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787170352))
 				{
 					Foreground = Brushes.Green
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sPrepinacServisni + StringLookup.ws(-787202185))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sPrepinacServisni + StringLookup.ws(-787202185))
 				{
 					Foreground = Brushes.Black
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787170352))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787170352))
 				{
 					Foreground = Brushes.Green
 				});
 			}
 			if (isLocked && !isServiceSwitch)
 			{
-				SwitchesText.Inlines.Clear();
-				SwitchesText.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sMetrologicky + StringLookup.ws(-787202185))
+				flowTypeText.Inlines.Clear();
+				flowTypeText.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sMetrologicky + StringLookup.ws(-787202185))
 				{
 					Foreground = Brushes.Black
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787170352))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787170352))
 				{
 					Foreground = Brushes.Green
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sPrepinacServisni + StringLookup.ws(-787202185))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sPrepinacServisni + StringLookup.ws(-787202185))
 				{
 					Foreground = Brushes.Black
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787170337))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787170337))
 				{
 					Foreground = Brushes.IndianRed
 				});
 			}
 			if (!isLocked && isServiceSwitch)
 			{
-				SwitchesText.Inlines.Clear();
-				SwitchesText.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sMetrologicky + StringLookup.ws(-787202185))
+				flowTypeText.Inlines.Clear();
+				flowTypeText.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sMetrologicky + StringLookup.ws(-787202185))
 				{
 					Foreground = Brushes.Black
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787170337))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787170337))
 				{
 					Foreground = Brushes.IndianRed
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sPrepinacServisni + StringLookup.ws(-787202185))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sPrepinacServisni + StringLookup.ws(-787202185))
 				{
 					Foreground = Brushes.Black
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787170352))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787170352))
 				{
 					Foreground = Brushes.Green
 				});
 			}
 			if (!isLocked && !isServiceSwitch)
 			{
-				SwitchesText.Inlines.Clear();
-				SwitchesText.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sMetrologicky + StringLookup.ws(-787202185))
+				flowTypeText.Inlines.Clear();
+				flowTypeText.Inlines.Add(new Run(CommonCore.Properties.Resources.sPrepinace + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sMetrologicky + StringLookup.ws(-787202185))
 				{
 					Foreground = Brushes.Black
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787170337))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787170337))
 				{
 					Foreground = Brushes.IndianRed
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sPrepinacServisni + StringLookup.ws(-787202185))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sPrepinacServisni + StringLookup.ws(-787202185))
 				{
 					Foreground = Brushes.Black
 				});
-				SwitchesText.Inlines.Add(new Run(StringLookup.ws(-787170337))
+				flowTypeText.Inlines.Add(new Run(StringLookup.ws(-787170337))
 				{
 					Foreground = Brushes.IndianRed
 				});
@@ -424,24 +424,24 @@ namespace App.ParamEditor
 			{
 				if (ParamTree.ConstParam.HesloProZapis && ParamTree.ConstParam.HesloProCteni)
 				{
-					PasswordsText.Inlines.Clear();
-					PasswordsText.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesla + StringLookup.ws(-787202185))
+					noteText.Inlines.Clear();
+					noteText.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesla + StringLookup.ws(-787202185))
 					{
 						Foreground = Brushes.Black
 					});
-					PasswordsText.Inlines.Add(new Run(StringLookup.ws(-787170352))
+					noteText.Inlines.Add(new Run(StringLookup.ws(-787170352))
 					{
 						Foreground = Brushes.Green
 					});
 				}
 				else
 				{
-					PasswordsText.Inlines.Clear();
-					PasswordsText.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesla + StringLookup.ws(-787202185))
+					noteText.Inlines.Clear();
+					noteText.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesla + StringLookup.ws(-787202185))
 					{
 						Foreground = Brushes.Black
 					});
-					PasswordsText.Inlines.Add(new Run(StringLookup.ws(-787170337))
+					noteText.Inlines.Add(new Run(StringLookup.ws(-787170337))
 					{
 						Foreground = Brushes.IndianRed
 					});
@@ -449,47 +449,47 @@ namespace App.ParamEditor
 			}
 			else
 			{
-				PasswordsText.Inlines.Clear();
+				noteText.Inlines.Clear();
 				if (ParamTree.ConstParam.HesloProCteni)
 				{
-					PasswordsText.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesloProCteni + StringLookup.ws(-787202185))
+					noteText.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesloProCteni + StringLookup.ws(-787202185))
 					{
 						Foreground = Brushes.Black
 					});
-					PasswordsText.Inlines.Add(new Run(StringLookup.ws(-787170352))
+					noteText.Inlines.Add(new Run(StringLookup.ws(-787170352))
 					{
 						Foreground = Brushes.Green
 					});
 				}
 				else
 				{
-					PasswordsText.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesloProCteni + StringLookup.ws(-787202185))
+					noteText.Inlines.Add(new Run(CommonCore.Properties.Resources.sHesloProCteni + StringLookup.ws(-787202185))
 					{
 						Foreground = Brushes.Black
 					});
-					PasswordsText.Inlines.Add(new Run(StringLookup.ws(-787170337))
+					noteText.Inlines.Add(new Run(StringLookup.ws(-787170337))
 					{
 						Foreground = Brushes.IndianRed
 					});
 				}
 				if (ParamTree.ConstParam.HesloProZapis)
 				{
-					PasswordsText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sHesloUplnyPristup + StringLookup.ws(-787202185))
+					noteText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sHesloUplnyPristup + StringLookup.ws(-787202185))
 					{
 						Foreground = Brushes.Black
 					});
-					PasswordsText.Inlines.Add(new Run(StringLookup.ws(-787170352))
+					noteText.Inlines.Add(new Run(StringLookup.ws(-787170352))
 					{
 						Foreground = Brushes.Green
 					});
 				}
 				else
 				{
-					PasswordsText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sHesloUplnyPristup + StringLookup.ws(-787202185))
+					noteText.Inlines.Add(new Run(StringLookup.ws(-787203904) + CommonCore.Properties.Resources.sHesloUplnyPristup + StringLookup.ws(-787202185))
 					{
 						Foreground = Brushes.Black
 					});
-					PasswordsText.Inlines.Add(new Run(StringLookup.ws(-787170337))
+					noteText.Inlines.Add(new Run(StringLookup.ws(-787170337))
 					{
 						Foreground = Brushes.IndianRed
 					});
@@ -538,7 +538,7 @@ namespace App.ParamEditor
 				PasswordLabel.Visibility = Visibility.Collapsed;
 			}
 			StatusLabel.Content = BuildArchiveLengthText();
-			VersionLabel.Content = CommonCore.Properties.Resources.sVerze + StringLookup.ws(-787202851) + CommonCore.Properties.Resources.sZarizeni.ToLower();
+			systemNameLabel.Content = CommonCore.Properties.Resources.sVerze + StringLookup.ws(-787202851) + CommonCore.Properties.Resources.sZarizeni.ToLower();
 			ShowFirmwareInfo(ParamTree);
 			if (hostWindow.OemVersion == (OEM_Version)4)
 			{

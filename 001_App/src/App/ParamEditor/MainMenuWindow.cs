@@ -9,47 +9,14 @@ namespace App.ParamEditor {
     using System.Windows.Ink;
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
-    
-    
-    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         
         private MainWindow hostWindow;
 
         public Telves.Comms.Core.DataFabric.PARAM.TreeStructure ParamTree;
 
         public Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA SelectedObject;
-        
-        #pragma warning disable 1591
-        
-        internal System.Windows.Controls.Button ReadButton;
-        
-        internal System.Windows.Controls.Button ExportButton;
-        
-        internal System.Windows.Controls.Label TitleA;
-        
-        internal System.Windows.Controls.TextBox FirmwareA;
-        
-        internal System.Windows.Controls.TextBox CrcA;
-        
-        internal System.Windows.Controls.Label TitleL;
-        
-        internal System.Windows.Controls.TextBox FirmwareL;
-        
-        internal System.Windows.Controls.TextBox CrcL;
-        
-        internal System.Windows.Controls.Label TitleM;
-        
-        internal System.Windows.Controls.TextBox FirmwareM;
-        
-        internal System.Windows.Controls.TextBox CrcM;
-        
-        internal System.Windows.Controls.PasswordBox PinBox;
-        
-        internal System.Windows.Controls.PasswordBox PasswordBox;
-        
-        #pragma warning restore 1591
-
-        private bool isInitialized;
         
         /// <summary>
         /// Both buttons share this handler and are told apart by sender identity. Because the two
@@ -256,17 +223,6 @@ namespace App.ParamEditor {
                 // MainMenuWindow.
                 this.hostWindow.ActiveReportWindow = ((ParameterWindow)(window));
             }
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this.isInitialized) {
-                return;
-            }
-            this.isInitialized = true;
-            System.Uri resourceLocater = new System.Uri("/SetupSoftware;component/windows/povoleni%20provadeni/hlavni%20menu.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]

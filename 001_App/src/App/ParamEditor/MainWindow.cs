@@ -405,7 +405,7 @@ namespace App.ParamEditor
 
         private void UpdateValueLabels(ComboBox combo)
         {
-            lblValue1.Content = CommonCore.Properties.Resources.sVelicina;
+            sourceLabel.Content = CommonCore.Properties.Resources.sVelicina;
             // An entry is enabled only when ZdrojHodnoty returns an empty list for it.
             for (int i = 0; i < combo.Items.Count; i++)
             {
@@ -422,37 +422,37 @@ namespace App.ParamEditor
                     }
 
                     // Labels are chosen from combo.Tag. This happens inside the loop, so they
-                    // change only if at least one entry has a non-null tag. lblValue1 is reset
-                    // above, and lblValue2 keeps its last text unless a branch sets it.
+                    // change only if at least one entry has a non-null tag. sourceLabel is reset
+                    // above, and conversionLabel keeps its last text unless a branch sets it.
                     if (combo.Tag != null)
                     {
                         TYP typ = (TYP)combo.Tag;
                         if (typ == TYP.VYSTUP)
                         {
-                            lblValue1.Content = CommonCore.Properties.Resources.sVystup;
+                            sourceLabel.Content = CommonCore.Properties.Resources.sVystup;
                         }
                         if (typ == TYP.CITAC || typ == TYP.CITAC_ENERGIE || typ == TYP.CITAC_PREPOCTENY || typ == TYP.CITAC_HMOTNOST || typ == TYP.CITAC_ZAL)
                         {
-                            lblValue1.Content = CommonCore.Properties.Resources.sHlavniCitac;
-                            lblValue2.Content = CommonCore.Properties.Resources.sConversionFactor;
+                            sourceLabel.Content = CommonCore.Properties.Resources.sHlavniCitac;
+                            conversionLabel.Content = CommonCore.Properties.Resources.sConversionFactor;
                         }
                         if (typ == TYP.KONVERZNI_FAKTOR)
                         {
-                            lblValue1.Content = CommonCore.Properties.Resources.sConversionFactor;
+                            sourceLabel.Content = CommonCore.Properties.Resources.sConversionFactor;
                         }
                         if (typ == TYP.PRUTOK_PREPOCTENY)
                         {
-                            lblValue1.Content = CommonCore.Properties.Resources.sVstupniPrutok;
-                            lblValue2.Content = CommonCore.Properties.Resources.sConversionFactor;
+                            sourceLabel.Content = CommonCore.Properties.Resources.sVstupniPrutok;
+                            conversionLabel.Content = CommonCore.Properties.Resources.sConversionFactor;
                         }
                         if (typ == TYP.NARUSENI)
                         {
-                            lblValue1.Content = CommonCore.Properties.Resources.sKontaktNaruseni1;
-                            lblValue2.Content = CommonCore.Properties.Resources.sKontaktNaruseni2;
+                            sourceLabel.Content = CommonCore.Properties.Resources.sKontaktNaruseni1;
+                            conversionLabel.Content = CommonCore.Properties.Resources.sKontaktNaruseni2;
                         }
                         if (typ == TYP.PRUTOK)
                         {
-                            lblValue1.Content = CommonCore.Properties.Resources.sVstupniPrutok;
+                            sourceLabel.Content = CommonCore.Properties.Resources.sVstupniPrutok;
                         }
                     }
                 }

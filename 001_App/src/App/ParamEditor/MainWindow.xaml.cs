@@ -8,7 +8,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
         private async void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {

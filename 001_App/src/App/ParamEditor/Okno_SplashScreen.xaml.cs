@@ -192,7 +192,7 @@ namespace App.ParamEditor
             // hidden again in Lite connection with Basic view.
             if (((OBJEKTDATA)ParamTree.SystemData).Umi_ELCOR3 && ParamTree.SystemData.RegionPouziti == REGIONPOUZITI.Eu)
             {
-                ChessBoardToolTip.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaSchema);
+                inputOptionImage2.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaSchema);
                 ChessBoard.Visibility = Visibility.Visible;
                 InputOptionCheck2.IsChecked = ParamTree.SystemData.Bit1_NoveSchemaVs;
 
@@ -227,16 +227,16 @@ namespace App.ParamEditor
             }
 
             vyOkno_StavRow.Visibility = Visibility.Visible;
-            vyOkno_StavLabel.Content = CommonCore.Properties.Resources.sStav;
-            vyOkno_StavText.Text = PovoleniVystupu ? CommonCore.Properties.Resources.sPovoleno : CommonCore.Properties.Resources.sZakazano;
-            vyOkno_StavInfo.ToolTip = hostWindow.BuildErrorPanel(
+            valueConstantLabel.Content = CommonCore.Properties.Resources.sStav;
+            ValueConstantTextBox.Text = PovoleniVystupu ? CommonCore.Properties.Resources.sPovoleno : CommonCore.Properties.Resources.sZakazano;
+            valueConstantImage.ToolTip = hostWindow.BuildErrorPanel(
                 CommonCore.Properties.Resources.sEditovatV + StringLookup.ws(-787202185) +
                 CommonCore.Properties.Resources.sDatovaStruktura + StringLookup.ws(-787211959) +
                 CommonCore.Properties.Resources.sVystupniSignaly);
-            vyOkno_StavText.Foreground = PovoleniVystupu ? System.Windows.Media.Brushes.Green : System.Windows.Media.Brushes.Red;
+            ValueConstantTextBox.Foreground = PovoleniVystupu ? System.Windows.Media.Brushes.Green : System.Windows.Media.Brushes.Red;
             // The state is display-only. Per the tooltip, output enabling is edited in the data
             // structure.
-            vyOkno_StavText.IsEnabled = false;
+            ValueConstantTextBox.IsEnabled = false;
         }
 
         internal void UpdateNameVisibility()
@@ -394,7 +394,7 @@ namespace App.ParamEditor
         internal void UpdateEquationLabel()
         {
             ROVNICEDATA ROVNICE;
-            rogrRovnice.Content = CommonCore.Properties.Resources.sRovnice;
+            InputEditButton.Content = CommonCore.Properties.Resources.sRovnice;
             // The label is reset first. If several computed equations point at the selected
             // object, the last one in the list sets the label. Equations with Bit_Nepocitat set
             // leave it unchanged.
@@ -404,7 +404,7 @@ namespace App.ParamEditor
                 {
                     ROVNICE = item;
                     if (item.Bit_Nepocitat == false)
-                        rogrRovnice.Content = ROVNICE.Oznaceni + StringLookup.ws(-787202185) + ROVNICE.MatVyraz;
+                        InputEditButton.Content = ROVNICE.Oznaceni + StringLookup.ws(-787202185) + ROVNICE.MatVyraz;
                 }
             }
         }
@@ -423,7 +423,7 @@ namespace App.ParamEditor
                 // zero or several it stays empty.
                 if (ROVNICE_ADR.Count == 1)
                     ROVNICE_VstNazev = CommonCore.CommonParam.dejNazevOznaceni(ROVNICE_ADR[0].TypCisloObjekt);
-                rogrRovnice.Content = CommonCore.Properties.Resources.sRovnice + StringLookup.ws(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.ws(-787202185) + ROVNICE_VstNazev + StringLookup.ws(-787203483);
+                InputEditButton.Content = CommonCore.Properties.Resources.sRovnice + StringLookup.ws(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.ws(-787202185) + ROVNICE_VstNazev + StringLookup.ws(-787203483);
             }
         }
 

@@ -7,7 +7,7 @@ using System.Windows.Shell;
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class ParameterWindow : Window, IComponentConnector
     {
         /// <summary>
         /// Resets every field group to Collapsed so that the Show methods can stay additive. Nearly

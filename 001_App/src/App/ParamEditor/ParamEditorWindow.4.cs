@@ -8,7 +8,7 @@ using System.Windows.Input;
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
         /// <summary>
         /// This shows the error and warning bits for the status picked by the radios. When k is

@@ -2,7 +2,7 @@
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
 	{
 		internal void ApplyTextBoxChange(object sender, bool allowEmpty)
 		{
@@ -615,32 +615,32 @@ namespace App.ParamEditor
 			byte b = index;
 			byte b2 = b;
 			Telves.Comms.Core.Enums.TYP result;
-			// Besides returning the type, this sets DirectionColumn's header: input for 1–3,
+			// Besides returning the type, this sets itemsNameColumn's header: input for 1–3,
 			// output for 4–6. Other values leave the header alone and return UNDEFINED.
 			switch (b2)
 			{
 				case 1:
-					this.DirectionColumn.Header = CommonCore.Properties.Resources.sVstup;
+					this.itemsNameColumn.Header = CommonCore.Properties.Resources.sVstup;
 					result = Telves.Comms.Core.Enums.TYP.VELICINASLECH;
 					break;
 				case 2:
-					this.DirectionColumn.Header = CommonCore.Properties.Resources.sVstup;
+					this.itemsNameColumn.Header = CommonCore.Properties.Resources.sVstup;
 					result = Telves.Comms.Core.Enums.TYP.VELICINABIN;
 					break;
 				case 3:
-					this.DirectionColumn.Header = CommonCore.Properties.Resources.sVstup;
+					this.itemsNameColumn.Header = CommonCore.Properties.Resources.sVstup;
 					result = Telves.Comms.Core.Enums.TYP.VELICINAANAL;
 					break;
 				case 4:
-					this.DirectionColumn.Header = CommonCore.Properties.Resources.sVystup;
+					this.itemsNameColumn.Header = CommonCore.Properties.Resources.sVystup;
 					result = Telves.Comms.Core.Enums.TYP.VELICINAIMPVYSTUP;
 					break;
 				case 5:
-					this.DirectionColumn.Header = CommonCore.Properties.Resources.sVystup;
+					this.itemsNameColumn.Header = CommonCore.Properties.Resources.sVystup;
 					result = Telves.Comms.Core.Enums.TYP.VELICINABINVYSTUP;
 					break;
 				case 6:
-					this.DirectionColumn.Header = CommonCore.Properties.Resources.sVystup;
+					this.itemsNameColumn.Header = CommonCore.Properties.Resources.sVystup;
 					result = Telves.Comms.Core.Enums.TYP.VELICINAANALVYSTUP;
 					break;
 				default:

@@ -6,7 +6,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
-	public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+	public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
 	{
 		// 
 		// nazev_funkce: LoadFlowValues
@@ -342,15 +342,15 @@ namespace App.ParamEditor
 			}
 			// selectedChannel indexes pushSetupData directly, so it must lie within that array or
 			// IndexOutOfRangeException is thrown.
-			StartDelayTextBox.Text = data.pushSetupData[selectedChannel].startDelay.ToString();
-			RepetitionDelayTextBox.Text = data.pushSetupData[selectedChannel].repetitionDelay.ToString();
-			RetriesTextBox.Text = data.pushSetupData[selectedChannel].numberOfRetries.ToString();
-			Cf51CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF51;
-			Cf61CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF61;
-			Cf62CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF62;
-			Cf63CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF63;
-			Cf64CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF64;
-			Cf65CheckBox.IsChecked = data.pushSetupData[selectedChannel].Bit_CF65;
+			MappingTextBox2.Text = data.pushSetupData[selectedChannel].startDelay.ToString();
+			MappingTextBox3.Text = data.pushSetupData[selectedChannel].repetitionDelay.ToString();
+			MappingTextBox4.Text = data.pushSetupData[selectedChannel].numberOfRetries.ToString();
+			MappingOptionCheck1.IsChecked = data.pushSetupData[selectedChannel].Bit_CF51;
+			MappingOptionCheck2.IsChecked = data.pushSetupData[selectedChannel].Bit_CF61;
+			MappingOptionCheck3.IsChecked = data.pushSetupData[selectedChannel].Bit_CF62;
+			MappingOptionCheck4.IsChecked = data.pushSetupData[selectedChannel].Bit_CF63;
+			MappingOptionCheck5.IsChecked = data.pushSetupData[selectedChannel].Bit_CF64;
+			MappingExtraCheck.IsChecked = data.pushSetupData[selectedChannel].Bit_CF65;
 			// Only the else branch shows Cf64Panel. The Cf64 and Cf65 check boxes are filled in
 			// either case.
 			if (!hostWindow.iej(ParamTree))
@@ -419,7 +419,7 @@ namespace App.ParamEditor
 			FactorCombo.SelectedIndex = (int)(byte)data.StopBits;
 			StepCombo.SelectedIndex = (int)(byte)data.Parity;
 			DeviceCombo.SelectedIndex = (int)data.Option;
-			TimeoutLabel.Content = CommonCore.Properties.Resources.sTimeOut + StringLookup.ws(-787173040);
+			deviceLabel.Content = CommonCore.Properties.Resources.sTimeOut + StringLookup.ws(-787173040);
 			DeviceTextBox.Text = data.Timeout.ToString();
 		}
 
@@ -506,7 +506,7 @@ namespace App.ParamEditor
 				// both unchecked.
 				PeakRadio.IsChecked = (((ANALOGTIMESTATDATA)data).HodDenSpotreba == Enums.HodDenSpotreba.MinStav);
 				OffPeakRadio.IsChecked = (((ANALOGTIMESTATDATA)data).HodDenSpotreba == Enums.HodDenSpotreba.MaxStav);
-				StatisticsLabel.Text = CommonCore.Properties.Resources.sHodnota;
+				tariffText.Text = CommonCore.Properties.Resources.sHodnota;
 				PeakRadio.Content = CommonCore.Properties.Resources.sMin;
 				OffPeakRadio.Content = CommonCore.Properties.Resources.sMax;
 				break;
@@ -516,7 +516,7 @@ namespace App.ParamEditor
 				address = ((CITACSTATDATA)data).AdresaDatVeliciny;
 				PeakRadio.IsChecked = (((CITACSTATDATA)data).HodDenSpotreba == Enums.HodDenSpotreba.Hodinova);
 				OffPeakRadio.IsChecked = (((CITACSTATDATA)data).HodDenSpotreba == Enums.HodDenSpotreba.Denni);
-				StatisticsLabel.Text = CommonCore.Properties.Resources.sSpotreba;
+				tariffText.Text = CommonCore.Properties.Resources.sSpotreba;
 				PeakRadio.Content = CommonCore.Properties.Resources.sHodinovaS;
 				OffPeakRadio.Content = CommonCore.Properties.Resources.sDenniS;
 				// The consumption radios are set only for the counter types.

@@ -8,7 +8,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterWindow : Window, System.Windows.Markup.IComponentConnector
     {
            //+ hlavní obsluha hodnot TextChanged ----------------
            internal void OnFieldTextChanged(object k, TextChangedEventArgs q)
@@ -895,19 +895,19 @@ namespace App.ParamEditor
                    #endregion
                    // DLMS PER OBJEKT
                    #region DLMS
-                   if (k == pushStartDelayTextBox && hostWindow.ValidateTextBox(pushStartDelayTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == MappingTextBox2 && hostWindow.ValidateTextBox(MappingTextBox2, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].startDelay = (ushort)hostWindow.ValidateTextBox(pushStartDelayTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].startDelay = (ushort)hostWindow.ValidateTextBox(MappingTextBox2, AppConstants.FieldRole.UInt16).Value;
                    }
 
-                   if (k == pushRepetitionDelayTextBox && hostWindow.ValidateTextBox(pushRepetitionDelayTextBox, AppConstants.FieldRole.UInt16).IsInvalid == false)
+                   if (k == MappingTextBox3 && hostWindow.ValidateTextBox(MappingTextBox3, AppConstants.FieldRole.UInt16).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].repetitionDelay = (ushort)hostWindow.ValidateTextBox(pushRepetitionDelayTextBox, AppConstants.FieldRole.UInt16).Value;
+                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].repetitionDelay = (ushort)hostWindow.ValidateTextBox(MappingTextBox3, AppConstants.FieldRole.UInt16).Value;
                    }
 
-                   if (k == pushRetriesTextBox && hostWindow.ValidateTextBox(pushRetriesTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == MappingTextBox4 && hostWindow.ValidateTextBox(MappingTextBox4, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].numberOfRetries = (byte)(hostWindow.ValidateTextBox(pushRetriesTextBox, AppConstants.FieldRole.Byte).Value);
+                       ((DLMSSERVERDATA)SelectedObject).pushSetupData[selectedChannel].numberOfRetries = (byte)(hostWindow.ValidateTextBox(MappingTextBox4, AppConstants.FieldRole.Byte).Value);
                    }
 
                    // Read as a hexadecimal byte.

@@ -6,7 +6,7 @@ using Telves.Comms.Core;
 
 namespace App.ParamEditor
 {
-    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
     
       /// <summary>
@@ -130,19 +130,19 @@ namespace App.ParamEditor
             DataSourceToggle10.IsChecked=false;
             DataSourceToggle11.IsChecked=false;
             DataSourceList.Visibility = System.Windows.Visibility.Collapsed;
-            DataSourceOptionsGroup.Visibility = System.Windows.Visibility.Collapsed;
+            optionsGroup.Visibility = System.Windows.Visibility.Collapsed;
             ArchivePanel.Visibility = System.Windows.Visibility.Collapsed;
             OrderPanel.Visibility = System.Windows.Visibility.Collapsed;
             SidePanel.Visibility = System.Windows.Visibility.Collapsed;
             HeaderGrid.Visibility = System.Windows.Visibility.Collapsed;
             State.FourthRef=sender;
-            DataSourceOptionsGroup.Header =CommonCore.Properties.Resources.sOther;
+            optionsGroup.Header =CommonCore.Properties.Resources.sOther;
             DataSourceList.IsEnabled = true;
             if (sender == DataSourceToggle1)
                 {
                 DataSourceToggle1.IsChecked = true;
                 State.DataSourceType = (CommonParam.TYP_DS)1;
-                DataSourceOptionsGroup.Visibility = System.Windows.Visibility.Visible;
+                optionsGroup.Visibility = System.Windows.Visibility.Visible;
                 ArchivePanel.Visibility = System.Windows.Visibility.Visible;
                 StatusLabel.Content = BuildArchiveLengthText();
                 }
@@ -175,9 +175,9 @@ namespace App.ParamEditor
                 {
                 DataSourceToggle7.IsChecked = true;
                 State.DataSourceType = (CommonParam.TYP_DS)7;
-                DataSourceOptionsGroup.Visibility = System.Windows.Visibility.Visible;
+                optionsGroup.Visibility = System.Windows.Visibility.Visible;
                 OrderPanel.Visibility = System.Windows.Visibility.Visible;
-                OrderLabel.Content = CommonCore.Properties.Resources.sZmenaPoradi;
+                optionLabel.Content = CommonCore.Properties.Resources.sZmenaPoradi;
                 // OrderToggle mirrors bit 0x2 of the header byte: a value of 0x03 checks it and
                 // shows the detail panel, while 0x05 leaves it unchecked and hidden.
                 // Convert.ToByte throws if the header value does not fit in a byte.
@@ -243,7 +243,7 @@ namespace App.ParamEditor
                 DataSourceList.Visibility = System.Windows.Visibility.Visible;
                 if (hostWindow.IsFeatureActive(AppConstants.FeatureFlag.GPRS))
                     {
-                    DataSourceOptionsGroup.Visibility = System.Windows.Visibility.Visible;
+                    optionsGroup.Visibility = System.Windows.Visibility.Visible;
                     GprsPanel.Visibility = System.Windows.Visibility.Visible;
                     }
                 else

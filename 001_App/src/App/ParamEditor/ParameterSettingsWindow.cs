@@ -12,7 +12,7 @@ using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.ParamEditor {
-    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public sealed partial class ParameterWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
         /// <summary>
         /// Shows one or both panes: a single visible pane gets row 0 with a span of 2 so it fills
         /// the grid, and the splitter stays visible unless only the error tree is shown.

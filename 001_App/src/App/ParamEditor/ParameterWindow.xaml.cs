@@ -9,7 +9,7 @@ namespace App.ParamEditor
     using Telves.Comms.Core;
     using static Telves.Comms.Core.Enums;
 
-    public sealed partial class ParameterWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class ParameterWindow : Window, IComponentConnector
     {
         /// <summary>
         /// Object type used to find the modem objects numbered 0 and 1 in the System view.
@@ -312,7 +312,7 @@ namespace App.ParamEditor
                 this.SelectedObject = this.ParamTree.SystemData;
                 if (CultureHelper.JeNemcina)
                 {
-                    this.SystemDescriptionText.Text = CommonCore.Properties.Resources.sPopisSystem;
+                    this.keyText.Text = CommonCore.Properties.Resources.sPopisSystem;
                 }
                 this.HideTypePanels();
                 this.SystemPanel.Visibility = Visibility.Visible;
@@ -379,7 +379,7 @@ namespace App.ParamEditor
                         break;
                     }
                 }
-                this.GasHourHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpPlynHodina);
+                this.hourInfoImage.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpPlynHodina);
                 for (int i = 0; i < this.DstCombo.Items.Count; i++)
                 {
                     if (((REGIONDST) ((ComboBoxItem) this.DstCombo.Items[i]).Tag) == this.ParamTree.SystemData.RegionDST)
@@ -407,7 +407,7 @@ namespace App.ParamEditor
                     }
                 }
                 this.TimeZoneTextBox.Text = this.ParamTree.SystemData.PosunGMT.ToString();
-                this.GmtOffsetLabel.Text = CommonCore.Properties.Resources.sPosunCasuFormat + StringLookup.Get(-787203904) + CommonCore.Properties.Resources.sPlynHodina.ToLower();
+                this.dstText.Text = CommonCore.Properties.Resources.sPosunCasuFormat + StringLookup.Get(-787203904) + CommonCore.Properties.Resources.sPlynHodina.ToLower();
                 this.hostWindow.SelectComboValue(this.LanguageCombo, this.ParamTree.SystemData.JazykPristroje);
                 this.hostWindow.SelectComboValue(this.RegionCombo, (int) this.ParamTree.SystemData.RegionPouziti);
                 this.FillUnitComboWithSelection(this.PressureUnitComboBox, PressureUnit, this.ParamTree.SystemData.TypTlakDefaultJednotka);
@@ -415,8 +415,8 @@ namespace App.ParamEditor
                 this.FillUnitComboWithSelection(this.CombustionHeatUnitComboBox, EnergyUnit, this.ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
                 this.FillUnitComboWithSelection(this.BoilerWaterUnitComboBox, DensityUnit, this.ParamTree.SystemData.TypHutnotaDefaultJednotka);
                 this.FillUnitComboWithSelection(this.HeightUnitComboBox, DistanceUnit, this.ParamTree.SystemData.TypVyskaDefaultJednotka);
-                this.WriteStatusInlines(this.BatteryEnergyText, CommonCore.Properties.Resources.sEnergieBaterie, string.Format(StringLookup.Get(-787171233), this.ParamTree.ConstParam.ZbyvaKapacitaBaterie), "", "");
-                this.WriteStatusInlines(this.DailyRecordCountText, CommonCore.Properties.Resources.sPocetZaznamuDenni, this.ParamTree.SystemData.PocetZaznamuArchivuDen.ToString(), "", "");
+                this.WriteStatusInlines(this.infoTextA, CommonCore.Properties.Resources.sEnergieBaterie, string.Format(StringLookup.Get(-787171233), this.ParamTree.ConstParam.ZbyvaKapacitaBaterie), "", "");
+                this.WriteStatusInlines(this.infoTextB, CommonCore.Properties.Resources.sPocetZaznamuDenni, this.ParamTree.SystemData.PocetZaznamuArchivuDen.ToString(), "", "");
                 // Build dates, CRCs and hardware details are shown only with a factory HASP key
                 // and outside Basic mode.
                 if (HaspInfo.jeTovarniKlic && (this.hostWindow.Mode != AppConstants.ViewMode.Basic))
@@ -460,7 +460,7 @@ namespace App.ParamEditor
                 }
                 else
                 {
-                    this.MenuPasswordHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpMenuHeslo);
+                    this.inputOptionImage1.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpMenuHeslo);
                     this.MenuPasswordRow.Visibility = Visibility.Visible;
                     this.InputOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_ChranitMenuHeslem);
                 }
@@ -520,7 +520,7 @@ namespace App.ParamEditor
                 // 1.16 or newer.
                 if (this.IsExtended && (this.ParamTree.ConstParam.iVerzeSW >= 1.16))
                 {
-                    this.ExtendedDisplayHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
+                    this.inputOptionImage3.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
                     this.ExtendedDisplayRow.Visibility = Visibility.Visible;
                     this.InputOptionCheck3.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni);
                 }
@@ -557,7 +557,7 @@ namespace App.ParamEditor
             if (this.ParamTree.FindObjectTypCislo(ReferenceTemperatureObjectType, 0) != null)
             {
                 this.ReferenceTemperatureRow.Visibility = Visibility.Visible;
-                this.ReferenceTemperatureLabel.Text = CommonCore.Properties.Resources.sTemperature + StringLookup.Get(-787171788);
+                this.correctionText.Text = CommonCore.Properties.Resources.sTemperature + StringLookup.Get(-787171788);
                 this.CorrectionTextBox1.Text = this.ParamTree.SystemData.VztaznaTeplota1.ToString();
                 this.CorrectionTextBox2.Text = this.ParamTree.SystemData.VztaznaTeplota2.ToString();
             }

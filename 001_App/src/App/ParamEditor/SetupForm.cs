@@ -9,7 +9,7 @@ namespace App.ParamEditor
     using System.Windows.Controls;
     using System.Windows.Markup;
 
-    public sealed partial class ParameterWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class ParameterWindow : Window, IComponentConnector
     {
         /// <summary>
         /// Fills every drop-down in the editor. Each list filled directly here is cleared first, so

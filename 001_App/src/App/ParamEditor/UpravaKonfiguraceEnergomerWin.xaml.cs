@@ -82,7 +82,7 @@ namespace App.ParamEditor
             NetworkTextBox2.Text = modem.ModemZaveseni;
             NetworkTextBox3.Text = modem.ModemPrikazovyRezim;            
             LogPeriodCombo.SelectedIndex = (int)modem.PeriodaPosilaniRegistrDiagn;
-            txtIpAddrReg.Text = modem.IPAdresaRegistrace + ebSip.Separator + (port = modem.SWPortRegistrace);
+            LogPeriodTextBox.Text = modem.IPAdresaRegistrace + ebSip.Separator + (port = modem.SWPortRegistrace);
             
             // A zero timeout means the retry check is off, so the check box follows the timeout
             // rather than a separate flag.
@@ -300,7 +300,7 @@ namespace App.ParamEditor
                 DirectionTextBox.Text = citacData.VyrobniCisloPlynomeru;
                 LimitTextBox1.Text = (ElseifValue = citacData.MaxPrutok).ToString();
                 LimitTextBox2.Text = (ElseifValue = citacData.MinPrutok).ToString();
-                imgHelpQMin.ToolTip = ParameterService.GetToolTip(CommonCore.Properties.Resources.sHelpQMin);
+                extraImage.ToolTip = ParameterService.GetToolTip(CommonCore.Properties.Resources.sHelpQMin);
                 ExtraTextBox.Text = citacData.CasRozbehDobeh.ToString();
                 PrimaryTextBox.Text = (ElseifDoubleValue = ((CITACDIGITYDATA)citacData).DigitZakladni).ToString();
                 // This is the reciprocal of the base digit, so 0.01 shows as 100. A base of zero

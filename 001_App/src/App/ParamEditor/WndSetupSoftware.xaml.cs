@@ -517,12 +517,12 @@ namespace App.ParamEditor
                 // Writes only into the push setup of selectedChannel. Box CF1 maps to Bit_CF51,
                 // and CF2 to CF6 map to Bit_CF61 to Bit_CF65. Convert.ToBoolean turns a null state
                 // into false.
-                if (sender == chboxPushsetup_1_CF1) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF51 = Convert.ToBoolean(chboxPushsetup_1_CF1.IsChecked);
-                if (sender == chboxPushsetup_1_CF2) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF61 = Convert.ToBoolean(chboxPushsetup_1_CF2.IsChecked);
-                if (sender == chboxPushsetup_1_CF3) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF62 = Convert.ToBoolean(chboxPushsetup_1_CF3.IsChecked);
-                if (sender == chboxPushsetup_1_CF4) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF63 = Convert.ToBoolean(chboxPushsetup_1_CF4.IsChecked);
-                if (sender == chboxPushsetup_1_CF5) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF64 = Convert.ToBoolean(chboxPushsetup_1_CF5.IsChecked);
-                if (sender == chboxPushsetup_1_CF6) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF65 = Convert.ToBoolean(chboxPushsetup_1_CF6.IsChecked);
+                if (sender == MappingOptionCheck1) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF51 = Convert.ToBoolean(MappingOptionCheck1.IsChecked);
+                if (sender == MappingOptionCheck2) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF61 = Convert.ToBoolean(MappingOptionCheck2.IsChecked);
+                if (sender == MappingOptionCheck3) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF62 = Convert.ToBoolean(MappingOptionCheck3.IsChecked);
+                if (sender == MappingOptionCheck4) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF63 = Convert.ToBoolean(MappingOptionCheck4.IsChecked);
+                if (sender == MappingOptionCheck5) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF64 = Convert.ToBoolean(MappingOptionCheck5.IsChecked);
+                if (sender == MappingExtraCheck) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF65 = Convert.ToBoolean(MappingExtraCheck.IsChecked);
 
                 if (sender == cbAssociationLock)
                 {
