@@ -253,13 +253,13 @@ namespace App.ParamEditor
         {
             // These two controls are reset on every call so state from a previously selected type
             // does not carry over.
-            olQuestionBorder_PressureUS.Visibility = Visibility.Collapsed;
+            impulseTypePanel.Visibility = Visibility.Collapsed;
             DigitsTextBox.IsEnabled = true;
 
             if (ParamTree.ConstParam.UmiUpravyUS_JednoTlacitko)
             {
                 ValuePanel.Visibility = Visibility.Collapsed;
-                olQuestionBorder_PressureUS.Visibility = Visibility.Visible;
+                impulseTypePanel.Visibility = Visibility.Visible;
 
                 // In single-button mode both ultrasonic types get pressure units, but only
                 // Ultrazvukovy shows the options and sensor mask. Every other type gets an unset
@@ -313,57 +313,57 @@ namespace App.ParamEditor
             // Width and all rows are reset first, because PrutokPrep widens the caption to 180 and
             // each type shows a different row set. A type without a case shows the panel with no
             // rows.
-            TypeCaptionLabel.Width = 160d;
-            TypeLayoutPanel.Visibility = Visibility.Visible;
-            TypeRow0.Visibility = Visibility.Collapsed;
-            TypeRow1.Visibility = Visibility.Collapsed;
-            TypeRow2.Visibility = Visibility.Collapsed;
-            TypeRow3.Visibility = Visibility.Collapsed;
-            TypeRow4.Visibility = Visibility.Collapsed;
-            TypeRow5.Visibility = Visibility.Collapsed;
-            TypeRow6.Visibility = Visibility.Collapsed;
-            TypeRow7.Visibility = Visibility.Collapsed;
-            TypeRow8.Visibility = Visibility.Collapsed;
-            TypeRow9.Visibility = Visibility.Collapsed;
-            TypeRow10.Visibility = Visibility.Collapsed;
-            TypeRow11.Visibility = Visibility.Collapsed;
-            TypeRow12.Visibility = Visibility.Collapsed;
-            TypeRow13.Visibility = Visibility.Collapsed;
-            TypeRow14.Visibility = Visibility.Collapsed;
-            TypeRow15.Visibility = Visibility.Collapsed;
+            nameSectionLabel.Width = 160d;
+            nameSection.Visibility = Visibility.Visible;
+            FlagsReadButton.Visibility = Visibility.Collapsed;
+            namePanelA.Visibility = Visibility.Collapsed;
+            namePanelB.Visibility = Visibility.Collapsed;
+            namePanelC.Visibility = Visibility.Collapsed;
+            namePanelD.Visibility = Visibility.Collapsed;
+            modelPanel.Visibility = Visibility.Collapsed;
+            modelOptionPanel.Visibility = Visibility.Collapsed;
+            modelInfoPanel.Visibility = Visibility.Collapsed;
+            rangeSection.Visibility = Visibility.Collapsed;
+            flagPanel4.Visibility = Visibility.Collapsed;
+            flagPanel5.Visibility = Visibility.Collapsed;
+            flagPanel6.Visibility = Visibility.Collapsed;
+            flagPanel7.Visibility = Visibility.Collapsed;
+            flagPanel8.Visibility = Visibility.Collapsed;
+            flagPanel9.Visibility = Visibility.Collapsed;
+            constantsPanel.Visibility = Visibility.Collapsed;
 
             switch (_Typ)
             {
                 case TYP.Prepocitavac:
-                    TypeRow0.Visibility = Visibility.Visible;
-                    TypeRow1.Visibility = Visibility.Visible;
-                    TypeRow2.Visibility = Visibility.Visible;
-                    TypeRow3.Visibility = Visibility.Visible;
-                    TypeRow4.Visibility = Visibility.Visible;
-                    TypeRow5.Visibility = Visibility.Visible;
-                    TypeRow6.Visibility = Visibility.Visible;
-                    TypeRow7.Visibility = Visibility.Visible;
-                    TypeRow9.Visibility = Visibility.Visible;
-                    TypeRow10.Visibility = Visibility.Visible;
-                    TypeRow11.Visibility = Visibility.Visible;
-                    TypeRow15.Visibility = Visibility.Visible;
+                    FlagsReadButton.Visibility = Visibility.Visible;
+                    namePanelA.Visibility = Visibility.Visible;
+                    namePanelB.Visibility = Visibility.Visible;
+                    namePanelC.Visibility = Visibility.Visible;
+                    namePanelD.Visibility = Visibility.Visible;
+                    modelPanel.Visibility = Visibility.Visible;
+                    modelOptionPanel.Visibility = Visibility.Visible;
+                    modelInfoPanel.Visibility = Visibility.Visible;
+                    flagPanel4.Visibility = Visibility.Visible;
+                    flagPanel5.Visibility = Visibility.Visible;
+                    flagPanel6.Visibility = Visibility.Visible;
+                    constantsPanel.Visibility = Visibility.Visible;
                     break;
                 case TYP.Citac:
-                    TypeRow1.Visibility = Visibility.Visible;
-                    TypeRow2.Visibility = Visibility.Visible;
-                    TypeRow3.Visibility = Visibility.Visible;
-                    TypeRow7.Visibility = Visibility.Visible;
-                    TypeRow12.Visibility = Visibility.Visible;
-                    TypeRow13.Visibility = Visibility.Visible;
-                    TypeRow14.Visibility = Visibility.Visible;
+                    namePanelA.Visibility = Visibility.Visible;
+                    namePanelB.Visibility = Visibility.Visible;
+                    namePanelC.Visibility = Visibility.Visible;
+                    modelInfoPanel.Visibility = Visibility.Visible;
+                    flagPanel7.Visibility = Visibility.Visible;
+                    flagPanel8.Visibility = Visibility.Visible;
+                    flagPanel9.Visibility = Visibility.Visible;
                     break;
                 case TYP.PrutokPrep:
-                    TypeCaptionLabel.Width = 180d;
-                    TypeRow8.Visibility = Visibility.Visible;
-                    TypeRow12.Visibility = Visibility.Visible;
-                    TypeRow13.Visibility = Visibility.Visible;
-                    TypeRow14.Visibility = Visibility.Visible;
-                    TypeRow15.Visibility = Visibility.Visible;
+                    nameSectionLabel.Width = 180d;
+                    rangeSection.Visibility = Visibility.Visible;
+                    flagPanel7.Visibility = Visibility.Visible;
+                    flagPanel8.Visibility = Visibility.Visible;
+                    flagPanel9.Visibility = Visibility.Visible;
+                    constantsPanel.Visibility = Visibility.Visible;
                     break;
             }
         }

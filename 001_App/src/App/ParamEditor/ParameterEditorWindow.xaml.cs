@@ -117,7 +117,7 @@ namespace App.ParamEditor
             }
         }
         /// <summary>
-        /// Rebuilds the period panel from scratch. The lists are recreated and devicePeriodsPanel
+        /// Rebuilds the period panel from scratch. The lists are recreated and portPanelB
         /// is cleared, so repeated calls don't accumulate combos. Order in PeriodComboBoxes: two
         /// system-wide combos, one per listed device, then the two encoder combos.
         /// </summary>
@@ -131,24 +131,24 @@ namespace App.ParamEditor
             ContentScroller.Visibility = System.Windows.Visibility.Visible;
             ContentScroller.IsEnabled = true;
             periodPanel.Visibility = System.Windows.Visibility.Visible;
-            encoder1Panel.Visibility = System.Windows.Visibility.Collapsed;
-            encoder2Panel.Visibility = System.Windows.Visibility.Collapsed;
+            portPanelC.Visibility = System.Windows.Visibility.Collapsed;
+            portPanelD.Visibility = System.Windows.Visibility.Collapsed;
             encoderHeaderPanel.Visibility = System.Windows.Visibility.Collapsed;
-            devicePeriodsPanel.Children.Clear();
+            portPanelB.Children.Clear();
             selectedIndices = new System.Collections.Generic.List<int>();
             PeriodComboBoxes = new System.Collections.Generic.List<System.Windows.Controls.ComboBox>();
-            PeriodComboBoxes.Add(periodCombo1);
-            PeriodComboBoxes.Add(periodCombo2);
+            PeriodComboBoxes.Add(PortComboA);
+            PeriodComboBoxes.Add(PortComboB);
             // The system data is the Tag here so the OBJEKTDATA cast and GetChannelLabel below
             // accept these combos.
             PeriodComboBoxes[0].Tag = hostWindow.ActiveReportWindow.ParamTree.SystemData;
             PeriodComboBoxes[1].Tag = hostWindow.ActiveReportWindow.ParamTree.SystemData;
             PeriodComboBoxes[0].Foreground = System.Windows.Media.Brushes.Black;
             PeriodComboBoxes[1].Foreground = System.Windows.Media.Brushes.Black;
-            periodCombo1.Tag = PeriodComboBoxes[0].Tag;
-            periodCombo2.Tag = PeriodComboBoxes[1].Tag;
-            periodCombo1.Items.Clear();
-            periodCombo2.Items.Clear();
+            PortComboA.Tag = PeriodComboBoxes[0].Tag;
+            PortComboB.Tag = PeriodComboBoxes[1].Tag;
+            PortComboA.Items.Clear();
+            PortComboB.Items.Clear();
             int i;
             for (i = 0; i < PeriodComboBoxes.Count; i++)
             {
@@ -201,7 +201,7 @@ namespace App.ParamEditor
                     stkP.Children.Add(lblNazev);
                     stkP.Children.Add(cbx);
                     stkP.Children.Add(lblVelPopis);
-                    devicePeriodsPanel.Children.Add(stkP);
+                    portPanelB.Children.Add(stkP);
                 }
             }
             // Every Tag in PeriodComboBoxes is cast to OBJEKTDATA here, including the two
@@ -223,27 +223,27 @@ namespace App.ParamEditor
                             int indexZac = ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)PeriodComboBoxes[ID].Tag).OwnerTreeNodeStructure.Nodes[j].Tag).Vstup + 1;
                             if (indexZac == 1)
                             {
-                                encoder1Panel.Visibility = System.Windows.Visibility.Visible;
-                                encoder1PeriodCombo.Tag = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)PeriodComboBoxes[ID].Tag).OwnerTreeNodeStructure.Nodes[j].Tag;
+                                portPanelC.Visibility = System.Windows.Visibility.Visible;
+                                PortComboC.Tag = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)PeriodComboBoxes[ID].Tag).OwnerTreeNodeStructure.Nodes[j].Tag;
                                 encoder1Label.Content = CommonCore.Properties.Resources.sEnkoder + StringLookup.Get(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.Get(-787202185) + indexZac.ToString() + StringLookup.Get(-787203483);
                             }
                             if (indexZac == 2)
                             {
-                                encoder2Panel.Visibility = System.Windows.Visibility.Visible;
-                                encoder2PeriodCombo.Tag = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)PeriodComboBoxes[ID].Tag).OwnerTreeNodeStructure.Nodes[j].Tag;
+                                portPanelD.Visibility = System.Windows.Visibility.Visible;
+                                PortComboD.Tag = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)PeriodComboBoxes[ID].Tag).OwnerTreeNodeStructure.Nodes[j].Tag;
                                 encoder2Label.Content = CommonCore.Properties.Resources.sEnkoder + StringLookup.Get(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.Get(-787202185) + indexZac.ToString() + StringLookup.Get(-787203483);
                             }
                         }
                     }
                 }
             }
-            PeriodComboBoxes.Add(encoder1PeriodCombo);
-            PeriodComboBoxes.Add(encoder2PeriodCombo);
+            PeriodComboBoxes.Add(PortComboC);
+            PeriodComboBoxes.Add(PortComboD);
             // Cleared before filling so a repeated call doesn't duplicate the period items.
-            encoder1PeriodCombo.Items.Clear();
-            encoder2PeriodCombo.Items.Clear();
-            FillPeriodComboBox(encoder1PeriodCombo);
-            FillPeriodComboBox(encoder2PeriodCombo);
+            PortComboC.Items.Clear();
+            PortComboD.Items.Clear();
+            FillPeriodComboBox(PortComboC);
+            FillPeriodComboBox(PortComboD);
             // selectedIndices gets one zero per combo, so selectedIndices[i] pairs with
             // PeriodComboBoxes[i]. This has to run after the last Add to PeriodComboBoxes.
             for (int j = 0; j < PeriodComboBoxes.Count; j++)
@@ -387,12 +387,12 @@ namespace App.ParamEditor
             if (send)
             {
                 ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)SelectedObject).Bit_SMSPosilat = true;
-                smsSendCheckBox.IsChecked = true;
+                SecureCheck.IsChecked = true;
             }
             else
             {
                 ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)SelectedObject).Bit_SMSPosilat = false;
-                smsSendCheckBox.IsChecked = false;
+                SecureCheck.IsChecked = false;
             }
         }
         /// <summary>

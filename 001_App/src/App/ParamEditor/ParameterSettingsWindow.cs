@@ -364,17 +364,17 @@ namespace App.ParamEditor {
             HideAllPanels();
             // All toggles are cleared so that only the sender ends up checked.
             ExpandToggle2.IsChecked = false;
-            TemperatureToggle.IsChecked = false;
+            ModeToggle2.IsChecked = false;
             ResultToggle.IsChecked = false;
-            PressureToggle.IsChecked = false;
-            ChannelsToggle.IsChecked = false;
+            ModeToggle4.IsChecked = false;
+            ModeToggle5.IsChecked = false;
             if (sender == ExpandToggle2) {
                 ExpandToggle2.IsChecked = true;
                 LoadSelectedView(ViewSelectorButton, null);
             }
 
-            if (sender == TemperatureToggle) {
-                TemperatureToggle.IsChecked = true;
+            if (sender == ModeToggle2) {
+                ModeToggle2.IsChecked = true;
                 ShowTemperatureSettings();
             }
 
@@ -383,13 +383,13 @@ namespace App.ParamEditor {
                 ShowCalorificSettings();
             }
 
-            if (sender == PressureToggle) {
-                PressureToggle.IsChecked = true;
+            if (sender == ModeToggle4) {
+                ModeToggle4.IsChecked = true;
                 ShowPressureSettings();
             }
 
-            if (sender == ChannelsToggle) {
-                ChannelsToggle.IsChecked = true;
+            if (sender == ModeToggle5) {
+                ModeToggle5.IsChecked = true;
                 InitializeChannelPanels();
             }
         }

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.DataFabric.PARAM;
 
 namespace App.ParamEditor
 {
@@ -19,6 +19,42 @@ namespace App.ParamEditor
 
         // The push setup (0 to 3) the DLMS server page shows, picked by channel0Radio..channel3Radio.
         private int selectedChannel;
+
+        // Set by every focused edit; the shell clears it once the configuration is written or saved.
+        public bool IsDirty;
+
+        // The extended main display (display value 128) that MODULY_DIALOGOVE_OKNO reads off the tree.
+        public bool IsExtended;
+
+        // Where the tree came from (file or device), set by the constructors.
+        private AppConstants.SourceKind2 sourceKind;
+
+        // Lock and service switch states BindData reads before it enables the pages.
+        private bool isLocked;
+        private bool isServiceSwitch;
+
+        // Set when the module detail page changes a value, so the page knows to write it back.
+        private bool isDataChanged;
+
+        // The equation the formula editor works on.
+        private ROVNICEDATA currentEquation;
+
+        // The modem's special init string split by ParseInitString into the part before the
+        // editable command, the command and the part after it.
+        internal LabelSet specialInitState = default;
+
+        // The period combos' selections when their drop-downs opened.
+        private System.Collections.Generic.List<int> selectedIndices;
+
+        // The column the item list was last sorted by, and in which direction.
+        private GridViewColumnHeader lastSortedHeader;
+        private System.ComponentModel.ListSortDirection sortDirection;
+
+        // The unit tag the unit combo held before its selection changed.
+        private byte previousUnitTag;
+
+        // The mode radio last checked on the settings page.
+        private object activeModeSender;
 
         private void HighlightErrorBorder(object sender, MouseEventArgs e)
         {
@@ -72,6 +108,23 @@ namespace App.ParamEditor
                 if (channel3Radio.IsChecked == true) selectedChannel = 3;
                 LoadDlmsServerSettings((DLMSSERVERDATA)SelectedObject);
             }
+        }
+
+        // Shows obj in the detail group: its name and designation in the header and in their
+        // boxes (the calculator's twin is ShowObject). cka resets the detail view first, as the
+        // quantity list handler does before it fills the same boxes.
+        internal void LoadObject(OBJEKTCISLODATA obj)
+        {
+            SelectedObject = obj;
+            cka();
+            OutputGroup.Header = CommonCore.CommonParam.dejNazevOznaceni(obj);
+            NameTextBox.Text = obj.Nazev;
+            DesignationTextBox.Text = obj.Oznaceni;
+        }
+
+        internal void RefreshObjectView()
+        {
+            RefreshValidation();
         }
     }
 }

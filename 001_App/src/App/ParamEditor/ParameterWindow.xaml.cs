@@ -25,7 +25,7 @@ namespace App.ParamEditor
         /// </summary>
         private const TYP ReferenceTemperatureObjectType = (TYP) 156;
         /// <summary>
-        /// Selecting this protocol reveals ProtocolExtraPanel.
+        /// Selecting this protocol reveals OutputPanel.
         /// </summary>
         private const PROTOCOLS ExtendedProtocol = (PROTOCOLS) 3;
         /// <summary>
@@ -177,13 +177,13 @@ namespace App.ParamEditor
         }
         internal void UpdateIrVisibility()
         {
-            this.ProtocolExtraPanel.Visibility = Visibility.Collapsed;
+            this.OutputPanel.Visibility = Visibility.Collapsed;
             // Every ProtocolCombo item's Tag must hold a boxed PROTOCOLS value or its underlying
             // integer type, because unboxing anything else throws. With no selection the panel
             // stays collapsed from the line above.
             if ((this.ProtocolCombo.SelectedItem != null) && (ExtendedProtocol == ((PROTOCOLS) ((ComboBoxItem) this.ProtocolCombo.SelectedItem).Tag)))
             {
-                this.ProtocolExtraPanel.Visibility = Visibility.Visible;
+                this.OutputPanel.Visibility = Visibility.Visible;
             }
         }
         public void LoadSelectedView(object sender, RoutedEventArgs e)
