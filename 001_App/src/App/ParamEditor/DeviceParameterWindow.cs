@@ -374,8 +374,8 @@ namespace App.ParamEditor
                             if (this.hostWindow.GetLinkedTemperatureNode(this.ParamTree) != null)
                             {
                                 this.serialNumbersPanel.Visibility = Visibility.Visible;
-                                this.serialNumberText1.Visibility = Visibility.Visible;
-                                this.WriteStatusInlines(this.serialNumberText1, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature, string.Format(StringLookup.Get(-787171211), ((HWMELCOR2DATA) node.Tag).VyrobniCisloTeploty), string.Empty, string.Empty);
+                                this.infoText1.Visibility = Visibility.Visible;
+                                this.WriteStatusInlines(this.infoText1, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature, string.Format(StringLookup.Get(-787171211), ((HWMELCOR2DATA) node.Tag).VyrobniCisloTeploty), string.Empty, string.Empty);
                                 break;
                             }
                         }
@@ -383,10 +383,10 @@ namespace App.ParamEditor
                     if (node.Tag.Typ == NodeTypes.FourWireTemperature)
                     {
                         this.serialNumbersPanel.Visibility = Visibility.Visible;
-                        this.serialNumberText1.Visibility = Visibility.Visible;
-                        this.serialNumberText2.Visibility = Visibility.Visible;
-                        this.WriteStatusInlines(this.serialNumberText1, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature + StringLookup.Get(-787196236), string.Format(StringLookup.Get(-787171211), ((TEPLOTA_4WDATA) node.Tag).VyrobniCisloPT1), string.Empty, string.Empty);
-                        this.WriteStatusInlines(this.serialNumberText2, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature + StringLookup.Get(-787196253), string.Format(StringLookup.Get(-787171211), ((TEPLOTA_4WDATA) node.Tag).VyrobniCisloPT2), string.Empty, string.Empty);
+                        this.infoText1.Visibility = Visibility.Visible;
+                        this.infoText2.Visibility = Visibility.Visible;
+                        this.WriteStatusInlines(this.infoText1, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature + StringLookup.Get(-787196236), string.Format(StringLookup.Get(-787171211), ((TEPLOTA_4WDATA) node.Tag).VyrobniCisloPT1), string.Empty, string.Empty);
+                        this.WriteStatusInlines(this.infoText2, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature + StringLookup.Get(-787196253), string.Format(StringLookup.Get(-787171211), ((TEPLOTA_4WDATA) node.Tag).VyrobniCisloPT2), string.Empty, string.Empty);
                     }
                     if (node.Tag.Typ == NodeTypes.AsyncCorrector)
                     {

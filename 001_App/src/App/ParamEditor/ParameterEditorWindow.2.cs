@@ -434,7 +434,7 @@ namespace App.ParamEditor
 			SelectedObject = data;
 			RefreshObjectView();
 			BackupTextBox1.Text = data.Adresa1.ToString();
-			DisplayAddressTextBox.Text = ((DISPLAYDATA)data).Adresa.ToString();
+			BackupTextBox2.Text = ((DISPLAYDATA)data).Adresa.ToString();
 			for (int i = 0; i < SpeedBackupCombo.Items.Count; i++)
 			{
 				if (((System.Windows.Controls.ComboBoxItem)SpeedBackupCombo.Items[i]).Tag != null && Convert.ToInt32(((System.Windows.Controls.ComboBoxItem)SpeedBackupCombo.Items[i]).Tag) == data.RychlostRS232)

@@ -610,9 +610,9 @@ namespace App.ParamEditor
                        ((ELCOR2DATA)SelectedObject).Adresa1 = (ushort)hostWindow.ValidateTextBox(BackupTextBox1, AppConstants.FieldRole.UInt16).Value;
                    }
 
-                   if (k == deviceAddressTextBox && deviceAddressTextBox.Text != string.Empty && hostWindow.ValidateTextBox(deviceAddressTextBox, AppConstants.FieldRole.Byte).IsInvalid == false)
+                   if (k == BackupTextBox2 && BackupTextBox2.Text != string.Empty && hostWindow.ValidateTextBox(BackupTextBox2, AppConstants.FieldRole.Byte).IsInvalid == false)
                    {
-                       ((ELCOR2DATA)SelectedObject).Adresa = (byte)hostWindow.ValidateTextBox(deviceAddressTextBox, AppConstants.FieldRole.Byte).Value;
+                       ((ELCOR2DATA)SelectedObject).Adresa = (byte)hostWindow.ValidateTextBox(BackupTextBox2, AppConstants.FieldRole.Byte).Value;
                    }
 
                    // The password is stored even when empty.

@@ -56,6 +56,10 @@ namespace App.ParamEditor
         // The mode radio last checked on the settings page.
         private object activeModeSender;
 
+        // The conversion objects of the two channels (coefficients, converted and plain counters,
+        // analog inputs), looked up in the tree by LoadCoefficientsAndSummary.
+        internal ChannelTable Fabric = default;
+
         private void HighlightErrorBorder(object sender, MouseEventArgs e)
         {
             if (ParamTree != null)

@@ -77,7 +77,7 @@ namespace App.ParamEditor
                 // IR uses the speed list built with true, while the numbered ports use the list
                 // built with false. The list is refilled before the stored speed is selected, so
                 // the selection matches the current items.
-                this.hostWindow.FillCombo(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, true));
+                this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, true));
                 this.hostWindow.SelectComboValue(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_IRHlavice);
                 // The IR head has its own protocol field only on ELCOR3-capable devices; otherwise
                 // it shows the device-wide protocol.
@@ -94,7 +94,7 @@ namespace App.ParamEditor
                 this.State.IndexK = 2;
                 this.State.ThirdRef = this.Port0Toggle;
                 this.Port0Toggle.IsChecked = true;
-                this.hostWindow.FillCombo(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
                 this.hostWindow.SelectComboValue(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_0);
                 this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_0);
                 this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Kryptovat);
@@ -131,7 +131,7 @@ namespace App.ParamEditor
                     this.PopulateObjectCombo(true, 1);
                     this.State.IndexK = 3;
                     this.State.ThirdRef = this.Port1Toggle;
-                    this.hostWindow.FillCombo(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                    this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
                     this.hostWindow.SelectComboValue(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_1);
                     this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_1);
                     this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Kryptovat);
@@ -160,7 +160,7 @@ namespace App.ParamEditor
                     this.State.IndexK = 4;
                     this.State.ThirdRef = this.Port2Toggle;
                     this.ReadButton2.Visibility = Visibility.Collapsed;
-                    this.hostWindow.FillCombo(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                    this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
                     this.hostWindow.SelectComboValue(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_2);
                     this.hostWindow.SelectComboValue(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_2);
                     this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Kryptovat);
@@ -430,11 +430,11 @@ namespace App.ParamEditor
                     // instead of indexing OemNames.
                     if (Convert.ToInt32(this.ParamTree.ConstParam.oem) > Enum.GetNames(typeof(OEM_Version)).Length)
                     {
-                        this.WriteStatusInlines(this.OemText, StringLookup.Get(-787171298), StringLookup.Get(-787171314), "", "");
+                        this.WriteStatusInlines(this.infoTextD, StringLookup.Get(-787171298), StringLookup.Get(-787171314), "", "");
                     }
                     else
                     {
-                        this.WriteStatusInlines(this.OemText, StringLookup.Get(-787171298), AppConstants.OemNames[(int) this.ParamTree.ConstParam.oem], "", "");
+                        this.WriteStatusInlines(this.infoTextD, StringLookup.Get(-787171298), AppConstants.OemNames[(int) this.ParamTree.ConstParam.oem], "", "");
                     }
                     this.WriteStatusInlines(this.infoTextE, StringLookup.Get(-787171077), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloDesky), StringLookup.Get(-787171120), this.ParamTree.ConstParam.VerzeHW.ToString());
                     this.WriteStatusInlines(this.detailText1, StringLookup.Get(-787171135), string.Format(StringLookup.Get(-787214037), this.ParamTree.ConstParam.Periferie), StringLookup.Get(-787171151), this.ParamTree.ConstParam.Modifikace.ToString());

@@ -308,7 +308,7 @@ namespace App.ParamEditor
                 // SecondValueCombo item matches.
                 SecondaryTextBox.Text = (ElseifDoubleValue = 1.0 / ((CITACDIGITYDATA)citacData).DigitZakladni).ToString();
 
-                TextE1_JedUnitMenice.Content = CommonCore.Properties.Resources.sMinTokJednotkaZaHod + CommonCore.Properties.Resources.sVteriny.ToLower() + CommonCore.Properties.Resources.sJednotkaZaHod;
+                extraLabel.Content = CommonCore.Properties.Resources.sMinTokJednotkaZaHod + CommonCore.Properties.Resources.sVteriny.ToLower() + CommonCore.Properties.Resources.sJednotkaZaHod;
 
                 // Each miss resets the selection to -1 until a hit breaks out, so a value not in
                 // the list leaves nothing selected.
