@@ -90,7 +90,7 @@ namespace Telves.Comms.Core
         public static DateTime MAX_TIME_VALUE { get; set; } = new DateTime(2099, 12, 31);
         public static int[] MaxVerzeSW { get; set; } = new int[64];
         public static int[] MinVerzeSW { get; set; } = new int[64];
-        public static int[] MoznaKombinaceRegionNormaElcor3 { get; set; } = new int[64];
+        public static bool[,] MoznaKombinaceRegionNormaElcor3 { get; set; } = new bool[Enum.GetValues(typeof(REGIONPOUZITI)).Length, Enum.GetValues(typeof(PREPOCETPODLENORMY)).Length];
         /// <summary>Whether the program may work with a device of the OEM variant: any variant the library knows.</summary>
         public static bool OEMKombinaceProgramPristroj(OEM_Version oem)
         {

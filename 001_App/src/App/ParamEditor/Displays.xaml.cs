@@ -283,7 +283,7 @@ namespace App.ParamEditor
                         ContentScroller.IsEnabled = true;
                     }
                 }
-                OnTreeSelectionChanged(MeterList, null);
+                OnTreeSelectionChanged(MeterList, (System.Windows.Controls.SelectionChangedEventArgs)null);
             }
             if (GasToggle5.IsChecked == true && k == GasToggle5)
             {

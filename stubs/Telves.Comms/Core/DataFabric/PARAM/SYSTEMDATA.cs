@@ -23,7 +23,7 @@ namespace Telves.Comms.Core.DataFabric
             public float H2O { get; set; }
             public float H2S { get; set; }
             public float He { get; set; }
-            public string Hutnota { get; set; }
+            public float Hutnota { get; set; }
             public float N2_H2 { get; set; }
             public string NazevStanice { get; set; }
             public float O2 { get; set; }

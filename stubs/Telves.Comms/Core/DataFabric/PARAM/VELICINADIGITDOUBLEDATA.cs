@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINADIGITDOUBLEDATA : VELICINAJEDNDESETINYDATA
         {
+            /// <summary>The digit (pulse constant) as a double, as its callers set and compare it (1d).</summary>
+            public new double Digit { get; set; }
         }
     }
 }
