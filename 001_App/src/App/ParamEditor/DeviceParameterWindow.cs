@@ -10,7 +10,7 @@ namespace App.ParamEditor
     using static Telves.Comms.Core.Enums;
     using CoreResources = CommonCore.Properties.Resources;
 
-    public sealed partial class ParameterWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class ParameterWindow : Window, IComponentConnector
     {
         /// <summary>
         /// Names for the raw TYP values the switch below dispatches on. The numbers have gaps.
@@ -362,7 +362,7 @@ namespace App.ParamEditor
                 if ((!node.Tag.Attrib.HardwarePristroje && node.Tag.Typ != NodeTypes.ExcludedDevice) || node.Tag.Typ == NodeTypes.Melcor2)
                 {
                     this.measurementPanel.Visibility = Visibility.Visible;
-                    this.notMeasuredCheckBox.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_Nemerit);
+                    this.OptionCheckA.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_Nemerit);
                     if (node.Tag.Typ == NodeTypes.Melcor2)
                     {
                         // The loop body does not use i. The serial-number row appears only when
@@ -374,8 +374,8 @@ namespace App.ParamEditor
                             if (this.hostWindow.GetLinkedTemperatureNode(this.ParamTree) != null)
                             {
                                 this.serialNumbersPanel.Visibility = Visibility.Visible;
-                                this.serialNumberText1.Visibility = Visibility.Visible;
-                                this.WriteStatusInlines(this.serialNumberText1, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature, string.Format(StringLookup.Get(-787171211), ((HWMELCOR2DATA) node.Tag).VyrobniCisloTeploty), string.Empty, string.Empty);
+                                this.infoText1.Visibility = Visibility.Visible;
+                                this.WriteStatusInlines(this.infoText1, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature, string.Format(StringLookup.Get(-787171211), ((HWMELCOR2DATA) node.Tag).VyrobniCisloTeploty), string.Empty, string.Empty);
                                 break;
                             }
                         }
@@ -383,17 +383,17 @@ namespace App.ParamEditor
                     if (node.Tag.Typ == NodeTypes.FourWireTemperature)
                     {
                         this.serialNumbersPanel.Visibility = Visibility.Visible;
-                        this.serialNumberText1.Visibility = Visibility.Visible;
-                        this.serialNumberText2.Visibility = Visibility.Visible;
-                        this.WriteStatusInlines(this.serialNumberText1, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature + StringLookup.Get(-787196236), string.Format(StringLookup.Get(-787171211), ((TEPLOTA_4WDATA) node.Tag).VyrobniCisloPT1), string.Empty, string.Empty);
-                        this.WriteStatusInlines(this.serialNumberText2, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature + StringLookup.Get(-787196253), string.Format(StringLookup.Get(-787171211), ((TEPLOTA_4WDATA) node.Tag).VyrobniCisloPT2), string.Empty, string.Empty);
+                        this.infoText1.Visibility = Visibility.Visible;
+                        this.infoText2.Visibility = Visibility.Visible;
+                        this.WriteStatusInlines(this.infoText1, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature + StringLookup.Get(-787196236), string.Format(StringLookup.Get(-787171211), ((TEPLOTA_4WDATA) node.Tag).VyrobniCisloPT1), string.Empty, string.Empty);
+                        this.WriteStatusInlines(this.infoText2, CoreResources.sVyrobniC + StringLookup.Get(-787202851) + CoreResources.sTemperature + StringLookup.Get(-787196253), string.Format(StringLookup.Get(-787171211), ((TEPLOTA_4WDATA) node.Tag).VyrobniCisloPT2), string.Empty, string.Empty);
                     }
                     if (node.Tag.Typ == NodeTypes.AsyncCorrector)
                     {
                         this.asyncMessagePanel.Visibility = Visibility.Visible;
-                        this.asyncMessageCheckBox.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_Asynchr_MSG);
+                        this.OptionCheckB.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_Asynchr_MSG);
                         this.volumeCorrectionPanel.Visibility = Visibility.Visible;
-                        this.volumeCorrectionCheckBox.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_KorekceVm);
+                        this.OptionCheckC.IsChecked = new bool?(((ZARIZENIDATA) node.Tag).Bit_KorekceVm);
                     }
                 }
                 // Options are shown for every ZARIZENIDATA, even when the measurement condition
@@ -414,10 +414,10 @@ namespace App.ParamEditor
             if (node.Tag is VELICINADATA)
             {
                 this.quantitySettingsPanel.Visibility = Visibility.Visible;
-                this.databaseIdTextBox.Text = ((VELICINADATA) node.Tag).IDVDatabazi.ToString();
+                this.IdentifierTextBox.Text = ((VELICINADATA) node.Tag).IDVDatabazi.ToString();
                 // MaxLength is set after Text. In WPF it limits typing only, so a stored ID longer
                 // than five digits is still shown in full.
-                this.databaseIdTextBox.MaxLength = 5;
+                this.IdentifierTextBox.MaxLength = 5;
                 // This overwrites the node text set at the top. Quantity items show their name and
                 // designation instead.
                 this.OutputGroup.Header = CommonParam.dejNazevOznaceni((OBJEKTCISLODATA) ((VELICINADATA) node.Tag));

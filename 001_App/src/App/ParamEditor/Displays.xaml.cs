@@ -32,70 +32,6 @@ namespace App.ParamEditor
         /// SyncPeriodCombos assumes the first two entries are tagged SYSTEMDATA.
         /// </summary>
         internal List<ComboBox> PeriodComboBoxes = new List<ComboBox>();
-        internal ToggleButton GasToggle1;
-        internal ToggleButton GasToggle2;
-        internal ToggleButton GasToggle3;
-        internal ToggleButton GasToggle4;
-        internal ToggleButton GasToggle5;
-        internal ToggleButton GasToggle6;
-        internal ToggleButton GasToggle7;
-        internal ToggleButton GasToggle8;
-        internal ToggleButton ExpandToggle;
-        internal ToggleButton GasToggle10;
-        internal StackPanel SidePanel;
-        internal Grid OverviewGrid;
-        internal ScrollViewer ChannelScroller;
-        internal Grid ChannelGrid;
-        internal Grid SensorGrid;
-        internal ListView SensorList;
-        internal TextBlock SensorEmptyText;
-        internal Button SensorNewButton;
-        internal Button SensorEditButton;
-        internal Button SensorCopyButton;
-        internal Button SensorRemoveButton;
-        internal Button SensorExportButton;
-        internal Button SensorImportButton;
-        internal Grid MeterGrid;
-        internal ToggleButton MeterTypeOne;
-        internal ToggleButton MeterTypeTwo;
-        internal ToggleButton MeterTypeThree;
-        internal ToggleButton MeterTypeFour;
-        internal ToggleButton MeterTypeFive;
-        internal ToggleButton MeterTypeSix;
-        internal ListView MeterList;
-        internal Grid AlarmGrid;
-        internal Grid LogGrid;
-        internal Grid ExportGrid;
-        internal Grid ScheduleGrid;
-        internal ToggleButton ScheduleToggle;
-        internal ListView ScheduleList;
-        internal Grid SummaryGrid;
-        internal Grid CalibrationGrid;
-        internal ListView CalibrationList;
-        internal TextBlock CalibrationEmptyText;
-        internal StackPanel CalibrationPanel;
-        internal Button CalibrationAddButton;
-        internal Button CalibrationEditButton;
-        internal Button CalibrationCopyButton;
-        internal Button CalibrationRemoveButton;
-        internal Button CalibrationRefreshButton;
-        internal Grid AddressGrid;
-        internal ToggleButton AddressSlot1;
-        internal ToggleButton AddressSlot2;
-        internal ToggleButton AddressSlot3;
-        internal ToggleButton AddressSlot4;
-        internal ToggleButton AddressSlot5;
-        internal ToggleButton AddressSlot6;
-        internal ToggleButton AddressSlot7;
-        internal ToggleButton AddressSlot8;
-        internal ToggleButton AddressExtraToggle;
-        internal Grid EditorGrid;
-        internal ScrollViewer ContentScroller;
-        internal StackPanel StatusPanel;
-        internal RadioButton EnableRadio;
-        internal Label NoSelectionLabel;
-        internal StackPanel DetailPanel;
-        internal Grid HeaderGrid;
         /// <summary>
         /// Refreshes only while the data tab is open, so hidden pages are not reloaded.
         /// </summary>
@@ -347,7 +283,7 @@ namespace App.ParamEditor
                         ContentScroller.IsEnabled = true;
                     }
                 }
-                OnTreeSelectionChanged(MeterList, null);
+                OnTreeSelectionChanged(MeterList, (System.Windows.Controls.SelectionChangedEventArgs)null);
             }
             if (GasToggle5.IsChecked == true && k == GasToggle5)
             {

@@ -192,9 +192,9 @@ namespace App.ParamEditor
             // hidden again in Lite connection with Basic view.
             if (((OBJEKTDATA)ParamTree.SystemData).Umi_ELCOR3 && ParamTree.SystemData.RegionPouziti == REGIONPOUZITI.Eu)
             {
-                ChessBoardToolTip.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaSchema);
+                inputOptionImage2.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaSchema);
                 ChessBoard.Visibility = Visibility.Visible;
-                ChessBoard_Show.IsChecked = ParamTree.SystemData.Bit1_NoveSchemaVs;
+                InputOptionCheck2.IsChecked = ParamTree.SystemData.Bit1_NoveSchemaVs;
 
                 if (hostWindow.DeviceConnection == AppConstants.ConnectionMode.Lite && hostWindow.CurrentViewState == AppConstants.ViewMode.Basic)
                     ChessBoard.Visibility = Visibility.Collapsed;
@@ -227,16 +227,16 @@ namespace App.ParamEditor
             }
 
             vyOkno_StavRow.Visibility = Visibility.Visible;
-            vyOkno_StavLabel.Content = CommonCore.Properties.Resources.sStav;
-            vyOkno_StavText.Text = PovoleniVystupu ? CommonCore.Properties.Resources.sPovoleno : CommonCore.Properties.Resources.sZakazano;
-            vyOkno_StavInfo.ToolTip = hostWindow.BuildErrorPanel(
+            valueConstantLabel.Content = CommonCore.Properties.Resources.sStav;
+            ValueConstantTextBox.Text = PovoleniVystupu ? CommonCore.Properties.Resources.sPovoleno : CommonCore.Properties.Resources.sZakazano;
+            valueConstantImage.ToolTip = hostWindow.BuildErrorPanel(
                 CommonCore.Properties.Resources.sEditovatV + StringLookup.ws(-787202185) +
                 CommonCore.Properties.Resources.sDatovaStruktura + StringLookup.ws(-787211959) +
                 CommonCore.Properties.Resources.sVystupniSignaly);
-            vyOkno_StavText.Foreground = PovoleniVystupu ? System.Windows.Media.Brushes.Green : System.Windows.Media.Brushes.Red;
+            ValueConstantTextBox.Foreground = PovoleniVystupu ? System.Windows.Media.Brushes.Green : System.Windows.Media.Brushes.Red;
             // The state is display-only. Per the tooltip, output enabling is edited in the data
             // structure.
-            vyOkno_StavText.IsEnabled = false;
+            ValueConstantTextBox.IsEnabled = false;
         }
 
         internal void UpdateNameVisibility()
@@ -244,22 +244,22 @@ namespace App.ParamEditor
             // The reset button is shown when either the label or the name differs from its
             // default.
             if (!((OBJEKTCISLODATA)SelectedObject).OznaceniJeDefault || !((OBJEKTCISLODATA)SelectedObject).NazevJeDefault)
-                Button_EscAndOznaceniNazev.Visibility = Visibility.Visible;
+                clearNamesPanel.Visibility = Visibility.Visible;
             else
-                Button_EscAndOznaceniNazev.Visibility = Visibility.Collapsed;
+                clearNamesPanel.Visibility = Visibility.Collapsed;
         }
 
         internal void SetUnitButtons(TYP _Typ, UNIT _UNITtlakLab)
         {
             // These two controls are reset on every call so state from a previously selected type
             // does not carry over.
-            olQuestionBorder_PressureUS.Visibility = Visibility.Collapsed;
+            impulseTypePanel.Visibility = Visibility.Collapsed;
             DigitsTextBox.IsEnabled = true;
 
             if (ParamTree.ConstParam.UmiUpravyUS_JednoTlacitko)
             {
                 ValuePanel.Visibility = Visibility.Collapsed;
-                olQuestionBorder_PressureUS.Visibility = Visibility.Visible;
+                impulseTypePanel.Visibility = Visibility.Visible;
 
                 // In single-button mode both ultrasonic types get pressure units, but only
                 // Ultrazvukovy shows the options and sensor mask. Every other type gets an unset
@@ -313,57 +313,57 @@ namespace App.ParamEditor
             // Width and all rows are reset first, because PrutokPrep widens the caption to 180 and
             // each type shows a different row set. A type without a case shows the panel with no
             // rows.
-            TypeCaptionLabel.Width = 160d;
-            TypeLayoutPanel.Visibility = Visibility.Visible;
-            TypeRow0.Visibility = Visibility.Collapsed;
-            TypeRow1.Visibility = Visibility.Collapsed;
-            TypeRow2.Visibility = Visibility.Collapsed;
-            TypeRow3.Visibility = Visibility.Collapsed;
-            TypeRow4.Visibility = Visibility.Collapsed;
-            TypeRow5.Visibility = Visibility.Collapsed;
-            TypeRow6.Visibility = Visibility.Collapsed;
-            TypeRow7.Visibility = Visibility.Collapsed;
-            TypeRow8.Visibility = Visibility.Collapsed;
-            TypeRow9.Visibility = Visibility.Collapsed;
-            TypeRow10.Visibility = Visibility.Collapsed;
-            TypeRow11.Visibility = Visibility.Collapsed;
-            TypeRow12.Visibility = Visibility.Collapsed;
-            TypeRow13.Visibility = Visibility.Collapsed;
-            TypeRow14.Visibility = Visibility.Collapsed;
-            TypeRow15.Visibility = Visibility.Collapsed;
+            nameSectionLabel.Width = 160d;
+            nameSection.Visibility = Visibility.Visible;
+            FlagsReadButton.Visibility = Visibility.Collapsed;
+            namePanelA.Visibility = Visibility.Collapsed;
+            namePanelB.Visibility = Visibility.Collapsed;
+            namePanelC.Visibility = Visibility.Collapsed;
+            namePanelD.Visibility = Visibility.Collapsed;
+            modelPanel.Visibility = Visibility.Collapsed;
+            modelOptionPanel.Visibility = Visibility.Collapsed;
+            modelInfoPanel.Visibility = Visibility.Collapsed;
+            rangeSection.Visibility = Visibility.Collapsed;
+            flagPanel4.Visibility = Visibility.Collapsed;
+            flagPanel5.Visibility = Visibility.Collapsed;
+            flagPanel6.Visibility = Visibility.Collapsed;
+            flagPanel7.Visibility = Visibility.Collapsed;
+            flagPanel8.Visibility = Visibility.Collapsed;
+            flagPanel9.Visibility = Visibility.Collapsed;
+            constantsPanel.Visibility = Visibility.Collapsed;
 
             switch (_Typ)
             {
                 case TYP.Prepocitavac:
-                    TypeRow0.Visibility = Visibility.Visible;
-                    TypeRow1.Visibility = Visibility.Visible;
-                    TypeRow2.Visibility = Visibility.Visible;
-                    TypeRow3.Visibility = Visibility.Visible;
-                    TypeRow4.Visibility = Visibility.Visible;
-                    TypeRow5.Visibility = Visibility.Visible;
-                    TypeRow6.Visibility = Visibility.Visible;
-                    TypeRow7.Visibility = Visibility.Visible;
-                    TypeRow9.Visibility = Visibility.Visible;
-                    TypeRow10.Visibility = Visibility.Visible;
-                    TypeRow11.Visibility = Visibility.Visible;
-                    TypeRow15.Visibility = Visibility.Visible;
+                    FlagsReadButton.Visibility = Visibility.Visible;
+                    namePanelA.Visibility = Visibility.Visible;
+                    namePanelB.Visibility = Visibility.Visible;
+                    namePanelC.Visibility = Visibility.Visible;
+                    namePanelD.Visibility = Visibility.Visible;
+                    modelPanel.Visibility = Visibility.Visible;
+                    modelOptionPanel.Visibility = Visibility.Visible;
+                    modelInfoPanel.Visibility = Visibility.Visible;
+                    flagPanel4.Visibility = Visibility.Visible;
+                    flagPanel5.Visibility = Visibility.Visible;
+                    flagPanel6.Visibility = Visibility.Visible;
+                    constantsPanel.Visibility = Visibility.Visible;
                     break;
                 case TYP.Citac:
-                    TypeRow1.Visibility = Visibility.Visible;
-                    TypeRow2.Visibility = Visibility.Visible;
-                    TypeRow3.Visibility = Visibility.Visible;
-                    TypeRow7.Visibility = Visibility.Visible;
-                    TypeRow12.Visibility = Visibility.Visible;
-                    TypeRow13.Visibility = Visibility.Visible;
-                    TypeRow14.Visibility = Visibility.Visible;
+                    namePanelA.Visibility = Visibility.Visible;
+                    namePanelB.Visibility = Visibility.Visible;
+                    namePanelC.Visibility = Visibility.Visible;
+                    modelInfoPanel.Visibility = Visibility.Visible;
+                    flagPanel7.Visibility = Visibility.Visible;
+                    flagPanel8.Visibility = Visibility.Visible;
+                    flagPanel9.Visibility = Visibility.Visible;
                     break;
                 case TYP.PrutokPrep:
-                    TypeCaptionLabel.Width = 180d;
-                    TypeRow8.Visibility = Visibility.Visible;
-                    TypeRow12.Visibility = Visibility.Visible;
-                    TypeRow13.Visibility = Visibility.Visible;
-                    TypeRow14.Visibility = Visibility.Visible;
-                    TypeRow15.Visibility = Visibility.Visible;
+                    nameSectionLabel.Width = 180d;
+                    rangeSection.Visibility = Visibility.Visible;
+                    flagPanel7.Visibility = Visibility.Visible;
+                    flagPanel8.Visibility = Visibility.Visible;
+                    flagPanel9.Visibility = Visibility.Visible;
+                    constantsPanel.Visibility = Visibility.Visible;
                     break;
             }
         }
@@ -394,7 +394,7 @@ namespace App.ParamEditor
         internal void UpdateEquationLabel()
         {
             ROVNICEDATA ROVNICE;
-            rogrRovnice.Content = CommonCore.Properties.Resources.sRovnice;
+            InputEditButton.Content = CommonCore.Properties.Resources.sRovnice;
             // The label is reset first. If several computed equations point at the selected
             // object, the last one in the list sets the label. Equations with Bit_Nepocitat set
             // leave it unchanged.
@@ -404,7 +404,7 @@ namespace App.ParamEditor
                 {
                     ROVNICE = item;
                     if (item.Bit_Nepocitat == false)
-                        rogrRovnice.Content = ROVNICE.Oznaceni + StringLookup.ws(-787202185) + ROVNICE.MatVyraz;
+                        InputEditButton.Content = ROVNICE.Oznaceni + StringLookup.ws(-787202185) + ROVNICE.MatVyraz;
                 }
             }
         }
@@ -423,7 +423,7 @@ namespace App.ParamEditor
                 // zero or several it stays empty.
                 if (ROVNICE_ADR.Count == 1)
                     ROVNICE_VstNazev = CommonCore.CommonParam.dejNazevOznaceni(ROVNICE_ADR[0].TypCisloObjekt);
-                rogrRovnice.Content = CommonCore.Properties.Resources.sRovnice + StringLookup.ws(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.ws(-787202185) + ROVNICE_VstNazev + StringLookup.ws(-787203483);
+                InputEditButton.Content = CommonCore.Properties.Resources.sRovnice + StringLookup.ws(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.ws(-787202185) + ROVNICE_VstNazev + StringLookup.ws(-787203483);
             }
         }
 

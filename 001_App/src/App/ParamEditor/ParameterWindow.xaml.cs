@@ -9,7 +9,7 @@ namespace App.ParamEditor
     using Telves.Comms.Core;
     using static Telves.Comms.Core.Enums;
 
-    public sealed partial class ParameterWindow : Window, IComponentConnector, IStyleConnector
+    public sealed partial class ParameterWindow : Window, IComponentConnector
     {
         /// <summary>
         /// Object type used to find the modem objects numbered 0 and 1 in the System view.
@@ -25,7 +25,7 @@ namespace App.ParamEditor
         /// </summary>
         private const TYP ReferenceTemperatureObjectType = (TYP) 156;
         /// <summary>
-        /// Selecting this protocol reveals ProtocolExtraPanel.
+        /// Selecting this protocol reveals OutputPanel.
         /// </summary>
         private const PROTOCOLS ExtendedProtocol = (PROTOCOLS) 3;
         /// <summary>
@@ -77,15 +77,15 @@ namespace App.ParamEditor
                 // IR uses the speed list built with true, while the numbered ports use the list
                 // built with false. The list is refilled before the stored speed is selected, so
                 // the selection matches the current items.
-                this.hostWindow.FillComboBox(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, true));
-                this.hostWindow.SelectItemByTag(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_IRHlavice);
+                this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, true));
+                this.hostWindow.SelectItemByTag(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_IRHlavice);
                 // The IR head has its own protocol field only on ELCOR3-capable devices; otherwise
                 // it shows the device-wide protocol.
                 PROTOCOLS result = this.ParamTree.SystemData.Umi_ELCOR3 ? this.ParamTree.SystemData.Protokol_IRHlavice : this.ParamTree.SystemData.Protokol;
                 this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) result);
-                this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Kryptovat);
-                this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Logovat);
-                this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Nerozoznavat_Adresu);
+                this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Kryptovat);
+                this.ModemOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Logovat);
+                this.ModemOptionCheck2.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Nerozoznavat_Adresu);
                 this.OutputGroup.Header = CommonCore.Properties.Resources.sNastaveni;
             }
             if (sender == this.Port0Toggle)
@@ -94,12 +94,12 @@ namespace App.ParamEditor
                 this.State.IndexK = 2;
                 this.State.ThirdRef = this.Port0Toggle;
                 this.Port0Toggle.IsChecked = true;
-                this.hostWindow.FillComboBox(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
-                this.hostWindow.SelectItemByTag(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_0);
+                this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                this.hostWindow.SelectItemByTag(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_0);
                 this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_0);
-                this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Kryptovat);
-                this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Logovat);
-                this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu);
+                this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Kryptovat);
+                this.ModemOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Logovat);
+                this.ModemOptionCheck2.IsChecked = new bool?(this.ParamTree.SystemData.Bit_0_Nerozoznavat_Adresu);
                 this.ModemBitComboBox.SelectedIndex = this.FindModemIndex(this.ParamTree.SystemData.Bit_0_Modem);
                 this.ApplyModemSelection();
                 // Without ELCOR3 support, port 0 has no protocol choice, so both protocol rows are
@@ -131,12 +131,12 @@ namespace App.ParamEditor
                     this.PopulateObjectCombo(true, 1);
                     this.State.IndexK = 3;
                     this.State.ThirdRef = this.Port1Toggle;
-                    this.hostWindow.FillComboBox(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
-                    this.hostWindow.SelectItemByTag(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_1);
+                    this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                    this.hostWindow.SelectItemByTag(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_1);
                     this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_1);
-                    this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Kryptovat);
-                    this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Logovat);
-                    this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu);
+                    this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Kryptovat);
+                    this.ModemOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Logovat);
+                    this.ModemOptionCheck2.IsChecked = new bool?(this.ParamTree.SystemData.Bit_1_Nerozoznavat_Adresu);
                     this.ModemBitComboBox.SelectedIndex = this.FindModemIndex(this.ParamTree.SystemData.Bit_1_Modem);
                     this.ApplyModemSelection();
                     this.OutputGroup.Header = CommonCore.Properties.Resources.sNastaveni;
@@ -160,12 +160,12 @@ namespace App.ParamEditor
                     this.State.IndexK = 4;
                     this.State.ThirdRef = this.Port2Toggle;
                     this.ReadButton2.Visibility = Visibility.Collapsed;
-                    this.hostWindow.FillComboBox(this.SpeedCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
-                    this.hostWindow.SelectItemByTag(this.SpeedCombo, this.ParamTree.SystemData.Rychlost_2);
+                    this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
+                    this.hostWindow.SelectItemByTag(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_2);
                     this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_2);
-                    this.EncryptCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Kryptovat);
-                    this.LogCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Logovat);
-                    this.IgnoreAddressCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu);
+                    this.ProtocolOptionCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Kryptovat);
+                    this.ModemOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Logovat);
+                    this.ModemOptionCheck2.IsChecked = new bool?(this.ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu);
                     this.ModemBitComboBox.SelectedIndex = this.FindModemIndex(this.ParamTree.SystemData.Bit_2_Modem);
                     this.OutputGroup.Header = CommonCore.Properties.Resources.sNastaveni;
                 }
@@ -177,13 +177,13 @@ namespace App.ParamEditor
         }
         internal void UpdateIrVisibility()
         {
-            this.ProtocolExtraPanel.Visibility = Visibility.Collapsed;
+            this.OutputPanel.Visibility = Visibility.Collapsed;
             // Every ProtocolCombo item's Tag must hold a boxed PROTOCOLS value or its underlying
             // integer type, because unboxing anything else throws. With no selection the panel
             // stays collapsed from the line above.
             if ((this.ProtocolCombo.SelectedItem != null) && (ExtendedProtocol == ((PROTOCOLS) ((ComboBoxItem) this.ProtocolCombo.SelectedItem).Tag)))
             {
-                this.ProtocolExtraPanel.Visibility = Visibility.Visible;
+                this.OutputPanel.Visibility = Visibility.Visible;
             }
         }
         public void LoadSelectedView(object sender, RoutedEventArgs e)
@@ -312,7 +312,7 @@ namespace App.ParamEditor
                 this.SelectedObject = this.ParamTree.SystemData;
                 if (CultureHelper.JeNemcina)
                 {
-                    this.SystemDescriptionText.Text = CommonCore.Properties.Resources.sPopisSystem;
+                    this.keyText.Text = CommonCore.Properties.Resources.sPopisSystem;
                 }
                 this.HideTypePanels();
                 this.SystemPanel.Visibility = Visibility.Visible;
@@ -331,9 +331,9 @@ namespace App.ParamEditor
                     this.wiegandPanel.Visibility = Visibility.Visible;
                     this.namurPanel.Visibility = Visibility.Visible;
                 }
-                this.StationNameText.Text = this.ParamTree.SystemData.NazevStanice;
-                this.SerialNumberText.Text = string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloPristroje);
-                this.OutputGroup.Header = this.StationNameText.Text + StringLookup.Get(-787202882) + this.SerialNumberText.Text + StringLookup.Get(-787188641);
+                this.KeyTextBox.Text = this.ParamTree.SystemData.NazevStanice;
+                this.KeyValueTextBox.Text = string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloPristroje);
+                this.OutputGroup.Header = this.KeyTextBox.Text + StringLookup.Get(-787202882) + this.KeyValueTextBox.Text + StringLookup.Get(-787188641);
                 this.SerialNumberHelp.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
                 this.SerialNumberHelp2.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
                 this.SelectComboItemByTag(this.ConstantACombo, this.ParamTree.SystemData.ArchivFakturaceDen);
@@ -379,7 +379,7 @@ namespace App.ParamEditor
                         break;
                     }
                 }
-                this.GasHourHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpPlynHodina);
+                this.hourInfoImage.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpPlynHodina);
                 for (int i = 0; i < this.DstCombo.Items.Count; i++)
                 {
                     if (((REGIONDST) ((ComboBoxItem) this.DstCombo.Items[i]).Tag) == this.ParamTree.SystemData.RegionDST)
@@ -406,8 +406,8 @@ namespace App.ParamEditor
                         }
                     }
                 }
-                this.GmtOffsetText.Text = this.ParamTree.SystemData.PosunGMT.ToString();
-                this.GmtOffsetLabel.Text = CommonCore.Properties.Resources.sPosunCasuFormat + StringLookup.Get(-787203904) + CommonCore.Properties.Resources.sPlynHodina.ToLower();
+                this.TimeZoneTextBox.Text = this.ParamTree.SystemData.PosunGMT.ToString();
+                this.dstText.Text = CommonCore.Properties.Resources.sPosunCasuFormat + StringLookup.Get(-787203904) + CommonCore.Properties.Resources.sPlynHodina.ToLower();
                 this.hostWindow.SelectItemByTag(this.LanguageCombo, this.ParamTree.SystemData.JazykPristroje);
                 this.hostWindow.SelectItemByTag(this.RegionCombo, (int) this.ParamTree.SystemData.RegionPouziti);
                 this.FillUnitComboWithSelection(this.PressureUnitComboBox, PressureUnit, this.ParamTree.SystemData.TypTlakDefaultJednotka);
@@ -415,8 +415,8 @@ namespace App.ParamEditor
                 this.FillUnitComboWithSelection(this.CombustionHeatUnitComboBox, EnergyUnit, this.ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
                 this.FillUnitComboWithSelection(this.BoilerWaterUnitComboBox, DensityUnit, this.ParamTree.SystemData.TypHutnotaDefaultJednotka);
                 this.FillUnitComboWithSelection(this.HeightUnitComboBox, DistanceUnit, this.ParamTree.SystemData.TypVyskaDefaultJednotka);
-                this.WriteStatusInlines(this.BatteryEnergyText, CommonCore.Properties.Resources.sEnergieBaterie, string.Format(StringLookup.Get(-787171233), this.ParamTree.ConstParam.ZbyvaKapacitaBaterie), "", "");
-                this.WriteStatusInlines(this.DailyRecordCountText, CommonCore.Properties.Resources.sPocetZaznamuDenni, this.ParamTree.SystemData.PocetZaznamuArchivuDen.ToString(), "", "");
+                this.WriteStatusInlines(this.infoTextA, CommonCore.Properties.Resources.sEnergieBaterie, string.Format(StringLookup.Get(-787171233), this.ParamTree.ConstParam.ZbyvaKapacitaBaterie), "", "");
+                this.WriteStatusInlines(this.infoTextB, CommonCore.Properties.Resources.sPocetZaznamuDenni, this.ParamTree.SystemData.PocetZaznamuArchivuDen.ToString(), "", "");
                 // Build dates, CRCs and hardware details are shown only with a factory HASP key
                 // and outside Basic mode.
                 if (HaspInfo.jeTovarniKlic && (this.hostWindow.CurrentViewState != AppConstants.ViewMode.Basic))
@@ -430,23 +430,23 @@ namespace App.ParamEditor
                     // instead of indexing OemNames.
                     if (Convert.ToInt32(this.ParamTree.ConstParam.oem) > Enum.GetNames(typeof(OEM_Version)).Length)
                     {
-                        this.WriteStatusInlines(this.OemText, StringLookup.Get(-787171298), StringLookup.Get(-787171314), "", "");
+                        this.WriteStatusInlines(this.infoTextD, StringLookup.Get(-787171298), StringLookup.Get(-787171314), "", "");
                     }
                     else
                     {
-                        this.WriteStatusInlines(this.OemText, StringLookup.Get(-787171298), AppConstants.OemNames[(int) this.ParamTree.ConstParam.oem], "", "");
+                        this.WriteStatusInlines(this.infoTextD, StringLookup.Get(-787171298), AppConstants.OemNames[(int) this.ParamTree.ConstParam.oem], "", "");
                     }
-                    this.WriteStatusInlines(this.BoardText, StringLookup.Get(-787171077), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloDesky), StringLookup.Get(-787171120), this.ParamTree.ConstParam.VerzeHW.ToString());
-                    this.WriteStatusInlines(this.PeripheryText, StringLookup.Get(-787171135), string.Format(StringLookup.Get(-787214037), this.ParamTree.ConstParam.Periferie), StringLookup.Get(-787171151), this.ParamTree.ConstParam.Modifikace.ToString());
-                    this.WriteStatusInlines(this.BatteryText, StringLookup.Get(-787171168), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloBaterie), StringLookup.Get(-787171467), string.Format(StringLookup.Get(-787171516), this.ParamTree.ConstParam.TypBaterie));
-                    this.WriteStatusInlines(this.ModemBatteryText, StringLookup.Get(-787171536), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloBaterieModemu), StringLookup.Get(-787171581), string.Format(StringLookup.Get(-787171516), this.ParamTree.ConstParam.TypBaterieModemu));
-                    this.WriteStatusInlines(this.VariantText, StringLookup.Get(-787204421), this.ParamTree.ConstParam.VariantaPristroje.ToString(), "", "");
-                    this.WriteStatusInlines(this.DisplayText, StringLookup.Get(-787171334), this.ParamTree.ConstParam.display.ToString(), "", "");
+                    this.WriteStatusInlines(this.infoTextE, StringLookup.Get(-787171077), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloDesky), StringLookup.Get(-787171120), this.ParamTree.ConstParam.VerzeHW.ToString());
+                    this.WriteStatusInlines(this.detailText1, StringLookup.Get(-787171135), string.Format(StringLookup.Get(-787214037), this.ParamTree.ConstParam.Periferie), StringLookup.Get(-787171151), this.ParamTree.ConstParam.Modifikace.ToString());
+                    this.WriteStatusInlines(this.detailText2, StringLookup.Get(-787171168), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloBaterie), StringLookup.Get(-787171467), string.Format(StringLookup.Get(-787171516), this.ParamTree.ConstParam.TypBaterie));
+                    this.WriteStatusInlines(this.detailText3, StringLookup.Get(-787171536), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloBaterieModemu), StringLookup.Get(-787171581), string.Format(StringLookup.Get(-787171516), this.ParamTree.ConstParam.TypBaterieModemu));
+                    this.WriteStatusInlines(this.detailText4, StringLookup.Get(-787204421), this.ParamTree.ConstParam.VariantaPristroje.ToString(), "", "");
+                    this.WriteStatusInlines(this.detailText5, StringLookup.Get(-787171334), this.ParamTree.ConstParam.display.ToString(), "", "");
                     this.WriteStatusInlines(this.LoaderBuildText, StringLookup.Get(-787171352), string.Format(StringLookup.Get(-787171391), time), "", "");
                     this.WriteStatusInlines(this.SoftwareBuildText, StringLookup.Get(-787171404), string.Format(StringLookup.Get(-787171391), time2), "", "");
                     this.WriteStatusInlines(this.MetrologyBuildText, StringLookup.Get(-787171447), string.Format(StringLookup.Get(-787171391), time3), "", "");
-                    this.WriteStatusInlines(this.ParameterCrcText, StringLookup.Get(-787171740), string.Format(StringLookup.Get(-787171754), this.ParamTree.StrktParametru.CRC), "", "");
-                    this.WriteStatusInlines(this.DeviceCrcText, StringLookup.Get(-787171775), string.Format(StringLookup.Get(-787171754), this.ParamTree.ConstParam.CRCPARAMETRU), "", "");
+                    this.WriteStatusInlines(this.detailText9, StringLookup.Get(-787171740), string.Format(StringLookup.Get(-787171754), this.ParamTree.StrktParametru.CRC), "", "");
+                    this.WriteStatusInlines(this.detailText10, StringLookup.Get(-787171775), string.Format(StringLookup.Get(-787171754), this.ParamTree.ConstParam.CRCPARAMETRU), "", "");
                 }
                 else
                 {
@@ -460,22 +460,22 @@ namespace App.ParamEditor
                 }
                 else
                 {
-                    this.MenuPasswordHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpMenuHeslo);
+                    this.inputOptionImage1.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpMenuHeslo);
                     this.MenuPasswordRow.Visibility = Visibility.Visible;
-                    this.MenuPasswordCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_ChranitMenuHeslem);
+                    this.InputOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_ChranitMenuHeslem);
                 }
                 // The gas-hour-without-DST option appears for devices that support the Spin gas
                 // tariff or whose type equals SpinDeviceType.
                 if (this.ParamTree.ConstParam.UmiSpinPlynTarif || (this.ParamTree.ConstParam.Typ == SpinDeviceType))
                 {
                     this.GasHourWithoutDstLabel.Visibility = Visibility.Visible;
-                    this.GasHourWithoutDstCheck.Visibility = Visibility.Visible;
-                    this.GasHourWithoutDstCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_PlynarenskaHodinaBezLC);
+                    this.SyncCheck.Visibility = Visibility.Visible;
+                    this.SyncCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_PlynarenskaHodinaBezLC);
                 }
                 else
                 {
                     this.GasHourWithoutDstLabel.Visibility = Visibility.Collapsed;
-                    this.GasHourWithoutDstCheck.Visibility = Visibility.Collapsed;
+                    this.SyncCheck.Visibility = Visibility.Collapsed;
                 }
                 for (int i = 0; i < this.SecondsCombo.Items.Count; i++)
                 {
@@ -501,18 +501,18 @@ namespace App.ParamEditor
                         break;
                     }
                 }
-                this.PopulateComboBox(0, this.ParamTree.SystemData, this.MainsFailureCombo);
+                this.PopulateComboBox(0, this.ParamTree.SystemData, this.CounterTypeCombo);
                 // When Umi_RolovatDisplay is set, the combo works as an off/on pair: index 1 when
                 // Bit_RolovatDisplay is set, else 0. The loop breaks on its first pass. An empty
                 // combo selects nothing.
-                for (int i = 0; i < this.MainsFailureCombo.Items.Count; i++)
+                for (int i = 0; i < this.CounterTypeCombo.Items.Count; i++)
                 {
                     if (this.ParamTree.SystemData.Umi_RolovatDisplay)
                     {
-                        this.MainsFailureCombo.SelectedIndex = this.ParamTree.SystemData.Bit_RolovatDisplay ? 1 : 0;
+                        this.CounterTypeCombo.SelectedIndex = this.ParamTree.SystemData.Bit_RolovatDisplay ? 1 : 0;
                         break;
                     }
-                    this.SelectMatchingAddressType(this.MainsFailureCombo, this.ParamTree.SystemData.AdresaBituChybaSite);
+                    this.SelectMatchingAddressType(this.CounterTypeCombo, this.ParamTree.SystemData.AdresaBituChybaSite);
                 }
                 this.UpdateSchemaButtons();
                 this.ExtendedDisplayRow.Visibility = Visibility.Collapsed;
@@ -520,18 +520,18 @@ namespace App.ParamEditor
                 // 1.16 or newer.
                 if (this.IsExtended && (this.ParamTree.ConstParam.iVerzeSW >= 1.16))
                 {
-                    this.ExtendedDisplayHelp.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
+                    this.inputOptionImage3.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
                     this.ExtendedDisplayRow.Visibility = Visibility.Visible;
-                    this.ExtendedDisplayCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni);
+                    this.InputOptionCheck3.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni);
                 }
                 this.SingleButtonRow.Visibility = Visibility.Collapsed;
                 if (this.ParamTree.ConstParam.UmiUpravyUS_JednoTlacitko)
                 {
                     this.SingleButtonRow.Visibility = Visibility.Visible;
-                    this.SingleButtonCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem);
+                    this.InputOptionCheck4.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem);
                     // The checkbox still shows the stored bit even when CanUseSingleButton
                     // disables editing.
-                    this.SingleButtonCheck.IsEnabled = this.CanUseSingleButton();
+                    this.InputOptionCheck4.IsEnabled = this.CanUseSingleButton();
                 }
                 if (this.ParamTree.SystemData.Umi_ELCOR3)
                 {
@@ -557,9 +557,9 @@ namespace App.ParamEditor
             if (this.ParamTree.FindObjectTypCislo(ReferenceTemperatureObjectType, 0) != null)
             {
                 this.ReferenceTemperatureRow.Visibility = Visibility.Visible;
-                this.ReferenceTemperatureLabel.Text = CommonCore.Properties.Resources.sTemperature + StringLookup.Get(-787171788);
-                this.ReferenceTemperature1Box.Text = this.ParamTree.SystemData.VztaznaTeplota1.ToString();
-                this.ReferenceTemperature2Box.Text = this.ParamTree.SystemData.VztaznaTeplota2.ToString();
+                this.correctionText.Text = CommonCore.Properties.Resources.sTemperature + StringLookup.Get(-787171788);
+                this.CorrectionTextBox1.Text = this.ParamTree.SystemData.VztaznaTeplota1.ToString();
+                this.CorrectionTextBox2.Text = this.ParamTree.SystemData.VztaznaTeplota2.ToString();
             }
             this.StatusPanel.Visibility = Visibility.Collapsed;
             this.RefreshDisplay();
@@ -593,7 +593,7 @@ namespace App.ParamEditor
             this.BarometricPressureBox.Text = num.ToString(StringLookup.Get(-787171808));
             // Altitude uses the same factor-and-offset conversion, indexed by the default height
             // unit.
-            this.AltitudeBox.Text = string.Format(StringLookup.Get(-787171793), (this.ParamTree.SystemData.Vyska * Constants.DigitJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]) + Constants.OffsetJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]);
+            this.ValueTextBoxB.Text = string.Format(StringLookup.Get(-787171793), (this.ParamTree.SystemData.Vyska * Constants.DigitJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]) + Constants.OffsetJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]);
             this.UpdateAnswerPanel(this.hostWindow.GetAnswerData(this.ParamTree));
         }
     }
