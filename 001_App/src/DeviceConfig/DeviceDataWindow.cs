@@ -5,14 +5,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using Common;
 using Telves.Comms.Core.Drivers;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.Enums;
 using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
-namespace DeviceConfig
+namespace App.Resources
 {
     public sealed partial class DeviceDataWindow : Window
     {    
@@ -27,20 +26,19 @@ namespace DeviceConfig
         /// same as this table's.
         /// </summary>
         DataTable table;
-        ConfigHost host;
+        MainWindow host;
         /// <summary>
         /// RamModulu of the selected device. Null means no module RAM was read, and FillTable then
         /// takes the branch that uses FlashBaromTlak instead.
         /// </summary>
         byte[] moduleRam;
 
-        public DeviceDataWindow(TreeStructure treeStructure, ConfigHost owner)
+        public DeviceDataWindow(TreeStructure treeStructure, MainWindow owner)
         {
             InitializeComponent();
             host = owner;
-            // Registration comes first, so the host already holds the window even if a later step
-            // throws.
-            host.RegisterWindow(this);
+            // Placed and sized by the main window first, as its other windows are.
+            host.ConfigureWindow(this);
 
             tree = treeStructure;
             // The selected node's Tag must be ZARIZENIDATA, otherwise this cast throws and the
@@ -49,7 +47,7 @@ namespace DeviceConfig
 
             // The dump panel is filled and shown only in debug mode. Otherwise it is collapsed and
             // takes no space in the last grid row.
-            if (host.Mode == ViewMode.Debug)
+            if (host.isDebugMode)
             {
                 contentGrid.Visibility = Visibility.Visible;
                 DumpMemory();
@@ -93,20 +91,20 @@ namespace DeviceConfig
                     // state reads from flash.
                     if (RadioOptionFirst.IsChecked == true)
                     {
-                        await host.SendCommand(COMMAND.COMD_REQ_CV, SUB_COMMAND.COMD_REQ_RAM_READ, arguments);
+                        await host.ExecuteOperationAsync(COMMAND.COMD_REQ_CV, SUB_COMMAND.COMD_REQ_RAM_READ, arguments);
                         // The finished message appears only after SendCommand completes. If it
                         // throws, the catch reports the exception instead.
-                        host.ShowStatus(DeviceCommands.ReadFinishedMessage());
+                        host.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     }
                     else
                     {
-                        await host.SendCommand(COMMAND.COMD_REQ_CV, SUB_COMMAND.COMD_REQ_FLASH_READ, arguments);
-                        host.ShowStatus(DeviceCommands.ReadFinishedMessage());
+                        await host.ExecuteOperationAsync(COMMAND.COMD_REQ_CV, SUB_COMMAND.COMD_REQ_FLASH_READ, arguments);
+                        host.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     }
                     arguments = null;
                 }
             }
-            catch (Exception ex) { host.ReportException(ex); }
+            catch (Exception ex) { host.HandleCommunicationError(ex, true); }
         }
 
         /// <summary>
@@ -283,9 +281,9 @@ namespace DeviceConfig
                 { if (((highBits & (1 << (bit - 32))) > 0) && (texts[bit].Length > 0)) { result += PARAM.resourceManager.GetString(texts[bit]) + "\n"; } }
             }
 
-            // An empty result becomes DeviceCommands.EmptyText. Otherwise the text ends with a
+            // An empty result becomes Strings.Label157 (as MeterDetailWindow's same list). Otherwise the text ends with a
             // newline.
-            if (result.Length == 0) { result = DeviceCommands.EmptyText; }
+            if (result.Length == 0) { result = Strings.Label157; }
 
             return result;
         }      

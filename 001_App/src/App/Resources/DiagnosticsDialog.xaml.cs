@@ -55,7 +55,7 @@ namespace App.Resources
             if (contentDT.constParam != null)
             {
                 DiagnosticsStructure dS = new DiagnosticsStructure(contentDT);
-                HeaderLabel.Content = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.dje_q2VLLE34PC7URTHUXD4CLAFHMNNHWL6GQSDAPVTXKP93HRTVE6EBA_ejd + ": " + dS.TimeClearingString;
+                HeaderLabel.Content = CommonCore.Properties.Resources.sCasNulovaniDiag + ": " + dS.TimeClearingString;
                 // The history grid is shown only for SIWAREX archives. The selection handler
                 // depends on its ItemsSource being non-null to know that history exists.
                 if (contentDT.IsArchiv(Telves.Comms.Core.Enums.ARCHIVETYPE.SIWAREX))

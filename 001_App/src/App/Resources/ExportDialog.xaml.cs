@@ -7,7 +7,7 @@ using System.IO;
 
 namespace App.Resources
 {
-    public sealed class ExportDialog : Window, System.Windows.Markup.IComponentConnector
+    public sealed partial class ExportDialog : Window, System.Windows.Markup.IComponentConnector
     {
         private MainWindow mainWindow;
         internal System.Windows.Controls.Label HeaderLabel;

@@ -982,7 +982,7 @@ namespace App.Resources
 					bool flag18 = this.LoadAvailableDevices();
 					if (flag18)
 					{
-						DeviceListWindow deviceListWindow = new DeviceListWindow(this.DeviceSerials, this.mainWindow);
+						DevicePasswordsWindow deviceListWindow = new DevicePasswordsWindow(this.DeviceSerials, this.mainWindow);
 						deviceListWindow.ShowDialog();
 					}
 				}

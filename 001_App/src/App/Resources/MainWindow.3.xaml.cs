@@ -21,7 +21,7 @@ namespace App.Resources
         /// separateWindow or ExtendedMode is set, otherwise as tabs. Any tab already open for the
         /// same view is removed before the new view is created.
         /// </summary>
-        private async void RunAsync(object sender, ConfigTables.ButtonId win, bool separateWindow)
+        internal async void RunAsync(object sender, ConfigTables.ButtonId win, bool separateWindow)
         {
             // The method is async void, so callers cannot await it or see its exceptions.
             // Everything sits inside this try, so failures reach HandleCommunicationError instead
@@ -766,7 +766,7 @@ namespace App.Resources
                 }
                 if (sender == this.pasteButton)
                 {
-                    DeviceDataWindow exportPanel = new DeviceDataWindow(this);
+                    DeviceDataWindow exportPanel = new DeviceDataWindow(this.CurrentTreeStructure, this);
                     exportPanel.ShowDialog();
                 }
                 if (sender == this.cutButton)

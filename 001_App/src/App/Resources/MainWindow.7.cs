@@ -240,10 +240,11 @@ namespace App.Resources
             comboBox.SelectedIndex = 0;
         }
 
-        // The protocols named for the device's OEM version; the first is selected.
+        // The line kinds, serial first and selected (as the Configuration program's
+        // FillParityList, called at the same place of its station row and settings window).
         internal void FillVersionList(System.Windows.Controls.ComboBox comboBox)
         {
-            comboBox.ItemsSource = CommonCore.CommonParam.SeznamProtokoluProgram_RenamePelmelio(DeviceVersion);
+            comboBox.ItemsSource = new System.Collections.Generic.List<string> { CommonCore.Properties.Resources.sSeriovaBezZavorek, "PPP" };
             comboBox.SelectedIndex = 0;
         }
 

@@ -1,5 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
+using DevExpress.XtraReports.UI;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+using Telves.Comms.Win.Channels;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
 
 namespace App.Resources
 {
@@ -55,6 +67,286 @@ namespace App.Resources
             DeviceImage.Source = LoadImage(deviceImage);
             DefaultKey = defaultKey;
             DeviceBitmap = LoadImage(deviceBitmap);
+        }
+            // The security information the driver last reported for the connected device.
+        internal InformationUserCreateTariff InformationUserCreateTariffWin;
+
+        /// <summary>
+        /// The device's security information as ProcessUserRequest receives it from the driver
+        /// (written from that caller, the only one): the device and its InformaceZabezpeceniPristroj.
+        /// </summary>
+        internal sealed class InformationUserCreateTariff
+        {
+            internal readonly Telves.Comms.Core.Devices.ElgasIIDevice Device;
+
+            internal readonly Telves.Comms.Core.DataFabric.INFORMACE_ZABEZPECENY_PRISTROJ Information;
+
+            internal InformationUserCreateTariff(Telves.Comms.Core.Devices.ElgasIIDevice device)
+            {
+                Device = device;
+                Information = device.InformaceZabezpeceniPristroj;
+            }
+        }
+
+        /// <summary>
+        /// Serial parameters of the chosen connection row (as the ParamEditor program's
+        /// CreateRs232Params): the port name, the baud rate stored as text, and the timeouts.
+        /// </summary>
+        internal CommunicationChannelParamsBase CreateSerialParams(DataTable port, int i)
+        {
+            return new Rs232ChannelParams
+            {
+                PortName = port.Rows[i].Field<string>("Name"),
+                BaudRate = int.Parse(port.Rows[i].Field<string>("BaudRate")),
+                ReadTimeout = port.Rows[i].Field<int>("ReadTimeOut"),
+                WriteTimeout = port.Rows[i].Field<int>("WriteTimeOut")
+            };
+        }
+
+        /// <summary>
+        /// TCP parameters of the chosen connection row (as the ParamEditor program's
+        /// CreateTcpParams): only the timeouts come from the row.
+        /// </summary>
+        internal CommunicationChannelParamsBase CreateTcpParams(DataTable port, int i)
+        {
+            return new TcpChannelParams
+            {
+                ReadTimeout = port.Rows[i].Field<int>("ReadTimeOut"),
+                WriteTimeout = port.Rows[i].Field<int>("WriteTimeOut")
+            };
+        }
+
+        /// <summary>
+        /// The key text of the key chosen in the settings (SelectKEY), from the key table that
+        /// StoreKeysInTable fills (as the GridApplication's FindMatchingKey): with no key chosen a
+        /// factory key uses none and any other key uses the first; empty when no row matches.
+        /// </summary>
+        internal string FindChannelKey()
+        {
+            int number = ConfigTable.Rows[0].Field<int>("SelectKEY");
+            if (number == 0)
+            {
+                if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
+                {
+                    return string.Empty;
+                }
+                number = 1;
+            }
+            foreach (DataRow row in ChannelTable.Rows)
+            {
+                if (row.Field<int?>(ResourceLookup.GetString(1752815771)) == number)
+                {
+                    return row.Field<string>(ResourceLookup.GetString(1752818820));
+                }
+            }
+            return string.Empty;
+        }
+
+        // The driver's messages that ProcessUserRequest hands to the UI thread: each shows the
+        // message the driver sent with it (kept in lastProgressArgs).
+        private void PrihlasenieLabel()
+        {
+            ShowError(lastProgressArgs.StringCommError);
+        }
+
+        // A refused password is forgotten, so the next connection asks for it again.
+        private void ResolvePassword()
+        {
+            ClearPassword();
+            ShowError(lastProgressArgs.StringCommError);
+        }
+
+        private void PreliminaryAccess()
+        {
+            ShowError(lastProgressArgs.StringCommError);
+        }
+
+        private void AHTariffDetect()
+        {
+            ShowError(lastProgressArgs.StringCommError);
+        }
+
+        // As ShowReadyState leaves the progress bar.
+        private void ResetProgressBar()
+        {
+            LoadProgress.Value = 0.0;
+            StatusLabel.Content = string.Empty;
+        }
+
+        /// <summary>
+        /// Opens the data folder in the shell (as the GridApplication's OpenDocument opens its
+        /// archive folder); a failure is shown, not thrown.
+        /// </summary>
+        private void OpenDocumentation()
+        {
+            try
+            {
+                Process.Start(new ProcessStartInfo(DataFolder) { UseShellExecute = true });
+            }
+            catch (Exception ex)
+            {
+                ShowError(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The protocols named for the device's OEM version, the first selected (as the
+        /// Configuration program's FillProtocolList, called at the same place of its station row).
+        /// </summary>
+        internal void FillModeList(ComboBox comboBox)
+        {
+            comboBox.ItemsSource = CommonCore.CommonParam.SeznamProtokoluProgram_RenamePelmelio(DeviceVersion);
+            comboBox.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// Pakistan OEM only (as the Configuration program's InitializeOnDispatcher): on the UI
+        /// thread, the busy state and the search message, then the IR head's user area of the one
+        /// connected USB key, read once into CachedBlob, which the driver gets as its header.
+        /// </summary>
+        internal void ShowLoadingProgress()
+        {
+            if (PARAM.Je_OEM_Pakistan(DeviceVersion))
+            {
+                Application.Current.Dispatcher.Invoke(() =>
+                {
+                    ShowBusyState();
+                    LoadProgress.Maximum = 100.0;
+                    LoadProgress.Value = 50;
+                    StatusLabel.Content = CommonCore.Properties.Resources.sHledam + " " + CommonCore.Properties.Resources.sIR_Hlavice;
+                    try
+                    {
+                        Mouse.OverrideCursor = Cursors.Wait;
+                        if (CachedBlob == null)
+                        {
+                            DeviceListWindow devices = new DeviceListWindow(this);
+                            devices.RefreshDevices(true);
+                            if (devices.devicesList.Items.Count > 0)
+                            {
+                                CachedBlob = devices.ReadUserArea(((DeviceListWindow.PortItem)devices.devicesList.Items[0]).Serial);
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        Mouse.OverrideCursor = null;
+                    }
+                });
+            }
+        }
+
+        /// <summary>
+        /// The report's header lines (as the GridApplication's BuildReportHeader): station,
+        /// serial number, device, export time and year of manufacture (the serial's first two
+        /// characters).
+        /// </summary>
+        internal List<string> BuildReportHeader(TreeStructure tree)
+        {
+            List<string> lines = new List<string>();
+            if (tree != null)
+            {
+                lines.Add(string.Empty);
+                lines.Add(string.Empty);
+                lines.Add(CommonCore.Properties.Resources.sSystem);
+                lines.Add(CommonCore.Properties.Resources.sIdentifikaceStanice + ": " + tree.SystemData.NazevStanice);
+                lines.Add(CommonCore.Properties.Resources.sVyrobniC + ": " + tree.ConstParam.VyrobniCisloPristrojeText);
+                lines.Add(CommonCore.Properties.Resources.sZarizeni + ": " + CommonCore.CommonParam.dejNazevSystemuBezAdresy(tree));
+                lines.Add(CommonCore.Properties.Resources.sCas + ": " + CommonCore.Properties.Resources.sExport + ": " + FormatTimestamp(DateTime.Now));
+                string year;
+                try
+                {
+                    year = tree.ConstParam.VyrobniCisloPristrojeText.Substring(0, 2);
+                }
+                catch
+                {
+                    year = CommonCore.Properties.Resources.sNenalezeno;
+                }
+                lines.Add(CommonCore.Properties.Resources.sRokVyroby + "\r\n" + year);
+                lines.Add(string.Empty);
+                lines.Add(string.Empty);
+            }
+            return lines;
+        }
+
+        /// <summary>
+        /// Appends each column's unit to its name (as the Configuration program's
+        /// AppendUnitsToColumns): a column named after a numbered object gets " [unit]", the unit
+        /// of its analog type or its own unit text, "-" when there is none.
+        /// </summary>
+        internal DataTable AppendUnitsToColumns(DataTable table, TreeStructure tree)
+        {
+            for (int i = 0; i < table.Columns.Count; i++)
+            {
+                foreach (OBJEKTDATA item in tree.ListOfAll(null))
+                {
+                    string header = string.Empty;
+                    string unit = "-";
+                    if (item is OBJEKTCISLODATA)
+                    {
+                        header = CommonCore.CommonParam.dejNazevOznaceni((OBJEKTCISLODATA)item);
+                    }
+                    if (item is ANALOGDATA && (int)((ANALOGDATA)item).TypJednotky != 0xff)
+                    {
+                        unit = Telves.Comms.Core.ResourceString.GetJednotky(((ANALOGDATA)item).TypJednotky);
+                    }
+                    if (item is VELICINAJEDNDESETINYDATA)
+                    {
+                        unit = ((VELICINAJEDNDESETINYDATA)item).Jednotky;
+                        if (unit == string.Empty)
+                        {
+                            unit = "-";
+                        }
+                    }
+                    if (header != string.Empty && table.Columns[i].ColumnName == header)
+                    {
+                        table.Columns[i].ColumnName = table.Columns[i].ColumnName + " [" + unit + "]";
+                    }
+                }
+            }
+            return table;
+        }
+
+        /// <summary>
+        /// Writes a report to PDF (as the ParamEditor program's ExportReportToPdf): under the
+        /// given name, or with none in the data folder under the station's protocol name; its
+        /// lines are the header of the tree, then the options' lines, else the table's rows.
+        /// Nothing to print writes nothing; a failure is shown.
+        /// </summary>
+        internal void ExportReportToPdf(DataTable table, ConfigTables.MenuEntry options, string fileName, TreeStructure tree)
+        {
+            try
+            {
+                string path = fileName == string.Empty ? System.IO.Path.Combine(GetDataFolder(), BuildStationName(TYPE_NAME_DT.telves_protocol, tree) + ".pdf") : fileName;
+                List<string> lines = new List<string>();
+                if (options.Options != null)
+                {
+                    lines.AddRange(options.Options);
+                }
+                else if (table != null)
+                {
+                    foreach (DataRow row in table.Rows)
+                    {
+                        lines.Add(string.Join("\t", row.ItemArray));
+                    }
+                }
+                if (lines.Count > 0)
+                {
+                    lines.InsertRange(0, BuildReportHeader(tree));
+                    XtraReport report = new XtraReport();
+                    DetailBand detail = new DetailBand();
+                    foreach (string line in lines)
+                    {
+                        detail.Controls.Add(new XRLabel { Text = line });
+                    }
+                    report.Bands.Add(detail);
+                    report.ExportToPdf(path);
+                    ShowLogEntry(CommonCore.Properties.Resources.sPrikazProveden, path);
+                }
+            }
+            catch (Exception ex)
+            {
+                ShowError(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
+            }
         }
     }
 }

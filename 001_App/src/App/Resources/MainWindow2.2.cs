@@ -167,46 +167,20 @@ namespace App.Resources
                 this.tcpChannel.CommunicationInterface.Close();
             }
             System.Windows.Application.Current.Dispatcher.Invoke(delegate { this.EnabledCheck.Content = AppResources.LocalizedString1752772515(); });
-            this.LogMessage(Strings.Message024() + ResourceLookup.jl(1752817651) + dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.dje_qYTH7TJF6Q5VYEU6ZU5NSKE2RJX_ejd.ToUpper(), string.Empty);
+            this.LogMessage(Strings.Message024() + ResourceLookup.jl(1752817651) + CommonCore.Properties.Resources.sStop.ToUpper(), string.Empty);
         }
+        /// <summary>
+        /// The station row of a device serial number, or null when it has none yet (as the
+        /// Configuration program's FindRecord): the search runs on the UI thread through the
+        /// ConnectionRequest closure, which takes the first row whose stationVC is the number.
+        /// </summary>
         internal UserControl1 GetConnectionInfo(uint stationNumber)
         {
-            UserControl1 station = null;
-            System.Windows.Application.Current.Dispatcher.Invoke(delegate
-            {
-                switch (stationNumber)
-                {
-                    case 0:
-                        station = new dje_qLJ7KDBCJKA2B4G7EWDU96R5S4QQQ2QNPA5P4J3U5ZSRE4PK43WYKDMCMM87SV5XAQ9ZLB2AQJ6JZV_ejd(this);
-                        break;
-                    case 2:
-                        station = new dje_qDJ6NRY6VDY4EPWYJP9XZQMWY2S2_ejd(this);
-                        break;
-                    case 3:
-                        station = new dje_q9BNVQQ7GSNS36PM2EACWUYG2PQC_ejd(this);
-                        break;
-                    case 5:
-                        station = new dje_qFC66SUYB5EAE74A8L4DDN5WRATMU5UA9BL3S3QE3WWUGMQ_ejd(this);
-                        break;
-                    case 6:
-                        station = new dje_q4J93HMB83UBBREKEBELW6ZSHD3B_ejd(this);
-                        break;
-                    case 8:
-                        station = new dje_qM65JX7ZTZR4_ejd(this);
-                        break;
-                    case 9:
-                        station = new dje_qLCZGBTD8MMY3_ejd(this);
-                        break;
-                    case 10:
-                        station = new dje_qU66ES5S4EADYU2X983DLP67QZTZWV6DL4E3B4ZX9B4ETZSPMLS8X7G6FH_ejd(this);
-                        break;
-                    case 11:
-                        station = new dje_qCHKSK9Q4362QAZ7GN2X73D8SJUQME9V84YDLS4DDGPR8V_ejd(this);
-                        break;
-                }
-
-            });
-            return station;
+            ConnectionRequest request = new ConnectionRequest();
+            request.Owner = this;
+            request.StationNumber = stationNumber;
+            System.Windows.Application.Current.Dispatcher.Invoke(new Action(request.FindStation));
+            return request.FoundStation;
         }
         internal void OnModeChanged(object sender, System.Windows.RoutedEventArgs e)
         {
@@ -315,7 +289,7 @@ namespace App.Resources
             }
 
             files = Directory.GetFiles(settings.DataDirectory, ResourceLookup.jl(1752809283));
-            this.HeaderText.Text = dje_q3G66E73Z6V5T4LMBQX34J4QL8NEB6UNGGHUPEBR2DCA7ZDMFFMUQ_ejd.dje_qP36SRJH2CVPCNJ4G4PF3RTPA7A_ejd + ResourceLookup.jl(1752816773) + files.Length.ToString() + ResourceLookup.jl(1752816798);
+            this.HeaderText.Text = CommonCore.Properties.Resources.sNastenka + ResourceLookup.jl(1752816773) + files.Length.ToString() + ResourceLookup.jl(1752816798);
             for (int i = 0; i < files.Length; i++)
             {
                 var file = ResourceLookup.jl(1752800267) + files[i];

@@ -23,7 +23,7 @@ namespace App.Resources
   {
         // Funkce protokolu ELGAS_II přijímající volby v okně______________________________________________________________________________________
 
-        internal void ShowRecordDialog(StationRecord dvr)
+        internal void ShowRecordDialog(dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd dvr)
     {
       // The PROTOCOLS table must exist for the station. Otherwise only a status message is shown.
       if (settings.RecordExists(dvr.stanice_CS, ("PROTOCOLS")))
@@ -45,7 +45,7 @@ namespace App.Resources
 
    
 
-    internal void ShowEditDialog(StationRecord dvr)
+    internal void ShowEditDialog(dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd dvr)
     {
       if (settings.RecordExists(dvr.stanice_CS, ("PROTOCOLS")))
       {
@@ -59,7 +59,7 @@ namespace App.Resources
       else controller.ShowStatusMessage(Strings.FetchLabel117());
     }
 
-    internal StackPanel BuildValuePanel(StationRecord dvr)
+    internal StackPanel BuildValuePanel(dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd dvr)
     {
       StackPanel panel = new StackPanel();
       BrushConverter converter = new BrushConverter();
@@ -470,8 +470,8 @@ namespace App.Resources
         prectene = driver.ExecuteOperation(p.Command, SUB_COMMAND.NONE, null);
       }
 
-      CommandInfo info = new CommandInfo();
-      info.CommandName = p.Command.ToString();
+      CommandResult info = new CommandResult();
+      info.Command = p.Command.ToString();
       SaveReceivedData(StringTable.Get(1752800267) + BuildPath(sourceMeasureInst), prectene, info);
     }
 

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -20,130 +20,76 @@ namespace App.Resources
 {
 	public sealed partial class MainWindow2 : Window
 	{
-		private sealed partial class ChannelLoader : IAsyncStateMachine
+		/// <summary>
+		/// Opens the channel of the station row retryCount (the row LoadResultsAsync or the
+		/// selected grid row sets) and builds its driver: serial or TCP parameters as the row's
+		/// column says, a file log when the settings ask for one, the device from the row and the
+		/// settings. The device is built only after the connect has finished; a connect failure
+		/// faults the task before any driver is made.
+		/// </summary>
+		private async Task<MainWindow2.DeviceContext> LoadDownloadAsync()
 		{
-			/// <summary>
-			/// Resumes from State: 0 means the connect await has finished, any other value starts
-			/// fresh. Both exits set -2 and null the captured fields so the table, channel and
-			/// device are not held after the task ends.
-			/// </summary>
-			void IAsyncStateMachine.MoveNext()
+			DataTable table = this.controller.ExtraSettings;
+			int rowIndex = this.retryCount;
+			ILogger logger = null;
+			string logFileName;
+			CommunicationChannelParamsBase channelParams;
+			// This column test selects both the parameter builder and the log file name; the two
+			// branches must stay paired.
+			if (table.Rows[rowIndex].Field<string>(ResourceLookup.jl(1752821680)) != ResourceLookup.jl(1752796938))
 			{
-				int state = this.State;
-				MainWindow2.DeviceContext loaded;
-				try
-				{
-					TaskAwaiter awaiter;
-					if (state != 0)
-					{
-						this.RowIndex = 0;
-						this.Table = this.Owner.controller.cvi;
-						this.RowIndex = this.Owner.retryCount;
-						this.Logger = null;
-						this.LogFileName = string.Empty;
-						// This column test selects both the parameter builder and the log file
-						// name; the two branches must stay paired.
-						if (this.Table.Rows[this.RowIndex].Field<string>(ResourceLookup.jl(1752821680)) != ResourceLookup.jl(1752796938))
-						{
-							this.LogFileName = ResourceLookup.jl(1752759606);
-							this.ChannelParams = this.Owner.controller.dgs(this.Table, this.RowIndex);
-						}
-						else
-						{
-							this.LogFileName = ResourceLookup.jl(1752759745);
-							this.ChannelParams = this.Owner.controller.dgt(this.Table, this.RowIndex);
-						}
-						// File logging is on only when this flag in the first settings row is 1.
-						// The same logger, or null, goes to the channel here and to the driver
-						// below.
-						if (this.Owner.controller.cvk.Rows[0].Field<int>(ResourceLookup.jl(1752796956)) == 1)
-						{
-							this.Logger = new TextFileLogger(this.Owner.controller.cwo + this.LogFileName);
-							this.Channel = this.Owner.channelFactory.Create(this.ChannelParams, this.Logger);
-						}
-						else
-						{
-							this.Channel = this.Owner.channelFactory.Create(this.ChannelParams, null);
-						}
-						// The connect must finish before the device is built. GetResult rethrows a
-						// connect failure, which skips driver creation.
-						awaiter = this.Owner.RunConnectInBackground(this.Channel, this.Table, this.RowIndex).GetAwaiter();
-						if (!awaiter.IsCompleted)
-						{
-							this.State = state = 0;
-							this.Awaiter = awaiter;
-							MainWindow2.ChannelLoader machine = this;
-							this.Builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
-							return;
-						}
-					}
-					else
-					{
-						awaiter = this.Awaiter;
-						this.Awaiter = default(TaskAwaiter);
-						this.State = state = -1;
-					}
-					awaiter.GetResult();
-					// Address and Port are narrowed with plain casts, which keep only the low bits
-					// in an unchecked context; for example a stored port of 300 becomes 44.
-					this.Device = new ElgasIIDevice
-					{
-						Address = (ushort)this.Table.Rows[this.RowIndex].Field<int>(ResourceLookup.jl(1752821744)),
-						Port = (byte)this.Table.Rows[this.RowIndex].Field<int>(ResourceLookup.jl(1752821639)),
-						Password = string.Empty,
-						PasswordID = 801,
-						ProtocolType = this.Owner.controller.dex(this.Table, this.RowIndex),
-						MaxReadingErrorsCountInLine = this.Table.Rows[this.RowIndex].Field<int>(ResourceLookup.jl(1752821738)),
-						MaxDataLength = this.Table.Rows[this.RowIndex].Field<int>(ResourceLookup.jl(1752821664)),
-						ID_KEY = (KeyManager.EnumKey)this.Owner.controller.cvk.Rows[0].Field<int>(ResourceLookup.jl(1752818847)),
-						Kryptuj = this.Owner.controller.cvk.Rows[0].Field<bool>(ResourceLookup.jl(1752818981)),
-						ProgramOEM = this.Owner.controller.cxk,
-						smartRead = false,
-						souborDT = new ContentDT
-						{
-							destinationDT = this.Owner.settings.DataDirectory,
-							typeNameDT = default(TYPE_NAME_DT)
-						},
-						SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)this.Owner.controller.cvk.Rows[0].Field<int>(ResourceLookup.jl(1752819183)),
-						SourceFactoryPasswordsKeys = (EnumSourcePasswordsKeys)this.Owner.controller.cvk.Rows[0].Field<int>(ResourceLookup.jl(1752813181)),
-						UserAccesToSourcePasswordsKeys = this.Owner.controller.dic(ResourceLookup.jl(1752819183)),
-						FactoryAccesToSourcePasswordsKeys = this.Owner.controller.dic(ResourceLookup.jl(1752813181))
-					};
-					this.Result = default(MainWindow2.DeviceContext);
-					this.Result.channel = this.Channel;
-					// The driver shares the channel's communication interface and logger, and
-					// reports events through HandleChannelEvent.
-					this.Result.driver = new DeviceDriverFactory().Create(this.Device, this.Channel.CommunicationInterface, this.Logger, new UserRequest(this.Owner.HandleChannelEvent));
-					loaded = this.Result;
-				}
-				catch (Exception ex)
-				{
-					this.State = -2;
-					this.Channel = null;
-					this.Table = null;
-					this.ChannelParams = null;
-					this.Logger = null;
-					this.LogFileName = null;
-					this.Device = null;
-					this.Result = default(MainWindow2.DeviceContext);
-					this.Builder.SetException(ex);
-					return;
-				}
-				this.State = -2;
-				this.Channel = null;
-				this.Table = null;
-				this.ChannelParams = null;
-				this.Logger = null;
-				this.LogFileName = null;
-				this.Device = null;
-				this.Result = default(MainWindow2.DeviceContext);
-				this.Builder.SetResult(loaded);
+				logFileName = ResourceLookup.jl(1752759606);
+				channelParams = this.controller.CreateSerialParams(table, rowIndex);
 			}
-
-			[DebuggerHidden]
-			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+			else
 			{
+				logFileName = ResourceLookup.jl(1752759745);
+				channelParams = this.controller.CreateTcpParams(table, rowIndex);
 			}
+			ICommunicationChannel channel;
+			// File logging is on only when this flag in the first settings row is 1. The same
+			// logger, or null, goes to the channel here and to the driver below.
+			if (this.controller.ConfigTable.Rows[0].Field<int>(ResourceLookup.jl(1752796956)) == 1)
+			{
+				logger = new TextFileLogger(this.controller.BackupFolder + logFileName);
+				channel = this.channelFactory.Create(channelParams, logger);
+			}
+			else
+			{
+				channel = this.channelFactory.Create(channelParams, null);
+			}
+			await this.RunConnectInBackground(channel, table, rowIndex);
+			// Address and Port are narrowed with plain casts, which keep only the low bits in an
+			// unchecked context; for example a stored port of 300 becomes 44.
+			ElgasIIDevice device = new ElgasIIDevice
+			{
+				Address = (ushort)table.Rows[rowIndex].Field<int>(ResourceLookup.jl(1752821744)),
+				Port = (byte)table.Rows[rowIndex].Field<int>(ResourceLookup.jl(1752821639)),
+				Password = string.Empty,
+				PasswordID = 801,
+				ProtocolType = this.controller.GetProtocol(table, rowIndex),
+				MaxReadingErrorsCountInLine = table.Rows[rowIndex].Field<int>(ResourceLookup.jl(1752821738)),
+				MaxDataLength = table.Rows[rowIndex].Field<int>(ResourceLookup.jl(1752821664)),
+				ID_KEY = (KeyManager.EnumKey)this.controller.ConfigTable.Rows[0].Field<int>(ResourceLookup.jl(1752818847)),
+				Kryptuj = this.controller.ConfigTable.Rows[0].Field<bool>(ResourceLookup.jl(1752818981)),
+				ProgramOEM = this.controller.DeviceVersion,
+				smartRead = false,
+				souborDT = new ContentDT
+				{
+					destinationDT = this.settings.DataDirectory,
+					typeNameDT = default(TYPE_NAME_DT)
+				},
+				SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)this.controller.ConfigTable.Rows[0].Field<int>(ResourceLookup.jl(1752819183)),
+				SourceFactoryPasswordsKeys = (EnumSourcePasswordsKeys)this.controller.ConfigTable.Rows[0].Field<int>(ResourceLookup.jl(1752813181)),
+				UserAccesToSourcePasswordsKeys = this.controller.ReadFirstRowValue(ResourceLookup.jl(1752819183)),
+				FactoryAccesToSourcePasswordsKeys = this.controller.ReadFirstRowValue(ResourceLookup.jl(1752813181))
+			};
+			MainWindow2.DeviceContext result = default(MainWindow2.DeviceContext);
+			result.channel = channel;
+			// The driver shares the channel's communication interface and logger, and reports
+			// events through HandleChannelEvent.
+			result.driver = new DeviceDriverFactory().Create(device, channel.CommunicationInterface, logger, new UserRequest(this.HandleChannelEvent));
+			return result;
 		}
 
 		private sealed class BoolFetcher
@@ -426,84 +372,23 @@ namespace App.Resources
 			}
 		}
 
-		private sealed class ConnectSocketState : IAsyncStateMachine
+		/// <summary>
+		/// Reads from a station that has just connected, with the command and subcommand
+		/// selected. When the first box is checked the read is started but not awaited, so this
+		/// method finishes at once and exceptions thrown later by the read are not seen here.
+		/// </summary>
+		private async void ConnectSocketAsync(TcpSocket socket)
 		{
-			public int State;
-
-			public AsyncVoidMethodBuilder Builder;
-
-			public TcpSocket Socket;
-
-			public MainWindow2 Owner;
-
-			private MainWindow2.DeviceContext Result;
-
-			private COMMAND Command;
-
-			private SUB_COMMAND SubCommand;
-
-			private TaskAwaiter<structReadData> Awaiter;
-
-			void IAsyncStateMachine.MoveNext()
+			MainWindow2.DeviceContext result = this.CreateSession(socket);
+			COMMAND command = this.GetCommand();
+			SUB_COMMAND subCommand = this.GetSubCommand();
+			if (this.IsAutoUpdateChecked(this.FirstCheck))
 			{
-				int state = this.State;
-				try
-				{
-					TaskAwaiter<structReadData> awaiter;
-					bool awaitResult = true;
-					if (state != 0)
-					{
-						this.Result = this.Owner.CreateSession(this.Socket);
-						this.Command = this.Owner.GetCommand();
-						this.SubCommand = this.Owner.GetSubCommand();
-						// When this box is checked the read is started but not awaited, so this
-						// method finishes at once and exceptions thrown later by the read do not
-						// reach this builder.
-						if (this.Owner.IsAutoUpdateChecked(this.Owner.FirstCheck))
-						{
-							this.Owner.ReadDataAsync(this.Command, this.SubCommand, null, this.Result);
-							awaitResult = false;
-							awaiter = default(TaskAwaiter<structReadData>);
-						}
-						else
-						{
-							awaiter = this.Owner.ReadDataAsync(this.Command, this.SubCommand, null, this.Result).GetAwaiter();
-							if (!awaiter.IsCompleted)
-							{
-								this.State = state = 0;
-								this.Awaiter = awaiter;
-								MainWindow2.ConnectSocketState machine = this;
-								this.Builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
-								return;
-							}
-						}
-					}
-					else
-					{
-						awaiter = this.Awaiter;
-						this.Awaiter = default(TaskAwaiter<structReadData>);
-						this.State = state = -1;
-					}
-					if (awaitResult)
-					{
-						awaiter.GetResult();
-					}
-				}
-				catch (Exception ex)
-				{
-					this.State = -2;
-					this.Result = default(MainWindow2.DeviceContext);
-					this.Builder.SetException(ex);
-					return;
-				}
-				this.State = -2;
-				this.Result = default(MainWindow2.DeviceContext);
-				this.Builder.SetResult();
+				_ = this.ReadDataAsync(command, subCommand, null, result);
 			}
-
-			[DebuggerHidden]
-			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine)
+			else
 			{
+				await this.ReadDataAsync(command, subCommand, null, result);
 			}
 		}
 

@@ -86,8 +86,8 @@ namespace App.Resources {
 
 					int matchCount = 0;
 
-					for (int rowIndex = 0; rowIndex < controller.cvi.Rows.Count; rowIndex++) {
-						if (controller.cvi.Rows[rowIndex].Field<int>(ResourceLookup.jl(1752795538)) == 1) {
+					for (int rowIndex = 0; rowIndex < controller.ExtraSettings.Rows.Count; rowIndex++) {
+						if (controller.ExtraSettings.Rows[rowIndex].Field<int>(ResourceLookup.jl(1752795538)) == 1) {
 							matchCount++;
 						}
 					}
@@ -235,8 +235,8 @@ namespace App.Resources {
 
 			List<DeviceContext> elements = new List<DeviceContext>();
 
-			for (int rowIndex = 0; rowIndex < controller.cvi.Rows.Count; rowIndex++) {
-				if (controller.cvi.Rows[rowIndex].Field<int>(ResourceLookup.jl(1752795538)) == 1) {
+			for (int rowIndex = 0; rowIndex < controller.ExtraSettings.Rows.Count; rowIndex++) {
+				if (controller.ExtraSettings.Rows[rowIndex].Field<int>(ResourceLookup.jl(1752795538)) == 1) {
 					DeviceContext element = await LoadDownloadAsync();
 
 					elements.Add(element);

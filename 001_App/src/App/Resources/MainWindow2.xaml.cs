@@ -80,7 +80,7 @@ if(AHoHASP.HASP.HaspInfo.Je_VYVOJ_CELY)
 
         private void OnExecuteClick(object sender, System.Windows.RoutedEventArgs e) {
             controller.mainGrid.IsEnabled = false;
-            RunDataLoop(sender);
+            NavButton_Click(sender, e);
             controller.mainGrid.IsEnabled = true;
         }
 

@@ -235,17 +235,17 @@ namespace App.Resources {
                 }
             }
 
-            // The CRC panel is hidden for djn and djo nodes and for pressure/temperature modules,
+            // The CRC panel is hidden for E3 and E2 hardware and for pressure/temperature modules,
             // whose branch leaves crcBox empty.
-            if (!mainWindow.djn(selectedNode.Tag) && !mainWindow.djo(selectedNode.Tag) && !Enums.In(selectedNode.Tag.Typ, PressureTemperatureTypes)) {
+            if (!CommonCore.CommonParam.jeZarizeniTypHW_E3(selectedNode.Tag) && !CommonCore.CommonParam.jeZarizeniTypHW_E2(selectedNode.Tag) && !Enums.In(selectedNode.Tag.Typ, PressureTemperatureTypes)) {
                 crcPanel.Visibility = Visibility.Visible;
             } else {
                 crcPanel.Visibility = Visibility.Collapsed;
             }
 
-            // For djn nodes the address panel is hidden, and barometric flash data, when present,
+            // For E3 hardware the address panel is hidden, and barometric flash data, when present,
             // replaces moduleData.
-            if (mainWindow.djn(selectedNode.Tag)) {
+            if (CommonCore.CommonParam.jeZarizeniTypHW_E3(selectedNode.Tag)) {
                 pressurePanel.Visibility = Visibility.Collapsed;
                 if (device.FlashBaromTlak != null) {
                     moduleData = device.FlashBaromTlak.ToDictionary();
@@ -431,7 +431,7 @@ namespace App.Resources {
                     dumpOutput.AppendText(string.Format(ResourceString.GetString(StringTable.jl(1752792743)), device.Klavesnice.FW, device.Klavesnice.CRC, device.Klavesnice.Id));
                 }
 
-                if (mainWindow.djn(selectedNode.Tag) && tree.ZarizeniHW.KonfiguraceModulu?.Moduly.Count > 0) {
+                if (CommonCore.CommonParam.jeZarizeniTypHW_E3(selectedNode.Tag) && tree.ZarizeniHW.KonfiguraceModulu?.Moduly.Count > 0) {
                     AppendSeparator();
                     string configuration = tree.ZarizeniHW.KonfiguraceModulu.ToString(((OBJEKTDATA)tree.SystemData).Typ);
                     dumpOutput.AppendText(configuration);

@@ -265,7 +265,7 @@ namespace App.Resources {
                 return;
             }
             ushort id = (ushort)selected.Row.Field<int>(IdColumn);
-            PasswordEditDialog dialog = new PasswordEditDialog(mainWindow, id);
+            PasswordDialog dialog = new PasswordDialog(mainWindow, id);
             if (dialog.ShowDialog() == true) {
                 selected.Row.SetField<string>(PasswordColumn, dialog.Result.Password);
             }

@@ -342,6 +342,12 @@ namespace Telves.Comms.Core.DataFabric
             return (uint)(data[offset] << 8 | data[offset + 1]);
         }
 
+        /// <summary>Swaps the byte order of a 16-bit value.</summary>
+        public static ushort ProhodShort(ushort value)
+        {
+            return (ushort)((value >> 8) | (value << 8));
+        }
+
         /// <summary>Moves the links of the object from one number to another.</summary>
         public static void ProhodZavislost(OBJEKTDATA objekt, byte z, byte na)
         {
