@@ -171,7 +171,7 @@ namespace App.Resources
                     {
                         if (mainWindow.ActiveView != null)
                         {
-                            mainWindow.ActiveView.DeviceButton.IsEnabled = true;
+                            mainWindow.ActiveView.NextButton.IsEnabled = true;
                         }
                         isConnected = true;
                         mainWindow.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText071() + mainWindow.GetDeviceInfoText(readResult.dataObject));
@@ -417,7 +417,7 @@ namespace App.Resources
             {
                 if (mainWindow.ActiveView != null)
                 {
-                    mainWindow.ActiveView.DeviceButton.IsEnabled = false;
+                    mainWindow.ActiveView.NextButton.IsEnabled = false;
                 }
                 mainWindow.HandleCommunicationError(Ex, true);
             }

@@ -101,9 +101,9 @@ namespace App.Resources
                                 state.ActualStructure = Telves.Comms.Core.DataFabric.PARAM.CreateActualStructureFromContentDT(state.Owner.ReadData.souborDT, false);
                                 state.Timestamp = state.ActualStructure.ActualInformation.Cas.GetDateTime();
                                 // Clone copies only the schema, so the merge builds the new table
-                                // from empty columns plus the latest actual structure.
+                                // from empty columns plus the latest actual structure (FillTable).
                                 state.DataTable = archiveTable.Clone();
-                                state.DataTable = archiveMerger.MergeStructure(state.DataTable, state.ActualStructure);
+                                state.DataTable = archiveMerger.FillTable(state.DataTable, state.ActualStructure);
                                 // Must run before archiveTable is replaced, because it compares
                                 // the previous table with the new one.
                                 CompareTables(archiveTable, state.DataTable);

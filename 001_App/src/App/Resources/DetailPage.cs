@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 
@@ -56,6 +57,49 @@ namespace App.Resources
         {
             content = data;
             has = data.treeStructure;
+        }
+
+        // A parameter tree read from a file (as the GridApplication's ParameterWindow
+        // CreateStructure, which its CompareWindow calls at the same place).
+        internal TreeStructure PARAMS_Create_ParamTree(string source)
+        {
+            return new TreeStructure(source);
+        }
+
+        // Expands the item, and with recursive every item below it, and selects it (as the
+        // GridApplication's ParameterWindow ExpandRecursively).
+        internal void PARAMS_AnalyseMetadata(TreeViewItem item, bool recursive)
+        {
+            if (recursive)
+            {
+                foreach (TreeViewItem child in item.Items)
+                {
+                    if (child == null)
+                        continue;
+                    PARAMS_AnalyseMetadata(child, recursive);
+                    child.IsExpanded = true;
+                }
+            }
+            item.IsExpanded = true;
+            item.IsSelected = true;
+        }
+
+        // Collapses the items below the item (as the GridApplication's ParameterWindow
+        // CollapseRecursively); the item itself stays expanded and selected.
+        internal void PARAMS_AnalyseBackroundMetadata(TreeViewItem item, bool recursive)
+        {
+            if (recursive)
+            {
+                foreach (TreeViewItem child in item.Items)
+                {
+                    if (child == null)
+                        continue;
+                    PARAMS_AnalyseMetadata(child, recursive);
+                    child.IsExpanded = false;
+                }
+            }
+            item.IsExpanded = true;
+            item.IsSelected = true;
         }
     }
 }

@@ -422,9 +422,9 @@ namespace App.Resources
             // welcome and connection screens load before that.
             if (mainWindow.DetailView != null)
             {
-                mainWindow.DetailView.hcy.Visibility = Visibility.Collapsed;
-                mainWindow.DetailView.hdx.Visibility = Visibility.Collapsed;
-                mainWindow.DetailView.ilo.Visibility = Visibility.Collapsed;
+                mainWindow.DetailView.hef.Visibility = Visibility.Collapsed;
+                mainWindow.DetailView.her.Visibility = Visibility.Collapsed;
+                mainWindow.DetailView.ile.Visibility = Visibility.Collapsed;
             }
 
             // Every region is collapsed first, so each case only has to show its own parts.
@@ -473,7 +473,7 @@ namespace App.Resources
                 // already run.
                 case ConfigTables.WIZZARD.DatumCas_2:
                     ContentGrid.Visibility = Visibility.Visible;
-                    mainWindow.DetailView.imi(mainWindow.DetailView.htp, null);
+                    mainWindow.DetailView.ilw(mainWindow.DetailView.hxj, null);
                     ContentHost.Content = mainWindow.DetailView.Content;
                     ContentHost.Visibility = Visibility.Visible;
                     DisableUnavailableControls();
@@ -482,7 +482,7 @@ namespace App.Resources
                 case ConfigTables.WIZZARD.DatumCas_3:
                     {
                         ContentGrid.Visibility = Visibility.Visible;
-                        mainWindow.DetailView.ifh.Visibility = Visibility.Visible;
+                        mainWindow.DetailView.ihw.Visibility = Visibility.Visible;
                         // Looks up synchronisation object number 0. When it is absent, the status
                         // text is shown instead of the page.
                         SYNCHRCASUDATA sync = (SYNCHRCASUDATA)mainWindow.DetailView.has.FindObjectTypCislo(TYP.CasSynchronizacze, 0);
@@ -502,45 +502,45 @@ namespace App.Resources
                     }
                 case ConfigTables.WIZZARD.ParametrySystemu:
                     ContentGrid.Visibility = Visibility.Visible;
-                    mainWindow.DetailView.imi(mainWindow.DetailView.htp, null);
+                    mainWindow.DetailView.ilw(mainWindow.DetailView.hxj, null);
                     ContentHost.Content = mainWindow.DetailView.Content;
                     ContentHost.Visibility = Visibility.Visible;
                     DisableUnavailableControls();
                     ApplyVisibilityForScreen();
                     break;
                 case ConfigTables.WIZZARD.ParametryPlynomeru:
-                    mainWindow.DetailView.hfw.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hgs.Visibility = Visibility.Collapsed;
                     ContentGrid.Visibility = Visibility.Visible;
                     if (IsTargetDevice() || mainWindow.DeviceVersion == OEM_Version.PA17x)
                     {
-                        mainWindow.DetailView.imn(mainWindow.DetailView.hfc, null);
-                        mainWindow.DetailView.hfi.Margin = new Thickness(-210, 0, 0, 0);
-                        mainWindow.DetailView.hfa.Visibility = Visibility.Visible;
-                        mainWindow.DetailView.hdx.Visibility = Visibility.Visible;
-                        mainWindow.DetailView.hdz.Visibility = Visibility.Collapsed;
-                        mainWindow.DetailView.hfb.Visibility = Visibility.Collapsed;
-                        mainWindow.DetailView.hcy.Visibility = Visibility.Collapsed;
-                        mainWindow.DetailView.ilo.Visibility = Visibility.Collapsed;
-                        mainWindow.DetailView.hfq.Visibility = Visibility.Collapsed;
-                        mainWindow.DetailView.hfr.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.imb(mainWindow.DetailView.hfy, null);
+                        mainWindow.DetailView.hge.Margin = new Thickness(-210, 0, 0, 0);
+                        mainWindow.DetailView.hfw.Visibility = Visibility.Visible;
+                        mainWindow.DetailView.her.Visibility = Visibility.Visible;
+                        mainWindow.DetailView.het.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.hfx.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.hef.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.ile.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.hgm.Visibility = Visibility.Collapsed;
+                        mainWindow.DetailView.hgn.Visibility = Visibility.Collapsed;
                         mainWindow.DetailView.iyd(true, Visibility.Collapsed, string.Empty);
                         // The loop does not break, so the last entry whose Mark contains the
                         // lookup string is the one left selected. The same rule applies to the
                         // counter list below.
                         if (IsTargetDevice())
                         {
-                            for (int i = 0; i < mainWindow.DetailView.hfj.Items.Count; i++)
+                            for (int i = 0; i < mainWindow.DetailView.hgf.Items.Count; i++)
                             {
-                                if (((KeyItem)mainWindow.DetailView.hfj.Items[i]).Mark.Contains(ResourceLookup.jl(1752754950)))
+                                if (((KeyItem)mainWindow.DetailView.hgf.Items[i]).Mark.Contains(ResourceLookup.jl(1752754950)))
                                 {
-                                    mainWindow.DetailView.hfj.SelectedIndex = i;
+                                    mainWindow.DetailView.hgf.SelectedIndex = i;
                                 }
                             }
                         }
                     }
                     else
                     {
-                        mainWindow.DetailView.imi(mainWindow.DetailView.heb, null);
+                        mainWindow.DetailView.ilw(mainWindow.DetailView.heb, null);
                         ApplyVisibilityForScreen();
                     }
 
@@ -549,30 +549,30 @@ namespace App.Resources
                     break;
                 case ConfigTables.WIZZARD.Kompresibilita:
                     ContentGrid.Visibility = Visibility.Visible;
-                    mainWindow.DetailView.imi(mainWindow.DetailView.hef, null);
+                    mainWindow.DetailView.ilw(mainWindow.DetailView.hez, null);
                     ContentHost.Content = mainWindow.DetailView.Content;
                     ContentHost.Visibility = Visibility.Visible;
                     ApplyVisibilityForScreen();
                     break;
                 case ConfigTables.WIZZARD.ConversFactor:
                     ContentGrid.Visibility = Visibility.Visible;
-                    mainWindow.DetailView.imi(mainWindow.DetailView.hen, null);
+                    mainWindow.DetailView.ilw(mainWindow.DetailView.hfj, null);
                     ContentHost.Content = mainWindow.DetailView.Content;
                     ContentHost.Visibility = Visibility.Visible;
                     DisableUnavailableControls();
                     break;
                 case ConfigTables.WIZZARD.Komunikace:
                     ContentGrid.Visibility = Visibility.Visible;
-                    mainWindow.DetailView.hfa.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hix.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hdz.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hdx.Visibility = Visibility.Visible;
-                    mainWindow.DetailView.hfw.Visibility = Visibility.Visible;
-                    mainWindow.DetailView.hyl.Visibility = Visibility.Visible;
-                    mainWindow.DetailView.hym.IsEnabled = false;
-                    mainWindow.DetailView.hyo.IsEnabled = false;
-                    mainWindow.DetailView.hyq.IsEnabled = false;
-                    mainWindow.DetailView.imm(mainWindow.DetailView.hfx, null);
+                    mainWindow.DetailView.hfw.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hnp.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.het.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.her.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.hgs.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.ibo.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.ibp.IsEnabled = false;
+                    mainWindow.DetailView.ibr.IsEnabled = false;
+                    mainWindow.DetailView.ibt.IsEnabled = false;
+                    mainWindow.DetailView.ima(mainWindow.DetailView.hgt, null);
                     ContentHost.Content = mainWindow.DetailView.Content;
                     ContentHost.Visibility = Visibility.Visible;
                     ClosePopup();
@@ -758,7 +758,7 @@ namespace App.Resources
         internal void HidePopup()
         {
             ContentHost.Content = null;
-            mainWindow.DetailView.hix.Visibility = Visibility.Collapsed;
+            mainWindow.DetailView.hnp.Visibility = Visibility.Collapsed;
             StatusText.Visibility = Visibility.Visible;
         }
 
@@ -803,42 +803,42 @@ namespace App.Resources
             {
                 if (CurrentScreen == ConfigTables.WIZZARD.ParametrySystemu)
                 {
-                    mainWindow.DetailView.hui.IsEnabled = false;
+                    mainWindow.DetailView.hyb.IsEnabled = false;
                     mainWindow.DetailView.hvk.IsEnabled = false;
                     mainWindow.DetailView.hvn.IsEnabled = false;
-                    mainWindow.DetailView.hul.IsEnabled = false;
-                    mainWindow.DetailView.hun.IsEnabled = false;
-                    mainWindow.DetailView.hup.IsEnabled = false;
-                    mainWindow.DetailView.hut.IsEnabled = false;
+                    mainWindow.DetailView.hyf.IsEnabled = false;
+                    mainWindow.DetailView.hyh.IsEnabled = false;
+                    mainWindow.DetailView.hyj.IsEnabled = false;
+                    mainWindow.DetailView.hym.IsEnabled = false;
                     mainWindow.DetailView.hvp.IsEnabled = false;
                     mainWindow.DetailView.hvg.IsEnabled = false;
                     mainWindow.DetailView.hvh.IsEnabled = false;
                     mainWindow.DetailView.hvj.IsEnabled = false;
-                    mainWindow.DetailView.hwl.IsEnabled = false;
-                    mainWindow.DetailView.hwd.IsEnabled = false;
-                    mainWindow.DetailView.hwf.IsEnabled = false;
-                    mainWindow.DetailView.hwh.IsEnabled = false;
-                    mainWindow.DetailView.hwj.IsEnabled = false;
-                    mainWindow.DetailView.hwl.IsEnabled = false;
-                    mainWindow.DetailView.hwo.IsEnabled = false;
-                    mainWindow.DetailView.hwr.IsEnabled = false;
-                    mainWindow.DetailView.hwu.IsEnabled = false;
+                    mainWindow.DetailView.hzv.IsEnabled = false;
+                    mainWindow.DetailView.hzn.IsEnabled = false;
+                    mainWindow.DetailView.hzp.IsEnabled = false;
+                    mainWindow.DetailView.hzr.IsEnabled = false;
+                    mainWindow.DetailView.hzt.IsEnabled = false;
+                    mainWindow.DetailView.hzv.IsEnabled = false;
+                    mainWindow.DetailView.hzx.IsEnabled = false;
+                    mainWindow.DetailView.hzz.IsEnabled = false;
+                    mainWindow.DetailView.iab.IsEnabled = false;
                 }
                 if (CurrentScreen == ConfigTables.WIZZARD.ConversFactor)
                 {
-                    mainWindow.DetailView.hjq.IsEnabled = false;
-                    mainWindow.DetailView.hjt.IsEnabled = false;
-                    mainWindow.DetailView.hlg.IsEnabled = false;
-                    mainWindow.DetailView.hrw.IsEnabled = false;
-                    mainWindow.DetailView.hrx.IsEnabled = false;
-                    mainWindow.DetailView.hsa.IsEnabled = false;
-                    mainWindow.DetailView.hsb.IsEnabled = false;
-                    mainWindow.DetailView.hsd.IsEnabled = false;
-                    mainWindow.DetailView.hse.IsEnabled = false;
+                    mainWindow.DetailView.hoi.IsEnabled = false;
+                    mainWindow.DetailView.hok.IsEnabled = false;
+                    mainWindow.DetailView.hpt.IsEnabled = false;
+                    mainWindow.DetailView.hvv.IsEnabled = false;
+                    mainWindow.DetailView.hvw.IsEnabled = false;
+                    mainWindow.DetailView.hvy.IsEnabled = false;
+                    mainWindow.DetailView.hvz.IsEnabled = false;
+                    mainWindow.DetailView.ModeSelector.IsEnabled = false;
+                    mainWindow.DetailView.hwc.IsEnabled = false;
 
-                    if (mainWindow.DetailView.hrw.SelectedIndex == 0)
+                    if (mainWindow.DetailView.hvv.SelectedIndex == 0)
                     {
-                        mainWindow.DetailView.hrx.IsEnabled = true;
+                        mainWindow.DetailView.hvw.IsEnabled = true;
                     }
                 }
             }
@@ -855,42 +855,42 @@ namespace App.Resources
                 {
                     mainWindow.DetailView.hto.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hvo.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hve.Visibility = Visibility.Visible;
+                    mainWindow.DetailView.hyx.Visibility = Visibility.Visible;
                 }
                 if (CurrentScreen == ConfigTables.WIZZARD.DatumCas_3)
                 {
                     mainWindow.DetailView.hto.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hvo.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hve.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hyx.Visibility = Visibility.Collapsed;
                 }
                 if (CurrentScreen == ConfigTables.WIZZARD.ParametrySystemu)
                 {
                     mainWindow.DetailView.hto.Visibility = Visibility.Visible;
                     mainWindow.DetailView.hvo.Visibility = Visibility.Visible;
                     mainWindow.DetailView.huk.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hum.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.huo.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hyg.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hyi.Visibility = Visibility.Collapsed;
                     mainWindow.DetailView.hur.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hwd.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hwf.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hwh.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hwj.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hwl.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hwr.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hwu.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hwx.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hzn.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hzp.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hzr.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hzt.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hzv.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hzz.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.iab.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.iae.Visibility = Visibility.Collapsed;
                 }
                 if (CurrentScreen == ConfigTables.WIZZARD.ParametryPlynomeru)
                 {
-                    mainWindow.DetailView.hsi.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.ikn.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.ikp.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.ilk.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hwf.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.ikh.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.ikj.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.ilb.Visibility = Visibility.Collapsed;
                 }
                 if (CurrentScreen == ConfigTables.WIZZARD.Kompresibilita)
                 {
-                    mainWindow.DetailView.hqw.Visibility = Visibility.Collapsed;
-                    mainWindow.DetailView.hre.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hvb.Visibility = Visibility.Collapsed;
+                    mainWindow.DetailView.hvj.Visibility = Visibility.Collapsed;
                 }
             }
         }

@@ -51,6 +51,25 @@ namespace App.Resources
         }
 
         /// <summary>
+        /// The export of one archive table (as the Configuration program's ExportWindow, which
+        /// ArchiveWindow3 opens the same way): the table is the source and the column list of
+        /// the chart and report modes, a copy is the working result, the name titles the files.
+        /// editable is taken as the archive window passes it; the export does not change the table.
+        /// </summary>
+        public ExportWindow(MainWindow owner, DataTable table, string name, bool editable, Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure archive)
+            : this()
+        {
+            mainWindow = owner;
+            SourceTable = table;
+            ResultTable = table.Copy();
+            ColumnTable = table;
+            ReportTitle = name;
+            Archive = archive;
+            mainWindow.ConfigureWindow(this);
+            LoadColumns(SourceTable);
+        }
+
+        /// <summary>
         /// save datatable column in lisbox 
         /// </summary>
         /// <param name="k"> DataTable</param>

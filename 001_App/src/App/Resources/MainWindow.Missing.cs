@@ -89,6 +89,85 @@ namespace App.Resources
         }
 
         /// <summary>
+        /// The device status as text (as the GridApplication's BuildStatusReport, whose
+        /// FormatDlmsStatus and HasDlmsMode this window has as FormatDlmsStatus and IsModemActive):
+        /// the system line (warning, error or OK), the devices that do not communicate or report
+        /// errors, the status bits and billing archive status, and with a modem the modes; an
+        /// empty section reads OK, a missing snapshot sNedostupne.
+        /// </summary>
+        internal string BuildStatusReport(ACTUAL_INFORMATION information)
+        {
+            string report = CommonCore.Properties.Resources.sNedostupne;
+            if (information != (EntityFabric)null)
+            {
+                string systemState = string.Empty;
+                if (information.OkamzityStatus.warning && information.OkamzityStatus.error)
+                {
+                    systemState = CommonCore.Properties.Resources.sVarovani + ", " + CommonCore.Properties.Resources.sChyba;
+                }
+                else
+                {
+                    if (information.OkamzityStatus.warning)
+                    {
+                        systemState = CommonCore.Properties.Resources.sVarovani;
+                    }
+                    if (information.OkamzityStatus.error)
+                    {
+                        systemState = CommonCore.Properties.Resources.sChyba;
+                    }
+                }
+                string devices = string.Empty;
+                foreach (string device in information.nocommunicateDevices)
+                {
+                    devices = devices + "  " + device + ": " + CommonCore.Properties.Resources.sChybaKomunikace + "\r\n";
+                }
+                foreach (string device in information.errorDevices)
+                {
+                    devices = devices + "  " + device + ": " + CommonCore.Properties.Resources.sChyba + "\r\n";
+                }
+                string statuses = string.Empty;
+                foreach (INFORMACEBITUSTATUSU warning in information.OkamzityStatus.warnings)
+                {
+                    statuses = statuses + "  " + warning.NazevLng + "\r\n";
+                }
+                foreach (INFORMACEBITUSTATUSU error in information.OkamzityStatus.errors)
+                {
+                    statuses = statuses + "  " + error.NazevLng + "\r\n";
+                }
+                if (information.OkamzityStatus.billingArchiveStatus != string.Empty)
+                {
+                    statuses = statuses + CommonCore.Properties.Resources.sZaznam + ": " + information.OkamzityStatus.billingArchiveStatus + "\r\n";
+                }
+                string modes = string.Empty;
+                if (IsModemActive())
+                {
+                    modes = CommonCore.Properties.Resources.sMod + ":\r\n";
+                    foreach (INFORMACEBITUSTATUSU mode in information.OkamzityStatus.modes)
+                    {
+                        modes = modes + "  " + mode.NazevLng + "\r\n";
+                    }
+                }
+                if (systemState == string.Empty)
+                {
+                    systemState = CommonCore.Properties.Resources.sOK;
+                }
+                if (devices == string.Empty)
+                {
+                    devices = "  " + CommonCore.Properties.Resources.sOK + "\r\n";
+                }
+                if (statuses == string.Empty)
+                {
+                    statuses = "  " + CommonCore.Properties.Resources.sOK + "\r\n";
+                }
+                report = CommonCore.Properties.Resources.sSystem + ": " + systemState + "\r\n"
+                    + CommonCore.Properties.Resources.sZarizeni + ":\r\n" + devices
+                    + CommonCore.Properties.Resources.sStatus + FormatDlmsStatus(information) + ":\r\n" + statuses
+                    + modes;
+            }
+            return report;
+        }
+
+        /// <summary>
         /// Serial parameters of the chosen connection row (as the ParamEditor program's
         /// CreateRs232Params): the port name, the baud rate stored as text, and the timeouts.
         /// </summary>

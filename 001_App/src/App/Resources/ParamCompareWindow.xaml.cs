@@ -445,8 +445,8 @@ namespace App.Resources
                 var tree1Struct = import.PARAMS_Create_ParamTree(fPath1);
                 var tree2Struct = import.PARAMS_Create_ParamTree(fPath2);
 
-                param1 = new ParamXML().ParamAsXML(tree1Struct);
-                param2 = new ParamXML().ParamAsXML(tree2Struct);
+                param1 = new TreeStructureXML().ParamAsXML(tree1Struct);
+                param2 = new TreeStructureXML().ParamAsXML(tree2Struct);
 
                 var eg1 = XDocument.Parse(param1);
                 var eg2 = XDocument.Parse(param2);

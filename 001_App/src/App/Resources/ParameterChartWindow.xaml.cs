@@ -204,6 +204,45 @@ namespace App.Resources
                 this.HistoryTable.Columns.Add(new DataColumn(this.actualStructure.Nodes[i].Mark, typeof(string)));
         }
 
+        /// <summary>
+        /// Fills the table with one row per node of the structure, in node order (the
+        /// GridApplication's twin binds the structure's TotDataTable: the name, mark, value and
+        /// unit of each node): the code is the node's mark, the title its name, then its value,
+        /// the change against the values read when the window opened (TemplateTable), the lowest
+        /// and highest value this table has held, the unit, the node's object, the node and its
+        /// index. The rows held so far are replaced; the table itself is returned.
+        /// </summary>
+        internal DataTable FillTable(DataTable table, Telves.Comms.Core.DataFabric.PARAM.ActualStructure structure)
+        {
+            for (int i = 0; i < structure.Nodes.Count; i++)
+            {
+                Telves.Comms.Core.DataFabric.PARAM.ActualNodeStructure node = structure.Nodes[i];
+                string change = string.Empty;
+                string minimum = node.ValueString;
+                string maximum = node.ValueString;
+                double value;
+                if (double.TryParse(node.ValueString, out value))
+                {
+                    double earlier;
+                    if (i < this.TemplateTable.Rows.Count && double.TryParse(this.TemplateTable.Rows[i][Strings.ValueColumnName].ToString(), out earlier))
+                        change = Math.Round(value - earlier, 4).ToString();
+                    double held;
+                    if (i < table.Rows.Count && double.TryParse(table.Rows[i][Strings.MinimumColumnName].ToString(), out held) && held < value)
+                        minimum = table.Rows[i][Strings.MinimumColumnName].ToString();
+                    if (i < table.Rows.Count && double.TryParse(table.Rows[i][Strings.MaximumColumnName].ToString(), out held) && held > value)
+                        maximum = table.Rows[i][Strings.MaximumColumnName].ToString();
+                }
+                object[] cells = new object[] { node.Mark, node.Name, node.ValueString, change, minimum, maximum, node.Unit, node.Velicina, node, i };
+                if (i < table.Rows.Count)
+                    table.Rows[i].ItemArray = cells;
+                else
+                    table.Rows.Add(cells);
+            }
+            while (table.Rows.Count > structure.Nodes.Count)
+                table.Rows.RemoveAt(table.Rows.Count - 1);
+            return table;
+        }
+
         public void LoadStructure(Telves.Comms.Core.DataFabric.PARAM.ActualStructure structure, bool selectRow)
         {
             this.ParameterGrid.ItemsSource = this.FillTable(this.SourceTable, structure).DefaultView;

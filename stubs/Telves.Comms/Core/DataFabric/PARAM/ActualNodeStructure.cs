@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.ActualNodeStructure.
+// Stand-in for the device-communication library Telves.Comms: PARAM.ActualNodeStructure. Value is an object: callers assign it text and read it through Convert.ToDouble and ToString.
 
 namespace Telves.Comms.Core.DataFabric
 {
@@ -15,7 +15,7 @@ namespace Telves.Comms.Core.DataFabric
                 return typ is ActualValueSetup.TYPEVALUE t ? PARAM.TypeEditActualValue(this, t) : 0;
             }
             public string Unit { get; set; }
-            public double Value { get; set; }
+            public object Value { get; set; }
             public CITACDATA Velicina { get; set; }
         }
     }

@@ -6,6 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PRVEKMAPY : OBJEKTCISLODATA
         {
+            // Callers set a map element's digit as a float.
+            public new float Digit { get; set; }
             public ADRESATYPCISLO AdresaDat { get; set; } = new ADRESATYPCISLO();
             public byte Bit_Mod { get; set; }
             public int Bit_TypPrvku { get; set; }
