@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.ActualNodeStructure. Value is an object: callers assign it text and read it through Convert.ToDouble and ToString.
+// Stand-in for the device-communication library Telves.Comms: PARAM.ActualNodeStructure.
 
 namespace Telves.Comms.Core.DataFabric
 {

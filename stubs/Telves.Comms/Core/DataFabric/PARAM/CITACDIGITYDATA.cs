@@ -6,7 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class CITACDIGITYDATA : CITACDATA
         {
-            // Callers set this counter's display digit as a double (1d).
             public new double DigitZobrazeni { get; set; }
         }
     }

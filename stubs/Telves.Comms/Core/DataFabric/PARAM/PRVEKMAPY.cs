@@ -6,8 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class PRVEKMAPY : OBJEKTCISLODATA
         {
-            // Callers set a map element's digit as a float.
-            public new float Digit { get; set; }
             public ADRESATYPCISLO AdresaDat { get; set; } = new ADRESATYPCISLO();
             public byte Bit_Mod { get; set; }
             public int Bit_TypPrvku { get; set; }
@@ -15,6 +13,7 @@ namespace Telves.Comms.Core.DataFabric
             public uint HodnotaKonstanty { get; set; }
             public int IdParametruVeliciny { get; set; }
             public float Ofset { get; set; }
+            public new float Digit { get; set; }
             public Telves.Comms.Core.Enums.PRVEKMAPY_MOD eBit_Mod { get; set; }
             public bool Bit_Cteni { get; set; }
             public Telves.Comms.Core.Enums.TYPVAL Bit_TypZdroje { get; set; }

@@ -6,7 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINADIGITDOUBLEDATA : VELICINAJEDNDESETINYDATA
         {
-            // Callers read and set this quantity's digit as a double.
             public new double Digit { get; set; }
         }
     }

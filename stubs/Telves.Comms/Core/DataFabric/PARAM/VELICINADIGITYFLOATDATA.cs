@@ -6,7 +6,6 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class VELICINADIGITYFLOATDATA : VELICINAJEDNDESETINYDATA
         {
-            // Callers read and set this quantity's display digit as a float.
             public new float DigitZobrazeni { get; set; }
         }
     }
