@@ -55,6 +55,12 @@ public sealed class SqliteStore
 
     public string DefaultName = StringLookup.Get(-434657540);
 
+    /// <summary>
+    /// The condition ArchiveWindow3 appends to its accounts query; nothing sets one, so the query
+    /// runs as it stands.
+    /// </summary>
+    public string AccountCondition = string.Empty;
+
     public SqliteStore() { } 
 
     /// <summary>

@@ -30,14 +30,17 @@ public static partial class AccessKind
     }
 
     /// <summary>
-    /// The kinds of report that ConfigurationReport builds.
+    /// The kinds of report that ConfigurationReport builds (the export window also asks for an
+    /// Excel or a plain report of its table).
     /// </summary>
     public enum ReportMode
     {
         Configuration,
         ConsumptionDiagram,
         Calibration,
-        Archive
+        Archive,
+        Excel,
+        Report
     }
 
     /// <summary>
@@ -56,6 +59,18 @@ public static partial class AccessKind
         All,
         Gaps,
         Collisions
+    }
+
+    /// <summary>
+    /// The diagnostic archive columns BatteryDiagnostics writes per segment (with and without a
+    /// modem); no file names any, so none is written.
+    /// </summary>
+    public enum SLOUPCE_DIAG
+    {
+    }
+
+    public enum SLOUPCE_DIAG_MODEM
+    {
     }
 
     /// <summary>

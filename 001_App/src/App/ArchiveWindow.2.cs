@@ -194,7 +194,7 @@ namespace App
         }
 
 
-        private void OnExportClick(object sender, RoutedEventArgs e)
+        internal void OnExportClick(object sender, RoutedEventArgs e)
         {
             // Only index 1 sets the flag. Index 0, or any other index such as -1 when nothing is
             // selected, gives the unflagged layout.

@@ -182,10 +182,10 @@ namespace App
         private void OnSaveClicked(object sender, System.Windows.RoutedEventArgs e)
         {
             SqliteStore objectNodeHelper = this.Publisher;
-            string nodetagby1 = this.archiveModel.Settings.DatabasePath;
+            string nodetagby1 = this.archiveModel.Paths.ModuleLocation;
             string s1 = StringLookup.Get(-434670417);
             objectNodeHelper.DropTable(nodetagby1, s1);
-            this.Publisher.InsertDeviceRecord(this.archiveModel.Settings.DatabasePath, this.AddressBox.Text, this.PortBox.Text, this.TimeoutBox.Text, this.ScaleBox.Text, this.archiveModel.selectedTree.SystemData.NazevStaniceJakoCesta, CommonCore.CommonParam.dejNazevSystemuBezAdresy(this.archiveModel.selectedTree), this.archiveModel.selectedTree.ConstParam.VyrobniCisloPristrojeText);
+            this.Publisher.InsertDeviceRecord(this.archiveModel.Paths.ModuleLocation, this.AddressBox.Text, this.PortBox.Text, this.TimeoutBox.Text, this.ScaleBox.Text, this.archiveModel.selectedTree.SystemData.NazevStaniceJakoCesta, CommonCore.CommonParam.dejNazevSystemuBezAdresy(this.archiveModel.selectedTree), this.archiveModel.selectedTree.ConstParam.VyrobniCisloPristrojeText);
             this.archiveModel.ShowMessage(CommonCore.Properties.Resources.sUlozeno);
         }
         private void OnAutoGeneratingColumn(object sender, System.Windows.Controls.DataGridAutoGeneratingColumnEventArgs e)
@@ -226,9 +226,9 @@ namespace App
                 else
                     (e.Column as System.Windows.Controls.DataGridTextColumn).Binding.StringFormat = CommonCore.CultureHelper.FormatCasu;
             }
-            // The temperature column is hidden unless Mode is MODE_VELIKOST_PRUTOKU_VSTUP_GAS, and
+            // The temperature column is hidden unless Device is MODE_VELIKOST_PRUTOKU_VSTUP_GAS, and
             // it is expected to be a check-box column.
-            if (e.Column.Header.ToString() == strHeaderSloupecTeplota && archiveModel.Mode != AccessKind.AccessMode.MODE_VELIKOST_PRUTOKU_VSTUP_GAS)
+            if (e.Column.Header.ToString() == strHeaderSloupecTeplota && archiveModel.Device != DisplayMode.Cancel.MODE_VELIKOST_PRUTOKU_VSTUP_GAS)
                 (e.Column as DataGridCheckBoxColumn).Visibility = System.Windows.Visibility.Collapsed;
             // MeterGrid hides both the TypHutnota and the JednotkaSpalneTeplo columns; ConfigGrid,
             // handled below, hides only TypHutnota.

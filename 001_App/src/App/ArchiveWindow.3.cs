@@ -226,12 +226,12 @@ namespace App
 				}
 				if (sender == NextPageButton)
 				{
-					// Builds the request from the current archive name, the table of the selected
-					// tab, the combined table and the page size, direction, device info and
-					// decimal settings. ReadArchivePage then receives only its command and data.
-					DisplayMode.ArchiveInfo pendingRequest = Publisher.BuildNextPageRequest(GetCurrentArchiveName(), Tables[GetSelectedIndex()], combinedTable, archiveModel.Settings.PageSize, archiveModel.Settings.Direction, archiveModel.DeviceInfo, archiveModel.Settings.Decimals);
-					archiveModel.ReadArchivePage(pendingRequest.Command, pendingRequest.Data);
-					pendingRequest = default(DisplayMode.ArchiveInfo);
+					// Merges the current archive's table of the selected tab, with the combined
+					// table, from the device's database into its second database, then shows the
+					// returned code and message.
+					AccessKind.PendingRequest pendingRequest = Publisher.MergeTables(GetCurrentArchiveName(), Tables[GetSelectedIndex()], combinedTable, archiveModel.Paths.ModuleLocation, archiveModel.Paths.ModuleConfigurationBackupPath, archiveModel.DataFolder, archiveModel.Paths.ModuleConfigurationPath);
+					archiveModel.ShowFileMessage(pendingRequest.ReturnCode, pendingRequest.Message);
+					pendingRequest = null;
 				}
 			}
 			catch (Exception ex)

@@ -74,7 +74,7 @@ namespace App {
                                         // Both checks read archive.treeStructure rather than the
                                         // module, and the second if runs after the first, so when
                                         // both are true the IsTypeCode137 branch decides the text.
-                                        if(archiveModel.isGM(archive.treeStructure))
+                                        if(archiveModel.IsTypeCode134(archive.treeStructure))
                                             SearchBox.Text = StringTable.Tad(-434668886);
 
                                         if(archiveModel.IsTypeCode137(archive.treeStructure)) {
@@ -225,13 +225,13 @@ namespace App {
         }
 
         public string GetStatusText() {
-            // Checks run in a fixed priority: type codes 128 and 131 first, then isGM, then 137,
+            // Checks run in a fixed priority: type codes 128 and 131 first, then 134, then 137,
             // and otherwise the default text, so a structure matching several tests gets the first
             // one's text.
             if(archiveModel.IsTypeCode128(archive.treeStructure) || archiveModel.IsTypeCode131(archive.treeStructure)) {
                 return StringTable.Tad(-434668456);
             }
-            else if(archiveModel.isGM(archive.treeStructure)) {
+            else if(archiveModel.IsTypeCode134(archive.treeStructure)) {
                 return StringTable.Tad(-434668478);
             }
             else if(archiveModel.IsTypeCode137(archive.treeStructure)) {

@@ -4,8 +4,8 @@
  * point. It selects the tab for the type and fills the grid through RefreshArchiveTab when rows
  * exist. When the archive is empty or null during an automatic refresh, it hides the grid and
  * appends a note to the filePath text instead. Setup archive types also fill MeterGrid, and type 5
- * stores its combined table through Publisher; after each automatic refresh the collected text is
- * handed to SaveArchiveLog.
+ * stores its combined table through Publisher; after each automatic refresh the station notes of
+ * the device's database are shown again, editable.
  */
 using System;
 using System.Data;
@@ -133,7 +133,7 @@ namespace App
 		                    {
 		                        // Only a type 5 archive with an owning window is saved, and the
 		                        // refreshGrid flag is passed through to the store.
-		                        Publisher.SaveTable(archiveModel.Paths.DataPath, StringLookup.Get(-434669955), combinedTable, refreshGrid);
+		                        Publisher.SaveTable(archiveModel.Paths.ModuleLocation, StringLookup.Get(-434669955), combinedTable, refreshGrid);
 		                    }
 		                    OnSelectionFilterChanged(ConfigGrid, null);
 		                    break;
@@ -197,13 +197,13 @@ namespace App
             catch (Exception ex)
 			{
 				// Any failure in conversion or UI binding is reported as a message, and execution
-				// continues to the log save below.
+				// continues to the notes below.
 				archiveModel.ShowMessage(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
 			}
 			if (AutoRefresh)
 			{
-				// Sits outside the try block, so the log is saved even after a reported failure.
-				SaveArchiveLog(archiveModel.Paths.DataPath, true);
+				// Sits outside the try block, so the notes are shown even after a reported failure.
+				ApplyConnectionSettings(archiveModel.Paths.ModuleLocation, true);
 			}
 		}
 	}

@@ -239,27 +239,27 @@ namespace App {
             }
 
           
-            this.ApplyConnectionSettings(archiveModel.Settings.ConnectionString, false);
+            this.ApplyConnectionSettings(archiveModel.Paths.DatabasePath, false);
 
         }
         
         internal void ApplyConnectionSettings(System.String settings, System.Boolean isEnabled) {
             if ((settings != null))
             {
-			this.archiveModel.ConnectionInfo =  Publisher.Parse(settings);
+			this.archiveModel.ConnectionInfo =  Publisher.ReadDeviceRecord(settings);
 
                 ContentScroller.Visibility = System.Windows.Visibility.Visible;
 
                 this.ContentScroller.IsEnabled = isEnabled;
          
-                if (this.archiveModel.ConnectionInfo.IsValid)
+                if (this.archiveModel.ConnectionInfo.Nalezen)
                 {
-                    this.AddressBox.Text = this.archiveModel.ConnectionInfo.Address;
-                    this.PortBox.Text = this.archiveModel.ConnectionInfo.Port;
-                    this.TimeoutBox.Text = this.archiveModel.ConnectionInfo.Timeout;
-                    this.ScaleBox.Text = this.archiveModel.ConnectionInfo.Scale;
-                    this.ChannelBox.Text = this.archiveModel.ConnectionInfo.Channel;
-                    this.OffsetBox.Text = this.archiveModel.ConnectionInfo.Offset;
+                    this.AddressBox.Text = this.archiveModel.ConnectionInfo.dbAnlage1_4;
+                    this.PortBox.Text = this.archiveModel.ConnectionInfo.dbAnlage5_6;
+                    this.TimeoutBox.Text = this.archiveModel.ConnectionInfo.MaximalniPocetKruhu;
+                    this.ScaleBox.Text = this.archiveModel.ConnectionInfo.ProvozniTlak;
+                    this.ChannelBox.Text = this.archiveModel.ConnectionInfo.DatumPrvniZkoušky;
+                    this.OffsetBox.Text = this.archiveModel.ConnectionInfo.VyrobniCislo;
                 }                
             }
         }

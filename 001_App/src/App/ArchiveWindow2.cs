@@ -5,7 +5,7 @@
  * through the same Service instance. Export clicks open a fresh ArchiveWindow, bind each chosen
  * table into its matching grid and set the window title from the owner's selectedTree. View clicks
  * decode the stored parameter structure and values from Base64 and either show them in a
- * ModuleInfoWindow or open a ParameterWindow tab on the owner. The structureData and valueData
+ * ModulesWindow or open a ParameterWindow tab on the owner. The structureData and valueData
  * fields are rewritten on each of these clicks.
  */
 using System;
@@ -573,7 +573,7 @@ namespace App
                     // Builds a new tree from the just-decoded arrays instead of reusing the
                     // owner's selectedTree, so the window reflects this file even when no export
                     // has run.
-                    ModuleInfoWindow treeWindow = new ModuleInfoWindow(this.mainWindow, Telves.Comms.Core.DataFabric.PARAM.CreateTreeStructureFromArray(this.structureData, this.valueData, false));
+                    ModulesWindow treeWindow = new ModulesWindow(this.mainWindow, Telves.Comms.Core.DataFabric.PARAM.CreateTreeStructureFromArray(this.structureData, this.valueData, false));
                     treeWindow.Show();
                 }
             }

@@ -50,12 +50,12 @@ namespace App {
         }
         
         /// <summary>
-        /// Rebuilds DeviceList from FTChipID, one DeviceInfo2 per index. When requireSingle is set,
+        /// Rebuilds DeviceList from FTChipID, one reading-head entry (DeviceInfo) per index. When requireSingle is set,
         /// it throws unless exactly one head is present.
         /// </summary>
         internal void ReloadDevices(bool requireSingle) {
             int index = 0;
-            DeviceInfo2 device;
+            ParamEditor.DeviceInfo device;
             string serial = "";
             string description = "";
             int locationId=0;
@@ -68,7 +68,7 @@ namespace App {
                 FTChipID.ChipID.GetNumDevices(ref deviceCount);
                 for (index=0; (index < deviceCount); index ++)
                 {
-                    device = new DeviceInfo2();
+                    device = new ParamEditor.DeviceInfo();
                     // The same serial and description variables are reused for every index. Each
                     // call is given a buffer size of 50.
                     FTChipID.ChipID.GetDeviceSerialNumber(index, ref serial, 50);
@@ -78,9 +78,9 @@ namespace App {
                     FTChipID.ChipID.GetDeviceLocationID(index, ref locationId);
                     // Produces two spaces and eight lowercase hex digits, e.g. locationId 0x1A2
                     // becomes "  000001a2".
-                    device.LocationId = (@"  ") + locationId.ToString((@"x8"));
+                    device.LocationID = (@"  ") + locationId.ToString((@"x8"));
                     FTChipID.ChipID.GetDeviceChipID(index, ref chipId);
-                    device.ChipId = (@"  ") + chipId.ToString((@"x8"));
+                    device.ChipID = (@"  ") + chipId.ToString((@"x8"));
                     DeviceList.Items.Add(device);
                 }
             }
@@ -109,7 +109,7 @@ namespace App {
         private void HandleDeviceSelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e) {
             if ((this.DeviceList.SelectedItem != null)) {
                 KeyManager.ClassAppSign appSign = new KeyManager.ClassAppSign();
-                string serial = ((DeviceInfo2)(this.DeviceList.SelectedItem)).Serial;
+                string serial = ((ParamEditor.DeviceInfo)(this.DeviceList.SelectedItem)).Serial;
                 byte[] signature = new byte[21];
                 string state = (@"Zařízení bylo vygenerováno, ale nenastala nám.");
                 // In the user area, byte 0 holds the message length, and the message includes that
@@ -148,7 +148,7 @@ namespace App {
                 }
                 // Copies serial, description, location, chip ID and state joined by single spaces,
                 // whatever the verification result.
-                this.mainWindow.CopyToClipboard(((DeviceInfo2)(this.DeviceList.SelectedItem)).Serial + " " + ((DeviceInfo2)(this.DeviceList.SelectedItem)).Description + " " + ((DeviceInfo2)(this.DeviceList.SelectedItem)).LocationId + " " + ((DeviceInfo2)(this.DeviceList.SelectedItem)).ChipId + " " + state);
+                this.mainWindow.CopyToClipboard(((ParamEditor.DeviceInfo)(this.DeviceList.SelectedItem)).Serial + " " + ((ParamEditor.DeviceInfo)(this.DeviceList.SelectedItem)).Description + " " + ((ParamEditor.DeviceInfo)(this.DeviceList.SelectedItem)).LocationID + " " + ((ParamEditor.DeviceInfo)(this.DeviceList.SelectedItem)).ChipID + " " + state);
                 this.mainWindow.ShowMessage(CommonCore.Properties.Resources.sIrChipProcessorWndIRzarizeniVygenerovano);
             }
         }

@@ -24,16 +24,6 @@ namespace App
         }
 
         /// <summary>
-        /// The next page of an archive to read: the command and its data, and the file it goes to.
-        /// </summary>
-        public struct ArchiveInfo
-        {
-            public Telves.Comms.Core.Drivers.ElgasII.COMMAND Command;
-            public object Data;
-            public string FileName;
-        }
-
-        /// <summary>
         /// The files and connection the main window works with.
         /// </summary>
         public struct PathSettings
@@ -41,7 +31,6 @@ namespace App
             public string ConnectionString;
             public string ConfigFile;
             public string DatabasePath;
-            public string DataPath;
             public string ModuleLocation;
             public string ModuleConfigurationPath;
             public string ModuleConfigurationBackupPath;

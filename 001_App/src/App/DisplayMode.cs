@@ -37,14 +37,17 @@ namespace App
             Type13 = 12,
             Type14 = 14,
             Type15 = 15,
-            Ok = 16,
-            Full,
-            Interval,
-            Incremental,
-            Ostatni,
-            OD_DO_COMMUNICATION_INTERVAL_NONE,
-            OD_DO_COMMUNICATION_INTERVAL_USER,
-            OD_DO_COMMUNICATION_INTERVAL_ALL_CURRENT
+            // The date range dialog's choice (DateRangeDialog.Output.Kind), which its readers name
+            // variously: 0 the whole archive, 1 the range of its pickers, 2 what the stored
+            // reading info gives (MainWindow's import reads 0 and 1 by number).
+            Ok = 1,
+            Full = 0,
+            Interval = 1,
+            Incremental = 2,
+            Ostatni = 3,
+            OD_DO_COMMUNICATION_INTERVAL_NONE = 0,
+            OD_DO_COMMUNICATION_INTERVAL_USER = 1,
+            OD_DO_COMMUNICATION_INTERVAL_ALL_CURRENT = 2
         }
 
         public enum Cancel
@@ -81,7 +84,8 @@ namespace App
             Open,
             Existing,
             New,
-            List
+            List,
+            MODE_VELIKOST_PRUTOKU_VSTUP_GAS
         }
 
         public enum ConfigMode

@@ -406,8 +406,8 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 				if (XlsOption.IsChecked == true)
 				{
 					BuildExportTable();
-					DisplayMode.FormatSettings xlsSettings = default(DisplayMode.FormatSettings);
-					xlsSettings.Kind = DisplayMode.FormatKind.Excel;
+					AccessKind.ReportRequest xlsSettings = default(AccessKind.ReportRequest);
+					xlsSettings.dje_zFLTCBV2M_ejd = AccessKind.ReportMode.Excel;
 					mainWindow.ExportReport(ExportTable, xlsSettings, text + StringTable.Get(-434671320), mainWindow.selectedTree);
 				}
 				if (SheetOption.IsChecked == true)
@@ -502,8 +502,8 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 				if (DataOption.IsChecked == true)
 				{
 					BuildExportTable();
-					DisplayMode.FormatSettings settings = default(DisplayMode.FormatSettings);
-					settings.Kind = DisplayMode.FormatKind.Report;
+					AccessKind.ReportRequest settings = default(AccessKind.ReportRequest);
+					settings.dje_zFLTCBV2M_ejd = AccessKind.ReportMode.Report;
 					// The report is given an empty file name.
 					mainWindow.ExportReport(ExportTable, settings, string.Empty, mainWindow.selectedTree);
 				}

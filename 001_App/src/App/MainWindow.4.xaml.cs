@@ -1,10 +1,11 @@
 /*
  * Shows a device's archive tables in tab pages and sets the window's buttons from the licence key
- * flags and the selected tab. RefreshArchiveTab can have Publisher prepare the table for the
+ * flags and the selected tab. RefreshArchiveTab can have Publisher store the table under the
  * current archive name, then BindArchiveGrid formats the table through archiveModel, binds it to
  * the grid and puts the row count in the tab header. ApplyLicenseState first hides and disables
  * everything, then turns controls back on according to AutoRefresh, the key flags and the selected
- * tab. ExportArchive feeds structure and configuration to the driver before BuildArchive runs.
+ * tab. ExportArchive stores the tree and its parameter table in the device's database before
+ * BuildArchive runs.
  * SaveArchiveFile writes a binary archive into DataFolder. Every method relies on the shared
  * archiveModel.
  */
@@ -35,14 +36,14 @@ namespace App
         if (tab != ArchiveType14Tab
           && tab != ArchiveType15Tab)
         {
-          Publisher.PrepareTable(archiveModel.Connection.Driver, GetCurrentArchiveName(), table, reload);
+          Publisher.SaveTable(archiveModel.Paths.ModuleLocation, GetCurrentArchiveName(), table, reload);
           // This reads the first row of DeviceTable, so an empty DeviceTable throws here. Only an
-          // int field value of exactly 1 builds archive info and appends its FileName and a fixed
-          // suffix to filePath.
+          // int field value of exactly 1 merges the table into the second database and appends
+          // the merge message and a fixed suffix to filePath.
           if (archiveModel.DeviceTable.Rows[0].Field<int>(StringTable.Get(-434670062)) == 1) {
-            DisplayMode.ArchiveInfo info = Publisher.BuildArchiveInfo(GetCurrentArchiveName(), table, combinedTable,
-              archiveModel.Connection.Driver, archiveModel.Connection.SerialNumber, archiveModel.DataFolder, archiveModel.Connection.DeviceName);
-            filePath = filePath + info.FileName + StringTable.Get(-434670351);
+            AccessKind.PendingRequest info = Publisher.MergeTables(GetCurrentArchiveName(), table, combinedTable,
+              archiveModel.Paths.ModuleLocation, archiveModel.Paths.ModuleConfigurationBackupPath, archiveModel.DataFolder, archiveModel.Paths.ModuleConfigurationPath);
+            filePath = filePath + info.Message + StringTable.Get(-434670351);
           }
         }
       }
@@ -74,13 +75,13 @@ namespace App
       }
     }
     /// <summary>
-    /// The order matters here: the structure, section and configuration reach the driver before
-    /// BuildArchive uses them.
+    /// The order matters here: the tree is set and its parameter table rewritten in the device's
+    /// database before BuildArchive uses them.
     /// </summary>
     internal void ExportArchive(ContentDT content, ARCHIVETYPE archiveType) {
-      archiveModel.LoadStructure(content.treeStructure);
-      Publisher.SetSection(archiveModel.Connection.Driver, StringTable.Get(-434670080));
-      Publisher.ApplyConfiguration(archiveModel.Connection.Driver, archiveModel.Configuration);
+      archiveModel.SetParamTree(content.treeStructure);
+      Publisher.DropTable(archiveModel.Paths.ModuleLocation, StringTable.Get(-434670080));
+      Publisher.SaveDeviceParameters(archiveModel.Paths.ModuleLocation, archiveModel.ParamTree);
       BuildArchive(content, archiveType);
     }
     /// <summary>

@@ -362,5 +362,29 @@ namespace App
         /// part way); the Configuration MainWindow keeps the same count under this name.
         /// </summary>
         internal int DeviceCount;
+
+        /// <summary>
+        /// The station notes last read from a device database (SqliteStore.ReadDeviceRecord) that
+        /// the archive window shows; the Resources version keeps them as ViewSettingsState.
+        /// </summary>
+        internal AccessKind.RecordEntry ConnectionInfo = new AccessKind.RecordEntry();
+
+        /// <summary>
+        /// Whether a database table shown in the archive window is cut to the asked date range
+        /// besides the role that always may. Nothing shows which other keys may, so none does.
+        /// </summary>
+        internal bool IsFilterAllowed()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// An XLS export writes its values in the chosen culture (the Configuration version sets
+        /// DataFormats.CultureName to its UI culture at the same place).
+        /// </summary>
+        internal void ConfigureExport(Spire.DataExport.XLS.CellExport export)
+        {
+            export.DataFormats.CultureName = CommonCore.CultureHelper.zvolenyCulture.Name;
+        }
     }
 }

@@ -311,9 +311,9 @@ namespace App {
           ApplyMapType(mapCopy);
           ShowMapDialog(mapCopy);
         } else {
-          // Without auto-save the clone goes through PrepareMapForSave, and the map it returns is
+          // Without auto-save the clone goes through ApplyMapData, and the map it returns is
           // the one shown.
-          MODBUSMAPADATA preparedMap = PrepareMapForSave(mapCopy);
+          MODBUSMAPADATA preparedMap = ApplyMapData(mapCopy);
           ShowMapDialog(preparedMap);
         }
       }

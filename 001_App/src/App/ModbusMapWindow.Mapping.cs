@@ -167,6 +167,42 @@ namespace App
             return headersss;
         }
 
+        /// <summary>
+        /// Rebuilds the map's items from the grid rows, mode by mode, as CreateMapRow filled them
+        /// (the Configuration version's WriteMapData): mode, quantity, parameter id, the object
+        /// found by type and number in the map's tree, constant, digit, offset, register (the
+        /// inverse of CreateMapRow's 40001/1 offset), data type, bit order and the read/write
+        /// bits; then the archive records and the map type. Returns the map it wrote.
+        /// </summary>
+        internal MODBUSMAPADATA ApplyMapData(MODBUSMAPADATA arch_data)
+        {
+            arch_data.MapaHodnot = new System.Collections.Generic.List<PRVEKMAPY>();
+            for (int i = 0; i < Grids.Length; i++)
+            {
+                foreach (System.Data.DataRow row in ((System.Data.DataView)Grids[i].ItemsSource).Table.Rows)
+                {
+                    TemplateModbusMapa temp = new TemplateModbusMapa(row);
+                    PRVEKMAPY item = new PRVEKMAPY(arch_data);
+                    item.Bit_Mod = temp.Mod;
+                    item.Bit_Velicina = temp.Velicina;
+                    item.IdParametruVeliciny = temp.IdParameter;
+                    item.AdresaDat.Update(arch_data.OwnerTreeStructure.FindObjectTypCislo(temp.TypeMeasurand, (byte)temp.NumberMeasurand));
+                    item.HodnotaKonstanty = temp.Value;
+                    item.Digit = (float)temp.Digit;
+                    item.Ofset = (float)temp.Offset;
+                    item.ModbusAdresa = (ushort)(temp.Address - (temp.Mod != 5 ? 40001 : 1));
+                    item.ModbusDatovyTyp = temp.Type;
+                    item.PoradiBitu = (byte)temp.BitNumber;
+                    item.Bit_Zapis = ((int)temp.RW & 2) != 0;
+                    item.Bit_Cteni = ((int)temp.RW & 1) != 0;
+                    arch_data.MapaHodnot.Add(item);
+                }
+            }
+            ApplyArchiveRecords(arch_data);
+            ApplyMapType(arch_data);
+            return arch_data;
+        }
+
         internal void ApplyMapType(MODBUSMAPADATA arch_data)
         {
             // The combo box index is cast straight to the enum, so the item order must match the

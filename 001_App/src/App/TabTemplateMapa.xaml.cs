@@ -68,11 +68,11 @@ namespace App
 
             if (result == true)
             {
-                // The new row is created first and then filled by MapRowWriter from the dialog's
+                // The new row is created first and then filled by ModbusRowMapper from the dialog's
                 // view model and the owner tree node of MapData. The tab-specific columns below
                 // are written after that.
                 row = AddMapRow(currentTab);
-                new MapRowWriter(
+                new ModbusRowMapper(
                           window.ViewModel
                          , ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)MapData).OwnerTreeNodeStructure
                          , row);
@@ -81,7 +81,7 @@ namespace App
                 if (currentTab != 0 && currentTab != 5)
                 {
                     // The address column is written only when the tab's address box parses as a
-                    // decimal without error. Otherwise the value left by MapRowWriter is kept.
+                    // decimal without error. Otherwise the value left by ModbusRowMapper is kept.
                     if (!Controller.ValidateTextBox(AddressTextBoxes[currentTab], DisplayMode.FieldIndex.Decimal).HasError)
                     {
                         row[StringTable.Get(-434637882)] = currentTab > 0 ?

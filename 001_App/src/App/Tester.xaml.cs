@@ -140,10 +140,10 @@ namespace App
 
             if (sender == StartButton)
             {
-                // In wet mode, the session's starting queue is emptied before a new run begins.
+                // In wet mode, the session's chart is emptied before a new run begins.
                 if (mainWindow.ActiveSession != null && Mode == DisplayMode.TestTypes.Wet)
                 {
-                    mainWindow.ActiveSession.WetTestCycleStartingQueue.Clear();
+                    mainWindow.ActiveSession.ClearSeriesPoints();
                 }
                 IsActive = true;
                 ShowStopButton();

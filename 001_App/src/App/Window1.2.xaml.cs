@@ -733,7 +733,7 @@ namespace App
 
         /// <summary>
         /// Stores the module configuration as mainWindow.CurrentTest on every call, but opens
-        /// ModuleInfoWindow only when the sender is the Modules button. UpdateButtonStates enables
+        /// ModulesWindow only when the sender is the Modules button. UpdateButtonStates enables
         /// that button only when ZarizeniHW and KonfiguraceModulu are non-null.
         /// </summary>
         internal void OnDeviceInfoClick(Object sender, RoutedEventArgs e)
@@ -742,7 +742,7 @@ namespace App
 
             if (sender == deviceInfoButton)
             {
-                ModuleInfoWindow frmInfo = new ModuleInfoWindow(mainWindow, CurrentContent.treeStructure);
+                ModulesWindow frmInfo = new ModulesWindow(mainWindow, CurrentContent.treeStructure);
                 frmInfo.Show();             
             }
         }
@@ -937,7 +937,7 @@ namespace App
 
                 string sqlSelect = Theme.Constants.SqlSelectLastAccounts + mainWindow.ConfigReader.AccountCondition;
 
-                DataTable dtResults = mainWindow.ConfigReader.LoadAccounts( sqlSelect );
+                DataTable dtResults = mainWindow.RunQuery( sqlSelect );
 
                 if (dtResults.Rows.Count > 0)
                 {

@@ -316,7 +316,7 @@ namespace App
         {
 
             int soubor;
-            ArchiveExporter export;
+            BatteryDiagnostics export;
             DataTable dataTables;
 
             // Tables and dataGrids are both indexed by GetSelectedIndex, so the two must list
@@ -333,7 +333,7 @@ namespace App
                     return;
                 }
 
-                export = new ArchiveExporter(archiveModel);
+                export = new BatteryDiagnostics(archiveModel);
                 // Extended columns depend on the archive field's type, not on the tab that is
                 // selected.
                 export.ShowExtendedColumns = archive.typArchive == ARCHIVETYPE.ARCHIV_DIAGNOSTIKY;
@@ -364,29 +364,29 @@ namespace App
                     if (export.BaseRate == 0d)
                         return;
 
-                    // OpenExport returns 0 on failure; any other value is the handle that both
-                    // write calls use.
-                    soubor = export.OpenExport(archive, dataTables);
+                    // FindCapacityColumn returns 0 when the archive has no such column; any other
+                    // value is the column that both report calls read.
+                    soubor = export.FindCapacityColumn(archive, dataTables);
                     if (soubor == 0)
                     {
                         archiveModel.ShowMessage(StringTable.Get(-434668990));
                     }
                     else
                     {
-                        // The extended part is written before the regular archive, into the same
-                        // handle. Both calls cast the grid's Tag to ArchiveStructure, so a Tag of
+                        // The daily consumption file is written before the capacity report, from
+                        // the same column. Both calls cast the grid's Tag to ArchiveStructure, so a Tag of
                         // another type throws InvalidCastException.
                         if (export.ShowExtendedColumns)
-                            export.WriteExtendedArchive((Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure)dataGrids[GetSelectedIndex()].Tag, dataTables.Rows, soubor);
-                        export.WriteArchive((Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure)dataGrids[GetSelectedIndex()].Tag, dataTables.Rows, soubor);
+                            export.ExportDailyConsumption((Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure)dataGrids[GetSelectedIndex()].Tag, dataTables.Rows, soubor);
+                        export.ShowCapacityReport((Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure)dataGrids[GetSelectedIndex()].Tag, dataTables.Rows, soubor);
                     }
                 }
 
-                // The XLS item goes straight to ExportTable, with no role warning and no base
+                // The third item goes straight to CheckInvalidDates, with no role warning and no base
                 // rate.
                 if (FormatSelector.SelectedIndex == 2)
                 {
-                    export.ExportTable(dataTables);
+                    export.CheckInvalidDates(dataTables);
                 }
 
             }
