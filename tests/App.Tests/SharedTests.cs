@@ -135,4 +135,31 @@ public class SharedTests
 
         Assert.Equal(new[] { timeColumn }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
     }
+
+    private sealed class ChosenValue : IModbusData
+    {
+        public int Length => 67;
+        public int ParamIndex => 5;
+        public int SliderChanNum => 0;
+        public int ikeNetID => 9;
+        public string Name => "n";
+        public string Label => "l";
+        public object ConstValue => null;
+        public TypDat GetModbusType() => TypDat.ParamVeliciny;
+    }
+
+    // Job: a Modbus map row filled from the value editor's choice (the map windows' ModbusRowMapper);
+    // a column the grid lacks is skipped.
+    [Fact]
+    public void ModbusRowMapper_FillsTheMapRowFromTheChosenValue()
+    {
+        DataRow row = NewRow((MD_Columns.TypePrvekMapy, typeof(int)), (MD_Columns.Address, typeof(int)), (MD_Columns.Index, typeof(int)), (MD_Columns.Const, typeof(object)));
+
+        new ModbusRowMapper(new ChosenValue(), new Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure(), row);
+
+        Assert.Equal(67, row[MD_Columns.TypePrvekMapy]);
+        Assert.Equal(5, row[MD_Columns.Address]);
+        Assert.Equal(9, row[MD_Columns.Index]);
+        Assert.Equal(DBNull.Value, row[MD_Columns.Const]);
+    }
 }
