@@ -1,18 +1,18 @@
 /*
  * Lets a technician choose device steps by checkbox, then runs the chosen ones one after another
- * through the owning main window. The constructor loads the markup, which calls Connect to fill
- * each control field and hook the Select All and Start handlers, and then presets six boxes. Start
+ * through the owning main window. The constructor loads the view (DeviceReadWindow.xaml), which
+ * holds each control and hooks the Select All and Start handlers, and then presets six boxes. Start
  * launches RunSelectedActions, which awaits each checked step in a fixed order on the main
  * window's ExecuteCommandAsync, so no step begins before the previous one ends. All device
  * traffic, logging, messages and error handling go through the shared main window reference; this
- * window keeps only its control fields and a load flag.
+ * window keeps only its controls.
  */
 #pragma warning disable 1591
 
 namespace App {
     
     
-    public sealed class DeviceReadWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public sealed partial class DeviceReadWindow : System.Windows.Window {
         
         /// <summary>
         /// Owner passed to the constructor; every command, log entry, message and error report of
@@ -20,47 +20,8 @@ namespace App {
         /// </summary>
         private MainWindow mainWindow;
         
-        internal System.Windows.Controls.CheckBox SetClockCheckBox;
-        
-        internal System.Windows.Controls.CheckBox ReadInfoCheckBox;
-        
-        internal System.Windows.Controls.CheckBox ReadParamsCheckBox;
-        
-        internal System.Windows.Controls.CheckBox ReadLimitsCheckBox;
-        
-        internal System.Windows.Controls.CheckBox ResetCounterCheckBox;
-        
-        internal System.Windows.Controls.CheckBox ReadStatusCheckBox;
-        
-        internal System.Windows.Controls.CheckBox ReadSensorsCheckBox;
-        
-        internal System.Windows.Controls.CheckBox ReadLogCheckBox;
-        
-        internal System.Windows.Controls.CheckBox ReadPasswordsCheckBox;
-        
-        /// <summary>
-        /// Its tooltip is a warning panel built in the constructor; no other code here touches it.
-        /// </summary>
-        internal System.Windows.Controls.Image PrimaryStatusImage;
-        
-        internal System.Windows.Controls.CheckBox WriteCryptKeysCheckBox;
-        
-        internal System.Windows.Controls.Image SecondaryStatusImage;
-        
-        internal System.Windows.Controls.CheckBox ReadHistoryCheckBox;
-        
-        internal System.Windows.Controls.CheckBox SelectAllCheckBox;
-        
-        internal System.Windows.Controls.Button StartButton;
-        
-        /// <summary>
-        /// Set on the first InitializeComponent call so the markup is loaded at most once per
-        /// instance.
-        /// </summary>
-        private bool contentLoaded;
-        
         public DeviceReadWindow(MainWindow owner) {
-            // This must run first, because it fills the control fields through Connect and every
+            // This must run first, because it fills the control fields from the view and every
             // line below dereferences them; owner is also used at once, so it must not be null.
             this.InitializeComponent();
             this.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
@@ -233,94 +194,6 @@ namespace App {
             this.ReadPasswordsCheckBox.IsChecked = ((bool?)(state));
             this.WriteCryptKeysCheckBox.IsChecked = ((bool?)(state));
             this.ReadHistoryCheckBox.IsChecked = ((bool?)(state));
-        }
-        
-        /// <summary>
-        /// Loads the window's markup from a relative resource URI; the flag makes repeat calls
-        /// return without loading again.
-        /// </summary>
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this.contentLoaded) {
-                return;
-            }
-            this.contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(StringTable.Get(-434647351), System.UriKind.Relative);
-            
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
-        void global::System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            // Called during LoadComponent for each connected element; each id either stores the
-            // element in its field or hooks a handler to it.
-            switch (connectionId) {
-            case 1:
-                ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OnCommandExecutedNoOp);
-                return;
-            case 2:
-                ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OnCloseExecuted);
-                return;
-            case 3:
-                this.SetClockCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 4:
-                this.ReadInfoCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 5:
-                this.ReadParamsCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 6:
-                this.ReadLimitsCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 7:
-                this.ResetCounterCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 8:
-                this.ReadStatusCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 9:
-                this.ReadSensorsCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 10:
-                this.ReadLogCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 11:
-                this.ReadPasswordsCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 12:
-                this.PrimaryStatusImage = ((System.Windows.Controls.Image)(target));
-                return;
-            case 13:
-                this.WriteCryptKeysCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 14:
-                this.SecondaryStatusImage = ((System.Windows.Controls.Image)(target));
-                return;
-            case 15:
-                this.ReadHistoryCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                return;
-            case 16:
-                this.SelectAllCheckBox = ((System.Windows.Controls.CheckBox)(target));
-                
-                // Checked and Unchecked go to the same handler, which reads the new state from the
-                // box itself.
-                this.SelectAllCheckBox.Checked += new System.Windows.RoutedEventHandler(this.OnSelectAllChanged);
-                
-                this.SelectAllCheckBox.Unchecked += new System.Windows.RoutedEventHandler(this.OnSelectAllChanged);
-                return;
-            case 17:
-                this.StartButton = ((System.Windows.Controls.Button)(target));
-                
-                // The only entry point to the device steps from the user interface.
-                this.StartButton.Click += new System.Windows.RoutedEventHandler(this.OnStartClick);
-                return;
-            }
-            // An id that matches no case ends up here and sets the load flag.
-            this.contentLoaded = true;
         }
     }
 }
