@@ -16,18 +16,18 @@ namespace App.DeviceEditor
 
         const int ShortNameOemIndex = 12;
 
-        readonly MainWindow mainWindow;
+        readonly App.ParamEditor.MainWindow mainWindow;
 
         readonly VyrobniInformaceFabric productionInfo;
 
         readonly bool limitedMode;
 
-        public IndikaceElektroniky(MainWindow owner, VyrobniInformaceFabric info, bool limited, bool reserved,
+        public IndikaceElektroniky(App.ParamEditor.MainWindow owner, VyrobniInformaceFabric info, bool limited, bool reserved,
             PARAM.SYSTEMDATAKONST systemData)
         {
             InitializeComponent();
             mainWindow = owner;
-            mainWindow.ecr(this);
+            mainWindow.ConfigureWindowLayout(this);
             productionInfo = info;
             limitedMode = limited;
             // Limited mode can only write the VIN record. It locks the OEM version, the board
@@ -53,10 +53,10 @@ namespace App.DeviceEditor
             else
             {
                 headerGroup.Header = ResourceStrings.dje_q234NJW69346EW4DS7T9LX5KXEA_ejd;
-                settingsRow19.ToolTip = mainWindow.ecu("Délka stroje v ml (počítadlo ODO)");
-                settingsRow07.ToolTip = mainWindow.ecu("Počítadlo složení Hz povodňové kopie");
-                settingsRow09.ToolTip = mainWindow.ecu("Speciální délkový kompensační faktor v procentech");
-                settingsRow10.ToolTip = mainWindow.ecu("Výrobní číslo desky hlavního modulu z údajů LICENCE.dat");
+                settingsRow19.ToolTip = mainWindow.BuildErrorPanel("Délka stroje v ml (počítadlo ODO)");
+                settingsRow07.ToolTip = mainWindow.BuildErrorPanel("Počítadlo složení Hz povodňové kopie");
+                settingsRow09.ToolTip = mainWindow.BuildErrorPanel("Speciální délkový kompensační faktor v procentech");
+                settingsRow10.ToolTip = mainWindow.BuildErrorPanel("Výrobní číslo desky hlavního modulu z údajů LICENCE.dat");
                 // 10000 ms keeps these tooltips open for 10 seconds instead of the WPF default.
                 ToolTipService.SetShowDuration(settingsRow19, 10000);
                 ToolTipService.SetShowDuration(settingsRow07, 10000);
@@ -184,9 +184,9 @@ namespace App.DeviceEditor
                 {
                     // A field is stored only when efw is false. Otherwise productionInfo keeps its
                     // old value while the box shows the new text.
-                    if (sender == serialNumberBox && !mainWindow.ect((System.Windows.Controls.TextBox)serialNumberBox, AccessMode.ValueKind.uint_).efw)
+                    if (sender == serialNumberBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)serialNumberBox, App.ParamEditor.AppConstants.FieldRole.UInt32).IsInvalid)
                     {
-                        productionInfo.VyrobniCisloPristroje = (uint)mainWindow.ect((System.Windows.Controls.TextBox)serialNumberBox, AccessMode.ValueKind.uint_).efx;
+                        productionInfo.VyrobniCisloPristroje = (uint)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)serialNumberBox, App.ParamEditor.AppConstants.FieldRole.UInt32).Value;
                     }
 
                     // The identification number is stored as raw text, with no conversion.
@@ -195,99 +195,99 @@ namespace App.DeviceEditor
                         productionInfo.IdentifikacniCislo = identificationBox.Text;
                     }
 
-                    if (sender == variantBox && !mainWindow.ect((System.Windows.Controls.TextBox)variantBox, AccessMode.ValueKind.byte_).efw)
+                    if (sender == variantBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)variantBox, App.ParamEditor.AppConstants.FieldRole.Byte).IsInvalid)
                     {
-                        productionInfo.Varianta = (byte)mainWindow.ect((System.Windows.Controls.TextBox)variantBox, AccessMode.ValueKind.byte_).efx;
+                        productionInfo.Varianta = (byte)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)variantBox, App.ParamEditor.AppConstants.FieldRole.Byte).Value;
                     }
 
-                    if (sender == deviceIdBox && !mainWindow.ect((System.Windows.Controls.TextBox)deviceIdBox, AccessMode.ValueKind.byte_).efw)
+                    if (sender == deviceIdBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)deviceIdBox, App.ParamEditor.AppConstants.FieldRole.Byte).IsInvalid)
                     {
-                        productionInfo.DeviceID = (byte)mainWindow.ect((System.Windows.Controls.TextBox)deviceIdBox, AccessMode.ValueKind.byte_).efx;
+                        productionInfo.DeviceID = (byte)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)deviceIdBox, App.ParamEditor.AppConstants.FieldRole.Byte).Value;
                     }
 
-                    if (sender == displayBox && !mainWindow.ect((System.Windows.Controls.TextBox)displayBox, AccessMode.ValueKind.byte_).efw)
+                    if (sender == displayBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)displayBox, App.ParamEditor.AppConstants.FieldRole.Byte).IsInvalid)
                     {
-                        productionInfo.Display = (byte)mainWindow.ect((System.Windows.Controls.TextBox)displayBox, AccessMode.ValueKind.byte_).efx;
+                        productionInfo.Display = (byte)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)displayBox, App.ParamEditor.AppConstants.FieldRole.Byte).Value;
                     }
 
-                    if (sender == displayDailyChargeBox && !mainWindow.ect((System.Windows.Controls.TextBox)displayDailyChargeBox, AccessMode.ValueKind._float).efw)
+                    if (sender == displayDailyChargeBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)displayDailyChargeBox, App.ParamEditor.AppConstants.FieldRole.Float).IsInvalid)
                     {
-                        productionInfo.DispDailyChrg = (float)mainWindow.ect((System.Windows.Controls.TextBox)displayDailyChargeBox, AccessMode.ValueKind._float).efx;
+                        productionInfo.DispDailyChrg = (float)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)displayDailyChargeBox, App.ParamEditor.AppConstants.FieldRole.Float).Value;
                     }
 
-                    if (sender == peripheryBox && !mainWindow.ect((System.Windows.Controls.TextBox)peripheryBox, AccessMode.ValueKind.uint32_t).efw)
+                    if (sender == peripheryBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)peripheryBox, App.ParamEditor.AppConstants.FieldRole.UInt32).IsInvalid)
                     {
-                        productionInfo.Periferie = (uint)mainWindow.ect((System.Windows.Controls.TextBox)peripheryBox, AccessMode.ValueKind.uint32_t).efx;
+                        productionInfo.Periferie = (uint)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)peripheryBox, App.ParamEditor.AppConstants.FieldRole.UInt32).Value;
                     }
 
-                    if (sender == outOfFactoryBox && !mainWindow.ect((System.Windows.Controls.TextBox)outOfFactoryBox, AccessMode.ValueKind.byte_).efw)
+                    if (sender == outOfFactoryBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)outOfFactoryBox, App.ParamEditor.AppConstants.FieldRole.Byte).IsInvalid)
                     {
-                        productionInfo.OutOfFactoryAssembly = (byte)mainWindow.ect((System.Windows.Controls.TextBox)outOfFactoryBox, AccessMode.ValueKind.byte_).efx;
+                        productionInfo.OutOfFactoryAssembly = (byte)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)outOfFactoryBox, App.ParamEditor.AppConstants.FieldRole.Byte).Value;
                     }
 
-                    if (sender == boardSerialBox && !mainWindow.ect((System.Windows.Controls.TextBox)boardSerialBox, AccessMode.ValueKind.uint_).efw)
+                    if (sender == boardSerialBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)boardSerialBox, App.ParamEditor.AppConstants.FieldRole.UInt32).IsInvalid)
                     {
-                        productionInfo.VyrobniCisloDesky = (uint)mainWindow.ect((System.Windows.Controls.TextBox)boardSerialBox, AccessMode.ValueKind.uint_).efx;
+                        productionInfo.VyrobniCisloDesky = (uint)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)boardSerialBox, App.ParamEditor.AppConstants.FieldRole.UInt32).Value;
                     }
 
-                    if (sender == hardwareVersionBox && !mainWindow.ect((System.Windows.Controls.TextBox)hardwareVersionBox, AccessMode.ValueKind.byte_).efw)
+                    if (sender == hardwareVersionBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)hardwareVersionBox, App.ParamEditor.AppConstants.FieldRole.Byte).IsInvalid)
                     {
-                        productionInfo.VerzeHW = (byte)mainWindow.ect((System.Windows.Controls.TextBox)hardwareVersionBox, AccessMode.ValueKind.byte_).efx;
+                        productionInfo.VerzeHW = (byte)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)hardwareVersionBox, App.ParamEditor.AppConstants.FieldRole.Byte).Value;
                     }
 
-                    if (sender == modificationBox && !mainWindow.ect((System.Windows.Controls.TextBox)modificationBox, AccessMode.ValueKind.char_).efw)
+                    if (sender == modificationBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)modificationBox, App.ParamEditor.AppConstants.FieldRole.Char).IsInvalid)
                     {
-                        productionInfo.Modifikace = (char)mainWindow.ect((System.Windows.Controls.TextBox)modificationBox, AccessMode.ValueKind.char_).efx;
+                        productionInfo.Modifikace = (char)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)modificationBox, App.ParamEditor.AppConstants.FieldRole.Char).Value;
                     }
 
-                    if (sender == mainBoardDailyChargeBox && !mainWindow.ect((System.Windows.Controls.TextBox)mainBoardDailyChargeBox, AccessMode.ValueKind._float).efw)
+                    if (sender == mainBoardDailyChargeBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mainBoardDailyChargeBox, App.ParamEditor.AppConstants.FieldRole.Float).IsInvalid)
                     {
-                        productionInfo.MainBoardDailyChrg = (float)mainWindow.ect((System.Windows.Controls.TextBox)mainBoardDailyChargeBox, AccessMode.ValueKind._float).efx;
+                        productionInfo.MainBoardDailyChrg = (float)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mainBoardDailyChargeBox, App.ParamEditor.AppConstants.FieldRole.Float).Value;
                     }
 
-                    if (sender == inputBoardSerialBox && !mainWindow.ect((System.Windows.Controls.TextBox)inputBoardSerialBox, AccessMode.ValueKind.uint_).efw)
+                    if (sender == inputBoardSerialBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardSerialBox, App.ParamEditor.AppConstants.FieldRole.UInt32).IsInvalid)
                     {
-                        productionInfo.InputBoardSN = (uint)mainWindow.ect((System.Windows.Controls.TextBox)inputBoardSerialBox, AccessMode.ValueKind.uint_).efx;
+                        productionInfo.InputBoardSN = (uint)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardSerialBox, App.ParamEditor.AppConstants.FieldRole.UInt32).Value;
                     }
 
-                    if (sender == inputBoardVersionBox && !mainWindow.ect((System.Windows.Controls.TextBox)inputBoardVersionBox, AccessMode.ValueKind.byte_).efw)
+                    if (sender == inputBoardVersionBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardVersionBox, App.ParamEditor.AppConstants.FieldRole.Byte).IsInvalid)
                     {
-                        productionInfo.InputBoardVersion = (byte)mainWindow.ect((System.Windows.Controls.TextBox)inputBoardVersionBox, AccessMode.ValueKind.byte_).efx;
+                        productionInfo.InputBoardVersion = (byte)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardVersionBox, App.ParamEditor.AppConstants.FieldRole.Byte).Value;
                     }
 
-                    if (sender == inputBoardVariantBox && !mainWindow.ect((System.Windows.Controls.TextBox)inputBoardVariantBox, AccessMode.ValueKind.char_).efw)
+                    if (sender == inputBoardVariantBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardVariantBox, App.ParamEditor.AppConstants.FieldRole.Char).IsInvalid)
                     {
-                        productionInfo.InputBoardVar = (char)mainWindow.ect((System.Windows.Controls.TextBox)inputBoardVariantBox, AccessMode.ValueKind.char_).efx;
+                        productionInfo.InputBoardVar = (char)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardVariantBox, App.ParamEditor.AppConstants.FieldRole.Char).Value;
                     }
 
-                    if (sender == inputBoardIdBox && !mainWindow.ect((System.Windows.Controls.TextBox)inputBoardIdBox, AccessMode.ValueKind.ushort_).efw)
+                    if (sender == inputBoardIdBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardIdBox, App.ParamEditor.AppConstants.FieldRole.UInt16).IsInvalid)
                     {
-                        productionInfo.InputBoardID = (ushort)mainWindow.ect((System.Windows.Controls.TextBox)inputBoardIdBox, AccessMode.ValueKind.ushort_).efx;
+                        productionInfo.InputBoardID = (ushort)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardIdBox, App.ParamEditor.AppConstants.FieldRole.UInt16).Value;
                     }
 
-                    if (sender == inputBoardChargeBox && !mainWindow.ect((System.Windows.Controls.TextBox)inputBoardChargeBox, AccessMode.ValueKind._float).efw)
+                    if (sender == inputBoardChargeBox && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardChargeBox, App.ParamEditor.AppConstants.FieldRole.Float).IsInvalid)
                     {
-                        productionInfo.InputBoardDailyChrg = (float)mainWindow.ect((System.Windows.Controls.TextBox)inputBoardChargeBox, AccessMode.ValueKind._float).efx;
+                        productionInfo.InputBoardDailyChrg = (float)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)inputBoardChargeBox, App.ParamEditor.AppConstants.FieldRole.Float).Value;
                     }
 
-                    if (sender == mccRestrictionBox0 && !mainWindow.ect((System.Windows.Controls.TextBox)mccRestrictionBox0, AccessMode.ValueKind.int32_t).efw)
+                    if (sender == mccRestrictionBox0 && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mccRestrictionBox0, App.ParamEditor.AppConstants.FieldRole.Int16).IsInvalid)
                     {
-                        productionInfo.MCCRestriction[0] = (short)mainWindow.ect((System.Windows.Controls.TextBox)mccRestrictionBox0, AccessMode.ValueKind.int32_t).efx;
+                        productionInfo.MCCRestriction[0] = (short)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mccRestrictionBox0, App.ParamEditor.AppConstants.FieldRole.Int16).Value;
                     }
 
-                    if (sender == mccRestrictionBox1 && !mainWindow.ect((System.Windows.Controls.TextBox)mccRestrictionBox1, AccessMode.ValueKind.int32_t).efw)
+                    if (sender == mccRestrictionBox1 && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mccRestrictionBox1, App.ParamEditor.AppConstants.FieldRole.Int16).IsInvalid)
                     {
-                        productionInfo.MCCRestriction[1] = (short)mainWindow.ect((System.Windows.Controls.TextBox)mccRestrictionBox1, AccessMode.ValueKind.int32_t).efx;
+                        productionInfo.MCCRestriction[1] = (short)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mccRestrictionBox1, App.ParamEditor.AppConstants.FieldRole.Int16).Value;
                     }
 
-                    if (sender == mccRestrictionBox2 && !mainWindow.ect((System.Windows.Controls.TextBox)mccRestrictionBox2, AccessMode.ValueKind.int32_t).efw)
+                    if (sender == mccRestrictionBox2 && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mccRestrictionBox2, App.ParamEditor.AppConstants.FieldRole.Int16).IsInvalid)
                     {
-                        productionInfo.MCCRestriction[2] = (short)mainWindow.ect((System.Windows.Controls.TextBox)mccRestrictionBox2, AccessMode.ValueKind.int32_t).efx;
+                        productionInfo.MCCRestriction[2] = (short)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mccRestrictionBox2, App.ParamEditor.AppConstants.FieldRole.Int16).Value;
                     }
 
-                    if (sender == mccRestrictionBox3 && !mainWindow.ect((System.Windows.Controls.TextBox)mccRestrictionBox3, AccessMode.ValueKind.int32_t).efw)
+                    if (sender == mccRestrictionBox3 && !mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mccRestrictionBox3, App.ParamEditor.AppConstants.FieldRole.Int16).IsInvalid)
                     {
-                        productionInfo.MCCRestriction[3] = (short)mainWindow.ect((System.Windows.Controls.TextBox)mccRestrictionBox3, AccessMode.ValueKind.int32_t).efx;
+                        productionInfo.MCCRestriction[3] = (short)mainWindow.ValidateTextBox((System.Windows.Controls.TextBox)mccRestrictionBox3, App.ParamEditor.AppConstants.FieldRole.Int16).Value;
                     }
                 }
             }
@@ -295,7 +295,7 @@ namespace App.DeviceEditor
             {
                 // A conversion exception is only reported. The field being edited keeps its
                 // previous value.
-                mainWindow.ebs(ex.Message);
+                mainWindow.ShowError(ex.Message);
             }
         }
 
@@ -318,30 +318,30 @@ namespace App.DeviceEditor
                     // Limited mode writes only the VIN record and never signs.
                     if (limitedMode)
                     {
-                        await mainWindow.ecg(COMMAND._WRITE_VIN, SUB_COMMAND._DEFAULT_SUBCOMMAND, r);
+                        await mainWindow.ExecuteDeviceOperationAsync(COMMAND._WRITE_VIN, SUB_COMMAND._DEFAULT_SUBCOMMAND, r);
                     }
                     else if (KeyManager.ClassKeyManager.ConnectHASP().VariantaSW == AHoHASP.HASP.HASP_Info.VARIANT_SW._100)
                     {
                         // The current VIN data is read first because SignPCB needs those bytes.
                         // The signature must exist before the collector write below.
-                        structReadData weu = await mainWindow.ecg(COMMAND._READ_VIN, SUB_COMMAND._DEFAULT_SUBCOMMAND, null);
+                        structReadData weu = await mainWindow.ExecuteDeviceOperationAsync(COMMAND._READ_VIN, SUB_COMMAND._DEFAULT_SUBCOMMAND, null);
                         productionInfo.SignPCB((byte[])weu.dataObject);
-                        await mainWindow.ecg(COMMAND._WRITE_COLLECTOR, SUB_COMMAND._DEFAULT_SUBCOMMAND, r);
+                        await mainWindow.ExecuteDeviceOperationAsync(COMMAND._WRITE_COLLECTOR, SUB_COMMAND._DEFAULT_SUBCOMMAND, r);
                         // The VIN write in full mode happens only when the checkbox is ticked. It
                         // comes after the collector write, so it also carries the signed data.
                         if (confirmCheckBox.IsChecked == true)
                         {
-                            await mainWindow.ecg(COMMAND._WRITE_VIN, SUB_COMMAND._DEFAULT_SUBCOMMAND, r);
+                            await mainWindow.ExecuteDeviceOperationAsync(COMMAND._WRITE_VIN, SUB_COMMAND._DEFAULT_SUBCOMMAND, r);
                         }
                     }
-                    mainWindow.ebq(ItemStyles.GetWarningPrefix());
+                    mainWindow.ShowMessage(ItemStyles.GetWarningPrefix());
                 }
             }
             catch (Exception ex)
             {
                 // A failed command stops the sequence at that step. Earlier writes stay on the
                 // device.
-                mainWindow.edn(ex);
+                mainWindow.ShowExceptionMessage(ex);
             }
         }
     }

@@ -75,8 +75,6 @@ namespace App.ParamEditor
             All,
             Range,
             SinceLast,
-            TimeInterval,
-            WithSelectPacket,
             Interval,
         }
 

@@ -1,20 +1,71 @@
+using System;
+using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
     // Exists nowhere in the tree under any name: its plainest working form, read off its callers
     // (the shell opens it as a tab from the archive-viewer action; fromDevice is true from the device, false from a file).
+    // As GridApplication's ArchiveWindow does, each archive added becomes a tab with its table in a grid.
     public sealed class ArchiveViewerWindow : Window
     {
         private MainWindow mainWindow;
+
+        private TabControl archiveTabs = new TabControl();
 
         public ArchiveViewerWindow(MainWindow owner, bool fromDevice)
         {
             mainWindow = owner;
             mainWindow.ConfigureWindowLayout(this);
             Title = CommonCore.Properties.Resources.sArchivy;
+            Content = archiveTabs;
+        }
+
+        /// <summary>
+        /// One archive shown in a tab: its type, the name its tab shows and its table.
+        /// </summary>
+        public sealed class ArchivePage
+        {
+            public ARCHIVETYPE Type;
+            public string Name;
+            public DataTable Table;
+        }
+
+        /// <summary>
+        /// Reads the whole archive of the given type from the content and shows it in a new tab,
+        /// which becomes the active one.
+        /// </summary>
+        internal void AddArchive(ContentDT content, ARCHIVETYPE type)
+        {
+            ArchivePage page = new ArchivePage();
+            page.Type = type;
+            page.Name = type.ToString();
+            page.Table = PARAM.SetDataTableFromArchiveStructure(PARAM.CreateArchiveStructureFromDT(content, type, Telves.Comms.Core.Constants.MIN_TIME_VALUE, Telves.Comms.Core.Constants.MAX_TIME_VALUE));
+            DataGrid grid = new DataGrid { IsReadOnly = true, ItemsSource = page.Table.DefaultView };
+            archiveTabs.Items.Add(new TabItem { Header = page.Name, Content = grid, Tag = page });
+            archiveTabs.SelectedIndex = archiveTabs.Items.Count - 1;
+        }
+
+        /// <summary>
+        /// Adds a tab for every archive type of which the content holds records.
+        /// </summary>
+        internal void AddIndividualArchives(ContentDT content)
+        {
+            foreach (ARCHIVETYPE type in Enum.GetValues(typeof(ARCHIVETYPE)))
+            {
+                if (PARAM.CreateArchiveStructureFromDT(content, type, Telves.Comms.Core.Constants.MIN_TIME_VALUE, Telves.Comms.Core.Constants.MAX_TIME_VALUE).Rows.Count > 0)
+                {
+                    AddArchive(content, type);
+                }
+            }
+        }
+
+        internal ArchivePage GetActiveArchive()
+        {
+            return (ArchivePage)((TabItem)archiveTabs.SelectedItem).Tag;
         }
     }
 }

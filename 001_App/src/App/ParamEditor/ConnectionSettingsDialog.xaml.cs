@@ -63,16 +63,14 @@ namespace App.ParamEditor
                 ref_ser.SelectComboItemByRowTextIgnoreCase(ProviderCombo, dt1, dg1.SelectedIndex);
                 // Field<int> throws on DBNull, so every int column read here must hold a value; a
                 // nonzero Enabled checks the box, e.g. 1 gives checked.
-                EncryptCheck.IsChecked = Convert.ToBoolean(dt1.Rows[dg1.SelectedIndex].Field<int>("Enabled"));
-                UserNameBox.Text = dt1.Rows[dg1.SelectedIndex].Field<string>("COM_PHAR");
-                // Boxes take their values from the columns named on each line, not from columns
-                // matching the box names: the connect timeout comes from INTRFACE_POLL_WAIT_RETRY.
-                ConnectTimeoutBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>("INTRFACE_POLL_WAIT_RETRY").ToString();
-                CommandTimeoutBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>("INTRFACE_RATE").ToString();
-                RetryCountBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>("RES_TIMEOUT").ToString();
-                ServerBox.Text = dt1.Rows[dg1.SelectedIndex].Field<string>("REMOTE_IP");
-                MinPoolBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>("REMOTE_TIMEOUT").ToString();
-                MaxPoolBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>("REPLY_TIMEOUT").ToString();
+                EncryptCheck.IsChecked = Convert.ToBoolean(dt1.Rows[dg1.SelectedIndex].Field<int>(StringLookup.ws(-787191002)));
+                UserNameBox.Text = dt1.Rows[dg1.SelectedIndex].Field<string>(StringLookup.ws(-787214741));
+                ConnectTimeoutBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>(StringLookup.ws(-787214759)).ToString();
+                CommandTimeoutBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>(StringLookup.ws(-787214427)).ToString();
+                RetryCountBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>(StringLookup.ws(-787214441)).ToString();
+                ServerBox.Text = dt1.Rows[dg1.SelectedIndex].Field<string>(StringLookup.ws(-787214462));
+                MinPoolBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>(StringLookup.ws(-787214455)).ToString();
+                MaxPoolBox.Text = dt1.Rows[dg1.SelectedIndex].Field<int>(StringLookup.ws(-787214726)).ToString();
             }
         }
 

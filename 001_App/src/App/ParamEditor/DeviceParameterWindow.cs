@@ -371,7 +371,7 @@ namespace App.ParamEditor
                         // most once.
                         for (int i = 0; i < node.Tag.OwnerTreeNodeStructure.Nodes.Count; i++)
                         {
-                            if (this.hostWindow.GetLinkedTemperatureNode(this.ParamTree) != null)
+                            if (this.hostWindow.FindInputWithVstup7(this.ParamTree) != null)
                             {
                                 this.serialNumbersPanel.Visibility = Visibility.Visible;
                                 this.infoText1.Visibility = Visibility.Visible;

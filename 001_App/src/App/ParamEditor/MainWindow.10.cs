@@ -970,7 +970,7 @@ namespace App.ParamEditor
                         SaveAttachment(((Button) Sender).Name, ThirdStepData.memoryStream);
                     }
 
-                    var Records = new RecordSet(this, (Telves.Comms.Core.DataFabric.VyrobniInformaceFabric) ThirdStepData.dataObject, true, false, ThirdStepData.constParam);
+                    var Records = new App.DeviceEditor.IndikaceElektroniky(this, (Telves.Comms.Core.DataFabric.VyrobniInformaceFabric) ThirdStepData.dataObject, true, false, ThirdStepData.constParam);
                     Records.ShowDialog();
 
                     Records = null;
@@ -984,7 +984,7 @@ namespace App.ParamEditor
 
                     SaveAttachment(((Button) Sender).Name, SixthStepData.memoryStream);
 
-                    var SecondRecords = new RecordSet(this, (Telves.Comms.Core.DataFabric.VyrobniInformaceFabric) SixthStepData.dataObject, false, false, SixthStepData.constParam);
+                    var SecondRecords = new App.DeviceEditor.IndikaceElektroniky(this, (Telves.Comms.Core.DataFabric.VyrobniInformaceFabric) SixthStepData.dataObject, false, false, SixthStepData.constParam);
                     SecondRecords.ShowDialog();
 
                     SecondRecords = null;

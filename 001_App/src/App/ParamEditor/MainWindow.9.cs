@@ -29,9 +29,9 @@ namespace App.ParamEditor {
         private void EnableStatusControls() {
             MainWindow window;
             window = this;
-            window.AlarmsPage.RunButton.IsEnabled = true;
-            window.AlarmsPage.ResetButton.IsEnabled = true;
-            window.AlarmsPage.OptionsPanel.IsEnabled = true;
+            window.AlarmsPage.refreshButton.IsEnabled = true;
+            window.AlarmsPage.applyValueButton.IsEnabled = true;
+            window.AlarmsPage.optionsStack.IsEnabled = true;
             window.AlarmsPage.clearChartButton.IsEnabled = true;
             ((TimerControl)(window.AlarmsPage.optionsHost.Content)).StopRun(false);
         }

@@ -8,6 +8,77 @@ namespace App.ParamEditor
     // piece of the window declares.
     public sealed partial class MainWindow : Window
     {
+        // The device checks the editor asks of the tree (the calculator's editor asks the same
+        // ones: bls, IsForeignProduct, IsNormLocked). No piece of any version holds their rule,
+        // so each gives the answer that restricts nothing: every unit, panel and entry stays
+        // shown and editable.
+        internal bool iix(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool HasRestrictedInputs(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsCounterTypeFixed(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool UsesSingleAnalogChannel(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsTreeLocked(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsCompatible(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The system-object page the editor reopens after reading the constant parameters.
+        /// </summary>
+        internal ParameterWindow SystemForm;
+
+        /// <summary>
+        /// A navigation page that the editor resets and refreshes after a category change. No page
+        /// of this program registers itself here (set nowhere), so that step is skipped.
+        /// </summary>
+        internal interface INavigationView
+        {
+            void ResetView();
+            void RefreshView();
+        }
+
+        internal INavigationView NavigationView;
+
+        /// <summary>
+        /// Runs the device service program of a menu entry (its Operation) with the entry's function
+        /// and parameters and returns what it printed, which the config page shows.
+        /// </summary>
+        internal async System.Threading.Tasks.Task<string> CallDeviceServiceExe(Telves.Comms.Core.Enums.TYP deviceType, Telves.Comms.Core.Enums.TYP type, string function, string operation, string par1, string par2, string par3, int timeout, bool wait)
+        {
+            System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo(operation, string.Join(" ", function, par1, par2, par3));
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(info))
+            {
+                string output = await process.StandardOutput.ReadToEndAsync();
+                if (wait)
+                {
+                    await process.WaitForExitAsync();
+                }
+                return output;
+            }
+        }
+
         /// <summary>
         /// Set by the constructor when it has requested shutdown (a key without the right to run
         /// this edition); the application then does not show the window.

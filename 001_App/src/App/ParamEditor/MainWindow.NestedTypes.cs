@@ -177,9 +177,9 @@ namespace App.ParamEditor
                             // the first list has been read.
                             this.host.ButtonPanel.IsEnabled = true;
                             this.host.MainGrid.IsEnabled = true;
-                            this.host.AlarmsPage.ReadButton.IsEnabled = false;
+                            this.host.AlarmsPage.refreshButton.IsEnabled = false;
                             this.host.AlarmsPage.clearChartButton.IsEnabled = false;
-                            this.host.AlarmsPage.ExportButton.IsEnabled = false;
+                            this.host.AlarmsPage.saveDataButton.IsEnabled = false;
                             this.host.AlarmsPage.printInfoButton.IsEnabled = false;
                         }
                         q = this.host.ExecuteDeviceOperationAsync(this.command, this.subCommand, this.parameters).GetAwaiter();

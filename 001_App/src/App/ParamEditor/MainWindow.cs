@@ -124,7 +124,7 @@ namespace App.ParamEditor
         internal void OnApplyClicked()
         {
             RefreshValidation();
-            hostWindow.LoggingText(summaryText.Text);
+            hostWindow.ShowMessage(summaryText.Text);
         }
 
         internal void StampFirmwareVersion(TreeStructure t)
@@ -200,7 +200,7 @@ namespace App.ParamEditor
             }
 
             ApplyModemBits();
-            hostWindow.LoggingText(CommonCore.Properties.Resources.sPrikazProveden);
+            hostWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
         }
 
         private void RefreshModemPanel()

@@ -461,9 +461,9 @@ namespace App.ParamEditor
                     }
                 if (obj.Typ == (Telves.Comms.Core.Enums.TYP)135)
                     {
-                    if (hostWindow.FindAnalogSource(ParamTree) != null)
+                    if (hostWindow.FindInputWithVstup3(ParamTree) != null)
                         {
-                        analog = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindAnalogSource(ParamTree);
+                        analog = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hostWindow.FindInputWithVstup3(ParamTree);
                         }
                     }
                 // Both impulse inputs are added here independently of analog, so a type 154 object

@@ -311,7 +311,7 @@ namespace App.ParamEditor
         /// </summary>
         private void SaveCheckStatesToXml()
         {
-            foreach (System.Data.DataRow item in hostWindow.DisplayTable.Rows)
+            foreach (System.Data.DataRow item in hostWindow.SettingsTable.Rows)
             {
                 if (displayModeRadio1.IsChecked == true)
                 {
@@ -326,8 +326,8 @@ namespace App.ParamEditor
                     item.SetField(StringLookup.Get(-787190804), 2);
                 }
             }
-            hostWindow.DisplayTable.TableName = StringLookup.Get(-787213854);
-            hostWindow.DisplayTable.WriteXml(hostWindow.AppDirectory + StringLookup.Get(-787213867), System.Data.XmlWriteMode.WriteSchema);
+            hostWindow.SettingsTable.TableName = StringLookup.Get(-787213854);
+            hostWindow.SettingsTable.WriteXml(hostWindow.DataFolder + StringLookup.Get(-787213867), System.Data.XmlWriteMode.WriteSchema);
         }
         private void BindSetpointAddress(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA target, System.Windows.Controls.ComboBox combo)
         {

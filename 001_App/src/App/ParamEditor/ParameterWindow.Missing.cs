@@ -27,7 +27,7 @@ namespace App.ParamEditor
         public bool IsExtended;
 
         // Where the tree came from (file or device), set by the constructors.
-        private AppConstants.SourceKind2 sourceKind;
+        internal AppConstants.SourceKind2 sourceKind;
 
         // Lock and service switch states BindData reads before it enables the pages.
         private bool isLocked;

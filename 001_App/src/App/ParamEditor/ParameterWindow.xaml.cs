@@ -594,7 +594,7 @@ namespace App.ParamEditor
             // Altitude uses the same factor-and-offset conversion, indexed by the default height
             // unit.
             this.ValueTextBoxB.Text = string.Format(StringLookup.Get(-787171793), (this.ParamTree.SystemData.Vyska * Constants.DigitJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]) + Constants.OffsetJednotek[this.ParamTree.SystemData.TypVyskaDefaultJednotka]);
-            this.UpdateAnswerPanel(this.hostWindow.GetAnswerData(this.ParamTree));
+            this.UpdateAnswerPanel(this.hostWindow.FindInputWithVstup3(this.ParamTree));
         }
     }
 }

@@ -10,11 +10,26 @@ namespace App.ParamEditor
     {
         private MainWindow mainWindow;
 
+        private DATETIMEFabric deviceTime;
+
+        private INFORMACE_ZABEZPECENY_PRISTROJ securityInfo;
+
         public ProfileView(MainWindow owner, DATETIMEFabric time, INFORMACE_ZABEZPECENY_PRISTROJ security)
         {
             mainWindow = owner;
-            Content = new TextBox { IsReadOnly = true, AcceptsReturn = true, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Text = time.GetDateTime().ToString() + "\n" + security.UrovenBezpecosti.ToString() };
+            deviceTime = time;
+            securityInfo = security;
+            FillContent();
             mainWindow.ConfigureWindowLayout(this);
+        }
+
+        /// <summary>
+        /// Shows the time and security information as read-only text; the file window calls it
+        /// again for the values it read from a file.
+        /// </summary>
+        internal void FillContent()
+        {
+            Content = new TextBox { IsReadOnly = true, AcceptsReturn = true, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Text = deviceTime.GetDateTime().ToString() + "\n" + securityInfo.UrovenBezpecosti.ToString() };
         }
     }
 }

@@ -196,7 +196,7 @@ namespace App.ParamEditor
             // with no match the selection is unchanged. The index must be a valid row of myData.
             for (int i = 0; i < cmbBox.Items.Count; i++)
             {
-                if (cmbBox.Items[i].ToString() == myData.Rows[index].Field<String>("KOMINA"))
+                if (cmbBox.Items[i].ToString() == myData.Rows[index].Field<String>(StringLookup.ws(-787214405)))
                 {
                     cmbBox.SelectedIndex = i;
                     break;
@@ -207,7 +207,7 @@ namespace App.ParamEditor
         {
             for (int i = 0; i < cmbBox.Items.Count; i++)
             {
-                if (cmbBox.Items[i].ToString() == myData.Rows[index].Field<String>("valueTypeActInModBus"))
+                if (cmbBox.Items[i].ToString() == myData.Rows[index].Field<String>(StringLookup.ws(-787214775)))
                 {
                     cmbBox.SelectedIndex = i;
                     break;
@@ -218,7 +218,7 @@ namespace App.ParamEditor
         {
             for (int i = 0; i < cmbBox.Items.Count; i++)
             {
-                if (cmbBox.Items[i].ToString() == myData.Rows[index].Field<String>("PrefixItem"))
+                if (cmbBox.Items[i].ToString() == myData.Rows[index].Field<String>(StringLookup.ws(-787214785)))
                 {
                     cmbBox.SelectedIndex = i;
                     break;

@@ -19,7 +19,7 @@ namespace App.ParamEditor
         internal ContentDT CurrentData;
         private MainWindow mainWindow;
         private GprsRegistrationWindow registrationWindow;
-        private TreeStructureWindow treeWindow;
+        private DeviceChannel treeWindow;
         private ConfigWindow configWindow;
         private TrendWindow trendWindow;
         private ProfileView profileView;
@@ -299,9 +299,9 @@ namespace App.ParamEditor
                 // copy open beside the new one.
                 mainWindow.RemoveTabByName(mainWindow.GetTabTitle(AppConstants.ActionCode.Gas_Counters_Raw_Values));
                 mainWindow.RemoveTabByName(mainWindow.GetTabTitle(AppConstants.ActionCode.Gas_Counters));
-                mainWindow.ActiveReportWindow = new GasCountersView(mainWindow, editeDT);
+                mainWindow.ActiveReportWindow = new ParameterWindow(mainWindow, editeDT);
                 mainWindow.ActiveReportWindow.LoadContent(editeDT);
-                mainWindow.ActiveReportWindow.Source = AppConstants.SourceKind2.File;
+                mainWindow.ActiveReportWindow.sourceKind = AppConstants.SourceKind2.File;
                 mainWindow.OpenTab(AppConstants.ActionCode.Gas_Counters, mainWindow.ActiveReportWindow);
                 // Close happens before the expiry window is minimized, and only when
                 // CloseAfterSave is set.
@@ -462,7 +462,7 @@ namespace App.ParamEditor
 
         private void OpenTreeView(object sender, RoutedEventArgs e)
         {
-            treeWindow = new TreeStructureWindow(mainWindow, CurrentData, true);
+            treeWindow = new DeviceChannel(mainWindow, CurrentData.treeStructure);
             treeWindow.Show();
         }
 
@@ -487,7 +487,7 @@ namespace App.ParamEditor
         internal void ShowProductionInfo(MemoryStream stream, bool isRadio)
         {
             VyrobniInformaceFabric FtpAppFinal = new VyrobniInformaceFabric(stream, 0u);
-            RecordSet infoWindow = new RecordSet(mainWindow, FtpAppFinal, isRadio, true, CurrentData.treeStructure.ConstParam);
+            App.DeviceEditor.IndikaceElektroniky infoWindow = new App.DeviceEditor.IndikaceElektroniky(mainWindow, FtpAppFinal, isRadio, true, CurrentData.treeStructure.ConstParam);
             infoWindow.ShowDialog();
         }
 
@@ -534,11 +534,11 @@ namespace App.ParamEditor
         {
             bool R = true;
             Cas_Od_Do casOdDo;
-            ArchiveRangeDialog rangeDialog = new ArchiveRangeDialog(mainWindow, true);
+            DateRangeWindow rangeDialog = new DateRangeWindow(mainWindow, true);
             if (rangeDialog.ShowDialog() == R)
             {
                 casOdDo = new Cas_Od_Do();
-                switch (rangeDialog.Selection.RangeMode)
+                switch (rangeDialog.Result.Mode)
                 {
                     case AppConstants.ControlHandle.All:
                         // "All" spans the library's minimum to maximum time, so no record is
@@ -546,11 +546,11 @@ namespace App.ParamEditor
                         casOdDo.casOd = new DATETIMEFabric(Telves.Comms.Core.Constants.MIN_TIME_VALUE);
                         casOdDo.casDo = new DATETIMEFabric(Telves.Comms.Core.Constants.MAX_TIME_VALUE);
                         break;
-                    case AppConstants.ControlHandle.TimeInterval:
-                        casOdDo.casOd = rangeDialog.Selection.Interval.casOd;
-                        casOdDo.casDo = rangeDialog.Selection.Interval.casDo;
+                    case AppConstants.ControlHandle.Range:
+                        casOdDo.casOd = rangeDialog.Result.TimeRange.casOd;
+                        casOdDo.casDo = rangeDialog.Result.TimeRange.casDo;
                         break;
-                    case AppConstants.ControlHandle.WithSelectPacket:
+                    case AppConstants.ControlHandle.SinceLast:
                         break;
                 }
                 // The wait cursor is reset only after the comparison window is shown.

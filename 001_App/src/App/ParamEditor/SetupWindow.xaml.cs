@@ -87,18 +87,18 @@ namespace App.ParamEditor
                 } else {
                     defRow = ((System.Data.DataRowView)datagrid.SelectedItem).Row;
                 }
-                defRow["ID"] = ownerAdminUsers.Options.fik;
-                defRow["Uzivatel"] = ownerAdminUsers.Options.fil;
-                defRow["Heslo"] = ownerAdminUsers.Options.fim;
-                defRow["RFID"] = ownerAdminUsers.Options.fin;
-                defRow["Name"] = ownerAdminUsers.Options.fio;
-                defRow["Surname"] = ownerAdminUsers.Options.fip;
-                defRow["Login"] = ownerAdminUsers.Options.fiq;
-                defRow["PrivilegeRights"] = ownerAdminUsers.Options.fir;
-                defRow["PI_Company"] = ownerAdminUsers.Options.fis;
-                defRow["PTAC"] = ownerAdminUsers.Options.fit;
-                defRow["CRC"] = ownerAdminUsers.Options.fiu;
-                defRow[StringLookup.ws(-787214805)] = ownerAdminUsers.Options.fiv;
+                defRow[StringLookup.ws(-787191002)] = ownerAdminUsers.Options.Encrypt;
+                defRow[StringLookup.ws(-787214741)] = ownerAdminUsers.Options.UserName;
+                defRow[StringLookup.ws(-787214759)] = ownerAdminUsers.Options.ConnectTimeout;
+                defRow[StringLookup.ws(-787214427)] = ownerAdminUsers.Options.CommandTimeout;
+                defRow[StringLookup.ws(-787214441)] = ownerAdminUsers.Options.RetryCount;
+                defRow[StringLookup.ws(-787214775)] = ownerAdminUsers.Options.Mode;
+                defRow[StringLookup.ws(-787214462)] = ownerAdminUsers.Options.Server;
+                defRow[StringLookup.ws(-787214405)] = ownerAdminUsers.Options.Database;
+                defRow[StringLookup.ws(-787214785)] = ownerAdminUsers.Options.Schema;
+                defRow[StringLookup.ws(-787214455)] = ownerAdminUsers.Options.MinPool;
+                defRow[StringLookup.ws(-787214726)] = ownerAdminUsers.Options.MaxPool;
+                defRow[StringLookup.ws(-787214805)] = ownerAdminUsers.Options.Provider;
 
                 if (prazdnyRadek) {
                     ((System.Data.DataView)datagrid.ItemsSource).Table.Rows.Add(defRow);
@@ -182,7 +182,7 @@ namespace App.ParamEditor
         internal void ShowReportWindow() {
             ReportWindow window = new ReportWindow(this);
             window.Show();
-            window.ecg();
+            window.pridejKonecRadku();
         }
         internal void ShowOnUiThread(System.Windows.Window owner) {
             WindowCentering ga1 = new WindowCentering();
