@@ -10,7 +10,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 /// Builds one grid row, from either an IModbusData item or an OBJEKTDATA object, and writes it into
 /// the passed DataRow during construction.
 /// </summary>
-internal sealed class ModbusRowMapper
+public sealed class ModbusRowMapper
 {
 
     public TreeNodeStructure TreeNode = new TreeNodeStructure();

@@ -339,6 +339,35 @@ namespace App.ParamEditor
         public static readonly uint[] jsc = new uint[0];
         public static readonly uint[] jsd = new uint[0];
 
+        // The values the splash page's value combo offers (FillValueItems): the tree holds no such
+        // table, so the combo stays empty.
+        public static readonly double[] jsi = new double[0];
+
+        /// <summary>
+        /// The visibility of the norm page's result rows and buttons.
+        /// </summary>
+        public sealed class ResultRowVisibility
+        {
+            public System.Windows.Visibility jtj = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility jtl = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility jth = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility jtk = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility jtm = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility jti = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility jtn = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility jto = System.Windows.Visibility.Visible;
+        }
+
+        /// <summary>
+        /// Which result rows a norm mode and standard show in a view state: no piece of any version
+        /// holds the table (the calculator's twin, ViewModes.kbi, is defined nowhere either), so
+        /// every row and button stays shown, as the view lays them out.
+        /// </summary>
+        public static ResultRowVisibility jsj(byte mode, byte normIndex, ViewMode viewMode)
+        {
+            return new ResultRowVisibility();
+        }
+
         // Stand-in values: the names the program checks its own executable name against; only
         // the first is this program, the others never match.
         public static readonly string[] ExecutableNames = { "ParamEditorApp.exe", "", "", "", "", "", "" };

@@ -72,7 +72,7 @@ namespace App.ParamEditor
             if (inactiveCount > 0 && activeCount != 1) { inst.ShowMessage(CommonCore.Properties.Resources.sPouzeNeaktivniRovnice); messageShown = true; }
             // equationFound is set before the reload so the nested call never asks to add again,
             // even if the new equation turns out inactive.
-            if (!messageShown && !equationFound) { bool addNew = inst.AskUserConfirmation(CommonCore.Properties.Resources.sNenalezeno + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sRovnice + StringLookup.ws(-787202267) + CommonCore.Properties.Resources.sPridat + StringLookup.ws(-787213105)) == EventReturn.Yes; if (addNew) { PARAM.ROVNICEDATA r = (PARAM.ROVNICEDATA)initData.Vypocty.Add(TYP.ROVNICE, 0); r.AdresaDatVeliciny.Update(coefficient); equationFound = true; LoadEquation(); this.createdEquation = r; inst.ActiveReportWindow.cfo(); } else { equationFound = false; } }
+            if (!messageShown && !equationFound) { bool addNew = inst.AskUserConfirmation(CommonCore.Properties.Resources.sNenalezeno + StringLookup.ws(-787202185) + CommonCore.Properties.Resources.sRovnice + StringLookup.ws(-787202267) + CommonCore.Properties.Resources.sPridat + StringLookup.ws(-787213105)) == EventReturn.Yes; if (addNew) { PARAM.ROVNICEDATA r = (PARAM.ROVNICEDATA)initData.Vypocty.Add(TYP.ROVNICE, 0); r.AdresaDatVeliciny.Update(coefficient); equationFound = true; LoadEquation(); this.createdEquation = r; inst.ActiveReportWindow.RefreshView(); } else { equationFound = false; } }
         }
 
         private void Window_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)

@@ -930,7 +930,7 @@ namespace App.ParamEditor
                     // Any pending operation in the parameter editor is finished before the key is
                     // checked again.
                     if (ActiveReportWindow != null)
-                        await ActiveReportWindow.RunAsyncOperation();
+                        await ActiveReportWindow.GetIzvozFileAsync();
 
                     var LicenseInfo = AHoHASP.HASP.HaspInfo;
 

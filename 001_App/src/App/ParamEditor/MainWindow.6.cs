@@ -86,14 +86,14 @@ namespace App.ParamEditor
                         // A frame appears when any one channel matches. Object type and item index
                         // must both match for the wizard and firmware frames.
                         if (ot == 0x8800 && channels[i].Channel == 0xA4)
-                            wi.WizardFrame.Visibility = System.Windows.Visibility.Visible;
+                            wi.CommToggle3.Visibility = System.Windows.Visibility.Visible;
 
                         if (ot == 0x8800 && channels[i].Channel == 0xA6)
-                            wi.FirmwareFrame.Visibility = System.Windows.Visibility.Visible;
+                            wi.CommToggle4.Visibility = System.Windows.Visibility.Visible;
 
                         // Any one of these object types is enough to show diagnostics.
                         if (ot == 0x9000 || ot == 0x9001 || ot == 0x9002 || ot == 0x9003 || ot == 0x8401 || ot == 0x9005 || ot == 0x9006 || ot == 0x9007 || ot == 0x9008 || ot == 0x9004)
-                            wi.DiagnosticsFrame.Visibility = System.Windows.Visibility.Visible;
+                            wi.CommToggle2.Visibility = System.Windows.Visibility.Visible;
                     }
                 }
 
@@ -108,9 +108,9 @@ namespace App.ParamEditor
         /// </summary>
         public void HideDeviceImages(ParameterWindow wi)
         {
-            wi.DiagnosticsFrame.Visibility = System.Windows.Visibility.Collapsed;
-            wi.WizardFrame.Visibility = System.Windows.Visibility.Collapsed;
-            wi.FirmwareFrame.Visibility = System.Windows.Visibility.Collapsed;
+            wi.CommToggle2.Visibility = System.Windows.Visibility.Collapsed;
+            wi.CommToggle3.Visibility = System.Windows.Visibility.Collapsed;
+            wi.CommToggle4.Visibility = System.Windows.Visibility.Collapsed;
         }
 
         /// <summary>
@@ -120,11 +120,11 @@ namespace App.ParamEditor
         {
             // DEFAULT - always view diagnostics
             if (IsSensorNode(CurrentNode) || IsDeviceNode(CurrentNode))
-                wi.DiagnosticsFrame.Visibility = System.Windows.Visibility.Visible;
+                wi.CommToggle2.Visibility = System.Windows.Visibility.Visible;
 
             // DEFAULT - always watch wizard
             if (IsRootNode(CurrentNode) || IsSensorNode(CurrentNode))
-                wi.WizardFrame.Visibility = System.Windows.Visibility.Visible;
+                wi.CommToggle3.Visibility = System.Windows.Visibility.Visible;
 
             //###################################
             // If inside E2
@@ -132,10 +132,10 @@ namespace App.ParamEditor
             {
                 // Firmware is collapsed for this node type first, so only the Je_VYVOJ_CELY flag
                 // can show it, whatever the channel scan set.
-                wi.FirmwareFrame.Visibility = System.Windows.Visibility.Collapsed;
+                wi.CommToggle4.Visibility = System.Windows.Visibility.Collapsed;
 
                 if (AHoHASP.HASP.HaspInfo.Je_VYVOJ_CELY)
-                    wi.FirmwareFrame.Visibility = System.Windows.Visibility.Visible;
+                    wi.CommToggle4.Visibility = System.Windows.Visibility.Visible;
             }
 
 
@@ -145,8 +145,8 @@ namespace App.ParamEditor
                 // These collapses come after the default wizard rule and before the developer
                 // block. The developer block can only re-show frames for group nodes, so for this
                 // node type the wizard and firmware stay hidden.
-                wi.WizardFrame.Visibility = System.Windows.Visibility.Collapsed;
-                wi.FirmwareFrame.Visibility = System.Windows.Visibility.Collapsed;
+                wi.CommToggle3.Visibility = System.Windows.Visibility.Collapsed;
+                wi.CommToggle4.Visibility = System.Windows.Visibility.Collapsed;
             }
 
             // if developer
@@ -154,12 +154,12 @@ namespace App.ParamEditor
             {
                 // With the developer flag, diagnostics is always visible. Wizard and firmware are
                 // only re-shown for group nodes, and the last check can still hide them.
-                wi.DiagnosticsFrame.Visibility = System.Windows.Visibility.Visible;
+                wi.CommToggle2.Visibility = System.Windows.Visibility.Visible;
 
                 if (IsGroupNode(CurrentNode))
                 {
-                    wi.WizardFrame.Visibility = System.Windows.Visibility.Visible; // Je-li ELCOR tak zobrazi je i vizard i FW vytezeni \\
-                    wi.FirmwareFrame.Visibility = System.Windows.Visibility.Visible;
+                    wi.CommToggle3.Visibility = System.Windows.Visibility.Visible; // Je-li ELCOR tak zobrazi je i vizard i FW vytezeni \\
+                    wi.CommToggle4.Visibility = System.Windows.Visibility.Visible;
                 }
             }
 
@@ -168,8 +168,8 @@ namespace App.ParamEditor
             // channel match showed them.
             if (wi.ParamTree.SystemData.Umi_ELCOR3 == false)
             {
-                wi.WizardFrame.Visibility = System.Windows.Visibility.Collapsed;
-                wi.FirmwareFrame.Visibility = System.Windows.Visibility.Collapsed;
+                wi.CommToggle3.Visibility = System.Windows.Visibility.Collapsed;
+                wi.CommToggle4.Visibility = System.Windows.Visibility.Collapsed;
             }
             //###################################
         }

@@ -8,10 +8,10 @@ namespace App.ParamEditor
     // piece of the window declares.
     public sealed partial class MainWindow : Window
     {
-        // The device checks the editor asks of the tree (the calculator's editor asks the same
-        // ones: bls, IsForeignProduct, IsNormLocked). No piece of any version holds their rule,
-        // so each gives the answer that restricts nothing: every unit, panel and entry stays
-        // shown and editable.
+        // The device checks the editor asks of the tree (the calculator's editor asks two of them
+        // at the same places as bls and IsForeignProduct, defined nowhere either). No piece of any
+        // version holds their rule, so each gives the answer that restricts nothing: every unit,
+        // panel and entry stays shown and editable.
         internal bool iix(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
         {
             return false;
@@ -38,6 +38,11 @@ namespace App.ParamEditor
         }
 
         internal bool IsCompatible(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool jeOvladaniPristroje(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
         {
             return false;
         }

@@ -3,9 +3,9 @@ namespace App.ParamEditor {
     public sealed partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
         private async void OnClosingStopReport(object sender, System.ComponentModel.CancelEventArgs e) {
             e.Cancel = true;
-            bool mustStop = (this.ActiveReportWindow != null && this.ActiveReportWindow.IsRunning && !AHoHASP.HASP.HaspInfo.jeTovarniKlic);
+            bool mustStop = (this.ActiveReportWindow != null && this.ActiveReportWindow.IsDirty && !AHoHASP.HASP.HaspInfo.jeTovarniKlic);
             if (mustStop) {
-                await this.ActiveReportWindow.StopAsync();
+                await this.ActiveReportWindow.GetIzvozFileAsync();
             }
             e.Cancel = false;
         }

@@ -873,7 +873,7 @@ namespace App.ParamEditor
                 case TYP.PT4W:
                     readButton.IsEnabled = !((ZARIZENIDATA)m_node.Tag).Bit_ZakladniVelicina
                                            || AHoHASP.HASP.HaspInfo.jeMetrologickyKlic
-                                           || m_Driver.ActiveReportWindow.aqg;
+                                           || m_Driver.ActiveReportWindow.isLocked;
                     break;
             }
         }

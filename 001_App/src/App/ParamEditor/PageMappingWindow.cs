@@ -312,7 +312,7 @@ namespace App.ParamEditor
       {
         QUICKBUTTONPRVEKMAPY quickbuttonprvekmapy = this.quickButtonMap.MapaHodnot[index];
         DataRow row = this.mappingTable.NewRow();
-        new TreeNodeBinder((OBJEKTDATA) quickbuttonprvekmapy, ((OBJEKTDATA) this.quickButtonMap).OwnerTreeNodeStructure, row);
+        new ModbusRowMapper((OBJEKTDATA) quickbuttonprvekmapy, ((OBJEKTDATA) this.quickButtonMap).OwnerTreeNodeStructure, row);
         row["Nazev"] = (object) this.quickButtonMap.NazevStranky[(int) quickbuttonprvekmapy.Bit_Stranka];
         this.mappingTable.Rows.Add(row);
       }
@@ -390,7 +390,7 @@ namespace App.ParamEditor
     {
       // Tabs 3 and 4 are only hidden. Their tables still hold imported rows, and OnEditClick still
       // saves them.
-      if (!this.mainWindow.ActiveReportWindow.HasExtendedProfiles)
+      if (!this.mainWindow.ActiveReportWindow.IsExtended)
       {
         this.ProfileTab3.Visibility = Visibility.Hidden;
         this.ProfileTab4.Visibility = Visibility.Hidden;
@@ -434,7 +434,7 @@ namespace App.ParamEditor
       if (!(nullable.GetValueOrDefault() == flag & nullable.HasValue))
         return;
       DataRow row = this.CreateEmptyRow(this.GetSelectedProfileIndex());
-      new TreeNodeBinder(dialog.SelectedItem, ((OBJEKTDATA) this.quickButtonMap).OwnerTreeNodeStructure, row);
+      new ModbusRowMapper(dialog.SelectedItem, ((OBJEKTDATA) this.quickButtonMap).OwnerTreeNodeStructure, row);
       // The row takes the tab title, so its page name matches the tab it was added to.
       row["Nazev"] = (object) this.GetSelectedTabTitle();
       ((DataView) this.profileGrids[this.GetSelectedProfileIndex()].ItemsSource).Table.Rows.Add(row);

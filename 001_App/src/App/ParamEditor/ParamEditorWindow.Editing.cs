@@ -20,7 +20,7 @@ namespace App.ParamEditor
 				// The placeholder "Nezadáno" replaces an empty entry only for the ZenbenexPC OEM,
 				// and only when the caller does not allow empty text. Other OEMs store the empty
 				// string as typed.
-				bool flag2 = ParameterService.OemVersion == Telves.Comms.Core.Enums.OEM_Version.ZenbenexPC && text == "" && !allowEmpty;
+				bool flag2 = this.hostWindow.OemVersion == Telves.Comms.Core.Enums.OEM_Version.ZenbenexPC && text == "" && !allowEmpty;
 				if (flag2)
 				{
 					text = "Nezadáno";
@@ -88,7 +88,7 @@ namespace App.ParamEditor
 		
 		internal void HideValidationMarkers()
 		{
-			bool flag = ParameterService.OemVersion != Telves.Comms.Core.Enums.OEM_Version.ZenbenexPC;
+			bool flag = this.hostWindow.OemVersion != Telves.Comms.Core.Enums.OEM_Version.ZenbenexPC;
 			if (flag)
 			{
 				this.NameDefaultButton.Visibility = (this.DesignationDefaultButton.Visibility = (this.TextProLog0DefaultButton.Visibility = (this.TextProLog1DefaultButton.Visibility = System.Windows.Visibility.Collapsed)));
@@ -140,7 +140,7 @@ namespace App.ParamEditor
 						});
 					}
 				}
-				bool flag9 = ParameterService.CurrentViewMode == AppConstants.ViewMode.Detailed;
+				bool flag9 = this.hostWindow.CurrentViewState == AppConstants.ViewMode.Detailed;
 				bool flag10 = flag9;
 				if (flag10)
 				{
@@ -268,7 +268,7 @@ namespace App.ParamEditor
 				}
 				// The metrology warning here appears only for VELICINASLECH items and only when
 				// the view mode is not 0.
-				bool flag14 = ((System.Windows.Controls.ListView)sender).SelectedItem != null && selectedTag.IsInMetrology() && typ == Telves.Comms.Core.Enums.TYP.VELICINASLECH && ParameterService.CurrentViewMode != 0;
+				bool flag14 = ((System.Windows.Controls.ListView)sender).SelectedItem != null && selectedTag.IsInMetrology() && typ == Telves.Comms.Core.Enums.TYP.VELICINASLECH && this.hostWindow.CurrentViewState != 0;
 				bool flag15 = flag14;
 				if (flag15)
 				{

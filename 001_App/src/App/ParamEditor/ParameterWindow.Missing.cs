@@ -12,6 +12,23 @@ namespace App.ParamEditor
     /// </summary>
     public sealed partial class ParameterWindow
     {
+        /// <summary>
+        /// Asks whether the changes are to be saved (only while IsDirty) and, on yes, runs the
+        /// command of ReadAllButton, as the calculator's twin (flb) runs its button of the same
+        /// Connect case. Either way IsDirty is cleared. The shell runs it before it closes, before
+        /// the next window and before the key is checked again.
+        /// </summary>
+        internal async System.Threading.Tasks.Task<bool> GetIzvozFileAsync()
+        {
+            bool save = IsDirty && hostWindow.AskUserConfirmation(Title + ": " + CommonCore.Properties.Resources.sUlozit) == EventReturn.Yes;
+            if (save)
+            {
+                await ReadDataAsync(ReadAllButton);
+            }
+            IsDirty = false;
+            return save;
+        }
+
         // The entries of ParamTree.ListChyb / ListWarning that the next click on the error or
         // warning border selects (HandleBorderClick advances them).
         private int currentErrorIndex;
@@ -30,7 +47,7 @@ namespace App.ParamEditor
         internal AppConstants.SourceKind2 sourceKind;
 
         // Lock and service switch states BindData reads before it enables the pages.
-        private bool isLocked;
+        internal bool isLocked;
         private bool isServiceSwitch;
 
         // Set when the module detail page changes a value, so the page knows to write it back.

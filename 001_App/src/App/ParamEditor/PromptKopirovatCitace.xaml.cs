@@ -101,7 +101,7 @@ namespace App.ParamEditor
                 ToCombo.Items.Add(na);
                 // The active counter is marked in both lists. This is false when no context is
                 // set.
-                jeTatoSekce = mainWindow.ActiveReportWindow.Fabric.cxt != null ? (DataFabric.EntityFabric)mainWindow.ActiveReportWindow.Fabric.cxt == (DataFabric.EntityFabric)potomek : false;
+                jeTatoSekce = mainWindow.ActiveReportWindow.Fabric.CitacFirst != null ? (DataFabric.EntityFabric)mainWindow.ActiveReportWindow.Fabric.CitacFirst == (DataFabric.EntityFabric)potomek : false;
                 if (!jeTatoSekce)
                 {
                     continue;
@@ -115,7 +115,7 @@ namespace App.ParamEditor
             ToCombo.SelectedIndex = 1;
             {for (int i = 0; i < FromCombo.Items.Count; i++)
             {
-                if (mainWindow.ActiveReportWindow.Fabric.cxt != null && (DataFabric.EntityFabric)mainWindow.ActiveReportWindow.Fabric.cxt == (DataFabric.EntityFabric)(DataFabric.PARAM.CITACDATA)((System.Windows.Controls.ComboBoxItem)FromCombo.Items[i]).Tag)
+                if (mainWindow.ActiveReportWindow.Fabric.CitacFirst != null && (DataFabric.EntityFabric)mainWindow.ActiveReportWindow.Fabric.CitacFirst == (DataFabric.EntityFabric)(DataFabric.PARAM.CITACDATA)((System.Windows.Controls.ComboBoxItem)FromCombo.Items[i]).Tag)
                 {
                     FromCombo.SelectedIndex = i;
                 }

@@ -133,8 +133,8 @@ namespace App.ParamEditor
             UpdateValueLabels(ConnectionCombo2);
             ApplyModemLengthLimits(modem);            
 
-            btnKonfLiniZar.ToolTip = ParameterService.GetToolTip(CommonCore.Properties.Resources.sPokrocilaKonfigurace);
-            btnKonfIpAddrReg.ToolTip = ParameterService.GetToolTip(AppConstants.sEditovatIP);
+            btnKonfLiniZar.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sPokrocilaKonfigurace);
+            btnKonfIpAddrReg.ToolTip = hostWindow.BuildErrorPanel(AppConstants.sEditovatIP);
 
             // The PIN guard option is collapsed by default and shown only with a factory key.
             StackPanelPovolZmenitPin.Visibility = System.Windows.Visibility.Collapsed;
@@ -142,7 +142,7 @@ namespace App.ParamEditor
             if (HaspInfo.jeTovarniKlic)
             {
                 StackPanelPovolZmenitPin.Visibility = System.Windows.Visibility.Visible;
-                StackPanelPovolZmenitPin.ToolTip = ParameterService.GetToolTip("Zaškrtnutím povolíte SW Guard s pomocí PIN kódu.");
+                StackPanelPovolZmenitPin.ToolTip = hostWindow.BuildErrorPanel("Zaškrtnutím povolíte SW Guard s pomocí PIN kódu.");
             }
 
             ConnectionTextBox2.Text = modem.PLMN.ToString();
@@ -300,7 +300,7 @@ namespace App.ParamEditor
                 DirectionTextBox.Text = citacData.VyrobniCisloPlynomeru;
                 LimitTextBox1.Text = (ElseifValue = citacData.MaxPrutok).ToString();
                 LimitTextBox2.Text = (ElseifValue = citacData.MinPrutok).ToString();
-                extraImage.ToolTip = ParameterService.GetToolTip(CommonCore.Properties.Resources.sHelpQMin);
+                extraImage.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpQMin);
                 ExtraTextBox.Text = citacData.CasRozbehDobeh.ToString();
                 PrimaryTextBox.Text = (ElseifDoubleValue = ((CITACDIGITYDATA)citacData).DigitZakladni).ToString();
                 // This is the reciprocal of the base digit, so 0.01 shows as 100. A base of zero
@@ -406,17 +406,17 @@ namespace App.ParamEditor
                     {
                         optionsWrap.Visibility = System.Windows.Visibility.Visible;
                         btnVymenljednot.Visibility = System.Windows.Visibility.Visible;
-                        btnVymenljednot.ToolTip = ParameterService.GetToolTip(CommonCore.Properties.Resources.sVymenaDvouProvoznichObjemu);
+                        btnVymenljednot.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sVymenaDvouProvoznichObjemu);
                     }
 
                     btnVypocitavacKonstanty.IsEnabled = true;
-                    if (ParameterService.m_NastaveniPrace == AppConstants.ViewMode.PROVOZ)
+                    if (hostWindow.CurrentViewState == AppConstants.ViewMode.PROVOZ)
                         btnVypocitavacKonstanty.Visibility = System.Windows.Visibility.Visible;
 
                     // Device-control mode runs after the calculator button was enabled and shown
                     // above, so it overrides that state; moving it earlier would let the button
                     // come back.
-                    if (ParameterService.jeOvladaniPristroje(ParamTree))
+                    if (hostWindow.jeOvladaniPristroje(ParamTree))
                     {
                         btnVypocitavacKonstanty.IsEnabled = false;
                         ScalePanel.IsEnabled = false;
