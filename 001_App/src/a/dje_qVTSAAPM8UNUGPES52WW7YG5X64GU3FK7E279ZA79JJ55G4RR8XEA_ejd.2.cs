@@ -249,7 +249,7 @@ namespace App.Resources
                             // at most once, when jxn returns non-null, and never when there are no
                             // child nodes.
                             for (int q = 0; (q<((OBJEKTDATA)(ZARIZENIDATA)(object)hcc.SelectedNode.Tag).OwnerTreeNodeStructure.Nodes.Count); q = (q + 1)) {
-                                if ((hcb.jxn(hcc)!=null)) {
+                                if ((hcb.FindInputByType(hcc)!=null)) {
                                     hus.Visibility = Visibility.Visible;
                                     hut.Visibility = Visibility.Visible;
                                     ius(hut, (dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.dje_qN7MYY5PYZ7S2XRF7X6S46NGS5X_ejd + "/" 
@@ -296,7 +296,7 @@ namespace App.Resources
                             // this cast.
                             hot.Content = (iwb() + (" (" 
                                             + (imx(((ZARIZENIDATA)(object)hcc.SelectedNode.Tag.OwnerTreeNodeStructure.Parent.Tag)) + ")")));
-                            hos.ToolTip = hcb.jvo(iwa());
+                            hos.ToolTip = hcb.CreateMessagePanel(iwa());
                             // This can show hos again after the MENICHYB/TLAKELGAS case collapsed
                             // it.
                             hos.Visibility = Visibility.Visible;

@@ -14,28 +14,16 @@ namespace App.Resources
 {
 	public sealed partial class DetailPage : Window, IComponentConnector, IStyleConnector
 	{
-		[DebuggerNonUserCode]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		void IStyleConnector.Connect(int connectionId, object target)
+		internal async Task<bool> ConfirmAndReadAsync()
 		{
-			if (connectionId == 91)
-			{
-				((CheckBox)target).Checked += new RoutedEventHandler(ipa);
-				((CheckBox)target).Unchecked += new RoutedEventHandler(ipa);
-			}
-		}
-
-		private async Task<bool> ConfirmAndReadAsync()
-		{
-			bool confirmed = hde && hcb.jun(string.Concat(Title, am.la(-1429794043), dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.dje_qSSBXCFW7T88NSA9PRUFV3Y2RL3_ejd, am.la(-1429779020))) == PARAM.EventReturn.OK;
+			bool confirmed = hde && hcb.PromptUser(string.Concat(Title, am.la(-1429794043), dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.dje_qSSBXCFW7T88NSA9PRUFV3Y2RL3_ejd, am.la(-1429779020))) == PARAM.EventReturn.OK;
 			if (!confirmed)
 			{
-				hcb.jjw.hde = false;
+				hcb.DetailView.hde = false;
 				return false;
 			}
 			structReadData readData = await ilp(ilg);
-			hcb.jjw.hde = false;
+			hcb.DetailView.hde = false;
 			return true;
 		}
 	}

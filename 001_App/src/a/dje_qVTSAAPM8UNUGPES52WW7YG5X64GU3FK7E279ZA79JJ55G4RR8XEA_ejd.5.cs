@@ -36,7 +36,7 @@ namespace App.Resources
                 {
                     // Deletion goes ahead only when hcb.jun returns (EventReturn)1. The prompt
                     // text is built from the selected node's Text between two fixed strings.
-                    if (this.hcb.jun(string.Concat(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.dje_q4TD6CTEEU3WSFM2NMSH6MUNT6W_ejd, am.la(-1429787385), this.hcc.SelectedNode.Tag.OwnerTreeNodeStructure.Text, am.la(-1429768825))) == (EventReturn)1)
+                    if (this.hcb.PromptUser(string.Concat(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.dje_q4TD6CTEEU3WSFM2NMSH6MUNT6W_ejd, am.la(-1429787385), this.hcc.SelectedNode.Tag.OwnerTreeNodeStructure.Text, am.la(-1429768825))) == (EventReturn)1)
                     {
                         // This stays null when the selected node has no parent, which routes to
                         // the root-deletion branch below.
@@ -81,14 +81,14 @@ namespace App.Resources
                             }
                             else
                             {
-                                this.hcb.juk(string.Concat(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bfu(), am.la(-1429794010)));
+                                this.hcb.ShowStatusMessage(string.Concat(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bfu(), am.la(-1429794010)));
                             }
                         }
                     }
                 }
                 else
                 {
-                    this.hcb.juk(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bis());
+                    this.hcb.ShowStatusMessage(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bis());
                 }
             }
             else if (sender != (object)this.hjk && sender != (object)this.hkk && sender != (object)this.hld && sender != (object)this.hlj && sender != (object)this.hlo && sender != (object)this.hmp && sender != (object)this.hmu)
@@ -254,7 +254,7 @@ namespace App.Resources
                                     this.ilo();
                                     // The new tree is also stored in hcb.jjh, so hcb refers to the
                                     // same TreeStructure as hcc.
-                                    this.hcb.jjh = this.hcc;
+                                    this.hcb.CurrentTreeStructure = this.hcc;
                                 }
                                 else
                                 {
@@ -307,7 +307,7 @@ namespace App.Resources
                 }
                 else
                 {
-                    this.hcb.juk(string.Concat(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bgf(), am.la(-1429794010)));
+                    this.hcb.ShowStatusMessage(string.Concat(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bgf(), am.la(-1429794010)));
                 }
 
                 // Any wait cursor set by the system-creation branch is cleared on every add path,

@@ -96,7 +96,7 @@ namespace App.Resources
                     checkedValue = true;
                     if (isChecked.GetValueOrDefault() == checkedValue & isChecked.HasValue)
                     {
-                        bool confirmed = hcb.jun(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bic()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes;
+                        bool confirmed = hcb.PromptUser(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bic()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes;
                         if (confirmed)
                         {
                             applyEncryption = true;
@@ -149,7 +149,7 @@ namespace App.Resources
                     checkedValue = true;
                     if (isChecked.GetValueOrDefault() == checkedValue & isChecked.HasValue)
                     {
-                        bool confirmed = hcb.jun(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bid()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes;
+                        bool confirmed = hcb.PromptUser(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bid()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes;
                         if (confirmed)
                         {
                             applyLogging = true;
@@ -363,7 +363,7 @@ namespace App.Resources
                     if (hcc.SelectedNode.Tag is Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)
                     {
                         ivi();
-                        hcb.juk(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.blh());
+                        hcb.ShowStatusMessage(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.blh());
                     }
                 }
                 // ModPouzitiBarRef follows the box directly: true when ticked, false when cleared.
@@ -577,7 +577,7 @@ namespace App.Resources
                     // value there as well and a full re-upload of the new central unit.
                     isChecked = iau.IsChecked;
                     ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)setpoint).Bit_ArchivStatus = isChecked.Value;
-                    hcb.juk(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.avr() + ", musíte hodnotu nastavit rovněž i na nastavovacím plátně odpovídající velčiny v sekci vstupy a výstupy, případě v kanálu."
+                    hcb.ShowStatusMessage(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.avr() + ", musíte hodnotu nastavit rovněž i na nastavovacím plátně odpovídající velčiny v sekci vstupy a výstupy, případě v kanálu."
                      + dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.dje_qFHR4TJFAAL2WZ8VFUS7TBERZGJ2M3CCCWAPGQKU6J5HNBGNQQE2A_ejd + "Pokud tuto změnu provádíte pro centrálu, kde je u FTP zaškrtlá číselnost souboru ze stavové knihy, je třeba nastavit stejnou hodnotu i v ní a novou centrálu do systému přenahrát regulérně celou.");
                 }
                 // Bit_PrumerBezNul follows the box directly, and hcu must be ANALOGDATA.

@@ -125,7 +125,7 @@ namespace App.Resources
                 // hfv is enabled by iwp() alone, independent of the list count above.
                 hfv.IsEnabled = iwp();
                 // When jry(hcc) holds, hfu and hfv are hidden, even if they were just enabled.
-                bool value = hcb.jry(hcc);
+                bool value = hcb.IsTypeD(hcc);
                 if (value)
                 {
                     hfu.Visibility = Visibility.Collapsed;
@@ -382,7 +382,7 @@ namespace App.Resources
                 hep.IsChecked = new bool?(true);
                 hir.Visibility = Visibility.Visible;
                 iqj();
-                bool value2 = hcb.jrx(hcc);
+                bool value2 = hcb.IsTypeC(hcc);
                 if (value2)
                 {
                     hjf.Visibility = Visibility.Collapsed;

@@ -12,12 +12,15 @@ namespace App.Resources
     /// </summary>
     public sealed partial class DetailPage : Window
     {
-        private MainWindow mainWindow;
+        internal MainWindow hcb;
 
         internal ContentDT content;
 
-        // The parameter tree the page shows.
-        internal TreeStructure has;
+        // The parameter tree the page shows, as callers written against another build of the page name it.
+        internal TreeStructure has
+        {
+            get { return hcc; }
+        }
 
         internal bool hbo;
 
@@ -35,7 +38,7 @@ namespace App.Resources
         public DetailPage(MainWindow window, ContentDT data)
             : this()
         {
-            mainWindow = window;
+            hcb = window;
             LoadContent(data);
         }
 
@@ -49,14 +52,14 @@ namespace App.Resources
         public DetailPage(MainWindow window, byte[] constants, byte[] parameters)
             : this()
         {
-            mainWindow = window;
-            has = CreateTreeStructureFromArray(constants, parameters, false);
+            hcb = window;
+            hcc = CreateTreeStructureFromArray(constants, parameters, false);
         }
 
         internal void LoadContent(ContentDT data)
         {
             content = data;
-            has = data.treeStructure;
+            hcc = data.treeStructure;
         }
 
         // A parameter tree read from a file (as the GridApplication's ParameterWindow

@@ -523,7 +523,7 @@ namespace App.Resources
                         mainWindow.DetailView.ile.Visibility = Visibility.Collapsed;
                         mainWindow.DetailView.hgm.Visibility = Visibility.Collapsed;
                         mainWindow.DetailView.hgn.Visibility = Visibility.Collapsed;
-                        mainWindow.DetailView.iyd(true, Visibility.Collapsed, string.Empty);
+                        mainWindow.DetailView.SetDetailState(true, Visibility.Collapsed, string.Empty);
                         // The loop does not break, so the last entry whose Mark contains the
                         // lookup string is the one left selected. The same rule applies to the
                         // counter list below.

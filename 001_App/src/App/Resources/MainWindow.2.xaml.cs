@@ -156,7 +156,7 @@ namespace App.Resources
 			if (DetailView != null)
 			{
 				// The dashboard opens only after ius has completed.
-				await DetailView.ius();
+				await DetailView.ConfirmAndReadAsync();
 			}
 
 			OpenDashboard();

@@ -658,7 +658,7 @@ namespace App.Resources
                     if (this.DetailView != null)
                     {
                         // Any open detail page is saved before the license is checked again.
-                        await this.DetailView.SaveAsync();
+                        await this.DetailView.ConfirmAndReadAsync();
                     }
                     // The license info is reported only when VariantaSW reads the same before and
                     // after CheckLicense.

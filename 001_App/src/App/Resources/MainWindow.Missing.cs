@@ -1,4 +1,10 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Media.Animation;
+using CommonCore;
+using Telves.Comms.Core;
+using static Telves.Comms.Core.Enums;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
@@ -427,5 +433,296 @@ namespace App.Resources
                 ShowError(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
             }
         }
+    
+
+        // The page's section and access level (DetailPage names them jlf and jma; the Configuration
+        // version's DisplayModeSetting and CurrentAccess).
+        internal global::e.ai jlf;
+
+        internal global::e.z jma;
+
+        // The members below are the Configuration version's host members that the parameter page
+        // (DetailPage) calls, as that version has them.
+		public bool IsTypeA(TreeStructure structure)
+		{
+			bool result = ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_BTSU_TLACITKO;
+			return result;
+		}
+
+		public bool IsTypeB(TreeStructure structure)
+		{
+			bool result = ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_EC3_ZESILOVAC;
+			return result;
+		}
+
+		public bool IsTypeC(TreeStructure structure)
+		{
+			bool result = ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_EC3_MIKROCLIENT;
+			return result;
+		}
+
+		public bool IsTypeD(TreeStructure structure)
+		{
+			bool result = ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_EC3_MODUL_BTSU;
+			return result;
+		}
+
+        internal void SetPanelVisibility(
+          System.Windows.Window window,
+          global::e.ViewModes.PanelKind panel,
+          System.Windows.Visibility visibility)
+        {
+
+            if (this.CurrentAccess == global::e.z.RenamePelmelio)
+                visibility = System.Windows.Visibility.Visible;
+            global::e.ViewModes.PanelKind kind = panel;
+
+            if (kind != global::e.ViewModes.PanelKind.S)
+            {
+                if (kind != global::e.ViewModes.PanelKind.N)
+                    return;
+                var editorWindow = (DetailPage)window;
+                editorWindow.Panel596.Visibility = visibility;
+            }
+            else
+                ((MainWindow)window).SecondaryButton.Visibility = visibility;
+        }
+
+        internal string FormatDateShort(
+          DateTime date)
+        {
+            var text = date.ToString(CalculatorApp.GetSettingOne());
+            return text;
+        }
+
+        internal void AnimateFade(
+          System.Windows.UIElement element,
+          bool start,
+          bool forever,
+          double repeatCount)
+        {
+            try
+            {
+                if (start)
+                {
+                    var doubleAnimation = new System.Windows.Media.Animation.DoubleAnimation(0.0, 1.0,
+                      new System.Windows.Duration(TimeSpan.FromSeconds(1.5)));
+                    if (forever)
+                        doubleAnimation.RepeatBehavior = System.Windows.Media.Animation.RepeatBehavior.Forever;
+                    else
+                        doubleAnimation.RepeatBehavior =
+                          new System.Windows.Media.Animation.RepeatBehavior(repeatCount);
+
+                    doubleAnimation.AutoReverse = true;
+                    element.BeginAnimation(System.Windows.UIElement.OpacityProperty, (System.Windows.Media.Animation.AnimationTimeline)doubleAnimation);
+                }
+                else
+                    element.BeginAnimation(System.Windows.UIElement.OpacityProperty,
+                      (System.Windows.Media.Animation.AnimationTimeline)null);
+            }
+            catch
+            {
+            }
+        }
+
+        internal object FindHardwareInput(PARAM.TreeStructure sTreeFor)
+        {
+                for (int i = 0; i < sTreeFor.Nodes[0].Nodes.Count; i++)
+                {
+                    if (sTreeFor.Nodes[0].Nodes[i].Tag.Attrib.HardwarePristroje)
+                    {
+                        for (int j = 0; j < sTreeFor.Nodes[0].Nodes[i].Nodes.Count; j++)
+                        {
+
+                            if (sTreeFor.Nodes[0].Nodes[i].Nodes[j].Tag is PARAM.ANALOGDATA && ((PARAM.ANALOGDATA)sTreeFor.Nodes[0].Nodes[i].Nodes[j].Tag).Vstup == 3) return sTreeFor.Nodes[0].Nodes[i].Nodes[j].Tag;
+                        }
+                    }
+                }
+            return null;
+        }
+
+        internal object FindInputByType(PARAM.TreeStructure sGTreeFor)
+        {
+            for (int i = 0; i < sGTreeFor.Nodes[0].Nodes.Count; i++)
+            {
+                if (sGTreeFor.Nodes[0].Nodes[i].Tag.Typ == TYP.PT)
+                {
+                    for (int j = 0; j < sGTreeFor.Nodes[0].Nodes[i].Nodes.Count; j++)
+                    {
+
+                        if (sGTreeFor.Nodes[0].Nodes[i].Nodes[j].Tag is PARAM.ANALOGDATA && ((PARAM.ANALOGDATA)sGTreeFor.Nodes[0].Nodes[i].Nodes[j].Tag).Vstup == 7) return sGTreeFor.Nodes[0].Nodes[i].Nodes[j].Tag;
+                    }
+                }
+            }
+            return null;
+        }
+
+        internal object FindAnalogByChannel(PARAM.TreeStructure sGdfffTreeFor, global::e.ViewModes.AnalogChannel t)
+        {
+            for (int i = 0; i < sGdfffTreeFor.Nodes[0].Nodes.Count; i++)
+            {
+                if (sGdfffTreeFor.Nodes[0].Nodes[i].Tag.Typ == TYP.MM)
+                {
+                    for (int j = 0; j < sGdfffTreeFor.Nodes[0].Nodes[i].Nodes.Count; j++)
+                    {
+
+                        if (sGdfffTreeFor.Nodes[0].Nodes[i].Nodes[j].Tag is PARAM.ANALOGDATA && ((PARAM.ANALOGDATA)sGdfffTreeFor.Nodes[0].Nodes[i].Nodes[j].Tag).Vstup == (byte)t) return sGdfffTreeFor.Nodes[0].Nodes[i].Nodes[j].Tag;
+                    }
+                }
+            }
+            return null;
+        }
+
+        internal void FillComboBox(System.Windows.Controls.ComboBox sComboBoxu, Dictionary<object, string> sList)
+        {
+
+             sComboBoxu.Items.Clear();
+             foreach (var dd in sList)
+             {
+                ComboBoxItem item = new ComboBoxItem();
+                item.Content = dd.Value;
+                item.Tag = dd.Key;
+                sComboBoxu.Items.Add(item);
+            }
+        }
+
+        public void SelectMatchingItem(System.Windows.Controls.ComboBox comboBox, object textItemu)
+        {
+            for (int m = 0; m < comboBox.Items.Count; m++)
+            {
+                var vse = comboBox.Items[m] as ComboBoxItem;
+                var bbox = comboBox.Items[m] as ComboBoxItem;
+
+                if (textItemu is VOLANINA &&
+                bbox != null && (VOLANINA)bbox.Tag == (VOLANINA)textItemu)
+                {
+                     comboBox.SelectedIndex = m;
+                    break;
+                }
+                else if (textItemu is TYPOKNA &&
+                vse != null && (TYPOKNA)vse.Tag == (TYPOKNA)textItemu)
+                {
+                    comboBox.SelectedIndex = m;
+                    break;
+                }
+                else if (textItemu is TYPMODEMU &&
+                vse != null && (TYPMODEMU)vse.Tag == (TYPMODEMU)textItemu)
+                {
+                    comboBox.SelectedIndex = m;
+                    break;
+                }
+                else if ((textItemu is int) && vse != null && (int)Convert.ToInt32(vse.Tag) == (int)textItemu)
+                {
+                    comboBox.SelectedIndex = m;
+                    break;
+                }
+                else if ((textItemu is byte) && vse != null && (byte)Convert.ToByte(vse.Tag) == (byte)textItemu)
+                {
+                    comboBox.SelectedIndex = m;
+                    break;
+                }
+            }
+        }
+
+        internal void CopyToClipboard(string sInformate)
+        {
+            try
+            {
+                string textToCopy = sInformate;
+                System.Windows.Clipboard.SetText(textToCopy);
+
+            }
+            catch
+            {
+                string chybaCopyBoard = CommonCore.Properties.Resources.sChybaCompyBoard;
+                System.Console.WriteLine(chybaCopyBoard);
+            }
+
+         }
+
+		internal void ShowTitledMessage(string k, string q)
+		{
+			MainWindow.EditorOpenerWithSubtitle opener = new MainWindow.EditorOpenerWithSubtitle();
+			opener.Window = this;
+			opener.Title = k;
+			opener.Subtitle = q;
+			Application.Current.Dispatcher.Invoke(new Action(opener.OpenEditor));
+		}
+
+		internal bool IsFeatureEnabled(global::e.ViewModes.FeatureKind mode)
+		{
+			bool result;
+			switch (mode)
+			{
+
+			default:
+				result = false;
+				break;
+			case (global::e.ViewModes.FeatureKind)0:
+			case (global::e.ViewModes.FeatureKind)5:
+				result = true;
+				break;
+			case (global::e.ViewModes.FeatureKind)1:
+			case (global::e.ViewModes.FeatureKind)2:
+			case (global::e.ViewModes.FeatureKind)3:
+			case (global::e.ViewModes.FeatureKind)4:
+				result = HASP.HaspInfo.jeTovarniKlic;
+				break;
+			case (global::e.ViewModes.FeatureKind)6:
+				result = (HASP.HaspInfo.Je_VYVOJ_SW || HASP.HaspInfo.Je_TESTOVACI);
+				break;
+			case (global::e.ViewModes.FeatureKind)7:
+				result = (HASP.HaspInfo.Je_VYVOJ_SW || HASP.HaspInfo.Je_TESTOVACI || (int)HASP.HaspInfo.RoleKlic == RoleKeyUpdate);
+				break;
+			case (global::e.ViewModes.FeatureKind)8:
+				result = (HASP.HaspInfo.Je_USA_spoluprace || (int)HASP.HaspInfo.RoleKlic == RoleKeyFtd2xx || (int)HASP.HaspInfo.RoleKlic == RoleKeyFtd2xx2020);
+				break;
+			case (global::e.ViewModes.FeatureKind)9:
+
+				result = (HASP.HaspInfo.jeTovarniKlic && DataRowExtensions.Field<int>(this.ArchiveTable2.Rows[0], "Key_Role") == 2);
+				break;
+			}
+			return result;
+		}
+
+        internal global::e.ViewModes.ViewMode CurrentViewMode;
+
+        internal bool HasFeature(global::e.ViewModes.AccessRight right)
+        {
+            return AHoHASP.HASP.HaspInfo.jeTovarniKlic;
+        }
+
+        internal ICalculations Calculations;
+
+        public DataTable ArchiveTable2 = new DataTable();
+
+        public System.String ConfigFolder = string.Empty;
+
+        internal System.String LastWarning = string.Empty;
+
+        internal string BuildStationLabel(Telves.Comms.Core.DataFabric.PARAM.TreeStructure structure) {
+            string label = CommonCore.Properties.Resources.sIdentifikaceStanice + App.Configuration.ResourceStrings.jj(-103267667) + structure.SystemData.NazevStanice + App.Configuration.ResourceStrings.jj(-103266925) + CommonCore.Properties.Resources.sVyrobniC + App.Configuration.ResourceStrings.jj(-103267667) + structure.ConstParam.VyrobniCisloPristrojeText;
+            return label;
+        }
+
+        internal string BuildFileName(Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT nameType, Telves.Comms.Core.DataFabric.PARAM.TreeStructure structure) {
+            if (structure != null) {
+                switch (nameType) {
+                    case (Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)1:
+                        return structure.SystemData.NazevStaniceJakoCesta;
+                    case (Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)2:
+                        return structure.ConstParam.VyrobniCisloPristrojeText;
+                    case (Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT)3:
+                        return structure.ConstParam.VyrobniCisloPristrojeText + App.Configuration.ResourceStrings.jj(-103267745) + structure.SystemData.NazevStaniceJakoCesta;
+                }
+            }
+            return CommonCore.Properties.Resources.sExport;
+        }
+
+		internal OEM_Version OemVersion;
+
+		internal global::e.ViewModes.DeviceKind DateTimeSource2;
+
+		public ModuleList ParameterSet;
     }
 }

@@ -1,0 +1,196 @@
+// The hidden namespace e of the parameter page's build (DetailPage): the enums of the Configuration
+// version's ViewModes (App.Configuration.ViewModes) that the page's members use, under this build's
+// names where its code names them (ai: the page's section, z: the access level).
+using System.Windows;
+using static Telves.Comms.Core.DataFabric.PARAM;
+
+namespace e
+{
+    public enum ai
+    {
+        Info,
+        Report,
+        Systems,
+        IONs,
+        Value,
+        Values,
+        DI_DO,
+        Diagnoza,
+        Expanders,
+        LogBooks,
+    }
+
+    public enum z
+    {
+        Basic,
+        Standard,
+        Expert,
+        Service,
+        Full,
+        Administrator,
+        Manager,
+        Pro,
+        Setup,
+        Wizard,
+        Blackbox,
+        CpcSigner,
+        CompiledVyroba,
+        DalkovaSprava,
+        Konfigurace,
+        Novy,
+        Offline,
+        Pripojit,
+        Soubor,
+        Automaticky,
+        AddCom6,
+        EditCom6,
+        PSEUDOCISTIC,
+        RESET_NASTAVENI,
+        RenamePelmelio,
+        TELROREL,
+        VerzePristroje,
+    }
+
+    public static partial class ViewModes
+    {
+        public enum AccessRight
+        {
+            jFD,
+            jFR,
+        }
+
+        public enum AnalogChannel
+        {
+            jiF,
+            jiP,
+            LevaHranaReg,
+            PravaHranaReg,
+        }
+
+        public enum DeviceKind
+        {
+            Off,
+            Basic,
+            Standard,
+            Primary,
+            Secondary,
+            Amr,
+            Jednotka,
+            Pakistan,
+        }
+
+        public enum FeatureKind
+        {
+            Developer,
+            TEST,
+            JeProdejce,
+            WritingConstants,
+            PasswordStorage,
+            FullReport,
+            GprsModem,
+            CommunicationArchive,
+            DeleteRootItem,
+            Eth400396ZHMNE2,
+        }
+
+        public enum Mode
+        {
+            LowFrequency,
+            HighFrequency,
+        }
+
+        public enum NameFormat
+        {
+            Default,
+            First,
+            Second,
+            Object,
+            N_0,
+            N_1,
+            N_2,
+            N_3,
+        }
+
+        public enum PanelKind
+        {
+            N,
+            S,
+            LegendaMnozstvi,
+        }
+
+        public enum PortGroup
+        {
+            All,
+            Primary,
+            Secondary,
+            Tertiary,
+            Serial,
+            Bus,
+        }
+
+        public enum ViewMode
+        {
+            All,
+            GS,
+            GC,
+            Mírné,
+        }
+
+        public enum WIZZARD
+        {
+            Viteje,
+            Pripojeni_k_zarizeni,
+            DateTimeSourceCheck,
+            DateTimeSettings,
+            DateTimeConfirm,
+            ParametrySystemu,
+            ParametryPlynomeru,
+            Kompresibilita,
+            ConversFactor,
+            Komunikace,
+            OknoServis,
+            OknoVolani,
+            UlozitObjemy,
+            NulovaniArchivu,
+            Diagnostika,
+        }
+
+        public struct CalibrationResult
+        {
+            public double kdg;
+            public double kdh;
+            public VELICINADATA kdi;
+        }
+
+        /// <summary>
+        /// Which rows of the counter's mode panel show for a counter mode, a standard and an access
+        /// level. No version holds the rule, so every row shows.
+        /// </summary>
+        public struct RowVisibility
+        {
+            public Visibility kcy;
+            public Visibility kcz;
+            public Visibility kda;
+            public Visibility kdb;
+            public Visibility kdc;
+            public Visibility kdd;
+            public Visibility kde;
+            public Visibility kdf;
+        }
+
+        public static RowVisibility kbi(byte counterMode, byte standardIndex, z access)
+        {
+            return new RowVisibility();
+        }
+
+        // The display names of the values list (no version holds them).
+        public static string[] kaz = new string[0];
+
+        // The values of the scale list (no version holds them).
+        public static double[] kbg = new double[0];
+
+        public static string kbd = "Skbd";
+
+        public static string InitFormatHint = "SInitFormatHint";
+    }
+}
