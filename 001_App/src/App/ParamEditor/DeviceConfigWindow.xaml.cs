@@ -78,7 +78,7 @@ namespace App.ParamEditor
 			{
 				MeterList.SelectedIndex = MeterList.SelectedIndex + 1;
 			}
-			if (sender == MoveLastButton)
+			if (sender == MeterRemoveButton)
 			{
 				MeterList.SelectedIndex = MeterList.Items.Count - 1;
 			}
@@ -95,7 +95,7 @@ namespace App.ParamEditor
 				State.IndexV = -1;
 				OnTabChecked(GasToggle4, null);
 			}
-			if (sender == ShowItemsButton)
+			if (sender == MeterImportButton)
 			{
 				MeterList.SelectedIndex = -1;
 				ItemsList.Visibility = Visibility.Visible;

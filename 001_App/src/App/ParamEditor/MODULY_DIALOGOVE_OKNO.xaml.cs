@@ -500,7 +500,7 @@ namespace App.ParamEditor
 			// 2 leave every price radio unchecked.
 			if (hostWindow.CurrentViewState == AppConstants.ViewMode.Service)
 			{
-				PasswordLabel.Visibility = Visibility.Visible;
+				GasToggle1.Visibility = Visibility.Visible;
 				GasToggle2.Visibility = Visibility.Collapsed;
 				GasToggle3.Visibility = Visibility.Collapsed;
 				GasToggle4.Visibility = Visibility.Collapsed;
@@ -516,26 +516,26 @@ namespace App.ParamEditor
 				DetailPanel.Visibility = Visibility.Visible;
 				ExpandToggle2.IsChecked = true;
 				activeToggle = ExpandToggle2;
-				OnTabChecked(PasswordLabel, null);
+				OnTabChecked(GasToggle1, null);
 				ContentScroller.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
 				if (hostWindow.SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787190804)) == 0)
 				{
-					PriceRadio0.IsChecked = true;
+					ViewModeRadio1.IsChecked = true;
 				}
 				if (hostWindow.SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787190804)) == 1)
 				{
-					PriceRadio1.IsChecked = true;
+					ViewModeRadio2.IsChecked = true;
 				}
 				if (hostWindow.SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787190804)) == 2)
 				{
-					PriceRadio2.IsChecked = true;
+					ViewModeRadio3.IsChecked = true;
 				}
 			}
 			else
 			{
 				// Outside the service view the editor grid stays hidden, along with its tab.
 				EditorGrid.Visibility = Visibility.Collapsed;
-				PasswordLabel.Visibility = Visibility.Collapsed;
+				GasToggle1.Visibility = Visibility.Collapsed;
 			}
 			StatusLabel.Content = BuildArchiveLengthText();
 			systemNameLabel.Content = CommonCore.Properties.Resources.sVerze + StringLookup.ws(-787202851) + CommonCore.Properties.Resources.sZarizeni.ToLower();

@@ -218,7 +218,7 @@ namespace App.ParamEditor
                 default:
                     break;
                 case TYPMODEMU.XX:
-                    gridAnyModem.Visibility = Visibility.Visible;
+                    meterTypePanel2.Visibility = Visibility.Visible;
                     break;
                 case TYPMODEMU.GPRS_WAVING:
                     break;
@@ -243,82 +243,82 @@ namespace App.ParamEditor
             // whatever the modem type.
             if (!((OBJEKTDATA)ParamTree.SystemData).Umi_ELCOR3)
             {
-                cboOperatorModule.Visibility = Visibility.Collapsed;
-                cboOperatorGroupNB_IoT.Visibility = Visibility.Collapsed;
-                chkProductKeyUsage.Visibility = Visibility.Collapsed;
+                specialInitPanel.Visibility = Visibility.Collapsed;
+                meterOptionPanel1.Visibility = Visibility.Collapsed;
+                portRowPanel.Visibility = Visibility.Collapsed;
             }
 
             // SelectedObject must be a MODEMDATA. The labels are parsed here because the unchecked
             // branch below reads SecondLabel.
             ParseInitString(((MODEMDATA)SelectedObject).SpecialInicializace, ref specialInitState.FirstLabel, ref specialInitState.SecondLabel, ref specialInitState.ThirdLabel);
 
-            // This block runs last. It overrides the labZadejNastaveni and cboOperatorGroupNB_IoT
+            // This block runs last. It overrides the networkSection and meterOptionPanel1
             // visibility set above, including the service-mode setting.
             if (Convert.ToBoolean(chk_mojeNastaveni.IsChecked))
             {
                 NameTextBox2.Text = ((MODEMDATA)SelectedObject).SpecialInicializace;
-                labZadejNastaveni.Visibility = Visibility.Visible;
-                cboOperatorGroupNB_IoT.Visibility = Visibility.Visible;
-                chkAutomatickyNastup.Visibility = Visibility.Visible;
-                gb_APN.Visibility = Visibility.Visible;
+                networkSection.Visibility = Visibility.Visible;
+                meterOptionPanel1.Visibility = Visibility.Visible;
+                meterNameImage.Visibility = Visibility.Visible;
+                SpecialInitButton.Visibility = Visibility.Visible;
                 tb_QCID.Visibility = typ == TYPMODEMU.NB_IOT ? Visibility.Visible : Visibility.Collapsed;
                 // The three inform checkboxes appear only for NB_IOT with Bit_Option_NB_IoT set.
                 if (typ == TYPMODEMU.NB_IOT && ((MODEMDATA)SelectedObject).Bit_Option_NB_IoT)
                 {
-                    chk_informOn_dataExchange.Visibility = Visibility.Visible;
-                    chk_edrx_timeInform.Visibility = Visibility.Visible;
-                    chk_informOn_LossCommunication.Visibility = Visibility.Visible;
+                    connectionTextPanel2.Visibility = Visibility.Visible;
+                    connectionTextPanel3.Visibility = Visibility.Visible;
+                    connectionTextPanel4.Visibility = Visibility.Visible;
                 }
                 else
                 {
-                    chk_informOn_dataExchange.Visibility = Visibility.Collapsed;
-                    chk_edrx_timeInform.Visibility = Visibility.Collapsed;
-                    chk_informOn_LossCommunication.Visibility = Visibility.Collapsed;
+                    connectionTextPanel2.Visibility = Visibility.Collapsed;
+                    connectionTextPanel3.Visibility = Visibility.Collapsed;
+                    connectionTextPanel4.Visibility = Visibility.Collapsed;
                 }
             }
             else
             {
                 NameTextBox2.Text = specialInitState.SecondLabel;
-                labZadejNastaveni.Visibility = Visibility.Collapsed;
-                cboOperatorGroupNB_IoT.Visibility = Visibility.Collapsed;
-                chkAutomatickyNastup.Visibility = Visibility.Collapsed;
-                gb_APN.Visibility = Visibility.Collapsed;
+                networkSection.Visibility = Visibility.Collapsed;
+                meterOptionPanel1.Visibility = Visibility.Collapsed;
+                meterNameImage.Visibility = Visibility.Collapsed;
+                SpecialInitButton.Visibility = Visibility.Collapsed;
             }
         }
 
         private void HideAllModemFields()
         {
-            gridAnyModem.Visibility = Visibility.Collapsed;
-            cboOperatorModule.Visibility = Visibility.Collapsed;
-            cboOperatorGroupNB_IoT.Visibility = Visibility.Collapsed;
-            cboKritiaCONT.Visibility = Visibility.Collapsed;
-            listGSMTypDatoveSluzby.Visibility = Visibility.Collapsed;
-            rb_gprs_connectionPreferencesAny.Visibility = Visibility.Collapsed;
-            lblGSMSSID.Visibility = Visibility.Collapsed;
-            txt_securitySsid.Visibility = Visibility.Collapsed;
-            lblGSMSIDCisloPoskytovatele.Visibility = Visibility.Collapsed;
-            txtGSM_TelNumberDial.Visibility = Visibility.Collapsed;
-            cboKritiaSMS.Visibility = Visibility.Collapsed;
-            txtGSMSRP_HOST.Visibility = Visibility.Collapsed;
-            lblGSMSPR_IP.Visibility = Visibility.Collapsed;
-            txt_cislaOdhlaseni.Visibility = Visibility.Collapsed;
-            txtGSMTelNumber.Visibility = Visibility.Collapsed;
-            lblGSMSPR_PORT.Visibility = Visibility.Collapsed;
-            lblBinarniArchiv.Visibility = Visibility.Collapsed;
-            cboUploadFormat.Visibility = Visibility.Collapsed;
-            lblSMSNadOdhlaseni.Visibility = Visibility.Collapsed;
-            lblHesloCislo.Visibility = Visibility.Collapsed;
-            txt_GSM_heslo.Visibility = Visibility.Collapsed;
-            cboNbiotConnectTime.Visibility = Visibility.Collapsed;
-            lblGSMSContOdhlaseni.Visibility = Visibility.Collapsed;
-            cboGSMConnectType.Visibility = Visibility.Collapsed;
-            lblLocalPortNumber.Visibility = Visibility.Collapsed;
-            chk_IoT_automatic_operator_deactivation.Visibility = Visibility.Collapsed;
-            labZadejNastaveni.Visibility = Visibility.Collapsed;
-            chkProductKeyUsage.Visibility = Visibility.Collapsed;
-            chk_informOn_dataExchange.Visibility = Visibility.Collapsed;
-            chk_edrx_timeInform.Visibility = Visibility.Collapsed;
-            chk_informOn_LossCommunication.Visibility = Visibility.Collapsed;
+            meterTypePanel2.Visibility = Visibility.Collapsed;
+            specialInitPanel.Visibility = Visibility.Collapsed;
+            meterOptionPanel1.Visibility = Visibility.Collapsed;
+            meterOptionPanel2.Visibility = Visibility.Collapsed;
+            connectionPanel1.Visibility = Visibility.Collapsed;
+            connectionPanel2.Visibility = Visibility.Collapsed;
+            meterNamePanel.Visibility = Visibility.Collapsed;
+            addressRowPanel.Visibility = Visibility.Collapsed;
+            secureRowPanel.Visibility = Visibility.Collapsed;
+            userRowPanel.Visibility = Visibility.Collapsed;
+            pinRowPanel.Visibility = Visibility.Collapsed;
+            descriptionRowPanel.Visibility = Visibility.Collapsed;
+            passwordRowPanel.Visibility = Visibility.Collapsed;
+            itemButtonsWrap.Visibility = Visibility.Collapsed;
+            networkPanel.Visibility = Visibility.Collapsed;
+            logPeriodPanel.Visibility = Visibility.Collapsed;
+            logPeriodLabel.Visibility = Visibility.Collapsed;
+            LogPeriodTextBox.Visibility = Visibility.Collapsed;
+            logOptionPanel.Visibility = Visibility.Collapsed;
+            LogOptionTextBox.Visibility = Visibility.Collapsed;
+            logOptionLabel.Visibility = Visibility.Collapsed;
+            LogOptionTextBox2.Visibility = Visibility.Collapsed;
+            logLimitPanel.Visibility = Visibility.Collapsed;
+            connectionSection.Visibility = Visibility.Collapsed;
+            authenticationPanel.Visibility = Visibility.Collapsed;
+            connectionTextPanel1.Visibility = Visibility.Collapsed;
+            networkSection.Visibility = Visibility.Collapsed;
+            portRowPanel.Visibility = Visibility.Collapsed;
+            connectionTextPanel2.Visibility = Visibility.Collapsed;
+            connectionTextPanel3.Visibility = Visibility.Collapsed;
+            connectionTextPanel4.Visibility = Visibility.Collapsed;
         }
 
         /// <summary>
@@ -328,78 +328,78 @@ namespace App.ParamEditor
         /// </summary>
         private void ShowModemFieldsFor(bool cdma, bool telite)
         {
-            gridAnyModem.Visibility = Visibility.Visible;
-            listGSMTypDatoveSluzby.Visibility = Visibility.Visible;
-            cboKritiaSMS.Visibility = Visibility.Visible;
-            cboOperatorModule.Visibility = Visibility.Visible;
-            cboOperatorGroupNB_IoT.Visibility = Visibility.Visible;
-            cboKritiaCONT.Visibility = Visibility.Visible;
-            txtGSMTelNumber.Visibility = Visibility.Visible;
-            txt_cislaOdhlaseni.Visibility = Visibility.Visible;
-            cboGSMConnectType.Visibility = Visibility.Visible;
-            chk_IoT_automatic_operator_deactivation.Visibility = Visibility.Visible;
-            chkProductKeyUsage.Visibility = Visibility.Visible;
+            meterTypePanel2.Visibility = Visibility.Visible;
+            connectionPanel1.Visibility = Visibility.Visible;
+            pinRowPanel.Visibility = Visibility.Visible;
+            specialInitPanel.Visibility = Visibility.Visible;
+            meterOptionPanel1.Visibility = Visibility.Visible;
+            meterOptionPanel2.Visibility = Visibility.Visible;
+            networkPanel.Visibility = Visibility.Visible;
+            itemButtonsWrap.Visibility = Visibility.Visible;
+            connectionSection.Visibility = Visibility.Visible;
+            connectionTextPanel1.Visibility = Visibility.Visible;
+            portRowPanel.Visibility = Visibility.Visible;
             if (cdma)
             {
-                lblGSMSPR_PORT.Visibility = Visibility.Visible;
-                lblGSMSContOdhlaseni.Visibility = Visibility.Visible;
-                txtGSMSRP_HOST.Visibility = Visibility.Visible;
-                lblGSMSPR_IP.Visibility = Visibility.Visible;
-                lblLocalPortNumber.Visibility = Visibility.Visible;
-                lblGSMSSID.Visibility = Visibility.Visible;
-                if (chkDatovaSluzbaPrenosDatGSM.IsChecked == true)
+                logPeriodPanel.Visibility = Visibility.Visible;
+                logLimitPanel.Visibility = Visibility.Visible;
+                descriptionRowPanel.Visibility = Visibility.Visible;
+                passwordRowPanel.Visibility = Visibility.Visible;
+                authenticationPanel.Visibility = Visibility.Visible;
+                meterNamePanel.Visibility = Visibility.Visible;
+                if (MeterOptionCheck2.IsChecked == true)
                 {
-                    txt_securitySsid.Visibility = Visibility.Visible;
-                    chkProductKeyUsage.Visibility = Visibility.Visible;
+                    addressRowPanel.Visibility = Visibility.Visible;
+                    portRowPanel.Visibility = Visibility.Visible;
                 }
                 // The binary archive upload fields need a LogPeriodCombo selection past the first
                 // entry.
                 if (LogPeriodCombo.SelectedIndex != -1 && LogPeriodCombo.SelectedIndex != 0)
                 {
-                    lblBinarniArchiv.Visibility = Visibility.Visible;
-                    cboUploadFormat.Visibility = Visibility.Visible;
+                    logPeriodLabel.Visibility = Visibility.Visible;
+                    LogPeriodTextBox.Visibility = Visibility.Visible;
                 }
             }
 
             // The provider number needs both the telite flag and GSM data transfer checked. The
             // dial number also needs SMS checked.
-            if (telite && chkDatovaSluzbaPrenosDatGSM.IsChecked == true)
+            if (telite && MeterOptionCheck2.IsChecked == true)
             {
-                lblGSMSIDCisloPoskytovatele.Visibility = Visibility.Visible;
-                if (chkDatovaSluzbaSMS.IsChecked == true)
+                secureRowPanel.Visibility = Visibility.Visible;
+                if (SecureCheck.IsChecked == true)
                 {
-                    txtGSM_TelNumberDial.Visibility = Visibility.Visible;
+                    userRowPanel.Visibility = Visibility.Visible;
                 }
             }
 
-            if (chkDatovaSluzbaPrenosDatGSM.IsChecked == true)
+            if (MeterOptionCheck2.IsChecked == true)
             {
-                lblSMSNadOdhlaseni.Visibility = Visibility.Visible;
-                if (chkDatovaSluzbaGPRSAndCdma.IsChecked == true)
+                logOptionPanel.Visibility = Visibility.Visible;
+                if (LogOptionCheck.IsChecked == true)
                 {
-                    lblHesloCislo.Visibility = Visibility.Visible;
-                    txt_GSM_heslo.Visibility = Visibility.Visible;
-                    cboNbiotConnectTime.Visibility = Visibility.Visible;
+                    LogOptionTextBox.Visibility = Visibility.Visible;
+                    logOptionLabel.Visibility = Visibility.Visible;
+                    LogOptionTextBox2.Visibility = Visibility.Visible;
                 }
             }
 
-            if (rb_gprs_connectionPreferencesGPRS.IsChecked == true)
+            if (MeterOptionCheck1.IsChecked == true)
             {
-                listGSMTypDatoveSluzby.Visibility = Visibility.Visible;
+                connectionPanel1.Visibility = Visibility.Visible;
             }
             else
             {
-                listGSMTypDatoveSluzby.Visibility = Visibility.Visible;
-                rb_gprs_connectionPreferencesAny.Visibility = Visibility.Visible;
+                connectionPanel1.Visibility = Visibility.Visible;
+                connectionPanel2.Visibility = Visibility.Visible;
             }
 
             if (hostWindow.CurrentViewState == AppConstants.ViewMode.Service)
             {
-                labZadejNastaveni.Visibility = Visibility.Visible;
+                networkSection.Visibility = Visibility.Visible;
             }
             else
             {
-                labZadejNastaveni.Visibility = Visibility.Collapsed;
+                networkSection.Visibility = Visibility.Collapsed;
             }
         }
 

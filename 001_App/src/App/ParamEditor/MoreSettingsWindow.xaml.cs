@@ -23,13 +23,13 @@ namespace App.ParamEditor
         /// <param name="k">Ne/povoluje.</param>
         internal void SetButtonsEnabled(bool k) 
         {
-            cap.IsEnabled = k;
+            ReadAllButton.IsEnabled = k;
             ExportButton3.IsEnabled = k;
             ImportButton2.IsEnabled = k;
             CopyButton.IsEnabled = k;
             DeleteButton.IsEnabled = k;
             MoveButton.IsEnabled = k;
-            arr.IsEnabled = k;
+            GasToggle1.IsEnabled = k;
             GasToggle5.IsEnabled = k;
             GasToggle7.IsEnabled = k;
             // Disabling ContentScroller also disables everything inside it, since WPF passes

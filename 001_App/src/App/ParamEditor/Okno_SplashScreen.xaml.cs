@@ -193,15 +193,15 @@ namespace App.ParamEditor
             if (((OBJEKTDATA)ParamTree.SystemData).Umi_ELCOR3 && ParamTree.SystemData.RegionPouziti == REGIONPOUZITI.Eu)
             {
                 inputOptionImage2.ToolTip = hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaSchema);
-                ChessBoard.Visibility = Visibility.Visible;
+                inputOptionPanel2.Visibility = Visibility.Visible;
                 InputOptionCheck2.IsChecked = ParamTree.SystemData.Bit1_NoveSchemaVs;
 
                 if (hostWindow.DeviceConnection == AppConstants.ConnectionMode.Lite && hostWindow.CurrentViewState == AppConstants.ViewMode.Basic)
-                    ChessBoard.Visibility = Visibility.Collapsed;
+                    inputOptionPanel2.Visibility = Visibility.Collapsed;
             }
             else
             {
-                ChessBoard.Visibility = Visibility.Collapsed;
+                inputOptionPanel2.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -226,7 +226,7 @@ namespace App.ParamEditor
                     break;
             }
 
-            vyOkno_StavRow.Visibility = Visibility.Visible;
+            valueConstantPanel.Visibility = Visibility.Visible;
             valueConstantLabel.Content = CommonCore.Properties.Resources.sStav;
             ValueConstantTextBox.Text = PovoleniVystupu ? CommonCore.Properties.Resources.sPovoleno : CommonCore.Properties.Resources.sZakazano;
             valueConstantImage.ToolTip = hostWindow.BuildErrorPanel(
@@ -269,7 +269,7 @@ namespace App.ParamEditor
                     if (_Typ == TYP.Ultrazvukovy)
                     {
                         optionsWrap.Visibility = Visibility.Visible;
-                        CL_MaskaSnimacu.Visibility = Visibility.Visible;
+                        meterDataPanel.Visibility = Visibility.Visible;
                     }
 
                     FillUnitComboWithSelection(CB_TextLabelTlakUS, UNIT.Tlak, _UNITtlakLab);

@@ -22,42 +22,42 @@ namespace App.ParamEditor
             ValuePanel.Visibility = Visibility.Collapsed;
             ValuePanel.Visibility = Visibility.Collapsed;
             ImpulsePanel.Visibility = Visibility.Collapsed;
-            FourthPanel.Visibility = Visibility.Collapsed;
-            rangePanel.Visibility = Visibility.Collapsed;
+            digitsPanel.Visibility = Visibility.Collapsed;
+            modePanel1.Visibility = Visibility.Collapsed;
             DirectionPanel.Visibility = Visibility.Collapsed;
             ScalePanel.Visibility = Visibility.Collapsed;
             DecimalsPanel.Visibility = Visibility.Collapsed;
-            MinimumPanel.Visibility = Visibility.Collapsed;
-            MaximumPanel.Visibility = Visibility.Collapsed;
+            limitPanel1.Visibility = Visibility.Collapsed;
+            limitPanel2.Visibility = Visibility.Collapsed;
             DecimalsPanel.Visibility = Visibility.Collapsed;
-            HysteresisPanel.Visibility = Visibility.Collapsed;
+            compositionPanel.Visibility = Visibility.Collapsed;
             correctionPanel.Visibility = Visibility.Collapsed;
             unitPanel.Visibility = Visibility.Collapsed;
-            unitValuePanel.Visibility = Visibility.Collapsed;
-            sensorPanel.Visibility = Visibility.Collapsed;
-            TopRow.Visibility = Visibility.Collapsed;
-            BottomRow.Visibility = Visibility.Collapsed;
+            rangePanel.Visibility = Visibility.Collapsed;
+            serialNumberPanel.Visibility = Visibility.Collapsed;
+            valuePanelA.Visibility = Visibility.Collapsed;
+            valuePanelB.Visibility = Visibility.Collapsed;
             MidRow.Visibility = Visibility.Collapsed;
             ResidueRow.Visibility = Visibility.Collapsed;
             constantPanel.Visibility = Visibility.Collapsed;
             calcPanel.Visibility = Visibility.Collapsed;
-            LimitPanel.Visibility = Visibility.Collapsed;
-            LimitValuePanel.Visibility = Visibility.Collapsed;
-            ValueLabelPanel.Visibility = Visibility.Collapsed;
+            resultPanel.Visibility = Visibility.Collapsed;
+            coefficientPanel.Visibility = Visibility.Collapsed;
+            activePanel.Visibility = Visibility.Collapsed;
             ValuePanel2.Visibility = Visibility.Collapsed;
             TimePanel.Visibility = Visibility.Collapsed;
-            TimeExtraPanel.Visibility = Visibility.Collapsed;
-            CounterPanel.Visibility = Visibility.Collapsed;
-            CounterValuePanel.Visibility = Visibility.Collapsed;
-            CounterTimePanel.Visibility = Visibility.Collapsed;
+            durationPanel.Visibility = Visibility.Collapsed;
+            shortPulsePanel.Visibility = Visibility.Collapsed;
+            activeTimePanel.Visibility = Visibility.Collapsed;
+            noReleaseTimePanel.Visibility = Visibility.Collapsed;
             releaseTimePanel.Visibility = Visibility.Collapsed;
-            ResetPanel.Visibility = Visibility.Collapsed;
-            OutputHeaderPanel.Visibility = Visibility.Collapsed;
-            OutputTypePanel.Visibility = Visibility.Collapsed;
-            ModePanel2.Visibility = Visibility.Collapsed;
+            keyPanel.Visibility = Visibility.Collapsed;
+            invertedPanel.Visibility = Visibility.Collapsed;
             primaryPanel.Visibility = Visibility.Collapsed;
+            ModePanel2.Visibility = Visibility.Collapsed;
+            valueTextPanel.Visibility = Visibility.Collapsed;
             SecondaryPanel.Visibility = Visibility.Collapsed;
-            OutputValuePanel.Visibility = Visibility.Collapsed;
+            timeTextPanel.Visibility = Visibility.Collapsed;
             outputPanel.Visibility = Visibility.Collapsed;
             firstValuePanel.Visibility = Visibility.Collapsed;
             secondValuePanel.Visibility = Visibility.Collapsed;
@@ -65,64 +65,64 @@ namespace App.ParamEditor
             FirstPanel.Visibility = Visibility.Collapsed;
             FirstPanel.Visibility = Visibility.Collapsed;
             DescriptionPanel.Visibility = Visibility.Collapsed;
-            FabricLinkPanel.Visibility = Visibility.Collapsed;
-            HeaderPanel.Visibility = Visibility.Collapsed;
+            periodBackupPanel.Visibility = Visibility.Collapsed;
+            QuantityList.Visibility = Visibility.Collapsed;
             NoSelectionLabel.Visibility = Visibility.Collapsed;
-            errorPanel.Visibility = Visibility.Collapsed;
-            infoPanel.Visibility = Visibility.Collapsed;
+            protocolSection.Visibility = Visibility.Collapsed;
+            meterSection.Visibility = Visibility.Collapsed;
             ThirdPanel.Visibility = Visibility.Collapsed;
             ConversionPanel.Visibility = Visibility.Collapsed;
-            QualityPanel.Visibility = Visibility.Collapsed;
-            QualityHeaderPanel.Visibility = Visibility.Collapsed;
+            calculatedPanel.Visibility = Visibility.Collapsed;
+            expressionPanel.Visibility = Visibility.Collapsed;
             thresholdPanel.Visibility = Visibility.Collapsed;
-            DelayPanel.Visibility = Visibility.Collapsed;
-            DelayValuePanel.Visibility = Visibility.Collapsed;
-            TotalPanel.Visibility = Visibility.Collapsed;
+            expressionWrap.Visibility = Visibility.Collapsed;
+            windowTypePanel.Visibility = Visibility.Collapsed;
+            callMapPanel.Visibility = Visibility.Collapsed;
             // The position inside the list does not matter, because every line only collapses.
             CollapseSecondaryPanels();
-            TopLeftPanel.Visibility = Visibility.Collapsed;
-            TopRightPanel.Visibility = Visibility.Collapsed;
-            GroupPanel.Visibility = Visibility.Collapsed;
+            addressPanel.Visibility = Visibility.Collapsed;
+            idPanel.Visibility = Visibility.Collapsed;
+            portPanel.Visibility = Visibility.Collapsed;
             SourceTypePanel.Visibility = Visibility.Collapsed;
             DetailPanel2.Visibility = Visibility.Collapsed;
-            ConversionExtraPanel.Visibility = Visibility.Collapsed;
-            SourceAddressPanel.Visibility = Visibility.Collapsed;
-            SourceIndexPanel.Visibility = Visibility.Collapsed;
-            SourceChannelPanel.Visibility = Visibility.Collapsed;
+            portOptionPanel.Visibility = Visibility.Collapsed;
+            optionPanelA.Visibility = Visibility.Collapsed;
+            optionPanelB.Visibility = Visibility.Collapsed;
+            optionPanelC.Visibility = Visibility.Collapsed;
             counterSettingsPanel.Visibility = Visibility.Collapsed;
-            AlarmPanel.Visibility = Visibility.Collapsed;
+            agreementPanel.Visibility = Visibility.Collapsed;
             barometricPanel.Visibility = Visibility.Collapsed;
-            CommentPanel.Visibility = Visibility.Collapsed;
+            nameSection.Visibility = Visibility.Collapsed;
             CalibrationPanel.Visibility = Visibility.Collapsed;
             pressureUnitPanel.Visibility = Visibility.Collapsed;
             FifthPanel.Visibility = Visibility.Collapsed;
             SixthPanel.Visibility = Visibility.Collapsed;
-            SeventhPanel.Visibility = Visibility.Collapsed;
-            unitExtraPanel.Visibility = Visibility.Collapsed;
+            consumptionPanel.Visibility = Visibility.Collapsed;
+            digitPanel.Visibility = Visibility.Collapsed;
             absPressurePanel.Visibility = Visibility.Collapsed;
-            SourceDetailPanel.Visibility = Visibility.Collapsed;
-            SourceExtraPanel1.Visibility = Visibility.Collapsed;
-            SourceExtraPanel2.Visibility = Visibility.Collapsed;
-            SourceExtraPanel3.Visibility = Visibility.Collapsed;
-            LogPanel.Visibility = Visibility.Collapsed;
-            LogIntervalPanel.Visibility = Visibility.Collapsed;
-            ButtonPairPanel.Visibility = Visibility.Collapsed;
+            commSection.Visibility = Visibility.Collapsed;
+            infoPanel.Visibility = Visibility.Collapsed;
+            infoText1.Visibility = Visibility.Collapsed;
+            infoText2.Visibility = Visibility.Collapsed;
+            sectionPanel.Visibility = Visibility.Collapsed;
+            phasePanel.Visibility = Visibility.Collapsed;
+            polynomialPanel.Visibility = Visibility.Collapsed;
             ModePanel.Visibility = Visibility.Collapsed;
             OutputPanel.Visibility = Visibility.Collapsed;
             averageNoZeroPanel.Visibility = Visibility.Collapsed;
-            averagePanel.Visibility = Visibility.Collapsed;
+            averageExtraPanel.Visibility = Visibility.Collapsed;
             absRelPanel.Visibility = Visibility.Collapsed;
             AnswerPanel.Visibility = Visibility.Collapsed;
-            InvertPanel.Visibility = Visibility.Collapsed;
-            PulseWidthPanel.Visibility = Visibility.Collapsed;
+            valueConstantPanel.Visibility = Visibility.Collapsed;
+            impulseTypePanel.Visibility = Visibility.Collapsed;
             SingleButtonPanel.Visibility = Visibility.Collapsed;
-            TestPanel.Visibility = Visibility.Collapsed;
-            StatePanel.Visibility = Visibility.Collapsed;
+            dsfgSection.Visibility = Visibility.Collapsed;
+            channelSection.Visibility = Visibility.Collapsed;
             ExtraPanel.Visibility = Visibility.Collapsed;
-            SystemTypePanel.Visibility = Visibility.Collapsed;
+            firmwareMPanel.Visibility = Visibility.Collapsed;
             SystemNamePanel.Visibility = Visibility.Collapsed;
             EncoderPanel.Visibility = Visibility.Collapsed;
-            SourceSelectPanel.Visibility = Visibility.Collapsed;
+            backupPanel.Visibility = Visibility.Collapsed;
             FilterPanel.Visibility = Visibility.Collapsed;
 			ChannelPanel.Visibility = Visibility.Collapsed;
         }
@@ -170,17 +170,17 @@ namespace App.ParamEditor
             this.SecondPanel.Visibility = Visibility.Visible;
             this.ValuePanel.Visibility = Visibility.Visible;
             this.ImpulsePanel.Visibility = Visibility.Visible;
-            this.rangePanel.Visibility = Visibility.Visible;
+            this.modePanel1.Visibility = Visibility.Visible;
             this.DirectionPanel.Visibility = Visibility.Visible;
             this.ScalePanel.Visibility = Visibility.Visible;
             this.DecimalsPanel.Visibility = Visibility.Visible;
-            this.MinimumPanel.Visibility = Visibility.Visible;
-            this.MaximumPanel.Visibility = Visibility.Visible;
-            this.LimitPanel.Visibility = Visibility.Visible;
+            this.limitPanel1.Visibility = Visibility.Visible;
+            this.limitPanel2.Visibility = Visibility.Visible;
+            this.resultPanel.Visibility = Visibility.Visible;
         }
 
         /// <summary>
-        /// FirstPanel, SecondPanel, DecimalsPanel and LimitPanel always show. The remaining groups
+        /// FirstPanel, SecondPanel, DecimalsPanel and resultPanel always show. The remaining groups
         /// depend on fabric links and on the current mode.
         /// </summary>
         private void ShowResultPanels()
@@ -188,14 +188,14 @@ namespace App.ParamEditor
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
             this.DecimalsPanel.Visibility = Visibility.Visible;
-            this.LimitPanel.Visibility = Visibility.Visible;
-            // FabricLinkPanel and calcPanel never show together. When fabric links are present the
+            this.resultPanel.Visibility = Visibility.Visible;
+            // periodBackupPanel and calcPanel never show together. When fabric links are present the
             // link group takes the place of the calculation group, and calcPanel appears only when
             // there are none.
             bool flag = HasFabricLinks();
             if (flag)
             {
-                this.FabricLinkPanel.Visibility = Visibility.Visible;
+                this.periodBackupPanel.Visibility = Visibility.Visible;
             }
             else
             {
@@ -231,7 +231,7 @@ namespace App.ParamEditor
             this.SourceTypePanel.Visibility = Visibility.Visible;
             this.optionsWrap.Visibility = Visibility.Visible;
             this.sourceRowPanel.Visibility = Visibility.Visible;
-            this.SourceDetailPanel.Visibility = Visibility.Visible;
+            this.commSection.Visibility = Visibility.Visible;
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace App.ParamEditor
         private void ShowBfaAndByfPanels()
         {
             this.SourceTypePanel.Visibility = Visibility.Visible;
-            this.SourceSelectPanel.Visibility = Visibility.Visible;
+            this.backupPanel.Visibility = Visibility.Visible;
         }
 
         /// <summary>
@@ -253,10 +253,10 @@ namespace App.ParamEditor
         {
             this.serialLabelPanel.Visibility = Visibility.Visible;
             this.serialValuePanel.Visibility = Visibility.Visible;
-            this.sensorPanel.Visibility = Visibility.Visible;
+            this.serialNumberPanel.Visibility = Visibility.Visible;
             this.optionsWrap.Visibility = Visibility.Visible;
-            this.serialHeaderPanel.Visibility = Visibility.Visible;
-			// In print mode unitValuePanel stays hidden only because of the earlier reset, since
+            this.sensorButtonsPanel.Visibility = Visibility.Visible;
+			// In print mode rangePanel stays hidden only because of the earlier reset, since
 			// it is set only in the else branch.
 			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
@@ -264,13 +264,13 @@ namespace App.ParamEditor
                 this.unitPanel.Visibility = Visibility.Collapsed;
                 this.DecimalsPanel.Visibility = Visibility.Collapsed;
                 this.pressureUnitPanel.Visibility = Visibility.Visible;
-                this.unitExtraPanel.Visibility = Visibility.Visible;
+                this.digitPanel.Visibility = Visibility.Visible;
             }
             else
             {
                 this.unitPanel.Visibility = Visibility.Visible;
                 this.DecimalsPanel.Visibility = Visibility.Visible;
-                this.unitValuePanel.Visibility = Visibility.Visible;
+                this.rangePanel.Visibility = Visibility.Visible;
             }
         }
 
@@ -278,15 +278,15 @@ namespace App.ParamEditor
         {
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
-            this.ValueLabelPanel.Visibility = Visibility.Visible;
+            this.activePanel.Visibility = Visibility.Visible;
             this.ValuePanel2.Visibility = Visibility.Visible;
             this.TimePanel.Visibility = Visibility.Visible;
-			// TimeExtraPanel is added only in print mode, and in every other mode it keeps the
+			// durationPanel is added only in print mode, and in every other mode it keeps the
 			// Collapsed state from the reset.
 			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
             {
-                this.TimeExtraPanel.Visibility = Visibility.Visible;
+                this.durationPanel.Visibility = Visibility.Visible;
             }
         }
 
@@ -295,14 +295,14 @@ namespace App.ParamEditor
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
             this.unitPanel.Visibility = Visibility.Visible;
-            this.unitValuePanel.Visibility = Visibility.Visible;
+            this.rangePanel.Visibility = Visibility.Visible;
             this.DecimalsPanel.Visibility = Visibility.Visible;
-			// In print mode unitExtraPanel is added. Unlike in ApplyModeVisibility, unitPanel and
+			// In print mode digitPanel is added. Unlike in ApplyModeVisibility, unitPanel and
 			// DecimalsPanel stay visible here.
 			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
             {
-                this.unitExtraPanel.Visibility = Visibility.Visible;
+                this.digitPanel.Visibility = Visibility.Visible;
             }
         }
 
@@ -314,13 +314,13 @@ namespace App.ParamEditor
         {
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
-            this.ValueLabelPanel.Visibility = Visibility.Visible;
+            this.activePanel.Visibility = Visibility.Visible;
             this.ValuePanel2.Visibility = Visibility.Visible;
             this.TimePanel.Visibility = Visibility.Visible;
 			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
             {
-                this.TimeExtraPanel.Visibility = Visibility.Visible;
+                this.durationPanel.Visibility = Visibility.Visible;
             }
             this.optionsWrap.Visibility = Visibility.Visible;
             this.inputRowPanel.Visibility = Visibility.Visible;
@@ -335,9 +335,9 @@ namespace App.ParamEditor
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
             this.ValuePanel.Visibility = Visibility.Visible;
-            this.CounterPanel.Visibility = Visibility.Visible;
-            this.CounterValuePanel.Visibility = Visibility.Visible;
-            this.CounterTimePanel.Visibility = Visibility.Visible;
+            this.shortPulsePanel.Visibility = Visibility.Visible;
+            this.activeTimePanel.Visibility = Visibility.Visible;
+            this.noReleaseTimePanel.Visibility = Visibility.Visible;
             this.releaseTimePanel.Visibility = Visibility.Visible;
             this.outputPanel.Visibility = Visibility.Visible;
             this.optionsWrap.Visibility = Visibility.Visible;
@@ -353,7 +353,7 @@ namespace App.ParamEditor
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
             this.unitPanel.Visibility = Visibility.Visible;
-            this.unitValuePanel.Visibility = Visibility.Visible;
+            this.rangePanel.Visibility = Visibility.Visible;
             this.DecimalsPanel.Visibility = Visibility.Visible;
             this.outputPanel.Visibility = Visibility.Visible;
             this.optionsWrap.Visibility = Visibility.Visible;
@@ -361,7 +361,7 @@ namespace App.ParamEditor
 			bool flag = hostWindow.CurrentViewState == AppConstants.ViewMode.printSoftwareData;
             if (flag)
             {
-                this.unitExtraPanel.Visibility = Visibility.Visible;
+                this.digitPanel.Visibility = Visibility.Visible;
             }
         }
 
@@ -373,12 +373,12 @@ namespace App.ParamEditor
         {
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
-            this.OutputHeaderPanel.Visibility = Visibility.Visible;
-            this.OutputTypePanel.Visibility = Visibility.Visible;
-            this.ModePanel2.Visibility = Visibility.Visible;
+            this.invertedPanel.Visibility = Visibility.Visible;
             this.primaryPanel.Visibility = Visibility.Visible;
+            this.ModePanel2.Visibility = Visibility.Visible;
+            this.valueTextPanel.Visibility = Visibility.Visible;
             this.SecondaryPanel.Visibility = Visibility.Visible;
-            this.OutputValuePanel.Visibility = Visibility.Visible;
+            this.timeTextPanel.Visibility = Visibility.Visible;
             this.outputPanel.Visibility = Visibility.Visible;
             this.DescriptionPanel.Visibility = Visibility.Visible;
         }
@@ -390,25 +390,25 @@ namespace App.ParamEditor
         {
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
-            this.QualityHeaderPanel.Visibility = Visibility.Visible;
-            this.QualityPanel.Visibility = Visibility.Visible;
+            this.expressionPanel.Visibility = Visibility.Visible;
+            this.calculatedPanel.Visibility = Visibility.Visible;
             this.ThirdPanel.Visibility = Visibility.Visible;
         }
 
         /// <summary>
-        /// TimeExtraPanel is shown here in every mode, while ShowHeaderPanels and ShowSummaryPanels
+        /// durationPanel is shown here in every mode, while ShowHeaderPanels and ShowSummaryPanels
         /// show it only in print mode.
         /// </summary>
         private void ShowBhmPanels()
         {
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
-            this.ValueLabelPanel.Visibility = Visibility.Visible;
+            this.activePanel.Visibility = Visibility.Visible;
             this.ValuePanel2.Visibility = Visibility.Visible;
             this.TimePanel.Visibility = Visibility.Visible;
-            this.TimeExtraPanel.Visibility = Visibility.Visible;
-            this.DelayPanel.Visibility = Visibility.Visible;
-            this.DelayValuePanel.Visibility = Visibility.Visible;
+            this.durationPanel.Visibility = Visibility.Visible;
+            this.expressionWrap.Visibility = Visibility.Visible;
+            this.windowTypePanel.Visibility = Visibility.Visible;
             this.optionsWrap.Visibility = Visibility.Visible;
             this.sourceRowPanel.Visibility = Visibility.Visible;
         }
@@ -416,7 +416,7 @@ namespace App.ParamEditor
         /// <summary>
         /// Each flag is compared with exactly 1, so 0, 2, a negative number or any other value
         /// leaves its group hidden. The three flags are independent: (1, 0, 1) shows ThirdPanel and
-        /// TotalPanel but not DecimalsPanel.
+        /// callMapPanel but not DecimalsPanel.
         /// </summary>
         private void ShowPanelsByFlags(int flag, int flag2, int flag3)
         {
@@ -435,12 +435,12 @@ namespace App.ParamEditor
             bool flag6 = flag3 == 1;
             if (flag6)
             {
-                this.TotalPanel.Visibility = Visibility.Visible;
+                this.callMapPanel.Visibility = Visibility.Visible;
             }
         }
 
         /// <summary>
-        /// Differs from ShowAzcPanels by showing AlarmPanel and FourthPanel in place of ValuePanel.
+        /// Differs from ShowAzcPanels by showing agreementPanel and digitsPanel in place of ValuePanel.
         /// </summary>
         private void ShowAyoPanels()
         {
@@ -448,19 +448,19 @@ namespace App.ParamEditor
             this.SecondPanel.Visibility = Visibility.Visible;
             this.DecimalsPanel.Visibility = Visibility.Visible;
             this.ThirdPanel.Visibility = Visibility.Visible;
-            this.AlarmPanel.Visibility = Visibility.Visible;
-            this.FourthPanel.Visibility = Visibility.Visible;
+            this.agreementPanel.Visibility = Visibility.Visible;
+            this.digitsPanel.Visibility = Visibility.Visible;
         }
 
         /// <summary>
-        /// Differs from ShowAzcPanels only by showing FourthPanel in place of ThirdPanel.
+        /// Differs from ShowAzcPanels only by showing digitsPanel in place of ThirdPanel.
         /// </summary>
         private void ShowAzoPanels()
         {
             this.FirstPanel.Visibility = Visibility.Visible;
             this.SecondPanel.Visibility = Visibility.Visible;
             this.DecimalsPanel.Visibility = Visibility.Visible;
-            this.FourthPanel.Visibility = Visibility.Visible;
+            this.digitsPanel.Visibility = Visibility.Visible;
             this.ValuePanel.Visibility = Visibility.Visible;
         }
 
@@ -483,7 +483,7 @@ namespace App.ParamEditor
             this.SecondPanel.Visibility = Visibility.Visible;
             this.ThirdPanel.Visibility = Visibility.Visible;
             this.ConversionPanel.Visibility = Visibility.Visible;
-            this.ConversionExtraPanel.Visibility = Visibility.Visible;
+            this.portOptionPanel.Visibility = Visibility.Visible;
         }
     }
 }

@@ -449,19 +449,19 @@ namespace App.ParamEditor
 			switch (num2)
 			{
 				case 1:
-					this.LoadSelectedView(this.CategoryItem1, null);
+					this.LoadSelectedView(this.GasViewButton1, null);
 					break;
 				case 2:
-					this.LoadSelectedView(this.CategoryItem2, null);
+					this.LoadSelectedView(this.GasViewButton2, null);
 					break;
 				case 3:
-					this.LoadSelectedView(this.CategoryItem3, null);
+					this.LoadSelectedView(this.DetailsViewButton1, null);
 					break;
 				case 4:
-					this.LoadSelectedView(this.CategoryItem4, null);
+					this.LoadSelectedView(this.DetailsViewButton2, null);
 					break;
 				case 8:
-					this.LoadSelectedView(this.CategoryItem8, null);
+					this.LoadSelectedView(this.ToolsViewButton, null);
 					break;
 			}
 			bool flag = this.hostWindow != null && this.hostWindow.NavigationView != null;

@@ -62,7 +62,7 @@ namespace App.ParamEditor
 
         private void ResetToggles()
         {
-            arr.IsChecked = false;
+            GasToggle1.IsChecked = false;
             GasToggle2.IsChecked = false;
             GasToggle3.IsChecked = false;
             GasToggle4.IsChecked = false;

@@ -17,11 +17,11 @@ namespace App.ParamEditor
       public void OnModeSelected(Object sender, System.Windows.RoutedEventArgs e)
         {
             // Pro vsechny jejich mozne stavy                
-            MeterActionsPanel.Visibility = System.Windows.Visibility.Visible;
-            MeterLabelsPanel.Visibility = System.Windows.Visibility.Visible;
-            NoMetersLabel.Visibility = System.Windows.Visibility.Collapsed;
+            MeterExportButton.Visibility = System.Windows.Visibility.Visible;
+            MeterImportButton.Visibility = System.Windows.Visibility.Visible;
+            MeterEmptyText.Visibility = System.Windows.Visibility.Collapsed;
             MeterList.Visibility = System.Windows.Visibility.Visible;
-            MeterDetailPanel.Visibility = System.Windows.Visibility.Visible;
+            meterButtonsPanel.Visibility = System.Windows.Visibility.Visible;
             ItemsHeaderLabel.Visibility = System.Windows.Visibility.Collapsed;
             ItemsList.Visibility = System.Windows.Visibility.Collapsed; ;
             EmptyMessageLabel.Visibility = System.Windows.Visibility.Collapsed;
@@ -50,8 +50,8 @@ namespace App.ParamEditor
                 // reports restricted inputs. This overrides the Visible defaults set above.
                 if (hostWindow.HasRestrictedInputs(ParamTree))
                     {
-                    MeterActionsPanel.Visibility = System.Windows.Visibility.Collapsed;
-                    MeterLabelsPanel.Visibility = System.Windows.Visibility.Collapsed;
+                    MeterExportButton.Visibility = System.Windows.Visibility.Collapsed;
+                    MeterImportButton.Visibility = System.Windows.Visibility.Collapsed;
                     }
                 }
             if (sender == MeterTypeThree)
@@ -63,8 +63,8 @@ namespace App.ParamEditor
                 MeterList.SelectedIndex = State.IndexS;
                 if (hostWindow.HasRestrictedInputs(ParamTree))
                     {
-                    MeterActionsPanel.Visibility = System.Windows.Visibility.Collapsed;
-                    MeterLabelsPanel.Visibility = System.Windows.Visibility.Collapsed;
+                    MeterExportButton.Visibility = System.Windows.Visibility.Collapsed;
+                    MeterImportButton.Visibility = System.Windows.Visibility.Collapsed;
                     }
                 }
             if (sender == MeterTypeFour)
@@ -91,12 +91,12 @@ namespace App.ParamEditor
                 FillType50Items(MeterList);
                 MeterList.SelectedIndex = State.IndexV;
                 }
-            // The empty check runs after the fill, so NoMetersLabel reflects the list just loaded
+            // The empty check runs after the fill, so MeterEmptyText reflects the list just loaded
             // for the chosen mode.
             if (MeterList.Items.Count == 0)
                 {
                 MeterList.Visibility = System.Windows.Visibility.Collapsed;
-                NoMetersLabel.Visibility = System.Windows.Visibility.Visible;
+                MeterEmptyText.Visibility = System.Windows.Visibility.Visible;
                 }
             else 
                 {
@@ -318,7 +318,7 @@ namespace App.ParamEditor
                 {
                 State.SeventhRef = AddressSlot1;
                 AddressSlot1.IsChecked = true;
-                LoadSelectedView(OverviewButton, null);
+                LoadSelectedView(KeyButton, null);
                 }
             if (sender == AddressSlot2)
                 {
@@ -344,19 +344,19 @@ namespace App.ParamEditor
                 }
             if (sender == AddressSlot8)
                 {
-                LogLevelList.Visibility = System.Windows.Visibility.Visible;
+                QuantityList.Visibility = System.Windows.Visibility.Visible;
                 State.SeventhRef = AddressSlot8;
                 AddressSlot8.IsChecked = true;
-                ActiveList = LogLevelList;
-                PopulateListView(LogLevelList);
-                LogLevelList.SelectedIndex = State.IndexP;
+                ActiveList = QuantityList;
+                PopulateListView(QuantityList);
+                QuantityList.SelectedIndex = State.IndexP;
                 // SelectedObject changes only when a saved index actually selects a row. With no
                 // selection the previous object is kept, yet RefreshSelection still runs.
-                if (LogLevelList.SelectedIndex != -1)
+                if (QuantityList.SelectedIndex != -1)
                     {
                     // Items filled by PopulateListView must carry an OBJEKTDATA in Tag, or this
                     // cast throws.
-                    SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)LogLevelList.Items[LogLevelList.SelectedIndex]).Tag;
+                    SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)QuantityList.Items[QuantityList.SelectedIndex]).Tag;
                     }
                 RefreshSelection();
                 }
@@ -367,7 +367,7 @@ namespace App.ParamEditor
                 State.SeventhRef = AddressExtraToggle;
                 AddressExtraToggle.IsChecked = true;
                 optionsWrap.Visibility = System.Windows.Visibility.Collapsed;
-                EncoderButtons.Visibility = System.Windows.Visibility.Collapsed;
+                readPanelF.Visibility = System.Windows.Visibility.Collapsed;
                 // The header defaults to the not-found text and only changes when an encoder
                 // quantity is present. The loop does not stop at the first match, and later
                 // matches set the same values again.
@@ -379,17 +379,17 @@ namespace App.ParamEditor
                         {
                         EncoderPanel.Visibility = System.Windows.Visibility.Visible;
                         optionsWrap.Visibility = System.Windows.Visibility.Visible;
-                        EncoderButtons.Visibility = System.Windows.Visibility.Visible;
+                        readPanelF.Visibility = System.Windows.Visibility.Visible;
                         OutputGroup.Header = CommonCore.Properties.Resources.sVymenaEnkoderu;
                         }
-                    // Type 140 also shows EncoderExtraPanel, which types 98 and 99 leave
+                    // Type 140 also shows ReadButtonF, which types 98 and 99 leave
                     // untouched.
                     if (ParamTree.Nodes[0].Nodes[i].Tag.Typ == (Telves.Comms.Core.Enums.TYP)140 )
                         {
                         EncoderPanel.Visibility = System.Windows.Visibility.Visible;
-                        EncoderExtraPanel.Visibility = System.Windows.Visibility.Visible;
+                        ReadButtonF.Visibility = System.Windows.Visibility.Visible;
                         optionsWrap.Visibility = System.Windows.Visibility.Visible;
-                        EncoderButtons.Visibility = System.Windows.Visibility.Visible;
+                        readPanelF.Visibility = System.Windows.Visibility.Visible;
                         OutputGroup.Header =CommonCore.Properties.Resources.sVymenaEnkoderu;
                         }
 

@@ -88,13 +88,13 @@ namespace App.ParamEditor
                     // system default unit when index 0 (no source) is selected. Example: raw 1.5,
                     // factor 100, offset 0 gives 150.
                     replacementPressureTextBox.Text = string.Format(StringLookup.Get(-787173357), Convert.ToDouble(((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Telves.Comms.Core.Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
-                    pressureUnitLabel.Content = StringLookup.Get(-787202747) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTlakDefaultJednotka) + StringLookup.Get(-787202739);
+                    replacementPressureLabel.Content = StringLookup.Get(-787202747) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTlakDefaultJednotka) + StringLookup.Get(-787202739);
                 }
                 else {
                     ((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).ModVypoctuTlaku = true;
                     ((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).AdresaDatTlaku.Update((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)pressureSourceCombo.SelectedItem).Tag);
                     replacementPressureTextBox.Text = string.Format(StringLookup.Get(-787173357), Convert.ToDouble(((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)pressureSourceCombo.SelectedItem).Tag).TypJednotky]);
-                    pressureUnitLabel.Content = StringLookup.Get(-787202747) + Telves.Comms.Core.ResourceString.GetJednotky(((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)pressureSourceCombo.SelectedItem).Tag).TypJednotky) + StringLookup.Get(-787202739);
+                    replacementPressureLabel.Content = StringLookup.Get(-787202747) + Telves.Comms.Core.ResourceString.GetJednotky(((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)pressureSourceCombo.SelectedItem).Tag).TypJednotky) + StringLookup.Get(-787202739);
                 }
             }
             if (combo == temperatureSourceCombo && temperatureSourceCombo.SelectedItem != null)
@@ -104,7 +104,7 @@ namespace App.ParamEditor
                     ((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).ModVypoctuTeploty = false;
                     ((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).AdresaDatTeploty.Update(null);
                     replacementTemperatureTextBox.Text = string.Format(StringLookup.Get(-787173357), Convert.ToDouble(((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).NahradniTeplota) * Telves.Comms.Core.Constants.DigitJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka] + Telves.Comms.Core.Constants.OffsetJednotek[ParamTree.SystemData.TypTeplotaDefaultJednotka]);
-                    temperatureUnitLabel.Content = StringLookup.Get(-787202747) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.Get(-787202739);
+                    replacementTemperatureLabel.Content = StringLookup.Get(-787202747) + Telves.Comms.Core.ResourceString.GetJednotky(ParamTree.SystemData.TypTeplotaDefaultJednotka) + StringLookup.Get(-787202739);
                 }
                 else {
                     ((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).ModVypoctuTeploty = true;
@@ -112,7 +112,7 @@ namespace App.ParamEditor
                     // Same conversion as the default branch, but indexed by the selected analog
                     // source's unit rather than the system default.
                     replacementTemperatureTextBox.Text = string.Format(StringLookup.Get(-787173357), Convert.ToDouble(((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).NahradniTeplota) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)temperatureSourceCombo.SelectedItem).Tag).TypJednotky] + Telves.Comms.Core.Constants.OffsetJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)temperatureSourceCombo.SelectedItem).Tag).TypJednotky]);
-                    temperatureUnitLabel.Content = StringLookup.Get(-787202747) + Telves.Comms.Core.ResourceString.GetJednotky(((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)temperatureSourceCombo.SelectedItem).Tag).TypJednotky) + StringLookup.Get(-787202739);
+                    replacementTemperatureLabel.Content = StringLookup.Get(-787202747) + Telves.Comms.Core.ResourceString.GetJednotky(((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)temperatureSourceCombo.SelectedItem).Tag).TypJednotky) + StringLookup.Get(-787202739);
                 }
             }
         }
@@ -130,10 +130,10 @@ namespace App.ParamEditor
             OutputGroup.Header = CommonCore.Properties.Resources.sMericiPeriody;
             ContentScroller.Visibility = System.Windows.Visibility.Visible;
             ContentScroller.IsEnabled = true;
-            periodPanel.Visibility = System.Windows.Visibility.Visible;
+            portPanel.Visibility = System.Windows.Visibility.Visible;
             portPanelC.Visibility = System.Windows.Visibility.Collapsed;
             portPanelD.Visibility = System.Windows.Visibility.Collapsed;
-            encoderHeaderPanel.Visibility = System.Windows.Visibility.Collapsed;
+            portTextB.Visibility = System.Windows.Visibility.Collapsed;
             portPanelB.Children.Clear();
             selectedIndices = new System.Collections.Generic.List<int>();
             PeriodComboBoxes = new System.Collections.Generic.List<System.Windows.Controls.ComboBox>();
@@ -216,7 +216,7 @@ namespace App.ParamEditor
                     {
                         if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)PeriodComboBoxes[ID].Tag).OwnerTreeNodeStructure.Nodes[j].Tag is Telves.Comms.Core.DataFabric.PARAM.CITACDATA && ((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)PeriodComboBoxes[ID].Tag).OwnerTreeNodeStructure.Nodes[j].Tag).TypEncoderu == Telves.Comms.Core.Enums.TYPENKODERU.KVADRAT)
                         {
-                            encoderHeaderPanel.Visibility = System.Windows.Visibility.Visible;
+                            portTextB.Visibility = System.Windows.Visibility.Visible;
                             // Vstup counts from zero, so indexZac is the one-based input number.
                             // Only inputs 1 and 2 have panels, and any other quadrature input is
                             // left without one.
@@ -225,13 +225,13 @@ namespace App.ParamEditor
                             {
                                 portPanelC.Visibility = System.Windows.Visibility.Visible;
                                 PortComboC.Tag = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)PeriodComboBoxes[ID].Tag).OwnerTreeNodeStructure.Nodes[j].Tag;
-                                encoder1Label.Content = CommonCore.Properties.Resources.sEnkoder + StringLookup.Get(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.Get(-787202185) + indexZac.ToString() + StringLookup.Get(-787203483);
+                                portLabelC.Content = CommonCore.Properties.Resources.sEnkoder + StringLookup.Get(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.Get(-787202185) + indexZac.ToString() + StringLookup.Get(-787203483);
                             }
                             if (indexZac == 2)
                             {
                                 portPanelD.Visibility = System.Windows.Visibility.Visible;
                                 PortComboD.Tag = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)PeriodComboBoxes[ID].Tag).OwnerTreeNodeStructure.Nodes[j].Tag;
-                                encoder2Label.Content = CommonCore.Properties.Resources.sEnkoder + StringLookup.Get(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.Get(-787202185) + indexZac.ToString() + StringLookup.Get(-787203483);
+                                portLabelD.Content = CommonCore.Properties.Resources.sEnkoder + StringLookup.Get(-787202882) + CommonCore.Properties.Resources.sVstup + StringLookup.Get(-787202185) + indexZac.ToString() + StringLookup.Get(-787203483);
                             }
                         }
                     }

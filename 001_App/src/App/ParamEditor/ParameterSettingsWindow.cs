@@ -92,7 +92,7 @@ namespace App.ParamEditor {
             var comboBox = (System.Windows.Controls.ComboBox)sender;
             // A null selection, as after the items are cleared, changes nothing.
             if (comboBox.SelectedItem != null) {
-                if (sender == PortComboA || sender == PortComboB || sender == CounterPeriodComboBox1 || sender == CounterPeriodComboBox2) {
+                if (sender == PortComboA || sender == PortComboB || sender == PortComboC || sender == PortComboD) {
                     if (sender == PortComboA) {
                         // SelectedIndex is used as an index into PeriodaCas, so the combo items
                         // must be in the same order as that table. The change is applied only when
@@ -110,18 +110,18 @@ namespace App.ParamEditor {
                         }
                     }
 
-                    if (sender == CounterPeriodComboBox1) {
+                    if (sender == PortComboC) {
                         // Counter combos must carry a CITACDATA in Tag; every other combo reaching
                         // the else branch must carry a ZARIZENIDATA, or the cast throws.
                         var counter = (CITACDATA)comboBox.Tag;
-                        if (counter.PeriodaMereniSekund != Constants.PeriodaCas[CounterPeriodComboBox1.SelectedIndex]) {
+                        if (counter.PeriodaMereniSekund != Constants.PeriodaCas[PortComboC.SelectedIndex]) {
                             PARAM.PeriodMeasureChange(counter, Constants.PeriodaCas[comboBox.SelectedIndex]);
                         }
                     }
 
-                    if (sender == CounterPeriodComboBox2) {
+                    if (sender == PortComboD) {
                         var counter = (CITACDATA)comboBox.Tag;
-                        if (counter.PeriodaMereniSekund != Constants.PeriodaCas[CounterPeriodComboBox2.SelectedIndex]) {
+                        if (counter.PeriodaMereniSekund != Constants.PeriodaCas[PortComboD.SelectedIndex]) {
                             PARAM.PeriodMeasureChange(counter, Constants.PeriodaCas[comboBox.SelectedIndex]);
                         }
                     }
@@ -175,12 +175,12 @@ namespace App.ParamEditor {
             // Stays 0 when the sender is neither preset button, so the density field then shows
             // zero and the calorific text is left as it was.
             var relativeDensity = 0f;
-            if (sender == PresetGas1Button) {
+            if (sender == CalculateButton) {
                 CalorificTextBox.Text = 10d.ToString();
                 relativeDensity = 0.7865f;
             }
 
-            if (sender == PresetGas2Button) {
+            if (sender == CalculateButton2) {
                 CalorificTextBox.Text = 11.5.ToString();
                 relativeDensity = 0.774f;
             }
@@ -370,7 +370,7 @@ namespace App.ParamEditor {
             ModeToggle5.IsChecked = false;
             if (sender == ExpandToggle2) {
                 ExpandToggle2.IsChecked = true;
-                LoadSelectedView(ViewSelectorButton, null);
+                LoadSelectedView(KeyButton, null);
             }
 
             if (sender == ModeToggle2) {

@@ -46,10 +46,10 @@ namespace App.ParamEditor
             this.CommunicationPanel.Visibility = Visibility.Visible;
             // All four port toggles are cleared first so that afterwards only the sender's toggle
             // is checked.
-            this.IrPortToggle.IsChecked = false;
-            this.Port0Toggle.IsChecked = false;
-            this.Port1Toggle.IsChecked = false;
-            this.Port2Toggle.IsChecked = false;
+            this.CommToggle1.IsChecked = false;
+            this.CommToggle2.IsChecked = false;
+            this.CommToggle3.IsChecked = false;
+            this.CommToggle4.IsChecked = false;
             // The modem row is visible by default and is collapsed only in the IR branch.
             this.ModemRow.Visibility = Visibility.Visible;
             if (this.ParamTree.SystemData.Umi_ELCOR3)
@@ -66,13 +66,13 @@ namespace App.ParamEditor
             this.restrictionPanel.Visibility = Visibility.Collapsed;
             this.ProtocolLabel.Visibility = Visibility.Visible;
             this.ProtocolOptionsRow.Visibility = Visibility.Visible;
-            if (sender == this.IrPortToggle)
+            if (sender == this.CommToggle1)
             {
                 this.ReadButton2.Visibility = Visibility.Collapsed;
                 // IndexK records the shown port (1 = IR, 2-4 = ports 0-2) and ThirdRef its toggle.
                 this.State.IndexK = 1;
-                this.State.ThirdRef = this.IrPortToggle;
-                this.IrPortToggle.IsChecked = true;
+                this.State.ThirdRef = this.CommToggle1;
+                this.CommToggle1.IsChecked = true;
                 this.ModemRow.Visibility = Visibility.Collapsed;
                 // IR uses the speed list built with true, while the numbered ports use the list
                 // built with false. The list is refilled before the stored speed is selected, so
@@ -88,12 +88,12 @@ namespace App.ParamEditor
                 this.ModemOptionCheck2.IsChecked = new bool?(this.ParamTree.SystemData.BitIR_Nerozoznavat_Adresu);
                 this.OutputGroup.Header = CommonCore.Properties.Resources.sNastaveni;
             }
-            if (sender == this.Port0Toggle)
+            if (sender == this.CommToggle2)
             {
                 this.PopulateObjectCombo(true, 0);
                 this.State.IndexK = 2;
-                this.State.ThirdRef = this.Port0Toggle;
-                this.Port0Toggle.IsChecked = true;
+                this.State.ThirdRef = this.CommToggle2;
+                this.CommToggle2.IsChecked = true;
                 this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
                 this.hostWindow.SelectItemByTag(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_0);
                 this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_0);
@@ -115,9 +115,9 @@ namespace App.ParamEditor
                 }
                 this.OutputGroup.Header = CommonCore.Properties.Resources.sNastaveni;
             }
-            if (sender == this.Port1Toggle)
+            if (sender == this.CommToggle3)
             {
-                this.Port1Toggle.IsChecked = true;
+                this.CommToggle3.IsChecked = true;
                 // When the device reports a device on COM1, the header is replaced with a
                 // master-port message and all panels are hidden again. State.IndexK and ThirdRef
                 // then keep whatever the previous selection set.
@@ -130,7 +130,7 @@ namespace App.ParamEditor
                 {
                     this.PopulateObjectCombo(true, 1);
                     this.State.IndexK = 3;
-                    this.State.ThirdRef = this.Port1Toggle;
+                    this.State.ThirdRef = this.CommToggle3;
                     this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
                     this.hostWindow.SelectItemByTag(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_1);
                     this.hostWindow.SelectItemByTag(this.ProtocolCombo, (int) this.ParamTree.SystemData.Protokol_1);
@@ -142,9 +142,9 @@ namespace App.ParamEditor
                     this.OutputGroup.Header = CommonCore.Properties.Resources.sNastaveni;
                 }
             }
-            if (sender == this.Port2Toggle)
+            if (sender == this.CommToggle4)
             {
-                this.Port2Toggle.IsChecked = true;
+                this.CommToggle4.IsChecked = true;
                 // Same as COM1: a port acting as master loads no settings and leaves State.IndexK
                 // and ThirdRef unchanged.
                 if (this.ParamTree.JeZarizeniNaCOM2)
@@ -158,7 +158,7 @@ namespace App.ParamEditor
                     // same second argument.
                     this.PopulateObjectCombo(false, 1);
                     this.State.IndexK = 4;
-                    this.State.ThirdRef = this.Port2Toggle;
+                    this.State.ThirdRef = this.CommToggle4;
                     this.ReadButton2.Visibility = Visibility.Collapsed;
                     this.hostWindow.FillComboBox(this.ProtocolModeCombo, CommonCore.CommonParam.Dict_Rychlosti(this.ParamTree, false));
                     this.hostWindow.SelectItemByTag(this.ProtocolModeCombo, this.ParamTree.SystemData.Rychlost_2);
@@ -195,16 +195,16 @@ namespace App.ParamEditor
             this.ValuePanel.IsEnabled = true;
             // Access state is refreshed before any branch enables or fills panel controls.
             this.UpdateAccessState();
-            if (sender == this.MeterButton)
+            if (sender == this.GasViewButton1)
             {
                 // IndexI identifies the chosen section and FirstRef its button; the numbers do not
                 // follow the order of the buttons here.
                 this.State.IndexI = 1;
-                this.State.FirstRef = this.MeterButton;
+                this.State.FirstRef = this.GasViewButton1;
                 this.ShowBaseAndAzcPanels();
                 // A null IsChecked, meaning an indeterminate toggle, counts as unchecked, so the
                 // second channel is loaded.
-                if (this.FirstChannelToggle.IsChecked == true)
+                if (this.DisableRadio.IsChecked == true)
                 {
                     this.LoadMeterSettings(this.Fabric.CitacFirst);
                 }
@@ -213,12 +213,12 @@ namespace App.ParamEditor
                     this.LoadMeterSettings(this.Fabric.CitacSecond);
                 }
             }
-            if (sender == this.PrepCalculatorButton)
+            if (sender == this.GasViewButton2)
             {
                 this.State.IndexI = 2;
-                this.State.FirstRef = this.PrepCalculatorButton;
+                this.State.FirstRef = this.GasViewButton2;
                 this.ShowResultPanels();
-                if (this.FirstChannelToggle.IsChecked == true)
+                if (this.DisableRadio.IsChecked == true)
                 {
                     this.LoadPrepCalculator(this.Fabric.CitacPrepFirst);
                 }
@@ -227,10 +227,10 @@ namespace App.ParamEditor
                     this.LoadPrepCalculator(this.Fabric.CitacPrepSecond);
                 }
             }
-            if (sender == this.TemperatureButton)
+            if (sender == this.DeviceViewButton1)
             {
                 this.State.IndexI = 5;
-                this.State.FirstRef = this.TemperatureButton;
+                this.State.FirstRef = this.DeviceViewButton1;
                 // The header text is dug out of the button's own content: a StackPanel whose
                 // second child is a Button holding a TextBlock. Changing that button's XAML layout
                 // makes these casts throw InvalidCastException when the view is opened.
@@ -244,21 +244,21 @@ namespace App.ParamEditor
                 this.OutputGroup.Header = ((TextBlock) ((Button) ((StackPanel) ((Button) sender).Content).Children[1]).Content).Text;
                 this.ShowCalorificSettings();
             }
-            if (sender == this.PressureButton)
+            if (sender == this.DeviceViewButton3)
             {
                 this.State.IndexI = 6;
-                this.State.FirstRef = this.PressureButton;
+                this.State.FirstRef = this.DeviceViewButton3;
                 // Unlike the temperature and calorific buttons, this button wraps its TextBlock in
                 // a Viewbox, so the cast chain has one more step. Both shapes must match the XAML
                 // exactly.
                 this.OutputGroup.Header = ((TextBlock) ((Viewbox) ((Button) ((StackPanel) ((Button) sender).Content).Children[1]).Content).Child).Text;
                 this.ShowPressureSettings();
             }
-            if (sender == this.AnalogButton)
+            if (sender == this.DetailsViewButton1)
             {
                 this.State.IndexI = 3;
-                this.State.FirstRef = this.AnalogButton;
-                if (this.FirstChannelToggle.IsChecked == true)
+                this.State.FirstRef = this.DetailsViewButton1;
+                if (this.DisableRadio.IsChecked == true)
                 {
                     this.LoadAnalogHeader(this.Fabric.AnalogFirst);
                 }
@@ -267,10 +267,10 @@ namespace App.ParamEditor
                     this.LoadAnalogHeader(this.Fabric.AnalogSecond);
                 }
             }
-            if (sender == this.AnalogButton2)
+            if (sender == this.DetailsViewButton2)
             {
                 this.State.IndexI = 4;
-                this.State.FirstRef = this.AnalogButton2;
+                this.State.FirstRef = this.DetailsViewButton2;
                 // Single-channel devices always load AnalogThird and hide the second-channel row,
                 // whatever the channel toggle says.
                 if (this.hostWindow.UsesSingleAnalogChannel(this.ParamTree))
@@ -278,7 +278,7 @@ namespace App.ParamEditor
                     this.LoadAnalogHeader(this.Fabric.AnalogThird);
                     this.AnalogSecondRow.Visibility = Visibility.Collapsed;
                 }
-                else if (this.FirstChannelToggle.IsChecked == true)
+                else if (this.DisableRadio.IsChecked == true)
                 {
                     this.LoadAnalogHeader(this.Fabric.AnalogThird);
                 }
@@ -287,16 +287,16 @@ namespace App.ParamEditor
                     this.LoadAnalogHeader(this.Fabric.AnalogFourth);
                 }
             }
-            if (sender == this.CoefficientButton)
+            if (sender == this.ToolsViewButton)
             {
                 this.State.IndexI = 8;
-                this.State.FirstRef = this.CoefficientButton;
+                this.State.FirstRef = this.ToolsViewButton;
                 this.DecimalsPanel.Visibility = Visibility.Visible;
                 // Same Viewbox-wrapped content shape as the pressure button; the cast chain breaks
                 // if the button's content is restructured.
                 this.OutputGroup.Header = ((TextBlock) ((Viewbox) ((Button) ((StackPanel) ((Button) sender).Content).Children[1]).Content).Child).Text;
                 this.ShowStatusPanels();
-                if (this.FirstChannelToggle.IsChecked == true)
+                if (this.DisableRadio.IsChecked == true)
                 {
                     this.LoadCoefficientData(this.Fabric.CoefficientPrepFirst);
                 }
@@ -305,7 +305,7 @@ namespace App.ParamEditor
                     this.LoadCoefficientData(this.Fabric.CoefficientPrepSecond);
                 }
             }
-            if (sender == this.SystemButton)
+            if (sender == this.KeyButton)
             {
                 // The system view binds the editor to SystemData. This branch does not change
                 // State.IndexI or FirstRef.
@@ -315,7 +315,7 @@ namespace App.ParamEditor
                     this.keyText.Text = CommonCore.Properties.Resources.sPopisSystem;
                 }
                 this.HideTypePanels();
-                this.SystemPanel.Visibility = Visibility.Visible;
+                this.keyPanel.Visibility = Visibility.Visible;
                 this.inputTypePanel.Visibility = Visibility.Visible;
                 this.flowTypePanel.Visibility = Visibility.Visible;
                 this.StatusPanel.Visibility = Visibility.Collapsed;
@@ -334,8 +334,8 @@ namespace App.ParamEditor
                 this.KeyTextBox.Text = this.ParamTree.SystemData.NazevStanice;
                 this.KeyValueTextBox.Text = string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloPristroje);
                 this.OutputGroup.Header = this.KeyTextBox.Text + StringLookup.Get(-787202882) + this.KeyValueTextBox.Text + StringLookup.Get(-787188641);
-                this.SerialNumberHelp.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
-                this.SerialNumberHelp2.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
+                this.copyKeyImage.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
+                this.copyInfoImage.ToolTip = this.hostWindow.BuildErrorPanel(StringLookup.Get(-787171224) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.Get(-787203483));
                 this.SelectComboItemByTag(this.ConstantACombo, this.ParamTree.SystemData.ArchivFakturaceDen);
                 this.SelectComboItemByTag(this.ConstantBCombo, this.ParamTree.SystemData.ArchivFakturaceMesic);
                 this.SelectComboItemByTag(this.BillingPeriodCombo, this.ParamTree.SystemData.ArchivFakturacePerioda);
@@ -353,19 +353,19 @@ namespace App.ParamEditor
                 // untouched.
                 if (modemdata != null)
                 {
-                    this.SendBillingArchiveCheck1.IsChecked = new bool?(modemdata.Bit_PosilatFaktArchiv);
+                    this.DateOptionCheck1.IsChecked = new bool?(modemdata.Bit_PosilatFaktArchiv);
                 }
                 else
                 {
-                    this.SendBillingArchiveCheck1.IsEnabled = false;
+                    this.DateOptionCheck1.IsEnabled = false;
                 }
                 if (modemdata2 != null)
                 {
-                    this.SendBillingArchiveCheck2.IsChecked = new bool?(modemdata2.Bit_PosilatFaktArchiv);
+                    this.DateOptionCheck2.IsChecked = new bool?(modemdata2.Bit_PosilatFaktArchiv);
                 }
                 else
                 {
-                    this.SendBillingArchiveCheck2.IsEnabled = false;
+                    this.DateOptionCheck2.IsEnabled = false;
                 }
                 this.UpdateDetailsVisibility();
                 // If no item's Tag matches the stored gas hour, SelectedIndex is left unchanged,
@@ -388,15 +388,15 @@ namespace App.ParamEditor
                         break;
                     }
                 }
-                this.DateFormatRow.Visibility = Visibility.Collapsed;
-                this.SingleButtonRow.Visibility = Visibility.Collapsed;
+                this.dateFormatPanel.Visibility = Visibility.Collapsed;
+                this.inputOptionPanel4.Visibility = Visibility.Collapsed;
                 // The date format and single-button rows exist only on devices with the US
                 // single-button adaptation; both are collapsed first so other devices never show
                 // them.
                 if (this.ParamTree.ConstParam.UmiUpravyUS_JednoTlacitko)
                 {
-                    this.DateFormatRow.Visibility = Visibility.Visible;
-                    this.SingleButtonRow.Visibility = Visibility.Visible;
+                    this.dateFormatPanel.Visibility = Visibility.Visible;
+                    this.inputOptionPanel4.Visibility = Visibility.Visible;
                     for (int i = 0; i < this.DateFormatCombo.Items.Count; i++)
                     {
                         if (((FORMATDST) ((ComboBoxItem) this.DateFormatCombo.Items[i]).Tag) == this.ParamTree.SystemData.DateFormat)
@@ -414,18 +414,18 @@ namespace App.ParamEditor
                 this.FillUnitComboWithSelection(this.TemperatureUnitComboBox, TemperatureUnit, this.ParamTree.SystemData.TypTeplotaDefaultJednotka);
                 this.FillUnitComboWithSelection(this.CombustionHeatUnitComboBox, EnergyUnit, this.ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
                 this.FillUnitComboWithSelection(this.BoilerWaterUnitComboBox, DensityUnit, this.ParamTree.SystemData.TypHutnotaDefaultJednotka);
-                this.FillUnitComboWithSelection(this.HeightUnitComboBox, DistanceUnit, this.ParamTree.SystemData.TypVyskaDefaultJednotka);
+                this.FillUnitComboWithSelection(this.EnergyUnitComboBox, DistanceUnit, this.ParamTree.SystemData.TypVyskaDefaultJednotka);
                 this.WriteStatusInlines(this.infoTextA, CommonCore.Properties.Resources.sEnergieBaterie, string.Format(StringLookup.Get(-787171233), this.ParamTree.ConstParam.ZbyvaKapacitaBaterie), "", "");
                 this.WriteStatusInlines(this.infoTextB, CommonCore.Properties.Resources.sPocetZaznamuDenni, this.ParamTree.SystemData.PocetZaznamuArchivuDen.ToString(), "", "");
                 // Build dates, CRCs and hardware details are shown only with a factory HASP key
                 // and outside Basic mode.
                 if (HaspInfo.jeTovarniKlic && (this.hostWindow.CurrentViewState != AppConstants.ViewMode.Basic))
                 {
-                    this.DeviceInfoPanel.Visibility = Visibility.Visible;
+                    this.infoPanel2.Visibility = Visibility.Visible;
                     DateTime time = this.ParamTree.ConstParam.BuildLOADER.GetDateTime();
                     DateTime time2 = this.ParamTree.ConstParam.BuildSW.GetDateTime();
                     DateTime time3 = this.ParamTree.ConstParam.BuildMetrolog.GetDateTime();
-                    this.WriteStatusInlines(this.VersionText, StringLookup.Get(-787171255), this.GetVersionText(), "", "");
+                    this.WriteStatusInlines(this.infoTextC, StringLookup.Get(-787171255), this.GetVersionText(), "", "");
                     // OEM values above the number of OEM_Version names show the fallback text
                     // instead of indexing OemNames.
                     if (Convert.ToInt32(this.ParamTree.ConstParam.oem) > Enum.GetNames(typeof(OEM_Version)).Length)
@@ -442,39 +442,39 @@ namespace App.ParamEditor
                     this.WriteStatusInlines(this.detailText3, StringLookup.Get(-787171536), string.Format(StringLookup.Get(-787171211), this.ParamTree.ConstParam.VyrobniCisloBaterieModemu), StringLookup.Get(-787171581), string.Format(StringLookup.Get(-787171516), this.ParamTree.ConstParam.TypBaterieModemu));
                     this.WriteStatusInlines(this.detailText4, StringLookup.Get(-787204421), this.ParamTree.ConstParam.VariantaPristroje.ToString(), "", "");
                     this.WriteStatusInlines(this.detailText5, StringLookup.Get(-787171334), this.ParamTree.ConstParam.display.ToString(), "", "");
-                    this.WriteStatusInlines(this.LoaderBuildText, StringLookup.Get(-787171352), string.Format(StringLookup.Get(-787171391), time), "", "");
-                    this.WriteStatusInlines(this.SoftwareBuildText, StringLookup.Get(-787171404), string.Format(StringLookup.Get(-787171391), time2), "", "");
-                    this.WriteStatusInlines(this.MetrologyBuildText, StringLookup.Get(-787171447), string.Format(StringLookup.Get(-787171391), time3), "", "");
+                    this.WriteStatusInlines(this.detailText6, StringLookup.Get(-787171352), string.Format(StringLookup.Get(-787171391), time), "", "");
+                    this.WriteStatusInlines(this.detailText7, StringLookup.Get(-787171404), string.Format(StringLookup.Get(-787171391), time2), "", "");
+                    this.WriteStatusInlines(this.detailText8, StringLookup.Get(-787171447), string.Format(StringLookup.Get(-787171391), time3), "", "");
                     this.WriteStatusInlines(this.detailText9, StringLookup.Get(-787171740), string.Format(StringLookup.Get(-787171754), this.ParamTree.StrktParametru.CRC), "", "");
                     this.WriteStatusInlines(this.detailText10, StringLookup.Get(-787171775), string.Format(StringLookup.Get(-787171754), this.ParamTree.ConstParam.CRCPARAMETRU), "", "");
                 }
                 else
                 {
-                    this.DeviceInfoPanel.Visibility = Visibility.Collapsed;
+                    this.infoPanel2.Visibility = Visibility.Collapsed;
                 }
                 // Itron firmware has no menu password option, so the row is hidden and its
                 // checkbox is not loaded.
                 if (CommonCore.CommonParam.jeGalrivanFW(this.ParamTree))
                 {
-                    this.MenuPasswordRow.Visibility = Visibility.Collapsed;
+                    this.inputOptionPanel1.Visibility = Visibility.Collapsed;
                 }
                 else
                 {
                     this.inputOptionImage1.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sHelpMenuHeslo);
-                    this.MenuPasswordRow.Visibility = Visibility.Visible;
+                    this.inputOptionPanel1.Visibility = Visibility.Visible;
                     this.InputOptionCheck1.IsChecked = new bool?(this.ParamTree.SystemData.Bit_ChranitMenuHeslem);
                 }
                 // The gas-hour-without-DST option appears for devices that support the Spin gas
                 // tariff or whose type equals SpinDeviceType.
                 if (this.ParamTree.ConstParam.UmiSpinPlynTarif || (this.ParamTree.ConstParam.Typ == SpinDeviceType))
                 {
-                    this.GasHourWithoutDstLabel.Visibility = Visibility.Visible;
+                    this.syncLabel.Visibility = Visibility.Visible;
                     this.SyncCheck.Visibility = Visibility.Visible;
                     this.SyncCheck.IsChecked = new bool?(this.ParamTree.SystemData.Bit_PlynarenskaHodinaBezLC);
                 }
                 else
                 {
-                    this.GasHourWithoutDstLabel.Visibility = Visibility.Collapsed;
+                    this.syncLabel.Visibility = Visibility.Collapsed;
                     this.SyncCheck.Visibility = Visibility.Collapsed;
                 }
                 for (int i = 0; i < this.SecondsCombo.Items.Count; i++)
@@ -515,19 +515,19 @@ namespace App.ParamEditor
                     this.SelectMatchingAddressType(this.CounterTypeCombo, this.ParamTree.SystemData.AdresaBituChybaSite);
                 }
                 this.UpdateSchemaButtons();
-                this.ExtendedDisplayRow.Visibility = Visibility.Collapsed;
+                this.inputOptionPanel3.Visibility = Visibility.Collapsed;
                 // The extended main display option requires IsExtended and device software version
                 // 1.16 or newer.
                 if (this.IsExtended && (this.ParamTree.ConstParam.iVerzeSW >= 1.16))
                 {
                     this.inputOptionImage3.ToolTip = this.hostWindow.BuildErrorPanel(CommonCore.Properties.Resources.sNapovedaRozsireneZobrazeni);
-                    this.ExtendedDisplayRow.Visibility = Visibility.Visible;
+                    this.inputOptionPanel3.Visibility = Visibility.Visible;
                     this.InputOptionCheck3.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_RozsireneHlavniZobrazeni);
                 }
-                this.SingleButtonRow.Visibility = Visibility.Collapsed;
+                this.inputOptionPanel4.Visibility = Visibility.Collapsed;
                 if (this.ParamTree.ConstParam.UmiUpravyUS_JednoTlacitko)
                 {
-                    this.SingleButtonRow.Visibility = Visibility.Visible;
+                    this.inputOptionPanel4.Visibility = Visibility.Visible;
                     this.InputOptionCheck4.IsChecked = new bool?(this.ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem);
                     // The checkbox still shows the stored bit even when CanUseSingleButton
                     // disables editing.

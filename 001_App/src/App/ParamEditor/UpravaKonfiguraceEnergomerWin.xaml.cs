@@ -86,8 +86,8 @@ namespace App.ParamEditor
             
             // A zero timeout means the retry check is off, so the check box follows the timeout
             // rather than a separate flag.
-            chHasProvladaniUspesnostiAlarmu.IsChecked = modem.TimeoutOpakovaniAlarmu > 0;
-            txtTimeoutOpakovaniAlarmu.Text = (port = modem.TimeoutOpakovaniAlarmu).ToString();
+            LogOptionCheck.IsChecked = modem.TimeoutOpakovaniAlarmu > 0;
+            LogOptionTextBox.Text = (port = modem.TimeoutOpakovaniAlarmu).ToString();
             LogOptionTextBox2.Text = modem.PocetOpakovaniAlarmu.ToString();
             LogLimitTextBox1.Text = (port = modem.PeriodaPing).ToString();
             LogLimitTextBox2.Text = modem.IPAdresaPing;
@@ -360,7 +360,7 @@ namespace App.ParamEditor
                     spFiltrTvoreniStavuDat.Visibility = System.Windows.Visibility.Visible;
 
                     // The check box shows the inverse of Bit_Nepretacet.
-                    chPretacetE2.IsChecked = !(((VELICINADATA)citacData).Bit_Nepretacet);
+                    averageExtraCheck.IsChecked = !(((VELICINADATA)citacData).Bit_Nepretacet);
 
                     UpdateEquationLabel();
                 }

@@ -40,9 +40,9 @@ namespace App.ParamEditor
                     if (sender == MeterOptionCheck2)
                         ((MODEMDATA)SelectedObject).Bit_PoslatAlarm = MeterOptionCheck2.IsChecked.Value;
 
-                    if (sender == cbSkrytAplik)
+                    if (sender == SecureCheck)
                     {
-                        f = cbSkrytAplik.IsChecked;
+                        f = SecureCheck.IsChecked;
                         // SMS sending follows this box, and a null state counts as unchecked. The
                         // modem panel is refreshed here and again after the modem branch.
                         if (f.GetValueOrDefault() == true)
@@ -56,20 +56,20 @@ namespace App.ParamEditor
                     if (sender == MeterOptionCheck1)
                         ((MODEMDATA)SelectedObject).Bit_InterniModem = MeterOptionCheck1.IsChecked.Value;
 
-                    if (sender == cbAlarmOpakovat)
+                    if (sender == LogOptionCheck)
                     {
                         // A null state converts to false. Repeat is stored as a timeout of 1 when
                         // on and 0 when off.
-                        bool ch = Convert.ToBoolean(cbAlarmOpakovat.IsChecked);
+                        bool ch = Convert.ToBoolean(LogOptionCheck.IsChecked);
                         if (ch)
                         {
                             ((MODEMDATA)SelectedObject).TimeoutOpakovaniAlarmu = 1;
-                            txtInfoOpakovaniAlarmu.Text = CommonCore.Properties.Resources.sAnoZapnuto;
+                            LogOptionTextBox.Text = CommonCore.Properties.Resources.sAnoZapnuto;
                         }
                         else
                         {
                             ((MODEMDATA)SelectedObject).TimeoutOpakovaniAlarmu = 0;
-                            txtInfoOpakovaniAlarmu.Text = CommonCore.Properties.Resources.sNeVypnuto;
+                            LogOptionTextBox.Text = CommonCore.Properties.Resources.sNeVypnuto;
                         }
                     }
 
@@ -293,19 +293,19 @@ namespace App.ParamEditor
                 if (sender == SyncCheck)
                     ((SYSTEMDATA)SelectedObject).Bit_PlynarenskaHodinaBezLC = SyncCheck.IsChecked.Value;
 
-                if (sender == cbSent_InstReadouts)
+                if (sender == DateOptionCheck1)
                 {
                     // Both upload boxes set the same flag on different modems found in ParamTree,
-                    // whatever object is selected: cbSent_InstReadouts uses modem 0 and
-                    // cbSend_EventsImps uses modem 1.
+                    // whatever object is selected: DateOptionCheck1 uses modem 0 and
+                    // DateOptionCheck2 uses modem 1.
                     MODEMDATA mdm = (MODEMDATA)FindObject(ParamTree, TYP.MODEM, 0);
-                    mdm.Bit_PosilatFaktArchiv = cbSent_InstReadouts.IsChecked.Value;
+                    mdm.Bit_PosilatFaktArchiv = DateOptionCheck1.IsChecked.Value;
                 }
 
-                if (sender == cbSend_EventsImps)
+                if (sender == DateOptionCheck2)
                 {
                     MODEMDATA mdm = (MODEMDATA)FindObject(ParamTree, TYP.MODEM, 1);
-                    mdm.Bit_PosilatFaktArchiv = cbSend_EventsImps.IsChecked.Value;
+                    mdm.Bit_PosilatFaktArchiv = DateOptionCheck2.IsChecked.Value;
                 }
 
                 if (sender == OptionCheckA)
@@ -445,19 +445,19 @@ namespace App.ParamEditor
                 if (sender == InputOptionCheck4)
                     ParamTree.SystemData.Bit1_OvladaniJednimTlacitkem = InputOptionCheck4.IsChecked.Value;
 
-                if (sender == cbUserOrder)
+                if (sender == OptionCheck2)
                 {
                     // The display-order flag lives in the parameter header, and the order group is
                     // shown only while it is set.
-                    bool ch = Convert.ToBoolean(cbUserOrder.IsChecked);
+                    bool ch = Convert.ToBoolean(OptionCheck2.IsChecked);
                     if (ch)
                     {
-                        grpOrderV.Visibility = Visibility.Visible;
+                        displayOrderContainer.Visibility = Visibility.Visible;
                         ParamTree.StrktParametru.Hlavicka.PoradiZobrazeniVelicinUzivatelske = true;
                     }
                     else
                     {
-                        grpOrderV.Visibility = Visibility.Collapsed;
+                        displayOrderContainer.Visibility = Visibility.Collapsed;
                         ParamTree.StrktParametru.Hlavicka.PoradiZobrazeniVelicinUzivatelske = false;
                     }
                 }
@@ -479,9 +479,9 @@ namespace App.ParamEditor
 
                 // Also stored inverted: a checked box stores Bit_Nepretacet = false and a cleared
                 // one stores true.
-                if (sender == cbNepretacet)
+                if (sender == averageExtraCheck)
                 {
-                    bool ch = Convert.ToBoolean(cbNepretacet.IsChecked);
+                    bool ch = Convert.ToBoolean(averageExtraCheck.IsChecked);
                     if (ch)
                         ((CITACDATA)(SelectedObject)).Bit_Nepretacet = false;
                     else
@@ -497,15 +497,15 @@ namespace App.ParamEditor
                         ((ANALOGDATA)(SelectedObject)).Bit_TlakABS = false;
                 }
 
-                if (sender == cbInverseDisplay)
+                if (sender == OptionCheck1)
                 {
-                    // Applies to every item listed in lbSignalV, not only the selected object. The
+                    // Applies to every item listed in DataSourceList, not only the selected object. The
                     // bit is chosen by State.DataSourceType, and the view is refreshed once
                     // afterwards.
-                    foreach (DisplayItem item in lbSignalV.Items)
+                    foreach (DisplayItem item in DataSourceList.Items)
                     {
                         OBJEKTDATA pss = (OBJEKTDATA)item.Tag;
-                        CommonParam.nastavBit(pss, State.DataSourceType, cbInverseDisplay.IsChecked.Value);
+                        CommonParam.nastavBit(pss, State.DataSourceType, OptionCheck1.IsChecked.Value);
                     }
                     RefreshView();
                 }
@@ -524,18 +524,18 @@ namespace App.ParamEditor
                 if (sender == MappingOptionCheck5) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF64 = Convert.ToBoolean(MappingOptionCheck5.IsChecked);
                 if (sender == MappingExtraCheck) ((DLMSSERVERDATA)(SelectedObject)).pushSetupData[selectedChannel].Bit_CF65 = Convert.ToBoolean(MappingExtraCheck.IsChecked);
 
-                if (sender == cbAssociationLock)
+                if (sender == MappingExtraCheck3)
                 {
-                    f = cbAssociationLock.IsChecked;
+                    f = MappingExtraCheck3.IsChecked;
                     // Locking disables the time field and stores a scheduled time of 0. Unlocking
                     // only re-enables the field, so the stored time stays 0 until it is edited.
                     if (f.Value)
                     {
-                        txtAssociationLockTime.IsEnabled = false;
+                        dateTimePanel.IsEnabled = false;
                         ((DLMSSERVERDATA) (SelectedObject)).IM_assocLockSetup.scheduled_timeRaw = 0;
                     }
                     else
-                        txtAssociationLockTime.IsEnabled = true;
+                        dateTimePanel.IsEnabled = true;
                 }
 
                 // Runs once after whichever branch matched, and also when none did.
