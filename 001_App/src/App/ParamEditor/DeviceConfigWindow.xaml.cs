@@ -63,18 +63,18 @@ namespace App.ParamEditor
 
 		private async void OnRefreshClick(object sender, RoutedEventArgs e)
 		{
-			if (sender == MoveFirstButton)
+			if (sender == MeterNewButton)
 			{
 				MeterList.SelectedIndex = 0;
 			}
 			// The guard keeps the index from going below 0.
-			if (sender == MoveUpButton && MeterList.SelectedIndex > 0)
+			if (sender == MeterEditButton && MeterList.SelectedIndex > 0)
 			{
 				MeterList.SelectedIndex = MeterList.SelectedIndex - 1;
 			}
 			// With nothing selected (-1), this moves to index 0. On an empty list Count - 1 is
 			// also -1, so nothing changes.
-			if (sender == MoveDownButton && MeterList.SelectedIndex != MeterList.Items.Count - 1)
+			if (sender == MeterCopyButton && MeterList.SelectedIndex != MeterList.Items.Count - 1)
 			{
 				MeterList.SelectedIndex = MeterList.SelectedIndex + 1;
 			}
@@ -82,7 +82,7 @@ namespace App.ParamEditor
 			{
 				MeterList.SelectedIndex = MeterList.Items.Count - 1;
 			}
-			if (sender == RemoveMeterButton && MeterList.SelectedItem != null
+			if (sender == MeterExportButton && MeterList.SelectedItem != null
 				&& TryRemoveNode2(((OBJEKTDATA)((DisplayItem)MeterList.SelectedItem).Tag).OwnerTreeNodeStructure))
 			{
 				// These are reset to -1 before OnTabChecked rebuilds the tab, because the list no

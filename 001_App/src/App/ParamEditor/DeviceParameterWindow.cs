@@ -406,10 +406,10 @@ namespace App.ParamEditor
             {
                 // The selector and mode-radio handlers are called directly with null event
                 // arguments, so the system view is built the same way as by user input.
-                this.LoadSelectedView(this.systemSelector, null);
+                this.LoadSelectedView(this.KeyButton, null);
                 this.StatusPanel.Visibility = Visibility.Collapsed;
                 this.DetailPanel.Visibility = Visibility.Visible;
-                this.OnModeRadioChecked(this.defaultModeRadio, null);
+                this.OnModeRadioChecked(this.activeModeSender, null);
             }
             if (node.Tag is VELICINADATA)
             {

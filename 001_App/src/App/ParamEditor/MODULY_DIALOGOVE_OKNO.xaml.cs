@@ -515,7 +515,7 @@ namespace App.ParamEditor
 				ParamTree.SelectedNode = ParamTree.Nodes[0];
 				DetailPanel.Visibility = Visibility.Visible;
 				ExpandToggle2.IsChecked = true;
-				activeToggle = ExpandToggle2;
+				activeModeSender = ExpandToggle2;
 				OnTabChecked(GasToggle1, null);
 				ContentScroller.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
 				if (hostWindow.SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787190804)) == 0)

@@ -174,8 +174,8 @@ namespace App.ParamEditor
             MODEMDATA modem = EnsureModemData();
             TreeNodeStructure cnvDec = ((OBJEKTDATA)modem).OwnerTreeNodeStructure;
             // The combo is repopulated before searching, with the second argument chosen by
-            // whether the current item is firstObjectItem.
-            if (State.CurrentItem == (object)firstObjectItem)
+            // whether the current item is CommToggle2.
+            if (State.ThirdRef == (object)CommToggle2)
             {
                 PopulateObjectCombo(true, 0);
             }

@@ -293,18 +293,18 @@ namespace App.ParamEditor
 
         private void CopyOnClick(object sender, MouseButtonEventArgs e)
         {
-            // Senders are compared by reference. A click on RichTextBox_SW copies the text of
-            // TextBox_SW.
-            if (sender == RichTextBox_SW)
+            // Senders are compared by reference. A click on copyKeyImage copies the text of
+            // KeyValueTextBox.
+            if (sender == copyKeyImage)
             {
-                Clipboard.SetText(TextBox_SW.Text);
-                _LabelCopydSW.Visibility = Visibility.Visible;
+                Clipboard.SetText(KeyValueTextBox.Text);
+                keyStateImage.Visibility = Visibility.Visible;
             }
-            if (sender == RichTextBox_FPGASW)
+            if (sender == copyInfoImage)
             {
                 // The board serial number is copied in its ToString form.
                 Clipboard.SetText(ParamTree.ConstParam.VyrobniCisloDesky.ToString());
-                _LabelCopydFPGASW.Visibility = Visibility.Visible;
+                infoImage2.Visibility = Visibility.Visible;
             }
         }
 

@@ -19,7 +19,7 @@ namespace App.ParamEditor {
         /// </summary>
         private void ApplyViewLayout(object sender, System.Windows.RoutedEventArgs e) {
             TreeSplitter.Visibility = System.Windows.Visibility.Visible;
-            if (sender == BothViewsButton) {
+            if (sender == ViewModeRadio1) {
                 ErrorTree.Visibility = System.Windows.Visibility.Visible;
                 ObjectList.Visibility = System.Windows.Visibility.Visible;
                 System.Windows.Controls.Grid.SetRowSpan(ErrorTree, 1);
@@ -28,7 +28,7 @@ namespace App.ParamEditor {
                 System.Windows.Controls.Grid.SetRow(ObjectList, 1);
             }
 
-            if (sender == ErrorsOnlyButton) {
+            if (sender == ViewModeRadio2) {
                 ErrorTree.Visibility = System.Windows.Visibility.Visible;
                 ObjectList.Visibility = System.Windows.Visibility.Collapsed;
                 System.Windows.Controls.Grid.SetRowSpan(ErrorTree, 2);
@@ -37,7 +37,7 @@ namespace App.ParamEditor {
                 TreeSplitter.Visibility = System.Windows.Visibility.Collapsed;
             }
 
-            if (sender == ObjectsOnlyButton) {
+            if (sender == ViewModeRadio3) {
                 ErrorTree.Visibility = System.Windows.Visibility.Collapsed;
                 ObjectList.Visibility = System.Windows.Visibility.Visible;
                 System.Windows.Controls.Grid.SetRowSpan(ErrorTree, 1);
