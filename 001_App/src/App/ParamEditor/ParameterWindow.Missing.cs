@@ -130,5 +130,66 @@ namespace App.ParamEditor
         {
             RefreshValidation();
         }
+        // Resets the detail view before a caller fills it for another object (the calculator's
+        // twin calls ResetDetailView at the same places): every detail panel is collapsed, so the
+        // caller shows only the panels its object needs.
+        private void cka()
+        {
+            HideAllPanels();
+        }
+
+        // The binding list PARAM.NaplnNastavComboVazby fills; the source combos copy its items.
+        private readonly ListStructure paramList = new ListStructure();
+
+        // The name MODULY_DIALOGOVE_OKNO's string constructor loads the tree from.
+        private string searchText;
+
+        // The separator between an IP address and its port in the GSM page's address boxes.
+        private static class ebSip
+        {
+            internal const string Separator = ":";
+        }
+
+        // The tree filters and sort keys the pieces hand to ListOfVeliciny and OrderBy, each one
+        // what its name says (GridApplication's editor keeps its own set the same way).
+        private sealed class PredicateCache
+        {
+            public static readonly PredicateCache Instance = new PredicateCache();
+
+            internal bool IsNotNullCislo(OBJEKTCISLODATA item)
+            {
+                return (object)item != null;
+            }
+
+            internal bool IsTypeSet89(OBJEKTCISLODATA item)
+            {
+                return Telves.Comms.Core.Enums.In(item.Typ, new Telves.Comms.Core.Enums.TYP[] { (Telves.Comms.Core.Enums.TYP)89 });
+            }
+
+            internal bool IsTypeSet32Or53(OBJEKTCISLODATA item)
+            {
+                return Telves.Comms.Core.Enums.In(item.Typ, new Telves.Comms.Core.Enums.TYP[] { (Telves.Comms.Core.Enums.TYP)32, (Telves.Comms.Core.Enums.TYP)53 });
+            }
+
+            internal bool IsTypeSet30(OBJEKTCISLODATA item)
+            {
+                return Telves.Comms.Core.Enums.In(item.Typ, new Telves.Comms.Core.Enums.TYP[] { (Telves.Comms.Core.Enums.TYP)30 });
+            }
+
+            internal bool IsTypeSet48(OBJEKTCISLODATA item)
+            {
+                return Telves.Comms.Core.Enums.In(item.Typ, new Telves.Comms.Core.Enums.TYP[] { (Telves.Comms.Core.Enums.TYP)48 });
+            }
+
+            internal bool HasType141(OBJEKTCISLODATA item)
+            {
+                return item.Typ == (Telves.Comms.Core.Enums.TYP)141;
+            }
+
+            internal byte GetNumber(OBJEKTCISLODATA item)
+            {
+                return item.Cislo;
+            }
+        }
     }
 }
