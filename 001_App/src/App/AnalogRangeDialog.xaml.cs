@@ -133,6 +133,15 @@ namespace App
 
             return true;
         }
+        /// <summary>
+        /// The inputs HasDefaultScale keeps at their live scaling: their range is fixed, only its
+        /// unit can change (the Configuration version's IsRangeLocked).
+        /// </summary>
+        private bool HasFixedRange(ANALOGDATA data)
+        {
+            return !HasDefaultScale(data);
+        }
+
         private void OnOkClick(object sender, EventArgs e)
         {
             // Maps working values back to raw counts through the clone's scale: with Digit 0.01

@@ -98,7 +98,7 @@ namespace App
                 string sortPath = ((Binding)NameColumn.DisplayMemberBinding).Path.Path;
                 SortListView(sortPath, ListSortDirection.Ascending, detailList);
                 SortTreeItems(NavigationTree);
-                RefreshList();
+                UpdateDetailVisibility();
                 UpdateDetailsForSelectedNode();
                 detailList.SelectionChanged += OnListSelectionChanged;
                 NavigationTree.SelectedItemChanged += OnTreeSelectionChanged;
@@ -245,7 +245,7 @@ namespace App
             {
                 // Every tree item must carry an OBJEKTDATA as its Tag, or this cast throws.
                 ParamTree.SelectedNode = ((OBJEKTDATA)selected.Tag).OwnerTreeNodeStructure;
-                SelectedObject = (OBJEKTDATA)selected.Tag;
+                currentObject = (OBJEKTDATA)selected.Tag;
             }
             detailList.SelectionChanged += OnListSelectionChanged;
             UpdateDetailsForSelectedNode();
@@ -261,7 +261,7 @@ namespace App
                 NavigationTree.SelectedItemChanged -= OnTreeSelectionChanged;
                 DisplayItem row = (DisplayItem)detailList.SelectedItem;
                 ParamTree.SelectedNode = ((OBJEKTDATA)row.Tag).OwnerTreeNodeStructure;
-                SelectedObject = (OBJEKTDATA)row.Tag;
+                currentObject = (OBJEKTDATA)row.Tag;
                 SelectNodeByTag(row.Tag);
                 UpdateDetailsForSelectedNode();
                 NavigationTree.SelectedItemChanged += OnTreeSelectionChanged;

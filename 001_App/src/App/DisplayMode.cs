@@ -164,16 +164,18 @@ namespace App
             D3_Zadat_WobbeKonstantu
         }
 
+        // One list under two sets of names (AddEquation's modes, cast from 0-2 in ParameterWindow.26,
+        // and GetDisplayLabel's parts; Configuration's NameFormat N_0-N_3 at the same calls).
         public enum EquationPart
         {
-            MOTOR,
-            add_1,
-            edit_2,
-            copy_3,
             Current,
             Operand1,
             Operand2,
-            Operand3
+            Operand3,
+            add_1 = Current,
+            edit_2 = Operand1,
+            copy_3 = Operand2,
+            MOTOR = Operand3
         }
 
         // Callers combine members with |, so each is its own bit.
@@ -345,6 +347,39 @@ namespace App
             PRUTOK,
             IMPULZY,
             GEO
+        }
+
+        /// <summary>
+        /// The visibility of the eight unit panels of the gas-composition page.
+        /// </summary>
+        public struct UnitPanels
+        {
+            public System.Windows.Visibility FireWobbePanel;
+            public System.Windows.Visibility HeatingValuePanel;
+            public System.Windows.Visibility DensityPanel;
+            public System.Windows.Visibility VirialCoefPanel;
+            public System.Windows.Visibility SlopeToWobbePanel;
+            public System.Windows.Visibility WobbeConstPanel;
+            public System.Windows.Visibility MolarWeightPanel;
+            public System.Windows.Visibility ThirdTogglePanel;
+        }
+
+        /// <summary>
+        /// Which unit panels a norm shows for the objects present and the device mode. No version
+        /// holds the rule: every panel stays shown.
+        /// </summary>
+        public static UnitPanels UnitRule(byte index, byte normIndex, Cancel device)
+        {
+            UnitPanels panels = new UnitPanels();
+            panels.FireWobbePanel = System.Windows.Visibility.Visible;
+            panels.HeatingValuePanel = System.Windows.Visibility.Visible;
+            panels.DensityPanel = System.Windows.Visibility.Visible;
+            panels.VirialCoefPanel = System.Windows.Visibility.Visible;
+            panels.SlopeToWobbePanel = System.Windows.Visibility.Visible;
+            panels.WobbeConstPanel = System.Windows.Visibility.Visible;
+            panels.MolarWeightPanel = System.Windows.Visibility.Visible;
+            panels.ThirdTogglePanel = System.Windows.Visibility.Visible;
+            return panels;
         }
     }
 }

@@ -180,16 +180,16 @@ namespace App
 			SymbolList.SelectedIndex = 0;
 
 			// The pulse quantity list comes from the VELICINA quantities. A throwaway Label is
-			// passed because FillQuantityList asks for one.
-			mainWindow.DetailView.FillQuantityList(Telves.Comms.Core.Enums.TYP.VELICINA, new Label(), QuantityBox);
+			// passed because FillInputCombo asks for one.
+			mainWindow.DetailView.FillInputCombo(Telves.Comms.Core.Enums.TYP.cCTR, new Label(), QuantityBox);
 			QuantityBox.SelectedIndex = 0;
 
-			// OperandOneBox and FunctionBox are filled from GetQuantities. OperandTwoBox gets
-			// GetLoadQuantities, so the second regulator operand is always chosen from the load
+			// OperandOneBox and FunctionBox are filled from BuildFilteredQuantityNodes. OperandTwoBox gets
+			// BuildQuantityNodes, so the second regulator operand is always chosen from the load
 			// set.
-			mainWindow.FillComboBox(OperandOneBox, CommonCore.CommonParam.Dict_Vazby(mainWindow.DetailView.GetQuantities()));
-			mainWindow.FillComboBox(FunctionBox, CommonCore.CommonParam.Dict_Vazby(mainWindow.DetailView.GetQuantities()));
-			mainWindow.FillComboBox(OperandTwoBox, CommonCore.CommonParam.Dict_Vazby(mainWindow.DetailView.GetLoadQuantities()));
+			mainWindow.FillComboBox(OperandOneBox, CommonCore.CommonParam.Dict_Vazby(mainWindow.DetailView.BuildFilteredQuantityNodes()));
+			mainWindow.FillComboBox(FunctionBox, CommonCore.CommonParam.Dict_Vazby(mainWindow.DetailView.BuildFilteredQuantityNodes()));
+			mainWindow.FillComboBox(OperandTwoBox, CommonCore.CommonParam.Dict_Vazby(mainWindow.DetailView.BuildQuantityNodes()));
 
 			// Setting these indexes fires the selection handlers, which rebuild ResultText for the
 			// mode that is current.
@@ -400,7 +400,7 @@ namespace App
 				// formula.
 				if (tmpID != null)
 				{
-					String sEntita = mainWindow.DetailView.BuildPulseFormula(tmpID);
+					String sEntita = mainWindow.DetailView.BuildValueText(tmpID);
 					ResultText.Text = sEntita;
 				}
 				else
@@ -414,7 +414,7 @@ namespace App
 		{
 			if (mainWindow != null && FirstArgText != null && SecondArgText != null &&
 				FirstArgText.Text != string.Empty && SecondArgText.Text != string.Empty)
-				ResultText.Text = mainWindow.DetailView.BuildFunctionFormula(FunctionBox, Convert.ToDouble(FirstArgText.Text), Convert.ToDouble(SecondArgText.Text));
+				ResultText.Text = mainWindow.DetailView.BuildScaleFormula(FunctionBox, Convert.ToDouble(FirstArgText.Text), Convert.ToDouble(SecondArgText.Text));
 		}
 
 		/// <summary>
@@ -437,7 +437,7 @@ namespace App
 
 						if (tmpCisloL != null)
 						{
-							_sCislo1 = mainWindow.DetailView.GetQuantityExpression(DisplayMode.EquationPart.MOTOR, tmpCisloL);
+							_sCislo1 = mainWindow.DetailView.GetDisplayLabel(DisplayMode.EquationPart.MOTOR, tmpCisloL);
 						}
 
 						if (OperandTwoBox.SelectedItem != null)
@@ -448,7 +448,7 @@ namespace App
 							{
 								// Both operands use the MOTOR equation part, including the one
 								// taken from the load list.
-								_sCislo2 = mainWindow.DetailView.GetQuantityExpression(DisplayMode.EquationPart.MOTOR, tmpCisloLoad);
+								_sCislo2 = mainWindow.DetailView.GetDisplayLabel(DisplayMode.EquationPart.MOTOR, tmpCisloLoad);
 							}
 						}
 
@@ -478,7 +478,7 @@ namespace App
 
 						if (tmpCislo != null)
 						{
-							_sCislo1 = mainWindow.DetailView.GetQuantityExpression(DisplayMode.EquationPart.MOTOR, tmpCislo);
+							_sCislo1 = mainWindow.DetailView.GetDisplayLabel(DisplayMode.EquationPart.MOTOR, tmpCislo);
 						}
 
 						//Delta pomoci rychlosti 0-max

@@ -57,7 +57,7 @@ namespace App {
       return result;
     }
 
-    private async System.Threading.Tasks.Task<Telves.Comms.Core.Drivers.structReadData> ReadSystemDataAsync(Telves.Comms.Core.Drivers.structReadData request, bool hasCachedModule) {
+    internal async System.Threading.Tasks.Task<Telves.Comms.Core.Drivers.structReadData> ReadSystemDataAsync(Telves.Comms.Core.Drivers.structReadData request, bool hasCachedModule) {
       Telves.Comms.Core.Drivers.structReadData readResult;
       Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST systemData = null;
       Telves.Comms.Core.Drivers.structReadData systemDataRead = new Telves.Comms.Core.Drivers.structReadData();

@@ -362,5 +362,30 @@ namespace App
         /// part way); the Configuration MainWindow keeps the same count under this name.
         /// </summary>
         internal int DeviceCount;
+
+        /// <summary>
+        /// Whether a device command ends with its confirmation; a command sequence (the parameter
+        /// window's Elcor3 firmware branch) turns it off while it runs.
+        /// </summary>
+        internal bool showResultMessage = true;
+
+        /// <summary>
+        /// The parameter window's one-channel check (step four then shows the third analog input
+        /// only). No device property names it: the radio button picks the input.
+        /// </summary>
+        internal bool jeVolKanal(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Whether an Elcor3 device's pressure and temperature unit lists are cut to their first two
+        /// units (Configuration's IsForeignProduct at the same call). No device property names it:
+        /// every unit stays listed.
+        /// </summary>
+        internal bool dje_zLY49GLPTMRRDHCQ_ejd(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
     }
 }

@@ -99,7 +99,7 @@ namespace App
                         GridLinePanel.Visibility = System.Windows.Visibility.Visible;
                         // The list is filled before the stored index is applied, so the index
                         // refers to the fresh items.
-                        FillGridLineList();
+                        LoadDeviceQuantities();
                         ButtonBar.Visibility = System.Windows.Visibility.Collapsed;
                         // deviceList is shared window state that each list-based mode points at
                         // its own list. Modes that do not set it, such as the satellite view,
@@ -454,13 +454,13 @@ namespace App
                                                     // replayed through OnSourceChecked. If it matches
                                                     // none, for example when it is null, no source
                                                     // handler runs and the scroller stays hidden.
-                                                    if (selection.SelectedValue == SourceOneToggle)
+                                                    if (selection.SelectedValue == SelectionToggle)
                                                     {
-                                                        OnSourceChecked(SourceOneToggle, null);
+                                                        OnSourceChecked(SelectionToggle, null);
                                                     }
-                                                    if (selection.SelectedValue == SourceTwoToggle)
+                                                    if (selection.SelectedValue == ExtraToggle)
                                                     {
-                                                        OnSourceChecked(SourceTwoToggle, null);
+                                                        OnSourceChecked(ExtraToggle, null);
                                                     }
                                                     if (selection.SelectedValue == SetpointToggle)
                                                     {
@@ -474,17 +474,17 @@ namespace App
                                                     {
                                                         OnSourceChecked(DataToggle, null);
                                                     }
-                                                    if (selection.SelectedValue == SourceThreeToggle)
+                                                    if (selection.SelectedValue == SmsCtrToggle)
                                                     {
-                                                        OnSourceChecked(SourceThreeToggle, null);
+                                                        OnSourceChecked(SmsCtrToggle, null);
                                                     }
-                                                    if (selection.SelectedValue == SourceFourToggle)
+                                                    if (selection.SelectedValue == SmsTextToggle)
                                                     {
-                                                        OnSourceChecked(SourceFourToggle, null);
+                                                        OnSourceChecked(SmsTextToggle, null);
                                                     }
-                                                    if (selection.SelectedValue == SourceFiveToggle)
+                                                    if (selection.SelectedValue == StatisticsToggle)
                                                     {
-                                                        OnSourceChecked(SourceFiveToggle, null);
+                                                        OnSourceChecked(StatisticsToggle, null);
                                                         // Only the fifth source also sets the scroller from
                                                         // a stored index, with -1 meaning nothing was
                                                         // selected.

@@ -189,7 +189,7 @@ namespace App
         {
             // The tree is prepared before Zkontroluj so the check sees the state that will be
             // saved.
-            PrepareTreeForSave(tree);
+            CreateParamTrees(tree);
 
             tree.Zkontroluj(null);
             if (tree.ListChyb.Count > 0)

@@ -12,11 +12,6 @@ namespace App
     {
 
         #region Attributes
-        /// <summary>
-        /// Item being shown; ShowAnalogData builds its header from this object and its tree
-        /// position rather than from the passed data.
-        /// </summary>
-        public Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA SelectedObject;
         #endregion
 
         #region CITACTARIF
@@ -130,15 +125,15 @@ namespace App
                 // ApplyModePanels runs before the data loads, so panel visibility for the device
                 // variant is set first.
                 LoadAnalogData(analogData);
-                // The casts need SelectedObject to be an OBJEKTCISLODATA and its parent tree
+                // The casts need currentObject to be an OBJEKTCISLODATA and its parent tree
                 // node's Tag to be a ZARIZENIDATA; otherwise they throw InvalidCastException.
                 ObjectGroup.Header =
-                  CommonCore.CommonParam.dejNazevOznaceni((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)SelectedObject)
+                  CommonCore.CommonParam.dejNazevOznaceni((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)currentObject)
                   + StringTable.Get(-434646713)
-                  + GetDevicePortDescription((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)SelectedObject.OwnerTreeNodeStructure.Parent.Tag)
+                  + GetDevicePortDescription((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)currentObject.OwnerTreeNodeStructure.Parent.Tag)
                   + StringTable.Get(-434671600);
                 // Moves the tree selection to the parent of the selected object.
-                ParamTree.SelectedNode = SelectedObject.Parent.OwnerTreeNodeStructure;
+                ParamTree.SelectedNode = currentObject.Parent.OwnerTreeNodeStructure;
             }
             else
                 ShowNotFound();
@@ -255,8 +250,8 @@ namespace App
                     SelectAddressTypeIfFound(PressureSourceCombo, coefData.AdresaDatTlaku);
                 // Runs only after both selections are made, so the dependent controls follow the
                 // final choice.
-                UpdateSourceCombo(PressureSourceCombo);
-                UpdateSourceCombo(TemperatureSourceCombo);
+                ApplyMeasurementSource(PressureSourceCombo);
+                ApplyMeasurementSource(TemperatureSourceCombo);
 
                 InfoImage2.ToolTip = host.CreateWarningPanel(Telves.Comms.Core.ResourceString.GetString(StringTable.Get(-434646025)));
 

@@ -29,7 +29,7 @@ namespace App
     {
         /// <summary>
         /// Builds the two-character label for one part of an equation and wraps it in braces when
-        /// it is not the default label. Both the currentQuantity field and the quantity argument
+        /// it is not the default label. Both the currentObject field and the quantity argument
         /// are cast to PRM.OBJEKTCISLODATA, so whichever one is read must be of that type or the
         /// cast throws InvalidCastException.
         /// </summary>
@@ -38,12 +38,12 @@ namespace App
             string label = string.Empty;
             bool isDefault = false;
 
-            // For the Current part the label comes from the currentQuantity field, and the
+            // For the Current part the label comes from the currentObject field, and the
             // quantity argument is ignored.
             if (part == DisplayMode.EquationPart.Current)
             {
-                label = ((PRM.OBJEKTCISLODATA)currentQuantity).DejOznaceni(Enums.ZNACKY.DVOUMISTY);
-                isDefault = ((PRM.OBJEKTCISLODATA)currentQuantity).OznaceniJeDefault;
+                label = ((PRM.OBJEKTCISLODATA)currentObject).DejOznaceni(Enums.ZNACKY.DVOUMISTY);
+                isDefault = ((PRM.OBJEKTCISLODATA)currentObject).OznaceniJeDefault;
             }
 
             // All three operand parts read the quantity argument, so the caller must pass the

@@ -72,14 +72,14 @@ namespace App {
                     SmsControlDialog smsctrDlg = new SmsControlDialog(host, ref smsctrNode);
                     if (smsctrDlg.ShowDialog() == true)
                         changed = true;
-                    dje_zQW9W947HRY2KAXS6AYZ3E3QXTQYA_ejd.IsChecked = false;
+                    SmsCtrToggle.IsChecked = false;
                     break;
                 case TYP.SMS_PATTERN:
                     SMSTXTMAPADATA smsdocNode = (SMSTXTMAPADATA)data;
                     MapEditorWindow smsdocDlg = new MapEditorWindow(host, ref smsdocNode);
                     if (smsdocDlg.ShowDialog() == true)
                         changed = true;
-                    dje_zPWSWK4AW7W7Z3HUFS494ZFDHRLJA_ejd.IsChecked = false;
+                    SmsTextToggle.IsChecked = false;
                     break;
                 case TYP.TARIF:
                     // This editor opens only with the factory key. Its ShowDialog result is
@@ -296,7 +296,7 @@ namespace App {
             GasDensityWindow humidityDlg = new GasDensityWindow(DensityText.Text, this, host);
 
             if (humidityDlg.ShowDialog() == true) {
-                DensityText.Text = humidityDlg.Output.Density;
+                DensityText.Text = humidityDlg.Output.Value;
                 // Unlike the calorific value, density is stored as parsed, with no unit factor or
                 // offset applied.
                 ParamTree.SystemData.Hutnota = Convert.ToSingle((float)host.ValidateTextBox(DensityText, DisplayMode.FieldIndex.Decimal).Value);

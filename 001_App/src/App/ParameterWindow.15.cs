@@ -27,8 +27,8 @@ namespace App
 			// Slots load before the panel is shown, and all panels collapse before the period
 			// panel becomes visible, so only this view stays on screen.
 			this.LoadSlots();
-			this.selection.SelectedValue = this.PeriodsToggle;
-			this.PeriodsToggle.IsChecked = new bool?(true);
+			this.selection.SelectedValue = this.ExtraToggle;
+			this.ExtraToggle.IsChecked = new bool?(true);
 			this.CollapseAllPanels();
 			this.periodsPanel.Visibility = Visibility.Visible;
 			this.ObjectGroup.Header = CommonCore.Properties.Resources.sMericiPeriody;

@@ -101,9 +101,9 @@ namespace App
                 return ((OBJEKTDATA)ParamTree.SystemData).Umi_ELCOR3 ? TYP.OBJECT_EXT : TYP.OBJECT;
             if (sender == DataToggle)
                 return TYP.DATA;
-            if (sender == dje_zQW9W947HRY2KAXS6AYZ3E3QXTQYA_ejd)
+            if (sender == SmsCtrToggle)
                 return TYP.LIST_VALUE;
-            if (sender == dje_zPWSWK4AW7W7Z3HUFS494ZFDHRLJA_ejd)
+            if (sender == SmsTextToggle)
                 return TYP.LIST_OBJECT;
             return TYP.NONE;
         }

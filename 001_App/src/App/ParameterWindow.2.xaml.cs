@@ -60,10 +60,10 @@ namespace App
 				switch (rbNascist.IsChecked == true)
 				{
 					case true:
-						ShowMeterPrepDetails(Model.CitacPrepFirst);
+						ShowCounterConversion(Model.CitacPrepFirst);
 						break;
 					case false:
-						ShowMeterPrepDetails(Model.CitacPrepSecond);
+						ShowCounterConversion(Model.CitacPrepSecond);
 						break;
 				}
 			}
@@ -163,7 +163,7 @@ namespace App
 				// keeps the text it already had.
 				if(CommonCore.CultureHelper.JeNemcina)
 					lblPopisSystem.Text = CommonCore.Properties.Resources.sPopisSystem;
-				ActionNfig_unionSystem();
+				ShowMainPanels();
 				InfoArchivace.Visibility = Visibility.Visible;
 				chkPouzitJednuAdresuProVsechnyArchivy.Visibility = Visibility.Visible;
 				chkPouzitArchvAdrZCC.Visibility = Visibility.Visible;
@@ -173,7 +173,7 @@ namespace App
 				// their visibility as it was.
 				if (host.Device == DisplayMode.Cancel.Online)
                 {
-					if (!host.IsRestrictedDevice(ParamTree))
+					if (!host.IsTypeCode128(ParamTree))
 						grdArcFa.Visibility = Visibility.Visible;
                     lblModemArchReg.Visibility = Visibility.Visible;
                     grdPricinaPrepnutiFa.Visibility = Visibility.Visible;
@@ -344,7 +344,7 @@ namespace App
 				}
 				// The status-binding combo is refilled from the bindings that CreateBindingList
 				// builds with argument 0 for SystemData, before a selection is made.
-				host.ComboboxProOznaceniVazeb(cbVazbyStatusu, CommonParam.Dict_Vazby(CreateBindingList(0, ParamTree.SystemData)));
+				host.FillComboBox(cbVazbyStatusu, CommonParam.Dict_Vazby(CreateBindingList(0, ParamTree.SystemData)));
 				// With Umi_RolovatDisplay, the first pass picks index 1 or 0 from
 				// Bit_RolovatDisplay and leaves the loop; without it, SelectAddressTypeIfFound
 				// runs once per item with the same arguments. An empty combo runs neither.

@@ -27,7 +27,7 @@ namespace App
             // without prompting.
             if (this.isDirty && this.host.Confirm(string.Concat(this.Title, StringTable.Get(-434671496), CommonCore.Properties.Resources.sUlozit, StringTable.Get(-434681758))) == EventReturn.Yes)
             {
-                await this.ReadDataAsync(this.ReadArguments);
+                await this.ReadDataAsync(this.WriteButton);
                 this.host.DetailView.isDirty = false;
                 return true;
             }
@@ -68,38 +68,38 @@ namespace App
                 // The free address is chosen on the port picked in the dialog before the node
                 // exists.
                 byte address = this.FindFreeAddress(dialog.Result.Port);
-                selectedData = (TLAKELGASDATA)((OBJEKTDATA)this.ParamTree.SystemData).OwnerTreeNodeStructure.Add(dialog.Result.TYPZarizeni, (byte)0);
+                selectedData = (TLAKELGASDATA)((OBJEKTDATA)this.ParamTree.SystemData).OwnerTreeNodeStructure.Add(dialog.Result.DeviceType, (byte)0);
                 ((ZARIZENIDATA)selectedData).Bit_PORT = dialog.Result.Port;
                 ((DISPLAYDATA)selectedData).Adresa = address;
                 // The first child is set only when it exists and is a VELICINADATA; otherwise the
                 // cast would throw.
                 if (((OBJEKTDATA)selectedData).OwnerTreeNodeStructure.Nodes.Count > 0 && ((OBJEKTDATA)selectedData).OwnerTreeNodeStructure.Nodes[0].Tag is VELICINADATA)
                 {
-                    ((VELICINADATA)((OBJEKTDATA)selectedData).OwnerTreeNodeStructure.Nodes[0].Tag).Bit_VelicinaMetrolog = dialog.Result.VelicinaMonitor;
+                    ((VELICINADATA)((OBJEKTDATA)selectedData).OwnerTreeNodeStructure.Nodes[0].Tag).Bit_VelicinaMetrolog = dialog.Result.OptionEnabled;
                 }
                 // The refresh runs before any reading, so the new node shows even when reading is
                 // skipped or fails.
                 this.RefreshModel();
-                if (!dialog.Result.ReadFromDevice)
+                if (!dialog.Result.InputEnabled)
                 {
                     return selectedData;
                 }
 
                 // The first read with ReadArguments must succeed before the device-specific read
                 // is attempted.
-                var retConnect = await this.ReadDataAsync(this.ReadArguments);
+                var retConnect = await this.ReadDataAsync(this.WriteButton);
                 if ((TYPEERRORCOMMUNICATION)retConnect.dataObject == TYPEERRORCOMMUNICATION.NOERROR)
                 {
                     this.ParamTree.SelectedNode = ((OBJEKTDATA)selectedData).OwnerTreeNodeStructure;
                     this.Arguments[0] = ((DISPLAYDATA)selectedData).Adresa;
-                    this.Arguments[1] = dialog.Result.ReadOption;
+                    this.Arguments[1] = dialog.Result.Code;
                     var retRead = await this.ReadDataAsync(this.Arguments);
                     if ((TYPEERRORCOMMUNICATION)retRead.dataObject == TYPEERRORCOMMUNICATION.NOERROR)
                     {
                         if (this.host.Device == DisplayMode.Cancel.Service)
                         {
-                            this.UpDateDLLGas();
-                            this.cmbTooling.SelectedIndex = this.cmbTooling.Items.Count - 1;
+                            this.LoadDeviceQuantities();
+                            this.GridLineList.SelectedIndex = this.GridLineList.Items.Count - 1;
                         }
                         return selectedData;
                     }

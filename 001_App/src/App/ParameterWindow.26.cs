@@ -141,16 +141,16 @@ namespace App
                 UpdateResultLabel();
             }
 
-            // Both linked lists share ApplyLinkedSelection, which is given the sender so it knows
+            // Both source lists share ApplyMeasurementSource, which is given the sender so it knows
             // which one changed.
-            if (sender == firstLinkComboBox)
+            if (sender == PressureSourceCombo)
             {
-                ApplyLinkedSelection(firstLinkComboBox);
+                ApplyMeasurementSource(PressureSourceCombo);
             }
 
-            if (sender == secondLinkComboBox)
+            if (sender == TemperatureSourceCombo)
             {
-                ApplyLinkedSelection(secondLinkComboBox);
+                ApplyMeasurementSource(TemperatureSourceCombo);
             }
 
             // Only indexes 0 and 1 are mapped: index 1 sets ModVypoctuKompres, index 0 clears it,
@@ -462,7 +462,7 @@ namespace App
                             // Converted counters are propagated with false as the second argument,
                             // while the other three types pass true.
                             ParamTree.PrepisDoOdvozeneVeliciny(currentObject, false);
-                            ShowConvertedMeterDetails((PARAM.CITACPREPDATA)(object)currentObject);
+                            ShowCounterConversion((PARAM.CITACPREPDATA)(object)currentObject);
                         }
 
                         if ((object)currentObject is PARAM.PRUTOKDATA)
@@ -595,7 +595,7 @@ namespace App
                 {
                     ((PARAM.SETPOINTDATA)(object)currentObject).AdresaDatVeliciny.Update((PARAM.OBJEKTCISLODATA)((ComboBoxItem)PrimaryCombo.SelectedItem).Tag);
                     RefreshFields2();
-                    LoadSetpointData((PARAM.SETPOINTDATA)(object)currentObject);
+                    RegistrujObjekt((PARAM.SETPOINTDATA)(object)currentObject);
                 }
 
                 if (sender == SecondaryCombo && SecondaryCombo.SelectedItem != null)

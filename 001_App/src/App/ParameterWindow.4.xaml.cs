@@ -30,7 +30,7 @@ namespace App
 
 				DecimalsCombo.SelectedIndex = inAnaDat.Desetiny;
 
-				BindObjektData(inAnaDat);
+				FillInputCombo(inAnaDat);
 
 				// These start hidden on every load and are shown again below only for specific
 				// connection modes or parent device types.
@@ -122,7 +122,7 @@ namespace App
 				{
 					// Other parents fill the units from the record's unit code alone, without a
 					// group.
-					NaplnJednotkyDleDig(cmb_Jednotky, inAnaDat.TypJednotky);
+					FillAllUnitsComboBox(cmb_Jednotky, inAnaDat.TypJednotky);
 				}
 
 
@@ -146,7 +146,7 @@ namespace App
 				}
 
 				// Link status is shown only when the record is the one host picks from ParamTree.
-				if (host.MyOzarizeni(ParamTree) == inAnaDat)
+				if (host.FindHardwareAnalogInput(ParamTree) == inAnaDat)
 				{
 					ShowLinkStatus(inAnaDat);
 				}
@@ -221,9 +221,9 @@ namespace App
 			// run OnNormSelectionChanged. It is attached again at the end.
 			cmb_VstupSpinac.SelectionChanged -= OnNormSelectionChanged;
 
-			FillInputCombo(GetAnaDat.Typ, OutputLabel, cmb_VstupSpinac);
+			FillInputCombo(currentObject.Typ, OutputLabel, cmb_VstupSpinac);
 
-			List<ROVNICEDATA> rovnLi = BindRovnice((OBJEKTCISLODATA)GetAnaDat);
+			List<ROVNICEDATA> rovnLi = ListRovniceByAdrDatVel((OBJEKTCISLODATA)currentObject);
 
 			ROVNICEDATA oneRovnice = null;
 
@@ -231,9 +231,9 @@ namespace App
 			if (rovnLi.Count == 1)
 			{
 				// Only a record with exactly one equation drives the selection, and
-				// CurrentEquation is set only in this case.
+				// equationData is set only in this case.
 				oneRovnice = rovnLi[0];
-				CurrentEquation = oneRovnice;
+				equationData = oneRovnice;
 
 				List<VELICINADATA> vel_Li = GetQuantitiesForTag(((OBJEKTDATA)oneRovnice).OwnerTreeNodeStructure);
 
@@ -252,13 +252,13 @@ namespace App
 
 								// For cCTR records, the coefficient fields are filled from the
 								// parsed equation.
-								if (GetAnaDat.Typ == TYP.cCTR)
+								if (currentObject.Typ == TYP.cCTR)
 								{
 									label281.Visibility = Visibility.Visible;
 									TB_TestCisloDigit.Visibility = Visibility.Visible;
 
-									tb_KoefDigit.Text = ParseCoefficients(CurrentEquation).Digit.ToString();
-									tb_KoefReal.Text = ParseCoefficients(CurrentEquation).dReal.ToString();
+									tb_KoefDigit.Text = ParseCoefficients(equationData).Digit.ToString();
+									tb_KoefReal.Text = ParseCoefficients(equationData).dReal.ToString();
 								}
 
 
@@ -301,7 +301,7 @@ namespace App
 			if (inVystup != null)
 			{
 				LoadParameter(inVystup);
-				BindObjektData(inVystup);
+				FillInputCombo(inVystup);
 
 				UnitText.Text = inVystup.Jednotky;
 				DecimalsCombo.SelectedIndex = inVystup.Desetiny;

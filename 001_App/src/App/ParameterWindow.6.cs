@@ -27,8 +27,8 @@ namespace App
 			this.SetpointToggle.IsChecked = false;
 			this.ObjectToggle.IsChecked = false;
 			this.DataToggle.IsChecked = false;
-			this.ParamToggle.IsChecked = false;
-			this.ConfigToggle.IsChecked = false;
+			this.SmsCtrToggle.IsChecked = false;
+			this.SmsTextToggle.IsChecked = false;
 			this.StatisticsToggle.IsChecked = false;
 			this.EncoderToggle.IsChecked = false;
 			this.ContentScroller.Visibility = System.Windows.Visibility.Hidden;
@@ -44,18 +44,18 @@ namespace App
 			}
 			if (sender == this.ExtraToggle)
 			{
-				this.ShowExtraPanel();
+				this.ShowMeterPeriods();
 			}
 			// These five toggles share one path. GetObjectType maps the toggle to an object type
 			// and FindObjectTypCislo is called with it and 0. If an object comes back, it becomes
 			// currentObject and the view is refreshed before LoadObject2 runs. Otherwise
 			// AddMapEntry receives the toggle.
-			bool flag = sender == this.SetpointToggle || sender == this.ObjectToggle || sender == this.DataToggle || sender == this.ParamToggle || sender == this.ConfigToggle;
+			bool flag = sender == this.SetpointToggle || sender == this.ObjectToggle || sender == this.DataToggle || sender == this.SmsCtrToggle || sender == this.SmsTextToggle;
 			if (flag)
 			{
 				this.selection.SelectedValue = sender;
 				((System.Windows.Controls.Primitives.ToggleButton)sender).IsChecked = true;
-				PARAM.OBJEKTCISLODATA objectData = this.ParamTree.FindObjectTypCislo(this.GetObjectType(sender), 0);
+				PARAM.OBJEKTCISLODATA objectData = this.ParamTree.FindObjectTypCislo(this.GetTypeForSender(sender), 0);
 				bool flag2 = objectData != null;
 				if (flag2)
 				{
@@ -161,7 +161,7 @@ namespace App
 
 		private void LoadDeviceQuantities()
 		{
-			this.DeviceQuantityList.Items.Clear();
+			this.GridLineList.Items.Clear();
 			foreach (PARAM.ZARIZENIDATA device in this.ParamTree.ListOfAll(PredicateCache.Shared.IsListedDevice))
 			{
 				PARAM.TreeNodeStructure treeNodeStructure = device.OwnerTreeNodeStructure;
@@ -201,19 +201,19 @@ namespace App
 					if (flag5)
 					{
 						PARAM.ANALOGDATA firstAnalog = (PARAM.ANALOGDATA)this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.First);
-						this.AddQuantityItem(this.DeviceQuantityList, firstAnalog);
+						this.AddQuantityItem(this.GridLineList, firstAnalog);
 					}
 					bool flag6 = this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.Second) != null;
 					if (flag6)
 					{
 						PARAM.ANALOGDATA secondAnalog = (PARAM.ANALOGDATA)this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.Second);
-						this.AddQuantityItem(this.DeviceQuantityList, secondAnalog);
+						this.AddQuantityItem(this.GridLineList, secondAnalog);
 					}
 				}
 				bool flag7 = analog != null;
 				if (flag7)
 				{
-					this.AddQuantityItem(this.DeviceQuantityList, analog);
+					this.AddQuantityItem(this.GridLineList, analog);
 				}
 				else
 				{
@@ -226,7 +226,7 @@ namespace App
 					}
 				}
 			}
-			this.RefreshMetrologicalFlags(this.DeviceQuantityList);
+			this.RefreshMetrologicalFlags(this.GridLineList);
 		}
 
 		private void LoadQuantities(System.Windows.Controls.ListView listView)

@@ -194,7 +194,7 @@ namespace App
             ParamTree = dt.treeStructure;
             
             
-            bool zalezitosi = host.Device == AccessKind.AccessMode.Project;
+            bool zalezitosi = ArchiveContext.CurrentMode == AccessKind.AccessMode.Project;
 
 
             if (zalezitosi)

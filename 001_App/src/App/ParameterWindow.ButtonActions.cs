@@ -30,7 +30,7 @@ namespace App
         /// must be the very instance held by the window. An equal-looking copy matches no branch
         /// and the method does nothing.
         /// </summary>
-        private async Task<structReadData> HandleButtonAsync(object resultObject)
+        internal async Task<structReadData> ReadDataAsync(object resultObject)
         {
             // This record is set to OK and never changed below, so the caller always gets OK. That
             // holds whether a command ran, a dialog was cancelled or an exception was handled in
@@ -44,9 +44,9 @@ namespace App
                     // When a quantity is selected, selection moves to the tree node of its
                     // parent's tag, so the type check and commands below act on the owning object
                     // rather than the single value.
-                    if (SelectedObject is VELICINADATA)
+                    if (currentObject is VELICINADATA)
                     {
-                        ParamTree.SelectedNode = SelectedObject.OwnerTreeNodeStructure.Parent.Tag.OwnerTreeNodeStructure;
+                        ParamTree.SelectedNode = currentObject.OwnerTreeNodeStructure.Parent.Tag.OwnerTreeNodeStructure;
                     }
                     if (State == DisplayMode.MODE.READ)
                     {
@@ -105,10 +105,10 @@ namespace App
                 }
                 if (resultObject == WriteButton)
                 {
-                    // PrepareWrite runs on the tree before the write command, which receives the
+                    // CreateParamTrees runs on the tree before the write command, which receives the
                     // whole tree rather than the selected node. If the write throws, the catch
                     // skips ApplyParametersIfChecked and isDirty keeps its value.
-                    PrepareWrite(ParamTree);
+                    CreateParamTrees(ParamTree);
                     object[] secondArgs = new object[]
                     {
                         ParamTree
@@ -131,14 +131,14 @@ namespace App
                     object cachedValue = null;
                     if (host.Device == DisplayMode.Cancel.PED)
                     {
-                        cachedValue = SelectedObject;
+                        cachedValue = currentObject;
                         ParamTree.SelectedNode = ((OBJEKTDATA)cachedValue).Parent.OwnerTreeNodeStructure;
                     }
                     if (host.Device == DisplayMode.Cancel.MDL_)
                     {
                         cachedValue = ParamTree.SelectedNode.Nodes[0].Tag;
                     }
-                    PasswordDialog firstCache = new PasswordDialog(host, DisplayMode.Create2.INFO_HESLO, null, 0);
+                    ValueEntryWindow firstCache = new ValueEntryWindow(host, DisplayMode.Create2.INFO_HESLO, null, 0);
                     // The first dialog is prefilled with the VyrobniCislo of the object's parent,
                     // cast to TLAKELGASDATA; a parent of any other type throws into the catch.
                     firstCache.valueTextBox.Text = ((TLAKELGASDATA)((OBJEKTDATA)cachedValue).Parent).VyrobniCislo.ToString();
@@ -146,7 +146,7 @@ namespace App
                     // either dialog without confirming skips the password change.
                     if (firstCache.ShowDialog().GetValueOrDefault())
                     {
-                        PasswordDialog secondCache = new PasswordDialog(host, DisplayMode.Create2.NOVE_HESLO, null, 0);
+                        ValueEntryWindow secondCache = new ValueEntryWindow(host, DisplayMode.Create2.NOVE_HESLO, null, 0);
                         // The new-password dialog gets a different preset text depending on
                         // whether the owning node is a PED or an MDL configuration.
                         if (((OBJEKTDATA)cachedValue).OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.PEDConfigDataUC)
@@ -162,7 +162,7 @@ namespace App
                             // The first dialog's output and the second's output, cast to byte, are
                             // the two values passed to ChangePasswordAsync; the confirmation
                             // appears only after it completes.
-                            await ChangePasswordAsync(firstCache.Output.Value, (byte)secondCache.Output.Value);
+                            await ChangePasswordAsync(firstCache.Output.SerialNumber, (byte)secondCache.Output.SerialNumber);
                             host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                         }
                     }
@@ -265,7 +265,7 @@ namespace App
                     // The device is read again with an empty record, and control visibility is
                     // then updated from the current test's items, which that read may have
                     // changed.
-                    await host.ReadDeviceAsync(new structReadData(), false);
+                    await host.ReadSystemDataAsync(new structReadData(), false);
                     host.UpdateVisibilityFromItems(this, host.CurrentTest.Entries);
                 }
                 if (resultObject == FirmwareButton)
@@ -322,7 +322,7 @@ namespace App
                     await ReadDataAsync(WriteButton);
                     await host.ExecuteCommandAsync(COMMAND.ELCOR3_NAHRANI_FW, SUB_COMMAND.READ_DATA, null);
                     await ReadDataAsync(OpenButton);
-                    OnModeChanged(SelectedObject);
+                    OnModeChanged(currentObject);
                     host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     host.showResultMessage = true;
                 }

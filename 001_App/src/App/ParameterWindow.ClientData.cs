@@ -4,7 +4,7 @@
  * the record to LoadParameter and then copies its fields into the same set of text boxes, check
  * boxes and combo boxes, so which controls end up holding values depends on the record kind.
  * Address fields are shown as the address, a separator from the string table and the port as an
- * unsigned 16-bit number. The timer path keeps the record in CurrentObject and fills three address
+ * unsigned 16-bit number. The timer path keeps the record in currentObject and fills three address
  * combo boxes from binding lists before picking their current values.
  */
 using System;
@@ -120,9 +120,9 @@ public sealed partial class ParameterWindow : Window, IComponentConnector, IStyl
 
     private void ShowTimerData(TIMERDATA timer)
     {
-        // CurrentObject must be set first because it is read back and cast to TIMERDATA at the end
+        // currentObject must be set first because it is read back and cast to TIMERDATA at the end
         // of this method.
-        CurrentObject = timer;
+        currentObject = timer;
         PrepareTimerControls();
         // Each combo box gets its type tag before FillComboBox, and list kinds 0, 1 and 2 map to
         // the read-bit, settings-bit and output combo boxes.
@@ -145,6 +145,6 @@ public sealed partial class ParameterWindow : Window, IComponentConnector, IStyl
         resetComboBox.SelectedIndex = (int)timer.timerControlNulovani;
         stopAutostartComboBox.SelectedIndex = Convert.ToInt32(timer.timerControlStopSamospusteni);
         // Mode-dependent items are adjusted last, after every selection above has been set.
-        UpdateTimerModeItems((TIMERDATA)CurrentObject);
+        UpdateTimerModeItems((TIMERDATA)currentObject);
     }
 }

@@ -61,6 +61,32 @@ namespace App
                 return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)60 });
             }
 
+            internal bool IsTypeIn30(OBJEKTCISLODATA item)
+            {
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)30 });
+            }
+
+            internal bool IsTypeIn70(OBJEKTCISLODATA item)
+            {
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)70 });
+            }
+
+            /// <summary>
+            /// The devices of the tree (Configuration's LoadAnalogItems lists ZARIZENIDATA).
+            /// </summary>
+            internal bool IsListedDevice(OBJEKTDATA item)
+            {
+                return item is ZARIZENIDATA;
+            }
+
+            /// <summary>
+            /// The quantities the report sorts (its loop casts every entry to VELICINADATA).
+            /// </summary>
+            internal bool IsQuantityEntry(OBJEKTCISLODATA item)
+            {
+                return item is VELICINADATA;
+            }
+
             internal bool IsTypeIn48(OBJEKTCISLODATA item)
             {
                 return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)48 });

@@ -1,0 +1,162 @@
+/*
+ * Members the pieces of the parameter window call that no piece, twin or other version holds;
+ * each is written from its callers and the neighbouring code (Configuration's
+ * ParameterEditorWindow is the twin named below).
+ */
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Telves.Comms.Core;
+using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.DataFabric.PARAM;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Enums;
+
+namespace App
+{
+    public sealed partial class ParameterWindow
+    {
+        /// <summary>
+        /// The last analog unit left in the unit combo (its selection handler keeps it).
+        /// </summary>
+        private byte previousUnit;
+
+        /// <summary>
+        /// The system data the system section was last opened with.
+        /// </summary>
+        private SYSTEMDATA ConstSystem;
+
+        /// <summary>
+        /// Set nowhere: the extended billing display stays off, as for a client below version 17.0.
+        /// </summary>
+        private bool jeVerzePcKlient_17_0;
+
+        /// <summary>
+        /// The window's access mode that the panel helpers and LoadContent read (Configuration's twins
+        /// read the host's view and access mode at the same places). Nothing in the program switches it:
+        /// it keeps project mode, so a loaded content is parsed and the extended panels stay hidden.
+        /// </summary>
+        internal static class ArchiveContext
+        {
+            internal static AccessKind.AccessMode CurrentMode = AccessKind.AccessMode.Project;
+        }
+
+        /// <summary>
+        /// The objects a source combo offers for a port type (Configuration's CollectRelatedObjects,
+        /// type 50 and 52, which FillInputCombo names cCTR and cPrevodnik): for the first, every
+        /// quantity of the listed types; for the second, types 53 and 33 and the replacement counter
+        /// of each type-46 number.
+        /// </summary>
+        private List<OBJEKTCISLODATA> dejayCentra(TYP type)
+        {
+            List<OBJEKTCISLODATA> related = new List<OBJEKTCISLODATA>();
+            foreach (OBJEKTCISLODATA current in ParamTree.ListOfVeliciny(null))
+            {
+                if (current != null && type == TYP.cCTR)
+                {
+                    if (Enums.In(((OBJEKTDATA)current).Typ, new TYP[] {
+                        (TYP)30, (TYP)56, (TYP)58, (TYP)50, (TYP)36, (TYP)47, (TYP)74, (TYP)75, (TYP)76, (TYP)32,
+                        (TYP)53, (TYP)49, (TYP)45, (TYP)54, (TYP)57, (TYP)52, (TYP)33, (TYP)46, (TYP)72, (TYP)73,
+                        (TYP)68, (TYP)79, (TYP)69, (TYP)34, (TYP)87, (TYP)35, (TYP)77, (TYP)78 }))
+                        related.Add(current);
+                }
+                if (current != null && type == TYP.cPrevodnik)
+                {
+                    if (Enums.In(((OBJEKTDATA)current).Typ, new TYP[] { (TYP)53, (TYP)33 }))
+                        related.Add(current);
+                    if (((OBJEKTDATA)current).Typ == (TYP)46)
+                    {
+                        OBJEKTCISLODATA replacement = ParamTree.FindObjectTypCislo((TYP)46, current.Cislo);
+                        if (replacement != null)
+                            related.Add(replacement);
+                    }
+                }
+            }
+            return related;
+        }
+
+        /// <summary>
+        /// Whether the averaging tab replaces the read-only averaging width. No device property names
+        /// it: the width stays shown.
+        /// </summary>
+        private bool RecznePrumerovani()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The label of the input list of a quantity: the input, followed (E3 constants) by the port
+        /// the caller adds (as Configuration's GetDeviceHeader).
+        /// </summary>
+        private string GetDeviceName()
+        {
+            return CommonCore.Properties.Resources.sVstup;
+        }
+
+        /// <summary>
+        /// No rule names a quantity whose input choice is hidden: the value panel stays shown.
+        /// </summary>
+        private bool ShouldHideValuePanel()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// No text describes a type: the info tooltip shows the description alone.
+        /// </summary>
+        private string GetTypeDescription(TYP type)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The single-button option stays editable.
+        /// </summary>
+        private bool IsSingleButtonEditable()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Reads the selected object's node into the editor (Configuration's RefreshObjectEditor).
+        /// </summary>
+        internal void RefreshObjectView()
+        {
+            if (currentObject == null)
+                return;
+            ParamTree.SelectedNode = currentObject.OwnerTreeNodeStructure;
+            UpdateDetailsForSelectedNode();
+        }
+
+        /// <summary>
+        /// The address change of a bus sensor: the device node with the given serial number gets the
+        /// new address, and the tree is written to the device as the write button writes it.
+        /// </summary>
+        private async Task ChangePasswordAsync(uint serialNumber, byte address)
+        {
+            foreach (OBJEKTDATA device in ParamTree.ListOfAll(PredicateCache.Shared.IsListedDevice))
+            {
+                if (device is TLAKELGASDATA && ((TLAKELGASDATA)device).VyrobniCislo == serialNumber)
+                    ((DISPLAYDATA)device).Adresa = address;
+            }
+            await host.ExecuteCommandAsync(COMMAND.WRITE_OBJEKT, SUB_COMMAND.READ_DATA, new object[] { ParamTree });
+        }
+
+        /// <summary>
+        /// Sets the device clock to the date the user picks (the clock window's set command).
+        /// </summary>
+        private async Task SetClockAsync()
+        {
+            DateTimeDialog dialog = new DateTimeDialog(host, true, string.Empty);
+            if (dialog.ShowDialog().GetValueOrDefault())
+            {
+                await host.ExecuteCommandAsync(COMMAND.EL_SET_TIMESTAMP6C, SUB_COMMAND.EC_SET_TIMESTAMP6C__DATA, new object[] { new DATETIMEFabric(dialog.Output.SelectedDate) });
+                host.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
+            }
+        }
+
+        /// <summary>
+        /// Read by the button dispatcher before the clock branch; no command runs in the background.
+        /// </summary>
+        internal bool IsBusy;
+    }
+}
