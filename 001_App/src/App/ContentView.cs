@@ -68,6 +68,17 @@ namespace App
             ShowStep();
         }
 
+        /// <summary>
+        /// Jumps to a step (the parameter window moves an upgrade on to the meter parameters).
+        /// </summary>
+        internal void Navigate(DisplayMode.WIZZARD step)
+        {
+            int index = Array.IndexOf(steps, step);
+            if (index >= 0)
+                stepIndex = index;
+            ShowStep();
+        }
+
         internal void OnConnectClick(object sender, RoutedEventArgs e)
         {
             NextStep();

@@ -734,7 +734,7 @@ namespace App
 
             // In service mode, countLabel shows the sTyp text followed by the item count; with 12
             // matching TYPs, "12" is appended.
-            if (mainWindow.IsServiceMode())
+            if (mainWindow.Device == DisplayMode.Cancel.Service)
             {
                 countLabel.Content = CommonCore.Properties.Resources.sTyp + "" + itemCombo.Items.Count.ToString() + "";
             }

@@ -101,7 +101,7 @@ namespace App
                 if (AllowEdit)
                     EditPanel.IsEnabled = true;
                 else
-                    if (host.IsLocked(ParamTree))
+                    if (host.IsTypeCode137(ParamTree))
                         EditPanel.IsEnabled = false;
                     else
                         EditPanel.IsEnabled = true;

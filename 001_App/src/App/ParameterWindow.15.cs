@@ -49,8 +49,8 @@ namespace App
 			// encoder scan below also checks the system node.
 			this.unitComboBoxes.Add(this.devicePeriodComboBox);
 			this.unitComboBoxes.Add(this.archivePeriodComboBox);
-			this.unitComboBoxes[0].Tag = this.host.Editor.ParamTree.SystemData;
-			this.unitComboBoxes[1].Tag = this.host.Editor.ParamTree.SystemData;
+			this.unitComboBoxes[0].Tag = this.host.DetailView.ParamTree.SystemData;
+			this.unitComboBoxes[1].Tag = this.host.DetailView.ParamTree.SystemData;
 			this.unitComboBoxes[0].Foreground = Brushes.Black;
 			this.unitComboBoxes[1].Foreground = Brushes.Black;
 			this.devicePeriodComboBox.Tag = this.unitComboBoxes[0].Tag;
@@ -66,11 +66,11 @@ namespace App
 			List<object> list = new List<object>();
 			// Only direct children of the first root node are scanned, and nodes of the two
 			// BD_PKURYHM types are left out.
-			for (int i = 0; i < this.host.Editor.ParamTree.Nodes[0].Nodes.Count; i++)
+			for (int i = 0; i < this.host.DetailView.ParamTree.Nodes[0].Nodes.Count; i++)
 			{
-				if (this.host.Editor.ParamTree.Nodes[0].Nodes[i].Tag.Typ != TYP.BD_PKURYHM_E3 && this.host.Editor.ParamTree.Nodes[0].Nodes[i].Tag.Typ != TYP.BD_PKURYHM_E3xMWR)
+				if (this.host.DetailView.ParamTree.Nodes[0].Nodes[i].Tag.Typ != TYP.BD_PKURYHM_E3 && this.host.DetailView.ParamTree.Nodes[0].Nodes[i].Tag.Typ != TYP.BD_PKURYHM_E3xMWR)
 				{
-					list.Add(this.host.Editor.ParamTree.Nodes[0].Nodes[i].Tag);
+					list.Add(this.host.DetailView.ParamTree.Nodes[0].Nodes[i].Tag);
 				}
 			}
 			for (int j = 0; j < list.Count; j++)

@@ -80,7 +80,7 @@ namespace App
                     if (flag5)
                     {
                         this.LoadSlots();
-                        this.host.Wizard.Navigate(DisplayMode.WIZZARD.ParametryPlynomeru);
+                        this.host.SecondarySlot.Navigate(DisplayMode.WIZZARD.ParametryPlynomeru);
                     }
 
                     // flag6 is true only in the S4 pair mode with ToggleTwo checked. A null check

@@ -150,7 +150,7 @@ namespace App
                     if (!equation.Bit_Nepocitat)
                     {
                         equationLabel.Content = equation.Oznaceni + StringTable.Get(-434671496) + equation.MatVyraz;
-                        selectedEquation = equation;
+                        equationData = equation;
                     }
                 }
             }

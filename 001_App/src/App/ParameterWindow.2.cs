@@ -57,10 +57,10 @@ namespace App {
             // is built before any loading step runs in the derived constructor body.
             this.InitializeComponent();
 
-            // The window always opens in configuration mode, whichever constructor is used; no
-            // shown constructor changes Filter afterwards.
+            // The window always opens in parameter-editor mode (the tab it is opened in), whichever
+            // constructor is used; no shown constructor changes Filter afterwards.
             Filter = DisplayMode
-.ConfigMode.Configuration;
+.ConfigMode.ParameterEditor;
             State = DisplayMode.SourceKind.Content;
         }
 
@@ -121,8 +121,8 @@ namespace App {
             State = DisplayMode.SourceKind.Binary;
 
             // Both arrays are passed together, in the order received. The setup view is built only
-            // after LoadBinary returns.
-            LoadBinary(firstData, secondData);
+            // after LoadTreeFromArrays returns.
+            LoadTreeFromArrays(firstData, secondData);
             InitializeSetupView();
         }
 

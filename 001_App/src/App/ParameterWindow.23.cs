@@ -57,14 +57,14 @@ namespace App
         }
 
         /// <summary>
-        /// Filtering is left to ListOfVeliciny through the IsTypeCode51 predicate. The foreach
+        /// Filtering is left to ListOfVeliciny through the IsTypeIn51 predicate. The foreach
         /// casts every result to VELICINADATA, so an entry of any other type would throw
         /// InvalidCastException.
         /// </summary>
         internal PARAM.ListStructure BuildQuantityNodes()
         {
             PARAM.ListStructure list = new PARAM.ListStructure();
-            foreach (PARAM.VELICINADATA quantity in ParamTree.ListOfVeliciny(IsTypeCode51))
+            foreach (PARAM.VELICINADATA quantity in ParamTree.ListOfVeliciny(PredicateCache.Shared.IsTypeIn51))
             {
                 PARAM.ListNodeStructure node = new PARAM.ListNodeStructure();
                 node.Text = CommonParam.dejNazevOznaceni(quantity);
@@ -347,7 +347,7 @@ namespace App
             {
                 if (Mouse.MiddleButton == MouseButtonState.Pressed)
                 {
-                    host.CloseWindow(host.GetWindow(DisplayMode.ConfigMode.ParameterEditor));
+                    host.CloseTab(host.GetTabTitle(DisplayMode.ConfigMode.ParameterEditor));
                     host.DetailView = new ParameterWindow(host, lastFilePath);
                     host.OpenTab(DisplayMode.ConfigMode.ParameterEditor, host.DetailView);
                     host.SetStatus(StringTable.Get(-434648422));

@@ -118,7 +118,7 @@ namespace App
                 toolTipBorder.ToolTip = host.CreateWarningPanel(StatusText.Text);
 
             if ((object)Sender == (object)statusTextBorder)
-                host.ShowText(StatusText.Text);
+                host.ShowMessage(StatusText.Text);
 
             #pragma warning restore IDE0059
 

@@ -291,13 +291,13 @@ namespace App
                         // shows both, 1 the tree only, 2 the list only. Other values leave the
                         // radios as they were. Field<int> throws if the cell is DBNull, and
                         // Rows[0] needs at least one row.
-                        if (this.host.DisplayTable.Rows[0].Field<int>(StringTable.Get(-434694140)) == 0)
+                        if (this.host.SettingsTable.Rows[0].Field<int>(StringTable.Get(-434694140)) == 0)
                             this.showBothRadio.IsChecked = true;
 
-                        if (this.host.DisplayTable.Rows[0].Field<int>(StringTable.Get(-434694140)) == 1)
+                        if (this.host.SettingsTable.Rows[0].Field<int>(StringTable.Get(-434694140)) == 1)
                             this.showTreeOnlyRadio.IsChecked = true;
 
-                        if (this.host.DisplayTable.Rows[0].Field<int>(StringTable.Get(-434694140)) == 2)
+                        if (this.host.SettingsTable.Rows[0].Field<int>(StringTable.Get(-434694140)) == 2)
                             this.showListOnlyRadio.IsChecked = true;
                     }
                     else

@@ -46,8 +46,8 @@ namespace App
 					sl_Setpoint_2Min.Visibility = Visibility.Visible;
 					sl_Setpoint_2Max.Visibility = Visibility.Visible;
 
-					sl_Setpoint_2Min.ToolTip = host.MyLangStr(CommonCore.Properties.Resources.sSetPoint_2Min);
-					sl_Setpoint_2Max.ToolTip = host.MyLangStr(CommonCore.Properties.Resources.sSetPoint_2Max);
+					sl_Setpoint_2Min.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sSetPoint_2Min);
+					sl_Setpoint_2Max.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sSetPoint_2Max);
 				}
 
 				if (inAnaDat.Typ == TYP.cRegulator || inAnaDat.Typ == TYP.cKanal)

@@ -53,7 +53,7 @@ namespace App
                 selection.SelectedSetpoint = OptionOneToggle;
                 OptionOneToggle.IsChecked = true;
                 
-                LoadAllQuantities(ValueList);
+                LoadQuantities(ValueList);
                 ValueList.SelectedIndex = selection.Index9; 
             }
 
@@ -283,7 +283,7 @@ namespace App
                 DisplayItem item = new DisplayItem();
                 
                 item.BoolCheckBox = dsItem.BoolCheckBox;
-                item.ImageData = LoadImage(dsItem.IconPath);
+                item.ImageData = LoadResourceImage(dsItem.IconPath);
                 item.Mark = dsItem.Mark;
                 item.Name = dsItem.Name;
                 item.VisAddr = dsItem.VisAddr;

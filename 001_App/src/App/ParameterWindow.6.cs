@@ -186,10 +186,10 @@ namespace App
 				bool flag2 = device.Typ == Enums.TYP.AnalogModule;
 				if (flag2)
 				{
-					bool flag3 = this.host.FindAnalogData(this.ParamTree) != null;
+					bool flag3 = this.host.FindHardwareAnalogInput(this.ParamTree) != null;
 					if (flag3)
 					{
-						analog = (PARAM.ANALOGDATA)this.host.FindAnalogData(this.ParamTree);
+						analog = (PARAM.ANALOGDATA)this.host.FindHardwareAnalogInput(this.ParamTree);
 					}
 				}
 				// A dual module adds its first and second inputs directly. analog stays null for
@@ -222,7 +222,7 @@ namespace App
 					bool flag8 = device.Typ != Enums.TYP.AnalogModule && device.Typ != Enums.TYP.DualAnalogModule;
 					if (flag8)
 					{
-						this.host.Log(treeNodeStructure.Text + StringTable.Get(-434646713) + Telves.Comms.Core.ResourceString.GetString(StringTable.Get(-434646670)) + StringTable.Get(-434671531) + CommonCore.Properties.Resources.sNeexistuje + StringTable.Get(-434671600));
+						this.host.ShowMessage(treeNodeStructure.Text + StringTable.Get(-434646713) + Telves.Comms.Core.ResourceString.GetString(StringTable.Get(-434646670)) + StringTable.Get(-434671531) + CommonCore.Properties.Resources.sNeexistuje + StringTable.Get(-434671600));
 					}
 				}
 			}

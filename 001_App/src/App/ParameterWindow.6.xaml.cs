@@ -278,7 +278,7 @@ namespace App
                         // If the edited object is not a VELICINAJEDNDESETINYDATA, the cast throws
                         // and the message is reported. The label still gets the whole-digit part
                         // with its separator.
-                        host.ReportError(ex.Message);
+                        host.ShowError(ex.Message);
                     }
 
                     ResultLabel.Content = sMezera;

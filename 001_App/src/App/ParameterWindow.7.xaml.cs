@@ -48,7 +48,7 @@ namespace App
                     item.Name = ParamTree.Nodes[0].Nodes[i].Tag.OwnerTreeNodeStructure.Text;
                     // Ports are zero-based but shown one-based, so port 2 is listed as "3".
                     item.Subtitle = (port+1).ToString();
-                    item.SetPort(port);
+                    item.SetIndex(port);
                     item.Mark = GetDevicePortDescription((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)ParamTree.Nodes[0].Nodes[i].Tag);
                     item.Tag = ParamTree.Nodes[0].Nodes[i].Tag;
 
@@ -345,7 +345,7 @@ namespace App
         private object CreateMenuItem(Telves.Comms.Core.AvailableTyp availableType)
         {
             Image icon = new Image();
-            icon.Source = LoadImage(GetTypeLabel(availableType));
+            icon.Source = LoadResourceImage(GetTypeLabel(availableType));
             icon.Height = 16;
             icon.Width = 16;
 

@@ -155,6 +155,14 @@ namespace App
         }
 
         /// <summary>
+        /// The embedded icon of a menu entry's type, named as GetTypeIcon names a type's icon.
+        /// </summary>
+        private string GetTypeLabel(AvailableTyp availableType)
+        {
+            return CommonCore.Ikony.DejStringIkony(CommonCore.Ikony.DejTypIcony((byte)availableType.Typ)) + StringTable.Get(-434644946);
+        }
+
+        /// <summary>
         /// Read by the button dispatcher before the clock branch; no command runs in the background.
         /// </summary>
         internal bool IsBusy;

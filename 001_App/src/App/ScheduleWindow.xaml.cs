@@ -982,14 +982,14 @@ namespace App
 
         /// <summary>
         /// Runs on every change of modTextBox, including the constructor's assignment. It parses
-        /// the text with WinParam.dejBYTE_Text and stores the value in olData.mod depending on the
-        /// returned bDataOK flag.
+        /// the text with WinParam.ValidateTextBox and stores the value in olData.mod depending on the
+        /// returned HasError flag.
         /// </summary>
         private void TapSlider_ValueChanged(object sender, TextChangedEventArgs e)
         {
-            if (!WinParam.dejBYTE_Text((TextBox)sender, DisplayMode.FieldIndex.zadanaZmena).bDataOK)
+            if (WinParam.ValidateTextBox((TextBox)sender, DisplayMode.FieldIndex.zadanaZmena).HasError)
             {
-                olData.mod = (Byte)WinParam.dejBYTE_Text((TextBox)sender, DisplayMode.FieldIndex.zadanaZmena).Value;
+                olData.mod = Convert.ToByte(WinParam.ValidateTextBox((TextBox)sender, DisplayMode.FieldIndex.zadanaZmena).Value);
             }
         }
     }

@@ -86,9 +86,9 @@ namespace App
             {
                 // These lines change only IsEnabled, not IsChecked, so the selections and Result
                 // values set above stay as they are.
-                if (mainWindow.IsTypeGprs(mainWindow.ParamTree))
+                if (mainWindow.IsTypeCode131(mainWindow.ParamTree))
                     radioTypeB.IsEnabled = false;
-                if (mainWindow.IsTypeGprs(mainWindow.ParamTree) || mainWindow.IsTypeCode128(mainWindow.ParamTree))
+                if (mainWindow.IsTypeCode131(mainWindow.ParamTree) || mainWindow.IsTypeCode128(mainWindow.ParamTree))
                     radioPortSecondary.IsEnabled = false; //tady se ukaze 'USB port for external module'
                 else
                     radioPortSecondary.IsEnabled = true; //tady uz neni nic videt

@@ -682,9 +682,9 @@ namespace App
             {
                 tarif = new TemplateTarifni(row);
 
-                if (!objZamek.OverCifru((TextBox)objekt, 0).Validni) continue;
+                if (objZamek.ValidateTextBox((TextBox)objekt, (DisplayMode.FieldIndex)0).HasError) continue;
 
-                int number = (int)objZamek.OverCifru((TextBox)objekt, 0).Hodnota;
+                int number = Convert.ToInt32(objZamek.ValidateTextBox((TextBox)objekt, (DisplayMode.FieldIndex)0).Value);
                 if (objekt == txtFirstYear || objekt == txtSecondYear)
                 {
                     tarif.TariffYear = number;
