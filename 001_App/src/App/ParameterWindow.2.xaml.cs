@@ -243,7 +243,7 @@ namespace App
 				FillUnitComboBoxFrom(cboxTlak1, UNIT.PRESSURE_bar, ParamTree.SystemData.TypTlakDefaultJednotka);
 				FillUnitComboBoxFrom(cboxTepl1, UNIT.TEMPERATURE_C, ParamTree.SystemData.TypTeplotaDefaultJednotka);
 				FillUnitComboBoxFrom(FlueUnitCombo, UNIT.CALORIC_KCAL, ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
-				FillUnitComboBoxFrom(cboxHutn1, UNIT.DENSITY_kgm3, ParamTree.SystemData.TypHutnotaDefaultJednotka);
+				FillUnitComboBoxFrom(DensityUnitCombo, UNIT.DENSITY_kgm3, ParamTree.SystemData.TypHutnotaDefaultJednotka);
 				FillUnitComboBoxFrom(cboxVyska1, UNIT.DISTANCE_m, ParamTree.SystemData.TypVyskaDefaultJednotka);
 				ShowStatusText(lblMenuBaterie, CommonCore.Properties.Resources.sEnergieBaterie, String.Format(CommonCore.Properties.Resources.sEnergieBaterieMsg, ParamTree.ConstParam.ZbyvaKapacitaBaterie), string.Empty, string.Empty);
 				ShowStatusText(lblMenuPocetZaznamu, CommonCore.Properties.Resources.sPocetZaznamuDenni, (ParamTree.SystemData.PocetZaznamuArchivuDen).ToString(), string.Empty, string.Empty);

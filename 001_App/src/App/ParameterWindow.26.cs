@@ -494,7 +494,7 @@ namespace App
             }
 
             // Pressure, temperature and height defaults are each stored as a unit code from Tag
-            // and a visible text from Content. RefreshDefaultUnits then updates the displays that
+            // and a visible text from Content. UpdateUnitLabels then updates the displays that
             // use these defaults.
             if (sender == pressureUnitComboBox)
             {
@@ -502,7 +502,7 @@ namespace App
                 {
                     ParamTree.SystemData.TypTlakDefaultJednotka = (Enums.UNIT)Convert.ToByte(((ComboBoxItem)pressureUnitComboBox.SelectedItem).Tag);
                     ParamTree.SystemData.TlakDefaultJednotka = ((ComboBoxItem)pressureUnitComboBox.SelectedItem).Content.ToString();
-                    RefreshDefaultUnits();
+                    UpdateUnitLabels();
                 }
             }
 
@@ -512,16 +512,16 @@ namespace App
                 {
                     ParamTree.SystemData.TypTeplotaDefaultJednotka = (Enums.UNIT)Convert.ToByte(((ComboBoxItem)temperatureUnitComboBox.SelectedItem).Tag);
                     ParamTree.SystemData.TeplotaDefaultJednotka = ((ComboBoxItem)temperatureUnitComboBox.SelectedItem).Content.ToString();
-                    RefreshDefaultUnits();
+                    UpdateUnitLabels();
                 }
             }
 
-            // ApplyEnergyUnits runs for both the flue and the calorific list. The flue list also
+            // ApplyDefaultUnits runs for both the flue and the density list. The flue list also
             // recomputes the energy digit of every object that IsTypeIn77Or78 matches when
             // UmiUpravyUS_JednoTlacitko is set, casting each to ENERGIEDATA.
             if (sender == FlueUnitCombo)
             {
-                ApplyEnergyUnits();
+                ApplyDefaultUnits();
 
                 if (ParamTree.ConstParam.UmiUpravyUS_JednoTlacitko)
                 {
@@ -533,9 +533,9 @@ namespace App
                 }
             }
 
-            if (sender == calorificUnitComboBox)
+            if (sender == DensityUnitCombo)
             {
-                ApplyEnergyUnits();
+                ApplyDefaultUnits();
             }
 
             if (sender == heightUnitComboBox)
@@ -544,7 +544,7 @@ namespace App
                 {
                     ParamTree.SystemData.TypVyskaDefaultJednotka = (Enums.UNIT)Convert.ToByte(((ComboBoxItem)heightUnitComboBox.SelectedItem).Tag);
                     ParamTree.SystemData.VyskaDefaultJednotka = ((ComboBoxItem)heightUnitComboBox.SelectedItem).Content.ToString();
-                    RefreshDefaultUnits();
+                    UpdateUnitLabels();
                 }
             }
 

@@ -257,8 +257,8 @@ namespace App
 									label281.Visibility = Visibility.Visible;
 									TB_TestCisloDigit.Visibility = Visibility.Visible;
 
-									tb_KoefDigit.Text = ParseCoefficients(equationData).Digit.ToString();
-									tb_KoefReal.Text = ParseCoefficients(equationData).dReal.ToString();
+									tb_KoefDigit.Text = ParseCoefficients(equationData).At4mA.ToString();
+									tb_KoefReal.Text = ParseCoefficients(equationData).At20mA.ToString();
 								}
 
 

@@ -250,14 +250,14 @@ namespace App
             {
                 this.ParamTree.SystemData.TypSpalneTeploDefaultJednotka = (Telves.Comms.Core.Enums.UNIT)(int)System.Convert.ToByte(((ComboBoxItem)this.FlueUnitCombo.SelectedItem).Tag);
                 this.ParamTree.SystemData.SpalneTeploDefaultJednotka = ((ComboBoxItem)this.FlueUnitCombo.SelectedItem).Content.ToString();
-                this.dje_zJ9FZV4BE22METY6JJXE3ZVK9LA5UJZLJJA_ejd();
+                this.UpdateUnitLabels();
             }
 
-            if (this.dje_zRP5T65TLAJAV55CPMLZLLCG5T2BH2NDFC3_ejd.SelectedItem != null)
+            if (this.DensityUnitCombo.SelectedItem != null)
             {
-                this.ParamTree.SystemData.TypHutnotaDefaultJednotka = (Telves.Comms.Core.Enums.UNIT)(int)System.Convert.ToByte(((ComboBoxItem)this.dje_zRP5T65TLAJAV55CPMLZLLCG5T2BH2NDFC3_ejd.SelectedItem).Tag);
-                this.ParamTree.SystemData.HutnotaDefaultJednotka = ((ComboBoxItem)this.dje_zRP5T65TLAJAV55CPMLZLLCG5T2BH2NDFC3_ejd.SelectedItem).Content.ToString();
-                this.dje_zJ9FZV4BE22METY6JJXE3ZVK9LA5UJZLJJA_ejd();
+                this.ParamTree.SystemData.TypHutnotaDefaultJednotka = (Telves.Comms.Core.Enums.UNIT)(int)System.Convert.ToByte(((ComboBoxItem)this.DensityUnitCombo.SelectedItem).Tag);
+                this.ParamTree.SystemData.HutnotaDefaultJednotka = ((ComboBoxItem)this.DensityUnitCombo.SelectedItem).Content.ToString();
+                this.UpdateUnitLabels();
             }
         }
 
@@ -299,12 +299,12 @@ namespace App
         {
             if (sender == (object)this.dje_zA3VQLKDZ6AYK8T667SAFX_ejd)
             {
-                this.host.dje_z3ZAMB3LZ42QL3ZA_ejd(this.OrderGrid, true);
+                this.host.DataGridSortRow(this.OrderGrid, true);
             }
 
             if (sender == (object)this.HideButton)
             {
-                this.host.dje_z3ZAMB3LZ42QL3ZA_ejd(this.OrderGrid, false);
+                this.host.DataGridSortRow(this.OrderGrid, false);
             }
 
             this.ApplyDisplayOrder(this.ParamTree);
