@@ -55,7 +55,7 @@ namespace App {
                 case TYP.MODBUS_ADRESA:
                 case TYP.MODBUS_MAPA:
                     MODBUSMAPADATA kalibrator = (MODBUSMAPADATA)data;
-                    ModbusMapDialog kalibratorDlg = new ModbusMapDialog(host, ref kalibrator);
+                    ModbusMapWindow kalibratorDlg = new ModbusMapWindow(host, ref kalibrator);
                     if (kalibratorDlg.ShowDialog() == true)
                         changed = true;
                     ObjectToggle.IsChecked = false;
