@@ -141,16 +141,16 @@ namespace App
                 UpdateResultLabel();
             }
 
-            // Both linked lists share ApplyLinkedSelection, which is given the sender so it knows
+            // Both source lists share ApplyMeasurementSource, which is given the sender so it knows
             // which one changed.
-            if (sender == firstLinkComboBox)
+            if (sender == PressureSourceCombo)
             {
-                ApplyLinkedSelection(firstLinkComboBox);
+                ApplyMeasurementSource(PressureSourceCombo);
             }
 
-            if (sender == secondLinkComboBox)
+            if (sender == TemperatureSourceCombo)
             {
-                ApplyLinkedSelection(secondLinkComboBox);
+                ApplyMeasurementSource(TemperatureSourceCombo);
             }
 
             // Only indexes 0 and 1 are mapped: index 1 sets ModVypoctuKompres, index 0 clears it,
@@ -462,7 +462,7 @@ namespace App
                             // Converted counters are propagated with false as the second argument,
                             // while the other three types pass true.
                             ParamTree.PrepisDoOdvozeneVeliciny(currentObject, false);
-                            ShowConvertedMeterDetails((PARAM.CITACPREPDATA)(object)currentObject);
+                            ShowCounterConversion((PARAM.CITACPREPDATA)(object)currentObject);
                         }
 
                         if ((object)currentObject is PARAM.PRUTOKDATA)
@@ -494,7 +494,7 @@ namespace App
             }
 
             // Pressure, temperature and height defaults are each stored as a unit code from Tag
-            // and a visible text from Content. RefreshDefaultUnits then updates the displays that
+            // and a visible text from Content. UpdateUnitLabels then updates the displays that
             // use these defaults.
             if (sender == pressureUnitComboBox)
             {
@@ -502,7 +502,7 @@ namespace App
                 {
                     ParamTree.SystemData.TypTlakDefaultJednotka = (Enums.UNIT)Convert.ToByte(((ComboBoxItem)pressureUnitComboBox.SelectedItem).Tag);
                     ParamTree.SystemData.TlakDefaultJednotka = ((ComboBoxItem)pressureUnitComboBox.SelectedItem).Content.ToString();
-                    RefreshDefaultUnits();
+                    UpdateUnitLabels();
                 }
             }
 
@@ -512,16 +512,16 @@ namespace App
                 {
                     ParamTree.SystemData.TypTeplotaDefaultJednotka = (Enums.UNIT)Convert.ToByte(((ComboBoxItem)temperatureUnitComboBox.SelectedItem).Tag);
                     ParamTree.SystemData.TeplotaDefaultJednotka = ((ComboBoxItem)temperatureUnitComboBox.SelectedItem).Content.ToString();
-                    RefreshDefaultUnits();
+                    UpdateUnitLabels();
                 }
             }
 
-            // ApplyEnergyUnits runs for both the flue and the calorific list. The flue list also
+            // ApplyDefaultUnits runs for both the flue and the density list. The flue list also
             // recomputes the energy digit of every object that IsTypeIn77Or78 matches when
             // UmiUpravyUS_JednoTlacitko is set, casting each to ENERGIEDATA.
             if (sender == FlueUnitCombo)
             {
-                ApplyEnergyUnits();
+                ApplyDefaultUnits();
 
                 if (ParamTree.ConstParam.UmiUpravyUS_JednoTlacitko)
                 {
@@ -533,9 +533,9 @@ namespace App
                 }
             }
 
-            if (sender == calorificUnitComboBox)
+            if (sender == DensityUnitCombo)
             {
-                ApplyEnergyUnits();
+                ApplyDefaultUnits();
             }
 
             if (sender == heightUnitComboBox)
@@ -544,7 +544,7 @@ namespace App
                 {
                     ParamTree.SystemData.TypVyskaDefaultJednotka = (Enums.UNIT)Convert.ToByte(((ComboBoxItem)heightUnitComboBox.SelectedItem).Tag);
                     ParamTree.SystemData.VyskaDefaultJednotka = ((ComboBoxItem)heightUnitComboBox.SelectedItem).Content.ToString();
-                    RefreshDefaultUnits();
+                    UpdateUnitLabels();
                 }
             }
 
@@ -595,7 +595,7 @@ namespace App
                 {
                     ((PARAM.SETPOINTDATA)(object)currentObject).AdresaDatVeliciny.Update((PARAM.OBJEKTCISLODATA)((ComboBoxItem)PrimaryCombo.SelectedItem).Tag);
                     RefreshFields2();
-                    LoadSetpointData((PARAM.SETPOINTDATA)(object)currentObject);
+                    RegistrujObjekt((PARAM.SETPOINTDATA)(object)currentObject);
                 }
 
                 if (sender == SecondaryCombo && SecondaryCombo.SelectedItem != null)

@@ -27,8 +27,8 @@ namespace App
 			this.SetpointToggle.IsChecked = false;
 			this.ObjectToggle.IsChecked = false;
 			this.DataToggle.IsChecked = false;
-			this.ParamToggle.IsChecked = false;
-			this.ConfigToggle.IsChecked = false;
+			this.SmsCtrToggle.IsChecked = false;
+			this.SmsTextToggle.IsChecked = false;
 			this.StatisticsToggle.IsChecked = false;
 			this.EncoderToggle.IsChecked = false;
 			this.ContentScroller.Visibility = System.Windows.Visibility.Hidden;
@@ -44,18 +44,18 @@ namespace App
 			}
 			if (sender == this.ExtraToggle)
 			{
-				this.ShowExtraPanel();
+				this.ShowMeterPeriods();
 			}
 			// These five toggles share one path. GetObjectType maps the toggle to an object type
 			// and FindObjectTypCislo is called with it and 0. If an object comes back, it becomes
 			// currentObject and the view is refreshed before LoadObject2 runs. Otherwise
 			// AddMapEntry receives the toggle.
-			bool flag = sender == this.SetpointToggle || sender == this.ObjectToggle || sender == this.DataToggle || sender == this.ParamToggle || sender == this.ConfigToggle;
+			bool flag = sender == this.SetpointToggle || sender == this.ObjectToggle || sender == this.DataToggle || sender == this.SmsCtrToggle || sender == this.SmsTextToggle;
 			if (flag)
 			{
 				this.selection.SelectedValue = sender;
 				((System.Windows.Controls.Primitives.ToggleButton)sender).IsChecked = true;
-				PARAM.OBJEKTCISLODATA objectData = this.ParamTree.FindObjectTypCislo(this.GetObjectType(sender), 0);
+				PARAM.OBJEKTCISLODATA objectData = this.ParamTree.FindObjectTypCislo(this.GetTypeForSender(sender), 0);
 				bool flag2 = objectData != null;
 				if (flag2)
 				{
@@ -161,7 +161,7 @@ namespace App
 
 		private void LoadDeviceQuantities()
 		{
-			this.DeviceQuantityList.Items.Clear();
+			this.GridLineList.Items.Clear();
 			foreach (PARAM.ZARIZENIDATA device in this.ParamTree.ListOfAll(PredicateCache.Shared.IsListedDevice))
 			{
 				PARAM.TreeNodeStructure treeNodeStructure = device.OwnerTreeNodeStructure;
@@ -186,10 +186,10 @@ namespace App
 				bool flag2 = device.Typ == Enums.TYP.AnalogModule;
 				if (flag2)
 				{
-					bool flag3 = this.host.FindAnalogData(this.ParamTree) != null;
+					bool flag3 = this.host.FindHardwareAnalogInput(this.ParamTree) != null;
 					if (flag3)
 					{
-						analog = (PARAM.ANALOGDATA)this.host.FindAnalogData(this.ParamTree);
+						analog = (PARAM.ANALOGDATA)this.host.FindHardwareAnalogInput(this.ParamTree);
 					}
 				}
 				// A dual module adds its first and second inputs directly. analog stays null for
@@ -201,19 +201,19 @@ namespace App
 					if (flag5)
 					{
 						PARAM.ANALOGDATA firstAnalog = (PARAM.ANALOGDATA)this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.First);
-						this.AddQuantityItem(this.DeviceQuantityList, firstAnalog);
+						this.AddQuantityItem(this.GridLineList, firstAnalog);
 					}
 					bool flag6 = this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.Second) != null;
 					if (flag6)
 					{
 						PARAM.ANALOGDATA secondAnalog = (PARAM.ANALOGDATA)this.host.FindAnalogInputByType(this.ParamTree, DisplayMode.AnalogInputKind.Second);
-						this.AddQuantityItem(this.DeviceQuantityList, secondAnalog);
+						this.AddQuantityItem(this.GridLineList, secondAnalog);
 					}
 				}
 				bool flag7 = analog != null;
 				if (flag7)
 				{
-					this.AddQuantityItem(this.DeviceQuantityList, analog);
+					this.AddQuantityItem(this.GridLineList, analog);
 				}
 				else
 				{
@@ -222,11 +222,11 @@ namespace App
 					bool flag8 = device.Typ != Enums.TYP.AnalogModule && device.Typ != Enums.TYP.DualAnalogModule;
 					if (flag8)
 					{
-						this.host.Log(treeNodeStructure.Text + StringTable.Get(-434646713) + Telves.Comms.Core.ResourceString.GetString(StringTable.Get(-434646670)) + StringTable.Get(-434671531) + CommonCore.Properties.Resources.sNeexistuje + StringTable.Get(-434671600));
+						this.host.ShowMessage(treeNodeStructure.Text + StringTable.Get(-434646713) + Telves.Comms.Core.ResourceString.GetString(StringTable.Get(-434646670)) + StringTable.Get(-434671531) + CommonCore.Properties.Resources.sNeexistuje + StringTable.Get(-434671600));
 					}
 				}
 			}
-			this.RefreshMetrologicalFlags(this.DeviceQuantityList);
+			this.RefreshMetrologicalFlags(this.GridLineList);
 		}
 
 		private void LoadQuantities(System.Windows.Controls.ListView listView)
