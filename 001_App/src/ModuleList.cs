@@ -75,6 +75,23 @@ public sealed partial class ModuleList
     /// </summary>
     public enum ModuleId : ushort
     {
+        // Which identifiers these stand for is not known here; like ModuleDirectory's named codes
+        // they take 0xE000 on, which no identifier the program names uses, so they match no module.
+        AnalogInput3 = 0xE000,
+        SlotLabels,
+    }
+
+    /// <summary>
+    /// The type names the factory tooltip of a module button shows.
+    /// </summary>
+    internal readonly TypeNames mg = new TypeNames();
+
+    internal sealed class TypeNames
+    {
+        internal string ToString(TYP type)
+        {
+            return type.ToString();
+        }
     }
 
     /// <summary>

@@ -66,4 +66,44 @@ namespace App.Configuration
             e.Handled = true;
         }
     }
+
+    /// <summary>
+    /// Reads the update notes the about window shows: a file of the program folder holding one
+    /// ScrapeResult as XML. A missing or unreadable file leaves the record as it was passed.
+    /// </summary>
+    public sealed class PageScraper
+    {
+        private readonly string path;
+
+        public PageScraper(string name)
+        {
+            path = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, name);
+        }
+
+        internal void Load(ref ScrapeResult item)
+        {
+            if (!System.IO.File.Exists(path))
+                return;
+            try
+            {
+                using (System.IO.FileStream stream = System.IO.File.OpenRead(path))
+                    item = (ScrapeResult)new System.Xml.Serialization.XmlSerializer(typeof(ScrapeResult)).Deserialize(stream);
+            }
+            catch (System.InvalidOperationException)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Title and version, the revision (Artist), the date (Album) and the change notes (Genre).
+        /// </summary>
+        public struct ScrapeResult
+        {
+            public string Title;
+            public string Artist;
+            public string Year;
+            public string Album;
+            public string Genre;
+        }
+    }
 }

@@ -588,32 +588,32 @@ namespace App.Configuration
 
 		internal int GetListenPort()
 		{
-			int port = 0;
 			// These getters read UI controls, so they go through the dispatcher when called from
 			// the listener task.
-			Application.Current.Dispatcher.Invoke(delegate
-			{
-				port = this.ListenPortBox.GetIntValue();
-			});
-			return port;
+			PortContext port = new PortContext();
+			port.owner = this;
+			Application.Current.Dispatcher.Invoke(new Action(port.CaptureValue));
+			return port.value;
 		}
 
 		internal int GetMaxQueue()
 		{
-			int maxQueue = 20;
-			Application.Current.Dispatcher.Invoke(delegate
-			{
-				maxQueue = this.MaxQueueBox.GetIntValue();
-			});
-			return maxQueue;
+			QueueContext maxQueue = new QueueContext();
+			maxQueue.owner = this;
+			maxQueue.value = 20;
+			Application.Current.Dispatcher.Invoke(new Action(maxQueue.CaptureValue));
+			return maxQueue.value;
 		}
 
 		internal int GetRetryCount()
 		{
+			// The seconds between two reads: the interval chosen in the window's interval timer.
 			int retryCount = 1;
 			Application.Current.Dispatcher.Invoke(delegate
 			{
-				retryCount = this.SecondModePanel.GetIntValue();
+				IntervalTimerControl timer = this.ArchiveContent.Content as IntervalTimerControl;
+				if (timer != null && timer.IntervalBox.SelectedItem != null)
+					retryCount = (int)((TimeSpan)((ComboBoxItem)timer.IntervalBox.SelectedItem).Tag).TotalSeconds;
 			});
 			return retryCount;
 		}

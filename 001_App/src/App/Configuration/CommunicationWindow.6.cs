@@ -44,18 +44,18 @@ namespace App.Configuration
                 { "MakeCode", dataRow.Field<int>("ModelCode") },
                 { "SerialKeyType", (KeyManager.EnumKey)AppState.ayc.Rows[0].Field<int>("EnableKeys") },
                 { "EmisorID", AppState.ayc.Rows[0].Field<bool>("Separatordetestipy") },
-                { "SerialSetting", AppState.azz },
+                { "SerialSetting", AppState.OemVersion },
                 { "CargarSiguiente", false },
                 { "SourcePasswordKey", (EnumSourcePasswordsKeys)AppState.ayc.Rows[0].Field<int>("UserTypePasswordKey") },
                 { "DestinationPasswordKey", (EnumSourcePasswordsKeys)AppState.ayc.Rows[0].Field<int>("DeviceTypePasswordKey") },
                 { "passwordlevel1", AppState.bkt("UserTypePasswordKey") },
                 { "passwordlevel2", AppState.bkt("DeviceTypePasswordKey") },
                 { "DT", contentDT },
-                { "userRequest", new UserRequest(cou) },
+                { "userRequest", new UserRequest(OnUserRequest) },
             };
             // This reads the TypeCommunication entry already stored above, so it has to be added
             // after the dictionary is built.
-            driverParams.Add("PathFromFile", driverParams["TypeCommunication"].ToString() != "Indirecta" ? AppState.azg + @"\SC2JAMP\COMERCIAL_2023.json" : AppState.azg + @"\SC2JAMP\COMERCIAL_2012.json");
+            driverParams.Add("PathFromFile", driverParams["TypeCommunication"].ToString() != "Indirecta" ? AppState.DataFolder + @"\SC2JAMP\COMERCIAL_2023.json" : AppState.DataFolder + @"\SC2JAMP\COMERCIAL_2012.json");
 
             // Create a new driver instance with the specified parameters.
             IDeviceDriver driver = new Telves.Comms.Driver.DriverBase().Create(driverParams);
@@ -210,6 +210,79 @@ namespace App.Configuration
                 {
                     isChecked = false;
                 }
+            }
+        }
+
+        /// <summary>
+        /// The protocol list's index, read on the UI thread for GetProtocol (pageCombo, the list
+        /// SetStatusTexts switches the address boxes by).
+        /// </summary>
+        private sealed class SelectedIndexCapture
+        {
+            public CommunicationWindow owner;
+            public int selectedIndex;
+
+            internal void CaptureSelection()
+            {
+                selectedIndex = owner.pageCombo.SelectedIndex;
+            }
+        }
+
+        /// <summary>
+        /// The node address typed in endAddressBox; text that is no ushort leaves 0.
+        /// </summary>
+        private sealed class UShortInputParser
+        {
+            public CommunicationWindow owner;
+            public ushort value;
+
+            internal void ParseValue()
+            {
+                ushort.TryParse(owner.endAddressBox.Text, out value);
+            }
+        }
+
+        /// <summary>
+        /// The device id typed in startAddressBox; text that is no byte leaves 0.
+        /// </summary>
+        private sealed class ByteInputParser
+        {
+            public CommunicationWindow owner;
+            public byte value;
+
+            internal void ParseByte()
+            {
+                byte.TryParse(owner.startAddressBox.Text, out value);
+            }
+        }
+
+        /// <summary>
+        /// Reads one LM_ file of the desktop folder by its index (OnBrowseClick runs one per file).
+        /// </summary>
+        private sealed class ItemNameSetter
+        {
+            public CommunicationWindow owner;
+            public int index;
+
+            internal void SendItemName()
+            {
+                owner.ExecuteDeviceCommand(index.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Marks the station of a finished command as done: its serial, the file read and step 0.
+        /// </summary>
+        private sealed class StationStatusUpdater
+        {
+            public ProgressState owner;
+            public StationPanel state;
+
+            internal void ApplyStationStatus()
+            {
+                state.stationAction = CommonCore.Properties.Resources.sDokonceno + ": " + owner.Device.InformaceZabezpeceniPristroj.VyrobniCisloPristroje.ToString("D10") + " !";
+                state.stationPathDT = owner.Device.souborDT.fullNameDT;
+                state.stationStep = 0;
             }
         }
     }

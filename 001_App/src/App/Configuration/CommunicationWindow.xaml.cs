@@ -22,16 +22,13 @@ namespace App.Configuration
             return connection;
         }
 
+        /// <summary>
+        /// The read the refresh button and the interval timer start: the async void read of
+        /// ReadButton_Click for that sender (the hand-expanded AsyncBatchRunner stood for it).
+        /// </summary>
         internal void OnWindowLoaded(object sender)
         {
-            var stateMachine = new AsyncBatchRunner();
-            // With a void builder, an exception escaping the body is raised on the captured
-            // synchronization context, not returned to the caller.
-            stateMachine.builder = AsyncVoidMethodBuilder.Create();
-            stateMachine.owner = this;
-            stateMachine.result = sender;
-            stateMachine.state = -1;
-            stateMachine.builder.Start(ref stateMachine);
+            ReadButton_Click(sender, null);
         }
 
         private void ProcessSocketAsync(TcpSocket socket)

@@ -150,13 +150,13 @@ namespace App.Configuration
             variableCombo.Items.Add(ResourceStrings.jj(-103221462));
             variableCombo.Items.Add(ResourceStrings.jj(-103221468));
             variableCombo.SelectedIndex = 0;
-            mainWindow.MainDetail.fej(TYP.SIGNAL, new Label(), quantityCombo);
+            mainWindow.MainDetail.FillSourceCombo(TYP.SIGNAL, new Label(), quantityCombo);
             quantityCombo.SelectedIndex = 0;
             // The binding and result lists are filled from the same source, while the unit list
             // uses a different one.
-            mainWindow.FillComboBox(bindingCombo, CommonParam.Dict_Vazby(mainWindow.MainDetail.fqe()));
-            mainWindow.FillComboBox(resultCombo, CommonParam.Dict_Vazby(mainWindow.MainDetail.fqe()));
-            mainWindow.FillComboBox(unitCombo, CommonParam.Dict_Vazby(mainWindow.MainDetail.fqf()));
+            mainWindow.FillComboBox(bindingCombo, CommonParam.Dict_Vazby(mainWindow.MainDetail.GetValueListItems()));
+            mainWindow.FillComboBox(resultCombo, CommonParam.Dict_Vazby(mainWindow.MainDetail.GetValueListItems()));
+            mainWindow.FillComboBox(unitCombo, CommonParam.Dict_Vazby(mainWindow.MainDetail.GetFilteredValueItems()));
             // Each assignment raises its SelectionChanged handler, so the formula is recomputed
             // once per list.
             bindingCombo.SelectedIndex = 0;
@@ -268,12 +268,12 @@ namespace App.Configuration
         {
             if (quantityCombo.SelectedItem != null)
             {
-                // Items placed by fej are expected to be ComboBoxItems whose Tag is a
+                // Items placed by FillSourceCombo are expected to be ComboBoxItems whose Tag is a
                 // VELICINADATA. A null Tag clears the result.
                 VELICINADATA quantity = (VELICINADATA)((ComboBoxItem)quantityCombo.SelectedItem).Tag;
                 if (quantity != null)
                 {
-                    string formula = mainWindow.MainDetail.fgs(quantity);
+                    string formula = mainWindow.MainDetail.BuildSetpointFormula(quantity);
                     resultText.Text = formula;
                 }
                 else
@@ -289,7 +289,7 @@ namespace App.Configuration
             bool ready = mainWindow != null && lowerBoundText != null && upperBoundText != null && lowerBoundText.Text != string.Empty && upperBoundText.Text != string.Empty;
             if (ready)
             {
-                resultText.Text = mainWindow.MainDetail.fgt(resultCombo, Convert.ToDouble(lowerBoundText.Text), Convert.ToDouble(upperBoundText.Text));
+                resultText.Text = mainWindow.MainDetail.BuildScaleText(resultCombo, Convert.ToDouble(lowerBoundText.Text), Convert.ToDouble(upperBoundText.Text));
             }
         }
         internal void UpdateFormula()
@@ -307,14 +307,14 @@ namespace App.Configuration
                         string unitName = string.Empty;
                         if (binding != null)
                         {
-                            bindingName = mainWindow.MainDetail.fgu(ViewModes.NameFormat.Object, binding);
+                            bindingName = mainWindow.MainDetail.GetValueLabel(ViewModes.NameFormat.Object, binding);
                         }
                         if (unitCombo.SelectedItem != null)
                         {
                             VELICINADATA unit = (VELICINADATA)((ComboBoxItem)unitCombo.SelectedItem).Tag;
                             if (unit != null)
                             {
-                                unitName = mainWindow.MainDetail.fgu(ViewModes.NameFormat.Object, unit);
+                                unitName = mainWindow.MainDetail.GetValueLabel(ViewModes.NameFormat.Object, unit);
                             }
                         }
                         double value = Convert.ToDouble(firstValueText.Text);
@@ -336,7 +336,7 @@ namespace App.Configuration
                         string bindingName = string.Empty;
                         if (binding != null)
                         {
-                            bindingName = mainWindow.MainDetail.fgu(ViewModes.NameFormat.Object, binding);
+                            bindingName = mainWindow.MainDetail.GetValueLabel(ViewModes.NameFormat.Object, binding);
                         }
                         if (firstSubRadio.IsChecked == true)
                         {

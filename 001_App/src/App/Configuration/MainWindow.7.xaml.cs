@@ -408,12 +408,12 @@ namespace App.Configuration
             {
                 // The tooltip is fetched on click for the parameter named in InfoText966.
                 // HelpBorder opens help for the same text.
-                LayoutBorder46.ToolTip = hostWindow.GetHelpText(InfoText966.Text);
+                LayoutBorder46.ToolTip = hostWindow.CreateErrorBanner(InfoText966.Text);
             }
 
             if (sender == HelpBorder)
             {
-                hostWindow.OpenHelp(InfoText966.Text);
+                hostWindow.CopyToClipboard(InfoText966.Text);
             }
         }
     }

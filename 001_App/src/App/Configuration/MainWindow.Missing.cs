@@ -141,6 +141,94 @@ namespace App.Configuration
             ShowLogMessage(text);
         }
 
+        /// <summary>
+        /// The calorific unit filter (by the reference temperature) and the restriction checks
+        /// below have no rule in any file; none applies, so nothing is filtered or locked.
+        /// </summary>
+        internal bool bls(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsRestrictedDevice(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsEditRestricted(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsNormLocked(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsForeignProduct(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool HasFixedAnalogInputs(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Opens the driver for the device of a read (on the UI thread, through DriverInitContext),
+        /// as GridApplication's ApplyReadData does.
+        /// </summary>
+        internal void ShowReadData(Telves.Comms.Core.Drivers.structReadData readData)
+        {
+            DriverInitContext context = new DriverInitContext();
+            context.Owner = this;
+            context.ReadData = readData;
+            System.Windows.Application.Current.Dispatcher.Invoke(new System.Action(context.InitializeDriver));
+        }
+
+        /// <summary>
+        /// The sender the editor's repair passes to the tree check; set nowhere in the tree.
+        /// </summary>
+        internal object RepairContext;
+
+        /// <summary>
+        /// The window whose SelectConstant the editor's status text calls.
+        /// </summary>
+        internal MainWindow mainW
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// No file holds what selecting a constant from the status text does, so it does nothing.
+        /// </summary>
+        internal void SelectConstant(object constant)
+        {
+        }
+
+        /// <summary>
+        /// The password that goes with a key-source column of the key settings row: the column's
+        /// value 1, 2 or 3 picks the file, encrypted file or path column of that source (the
+        /// columns KeyStorageWindow stores for the user and the device source), any other value
+        /// gives an empty string. Written after ReadKeyField of the ParamEditor version.
+        /// </summary>
+        internal string bkt(string typeKlice)
+        {
+            string prefix = typeKlice == "UserTypePasswordKey" ? string.Empty : "GPG";
+            switch (DataRowExtensions.Field<int>(ayc.Rows[0], typeKlice))
+            {
+                case 1:
+                    return DataRowExtensions.Field<string>(ayc.Rows[0], prefix + "StorageFile");
+                case 2:
+                    return DataRowExtensions.Field<string>(ayc.Rows[0], prefix + "StorageFileEnc");
+                case 3:
+                    return DataRowExtensions.Field<string>(ayc.Rows[0], prefix + "StoragePath");
+                default:
+                    return string.Empty;
+            }
+        }
+
         private DeviceMessages messageTexts;
 
         /// <summary>

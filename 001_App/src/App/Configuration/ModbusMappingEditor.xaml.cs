@@ -550,7 +550,7 @@ namespace App.Configuration
                         deviceData.OwnerTreeStructure.SelectedNode = xNodeSel;
                         deviceData.OwnerTreeNodeStructure.Add(xNovyPrvek.AdresaDat.Typ, (byte)(xRad.InputMeasurand - 1));
 
-                        mainWindow.MainDetail.fgy();
+                        mainWindow.MainDetail.RefreshView();
 
                         // The temporary OBJEKTCISLODATA set at 474 is replaced by the object the
                         // tree holds for the same type and number. The map element and the tree
@@ -730,7 +730,7 @@ namespace App.Configuration
                 }// Konec for each: Pro vsechny radky v gridu
             }// Konec for: Pro jednotlive grdidy
 
-            mainWindow.MainDetail.fmo(xNodeSel.Tag);
+            mainWindow.MainDetail.RefreshForObject(xNodeSel.Tag);
 
             // The result is set before closing, so the owner sees the dialog as accepted only
             // after the map and tree have been rebuilt.

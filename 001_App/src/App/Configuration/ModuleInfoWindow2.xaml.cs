@@ -210,7 +210,7 @@ namespace App.Configuration
 				case Typ118:
 				case Typ123:
 				case Typ145:
-					PARAMZarizeni deviceParam = (PARAMZarizeni)((ZARIZENIDATA)selectedNode.Tag).ModulInfo;
+					PARAMMAXIELCOR deviceParam = (PARAMMAXIELCOR)((ZARIZENIDATA)selectedNode.Tag).ModulInfo;
 					serialTextBox.Text = deviceParam.VyrobniCislo.ToString();
 					hwVersionTextBox.Text = deviceParam.VerzeHW;
 					swVersionTextBox.Text = deviceParam.VerzeSW;

@@ -102,7 +102,7 @@ namespace App.Configuration
 			WrapPanel640.Visibility = Visibility.Visible;
 			Panel641.Visibility = Visibility.Visible;
 			Panel643.Visibility = Visibility.Visible;
-			hostWindow.bpv(ChoiceBox609, modem.TypModemu);
+			hostWindow.SelectMatchingItem(ChoiceBox609, modem.TypModemu);
 			OptionCheck619.IsChecked = modem.Bit_InterniModem;
 			OptionCheck628.IsChecked = modem.Bit_SMSPosilat;
 			OptionCheck621.IsChecked = modem.Bit_PoslatAlarm;

@@ -98,7 +98,7 @@ namespace App.Configuration
                     if (DelkaArchivu > 0)
                     {
                         //pomocna promena to je delka celeho zaznamu v archivu
-                        UInt32 DelkaZaznamu = (uint)(Tree.SystemData.DelkaZaznamuArchivuDat + Tree.StrktParametru.OperaceSBinarnimArchivem.DelkaByteBinaruSetpointuVDat + Tree.StrktParametru.OperaceSBinarnimArchivem.DelkaByteChybVDat) + 10 + (Tree.ConstParam.UmiArchivyCRC ? 2 : 0);// 2 = CRC zaznamu
+                        UInt32 DelkaZaznamu = (uint)(Tree.SystemData.DelkaZaznamuArchivuDat + Tree.StrktParametru.OperaceSBinarnimArchivem.DelkaByteBinaruSetpointuVDat + Tree.StrktParametru.OperaceSBinarnimArchivem.DelkaByteChybVDat + 10 + (Tree.ConstParam.UmiArchivyCRC ? 2 : 0));// 2 = CRC zaznamu
 
                         // Record count times archive period gives the seconds covered. The
                         // division is not truncated, so a partly filled last record still counts.

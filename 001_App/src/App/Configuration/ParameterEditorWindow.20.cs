@@ -370,7 +370,7 @@ namespace App.Configuration {
                     if (Tree.ListChyb.Chyby[columnCount].Error == Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.TKLIC_NENI_OK) {
                         // The key window opens without blocking. The short sleep runs on the UI
                         // thread before the repair starts.
-                        new KeyInfoWindow(hostWindow, null).Show();
+                        new LicenseWindow(hostWindow).Show();
                         System.Threading.Thread.Sleep(100);
                     }
 

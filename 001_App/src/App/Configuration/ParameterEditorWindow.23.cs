@@ -752,13 +752,13 @@ namespace App.Configuration
             {
                 if (ChoiceBox485.SelectedItem != null)
                 {
-                    REGIONPOUZITI regionUsage = (REGIONPOUZITI)hostWindow.bpw(ChoiceBox485);
+                    REGIONPOUZITI regionUsage = (REGIONPOUZITI)hostWindow.GetSelectedTag(ChoiceBox485);
                     Tree.SystemData.RegionPouziti = regionUsage;
                     UpdateMixtureTypeVisibility();
                     // Switching to Heat shows a notice before the unit defaults are refilled.
                     if (regionUsage == REGIONPOUZITI.Heat)
-                        hostWindow.bjn(CommonCore.Properties.Resources.sZmenaGenericNaCMI);
-                    flj();
+                        hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sZmenaGenericNaCMI);
+                    RefreshView();
                     FillUnitCombo(CalorificUnitCombo, UNIT.MWH, Tree.SystemData.TypSpalneTeploDefaultJednotka);
                     UpdateSchemaVisibility();
 
@@ -910,7 +910,7 @@ namespace App.Configuration
                 if (ChoiceBox776.SelectedItem != null)
                 {
                     ((SYNCHRCASUDATA)SelectedObject).Mod = Convert.ToByte(((ComboBoxItem)ChoiceBox776.SelectedItem).Tag);
-                    flj();
+                    RefreshView();
                 }
             }
 
@@ -918,7 +918,7 @@ namespace App.Configuration
             {
                 // An address above 10 only raises a warning; the pick still proceeds.
                 if (Convert.ToByte(((ComboBoxItem)ChoiceBox374.SelectedItem).Tag) > 10)
-                    hostWindow.bjn($"{CommonCore.Properties.Resources.sPozor}{CommonCore.Properties.Resources.sAdresaCidlaUpozorneni}");
+                    hostWindow.ShowLogMessage($"{CommonCore.Properties.Resources.sPozor}{CommonCore.Properties.Resources.sAdresaCidlaUpozorneni}");
                 // Confirming sends the address to the sensor, with SavedItems holding the new
                 // address and the serial number; on this path the object's Adresa is not set here.
                 // Declining stores the address only on the object.
@@ -1077,7 +1077,7 @@ namespace App.Configuration
                 // Across all PLYN_EVK_TYP2 objects, only the first map entry whose profile equals
                 // authLevel receives the channel. The index is cast to KOMUNIKACNIKANAL, so the
                 // item order must match the enum values.
-                foreach (VOLANIMAPADATA Objekt in hostWindow.axt.ListOfVeliciny(k => k.Typ.In(TYP.PLYN_EVK_TYP2)))
+                foreach (VOLANIMAPADATA Objekt in hostWindow.CurrentStructure.ListOfVeliciny(k => k.Typ.In(TYP.PLYN_EVK_TYP2)))
                     for (int i = 0; i < Objekt.MapaHodnot.Count; i++)
                         if (Objekt.MapaHodnot[i].Bit_Profil == authLevel)
                         {

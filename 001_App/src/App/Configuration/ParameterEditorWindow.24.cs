@@ -243,79 +243,223 @@ namespace App.Configuration
             }
         }
 
-        private sealed class ReadNodeStateMachine : System.Runtime.CompilerServices.IAsyncStateMachine
+        /// <summary>
+        /// Sends the selected node with an index and a flag byte (command 45), then shows the
+        /// selected object again: the write of a sensor address under a serial number that the
+        /// address buttons and the Items/SavedItems requests use. The async form of the
+        /// ReadNodeStateMachine that stood here.
+        /// </summary>
+        private async System.Threading.Tasks.Task ReadSelectedAsync(uint Index, byte Flags)
         {
-            public int State;
-            public System.Runtime.CompilerServices.AsyncTaskMethodBuilder Builder;
-            public uint Index;
-            public byte Flags;
-            public ParameterEditorWindow Owner;
-            private object[] commandArgs;
-            private Telves.Comms.Core.Drivers.structReadData resultData;
-            private Telves.Comms.Core.Drivers.structReadData tempResultData;
-            private System.Runtime.CompilerServices.TaskAwaiter<Telves.Comms.Core.Drivers.structReadData> readAwaiter;
+            // The argument order is the selected node's Tag, then Index, then Flags.
+            object[] commandArgs = new object[3];
+            commandArgs[0] = Tree.SelectedNode.Tag;
+            commandArgs[1] = (object)Index;
+            commandArgs[2] = (object)Flags;
+            await hostWindow.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)45, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)0, commandArgs);
+            // The refresh uses SelectedObject as read after the device answers.
+            RefreshForObject(SelectedObject);
+        }
 
-            void System.Runtime.CompilerServices.IAsyncStateMachine.MoveNext()
+        /// <summary>
+        /// The editor's command buttons and the two address requests (Items, SavedItems) sent to
+        /// the device. The sender is matched by reference, each branch on its own, as in the
+        /// button dispatcher of the GridApplication editor (the branches follow it; the buttons
+        /// are its buttons in the same order of the view). Exceptions go to HandleNackError, and
+        /// the result is NoError on every path.
+        /// </summary>
+        internal async System.Threading.Tasks.Task<Telves.Comms.Core.Drivers.structReadData> ReadDataAsync(object sender)
+        {
+            Telves.Comms.Core.Drivers.structReadData result = default(Telves.Comms.Core.Drivers.structReadData);
+            result.dataObject = Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.NoError;
+            try
             {
-                int state = State;
-                try
+                // Parameters of the selected device: a quantity moves the selection to its
+                // device, which is read before the module dialog shows it.
+                if (sender == ActionButton891)
                 {
-                    System.Runtime.CompilerServices.TaskAwaiter<Telves.Comms.Core.Drivers.structReadData> awaiter;
-                    if (state != 0)
+                    if (SelectedObject is Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)
+                        Tree.SelectedNode = SelectedObject.OwnerTreeNodeStructure.Parent.Tag.OwnerTreeNodeStructure;
+                    await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.READ_OBJEKT, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { Tree.SelectedNode.Tag, false });
+                    new ModuleInfoWindow2(Tree, hostWindow).ShowDialog();
+                }
+                // Write the parameters to the device.
+                if (sender == ActionButton969)
+                {
+                    await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.WRITE_OBJEKT, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { Tree });
+                    hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                    IsDirty = false;
+                }
+                // A new sensor address: the serial number of the selected object's device, then
+                // the address.
+                if (sender == ActionButton893)
+                {
+                    Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA target = SelectedObject;
+                    Tree.SelectedNode = target.Parent.OwnerTreeNodeStructure;
+                    ValueEntryWindow serialDialog = new ValueEntryWindow(hostWindow, ViewModes.WindowMode.SN, null, 0);
+                    serialDialog.valueBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.TLAKELGASDATA)target.Parent).VyrobniCislo.ToString();
+                    if (serialDialog.ShowDialog().GetValueOrDefault())
                     {
-                        commandArgs = new object[3];
-                        // The argument order is the selected node's Tag, then Index, then Flags.
-                        // The tag is taken when the read starts. A null SelectedNode throws here,
-                        // and the exception surfaces through the returned task.
-                        commandArgs[0] = Owner.Tree.SelectedNode.Tag;
-                        // Index and Flags are boxed because the command takes an object array.
-                        commandArgs[1] = (object)Index;
-                        commandArgs[2] = (object)Flags;
-                        awaiter = Owner.hostWindow.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)45, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)0, commandArgs).GetAwaiter();
-                        if (!awaiter.IsCompleted)
+                        ValueEntryWindow addressDialog = new ValueEntryWindow(hostWindow, ViewModes.WindowMode.Adres, null, 0);
+                        if (addressDialog.ShowDialog().GetValueOrDefault())
                         {
-                            State = state = 0;
-                            readAwaiter = awaiter;
-                            ReadNodeStateMachine machine = this;
-                            Builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
-                            return;
+                            await ReadSelectedAsync(serialDialog.result.serialNumber, (byte)addressDialog.result.serialNumber);
+                            hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                        }
+                    }
+                }
+                // Items and SavedItems hold the address (byte) at 0 and the serial number at 1.
+                if (sender == Items || sender == SavedItems)
+                {
+                    await ReadSelectedAsync(System.Convert.ToUInt32(((object[])sender)[1]), (byte)((object[])sender)[0]);
+                }
+                if (sender == ActionButton913 || sender == ActionButton914 || sender == ActionButton905 || sender == ActionButton907)
+                {
+                    // The two encoder buttons pick the AR_TM_75 counter on input 0 or 1; the
+                    // other two use the current selection.
+                    if (sender == ActionButton913 || sender == ActionButton914)
+                    {
+                        Tree.SelectedNode = null;
+                        foreach (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item in Tree.ListOfVeliciny(k => k is Telves.Comms.Core.DataFabric.PARAM.CITACDATA))
+                        {
+                            Telves.Comms.Core.DataFabric.PARAM.CITACDATA counter = (Telves.Comms.Core.DataFabric.PARAM.CITACDATA)item;
+                            if (Telves.Comms.Core.Enums.In(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)counter).Parent.Typ, new[] { Telves.Comms.Core.Enums.TYP.ENCODERData_4Water, Telves.Comms.Core.Enums.TYP.ENCODERData_Pelmelio, Telves.Comms.Core.Enums.TYP.ENCODERData_Dialog }) && counter.TypEncoderu == Telves.Comms.Core.Enums.TYPENKODERU.AR_TM_75)
+                            {
+                                if ((sender == ActionButton913 && ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)counter).Vstup == 0) || (sender == ActionButton914 && ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)counter).Vstup == 1))
+                                    Tree.SelectedNode = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)counter).OwnerTreeNodeStructure;
+                            }
+                        }
+                    }
+                    if (Tree.SelectedNode != null)
+                    {
+                        if (hostWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sUpozorneniEnkoder + "\r\n" + CommonCore.Properties.Resources.sPokracovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.OK)
+                        {
+                            // The command gets the first direct child of the root with an encoder type.
+                            object[] encoderArgs = new object[1];
+                            for (int i = 0; i < Tree.Nodes[0].Nodes.Count; i++)
+                            {
+                                if (Telves.Comms.Core.Enums.In(Tree.Nodes[0].Nodes[i].Tag.Typ, new[] { Telves.Comms.Core.Enums.TYP.ENCODERData_4Water, Telves.Comms.Core.Enums.TYP.ENCODERData_Pelmelio, Telves.Comms.Core.Enums.TYP.ENCODERData_Dialog }))
+                                {
+                                    encoderArgs[0] = Tree.Nodes[0].Nodes[i].Tag;
+                                    break;
+                                }
+                            }
+                            if (sender == ActionButton913 || sender == ActionButton905)
+                                await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.KALIBRACE_NASTAVENI_ENKODERU, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, encoderArgs);
+                            if (sender == ActionButton914 || sender == ActionButton907)
+                                await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ENKODER_CISLA_KAL_PRUTOKU, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, encoderArgs);
+                            hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
                         }
                     }
                     else
                     {
-                        awaiter = readAwaiter;
-                        readAwaiter = default(System.Runtime.CompilerServices.TaskAwaiter<Telves.Comms.Core.Drivers.structReadData>);
-                        State = state = -1;
+                        hostWindow.ShowErrorMessage(CommonCore.Properties.Resources.sNenalezeno + " " + CommonCore.Properties.Resources.sEnkoder);
                     }
-                    tempResultData = awaiter.GetResult();
-                    resultData = tempResultData;
-                    tempResultData = default(Telves.Comms.Core.Drivers.structReadData);
-                    // The refresh uses SelectedObject as read after the device answers. If the
-                    // selection changed during the await, this is not necessarily the object whose
-                    // tag was sent.
-                    Owner.RefreshForObject(Owner.SelectedObject);
                 }
-                catch (System.Exception exception)
+                // Add: the device is read again and the view rebuilt from it.
+                if (sender == ActionButton106)
                 {
-                    State = -2;
-                    // The argument array and the read result are dropped on both exits, so a
-                    // finished machine holds no references to the node or the data.
-                    commandArgs = null;
-                    resultData = default(Telves.Comms.Core.Drivers.structReadData);
-                    Builder.SetException(exception);
-                    return;
+                    await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELSETUP, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NONE, null);
+                    RefreshView();
                 }
-                State = -2;
-                commandArgs = null;
-                resultData = default(Telves.Comms.Core.Drivers.structReadData);
-                Builder.SetResult();
+                if (sender == ActionButton909 || sender == ActionButton901)
+                {
+                    Microsoft.Win32.OpenFileDialog firmwareDialog = new Microsoft.Win32.OpenFileDialog();
+                    if (firmwareDialog.ShowDialog().GetValueOrDefault())
+                    {
+                        // The plain upload gets the selected node, the V62 protocol upload the
+                        // whole tree.
+                        object[] firmwareArgs = new object[] { System.IO.Path.GetFullPath(firmwareDialog.FileName), sender == ActionButton909 ? (object)Tree.SelectedNode.Tag : Tree };
+                        await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.NAHRANI_FIRMWARE, sender == ActionButton909 ? Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NAHRANI_FW : Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NAHRANI_FW_V62_PROTOKOL, firmwareArgs);
+                        hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sFWNahran);
+                    }
+                }
+                // The Elcor3 firmware: parameters written, firmware sent, parameters read back.
+                if (sender == ActionButton911)
+                {
+                    await ReadDataAsync(ActionButton969);
+                    await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_NAHRANI_FW, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, null);
+                    await ReadDataAsync(ActionButton106);
+                    hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                }
+                if (sender == ActionButton926 || sender == ActionButton927)
+                {
+                    Microsoft.Win32.OpenFileDialog tableDialog = new Microsoft.Win32.OpenFileDialog();
+                    if (tableDialog.ShowDialog().GetValueOrDefault())
+                    {
+                        string tablePath = System.IO.Path.GetFullPath(tableDialog.FileName);
+                        byte tableIndex = sender == ActionButton927 ? (byte)1 : (byte)0;
+                        // Table errors are shown here and do not reach HandleNackError.
+                        try
+                        {
+                            if (Tree.SelectedNode.Tag.Typ == Telves.Comms.Core.Enums.TYP.ConfigData_Elcor3)
+                            {
+                                Tree.FlashForWrite = new Telves.Comms.Core.DataFabric.PARAM.PARAMTEPLOTA_4W(tablePath, tableIndex, 4700d);
+                                await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.OSTATNI, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NAHRANI_KORIGOVANE_TABULKY_PRUTOKU, new object[] { Tree.SelectedNode.Tag, tableIndex });
+                                hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                            }
+                            else
+                            {
+                                // A table is accepted only when TabulkaPlatna equals 165.
+                                Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU table = Tree.ConstParam.UmiBytPlynomer
+                                    ? new Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU_2(tablePath, (Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)Tree.SelectedNode.Tag, tableIndex)
+                                    : (Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU)new Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU_1(tablePath, (Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)Tree.SelectedNode.Tag, tableIndex);
+                                Tree.FlashForWrite = table;
+                                if (table.TabulkaPlatna == 165)
+                                {
+                                    await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.OSTATNI, sender == ActionButton926 ? Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.FLASH_PROVEDENI_TABULKY_PRUTOKU_CEEL : Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.FLASH_PROVEDENI_TABULKY_PRUTOKU_CELE, new object[] { Tree.SelectedNode.Tag });
+                                    hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                                }
+                                else
+                                {
+                                    hostWindow.ShowErrorMessage(CommonCore.Properties.Resources.sSpatnaKorTab);
+                                }
+                            }
+                        }
+                        catch (System.Exception failure)
+                        {
+                            hostWindow.ShowErrorMessage(CommonCore.Properties.Resources.sChybaKorTab + "\r\n" + failure.Message);
+                        }
+                    }
+                }
+                if (sender == ActionButton774)
+                {
+                    TimeSelectionWindow dateDialog = new TimeSelectionWindow(hostWindow, false, string.Empty);
+                    if (dateDialog.ShowDialog().GetValueOrDefault())
+                    {
+                        await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_KONVERTUJ_PLATNOST_NA_DATUM, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { new Telves.Comms.Core.DataFabric.DATETIMEFabric(dateDialog.Result.SelectedTime) });
+                        hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                    }
+                }
+                // The module number is the index chosen in the number window when it closes.
+                if (sender == ActionButton920 || sender == ActionButton922)
+                {
+                    NumberSelectWindow moduleDialog = new NumberSelectWindow(hostWindow);
+                    moduleDialog.ShowDialog();
+                    await hostWindow.ExecuteCommandAsync(sender == ActionButton920 ? Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_ZAPIS : Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_ZAPIS_DATUM_A_CAS, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { moduleDialog.ValueComboBox.SelectedIndex });
+                    hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                }
+                if (sender == ActionButton924)
+                {
+                    await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.OSTATNI, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.ELCOR3_ZAPIS_Z_XML, new object[] { Tree.SelectedNode.Tag });
+                    hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                }
+                // The flow boost mode travels as one byte, 1 for on and 0 for off.
+                if (sender == ActionButton936 || sender == ActionButton937)
+                {
+                    await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ZVYSENI_PRUTOKU_NASTAVENI_MOD, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { (byte)(sender == ActionButton936 ? 1 : 0) });
+                }
+                if (sender == ActionButton977)
+                {
+                    await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.start_impulsu_tlaku, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NONE, null);
+                    hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                }
             }
-
-            [System.Diagnostics.DebuggerHidden]
-            void System.Runtime.CompilerServices.IAsyncStateMachine.SetStateMachine(System.Runtime.CompilerServices.IAsyncStateMachine stateMachine)
+            catch (System.Exception ex)
             {
+                hostWindow.HandleNackError(ex, true);
             }
+            return result;
         }
-
     }
 }

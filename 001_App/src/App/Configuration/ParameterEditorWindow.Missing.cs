@@ -83,6 +83,70 @@ namespace App.Configuration
             bits[bitIndex].Stav = box.IsChecked == true;
             RefreshDiagnostics(true);
         }
+
+        /// <summary>
+        /// No file holds a rule that hides the input choice of a quantity, so it is shown and the
+        /// device-type rules that follow decide.
+        /// </summary>
+        private bool IsInputSelectionHidden()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// No file holds a hint text per type, so the info tooltip shows the description alone.
+        /// </summary>
+        private string GetTypeHint(TYP type)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The list of the second source toggle. No file names the objects it lists, so it is
+        /// emptied and the tab shows its empty-list text.
+        /// </summary>
+        private void LoadAltSourceList(bool k, ListView q)
+        {
+            q.Items.Clear();
+            UpdateListMarks(q);
+        }
+
+        /// <summary>
+        /// No file holds the rule that offers averaging without zeros instead of an equation, so
+        /// the equation panel stays.
+        /// </summary>
+        private bool IsAveragingSupported()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// No file holds device settings shown after the device panels, so the panels stay as the
+        /// type switch set them.
+        /// </summary>
+        private void ApplyDeviceSettings(OBJEKTDATA device)
+        {
+        }
+
+        /// <summary>
+        /// No file holds a rule that locks the single-button control, so it can be changed.
+        /// </summary>
+        private bool CanUseSingleButtonControl()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Pages 3 and 4 of the quick-button map: no file holds when they are hidden, so they are
+        /// shown.
+        /// </summary>
+        internal bool dqr = true;
+
+        /// <summary>
+        /// Set nowhere in the tree: reading a base quantity's module stays with the metrological
+        /// key.
+        /// </summary>
+        internal bool dqx;
     }
 
     /// <summary>

@@ -125,7 +125,7 @@ namespace App.Configuration
 						// earlier match would have blocked the prompt.
 						LoadEquation();
 						CreatedEquation = rOVNICEDATA;
-						mainWindow.MainDetail.fgy();
+						mainWindow.MainDetail.RefreshView();
 					}
 					else
 					{

@@ -24,6 +24,7 @@ namespace App.Configuration
             // properties declared below.
             this.DataContext = this;
             this.Binder = binder;
+            this.Panel.host = binder;
             this.Config = config;
             this.EnableRow = true;
             this.NameStation = "MAIN";

@@ -35,6 +35,12 @@ namespace App.Configuration
         /// <summary>
         /// StationPanel 构造函数
         /// </summary>  
+        /// <summary>
+        /// The form StationControl's view creates; the control hands it its host.
+        /// </summary>
+        public StationPanel() : this(null) {
+        }
+
         public StationPanel(MainWindow host) {
             this.InitializeComponent();
             // Bindings in the XAML resolve against this control's own properties.

@@ -114,7 +114,7 @@ namespace App.Configuration
             }
             if (k == ActionButton970)
             {
-                hostWindow.OnReconnectClick(hostWindow.bej, null);
+                hostWindow.OnReconnectClick(hostWindow.ModuleButton1, null);
             }
         }
 

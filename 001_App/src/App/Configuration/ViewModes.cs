@@ -572,5 +572,60 @@ namespace App.Configuration
         /// The factory choices SettingsWindow lists for a factory key; none are known.
         /// </summary>
         public static readonly Dictionary<object, string> FactoryOptions = new Dictionary<object, string>();
+
+        /// <summary>
+        /// The display formats the setup page offers; no file names them, so the list is empty.
+        /// </summary>
+        public static readonly string[] kaz = new string[0];
+
+        /// <summary>
+        /// The tooltip of the modem page's second status icon; no file holds its text.
+        /// </summary>
+        public static readonly string kbd = string.Empty;
+
+        /// <summary>
+        /// The digit multipliers of the counter range combos (tag t is 10^(t-3)), as the other
+        /// version of the editor lists them.
+        /// </summary>
+        public static readonly double[] kbg = { 0.001, 0.01, 0.1, 1, 10, 100, 1000 };
+
+        /// <summary>
+        /// The form ParseInitString accepts for a modem init string.
+        /// </summary>
+        public static readonly string InitFormatHint = "GET:...>";
+
+        /// <summary>
+        /// The documentation the variant tooltip of DeviceSettingsWindow names.
+        /// </summary>
+        public enum ko
+        {
+            QuickDocu,
+        }
+
+        /// <summary>
+        /// The visibility of the eight unit rows of the calorific page for a counter mode, a
+        /// conversion standard and an access level.
+        /// </summary>
+        public struct UnitRows
+        {
+            public System.Windows.Visibility kcy;
+            public System.Windows.Visibility kcz;
+            public System.Windows.Visibility kda;
+            public System.Windows.Visibility kdb;
+            public System.Windows.Visibility kdc;
+            public System.Windows.Visibility kdd;
+            public System.Windows.Visibility kde;
+            public System.Windows.Visibility kdf;
+        }
+
+        /// <summary>
+        /// No file holds the rule that hides rows for a mode, standard or access level, so every
+        /// row is shown.
+        /// </summary>
+        public static UnitRows kbi(byte counterMode, byte standardIndex, AccessLevel access)
+        {
+            System.Windows.Visibility shown = System.Windows.Visibility.Visible;
+            return new UnitRows { kcy = shown, kcz = shown, kda = shown, kdb = shown, kdc = shown, kdd = shown, kde = shown, kdf = shown };
+        }
     }
 }

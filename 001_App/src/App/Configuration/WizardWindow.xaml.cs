@@ -483,7 +483,7 @@ namespace App.Configuration
                     this.mainWindow.MainDetail.ArchivePanel.Visibility = Visibility.Collapsed;
                     this.ContentGrid.Visibility = System.Windows.Visibility.Visible;
                     // Danish and KVARZ builds show the channel tab shifted left by 210 instead of
-                    // the dst setup page.
+                    // the gas-meter setup page (ActionButton54).
                     if (CultureHelper.JeDanstina || this.mainWindow.OemVersion == OEM_Version.KVARZ)
                     {
                         this.mainWindow.MainDetail.OnSubMenuClick(this.mainWindow.MainDetail.ChannelTabOne, null);
@@ -512,7 +512,7 @@ namespace App.Configuration
                     }
                     else
                     {
-                        this.mainWindow.MainDetail.OnSetupItemClick(this.mainWindow.MainDetail.dst, null);
+                        this.mainWindow.MainDetail.OnSetupItemClick(this.mainWindow.MainDetail.ActionButton54, null);
                         this.UpdateVisibilityForStep();
                     }
                     this.ModuleHost.Content = this.mainWindow.MainDetail.Content;

@@ -92,7 +92,7 @@ namespace App.Configuration {
 								Remaining = WindowTimer.Interval;
 							}
 							if (Main.LicenseWindowInstance != null && Mode == ViewModes.ReadSource.RealTimeGraph) {
-								Main.LicenseWindowInstance.Save(Main.LicenseWindowInstance.lastFileName);
+								Main.LicenseWindowInstance.OnWindowLoaded(Main.LicenseWindowInstance.upButton);
 								WindowTimer.Interval = (TimeSpan)((ComboBoxItem)IntervalBox.SelectedItem).Tag;
 								RestartTimer();
 								Remaining = WindowTimer.Interval;
@@ -200,7 +200,7 @@ namespace App.Configuration {
 					Remaining = RepeatTimer.Interval;
 				}
 				if (Main.LicenseWindowInstance != null && Mode == ViewModes.ReadSource.RealTimeGraph) {
-					Main.LicenseWindowInstance.Save(Main.LicenseWindowInstance.lastFileName);
+					Main.LicenseWindowInstance.OnWindowLoaded(Main.LicenseWindowInstance.upButton);
 					RepeatTimer.Interval = (TimeSpan)((ComboBoxItem)IntervalBox.SelectedItem).Tag;
 					RestartTimer();
 					Remaining = RepeatTimer.Interval;
