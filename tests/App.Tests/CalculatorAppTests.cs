@@ -1,3 +1,5 @@
+using System.Data;
+using System.Data.SQLite;
 using System.IO;
 using Xunit;
 using static Telves.Comms.Core.DataFabric.PARAM;
@@ -51,5 +53,72 @@ public class CalculatorAppTests
         Assert.Equal(4711u, list.Entries[0].Serial);
         Assert.True(list.ContainsModuleId((ModuleList.ModuleId)id));
         Assert.False(list.ContainsModuleId((ModuleList.ModuleId)(id + 1)));
+    }
+
+    // Job: the stored archive database: rows written into a table of an SQLite file, read back,
+    // and the table dropped again.
+    [Fact]
+    public void DatabaseStore_SavesRowsToTheFileAndReadsThemBack()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db3");
+        string connection = "Data Source=" + file;
+        try
+        {
+            DatabaseStore store = new DatabaseStore();
+            store.ExecuteCommand("CREATE TABLE mctremap (Serial TEXT, Value INTEGER)", connection);
+            DataTable rows = new DataTable();
+            rows.Columns.Add("Serial", typeof(string));
+            rows.Columns.Add("Value", typeof(long));
+            rows.Rows.Add("12345", 7L);
+            rows.Rows.Add("67890", 8L);
+
+            store.SaveTableRows(connection, rows, "mctremap");
+            DataTable read = store.ReadTable(connection, "mctremap");
+
+            Assert.True(store.TableExists(connection, "mctremap"));
+            Assert.Equal(2, read.Rows.Count);
+            Assert.Equal("67890", read.Rows[1]["Serial"]);
+            Assert.Equal(8L, read.Rows[1]["Value"]);
+            store.DropTable(connection, "mctremap");
+            Assert.False(store.TableExists(connection, "mctremap"));
+            Assert.Null(store.ReadTable(connection, "mctremap"));
+        }
+        finally
+        {
+            SQLiteConnection.ClearAllPools();
+            File.Delete(file);
+        }
+    }
+
+    // Job: a quick-button map element shown as a row of the Modbus map grid (an unknown element
+    // shows its address split into its parts).
+    [Fact]
+    public void ModbusRowMapper_FillsTheGridRowOfAMapElement()
+    {
+        DataTable grid = new DataTable();
+        foreach (string column in new[] { MD_Columns.Name, MD_Columns.Address, MD_Columns.Mutation, MD_Columns.Output, MD_Columns.Const, MD_Columns.TypePrvekMapy })
+            grid.Columns.Add(column, typeof(object));
+        DataRow row = grid.NewRow();
+        QUICKBUTTONPRVEKMAPY element = new QUICKBUTTONPRVEKMAPY { Bit_Velicina = TypDat.Err, Bit_Stranka = 2, Bit_TypPrvku = 2, Nazev = "Chyba" };
+        element.AdresaDat.Adresa = 0x1234;
+
+        new ModbusRowMapper(element, new TreeNodeStructure(), row);
+
+        Assert.Equal("0x0034 =unknown 0001 0002", row[MD_Columns.Mutation]);
+        Assert.Equal(0x1234, row[MD_Columns.Address]);
+        Assert.Equal("Chyba", row[MD_Columns.Name]);
+        Assert.Equal(2, row[MD_Columns.Output]);
+        Assert.Equal((int)TypDat.Err | 2 << 5, row[MD_Columns.TypePrvekMapy]);
+        Assert.Equal(System.DBNull.Value, row[MD_Columns.Const]);
+    }
+
+    // Job: the consumption report's modem summary, which reads each modem address as two hex
+    // bytes, low byte first.
+    [Fact]
+    public void ArchiveReportBuilder_ReadsModemAddressesLowByteFirst()
+    {
+        Assert.Equal(0x1234, ArchiveReportBuilder.ParseHexAddress("34 12"));
+        Assert.Equal(0x00FF, ArchiveReportBuilder.ParseHexAddress("ff 00"));
+        Assert.Throws<System.ArgumentException>(() => ArchiveReportBuilder.ParseHexAddress("3412"));
     }
 }
