@@ -250,13 +250,13 @@ public sealed class ConfigurationReport : XtraReport
               AddRow(3, CommonCore.Properties.Resources.sRychlost + StringLookup.dje_zR4969SHZ_ejd(-434671496), Telves.Comms.Core.Constants.Rychlosti[(int)tree.SystemData.Rychlost_0].ToString());
               AddRow(3, CommonCore.Properties.Resources.sProtokol + StringLookup.dje_zR4969SHZ_ejd(-434671496), GetProtocolName(tree.SystemData.Protokol_0));
             }
-            if (paramWindow.dje_zAZ592M8VYDZ5VNZ_ejd.Visibility == System.Windows.Visibility.Visible)
+            if (paramWindow.CanvLocalization.Visibility == System.Windows.Visibility.Visible)
             {
               AddRow(4, StringLookup.dje_zR4969SHZ_ejd(-434671531), CommonCore.Properties.Resources.sCOM1);
               AddRow(3, CommonCore.Properties.Resources.sRychlost + StringLookup.dje_zR4969SHZ_ejd(-434671496), Telves.Comms.Core.Constants.Rychlosti[(int)tree.SystemData.Rychlost_1].ToString());
               AddRow(3, CommonCore.Properties.Resources.sProtokol + StringLookup.dje_zR4969SHZ_ejd(-434671496), GetProtocolName(tree.SystemData.Protokol_1));
             }
-            if (paramWindow.dje_zPGLWGE8LNZ5LDLQ_ejd.Visibility == System.Windows.Visibility.Visible)
+            if (paramWindow.CanvCommunicationRepeaterIoT.Visibility == System.Windows.Visibility.Visible)
             {
               AddRow(4, StringLookup.dje_zR4969SHZ_ejd(-434671531), CommonCore.Properties.Resources.sCOM2);
               AddRow(3, CommonCore.Properties.Resources.sRychlost + StringLookup.dje_zR4969SHZ_ejd(-434671496), Telves.Comms.Core.Constants.Rychlosti[(int)tree.SystemData.Rychlost_2].ToString());
@@ -363,7 +363,7 @@ public sealed class ConfigurationReport : XtraReport
                     // ParseCoefficients is called once here and again for the min and max rows.
                     // Each call parses dejDatR again, so the three values come from three separate
                     // results.
-                    var poleAktMax = paramWindow.ParseCoefficients(dejDatR).dje_z69742423T8PER8LEV8U3S_ejd;
+                    var poleAktMax = paramWindow.ParseCoefficients(dejDatR).Quantity;
                     if (poleAktMax != null)
                     {
                       var unit = string.Empty;
@@ -373,8 +373,8 @@ public sealed class ConfigurationReport : XtraReport
                         unit = ((VELICINAJEDNDESETINYDATA)(object)poleAktMax).Jednotky;
                       AddRow(3, CommonCore.Properties.Resources.sVelicina + StringLookup.dje_zR4969SHZ_ejd(-434671496), ((OBJEKTCISLODATA)poleAktMax).Nazev + StringLookup.dje_zR4969SHZ_ejd(-434671531) +
                         CommonCore.CommonParam.dejOznaceniKoncovka((OBJEKTCISLODATA)poleAktMax));
-                      AddRow(3, CommonCore.Properties.Resources.sMin + StringLookup.dje_zR4969SHZ_ejd(-434664699), paramWindow.ParseCoefficients(dejDatR).dje_zQ4F5FBMU_ejd.ToString() + StringLookup.dje_zR4969SHZ_ejd(-434671531) + unit);
-                      AddRow(3, CommonCore.Properties.Resources.sMax + StringLookup.dje_zR4969SHZ_ejd(-434664662), paramWindow.ParseCoefficients(dejDatR).dje_zHGYHNV2E_ejd.ToString() + StringLookup.dje_zR4969SHZ_ejd(-434671531) + unit);
+                      AddRow(3, CommonCore.Properties.Resources.sMin + StringLookup.dje_zR4969SHZ_ejd(-434664699), paramWindow.ParseCoefficients(dejDatR).At4mA.ToString() + StringLookup.dje_zR4969SHZ_ejd(-434671531) + unit);
+                      AddRow(3, CommonCore.Properties.Resources.sMax + StringLookup.dje_zR4969SHZ_ejd(-434664662), paramWindow.ParseCoefficients(dejDatR).At20mA.ToString() + StringLookup.dje_zR4969SHZ_ejd(-434671531) + unit);
                     }
                   }
                 }
@@ -657,7 +657,7 @@ public sealed class ConfigurationReport : XtraReport
     }
     else
     {
-      mainWindow.dje_z6V64BD9QM9SUZR2_ejd(CommonCore.Properties.Resources.sChybaOperace + StringLookup.dje_zR4969SHZ_ejd(-434671589) + CommonCore.Properties.Resources.sParametryPrazdne + StringLookup.dje_zR4969SHZ_ejd(-434671600));
+      mainWindow.ShowError(CommonCore.Properties.Resources.sChybaOperace + StringLookup.dje_zR4969SHZ_ejd(-434671589) + CommonCore.Properties.Resources.sParametryPrazdne + StringLookup.dje_zR4969SHZ_ejd(-434671600));
     }
   }
 

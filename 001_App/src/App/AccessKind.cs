@@ -46,6 +46,10 @@ public static partial class AccessKind
     public struct ReportRequest
     {
         public ReportMode dje_zFLTCBV2M_ejd;
+        // The calibration report's analog input and its label lines (the Configuration version's
+        // PdfReportRequest kcu and kcv).
+        public object dje_zXYXML3YU_ejd;
+        public System.Collections.Generic.List<string> dje_z7CD567WD_ejd;
     }
 
     /// <summary>
@@ -111,5 +115,18 @@ public static partial class AccessKind
         public string Variant;
         public NodeKind Kind;
         public string Family;
+    }
+
+    /// <summary>
+    /// The archive columns BatteryDiagnostics' consumption report writes per column (with and
+    /// without a modem); no file names any, so none is written (as the Configuration version's
+    /// ViewModes.SLOUPCE_DIAG).
+    /// </summary>
+    public enum SLOUPCE_DIAG
+    {
+    }
+
+    public enum SLOUPCE_DIAG_MODEM
+    {
     }
 }

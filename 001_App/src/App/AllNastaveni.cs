@@ -332,7 +332,7 @@ namespace App {
           connection =
               database.CreateConnection(
                   mainWindow.Paths
-                      .dje_zL6QRMFDVYVWKEPSMSXQWZL9WLQ4A_ejd);
+                      .ConnectionString);
           connection.Open();
           {
             var
@@ -385,7 +385,7 @@ namespace App {
           connection =
               database.CreateConnection(
                   mainWindow.Paths
-                      .dje_zL6QRMFDVYVWKEPSMSXQWZL9WLQ4A_ejd);
+                      .ConnectionString);
           connection.Open();
           int result;
           {
@@ -684,7 +684,7 @@ namespace App {
         this.textFileName.ToolTip = null;
       }
       // Called after either button, once the text has already been saved.
-      this.mainWindow.dje_zVEGSADT4EDMS8HQ_ejd();
+      this.mainWindow.UpdateToolTips();
     }
     private
     string ChooseArchiveFolder() {

@@ -178,7 +178,7 @@ namespace App {
                         if (passwordDialog.ShowDialog().GetValueOrDefault()) {
                             // A null result from DekryptujStreamKlicu is reported as a wrong key
                             // password, and the table is left as it was.
-                            byte[][] array2 = KeyManager.ClassKeyManager.CryptKeys.DekryptujStreamKlicu(memoryStream, passwordDialog.result.Text);
+                            byte[][] array2 = KeyManager.ClassKeyManager.CryptKeys.DekryptujStreamKlicu(memoryStream, passwordDialog.result.password);
                             if (array2 != null) {
                                 LoadKeyData(array2);
                             }
@@ -197,7 +197,7 @@ namespace App {
                 // Stored keys are guarded by the license password. An empty password loads them
                 // without a prompt.
                 DisplayMode.KeyInfo keyInfo = mainWindow.LoadLicense();
-                if (keyInfo.Password == string.Empty) {
+                if (keyInfo.hashBytes == string.Empty) {
                     LoadKeyData(mainWindow.ReadKeyTable());
                 }
                 else {
@@ -205,7 +205,7 @@ namespace App {
                     if (passwordDialog2.ShowDialog().GetValueOrDefault()) {
                         // The entered text must match the license password exactly, with ordinary
                         // case-sensitive string equality.
-                        if (keyInfo.Password == passwordDialog2.result.Text) {
+                        if (keyInfo.hashBytes == passwordDialog2.result.password) {
                             LoadKeyData(mainWindow.ReadKeyTable());
                         }
                         else {
@@ -232,7 +232,7 @@ namespace App {
         /// call UpdateControls, so HandleKeyAction does that afterwards.
         /// </summary>
         internal void LoadKeyData(byte[][] keys) {
-            keysTable = mainWindow.BuildKeyTable(keys);
+            keysTable = mainWindow.FillKeyTable(keys);
             KeysGrid.ItemsSource = new System.Data.DataView(keysTable);
             KeysLoaded = true;
             mainWindow.ShowMessage(CommonCore.Properties.Resources.sNacteno);
@@ -766,7 +766,7 @@ namespace App {
                         // listed.
                         KeyManager.ClassKeyManager.PGPSetExportPublic(text);
                         if (LoadDeviceList()) {
-                            ExportKeysDialog exportDialog = new ExportKeysDialog(mainWindow, DeviceSerials);
+                            DeviceSelectionWindow exportDialog = new DeviceSelectionWindow(mainWindow, DeviceSerials);
                             System.Windows.Input.Mouse.OverrideCursor = null;
                             if (exportDialog.ShowDialog().GetValueOrDefault()) {
                                 System.Collections.Generic.List<ulong> list = new System.Collections.Generic.List<ulong>();
@@ -787,7 +787,7 @@ namespace App {
                                         }
 
                                         if (canExport) {
-                                            list = KeyManager.ClassKeyManager.Export((KeyManager.EnumKey)((System.Windows.Controls.ComboBoxItem)exportDialog.targetComboBox.SelectedItem).Tag, exportDialog.selectedIds, mainWindow.ArchiveFolder + baseName + StringTable.Get(-434685650), exportDialog.Result.ValidTo);
+                                            list = KeyManager.ClassKeyManager.Export((KeyManager.EnumKey)((System.Windows.Controls.ComboBoxItem)exportDialog.targetComboBox.SelectedItem).Tag, exportDialog.selectedIds, mainWindow.ArchiveFolder + baseName + StringTable.Get(-434685650), exportDialog.Result.Expiry);
                                             System.Windows.Input.Mouse.OverrideCursor = null;
                                             // The message shows the exported count against the
                                             // requested count, for example 3 of 5.
@@ -795,14 +795,14 @@ namespace App {
                                         }
                                     }
                                     else {
-                                        list = KeyManager.ClassKeyManager.Export((KeyManager.EnumKey)((System.Windows.Controls.ComboBoxItem)exportDialog.targetComboBox.SelectedItem).Tag, (ulong)exportDialog.Result.RangeFrom, (ulong)exportDialog.Result.RangeTo, mainWindow.ArchiveFolder + baseName + StringTable.Get(-434685650), exportDialog.Result.ValidTo);
+                                        list = KeyManager.ClassKeyManager.Export((KeyManager.EnumKey)((System.Windows.Controls.ComboBoxItem)exportDialog.targetComboBox.SelectedItem).Tag, (ulong)exportDialog.Result.RangeStart, (ulong)exportDialog.Result.RangeEnd, mainWindow.ArchiveFolder + baseName + StringTable.Get(-434685650), exportDialog.Result.Expiry);
                                         // Only a range export fills the key type, range and expiry
                                         // fields of the log record. List and search exports leave
                                         // them empty.
                                         record.KeyType = ((System.Windows.Controls.ComboBoxItem)exportDialog.targetComboBox.SelectedItem).Content.ToString();
-                                        record.RangeFrom = exportDialog.Result.RangeFrom.ToString();
-                                        record.RangeTo = exportDialog.Result.RangeTo.ToString();
-                                        record.ValidTo = exportDialog.Result.ValidTo.ToString();
+                                        record.RangeFrom = exportDialog.Result.RangeStart.ToString();
+                                        record.RangeTo = exportDialog.Result.RangeEnd.ToString();
+                                        record.ValidTo = exportDialog.Result.Expiry.ToString();
                                         System.Windows.Input.Mouse.OverrideCursor = null;
                                         mainWindow.ShowFileMessage(mainWindow.ArchiveFolder + baseName + StringTable.Get(-434685650), CommonCore.Properties.Resources.sVygenerovano + StringTable.Get(-434671496) + list.Count);
                                         if (AHoHASP.HASP.HaspInfo.jeTovarniKlic) {

@@ -16,6 +16,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using static AHoHASP.HASP;
+using static App.DisplayMode;
 
 namespace App
 {
@@ -177,7 +178,7 @@ namespace App
 			bool flag = sender == this.convertButton;
 			if (flag)
 			{
-				this.searchBox.Text = this.mainWindow.ConvertKeyNumber(this.keyInputBox.Text);
+				this.searchBox.Text = this.mainWindow.GetFirstValue(this.keyInputBox.Text);
 			}
 			bool flag2 = sender == this.searchButton;
 			if (flag2)

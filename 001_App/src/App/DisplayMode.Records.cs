@@ -62,13 +62,12 @@ namespace App
         }
 
         /// <summary>
-        /// The decrypted key file: its content, its check text and the password it holds.
+        /// The decrypted key file: its content and the password it holds (its last ten bytes).
         /// </summary>
         public struct KeyInfo
         {
             public MemoryStream streamBytes;
             public string hashBytes;
-            public string Password;
         }
 
         /// <summary>
@@ -102,6 +101,7 @@ namespace App
             public DataTable Table;
             public string Message;
             public string FilePath;
+            public string Key;
         }
 
         /// <summary>

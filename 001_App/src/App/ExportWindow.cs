@@ -717,7 +717,7 @@ namespace App
                 // The viewer is given the record's stream and is opened only when it can load that
                 // stream.
                 form.contentStream = connector.Devices[GetSelectedRecordIndex()].contentDT.streamDtFile;
-                form.ViewOnly = true;
+                form.stayOpen = false;
                 if (form.LoadContent(form.contentStream))
                     form.ShowDialog();
             }

@@ -261,9 +261,11 @@ namespace App
                         else
                             result.HasError = true;
                         break;
-                    // T_UInt32 (a serial number) is read back as UInt32 by its caller.
+                    // T_UInt32 (a serial number) and UnsignedNumber (a unit number of the device
+                    // selection) are read back as UInt32 by their callers.
                     case DisplayMode.FieldIndex.UInt:
                     case DisplayMode.FieldIndex.T_UInt32:
+                    case DisplayMode.FieldIndex.UnsignedNumber:
                         uint uiValue;
                         if (uint.TryParse(aTextBox.Text, out uiValue))
                             result.Value = uint.Parse(aTextBox.Text);

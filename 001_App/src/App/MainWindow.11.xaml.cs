@@ -366,7 +366,7 @@ namespace App
         /// <summary>
         /// With no report name, the path is ArchiveFolder plus the STATISTIC export name plus a
         /// fixed suffix. Otherwise the given name is used as the full path. Errors go to
-        /// dje_z6V64BD9QM9SUZR2_ejd with the sChybaOperace prefix instead of propagating.
+        /// ShowError with the sChybaOperace prefix instead of propagating.
         /// </summary>
         public void ExportReport(System.Data.DataTable dttbl, AccessKind.ReportRequest vytvorDTB, string nazevReportu = "", Telves.Comms.Core.DataFabric.PARAM.TreeStructure treeStructure = null) {
             try {
@@ -466,7 +466,7 @@ namespace App
                         if (flag2)
                         {
                             string text;
-                            text = ((DeviceInfo2)deviceWindow.DeviceList.Items[0]).Serial;
+                            text = ((DeviceInfo3)deviceWindow.DeviceList.Items[0]).Serial;
                             this.headUserArea = deviceWindow.ReadUserArea(text);
                             System.Windows.Input.Mouse.OverrideCursor = null;
                         }

@@ -130,8 +130,8 @@ namespace App
 
         /// <summary>
         /// Collects the transducers whose serial number appears both in the module list and in the
-        /// tree but whose addresses differ. Only modules whose Description contains sVigilantPMT
-        /// are checked, and a null Description is skipped. Returns the heading plus all entries, or
+        /// tree but whose addresses differ. Only modules whose ModuleName contains sVigilantPMT
+        /// are checked, and a null ModuleName is skipped. Returns the heading plus all entries, or
         /// an empty string when no mismatch is found.
         /// </summary>
         internal string BuildTransducerErrorMessage(TreeStructure tree, ModuleEntry[] modules)
@@ -140,7 +140,7 @@ namespace App
             string hlavicka = CommonCore.Properties.Resources.sTransducers + Localization.Separator + CommonCore.Properties.Resources.sChyba + Localization.Separator + CommonCore.Properties.Resources.sAdresa + Localization.SeparatorHorizontal;
             for (int i = 0; i < modules.Length; i++)
             {
-                if (modules[i].Description != null && modules[i].Description.Contains(CommonCore.Properties.Resources.sVigilantPMT))
+                if (modules[i].ModuleName != null && modules[i].ModuleName.Contains(CommonCore.Properties.Resources.sVigilantPMT))
                 {
                     // Only the direct children of tree.Nodes[0] are searched, so that node must
                     // exist.

@@ -798,7 +798,7 @@ namespace App
                 if (awaiterHolder == historyDeleteButton)
                     {
                     if (DetailView != null)
-                        await DetailView.LoadDataAsync();
+                        await DetailView.ConfirmSaveAsync();
                     var haspInfo = AHoHASP.HASP.HaspInfo;
                     CheckHardwareChange(true);
                     if (AHoHASP.HASP.HaspInfo.VariantaSW == haspInfo.VariantaSW)
@@ -938,7 +938,7 @@ namespace App
                     // the response is shorter. The outcome chooses between the info text and the
                     // message text.
                     if (CheckBytesSecondary(((byte[])driverReadAN.dataObject).Take(28).ToArray()))
-                        ShowInfo(StringTable.Get(-434684110));
+                        ShowError(StringTable.Get(-434684110));
                     else
                         ShowMessage(StringTable.Get(-434684007));
                     argsH = null;

@@ -186,11 +186,12 @@ public sealed partial class MainWindow : Window, IComponentConnector
 		case 3:
 		{
 			// Case 3 simulates clicks: it selects archive type 11 in a new ArchiveWindow3 and then
-			// triggers export from its list window.
+			// clicks the export button of its list window (ClearSearchButton, whose Click is
+			// OnExportClick).
 			string dejSoubor = CommonParam.dejCestaPlocha(StringTable.Get(-434693528));
 			ArchiveWindow3 archiveWindow = new ArchiveWindow3(this, dejSoubor);
 			archiveWindow.OnArchiveTypeClick(archiveWindow.archiveType11Button, null);
-			archiveWindow.archiveListWindow.OnExportClick(archiveWindow.archiveListWindow.exportButton, null);
+			archiveWindow.archiveListWindow.ClearSearchButton.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
 			break;
 		}
 		case 4:

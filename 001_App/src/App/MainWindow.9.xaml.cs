@@ -44,14 +44,14 @@ namespace App
 
         #region PRIVATE METHODS
         /// <summary>
-        /// Uses a synchronous Invoke, so a worker thread calling this waits until communicationInfo
+        /// Uses a synchronous Invoke, so a worker thread calling this waits until StatusLabel
         /// shows the message.
         /// </summary>
         internal void OnEvents(string msg)
         {
             Application.Current.Dispatcher.Invoke(() =>
             {
-                this.communicationInfo.Content = msg;
+                this.StatusLabel.Content = msg;
             });
         }
 
@@ -384,7 +384,7 @@ namespace App
             if (sender == SectionToggle6)
             {
                 // Panel 6 is prepared before it is made visible.
-                PrepareSectionPanel6();
+                UpdateServiceButton();
                 SectionPanel6.Visibility = Visibility.Visible;
             }
             if (sender == SectionToggle7)

@@ -3,7 +3,11 @@
  * written from those callers and from the same members of the other MainWindow versions
  * (Configuration, ParamEditor).
  */
+using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
@@ -12,6 +16,207 @@ namespace App
 {
     public sealed partial class MainWindow : Window
     {
+        /// <summary>
+        /// Writes the key table in the lines ReadKeyTable reads (the key number, a space, the key's
+        /// hex text). Apply (the key window's Save) encrypts them with the entered password into a
+        /// file the user picks; the other operations write the stored key file LoadLicense reads:
+        /// the keys and the password in ten bytes after them, encrypted with the program's key.
+        /// Written after SaveKeyData of the Configuration version.
+        /// </summary>
+        internal void WriteKeyFile(DataTable table, DisplayMode.FileOperation operation, bool interactive)
+        {
+            string text = string.Empty;
+            foreach (DataRow row in table.Rows)
+            {
+                string key = DataRowExtensions.Field<string>(row, StringTable.Get(-434686298));
+                if (key == null)
+                    continue;
+                text = text + DataRowExtensions.Field<int>(row, StringTable.Get(-434670160)).ToString() + " " + key + "\r\n";
+            }
+            MemoryStream memoryStream = new MemoryStream();
+            memoryStream.Write(Encoding.ASCII.GetBytes(text), 0, text.Length);
+            string password = string.Empty;
+            if (interactive)
+            {
+                PasswordDialog passwordDialog = new PasswordDialog(this);
+                if (!passwordDialog.ShowDialog().GetValueOrDefault())
+                    return;
+                password = passwordDialog.result.password;
+            }
+            try
+            {
+                FileStream fileStream = null;
+                if (operation == DisplayMode.FileOperation.Apply)
+                {
+                    memoryStream = KeyManager.ClassKeyManager.CryptKeys.KryptujStream(memoryStream, password);
+                    SaveFileDialog saveFileDialog = new SaveFileDialog();
+                    saveFileDialog.Filter = StringTable.Get(-434685871);
+                    saveFileDialog.InitialDirectory = ArchiveFolder;
+                    if (saveFileDialog.ShowDialog().GetValueOrDefault())
+                        fileStream = new FileStream(saveFileDialog.FileName, FileMode.Create, FileAccess.Write);
+                }
+                else
+                {
+                    byte[] buffer = new byte[11];
+                    Telves.Comms.Core.DataFabric.EntityFabric.StringToArray(password, buffer, GetTextEncoding());
+                    Array.Resize<byte>(ref buffer, buffer.Length - 1);
+                    memoryStream.Position = memoryStream.Length;
+                    memoryStream.Write(buffer, 0, buffer.Length);
+                    memoryStream = KeyManager.ClassKeyManager.CryptKeys.KryptujStream(memoryStream, DisplayMode.EncryptionKey);
+                    fileStream = new FileStream(ArchiveFolder + CommonCore.Properties.Resources.sSetupSGryptPodkladem, FileMode.Create, FileAccess.Write);
+                }
+                if (fileStream != null)
+                {
+                    memoryStream.WriteTo(fileStream);
+                    fileStream.Dispose();
+                    if (interactive)
+                        ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                }
+            }
+            catch (Exception ex)
+            {
+                ShowError(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The key kinds the key store offers for the first device, the last one selected (the
+        /// Configuration version's FillEnumCombo, called at the same place).
+        /// </summary>
+        internal void FillTargetList(ComboBox comboBox, List<ulong> keys)
+        {
+            string[] names = KeyManager.ClassKeyManager.GetListEnumKey(keys[0]);
+            comboBox.Items.Clear();
+            for (int i = 0; i < names.Length; i++)
+            {
+                ComboBoxItem comboBoxItem = new ComboBoxItem();
+                comboBoxItem.Content = names[i];
+                comboBoxItem.Tag = KeyManager.ClassKeyManager.GetEnumKey(names[i]);
+                comboBox.Items.Add(comboBoxItem);
+            }
+            comboBox.SelectedIndex = comboBox.Items.Count - 1;
+        }
+
+        /// <summary>
+        /// XLS exports write numbers and dates in the chosen culture (as the Configuration
+        /// version's exports set it at the same place).
+        /// </summary>
+        internal void ConfigureExport(Spire.DataExport.XLS.CellExport export)
+        {
+            export.DataFormats.CultureName = CommonCore.CultureHelper.zvolenyCulture.Name;
+        }
+
+        /// <summary>
+        /// The multi-station button (saveAsButton) and its help are offered only for the two
+        /// branding variants of the Configuration version's UpdateHelpButtonVisibility (its
+        /// Standard and Amr, ProductNames 2 and 5 here).
+        /// </summary>
+        internal void UpdateHelpVisibility()
+        {
+            saveAsButton.Visibility = Visibility.Collapsed;
+            if (ConnectionState == DisplayMode.ConnectionMode.ActiveClear || ConnectionState == DisplayMode.ConnectionMode.TrIoFerro)
+            {
+                saveAsButton.Visibility = Visibility.Visible;
+                saveAsButton.ToolTip = CreateWarningPanel(CommonCore.Properties.Resources.sAMR_dlouhe);
+                HelpButton.ToolTip = CreateWarningPanel(CommonCore.Properties.Resources.sNapovedaSM);
+            }
+        }
+
+        /// <summary>
+        /// Reads the two lines of the version file: the key line and the build date the update
+        /// check compares with (its last three characters dropped). Written after LoadConfigFile
+        /// of the Configuration version.
+        /// </summary>
+        internal void UpdateStatus()
+        {
+            try
+            {
+                string[] lines = File.ReadAllLines("Version.txt");
+                firstLine = lines[0];
+                secondLine = lines[1].Remove(lines[1].Length - 3);
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The parameter window's gas composition record (Main.xaml.cs): the table of the given
+        /// name in the program's SQLite database, found when it holds a row; Key is the label it
+        /// was saved with.
+        /// </summary>
+        internal DisplayMode.ImportResult GetParam_TestConnection(string tableName)
+        {
+            DisplayMode.ImportResult result = default(DisplayMode.ImportResult);
+            if (ConfigReader.RecordExists(Paths.ConnectionString, tableName))
+            {
+                result.Table = ConfigReader.QueryTable(Paths.ConnectionString, tableName);
+                result.Success = result.Table != null && result.Table.Rows.Count > 0;
+                if (result.Success)
+                    result.Key = result.Table.Rows[0][RecordLabelColumn].ToString();
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Saves the record as that table, replacing the one saved before, with its label in one
+        /// more column.
+        /// </summary>
+        internal void AddRow2DB(string tableName, DataTable table, string label)
+        {
+            table.Columns.Add(RecordLabelColumn, typeof(string));
+            foreach (DataRow row in table.Rows)
+                row[RecordLabelColumn] = label;
+            ConfigReader.SaveTable(Paths.ConnectionString, tableName, table, true);
+            ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
+        }
+
+        private const string RecordLabelColumn = "Label";
+
+        /// <summary>The loaded record's label goes to the status bar.</summary>
+        internal void Connect_CH4(string key)
+        {
+            StatusLabel.Content = key;
+        }
+
+        /// <summary>
+        /// The filters this window hands to LINQ and to ListOfVeliciny (its own cache, as the
+        /// ParamEditor version's DistinctIndexCache and the lambda of its case 5).
+        /// </summary>
+        private sealed class PredicateCache
+        {
+            public static readonly PredicateCache Instance = new PredicateCache();
+            public static Func<Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA, bool> SpecialItemPredicate;
+
+            internal bool IsPrintableAscii(char c)
+            {
+                return c >= 32 && c <= 126;
+            }
+
+            internal bool IsSpecialItem(Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item)
+            {
+                return Telves.Comms.Core.Enums.In(item.Typ, new Telves.Comms.Core.Enums.TYP[] { Telves.Comms.Core.Enums.TYP.PARAM_EXT1 });
+            }
+        }
+
+        /// <summary>
+        /// ConfirmOnUiThread's check on the UI thread: with a factory key, the licence option of an
+        /// open settings window (checkOption4, the Configuration version's LicenseCheck of its
+        /// LicenseCheckState).
+        /// </summary>
+        private sealed class CheckedFlagClosure
+        {
+            public MainWindow owner;
+            public bool isChecked;
+
+            internal void UpdateCheckedFlag()
+            {
+                if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && owner.eventLogPanel != null && owner.eventLogPanel.checkOption4.IsChecked == true)
+                    isChecked = true;
+            }
+        }
+
         /// <summary>
         /// The password that goes with a key-source column of the first SettingsTable row: the
         /// column's value 1, 2 or 3 picks the first, second or third password column of that

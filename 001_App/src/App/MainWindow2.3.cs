@@ -25,8 +25,8 @@ namespace App
         /// <summary>
         /// Shows the stored record only if it exists: the row is picked by station.Nastenka_ID, the
         /// column by its looked-up name, and the cell is Base64-decoded into a stream. The dialog
-        /// opens read-only and only when LoadContent accepts that stream; a missing record shows a
-        /// message instead.
+        /// opens only when LoadContent accepts that stream and closes once its parameters are
+        /// opened; a missing record shows a message instead.
         /// </summary>
         internal void OpenRecordDialog(StationPanel station)
         {
@@ -38,7 +38,7 @@ namespace App
 
                 if (window.LoadContent(window.contentStream))
                 {
-                    window.IsReadOnly = true;
+                    window.stayOpen = false;
                     window.ShowDialog();
                 }
             }
@@ -48,8 +48,8 @@ namespace App
 
         /// <summary>
         /// Uses the same existence check as OpenRecordDialog but loads the editor from
-        /// station.stanice_CS through LoadFile rather than from the decoded cell, then shows it
-        /// read-only.
+        /// station.stanice_CS through LoadFile rather than from the decoded cell, then shows it;
+        /// it closes once its parameters are opened.
         /// </summary>
         internal void OpenRecordEditor(StationPanel station)
         {
@@ -58,7 +58,7 @@ namespace App
                 Settings.QueryTable(station.stanice_CS, StringLookup.Get(-434670080));
                 ArchiveWindow2 window = new ArchiveWindow2(host);
                 window.LoadFile(station.stanice_CS);
-                window.IsReadOnly = true;
+                window.closeAfterOpen = true;
                 window.ShowDialog();
             }
             else

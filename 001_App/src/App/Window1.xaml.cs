@@ -57,7 +57,7 @@ namespace App
 							string remoteVersion =
 								MainWindow.ExtractMatch(versionText);
 							string localVersion =
-								GetLocalVersion(true);
+								getAppVersion(true);
 
 							// Both texts must parse as whole numbers; for example, remote 105
 							// against local 104 shows the notice.
@@ -147,7 +147,7 @@ namespace App
 				ConfigureWindow(dialog);
 				dialog.ShowDialog();
 				result = dialog.State.Result;
-				accepted = dialog.State.Accepted;
+				accepted = dialog.State.Result == MessageBoxResult.Yes;
 			});
 
 			return accepted;

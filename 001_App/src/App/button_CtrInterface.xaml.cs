@@ -145,7 +145,7 @@ namespace App
             {
                 selectedindex = logList.SelectedIndex;
             }
-            owner.ReverseParser.StartIndex = selectedindex;//指定反解析起始元素
+            owner.ChannelDefaults.StepHandler = selectedindex;//指定反解析起始元素
             indexLabel.Content = "最终选中序号:" + selectedindex;
         }
     }

@@ -1,0 +1,63 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace App
+{
+    // The period of the consumption diagram (ConfigurationReport): this program's form of the
+    // Configuration version's DateRangeDialog, which has no view in the tree, so its two date boxes
+    // (DateEntryView, this program's DateTimeInput), caption and OK button are built here; the
+    // result keeps the names its caller reads.
+    public sealed class DateRangeDialog2 : Window
+    {
+        private MainWindow mainWindow;
+
+        public sealed class DateRangeResult
+        {
+            public DateTime dje_z985QQJNZZ3YZJKZ_ejd;
+
+            public DateTime dje_zQTCEJDZYTFYHLSQ_ejd;
+        }
+
+        public DateRangeResult dje_zZYKRE76MW69L6XNF9TZXF_ejd = new DateRangeResult();
+
+        private readonly DateEntryView startPicker = new DateEntryView();
+
+        private readonly Label captionLabel = new Label();
+
+        private readonly DateEntryView endPicker = new DateEntryView();
+
+        public DateRangeDialog2(MainWindow owner)
+        {
+            mainWindow = owner;
+            Button confirmButton = new Button { Content = "OK", IsDefault = true };
+            confirmButton.Click += (sender, e) => Confirm();
+            KeyDown += OnKeyDown;
+            StackPanel pickerPanel = new StackPanel();
+            pickerPanel.Children.Add(startPicker);
+            pickerPanel.Children.Add(captionLabel);
+            pickerPanel.Children.Add(endPicker);
+            pickerPanel.Children.Add(confirmButton);
+            Content = pickerPanel;
+            SizeToContent = SizeToContent.WidthAndHeight;
+            mainWindow.ConfigureWindow(this);
+        }
+
+        private void OnKeyDown(object sender, KeyEventArgs e)
+        {
+            if (Keyboard.IsKeyDown(Key.Return))
+            {
+                Confirm();
+            }
+        }
+
+        internal void Confirm()
+        {
+            dje_zZYKRE76MW69L6XNF9TZXF_ejd.dje_z985QQJNZZ3YZJKZ_ejd = startPicker.ReadDate();
+            dje_zZYKRE76MW69L6XNF9TZXF_ejd.dje_zQTCEJDZYTFYHLSQ_ejd = endPicker.ReadDate();
+            DialogResult = true;
+            Close();
+        }
+    }
+}
