@@ -138,10 +138,42 @@ namespace App
             e.Handled = true;
         }
 
-        /// <summary>Lists the stations of the data folder again (LoadStations).</summary>
+        /// <summary>
+        /// Reads the stored communication files of the data folder's ProtocolsBase folder, one
+        /// FileLoadTask (ReadDevice) a file, started without waiting (the Resources version's
+        /// OnLoadFilesRequested, wired to the same button).
+        /// </summary>
         private void LoadFolderFiles(object sender, RoutedEventArgs e)
         {
-            LoadStations(true);
+            string folder = Settings.DataDirectory + "ProtocolsBase";
+            if (System.IO.Directory.Exists(folder))
+            {
+                string[] files = System.IO.Directory.GetFiles(folder, "*.PACKG");
+                for (int i = 0; i < files.Length; i++)
+                {
+                    FileLoadTask task = new FileLoadTask();
+                    task.OwnerWindow = this;
+                    task.Address = i;
+                    System.Threading.Tasks.Task.Run(task.Apply);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs the command chosen in the window against the stored communication file
+        /// ProtocolsBase\number.ADLT through the host's file driver, as against a station, and
+        /// saves the result with the station data (the Resources version's ReadDeviceFile).
+        /// </summary>
+        internal void ReadDevice(string number)
+        {
+            CommandCapture capture = new CommandCapture();
+            capture.OwnerWindow = this;
+            Application.Current.Dispatcher.Invoke(new Action(capture.ReadCommand));
+            Telves.Comms.Driver.DriverConnection connection = default(Telves.Comms.Driver.DriverConnection);
+            Telves.Comms.Core.Communication.ICommunicationChannel channel;
+            connection.DeviceDriver = host.CreateFileDriver(out channel, Settings.DataDirectory + "ProtocolsBase" + System.IO.Path.DirectorySeparatorChar + number + ".ADLT");
+            connection.Channel = channel;
+            ExecuteCommand(capture.Command, GetSubCommand(), null, connection);
         }
 
         #region decivecontrol////////////////////////////////////
