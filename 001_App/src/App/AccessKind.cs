@@ -116,17 +116,4 @@ public static partial class AccessKind
         public NodeKind Kind;
         public string Family;
     }
-
-    /// <summary>
-    /// The archive columns BatteryDiagnostics' consumption report writes per column (with and
-    /// without a modem); no file names any, so none is written (as the Configuration version's
-    /// ViewModes.SLOUPCE_DIAG).
-    /// </summary>
-    public enum SLOUPCE_DIAG
-    {
-    }
-
-    public enum SLOUPCE_DIAG_MODEM
-    {
-    }
 }

@@ -466,7 +466,7 @@ namespace App
                         if (flag2)
                         {
                             string text;
-                            text = ((DeviceInfo3)deviceWindow.DeviceList.Items[0]).Serial;
+                            text = ((ParamEditor.DeviceInfo)deviceWindow.DeviceList.Items[0]).Serial;
                             this.headUserArea = deviceWindow.ReadUserArea(text);
                             System.Windows.Input.Mouse.OverrideCursor = null;
                         }

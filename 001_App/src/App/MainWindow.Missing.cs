@@ -98,15 +98,6 @@ namespace App
         }
 
         /// <summary>
-        /// XLS exports write numbers and dates in the chosen culture (as the Configuration
-        /// version's exports set it at the same place).
-        /// </summary>
-        internal void ConfigureExport(Spire.DataExport.XLS.CellExport export)
-        {
-            export.DataFormats.CultureName = CommonCore.CultureHelper.zvolenyCulture.Name;
-        }
-
-        /// <summary>
         /// The multi-station button (saveAsButton) and its help are offered only for the two
         /// branding variants of the Configuration version's UpdateHelpButtonVisibility (its
         /// Standard and Amr, ProductNames 2 and 5 here).
