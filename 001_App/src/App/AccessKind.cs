@@ -49,6 +49,10 @@ public static partial class AccessKind
     public struct ReportRequest
     {
         public ReportMode dje_zFLTCBV2M_ejd;
+        // The calibration report's analog input and its label lines (the Configuration version's
+        // PdfReportRequest kcu and kcv).
+        public object dje_zXYXML3YU_ejd;
+        public System.Collections.Generic.List<string> dje_z7CD567WD_ejd;
     }
 
     /// <summary>
