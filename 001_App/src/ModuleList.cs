@@ -75,6 +75,13 @@ public sealed partial class ModuleList
     /// </summary>
     public enum ModuleId : ushort
     {
+        // No file of the tree names the id of a module the programs ask for, so each is 0, which
+        // no module reports: the check then gives the plain wording. The calculator's and the
+        // parameter editor's twin statements name one module each under two names.
+        SlotLabels = 0,
+        EXTENDED = SlotLabels,
+        AnalogInput3 = 0,
+        MANUAL = AnalogInput3,
     }
 
     /// <summary>

@@ -269,6 +269,8 @@ namespace App.ParamEditor
         public enum ParameterId
         {
             HS_Datum_Cas_Prepnuti,
+            INFO_HESLO,
+            NOVE_HESLO,
         }
 
         /// <summary>Key mode (1) writes the key file that DataWindow.LoadEncryptedFile reads back.</summary>
@@ -303,6 +305,9 @@ namespace App.ParamEditor
             public double ValueAt4mA;
             public double ValueAt20mA;
             public Telves.Comms.Core.DataFabric.PARAM.VELICINADATA Quantity;
+            // The two values as the equation's coefficient boxes read them.
+            public double FirstValue => ValueAt4mA;
+            public double SecondValue => ValueAt20mA;
         }
 
         /// <summary>Nastaveni tiskove strany protokolu (zakaznik, plynomer, pristroj).</summary>
@@ -339,9 +344,23 @@ namespace App.ParamEditor
         public static readonly uint[] jsc = new uint[0];
         public static readonly uint[] jsd = new uint[0];
 
-        // The values the splash page's value combo offers (FillValueItems): the tree holds no such
-        // table, so the combo stays empty.
-        public static readonly double[] jsi = new double[0];
+        // The values the digit combos offer (FillValueItems): the ranges 0.001 to 1000 that the
+        // calculator's meter-unit dialog (CounterUnitDialog.GetRangeFactor) maps its items to.
+        public static readonly double[] jsi = { 0.001, 0.01, 0.1, 1, 10, 100, 1000 };
+
+        // The OEM names the status page shows by the device's OEM number (the calculator's twin
+        // shows Constants.OEM_Description at the same statement).
+        public static string[] OemNames => System.Array.ConvertAll((Telves.Comms.Core.Enums.OEM_Version[])System.Enum.GetValues(typeof(Telves.Comms.Core.Enums.OEM_Version)), v => Telves.Comms.Core.Constants.OEM_Description[v]);
+
+        // The model combo's entries: the calculator's twin (ViewModes.kaz) holds none either, so
+        // the combo stays empty.
+        public static readonly string[] ModelNames = new string[0];
+
+        // The form of the modem's special init string that ParseInitString accepts.
+        public static readonly string SpecialInitFormat = "<SetupSoftware COM Settings>...</SetupSoftware>";
+
+        // The tooltip of the GSM page's IP-address edit button, read off its name.
+        public static readonly string sEditovatIP = "Editovat IP";
 
         /// <summary>
         /// The visibility of the norm page's result rows and buttons.

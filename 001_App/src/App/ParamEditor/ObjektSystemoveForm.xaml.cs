@@ -113,7 +113,7 @@ namespace App.ParamEditor {
             this.RefreshForObject(this.SelectedObject);
         }
 
-        private async Task LoadConstParamAsync()
+        private async Task LoadAsync()
         {
             structReadData data = await this.hostWindow.ExecuteDeviceOperationAsync(COMMAND.RD_PARAM_1, SUB_COMMAND.RD_DATA, null);
             this.ParamTree.ConstParam = data.constParam;

@@ -739,7 +739,7 @@ namespace App.ParamEditor
 					}
 					// The lock check runs last, so it can disable the button even after the
 					// dependency check enabled it. Devices of type ZARIZENI_ADAM500DO are exempt.
-					bool flag11 = this.hostWindow.IsLocked(this.ParamTree) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag.Typ != Telves.Comms.Core.Enums.TYP.ZARIZENI_ADAM500DO;
+					bool flag11 = this.hostWindow.IsRootNode(this.ParamTree) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)listView.SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag.Typ != Telves.Comms.Core.Enums.TYP.ZARIZENI_ADAM500DO;
 					bool flag12 = flag11;
 					if (flag12)
 					{

@@ -1,6 +1,7 @@
 namespace App.ParamEditor
 {
     using CommonCore;
+    using Properties = CommonCore.Properties;
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;

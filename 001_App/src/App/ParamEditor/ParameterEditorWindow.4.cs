@@ -12,6 +12,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using DataTable = System.Data.DataTable;
 using TimeSpan = System.TimeSpan;
+using Properties = CommonCore.Properties;
 
 namespace App.ParamEditor
 {

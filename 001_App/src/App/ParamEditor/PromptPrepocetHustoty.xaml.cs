@@ -147,6 +147,9 @@ namespace App.ParamEditor
         public sealed class DialogResultData
         {
             public string ResultText;
+
+            // The editor reads the accepted text under this name.
+            public string eqc => ResultText;
         }
         #endregion Třídy
     }

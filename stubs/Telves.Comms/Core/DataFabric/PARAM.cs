@@ -313,6 +313,12 @@ namespace Telves.Comms.Core.DataFabric
             }
         }
 
+        /// <summary>The same list for a binding kind given as an object type.</summary>
+        public static void NaplnNastavComboVazby(ListStructure list, Telves.Comms.Core.Enums.TYP typ, OBJEKTDATA objekt, bool sPrazdnou)
+        {
+            NaplnNastavComboVazby(list, (int)typ, objekt, sPrazdnou);
+        }
+
         /// <summary>Sets the measuring period of the node's quantity and of the quantities under it.</summary>
         public static void PeriodMeasureChange(TreeStructure tree, TreeNodeStructure node, int perioda = 0)
         {
