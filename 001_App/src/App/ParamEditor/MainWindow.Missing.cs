@@ -134,11 +134,17 @@ namespace App.ParamEditor
         }
 
         /// <summary>
-        /// The home image closes the open section panels.
+        /// The home image starts the shell again (the async form of the hand-expanded
+        /// ButtonClickStateMachine, which held this body): an open editor asks first whether its
+        /// changes are to be saved, and the next window opens once that is done.
         /// </summary>
-        private void OnSectionClickAsync(object sender, MouseButtonEventArgs e)
+        private async void OnSectionClickAsync(object sender, MouseButtonEventArgs e)
         {
-            HideAllSections();
+            if (ActiveReportWindow != null)
+            {
+                await ActiveReportWindow.GetIzvozFileAsync();
+            }
+            OpenNextWindow();
         }
 
         /// <summary>

@@ -80,58 +80,6 @@ namespace App.ParamEditor
                 FileInfo q = k; return q.Name.Contains(this.Pattern);
             }
         }
-        private sealed class ButtonClickStateMachine : IAsyncStateMachine
-        {
-            public int state;
-            public AsyncVoidMethodBuilder builder;
-            public object pending;
-            public MouseButtonEventArgs args;
-            public MainWindow host;
-            private TaskAwaiter<bool> awaiter;
-            void IAsyncStateMachine.MoveNext()
-            {
-                TaskAwaiter<bool> q = default(TaskAwaiter<bool>); int k = this.state;
-                try
-                {
-                    if (k == 0)
-                    {
-                        q = this.awaiter;
-                        this.awaiter = default(TaskAwaiter<bool>);
-                        this.state = k = -1;
-                        q.GetResult();
-                    }
-                    else if (this.host.ActiveReportWindow != null)
-                    {
-                        // The export result is discarded. OpenNextWindow runs only after the
-                        // export completes, or at once when no report window is open.
-                        q = this.host.ActiveReportWindow.GetIzvozFileAsync().GetAwaiter();
-                        if (!q.IsCompleted)
-                        {
-                            this.state = k = 0;
-                            this.awaiter = q;
-                            ButtonClickStateMachine machine = this;
-                            this.builder.AwaitUnsafeOnCompleted<TaskAwaiter<bool>, ButtonClickStateMachine>(ref q, ref machine);
-                            return;
-                        }
-                        q.GetResult();
-                    }
-                    this.host.OpenNextWindow();
-                }
-                catch (Exception exception)
-                {
-                    // Because this is an async-void builder, the exception is raised on the
-                    // captured context instead of reaching the caller.
-                    this.state = -2;
-                    builder.SetException(exception);
-                    return;
-                }
-                this.state = -2;
-                builder.SetResult();
-            }
-            [DebuggerHidden]
-            void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine k)
-            {}
-        }
         private sealed class BackgroundOperationClosure
         {
             public MainWindow host;
