@@ -75,13 +75,26 @@ public sealed partial class ModuleList
     /// </summary>
     public enum ModuleId : ushort
     {
-        // No file of the tree names the id of a module the programs ask for, so each is 0, which
-        // no module reports: the check then gives the plain wording. The calculator's and the
-        // parameter editor's twin statements name one module each under two names.
-        SlotLabels = 0,
+        // Which identifiers these stand for is not known here; like ModuleDirectory's named codes
+        // they take 0xE000 on, which no identifier the program names uses, so they match no module.
+        AnalogInput3 = 0xE000,
+        SlotLabels,
+        // The parameter editor's twin statements name the same two modules.
         EXTENDED = SlotLabels,
-        AnalogInput3 = 0,
         MANUAL = AnalogInput3,
+    }
+
+    /// <summary>
+    /// The type names the factory tooltip of a module button shows.
+    /// </summary>
+    internal readonly TypeNames mg = new TypeNames();
+
+    internal sealed class TypeNames
+    {
+        internal string ToString(TYP type)
+        {
+            return type.ToString();
+        }
     }
 
     /// <summary>
