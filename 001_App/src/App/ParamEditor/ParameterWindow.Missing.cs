@@ -276,10 +276,11 @@ namespace App.ParamEditor
         }
 
         // A setpoint's archive status bit is mirrored into the diagnostic bits of the channel or
-        // flow it watches (the calculator's UpdateDiagnosticStatus, the same statements).
+        // flow it watches (the calculator's UpdateDiagnosticStatus, the same statements; the
+        // diagnostics object is looked up as this editor's UpdateDiagnostics looks it up).
         internal void UpdateDiagnosticStatus(SETPOINTDATA setpoint)
         {
-            DIAGNOSTIKADATA diagnostics = (DIAGNOSTIKADATA)ParamTree.FindObjectTypCislo(Telves.Comms.Core.Enums.TYP.DIAGNOSTIKADATA, 0);
+            DIAGNOSTIKADATA diagnostics = (DIAGNOSTIKADATA)ParamTree.FindObjectTypCislo(Telves.Comms.Core.Enums.TYP.gk, 0);
             OBJEKTCISLODATA source = setpoint.AdresaDatVeliciny.TypCisloObjekt;
             PRUTOKDATA flow = (PRUTOKDATA)ParamTree.FindObjectTypCislo((Telves.Comms.Core.Enums.TYP)34, 0);
             PRUTOKPREPDATA correctedFlow = (PRUTOKPREPDATA)ParamTree.FindObjectTypCislo((Telves.Comms.Core.Enums.TYP)35, 0);
