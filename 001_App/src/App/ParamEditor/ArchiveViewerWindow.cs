@@ -21,7 +21,24 @@ namespace App.ParamEditor
             mainWindow = owner;
             mainWindow.ConfigureWindowLayout(this);
             Title = CommonCore.Properties.Resources.sArchivy;
-            Content = archiveTabs;
+            // The export button hands the shown archive to the column-chooser export, as the
+            // calculator's archive window does.
+            Button exportButton = new Button { Content = CommonCore.Properties.Resources.sExport };
+            exportButton.Click += OnExportClick;
+            DockPanel panel = new DockPanel();
+            DockPanel.SetDock(exportButton, Dock.Top);
+            panel.Children.Add(exportButton);
+            panel.Children.Add(archiveTabs);
+            Content = panel;
+        }
+
+        private void OnExportClick(object sender, RoutedEventArgs e)
+        {
+            if (archiveTabs.SelectedItem != null)
+            {
+                ArchivePage page = GetActiveArchive();
+                new ExportWindow(mainWindow, page.Table, page.Name, page.Archive).ShowDialog();
+            }
         }
 
         /// <summary>
@@ -32,6 +49,7 @@ namespace App.ParamEditor
             public ARCHIVETYPE Type;
             public string Name;
             public DataTable Table;
+            public PARAM.ArchiveStructure Archive;
         }
 
         /// <summary>
@@ -43,7 +61,8 @@ namespace App.ParamEditor
             ArchivePage page = new ArchivePage();
             page.Type = type;
             page.Name = type.ToString();
-            page.Table = PARAM.SetDataTableFromArchiveStructure(PARAM.CreateArchiveStructureFromDT(content, type, Telves.Comms.Core.Constants.MIN_TIME_VALUE, Telves.Comms.Core.Constants.MAX_TIME_VALUE));
+            page.Archive = PARAM.CreateArchiveStructureFromDT(content, type, Telves.Comms.Core.Constants.MIN_TIME_VALUE, Telves.Comms.Core.Constants.MAX_TIME_VALUE);
+            page.Table = PARAM.SetDataTableFromArchiveStructure(page.Archive);
             DataGrid grid = new DataGrid { IsReadOnly = true, ItemsSource = page.Table.DefaultView };
             archiveTabs.Items.Add(new TabItem { Header = page.Name, Content = grid, Tag = page });
             archiveTabs.SelectedIndex = archiveTabs.Items.Count - 1;

@@ -34,6 +34,22 @@ namespace App.ParamEditor
 
 		internal Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure archive;
 
+		// The archive window hands over the shown table, the name its files take and the archive
+		// (the calculator's ExportWindow constructor, which ArchiveWindow3 calls the same way).
+		public ExportWindow(MainWindow owner, DataTable table, string name, Telves.Comms.Core.DataFabric.PARAM.ArchiveStructure archive)
+		{
+			InitializeComponent();
+			editor = owner;
+			sourceTable = table;
+			workTable = table.Copy();
+			allColumnsTable = table;
+			outputFileName = name;
+			statusText = name;
+			this.archive = archive;
+			editor.ConfigureWindowLayout(this);
+			FillAvailableColumns(sourceTable);
+		}
+
 		public void HandleCommandExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
 		}
