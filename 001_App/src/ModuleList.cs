@@ -79,6 +79,9 @@ public sealed partial class ModuleList
         // they take 0xE000 on, which no identifier the program names uses, so they match no module.
         AnalogInput3 = 0xE000,
         SlotLabels,
+        // The parameter editor's twin statements name the same two modules.
+        EXTENDED = SlotLabels,
+        MANUAL = AnalogInput3,
     }
 
     /// <summary>
