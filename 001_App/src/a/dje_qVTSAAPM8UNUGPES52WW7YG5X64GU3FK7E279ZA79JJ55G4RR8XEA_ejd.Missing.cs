@@ -9,6 +9,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Diagnostics;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -40,7 +42,7 @@ namespace App.Resources
     /// </summary>
     public sealed partial class DetailPage : Window
     {
-		private void iom(TIMERDATA k)
+		private void LoadTimer(TIMERDATA k)
 		{
 			this.hcu = k;
 			this.RefreshObjectView();
@@ -246,7 +248,7 @@ namespace App.Resources
 			this.UpdateSettingLabels(this.hor);
 		}
 
-		internal void ior(SYNCHRCASUDATA k)
+		internal void iom(SYNCHRCASUDATA k)
 		{
 			this.ShowObject(k);
 			for (int i = 0; i < this.ihx.Items.Count; i++)
@@ -376,8 +378,8 @@ namespace App.Resources
 
         private async void AddObjectMenuItem_Click(object sender, RoutedEventArgs e)
         {
-            BuildContextMenu();
-            SetButtonsEnabled(true);
+            irz();
+            ixj(true);
             OBJEKTDATA entity = null;
             MenuItem menuItem = (MenuItem)sender;
             AvailableTyp availableType = (AvailableTyp)menuItem.Tag;
@@ -435,8 +437,8 @@ namespace App.Resources
                                     hcc.Rebuild(null);
 
                                     hcc.Serialize(new MemoryStream());
-                                    SetButtonsEnabled(true);
-                                    LoadDeviceView();
+                                    ixj(true);
+                                    ilo();
                                     Mouse.OverrideCursor = null;
                                 }
                                 else
@@ -457,7 +459,7 @@ namespace App.Resources
 
                 if (entity != null)
                 {
-                    RefreshForObject(entity);
+                    iwl(entity);
                 }
             }
         }
@@ -512,7 +514,7 @@ namespace App.Resources
             {
                 if (hii.SelectedItem != null)
                 {
-                    if (TryProcessNode(((OBJEKTDATA)((ListItemModel)hii.SelectedItem).Tag).OwnerTreeNodeStructure))
+                    if (iqg(((OBJEKTDATA)((ListItemModel)hii.SelectedItem).Tag).OwnerTreeNodeStructure))
                     {
                         hct.jea = -1;
                         ilr(heo, null);
@@ -640,7 +642,7 @@ namespace App.Resources
 			idd.Visibility = Visibility.Visible;
 			ide.Visibility = Visibility.Visible;
 			idg.Visibility = Visibility.Visible;
-			hcb.bpv(ice, modem.TypModemu);
+			hcb.SelectMatchingItem(ice, modem.TypModemu);
 			icg.IsChecked = modem.Bit_InterniModem;
 			ict.IsChecked = modem.Bit_SMSPosilat;
 			ick.IsChecked = modem.Bit_PoslatAlarm;
@@ -1055,7 +1057,7 @@ namespace App.Resources
                     if (DelkaArchivu > 0)
                     {
 
-                        UInt32 DelkaZaznamu = (uint)(hcc.SystemData.DelkaZaznamuArchivuDat + hcc.StrktParametru.OperaceSBinarnimArchivem.DelkaByteBinaruSetpointuVDat + hcc.StrktParametru.OperaceSBinarnimArchivem.DelkaByteChybVDat) + 10 + (hcc.ConstParam.UmiArchivyCRC ? 2 : 0);
+                        UInt32 DelkaZaznamu = (uint)(hcc.SystemData.DelkaZaznamuArchivuDat + hcc.StrktParametru.OperaceSBinarnimArchivem.DelkaByteBinaruSetpointuVDat + hcc.StrktParametru.OperaceSBinarnimArchivem.DelkaByteChybVDat + 10 + (hcc.ConstParam.UmiArchivyCRC ? 2 : 0));
 
                         sekundy = (DelkaArchivu / DelkaZaznamu ) * hcc.SystemData.PeriodaArchivuSekund;
 
@@ -1389,7 +1391,7 @@ namespace App.Resources
             {
                 case TYP.OKNO:
                     OKNODATA ph = (OKNODATA)item;
-                    ScheduleWindow phey = new ScheduleWindow(hcb, ref ph);
+                    RulesWindow phey = new RulesWindow(hcb, ref ph);
                     result = phey.ShowDialog();
 
                     if (result == true)
@@ -1407,7 +1409,7 @@ namespace App.Resources
                     else
                     {
                         OKNOTARIFNOVYDATA pi = (OKNOTARIFNOVYDATA)item;
-                        TariffScheduleWindow phez = new TariffScheduleWindow(hcb, ref pi);
+                        TariffEditorWindow phez = new TariffEditorWindow(hcb, ref pi);
                         result = phez.ShowDialog();
                         if (result == true)
                         {
@@ -1417,7 +1419,7 @@ namespace App.Resources
                     break;
                 case TYP.VOLANIACC:
                     VOLANIMAPADATA pg = (VOLANIMAPADATA)item;
-                    MapEditorWindow pabwse = new MapEditorWindow(hcb, ref pg);
+                    MARModemMapaVOLANISW pabwse = new MARModemMapaVOLANISW(hcb, ref pg);
                     result = pabwse.ShowDialog();
                     if (result == true)
                     {
@@ -1429,7 +1431,7 @@ namespace App.Resources
                 case TYP.MODBUSACC:
                 case TYP.MODBUSACCNOVY:
                     MODBUSMAPADATA pc = (MODBUSMAPADATA)item;
-                    ModbusMapWindow pabw = new ModbusMapWindow(hcb, ref pc);
+                    ModbusMapDialog pabw = new ModbusMapDialog(hcb, ref pc);
                     result = pabw.ShowDialog();
                     if (result == true)
                     {
@@ -1442,7 +1444,7 @@ namespace App.Resources
                     if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                     {
                         PRISTROJMODBUSDATA pl = (PRISTROJMODBUSDATA)item;
-                        ModbusMappingEditor pakw = new ModbusMappingEditor(hcb, ref pl);
+                        ModbusDeviceEditor pakw = new ModbusDeviceEditor(hcb, ref pl);
                         pakw.ShowDialog();
                     }
                     else
@@ -1450,19 +1452,11 @@ namespace App.Resources
                         hcb.ShowStatusMessage(CommonCore.Properties.Resources.sNepodporovano);
                     }
                     break;
-                case TYP.QUICKBUTTONACC:
-                    QUICKBUTTONMAPADATA pd = (QUICKBUTTONMAPADATA)item;
-                    PageMapWindow pabws = new PageMapWindow(hcb, ref pd);
-                    result = pabws.ShowDialog();
-                    if (result == true)
-                    {
-                        hde = true;
-                    }
-                    hiu.IsChecked = false;
-                    break;
+                // The quick-button map has no editor window in this program (the Configuration
+                // program's PageMapWindow), so its object opens nothing here.
                 case TYP.SMSCTRACC:
                     SMSCTRMAPADATA pe = (SMSCTRMAPADATA)item;
-                    SmsCtrProfilesWindow phem = new SmsCtrProfilesWindow(hcb, ref pe);
+                    ProfileEditorWindow phem = new ProfileEditorWindow(hcb, ref pe);
                     result = phem.ShowDialog();
                     if (result == true)
                     {
@@ -1472,7 +1466,7 @@ namespace App.Resources
                     break;
                 case TYP.SMSTXTACC:
                     SMSTXTMAPADATA pf = (SMSTXTMAPADATA)item;
-                    SmsMappingWindow phew = new SmsMappingWindow(hcb, ref pf);
+                    MappingWindow phew = new MappingWindow(hcb, ref pf);
                     result = phew.ShowDialog();
                     if (result == true)
                     {
@@ -2595,7 +2589,7 @@ namespace App.Resources
                     tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd = (volnyVstup + 1).ToString();
                     tvPoloze.SetRank(volnyVstup);
 
-                    tvPoloze.Mark = DescribePort((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)hcc.Nodes[0].Nodes[i].Tag);
+                    tvPoloze.Mark = imx((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)hcc.Nodes[0].Nodes[i].Tag);
                     tvPoloze.Tag = hcc.Nodes[0].Nodes[i].Tag;
 
                     var bPovinnyPrechod = typUtvar == Telves.Comms.Core.Enums.TYP.VEL_ENERGY_FLOW_F;
@@ -2806,7 +2800,7 @@ namespace App.Resources
         internal void OpenContextMenu()
         {
 
-            BuildContextMenu();
+            irz();
 
             if (hji.ContextMenu != null)
             {
@@ -2816,7 +2810,6 @@ namespace App.Resources
 
         private object CreateMenuItem(AvailableTyp avTyp)
         {
-            bool isMenu = true;
 
             System.Windows.Controls.Image img = new System.Windows.Controls.Image();
 
@@ -2832,9 +2825,8 @@ namespace App.Resources
             mn.FontWeight = FontWeights.Bold;
             mn.Icon = img;
 
-           if (hcb.MaintenancePanel?.ExtraCheck.IsChecked == isMenu)
-                if (!mn.IsEnabled)
-                    mn.Visibility = Visibility.Collapsed;
+           // This program has no maintenance view (the Configuration version hides disabled
+           // entries only while its extra option is checked), so they stay visible and greyed.
 
             mn.Click += new System.Windows.RoutedEventHandler(AddObjectMenuItem_Click);
 
@@ -2844,7 +2836,7 @@ namespace App.Resources
                 return mn;
         }
 
-        private void BuildContextMenu()
+        private void irz()
         {
             System.Windows.Controls.ContextMenu cm = new System.Windows.Controls.ContextMenu();
 
@@ -2885,7 +2877,7 @@ namespace App.Resources
                 {
 
                     oPar = hcc.SelectedNode.Tag.Parent as OBJEKTDATA;
-                    TryProcessNode(hcc.SelectedNode.Tag.OwnerTreeNodeStructure);
+                    iqg(hcc.SelectedNode.Tag.OwnerTreeNodeStructure);
 
                     foreach (OBJEKTDATA veL in hcc.ListOfAll(null))
                     {
@@ -2904,17 +2896,17 @@ namespace App.Resources
                     hji.Items.Clear();
                     hng.Items.Clear();
                     iqj();
-                    SetButtonsEnabled(false);
+                    ixj(false);
                 }
                 else
                     hcb.ShowStatusMessage(CommonCore.Properties.Resources.sNelzeSmazat + " aplikace musi obsahovat nejméně 1 element.");
             }
 
             if (oPar != null)
-                RefreshForObject(oPar);
+                iwl(oPar);
         }
 
-        internal void SelectItemByTag(object itemTag)
+        internal void isb(object itemTag)
         {
 
             if (hcb.jma == global::e.z.Administrator)
@@ -2958,7 +2950,7 @@ namespace App.Resources
             }
         }
 
-        internal void RefreshViews()
+        internal void isc()
         {
 
             if (hcc != null && hcb.jma == global::e.z.Administrator)
@@ -3102,7 +3094,7 @@ namespace App.Resources
                 hcc.SelectedNode = ((OBJEKTDATA)((ListItemModel)hng.SelectedItem).Tag).OwnerTreeNodeStructure;
                 hcu = (OBJEKTDATA)((ListItemModel)hng.SelectedItem).Tag;
 
-                SelectItemByTag(((ListItemModel)hng.SelectedItem).Tag);
+                isb(((ListItemModel)hng.SelectedItem).Tag);
                 isn();
                 this.hji.SelectedItemChanged += isl;
             }
@@ -3122,7 +3114,7 @@ namespace App.Resources
                 ValueBox687.Text = equation.MatVyraz;
                 coefficients = new double[3];
 
-                bool usesDecimalComma = CalculatorApp.GetUiCulture().NumberFormat.NumberDecimalSeparator == ",";
+                bool usesDecimalComma = System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator == ",";
                 if (usesDecimalComma)
                 {
                     numbers = Regex.Matches(ValueBox687.Text, @"(\d\,\d{1,})|(\d{1,})").OfType<Match>().Select(match => double.Parse(match.Value.Replace(",", "."))).ToArray();
@@ -3565,10 +3557,10 @@ namespace App.Resources
 
         internal void FillArchivePeriodCombo(ComboBox combo)
         {
-            for (int i = 0; i < TxtPolePeriodaArchivu.Length; i++)
+            for (int i = 0; i < Constants.TxtPolePeriodaArchivu.Length; i++)
             {
                 ComboBoxItem item = new ComboBoxItem();
-                item.Content = ResourceString.GetString(TxtPolePeriodaArchivu[i]);
+                item.Content = ResourceString.GetString(Constants.TxtPolePeriodaArchivu[i]);
                 combo.Items.Add(item);
             }
         }
@@ -3843,11 +3835,11 @@ namespace App.Resources
                 {
                     quantity.Bit_SmerWiegand = false;
                 }
-                RecalculateDerivedValues(hcu);
+                ivd(hcu);
             }
         }
 
-        internal void RecalculateDerivedValues(OBJEKTDATA item)
+        internal void ivd(OBJEKTDATA item)
         {
             VypoctiPrutokZakladniZobrazovaciDigit((VELICINADATA)item);
             VypoctiCitacDigit(item);
@@ -3993,7 +3985,7 @@ namespace App.Resources
             ine((CITACDATA)hcu);
          }
 
-         RecalculateDerivedValues(hcu);
+         ivd(hcu);
 
       }
 
@@ -4067,7 +4059,7 @@ namespace App.Resources
          }
       }
 
-      internal void UpdateCorrectionOptions()
+      internal void ivi()
       {
 
          if (hcb.jma == global::e.z.Service)
@@ -4406,13 +4398,13 @@ namespace App.Resources
             catch { }
         }
 
-        internal void RefreshForObject(OBJEKTDATA item)
+        internal void iwl(OBJEKTDATA item)
         {
 
             if (hcb.jma == global::e.z.Service)
             {
-                RefreshViews();
-                SelectItemByTag(item);
+                isc();
+                isb(item);
             }
         }
 
@@ -4574,19 +4566,19 @@ namespace App.Resources
         {
 
             int signalInput = ((OBJEKTDATA)hcc.ZarizeniHW).AttribZarizeni.GsmSilaSignalu;
-            bool addSignal = signalInput != -1 && (VELICINADATA)FindObject(hcc, TYP.SKALARINT, signalInput) == (EntityFabric)null;
+            bool addSignal = signalInput != -1 && (VELICINADATA)iwu(hcc, TYP.SKALARINT, signalInput) == (EntityFabric)null;
             int batteryVoltageInput = ((OBJEKTDATA)hcc.ZarizeniHW).AttribZarizeni.NapetiBaterieModemu;
-            bool addBatteryVoltage = batteryVoltageInput != -1 && (VELICINADATA)FindObject(hcc, TYP.SKALARINT, batteryVoltageInput) == (EntityFabric)null;
+            bool addBatteryVoltage = batteryVoltageInput != -1 && (VELICINADATA)iwu(hcc, TYP.SKALARINT, batteryVoltageInput) == (EntityFabric)null;
             int batteryCapacityInput = ((OBJEKTDATA)hcc.ZarizeniHW).AttribZarizeni.KapacitaBaterieModemu;
-            bool addBatteryCapacity = batteryCapacityInput != -1 && (VELICINADATA)FindObject(hcc, TYP.SKALARINT, batteryCapacityInput) == (EntityFabric)null;
+            bool addBatteryCapacity = batteryCapacityInput != -1 && (VELICINADATA)iwu(hcc, TYP.SKALARINT, batteryCapacityInput) == (EntityFabric)null;
             int powerInput = ((OBJEKTDATA)hcc.ZarizeniHW).AttribZarizeni.NapajeniModemu;
-            bool addPower = powerInput != -1 && (VELICINADATA)FindObject(hcc, TYP.BOOLEANCUSTOMDATA, powerInput) == (EntityFabric)null;
+            bool addPower = powerInput != -1 && (VELICINADATA)iwu(hcc, TYP.BOOLEANCUSTOMDATA, powerInput) == (EntityFabric)null;
             int externalPowerInput = ((OBJEKTDATA)hcc.ZarizeniHW).AttribZarizeni.ExterniNapajeniModemu;
-            bool addExternalPower = externalPowerInput != -1 && (VELICINADATA)FindObject(hcc, TYP.BOOLEANCUSTOMDATA, externalPowerInput) == (EntityFabric)null;
+            bool addExternalPower = externalPowerInput != -1 && (VELICINADATA)iwu(hcc, TYP.BOOLEANCUSTOMDATA, externalPowerInput) == (EntityFabric)null;
 
-            bool addServiceWindow = (OKNODATA)FindObject(hcc, TYP.OKNO, 2) == (EntityFabric)null;
-            bool addCallWindow = (OKNODATA)FindObject(hcc, TYP.OKNO, 4) == (EntityFabric)null;
-            bool addDiagnostics = (VELICINADATA)FindObject(hcc, TYP.DIAGNOSTIKADATA, 0) == (EntityFabric)null;
+            bool addServiceWindow = (OKNODATA)iwu(hcc, TYP.OKNO, 2) == (EntityFabric)null;
+            bool addCallWindow = (OKNODATA)iwu(hcc, TYP.OKNO, 4) == (EntityFabric)null;
+            bool addDiagnostics = (VELICINADATA)iwu(hcc, TYP.DIAGNOSTIKADATA, 0) == (EntityFabric)null;
             MODEMDATA result = null;
             bool createOthers = false;
             bool archive = false;
@@ -4654,7 +4646,7 @@ namespace App.Resources
             }
 
             bool modemFound = false;
-            if ((MODEMDATA)FindObject(hcc, TYP.MODEMNADRAZENY, 0) != (EntityFabric)null)
+            if ((MODEMDATA)iwu(hcc, TYP.MODEMNADRAZENY, 0) != (EntityFabric)null)
             {
                 modemFound = true;
             }
@@ -4666,7 +4658,7 @@ namespace App.Resources
             }
             if (modemFound)
             {
-                if ((MODEMDATA)FindObject(hcc, TYP.MODEMNADRAZENY, 1) == (EntityFabric)null)
+                if ((MODEMDATA)iwu(hcc, TYP.MODEMNADRAZENY, 1) == (EntityFabric)null)
                 {
                     MODEMDATA modem = (MODEMDATA)((UPSDATA)hcc.Vypocty).Add(TYP.MODEMNADRAZENY, 1);
                     result = modem;
@@ -4710,7 +4702,7 @@ namespace App.Resources
             return result;
         }
 
-        internal OBJEKTDATA FindObject(TreeStructure tree, TYP type, int input)
+        internal OBJEKTDATA iwu(TreeStructure tree, TYP type, int input)
         {
 
             foreach (OBJEKTCISLODATA item in tree.ListOfVeliciny((candidate) => { return candidate != null; }))
@@ -4967,7 +4959,7 @@ namespace App.Resources
             return flowAddress.TypCisloObjekt != null ? ((VELICINAJEDNDESETINYDATA)flowAddress.TypCisloObjekt).Jednotky : App.Configuration.ResourceStrings.jj(-103267702);
         }
 
-        internal void SetButtonsEnabled(bool enabled)
+        internal void ixj(bool enabled)
         {
             ilg.IsEnabled = enabled;
             ili.IsEnabled = enabled;
@@ -5166,6 +5158,8 @@ namespace App.Resources
             return 0;
         }
 
+        // The rows go to this program's four-column ExportDialog, one line each (its ResetHeaders
+        // and WriteExport take \r\n as the row end).
         internal void BuildReport() {
             var dialog = new ExportDialog(hcb);
             List<List<string>> analogInputs = new List<List<string>>();
@@ -5191,53 +5185,53 @@ namespace App.Resources
                 }
             }
 
-            dialog.Column1Text.Text += CommonCore.Properties.Resources.sIn_AI.ToUpper() + App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.FirstColumnText.Text += CommonCore.Properties.Resources.sIn_AI.ToUpper() + App.Configuration.ResourceStrings.jj(-103268337);
 
-            dialog.Column2Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column3Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column4Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.SecondColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.ThirdColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.FourthColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
             foreach (var row in analogInputs) {
 
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
-            dialog.Column1Text.Text += CommonCore.Properties.Resources.sOut_AO.ToUpper() + App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column2Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column3Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column4Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.FirstColumnText.Text += CommonCore.Properties.Resources.sOut_AO.ToUpper() + App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.SecondColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.ThirdColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.FourthColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
             foreach (var row in analogOutputs) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
-            dialog.Column1Text.Text += CommonCore.Properties.Resources.sIn_BI.ToUpper() + "   " + CommonCore.Properties.Resources.sIn_CI.ToUpper() + App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column2Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column3Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column4Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.FirstColumnText.Text += CommonCore.Properties.Resources.sIn_BI.ToUpper() + "   " + CommonCore.Properties.Resources.sIn_CI.ToUpper() + App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.SecondColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.ThirdColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.FourthColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
             foreach (var row in binaryInputs) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
-            dialog.Column1Text.Text += CommonCore.Properties.Resources.sOut_BO.ToUpper() + "   " + CommonCore.Properties.Resources.sOut_CO.ToUpper() + App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column2Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column3Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
-            dialog.Column4Text.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.FirstColumnText.Text += CommonCore.Properties.Resources.sOut_BO.ToUpper() + "   " + CommonCore.Properties.Resources.sOut_CO.ToUpper() + App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.SecondColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.ThirdColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
+            dialog.FourthColumnText.Text += App.Configuration.ResourceStrings.jj(-103268337);
             foreach (var row in binaryOutputs) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
             dialog.ShowDialog();
 
@@ -5400,92 +5394,92 @@ namespace App.Resources
             }
 
             foreach (var row in BuildValueRows(analogs, App.Configuration.ResourceStrings.jj(-103225425))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(binaries, App.Configuration.ResourceStrings.jj(-103225450))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(operators, App.Configuration.ResourceStrings.jj(-103225377))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(outputs, App.Configuration.ResourceStrings.jj(-103225574))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(counters, App.Configuration.ResourceStrings.jj(-103225533))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(setpoints, App.Configuration.ResourceStrings.jj(-103226236))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(calculations, App.Configuration.ResourceStrings.jj(-103226155))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(nodes, App.Configuration.ResourceStrings.jj(-103226264))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(pulseInputs, App.Configuration.ResourceStrings.jj(-103225925))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(pulseOutputs, App.Configuration.ResourceStrings.jj(-103225886))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             foreach (var row in BuildValueRows(others, App.Configuration.ResourceStrings.jj(-103226055))) {
-                dialog.Column1Text.Text += row[0] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column2Text.Text += row[1] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column3Text.Text += row[2] + App.Configuration.ResourceStrings.jj(-103268015);
-                dialog.Column4Text.Text += row[3] + App.Configuration.ResourceStrings.jj(-103268015);
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
             }
-            dialog.ResetColumns();
+            dialog.ResetHeaders();
 
             dialog.ShowDialog();
         }
@@ -5502,7 +5496,7 @@ namespace App.Resources
 
     private int authLevel = 0;
 
-		string DescribePort(ZARIZENIDATA device)
+		string imx(ZARIZENIDATA device)
 		{
 			string description;
 
@@ -5611,7 +5605,7 @@ namespace App.Resources
 				else if (quantity.Parent.Typ == TYP.stat_reg)
 					item.Description = CommonCore.Properties.Resources.sStatisticke;
 				else
-					item.Description = DescribePort((ZARIZENIDATA)quantity.Parent);
+					item.Description = imx((ZARIZENIDATA)quantity.Parent);
 
 				list.Items.Add(item);
 			}
@@ -5723,7 +5717,7 @@ namespace App.Resources
 
 					RefreshModeOptions(counter);
 
-					UpdateEnableStates(counter);
+					ini(counter);
 
 					if (!CommonCore.CommonParam.jeKosnt_E3(counter.OwnerTreeStructure.ConstParam))
 					{
@@ -5904,7 +5898,7 @@ namespace App.Resources
 
 				inq(analog);
 
-				hnu.Header = CommonCore.CommonParam.dejNazevOznaceni((OBJEKTCISLODATA)hcu) + " - " + DescribePort((ZARIZENIDATA)hcu.OwnerTreeNodeStructure.Parent.Tag) + "?";
+				hnu.Header = CommonCore.CommonParam.dejNazevOznaceni((OBJEKTCISLODATA)hcu) + " - " + imx((ZARIZENIDATA)hcu.OwnerTreeNodeStructure.Parent.Tag) + "?";
 
 				hcc.SelectedNode = hcu.Parent.OwnerTreeNodeStructure;
 			}
@@ -5967,7 +5961,7 @@ namespace App.Resources
 
             if (CommonCore.CommonParam.jeKosnt_E3(hcc.ConstParam)) {
                 string text = string.Empty;
-                string description = BuildDescription();
+                string description = iwa();
                 string typeHint = GetTypeHint(hcu.Typ);
                 if (description != string.Empty)
                     text += description;
@@ -6076,7 +6070,7 @@ namespace App.Resources
             }
 
             if (hcb.jma == global::e.z.Service) {
-                SelectItemByTag(setpoint);
+                isb(setpoint);
 
                 hcc.SelectedNode = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA) setpoint).OwnerTreeNodeStructure;
                 isn();
@@ -6154,7 +6148,7 @@ namespace App.Resources
             HelpGrid.Visibility = System.Windows.Visibility.Collapsed;
             InfoText966.Text = string.Empty;
             if (AHoHASP.HASP.HaspInfo.Je_VYVOJ_CELY) {
-                status = status + System.DateTime.Now.ToString(CalculatorApp.GetSettingTwo()) + System.Environment.NewLine;
+                status = status + System.DateTime.Now.ToString(MainApplication.GetSecondaryValue()) + System.Environment.NewLine;
             } else {
                 status = status + hcb.FormatDateShort(System.DateTime.Now) + System.Environment.NewLine;
             }
@@ -6236,13 +6230,13 @@ namespace App.Resources
                 if (hcc.ListChyb.Chyby.Count > 0) {
                     if (hcc.ListChyb.Chyby[columnCount].Error == Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.TKLIC_NENI_OK) {
 
-                        new KeyInfoWindow(hcb, null).Show();
+                        new LicenseKeyWindow(hcb).Show();
                         System.Threading.Thread.Sleep(100);
                     }
 
                     int errorCount = hcc.ListChyb.Chyby.Count;
                     var keyState = AHoHASP.HASP.HaspInfo.KlicOK;
-                    await hcc.OpravitChybyvStrukture(hcb.RepairContext);
+                    await hcc.OpravitChybyvStrukture(hcb);
 
                     if (AHoHASP.HASP.HaspInfo.KlicOK < keyState) {
                         System.Environment.Exit(0);
@@ -6259,10 +6253,8 @@ namespace App.Resources
                 }
                 else {
 
-                    hcb.ShowStatusMessage(CommonCore.Properties.Resources.sOKOpravitChyby + " (" + columnCount + "/" + hcc.ListChyb.Chyby.Count + ")", CommonCore.Dictionaries.EnumKniha.HAL);
+                    hcb.ShowStatusMessage(CommonCore.Properties.Resources.sOKOpravitChyby + " (" + columnCount + "/" + hcc.ListChyb.Chyby.Count + ")");
                 }
-            } else if (sender == InfoText966) {
-                hcb.mainW.SelectConstant(null);
             } else if (sender == LayoutBorder44) {
 
                 if ((sortColumnIndex + 1) < (hcc.ListWarning.Chyby.Count))
@@ -6274,7 +6266,7 @@ namespace App.Resources
                     hcc.SelectedNode = hcc.ListWarning.Chyby[sortColumnIndex].Sender.OwnerTreeNodeStructure;
                     isn();
 
-                    SelectItemByTag((Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA) hcc.ListWarning.Chyby[sortColumnIndex].Sender);
+                    isb((Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA) hcc.ListWarning.Chyby[sortColumnIndex].Sender);
                 }
             }
         }
@@ -6530,7 +6522,7 @@ namespace App.Resources
 			}
 			if (cancelled)
 			{
-				this.TryProcessNode(((OBJEKTDATA)node).OwnerTreeNodeStructure);
+				this.iqg(((OBJEKTDATA)node).OwnerTreeNodeStructure);
 			}
 			return null;
 		}
@@ -6950,7 +6942,7 @@ namespace App.Resources
                         {
 
                             var rovnice = FindEquationByAddress((OBJEKTCISLODATA)((ComboBoxItem)e.RemovedItems[0]).Tag);
-                            this.TryProcessNode(((OBJEKTDATA)rovnice).OwnerTreeNodeStructure);
+                            this.iqg(((OBJEKTDATA)rovnice).OwnerTreeNodeStructure);
                         }
                     }
                     else
@@ -6973,7 +6965,7 @@ namespace App.Resources
                         }
                     }
                     UpdatePreview();
-                    RefreshForObject((OBJEKTDATA)hcu);
+                    iwl((OBJEKTDATA)hcu);
                 }
 
                 if (hej.IsChecked == true || hcu.Typ.In(TYP.ANALOG, TYP.IMPULSY_VYST))
@@ -6982,7 +6974,7 @@ namespace App.Resources
                     {
                         var Zarizeni = FindEquationByAddress((OBJEKTCISLODATA)hcu);
                         if ((EntityFabric)Zarizeni != null)
-                            this.TryProcessNode(((OBJEKTDATA)Zarizeni).OwnerTreeNodeStructure);
+                            this.iqg(((OBJEKTDATA)Zarizeni).OwnerTreeNodeStructure);
 
                         if (end.SelectedIndex == 0)
                         {
@@ -7011,7 +7003,7 @@ namespace App.Resources
                             }
                         }
 
-                        RefreshForObject((OBJEKTDATA)hcu);
+                        iwl((OBJEKTDATA)hcu);
                     }
                 }
 
@@ -7156,7 +7148,7 @@ namespace App.Resources
                     RefreshSelectedDetails();
 
                     hoo.SelectionChanged -= this.iov;
-                    this.RefreshForObject((OBJEKTDATA)hcu);
+                    this.iwl((OBJEKTDATA)hcu);
                     hoo.SelectionChanged += this.iov;
                 }
             }
@@ -7209,7 +7201,7 @@ namespace App.Resources
 
                     if (regionUsage == REGIONPOUZITI.Heat)
                         hcb.bjn(CommonCore.Properties.Resources.sZmenaGenericNaCMI);
-                    flj();
+                    isn();
                     FillUnitCombo(hys, UNIT.MWH, hcc.SystemData.TypSpalneTeploDefaultJednotka);
                     UpdateSchemaVisibility();
 
@@ -7290,7 +7282,7 @@ namespace App.Resources
                     ((TextBlock)((StackPanel)((TreeViewItem)hji.SelectedItem).Header).Children[1]).Text = nadpis;
                     hnu.Header = nadpis;
                     hup.SelectionChanged -= this.iov;
-                    ConfigureForDevice((ZARIZENIDATA)hcu);
+                    ivx((ZARIZENIDATA)hcu);
                     hup.SelectionChanged += this.iov;
                 }
             }
@@ -7300,7 +7292,7 @@ namespace App.Resources
                 if (hyf.SelectedItem != null)
                 {
                     hcc.SystemData.JazykPristroje = Convert.ToByte(((ComboBoxItem)hyf.SelectedItem).Tag);
-                    RefreshForObject((OBJEKTDATA)hcu);
+                    iwl((OBJEKTDATA)hcu);
                 }
             }
 
@@ -7348,7 +7340,7 @@ namespace App.Resources
                 if (ihx.SelectedItem != null)
                 {
                     ((SYNCHRCASUDATA)hcu).Mod = Convert.ToByte(((ComboBoxItem)ihx.SelectedItem).Tag);
-                    flj();
+                    isn();
                 }
             }
 
@@ -7366,12 +7358,12 @@ namespace App.Resources
                     structReadData readResult = await ilp(SavedItems);
 
                     if ((TYPEERRORCOMMUNICATION)readResult.dataObject == TYPEERRORCOMMUNICATION.TimeOut)
-                        RefreshForObject((OBJEKTDATA)hcu);
+                        iwl((OBJEKTDATA)hcu);
                 }
                 else
                 {
                     ((DISPLAYDATA)(TLAKELGASDATA)hcu).Adresa = Convert.ToByte(((ComboBoxItem)hul.SelectedItem).Tag);
-                    RefreshForObject((OBJEKTDATA)hcu);
+                    iwl((OBJEKTDATA)hcu);
                 }
             }
 
@@ -7380,7 +7372,7 @@ namespace App.Resources
                 if (iiw.SelectedItem != null)
                 {
                     ((DISPLAYDATA)(PRISTROJMODBUSDATA)hcu).Adresa = Convert.ToByte(((ComboBoxItem)iiw.SelectedItem).Tag);
-                    RefreshForObject((OBJEKTDATA)hcu);
+                    iwl((OBJEKTDATA)hcu);
                 }
             }
 
@@ -7448,7 +7440,7 @@ namespace App.Resources
                         ((TIMERDATA)hcu).timerControlCitani = 0;
                     else
                         ((TIMERDATA)hcu).timerControlCitani = 2;
-                    iom((TIMERDATA)hcu);
+                    LoadTimer((TIMERDATA)hcu);
                 }
             }
 
@@ -7508,7 +7500,7 @@ namespace App.Resources
             if (sender == (ChoiceBox824))
             {
 
-                foreach (VOLANIMAPADATA Objekt in hcb.axt.ListOfVeliciny(k => k.Typ.In(TYP.PLYN_EVK_TYP2)))
+                foreach (VOLANIMAPADATA Objekt in hcb.CurrentTreeStructure.ListOfVeliciny(k => k.Typ.In(TYP.PLYN_EVK_TYP2)))
                     for (int i = 0; i < Objekt.MapaHodnot.Count; i++)
                         if (Objekt.MapaHodnot[i].Bit_Profil == authLevel)
                         {
@@ -7706,7 +7698,7 @@ namespace App.Resources
             }
         }
 
-        private void LoadDeviceView()
+        private void ilo()
         {
             this.hcb.SetTreeStructure(this.hcc);
 
@@ -7970,7 +7962,7 @@ namespace App.Resources
                 this.ActionButton976.ToolTip = this.hcb.CreateMessagePanel("Hodinovy test se nepocita");
                 this.ActionButton975.Visibility = System.Windows.Visibility.Visible;
             }
-            this.hcb.AddHintText.Text = this.hcb.BuildStationLabel(this.hcc);
+            this.hcb.ShowStatusMessage(this.hcb.BuildStationLabel(this.hcc));
             if (this.hcb.CurrentTreeStructure != null)
             {
                 this.hcb.SetPanelVisibility(this, global::e.ViewModes.PanelKind.LegendaMnozstvi, Visibility.Collapsed);
@@ -7994,11 +7986,13 @@ namespace App.Resources
         {
             if (this.heg.IsChecked == true)
             {
-                this.RefreshForObject(this.hcu);
+                this.iwl(this.hcu);
             }
         }
 
-        private void imc(object k, System.Windows.RoutedEventArgs q) {
+        // Clears the data-source view: no source toggle checked, its lists hidden (what the
+        // Configuration version's OnDataSourceSelected does for every sender).
+        private void ivu() {
             hhc.IsChecked = new System.Nullable<bool>(false);
             hhd.IsChecked = new System.Nullable<bool>(false);
             hhe.IsChecked = new System.Nullable<bool>(false);
@@ -8016,6 +8010,10 @@ namespace App.Resources
             hhr.Visibility = System.Windows.Visibility.Hidden;
             HeaderPanel.Visibility = System.Windows.Visibility.Hidden;
             Panel34.Visibility = System.Windows.Visibility.Hidden;
+        }
+
+        private void imc(object k, System.Windows.RoutedEventArgs q) {
+            ivu();
             hct.jdq = k;
             hho.Header = CommonCore.Properties.Resources.sOther;
 
@@ -8460,7 +8458,7 @@ namespace App.Resources
                 }
         }
 
-        internal void ConfigureForDevice(ZARIZENIDATA objekt)
+        internal void ivx(ZARIZENIDATA objekt)
         {
 
             switch (objekt.Typ)
@@ -8494,7 +8492,7 @@ namespace App.Resources
                     else
                         ikw.IsChecked = false;
 
-                    UpdateCorrectionOptions();
+                    ivi();
                     break;
                 case TYP.HM5KA:
                 case TYP.HDO3:
@@ -8526,7 +8524,7 @@ namespace App.Resources
             }
         }
 
-        internal bool UpdateEnableStates(CITACDATA citac)
+        internal bool ini(CITACDATA citac)
         {
 
             hqg.Content = string.Empty;
@@ -8582,7 +8580,7 @@ namespace App.Resources
             return false;
         }
 
-        internal string BuildDescription()
+        internal string iwa()
         {
             string td = string.Empty;
             if (hcu is VELICINADATA)
@@ -8590,7 +8588,7 @@ namespace App.Resources
 
                 ZARIZENIDATA z = (ZARIZENIDATA)hcu.OwnerTreeNodeStructure.Parent.Tag;
 
-                ConfigureForDevice(z);
+                ivx(z);
                 huo.Visibility = System.Windows.Visibility.Collapsed;
                 if (hup.SelectedItem != null)
                     td = td + ((ComboBoxItem)hup.SelectedItem).Content?.ToString() + "\n";
@@ -9240,11 +9238,11 @@ namespace App.Resources
             foreach (VELICINADATA item in listof)
             {
 
-                r.Column1Text.Text += "\n";
+                r.FirstColumnText.Text += "\r\n";
 
-                r.Column2Text.Text += item.IDVDatabazi.ToString() + "\n";
-                r.Column3Text.Text += item.Nazev + "\n";
-                r.Column4Text.Text += item.Oznaceni + "\n";
+                r.SecondColumnText.Text += item.IDVDatabazi.ToString() + "\r\n";
+                r.ThirdColumnText.Text += item.Nazev + "\r\n";
+                r.FourthColumnText.Text += item.Oznaceni + "\r\n";
             }
 
             r.ShowDialog();
@@ -9281,10 +9279,10 @@ namespace App.Resources
 
                 if (l.Count > 0)
                 {
-                    Window.Column1Text.Text += name + "\n";
-                    Window.Column2Text.Text += l[0] + "\n";
-                    Window.Column3Text.Text += l[1] + "\n";
-                    Window.Column4Text.Text += l[2] + "\n";
+                    Window.FirstColumnText.Text += name + "\r\n";
+                    Window.SecondColumnText.Text += l[0] + "\r\n";
+                    Window.ThirdColumnText.Text += l[1] + "\r\n";
+                    Window.FourthColumnText.Text += l[2] + "\r\n";
 
                 }
             }
@@ -9503,9 +9501,9 @@ namespace App.Resources
         {
 
             if (CommonParam.jeKosnt_E3(((OBJEKTDATA)device).OwnerTreeStructure.ConstParam))
-                hot.Content = GetDeviceHeader() + App.Configuration.ResourceStrings.Get(-103267996) + DescribePort(device) + App.Configuration.ResourceStrings.Get(-103266764);
+                hot.Content = iwb() + App.Configuration.ResourceStrings.Get(-103267996) + imx(device) + App.Configuration.ResourceStrings.Get(-103266764);
             else
-                hot.Content = GetDeviceHeader();
+                hot.Content = iwb();
         }
 
         private void inu(Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA k)
@@ -9775,7 +9773,7 @@ namespace App.Resources
                     }
                     else
                     {
-                        RefreshForObject(data);
+                        iwl(data);
                     }
                 }
 
@@ -10330,7 +10328,7 @@ namespace App.Resources
                 if (this.hcb.jma == global::e.z.Wizard)
                 {
                     this.LoadMeasurementBindings();
-                    this.hcb.TertiaryDetail.LoadStepAsync(global::e.ViewModes.WIZZARD.ParametryPlynomeru);
+                    this.hcb.ActiveView.LoadScreen(ConfigTables.WIZZARD.ParametryPlynomeru);
                 }
                 if (this.hcb.jma == global::e.z.Expert && this.heh.IsChecked == true)
                 {
@@ -10339,7 +10337,7 @@ namespace App.Resources
                 }
                 if ((object)this.hcc.SelectedNode != null)
                 {
-                    this.RefreshForObject(this.hcu);
+                    this.iwl(this.hcu);
                 }
             }
         }
@@ -10383,12 +10381,12 @@ namespace App.Resources
                     if (dialog.FilterIndex == 1)
                     {
                         Telves.Comms.Core.Logs.FilePar.WriteParamToFilePar(this.hcc, dialog.FileName);
-                        this.hcb.ShowTitledMessage(CommonCore.Properties.Resources.sPrikazProveden, dialog.FileName);
+                        this.hcb.NotifyFileSaved(dialog.FileName, CommonCore.Properties.Resources.sPrikazProveden);
                     }
                     if (dialog.FilterIndex == 2 && AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                     {
                         File.WriteAllText(dialog.FileName, new Telves.Comms.Core.DataFabric.PARAM.TreeStructureXML().ParamAsXML(this.hcc));
-                        this.hcb.ShowTitledMessage(CommonCore.Properties.Resources.sPrikazProveden, dialog.FileName);
+                        this.hcb.NotifyFileSaved(dialog.FileName, CommonCore.Properties.Resources.sPrikazProveden);
                     }
                     this.ApplySelection();
                 }
@@ -10870,12 +10868,12 @@ namespace App.Resources
                     if (sender == hyh && hyh.Text != string.Empty && !hcb.ValidateInput(hyh, ConfigTables.ColumnType.UShort).isSuccess)
                     {
                         hcc.SystemData.Adresa1 = (ushort)hcb.ValidateInput(hyh, ConfigTables.ColumnType.UShort).payload;
-                        RefreshForObject(hcu);
+                        iwl(hcu);
                     }
                     if (sender == hyj && hyj.Text != string.Empty && !hcb.ValidateInput(hyj, ConfigTables.ColumnType.Byte).isSuccess)
                     {
                         hcc.SystemData.Adresa2 = (byte)hcb.ValidateInput(hyj, ConfigTables.ColumnType.Byte).payload;
-                        RefreshForObject(hcu);
+                        iwl(hcu);
                     }
 
                     if (sender == ijd && ijd.Text != string.Empty && !hcb.ValidateInput(ijd, ConfigTables.ColumnType.UShort).isSuccess)
@@ -11322,7 +11320,7 @@ namespace App.Resources
                     && E.In<E.TYP>(((ZARIZENIDATA)hcu.OwnerTreeNodeStructure.Parent.Tag).Typ, new E.TYP[] { E.TYP.NORMACE_VSTUPU_DEVICE, E.TYP.NORMACE_VYSTUPU_DEVICE }))
                 {
 
-                    hnu.Header = nazev + CommonCore.Properties.Resources.seditHintClearText + oznaceni + CommonCore.Properties.Resources.seditHintClearText + DescribePort((ZARIZENIDATA)hcu.OwnerTreeNodeStructure.Parent.Tag) + CommonCore.Properties.Resources.sNormaceVstupu;
+                    hnu.Header = nazev + CommonCore.Properties.Resources.seditHintClearText + oznaceni + CommonCore.Properties.Resources.seditHintClearText + imx((ZARIZENIDATA)hcu.OwnerTreeNodeStructure.Parent.Tag) + CommonCore.Properties.Resources.sNormaceVstupu;
                 }
 
                 if (hcb.jma == global::e.z.Manager)
@@ -11376,7 +11374,7 @@ namespace App.Resources
             }
 
             if (((ListView)sender).SelectedItem != null)
-                hnu.Header += (CommonCore.Properties.Resources.seditHintClearText + DescribePort((ZARIZENIDATA)((OBJEKTDATA)((ListItemModel)((ListView)sender).SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag) + CommonCore.Properties.Resources.sNormaceAnalogovychVstupu);
+                hnu.Header += (CommonCore.Properties.Resources.seditHintClearText + imx((ZARIZENIDATA)((OBJEKTDATA)((ListItemModel)((ListView)sender).SelectedItem).Tag).OwnerTreeNodeStructure.Parent.Tag) + CommonCore.Properties.Resources.sNormaceAnalogovychVstupu);
 
             iqh(hfn);
         }
@@ -11600,13 +11598,6 @@ namespace App.Resources
                     ilw(hfj, null);
                     break;
             }
-
-            if (hcb != null && hcb.Calculations != null)
-            {
-
-                hcb.Calculations.Rebuild();
-                hcb.Calculations.Recalculate();
-            }
         }
 
         private void ipt(object sender, System.Windows.Input.MouseButtonEventArgs e)
@@ -11744,7 +11735,7 @@ namespace App.Resources
 
         }
 
-        internal bool TryProcessNode(TreeNodeStructure kfOdboceni)
+        internal bool iqg(TreeNodeStructure kfOdboceni)
         {
 
             if (!DejZdaEnable(kfOdboceni.Tag))
@@ -11816,6 +11807,263 @@ namespace App.Resources
     private int sortColumnIndex;
 
     internal List<string> CheckResults;
+
+        // Starts an object view from nothing, as isn starts a node view: every panel collapsed
+        // and the scroll area shown (as the calculator's ResetObjectView).
+        internal void ResetObjectView()
+        {
+            iqj();
+            hnp.Visibility = Visibility.Visible;
+            hnp.IsEnabled = true;
+        }
+
+        // Shows the selected object's node in the page, as the error and warning badges do after
+        // picking an object (as the calculator's RefreshObjectEditor).
+        internal void RefreshObjectEditor()
+        {
+            if (hcu == null)
+                return;
+            hcc.SelectedNode = hcu.OwnerTreeNodeStructure;
+            isn();
+        }
+
+        // The embedded icon name of a menu entry's type (as the calculator's GetTypeName).
+        private string GetTypeName(AvailableTyp avTyp)
+        {
+            return CommonCore.Ikony.DejStringIkony(CommonCore.Ikony.DejTypIcony((System.Byte)avTyp.Typ)) + ".png";
+        }
+
+        // The basic access level shows a counter without its digit, flow and conversion settings.
+        private bool IsBasicView()
+        {
+            return hcb.jma == global::e.z.Basic;
+        }
+
+        // Stores a diagnostic bit the user (un)checked in the list it belongs to (errors or
+        // warnings) for the status the radios select, then redraws both lists (as the
+        // calculator's SetStatusBit).
+        private void SetStatusBit(CheckBox box, int bitIndex)
+        {
+            DIAGNOSTIKADATA diagnostics = (DIAGNOSTIKADATA)hcc.FindObjectTypCislo(TYP.ROOT_DIAGNOSTIKA, 0);
+            if (diagnostics == null)
+                return;
+            DIAGNOSTIC_STATUS status = 0;
+            if (ifs.IsChecked == true)
+                status = DIAGNOSTIC_STATUS.POHOTOVOST;
+            if (ift.IsChecked == true)
+                status = DIAGNOSTIC_STATUS.UZAVERKA;
+            if (ifu.IsChecked == true)
+                status = DIAGNOSTIC_STATUS.ARCHIV;
+            bool isError = ifv.Items.Contains(box.Tag);
+            var bits = isError ? diagnostics.Errors[status] : diagnostics.Warnings[status];
+            bits[bitIndex].Stav = box.IsChecked == true;
+            RefreshDiagnostics(true);
+        }
+
+        // The parameters as SCADA variables to a text file in the data folder (the Configuration
+        // version's export button at the page's twin place).
+        private void ixt()
+        {
+            File.WriteAllLines(Path.Combine(hcb.GetDataFolder(), hcb.BuildFileName(TYPE_NAME_DT.SCADA, hcc) + ".txt"), hcc.ToSCADA());
+        }
+
+        // The same variables as an OPC list beside it (the Configuration version's next export
+        // button).
+        private void iyb()
+        {
+            File.WriteAllLines(Path.Combine(hcb.GetDataFolder(), hcb.BuildFileName(TYPE_NAME_DT.SCADA, hcc) + ".opc"), hcc.ToOPC());
+        }
+
+        // Tells where the exports went.
+        private void iyd()
+        {
+            hcb.NotifyFileSaved(Path.Combine(hcb.GetDataFolder(), hcb.BuildFileName(TYPE_NAME_DT.SCADA, hcc)), CommonCore.Properties.Resources.sPrikazProveden);
+        }
+
+        // The device checks of the input list, tooltip, averaging and one-button control: no
+        // version holds their rule, so each gives the answer that hides and restricts nothing.
+        private bool IsInputSelectionHidden()
+        {
+            return false;
+        }
+
+        private string GetTypeHint(TYP type)
+        {
+            return string.Empty;
+        }
+
+        private bool IsAveragingSupported()
+        {
+            return false;
+        }
+
+        private bool CanUseSingleButtonControl()
+        {
+            return true;
+        }
+
+        // The substitute ("alternative") quantities of the tree (its CITACNAHR and CITACPREPNAHR
+        // objects), listed as the other source lists are.
+        private void LoadAltSourceList(bool clear, ListView list)
+        {
+            if (clear)
+                list.Items.Clear();
+            foreach (VELICINADATA item in hcc.ListOfVeliciny(p => Telves.Comms.Core.Enums.In<TYP>(p.Typ, TYP.CITACNAHR, TYP.CITACPREPNAHR)))
+                AddListItem(list, item);
+            UpdateListMarks(list);
+        }
+
+        // The setpoints whose quantity address is the given analog (as the Configuration
+        // version's filter).
+        private sealed class AddressMatchFilter
+        {
+            public ANALOGDATA AnalogData;
+
+            internal bool MatchesAnalogAddress(OBJEKTCISLODATA item)
+            {
+                if (((OBJEKTDATA)item).Typ != (TYP)70)
+                {
+                    return false;
+                }
+                OBJEKTCISLODATA address = ((SETPOINTDATA)(object)item).AdresaDatVeliciny.TypCisloObjekt;
+                return (EntityFabric)address == (EntityFabric)AnalogData;
+            }
+        }
+
+        // The members below are what the page's own pieces call by their hidden names: each is
+        // the Configuration version's statement at the twin place, or written from its callers.
+
+        // The properties of a device type (its fixed inputs), as the pieces call PARAM's.
+        private static VLASTNOSTIZARIZENI DejVlastnostiZarizeni(TYP typ)
+        {
+            return PARAM.DejVlastnostiZarizeni(typ);
+        }
+
+        // Refills the address combo with the criterion's items and selects the object's address
+        // (the Configuration version's OnCheckBoxChecked does both at the same statements).
+        private void ios(int criterion, OBJEKTDATA item, ComboBox box)
+        {
+            hcb.FillComboBox(box, CommonParam.Dict_Vazby(CreateComboItems(criterion, item)));
+            UpdateAddressCombo(box);
+        }
+
+        // Adds an object of the type under the parent: on the given input, or with -1 on the
+        // parent's first free one (as iwt adds the modem's quantities and windows).
+        private TreeNodeStructure ipk(TYP type, OBJEKTDATA parent, int input)
+        {
+            TreeNodeStructure node = parent.OwnerTreeNodeStructure;
+            OBJEKTDATA item = node.Add(type, input == -1 ? node.JeVolnyVstup(type, -1) : Convert.ToByte(input));
+            hcc.RebuildSkryteVazbyParametru();
+            return item.OwnerTreeNodeStructure;
+        }
+
+        // Adds an object of the type on the input under the tree's selected node.
+        private TreeNodeStructure iqc(TreeStructure tree, TYP type, int input)
+        {
+            return ipk(type, tree.SelectedNode.Tag, input);
+        }
+
+        // Adds an object of the type under the tree's selected node on its first free input, and
+        // selects it when asked.
+        private TreeNodeStructure iqa(TreeStructure tree, TYP type, bool select)
+        {
+            TreeNodeStructure node = ipk(type, tree.SelectedNode.Tag, -1);
+            if (select)
+                tree.SelectedNode = node;
+            return node;
+        }
+
+        // Rebuilds the tree's derived tables (the Configuration version rebuilds a new tree at the
+        // same place).
+        private void iqi(TreeStructure tree)
+        {
+            tree.Rebuild(null);
+        }
+
+        // A pressure sensor is added through the connection dialog (the Configuration version's
+        // TLAKDATA/TLAKELGASDATA case).
+        private async Task<TreeNodeStructure> ilu(TYP type)
+        {
+            TLAKELGASDATA device = await AddGasDeviceAsync(type);
+            return device == null ? null : ((OBJEKTDATA)device).OwnerTreeNodeStructure;
+        }
+
+        // The DSFG client panel shows in read-only mode or with a factory key (the Configuration
+        // version's DSFGKLIENT case).
+        private bool hcx
+        {
+            get { return IsReadOnly || AHoHASP.HASP.HaspInfo.jeTovarniKlic; }
+        }
+
+        // The device's settings row: no version holds a body for it (the Configuration version's
+        // ApplyDeviceSettings at the same place is missing too), so the row stays as the caller
+        // showed it.
+        private void isr()
+        {
+        }
+
+        // The label of the input list of a quantity (as the calculator's GetDeviceHeader): the
+        // input, followed (E3 constants) by the port the caller adds.
+        private string iwb()
+        {
+            return CommonCore.Properties.Resources.sVstup;
+        }
+
+        // The panels of a statistics object (the Configuration version's ApplyLayoutThree).
+        private void iri()
+        {
+            hoi.Visibility = Visibility.Visible;
+            hok.Visibility = Visibility.Visible;
+            hom.Visibility = Visibility.Visible;
+            iim.Visibility = Visibility.Visible;
+            iin.Visibility = Visibility.Visible;
+        }
+
+        private void ior(OBJEKTDATA k)
+        {
+            this.ShowObject((OBJEKTCISLODATA)k);
+            // Types outside the two cases keep this default-constructed address, and it is what
+            // gets looked up in hoo.
+            ADRESATYPCISLO tempa = new ADRESATYPCISLO();
+            switch (k.Typ)
+            {
+                case TYP.AnalogStatistikaMaxMin:
+                case TYP.AnalogStatistikaDenMesic:
+
+                    this.iin.Visibility = Visibility.Visible;
+                    tempa = ((ANALOGTIMESTATDATA)k).AdresaDatVeliciny;
+                    // For analog statistics, Hodnota1 selects the Min radio and Hodnota2 the Max
+                    // radio. Neither radio is checked for any other value.
+                    this.iip.IsChecked = ((ANALOGTIMESTATDATA)k).HodDenSpotreba == HodDenSpotreba.Hodnota1;
+                    this.iiq.IsChecked = ((ANALOGTIMESTATDATA)k).HodDenSpotreba == HodDenSpotreba.Hodnota2;
+                    this.iio.Text = CommonCore.Properties.Resources.sHodnota;
+                    this.iip.Content = CommonCore.Properties.Resources.sMin;
+                    this.iiq.Content = CommonCore.Properties.Resources.sMax;
+                    break;
+                case TYP.CitacStatistikaDenMesic:
+                case TYP.CitacStatistikaDenMesic3:
+                    this.iir.Visibility = Visibility.Visible;
+                    tempa = ((CITACSTATDATA)k).AdresaDatVeliciny;
+                    this.iip.IsChecked = ((CITACSTATDATA)k).HodDenSpotreba == HodDenSpotreba.Hodnota3;
+                    this.iiq.IsChecked = ((CITACSTATDATA)k).HodDenSpotreba == HodDenSpotreba.Hodnota4;
+                    this.iio.Text = CommonCore.Properties.Resources.sSpotreba;
+                    this.iip.Content = CommonCore.Properties.Resources.sHodinovaS;
+                    this.iiq.Content = CommonCore.Properties.Resources.sDenniS;
+
+                    // These radios run in reverse enum order: iis is Hodnota3 and
+                    // iiu is Hodnota1.
+                    this.iis.IsChecked = ((CITACSTATDATA)k).Spotreba == Spotreba.Hodnota3;
+                    this.iit.IsChecked = ((CITACSTATDATA)k).Spotreba == Spotreba.Hodnota2;
+                    this.iiu.IsChecked = ((CITACSTATDATA)k).Spotreba == Spotreba.Hodnota1;
+                    break;
+            }
+
+            this.hoo.Tag = (k.Typ);
+            this.hcb.FillComboBox(this.hoo, (CommonParam.Dict_Vazby(this.CreateComboItems(0, k))));
+            this.FindAddressItem(this.hoo, (tempa));
+        }
+
+
 
         public void ilw(object sender, RoutedEventArgs e) {
             this.iqj();
@@ -11945,8 +12193,8 @@ namespace App.Resources
 
                 this.SelectComboItemByTag(this.hzg, ((byte)(this.hcc.SystemData.PricinaPrepnutiFakturace)));
 
-                Telves.Comms.Core.DataFabric.PARAM.MODEMDATA firstModem = ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)(this.FindObject(this.hcc, Telves.Comms.Core.Enums.TYP.TYP_0x8D_MODEMDATA, 0)));
-                Telves.Comms.Core.DataFabric.PARAM.MODEMDATA secondModem = ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)(this.FindObject(this.hcc, Telves.Comms.Core.Enums.TYP.TYP_0x8D_MODEMDATA, 1)));
+                Telves.Comms.Core.DataFabric.PARAM.MODEMDATA firstModem = ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)(this.iwu(this.hcc, Telves.Comms.Core.Enums.TYP.TYP_0x8D_MODEMDATA, 0)));
+                Telves.Comms.Core.DataFabric.PARAM.MODEMDATA secondModem = ((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)(this.iwu(this.hcc, Telves.Comms.Core.Enums.TYP.TYP_0x8D_MODEMDATA, 1)));
                 if ((firstModem != null)) {
                     this.hzh.IsChecked = firstModem.Bit_PosilatFaktArchiv;
                 }
@@ -12401,24 +12649,24 @@ namespace App.Resources
         {
             if (k == ilf)
             {
-                hcb.OnConnectClick(hcb.F5Button, null);
+                hcb.OnTriggerClick(hcb.ConnectButton, null);
             }
             if (k == ilh)
             {
-                hcb.OnReconnectClick(hcb.bej, null);
+                hcb.OnRefreshClick(hcb.ConnectButton, null);
             }
         }
 
         private void ipf(object k, RoutedEventArgs q)
         {
 
-            var dialog = new EquationDialog(hcb, hcc, (OBJEKTCISLODATA)hcu);
+            var dialog = new ValueEditDialog(hcb, hcc, (OBJEKTCISLODATA)hcu);
 
-            if (!dialog.HasError && dialog.HasEquation)
+            if (!dialog.HasWarning && dialog.IsEquationSet)
             {
                 if (dialog.ShowDialog() == true && dialog.CreatedEquation != null)
                 {
-                    RefreshForObject(dialog.CreatedEquation);
+                    iwl(dialog.CreatedEquation);
                 }
             }
 
@@ -12459,7 +12707,7 @@ namespace App.Resources
                 hnt.Visibility = System.Windows.Visibility.Collapsed;
                 hik.Visibility = System.Windows.Visibility.Visible;
                 ira();
-                inu((Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA)((az)((System.Windows.Controls.ListView)sender).SelectedItem).Tag);
+                inu((Telves.Comms.Core.DataFabric.PARAM.SETPOINTDATA)((ListItemModel)((System.Windows.Controls.ListView)sender).SelectedItem).Tag);
                 iwn();
             }
             iqh(hii);
@@ -12481,9 +12729,9 @@ namespace App.Resources
 
         private void EditSecondaryValue(object sender, RoutedEventArgs args)
         {
-            dje_qR956NAUANSQ5MPA5J2K9B65LJUTSSJVQ994A3G2K3G5EDT8WXMAQ_ejd densityDialog = new dje_qR956NAUANSQ5MPA5J2K9B65LJUTSSJVQ994A3G2K3G5EDT8WXMAQ_ejd(hve.Text, this, hcb);
+            UnitConversionWindow densityDialog = new UnitConversionWindow(hve.Text, this, hcb);
             if (densityDialog.ShowDialog() == true) {
-                hve.Text = densityDialog.ggm.ghi;
+                hve.Text = densityDialog.result.Value;
                 hcc.SystemData.Hutnota = System.Convert.ToSingle((float)hcb.ValidateInput(hve, ConfigTables.ColumnType.Float).payload);
             }
         }
@@ -12525,7 +12773,7 @@ namespace App.Resources
         {
             if (sender == ilk) {
                 System.Data.DataTable sourceTable = null;
-                hcb.jws(sourceTable, false, false, true, string.Empty, hcc);
+                hcb.ExportReportToPdf(sourceTable, default(ConfigTables.MenuEntry), string.Empty, hcc);
             }
             if (sender == ill) {
                 ixt();
@@ -12533,5 +12781,15 @@ namespace App.Resources
                 iyd();
             }
         }
+    }
+
+    /// <summary>
+    /// The MCC code table the restriction summary looks the four restriction codes up in (code,
+    /// text). No table of codes exists in the tree, so every code falls through to the summary's
+    /// own wording with the raw numbers (as the calculator's CodeTable).
+    /// </summary>
+    internal static class CodeTable
+    {
+        internal static readonly object[,] Entries = new object[0, 2];
     }
 }

@@ -488,7 +488,7 @@ namespace App.Resources
                         SYNCHRCASUDATA sync = (SYNCHRCASUDATA)mainWindow.DetailView.has.FindObjectTypCislo(TYP.CasSynchronizacze, 0);
                         if (sync != null)
                         {
-                            mainWindow.DetailView.ior((SYNCHRCASUDATA)mainWindow.DetailView.has.FindObjectTypCislo(TYP.CasSynchronizacze, 0));
+                            mainWindow.DetailView.iom((SYNCHRCASUDATA)mainWindow.DetailView.has.FindObjectTypCislo(TYP.CasSynchronizacze, 0));
                             ContentHost.Content = mainWindow.DetailView.Content;
                             ContentHost.Visibility = Visibility.Visible;
                             DisableUnavailableControls();

@@ -1,3 +1,4 @@
+using AHoHASP;
 using System;
 using System.IO;
 using System.Linq;
@@ -394,8 +395,8 @@ namespace App.Resources
         /// <summary>
         /// Writes a report to PDF (as the ParamEditor program's ExportReportToPdf): under the
         /// given name, or with none in the data folder under the station's protocol name; its
-        /// lines are the header of the tree, then the options' lines, else the table's rows.
-        /// Nothing to print writes nothing; a failure is shown.
+        /// lines are the header of the tree, then the options' lines, else the table's rows (a
+        /// tree alone gives its header). Nothing to print writes nothing; a failure is shown.
         /// </summary>
         internal void ExportReportToPdf(DataTable table, ConfigTables.MenuEntry options, string fileName, TreeStructure tree)
         {
@@ -414,7 +415,7 @@ namespace App.Resources
                         lines.Add(string.Join("\t", row.ItemArray));
                     }
                 }
-                if (lines.Count > 0)
+                if (lines.Count > 0 || tree != null)
                 {
                     lines.InsertRange(0, BuildReportHeader(tree));
                     XtraReport report = new XtraReport();
@@ -473,7 +474,7 @@ namespace App.Resources
           System.Windows.Visibility visibility)
         {
 
-            if (this.CurrentAccess == global::e.z.RenamePelmelio)
+            if (this.jma == global::e.z.RenamePelmelio)
                 visibility = System.Windows.Visibility.Visible;
             global::e.ViewModes.PanelKind kind = panel;
 
@@ -482,7 +483,7 @@ namespace App.Resources
                 if (kind != global::e.ViewModes.PanelKind.N)
                     return;
                 var editorWindow = (DetailPage)window;
-                editorWindow.Panel596.Visibility = visibility;
+                editorWindow.ibt.Visibility = visibility;
             }
             else
                 ((MainWindow)window).SecondaryButton.Visibility = visibility;
@@ -491,7 +492,7 @@ namespace App.Resources
         internal string FormatDateShort(
           DateTime date)
         {
-            var text = date.ToString(CalculatorApp.GetSettingOne());
+            var text = date.ToString(MainApplication.GetPrimaryValue());
             return text;
         }
 
@@ -640,14 +641,10 @@ namespace App.Resources
 
          }
 
-		internal void ShowTitledMessage(string k, string q)
-		{
-			MainWindow.EditorOpenerWithSubtitle opener = new MainWindow.EditorOpenerWithSubtitle();
-			opener.Window = this;
-			opener.Title = k;
-			opener.Subtitle = q;
-			Application.Current.Dispatcher.Invoke(new Action(opener.OpenEditor));
-		}
+		// The key roles the feature checks compare with (as the Configuration program's MainWindow).
+		private const int RoleKeyUpdate = 1312;
+		private const int RoleKeyFtd2xx = 1557;
+		private const int RoleKeyFtd2xx2020 = 1558;
 
 		internal bool IsFeatureEnabled(global::e.ViewModes.FeatureKind mode)
 		{
@@ -692,8 +689,6 @@ namespace App.Resources
             return AHoHASP.HASP.HaspInfo.jeTovarniKlic;
         }
 
-        internal ICalculations Calculations;
-
         public DataTable ArchiveTable2 = new DataTable();
 
         public System.String ConfigFolder = string.Empty;
@@ -724,5 +719,103 @@ namespace App.Resources
 		internal global::e.ViewModes.DeviceKind DateTimeSource2;
 
 		public ModuleList ParameterSet;
+            // The selected item's value of a combo filled by FillComboBox (as the ParamEditor
+        // program's GetSelectedTag, called at the page's twin statement).
+        internal object bpw(ComboBox box)
+        {
+            ComboBoxItem item = box.SelectedItem as ComboBoxItem;
+            return item != null ? item.Tag : null;
+        }
+
+        // A notice in the message dialog, shown on the UI thread (the DialogLauncher's job; the
+        // ParamEditor program's ShowMessage at the page's twin statements).
+        internal void bjn(string message)
+        {
+            DialogLauncher launcher = new DialogLauncher();
+            launcher.owner = this;
+            launcher.message = message;
+            Application.Current.Dispatcher.Invoke(new Action(launcher.OpenDialog));
+        }
+
+        // The device checks the page asks of the tree: no piece of any version holds their rule
+        // (the ParamEditor program settles its own the same way), so each gives the answer that
+        // restricts nothing: every unit, panel and entry stays shown and editable.
+        internal bool bls(TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsForeignProduct(TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsEditRestricted(TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsRestrictedDevice(TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool IsNormLocked(TreeStructure tree)
+        {
+            return false;
+        }
+
+        internal bool HasFixedAnalogInputs(TreeStructure tree)
+        {
+            return false;
+        }
+
+        // The tree the page shows a node of is the one this window works with (the page sets it
+        // the same way when it builds a new tree).
+        internal void jxp(TreeStructure tree)
+        {
+            CurrentTreeStructure = tree;
+        }
+
+        // A node the page has just added becomes the selection of its tree.
+        internal void juc(TreeNodeStructure node)
+        {
+            node.TreeStructure.SelectedNode = node;
+        }
+
+        // Which filter toggles of the page's logbook section the device offers (the Configuration
+        // program's UpdateDetailVisibility at the same place).
+        internal void jru(DetailPage editor)
+        {
+            if (IsTypeC(CurrentTreeStructure) || IsTypeD(CurrentTreeStructure))
+                editor.hgu.Visibility = Visibility.Visible;
+            if (IsTypeB(CurrentTreeStructure) || IsTypeC(CurrentTreeStructure))
+                editor.hgv.Visibility = Visibility.Visible;
+            if (IsTypeC(CurrentTreeStructure))
+            {
+                editor.hgw.Visibility = Visibility.Collapsed;
+                if (HASP.HaspInfo.Je_VYVOJ_CELY)
+                    editor.hgw.Visibility = Visibility.Visible;
+            }
+            if (IsTypeD(CurrentTreeStructure))
+            {
+                editor.hgv.Visibility = Visibility.Collapsed;
+                editor.hgw.Visibility = Visibility.Collapsed;
+            }
+            if (HASP.HaspInfo.Je_VYVOJ_CELY)
+            {
+                editor.hgu.Visibility = Visibility.Visible;
+                if (IsTypeA(CurrentTreeStructure))
+                {
+                    editor.hgv.Visibility = Visibility.Visible;
+                    editor.hgw.Visibility = Visibility.Visible;
+                }
+            }
+            if (!((OBJEKTDATA)editor.hcc.SystemData).Umi_ELCOR3)
+            {
+                editor.hgv.Visibility = Visibility.Collapsed;
+                editor.hgw.Visibility = Visibility.Collapsed;
+            }
+        }
     }
 }

@@ -124,7 +124,7 @@ namespace App.Resources
                         IsEquationSet = true;
                         PridejRadek();
                         CreatedEquation = as1;
-                        m.DetailView.iql();
+                        m.DetailView.RefreshView();
                     }
                 }
             }

@@ -394,6 +394,15 @@ namespace Telves.Comms.Core.DataFabric
                 return moduly == null ? null : moduly.Find(m => m.modul != null && m.modul.moduleName == typ.ToString());
             }
 
+            /// <summary>Starts the tree with a system object of the type at its top (the variant is its number).</summary>
+            public void CreateSystemData(Telves.Comms.Core.Enums.TYP typ, byte varianta)
+            {
+                SYSTEMDATA system = new SYSTEMDATA();
+                system.Typ = typ;
+                system.Cislo = varianta;
+                Nodes.Add(system);
+                SystemData = system;
+            }
             /// <summary>Adds a new object of the type with the number under the given node (at the top when none).</summary>
             public OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP typ, byte cislo, TreeNodeStructure rodic)
             {
