@@ -735,7 +735,7 @@ public static partial class ConfigTables
 
     public enum InputKind
     {
-        None, BoardSerial
+        None, BoardSerial, SN, Adres
     }
 
     /// <summary>

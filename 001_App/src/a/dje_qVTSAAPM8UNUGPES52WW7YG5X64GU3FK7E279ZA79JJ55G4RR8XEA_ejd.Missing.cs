@@ -4512,14 +4512,10 @@ namespace App.Resources
                 {
                     huc.Visibility = Visibility.Visible;
 
-                    if (hcb.ParameterSet != null)
-                    {
-                        hud.Text = hcb.ParameterSet.ContainsModuleId(ModuleList.ModuleId.AnalogInput3) ? CommonCore.Properties.Resources.sAno : CommonCore.Properties.Resources.sNe_nesouhlas;
-                    }
-                    else
-                    {
-                        hud.Text = CommonCore.Properties.Resources.sNedostupne;
-                    }
+                    // This program keeps no module list of the device (the Configuration version asks
+                    // its ParameterSet whether the input-3 module is fitted), so the answer is
+                    // unavailable, as there without one.
+                    hud.Text = CommonCore.Properties.Resources.sNedostupne;
                 }
             }
         }
@@ -8679,9 +8675,8 @@ namespace App.Resources
                             break;
                         case TYP.H3:
 
+                            // Without a module list (see hud above) the channel wording stays.
                             bool viz = false;
-                            if (hcb.ParameterSet != null && hcb.ParameterSet.ContainsModuleId(ModuleList.ModuleId.SlotLabels))
-                                viz = true;
                             switch (((VELICINADATA)hcu).Vstup)
                             {
                                 case 0:
@@ -11928,6 +11923,223 @@ namespace App.Resources
                 OBJEKTCISLODATA address = ((SETPOINTDATA)(object)item).AdresaDatVeliciny.TypCisloObjekt;
                 return (EntityFabric)address == (EntityFabric)AnalogData;
             }
+        }
+
+        // Sends the selected node with an index and a flag byte (command 45), then shows the
+        // selected object again: the write of a sensor address under a serial number (as the
+        // Configuration version's ReadSelectedAsync).
+        private async System.Threading.Tasks.Task ReadSelectedAsync(uint Index, byte Flags)
+        {
+            // The argument order is the selected node's Tag, then Index, then Flags.
+            object[] commandArgs = new object[3];
+            commandArgs[0] = hcc.SelectedNode.Tag;
+            commandArgs[1] = (object)Index;
+            commandArgs[2] = (object)Flags;
+            await hcb.ExecuteOperationAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)45, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)0, commandArgs);
+            // The refresh uses hcu as read after the device answers.
+            iwl(hcu);
+        }
+
+        /// <summary>
+        /// The page's command buttons and the two address requests (Items, SavedItems) sent to
+        /// the device: the Configuration version's ReadDataAsync (written there after the
+        /// GridApplication editor's button dispatcher) under the page's names, with this
+        /// program's windows for its number, date and module dialogs (KeyEntryDialog,
+        /// TimestampDialog, MeterDetailWindow). Exceptions go to HandleCommunicationError, and the
+        /// result is NoError on every path.
+        /// </summary>
+        internal async System.Threading.Tasks.Task<Telves.Comms.Core.Drivers.structReadData> ilp(object sender)
+        {
+            Telves.Comms.Core.Drivers.structReadData result = default(Telves.Comms.Core.Drivers.structReadData);
+            result.dataObject = Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.NoError;
+            try
+            {
+                // Parameters of the selected device: a quantity moves the selection to its
+                // device, which is read before the module dialog shows it.
+                if (sender == ijj)
+                {
+                    if (hcu is Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)
+                        hcc.SelectedNode = hcu.OwnerTreeNodeStructure.Parent.Tag.OwnerTreeNodeStructure;
+                    await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.READ_OBJEKT, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { hcc.SelectedNode.Tag, false });
+                    new MeterDetailWindow(hcc, hcb).ShowDialog();
+                }
+                // Write the parameters to the device.
+                if (sender == ilg)
+                {
+                    await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.WRITE_OBJEKT, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { hcc });
+                    hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                    hde = false;
+                }
+                // A new sensor address: the serial number of the selected object's device, then
+                // the address.
+                if (sender == ijl)
+                {
+                    Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA target = hcu;
+                    hcc.SelectedNode = target.Parent.OwnerTreeNodeStructure;
+                    KeyEntryDialog serialDialog = new KeyEntryDialog(hcb, ConfigTables.InputKind.SN, null, 0);
+                    serialDialog.ValueBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.TLAKELGASDATA)target.Parent).VyrobniCislo.ToString();
+                    if (serialDialog.ShowDialog().GetValueOrDefault())
+                    {
+                        KeyEntryDialog addressDialog = new KeyEntryDialog(hcb, ConfigTables.InputKind.Adres, null, 0);
+                        if (addressDialog.ShowDialog().GetValueOrDefault())
+                        {
+                            await ReadSelectedAsync(serialDialog.Result.Value, (byte)addressDialog.Result.Value);
+                            hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                        }
+                    }
+                }
+                // Items and SavedItems hold the address (byte) at 0 and the serial number at 1.
+                if (sender == Items || sender == SavedItems)
+                {
+                    await ReadSelectedAsync(System.Convert.ToUInt32(((object[])sender)[1]), (byte)((object[])sender)[0]);
+                }
+                if (sender == ikf || sender == ikg || sender == ijx || sender == ijz)
+                {
+                    // The two encoder buttons pick the AR_TM_75 counter on input 0 or 1; the
+                    // other two use the current selection.
+                    if (sender == ikf || sender == ikg)
+                    {
+                        hcc.SelectedNode = null;
+                        foreach (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item in hcc.ListOfVeliciny(k => k is Telves.Comms.Core.DataFabric.PARAM.CITACDATA))
+                        {
+                            Telves.Comms.Core.DataFabric.PARAM.CITACDATA counter = (Telves.Comms.Core.DataFabric.PARAM.CITACDATA)item;
+                            if (Telves.Comms.Core.Enums.In(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)counter).Parent.Typ, new[] { Telves.Comms.Core.Enums.TYP.ENCODERData_4Water, Telves.Comms.Core.Enums.TYP.ENCODERData_Pelmelio, Telves.Comms.Core.Enums.TYP.ENCODERData_Dialog }) && counter.TypEncoderu == Telves.Comms.Core.Enums.TYPENKODERU.AR_TM_75)
+                            {
+                                if ((sender == ikf && ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)counter).Vstup == 0) || (sender == ikg && ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)counter).Vstup == 1))
+                                    hcc.SelectedNode = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)counter).OwnerTreeNodeStructure;
+                            }
+                        }
+                    }
+                    if (hcc.SelectedNode != null)
+                    {
+                        if (hcb.PromptUser(CommonCore.Properties.Resources.sUpozorneniEnkoder + "\r\n" + CommonCore.Properties.Resources.sPokracovat) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.OK)
+                        {
+                            // The command gets the first direct child of the root with an encoder type.
+                            object[] encoderArgs = new object[1];
+                            for (int i = 0; i < hcc.Nodes[0].Nodes.Count; i++)
+                            {
+                                if (Telves.Comms.Core.Enums.In(hcc.Nodes[0].Nodes[i].Tag.Typ, new[] { Telves.Comms.Core.Enums.TYP.ENCODERData_4Water, Telves.Comms.Core.Enums.TYP.ENCODERData_Pelmelio, Telves.Comms.Core.Enums.TYP.ENCODERData_Dialog }))
+                                {
+                                    encoderArgs[0] = hcc.Nodes[0].Nodes[i].Tag;
+                                    break;
+                                }
+                            }
+                            if (sender == ikf || sender == ijx)
+                                await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.KALIBRACE_NASTAVENI_ENKODERU, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, encoderArgs);
+                            if (sender == ikg || sender == ijz)
+                                await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ENKODER_CISLA_KAL_PRUTOKU, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, encoderArgs);
+                            hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                        }
+                    }
+                    else
+                    {
+                        hcb.ShowError(CommonCore.Properties.Resources.sNenalezeno + " " + CommonCore.Properties.Resources.sEnkoder);
+                    }
+                }
+                // Add: the device is read again and the view rebuilt from it.
+                if (sender == hgx)
+                {
+                    await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELSETUP, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NONE, null);
+                    RefreshView();
+                }
+                if (sender == ikb || sender == ijt)
+                {
+                    Microsoft.Win32.OpenFileDialog firmwareDialog = new Microsoft.Win32.OpenFileDialog();
+                    if (firmwareDialog.ShowDialog().GetValueOrDefault())
+                    {
+                        // The plain upload gets the selected node, the V62 protocol upload the
+                        // whole tree.
+                        object[] firmwareArgs = new object[] { System.IO.Path.GetFullPath(firmwareDialog.FileName), sender == ikb ? (object)hcc.SelectedNode.Tag : hcc };
+                        await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.NAHRANI_FIRMWARE, sender == ikb ? Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NAHRANI_FW : Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NAHRANI_FW_V62_PROTOKOL, firmwareArgs);
+                        hcb.ShowStatusMessage(CommonCore.Properties.Resources.sFWNahran);
+                    }
+                }
+                // The Elcor3 firmware: parameters written, firmware sent, parameters read back.
+                if (sender == ikd)
+                {
+                    await ilp(ilg);
+                    await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_NAHRANI_FW, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, null);
+                    await ilp(hgx);
+                    hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                }
+                if (sender == iks || sender == ikt)
+                {
+                    Microsoft.Win32.OpenFileDialog tableDialog = new Microsoft.Win32.OpenFileDialog();
+                    if (tableDialog.ShowDialog().GetValueOrDefault())
+                    {
+                        string tablePath = System.IO.Path.GetFullPath(tableDialog.FileName);
+                        byte tableIndex = sender == ikt ? (byte)1 : (byte)0;
+                        // Table errors are shown here and do not reach HandleNackError.
+                        try
+                        {
+                            if (hcc.SelectedNode.Tag.Typ == Telves.Comms.Core.Enums.TYP.ConfigData_Elcor3)
+                            {
+                                hcc.FlashForWrite = new Telves.Comms.Core.DataFabric.PARAM.PARAMTEPLOTA_4W(tablePath, tableIndex, 4700d);
+                                await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.OSTATNI, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NAHRANI_KORIGOVANE_TABULKY_PRUTOKU, new object[] { hcc.SelectedNode.Tag, tableIndex });
+                                hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                            }
+                            else
+                            {
+                                // A table is accepted only when TabulkaPlatna equals 165.
+                                Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU table = hcc.ConstParam.UmiBytPlynomer
+                                    ? new Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU_2(tablePath, (Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)hcc.SelectedNode.Tag, tableIndex)
+                                    : (Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU)new Telves.Comms.Core.DataFabric.PARAM.FLASHKOREKCEPLYNOMERU_1(tablePath, (Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)hcc.SelectedNode.Tag, tableIndex);
+                                hcc.FlashForWrite = table;
+                                if (table.TabulkaPlatna == 165)
+                                {
+                                    await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.OSTATNI, sender == iks ? Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.FLASH_PROVEDENI_TABULKY_PRUTOKU_CEEL : Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.FLASH_PROVEDENI_TABULKY_PRUTOKU_CELE, new object[] { hcc.SelectedNode.Tag });
+                                    hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                                }
+                                else
+                                {
+                                    hcb.ShowError(CommonCore.Properties.Resources.sSpatnaKorTab);
+                                }
+                            }
+                        }
+                        catch (System.Exception failure)
+                        {
+                            hcb.ShowError(CommonCore.Properties.Resources.sChybaKorTab + "\r\n" + failure.Message);
+                        }
+                    }
+                }
+                if (sender == ihv)
+                {
+                    TimestampDialog dateDialog = new TimestampDialog(hcb, false, string.Empty);
+                    if (dateDialog.ShowDialog().GetValueOrDefault())
+                    {
+                        await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_KONVERTUJ_PLATNOST_NA_DATUM, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { new Telves.Comms.Core.DataFabric.DATETIMEFabric(dateDialog.Result.SelectedTime) });
+                        hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                    }
+                }
+                // The module number is the index chosen in the number window when it closes.
+                if (sender == ikm || sender == iko)
+                {
+                    KeyEntryDialog moduleDialog = new KeyEntryDialog(hcb, ConfigTables.InputKind.None, "2", 0);
+                    moduleDialog.ShowDialog();
+                    await hcb.ExecuteOperationAsync(sender == ikm ? Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_ZAPIS : Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_ZAPIS_DATUM_A_CAS, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { (int)moduleDialog.Result.Value });
+                    hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                }
+                if (sender == ikq)
+                {
+                    await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.OSTATNI, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.ELCOR3_ZAPIS_Z_XML, new object[] { hcc.SelectedNode.Tag });
+                    hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                }
+                // The flow boost mode travels as one byte, 1 for on and 0 for off.
+                if (sender == ikz || sender == ila)
+                {
+                    await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ZVYSENI_PRUTOKU_NASTAVENI_MOD, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { (byte)(sender == ikz ? 1 : 0) });
+                }
+                if (sender == ActionButton977)
+                {
+                    await hcb.ExecuteOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.start_impulsu_tlaku, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NONE, null);
+                    hcb.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                }
+            }
+            catch (System.Exception ex)
+            {
+                hcb.HandleCommunicationError(ex, true);
+            }
+            return result;
         }
 
         // The members below are what the page's own pieces call by their hidden names: each is

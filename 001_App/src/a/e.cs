@@ -192,5 +192,29 @@ namespace e
         public static string kbd = "Skbd";
 
         public static string InitFormatHint = "SInitFormatHint";
+            // The filters of the Modbus map check (as the Configuration program's ViewModes).
+        public enum FilterKind
+        {
+            Vse,
+            Chyby,
+            Duplicity,
+        }
+
+        // One row of the Modbus map check list; the list binds to these names.
+        public sealed class MapRow : System.ICloneable
+        {
+            public string Typ { get; set; }
+            public string Oznaceni { get; set; }
+            public string Nazev { get; set; }
+            public string Adresa { get; set; }
+            public string Delka { get; set; }
+            public string dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd { get; set; }
+            public string dje_qYHE5XHDLYX7N9ELHQVC98UZM6Q_ejd { get; set; }
+
+            public object Clone()
+            {
+                return MemberwiseClone();
+            }
+        }
     }
 }

@@ -15,7 +15,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 namespace App.Resources
 {
-    public sealed class MainApplication : Application, IStyleConnector
+    public sealed partial class MainApplication : Application
     {
         public static string[] StartupArgs;
 
@@ -29,8 +29,6 @@ namespace App.Resources
         private static string tertiaryValue;
 
         public Mutex[] instanceMutexes = new Mutex[7];
-
-        private bool contentLoaded;
 
         private StartupWindow startupWindow = null;
 
@@ -390,58 +388,6 @@ namespace App.Resources
                     }
                 }
             }), DispatcherPriority.Background, new object[0]);
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            bool flag = this.contentLoaded;
-            if (!flag)
-            {
-                this.contentLoaded = true;
-                Uri resourceLocator = new Uri("App.xaml", UriKind.Relative);
-                LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [DebuggerNonUserCode]
-        void IStyleConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((Label)target).MouseEnter += new MouseEventHandler(OnHeaderLabelMouseEnter);
-                    ((Label)target).MouseLeave += new MouseEventHandler(OnHeaderLabelMouseLeave);
-                    break;
-                case 2:
-                    ((TextBox)target).TextChanged += new TextChangedEventHandler(OnFilterTextChanged);
-                    break;
-                case 3:
-                    {
-                        EventSetter eventSetter = new EventSetter();
-                        eventSetter.Event = UIElement.PreviewMouseLeftButtonDownEvent;
-                        eventSetter.Handler = new MouseButtonEventHandler(OnColumnHeaderClick);
-                        ((Style)target).Setters.Add(eventSetter);
-                        eventSetter = new EventSetter();
-                        eventSetter.Event = UIElement.PreviewMouseRightButtonDownEvent;
-                        eventSetter.Handler = new MouseButtonEventHandler(OnColumnHeaderRightClick);
-                        ((Style)target).Setters.Add(eventSetter);
-                        break;
-                    }
-            }
-        }
-
-        [STAThread]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public static void Main()
-        {
-            MainApplication mainApplication = new MainApplication();
-            mainApplication.InitializeComponent();
-            mainApplication.Run();
         }
     }
 }

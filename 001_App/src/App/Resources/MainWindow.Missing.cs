@@ -718,7 +718,6 @@ namespace App.Resources
 
 		internal global::e.ViewModes.DeviceKind DateTimeSource2;
 
-		public ModuleList ParameterSet;
             // The selected item's value of a combo filled by FillComboBox (as the ParamEditor
         // program's GetSelectedTag, called at the page's twin statement).
         internal object bpw(ComboBox box)

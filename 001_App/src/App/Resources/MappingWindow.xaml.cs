@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using Compass._Mapy;
+using RowBinder = ModbusRowMapper;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
@@ -263,7 +264,7 @@ namespace App.Resources
                 var row = this.CreateNewRow(); var binder = new RowBinder(dialog.kcs, ((OBJEKTDATA)(this.mapData)).OwnerTreeNodeStructure, row);
                 // The binder's result replaces the default text that CreateNewRow put in this
                 // column.
-                row[ResourceLookup.jl(1752746416)] = binder.rq.rz;
+                row[ResourceLookup.jl(1752746416)] = binder.PrimaryValues.Caption;
                 ((DataView)(this.grids[this.GetCurrentTabIndex()].ItemsSource)).Table.Rows.Add(row);
             }
         }

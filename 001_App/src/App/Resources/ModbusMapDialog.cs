@@ -18,6 +18,7 @@ using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
 using static Telves.Comms.Core.Enums;
 using Compass._Mapy;
+using RowBinder = ModbusRowMapper;
 
 namespace App.Resources
 {
@@ -243,6 +244,40 @@ namespace App.Resources
                 case ConfigTables.GasType.NATURGAS: map.Bit_TypMapa = TypMapa.Naturgas; break;
                 case ConfigTables.GasType.ITCFRANCE: map.Bit_TypMapa = TypMapa.ItcFrance; break;
             }
+        }
+
+        // Rebuilds the map's items from the grid rows, tab by tab, as CreateRow and the row binder
+        // filled them (the Configuration program's WriteMapData at the twin place): group and mode,
+        // parameter id, the addressed object found by type and number in the map's tree,
+        // constant, digit and offset, register (the inverse of CreateRow's 40001/1 offset), data
+        // type, bit order and read/write bits; then the archive records and the map type.
+        internal MODBUSMAPADATA BuildMapData(MODBUSMAPADATA map)
+        {
+            map.MapaHodnot = new List<PRVEKMAPY>();
+            for (int i = 0; i < Grids.Length; i++)
+            {
+                foreach (DataRow row in ((DataView)Grids[i].ItemsSource).Table.Rows)
+                {
+                    TemplateModbusMapa template = new TemplateModbusMapa(row);
+                    PRVEKMAPY element = new PRVEKMAPY(map);
+                    element.Bit_Mod = template.Mod;
+                    element.Bit_Velicina = template.Velicina;
+                    element.IdParametruVeliciny = template.IdParameter;
+                    element.AdresaDat.Update(map.OwnerTreeStructure.FindObjectTypCislo(template.TypeMeasurand, (byte)template.NumberMeasurand));
+                    element.HodnotaKonstanty = template.Value;
+                    element.Digit = (float)template.Digit;
+                    element.Ofset = (float)template.Offset;
+                    element.ModbusAdresa = (ushort)(template.Address - (template.Mod != (byte)PRVEKMAPY_MOD.SPOLECNE_INFORMACE_ZAPIS ? 40001 : 1));
+                    element.ModbusDatovyTyp = template.Type;
+                    element.PoradiBitu = (byte)template.BitNumber;
+                    element.Bit_Zapis = ((int)template.RW & 2) != 0;
+                    element.Bit_Cteni = ((int)template.RW & 1) != 0;
+                    map.MapaHodnot.Add(element);
+                }
+            }
+            ApplyArchiveInfo(map);
+            ApplyMapType(map);
+            return map;
         }
 
         internal void ApplyArchiveInfo(MODBUSMAPADATA map)

@@ -1179,7 +1179,7 @@ namespace App.Resources
 
             // The device node is shown again, and DialogResult true tells the caller the map was
             // written back.
-            ParentWindow.DetailView.ShowObject(vybranyUzel.Tag);
+            ParentWindow.DetailView.iwl(vybranyUzel.Tag);
             DialogResult = true;
             Close();
         }
