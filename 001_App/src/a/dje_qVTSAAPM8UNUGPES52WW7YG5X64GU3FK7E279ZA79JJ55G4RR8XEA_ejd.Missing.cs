@@ -11897,14 +11897,11 @@ namespace App.Resources
             return true;
         }
 
-        // The substitute ("alternative") quantities of the tree (its CITACNAHR and CITACPREPNAHR
-        // objects), listed as the other source lists are.
+        // The list of the second source toggle: no file names the objects it lists, so it is
+        // emptied and the tab shows its empty-list text (as the calculator's LoadAltSourceList).
         private void LoadAltSourceList(bool clear, ListView list)
         {
-            if (clear)
-                list.Items.Clear();
-            foreach (VELICINADATA item in hcc.ListOfVeliciny(p => Telves.Comms.Core.Enums.In<TYP>(p.Typ, TYP.CITACNAHR, TYP.CITACPREPNAHR)))
-                AddListItem(list, item);
+            list.Items.Clear();
             UpdateListMarks(list);
         }
 
