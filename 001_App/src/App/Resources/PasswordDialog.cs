@@ -11,7 +11,7 @@ using System.Windows.Markup;
 
 namespace App.Resources
 {
-	public sealed class PasswordDialog : Window, IComponentConnector
+	public sealed partial class PasswordDialog : Window
 	{
 		public PasswordDialog(MainWindow owner, ushort length)
 		{
@@ -104,82 +104,20 @@ namespace App.Resources
 			}
 		}
 
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			bool flag = contentLoaded;
-			if (!flag)
-			{
-				contentLoaded = true;
-				Application.LoadComponent(this, new Uri(StringTable.jl(1752754064), UriKind.Relative));
-			}
-		}
 
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[DebuggerNonUserCode]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			int num = connectionId;
-			int num2 = num;
-			switch (num2)
-			{
-			case 1:
-				((PasswordDialog)target).KeyDown += OnWindowKeyDown;
-				break;
-			case 2:
-				((CommandBinding)target).Executed += delegate(object bindingSender, ExecutedRoutedEventArgs bindingArgs)
-				{
-				};
-				break;
-			case 3:
-				((CommandBinding)target).Executed += OnCommandExecuted;
-				break;
-			case 4:
-				PromptLabel = (Label)target;
-				break;
-			case 5:
-				PasswordInput = (PasswordBox)target;
-				PasswordInput.PasswordChanged += OnPasswordChanged;
-				break;
-			case 6:
-				PlainTextBox = (TextBox)target;
-				break;
-			case 7:
-				ShowPasswordCheck = (CheckBox)target;
-				ShowPasswordCheck.Checked += OnShowPasswordChecked;
-				ShowPasswordCheck.Unchecked += OnShowPasswordUnchecked;
-				break;
-			case 8:
-				OkButton = (Button)target;
-				OkButton.Click += OnOkClick;
-				break;
-			default:
-				contentLoaded = true;
-				break;
-			}
-		}
 
 		private MainWindow mainWindow;
-
-		internal Label PromptLabel;
-
-		internal PasswordBox PasswordInput;
-
-		internal TextBox PlainTextBox;
-
-		internal CheckBox ShowPasswordCheck;
-
-		internal Button OkButton;
-
-		private bool contentLoaded;
 
 		public PasswordDialog.PasswordResult Result = new PasswordDialog.PasswordResult();
 
 		public sealed class PasswordResult
 		{
 			public string Password;
+		}
+
+		// The first command of the view does nothing (its Connect bound it to an empty handler).
+		private void OnNoCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+		{
 		}
 	}
 }

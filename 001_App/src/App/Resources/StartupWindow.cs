@@ -16,7 +16,7 @@ using static Telves.Comms.Core.Enums;
 
 namespace App.Resources
 {
-	public sealed class StartupWindow : Window, IComponentConnector
+	public sealed partial class StartupWindow : Window
 	{
 		public StartupWindow(bool restarted)
 		{
@@ -190,117 +190,14 @@ namespace App.Resources
 			}
 		}
 
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			bool flag = contentLoaded;
-			if (!flag)
-			{
-				contentLoaded = true;
-				Application.LoadComponent(this, new Uri(StringTable.jl(1752791403), UriKind.Relative));
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[DebuggerNonUserCode]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			int num = connectionId;
-			int num2 = num;
-			switch (num2)
-			{
-			case 1:
-				RootWindow = (StartupWindow)target;
-				RootWindow.Closed += OnWindowClosed;
-				break;
-			case 2:
-				((CommandBinding)target).Executed += OnCommandExecuted;
-				break;
-			case 3:
-				((CommandBinding)target).Executed += delegate(object bindingSender, ExecutedRoutedEventArgs bindingArgs)
-				{
-					Close();
-				};
-				break;
-			case 4:
-				ContentPanel = (StackPanel)target;
-				break;
-			case 5:
-				ModeSelector = (ComboBox)target;
-				ModeSelector.SelectionChanged += OnModeSelectionChanged;
-				ModeSelector.PreviewKeyDown += OnModeSelectorPreviewKeyDown;
-				break;
-			case 6:
-				Logo = (Image)target;
-				break;
-			case 7:
-				OemOption = (ComboBoxItem)target;
-				break;
-			case 8:
-				OptionB = (ComboBoxItem)target;
-				break;
-			case 9:
-				OptionC = (ComboBoxItem)target;
-				break;
-			case 10:
-				OptionD = (ComboBoxItem)target;
-				break;
-			case 11:
-				OptionE = (ComboBoxItem)target;
-				break;
-			case 12:
-				ModeBorderA = (Border)target;
-				ModeBorderA.MouseDown += OnModeBorderMouseDown;
-				break;
-			case 13:
-				ModeBorderB = (Border)target;
-				ModeBorderB.MouseDown += OnModeBorderMouseDown;
-				break;
-			case 14:
-				ModeBorderC = (Border)target;
-				ModeBorderC.MouseDown += OnModeBorderMouseDown;
-				break;
-			case 15:
-				TitleLabel = (Label)target;
-				break;
-			default:
-				contentLoaded = true;
-				break;
-			}
-		}
-
 		internal MainWindow Context;
 
 		internal bool OpenedFromFile;
 
-		internal StartupWindow RootWindow;
-
-		internal StackPanel ContentPanel;
-
-		internal ComboBox ModeSelector;
-
-		internal Image Logo;
-
-		internal ComboBoxItem OemOption;
-
-		internal ComboBoxItem OptionB;
-
-		internal ComboBoxItem OptionC;
-
-		internal ComboBoxItem OptionD;
-
-		internal ComboBoxItem OptionE;
-
-		internal Border ModeBorderA;
-
-		internal Border ModeBorderB;
-
-		internal Border ModeBorderC;
-
-		internal Label TitleLabel;
-
-		private bool contentLoaded;
+		// The close command of the view (its Connect closed the window inline).
+		private void OnCloseExecuted(object sender, ExecutedRoutedEventArgs e)
+		{
+			Close();
+		}
 	}
 }
