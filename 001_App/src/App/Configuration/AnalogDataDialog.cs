@@ -8,25 +8,12 @@ namespace App.Configuration
     using System.Windows.Controls;
     using System.Windows.Input;
 
-    public sealed partial class AnalogDataDialog : Window, System.Windows.Markup.IComponentConnector
+    public sealed partial class AnalogDataDialog : Window
     {
         private PARAM.ANALOGDATA vypAnalogRootData;
         private PARAM.ANALOGDATA tmpAnalog;
 
         internal MainWindow Validator;
-
-        internal System.Windows.Controls.Label MinLabel;
-        internal System.Windows.Controls.Label MaxLabel;
-        internal System.Windows.Controls.Label RangeLabel;
-        internal System.Windows.Controls.Label UnitLabel;
-        internal System.Windows.Controls.Label OffsetLabel;
-        internal System.Windows.Controls.TextBox RawMinBox;
-        internal System.Windows.Controls.TextBox RawMaxBox;
-        internal System.Windows.Controls.TextBox MinValueBox;
-        internal System.Windows.Controls.TextBox MaxValueBox;
-        internal System.Windows.Controls.TextBox UnitsBox;
-        internal System.Windows.Controls.ComboBox UnitComboBox;
-        internal System.Windows.Controls.Button OkButton;
 
         public AnalogDataDialog(MainWindow owner, PARAM.ANALOGDATA data)
         {
@@ -283,81 +270,14 @@ namespace App.Configuration
             }
         }
 
-        bool _contentLoaded;
-
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
+        private void OnCloseExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            if (_contentLoaded)
-            {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/SetupSoftware;component/pages/setupting/manual/sampleanalogsettingmanual.xaml", System.UriKind.Relative);
-
-            System.Windows.Application.LoadComponent(this, resourceLocater);
+            Close();
         }
 
-        [System.Diagnostics.DebuggerNonUserCode(), System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0"), System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
+        private void OnUnitComboPreviewKeyDown(object sender, KeyEventArgs e)
         {
-            switch (connectionId)
-            {
-                case 1:
-                    ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OnCommandExecuted);
-                    return;
-                case 2:
-                    ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler((s, e) => Close());
-                    return;
-                case 3:
-                    this.MinLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 4:
-                    this.MaxLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 5:
-                    this.RangeLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 6:
-                    this.UnitLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 7:
-                    this.OffsetLabel = ((System.Windows.Controls.Label)(target));
-                    return;
-                case 8:
-                    this.RawMinBox = ((System.Windows.Controls.TextBox)(target));
-                    this.RawMinBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.PreviewAnalog_Min_Max_TextChanged);
-                    return;
-                case 9:
-                    this.RawMaxBox = ((System.Windows.Controls.TextBox)(target));
-                    this.RawMaxBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.PreviewAnalog_Min_Max_TextChanged);
-                    return;
-                case 10:
-                    this.MinValueBox = ((System.Windows.Controls.TextBox)(target));
-                    this.MinValueBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.PreviewAnalog_Min_Max_TextChanged);
-                    return;
-                case 11:
-                    this.MaxValueBox = ((System.Windows.Controls.TextBox)(target));
-                    this.MaxValueBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.PreviewAnalog_Min_Max_TextChanged);
-                    return;
-                case 12:
-                    this.UnitsBox = ((System.Windows.Controls.TextBox)(target));
-                    return;
-                case 13:
-                    this.UnitComboBox = ((System.Windows.Controls.ComboBox)(target));
-                    this.UnitComboBox.PreviewKeyDown += new System.Windows.Input.KeyEventHandler((s,e) => { if (e.Key != Key.Escape) ((ComboBox)s).IsDropDownOpen = true; });
-
-                    return;
-                case 14:
-                    this.OkButton = ((System.Windows.Controls.Button)(target));
-                    this.OkButton.Click += this.Analog_Save_Click;
-                    return;
-            }
-            this._contentLoaded = true;
+            if (e.Key != Key.Escape) ((ComboBox)sender).IsDropDownOpen = true;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace App.Configuration {
     using System.Windows.Media;
 
     /// Vyber zarizeni
-    public sealed class DeviceSearchWindow : Window, IComponentConnector, IStyleConnector {
+    public sealed partial class DeviceSearchWindow : Window {
         /// Odkaz na hlavni okno
         private MainWindow mainWindow;
 
@@ -28,71 +28,8 @@ namespace App.Configuration {
         /// Posledni S/N
         internal ulong lastSerial;
 
-        internal StackPanel modePanel;
-
-        internal ToggleButton singleToggle;
-
-        internal ToggleButton rangeToggle;
-
-        internal ToggleButton importToggle;
-
-        internal Border importPanel;
-
-        internal TextBox codeTextBox;
-
-        internal Button lookupButton;
-
-        internal TextBlock lookupStatusLabel;
-
-        internal TextBox lookupResultBox;
-
-        internal Button importButton;
-
-        internal TextBlock importStatusText;
-
-        internal TextBlock countText;
-
-        internal StackPanel singlePanel;
-
-        internal TextBlock hintLabel;
-
-        internal TextBlock startLabel;
-
-        internal TextBox startSerialBox;
-
-        internal TextBlock endLabel;
-
-        internal TextBox endSerialBox;
-
-        internal TextBlock unitLabel;
-
-        internal ComboBox productCombo;
-
-        internal System.Windows.Controls.Label productLabel;
-
-        internal DateTimeInput expiryPicker;
-
-        internal Grid rangePanel;
-
-        internal StackPanel developerPanel;
-
-        internal TextBox bulkCodeBox;
-
-        internal System.Windows.Controls.ListView deviceList;
-
-        internal Button selectAllButton;
-
-        internal Button clearAllButton;
-
-        internal TextBlock summaryText;
-
-        internal Button okButton;
-
         /// Vysledek dialogu
         public ResultData result = new ResultData();
-
-        /// _contentLoaded hlidac
-        private bool contentLoaded;
 
         /// Konstruktor
         /// mainWindow: hlavni okno
@@ -388,211 +325,24 @@ namespace App.Configuration {
                         + CommonCore.Properties.Resources.sMinuty.ToLower());
         }
 
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this.contentLoaded) {
-                return;
+        /// Kod lze vyhledat, je-li to cele cislo o 10 znacich
+        private void OnCodeTextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e) {
+            bool isValidCode = (!this.mainWindow.ParseField(this.codeTextBox, ViewModes.FieldKind.Integer).HasError 
+                        && (this.codeTextBox.Text.Length == 10));
+            if (isValidCode) {
+                this.lookupButton.IsEnabled = true;
             }
 
-            this.contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(ResourceStrings.jj(-103250342), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        internal System.Delegate CreateEventDelegate(System.Type typ, string targetMethod) {
-            System.Delegate result = System.Delegate.CreateDelegate(typ, this, targetMethod);
-            return result;
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            int id;
-            int requestedId = connectionId;
-            id = requestedId;
-            switch (id) {
-            case 1:
-                ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OnCommandNoop);
-                return;
-
-            case 2:
-                ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.OnCloseExecuted);
-                return;
-
-            case 3:
-                this.modePanel = ((StackPanel)(target));
-                return;
-
-            case 4:
-                this.singleToggle = ((ToggleButton)(target));
-                this.singleToggle.Click += new System.Windows.RoutedEventHandler(this.OnModeToggleClick);
-                return;
-
-            case 5:
-                this.rangeToggle = ((ToggleButton)(target));
-                this.rangeToggle.Click += new System.Windows.RoutedEventHandler(this.OnModeToggleClick);
-                return;
-
-            case 6:
-                this.importToggle = ((ToggleButton)(target));
-                this.importToggle.Click += new System.Windows.RoutedEventHandler(this.OnModeToggleClick);
-                return;
-
-            case 7:
-                this.importPanel = ((Border)(target));
-                return;
-
-            case 8:
-                this.codeTextBox = ((TextBox)(target));
-                this.codeTextBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(delegate (object sender, System.Windows.Controls.TextChangedEventArgs e) {
-                    bool isValidCode = (!this.mainWindow.ParseField(this.codeTextBox, ViewModes.FieldKind.Integer).HasError 
-                                && (this.codeTextBox.Text.Length == 10));
-                    if (isValidCode) {
-                        this.lookupButton.IsEnabled = true;
-                    }
-
-                    else {
-                        this.lookupButton.IsEnabled = false;
-                    }
-                });
-                return;
-
-            case 9:
-                this.lookupButton = ((Button)(target));
-                this.lookupButton.Click += new System.Windows.RoutedEventHandler(this.OnLookupClick);
-                return;
-
-            case 10:
-                this.lookupStatusLabel = ((TextBlock)(target));
-                return;
-
-            case 11:
-                this.lookupResultBox = ((TextBox)(target));
-                return;
-
-            case 12:
-                this.importButton = ((Button)(target));
-                this.importButton.Click += new System.Windows.RoutedEventHandler(this.OnLookupClick);
-                return;
-
-            case 13:
-                this.importStatusText = ((TextBlock)(target));
-                return;
-
-            case 14:
-                this.countText = ((TextBlock)(target));
-                return;
-
-            case 15:
-                this.singlePanel = ((StackPanel)(target));
-                return;
-
-            case 16:
-                this.hintLabel = ((TextBlock)(target));
-                return;
-
-            case 17:
-                this.startLabel = ((TextBlock)(target));
-                return;
-
-            case 18:
-                this.startSerialBox = ((TextBox)(target));
-                this.startSerialBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.OnSerialTextChanged);
-                return;
-
-            case 19:
-                this.endLabel = ((TextBlock)(target));
-                return;
-
-            case 20:
-                this.endSerialBox = ((TextBox)(target));
-                this.endSerialBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.OnSerialTextChanged);
-                return;
-
-            case 21:
-                this.unitLabel = ((TextBlock)(target));
-                return;
-
-            case 22:
-                this.productCombo = ((ComboBox)(target));
-                this.productCombo.PreviewKeyDown += new System.Windows.Input.KeyEventHandler(delegate (object sender, System.Windows.Input.KeyEventArgs e) {
-                    bool openDropDown = (e.Key != System.Windows.Input.Key.Escape);
-                    if (openDropDown) {
-                        ((ComboBox)(sender)).IsDropDownOpen = true;
-                    }
-                });
-                return;
-
-            case 23:
-                this.productLabel = ((System.Windows.Controls.Label)(target));
-                return;
-
-            case 24:
-                this.expiryPicker = ((DateTimeInput)(target));
-                return;
-
-            case 25:
-                this.rangePanel = ((Grid)(target));
-                return;
-
-            case 26:
-                this.developerPanel = ((StackPanel)(target));
-                return;
-
-            case 27:
-                this.bulkCodeBox = ((TextBox)(target));
-                return;
-
-            case 28:
-                this.deviceList = ((System.Windows.Controls.ListView)(target));
-                return;
-
-            case 29:
-                this.contentLoaded = true;
-                return;
-
-            case 30:
-                this.selectAllButton = ((Button)(target));
-                this.selectAllButton.Click += new System.Windows.RoutedEventHandler(this.OnSelectionButtonClick);
-                return;
-
-            case 31:
-                this.clearAllButton = ((Button)(target));
-                this.clearAllButton.Click += new System.Windows.RoutedEventHandler(this.OnSelectionButtonClick);
-                return;
-
-            case 32:
-                this.summaryText = ((TextBlock)(target));
-                return;
-
-            case 33:
-                this.okButton = ((Button)(target));
-                this.okButton.Click += new System.Windows.RoutedEventHandler(this.OnOkClick);
-                return;
+            else {
+                this.lookupButton.IsEnabled = false;
             }
-
-            this.contentLoaded = true;
         }
 
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target) {
-            int id;
-            int requestedId = connectionId;
-            id = requestedId;
-            if (id == 29) {
-                ((CheckBox)(target)).Checked += new System.Windows.RoutedEventHandler(this.OnItemCheckChanged);
-                ((CheckBox)(target)).Unchecked += new System.Windows.RoutedEventHandler(this.OnItemCheckChanged);
+        /// Rozbaleni seznamu klavesou (krome Escape)
+        private void OnProductComboPreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e) {
+            bool openDropDown = (e.Key != System.Windows.Input.Key.Escape);
+            if (openDropDown) {
+                ((ComboBox)(sender)).IsDropDownOpen = true;
             }
         }
 

@@ -47,6 +47,10 @@ namespace App.Configuration
             mainWindow.ConfigureDialogWindow(this);
             // The key settings are the Kyes table that StoreSourceSettings writes as ArchiveTable2.
             settingsTable = mainWindow.ArchiveTable2;
+            // The crypto-keys page (OpenPageAsync's Events page) opens with its key types listed
+            // and only the rows the chosen source allows shown.
+            FillKeyTypeCombo();
+            RefreshLayout();
         }
 
         internal void LoadKeyData()

@@ -284,7 +284,7 @@ namespace App.Configuration
                         DisplayModeSetting = ViewModes.DisplayMode.Events;
                         RemoveTabByName(GetPageTitle(ViewModes.ButtonAction.Events));
 
-                        EventPanel = new EventWindow(this);
+                        EventPanel = new KeyStorageWindow(this);
 
                         if (openInWindow || IsAutoRepeatEnabled)
                         {

@@ -37,7 +37,7 @@ namespace App.Configuration
 		public ReadingsWindow DevicePanel;
 		public ArchiveWindow3 ArchivePanel;
 		public DiagnosticsWindow DiagnosticsPanel;
-		public EventWindow EventPanel;
+		public KeyStorageWindow EventPanel;
 		public SettingsWindow ModePanel;
 		public PasswordSettingsWindow PasswordPanel;
 		public PasswordSettingsWindow2 PasswordPanel2;

@@ -35,6 +35,14 @@ namespace App.Configuration
         {
         }
 
+        /// <summary>
+        /// Confirms the chosen number; the caller sends it only when the dialog is confirmed.
+        /// </summary>
+        private void OnOkClick(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
+
         private void CloseCommand_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             Close();

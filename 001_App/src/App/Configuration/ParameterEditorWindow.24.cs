@@ -265,8 +265,9 @@ namespace App.Configuration
         /// The editor's command buttons and the two address requests (Items, SavedItems) sent to
         /// the device. The sender is matched by reference, each branch on its own, as in the
         /// button dispatcher of the GridApplication editor (the branches follow it; the buttons
-        /// are its buttons in the same order of the view). Exceptions go to HandleNackError, and
-        /// the result is NoError on every path.
+        /// are its buttons in the same order of the view). Exceptions go to HandleNackError; the
+        /// result is NoError, or the failure's code (a device NACK's own, else an unknown
+        /// communication error), which the callers test before their next step.
         /// </summary>
         internal async System.Threading.Tasks.Task<Telves.Comms.Core.Drivers.structReadData> ReadDataAsync(object sender)
         {
@@ -431,13 +432,16 @@ namespace App.Configuration
                         hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     }
                 }
-                // The module number is the index chosen in the number window when it closes.
+                // The module number is the index chosen in the number window; it is sent only when
+                // the window is confirmed.
                 if (sender == ActionButton920 || sender == ActionButton922)
                 {
                     NumberSelectWindow moduleDialog = new NumberSelectWindow(hostWindow);
-                    moduleDialog.ShowDialog();
-                    await hostWindow.ExecuteCommandAsync(sender == ActionButton920 ? Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_ZAPIS : Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_ZAPIS_DATUM_A_CAS, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { moduleDialog.ValueComboBox.SelectedIndex });
-                    hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                    if (moduleDialog.ShowDialog().GetValueOrDefault())
+                    {
+                        await hostWindow.ExecuteCommandAsync(sender == ActionButton920 ? Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_ZAPIS : Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELCOR3_ZAPIS_DATUM_A_CAS, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.READ_DATA, new object[] { moduleDialog.ValueComboBox.SelectedIndex });
+                        hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                    }
                 }
                 if (sender == ActionButton924)
                 {
@@ -457,6 +461,8 @@ namespace App.Configuration
             }
             catch (System.Exception ex)
             {
+                Telves.Comms.Core.Communication.NackException nack = ex as Telves.Comms.Core.Communication.NackException;
+                result.dataObject = nack != null ? nack.Code : Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.UNKNOWN_COMMUNICATION_ERROR;
                 hostWindow.HandleNackError(ex, true);
             }
             return result;

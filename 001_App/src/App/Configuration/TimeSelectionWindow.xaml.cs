@@ -9,7 +9,7 @@ using System.Windows.Markup;
 
 namespace App.Configuration
 {
-	public sealed class TimeSelectionWindow : Window, IComponentConnector
+	public sealed partial class TimeSelectionWindow : Window
 	{
 		public TimeSelectionWindow(MainWindow mainWindow, bool showTime, string message)
 		{
@@ -47,92 +47,26 @@ namespace App.Configuration
 			base.Close();
 		}
 
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
+		/// <summary>
+		/// Enter in the window, or the window's first command, confirms the chosen time.
+		/// </summary>
+		private void OnWindowKeyDown(object sender, KeyEventArgs e)
 		{
-			bool flag = this.contentLoaded;
-			if (!flag)
+			bool flag = Keyboard.IsKeyDown(Key.Return);
+			if (flag)
 			{
-				this.contentLoaded = true;
-				Uri resourceLocator = new Uri("/SetupSoftware;component/extras/dje_q6nl2drf2g6kkdqvhlwbems8u4t9mau" + "ppk874ftcny6x2rnc8p48q_ejd.xaml", UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
+				this.Confirm();
 			}
 		}
 
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		void IComponentConnector.Connect(int connectionId, object target)
+		private void OnConfirmExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
-			switch (connectionId)
-			{
-			case 1:
-				((TimeSelectionWindow)target).KeyDown += delegate(object sender, KeyEventArgs e)
-				{
-					bool flag = Keyboard.IsKeyDown(Key.Return);
-					if (flag)
-					{
-						this.Confirm();
-					}
-				};
-				break;
-			case 2:
-				((CommandBinding)target).Executed += delegate(object sender, ExecutedRoutedEventArgs e)
-				{
-					this.Confirm();
-				};
-				break;
-			case 3:
-				((CommandBinding)target).Executed += this.CloseWindow;
-				break;
-			case 4:
-				this.infoPanel = (StackPanel)target;
-				break;
-			case 5:
-				this.MessageLabel = (Label)target;
-				break;
-			case 6:
-				this.timePanel = (StackPanel)target;
-				break;
-			case 7:
-				this.TimeLabel = (Label)target;
-				break;
-			case 8:
-				this.HintLabel = (Label)target;
-				break;
-			case 9:
-				this.TimePicker = (DateTimeInput)target;
-				break;
-			case 10:
-				this.OkButton = (Button)target;
-				this.OkButton.Click += this.OkButton_Click;
-				break;
-			default:
-				this.contentLoaded = true;
-				break;
-			}
+			this.Confirm();
 		}
 
 		private MainWindow mainWindow;
 
 		public TimeSelectionWindow.Selection Result = new TimeSelectionWindow.Selection();
-
-		internal StackPanel infoPanel;
-
-		internal Label MessageLabel;
-
-		internal StackPanel timePanel;
-
-		internal Label TimeLabel;
-
-		internal Label HintLabel;
-
-		internal DateTimeInput TimePicker;
-
-		internal Button OkButton;
-
-		private bool contentLoaded;
 
 		public sealed class Selection
 		{

@@ -8,7 +8,7 @@ namespace App.Configuration {
     using System.Windows.Markup;
 
     /// Zadani noveho S/N, adresy nebo koeficientu
-    public sealed class ValueEntryWindow : Window, IComponentConnector {
+    public sealed partial class ValueEntryWindow : Window {
         /// Odkaz na hlavni okno
         private MainWindow mainWindow;
 
@@ -18,21 +18,8 @@ namespace App.Configuration {
         /// Typ zadavane hodnoty 0-S/N, 1-koeficient
         private int valueKind;
 
-        internal TextBlock promptLabel;
-
-        internal TextBox valueBox;
-
-        /// OK
-        internal Button confirmButton;
-
-        /// Cancel
-        internal Button cancelButton;
-
         /// Vysledek dialogu
         public EntryResult result = new EntryResult();
-
-        /// _contentLoaded hlidac
-        private bool contentLoaded;
 
         /// Konstruktor
         /// mainWindow: hlavni okno
@@ -137,69 +124,18 @@ namespace App.Configuration {
             }
         }
 
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (this.contentLoaded) {
-                return;
-            }
-
-            this.contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri(ResourceStrings.jj(-103240881), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
+        /// Help: nic
+        private void OnHelpExecuted(object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
         }
 
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            int id;
-            int requestedId = connectionId;
-            id = requestedId;
-            switch (id) {
-            case 1:
-                ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(delegate (object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
-                });
-                break;
+        /// Zavreni oknem nebo tlacitkem Cancel
+        private void OnCloseExecuted(object sender, System.Windows.RoutedEventArgs e) {
+            this.Close();
+        }
 
-            case 2:
-                ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(delegate (object sender, System.Windows.Input.ExecutedRoutedEventArgs e) {
-                    this.Close();
-                });
-                break;
-
-            case 3:
-                this.promptLabel = ((TextBlock)(target));
-                break;
-
-            case 4:
-                this.valueBox = ((TextBox)(target));
-                this.valueBox.KeyDown += new System.Windows.Input.KeyEventHandler(this.OnValueKeyDown);
-                this.valueBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.OnValueTextChanged);
-                break;
-
-            case 5:
-                this.confirmButton = ((Button)(target));
-                this.confirmButton.Click += new System.Windows.RoutedEventHandler(delegate (object sender, System.Windows.RoutedEventArgs e) {
-                    this.Confirm();
-                });
-                break;
-
-            case 6:
-                this.cancelButton = ((Button)(target));
-                this.cancelButton.Click += new System.Windows.RoutedEventHandler(delegate (object sender, System.Windows.RoutedEventArgs e) {
-                    this.Close();
-                });
-                break;
-
-            default:
-                this.contentLoaded = true;
-                break;
-            }
+        /// OK
+        private void OnConfirmClick(object sender, System.Windows.RoutedEventArgs e) {
+            this.Confirm();
         }
 
         /// Vysledek dialogu

@@ -1,54 +1,10 @@
 namespace App.Configuration {
     
     
-    public sealed class DiagnosticsWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public sealed partial class DiagnosticsWindow : System.Windows.Window {
         private MainWindow mainWindow;
         
         public ViewModes.ButtonAction viewMode;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGrid diagnosticsGrid;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGridTextColumn idColumn;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGridTextColumn nameColumn;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGridTextColumn valueColumn;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGridTextColumn timeColumn;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.Label historyTitle;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGrid historyGrid;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGridTextColumn historyIdColumn;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGridTextColumn historyParentColumn;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGridTextColumn historyNumberColumn;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGridTextColumn historyValueColumn;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.DataGridTextColumn historyTimeColumn;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.Label summaryLabel;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.Button executeButton;
-        
-        private bool contentLoaded;
         
         private global::System.Data.DataTable diagnosticsTable = new global::System.Data.DataTable();
         
@@ -180,87 +136,6 @@ namespace App.Configuration {
         }
         
         private void OnWindowKeyDown(object sender, global::System.Windows.Input.KeyEventArgs e) {
-        }
-        
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (contentLoaded) {
-                return;
-            }
-            contentLoaded = true;
-            System.Uri resourceLocator;
-            resourceLocator = new System.Uri(ResourceStrings.jj(-103241092), System.UriKind.Relative);
-            global::System.Windows.Application.LoadComponent(this, resourceLocator);
-        }
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            ((DiagnosticsWindow)(target)).KeyDown += new global::System.Windows.Input.KeyEventHandler(this.OnWindowKeyDown);
-            return;
-            case 2:
-            ((global::System.Windows.Input.CommandBinding)(target)).Executed += new global::System.Windows.Input.ExecutedRoutedEventHandler((sender, e) => {
-            });
-            return;
-            case 3:
-            ((global::System.Windows.Input.CommandBinding)(target)).Executed += new global::System.Windows.Input.ExecutedRoutedEventHandler(this.OnCloseExecuted);
-            return;
-            case 4:
-            this.diagnosticsGrid = ((global::System.Windows.Controls.DataGrid)(target));
-            return;
-            case 5:
-            this.idColumn = ((global::System.Windows.Controls.DataGridTextColumn)(target));
-            return;
-            case 6:
-            this.nameColumn = ((global::System.Windows.Controls.DataGridTextColumn)(target));
-            return;
-            case 7:
-            this.valueColumn = ((global::System.Windows.Controls.DataGridTextColumn)(target));
-            return;
-            case 8:
-            this.timeColumn = ((global::System.Windows.Controls.DataGridTextColumn)(target));
-            return;
-            case 9:
-            this.historyTitle = ((global::System.Windows.Controls.Label)(target));
-            return;
-            case 10:
-            this.historyGrid = ((global::System.Windows.Controls.DataGrid)(target));
-            return;
-            case 11:
-            this.historyIdColumn = ((global::System.Windows.Controls.DataGridTextColumn)(target));
-            return;
-            case 12:
-            this.historyParentColumn = ((global::System.Windows.Controls.DataGridTextColumn)(target));
-            return;
-            case 13:
-            this.historyNumberColumn = ((global::System.Windows.Controls.DataGridTextColumn)(target));
-            return;
-            case 14:
-            this.historyValueColumn = ((global::System.Windows.Controls.DataGridTextColumn)(target));
-            return;
-            case 15:
-            this.historyTimeColumn = ((global::System.Windows.Controls.DataGridTextColumn)(target));
-            return;
-            case 16:
-            this.summaryLabel = ((global::System.Windows.Controls.Label)(target));
-            return;
-            case 17:
-            this.executeButton = ((global::System.Windows.Controls.Button)(target));
-            this.executeButton.Click += new global::System.Windows.RoutedEventHandler(this.OnExecuteButtonClick);
-            return;
-            }
-            this.contentLoaded = true;
         }
     }
 }
