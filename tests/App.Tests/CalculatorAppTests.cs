@@ -121,4 +121,21 @@ public class CalculatorAppTests
         Assert.Equal(0x00FF, ArchiveReportBuilder.ParseHexAddress("ff 00"));
         Assert.Throws<System.ArgumentException>(() => ArchiveReportBuilder.ParseHexAddress("3412"));
     }
+
+    // Job: the consumption report of a battery archive: the level drop times the tariff, in total
+    // or per hour of the interval, and the average power over the period.
+    [Fact]
+    public void ArchiveReportBuilder_ConsumptionFromTheLevelDrop()
+    {
+        // Made without its constructor, whose owner window type needs WPF; the tariff is its default.
+        ArchiveReportBuilder report = (ArchiveReportBuilder)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(ArchiveReportBuilder));
+        report.TariffPercent = 14d;
+        System.DateTime from = new System.DateTime(2024, 1, 1);
+
+        Assert.Equal(1400d, report.CalculateConsumption(from.AddHours(48), from, 80, 70));
+        Assert.Equal(-1400d, report.CalculateConsumption(from.AddHours(48), from, 70, 80));
+        Assert.Equal(58.3, report.CalculatePowerRate(86400, 80, 70));
+        report.ShowIntervals = true;
+        Assert.Equal(29167d, report.CalculateConsumption(from.AddHours(48), from, 80, 70));
+    }
 }

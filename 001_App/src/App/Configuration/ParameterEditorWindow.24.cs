@@ -357,11 +357,10 @@ namespace App.Configuration
                         hostWindow.ShowErrorMessage(CommonCore.Properties.Resources.sNenalezeno + " " + CommonCore.Properties.Resources.sEnkoder);
                     }
                 }
-                // Add: the device is read again and the view rebuilt from it.
+                // Add/refresh: the device's setup is read again and the editor reopened on it.
                 if (sender == ActionButton106)
                 {
-                    await hostWindow.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELSETUP, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.NONE, null);
-                    RefreshView();
+                    await ReloadSetupAsync();
                 }
                 if (sender == ActionButton909 || sender == ActionButton901)
                 {
