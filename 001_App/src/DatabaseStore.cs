@@ -362,7 +362,9 @@ public sealed class DatabaseStore
             string cmd = "DROP TABLE IF EXISTS ReportData";
             SQLiteCommand dbcmd = new SQLiteCommand(cmd, con);
             dbcmd.ExecuteNonQuery();
-            cmd = "INSERT INTO ReportData (Date, StationName, DeviceNumber, ParamKonst, TreeData, CRC) Values(@p0, @p1, @p2, @p3, @p4)";
+            // The table is made anew for the one tree it holds; its Date is the time of saving.
+            new SQLiteCommand("CREATE TABLE ReportData (Date, StationName, DeviceNumber, ParamKonst, TreeData, CRC)", con).ExecuteNonQuery();
+            cmd = "INSERT INTO ReportData (Date, StationName, DeviceNumber, ParamKonst, TreeData, CRC) Values(datetime('now'), @p0, @p1, @p2, @p3, @p4)";
             dbcmd = new SQLiteCommand(cmd, con);
             dbcmd.Parameters.AddWithValue("@p0", Convert.ToString(tree.SystemData.NazevStanice));
             dbcmd.Parameters.AddWithValue("@p1", Convert.ToString(tree.ConstParam.VyrobniCisloPristrojeText));

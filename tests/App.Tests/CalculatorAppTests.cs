@@ -90,6 +90,33 @@ public class CalculatorAppTests
         }
     }
 
+    // Job: a parameter read is kept in the station's database: the tree is stored as a new
+    // ReportData table of one row.
+    [Fact]
+    public void DatabaseStore_KeepsTheReadParameterTree()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db3");
+        string connection = "Data Source=" + file;
+        try
+        {
+            TreeStructure tree = new TreeStructure { SystemData = new SYSTEMDATA(), ConstParam = new SYSTEMDATAKONST() };
+            tree.SystemData.NazevStanice = "Stanice 1";
+            DatabaseStore store = new DatabaseStore();
+
+            store.SaveTreeStructure(connection, tree);
+            store.SaveTreeStructure(connection, tree);
+
+            DataTable read = store.ReadTable(connection, "ReportData");
+            Assert.Single(read.Rows);
+            Assert.Equal("Stanice 1", read.Rows[0]["StationName"]);
+        }
+        finally
+        {
+            SQLiteConnection.ClearAllPools();
+            File.Delete(file);
+        }
+    }
+
     // Job: a quick-button map element shown as a row of the Modbus map grid (an unknown element
     // shows its address split into its parts).
     [Fact]
