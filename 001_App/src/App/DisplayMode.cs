@@ -270,13 +270,6 @@ namespace App
             Wng_Encoder
         }
 
-        public enum MODE
-        {
-            READ,
-            WRITE,
-            EMBEDDED_TEST
-        }
-
         public enum MarketKind
         {
             ENRON,
@@ -292,6 +285,10 @@ namespace App
             formDRZENI
         }
 
+        /// <summary>
+        /// Where the parameter window's tree came from; the edit button's dispatcher names the same
+        /// three values read (device content), write (file) and embedded test (binary data).
+        /// </summary>
         public enum SourceKind
         {
             Content,
@@ -346,6 +343,10 @@ namespace App
             Diagnostika
         }
 
+        /// <summary>
+        /// The port list's connection type as the device views pass it; RefreshPortList reads the
+        /// same three values as TYPYPRIPOJENI_MODEM.
+        /// </summary>
         public enum dje_z7B3725JRLSUTR3U8DXB45_ejd
         {
             PRUTOK,

@@ -151,7 +151,7 @@ namespace App
 				}
 				case TYP.HW_OPERACNIROVNICE:
 				{
-					ShowEquationPanels();
+					ShowInputPanels();
 					ShowEquation((ROVNICEDATA)selectedNode.Tag);
 					break;
 				}
@@ -159,10 +159,9 @@ namespace App
 				case TYP.HW_KOMPENZACEIV:
 				case TYP.HW_ANTIHUNTING:
 				{
-					// The three flags differ per case: the compensation kinds pass true, true,
-					// false, ROZDIL_VYHREVNOST passes false, true, false and the energy kinds pass
-					// true, true, true.
-					ShowCompensationPanels(true, true, false);
+					// The three flags differ per case: the compensation kinds pass 1, 1, 0,
+					// ROZDIL_VYHREVNOST passes 0, 1, 0 and the energy kinds pass 1, 1, 1.
+					ShowSelectedPanels(1, 1, 0);
 					LoadCompression((KOMPRESDATA)selectedNode.Tag);
 					break;
 				}
@@ -180,14 +179,14 @@ namespace App
 				}
 				case TYP.ROZDIL_VYHREVNOST:
 				{
-					ShowCompensationPanels(false, true, false);
+					ShowSelectedPanels(0, 1, 0);
 					LoadCalorificValue((VYHREVNOSTDATA)selectedNode.Tag);
 					break;
 				}
 				case TYP.ROZDIL_ENERGIE:
 				case TYP.ROZDIL_MERENIVYTEPLA:
 				{
-					ShowCompensationPanels(true, true, true);
+					ShowSelectedPanels(1, 1, 1);
 					LoadEnergy((ENERGIEDATA)selectedNode.Tag);
 					break;
 				}
@@ -199,7 +198,7 @@ namespace App
 				}
 				case TYP.MODULPRUTOK:
 				{
-					ShowFlowPanels();
+					ShowPanelGroupA();
 					LoadFlow((PRUTOKDATA)selectedNode.Tag);
 					break;
 				}
@@ -265,7 +264,7 @@ namespace App
 				case TYP.TIMERVSTUPINPULS:
 				case TYP.TIMERVSTUPOKNO:
 				{
-					ShowTimerInputPanels();
+					ShowPanelGroupD();
 					LoadObject(selectedNode.Tag);
 					break;
 				}
@@ -329,13 +328,13 @@ namespace App
 				}
 				case TYP.MODULPODLE:
 				{
-					ShowModbusPanels();
+					ShowToolbarPanels();
 					LoadModbusDeviceData((PRISTROJMODBUSDATA)selectedNode.Tag);
 					break;
 				}
 				case TYP.LOGICKYBLOK:
 				{
-					ShowLogicBlockPanels();
+					ShowDetailExtraPanels();
 					LoadDeviceData((ELCOR2DATA)selectedNode.Tag);
 					break;
 				}

@@ -1161,5 +1161,106 @@ namespace App
             if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.Return))
                 OnOkClick(okButton, null);
         }
+
+        /// <summary>
+        /// System mode picks an object of the owner tree: subtypeCombo lists its numbered objects,
+        /// each with the object as Tag (the calculator's twin fills its tree-mode list at this call).
+        /// </summary>
+        void ZapniVelicinuAdresuUI()
+        {
+            subtypeCombo.Items.Clear();
+            foreach (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item in ownerTree.ListOfVeliciny(o => o is Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA))
+            {
+                subtypeCombo.Items.Add(new ComboBoxItem { Content = item.Oznaceni, Tag = item });
+            }
+            subtypeCombo.SelectedIndex = subtypeCombo.Items.Count > 0 ? 0 : -1;
+        }
+
+        /// <summary>
+        /// Stores the choice in ViewModel for the map windows (ModbusRowMapper reads it), as the
+        /// calculator's twin does: the data kind from the checked kind radio, the group the window
+        /// was opened for, the value, the type and number from the tree object or the typed fields.
+        /// A number field that does not parse leaves the dialog open.
+        /// </summary>
+        void OnOkClick(object sender, RoutedEventArgs e)
+        {
+            ViewModel.DataType = EditorViewModel.ToDataType(GetSelectedKind());
+            ViewModel.Length = (int)ViewModel.DataType & 0x1F | (int)currentGroup << 5;
+            ViewModel.ParamIndex = Convert.ToInt32(valueCombo.SelectedValue);
+            ViewModel.SliderChanNum = Convert.ToInt32(itemCombo.SelectedValue);
+            ViewModel.Name = nameBox.Text;
+            ViewModel.Label = nameBox.Text;
+            if (subtypeCombo.Visibility == Visibility.Visible && subtypeCombo.SelectedItem != null)
+            {
+                Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)subtypeCombo.SelectedItem).Tag;
+                ViewModel.SliderChanNum = (int)item.Typ;
+                ViewModel.ikeNetID = item.Cislo;
+            }
+            if (valueBox.Visibility == Visibility.Visible)
+            {
+                uint number;
+                if (!uint.TryParse(valueBox.Text, out number))
+                {
+                    valueBox.Background = System.Windows.Media.Brushes.IndianRed;
+                    return;
+                }
+                ViewModel.ikeNetID = (int)number;
+                ViewModel.ConstValue = number;
+            }
+            DialogResult = true;
+        }
+
+        /// <summary>
+        /// The value chosen in the editor, in the form ModbusRowMapper.BuildFromBf reads.
+        /// </summary>
+        public sealed class EditorViewModel : IModbusData
+        {
+            public int Length { get; set; }
+            public int ParamIndex { get; set; }
+            public int SliderChanNum { get; set; }
+            public int ikeNetID { get; set; }
+            public string Name { get; set; }
+            public string Label { get; set; }
+            public object ConstValue { get; set; }
+            public TypDat DataType { get; set; }
+
+            public TypDat GetModbusType()
+            {
+                return DataType;
+            }
+
+            /// <summary>
+            /// The map data kind of a value kind, as ModbusRowMapper.ResolveLabel names each
+            /// kind's caption list.
+            /// </summary>
+            internal static TypDat ToDataType(ValueKind kind)
+            {
+                switch (kind)
+                {
+                    case ValueKind.CAS_VELICINY:
+                    case ValueKind.CAS_ZAZNAMU_ARCHIVU:
+                        return TypDat.ChanMod;
+                    case ValueKind.PARAMETRY_VELICINY:
+                        return TypDat.ParamVeliciny;
+                    case ValueKind.SYSTEMOVA_VELICINA:
+                    case ValueKind.SYSTEMOVE_VELICNY_2:
+                        return TypDat.SysVelicina;
+                    case ValueKind.SYSTEMOVY_PARAMETR:
+                        return TypDat.SysParametr;
+                    case ValueKind.KONST_H:
+                        return TypDat.Konstanta;
+                    case ValueKind.ID_MENU:
+                        return TypDat.Tag;
+                    case ValueKind.ObjectCounter:
+                        return TypDat.VelicinaZGroupNet;
+                    case ValueKind.BINARNI_VELICINY:
+                        return TypDat.VelicinaKodu;
+                    case ValueKind.POSLEDNI_UDALOST:
+                        return TypDat.Err;
+                    default:
+                        return TypDat.Konfigurovatelny;
+                }
+            }
+        }
     }
 }

@@ -370,14 +370,14 @@ namespace App
         {
 
             workTable = GetDefinedDataTable();
-            // Each map element is turned into a row by MapRowBuilder, which fills newRow from the
+            // Each map element is turned into a row by ModbusRowMapper, which fills newRow from the
             // element and the owner tree.
             for (int i = 0; i < smsMapData.PocetPrvkuMapy; i++)
             {
                 DataRow newRow;
                 QUICKBUTTONPRVEKMAPY mapElement = smsMapData.MapaHodnot[i];
                 newRow = workTable.NewRow();
-                new MapRowBuilder(mapElement, smsMapData.OwnerTreeNodeStructure, newRow);
+                new ModbusRowMapper(mapElement, smsMapData.OwnerTreeNodeStructure, newRow);
                 workTable.Rows.Add(newRow);
             }
             // Phone number rows set only the first and last columns; the first gets 32, the same
@@ -473,10 +473,10 @@ namespace App
                 if (editor.ShowDialog() == true)
                 {
                     newRow = GetNewRow();
-                    MapRowBuilder rowBuilder = new MapRowBuilder(editor.ViewModel, smsMapData.OwnerTreeNodeStructure, newRow);
-                    // The last column is overwritten here with the builder's parameter value,
+                    ModbusRowMapper rowBuilder = new ModbusRowMapper(editor.ViewModel, smsMapData.OwnerTreeNodeStructure, newRow);
+                    // The last column is overwritten here with the caption the mapper built,
                     // replacing the default set in GetNewRow.
-                    newRow[StringTable.Get(-434657773)] = rowBuilder.ParamValues.Value;
+                    newRow[StringTable.Get(-434657773)] = rowBuilder.PrimaryValues.kn;
                     ((DataView)dataGrids[GetSelectedTabIndex()].ItemsSource).Table.Rows.Add(newRow);
                 }
             }

@@ -48,7 +48,7 @@ namespace App
                     {
                         ParamTree.SelectedNode = currentObject.OwnerTreeNodeStructure.Parent.Tag.OwnerTreeNodeStructure;
                     }
-                    if (State == DisplayMode.MODE.READ)
+                    if (State == DisplayMode.SourceKind.Content)
                     {
                         // In read mode a WNORMDataUC node is not read from the device; after the
                         // user confirms, it is detached and made the host's working subsystem
@@ -91,15 +91,15 @@ namespace App
                                 ParamTree.SelectedNode.Tag,
                                 false
                             });
-                            ParameterDialog firstStore = new ParameterDialog(ParamTree, host);
+                            ModuleDumpDialog firstStore = new ModuleDumpDialog(ParamTree, host);
                             firstStore.ShowDialog();
                         }
                     }
                     // Write and embedded-test modes open the editor straight away on the values
                     // already held in the tree, with no device read.
-                    if (State == DisplayMode.MODE.WRITE || State == DisplayMode.MODE.EMBEDDED_TEST)
+                    if (State == DisplayMode.SourceKind.File || State == DisplayMode.SourceKind.Binary)
                     {
-                        ParameterDialog editDialog = new ParameterDialog(ParamTree, host);
+                        ModuleDumpDialog editDialog = new ModuleDumpDialog(ParamTree, host);
                         editDialog.ShowDialog();
                     }
                 }

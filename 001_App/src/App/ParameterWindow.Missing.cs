@@ -166,5 +166,15 @@ namespace App
         /// Read by the button dispatcher before the clock branch; no command runs in the background.
         /// </summary>
         internal bool IsBusy;
+
+        /// <summary>
+        /// The device part of a device node's view (the twins call, at the same place, a body that
+        /// no version holds): the group header shows the device's name, as the port combo's
+        /// handler writes it there.
+        /// </summary>
+        private void ShowDeviceData(OBJEKTDATA device)
+        {
+            ObjectGroup.Header = ((ZARIZENIDATA)device).Nazev;
+        }
     }
 }

@@ -1,4 +1,4 @@
-namespace ParameterEditor {
+namespace App {
     using System;
     using System.Runtime.CompilerServices;
     using System.Windows;
@@ -67,14 +67,14 @@ namespace ParameterEditor {
         public ModuleDumpDialog(Telves.Comms.Core.DataFabric.PARAM.TreeStructure selectedTree, MainWindow owner) {
             InitializeComponent();
             mainWindow = owner;
-            mainWindow.dmu(this);
+            mainWindow.ConfigureWindow(this);
             tree = selectedTree;
             // The selected node's Tag must be a ZARIZENIDATA, otherwise this cast throws.
             // moduleRam may be null, and FillTable branches on that.
             moduleRam = ((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)(tree.SelectedNode.Tag)).RamModulu;
-            // The hex dump is built only in Modul1 connection mode. In other modes the output area
+            // The hex dump is built only in service mode. In other modes the output area
             // is collapsed and FillDump is never called. The sensor table is filled in both modes.
-            if (mainWindow.ddm == Devices.ConnectionMode.Modul1) {
+            if (mainWindow.Device == DisplayMode.Cancel.Service) {
                 contentGrid.Visibility = Visibility.Visible;
                 FillDump();
             } else {
@@ -96,7 +96,7 @@ namespace ParameterEditor {
 
         /// <summary>
         /// async void returns nothing the caller can await, so every exception, including those
-        /// from the awaited commands, has to be caught here and handed to dnq.
+        /// from the awaited commands, has to be caught here and handed to HandleCommError.
         /// </summary>
         private async void ReadCommands(object sender) {
             try {
@@ -111,22 +111,22 @@ namespace ParameterEditor {
                     // The three radio buttons share one group, so at most one of these commands is
                     // sent. The argument order is sensor, then tree.
                     if ((firstCommandRadio.IsChecked == true)) {
-                        await mainWindow.dmj(ReadCommand, FirstSubCommand, arguments);
+                        await mainWindow.ExecuteCommandAsync(ReadCommand, FirstSubCommand, arguments);
                     }
                     if ((secondCommandRadio.IsChecked == true)) {
-                        await mainWindow.dmj(ReadCommand, SecondSubCommand, arguments);
+                        await mainWindow.ExecuteCommandAsync(ReadCommand, SecondSubCommand, arguments);
                     }
                     if ((thirdCommandRadio.IsChecked == true)) {
-                        await mainWindow.dmj(ReadCommand, ThirdSubCommand, arguments);
+                        await mainWindow.ExecuteCommandAsync(ReadCommand, ThirdSubCommand, arguments);
                     }
                     // DialogResult can be set only when the dialog was opened with ShowDialog.
                     // Otherwise WPF throws, and the catch below reports the exception.
-                    mainWindow.dlt(MessageTexts.iiz());
+                    mainWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     this.DialogResult = true;
                     this.Close();
                 }
             } catch (System.Exception ex) {
-                mainWindow.dnq(ex);
+                mainWindow.HandleCommError(ex);
             }
         }
 
@@ -220,7 +220,7 @@ namespace ParameterEditor {
                 }
             } else {
                 // Only inputs whose Vstup is 3, shown as 4 in the grid, are listed here.
-                if (mainWindow.dok(((ZARIZENIDATA)(tree.SelectedNode.Tag)))) {
+                if (CommonCore.CommonParam.jeZarizeniTypHW_E3(((ZARIZENIDATA)(tree.SelectedNode.Tag)))) {
                     int index = 0;
                     for (; (index < tree.SelectedNode.Nodes.Count); index = (index + 1)) {
                         // The type check runs before the cast. Because && short-circuits, child
@@ -247,10 +247,10 @@ namespace ParameterEditor {
                         }
                     }
                 }
-                // The row's own node is reached through OwnerTreeStructure of the object that dow
-                // returns. dow is called twice, once for the test and once for the value.
-                if ((mainWindow.dow(tree) != null)) {
-                    Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure temperatureNode = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(mainWindow.dow(tree))).OwnerTreeNodeStructure;
+                // The row's own node is reached through OwnerTreeStructure of the object that FindAnalogInput7
+                // returns. It is called twice, once for the test and once for the value.
+                if ((mainWindow.FindAnalogInput7(tree) != null)) {
+                    Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure temperatureNode = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(mainWindow.FindAnalogInput7(tree))).OwnerTreeNodeStructure;
                     System.Data.DataRow row = table.NewRow();
                     row["f_Vstup"] = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)(temperatureNode.Tag))))
                         .DejOznaceni(SlotAndInput, false, false);
@@ -270,17 +270,17 @@ namespace ParameterEditor {
             // Selects the first row when there is one. With an empty view the index stays -1, and
             // the constructor then disables the read controls.
             rowsGrid.SelectedIndex = 0;
-            // The encoder version row is shown only when dok is false and the type is neither 37
-            // nor 38. When dok is true the flash status row is hidden as well, and its boxes are
+            // The encoder version row is shown only for a device that is not HW_E3 and the type is neither 37
+            // nor 38. For an HW_E3 device the flash status row is hidden as well, and its boxes are
             // never filled in that branch anyway.
-            if ((!mainWindow.dok(((ZARIZENIDATA)(tree.SelectedNode.Tag))) 
+            if ((!CommonCore.CommonParam.jeZarizeniTypHW_E3(((ZARIZENIDATA)(tree.SelectedNode.Tag))) 
                         && !(tree.SelectedNode.Tag.Typ == DeviceType37) 
                         && !(tree.SelectedNode.Tag.Typ == DeviceType38))) {
                 this.encoderPanel.Visibility = System.Windows.Visibility.Visible;
             } else {
                 this.encoderPanel.Visibility = System.Windows.Visibility.Collapsed;
             }
-            if (mainWindow.dok(((ZARIZENIDATA)(tree.SelectedNode.Tag)))) {
+            if (CommonCore.CommonParam.jeZarizeniTypHW_E3(((ZARIZENIDATA)(tree.SelectedNode.Tag)))) {
                 this.flashStatusPanel.Visibility = System.Windows.Visibility.Collapsed;
             }
         }
@@ -333,7 +333,7 @@ namespace ParameterEditor {
             }
             // With no reportable bits set, a fixed message is shown in place of an empty box.
             if ((result.Length == 0)) {
-                result = MessageTexts.dje_qVJ4P8L4LCE7D25QNRX6YL4TS92_ejd;
+                result = CommonCore.Properties.Resources.sOK;
             }
             return result;
         }
@@ -549,8 +549,8 @@ namespace ParameterEditor {
                         outputBox.AppendText("\r\n");
                     }
                 }
-                // A counter section appears when the module reports the counter, or when dis is
-                // true and the device itself reports it. In either case the counter data must be
+                // A counter section appears when the module reports the counter, or when the tree is an E2
+                // one and the device itself reports it. In either case the counter data must be
                 // present and non-empty.
                 if (((tree.VlastnostiParametru.JeKorekcniCitacModulu1 || (mainWindow.dis(tree) 
                                 && tree.VlastnostiParametru.JeKorekcniCitac1)) 
@@ -810,7 +810,7 @@ namespace ParameterEditor {
 
         /// <summary>
         /// Only for the listed types is the read button re-enabled when bit 4 (value 16) of
-        /// AkcePriZmene is clear, or when dbr or dao.ya is set. Other types keep whatever state the
+        /// AkcePriZmene is clear, or when a metrology key or the editor's metrological switch (AllowEdit) is set. Other types keep whatever state the
         /// button already has.
         /// </summary>
         internal void UpdateButtonState() {
@@ -822,7 +822,7 @@ namespace ParameterEditor {
                 case DeviceType132:
                 case DeviceType150:
                     this.readButton.IsEnabled = ((((ZARIZENIDATA)(tree.SelectedNode.Tag)).AkcePriZmene & 16) <= 0) 
-                                || (mainWindow.dbr || mainWindow.dao.ya);
+                                || (AHoHASP.HASP.HaspInfo.jeMetrologickyKlic || mainWindow.DetailView.AllowEdit);
                     break;
             }
         }
