@@ -83,7 +83,8 @@ namespace App
         }
 
         /// <summary>
-        /// The outcome of reading a table from a file: whether it worked, the table and the message.
+        /// The outcome of reading a table from a file or the configuration database: whether it worked,
+        /// the table, the message and the key it was read under.
         /// </summary>
         public struct ImportResult
         {
@@ -91,6 +92,7 @@ namespace App
             public DataTable Table;
             public string Message;
             public string FilePath;
+            public string Key;
         }
 
         /// <summary>

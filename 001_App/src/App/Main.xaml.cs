@@ -125,10 +125,10 @@ namespace App
                 dr["He"] = ParamTree.SystemData.He.ToString();
                 dr["Ar"] = ParamTree.SystemData.Ar.ToString();
                 dt.Rows.Add(dr);
-                // The record label is "Client_Data", a space, then host.FormatDate applied to the
+                // The record label is "Client_Data", a space, then host.FormatTime applied to the
                 // current time.
                 host.AddRow2DB(szTable, dt,
-                    szTable + " " + host.FormatDate(DateTime.Now));
+                    szTable + " " + host.FormatTime(DateTime.Now));
             }
         }
 
@@ -136,15 +136,15 @@ namespace App
         private void ApplyModemPassword(object oSender, RoutedEventArgs oE)
         {
             // Both password boxes share this handler, and the sender decides whether the PIN or
-            // the APN password of _oDataMODEM is overwritten with the box's current text.
+            // the APN password of the modem being edited is overwritten with the box's current text.
             if (oSender == _oButEnterPINGSM)
             {
-                _oDataMODEM.PIN = _oButEnterPINGSM.Password;
+                ((MODEMDATA)currentObject).PIN = _oButEnterPINGSM.Password;
             }
 
             if (oSender == _oButEnterPasswordAPN)
             {
-                _oDataMODEM.Heslo = _oButEnterPasswordAPN.Password;
+                ((MODEMDATA)currentObject).Heslo = _oButEnterPasswordAPN.Password;
             }
         }
         #region TRANSFORMACE
@@ -242,11 +242,11 @@ namespace App
             // The cast uses "as", so a sender of any other type gives null and is ignored.
             ParameterWindow oMainWindows = (oSender as ParameterWindow);
 
-            // Because of the IsActive check, host._oMainApplication is only set to a window that
+            // Because of the IsActive check, host.DetailView is only set to a window that
             // is active at the moment the event is handled.
             if (oMainWindows != null && oMainWindows.IsActive == true)
             {
-                host._oMainApplication = oMainWindows;
+                host.DetailView = oMainWindows;
             }
         }
     }

@@ -429,5 +429,46 @@ namespace App
         {
             return tree.SystemData.Typ == Telves.Comms.Core.Enums.TYP.E2;
         }
+
+        /// <summary>
+        /// Whether a counter's unit is checked against the reference unit (the parameter window's
+        /// red unit note and its temperature list; the calculator's and ParamEditor's editors ask
+        /// the same of their host, and no version holds the rule): no unit is flagged or hidden.
+        /// </summary>
+        internal bool IsUnitCheckEnabled(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Reads a table of the configuration database (the gas composition the parameter window
+        /// loads back): no success when the table is missing or holds no row; the key is the table.
+        /// </summary>
+        internal DisplayMode.ImportResult GetParam_TestConnection(string tableName)
+        {
+            DataTable table = ConfigReader.RecordExists(Paths.ConfigFile, tableName) ? ConfigReader.QueryTable(Paths.ConfigFile, tableName) : null;
+            return new DisplayMode.ImportResult { Success = table != null && table.Rows.Count > 0, Table = table, Key = tableName };
+        }
+
+        /// <summary>
+        /// Stores the rows as a new record of a configuration database table (the parameter
+        /// window's gas composition save), creating the table when it is missing; the label names
+        /// the record in the confirmation.
+        /// </summary>
+        internal void AddRow2DB(string tableName, DataTable rows, string label)
+        {
+            if (!ConfigReader.RecordExists(Paths.ConfigFile, tableName))
+                ConfigReader.CreateTable(Paths.ConfigFile, rows, tableName);
+            ConfigReader.InsertRows(Paths.ConfigFile, rows, tableName);
+            ShowMessage(label + " " + CommonCore.Properties.Resources.sPrikazProveden);
+        }
+
+        /// <summary>
+        /// Confirms that the gas composition read under the key is now the edited one.
+        /// </summary>
+        internal void Connect_CH4(string key)
+        {
+            ShowMessage(key + " " + CommonCore.Properties.Resources.sPrikazProveden);
+        }
     }
 }

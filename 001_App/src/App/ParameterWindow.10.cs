@@ -585,10 +585,10 @@ namespace App
                         {
                             if (host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value != null && host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value != null)
                             {
-                                // The result of BuildScaleFormula overwrites EditedDIG.MatVyraz,
+                                // The result of BuildScaleFormula overwrites equationData.MatVyraz,
                                 // the same expression that ExpressionBox edits directly further
                                 // down.
-                                this.EditedDIG.MatVyraz = BuildScaleFormula(this.cbx_ScaleOperand_KURZY, (double)host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value, (double)host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value);
+                                this.equationData.MatVyraz = BuildScaleFormula(this.cbx_ScaleOperand_KURZY, (double)host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value, (double)host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value);
                             }
                         }
                     }
@@ -599,7 +599,7 @@ namespace App
                         {
                             if (host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value != null && host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value != null)
                             {
-                                this.EditedDIG.MatVyraz = BuildScaleFormula(this.cbx_ScaleOperand_KURZY, (double)host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value, (double)host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value);
+                                this.equationData.MatVyraz = BuildScaleFormula(this.cbx_ScaleOperand_KURZY, (double)host.ValidateTextBox(this.txt_ScaleFactor_KURZY, DisplayMode.FieldIndex.Double).Value, (double)host.ValidateTextBox(this.txt_ScaleOffset_KURZY, DisplayMode.FieldIndex.Double).Value);
                             }
                         }
                     }
@@ -710,7 +710,7 @@ namespace App
                     {
                         if (ExpressionBox.Text != string.Empty)
                         {
-                            this.EditedDIG.MatVyraz = ExpressionBox.Text;
+                            this.equationData.MatVyraz = ExpressionBox.Text;
                             RefreshFields2();
                         }
                     }

@@ -195,7 +195,7 @@ namespace App {
 
         /// <summary>
         /// Empties both name fields on the item and copies the now empty values into the two text
-        /// boxes. The refresh calls then recompute the dependent fields, the input state and the
+        /// boxes. The refresh calls then recompute the dependent fields, the default marks and the
         /// default-name visibility.
         /// </summary>
         private void ClearNames(object sender, RoutedEventArgs e) {
@@ -205,7 +205,7 @@ namespace App {
             NameText.Text = ((VELICINADATA)currentObject).Nazev;
 
             RefreshFields2();
-            RefreshInputState();
+            RefreshDefaultMarks();
             UpdateDefaultNameVisibility();
         }
 

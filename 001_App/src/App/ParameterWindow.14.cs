@@ -49,9 +49,9 @@ namespace App
             DensityUnitCombo.SelectedIndex = 0;
 
 
-            // ApplyDefaultSettings runs after the unit combos are filled and selected, and before
+            // ApplyDefaultUnits runs after the unit combos are filled and selected, and before
             // the heating value and density are converted into SystemData.
-            ApplyDefaultSettings();
+            ApplyDefaultUnits();
 
 
             // If the sender is neither option button, density stays 0, so DensityText shows a zero

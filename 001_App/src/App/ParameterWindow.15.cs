@@ -330,11 +330,11 @@ namespace App
 		{
 			if (enabled)
 			{
-				((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)this.ModemEntity).Bit_SMSPosilat = true;
+				((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)this.currentObject).Bit_SMSPosilat = true;
 				this.smsSendCheckBox.IsChecked = new bool?(true);
 				return;
 			}
-			((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)this.ModemEntity).Bit_SMSPosilat = false;
+			((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)this.currentObject).Bit_SMSPosilat = false;
 			this.smsSendCheckBox.IsChecked = new bool?(false);
 		}
 	}

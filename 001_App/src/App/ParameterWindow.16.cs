@@ -88,7 +88,7 @@ namespace App
                     bool flag6;
                     if (this.host.Device == DisplayMode.Cancel.S4_pair_UpgradeUS)
                     {
-                        flag3 = new bool? (this.ToggleTwo.IsChecked);
+                        flag3 = this.ToggleTwo.IsChecked;
                         flag6 = flag3.GetValueOrDefault();
                     }
                     else
@@ -99,10 +99,10 @@ namespace App
                     bool flag7 = flag6;
                     if (flag7)
                     {
-                        // LoadSlots runs first, so OnActionClick acts on the reloaded data.
-                        // OnActionClick gets actionButton as its sender and null event args.
+                        // LoadSlots runs first, so SectionButton_Click acts on the reloaded data.
+                        // SectionButton_Click gets actionButton as its sender and null event args.
                         this.LoadSlots();
-                        this.OnActionClick(this.actionButton, null);
+                        this.SectionButton_Click(this.actionButton, null);
                     }
 
                     // OnModeChanged refreshes the editor for currentObject, but only while a tree

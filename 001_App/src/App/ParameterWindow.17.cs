@@ -140,7 +140,7 @@ namespace App
 					RefreshPortList(true, DisplayMode.dje_z7B3725JRLSUTR3U8DXB45_ejd.PRUTOK, device);
 
 					// pokud je analogový citač typu Průtok pak se počítá i geo 
-					if (host.dje_zGYHGNTW58TLCSHAMB3HUX_ejd(ParamTree))
+					if (host.IsTypeCode134(ParamTree))
 						((ComboBoxItem) ModeComboBox.Items[1]).IsEnabled = false;
 					break;
 				}
@@ -172,7 +172,7 @@ namespace App
 					else
 						CountedCheck.IsChecked = false;
 					
-					dje_zHUC9F3T55PLVMFDTY6USFT3YSR8P8DFYC24LFDQEY98TPY2_ejd();
+					OnWiegandSmeruChanged();
 					break;
 				}
 				case TYP.TYP_CITAC_TLAK:case TYP.TYP_PULZ_LORA:

@@ -5,6 +5,7 @@
  */
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using System.Windows.Controls;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
@@ -175,6 +176,36 @@ namespace App
         private void ShowDeviceData(OBJEKTDATA device)
         {
             ObjectGroup.Header = ((ZARIZENIDATA)device).Nazev;
+        }
+
+        /// <summary>
+        /// Writes a bit's check box back into the diagnostics object: the list of the status the
+        /// radios pick (as ShowDiagnostics picks it), errors or warnings by the list that holds the
+        /// box's row; the rows are then refreshed (the calculator's SetStatusBit).
+        /// </summary>
+        private void ToggleStatusBit(CheckBox box, int bitIndex)
+        {
+            DIAGNOSTIKADATA diagnostics = (DIAGNOSTIKADATA)ParamTree.FindObjectTypCislo(TYP.TYP_DIAGNOSTIKA, 0);
+            if (diagnostics == null)
+                return;
+            DIAGNOSTIC_STATUS status = DIAGNOSTIC_STATUS.SMRT;
+            if (dje_zELPESG88DTC39U2_ejd.IsChecked == true)
+                status = DIAGNOSTIC_STATUS.POZOR;
+            if (WarningStatusRadio.IsChecked == true)
+                status = DIAGNOSTIC_STATUS.CHYBA;
+            Dictionary<int, INFORMACEBITUSTATUSU> bits = ErrorsList.Items.Contains(box.Tag) ? diagnostics.Errors[status] : diagnostics.Warnings[status];
+            bits[bitIndex].Stav = box.IsChecked == true;
+            ShowDiagnostics(true);
+        }
+
+        /// <summary>
+        /// The MCC code table the restriction summary looks the four restriction codes up in (code,
+        /// text; the calculator's CodeTable at the same place). No table of codes exists in the
+        /// tree, so every code falls through to the summary's own wording with the raw numbers.
+        /// </summary>
+        internal static class RestrictionTable
+        {
+            internal static readonly object[,] Cells = new object[0, 2];
         }
     }
 }

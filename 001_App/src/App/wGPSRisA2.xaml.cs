@@ -156,7 +156,7 @@ namespace App
             }
             // This is reached only after a change was applied, or when Typ is neither a counter
             // nor a flow.
-            UpdateInputControls(currentObject);
+            RecalculateDerived(currentObject);
         }
         /// <summary>
         /// The label is built only while its Content is null, so later calls just make the panel
