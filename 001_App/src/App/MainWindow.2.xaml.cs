@@ -152,7 +152,7 @@ namespace App
 
             // The alarm check-box captions and the visibility of hamerFlowPanel are chosen by the
             // device type in ParamTree.
-            if (!CalculationHelpers.IsHamerFlowDevice(ParamTree))
+            if (!host.IsTypeCode137(ParamTree))
             {
                 energyAlarmsCheck.Content = CommonCore.Properties.Resources.sDOWNEnergeticAlarms;
                 generalAlarmsImprovedCheck.Content = CommonCore.Properties.Resources.sDOWNGeneralAlarmsForDLMScommImprove;

@@ -3,7 +3,7 @@
  * controls. Most lists come from CommonParam or Constants helpers that build a dictionary, which
  * is handed to host.FillComboBox. The remaining lists are built here as ComboBoxItem objects:
  * Content holds the displayed text or number and Tag holds the value that identifies the choice.
- * Both host.ProtocolVariant and ParamTree are read during the fill, so they must be set before it
+ * Both host.OemVersion and ParamTree are read during the fill, so they must be set before it
  * runs.
  */
 using System;
@@ -67,11 +67,11 @@ namespace App
                 SecondBaudRateCombo.Items.Add(obj);
             }
             // The two protocol entries carry the enum values converted to int as their Tags, not
-            // their positions. The first label depends on host.ProtocolVariant, which must already
+            // their positions. The first label depends on host.OemVersion, which must already
             // be set.
             ProtocolCombo.Items.Clear();
             ComboBoxItem comboBoxItem1 = new ComboBoxItem();
-            comboBoxItem1.Content = CommonParam.dejNazevPelmelioProtokol(host.ProtocolVariant);
+            comboBoxItem1.Content = CommonParam.dejNazevPelmelioProtokol(host.OemVersion);
             comboBoxItem1.Tag = Convert.ToInt32(Enums.PROTOCOLS.TELV);
             ProtocolCombo.Items.Add(comboBoxItem1);
             ComboBoxItem comboBoxItem2 = new ComboBoxItem();
@@ -80,19 +80,19 @@ namespace App
             ProtocolCombo.Items.Add(comboBoxItem2);
             // Receives the same protocol name as the first ProtocolCombo entry, so both lists use
             // the same wording for it.
-            host.FillComboBox(ProtocolListCombo, CommonParam.Dict_Protocol(ParamTree, CommonParam.dejNazevPelmelioProtokol(host.ProtocolVariant)));
+            host.FillComboBox(ProtocolListCombo, CommonParam.Dict_Protocol(ParamTree, CommonParam.dejNazevPelmelioProtokol(host.OemVersion)));
             host.FillComboBox(ActiveCombo, CommonParam.Dict_Zobrazeni(CommonParam.TxtPoleAktivniUroven_zobrazeni(), false));
             host.FillComboBox(ModemTypeCombo, CommonParam.Dict_TypModemu(ParamTree));
             host.FillComboBox(FilterComboBox, CommonParam.Dict_Zobrazeni(CommonParam.TxtPoleCitacFiltr_zobrazeni, false));
             host.FillComboBox(AuthModeCombo, CommonParam.Dict_Zobrazeni(Constants.TxtPoleModAutentizace, true));
             host.FillComboBox(DecimalsCombo, CommonParam.Dict_OD_DO(0, 10));
             host.FillComboBox(ZeroToTwoCombo, CommonParam.Dict_OD_DO(0, 2));
-            // Both input combos are emptied here before FillInputCombo runs, so each starts from
+            // Both input combos are emptied here before FillDigitsComboBox runs, so each starts from
             // an empty list.
             FirstInputCombo.Items.Clear();
             SecondInputCombo.Items.Clear();
-            FillInputCombo(FirstInputCombo);
-            FillInputCombo(SecondInputCombo);
+            FillDigitsComboBox(FirstInputCombo);
+            FillDigitsComboBox(SecondInputCombo);
             host.FillComboBox(DensityConversionCombo, CommonParam.Dict_Zobrazeni(Constants.TxtPrepocetHustoty, true));
             host.FillComboBox(CalorificConversionCombo, CommonParam.Dict_Zobrazeni(Constants.TxtPrepocetSpalnehoTepla, false));
             host.FillComboBox(firstCountComboBox, CommonParam.Dict_OD_DO(0, 32));

@@ -311,7 +311,7 @@ namespace App
                                 {
                                     OnConnectionTypeChecked(selection.SelectedDevice, null);
                                 }
-                                host.UpdateRdgView(this);
+                                host.UpdateVisibilityForSelection(this);
                                 ClearToggles();
                                 ToggleFive.IsChecked = true;
                                 RdgPanel.Visibility = System.Windows.Visibility.Visible;

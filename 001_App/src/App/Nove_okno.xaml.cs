@@ -20,7 +20,7 @@ namespace App
     {
         /// <summary>
         /// Loads a counter into the editor, or calls ShowNotFound when the argument is null;
-        /// ReloadGraph runs at the end of both the new-ranges and the legacy branch.
+        /// RefreshDefaultMarks runs at the end of both the new-ranges and the legacy branch.
         /// </summary>
         private void ShowMeterDetails(CITACDATA pSelectedData)
         {
@@ -94,7 +94,7 @@ namespace App
                     CBTlak.SelectedIndex = (int)pSelectedData.TypPlynomeru;
                 }
 
-                FillCBTrida(pSelectedData);
+                FillInputCombo(pSelectedData);
                 bool newRanges = UseNewRanges();
                 if (newRanges)
                 {
@@ -139,9 +139,9 @@ namespace App
                     StackPanelPocetMist.IsEnabled = true;
                     StackPanelRozsahy.IsEnabled = true;
                     EncoderPanel.IsEnabled = true;
-                    PrepisParamStejnosm(pSelectedData);
+                    UpdateInputOptions(pSelectedData);
 
-                    UpravParamTyp(pSelectedData);
+                    UpdateCounterUnits(pSelectedData);
 
                     //Pokud není konstantní plynoměr tak je možné nastavit provozní objem
                     if (!CommonParam.jeKosnt_E3(pSelectedData.OwnerTreeStructure.ConstParam))
@@ -174,14 +174,14 @@ namespace App
                     }
 
                     // The order matters: QMin is enabled, shown in expert mode, and then disabled
-                    // again when jeVybraneZarizeni holds, which also collapses the range and digit
+                    // again for an IsTypeCode137 tree, which also collapses the range and digit
                     // controls.
                     TBQMin.IsEnabled = true;
                     if (host.Device == DisplayMode.Cancel.Expert)
                     {
                         TBQMin.Visibility = Visibility.Visible;
                     }
-                    if (CalculationHelpers.jeVybraneZarizeni(ParamTree))
+                    if (host.IsTypeCode137(ParamTree))
                     {
                         TBQMin.IsEnabled = false;
                         PocetMistZaDesetinou.IsEnabled = false;
@@ -214,7 +214,7 @@ namespace App
                     ShowUnitInfo(pSelectedData);
                     UpdateFilterSelection(pSelectedData);
                 }
-                ReloadGraph();
+                RefreshDefaultMarks();
             }
             else
             {
@@ -245,7 +245,7 @@ namespace App
             DecimalsCombo.SelectedIndex = pSOUCET.Desetiny;
             PanelVyrobnimCislem.Visibility = Visibility.Visible;
             chxHustotaVypocetAbs.IsChecked = ((HUSTOTADATA)(object)currentObject).AbsolutniHustota;
-            LbHustotaJednotky.Content = CommonCore.Properties.Resources.sHustota + CVJednotek(PocetCelychMist) + CommonCore.Properties.Resources.sAbs + CVJednotek3(currentObject);
+            LbHustotaJednotky.Content = CommonCore.Properties.Resources.sHustota + " " + CommonCore.Properties.Resources.sAbs + "?";
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace App
                 // event arguments, in the same way the UI would raise it.
                 OnModeToggleChecked(ToggleNine, null);
 
-                ShowSetpointDetails(setpoint);
+                RegistrujObjekt(setpoint);
 
                 // The search compares each item's Tag by reference, and the first match becomes
                 // the selection. If nothing matches, the current selection is left unchanged.
@@ -123,11 +123,11 @@ namespace App
 
                 ParamTree.SelectedNode = setpoint.OwnerTreeNodeStructure;
 
-                // ShowSetpointDetails runs after UpdateDetailsForSelectedNode, so it is the last
+                // RegistrujObjekt runs after UpdateDetailsForSelectedNode, so it is the last
                 // call to fill the details for this setpoint.
                 UpdateDetailsForSelectedNode();
 
-                ShowSetpointDetails(setpoint);
+                RegistrujObjekt(setpoint);
             }
         }
 

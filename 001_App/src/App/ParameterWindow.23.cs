@@ -323,7 +323,8 @@ namespace App
 
         /// <summary>
         /// The live state of the middle button is checked, so presses of other buttons reaching
-        /// this handler have no effect. ParamTree is reloaded from the last used file.
+        /// this handler have no effect. ParamTree is written back to the file it was last opened from
+        /// (the host's ImportParameters: factory key and a valid tree only).
         /// </summary>
         private void OnMiddleButtonDown(object sender, MouseButtonEventArgs e)
         {
@@ -331,7 +332,7 @@ namespace App
             {
                 if (Mouse.MiddleButton == MouseButtonState.Pressed)
                 {
-                    host.ReloadFromFile(ParamTree, lastFilePath);
+                    host.ImportParameters(ParamTree, lastFilePath);
                 }
             }
         }
@@ -350,7 +351,7 @@ namespace App
                     host.CloseTab(host.GetTabTitle(DisplayMode.ConfigMode.ParameterEditor));
                     host.DetailView = new ParameterWindow(host, lastFilePath);
                     host.OpenTab(DisplayMode.ConfigMode.ParameterEditor, host.DetailView);
-                    host.SetStatus(StringTable.Get(-434648422));
+                    host.AppendStatus(StringTable.Get(-434648422));
                 }
             }
         }

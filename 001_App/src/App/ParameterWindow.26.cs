@@ -1072,7 +1072,7 @@ namespace App
             }
 
             // The region comes from host.GetSelectedValue rather than from the item's Tag. It is
-            // stored first, so UpdateRegionItems, RefreshLayout and the flue unit refill all see
+            // stored first, so UpdateRegionItems, RefreshObjectView and the flue unit refill all see
             // the new region.
             if (sender == regionComboBox)
             {
@@ -1089,7 +1089,7 @@ namespace App
                         host.ShowMessage(CommonCore.Properties.Resources.sZmenaGenericNaCMI);
                     }
 
-                    RefreshLayout();
+                    RefreshObjectView();
                     FillUnitComboBoxFrom(FlueUnitCombo, (Enums.UNIT)144, ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
                     UpdateSchemaSection();
 
@@ -1183,7 +1183,7 @@ namespace App
                         if (previousNumber != Convert.ToByte(((ComboBoxItem)CategoryBox.SelectedItem).Tag))
                         {
                             ((PARAM.OBJEKTCISLODATA)(object)currentObject).Cislo = Convert.ToByte(((ComboBoxItem)CategoryBox.SelectedItem).Tag);
-                            UpdateObjectNumber();
+                            RefreshObsazeniAdres();
                             ParamTree.ZjistiObsazeniCisel();
                             PARAM.ProhodZavislost((PARAM.OBJEKTCISLODATA)(object)currentObject, previousNumber);
                             RefreshFields2();
@@ -1274,13 +1274,13 @@ namespace App
                 }
             }
 
-            // The mode Tag is stored, and then RefreshLayout rearranges the page for the new mode.
+            // The mode Tag is stored, and then RefreshObjectView shows the object again for the new mode.
             if (sender == modComboBox)
             {
                 if (modComboBox.SelectedItem != null)
                 {
                     ((PARAM.SYNCHRCASUDATA)(object)currentObject).Mod = Convert.ToByte(((ComboBoxItem)modComboBox.SelectedItem).Tag);
-                    RefreshLayout();
+                    RefreshObjectView();
                 }
             }
 

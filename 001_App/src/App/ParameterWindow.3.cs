@@ -45,7 +45,7 @@ namespace App
                     this.PreviewPanel.Visibility = System.Windows.Visibility.Hidden;
                     this.LoadSlots();
                     this.InitializeComboBoxes();
-                    this.InitializeNormCombo();
+                    this.UpdateUnitLabels();
                     // The label starts from the plain text. Then at most one of the four unit
                     // checks below adds a prefix, the unit name and a common suffix, because the
                     // unit is compared against four distinct values. Any other unit leaves the
@@ -328,7 +328,7 @@ namespace App
                         Telves.Comms.Core.ResourceString.GetString(StringTable.Get(-434640153)) + StringTable.Get(-434640245));
 
                     this.BuildOrderTable();
-                    this.UpdateButtons();
+                    this.RefreshCheckResults();
 
                     // Restricted trees hide the whole edit panel after the buttons have been
                     // updated.

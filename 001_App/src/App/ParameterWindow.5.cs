@@ -24,7 +24,7 @@ namespace App
 
         /// <summary>
         /// Handles the six quantity option toggles. It resets every related element to a default
-        /// layout, fills ValueList for the clicked option and restores the index remembered for
+        /// layout, fills ObjectList for the clicked option and restores the index remembered for
         /// that option, so switching back and forth keeps each option's own selection.
         /// </summary>
         public void OnOptionChecked2(object sender, RoutedEventArgs e)
@@ -32,7 +32,7 @@ namespace App
             ConfirmButton.Visibility = Visibility.Visible;
             CancelButton.Visibility = Visibility.Visible;
             NoValuesMessage.Visibility = Visibility.Collapsed;
-            ValueList.Visibility = Visibility.Visible;
+            ObjectList.Visibility = Visibility.Visible;
             ValueListPanel.Visibility = Visibility.Visible;
             DetailHeaderLabel.Visibility = Visibility.Collapsed;
             DetailList.Visibility = Visibility.Collapsed;
@@ -46,15 +46,15 @@ namespace App
             OptionFiveToggle.IsChecked = false;
             OptionSixToggle.IsChecked = false;
             // These are separate ifs, not else-ifs, but a sender matches at most one of them; a
-            // sender matching none leaves ValueList with its previous contents.
+            // sender matching none leaves ObjectList with its previous contents.
             if (sender == OptionOneToggle)
             {
                 selection.Index5 = 1;
                 selection.SelectedSetpoint = OptionOneToggle;
                 OptionOneToggle.IsChecked = true;
                 
-                LoadQuantities(ValueList);
-                ValueList.SelectedIndex = selection.Index9; 
+                LoadQuantities(ObjectList);
+                ObjectList.SelectedIndex = selection.Index9; 
             }
 
             if (sender == OptionTwoToggle)
@@ -62,8 +62,8 @@ namespace App
                 selection.Index5 = 2;
                 selection.SelectedSetpoint = OptionTwoToggle;
                 OptionTwoToggle.IsChecked = true;
-                LoadInputQuantities(ValueList);
-                ValueList.SelectedIndex = selection.Index10;
+                LoadInputQuantities(ObjectList);
+                ObjectList.SelectedIndex = selection.Index10;
 
                 // Only options two and three hide the confirm and cancel buttons for this tree
                 // type; the other options keep the Visible state set at the top.
@@ -79,8 +79,8 @@ namespace App
                 selection.Index5 = 3;
                 selection.SelectedSetpoint = OptionThreeToggle;
                 OptionThreeToggle.IsChecked = true;
-                LoadOutputQuantities(ValueList);
-                ValueList.SelectedIndex = selection.Index11;
+                LoadOutputQuantities(ObjectList);
+                ObjectList.SelectedIndex = selection.Index11;
 
                 if (host.IsTypeCode137(ParamTree))
                 {
@@ -94,8 +94,8 @@ namespace App
                 selection.Index5 = 4;
                 selection.SelectedSetpoint = OptionFourToggle;
                 OptionFourToggle.IsChecked = true;
-                FillListByPrimaryFilter(ValueList);
-                ValueList.SelectedIndex = selection.Index12;
+                FillListByPrimaryFilter(ObjectList);
+                ObjectList.SelectedIndex = selection.Index12;
             }
 
             if (sender == OptionFiveToggle)
@@ -103,8 +103,8 @@ namespace App
                 selection.Index5 = 5;
                 selection.SelectedSetpoint = OptionFiveToggle;
                 OptionFiveToggle.IsChecked = true;
-                FillListBySecondaryFilter(ValueList);
-                ValueList.SelectedIndex = selection.Index13;
+                FillListBySecondaryFilter(ObjectList);
+                ObjectList.SelectedIndex = selection.Index13;
             }
 
             if (sender == OptionSixToggle)
@@ -112,26 +112,26 @@ namespace App
                 selection.Index5 = 6;
                 selection.SelectedSetpoint = OptionSixToggle;
                 OptionSixToggle.IsChecked = true;
-                FillListByTertiaryFilter(ValueList);
-                ValueList.SelectedIndex = selection.Index14;
+                FillListByTertiaryFilter(ObjectList);
+                ObjectList.SelectedIndex = selection.Index14;
             }
 
             // An empty result swaps the list for the message; for example, a filter that yields
-            // zero items shows NoValuesMessage and collapses ValueList.
-            if (ValueList.Items.Count == 0)
+            // zero items shows NoValuesMessage and collapses ObjectList.
+            if (ObjectList.Items.Count == 0)
             {
                 NoValuesMessage.Visibility = Visibility.Visible;
-                ValueList.Visibility = Visibility.Collapsed;
+                ObjectList.Visibility = Visibility.Collapsed;
             }
             else
             {
-                ValueList.Visibility = Visibility.Visible;
+                ObjectList.Visibility = Visibility.Visible;
             }
 
             // Runs OnObjectListSelectionChanged directly, with null event args, because setting
             // SelectedIndex to the value it already has does not raise SelectionChanged, and
             // dependent views still need refreshing.
-            OnObjectListSelectionChanged(ValueList, null);
+            OnObjectListSelectionChanged(ObjectList, null);
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace App
             
             PlaceholderLabel.Visibility = Visibility.Hidden;
 
-            dje_z2YK6RJJ4PARQ8H9U4NFX3_ejd.Visibility = Visibility.Hidden;
+            DetailHeaderLabel.Visibility = Visibility.Hidden;
             DetailList.Visibility = Visibility.Hidden;
 
             DetailLabel.Visibility = Visibility.Hidden;
@@ -96,9 +96,9 @@ namespace App
                     ShowSummaryPanels();
                     LoadAnalogData((ANALOGDATA)item.Tag);
                 }
-                // The status message appears only for that TYP, when the DisplayItem's own check holds
+                // The status message appears only for that TYP, when the DisplayItem is in metrology
                 // and host.Device is nonzero.
-                if (((ListView)sender).SelectedItem != null && item.dje_z7Q7G7HR7K642X7UADDQPNFND9W733Q8WX2_ejd() && type == TYP.dje_z6QQUJT_ejd)
+                if (((ListView)sender).SelectedItem != null && item.IsInMetrology() && type == TYP.dje_z6QQUJT_ejd)
                 {
                     if (host.Device != 0)
                     {
@@ -109,8 +109,8 @@ namespace App
             }
             // For the main object list, the index is stored in one of six selection fields chosen
             // by selection.Index5 (1 to 6); any other mode stores nothing.
-            // Example: mode 3 with index 7 sets dje_zX8C77XQFSAWXWWBN6966V_ejd to 7.
-            if (sender == dje_zAPEYU3USHMSXEUMFXE3G9HB6TT5M5SSXZJTY3Z95_ejd && ((ListView)sender).SelectedIndex != -1)
+            // Example: mode 3 with index 7 sets selection.Index11 to 7.
+            if (sender == ObjectList && ((ListView)sender).SelectedIndex != -1)
             {
                 if (selection.Index5 == 1)
                 {
@@ -171,7 +171,7 @@ namespace App
             { ((ListView)sender).Visibility = Visibility.Visible; }
 
             // Button states always follow the main object list, whichever list raised the event.
-            UpdateButtonStates(dje_zAPEYU3USHMSXEUMFXE3G9HB6TT5M5SSXZJTY3Z95_ejd);
+            UpdateButtonStates(ObjectList);
             RefreshDefaultMarks();
            
             
@@ -196,7 +196,7 @@ namespace App
                 ShowFooterPanels();
                 // The setpoint list's DisplayItem must carry a SETPOINTDATA in Tag.
                 SETPOINTDATA setpoint = (SETPOINTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag;
-                dje_zUCJT3SGUZYN3W5HLUTTS4_ejd(setpoint);
+                RegistrujObjekt(setpoint);
                 RefreshDefaultMarks();
             }
             UpdateButtonStates(SetpointList);
@@ -213,7 +213,7 @@ namespace App
             {
                 currentObject = (OBJEKTDATA)((DisplayItem)((ListView)sender).SelectedItem).Tag;
 
-                dje_zAZ887Y6TW5XYZAYLJDS7C_ejd();
+                ResetDetails();
 
                 LabelText.Text = (currentObject as OBJEKTCISLODATA).Oznaceni;
                 NameText.Text = (currentObject as OBJEKTCISLODATA).Nazev;

@@ -210,9 +210,9 @@ namespace App
                 {
                     int maxDigits = 0;
                     int defaultWholeDigits = 0;
-                    // With IsTm3, both the default whole-digit count and the total width grow by
+                    // With optionFlag, both the default whole-digit count and the total width grow by
                     // one.
-                    if (IsTm3)
+                    if (optionFlag)
                     {
                         defaultWholeDigits = 11;
                         maxDigits = 15;

@@ -33,12 +33,12 @@ namespace App
                 LoadParameter(window); //combo vazby a adresa
                 //bin
                 //Aktivni
-                host.SelectMatchingItem(dje_zE7XJ9UB3VL5KTUNXB9RRTPAY7E3Q_ejd, Convert.ToInt32(((VELICINADATA)window).Bit_Aktivni));
+                host.SelectMatchingItem(activeLevelComboBox, Convert.ToInt32(((VELICINADATA)window).Bit_Aktivni));
                 //Cas aktivity
                 LoadTextProLogs(window);
                 // The window is cast to VELICINABINDATA without a check, so callers must pass a
                 // binary quantity or the cast throws InvalidCastException.
-                dje_zPNKABELEE8HPQEQ_ejd.Text = ((VELICINABINDATA)window).CasTrvani.ToString();
+                DurationText.Text = ((VELICINABINDATA)window).CasTrvani.ToString();
                 //Typ okna
                 host.SelectMatchingItem(WindowTypeCombo, window.TypOkna);
                 // After the stored window type is selected, the first item tagged
@@ -266,9 +266,9 @@ namespace App
             {
                 DigitsTextBox.Text = flow.DigitZakladni.ToString();
             }
-            // The binding and address combos are filled by a separate helper after the digits are
-            // set, in place of the inline steps the other flow loaders use.
-            dje_z8XCAFH8R7927HD8EREZ3PFPPVGLA_ejd(flow); //combo vazby a adresa
+            // The input combo is filled after the digits are set, in place of the inline binding
+            // steps the other flow loaders use.
+            FillInputCombo(flow); //combo vazby a adresa
             ShowEditControls(flow.Typ, flow.TypJednotky);
         }
 

@@ -64,7 +64,7 @@ namespace App
                     // A DV module with exactly one quantity hides the selector. Otherwise it is
                     // made visible unless SetupModul equals DisplayMode.Cancel.Second, in which
                     // case its visibility is not changed.
-                    if (CalculationHelpers.SetupModulIsDV(ParamTree) && items.Count > 0)
+                    if (host.IsTypeCode137(ParamTree) && items.Count > 0)
                         cmbxObjTypeSetup.Visibility = Visibility.Collapsed;
                     else if (host.Device != DisplayMode.Cancel.Second)
                         cmbxObjTypeSetup.Visibility = Visibility.Visible;
@@ -74,7 +74,7 @@ namespace App
             }
             // Because && binds tighter than ||, the extra entry is added for type 0 only under a
             // PSC module, but for type 1 under any module.
-            if (CalculationHelpers.SetupModulIsPSC(ParamTree) && typVeliciny == 0 || typVeliciny == 1)
+            if (host.IsTypeCode131(ParamTree) && typVeliciny == 0 || typVeliciny == 1)
             {
                 cmbxi = new ComboBoxItem();
                 // Type 0 and type 1 get different string-table captions, but both entries carry a

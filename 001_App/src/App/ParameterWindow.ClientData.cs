@@ -123,7 +123,7 @@ public sealed partial class ParameterWindow : Window, IComponentConnector, IStyl
         // currentObject must be set first because it is read back and cast to TIMERDATA at the end
         // of this method.
         currentObject = timer;
-        PrepareTimerControls();
+        RefreshModel();
         // Each combo box gets its type tag before FillComboBox, and list kinds 0, 1 and 2 map to
         // the read-bit, settings-bit and output combo boxes.
         readBitAddressComboBox.Tag = Telves.Comms.Core.Enums.TYP.BB;

@@ -207,5 +207,26 @@ namespace App
         {
             internal static readonly object[,] Cells = new object[0, 2];
         }
+
+        /// <summary>
+        /// Clears the detail view before an object is shown in it (the calculator's ResetObjectView
+        /// at the same call): every detail panel collapses and the scroll area is shown.
+        /// </summary>
+        private void ResetDetails()
+        {
+            CollapseAllPanels();
+            ContentScroller.Visibility = System.Windows.Visibility.Visible;
+            ContentScroller.IsEnabled = true;
+        }
+
+        /// <summary>
+        /// Whether a counter is shown without its range, digit and flow settings: the limited
+        /// access mode (the calculator's twin asks for its basic access level at this call, the
+        /// level Grid's host names Limited where both collapse the same extras).
+        /// </summary>
+        private bool UseNewRanges()
+        {
+            return host.Device == DisplayMode.Cancel.Limited;
+        }
     }
 }

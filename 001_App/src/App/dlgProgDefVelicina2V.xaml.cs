@@ -15,7 +15,7 @@ namespace App
         private void LoadDeviceData(Telves.Comms.Core.DataFabric.PARAM.ELCOR2DATA data)
         {
             currentObject = data;
-            dje_zAZ887Y6TW5XYZAYLJDS7C_ejd();
+            ResetDetails();
             this.AddressTextBox.Text = data.Adresa1.ToString();
             // The display address comes from the record viewed as DISPLAYDATA, apart from Adresa1
             // shown above.
@@ -25,11 +25,11 @@ namespace App
             // example a Tag of "9600" or 9600 matches a rate of 9600. Items with a null Tag are
             // skipped, and if nothing matches the selection is left unchanged. Every item must be
             // a ComboBoxItem, or the cast throws.
-            for (int i = 0; i < this.dje_zK75P2TPG5RQJ4GEW5VANPL2EL2J96GKDUG4B439NNDVLGQD3HE7LYVWUZFY3MNT7GW_ejd.Items.Count; i++)
+            for (int i = 0; i < this.deviceBaudRateComboBox.Items.Count; i++)
             {
-                if (((System.Windows.Controls.ComboBoxItem)this.dje_zK75P2TPG5RQJ4GEW5VANPL2EL2J96GKDUG4B439NNDVLGQD3HE7LYVWUZFY3MNT7GW_ejd.Items[i]).Tag != null && System.Convert.ToInt32(((System.Windows.Controls.ComboBoxItem)this.dje_zK75P2TPG5RQJ4GEW5VANPL2EL2J96GKDUG4B439NNDVLGQD3HE7LYVWUZFY3MNT7GW_ejd.Items[i]).Tag) == data.RychlostRS232)
+                if (((System.Windows.Controls.ComboBoxItem)this.deviceBaudRateComboBox.Items[i]).Tag != null && System.Convert.ToInt32(((System.Windows.Controls.ComboBoxItem)this.deviceBaudRateComboBox.Items[i]).Tag) == data.RychlostRS232)
                 {
-                    this.dje_zK75P2TPG5RQJ4GEW5VANPL2EL2J96GKDUG4B439NNDVLGQD3HE7LYVWUZFY3MNT7GW_ejd.SelectedIndex = i;
+                    this.deviceBaudRateComboBox.SelectedIndex = i;
                     break;
                 }
             }
