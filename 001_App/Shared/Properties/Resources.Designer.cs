@@ -63,5 +63,23 @@ namespace SetupSoftware.Properties {
                 return ResourceManager.GetString("Parameter_delimiter", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   The parameter file's default extension (the twin's save dialog takes a hidden string here: a stable token).
+        /// </summary>
+        public static string ek {
+            get {
+                return ResourceManager.GetString("ek", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   The factory save dialog's filter (the twin's save dialog takes a hidden string here: a stable token).
+        /// </summary>
+        public static string op {
+            get {
+                return ResourceManager.GetString("op", resourceCulture);
+            }
+        }
     }
 }

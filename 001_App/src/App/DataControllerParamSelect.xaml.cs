@@ -180,7 +180,7 @@ namespace App
 
         internal BitmapImage LoadResourceImage(string imageName)
         {
-            Assembly assembly = typeof(Resources).Assembly;
+            Assembly assembly = typeof(CommonCore.Properties.Resources).Assembly;
             string resourcePath = StringTable.Get(-434644955) + imageName;
             using (Stream stream = assembly.GetManifestResourceStream(resourcePath))
             {

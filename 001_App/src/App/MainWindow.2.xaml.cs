@@ -217,9 +217,9 @@ namespace App
 
         private void LoadModbusDeviceData(PRISTROJMODBUSDATA device)
         {
-            // The device is stored in the window field before FillModbusControls runs.
-            currentModbusDevice = device;
-            FillModbusControls();
+            // The device is stored in the window field before RefreshModel runs.
+            currentObject = device;
+            RefreshModel();
             // Adresa is read through the DISPLAYDATA cast and used directly as the combo index, so
             // address 5 selects the sixth item.
             modbusAddressCombo.SelectedIndex = (int)((DISPLAYDATA)device).Adresa;

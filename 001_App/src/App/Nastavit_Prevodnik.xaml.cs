@@ -89,8 +89,8 @@ namespace App
             // One handler serves three buttons, and sender picks the branch.
             if (sender == SaveParamButton)
             {
-                DisplayMode.FormatSettings settings = default(DisplayMode.FormatSettings);
-                settings.Struktura = 0;
+                AccessKind.ReportRequest settings = default(AccessKind.ReportRequest);
+                settings.dje_zFLTCBV2M_ejd = AccessKind.ReportMode.Configuration;
 
                 host.ExportReport(null, settings, string.Empty, ParamTree);
             }
@@ -210,7 +210,7 @@ namespace App
             {
                 // Passes the host's own buttons as sender so the host handlers branch as if those
                 // buttons had been clicked.
-                host.OnStartClicked(host.StartButton, null);
+                host.OnStartClicked(host.readParametersButton, null);
             }
 
             if (sender == ReportButton)

@@ -108,7 +108,7 @@ namespace App
 
                 ShowEditControls(counterData.Typ, counterData.TypJednotky);
                 // Runs last, so the change state is computed from fully loaded controls.
-                UpdateChangedState();
+                RefreshDefaultMarks();
             }
             else
                 ShowNotFound();
@@ -267,7 +267,7 @@ namespace App
                 }
                 // Called after all controls are loaded, so the change state reflects the loaded
                 // values.
-                UpdateChangedState();
+                RefreshDefaultMarks();
             }
             else
                 ShowNotFound();
@@ -284,7 +284,7 @@ namespace App
                 LoadParameter(binaryData);
 
                 // CONTENT
-                LoadBinaryInput(binaryData);
+                FillInputCombo(binaryData);
                 // The output state is shown only for binary inputs of type BINAR_BIS.
                 if (binaryData.Typ == Telves.Comms.Core.Enums.TYP.BINAR_BIS)
                     ShowOutputState(binaryData);

@@ -308,7 +308,7 @@ namespace App
         /// <summary>
         /// The step action for the current step number runs by calling the shared handler with that
         /// step's button as sender. Steps 5 to 7 and unknown numbers run no action. In every case
-        /// host.SecondarySlot then gets its two calls, if it exists.
+        /// the wizard in host.SecondarySlot, if it exists, then shows its current step again.
         /// </summary>
         private void OnStateChangeRequested(object sender, RoutedEventArgs e)
         {
@@ -326,8 +326,7 @@ namespace App
             }
             if (host != null && host.SecondarySlot != null)
             {
-                host.SecondarySlot.dje_zCG92UYTJKB3ZUHYPEZVMX_ejd();
-                host.SecondarySlot.dje_zR3MHJ3Y4Q5JE9G2_ejd();
+                host.SecondarySlot.Navigate(host.SecondarySlot.CurrentStep);
             }
             
         }

@@ -366,7 +366,7 @@ namespace App
             if (licenceZarizeniMenu?.checkOption6.IsChecked ?? false)
                 if (menuItem.IsEnabled == false) menuItem.Visibility = System.Windows.Visibility.Collapsed;
             // All entries share one click handler, which can find the chosen type in Tag.
-            menuItem.Click += OnClickAsync;
+            menuItem.Click += AddObjectMenuItem_Click;
 
             // For PouzeDokumentace a Separator is returned and the MenuItem built above is
             // dropped.

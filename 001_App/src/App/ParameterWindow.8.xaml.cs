@@ -182,9 +182,9 @@ namespace App
             value = ParamTree.SystemData.iC4H10;
             isobutaneBox.Text = value.ToString();
             value = ParamTree.SystemData.nC4H10;
-            dje_zM5LEJEW4R3WALHK4V2NWQ_ejd.Text = value.ToString();
+            txt_nC4H10_KURZY.Text = value.ToString();
             value = ParamTree.SystemData.iC5H12;
-            dje_zUAUUF5BA22T8MQFH8RAMA_ejd.Text = value.ToString();
+            txt_iC5H12_KURZY.Text = value.ToString();
             value = ParamTree.SystemData.nC5H12;
             nPentaneBox.Text = value.ToString();
             value = ParamTree.SystemData.C6H14;
@@ -194,9 +194,9 @@ namespace App
             value = ParamTree.SystemData.C8H18;
             octaneBox.Text = value.ToString();
             value = ParamTree.SystemData.C9H20;
-            dje_zLSAM5TLA4SA7UV6J7MBVS_ejd.Text = value.ToString();
+            txt_C9H20_KURZY.Text = value.ToString();
             value = ParamTree.SystemData.C10H22;
-            dje_z2APSD4ZQSJCMPBMK5G8XE_ejd.Text = value.ToString();
+            txt_C10H22_KURZY.Text = value.ToString();
             value = ParamTree.SystemData.He;
             heliumBox.Text = value.ToString();
             value = ParamTree.SystemData.Ar;

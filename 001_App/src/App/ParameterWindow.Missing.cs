@@ -228,5 +228,47 @@ namespace App
         {
             return host.Device == DisplayMode.Cancel.Limited;
         }
+
+        /// <summary>
+        /// The sources a compression object's pressure and temperature lists offer (the
+        /// calculator's twin lists the objects of its pressure and temperature types there): the
+        /// differential pressure inputs and the temperature counters. No version names a
+        /// compressibility source, so none is listed as one.
+        /// </summary>
+        private static class dejONIDATA2CBAryAnalog
+        {
+            internal static bool dejIsAnalogTlak(OBJEKTDATA item)
+            {
+                return item.Typ == TYP.ANALOG_TLAKDIF;
+            }
+
+            internal static bool dejIsAnalogTeplota(OBJEKTDATA item)
+            {
+                return item.Typ == TYP.TYP_CITAC_TEPLOTA;
+            }
+
+            internal static bool dejIsAnalogKompres(OBJEKTDATA item)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The node a factory-key middle click jumps back to; nothing in any version sets it, so it
+        /// stays empty and the click selects nothing.
+        /// </summary>
+        private OBJEKTDATA dje_z7PHPADL6LYDK5LJZXNETTEYGSUNQ_ejd;
+
+        /// <summary>
+        /// The group toggle's list (the other versions' list fillers at that toggle take the same
+        /// flag, true for the outputs, false for the inputs): this window's output or input loader.
+        /// </summary>
+        private void FillGroupList(bool outputs, ListView list)
+        {
+            if (outputs)
+                LoadOutputQuantities(list);
+            else
+                LoadInputQuantities(list);
+        }
     }
 }

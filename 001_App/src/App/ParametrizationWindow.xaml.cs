@@ -282,7 +282,7 @@ namespace App
                 if (sText != StringTable.Get(-434671531))
                 {
                     RefreshFields2();
-                    RefreshParameterView();
+                    RefreshDefaultMarks();
                 }
 
                 // The handlers are reattached only after every write and refresh. Each must be
