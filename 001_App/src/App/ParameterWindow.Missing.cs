@@ -5,6 +5,7 @@
  */
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using System.Windows.Controls;
 using Telves.Comms.Core;
 using Telves.Comms.Core.DataFabric;
 using static Telves.Comms.Core.DataFabric.PARAM;
@@ -166,5 +167,108 @@ namespace App
         /// Read by the button dispatcher before the clock branch; no command runs in the background.
         /// </summary>
         internal bool IsBusy;
+
+        /// <summary>
+        /// The device part of a device node's view (the twins call, at the same place, a body that
+        /// no version holds): the group header shows the device's name, as the port combo's
+        /// handler writes it there.
+        /// </summary>
+        private void ShowDeviceData(OBJEKTDATA device)
+        {
+            ObjectGroup.Header = ((ZARIZENIDATA)device).Nazev;
+        }
+
+        /// <summary>
+        /// Writes a bit's check box back into the diagnostics object: the list of the status the
+        /// radios pick (as ShowDiagnostics picks it), errors or warnings by the list that holds the
+        /// box's row; the rows are then refreshed (the calculator's SetStatusBit).
+        /// </summary>
+        private void ToggleStatusBit(CheckBox box, int bitIndex)
+        {
+            DIAGNOSTIKADATA diagnostics = (DIAGNOSTIKADATA)ParamTree.FindObjectTypCislo(TYP.TYP_DIAGNOSTIKA, 0);
+            if (diagnostics == null)
+                return;
+            DIAGNOSTIC_STATUS status = DIAGNOSTIC_STATUS.SMRT;
+            if (dje_zELPESG88DTC39U2_ejd.IsChecked == true)
+                status = DIAGNOSTIC_STATUS.POZOR;
+            if (WarningStatusRadio.IsChecked == true)
+                status = DIAGNOSTIC_STATUS.CHYBA;
+            Dictionary<int, INFORMACEBITUSTATUSU> bits = ErrorsList.Items.Contains(box.Tag) ? diagnostics.Errors[status] : diagnostics.Warnings[status];
+            bits[bitIndex].Stav = box.IsChecked == true;
+            ShowDiagnostics(true);
+        }
+
+        /// <summary>
+        /// The MCC code table the restriction summary looks the four restriction codes up in (code,
+        /// text; the calculator's CodeTable at the same place). No table of codes exists in the
+        /// tree, so every code falls through to the summary's own wording with the raw numbers.
+        /// </summary>
+        internal static class RestrictionTable
+        {
+            internal static readonly object[,] Cells = new object[0, 2];
+        }
+
+        /// <summary>
+        /// Clears the detail view before an object is shown in it (the calculator's ResetObjectView
+        /// at the same call): every detail panel collapses and the scroll area is shown.
+        /// </summary>
+        private void ResetDetails()
+        {
+            CollapseAllPanels();
+            ContentScroller.Visibility = System.Windows.Visibility.Visible;
+            ContentScroller.IsEnabled = true;
+        }
+
+        /// <summary>
+        /// Whether a counter is shown without its range, digit and flow settings: the limited
+        /// access mode (the calculator's twin asks for its basic access level at this call, the
+        /// level Grid's host names Limited where both collapse the same extras).
+        /// </summary>
+        private bool UseNewRanges()
+        {
+            return host.Device == DisplayMode.Cancel.Limited;
+        }
+
+        /// <summary>
+        /// The sources a compression object's pressure and temperature lists offer (the
+        /// calculator's twin lists the objects of its pressure and temperature types there): the
+        /// differential pressure inputs and the temperature counters. No version names a
+        /// compressibility source, so none is listed as one.
+        /// </summary>
+        private static class dejONIDATA2CBAryAnalog
+        {
+            internal static bool dejIsAnalogTlak(OBJEKTDATA item)
+            {
+                return item.Typ == TYP.ANALOG_TLAKDIF;
+            }
+
+            internal static bool dejIsAnalogTeplota(OBJEKTDATA item)
+            {
+                return item.Typ == TYP.TYP_CITAC_TEPLOTA;
+            }
+
+            internal static bool dejIsAnalogKompres(OBJEKTDATA item)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The node a factory-key middle click jumps back to; nothing in any version sets it, so it
+        /// stays empty and the click selects nothing.
+        /// </summary>
+        private OBJEKTDATA dje_z7PHPADL6LYDK5LJZXNETTEYGSUNQ_ejd;
+
+        /// <summary>
+        /// The group toggle's list (the other versions' list fillers at that toggle take the same
+        /// flag, true for the outputs, false for the inputs): this window's output or input loader.
+        /// </summary>
+        private void FillGroupList(bool outputs, ListView list)
+        {
+            if (outputs)
+                LoadOutputQuantities(list);
+            else
+                LoadInputQuantities(list);
+        }
     }
 }
