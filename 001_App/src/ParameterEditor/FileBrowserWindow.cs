@@ -6,9 +6,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-namespace ParameterEditor
+namespace App.ParamEditor
 {
-    public sealed partial class FileBrowserWindow : Window
+    public sealed partial class ArchiveWriter : Window
     {
         private GridViewColumnHeader lastSortedHeader = null;
         private ListSortDirection lastSortDirection = ListSortDirection.Ascending;
@@ -17,11 +17,11 @@ namespace ParameterEditor
         private FileInfo latestFile;
         public string SelectedPath = string.Empty;
         private string folderPath = "";
-        public FileBrowserWindow(MainWindow owner)
+        public ArchiveWriter(MainWindow owner)
         {
             InitializeComponent();
             mainWindow = owner;
-            mainWindow.dmu(this);
+            mainWindow.ConfigureWindowLayout(this);
             // Checking this radio raises OnFilterChecked, which also calls ApplyFilter.
             this.thirdFilterRadio.IsChecked = true;
             ApplyFilter();
@@ -133,7 +133,7 @@ namespace ParameterEditor
             }
             else
             {
-                statusLabel.Content = "最新" + documentType + "时间 " + mainWindow.dns(latestTime);
+                statusLabel.Content = "最新" + documentType + "时间 " + mainWindow.FormatShortDate(latestTime);
             }
         }
 

@@ -6,32 +6,33 @@ using System.Windows.Input;
 using System.Diagnostics;
 using System.Reflection;
 using System.Data;
+using ParameterEditor;
 
-namespace ParameterEditor
+namespace App.ParamEditor
 {
     /// <summary>
     /// Interaction logic for UZIVATELE.xaml
     /// </summary>
-    public sealed partial class LicenseInfoWindow : Window
+    public sealed partial class ImportView : Window
     {
         RadioButton[] rbutton = new RadioButton[5];
 
         MainWindow licence;
         
-        public LicenseInfoWindow(MainWindow p)
+        public ImportView(MainWindow p)
         {
             this.InitializeComponent();
             licence = p;
-            licence.openClass(this);
+            licence.ConfigureWindowLayout(this);
             trialBorder.Visibility = Visibility.Hidden;
             versionLabel.Content = GetFileVersion();
             if (Environment.Is64BitOperatingSystem)
                 versionLabel.Content += " (64Bit version)";
             else
                 versionLabel.Content += " (64Bit version)";
-            logoImage.Source = licence.logoPole.Source;
-            siteText.Text = licence.applicationType;
-            websiteLink.NavigateUri = new Uri("http://www." + licence.applicationType);
+            logoImage.Source = licence.PreviewImage.Source;
+            siteText.Text = licence.ModelName;
+            websiteLink.NavigateUri = new Uri("http://www." + licence.ModelName);
             // Hidden rather than Collapsed keeps the row's space, so the dialog size does not
             // change.
             assignmentPanel.Visibility = Visibility.Hidden;
@@ -88,14 +89,14 @@ namespace ParameterEditor
             bool check = ((RadioButton)sender).IsFocused;
             if (check == true)
             {
-                bool pomoc = licence.yes_no(DeviceHelper.LanguageChangeQuestion()) == MessageBoxResult.Yes;
+                bool pomoc = licence.AskUserConfirmation(DeviceHelper.LanguageChangeQuestion()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.true_;
                 if (pomoc == true)
                 {
                     ApplyVariant(sender);
-                    licence.fileChange = true;
+                    licence.ExitPending = true;
                     // Under the default shutdown mode, the new main window must be shown before
                     // the old one closes, or closing the last window would end the application.
-                    global::MainWindow mainWindow = new global::MainWindow(true);
+                    MainWindow mainWindow = new MainWindow(true);
                     mainWindow.Show();
                     licence.Close();
                 }
@@ -110,8 +111,8 @@ namespace ParameterEditor
 
         internal void ApplyVariant(object sender)
         {
-            licence.fileChange = true;
-            licence.langberuton(true);
+            licence.ExitPending = true;
+            licence.CheckKeyVariant(true);
             // Both tests are needed so that only the radio that raised the event sets the key's
             // lower variant.
             if (sender == variant0Radio && variant0Radio.IsChecked == true)
@@ -132,7 +133,7 @@ namespace ParameterEditor
             }
             // The label is read back from the key info rather than taken from the radio.
             variantLabel.Content = AHoHASP.HASP.HaspInfo.VariantaSW;
-            licence.langberuton(false);
+            licence.CheckKeyVariant(false);
         }
 
         private void RBusers_Checked(object sender, RoutedEventArgs e)
@@ -143,13 +144,13 @@ namespace ParameterEditor
         private void rbtnusers()
         {
             bool pomoc = false;
-            pomoc = licence.yes_no(DeviceHelper.LanguageChangeQuestion()) == MessageBoxResult.Yes;
+            pomoc = licence.AskUserConfirmation(DeviceHelper.LanguageChangeQuestion()) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.true_;
             if (pomoc == true)
             {
-                licence.fileChange = true;
+                licence.ExitPending = true;
                 // Every row gets the same TypeAccess. If no slot radio is checked, the rows keep
                 // their values but are still saved.
-                foreach (DataRow pomoca in licence.dataset.Rows)
+                foreach (DataRow pomoca in licence.SettingsTable.Rows)
                 {
                     if (slotNoneRadio.IsChecked == true)
                         pomoca.SetField<int?>("TypeAccess", 0);
@@ -165,12 +166,12 @@ namespace ParameterEditor
 
                 // DataTable.WriteXml throws when TableName is empty. The name also becomes the
                 // element name in the file.
-                licence.dataset.TableName = "KeyDat";
+                licence.SettingsTable.TableName = "KeyDat";
                 // WriteSchema stores the column types with the data, so TypeAccess reads back as
                 // an int.
-                licence.dataset.WriteXml(licence.path_data + "\\PrivateKey.xml", XmlWriteMode.WriteSchema);
+                licence.SettingsTable.WriteXml(licence.DataFolder + "\\PrivateKey.xml", XmlWriteMode.WriteSchema);
                 {
-                    global::MainWindow form1 = new global::MainWindow(true);
+                    MainWindow form1 = new MainWindow(true);
                     form1.Show();
                     licence.Close();
                 }
@@ -182,7 +183,7 @@ namespace ParameterEditor
                     // The first row stands for all rows, because the loop above writes the same
                     // value to every row. This needs at least one row and a non-null TypeAccess
                     // there.
-                    if ((int)rbutton[i].Tag == licence.dataset.Rows[0].Field<int>("TypeAccess"))
+                    if ((int)rbutton[i].Tag == licence.SettingsTable.Rows[0].Field<int>("TypeAccess"))
                     {
                         // The handler is detached while restoring the stored choice. Otherwise
                         // setting IsChecked would raise RBusers_Checked and ask again.
