@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum EventReturn (answers of the program to library events). Values are the names the program uses; numbers avoid those the program casts from literals.
+// Stand-in for the device-communication library Telves.Comms: the enum EventReturn (answers of the program to library events). Values are the names the program uses; the one yes-answer, which the programs' confirmation callers read as (EventReturn)1 and under the names their versions give it (Yes, OK, OKAY, True), is 1.
 
 using System;
 
@@ -8,8 +8,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public enum EventReturn
         {
-            Yes = 2,
-            OK = 3,
+            Yes = 1,
+            OK = 1,
             YES = Yes,
             Ok = OK,
             AprovalContinue = 4,
@@ -29,7 +29,7 @@ namespace Telves.Comms.Core.DataFabric
             NULL = 0,
             Return = 16,
             ok = OK,
-            true_ = 17,
+            true_ = 1,
             Action_1 = 18,
             Aktualizace = 19,
             CancelRequestReturn = 20,
@@ -37,7 +37,7 @@ namespace Telves.Comms.Core.DataFabric
             FalseAll = 22,
             Ignore = 23,
             NoToAll = 24,
-            OKAY = 25,
+            OKAY = 1,
             Positive = 26,
             Reset = 27,
             Success = 28,
