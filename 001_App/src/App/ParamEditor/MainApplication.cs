@@ -14,7 +14,7 @@ using static AHoHASP.HASP;
 
 namespace App.ParamEditor
 {
-	public sealed class MainApplication : Application, IStyleConnector
+	public sealed partial class MainApplication : Application
 	{
 		public static string[] StartupArgs;
 
@@ -33,8 +33,6 @@ namespace App.ParamEditor
 		public System.Threading.Mutex[] InstanceMutexes = new System.Threading.Mutex[7];
 
 		private MainWindow mainWindow = null;
-
-		private bool contentLoaded;
 
 		public MainApplication()
 		{
@@ -293,95 +291,50 @@ namespace App.ParamEditor
 			}, DispatcherPriority.Background, null);
 		}
 
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
+		// The filter box of the column-header template (MainApplication.xaml).
+		private void OnFilterTextChanged(object sender, TextChangedEventArgs e)
 		{
-			if (!contentLoaded)
+			TextBox textBox = sender as TextBox;
+			if (textBox != null)
 			{
-				contentLoaded = true;
-				Uri resourceLocator = new Uri(StringLookup.Get(-787202792), UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		void IStyleConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				((Label)target).MouseEnter += OnLabelMouseEnter;
-				((Label)target).MouseLeave += OnLabelMouseLeave;
-				break;
-			case 2:
-				((TextBox)target).TextChanged += delegate(object sender, TextChangedEventArgs e)
+				string text = textBox.Text.ToLower();
+				DataGridColumnHeader dataGridColumnHeader = this.FindAncestor<DataGridColumnHeader>(textBox);
+				if (dataGridColumnHeader != null)
 				{
-					TextBox textBox = sender as TextBox;
-					if (textBox != null)
+					DataGridColumn column = dataGridColumnHeader.Column;
+					DataGrid dataGrid = this.FindAncestor<DataGrid>(dataGridColumnHeader);
+					SetHeaderToolTips(dataGrid);
+					DataView dataView;
+					if (dataGrid != null && (dataView = (dataGrid.ItemsSource as DataView)) != null)
 					{
-						string text = textBox.Text.ToLower();
-						DataGridColumnHeader dataGridColumnHeader = this.FindAncestor<DataGridColumnHeader>(textBox);
-						if (dataGridColumnHeader != null)
+						if (!string.IsNullOrEmpty(text))
 						{
-							DataGridColumn column = dataGridColumnHeader.Column;
-							DataGrid dataGrid = this.FindAncestor<DataGrid>(dataGridColumnHeader);
-							SetHeaderToolTips(dataGrid);
-							DataView dataView;
-							if (dataGrid != null && (dataView = (dataGrid.ItemsSource as DataView)) != null)
-							{
-								if (!string.IsNullOrEmpty(text))
-								{
-									dataView.RowFilter = BuildRowFilter(dataView.Table, StripDelimiters(column.SortMemberPath), text);
-									SetRowsEnabled(dataGrid, enabled: false);
-								}
-								else
-								{
-									dataView.RowFilter = string.Empty;
-									SetRowsEnabled(dataGrid, enabled: true);
-								}
-							}
+							dataView.RowFilter = BuildRowFilter(dataView.Table, StripDelimiters(column.SortMemberPath), text);
+							SetRowsEnabled(dataGrid, enabled: false);
 						}
-					}
-				};
-				break;
-			case 3:
-				((Style)target).Setters.Add(new EventSetter
-				{
-					Event = UIElement.PreviewMouseLeftButtonDownEvent,
-					Handler = new MouseButtonEventHandler(OnColumnHeaderPreviewMouseLeftButtonDown)
-				});
-				((Style)target).Setters.Add(new EventSetter
-				{
-					Event = UIElement.PreviewMouseRightButtonDownEvent,
-					Handler = new MouseButtonEventHandler(delegate(object sender, System.Windows.Input.MouseButtonEventArgs e)
-					{
-						DataGrid dataGrid = this.FindAncestor<DataGrid>(sender as DataGridColumnHeader);
-						DataView dataView2;
-						if (dataGrid != null && (dataView2 = (dataGrid.ItemsSource as DataView)) != null)
+						else
 						{
-							dataGrid.Items.SortDescriptions.Clear();
-							dataView2.RowFilter = string.Empty;
-							dataGrid.SelectedIndex = 0;
-							ResetColumnHeaders(dataGrid);
+							dataView.RowFilter = string.Empty;
 							SetRowsEnabled(dataGrid, enabled: true);
 						}
-					})
-				});
-				break;
+					}
+				}
 			}
 		}
 
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[STAThread]
-		public static void Main()
+		// A right click on a column header resets its sort and filter.
+		private void OnColumnHeaderPreviewMouseRightButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
 		{
-			MainApplication app = new MainApplication();
-			app.InitializeComponent();
-			app.Run();
+			DataGrid dataGrid = this.FindAncestor<DataGrid>(sender as DataGridColumnHeader);
+			DataView dataView2;
+			if (dataGrid != null && (dataView2 = (dataGrid.ItemsSource as DataView)) != null)
+			{
+				dataGrid.Items.SortDescriptions.Clear();
+				dataView2.RowFilter = string.Empty;
+				dataGrid.SelectedIndex = 0;
+				ResetColumnHeaders(dataGrid);
+				SetRowsEnabled(dataGrid, enabled: true);
+			}
 		}
 	}
 }
