@@ -5,7 +5,7 @@ using System.Windows.Controls;
 namespace App.ParamEditor
 {
     // Exists in this program under no name (GridApplication has its own DateTimeDialog): its
-    // plainest working form, read off its caller (the editor's validity-date and clock buttons send
+    // plainest working form, read off its caller (the editor's validity-date button sends
     // SelectedDate to the device).
     public sealed class DateTimeDialog : Window
     {

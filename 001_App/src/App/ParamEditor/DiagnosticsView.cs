@@ -13,7 +13,7 @@ namespace App.ParamEditor
         public DiagnosticsView(MainWindow owner, PasswordsFabric passwords)
         {
             mainWindow = owner;
-            Content = new TextBox { IsReadOnly = true, AcceptsReturn = true, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Text = string.Empty };
+            Content = new TextBox { IsReadOnly = true, AcceptsReturn = true, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Text = mainWindow.BuildPasswordReport(passwords) };
             mainWindow.ConfigureWindowLayout(this);
         }
     }

@@ -78,6 +78,11 @@ namespace App.ParamEditor
         /// </summary>
         internal async System.Threading.Tasks.Task<string> CallDeviceServiceExe(Telves.Comms.Core.Enums.TYP deviceType, Telves.Comms.Core.Enums.TYP type, string function, string operation, string par1, string par2, string par3, int timeout, bool wait)
         {
+            // An entry without a program (the object types of the add menu) runs nothing.
+            if (string.IsNullOrEmpty(operation))
+            {
+                return string.Empty;
+            }
             System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo(operation, string.Join(" ", function, par1, par2, par3));
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;

@@ -582,6 +582,9 @@ namespace App.ParamEditor
                 mi.Visibility = Visibility.Collapsed;
             }
 
+            // The entry adds its object to the tree (ObjektSystemoveForm's handler, which reads
+            // the AvailableTyp from Tag, as the calculator's and GridApplication's menus wire theirs).
+            mi.Click += OnAddMenuItemClick;
             mi.Click += async (sender, e) =>
             {
                 // Clicking re-checks the captured item's Enable flag. A disabled entry shows an

@@ -234,20 +234,13 @@ namespace App.ParamEditor
                         }
                     }
                 }
-                if (resultObject == FlagsReadButton || resultObject == MoveButton)
+                if (resultObject == FlagsReadButton)
                 {
-                    // The validity date and the device clock are both sent as the chosen date.
+                    // The validity date is sent as the chosen date.
                     DateTimeDialog dateDialog = new DateTimeDialog(hostWindow);
                     if (dateDialog.ShowDialog().GetValueOrDefault())
                     {
-                        if (resultObject == FlagsReadButton)
-                        {
-                            await hostWindow.ExecuteDeviceOperationAsync(COMMAND.ELCOR3_KONVERTUJ_PLATNOST_NA_DATUM, SUB_COMMAND.READ_DATA, new object[] { new DATETIMEFabric(dateDialog.SelectedDate) });
-                        }
-                        else
-                        {
-                            await hostWindow.ExecuteDeviceOperationAsync(COMMAND.EL_SET_TIMESTAMP6C, SUB_COMMAND.EC_SET_TIMESTAMP6C__DATA, new object[] { new DATETIMEFabric(dateDialog.SelectedDate) });
-                        }
+                        await hostWindow.ExecuteDeviceOperationAsync(COMMAND.ELCOR3_KONVERTUJ_PLATNOST_NA_DATUM, SUB_COMMAND.READ_DATA, new object[] { new DATETIMEFabric(dateDialog.SelectedDate) });
                         hostWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                     }
                 }
@@ -270,6 +263,13 @@ namespace App.ParamEditor
                 {
                     // The mode travels as one byte, 1 for on and 0 for off, with no confirmation.
                     await hostWindow.ExecuteDeviceOperationAsync(COMMAND.ZVYSENI_PRUTOKU_NASTAVENI_MOD, SUB_COMMAND.READ_DATA, new object[] { (byte)(resultObject == CounterReadButton1 ? 1 : 0) });
+                }
+                // The factory-key test button (the last one, as DeviceEditor's last command and the
+                // calculator's "Test" button at the same place): the pressure pulses start.
+                if (resultObject == MoveButton)
+                {
+                    await hostWindow.ExecuteDeviceOperationAsync(COMMAND.start_impulsu_tlaku, SUB_COMMAND.NONE, null);
+                    hostWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                 }
             }
             catch (Exception ex)
