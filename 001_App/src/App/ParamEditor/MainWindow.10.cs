@@ -589,11 +589,11 @@ namespace App.ParamEditor
 
                     if (autoRefresh)
                     {
-                        BackupPage = new MeasuringPointsWindow(this, SelectedDevice);
+                        BackupPage = new SelectedFileWindow(this, SelectedDevice);
                     }
                     else
                     {
-                        BackupPage = new MeasuringPointsWindow(this);
+                        BackupPage = new SelectedFileWindow(this);
                     }
 
                     if (IsConfirmed || IsBusy)

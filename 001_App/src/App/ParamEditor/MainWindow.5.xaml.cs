@@ -58,7 +58,7 @@ namespace App.ParamEditor {
         
         public ProfileView ProfilePage;
         
-        public MeasuringPointsWindow BackupPage;
+        public SelectedFileWindow BackupPage;
         
         public StationDetailDialog CalibrationPage;
         
