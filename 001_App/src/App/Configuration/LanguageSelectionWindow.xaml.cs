@@ -44,19 +44,19 @@ namespace App.Configuration
                 // unsupported.
                 if (ext == ".xlsx" || ext == ".xlsm")
                 {
-                    shell.OnReconnectClick(shell.ExcelOpenButton, null);
+                    shell.OnReconnectClick(shell.BaudButton1, null);
                     shell.Show();
                     open = true;
                 }
                 if (ext == ".docx" || ext == ".doc")
                 {
-                    shell.OnReconnectClick(shell.WordOpenButton, null);
+                    shell.OnReconnectClick(shell.BaudButton2, null);
                     shell.Show();
                     open = true;
                 }
                 if (ext == ".pdf")
                 {
-                    shell.OnReconnectClick(shell.PdfOpenButton, null);
+                    shell.OnReconnectClick(shell.ModuleButton1, null);
                     shell.Show();
                     open = true;
                 }

@@ -573,7 +573,7 @@ namespace App.Configuration
 		internal void LoadParamTable()
 		{
 			this.ArchiveTable2.Clear();
-			this.ArchiveTable2.ReadXml(this.ConfigFolder + "GRADE\\init.vng");
+			this.ArchiveTable2.ReadXml(this.ConfigFolder + ResourceStrings.jj(-103254648));
 		}
 	}
 }

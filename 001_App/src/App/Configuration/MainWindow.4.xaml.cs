@@ -317,8 +317,9 @@ namespace App.Configuration
         {
             var column = new DataColumn();
             // Type.GetType resolves names such as "System.Int32". Types outside the core library
-            // need an assembly-qualified name.
-            column.DataType = Type.GetType(type);
+            // need an assembly-qualified name; a name it cannot resolve (the hidden-string
+            // stand-in's token) gives a column that holds any value.
+            column.DataType = Type.GetType(type) ?? typeof(object);
             column.ColumnName = name;
             table.Columns.Add(column);
         }

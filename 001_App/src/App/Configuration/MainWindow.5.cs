@@ -412,7 +412,7 @@ namespace App.Configuration
                     // Also reached for action Parameters, so a Parameters request first reads from
                     // the device above and then opens a stored or chosen file here, which can
                     // replace MainDetail again.
-                    if (action == ViewModes.ButtonAction.Parameters || sender == ParameterFileButton)
+                    if (action == ViewModes.ButtonAction.Parameters || sender == ModuleButton1)
                     {
                         DisplayModeSetting = ViewModes.DisplayMode.Parameters;
 
@@ -559,7 +559,7 @@ namespace App.Configuration
                         }
                     }
 
-                    if (sender == ArchiveViewButton)
+                    if (sender == BaudButton1)
                     {
                         DisplayModeSetting = ViewModes.DisplayMode.ArchiveView;
                         RemoveTabByName(GetPageTitle(ViewModes.ButtonAction.ArchiveView));
@@ -582,7 +582,7 @@ namespace App.Configuration
                         }
                     }
 
-                    if (sender == FileSelectButton)
+                    if (sender == BaudButton2)
                     {
                         DisplayModeSetting = ViewModes.DisplayMode.FileSelect;
                         RemoveTabByName(GetPageTitle(ViewModes.ButtonAction.FileSelect));
