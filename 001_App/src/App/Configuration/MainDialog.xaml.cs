@@ -536,7 +536,9 @@ namespace App.Configuration
 		}
 
 		/// <summary>
-		/// LoadParamTable comes last so ArchiveTable2 is read only after all tables are created.
+		/// LoadParamTable comes last so ArchiveTable2 is read only after all tables are created;
+		/// ParameterTable, which no creator fills, is read from the file CreatePortTableBackup
+		/// wrote, as the load after a start with the files present would read it.
 		/// </summary>
 		private void ReloadAllTables()
 		{
@@ -546,6 +548,7 @@ namespace App.Configuration
 			this.CreateConnectionTable();
 			this.CreateDefaultsTable();
 			this.LoadParamTable();
+			this.LoadPartsTable();
 		}
 
 		/// <summary>
@@ -561,7 +564,7 @@ namespace App.Configuration
 		internal void LoadPartsTable()
 		{
 			this.ParameterTable.Clear();
-			this.ParameterTable.ReadXml(this.ConfigFolder + "XML_GRADE\\Startupsettings.vng");
+			this.ParameterTable.ReadXml(this.ConfigFolder + ResourceStrings.jj(-103281484));
 		}
 
 		internal void LoadModemsTable()

@@ -99,14 +99,15 @@ namespace App.Configuration
 		}
 
 		/// <summary>
-		/// Selects the first item whose text equals NAZEV exactly. If nothing matches, the current
+		/// Selects the first item whose text equals the row's port exactly (the columns are those
+		/// SettingsWindow.SaveFormValues stores each combo under). If nothing matches, the current
 		/// selection is left as it was. i must be a valid row index.
 		/// </summary>
 		internal void SelectComboItemExact(ComboBox x_ammeter, DataTable temp_Table, int i)
 		{
 			for (int l = 0; l < x_ammeter.Items.Count; l++)
 			{
-				if (x_ammeter.Items[l].ToString() == DataRowExtensions.Field<string>(temp_Table.Rows[i], "NAZEV"))
+				if (x_ammeter.Items[l].ToString() == DataRowExtensions.Field<string>(temp_Table.Rows[i], ResourceStrings.jj(-103253014)))
 				{
 					x_ammeter.SelectedIndex = l;
 					break;
@@ -118,19 +119,7 @@ namespace App.Configuration
 		{
 			for (int l = 0; l < x_ammeter.Items.Count; l++)
 			{
-				if (x_ammeter.Items[l].ToString() == DataRowExtensions.Field<string>(temp_Table.Rows[i], "MISTO"))
-				{
-					x_ammeter.SelectedIndex = l;
-					break;
-				}
-			}
-		}
-
-		internal void SelectComboItemThird(ComboBox x_ammeter, DataTable temp_Table, int i)
-		{
-			for (int l = 0; l < x_ammeter.Items.Count; l++)
-			{
-				if (x_ammeter.Items[l].ToString() == DataRowExtensions.Field<string>(temp_Table.Rows[i], "STAT"))
+				if (x_ammeter.Items[l].ToString() == DataRowExtensions.Field<string>(temp_Table.Rows[i], ResourceStrings.jj(-103253220)))
 				{
 					x_ammeter.SelectedIndex = l;
 					break;
@@ -139,13 +128,29 @@ namespace App.Configuration
 		}
 
 		/// <summary>
-		/// Compares case-insensitively via ToUpper. A null PSC value throws.
+		/// The speed is compared as text: the default row puts it in as a number, which a column
+		/// of unresolved type (AddTypedColumn) keeps as one.
+		/// </summary>
+		internal void SelectComboItemThird(ComboBox x_ammeter, DataTable temp_Table, int i)
+		{
+			for (int l = 0; l < x_ammeter.Items.Count; l++)
+			{
+				if (x_ammeter.Items[l].ToString() == temp_Table.Rows[i][ResourceStrings.jj(-103253138)].ToString())
+				{
+					x_ammeter.SelectedIndex = l;
+					break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Compares case-insensitively via ToUpper. A null value throws.
 		/// </summary>
 		internal void SelectComboItemIgnoreCase(ComboBox x_ammeter, DataTable temp_Table, int i)
 		{
 			for (int l = 0; l < x_ammeter.Items.Count; l++)
 			{
-				if (x_ammeter.Items[l].ToString().ToUpper()  == DataRowExtensions.Field<string>(temp_Table.Rows[i], "PSC").ToUpper())
+				if (x_ammeter.Items[l].ToString().ToUpper()  == DataRowExtensions.Field<string>(temp_Table.Rows[i], ResourceStrings.jj(-103253126)).ToUpper())
 				{
 					x_ammeter.SelectedIndex = l;
 					break;
