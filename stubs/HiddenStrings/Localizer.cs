@@ -3,36 +3,36 @@ public static partial class Localizer
 {
     public static string DejTextKod(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string Get(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string GetString(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string GetText(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string Lookup(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string lt(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string lv(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 }

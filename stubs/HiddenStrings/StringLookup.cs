@@ -3,26 +3,26 @@ public static partial class StringLookup
 {
     public static string Get(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string GetString(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string Lookup(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string dje_zR4969SHZ_ejd(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string ws(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 }

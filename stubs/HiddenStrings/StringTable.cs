@@ -3,16 +3,16 @@ public static partial class StringTable
 {
     public static string Get(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string jl(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string mv(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 }

@@ -3,16 +3,16 @@ public static partial class TextLookup
 {
     public static string Get(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string GetString(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     public static string jj(int n)
     {
-        return "S" + n;
+        return "S" + n.ToString().Replace('-', '_');
     }
 }

@@ -5,7 +5,7 @@ namespace LockManager
     {
         public static string aj(int n)
         {
-            return "S" + n;
+            return "S" + n.ToString().Replace('-', '_');
         }
     }
 }

@@ -5,12 +5,12 @@ namespace ParameterEditor
     {
         public static string Get(int n)
         {
-            return "S" + n;
+            return "S" + n.ToString().Replace('-', '_');
         }
 
         public static string mv(int n)
         {
-            return "S" + n;
+            return "S" + n.ToString().Replace('-', '_');
         }
     }
 }

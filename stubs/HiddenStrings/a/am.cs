@@ -5,7 +5,7 @@ namespace a
     {
         public static string la(int n)
         {
-            return "S" + n;
+            return "S" + n.ToString().Replace('-', '_');
         }
     }
 }

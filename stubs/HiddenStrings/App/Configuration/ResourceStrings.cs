@@ -5,17 +5,17 @@ namespace App.Configuration
     {
         public static string Get(int n)
         {
-            return "S" + n;
+            return "S" + n.ToString().Replace('-', '_');
         }
 
         public static string GetString(int n)
         {
-            return "S" + n;
+            return "S" + n.ToString().Replace('-', '_');
         }
 
         public static string jj(int n)
         {
-            return "S" + n;
+            return "S" + n.ToString().Replace('-', '_');
         }
     }
 }
