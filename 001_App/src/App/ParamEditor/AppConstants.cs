@@ -387,9 +387,9 @@ namespace App.ParamEditor
             return new ResultRowVisibility();
         }
 
-        // Stand-in values: the names the program checks its own executable name against; only
-        // the first is this program, the others never match.
-        public static readonly string[] ExecutableNames = { "ParamEditorApp.exe", "", "", "", "", "", "" };
+        // Stand-in values: the names the program checks AppDomain.FriendlyName against (on .NET
+        // the assembly name, without ".exe"); only the first is this program, the others never match.
+        public static readonly string[] ExecutableNames = { "ParamEditorApp", "", "", "", "", "", "" };
 
         public static readonly string[] ProductTitles = { "ParamEditorApp", "", "", "", "", "", "" };
 

@@ -297,7 +297,7 @@ namespace App.ParamEditor
         internal System.Windows.Media.Imaging.BitmapImage LoadBitmap(string name)
         {
             // The image must be built as a Resource under the Resource folder of this assembly.
-            Uri skm = new Uri(@"pack://application:,,/Resource/" + name);
+            Uri skm = new Uri(@"pack://application:,,,/Resource/" + name);
             BitmapImage logo = new BitmapImage(skm);
 
             return logo;
