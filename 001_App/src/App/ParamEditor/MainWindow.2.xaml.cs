@@ -73,146 +73,6 @@ namespace App.ParamEditor
 
         private string destinationPath;
 
-        internal Grid MainGrid;
-
-        internal StackPanel ToolbarPanel;
-
-        internal ToggleButton ModeToggle;
-
-        internal TextBlock InfoText;
-
-        internal ToggleButton ToggleDevices;
-
-        internal ToggleButton LogToggle;
-
-        internal StackPanel PortPanel;
-
-        internal StackPanel BaudPanel;
-
-        internal ComboBox PortCombo;
-
-        internal ComboBox BaudCombo;
-
-        internal CheckBox EnableCheck;
-
-        internal CheckBox AutoCheck;
-
-        internal StackPanel ParityPanel;
-
-        internal StackPanel TimeoutPanel;
-
-        internal Label TimeoutLabel;
-
-        internal ComboBox AddressCombo;
-
-        internal StackPanel ResultPanel;
-
-        internal TextBox HostTextBox;
-
-        internal TextBox PortTextBox;
-
-        internal TextBox UserTextBox;
-
-        internal TextBox PathTextBox;
-
-        internal Label StatusLabel;
-
-        internal CheckBox ShowDetailsCheck;
-
-        internal Label CallerCountLabel;
-
-        internal Button ConnectButton;
-
-        internal Border StatusBorder;
-
-        internal Label SecondaryLabel;
-
-        internal CheckBox LogCheck;
-
-        internal StackPanel LogPanel;
-
-        internal TextBox LogTextBox;
-
-        internal Button ClearLogButton;
-
-        internal StackPanel ButtonPanel;
-
-        internal Button ExportButton;
-
-        internal Label ResultLabel;
-
-        internal ContentControl DetailContent;
-
-        internal StackPanel GridPanel;
-
-        internal DataGrid dataGrid;
-
-        internal DataGridCheckBoxColumn SelectColumn;
-
-        internal DataGridTextColumn ColumnTime;
-
-        internal DataGridTextColumn ColumnDevice;
-
-        internal DataGridTextColumn ColumnCode;
-
-        internal DataGridTextColumn ColumnDescription;
-
-        internal DataGridTextColumn ColumnValue;
-
-        internal DataGridTextColumn ColumnUnit;
-
-        internal DataGridTextColumn ColumnMin;
-
-        internal DataGridTextColumn ColumnMax;
-
-        internal DataGridTextColumn ColumnSerial;
-
-        internal DataGridTextColumn ColumnState;
-
-        internal DataGridTextColumn ColumnNote;
-
-        internal StackPanel ActionPanel;
-
-        internal Button FirstActionButton;
-
-        internal Button SecondActionButton;
-
-        internal Button ThirdActionButton;
-
-        internal Button FourthActionButton;
-
-        internal Button deleteButton;
-
-        internal Button addButton;
-
-        internal Button SeventhActionButton;
-
-        internal Button EighthActionButton;
-
-        internal Button NinthActionButton;
-
-        internal Button TenthActionButton;
-
-        internal Button LoadDataButton;
-
-        internal Button ExportDataButton;
-
-        internal Button ScanFilesButton;
-
-        internal Grid FilesGrid;
-
-        internal ListView FilesList;
-
-        internal Grid SearchGrid;
-
-        internal TextBox SearchTextBox;
-
-        internal Grid FooterGrid;
-
-        internal StackPanel ListPanel;
-
-        private bool initialized;
-
         /// <summary>
         /// Static lock objects are likewise shared across all window instances.
         /// </summary>
@@ -236,7 +96,16 @@ namespace App.ParamEditor
             ignoredNumbersC = new uint[0];
             flagWords = new uint[0];
             rawWords = new uint[0];
+            // The per-station databases live in the data folder (as the same window of
+            // GridApplication keeps them).
+            Settings = new SqliteStore(controller.DataFolder);
             InitializeComponent();
+            // The command and archive lists, and the station table in the grid, which its row
+            // buttons move through and edit.
+            FillCommandCombo();
+            FillSubCommandCombo();
+            dataGrid.ItemsSource = new DataView(controller.DevicesTable);
+            dataGrid.SelectedIndex = 0;
             // The periodic read of the stations runs from this timer; its ticks reload this window
             // (SourceKind.Expiry).
             DetailContent.Content = new TimerControl(controller, AppConstants.SourceKind.Expiry);
