@@ -25,7 +25,7 @@ namespace Telves.Comms.Core
         /// <summary>Offset of each unit to its base unit; 0 for each unit in the stand-in.</summary>
         public static readonly Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK OffsetJednotek = new Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK(0);
         /// <summary>Per device name, the names it carries under each OEM.</summary>
-        public static readonly Dictionary<string, string[]> NameByOEM = new Dictionary<string, string[]>();
+        public static readonly OemNameTable NameByOEM = new OemNameTable();
 
         private static string[] Tokens(string name, int count)
         {

@@ -36,7 +36,7 @@ namespace App.Resources
 
             productImage.Source = mainWindow.LeftImage.Source;
             serialText.Text = mainWindow.DeviceId;
-            websiteLink.NavigateUri = new System.Uri(ResourceLookup.jl(1752820834) + mainWindow.DeviceId);
+            websiteLink.NavigateUri = new System.Uri(ResourceLookup.jl(1752820834) + mainWindow.DeviceId, System.UriKind.RelativeOrAbsolute);
             radioPanel.Visibility = Visibility.Collapsed;
             RefreshLicenseInfo();
             // Each NameByOEM list is indexed by the numeric value of DeviceVersion, so every list

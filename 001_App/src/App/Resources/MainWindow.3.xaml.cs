@@ -671,7 +671,7 @@ namespace App.Resources
                 }
                 if (sender == this.sectionEightButtonE)
                 {
-                    this.diagnosticsTab = new DiagnosticsPanel(this);
+                    this.diagnosticsTab = new LicenseKeyWindow(this);
                     this.diagnosticsTab.ShowDialog();
                 }
                 if (sender == this.openFileButton || sender == this.ServiceButton)

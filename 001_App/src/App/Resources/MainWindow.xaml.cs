@@ -69,7 +69,7 @@ namespace App.Resources
 
 		public SettingsWindow importTab;
 
-		public DiagnosticsPanel diagnosticsTab;
+		public LicenseKeyWindow diagnosticsTab;
 
 		public PacketLogWindow securityTab;
 

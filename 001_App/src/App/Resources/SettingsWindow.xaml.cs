@@ -141,14 +141,14 @@ namespace App.Resources
 
         /// <summary>
         /// SelectionChanged is a routed event, so it also arrives from lists inside the tabs. The
-        /// test is on the tab control's current item, not on the event source. The diagnostics
+        /// test is on the tab control's current item, not on the event source. The licence
         /// window is rebuilt on every visit, and its content is moved into this tab.
         /// </summary>
         private void OnTabSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (SettingsTabs.SelectedItem == SecondTab)
             {
-                mainWindow.diagnosticsTab = new DiagnosticsPanel(mainWindow);
+                mainWindow.diagnosticsTab = new LicenseKeyWindow(mainWindow);
                 SecondTab.Content = mainWindow.diagnosticsTab.Content;
             }
 
