@@ -705,9 +705,14 @@ public static partial class ConfigTables
         Default, Simple, Search, Finish, Standard, Factory, Service, Setup, Wizard, Expert
     }
 
+    /// <summary>
+    /// The two exports of a key table (MainWindow.ExportTable), each under two names: the file the user
+    /// names, encrypted with the typed password, and the fixed file LoadEncryptedConfig reads back (its
+    /// callers cast it from 1), as the ParamEditor program's CryptoMode Password and Key.
+    /// </summary>
     public enum ExportFormat
     {
-        Primary, Secondary, UserFile, FixedFile
+        Primary, Secondary, UserFile = Primary, FixedFile = Secondary
     }
 
     /// <summary>

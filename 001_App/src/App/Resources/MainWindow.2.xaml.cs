@@ -127,6 +127,11 @@ namespace App.Resources
 
 		private void OnShortcutKeyDown(object sender, KeyEventArgs e)
 		{
+			// F1 opens the help window, as the other programs' main windows do on the same key.
+			if (e.Key == Key.F1)
+			{
+				new HelpWindow(this).Show();
+			}
 			// Holding F2 shows the magnifier and releasing it hides it again (OnF2KeyUp).
 			if (e.Key == Key.F2)
 			{
