@@ -10317,7 +10317,7 @@ namespace App.Resources
                 return;
             }
 
-            CounterExchangeDialog dialog = new CounterExchangeDialog(this.hcb);
+            DependencyPickerDialog dialog = new DependencyPickerDialog(this.hcb);
             if (dialog.ShowDialog() == true)
             {
                 if (this.hcb.jma == global::e.z.Wizard)
