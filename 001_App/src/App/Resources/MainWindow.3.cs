@@ -95,7 +95,9 @@ namespace App.Resources {
 
         /// <summary>
         /// The tables are rebuilt and their files overwritten. The config table is then read back
-        /// from its own file so the in-memory copy matches the stored schema.
+        /// from its own file so the in-memory copy matches the stored schema; ExtraSettings, which
+        /// CreateExtraSettings writes but does not fill, is read from that file, as the load after
+        /// a start with the files present reads it.
         /// </summary>
         void ResetAllTables() {
             CreateDeviceRecords();
@@ -104,6 +106,7 @@ namespace App.Resources {
             CreateBackupSettings();
             CreateDefaultEntries();
             LoadDeviceRecords();
+            LoadExtraSettings();
         }
 
         /// <summary>
@@ -269,12 +272,12 @@ namespace App.Resources {
         /// </summary>
         internal DataTable BuildCounterTable() {
             DataTable dataTable = new DataTable();
-            AddColumn(dataTable, "Index", StringTable.jl(1752795552));
-            AddColumn(dataTable, "Name", StringTable.jl(1752795571));
+            AddColumn(dataTable, ResourceLookup.GetString(1752815771), StringTable.jl(1752795552));
+            AddColumn(dataTable, ResourceLookup.GetString(1752818820), StringTable.jl(1752795571));
             for (int i = 0; i < 7; i++) {
                 DataRow dataRow = dataTable.NewRow();
-                dataRow["Index"] = i + 1;
-                dataRow["Name"] = "Buttons";
+                dataRow[ResourceLookup.GetString(1752815771)] = i + 1;
+                dataRow[ResourceLookup.GetString(1752818820)] = "Buttons";
                 dataTable.Rows.Add(dataRow);
             }
             return dataTable;
@@ -284,35 +287,35 @@ namespace App.Resources {
         /// </summary>
         internal DataTable BuildLabelTable() {
             DataTable dataTable = new DataTable();
-            AddColumn(dataTable, "Index", StringTable.jl(1752795552));
-            AddColumn(dataTable, "Name", StringTable.jl(1752795571));
+            AddColumn(dataTable, ResourceLookup.GetString(1752815771), StringTable.jl(1752795552));
+            AddColumn(dataTable, ResourceLookup.GetString(1752818820), StringTable.jl(1752795571));
             DataRow dataRow = dataTable.NewRow();
-            dataRow["Index"] = 1;
-            dataRow["Name"] = "EkranKart";
+            dataRow[ResourceLookup.GetString(1752815771)] = 1;
+            dataRow[ResourceLookup.GetString(1752818820)] = "EkranKart";
             dataTable.Rows.Add(dataRow);
             DataRow dataRow2 = dataTable.NewRow();
-            dataRow2["Index"] = 2;
-            dataRow2["Name"] = "EkranKartAyar";
+            dataRow2[ResourceLookup.GetString(1752815771)] = 2;
+            dataRow2[ResourceLookup.GetString(1752818820)] = "EkranKartAyar";
             dataTable.Rows.Add(dataRow2);
             DataRow dataRow3 = dataTable.NewRow();
-            dataRow3["Index"] = 3;
-            dataRow3["Name"] = "EkranKartNorm";
+            dataRow3[ResourceLookup.GetString(1752815771)] = 3;
+            dataRow3[ResourceLookup.GetString(1752818820)] = "EkranKartNorm";
             dataTable.Rows.Add(dataRow3);
             DataRow dataRow4 = dataTable.NewRow();
-            dataRow4["Index"] = 4;
-            dataRow4["Name"] = "FFAyarlama";
+            dataRow4[ResourceLookup.GetString(1752815771)] = 4;
+            dataRow4[ResourceLookup.GetString(1752818820)] = "FFAyarlama";
             dataTable.Rows.Add(dataRow4);
             DataRow dataRow5 = dataTable.NewRow();
-            dataRow5["Index"] = 5;
-            dataRow5["Name"] = "FinalTestKarti";
+            dataRow5[ResourceLookup.GetString(1752815771)] = 5;
+            dataRow5[ResourceLookup.GetString(1752818820)] = "FinalTestKarti";
             dataTable.Rows.Add(dataRow5);
             DataRow dataRow6 = dataTable.NewRow();
-            dataRow6["Index"] = 6;
-            dataRow6["Name"] = "SFAyarlama";
+            dataRow6[ResourceLookup.GetString(1752815771)] = 6;
+            dataRow6[ResourceLookup.GetString(1752818820)] = "SFAyarlama";
             dataTable.Rows.Add(dataRow6);
             DataRow dataRow7 = dataTable.NewRow();
-            dataRow7["Index"] = 7;
-            dataRow7["Name"] = "Sf_Norm";
+            dataRow7[ResourceLookup.GetString(1752815771)] = 7;
+            dataRow7[ResourceLookup.GetString(1752818820)] = "Sf_Norm";
             dataTable.Rows.Add(dataRow7);
             return dataTable;
         }

@@ -144,8 +144,9 @@ namespace App.Resources
 		  {
 			DataColumn col = new DataColumn();
 			// Type.GetType needs a name it can resolve, such as "System.Int32"; types outside
-			// mscorlib need an assembly-qualified name.
-			col.DataType = System.Type.GetType(typeName);
+			// mscorlib need an assembly-qualified name; a name it cannot resolve (the hidden-string
+			// stand-in's token) gives a column that holds any value.
+			col.DataType = System.Type.GetType(typeName) ?? typeof(object);
 			col.ColumnName = columnName;
 			table.Columns.Add(col);  
 		  }
