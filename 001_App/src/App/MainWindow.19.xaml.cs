@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Controls;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
 
@@ -96,6 +97,15 @@ namespace App
                 host.HandleCommError(ex, true);
             }
         }
+
+        /// <summary>
+        /// The dry test cycle of the countdown page (CountdownPage, in ContentHost) repeats the start
+        /// button's run: every valid row of the connection table read, as the wet cycle repeats the
+        /// readings window's refresh (RunActionAsync(RefreshButton, ...)).
+        /// </summary>
+        internal Button Parameters => StartButton;
+
+        internal void ProcessAsync(object sender) => ConnectButton_Click(sender, null);
 
         /// <summary>
         /// Connects, row by row, every row of the connection table whose validity is 1
