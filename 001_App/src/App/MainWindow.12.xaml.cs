@@ -188,12 +188,15 @@ namespace App
         }
 
         /// <summary>
-        /// typeName has to be a name Type.GetType can resolve, such as "System.Int32".
+        /// typeName is a name Type.GetType resolves, such as "System.Int32". The settings tables
+        /// name their types by hidden strings, whose stand-in tokens name no type: such a column
+        /// holds each value as it is set (object), which keeps Field&lt;int&gt;/Field&lt;string&gt;
+        /// reads and the XML round trip working.
         /// </summary>
         internal void AddColumn(DataTable table, string columnName, string typeName)
         {
             DataColumn column = new DataColumn();
-            column.DataType = Type.GetType(typeName);
+            column.DataType = Type.GetType(typeName) ?? typeof(object);
             column.ColumnName = columnName;
             table.Columns.Add(column);
         }
