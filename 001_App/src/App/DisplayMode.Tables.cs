@@ -26,5 +26,18 @@ namespace App
 
         /// <summary>The channel rows written into a new channel table (12 cells each): none by default.</summary>
         public static readonly object[,] DefaultChannels = new object[0, 12];
+
+        /// <summary>
+        /// The column types the tables name by hidden strings (MainWindow.AddColumn), whose stand-in
+        /// tokens name no type: each read off its columns' readers (Field&lt;int&gt; of the start
+        /// counter and language, Field&lt;string&gt; of the version and interface, Field&lt;bool&gt; of the
+        /// driver's flag). A type nothing reads back stays object.
+        /// </summary>
+        public static readonly System.Collections.Generic.Dictionary<string, System.Type> ColumnTypes = new System.Collections.Generic.Dictionary<string, System.Type>
+        {
+            { StringTable.Get(-434694024), typeof(int) },
+            { StringTable.Get(-434694033), typeof(string) },
+            { StringTable.Get(-434694125), typeof(bool) },
+        };
     }
 }

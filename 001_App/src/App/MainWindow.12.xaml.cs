@@ -188,15 +188,14 @@ namespace App
         }
 
         /// <summary>
-        /// typeName is a name Type.GetType resolves, such as "System.Int32". The settings tables
-        /// name their types by hidden strings, whose stand-in tokens name no type: such a column
-        /// holds each value as it is set (object), which keeps Field&lt;int&gt;/Field&lt;string&gt;
-        /// reads and the XML round trip working.
+        /// typeName has to be a name Type.GetType can resolve, such as "System.Int32", or a
+        /// hidden-string type name of DisplayMode.ColumnTypes (any other gives object).
         /// </summary>
         internal void AddColumn(DataTable table, string columnName, string typeName)
         {
             DataColumn column = new DataColumn();
-            column.DataType = Type.GetType(typeName) ?? typeof(object);
+            Type hiddenType;
+            column.DataType = Type.GetType(typeName) ?? (DisplayMode.ColumnTypes.TryGetValue(typeName, out hiddenType) ? hiddenType : typeof(object));
             column.ColumnName = columnName;
             table.Columns.Add(column);
         }

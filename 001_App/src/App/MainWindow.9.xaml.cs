@@ -202,11 +202,12 @@ namespace App
 
             try
             {
-                // Device 0 or 1 selects the ElgasII driver, and Device 2 with jeTovarniKlic
-                // selects the file driver. Any other combination, such as Device 2 without the
+                // The connection mode (the settings column CreateElgasIIDriver picks its table by,
+                // 2 being the file of ChannelDefaults there too): 0 or 1 selects the ElgasII driver,
+                // and 2 with jeTovarniKlic selects the file driver. Any other combination, such as Device 2 without the
                 // flag, leaves DeviceDriver as it was. An empty table or a DBNull value throws,
                 // and the catch below handles it.
-                bool IsUrad = SettingsTable.Rows[0].Field<int>("Device") == 0 || SettingsTable.Rows[0].Field<int>("Device") == 1;
+                bool IsUrad = SettingsTable.Rows[0].Field<int>(StringTable.Get(-434680132)) == 0 || SettingsTable.Rows[0].Field<int>(StringTable.Get(-434680132)) == 1;
 
                 if (IsUrad)
                 {
@@ -214,7 +215,7 @@ namespace App
                 }
 
 
-                bool IsCOnverter = SettingsTable.Rows[0].Field<int>("Device") == 2 && AHoHASP.HASP.HaspInfo.jeTovarniKlic;
+                bool IsCOnverter = SettingsTable.Rows[0].Field<int>(StringTable.Get(-434680132)) == 2 && AHoHASP.HASP.HaspInfo.jeTovarniKlic;
 
                 if (IsCOnverter)
                 {
