@@ -56,7 +56,7 @@ namespace App
             DeleteButton.Click += OnNavigationClick;
             LastButton.Click += OnNavigationClick;
             ResetButton.Click += OnConnectClick;
-            SendButton.Click += OnConnectClick;
+            ReadSelectedButton.Click += OnConnectClick;
             StartButton.Click += OnConnectClick;
             StopButton.Click += StopAllDrivers;
             NextButton.Click += OnLoadArchiveClick;
