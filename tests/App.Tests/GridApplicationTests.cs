@@ -76,4 +76,48 @@ public class GridApplicationTests
             File.Delete(file);
         }
     }
+
+    // BatteryDiagnostics keeps its MainWindow in a field, so its constructor needs WPF: the report's
+    // calculations run on an instance made without it, with the constructor's base rate.
+    private static BatteryDiagnostics Diagnostics()
+    {
+        BatteryDiagnostics diagnostics = (BatteryDiagnostics)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(BatteryDiagnostics));
+        diagnostics.BaseRate = 14.0;
+        return diagnostics;
+    }
+
+    // Job: the archive window's battery report, the capacity drop turned into consumption (BaseRate
+    // per 100 %): in total, or per hour of the run with the extended columns.
+    [Fact]
+    public void BatteryDiagnostics_ConsumptionFromCapacityDrop()
+    {
+        BatteryDiagnostics diagnostics = Diagnostics();
+        System.DateTime start = new System.DateTime(2024, 1, 1);
+
+        Assert.Equal(280.0, diagnostics.CalculateConsumption(start.AddHours(48), start, 80, 78));
+        Assert.Equal(5.8, diagnostics.CalculateAverageCurrent(48 * 3600, 80, 78));
+        diagnostics.ShowExtendedColumns = true;
+        Assert.Equal(5833.0, diagnostics.CalculateConsumption(start.AddHours(48), start, 80, 78));
+    }
+
+    // Rule: a logger word is two hex bytes, low byte first; any other count is refused.
+    [Fact]
+    public void BatteryDiagnostics_ParseHexWord_LowByteFirst()
+    {
+        Assert.Equal(0x1234, BatteryDiagnostics.ParseHexWord("34 12"));
+        Assert.Throws<System.ArgumentException>(() => BatteryDiagnostics.ParseHexWord("34 12 00"));
+    }
+
+    // Rule: the average leaves empty cells out of the count.
+    [Fact]
+    public void BatteryDiagnostics_GetAverage_SkipsEmptyCells()
+    {
+        DataTable table = new DataTable();
+        table.Columns.Add("v", typeof(long));
+        table.Rows.Add(10L);
+        table.Rows.Add(System.DBNull.Value);
+        table.Rows.Add(21L);
+
+        Assert.Equal(15, Diagnostics().GetAverage(table.Rows, 0));
+    }
 }
