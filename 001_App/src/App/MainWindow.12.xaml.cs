@@ -188,12 +188,14 @@ namespace App
         }
 
         /// <summary>
-        /// typeName has to be a name Type.GetType can resolve, such as "System.Int32".
+        /// typeName has to be a name Type.GetType can resolve, such as "System.Int32", or a
+        /// hidden-string type name of DisplayMode.ColumnTypes (any other gives object).
         /// </summary>
         internal void AddColumn(DataTable table, string columnName, string typeName)
         {
             DataColumn column = new DataColumn();
-            column.DataType = Type.GetType(typeName);
+            Type hiddenType;
+            column.DataType = Type.GetType(typeName) ?? (DisplayMode.ColumnTypes.TryGetValue(typeName, out hiddenType) ? hiddenType : typeof(object));
             column.ColumnName = columnName;
             table.Columns.Add(column);
         }
