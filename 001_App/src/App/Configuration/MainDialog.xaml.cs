@@ -28,8 +28,8 @@ namespace App.Configuration
 				detailWindow.Height = height - 40.0;
 				detailWindow.Left = 0.0;
 				detailWindow.Top = 0.0;
-				// The suffix is the same text GetPageTitle gives for OKAMZITE_HODNOTY; the
-				// right-hand window uses the one for ARCHIVY.
+				// The suffix is the overview text of the OKAMZITE_HODNOTY page; the right-hand
+				// window uses the one of ARCHIVY.
 				detailWindow.Title = detailWindow.Title + "přehled modulů při připojení:" + name;
 			}
 			else
@@ -264,12 +264,12 @@ namespace App.Configuration
 			{
 				case ViewModes.ButtonAction.OKAMZITE_HODNOTY:
 				{
-					name = "přehled modulů při připojení:";
+					name = "přehledModulůPřiPřipojení";
 					break;
 				}
 				case ViewModes.ButtonAction.ARCHIVY:
 				{
-					name = "přehled modulů při vypnutí:";
+					name = "přehledModulůPřiVypnutí";
 					break;
 				}
 				case ViewModes.ButtonAction.MODEM:
@@ -373,10 +373,10 @@ namespace App.Configuration
             switch (selected)
 			{
                 case ViewModes.ButtonAction.OKAMZITE_HODNOTY:
-                    AddReportTab(CommonCore.Properties.Resources.sOkamH, "přehled modulů při připojení:", page);
+                    AddReportTab(CommonCore.Properties.Resources.sOkamH, "přehledModulůPřiPřipojení", page);
                     break;
                 case ViewModes.ButtonAction.ARCHIVY:
-                    AddReportTab(CommonCore.Properties.Resources.sArchivy, "přehled modulů při vypnutí:", page);
+                    AddReportTab(CommonCore.Properties.Resources.sArchivy, "přehledModulůPřiVypnutí", page);
                     break;
                 case ViewModes.ButtonAction.MODEM:
                     AddReportTab(CommonCore.Properties.Resources.sModem, "OdPřipojDetailAktualizace", page);
