@@ -56,19 +56,19 @@ namespace App
             this.CloseButton.Visibility = System.Windows.Visibility.Collapsed;
             this.ApplyButton.Visibility = System.Windows.Visibility.Collapsed;
             this.MessageText.Text = message;
-            this.LogoImage.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Setup.ico");
+            this.LogoImage.Source = this.owner.LoadIconImage("Setup.ico");
             // 0 gives OK only, 1 gives OK plus Apply, and 2 gives Yes/No plus the checkbox; any
             // other value leaves every button hidden and no title or header icon.
             switch (kind)
             {
                 case 0:
                     this.Title = CommonCore.Properties.Resources.sInfo + this.owner.getAppVersion(false);
-                    this.HeaderIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Info.ico");
+                    this.HeaderIcon.Source = this.owner.LoadIconImage("Info.ico");
                     this.CloseButton.Visibility = System.Windows.Visibility.Visible;
                     break;
                 case 1:
                     this.Title = CommonCore.Properties.Resources.sChyba + this.owner.getAppVersion(false);
-                    this.HeaderIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Error.ico");
+                    this.HeaderIcon.Source = this.owner.LoadIconImage("Error.ico");
                     this.CloseButton.Visibility = System.Windows.Visibility.Visible;
                     // Apply shows only when there is an error to pass to ShowError and
                     // AHoHASP.HASP.HaspInfo.jeTovarniKlic is true.
@@ -77,7 +77,7 @@ namespace App
                     break;
                 case 2:
                     this.Title = CommonCore.Properties.Resources.sInfo + this.owner.getAppVersion(false);
-                    this.HeaderIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Question.ico");
+                    this.HeaderIcon.Source = this.owner.LoadIconImage("Question.ico");
                     this.YesButton.Visibility = System.Windows.Visibility.Visible;
                     this.NoButton.Visibility = System.Windows.Visibility.Visible;
                     if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
@@ -166,16 +166,16 @@ namespace App
                     // SetFileDropList places the file itself on the clipboard, so it can be pasted
                     // in Explorer as a file and not as text.
                     System.Windows.Clipboard.SetFileDropList(paths);
-                    this.ClipboardIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Check.ico");
+                    this.ClipboardIcon.Source = this.owner.LoadIconImage("Check.ico");
                 }
                 else
                 {
-                    this.ClipboardIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Error.ico");
+                    this.ClipboardIcon.Source = this.owner.LoadIconImage("Error.ico");
                 }
             }
             catch
             {
-                this.ClipboardIcon.Source = this.owner.LoadIconImage("pack://application:,,,/SetupSoftware;component/Images/Error.ico");
+                this.ClipboardIcon.Source = this.owner.LoadIconImage("Error.ico");
             }
         }
 
