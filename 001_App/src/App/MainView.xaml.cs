@@ -181,8 +181,8 @@ namespace App
             }
             if (sender == GasDataButton)
             {
-                // Waits for the gas data load to finish before switching to the ToggleThree view.
-                await LoadGasDataAsync(null);
+                // Waits for the new-device dialog to finish before switching to the ToggleThree view.
+                await SetupDefaultGas(null);
                 OnModeToggleChecked(ToggleThree, null);
             }
         }

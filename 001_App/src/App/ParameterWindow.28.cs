@@ -58,11 +58,11 @@ namespace App
 				{
 					case TYP.TLAKEL:
 					case TYP.TLAKELGAS:
-						// With Umi_ELCOR3 set, the object is loaded asynchronously instead of
+						// With Umi_ELCOR3 set, the device is added through the new-device dialog instead of
 						// being added to the selected node.
 						if (ParamTree.SystemData.Umi_ELCOR3)
 						{
-							TLAKELGASDATA gasPressureData = await LoadGasDataAsync(availableType.Typ);
+							TLAKELGASDATA gasPressureData = await SetupDefaultGas(availableType.Typ);
 							objectData = gasPressureData;
 						}
 						else

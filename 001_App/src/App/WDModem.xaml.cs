@@ -283,7 +283,7 @@ namespace App
         }
 
         /// <summary>
-        /// Loads the edited object into the window once the settings view has loaded.
+        /// Opens the editor of the edited object (its item-edit button, as the twins wire it).
         /// </summary>
         private void OnSettingsLoaded(object sender, RoutedEventArgs e)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals.
+// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals, except where a cast names the type (OKNO is 48: every program casts the window objects it reads as OKNODATA from (TYP)48).
 
 namespace Telves.Comms.Core
 {
@@ -13,7 +13,7 @@ namespace Telves.Comms.Core
             CITAC = 10,
             ANALOG = 11,
             DIAGNOSTIKA = 13,
-            OKNO = 14,
+            OKNO = 48,
             ROVNICE = 17,
             MODEM = 18,
             PRUTOK = 19,
@@ -590,7 +590,7 @@ namespace Telves.Comms.Core
             WdZ_OknoTarifNovy = 668,
             WdZ_RemotelyControlledStation = 669,
             WdZ_Zdroj_pulzu = 670,
-            WindowSetup = 671,
+            WindowSetup = OKNO,
             ZARIZENI_ADAM500DO = 672,
             ZARIZENI_DIGITALNI2D2V4M = 673,
             ZARIZENI_PULZNI_1 = 674,
