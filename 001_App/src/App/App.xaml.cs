@@ -103,7 +103,8 @@ namespace App
                 else
                 {
                     //Zobrazim kartu podle nastaveni
-                    switch (dialog.ViewModel.GetIntField("InitialTab"))
+                    // (the start page the settings window's four-item combo stores: 0 none, 1-3 the three option borders)
+                    switch (dialog.ViewModel.GetIntField(StringTable.Get(-434670909)))
                     {
                         case 0:
                             break;
