@@ -153,6 +153,7 @@ namespace Telves.Comms.Core.DataFabric
                     if (path.Count > level) path.RemoveRange(level, path.Count - level);
                     path.Add(node);
                     if (tag is SYSTEMDATA sd && tree.SystemData == null) tree.SystemData = sd;
+                    if (tag?.GetType() == typeof(UPSDATA) && tree.vypocty == null) tree.vypocty = (UPSDATA)tag;
                 }
                 return tree;
             }
@@ -261,7 +262,13 @@ namespace Telves.Comms.Core.DataFabric
             {
                 return ListOfVeliciny(x => x is VELICINADATA v && v.Vstup == vstup).Count == 0;
             }
-            public UPSDATA Vypocty { get; set; }
+            private UPSDATA vypocty;
+            /// <summary>The computations object (TYP.VYPOCTY, the node under which equations, maps and windows are added): the tree's own, made at the top of the tree on first use when it has none.</summary>
+            public UPSDATA Vypocty
+            {
+                get { if (vypocty == null) { vypocty = new UPSDATA(); vypocty.Typ = Telves.Comms.Core.Enums.TYP.VYPOCTY; Nodes.Add(vypocty); } return vypocty; }
+                set { vypocty = value; }
+            }
             /// <summary>The objects of the tree that have an address (ADRESATYPCISLO) pointing at the object.</summary>
             public List<OBJEKTDATA> ZavislostiAdresaDat(OBJEKTDATA objekt)
             {
@@ -331,6 +338,7 @@ namespace Telves.Comms.Core.DataFabric
                 TreeStructure kopie = Deserialize(ms);
                 foreach (TreeNodeStructure n in new List<TreeNodeStructure>(kopie.Nodes)) { kopie.Nodes.Remove(n); Nodes.Add(n); }
                 SystemData = kopie.SystemData;
+                vypocty = kopie.vypocty;
                 if (zdroj is TreeStructure z) { ConstParam = z.ConstParam; VlastnostiParametru = z.VlastnostiParametru; KonstParametry = z.KonstParametry; }
             }
 
