@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals, except where a cast names the type (OKNO is 48: every program casts the window objects it reads as OKNODATA from (TYP)48). Names the code shows to be one type are aliases (the window as OKNO/WindowSetup; GridApplication's SMS text map, which its toggle looks up as LIST_OBJECT, adds as BD_MAPYSMSTXT and edits as SMS_PATTERN, is SMSTXT_MAPA, as DeviceEditor casts it).
+// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals, except where a cast names the type (OKNO is 48: every program casts the window objects it reads as OKNODATA from (TYP)48). Names the code shows to be one type are aliases (the window as OKNO/WindowSetup; GridApplication's SMS text map, which its toggle looks up as LIST_OBJECT, adds as BD_MAPYSMSTXT and edits as SMS_PATTERN, is SMSTXT_MAPA, and its SMS control map (LIST_VALUE, BD_MAPYSMSCTR, SMS_RECIVER) SMSCTR_MAPA, as DeviceEditor casts them).
 
 namespace Telves.Comms.Core
 {
@@ -718,7 +718,7 @@ namespace Telves.Comms.Core
             BD_KOMUNIKACE = 794,
             BD_KOMUNIKACE_E3 = 795,
             BD_KPC_E3_Enkoder = 796,
-            BD_MAPYSMSCTR = 797,
+            BD_MAPYSMSCTR = SMSCTR_MAPA,
             BD_MAPYSMSTXT = SMSTXT_MAPA,
             BD_MAPYv = 799,
             BD_MMAPY = 800,
@@ -1214,7 +1214,7 @@ namespace Telves.Comms.Core
             LINK_Z = 1276,
             LIST = 1277,
             LIST_OBJECT = SMSTXT_MAPA,
-            LIST_VALUE = 1279,
+            LIST_VALUE = SMSCTR_MAPA,
             LL = 1280,
             LOAD_LINE = 1281,
             LOGIC = 1282,
@@ -1626,7 +1626,7 @@ namespace Telves.Comms.Core
             SMSCTRACC = 1681,
             SMSTXTACC = 1682,
             SMS_PATTERN = SMSTXT_MAPA,
-            SMS_RECIVER = 1684,
+            SMS_RECIVER = SMSCTR_MAPA,
             SNIMACTEPLOTY = 1685,
             SNIMACTLAKU = 1686,
             SONDA = 1687,
