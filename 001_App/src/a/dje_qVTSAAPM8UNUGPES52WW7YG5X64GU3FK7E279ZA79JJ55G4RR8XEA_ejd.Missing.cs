@@ -9726,7 +9726,7 @@ namespace App.Resources
         {
             Telves.Comms.Core.DataFabric.PARAM.OKNODATA data1 = null;
             Telves.Comms.Core.DataFabric.PARAM.OKNODATA data2 = null;
-            foreach (Telves.Comms.Core.DataFabric.PARAM.OKNODATA item in hcc.ListOfVeliciny(e => e.Typ == Telves.Comms.Core.Enums.TYP.WINDOW))
+            foreach (Telves.Comms.Core.DataFabric.PARAM.OKNODATA item in hcc.ListOfVeliciny(e => e.Typ == Telves.Comms.Core.Enums.TYP.OKNO))
             {
                 if (item.TypOkna == k)
                 {

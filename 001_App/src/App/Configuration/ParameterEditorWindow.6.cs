@@ -249,7 +249,7 @@ namespace App.Configuration
         {
             Telves.Comms.Core.DataFabric.PARAM.OKNODATA data1 = null;
             Telves.Comms.Core.DataFabric.PARAM.OKNODATA data2 = null;
-            foreach (Telves.Comms.Core.DataFabric.PARAM.OKNODATA item in Tree.ListOfVeliciny(e => e.Typ == Telves.Comms.Core.Enums.TYP.WINDOW))
+            foreach (Telves.Comms.Core.DataFabric.PARAM.OKNODATA item in Tree.ListOfVeliciny(e => e.Typ == Telves.Comms.Core.Enums.TYP.OKNO))
             {
                 if (item.TypOkna == k)
                 {
