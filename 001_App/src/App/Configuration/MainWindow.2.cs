@@ -299,14 +299,14 @@ namespace App.Configuration
             var str1 = string.Empty;
             foreach (DataRow row in table.Rows)
             {
-                var num = (byte)row.Field<int>("Header");
-                var str2 = row.Field<string>("Data");
+                var num = (byte)row.Field<int>(ResourceStrings.jj(-103266588));
+                var str2 = row.Field<string>(ResourceStrings.jj(-103284064));
                 if (str2 == null)
                     continue;
-                // Each row with data becomes "header|data" plus CRLF, for example header 2 and
-                // "AB12" give "2|AB12\r\n". Rows with null Data are left out. The header is cast
+                // Each row with data becomes "header data" plus CRLF, for example header 2 and
+                // "AB12" give "2 AB12\r\n". Rows with null Data are left out. The header is cast
                 // to byte, so values above 255 wrap.
-                str1 = str1 + num.ToString() + "|" + str2 + "\r\n";
+                str1 = str1 + num.ToString() + " " + str2 + "\r\n";
             }
             var memoryStream = new MemoryStream();
             // ASCII writes one byte per char, so the string length is also the byte count.
@@ -362,9 +362,9 @@ namespace App.Configuration
                     memoryStream.Write(buffer, 0, buffer.Length);
                     memoryStream = KeyManager.ClassKeyManager.CryptKeys.KryptujStream((Stream)memoryStream,
                       ViewModes.CryptKey);
-                    // DataFolder is joined without a separator, so it has to end with one. This
+                    // The stored file LoadConfigFile2 reads back. This
                     // file is replaced on every MS save.
-                    fileStream = new FileStream(this.DataFolder + "MaintenanseManagerData.dat",
+                    fileStream = new FileStream(this.DataFolder + "\\DATA.MPDX",
                       FileMode.Create, FileAccess.Write);
                 }
                 if (fileStream != null)
@@ -476,8 +476,8 @@ namespace App.Configuration
                     for (var index2 = 0; index2 < blocks[0].Length; ++index2)
                         empty += blocks[index1][index2].ToString("X2");
                     int num = index1 + 1;
-                    row.SetField<int?>("Header", new int?(num));
-                    ++index1;                    row.SetField<string>("Data", empty);
+                    row.SetField<int?>(ResourceStrings.jj(-103266588), new int?(num));
+                    ++index1;                    row.SetField<string>(ResourceStrings.jj(-103284064), empty);
                     empty = string.Empty;
                 }
             }
@@ -499,10 +499,10 @@ namespace App.Configuration
             for (var index = 0; index < keyTable.Rows.Count; ++index)
             {
                 var row = keyTable.Rows[index];
-                var num2 = (ushort)row.Field<int>("Header");
+                var num2 = (ushort)row.Field<int>(ResourceStrings.jj(-103266588));
                 if ((int)num2 == field)
                 {
-                    var str2 = row.Field<string>("Data");
+                    var str2 = row.Field<string>(ResourceStrings.jj(-103284064));
                     return str2;
                 }
             }

@@ -142,13 +142,18 @@ namespace App.Configuration
             Maintenance = NASTAVENI,
         }
 
+        /// <summary>
+        /// The two saves of MainWindow.SaveKeyData, each under more names: MS writes the stored file
+        /// LoadConfigFile2 reads back (its Save, the key window's "Uložit" EnableAll); SPP the file the
+        /// user names, under the typed password (the key window's "Uložit jako" DisableAll).
+        /// </summary>
         public enum ConfigOperation
         {
             Save,
-            MS,
+            MS = Save,
             SPP,
-            EnableAll,
-            DisableAll,
+            EnableAll = Save,
+            DisableAll = SPP,
         }
 
         public enum DeviceKind
@@ -556,7 +561,7 @@ namespace App.Configuration
         public static readonly uint[] kbc = new uint[0];
 
         /// <summary>
-        /// Password of the DATA.MPDX and maintenance data files; not known, so it stays unset.
+        /// Password of the stored key file DATA.MPDX; not known, so it stays unset.
         /// </summary>
         public static readonly string CryptKey;
 
