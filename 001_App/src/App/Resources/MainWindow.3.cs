@@ -167,7 +167,7 @@ namespace App.Resources {
             AddColumn(ConfigTable, StringTable.jl(1752818981), StringTable.jl(1752795743));
             AddColumn(ConfigTable, StringTable.jl(1752800881), StringTable.jl(1752795552));
             AddColumn(ConfigTable, StringTable.jl(1752800878), StringTable.jl(1752795552));
-            AddColumn(ConfigTable, "IsLateralSelect", StringTable.jl(1752795552));
+            AddColumn(ConfigTable, StringTable.jl(1752819745), StringTable.jl(1752795552));
             AddColumn(ConfigTable, "Active", StringTable.jl(1752795552));
             AddColumn(ConfigTable, StringTable.jl(1752796956), StringTable.jl(1752795552));
             AddColumn(ConfigTable, StringTable.jl(1752795748), StringTable.jl(1752795552));
@@ -190,7 +190,7 @@ namespace App.Resources {
             dataRow[StringTable.jl(1752818981)] = 0;
             dataRow[StringTable.jl(1752800881)] = 1;
             dataRow[StringTable.jl(1752800878)] = 0;
-            dataRow["IsLateralSelect"] = 0;
+            dataRow[StringTable.jl(1752819745)] = 0;
             dataRow["Active"] = 1;
             dataRow[StringTable.jl(1752796956)] = 1;
             dataRow[StringTable.jl(1752795748)] = 0;
@@ -396,13 +396,13 @@ namespace App.Resources {
                 if (((TabItem)MainTabs.SelectedItem).Name == "FinalTestYazma") {
                     // Only IsLateralSelect values 0, 1 and 2 check a radio button. Any other value
                     // leaves the radios unchanged. A null cell makes Field<int> throw.
-                    if (ConfigTable.Rows[0].Field<int>("IsLateralSelect") == 0 && (SetupWindow)((TabItem)MainTabs.SelectedItem).Tag != null) {
+                    if (ConfigTable.Rows[0].Field<int>(StringTable.jl(1752819745)) == 0 && (SetupWindow)((TabItem)MainTabs.SelectedItem).Tag != null) {
                         ((SetupWindow)((TabItem)MainTabs.SelectedItem).Tag).FirstOptionRadio.IsChecked = true;
                     }
-                    if (ConfigTable.Rows[0].Field<int>("IsLateralSelect") == 1 && (SetupWindow)((TabItem)MainTabs.SelectedItem).Tag != null) {
+                    if (ConfigTable.Rows[0].Field<int>(StringTable.jl(1752819745)) == 1 && (SetupWindow)((TabItem)MainTabs.SelectedItem).Tag != null) {
                         ((SetupWindow)((TabItem)MainTabs.SelectedItem).Tag).SecondOptionRadio.IsChecked = true;
                     }
-                    if (ConfigTable.Rows[0].Field<int>("IsLateralSelect") == 2 && (SetupWindow)((TabItem)MainTabs.SelectedItem).Tag != null) {
+                    if (ConfigTable.Rows[0].Field<int>(StringTable.jl(1752819745)) == 2 && (SetupWindow)((TabItem)MainTabs.SelectedItem).Tag != null) {
                         ((SetupWindow)((TabItem)MainTabs.SelectedItem).Tag).ThirdOptionRadio.IsChecked = true;
                     }
                 }
