@@ -42,7 +42,7 @@ namespace App {
                     if (okno4Dlg.ShowDialog() == true)
                         changed = true;
                     break;
-                case TYP.VSTUP:
+                case TYP.VOLANIMAPA:
                     VOLANIMAPADATA vstup = (VOLANIMAPADATA)data;
                     CallMapDialog volniDlg = new CallMapDialog(host, ref vstup);
                     if (volniDlg.ShowDialog() == true)

@@ -94,13 +94,13 @@ namespace App
         TYP GetTypeForSender(object sender)
         {
             if (sender == SetpointToggle)
-                return TYP.SETPOINT;
+                return TYP.QUICKBUTTONMAPA;
             // The same toggle yields OBJECT_EXT or OBJECT depending on the Umi_ELCOR3 flag of the
             // system data.
             if (sender == ObjectToggle)
                 return ((OBJEKTDATA)ParamTree.SystemData).Umi_ELCOR3 ? TYP.OBJECT_EXT : TYP.OBJECT;
             if (sender == DataToggle)
-                return TYP.DATA;
+                return TYP.VOLANIMAPA;
             if (sender == SmsCtrToggle)
                 return TYP.LIST_VALUE;
             if (sender == SmsTextToggle)
