@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum PRVEKMAPY_MOD (kinds of Modbus map items). Values are the names the program uses; numbers avoid those the program casts from literals.
+// Stand-in for the device-communication library Telves.Comms: the enum PRVEKMAPY_MOD (kinds of Modbus map items). Values are the names the program uses; numbers avoid those the program casts from literals, but for SPOLECNE_INFORMACE_ZAPIS, which is the mode 5 that the map windows of two programs test by number where the third names it (its addresses count from 1, not 40001).
 
 namespace Telves.Comms.Core
 {
@@ -7,11 +7,11 @@ namespace Telves.Comms.Core
         public enum PRVEKMAPY_MOD
         {
             ModbusPrvek = 1,
-            SPOLECNE_INFORMACE_ZAPIS = 2,
+            SPOLECNE_INFORMACE_ZAPIS = 5,
             Zadny = 0,
             BINARNI_ARCH = 3,
             DATOVY_ARCH = 4,
-            DENNI_ARCH = 5,
+            DENNI_ARCH = 2,
             DataModel = 6,
             DennilModel = 7,
             LogovaciModel = 8,
