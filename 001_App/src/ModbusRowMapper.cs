@@ -392,6 +392,32 @@ public sealed class ModbusRowMapper
     }
 
     /// <summary>
+    /// The map item of one grid row, the inverse of the row FillRow writes: mode, quantity,
+    /// parameter id, the object found by type and number in the map's tree, constant, digit, offset,
+    /// register (the displayed address less 40001, or less 1 in mode 5), data type, bit order and
+    /// the read/write bits. The map windows of CalculatorApp, GridApplication and ResourcesApp
+    /// rebuild their maps with it.
+    /// </summary>
+    public static PRVEKMAPY ToMapItem(DataRow row, MODBUSMAPADATA map)
+    {
+        Compass._Mapy.TemplateModbusMapa template = new Compass._Mapy.TemplateModbusMapa(row);
+        PRVEKMAPY item = new PRVEKMAPY(map);
+        item.Bit_Mod = template.Mod;
+        item.Bit_Velicina = template.Velicina;
+        item.IdParametruVeliciny = template.IdParameter;
+        item.AdresaDat.Update(map.OwnerTreeStructure.FindObjectTypCislo(template.TypeMeasurand, (byte)template.NumberMeasurand));
+        item.HodnotaKonstanty = template.Value;
+        item.Digit = (float)template.Digit;
+        item.Ofset = (float)template.Offset;
+        item.ModbusAdresa = (ushort)(template.Address - (template.Mod != 5 ? 40001 : 1));
+        item.ModbusDatovyTyp = template.Type;
+        item.PoradiBitu = (byte)template.BitNumber;
+        item.Bit_Zapis = ((int)template.RW & 2) != 0;
+        item.Bit_Cteni = ((int)template.RW & 1) != 0;
+        return item;
+    }
+
+    /// <summary>
     /// Returns false when the address object is not VELICINADATA. For a mode not listed below it
     /// returns true.
     /// </summary>

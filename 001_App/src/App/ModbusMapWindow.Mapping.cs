@@ -181,21 +181,7 @@ namespace App
             {
                 foreach (System.Data.DataRow row in ((System.Data.DataView)Grids[i].ItemsSource).Table.Rows)
                 {
-                    TemplateModbusMapa temp = new TemplateModbusMapa(row);
-                    PRVEKMAPY item = new PRVEKMAPY(arch_data);
-                    item.Bit_Mod = temp.Mod;
-                    item.Bit_Velicina = temp.Velicina;
-                    item.IdParametruVeliciny = temp.IdParameter;
-                    item.AdresaDat.Update(arch_data.OwnerTreeStructure.FindObjectTypCislo(temp.TypeMeasurand, (byte)temp.NumberMeasurand));
-                    item.HodnotaKonstanty = temp.Value;
-                    item.Digit = (float)temp.Digit;
-                    item.Ofset = (float)temp.Offset;
-                    item.ModbusAdresa = (ushort)(temp.Address - (temp.Mod != 5 ? 40001 : 1));
-                    item.ModbusDatovyTyp = temp.Type;
-                    item.PoradiBitu = (byte)temp.BitNumber;
-                    item.Bit_Zapis = ((int)temp.RW & 2) != 0;
-                    item.Bit_Cteni = ((int)temp.RW & 1) != 0;
-                    arch_data.MapaHodnot.Add(item);
+                    arch_data.MapaHodnot.Add(ModbusRowMapper.ToMapItem(row, arch_data));
                 }
             }
             ApplyArchiveRecords(arch_data);

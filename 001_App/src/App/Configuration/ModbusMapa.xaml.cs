@@ -214,21 +214,7 @@ namespace App.Configuration
             {
                 foreach (DataRow row in ((DataView)Grids[section].ItemsSource).Table.Rows)
                 {
-                    TemplateModbusMapa mapa = new TemplateModbusMapa(row);
-                    PARAM.PRVEKMAPY item = new PARAM.PRVEKMAPY(data);
-                    item.Bit_Mod = mapa.Mod;
-                    item.Bit_Velicina = mapa.Velicina;
-                    item.IdParametruVeliciny = mapa.IdParameter;
-                    item.AdresaDat.Update(data.OwnerTreeStructure.FindObjectTypCislo(mapa.TypeMeasurand, (byte)mapa.NumberMeasurand));
-                    item.HodnotaKonstanty = mapa.Value;
-                    item.Digit = (float)mapa.Digit;
-                    item.Ofset = (float)mapa.Offset;
-                    item.ModbusAdresa = (ushort)(mapa.Address - (mapa.Mod != 5 ? 40001 : 1));
-                    item.ModbusDatovyTyp = mapa.Type;
-                    item.PoradiBitu = (byte)mapa.BitNumber;
-                    item.Bit_Zapis = ((int)mapa.RW & 2) != 0;
-                    item.Bit_Cteni = ((int)mapa.RW & 1) != 0;
-                    data.MapaHodnot.Add(item);
+                    data.MapaHodnot.Add(ModbusRowMapper.ToMapItem(row, data));
                 }
             }
             SaveArchiveRecords(data);

@@ -258,21 +258,7 @@ namespace App.Resources
             {
                 foreach (DataRow row in ((DataView)Grids[i].ItemsSource).Table.Rows)
                 {
-                    TemplateModbusMapa template = new TemplateModbusMapa(row);
-                    PRVEKMAPY element = new PRVEKMAPY(map);
-                    element.Bit_Mod = template.Mod;
-                    element.Bit_Velicina = template.Velicina;
-                    element.IdParametruVeliciny = template.IdParameter;
-                    element.AdresaDat.Update(map.OwnerTreeStructure.FindObjectTypCislo(template.TypeMeasurand, (byte)template.NumberMeasurand));
-                    element.HodnotaKonstanty = template.Value;
-                    element.Digit = (float)template.Digit;
-                    element.Ofset = (float)template.Offset;
-                    element.ModbusAdresa = (ushort)(template.Address - (template.Mod != (byte)PRVEKMAPY_MOD.SPOLECNE_INFORMACE_ZAPIS ? 40001 : 1));
-                    element.ModbusDatovyTyp = template.Type;
-                    element.PoradiBitu = (byte)template.BitNumber;
-                    element.Bit_Zapis = ((int)template.RW & 2) != 0;
-                    element.Bit_Cteni = ((int)template.RW & 1) != 0;
-                    map.MapaHodnot.Add(element);
+                    map.MapaHodnot.Add(ModbusRowMapper.ToMapItem(row, map));
                 }
             }
             ApplyArchiveInfo(map);
