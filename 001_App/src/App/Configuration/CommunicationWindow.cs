@@ -450,7 +450,7 @@ namespace App.Configuration
             // default leaves typeNameDT at the enum's zero value.
             _ContentDT.typeNameDT = default(TYPE_NAME_DT);
 
-            // The first row of ArchiveTable2 must exist and its CODING_LOCK and CREXCODING fields
+            // The first row of ArchiveTable2 must exist and its key source and encryption fields
             // must be non-null. Otherwise building this dictionary throws before any driver
             // exists.
             Dictionary<string, object> _dic_ = new Dictionary<string, object>()
@@ -472,10 +472,10 @@ namespace App.Configuration
                 {
                     Telves.Comms.Core.Drivers.ElgasII.ParameterNames.UDP_SENDING_RETRY, 3 },
                 {
-                    Telves.Comms.Core.Drivers.ElgasII.ParameterNames.KEY_LOCK_SETTING, (EnumKey)AppState.ArchiveTable2.Rows[0].Field<int>("CODING_LOCK")
+                    Telves.Comms.Core.Drivers.ElgasII.ParameterNames.KEY_LOCK_SETTING, (EnumKey)AppState.ArchiveTable2.Rows[0].Field<int>(TextLookup.Get(-103284035))
                 },
                 {
-                    Telves.Comms.Core.Drivers.ElgasII.ParameterNames.ALGORITHM_BOOT, AppState.ArchiveTable2.Rows[0].Field<bool>("CREXCODING")
+                    Telves.Comms.Core.Drivers.ElgasII.ParameterNames.ALGORITHM_BOOT, AppState.ArchiveTable2.Rows[0].Field<bool>(TextLookup.Get(-103284221))
                 },
                 {
                     Telves.Comms.Core.Drivers.ElgasII.ParameterNames.SN_CONNECT_DEVICE, AppState.OemVersion
@@ -496,7 +496,7 @@ namespace App.Configuration
 
             // The firmware path is added only when this field is 1. It is built by plain
             // concatenation, and the only separator is the one in the literal.
-            if (AppState.ArchiveTable2.Rows[0].Field<int>("DEFAULT_PROTOCOL_ELGAS_II_OR_STPT_ELGAS_II") == 1)
+            if (AppState.ArchiveTable2.Rows[0].Field<int>(TextLookup.Get(-103277129)) == 1)
             {
                 _dic_.Add(
                     Telves.Comms.Core.Drivers.ElgasII.ParameterNames.LOAD_FIRMWARE_STPT_ELGAS_II,

@@ -73,18 +73,18 @@ namespace App.Configuration
             var empty2 = string.Empty;
             var empty3 = string.Empty;
             var empty4 = string.Empty;
-            // Any column other than "SystemLevel" reads the Customer columns.
-            if (levelColumn == "SystemLevel")
+            // Any column other than the user key source reads the factory source's names.
+            if (levelColumn == ResourceStrings.jj(-103284147))
             {
-                empty2 = "SystemLevelName";
-                empty3 = "SystemContractorName";
-                empty4 = "SystemUserName";
+                empty2 = ResourceStrings.jj(-103283817);
+                empty3 = ResourceStrings.jj(-103283738);
+                empty4 = ResourceStrings.jj(-103283763);
             }
             else
             {
-                empty2 = "CustomerLevelName";
-                empty3 = "CustomerContractorName";
-                empty4 = "CustomerUserName";
+                empty2 = ResourceStrings.jj(-103283760);
+                empty3 = ResourceStrings.jj(-103283933);
+                empty4 = ResourceStrings.jj(-103283914);
             }
             // Only the first row is read, so ArchiveTable2 must have at least one row. Levels 1 to
             // 3 choose the level, contractor or user name. 0 and any other value give empty.
@@ -488,7 +488,7 @@ namespace App.Configuration
         {
             var keyTable = this.BuildKeyTable(this.ReadKeyBlocks());
             var empty = string.Empty;
-            var field = this.ArchiveTable2.Rows[0].Field<int>("slPelmelioPK");
+            var field = this.ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103284035));
             // A selector of 0 means no block on a factory key and block 1 on any other key.
             if (field == 0 && HASP.HaspInfo.jeTovarniKlic)
                 return string.Empty;

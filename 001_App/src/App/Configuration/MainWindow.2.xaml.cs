@@ -236,7 +236,7 @@ namespace App.Configuration
         {
             // Only TypFram 2 with infomraceT3000 set moves the bar. Rows[0] throws on an empty
             // table.
-            if (ArchiveTable2.Rows[0].Field<int>("TypFram") == 2 && infomraceT3000 != null)
+            if (ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103253873)) == 2 && infomraceT3000 != null)
             {
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
@@ -368,17 +368,17 @@ namespace App.Configuration
             // select a table.
             if (!useCalibrationTable)
             {
-                if (plr.Field<int>("TypFram") == 0)
+                if (plr.Field<int>(ResourceStrings.jj(-103253873)) == 0)
                 {
                     table = ConnectionTable;
                     index = 0;
                 }
-                if (plr.Field<int>("TypFram") == 1)
+                if (plr.Field<int>(ResourceStrings.jj(-103253873)) == 1)
                 {
                     table = ArchiveTable;
-                    index = plr.Field<int>("PolozkaTable");
+                    index = plr.Field<int>(ResourceStrings.jj(-103253063));
                 }
-                if (plr.Field<int>("TypFram") == 2)
+                if (plr.Field<int>(ResourceStrings.jj(-103253873)) == 2)
                 {
                     table = ConnectionTable;
                     index = 0;
@@ -387,7 +387,7 @@ namespace App.Configuration
             else
             {
                 table = CalibrationTable;
-                index = plr.Field<int>("PolozkaTable");
+                index = plr.Field<int>(ResourceStrings.jj(-103253063));
             }
 
             // With no password and PasswordId 0, defaults are restored before any settings row is
@@ -398,7 +398,7 @@ namespace App.Configuration
             // For a Pakistan OEM on a non-Ethernet row, ReportBytes is rebuilt here, before the
             // dictionary below wraps it in HlaviceHIE. Moving this after the dictionary would hand
             // the driver the old bytes.
-            if (table.Rows[index].Field<string>("InterfaceType") != "Ethernet")
+            if (table.Rows[index].Field<string>(ResourceStrings.jj(-103253220)) != "Ethernet")
             {
                 if (PARAM.Je_OEM_Pakistan(OemVersion))
                 {
@@ -414,32 +414,32 @@ namespace App.Configuration
             // the default unchecked context the (ushort) and (byte) casts keep only the low bits,
             // so an AdrModbus of 300 becomes 44.
             var parameters = new Dictionary<string, object> {
-                {"InterfaceType", data.Field<string>("InterfaceType") == "Ethernet" ? CommunicationInterfaceType.Ethernet : CommunicationInterfaceType.SerialPort},
-                {"COMPortName", data.Field<string>("COMPortName")},
-                {"Baudrate", int.Parse(data.Field<string>("Baudrate") ?? "9600")},
-                {"DataBits", data.Field<int>("DataBits")},
-                {"StopBits", data.Field<string>("StopBits")},
-                {"PPKTimeout", (ushort)data.Field<int>("PPKTimeout")},
-                {"Adresa", (byte)data.Field<int>("AdrModbus")},
-                {"Protokol", CommonCore.CommonParam.selectProtocolFromString(data.Field<string>("Protokol"))},
-                {"Offset", data.Field<int>("Kalibrace")},
-                {"Offset2", data.Field<int>("Kalibrace2")},
-                {"SourcePasswordUserKey", (EnumKey)plr.Field<int>("HasUserKeySourceID")},
+                {"InterfaceType", data.Field<string>(ResourceStrings.jj(-103253220)) == "Ethernet" ? CommunicationInterfaceType.Ethernet : CommunicationInterfaceType.SerialPort},
+                {"COMPortName", data.Field<string>(ResourceStrings.jj(-103253014))},
+                {"Baudrate", int.Parse(data.Field<string>(ResourceStrings.jj(-103253138)) ?? "9600")},
+                {"DataBits", data.Field<int>(ResourceStrings.jj(-103253000))},
+                {"StopBits", data.Field<string>(ResourceStrings.jj(-103253051))},
+                {"PPKTimeout", (ushort)data.Field<int>(ResourceStrings.jj(-103253028))},
+                {"Adresa", (byte)data.Field<int>(ResourceStrings.jj(-103253203))},
+                {"Protokol", CommonCore.CommonParam.selectProtocolFromString(data.Field<string>(ResourceStrings.jj(-103253126)))},
+                {"Offset", data.Field<int>(ResourceStrings.jj(-103253002))},
+                {"Offset2", data.Field<int>(ResourceStrings.jj(-103253236))},
+                {"SourcePasswordUserKey", (EnumKey)plr.Field<int>(ResourceStrings.jj(-103284035))},
                 {"UniqueUserKey", GetActiveKeyBytes()},
-                {"EncyptionUsed", plr.Field<bool>("HasSwitchUserKeyEncryption")},
+                {"EncyptionUsed", plr.Field<bool>(ResourceStrings.jj(-103284221))},
                 {"UserKeyVersionIndicator", OemVersion},
                 {"KeyStorageLocation", ConfirmOnUiThread()},
-                {"UserMasterPasswordOKKeyValue", (EnumSourcePasswordsKeys)plr.Field<int>("HasIDUserKey_OK")},
-                {"UserMasterPasswordParamKeyValue", (EnumSourcePasswordsKeys)plr.Field<int>("HasIDUserKey_param")},
-                {"UserMasterPasswordOK", ReadFieldByIndex("HasIDUserKey_OK")},
-                {"UserMasterPasswordParam", ReadFieldByIndex("HasIDUserKey_param")},
+                {"UserMasterPasswordOKKeyValue", (EnumSourcePasswordsKeys)plr.Field<int>(ResourceStrings.jj(-103284147))},
+                {"UserMasterPasswordParamKeyValue", (EnumSourcePasswordsKeys)plr.Field<int>(ResourceStrings.jj(-103284129))},
+                {"UserMasterPasswordOK", ReadFieldByIndex(ResourceStrings.jj(-103284147))},
+                {"UserMasterPasswordParam", ReadFieldByIndex(ResourceStrings.jj(-103284129))},
                 {"XMLDatasource", Destination},
                 {"KalibrHlavice", new HlaviceHIE(ReportBytes)},
                 {"RequestUser", new UserRequest(HandleCommunicationEvent)}
             };
 
             // The encryption password is added only when the flag equals exactly 1.
-            if (plr.Field<int>("HasTypeEncryption_OK_param") == 1)
+            if (plr.Field<int>(ResourceStrings.jj(-103277129)) == 1)
             {
                 parameters.Add("EncryptionPassword", ArchiveFolder + ResourceStrings.Get(-103277165));
             }
@@ -454,7 +454,7 @@ namespace App.Configuration
 
             // TypFram 2 replaces the enum interface type with the string "SM_STAR" and reads the
             // file path from Preferences.Text.
-            if (plr.Field<int>("TypFram") == 2)
+            if (plr.Field<int>(ResourceStrings.jj(-103253873)) == 2)
             {
                 parameters["InterfaceType"] = "SM_STAR";
                 parameters["STAR_File_path"] = Preferences.Text;
@@ -501,26 +501,26 @@ namespace App.Configuration
             var parameters = new Dictionary<string, object> {
                 {"InterfaceType", "SM_STAR"},
                 {"STAR_File_path", path},
-                {"PPKTimeout", (ushort)plr1.Field<int>("PPKTimeout")},
-                {"Adresa", (byte)plr1.Field<int>("AdrModbus")},
-                {"Protokol", CommonCore.CommonParam.selectProtocolFromString(ConnectionTable.Rows[0].Field<string>("Protokol"))},
-                {"Offset", plr1.Field<int>("Kalibrace")},
-                {"Offset2", plr1.Field<int>("Kalibrace2")},
-                {"SourcePasswordUserKey", (EnumKey)sProprety1.Field<int>("HasUserKeySourceID")},
+                {"PPKTimeout", (ushort)plr1.Field<int>(ResourceStrings.jj(-103253028))},
+                {"Adresa", (byte)plr1.Field<int>(ResourceStrings.jj(-103253203))},
+                {"Protokol", CommonCore.CommonParam.selectProtocolFromString(ConnectionTable.Rows[0].Field<string>(ResourceStrings.jj(-103253126)))},
+                {"Offset", plr1.Field<int>(ResourceStrings.jj(-103253002))},
+                {"Offset2", plr1.Field<int>(ResourceStrings.jj(-103253236))},
+                {"SourcePasswordUserKey", (EnumKey)sProprety1.Field<int>(ResourceStrings.jj(-103284035))},
                 {"UniqueUserKey", GetActiveKeyBytes()},
-                {"EncyptionUsed", sProprety1.Field<bool>("HasSwitchUserKeyEncryption")},
+                {"EncyptionUsed", sProprety1.Field<bool>(ResourceStrings.jj(-103284221))},
                 {"UserKeyVersionIndicator", OemVersion},
                 {"KeyStorageLocation", ConfirmOnUiThread()},
-                {"UserMasterPasswordOKKeyValue", (EnumSourcePasswordsKeys)sProprety1.Field<int>("HasIDUserKey_OK")},
-                {"UserMasterPasswordParamKeyValue", (EnumSourcePasswordsKeys)sProprety1.Field<int>("HasIDUserKey_param")},
-                {"UserMasterPasswordOK", ReadFieldByIndex("HasIDUserKey_OK")},
-                {"UserMasterPasswordParam", ReadFieldByIndex("HasIDUserKey_param")},
+                {"UserMasterPasswordOKKeyValue", (EnumSourcePasswordsKeys)sProprety1.Field<int>(ResourceStrings.jj(-103284147))},
+                {"UserMasterPasswordParamKeyValue", (EnumSourcePasswordsKeys)sProprety1.Field<int>(ResourceStrings.jj(-103284129))},
+                {"UserMasterPasswordOK", ReadFieldByIndex(ResourceStrings.jj(-103284147))},
+                {"UserMasterPasswordParam", ReadFieldByIndex(ResourceStrings.jj(-103284129))},
                 {"XMLDatasource", Destination},
                 {"KalibrHlavice", new HlaviceHIE(ReportBytes)},
                 {"RequestUser", new UserRequest(HandleCommunicationEvent)}
             };
 
-            if (sProprety1.Field<int>("HasTypeEncryption_OK_param") == 1)
+            if (sProprety1.Field<int>(ResourceStrings.jj(-103277129)) == 1)
             {
                 parameters.Add("EncryptionPassword", ArchiveFolder + ResourceStrings.Get(-103277165));
             }

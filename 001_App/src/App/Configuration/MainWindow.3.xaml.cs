@@ -417,15 +417,15 @@ namespace App.Configuration
 			{
 				try
 				{
-					// TcpProtokol values 0 and 1 use the standard driver. Value 2 uses the
+					// Connection modes 0 and 1 use the standard driver. Mode 2 uses the
 					// file-based driver, and only when a factory key is present. Any other value
 					// leaves DeviceDriver as it was.
-					bool flag = this.ArchiveTable2.Rows[0].Field<int>("TcpProtokol") == 0 || this.ArchiveTable2.Rows[0].Field<int>("TcpProtokol") == 1;
+					bool flag = this.ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103253873)) == 0 || this.ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103253873)) == 1;
 					if (flag)
 					{
 						this.DeviceDriver = this.CreateDeviceDriver(out komunikace, null);
 					}
-					bool flag2 = this.ArchiveTable2.Rows[0].Field<int>("TcpProtokol") == 2 && AHoHASP.HASP.HaspInfo.jeTovarniKlic;
+					bool flag2 = this.ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103253873)) == 2 && AHoHASP.HASP.HaspInfo.jeTovarniKlic;
 					if (flag2)
 					{
 						bool flag3 = this.Preferences.Text != null && File.Exists(this.Preferences.Text);

@@ -425,21 +425,21 @@ namespace App.Configuration
 
         /// <summary>
         /// Reads row 0 of ArchiveTable2, so the table must have at least one row. A factory key
-        /// checks the "Offline" column and any other key checks "OfflineBasic". Field&lt;int&gt;
+        /// checks the factory key source column and any other key the user one. Field&lt;int&gt;
         /// throws on a null value.
         /// </summary>
         internal bool HasEnabledFeature()
         {
             if (HASP.HaspInfo.jeTovarniKlic)
             {
-                if (ArchiveTable2.Rows[0].Field<int>("Offline") != 0)
+                if (ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103284129)) != 0)
                 {
                     return true;
                 }
             }
             else
             {
-                if (ArchiveTable2.Rows[0].Field<int>("OfflineBasic") != 0)
+                if (ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103284147)) != 0)
                 {
                     return true;
                 }
@@ -573,18 +573,18 @@ namespace App.Configuration
                     addedRow = ((DataRowView)selectedDataGrid.SelectedItem).Row;
                 }
 
-                addedRow["Code"] = dialogSetGrid.Result.code;
-                addedRow["Text"] = dialogSetGrid.Result.name;
-                addedRow["NumberOfControl"] = dialogSetGrid.Result.control;
-                addedRow["BasicLocked"] = dialogSetGrid.Result.basicLocked;
-                addedRow["BasicHidden"] = dialogSetGrid.Result.basicHidden;
-                addedRow["BasicText"] = dialogSetGrid.Result.basicText;
-                addedRow["ServisLocked"] = dialogSetGrid.Result.servisLocked;
-                addedRow["ServisHidden"] = dialogSetGrid.Result.servisHidden;
-                addedRow["ServisText"] = dialogSetGrid.Result.servisText;
-                addedRow["UserLocked"] = dialogSetGrid.Result.userLocked;
-                addedRow["UserHidden"] = dialogSetGrid.Result.userHidden;
-                addedRow["UserText"] = dialogSetGrid.Result.userText;
+                addedRow[ResourceStrings.jj(-103275940)] = dialogSetGrid.Result.code;
+                addedRow[ResourceStrings.jj(-103253190)] = dialogSetGrid.Result.name;
+                addedRow[ResourceStrings.jj(-103253236)] = dialogSetGrid.Result.control;
+                addedRow[ResourceStrings.jj(-103253000)] = dialogSetGrid.Result.basicLocked;
+                addedRow[ResourceStrings.jj(-103253002)] = dialogSetGrid.Result.basicHidden;
+                addedRow[ResourceStrings.jj(-103253220)] = dialogSetGrid.Result.basicText;
+                addedRow[ResourceStrings.jj(-103253051)] = dialogSetGrid.Result.servisLocked;
+                addedRow[ResourceStrings.jj(-103253014)] = dialogSetGrid.Result.servisHidden;
+                addedRow[ResourceStrings.jj(-103253138)] = dialogSetGrid.Result.servisText;
+                addedRow[ResourceStrings.jj(-103253028)] = dialogSetGrid.Result.userLocked;
+                addedRow[ResourceStrings.jj(-103253203)] = dialogSetGrid.Result.userHidden;
+                addedRow[ResourceStrings.jj(-103253126)] = dialogSetGrid.Result.userText;
                 if (forNew)
                 {
                     ((DataView) selectedDataGrid.ItemsSource).Table.Rows.Add(addedRow);

@@ -8,23 +8,25 @@ namespace App.Configuration
         /// <summary>
         /// Gives the rows that name the first protocol of the program's list under its plain name the
         /// name this OEM version shows for it (as SeznamProtokoluProgram_RenamePelmelio does for the
-        /// lists); a table without a Protokol column stays as it is.
+        /// lists); a table without the protocol column stays as it is.
         /// </summary>
         internal void ApplyProtocolNameToRows(DataTable table)
         {
-            if (!table.Columns.Contains("Protokol"))
+            if (!table.Columns.Contains(ResourceStrings.jj(-103253126)))
                 return;
             string plainName = CommonCore.CommonParam.SeznamProtokoluProgram[0];
             string oemName = CommonCore.CommonParam.dejNazevPelmelioProtokol(OemVersion);
             foreach (DataRow row in table.Rows)
             {
-                if (row.Field<string>("Protokol") == plainName)
-                    row["Protokol"] = oemName;
+                if (row.Field<string>(ResourceStrings.jj(-103253126)) == plainName)
+                    row[ResourceStrings.jj(-103253126)] = oemName;
             }
         }
 
         /// <summary>
-        /// Set nowhere in the tree, so CreateDeviceDriver takes the table TypFram selects.
+        /// Set by SettingsWindow while it tries the serial ports, so CreateDeviceDriver takes the
+        /// row of CalibrationTable being tried; otherwise it takes the table the connection mode
+        /// selects.
         /// </summary>
         internal bool useCalibrationTable;
 
@@ -50,11 +52,6 @@ namespace App.Configuration
         {
             get { return string.Join(", ", SerialPort.GetPortNames()); }
         }
-
-        /// <summary>
-        /// Set by SettingsWindow while it tries the serial ports.
-        /// </summary>
-        internal bool IsScanning;
 
         /// <summary>
         /// Read by the SettingsWindow port scan to stop early; set nowhere in the tree.
@@ -122,15 +119,6 @@ namespace App.Configuration
         internal DataTable timerESS
         {
             get { return ParameterTable; }
-        }
-
-        /// <summary>
-        /// The key settings row (key kinds and password sources), kept in ArchiveTable2 with the
-        /// key storage settings.
-        /// </summary>
-        internal DataTable ayc
-        {
-            get { return ArchiveTable2; }
         }
 
         /// <summary>
@@ -205,28 +193,6 @@ namespace App.Configuration
         /// </summary>
         internal void SelectConstant(object constant)
         {
-        }
-
-        /// <summary>
-        /// The password that goes with a key-source column of the key settings row: the column's
-        /// value 1, 2 or 3 picks the file, encrypted file or path column of that source (the
-        /// columns KeyStorageWindow stores for the user and the device source), any other value
-        /// gives an empty string. Written after ReadKeyField of the ParamEditor version.
-        /// </summary>
-        internal string bkt(string typeKlice)
-        {
-            string prefix = typeKlice == "UserTypePasswordKey" ? string.Empty : "GPG";
-            switch (DataRowExtensions.Field<int>(ayc.Rows[0], typeKlice))
-            {
-                case 1:
-                    return DataRowExtensions.Field<string>(ayc.Rows[0], prefix + "StorageFile");
-                case 2:
-                    return DataRowExtensions.Field<string>(ayc.Rows[0], prefix + "StorageFileEnc");
-                case 3:
-                    return DataRowExtensions.Field<string>(ayc.Rows[0], prefix + "StoragePath");
-                default:
-                    return string.Empty;
-            }
         }
 
         private DeviceMessages messageTexts;

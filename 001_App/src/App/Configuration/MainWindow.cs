@@ -98,7 +98,7 @@ namespace App.Configuration
             DataRow row = this.ArchiveTable2.NewRow();
             row[ResourceStrings.jj(-103253063)] = 0;
             row[ResourceStrings.jj(-103284035)] = 1;
-            row[ResourceStrings.jj(-103284221)] = 0;
+            row[ResourceStrings.jj(-103284221)] = false;
             row[ResourceStrings.jj(-103280970)] = 1;
             row[ResourceStrings.jj(-103280979)] = 0;
             // This column is the mode OnTabSelectionChanged reads. The default 0 checks the first
@@ -268,7 +268,7 @@ namespace App.Configuration
             row[ResourceStrings.jj(-103253220)] = ResourceStrings.jj(-103261790);
             row[ResourceStrings.jj(-103253051)] = string.Empty;
             row[ResourceStrings.jj(-103253014)] = ResourceStrings.jj(-103276495);
-            row[ResourceStrings.jj(-103253138)] = 38400;
+            row[ResourceStrings.jj(-103253138)] = "38400";
             row[ResourceStrings.jj(-103253028)] = 0;
             row[ResourceStrings.jj(-103253203)] = 0;
             row[ResourceStrings.jj(-103253126)] = ResourceStrings.jj(-103262122);
@@ -289,7 +289,7 @@ namespace App.Configuration
             row[ResourceStrings.jj(-103253220)] = ResourceStrings.jj(-103261790);
             row[ResourceStrings.jj(-103253051)] = string.Empty;
             row[ResourceStrings.jj(-103253014)] = ResourceStrings.jj(-103276495);
-            row[ResourceStrings.jj(-103253138)] = 38400;
+            row[ResourceStrings.jj(-103253138)] = "38400";
             row[ResourceStrings.jj(-103253028)] = 0;
             row[ResourceStrings.jj(-103253203)] = 0;
             row[ResourceStrings.jj(-103253126)] = ResourceStrings.jj(-103262122);

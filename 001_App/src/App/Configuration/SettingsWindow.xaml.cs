@@ -278,7 +278,7 @@ namespace App.Configuration
 												mainWindow.CalibrationTable.Rows[j].SetField<int>(ResourceStrings.Get(-103253000), 1000);
 											}
 											
-											mainWindow.IsScanning = true;
+											mainWindow.useCalibrationTable = true;
 											
 											deviceDriver = mainWindow.CreateDeviceDriver(out channel, null);
 
@@ -478,7 +478,7 @@ namespace App.Configuration
 				finally
 				{
 					// When no device was found, the grid and port selections go back to what they
-					// were when RunActionAsync started. IsScanning and CancelRequested are always
+					// were when RunActionAsync started. The scan flag and CancelRequested are always
 					// cleared so the next run starts from a clean state.
 					if(!connectionFound)
 					{
@@ -486,7 +486,7 @@ namespace App.Configuration
 						portCombo.SelectedIndex = previousPortIndex;
 					}
 					
-					mainWindow.IsScanning  = false;
+					mainWindow.useCalibrationTable  = false;
 					mainWindow.CancelRequested = false;
 				}
 			}
