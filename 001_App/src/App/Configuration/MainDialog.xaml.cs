@@ -433,7 +433,7 @@ namespace App.Configuration
 		{
 			try
 			{
-				bool initExists = File.Exists(this.ConfigFolder + "GRADE\\init.vng");
+				bool initExists = File.Exists(this.ConfigFolder + ResourceStrings.jj(-103254648));
 				bool initMissing = !initExists;
 				if (initMissing)
 				{
@@ -442,51 +442,54 @@ namespace App.Configuration
 				else
 				{
 					this.LoadParamTable();
-					// Rows[0] requires init.vng to hold at least one row; an empty table throws
+					// Rows[0] requires the settings file to hold at least one row; an empty table throws
 					// here and the catch below rebuilds every table.
-					string version = (string)this.ArchiveTable2.Rows[0].Field<string>("GRADE");
+					string version = (string)this.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103275983));
 					GetAppVersion();
 					string minVersion = "META_INFO";
 					string schemaVersion = "META_INFO1";
-					bool hasDataColumn = this.ArchiveTable2.Columns.Contains("XML_GRADE");
-					// The XML_GRADE column is optional; when it is absent or empty, DataFolder
+					bool hasDataColumn = this.ArchiveTable2.Columns.Contains(ResourceStrings.jj(-103275923));
+					// The data-folder column is optional; when it is absent or empty, DataFolder
 					// keeps its current value.
-					bool hasDataFolder = hasDataColumn && this.ArchiveTable2.Rows[0].Field<string>("XML_GRADE") != string.Empty;
+					bool hasDataFolder = hasDataColumn && this.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103275923)) != string.Empty;
 					bool useDataFolder = hasDataFolder;
 					if (useDataFolder)
 					{
-						this.DataFolder = this.ArchiveTable2.Rows[0].Field<string>("XML_GRADE");
+						this.DataFolder = this.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103275923));
 					}
-					// Versions compare as integers once every "v" is removed, so "v9" counts as
-					// older than "v10", which an ordinal string comparison would reverse.
-					bool olderThanMin = int.Parse(version.Replace("v", string.Empty)) < int.Parse(minVersion.Replace("v", string.Empty));
+					// Versions compare as integers once every "." is removed (the stored one is the
+					// file version the settings writers stamp, as ResourcesApp's check strips it).
+					// A threshold that is no version number (META_INFO, which no file gives a
+					// number for) resets and upgrades nothing.
+					int minNumber, schemaNumber;
+					bool olderThanMin = int.TryParse(minVersion.Replace(".", string.Empty), out minNumber) && int.Parse(version.Replace(".", string.Empty)) < minNumber;
 					bool reload = olderThanMin;
 					if (reload)
 					{
 						this.ReloadAllTables();
 					}
-					bool olderThanSchema = int.Parse(version.Replace("v", string.Empty)) < int.Parse(schemaVersion.Replace("v", string.Empty));
+					bool olderThanSchema = int.TryParse(schemaVersion.Replace(".", string.Empty), out schemaNumber) && int.Parse(version.Replace(".", string.Empty)) < schemaNumber;
 					bool upgrade = olderThanSchema;
 					if (upgrade)
 					{
-						// The upgrade stamps every row with PRODUKT 1 and the running
+						// The upgrade stamps every row with 1 in the daily column and the running
 						// application's version, writes the file with its schema, and reloads it
 						// so ArchiveTable2 matches what is on disk.
 						foreach (DataRow row in this.ArchiveTable2.Rows)
 						{
-							row.SetField<int>("PRODUKT", 1);
-							row.SetField<string>("GRADE", GetAppVersion());
+							row.SetField<int>(ResourceStrings.jj(-103266804), 1);
+							row.SetField<string>(ResourceStrings.jj(-103275983), GetAppVersion());
 						}
 						// WriteXml uses the table name for the row elements, so the name is set
 						// before writing.
-						this.ArchiveTable2.TableName = "Verze";
-						this.ArchiveTable2.WriteXml(this.ConfigFolder + "GRADE\\init.vng", XmlWriteMode.WriteSchema);
+						this.ArchiveTable2.TableName = ResourceStrings.jj(-103254619);
+						this.ArchiveTable2.WriteXml(this.ConfigFolder + ResourceStrings.jj(-103254648), XmlWriteMode.WriteSchema);
 						this.LoadParamTable();
 					}
 				}
 				// Each remaining file is handled on its own: loaded if present, otherwise its
 				// table is created fresh.
-				bool modulesExists = File.Exists(this.ConfigFolder + "GRADE\\modules.vng");
+				bool modulesExists = File.Exists(this.ConfigFolder + ResourceStrings.jj(-103252320));
 				bool loadModules = modulesExists;
 				if (loadModules)
 				{
@@ -496,7 +499,7 @@ namespace App.Configuration
 				{
 					this.CreatePortTable();
 				}
-				bool startupExists = File.Exists(this.ConfigFolder + "XML_GRADE\\Startupsettings.vng");
+				bool startupExists = File.Exists(this.ConfigFolder + ResourceStrings.jj(-103281484));
 				bool loadStartup = startupExists;
 				if (loadStartup)
 				{
@@ -506,7 +509,7 @@ namespace App.Configuration
 				{
 					this.CreatePortTableBackup();
 				}
-				bool onOffExists = File.Exists(this.ConfigFolder + "XML_GRADE\\onoff.vng");
+				bool onOffExists = File.Exists(this.ConfigFolder + ResourceStrings.jj(-103252241));
 				bool loadOnOff = onOffExists;
 				if (loadOnOff)
 				{
@@ -516,7 +519,7 @@ namespace App.Configuration
 				{
 					this.CreateConnectionTable();
 				}
-				bool defaultsExists = File.Exists(this.ConfigFolder + "XML_GRADE\\def.cls");
+				bool defaultsExists = File.Exists(this.ConfigFolder + ResourceStrings.jj(-103253120));
 				bool loadDefaults = defaultsExists;
 				if (loadDefaults)
 				{
@@ -558,7 +561,7 @@ namespace App.Configuration
 		internal void LoadArchiveTable()
 		{
 			this.ArchiveTable.Clear();
-			this.ArchiveTable.ReadXml(this.ConfigFolder + "GRADE\\modules.vng");
+			this.ArchiveTable.ReadXml(this.ConfigFolder + ResourceStrings.jj(-103252320));
 		}
 
 		internal void LoadPartsTable()
@@ -570,7 +573,7 @@ namespace App.Configuration
 		internal void LoadModemsTable()
 		{
             this.ConnectionTable.Clear();
-            this.ConnectionTable.ReadXml(this.ConfigFolder + "XML_GRADE\\onoff.vng");
+            this.ConnectionTable.ReadXml(this.ConfigFolder + ResourceStrings.jj(-103252241));
 		}
 
 		internal void LoadParamTable()
