@@ -45,7 +45,10 @@ namespace App.Configuration
             InitializeComponent();
             mainWindow = owner;
             mainWindow.ConfigureDialogWindow(this);
-            // The key settings are the Kyes table that StoreSourceSettings writes as ArchiveTable2.
+            // The key table's grid shows the two columns BuildNumberTable and BuildKeyTable build.
+            FirstTextColumn.Binding = new System.Windows.Data.Binding(ResourceStrings.jj(-103266588));
+            SecondTextColumn.Binding = new System.Windows.Data.Binding(ResourceStrings.jj(-103284064));
+            // The key settings are kept in ArchiveTable2, the settings table, and saved with it.
             settingsTable = mainWindow.ArchiveTable2;
             // The crypto-keys page (OpenPageAsync's Events page) opens with its key types listed
             // and only the rows the chosen source allows shown.
@@ -83,8 +86,8 @@ namespace App.Configuration
                         CryptKeysFabric keys = new CryptKeysFabric();
                         foreach (DataRow row in keyTable.Rows)
                         {
-                            int code = row.Field<int>("Key");
-                            string hex = row.Field<string>("Hex");
+                            int code = row.Field<int>(ResourceStrings.jj(-103266588));
+                            string hex = row.Field<string>(ResourceStrings.jj(-103284064));
                             // The Key column is 1-based and the fabric slot is 0-based, so key 1
                             // fills slot 0.
                             keys[code - 1] = hex;
@@ -220,12 +223,12 @@ namespace App.Configuration
         {
             if (KeyTypeBox.SelectedItem != null && ((ComboBoxItem)KeyTypeBox.SelectedItem).Tag != null)
             {
-                foreach (DataRow row in settingsTable.Rows) row.SetField<int?>("Auth", (int)((ComboBoxItem)KeyTypeBox.SelectedItem).Tag);
+                foreach (DataRow row in settingsTable.Rows) row.SetField<int?>(ResourceStrings.jj(-103284035), (int)((ComboBoxItem)KeyTypeBox.SelectedItem).Tag);
             }
-            foreach (DataRow row in settingsTable.Rows) row.SetField<bool?>("ScitatKlice", ApplyToAllCheck.IsChecked);
+            foreach (DataRow row in settingsTable.Rows) row.SetField<bool?>(ResourceStrings.jj(-103284221), ApplyToAllCheck.IsChecked);
             // Auth is updated only when the selected item carries a Tag, and that Tag must be an
             // int.
-            settingsTable.TableName = "Kyes"; settingsTable.WriteXml(mainWindow.ConfigFolder + "_TEMP//Kyes.xml", XmlWriteMode.WriteSchema);
+            settingsTable.TableName = ResourceStrings.jj(-103254619); settingsTable.WriteXml(mainWindow.ConfigFolder + ResourceStrings.jj(-103254648), XmlWriteMode.WriteSchema);
         }
         private void OnComboSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -243,19 +246,19 @@ namespace App.Configuration
                     // read it back from row 0 of ArchiveTable2 to pick the path column for that
                     // source. The table needs at least one row.
                     StoreSourceSettings(sender);
-                    switch ((EnumSourcePasswordsKeys)mainWindow.ArchiveTable2.Rows[0].Field<int>("ElGasPassword"))
+                    switch ((EnumSourcePasswordsKeys)mainWindow.ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103284147)))
                     {
                         case EnumSourcePasswordsKeys.None: SetPathText(PrimaryPathBox, ""); break;
-                        case EnumSourcePasswordsKeys.File: SetPathText(PrimaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>("StorageFile")); break;
-                        case EnumSourcePasswordsKeys.FileEnc: SetPathText(PrimaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>("StorageFileEnc")); break;
-                        case EnumSourcePasswordsKeys.Generate: SetPathText(PrimaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>("StoragePath")); break;
+                        case EnumSourcePasswordsKeys.File: SetPathText(PrimaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283817))); break;
+                        case EnumSourcePasswordsKeys.FileEnc: SetPathText(PrimaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283738))); break;
+                        case EnumSourcePasswordsKeys.Generate: SetPathText(PrimaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283763))); break;
                     }
-                    switch ((EnumSourcePasswordsKeys)mainWindow.ArchiveTable2.Rows[0].Field<int>("PGPPassword"))
+                    switch ((EnumSourcePasswordsKeys)mainWindow.ArchiveTable2.Rows[0].Field<int>(ResourceStrings.jj(-103284129)))
                     {
                         case EnumSourcePasswordsKeys.None: SetPathText(SecondaryPathBox, ""); break;
-                        case EnumSourcePasswordsKeys.File: SetPathText(SecondaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>("GPGStorageFile")); break;
-                        case EnumSourcePasswordsKeys.FileEnc: SetPathText(SecondaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>("GPGStorageFileEnc")); break;
-                        case EnumSourcePasswordsKeys.Generate: SetPathText(SecondaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>("GPGStoragePath")); break;
+                        case EnumSourcePasswordsKeys.File: SetPathText(SecondaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283760))); break;
+                        case EnumSourcePasswordsKeys.FileEnc: SetPathText(SecondaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283933))); break;
+                        case EnumSourcePasswordsKeys.Generate: SetPathText(SecondaryPathBox, mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283914))); break;
                     }
                     SaveStorageSettings();
                 }
@@ -408,20 +411,20 @@ namespace App.Configuration
                 if (sender == PrimarySourceBox || sender == SecondarySourceBox) sourceChanged = true;
                 if (sourceChanged)
                 {
-                    query.SetField<int?>("ElGasPassword", PrimarySourceBox.SelectedIndex);
-                    query.SetField<int?>("PGPPassword", SecondarySourceBox.SelectedIndex);
+                    query.SetField<int?>(ResourceStrings.jj(-103284147), PrimarySourceBox.SelectedIndex);
+                    query.SetField<int?>(ResourceStrings.jj(-103284129), SecondarySourceBox.SelectedIndex);
                     continue;
                 }
-                if (PrimarySourceBox.SelectedIndex == 1) query.SetField<string>("StorageFile", PrimaryPathBox.Text);
-                if (PrimarySourceBox.SelectedIndex == 2) query.SetField<string>("StorageFileEnc", PrimaryPathBox.Text);
-                if (PrimarySourceBox.SelectedIndex == 3) query.SetField<string>("StoragePath", PrimaryPathBox.Text);
-                if (SecondarySourceBox.SelectedIndex == 1) query.SetField<string>("GPGStorageFile", SecondaryPathBox.Text);
-                if (SecondarySourceBox.SelectedIndex == 2) query.SetField<string>("GPGStorageFileEnc", SecondaryPathBox.Text);
-                if (SecondarySourceBox.SelectedIndex == 3) query.SetField<string>("GPGStoragePath", SecondaryPathBox.Text);
+                if (PrimarySourceBox.SelectedIndex == 1) query.SetField<string>(ResourceStrings.jj(-103283817), PrimaryPathBox.Text);
+                if (PrimarySourceBox.SelectedIndex == 2) query.SetField<string>(ResourceStrings.jj(-103283738), PrimaryPathBox.Text);
+                if (PrimarySourceBox.SelectedIndex == 3) query.SetField<string>(ResourceStrings.jj(-103283763), PrimaryPathBox.Text);
+                if (SecondarySourceBox.SelectedIndex == 1) query.SetField<string>(ResourceStrings.jj(-103283760), SecondaryPathBox.Text);
+                if (SecondarySourceBox.SelectedIndex == 2) query.SetField<string>(ResourceStrings.jj(-103283933), SecondaryPathBox.Text);
+                if (SecondarySourceBox.SelectedIndex == 3) query.SetField<string>(ResourceStrings.jj(-103283914), SecondaryPathBox.Text);
             }
             // The whole table is written with its schema to the same temp file that
             // SaveKeySettings writes, so whichever runs last decides that file's contents.
-            mainWindow.ArchiveTable2.TableName = "Kyes"; mainWindow.ArchiveTable2.WriteXml(mainWindow.ConfigFolder + "_TEMP//Kyes.xml", XmlWriteMode.WriteSchema);
+            mainWindow.ArchiveTable2.TableName = ResourceStrings.jj(-103254619); mainWindow.ArchiveTable2.WriteXml(mainWindow.ConfigFolder + ResourceStrings.jj(-103254648), XmlWriteMode.WriteSchema);
         }
         /// <summary> Generování klíčů </summary> 
         private void OnKeyActionClick(object sender, RoutedEventArgs e)
@@ -599,11 +602,11 @@ namespace App.Configuration
                 {
                     case 0: break;
                     case 1:
-                        ClassKeyManager.SetStorage("KeyELGA", mainWindow.ArchiveTable2.Rows[0].Field<string>("GPGStorageFile"));
+                        ClassKeyManager.SetStorage("KeyELGA", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283760)));
                         ClassKeyManager.SetSafer(mainWindow.DataFolder + "Kyes.xml");
                         break;
-                    case 2: ClassKeyManager.SetStorage("KeyELGA_ENC", mainWindow.ArchiveTable2.Rows[0].Field<string>("GPGStorageFileEnc")); break;
-                    case 3: ClassKeyManager.SetStorage("KeyELGA_GENERATE", mainWindow.ArchiveTable2.Rows[0].Field<string>("GPGStoragePath")); break;
+                    case 2: ClassKeyManager.SetStorage("KeyELGA_ENC", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283933))); break;
+                    case 3: ClassKeyManager.SetStorage("KeyELGA_GENERATE", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283914))); break;
                 }
 
                 // A non-None source with no path falls back to the built-in key, and
@@ -618,11 +621,11 @@ namespace App.Configuration
                 switch (PrimarySourceBox.SelectedIndex)
                 {
                     case 1:
-                        ClassKeyManager.SetStorage("KeyELGA", mainWindow.ArchiveTable2.Rows[0].Field<string>("StorageFile"));
+                        ClassKeyManager.SetStorage("KeyELGA", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283817)));
                         ClassKeyManager.SetSafer(mainWindow.DataFolder + "Kyes.xml");
                         break;
-                    case 2: ClassKeyManager.SetStorage("KeyELGA_ENC", mainWindow.ArchiveTable2.Rows[0].Field<string>("StorageFileEnc")); break;
-                    case 3: ClassKeyManager.SetStorage("KeyELGA_GENERATE", mainWindow.ArchiveTable2.Rows[0].Field<string>("StoragePath")); break;
+                    case 2: ClassKeyManager.SetStorage("KeyELGA_ENC", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283738))); break;
+                    case 3: ClassKeyManager.SetStorage("KeyELGA_GENERATE", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283763))); break;
                 }
             }
             RefreshLayout();
@@ -731,8 +734,8 @@ namespace App.Configuration
                 {
                     foreach (DataRow numKey in table.Rows)
                     {
-                        byte Kod = (byte)numKey.Field<int>("Key");
-                        string HEX = numKey.Field<string>("Hex");
+                        byte Kod = (byte)numKey.Field<int>(ResourceStrings.jj(-103266588));
+                        string HEX = numKey.Field<string>(ResourceStrings.jj(-103284064));
                         // Key07 is indexed by the key code as it stands, and rows whose Hex is
                         // null keep their stored value.
                         if (HEX != null) Key07[Kod] = HexToBytes(HEX);
@@ -896,7 +899,7 @@ namespace App.Configuration
         /// A row with the given Key must exist, or indexing the empty result throws. The name is
         /// written into the Hex column.
         /// </summary>
-        internal void SetRowName(DataTable table, int Kod, string name) { DataRow[] row = table.Select(System.String.Format("Key = {0}", Kod)); row[0]["Hex"] = name; }
+        internal void SetRowName(DataTable table, int Kod, string name) { DataRow[] row = table.Select(System.String.Format("{0} = {1}", ResourceStrings.jj(-103266588), Kod)); row[0][ResourceStrings.jj(-103284064)] = name; }
 
         private void OnGridDoubleClick(object sender, MouseButtonEventArgs e)
         {
@@ -906,14 +909,14 @@ namespace App.Configuration
                 // The grid index is used as the table row index, which holds only while the view
                 // is neither sorted nor filtered.
                 DataRow Br = keyTable.Rows[KeyGrid.Items.IndexOf(KeyGrid.SelectedItem)];
-                ushort nvm = (ushort)Br.Field<int>("Key");
+                ushort nvm = (ushort)Br.Field<int>(ResourceStrings.jj(-103266588));
 
                 if (KeyGrid.SelectedItem != null)
                 {
                     KeyEntryWindow window = new KeyEntryWindow(mainWindow, nvm);
                     if (window.ShowDialog() == Switch)
                     {
-                        keyTable.Rows[KeyGrid.Items.IndexOf(KeyGrid.SelectedItem)].SetField<string>("Hex", window.Result.Key);
+                        keyTable.Rows[KeyGrid.Items.IndexOf(KeyGrid.SelectedItem)].SetField<string>(ResourceStrings.jj(-103284064), window.Result.Key);
                         KeyGrid.ItemsSource = new DataView(keyTable);
                     }
                 }
