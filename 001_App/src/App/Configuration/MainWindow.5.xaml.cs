@@ -418,8 +418,8 @@ namespace App.Configuration
 				break;
 			case (ViewModes.FeatureKind)9:
 				// This reads only when the key is a factory key, because && stops early.
-				// ArchiveTable2 then needs at least one row and an int Key_Role column.
-				result = (HASP.HaspInfo.jeTovarniKlic && DataRowExtensions.Field<int>(this.ArchiveTable2.Rows[0], "Key_Role") == 2);
+				// ArchiveTable2 then needs at least one row and an int column of the maintenance window's sort choice.
+				result = (HASP.HaspInfo.jeTovarniKlic && DataRowExtensions.Field<int>(this.ArchiveTable2.Rows[0], ResourceStrings.jj(-103275545)) == 2);
 				break;
 			}
 			return result;
@@ -648,9 +648,9 @@ namespace App.Configuration
 		internal int ReadPrimaryIntValue()
 		{
 			int result;
-			if (this.ArchiveTable2.Columns.Contains("Key_Role"))
+			if (this.ArchiveTable2.Columns.Contains(ResourceStrings.jj(-103275545)))
 			{
-				result = DataRowExtensions.Field<int>(this.ArchiveTable2.Rows[0], "Key_Role");
+				result = DataRowExtensions.Field<int>(this.ArchiveTable2.Rows[0], ResourceStrings.jj(-103275545));
 			}
 			else
 			{
@@ -666,9 +666,9 @@ namespace App.Configuration
 		internal int ReadSecondaryIntValue()
 		{
 			int result;
-			if (this.ArchiveTable2.Columns.Contains("Key_Type"))
+			if (this.ArchiveTable2.Columns.Contains(ResourceStrings.jj(-103275530)))
 			{
-				result = DataRowExtensions.Field<int>(this.ArchiveTable2.Rows[0], "Key_Type");
+				result = DataRowExtensions.Field<int>(this.ArchiveTable2.Rows[0], ResourceStrings.jj(-103275530));
 			}
 			else
 			{

@@ -110,11 +110,15 @@ namespace App.Configuration {
         /// <param name="sender">Button</param>
         /// <param name="e">Event data</param>
         void OnRunClick( object sender, RoutedEventArgs e ) {
-            ExecuteCommand( TextLookup.Get(-103234156), DatabaseKind.Hlavni );
-            if( QueryStatus( DatabaseKind.Hlavni ) == 0 ) {
-                ExecuteCommand( TextLookup.Get(-103234191), DatabaseKind.Hlavni );
-            } else {
-                ExecuteCommand( TextLookup.Get(-103232853) + DateTime.Now.ToString( ) + TextLookup.Get(-103232819) + ServerTextBox.Text + TextLookup.Get(-103232819) + UserTextBox.Text + TextLookup.Get(-103232819) + DatabaseTextBox.Text + TextLookup.Get(-103232819) + PasswordInput.Password + TextLookup.Get(-103232825), DatabaseKind.Hlavni );
+            try {
+                ExecuteCommand( TextLookup.Get(-103234156), DatabaseKind.Hlavni );
+                if( QueryStatus( DatabaseKind.Hlavni ) == 0 ) {
+                    ExecuteCommand( TextLookup.Get(-103234191), DatabaseKind.Hlavni );
+                } else {
+                    ExecuteCommand( TextLookup.Get(-103232853) + DateTime.Now.ToString( ) + TextLookup.Get(-103232819) + ServerTextBox.Text + TextLookup.Get(-103232819) + UserTextBox.Text + TextLookup.Get(-103232819) + DatabaseTextBox.Text + TextLookup.Get(-103232819) + PasswordInput.Password + TextLookup.Get(-103232825), DatabaseKind.Hlavni );
+                }
+            } catch( Exception ex ) {
+                mainWindow.HandleNackError( ex, true );
             }
         }
         /// <summary>
