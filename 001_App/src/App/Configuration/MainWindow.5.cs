@@ -1017,13 +1017,13 @@ namespace App.Configuration
 
                     if (sender == FlashToolButton)
                     {
-                        FlashToolWindow flashWindow = new FlashToolWindow(this, false);
+                        CompressibilityWindow flashWindow = new CompressibilityWindow(this, false);
                         flashWindow.ShowDialog();
                     }
 
                     if (sender == RibbonButton07)
                     {
-                        FlashToolWindow flashWindow = new FlashToolWindow(this, true);
+                        CompressibilityWindow flashWindow = new CompressibilityWindow(this, true);
                         flashWindow.ShowDialog();
                     }
 
