@@ -77,21 +77,21 @@ namespace App.Configuration
                 // checked, the rows keep their value.
                 if (hostWindow.ArchiveTable2.Rows.Count > 0 && ModeRadio175.IsChecked == true)
                 {
-                    dataRow.SetField("POLE6_ZDROJ0001_NAS0001", 0);
+                    dataRow.SetField(ResourceStrings.jj(-103275626), 0);
                 }
                 if (hostWindow.ArchiveTable2.Rows.Count > 0 && ModeRadio176.IsChecked == true)
                 {
-                    dataRow.SetField("POLE6_ZDROJ0001_NAS0001", 1);
+                    dataRow.SetField(ResourceStrings.jj(-103275626), 1);
                 }
                 if (hostWindow.ArchiveTable2.Rows.Count > 0 && ModeRadio177.IsChecked == true)
                 {
-                    dataRow.SetField("POLE6_ZDROJ0001_NAS0001", 2);
+                    dataRow.SetField(ResourceStrings.jj(-103275626), 2);
                 }
             }
             // The table name becomes the XML element name, so it must be set before writing.
             // WriteSchema embeds column types so the file reads back typed.
-            hostWindow.ArchiveTable2.TableName = "POLE6_ZDROJ0001";
-            hostWindow.ArchiveTable2.WriteXml(hostWindow.ConfigFolder + @"\SetupIOUnit.xml", XmlWriteMode.WriteSchema);
+            hostWindow.ArchiveTable2.TableName = ResourceStrings.jj(-103254619);
+            hostWindow.ArchiveTable2.WriteXml(hostWindow.ConfigFolder + ResourceStrings.jj(-103254648), XmlWriteMode.WriteSchema);
         }
 
         private void AddMapEntry(object sender)

@@ -255,15 +255,15 @@ namespace App.Configuration
                 this.ScrollArea.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
                 // Field<int> throws if the column is DBNull. A value other than 0, 1 or 2 checks
                 // none of the three radios here, so whatever state they already had remains.
-                if (System.Data.DataRowExtensions.Field<int>(this.hostWindow.ArchiveTable2.Rows[0], "OfflineStavPripojeni") == 0)
+                if (System.Data.DataRowExtensions.Field<int>(this.hostWindow.ArchiveTable2.Rows[0], ResourceStrings.jj(-103275626)) == 0)
                 {
                     this.ModeRadio175.IsChecked = true;
                 }
-                if (System.Data.DataRowExtensions.Field<int>(this.hostWindow.ArchiveTable2.Rows[0], "OfflineStavPripojeni") == 1)
+                if (System.Data.DataRowExtensions.Field<int>(this.hostWindow.ArchiveTable2.Rows[0], ResourceStrings.jj(-103275626)) == 1)
                 {
                     this.ModeRadio176.IsChecked = true;
                 }
-                if (System.Data.DataRowExtensions.Field<int>(this.hostWindow.ArchiveTable2.Rows[0], "OfflineStavPripojeni") == 2)
+                if (System.Data.DataRowExtensions.Field<int>(this.hostWindow.ArchiveTable2.Rows[0], ResourceStrings.jj(-103275626)) == 2)
                 {
                     this.ModeRadio177.IsChecked = true;
                 }
