@@ -443,9 +443,9 @@ namespace App.Configuration
                     // "_dd_MM_yyyy-HH_mm_ss" timestamp is appended to keep generated names unique.
                     string EName = WindowsIdentity.GetCurrent().Name.Replace('\\', '_') + System.DateTime.Now.ToString("_dd_MM_yyyy-HH_mm_ss");
                     string cert = String.Empty;
-                    // An existing Kyes.xml means a certificate already exists, so the first one
+                    // An existing key store (the file the main window hands KeyManager) means a certificate already exists, so the first one
                     // not named "-Core" is extracted instead of generating a new one.
-                    if (File.Exists(mainWindow.DataFolder + "Kyes.xml"))
+                    if (File.Exists(mainWindow.DataFolder + ResourceStrings.jj(-103284561)))
                     {
                         foreach (string item in ClassKeyManager.PGPListOfCert())
                         {
@@ -603,7 +603,7 @@ namespace App.Configuration
                     case 0: break;
                     case 1:
                         ClassKeyManager.SetStorage("KeyELGA", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283760)));
-                        ClassKeyManager.SetSafer(mainWindow.DataFolder + "Kyes.xml");
+                        ClassKeyManager.SetSafer(mainWindow.DataFolder + ResourceStrings.jj(-103284561));
                         break;
                     case 2: ClassKeyManager.SetStorage("KeyELGA_ENC", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283933))); break;
                     case 3: ClassKeyManager.SetStorage("KeyELGA_GENERATE", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283914))); break;
@@ -622,7 +622,7 @@ namespace App.Configuration
                 {
                     case 1:
                         ClassKeyManager.SetStorage("KeyELGA", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283817)));
-                        ClassKeyManager.SetSafer(mainWindow.DataFolder + "Kyes.xml");
+                        ClassKeyManager.SetSafer(mainWindow.DataFolder + ResourceStrings.jj(-103284561));
                         break;
                     case 2: ClassKeyManager.SetStorage("KeyELGA_ENC", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283738))); break;
                     case 3: ClassKeyManager.SetStorage("KeyELGA_GENERATE", mainWindow.ArchiveTable2.Rows[0].Field<string>(ResourceStrings.jj(-103283763))); break;
@@ -660,11 +660,11 @@ namespace App.Configuration
                 case EnumStorageHealth.Ok: return true;
                 case EnumStorageHealth.EncPassword: return PromptPassword(Properties.Resources.sZadejteHeslo + " " + Properties.Resources.sStorage);
                 case EnumStorageHealth.CannotDec:
-                    // Create with an existing Kyes.xml in the data folder proceeds without a
+                    // Create with an existing key store in the data folder proceeds without a
                     // password; other buttons get a prompt text matching their action.
                     if (ActiveSender == CreateButton)
                     {
-                        if (File.Exists(mainWindow.DataFolder + "Kyes.xml"))
+                        if (File.Exists(mainWindow.DataFolder + ResourceStrings.jj(-103284561)))
                         {
                             ClassKeyManager.GetHealthStorage();
                             return true;

@@ -127,15 +127,11 @@ namespace App.Configuration
 			}
 		}
 
-		/// <summary>
-		/// The speed is compared as text: the default row puts it in as a number, which a column
-		/// of unresolved type (AddTypedColumn) keeps as one.
-		/// </summary>
 		internal void SelectComboItemThird(ComboBox x_ammeter, DataTable temp_Table, int i)
 		{
 			for (int l = 0; l < x_ammeter.Items.Count; l++)
 			{
-				if (x_ammeter.Items[l].ToString() == temp_Table.Rows[i][ResourceStrings.jj(-103253138)].ToString())
+				if (x_ammeter.Items[l].ToString() == DataRowExtensions.Field<string>(temp_Table.Rows[i], ResourceStrings.jj(-103253138)))
 				{
 					x_ammeter.SelectedIndex = l;
 					break;
