@@ -3,7 +3,7 @@
  * XML. The three save methods each create a new table with the same twelve columns, fill it, name
  * it and write it with its schema under SettingsFolder. The two port methods fill their table through
  * AddDefaultPortRow, and the channel method fills its table through LoadChannelRows.
- * AddDefaultPortRow works on the shared ArchiveTable field, so it depends on the caller having just
+ * AddDefaultPortRow writes into the table it is handed, so it depends on the caller having just
  * replaced and shaped that table. The two Build methods return new two-column tables with seven
  * rows numbered 1 to 7 and store nothing.
  */
@@ -18,67 +18,66 @@ namespace App
     public sealed partial class MainWindow : Window
     {
         /// <summary>
-        /// Replaces ArchiveTable with a new table, so any table it held before is dropped; the twelve
+        /// Replaces ParameterTable with a new table, so any table it held before is dropped; the twelve
         /// columns use the same keys as in the other two save methods, and the row written in
         /// AddDefaultPortRow fills every one of them.
         /// </summary>
         private void SavePortSettings()
         {
-            ArchiveTable = new DataTable();
-            AddColumn(ArchiveTable, StringTable.Get(-434694066), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680311), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680257), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680245), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680251), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680273), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680202), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680231), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680099), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680209), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680290), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680119), StringTable.Get(-434694033));
+            ParameterTable = new DataTable();
+            AddColumn(ParameterTable, StringTable.Get(-434694066), StringTable.Get(-434694024));
+            AddColumn(ParameterTable, StringTable.Get(-434680311), StringTable.Get(-434694033));
+            AddColumn(ParameterTable, StringTable.Get(-434680257), StringTable.Get(-434694024));
+            AddColumn(ParameterTable, StringTable.Get(-434680245), StringTable.Get(-434694024));
+            AddColumn(ParameterTable, StringTable.Get(-434680251), StringTable.Get(-434694024));
+            AddColumn(ParameterTable, StringTable.Get(-434680273), StringTable.Get(-434694033));
+            AddColumn(ParameterTable, StringTable.Get(-434680202), StringTable.Get(-434694033));
+            AddColumn(ParameterTable, StringTable.Get(-434680231), StringTable.Get(-434694033));
+            AddColumn(ParameterTable, StringTable.Get(-434680099), StringTable.Get(-434694033));
+            AddColumn(ParameterTable, StringTable.Get(-434680209), StringTable.Get(-434694024));
+            AddColumn(ParameterTable, StringTable.Get(-434680290), StringTable.Get(-434694024));
+            AddColumn(ParameterTable, StringTable.Get(-434680119), StringTable.Get(-434694033));
 
             // Must come after the column calls: the row setter looks columns up by name and throws
-            // ArgumentException for a name not yet added, and it targets ArchiveTable, so the row
+            // ArgumentException for a name not yet added, and it targets ParameterTable, so the row
             // lands in the table just assigned.
-            AddDefaultPortRow();
+            AddDefaultPortRow(ParameterTable);
 
             // WriteXml with a schema throws InvalidOperationException when the table has no name,
             // so the name is set before writing.
-            ArchiveTable.TableName = StringTable.Get(-434687858);
+            ParameterTable.TableName = StringTable.Get(-434687858);
 
             // The path is plain string concatenation, so any folder separator has to be part of
             // SettingsFolder or the file name; WriteSchema puts the column definitions in the file so a
             // reader can rebuild the typed table, and an existing file is overwritten.
-            ArchiveTable.WriteXml(SettingsFolder + StringTable.Get(-434687661), XmlWriteMode.WriteSchema);
+            ParameterTable.WriteXml(SettingsFolder + StringTable.Get(-434687661), XmlWriteMode.WriteSchema);
         }
 
         /// <summary>
         /// Same as SavePortSettings, with the same single default row and table name, except for
-        /// the file written at the end; because it also reassigns ArchiveTable, whichever of the two
-        /// runs last decides what ArchiveTable holds afterwards.
+        /// the file written at the end and the table it fills, ProtocolTable.
         /// </summary>
         private void SaveSecondaryPortSettings()
         {
-            ArchiveTable = new DataTable();
-            AddColumn(ArchiveTable, StringTable.Get(-434694066), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680311), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680257), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680245), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680251), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680273), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680202), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680231), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680099), StringTable.Get(-434694033));
-            AddColumn(ArchiveTable, StringTable.Get(-434680209), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680290), StringTable.Get(-434694024));
-            AddColumn(ArchiveTable, StringTable.Get(-434680119), StringTable.Get(-434694033));
+            ProtocolTable = new DataTable();
+            AddColumn(ProtocolTable, StringTable.Get(-434694066), StringTable.Get(-434694024));
+            AddColumn(ProtocolTable, StringTable.Get(-434680311), StringTable.Get(-434694033));
+            AddColumn(ProtocolTable, StringTable.Get(-434680257), StringTable.Get(-434694024));
+            AddColumn(ProtocolTable, StringTable.Get(-434680245), StringTable.Get(-434694024));
+            AddColumn(ProtocolTable, StringTable.Get(-434680251), StringTable.Get(-434694024));
+            AddColumn(ProtocolTable, StringTable.Get(-434680273), StringTable.Get(-434694033));
+            AddColumn(ProtocolTable, StringTable.Get(-434680202), StringTable.Get(-434694033));
+            AddColumn(ProtocolTable, StringTable.Get(-434680231), StringTable.Get(-434694033));
+            AddColumn(ProtocolTable, StringTable.Get(-434680099), StringTable.Get(-434694033));
+            AddColumn(ProtocolTable, StringTable.Get(-434680209), StringTable.Get(-434694024));
+            AddColumn(ProtocolTable, StringTable.Get(-434680290), StringTable.Get(-434694024));
+            AddColumn(ProtocolTable, StringTable.Get(-434680119), StringTable.Get(-434694033));
 
-            AddDefaultPortRow();
+            AddDefaultPortRow(ProtocolTable);
 
-            ArchiveTable.TableName = StringTable.Get(-434687858);
+            ProtocolTable.TableName = StringTable.Get(-434687858);
 
-            ArchiveTable.WriteXml(SettingsFolder + StringTable.Get(-434690964), XmlWriteMode.WriteSchema);
+            ProtocolTable.WriteXml(SettingsFolder + StringTable.Get(-434690964), XmlWriteMode.WriteSchema);
         }
 
         private void SaveChannelSettings()
@@ -183,13 +182,13 @@ namespace App
             return table;
         }
         /// <summary>
-        /// Writes one row into whatever ArchiveTable currently holds, so it must run after ArchiveTable
+        /// Writes one row into the given table, so it must run after that table
         /// has been created and given all twelve columns; calling it twice adds a second identical
         /// row.
         /// </summary>
-        internal void AddDefaultPortRow()
+        internal void AddDefaultPortRow(DataTable table)
         {
-            var dr = ArchiveTable.NewRow();
+            var dr = table.NewRow();
             dr[StringTable.Get(-434694066)] = 1;
             // The value stored here is the same string used as this column's name.
             dr[StringTable.Get(-434680311)] = StringTable.Get(-434680311);
@@ -208,7 +207,7 @@ namespace App
 
             // NewRow only builds a detached row with the table's schema; the row becomes part of
             // the table, and of the written XML, only once it is added here.
-            ArchiveTable.Rows.Add(dr);
+            table.Rows.Add(dr);
         }
     }
 }

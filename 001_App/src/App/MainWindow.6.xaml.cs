@@ -4,7 +4,7 @@
  * InitializeData checks each table file under one shared path prefix and loads it when it exists
  * or calls its creator when it does not. It resets or upgrades SettingsTable when the stored
  * version is below a threshold. Any exception during start-up falls back to ResetAllTables, which
- * recreates every file and reloads SettingsTable.
+ * recreates every file and reloads every table.
  */
 using System;
 using System.Linq;
@@ -195,8 +195,7 @@ namespace App
         }
         /// <summary>
         /// Calls the same five creators that InitializeData uses for missing files, in the same
-        /// order. Only SettingsTable is reloaded afterwards, so the other tables keep whatever they
-        /// held in memory.
+        /// order, then reloads each table from the file its creator wrote.
         /// </summary>
         private void ResetAllTables()
         {
@@ -206,6 +205,10 @@ namespace App
             CreateSettingsTable();
             SaveChannelSettings();
             LoadRecordTable();
+            LoadParamsTable();
+            LoadArchiveTable();
+            LoadDeviceTable();
+            LoadModuleTable();
         }
 
         internal void LoadParamsTable()
