@@ -341,9 +341,9 @@ namespace App
             string path = string.Empty;
 
             if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
-                path = this.ReadKeyField(CommonCore.Properties.Resources.sSetupSoftware);
+                path = this.ReadKeyField(StringLookup.Get(-434686045));
             else
-                path = this.ReadKeyField(CommonCore.Properties.Resources.sCommunicator);
+                path = this.ReadKeyField(StringLookup.Get(-434686019));
 
             bool returnValue = path.Contains(CommonCore.Properties.Resources.sHaspKey);
 

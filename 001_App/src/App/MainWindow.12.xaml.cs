@@ -292,19 +292,19 @@ namespace App
 
 
         /// <summary>
-        /// Reads row 0 of SettingsTable, so the table must have at least one row. The column is
+        /// Reads row 0 of SettingsTable through GetIntField, so a missing column reads 0. The column is
         /// sSABSetup when jeTovarniKlic is set and sSetup otherwise. Any non-zero value means true.
         /// </summary>
         internal bool CheckFactoryFlag()
         {
             if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
             {
-                if (SettingsTable.Rows[0].Field<int>(CommonCore.Properties.Resources.sSABSetup) != 0)
+                if (GetIntField(CommonCore.Properties.Resources.sSABSetup) != 0)
                     return true;
             }
             else
             {
-                if (SettingsTable.Rows[0].Field<int>(CommonCore.Properties.Resources.sSetup) != 0)
+                if (GetIntField(CommonCore.Properties.Resources.sSetup) != 0)
                     return true;
             }
             return false;

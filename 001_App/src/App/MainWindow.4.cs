@@ -540,9 +540,9 @@ namespace App
                 case DisplayMode.FeatureFlag.FactoryHasp:
 
                     // The settings table is read only when a factory key is present, thanks to
-                    // short-circuit evaluation. It must then have a first row whose sHasp column
-                    // holds an int.
-                    if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && this.SettingsTable.Rows[0].Field<int>(CommonCore.Properties.Resources.sHasp) == 2)
+                    // short-circuit evaluation, through GetIntField, which reads 0 for a missing
+                    // sHasp column.
+                    if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && this.GetIntField(CommonCore.Properties.Resources.sHasp) == 2)
                     {
                         return true;
                     }
