@@ -75,7 +75,7 @@ namespace App
             string uri = hyperlink.NavigateUri.ToString();
             // Process.Start hands the URI to the shell, which opens it in the default program;
             // setting Handled stops WPF from also navigating.
-            Process.Start(new ProcessStartInfo(uri));
+            Process.Start(new ProcessStartInfo(uri) { UseShellExecute = true });
             e.Handled = true;
         }
     }

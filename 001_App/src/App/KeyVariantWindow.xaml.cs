@@ -169,7 +169,7 @@ namespace App
         {
             Hyperlink h = (Hyperlink)sender;
             string navigateUri = h.NavigateUri.ToString();
-            Process.Start(new ProcessStartInfo(navigateUri));
+            Process.Start(new ProcessStartInfo(navigateUri) { UseShellExecute = true });
             e.Handled = true;
         }
 

@@ -229,7 +229,7 @@ namespace App
 
                 // The section text is appended to the sMailTo prefix and started as a process,
                 // which opens the default handler for the link.
-                System.Diagnostics.Process.Start(CommonCore.Properties.Resources.sMailTo + vysl);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(CommonCore.Properties.Resources.sMailTo + vysl) { UseShellExecute = true });
             }
         }
 
