@@ -155,19 +155,19 @@ namespace App {
         foreach (DataRow row in exportTable.Rows)
         {
           if (row.ItemArray[9] != DBNull.Value && row.ItemArray[12].ToString() != TYP.N_A.ToString())
-            row.SetField<string>("write", ResourceString.GetString(Constants.TxtPoleModbusRW[int.Parse(row.ItemArray[9].ToString())]));
+            row.SetField<string>(StringTable.Get(-434638063), ResourceString.GetString(Constants.TxtPoleModbusRW[int.Parse(row.ItemArray[9].ToString())]));
           else
-            row.SetField<string>("write", string.Empty);
+            row.SetField<string>(StringTable.Get(-434638063), string.Empty);
 
           if (row.ItemArray[12] != DBNull.Value && row.ItemArray[12].ToString() != TYP.N_A.ToString())
-            row.SetField<string>("typ", Constants.TxtPoleModbusTyp[int.Parse(row.ItemArray[12].ToString())]);
+            row.SetField<string>(StringTable.Get(-434638018), Constants.TxtPoleModbusTyp[int.Parse(row.ItemArray[12].ToString())]);
           else
-            row.SetField<string>("typ", string.Empty);
+            row.SetField<string>(StringTable.Get(-434638018), string.Empty);
 
           if (row.ItemArray[17] != DBNull.Value && row.ItemArray[12].ToString() != TYP.N_A.ToString())
-            row.SetField<string>("varianta", ResourceString.GetString(Constants.TxtPoleModbusVarianta[int.Parse(row.ItemArray[17].ToString())]));
+            row.SetField<string>(StringTable.Get(-434637923), ResourceString.GetString(Constants.TxtPoleModbusVarianta[int.Parse(row.ItemArray[17].ToString())]));
           else
-            row.SetField<string>("varianta", string.Empty);
+            row.SetField<string>(StringTable.Get(-434637923), string.Empty);
 
           if (row.ItemArray[0] != DBNull.Value) {
             // The mode sits above the low five bits of column 0; for example a stored 64 gives 64
@@ -178,40 +178,40 @@ namespace App {
               // cells are cleared, but the structure cell is rewritten from column 16 below in
               // every mode.
               case PRVEKMAPY_MOD.OKAMZITA_MOD: {
-                  row.SetField<string>("alias", CommonCore.Properties.Resources.sOkamHParametry);
-                  row.SetField<string>("rozdíl/histogram", string.Empty);
-                  row.SetField<string>("V datové struktuře/V datové veličině", string.Empty);
+                  row.SetField<string>(StringTable.Get(-434694066), CommonCore.Properties.Resources.sOkamHParametry);
+                  row.SetField<string>(StringTable.Get(-434637882), string.Empty);
+                  row.SetField<string>(StringTable.Get(-434637846), string.Empty);
                 }
                 break;
               case PRVEKMAPY_MOD.DATOVY_ARCH:
-                row.SetField<string>("alias", CommonCore.Properties.Resources.sA_Datovy);
+                row.SetField<string>(StringTable.Get(-434694066), CommonCore.Properties.Resources.sA_Datovy);
                 break;
               case PRVEKMAPY_MOD.BINARNI_ARCH:
-                row.SetField<string>("alias", CommonCore.Properties.Resources.sA_Binarni);
+                row.SetField<string>(StringTable.Get(-434694066), CommonCore.Properties.Resources.sA_Binarni);
                 break;
               case PRVEKMAPY_MOD.DENNI_ARCH:
-                row.SetField<string>("alias", CommonCore.Properties.Resources.sA_Denni);
+                row.SetField<string>(StringTable.Get(-434694066), CommonCore.Properties.Resources.sA_Denni);
                 break;
               case PRVEKMAPY_MOD.MESICNI_ARCH:
-                row.SetField<string>("alias", CommonCore.Properties.Resources.sA_Mesicni);
+                row.SetField<string>(StringTable.Get(-434694066), CommonCore.Properties.Resources.sA_Mesicni);
                 break;
               case PRVEKMAPY_MOD.POSLDEFINEVENTARCH: {
-                  row.SetField<string>("alias", CommonCore.Properties.Resources.sBinarniOkamH);
-                  row.SetField<string>("rozdíl/histogram", string.Empty);
-                  row.SetField<string>("V datové struktuře/V datové veličině", string.Empty);
+                  row.SetField<string>(StringTable.Get(-434694066), CommonCore.Properties.Resources.sBinarniOkamH);
+                  row.SetField<string>(StringTable.Get(-434637882), string.Empty);
+                  row.SetField<string>(StringTable.Get(-434637846), string.Empty);
                 }
                 break;
               case PRVEKMAPY_MOD.STATUS: {
-                  row.SetField<string>("alias", CommonCore.Properties.Resources.sA_Statusovy);
+                  row.SetField<string>(StringTable.Get(-434694066), CommonCore.Properties.Resources.sA_Statusovy);
                 }
                 break;
             }
             // Column 16 chooses the structure text: true gives sPoVelicine, false gives
             // sPoStrukure, and an empty value blanks the cell.
             if (row.ItemArray[16] != DBNull.Value && row.ItemArray[16].ToString() != string.Empty)
-              row.SetField<string>("V datové struktuře/V datové veličině", Convert.ToBoolean(row.ItemArray[16]) ? CommonCore.Properties.Resources.sPoVelicine : CommonCore.Properties.Resources.sPoStrukure);
+              row.SetField<string>(StringTable.Get(-434637846), Convert.ToBoolean(row.ItemArray[16]) ? CommonCore.Properties.Resources.sPoVelicine : CommonCore.Properties.Resources.sPoStrukure);
             else
-              row.SetField<string>("V datové struktuře/V datové veličině", string.Empty);
+              row.SetField<string>(StringTable.Get(-434637846), string.Empty);
           }
           // Without auto-save the action text is prefixed with column 3 and names the parameter
           // from column 7 when present, otherwise the object found by address; if neither exists
@@ -220,21 +220,21 @@ namespace App {
           {
             var actionPrefix = row.ItemArray[3].ToString();
             if (row.ItemArray[7] != DBNull.Value)
-              row.SetField<string>("Akce", actionPrefix + "Generuj metodu pro zápis PT " + Controller.GetQuantityName(((OBJEKTDATA)MapData).OwnerTreeStructure, ushort.Parse(row.ItemArray[7].ToString())) + ".");
+              row.SetField<string>(StringTable.Get(-434671522), actionPrefix + "Generuj metodu pro zápis PT " + Controller.GetQuantityName(((OBJEKTDATA)MapData).OwnerTreeStructure, ushort.Parse(row.ItemArray[7].ToString())) + ".");
             else
             {
               OBJEKTCISLODATA
                 addressObject = FindAddressObject(row);
               if (addressObject != null)
-                row.SetField<string>("Akce", actionPrefix + "Generuj metodu pro zápis PT " + addressObject.Nazev + ".");
+                row.SetField<string>(StringTable.Get(-434671522), actionPrefix + "Generuj metodu pro zápis PT " + addressObject.Nazev + ".");
             }
           }
         }
         // These editing and display columns are dropped from the spreadsheet.
-        exportTable.Columns.Remove("Editovatelné");
-        exportTable.Columns.Remove("Zobrazit jako Bit/WORD");
-        exportTable.Columns.Remove("Způsob zobrazení");
-        exportTable.Columns.Remove("varianta");
+        exportTable.Columns.Remove(StringTable.Get(-434638740));
+        exportTable.Columns.Remove(StringTable.Get(-434638762));
+        exportTable.Columns.Remove(StringTable.Get(-434638726));
+        exportTable.Columns.Remove(StringTable.Get(-434637923));
         {
           // Without a parameter tree the file takes the generic export name; either way it is
           // written as name-modbus.xlsx in ArchiveFolder.
