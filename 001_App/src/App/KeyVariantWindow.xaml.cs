@@ -4,7 +4,7 @@
  * versions from the shared version tables. The constructor reads configuration, logo, device code
  * and OEM from the parent MainWindow, so it needs a live parent. Clicks on the variant and option
  * radio buttons are caught in the preview phase and must be confirmed. On yes, the handler writes
- * either the dongle key or the FlmDckyPripraveno setting, then shows a LanguageWindow and closes
+ * either the dongle key or the option setting, then shows a LanguageWindow and closes
  * the parent.
  */
 using System;
@@ -283,27 +283,27 @@ namespace App
                 foreach (DataRow Row in AHoCoreWindow.SettingsTable.Rows)
                 {
                     if (optionOneRadio.IsChecked == true)
-                        Row.SetField<int?>("FlmDckyPripraveno", 0);
+                        Row.SetField<int?>(StringTable.Get(-434680857), 0);
                     if (optionTwoRadio.IsChecked == true)
-                        Row.SetField<int?>("FlmDckyPripraveno", 1);
+                        Row.SetField<int?>(StringTable.Get(-434680857), 1);
                     if (optionThreeRadio.IsChecked == true)
-                        Row.SetField<int?>("FlmDckyPripraveno", 2);
+                        Row.SetField<int?>(StringTable.Get(-434680857), 2);
                     if (optionFourRadio.IsChecked == true)
-                        Row.SetField<int?>("FlmDckyPripraveno", 3);
+                        Row.SetField<int?>(StringTable.Get(-434680857), 3);
                     if (optionFiveRadio.IsChecked == true)
-                        Row.SetField<int?>("FlmDckyPripraveno", 4);
+                        Row.SetField<int?>(StringTable.Get(-434680857), 4);
                     if (optionSixRadio.IsChecked == true)
-                        Row.SetField<int?>("FlmDckyPripraveno", 5);
+                        Row.SetField<int?>(StringTable.Get(-434680857), 5);
                     if (optionSevenRadio.IsChecked == true)
-                        Row.SetField<int?>("FlmDckyPripraveno", 6);
+                        Row.SetField<int?>(StringTable.Get(-434680857), 6);
                 }
 
                 // DataTable.WriteXml needs a table name, and that name becomes the element for
                 // each row. WriteSchema embeds the column types so a later ReadXml can rebuild
                 // them. SettingsFolder is joined directly with the file name, so it must end with a
                 // separator.
-                AHoCoreWindow.SettingsTable.TableName = "TAB_Parameters";
-                AHoCoreWindow.SettingsTable.WriteXml(AHoCoreWindow.SettingsFolder + "EBuild.xml", XmlWriteMode.WriteSchema);
+                AHoCoreWindow.SettingsTable.TableName = StringTable.Get(-434680944);
+                AHoCoreWindow.SettingsTable.WriteXml(AHoCoreWindow.SettingsFolder + StringTable.Get(-434680955), XmlWriteMode.WriteSchema);
 
                 // Only options four to six, values 3 to 5, also call ShowMessage with the
                 // EBuild.xslt name before the restart.

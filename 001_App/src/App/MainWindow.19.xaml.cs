@@ -45,7 +45,7 @@ namespace App
                     {
                         // Field<int> throws on DBNull or a non-int value, which sends control to
                         // the catch below.
-                        if (host.ProtocolTable.Rows[iRow].Field<int>("validity") == 1)
+                        if (host.ProtocolTable.Rows[iRow].Field<int>(StringTable.Get(-434694066)) == 1)
                         {
                             iGood++;
                         }
@@ -117,7 +117,7 @@ namespace App
             List<Telves.Comms.Driver.DriverConnection> drivers = new List<Telves.Comms.Driver.DriverConnection>();
             for (int iRow = 0; iRow < host.ProtocolTable.Rows.Count; iRow++)
             {
-                if (host.ProtocolTable.Rows[iRow].Field<int>("validity") == 1)
+                if (host.ProtocolTable.Rows[iRow].Field<int>(StringTable.Get(-434694066)) == 1)
                 {
                     drivers.Add(await ConnectAsync());
                 }

@@ -210,37 +210,36 @@ namespace App
                 {"code1", GetProtocol()},
                 {"maxRetryCount", 1024},
                 {"numCallTry", 3},
-                {"keyBuildNumber", (KeyManager.EnumKey)host.SettingsTable.Rows[0]["timerKeyBuildNumber"]},
-                {"isFwUpdate", host.SettingsTable.Rows[0].Field<bool>("ISUThCheckBox")},
+                {"keyBuildNumber", (KeyManager.EnumKey)host.SettingsTable.Rows[0][StringTable.Get(-434686115)]},
+                {"isFwUpdate", host.SettingsTable.Rows[0].Field<bool>(StringTable.Get(-434685961))},
                 {"EquipmentIdForUpdate", host.OemVersion},
                 {"WarnMessageSent", false},
                 {"communicationMedium", "TCP"},
-                {"sourcePasswordKey", (EnumSourcePasswordsKeys)host.SettingsTable.Rows[0]["timerTabPasswordKeyCode"]},
-                {"sourcePasswordKey2", (EnumSourcePasswordsKeys)host.SettingsTable.Rows[0]["timerTabPasswordKeyCode2"]},
-                {"code2", host.ReadKeyField("timerTabPasswordKeyCode")},
-                {"code3", host.ReadKeyField("timerTabPasswordKeyCode2")},
+                {"sourcePasswordKey", (EnumSourcePasswordsKeys)host.SettingsTable.Rows[0][StringTable.Get(-434686019)]},
+                {"sourcePasswordKey2", (EnumSourcePasswordsKeys)host.SettingsTable.Rows[0][StringTable.Get(-434686045)]},
+                {"code2", host.ReadKeyField(StringTable.Get(-434686019))},
+                {"code3", host.ReadKeyField(StringTable.Get(-434686045))},
                 {"destination", destination},
                 {"dispatch", new PARAM.UserRequest(HandleProgressChanged)}
             };
 
             // The flag column is read as an int, and only the value 1 adds the extra GSM entry.
-            if (host.SettingsTable.Rows[0].Field<int>("ISGsmPswCheckBox") == 1)
+            if (host.SettingsTable.Rows[0].Field<int>(StringTable.Get(-434694553)) == 1)
             {
                 dictionary.Add("MobilePswdGSMModule", host.ExportFolder + "Q");
             }
 
             // The override runs only when the HASP development flag is set and the advanced
             // checkbox is ticked. It replaces five defaults, taken by column name from row 0 of
-            // the advanced table. For example, that row's userID column becomes requestType, and
-            // its sourcePasswordKey column becomes numCallTry.
+            // the port table, the columns CreateElgasIIDriver reads for the same entries.
             if (AHoHASP.HASP.HaspInfo.Je_VYVOJ_CELY && IsCheckBoxChecked(AdvancedCheck))
             {
                 DataRow dataRow = host.ProtocolTable.Rows[0];
-                dictionary["requestType"] = (ushort)dataRow.Field<int>("userID");
-                dictionary["requestName"] = (byte)dataRow.Field<int>("code1");
-                dictionary["communicationMedium"] = CommonParam.selectProtocolFromString(dataRow.Field<string>("communicationMedium"));
-                dictionary["maxRetryCount"] = dataRow.Field<int>("keyBuildNumber");
-                dictionary["numCallTry"] = dataRow.Field<int>("sourcePasswordKey");
+                dictionary["requestType"] = (ushort)dataRow.Field<int>(StringTable.Get(-434680209));
+                dictionary["requestName"] = (byte)dataRow.Field<int>(StringTable.Get(-434680290));
+                dictionary["communicationMedium"] = CommonParam.selectProtocolFromString(dataRow.Field<string>(StringTable.Get(-434680119)));
+                dictionary["maxRetryCount"] = dataRow.Field<int>(StringTable.Get(-434680257));
+                dictionary["numCallTry"] = dataRow.Field<int>(StringTable.Get(-434680251));
             }
 
             // The channel parameters depend only on the socket type, so they are built before the
