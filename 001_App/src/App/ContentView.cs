@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -7,11 +8,13 @@ namespace App
     // Exists nowhere in the tree under any name: its plainest working form, read off its callers
     // (the wizard: the shell and the language window open it; the arrow keys step it through the WIZZARD steps
     // and on the connect, diagnostics and last steps press the matching button instead). A done step moves on; finish closes it.
+    // In CUSTOM builds the steps left unticked in the step chooser (WizardWindow) are skipped and its
+    // filter button opens the chooser, as the calculator's wizard does with the same chooser.
     public sealed class ContentView : Window
     {
         private MainWindow mainWindow;
 
-        private readonly DisplayMode.WIZZARD[] steps = (DisplayMode.WIZZARD[])Enum.GetValues(typeof(DisplayMode.WIZZARD));
+        private DisplayMode.WIZZARD[] steps;
 
         private int stepIndex;
 
@@ -22,6 +25,8 @@ namespace App
         internal Button DiagnosticsButton = new Button();
 
         internal Button FinishButton = new Button();
+
+        private readonly Button FilterButton = new Button();
 
         internal DisplayMode.WIZZARD CurrentStep
         {
@@ -34,7 +39,11 @@ namespace App
             ConnectButton.Click += OnConnectClick;
             DiagnosticsButton.Click += OnDiagnosticsClick;
             FinishButton.Click += OnFinishClick;
+            FilterButton.Click += OnFilterClick;
+            FilterButton.Visibility = mainWindow.OemVersion == Telves.Comms.Core.Enums.OEM_Version.CUSTOM ? Visibility.Visible : Visibility.Collapsed;
+            LoadSteps();
             StackPanel panel = new StackPanel();
+            panel.Children.Add(FilterButton);
             panel.Children.Add(stepLabel);
             panel.Children.Add(ConnectButton);
             panel.Children.Add(DiagnosticsButton);
@@ -42,6 +51,23 @@ namespace App
             Content = panel;
             ShowStep();
             mainWindow.ConfigureWindow(this);
+        }
+
+        private void LoadSteps()
+        {
+            stepIndex = 0;
+            steps = (DisplayMode.WIZZARD[])Enum.GetValues(typeof(DisplayMode.WIZZARD));
+            if (mainWindow.OemVersion == Telves.Comms.Core.Enums.OEM_Version.CUSTOM)
+                steps = steps.Except(new WizardWindow(mainWindow).GetSelectedSteps()).ToArray();
+        }
+
+        private void OnFilterClick(object sender, RoutedEventArgs e)
+        {
+            if (new WizardWindow(mainWindow).ShowDialog() == true)
+            {
+                LoadSteps();
+                ShowStep();
+            }
         }
 
         private void ShowStep()

@@ -1009,11 +1009,19 @@ namespace App
                     BuildScadaReport((SCADA)driverReadAR.dataObject);
                     }
 
+                // The log viewer lists the packets of a chosen log file; the file driver of mode 2
+                // replays the same file (ChannelDefaults) from the packet selected in it.
                 if (awaiterHolder == logButton)
                     {
-                    LogWindow validationResultA = new LogWindow(this);
-                    validationResultA.ShowDialog();
-                    validationResultA = null;
+                    OpenFileDialog openDialogL = new OpenFileDialog();
+                    if (openDialogL.ShowDialog().GetValueOrDefault())
+                        {
+                        ChannelDefaults.Value = openDialogL.FileName;
+                        if (Controller != null)
+                            Controller.Close();
+                        Controller = new LogViewerWindow(this, openDialogL.FileName);
+                        Controller.Show();
+                        }
                     }
                 }
             catch (Exception ex)
