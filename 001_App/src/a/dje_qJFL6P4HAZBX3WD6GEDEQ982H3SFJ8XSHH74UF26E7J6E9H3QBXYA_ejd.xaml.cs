@@ -2,12 +2,13 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using a;
 
-namespace a
+namespace App
 {
-    public sealed partial class dje_qJFL6P4HAZBX3WD6GEDEQ982H3SFJ8XSHH74UF26E7J6E9H3QBXYA_ejd : Window
+    public sealed partial class ConfigurationDialog : Window
     {
-        dje_qX9T58LKJ7AFXE4D55PBSEBBNGBL5BZU6U9K5DV7NK75YCHSGGR9A_ejd main;
+        MainWindow main;
 		/// <summary>
 		/// The handlers edit this object in place as the user types, and Write sends this same
 		/// object, so the device only gets what was changed here.
@@ -20,11 +21,11 @@ namespace a
         /// always sends a factory lock; otherwise every field is editable and info icons with
         /// tooltips are shown.
         /// </summary>
-        public dje_qJFL6P4HAZBX3WD6GEDEQ982H3SFJ8XSHH74UF26E7J6E9H3QBXYA_ejd(dje_qX9T58LKJ7AFXE4D55PBSEBBNGBL5BZU6U9K5DV7NK75YCHSGGR9A_ejd owner, Telves.Comms.Core.DataFabric.VyrobniInformaceFabric info, bool isLegalization, bool option, Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST systemData)
+        public ConfigurationDialog(MainWindow owner, Telves.Comms.Core.DataFabric.VyrobniInformaceFabric info, bool isLegalization, bool option, Telves.Comms.Core.DataFabric.PARAM.SYSTEMDATAKONST systemData)
         {
             InitializeComponent();
             main = owner;
-            main.jvl(this);
+            main.ConfigureWindow(this);
             productionInfo = info;
             legalization = isLegalization;
 
@@ -58,12 +59,12 @@ namespace a
                 inputBoardIdInfoImage.Visibility = Visibility.Visible;
                 outOfFactoryInfoImage.Visibility = Visibility.Visible;
                 mccRestrictionInfoImage.Visibility = Visibility.Visible;
-                variantInfoImage.ToolTip = main.jvo(am.la(-1429863600));
-                inputBoardIdInfoImage.ToolTip = main.jvo(am.la(-1429863811));
-                displayInfoImage.ToolTip = main.jvo(am.la(-1429863727));
-                peripheryInfoImage.ToolTip = main.jvo(am.la(-1429863994));
-                outOfFactoryInfoImage.ToolTip = main.jvo(am.la(-1429862856));
-                mccRestrictionInfoImage.ToolTip = main.jvo(am.la(-1429862987));
+                variantInfoImage.ToolTip = main.CreateWarningPanel(am.la(-1429863600));
+                inputBoardIdInfoImage.ToolTip = main.CreateWarningPanel(am.la(-1429863811));
+                displayInfoImage.ToolTip = main.CreateWarningPanel(am.la(-1429863727));
+                peripheryInfoImage.ToolTip = main.CreateWarningPanel(am.la(-1429863994));
+                outOfFactoryInfoImage.ToolTip = main.CreateWarningPanel(am.la(-1429862856));
+                mccRestrictionInfoImage.ToolTip = main.CreateWarningPanel(am.la(-1429862987));
                 // 10000 ms keeps these longer help texts up for 10 seconds instead of the WPF
                 // default of 5.
                 ToolTipService.SetShowDuration(variantInfoImage, 10000);
@@ -116,7 +117,7 @@ namespace a
             }
             displayTextBox.Text = productionInfo.Display.ToString();
             displayDailyChargeTextBox.Text = productionInfo.DispDailyChrg.ToString();
-            // The text is read back with e.al.HexUInt, so the format used here has to parse under
+            // The text is read back with DisplayMode.FieldIndex.HexUInt, so the format used here has to parse under
             // that rule.
             peripheryTextBox.Text = string.Format(am.la(-1429861548), productionInfo.Periferie.ToString(am.la(-1429791539)));
 
@@ -141,7 +142,7 @@ namespace a
 
             // Hidden, not Collapsed, so the layout keeps its size when the input-board rows are
             // not shown.
-            if (main.jsb(systemData) || main.jsc(systemData))
+            if (main.IsConstTypeCode139(systemData) || main.IsConstTypeCode136(systemData))
                 inputBoardPanel.Visibility = Visibility.Hidden;
 
         }
@@ -185,96 +186,96 @@ namespace a
                 // A box that fails the check keeps the last value too.
                 if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != string.Empty)
                 {
-                    // Each field is parsed twice: once for the kew check and again to read kex.
-                    // kex is then cast to the type of the target field.
-                    if (sender == deviceSerialTextBox && !main.jvn(deviceSerialTextBox, e.al.UInt).kew)
+                    // Each field is parsed twice: once for the HasError check and again to read Value.
+                    // Value is then cast to the type of the target field.
+                    if (sender == deviceSerialTextBox && !main.ValidateTextBox(deviceSerialTextBox, DisplayMode.FieldIndex.UInt).HasError)
                     {
-                        productionInfo.VyrobniCisloPristroje = (uint)main.jvn(deviceSerialTextBox, e.al.UInt).kex;
+                        productionInfo.VyrobniCisloPristroje = (uint)main.ValidateTextBox(deviceSerialTextBox, DisplayMode.FieldIndex.UInt).Value;
                     }
                     // Stored as raw text with no parse, so any string is accepted.
                     if (sender == identificationTextBox)
                         productionInfo.IdentifikacniCislo = identificationTextBox.Text;
 
-                    if (sender == variantTextBox && !main.jvn(variantTextBox, e.al.Byte).kew)
+                    if (sender == variantTextBox && !main.ValidateTextBox(variantTextBox, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        productionInfo.Varianta = (byte)main.jvn(variantTextBox, e.al.Byte).kex;
+                        productionInfo.Varianta = (byte)main.ValidateTextBox(variantTextBox, DisplayMode.FieldIndex.Byte).Value;
                     }
 
-                    if (sender == deviceIdTextBox && !main.jvn(deviceIdTextBox, e.al.Byte).kew)
+                    if (sender == deviceIdTextBox && !main.ValidateTextBox(deviceIdTextBox, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        productionInfo.DeviceID = (byte)main.jvn(deviceIdTextBox, e.al.Byte).kex;
+                        productionInfo.DeviceID = (byte)main.ValidateTextBox(deviceIdTextBox, DisplayMode.FieldIndex.Byte).Value;
                     }
 
-                    if (sender == displayTextBox && !main.jvn(displayTextBox, e.al.Byte).kew)
+                    if (sender == displayTextBox && !main.ValidateTextBox(displayTextBox, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        productionInfo.Display = (byte)main.jvn(displayTextBox, e.al.Byte).kex;
+                        productionInfo.Display = (byte)main.ValidateTextBox(displayTextBox, DisplayMode.FieldIndex.Byte).Value;
                     }
 
-                    if (sender == displayDailyChargeTextBox && !main.jvn(displayDailyChargeTextBox, e.al.Float).kew)
+                    if (sender == displayDailyChargeTextBox && !main.ValidateTextBox(displayDailyChargeTextBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        productionInfo.DispDailyChrg = (float)main.jvn(displayDailyChargeTextBox, e.al.Float).kex;
+                        productionInfo.DispDailyChrg = (float)main.ValidateTextBox(displayDailyChargeTextBox, DisplayMode.FieldIndex.Float).Value;
                     }
-                    if (sender == peripheryTextBox && !main.jvn(peripheryTextBox, e.al.HexUInt).kew)
+                    if (sender == peripheryTextBox && !main.ValidateTextBox(peripheryTextBox, DisplayMode.FieldIndex.HexUInt).HasError)
                     {
-                        productionInfo.Periferie = (uint)main.jvn(peripheryTextBox, e.al.HexUInt).kex;
-                    }
-
-                    if (sender == outOfFactoryTextBox && !main.jvn(outOfFactoryTextBox, e.al.Byte).kew)
-                    {
-                        productionInfo.OutOfFactoryAssembly = (byte)main.jvn(outOfFactoryTextBox, e.al.Byte).kex;
-                    }
-                    if (sender == boardSerialTextBox && !main.jvn(boardSerialTextBox, e.al.UInt).kew)
-                    {
-                            productionInfo.VyrobniCisloDesky = (uint)main.jvn(boardSerialTextBox, e.al.UInt).kex;
-                    }
-                    if (sender == hardwareVersionTextBox && !main.jvn(hardwareVersionTextBox, e.al.Byte).kew)
-                    {
-                        productionInfo.VerzeHW = (byte)main.jvn(hardwareVersionTextBox, e.al.Byte).kex;
-                    }
-                    if (sender == modificationTextBox && !main.jvn(modificationTextBox, e.al.Char).kew)
-                    {
-                        productionInfo.Modifikace = (char)main.jvn(modificationTextBox, e.al.Char).kex;
-                    }
-                    if (sender == mainBoardDailyChargeTextBox && !main.jvn(mainBoardDailyChargeTextBox, e.al.Float).kew)
-                    {
-                        productionInfo.MainBoardDailyChrg = (float)main.jvn(mainBoardDailyChargeTextBox, e.al.Float).kex;
+                        productionInfo.Periferie = (uint)main.ValidateTextBox(peripheryTextBox, DisplayMode.FieldIndex.HexUInt).Value;
                     }
 
-                    if (sender == inputBoardSerialTextBox && !main.jvn(inputBoardSerialTextBox, e.al.UInt).kew)
+                    if (sender == outOfFactoryTextBox && !main.ValidateTextBox(outOfFactoryTextBox, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        productionInfo.InputBoardSN = (uint)main.jvn(inputBoardSerialTextBox, e.al.UInt).kex;
+                        productionInfo.OutOfFactoryAssembly = (byte)main.ValidateTextBox(outOfFactoryTextBox, DisplayMode.FieldIndex.Byte).Value;
                     }
-                    if (sender == inputBoardVersionTextBox && !main.jvn(inputBoardVersionTextBox, e.al.Byte).kew)
+                    if (sender == boardSerialTextBox && !main.ValidateTextBox(boardSerialTextBox, DisplayMode.FieldIndex.UInt).HasError)
                     {
-                        productionInfo.InputBoardVersion = (byte)main.jvn(inputBoardVersionTextBox, e.al.Byte).kex;
+                            productionInfo.VyrobniCisloDesky = (uint)main.ValidateTextBox(boardSerialTextBox, DisplayMode.FieldIndex.UInt).Value;
                     }
-                    if (sender == inputBoardVariantTextBox && !main.jvn(inputBoardVariantTextBox, e.al.Char).kew)
+                    if (sender == hardwareVersionTextBox && !main.ValidateTextBox(hardwareVersionTextBox, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        productionInfo.InputBoardVar = (char)main.jvn(inputBoardVariantTextBox, e.al.Char).kex;
+                        productionInfo.VerzeHW = (byte)main.ValidateTextBox(hardwareVersionTextBox, DisplayMode.FieldIndex.Byte).Value;
                     }
-                    if (sender == inputBoardIdTextBox && !main.jvn(inputBoardIdTextBox, e.al.UShort).kew)
+                    if (sender == modificationTextBox && !main.ValidateTextBox(modificationTextBox, DisplayMode.FieldIndex.Char).HasError)
                     {
-                        productionInfo.InputBoardID = (ushort)main.jvn(inputBoardIdTextBox, e.al.UShort).kex;
+                        productionInfo.Modifikace = (char)main.ValidateTextBox(modificationTextBox, DisplayMode.FieldIndex.Char).Value;
                     }
-                    if (sender == inputBoardDailyChargeTextBox && !main.jvn(inputBoardDailyChargeTextBox, e.al.Float).kew)
+                    if (sender == mainBoardDailyChargeTextBox && !main.ValidateTextBox(mainBoardDailyChargeTextBox, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        productionInfo.InputBoardDailyChrg = (float)main.jvn(inputBoardDailyChargeTextBox, e.al.Float).kex;
+                        productionInfo.MainBoardDailyChrg = (float)main.ValidateTextBox(mainBoardDailyChargeTextBox, DisplayMode.FieldIndex.Float).Value;
                     }
-                    if (sender == mccRestriction1TextBox && !main.jvn(mccRestriction1TextBox, e.al.Short).kew)
+
+                    if (sender == inputBoardSerialTextBox && !main.ValidateTextBox(inputBoardSerialTextBox, DisplayMode.FieldIndex.UInt).HasError)
                     {
-                        productionInfo.MCCRestriction[0] = (short)main.jvn(mccRestriction1TextBox, e.al.Short).kex;
+                        productionInfo.InputBoardSN = (uint)main.ValidateTextBox(inputBoardSerialTextBox, DisplayMode.FieldIndex.UInt).Value;
                     }
-                    if (sender == mccRestriction2TextBox && !main.jvn(mccRestriction2TextBox, e.al.Short).kew)
+                    if (sender == inputBoardVersionTextBox && !main.ValidateTextBox(inputBoardVersionTextBox, DisplayMode.FieldIndex.Byte).HasError)
                     {
-                        productionInfo.MCCRestriction[1] = (short)main.jvn(mccRestriction2TextBox, e.al.Short).kex;
+                        productionInfo.InputBoardVersion = (byte)main.ValidateTextBox(inputBoardVersionTextBox, DisplayMode.FieldIndex.Byte).Value;
                     }
-                    if (sender == mccRestriction3TextBox && !main.jvn(mccRestriction3TextBox, e.al.Short).kew)
+                    if (sender == inputBoardVariantTextBox && !main.ValidateTextBox(inputBoardVariantTextBox, DisplayMode.FieldIndex.Char).HasError)
                     {
-                        productionInfo.MCCRestriction[2] = (short)main.jvn(mccRestriction3TextBox, e.al.Short).kex;
+                        productionInfo.InputBoardVar = (char)main.ValidateTextBox(inputBoardVariantTextBox, DisplayMode.FieldIndex.Char).Value;
                     }
-                    if (sender == mccRestriction4TextBox && !main.jvn(mccRestriction4TextBox, e.al.Short).kew)
+                    if (sender == inputBoardIdTextBox && !main.ValidateTextBox(inputBoardIdTextBox, DisplayMode.FieldIndex.UShort).HasError)
                     {
-                        productionInfo.MCCRestriction[3] = (short)main.jvn(mccRestriction4TextBox, e.al.Short).kex;
+                        productionInfo.InputBoardID = (ushort)main.ValidateTextBox(inputBoardIdTextBox, DisplayMode.FieldIndex.UShort).Value;
+                    }
+                    if (sender == inputBoardDailyChargeTextBox && !main.ValidateTextBox(inputBoardDailyChargeTextBox, DisplayMode.FieldIndex.Float).HasError)
+                    {
+                        productionInfo.InputBoardDailyChrg = (float)main.ValidateTextBox(inputBoardDailyChargeTextBox, DisplayMode.FieldIndex.Float).Value;
+                    }
+                    if (sender == mccRestriction1TextBox && !main.ValidateTextBox(mccRestriction1TextBox, DisplayMode.FieldIndex.Short).HasError)
+                    {
+                        productionInfo.MCCRestriction[0] = (short)main.ValidateTextBox(mccRestriction1TextBox, DisplayMode.FieldIndex.Short).Value;
+                    }
+                    if (sender == mccRestriction2TextBox && !main.ValidateTextBox(mccRestriction2TextBox, DisplayMode.FieldIndex.Short).HasError)
+                    {
+                        productionInfo.MCCRestriction[1] = (short)main.ValidateTextBox(mccRestriction2TextBox, DisplayMode.FieldIndex.Short).Value;
+                    }
+                    if (sender == mccRestriction3TextBox && !main.ValidateTextBox(mccRestriction3TextBox, DisplayMode.FieldIndex.Short).HasError)
+                    {
+                        productionInfo.MCCRestriction[2] = (short)main.ValidateTextBox(mccRestriction3TextBox, DisplayMode.FieldIndex.Short).Value;
+                    }
+                    if (sender == mccRestriction4TextBox && !main.ValidateTextBox(mccRestriction4TextBox, DisplayMode.FieldIndex.Short).HasError)
+                    {
+                        productionInfo.MCCRestriction[3] = (short)main.ValidateTextBox(mccRestriction4TextBox, DisplayMode.FieldIndex.Short).Value;
                     }
                 }
             }
@@ -282,13 +283,13 @@ namespace a
             {
                 // A failure shows only the message and leaves the dialog open, with earlier field
                 // values kept.
-                main.jum(ex.Message);
+                main.ShowError(ex.Message);
             }
         }
 
         /// <summary>
         /// async void: an exception escaping here would reach the dispatcher, so everything is
-        /// inside the try and goes to jwj.
+        /// inside the try and goes to HandleCommError.
         /// </summary>
         async void SaveToDevice(object sender)
         {
@@ -300,7 +301,7 @@ namespace a
                     if (legalization)
                     {
                         // Sent whether or not the hidden factoryLockCheckBox is checked.
-                        await main.jva(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_FACTORY_LOCK, 0, parameters);
+                        await main.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_FACTORY_LOCK, 0, parameters);
                     }
                     else
                     {
@@ -311,17 +312,17 @@ namespace a
                             // Order matters: the confirm result is applied by SignPCB before
                             // verify is sent, and the optional factory lock comes last, after a
                             // signature has been checked.
-                            var result = await main.jva(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_DEVICE_CONFIRM_SIGNATURE, 0, parameters);
+                            var result = await main.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_DEVICE_CONFIRM_SIGNATURE, 0, parameters);
                             productionInfo.SignPCB((byte[])result.dataObject);
-                            await main.jva(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_DEVICE_VERIFY_SIGNATURE, 0, parameters);
+                            await main.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_DEVICE_VERIFY_SIGNATURE, 0, parameters);
                             // IsChecked is bool?, so an indeterminate state counts as unchecked.
                             if (factoryLockCheckBox.IsChecked == true)
-                                await main.jva(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_FACTORY_LOCK, 0, parameters);
+                                await main.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.CMD_FACTORY_LOCK, 0, parameters);
                         }
 
-                        // If jjl is not a ElgasIIDriver, the cast throws and the catch below
+                        // If DeviceDriver is not a ElgasIIDriver, the cast throws and the catch below
                         // reports it. The signing already sent to the device stays in place.
-                        if (((Telves.Comms.Core.Drivers.ElgasII.ElgasIIDriver)main.jjl).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj.UrovenBezpecosti == Telves.Comms.Core.Enums.UROVEN_BEZPECNOSTI.ID1)
+                        if (((Telves.Comms.Core.Drivers.ElgasII.ElgasIIDriver)main.DeviceDriver).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj.UrovenBezpecosti == Telves.Comms.Core.Enums.UROVEN_BEZPECNOSTI.ID1)
                         {
                             byte[][] keys = null; string[] keyNames = null;
                             // Keys are loaded under the board serial and saved under both board
@@ -337,26 +338,26 @@ namespace a
                                 byte[][] storedKeys = null; string[] storedKeyNames = null;
                                 KeyManager.ClassKeyManager.Load(KeyManager.EnumKey.PELMELIO12_SIGN, productionInfo.VyrobniCisloDesky, ref storedKeys, ref storedKeyNames);
                                 KeyManager.ClassKeyManager.Save(KeyManager.EnumKey.PELMELIO12_SIGN, productionInfo.VyrobniCisloDesky, productionInfo.VyrobniCisloPristroje, ref storedKeys, ref storedKeyNames);
-                                var keyHandler = new dje_q6B8J6CQ4RWXVFBQ384LDCWXS5WH5DQHXUAGGWF57HG3DUQYV3BXQ_ejd(main);
+                                var keyHandler = new CalibrationView(main);
                                 keyHandler.cuq();
                                 storedKeys = null; storedKeyNames = null; keyHandler = null;
                             }
                             else
-                                main.jum(am.la(-1429863632));
+                                main.ShowError(am.la(-1429863632));
 
                             keys = null; keyNames = null;
                         }
                     }
 
                     // Reached only when every awaited command succeeded. Any exception skips this
-                    // and goes to jwj instead.
-                    main.juk(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bma());
+                    // and goes to HandleCommError instead.
+                    main.ShowMessage(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bma());
                     parameters = null;
                 }
             }
             catch (Exception ex)
             {
-                main.jwj(ex);
+                main.HandleCommError(ex);
             }
         }
     }
