@@ -125,7 +125,7 @@ namespace App
             }
             else if (sender == openButton)
             {
-                System.Diagnostics.Process.Start("notepad.exe " + hex);
+                System.Diagnostics.Process.Start("notepad.exe", hex);
             }
             else if (sender == connectButton)
             {
