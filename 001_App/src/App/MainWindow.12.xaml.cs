@@ -229,7 +229,7 @@ namespace App
 
                 // The section text is appended to the sMailTo prefix and started as a process,
                 // which opens the default handler for the link.
-                System.Diagnostics.Process.Start(CommonCore.Properties.Resources.sMailTo + vysl);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(CommonCore.Properties.Resources.sMailTo + vysl) { UseShellExecute = true });
             }
         }
 
@@ -292,19 +292,19 @@ namespace App
 
 
         /// <summary>
-        /// Reads row 0 of SettingsTable, so the table must have at least one row. The column is
+        /// Reads row 0 of SettingsTable through GetIntField, so a missing column reads 0. The column is
         /// sSABSetup when jeTovarniKlic is set and sSetup otherwise. Any non-zero value means true.
         /// </summary>
         internal bool CheckFactoryFlag()
         {
             if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
             {
-                if (SettingsTable.Rows[0].Field<int>(CommonCore.Properties.Resources.sSABSetup) != 0)
+                if (GetIntField(CommonCore.Properties.Resources.sSABSetup) != 0)
                     return true;
             }
             else
             {
-                if (SettingsTable.Rows[0].Field<int>(CommonCore.Properties.Resources.sSetup) != 0)
+                if (GetIntField(CommonCore.Properties.Resources.sSetup) != 0)
                     return true;
             }
             return false;
