@@ -19,19 +19,21 @@ namespace App.Resources
     /// </summary>
     public sealed partial class MainWindow : Window
     {
+        // The device commands run on pool threads and report through these three, so each runs
+        // its window work on the window's own thread, as CheckReadResult does.
         internal void ShowStatusMessage(string message)
         {
-            StatusText.Text = message;
+            Dispatcher.Invoke(new Action(() => StatusText.Text = message));
         }
 
         internal void ShowError(string message)
         {
-            MessageBox.Show(this, message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
+            Dispatcher.Invoke(new Action(() => MessageBox.Show(this, message, Title, MessageBoxButton.OK, MessageBoxImage.Error)));
         }
 
         internal EventReturn PromptUser(string question)
         {
-            if (MessageBox.Show(this, question, Title, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            if (Dispatcher.Invoke(() => MessageBox.Show(this, question, Title, MessageBoxButton.YesNo, MessageBoxImage.Question)) == MessageBoxResult.Yes)
                 return EventReturn.Yes;
             return EventReturn.No;
         }
@@ -109,9 +111,18 @@ namespace App.Resources
             }
         }
 
+        // ActivationPending suppresses one shutdown: the window that set it before closing
+        // hands on to another, so this call clears it and the application keeps running.
         internal void ExitApplication()
         {
-            Application.Current.Shutdown();
+            if (ActivationPending)
+            {
+                ActivationPending = false;
+            }
+            else
+            {
+                Application.Current.Shutdown();
+            }
         }
 
         // Reads the decrypted key file back as seven 16-byte blocks. A line counts when it is the
