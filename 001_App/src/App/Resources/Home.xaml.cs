@@ -99,12 +99,12 @@ namespace App.Resources
 
             try
             {
-                // SOURCE 0 or 1 builds a driver with a channel. SOURCE 2 needs jeTovarniKlic and
+                // The connection mode 0 or 1 builds a driver with a channel. Mode 2 needs jeTovarniKlic and
                 // an existing file named by SelectedRecord.name. Any other value reuses the Driver
                 // from an earlier call, and channel stays null.
-                if (Convert.ToInt32(ConfigTable.Rows[0].Field<int>("SOURCE")) == 0 || Convert.ToInt32(ConfigTable.Rows[0].Field<int>("SOURCE")) == 1)
+                if (Convert.ToInt32(ConfigTable.Rows[0].Field<int>(StringTable.jl(1752819745))) == 0 || Convert.ToInt32(ConfigTable.Rows[0].Field<int>(StringTable.jl(1752819745))) == 1)
                     Driver = CreateDeviceDriver(out channel, null);
-                if (Convert.ToInt32(ConfigTable.Rows[0].Field<int>("SOURCE")) == 2 && AHoHASP.HASP.HaspInfo.jeTovarniKlic)
+                if (Convert.ToInt32(ConfigTable.Rows[0].Field<int>(StringTable.jl(1752819745))) == 2 && AHoHASP.HASP.HaspInfo.jeTovarniKlic)
                 {
                     if (SelectedRecord.name != null && File.Exists(SelectedRecord.name))
                         Driver = CreateDeviceDriverByName(out channel, SelectedRecord.name);
@@ -413,24 +413,24 @@ namespace App.Resources
             {
                 foreach (DataRow T in tableTranslate.Rows)
                 {
-                    // Rows whose SOURCE is one of these language names or "–" are left unchanged.
-                    if (T.Field<string>("SOURCE") == "ANGLICTINA" || T.Field<string>("SOURCE") == "NĚMCINA" || T.Field<string>("SOURCE") == "THAILANDŠTINA" || T.Field<string>("SOURCE") == "RUŠTINA" || T.Field<string>("SOURCE") == "AZERBAJDŽÁNŠTINA" || T.Field<string>("SOURCE") == "URDŠTINA" || T.Field<string>("SOURCE") == "POLŠTINA" || T.Field<string>("SOURCE") == "LITEVŠTINA" || T.Field<string>("SOURCE") == "LOTYŠTINA" || T.Field<string>("SOURCE") == "ESTONŠTINA" || T.Field<string>("SOURCE") == "ARABŠTINA" || T.Field<string>("SOURCE") == "–")
+                    // Rows whose protocol code is one of these language names or "–" are left unchanged.
+                    if (T.Field<string>(StringTable.jl(1752819798)) == "ANGLICTINA" || T.Field<string>(StringTable.jl(1752819798)) == "NĚMCINA" || T.Field<string>(StringTable.jl(1752819798)) == "THAILANDŠTINA" || T.Field<string>(StringTable.jl(1752819798)) == "RUŠTINA" || T.Field<string>(StringTable.jl(1752819798)) == "AZERBAJDŽÁNŠTINA" || T.Field<string>(StringTable.jl(1752819798)) == "URDŠTINA" || T.Field<string>(StringTable.jl(1752819798)) == "POLŠTINA" || T.Field<string>(StringTable.jl(1752819798)) == "LITEVŠTINA" || T.Field<string>(StringTable.jl(1752819798)) == "LOTYŠTINA" || T.Field<string>(StringTable.jl(1752819798)) == "ESTONŠTINA" || T.Field<string>(StringTable.jl(1752819798)) == "ARABŠTINA" || T.Field<string>(StringTable.jl(1752819798)) == "–")
                         continue;
 
                     string text = string.Empty;
-                    if (T.Field<string>("TARGET").Contains("_EN") || T.Field<string>("TARGET").Contains("_DE"))
+                    if (T.Field<string>(StringTable.jl(1752821654)).Contains("_EN") || T.Field<string>(StringTable.jl(1752821654)).Contains("_DE"))
                         text = "_DE";
 
-                    // "_CHS" is checked last, so it wins over "_EN" and "_DE" when a TARGET
+                    // "_CHS" is checked last, so it wins over "_EN" and "_DE" when a name
                     // contains both.
-                    if (T.Field<string>("TARGET").Contains("_CHS"))
+                    if (T.Field<string>(StringTable.jl(1752821654)).Contains("_CHS"))
                         text = "_CHS";
 
-                    T["SOURCE"] = T.Field<string>("SOURCE").Replace(T.Field<string>("SOURCE"), DefaultKey);
+                    T[StringTable.jl(1752819798)] = T.Field<string>(StringTable.jl(1752819798)).Replace(T.Field<string>(StringTable.jl(1752819798)), DefaultKey);
 
                     if (text != string.Empty)
                     {
-                        T["TARGET"] = T.Field<string>("TARGET").Replace(text, DefaultKey);
+                        T[StringTable.jl(1752821654)] = T.Field<string>(StringTable.jl(1752821654)).Replace(text, DefaultKey);
                     }
                 }
             }

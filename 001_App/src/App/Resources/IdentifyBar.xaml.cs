@@ -530,7 +530,7 @@ namespace App.Resources
         {
             for (int j = 0; j < cbx.Items.Count; j++)
             {
-                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>("KomunikaceCB1"))
+                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>(ResourceLookup.jl(1752821702)))
                 {
                     cbx.SelectedIndex = j;
                     break;
@@ -542,7 +542,7 @@ namespace App.Resources
         {
             for (int j = 0; j < cbx.Items.Count; j++)
             {
-                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>("KomunikaceText"))
+                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>(ResourceLookup.jl(1752821680)))
                 {
                     cbx.SelectedIndex = j;
                     break;
@@ -554,7 +554,7 @@ namespace App.Resources
         {
             for (int j = 0; j < cbx.Items.Count; j++)
             {
-                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>("ZmenaBaudCB"))
+                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>(ResourceLookup.jl(1752819778)))
                 {
                     cbx.SelectedIndex = j;
                     break;
@@ -567,7 +567,7 @@ namespace App.Resources
             for (int j = 0; j < cbx.Items.Count; j++)
             {
                 // Both sides are upper-cased with the current culture, so the match ignores case.
-                if (cbx.Items[j].ToString().ToUpper() == dataT.Rows[row].Field<string>("ZmenaBaudText").ToUpper())
+                if (cbx.Items[j].ToString().ToUpper() == dataT.Rows[row].Field<string>(ResourceLookup.jl(1752819798)).ToUpper())
                 {
                     cbx.SelectedIndex = j;
                     break;

@@ -32,8 +32,8 @@ namespace App.Resources {
                     // A file written under an older schema may lack this column, and Field throws
                     // for an unknown column name, hence the Contains check. An empty value keeps
                     // the current ActiveVersion.
-                    if (ConfigTable.Columns.Contains("CesuUploadedUrlToZIP") && ConfigTable.Rows[0].Field<string>("CesuUploadedUrlToZIP") != "")
-                        ActiveVersion = ConfigTable.Rows[0].Field<string>("CesuUploadedUrlToZIP");
+                    if (ConfigTable.Columns.Contains(StringTable.jl(1752795647)) && ConfigTable.Rows[0].Field<string>(StringTable.jl(1752795647)) != "")
+                        ActiveVersion = ConfigTable.Rows[0].Field<string>(StringTable.jl(1752795647));
 
                     // Versions are compared as integers after removing the dots, so "2.1.4"
                     // becomes 214 and is compared with the stored text read the same way. A
@@ -72,6 +72,7 @@ namespace App.Resources {
                     LoadExtraSettings();
                 } else {
                     CreateExtraSettings();
+                    LoadExtraSettings();
                 }
 
                 if (File.Exists(DataFolder2 + StringTable.jl(1752820041))) {
@@ -141,17 +142,17 @@ namespace App.Resources {
         void CreateBackupSettings() {
             AlarmsTable = new DataTable();
             AddColumn(AlarmsTable, "COMPort", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "Name", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "ReadTimeOut", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "WriteTimeOut", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "Parity", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "StopBits", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "HandShake", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "DataBits", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "BaudRate", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "BocekId", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "Quantity", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, StringTable.jl(1752821654), StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, StringTable.jl(1752821664), StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, StringTable.jl(1752821716), StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, StringTable.jl(1752821738), StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, StringTable.jl(1752821680), StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, StringTable.jl(1752821759), StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, StringTable.jl(1752821702), StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, StringTable.jl(1752819778), StringTable.jl(1752795571));
+            AddColumn(AlarmsTable, StringTable.jl(1752821744), StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, StringTable.jl(1752821639), StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, StringTable.jl(1752819798), StringTable.jl(1752795571));
             AddBackupRow();
             AlarmsTable.TableName = StringTable.jl(1752819881);
             AlarmsTable.WriteXml(DataFolder2 + StringTable.jl(1752820041), XmlWriteMode.WriteSchema);
@@ -181,7 +182,10 @@ namespace App.Resources {
             AddColumn(ConfigTable, StringTable.jl(1752819204), StringTable.jl(1752795571));
             AddColumn(ConfigTable, StringTable.jl(1752819221), StringTable.jl(1752795571));
             AddColumn(ConfigTable, StringTable.jl(1752819234), StringTable.jl(1752795571));
-            AddColumn(ConfigTable, "CesuUploadedUrlToZIP", StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752795647), StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752815954), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, "Je_PRODUKCE_CYAN", StringTable.jl(1752795552));
+            AddColumn(ConfigTable, "Je_BACKUP_VIP", StringTable.jl(1752795552));
             AddColumn(ConfigTable, StringTable.jl(1752795771), StringTable.jl(1752795552));
             AddColumn(ConfigTable, StringTable.jl(1752795652), StringTable.jl(1752795552));
             DataRow dataRow = ConfigTable.NewRow();
@@ -206,7 +210,10 @@ namespace App.Resources {
             dataRow[StringTable.jl(1752819221)] = "";
             dataRow[StringTable.jl(1752819234)] = "";
             dataRow["ProductVer"] = GetVersion();
-            dataRow["CesuUploadedUrlToZIP"] = "";
+            dataRow[StringTable.jl(1752795647)] = "";
+            dataRow[StringTable.jl(1752815954)] = 0;
+            dataRow["Je_PRODUKCE_CYAN"] = 0;
+            dataRow["Je_BACKUP_VIP"] = 0;
             dataRow[StringTable.jl(1752795771)] = 0;
             dataRow[StringTable.jl(1752795652)] = 0;
             ConfigTable.Rows.Add(dataRow);
@@ -216,17 +223,17 @@ namespace App.Resources {
         private void CreateSerialSettings() {
             DevicesTable = new DataTable();
             AddColumn(DevicesTable, "COMPort", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Name", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "ReadTimeOut", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "WriteTimeOut", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Parity", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "StopBits", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "HandShake", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "DataBits", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "BaudRate", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "BocekId", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Quantity", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821654), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821664), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752821716), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752821738), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752821680), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821759), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821702), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752819778), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821744), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752821639), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752819798), StringTable.jl(1752795571));
             AddSerialRow();
             DevicesTable.TableName = StringTable.jl(1752819935);
             DevicesTable.WriteXml(DataFolder2 + StringTable.jl(1752819844), XmlWriteMode.WriteSchema);
@@ -234,17 +241,17 @@ namespace App.Resources {
         private void CreateExtraSettings() {
             DevicesTable = new DataTable();
             AddColumn(DevicesTable, "COMPort", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Name", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "ReadTimeOut", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "WriteTimeOut", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Parity", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "StopBits", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "HandShake", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "DataBits", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "BaudRate", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "BocekId", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Quantity", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821654), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821664), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752821716), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752821738), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752821680), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821759), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821702), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752819778), StringTable.jl(1752795571));
+            AddColumn(DevicesTable, StringTable.jl(1752821744), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752821639), StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752819798), StringTable.jl(1752795571));
             AddSerialRow();
             DevicesTable.TableName = StringTable.jl(1752819935);
             DevicesTable.WriteXml(DataFolder2 + StringTable.jl(1752799612), XmlWriteMode.WriteSchema);
@@ -252,17 +259,17 @@ namespace App.Resources {
         private void CreateDefaultEntries() {
             DefaultEntries = new DataTable();
             AddColumn(DefaultEntries, "COMPort", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "Name", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "ReadTimeOut", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "WriteTimeOut", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "Parity", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "StopBits", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "HandShake", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "DataBits", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "BaudRate", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "BocekId", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "Quantity", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, StringTable.jl(1752821654), StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, StringTable.jl(1752821664), StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, StringTable.jl(1752821716), StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, StringTable.jl(1752821738), StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, StringTable.jl(1752821680), StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, StringTable.jl(1752821759), StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, StringTable.jl(1752821702), StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, StringTable.jl(1752819778), StringTable.jl(1752795571));
+            AddColumn(DefaultEntries, StringTable.jl(1752821744), StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, StringTable.jl(1752821639), StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, StringTable.jl(1752819798), StringTable.jl(1752795571));
             AddDefaultRows();
             DefaultEntries.TableName = StringTable.jl(1752795668);
             DefaultEntries.WriteXml(DataFolder2 + StringTable.jl(1752821564), XmlWriteMode.WriteSchema);
@@ -327,33 +334,33 @@ namespace App.Resources {
         internal void AddSerialRow() {
             DataRow dataRow = DevicesTable.NewRow();
             dataRow["COMPort"] = 1;
-            dataRow["Name"] = "Name";
-            dataRow["ReadTimeOut"] = 1024;
-            dataRow["WriteTimeOut"] = 5000;
-            dataRow["Parity"] = 3;
-            dataRow["StopBits"] = "EkranKart";
-            dataRow["HandShake"] = "";
-            dataRow["DataBits"] = "COM";
-            dataRow["BaudRate"] = 38400;
-            dataRow["BocekId"] = 0;
-            dataRow["Quantity"] = 0;
-            dataRow["TestRelayWriteCmd"] = "";
+            dataRow[StringTable.jl(1752821654)] = "Name";
+            dataRow[StringTable.jl(1752821664)] = 1024;
+            dataRow[StringTable.jl(1752821716)] = 5000;
+            dataRow[StringTable.jl(1752821738)] = 3;
+            dataRow[StringTable.jl(1752821680)] = "EkranKart";
+            dataRow[StringTable.jl(1752821759)] = "";
+            dataRow[StringTable.jl(1752821702)] = "COM";
+            dataRow[StringTable.jl(1752819778)] = 38400;
+            dataRow[StringTable.jl(1752821744)] = 0;
+            dataRow[StringTable.jl(1752821639)] = 0;
+            dataRow[StringTable.jl(1752819798)] = StringTable.jl(1752812108);
             DevicesTable.Rows.Add(dataRow);
         }
         internal void AddBackupRow() {
             DataRow dataRow = AlarmsTable.NewRow();
             dataRow["COMPort"] = 1;
-            dataRow["Name"] = "Name";
-            dataRow["ReadTimeOut"] = 1024;
-            dataRow["WriteTimeOut"] = 5000;
-            dataRow["Parity"] = 3;
-            dataRow["StopBits"] = "EkranKart";
-            dataRow["HandShake"] = "";
-            dataRow["DataBits"] = "COM";
-            dataRow["BaudRate"] = 38400;
-            dataRow["BocekId"] = 0;
-            dataRow["Quantity"] = 0;
-            dataRow["TestRelayWriteCmd"] = "";
+            dataRow[StringTable.jl(1752821654)] = "Name";
+            dataRow[StringTable.jl(1752821664)] = 1024;
+            dataRow[StringTable.jl(1752821716)] = 5000;
+            dataRow[StringTable.jl(1752821738)] = 3;
+            dataRow[StringTable.jl(1752821680)] = "EkranKart";
+            dataRow[StringTable.jl(1752821759)] = "";
+            dataRow[StringTable.jl(1752821702)] = "COM";
+            dataRow[StringTable.jl(1752819778)] = 38400;
+            dataRow[StringTable.jl(1752821744)] = 0;
+            dataRow[StringTable.jl(1752821639)] = 0;
+            dataRow[StringTable.jl(1752819798)] = StringTable.jl(1752812108);
             AlarmsTable.Rows.Add(dataRow);
         }
         /// <summary>
@@ -365,17 +372,17 @@ namespace App.Resources {
             for (int i = 0; i < ConfigTables.ParameterTable.GetLength(0); i++) {
                 DataRow dataRow = DefaultEntries.NewRow();
                 dataRow["COMPort"] = (int)ConfigTables.ParameterTable[i, 0];
-                dataRow["Name"] = (string)ConfigTables.ParameterTable[i, 1];
-                dataRow["ReadTimeOut"] = (int)ConfigTables.ParameterTable[i, 2];
-                dataRow["WriteTimeOut"] = (int)ConfigTables.ParameterTable[i, 3];
-                dataRow["Parity"] = (int)ConfigTables.ParameterTable[i, 4];
-                dataRow["StopBits"] = (string)ConfigTables.ParameterTable[i, 5];
-                dataRow["HandShake"] = (string)ConfigTables.ParameterTable[i, 6];
-                dataRow["DataBits"] = (string)ConfigTables.ParameterTable[i, 7];
-                dataRow["BaudRate"] = (int)ConfigTables.ParameterTable[i, 8];
-                dataRow["BocekId"] = (int)ConfigTables.ParameterTable[i, 9];
-                dataRow["Quantity"] = (int)ConfigTables.ParameterTable[i, 10];
-                dataRow["TestRelayWriteCmd"] = (string)ConfigTables.ParameterTable[i, 11];
+                dataRow[StringTable.jl(1752821654)] = (string)ConfigTables.ParameterTable[i, 1];
+                dataRow[StringTable.jl(1752821664)] = (int)ConfigTables.ParameterTable[i, 2];
+                dataRow[StringTable.jl(1752821716)] = (int)ConfigTables.ParameterTable[i, 3];
+                dataRow[StringTable.jl(1752821738)] = (int)ConfigTables.ParameterTable[i, 4];
+                dataRow[StringTable.jl(1752821680)] = (string)ConfigTables.ParameterTable[i, 5];
+                dataRow[StringTable.jl(1752821759)] = (string)ConfigTables.ParameterTable[i, 6];
+                dataRow[StringTable.jl(1752821702)] = (string)ConfigTables.ParameterTable[i, 7];
+                dataRow[StringTable.jl(1752819778)] = (int)ConfigTables.ParameterTable[i, 8];
+                dataRow[StringTable.jl(1752821744)] = (int)ConfigTables.ParameterTable[i, 9];
+                dataRow[StringTable.jl(1752821639)] = (int)ConfigTables.ParameterTable[i, 10];
+                dataRow[StringTable.jl(1752819798)] = (string)ConfigTables.ParameterTable[i, 11];
                 DefaultEntries.Rows.Add(dataRow);
             }
         }

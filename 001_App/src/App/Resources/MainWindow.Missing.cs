@@ -176,16 +176,18 @@ namespace App.Resources
 
         /// <summary>
         /// Serial parameters of the chosen connection row (as the ParamEditor program's
-        /// CreateRs232Params): the port name, the baud rate stored as text, and the timeouts.
+        /// CreateRs232Params): the port name, the baud rate (a number in the rows the tables are
+        /// built with, text where the connection window stores its combo's choice), and the one
+        /// timeout both directions take.
         /// </summary>
         internal CommunicationChannelParamsBase CreateSerialParams(DataTable port, int i)
         {
             return new Rs232ChannelParams
             {
-                PortName = port.Rows[i].Field<string>("Name"),
-                BaudRate = int.Parse(port.Rows[i].Field<string>("BaudRate")),
-                ReadTimeout = port.Rows[i].Field<int>("ReadTimeOut"),
-                WriteTimeout = port.Rows[i].Field<int>("WriteTimeOut")
+                PortName = port.Rows[i].Field<string>(ResourceLookup.GetString(1752821702)),
+                BaudRate = Convert.ToInt32(port.Rows[i][ResourceLookup.GetString(1752819778)]),
+                ReadTimeout = port.Rows[i].Field<int>(ResourceLookup.GetString(1752821716)),
+                WriteTimeout = port.Rows[i].Field<int>(ResourceLookup.GetString(1752821716))
             };
         }
 
@@ -197,19 +199,19 @@ namespace App.Resources
         {
             return new TcpChannelParams
             {
-                ReadTimeout = port.Rows[i].Field<int>("ReadTimeOut"),
-                WriteTimeout = port.Rows[i].Field<int>("WriteTimeOut")
+                ReadTimeout = port.Rows[i].Field<int>(ResourceLookup.GetString(1752821716)),
+                WriteTimeout = port.Rows[i].Field<int>(ResourceLookup.GetString(1752821716))
             };
         }
 
         /// <summary>
-        /// The key text of the key chosen in the settings (SelectKEY), from the key table that
+        /// The key text of the key chosen in the settings (its key number), from the key table that
         /// StoreKeysInTable fills (as the GridApplication's FindMatchingKey): with no key chosen a
         /// factory key uses none and any other key uses the first; empty when no row matches.
         /// </summary>
         internal string FindChannelKey()
         {
-            int number = ConfigTable.Rows[0].Field<int>("SelectKEY");
+            int number = ConfigTable.Rows[0].Field<int>(ResourceLookup.GetString(1752818847));
             if (number == 0)
             {
                 if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)

@@ -295,8 +295,8 @@ namespace App.Resources
         private void HandleStepUserRequest(object returnInfo, int step)
         {
             // Subscribed to the file interface in CreateDeviceDriverByName. Highlights only when
-            // CommunicationConfiguration is 2 and the security tab exists.
-            if (DataRowExtensions.Field<int>(ConfigTable.Rows[0], "CommunicationConfiguration") == 2 && securityTab != null)
+            // the connection mode is 2 and the security tab exists.
+            if (DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752819745)) == 2 && securityTab != null)
             {
                 Application.Current.Dispatcher.Invoke(() => Highlight(step));
             }
@@ -442,22 +442,22 @@ namespace App.Resources
                 // Outside read-only mode, value 0 uses AlarmsTable row 0 and value 1 uses the
                 // selected DevicesTable row. Read-only mode always uses the selected
                 // DefaultEntries row.
-                if (DataRowExtensions.Field<int>(ConfigTable.Rows[0], "CommunicationConfiguration") == 0)
+                if (DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752819745)) == 0)
                 {
                     dtKom = AlarmsTable; komNumber = 0;
                 }
 
-                if (DataRowExtensions.Field<int>(ConfigTable.Rows[0], "CommunicationConfiguration") == 1)
+                if (DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752819745)) == 1)
                 {
                     dtKom = DevicesTable;
-                    komNumber = DataRowExtensions.Field<int>(ConfigTable.Rows[0], "SelectRowDataInDataTable");
+                    komNumber = DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752821531));
                 }
 
             }
             else
             {
                 dtKom = DefaultEntries;
-                komNumber = DataRowExtensions.Field<int>(ConfigTable.Rows[0], "SelectRowDataInDataTable");
+                komNumber = DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752821531));
             }
 
             // Scan settings are reset only when both code and flags are unset.
@@ -468,9 +468,9 @@ namespace App.Resources
 
             //select comm class
             CommunicationChannelParamsBase item;
-            // A row whose IPSetting equals the constant gets TCP parameters; any other value is
+            // A row whose connection type equals the constant gets TCP parameters; any other value is
             // treated as serial.
-            if (DataRowExtensions.Field<string>(dtKom.Rows[komNumber], "IPSetting") != ConstContent.SLTKPLOCHA())//serial
+            if (DataRowExtensions.Field<string>(dtKom.Rows[komNumber], ResourceLookup.jl(1752821680)) != ConstContent.SLTKPLOCHA())//serial
             {
                 //set parameter
                 item = CreateSerialParams(dtKom, komNumber);
@@ -485,9 +485,9 @@ namespace App.Resources
 
             ILogger logger = null;
 
-            // With LogConfiguration 1, the same logger goes to the channel and, below, to the
+            // With the log setting 1, the same logger goes to the channel and, below, to the
             // driver.
-            if (DataRowExtensions.Field<int>(ConfigTable.Rows[0], "LogConfiguration") == 1)
+            if (DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752796956)) == 1)
             {
                 logger = new TextFileLogger(BackupFolder + @"\Logs_Step.txt");
                 channel = channelFactory.Create(item, logger);
@@ -497,14 +497,14 @@ namespace App.Resources
 
 
             // A serial channel connects with an empty target. A TCP channel connects to the row's
-            // NameAndType.
-            if (DataRowExtensions.Field<string>(dtKom.Rows[komNumber], "IPSetting") != ConstContent.SLTKPLOCHA())
+            // name.
+            if (DataRowExtensions.Field<string>(dtKom.Rows[komNumber], ResourceLookup.jl(1752821680)) != ConstContent.SLTKPLOCHA())
             {
                 channel.Connect("");
             }
             else
             {
-                channel.Connect(DataRowExtensions.Field<string>(dtKom.Rows[komNumber], "NameAndType"));
+                channel.Connect(DataRowExtensions.Field<string>(dtKom.Rows[komNumber], ResourceLookup.jl(1752821759)));
             }
 
             // password
@@ -531,29 +531,29 @@ namespace App.Resources
             // header.
             if (device == null)
             {
-                // The int-to-ushort and int-to-byte casts are unchecked and wrap, e.g. GateWay 300
+                // The int-to-ushort and int-to-byte casts are unchecked and wrap, e.g. a port of 300
                 // becomes Port 44.
                 device = new ElgasIIDevice
                 {
-                    Address = (ushort)DataRowExtensions.Field<int>(dtKom.Rows[komNumber], "AddressMeter"),
-                    Port = (byte)DataRowExtensions.Field<int>(dtKom.Rows[komNumber], "GateWay"),
+                    Address = (ushort)DataRowExtensions.Field<int>(dtKom.Rows[komNumber], ResourceLookup.jl(1752821744)),
+                    Port = (byte)DataRowExtensions.Field<int>(dtKom.Rows[komNumber], ResourceLookup.jl(1752821639)),
                     ProtocolType = GetProtocol(dtKom, komNumber),
-                    MaxReadingErrorsCountInLine = DataRowExtensions.Field<int>(dtKom.Rows[komNumber], "NumberOfRepetitions"),
-                    MaxDataLength = DataRowExtensions.Field<int>(dtKom.Rows[komNumber], "Packetsize"),
+                    MaxReadingErrorsCountInLine = DataRowExtensions.Field<int>(dtKom.Rows[komNumber], ResourceLookup.jl(1752821738)),
+                    MaxDataLength = DataRowExtensions.Field<int>(dtKom.Rows[komNumber], ResourceLookup.jl(1752821664)),
 
-                    ID_KEY = (EnumKey)DataRowExtensions.Field<int>(ConfigTable.Rows[0], "SelectKEY"),
+                    ID_KEY = (EnumKey)DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752818847)),
 
                     KEY = klucinByte,
-                    Kryptuj = DataRowExtensions.Field<bool>(ConfigTable.Rows[0], "PasswordKrypto"),
+                    Kryptuj = DataRowExtensions.Field<bool>(ConfigTable.Rows[0], ResourceLookup.jl(1752818981)),
                     ProgramOEM = DeviceVersion,
 
 
                     smartRead = CheckLicenseOnUi(),
                     souborDT = new Telves.Comms.Core.DataFabric.ContentDT { destinationDT = ActiveVersion, typeNameDT = Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.bin1 },
-                    SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)DataRowExtensions.Field<int>(ConfigTable.Rows[0], "UserAddPasswordKeyCMSelected"),
-                    SourceFactoryPasswordsKeys = (EnumSourcePasswordsKeys)DataRowExtensions.Field<int>(ConfigTable.Rows[0], "FactoryAddPasswordKeyCMSelected"),
-                    UserAccesToSourcePasswordsKeys = ReadFirstRowValue("UserAddPasswordKeyCMSelected"),
-                    FactoryAccesToSourcePasswordsKeys = ReadFirstRowValue("FactoryAddPasswordKeyCMSelected")
+                    SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752819183)),
+                    SourceFactoryPasswordsKeys = (EnumSourcePasswordsKeys)DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752813181)),
+                    UserAccesToSourcePasswordsKeys = ReadFirstRowValue(ResourceLookup.jl(1752819183)),
+                    FactoryAccesToSourcePasswordsKeys = ReadFirstRowValue(ResourceLookup.jl(1752813181))
                 };
 
                 if (elgasDevice != null)
@@ -608,7 +608,7 @@ namespace App.Resources
             ILogger logger = new TextFileLogger(BackupFolder + @"\Logs_Step.txt");
 
             // A row marked for TCP is not connected here.
-            if (DataRowExtensions.Field<string>(dtKom.Rows[number], "IPSetting") != ConstContent.SLTKPLOCHA())
+            if (DataRowExtensions.Field<string>(dtKom.Rows[number], ResourceLookup.jl(1752821680)) != ConstContent.SLTKPLOCHA())
             {
                 ch.Connect("");
             }
@@ -631,22 +631,22 @@ namespace App.Resources
 
             ElgasIIDevice device = new ElgasIIDevice
             {
-                Address = (ushort)DataRowExtensions.Field<int>(dtKom.Rows[number], "AddressMeter"),
-                Port = (byte)DataRowExtensions.Field<int>(dtKom.Rows[number], "GateWay"),
+                Address = (ushort)DataRowExtensions.Field<int>(dtKom.Rows[number], ResourceLookup.jl(1752821744)),
+                Port = (byte)DataRowExtensions.Field<int>(dtKom.Rows[number], ResourceLookup.jl(1752821639)),
                 ProtocolType = GetProtocol(dtKom, number),
-                MaxReadingErrorsCountInLine = DataRowExtensions.Field<int>(dtKom.Rows[number], "NumberOfRepetitions"),
-                MaxDataLength = DataRowExtensions.Field<int>(dtKom.Rows[number], "Packetsize"),
+                MaxReadingErrorsCountInLine = DataRowExtensions.Field<int>(dtKom.Rows[number], ResourceLookup.jl(1752821738)),
+                MaxDataLength = DataRowExtensions.Field<int>(dtKom.Rows[number], ResourceLookup.jl(1752821664)),
 
-                ID_KEY = (EnumKey)DataRowExtensions.Field<int>(ConfigTable.Rows[0], "SelectKEY"),
+                ID_KEY = (EnumKey)DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752818847)),
                 KEY = klucinByte,
-                Kryptuj = DataRowExtensions.Field<bool>(ConfigTable.Rows[0], "PasswordKrypto"),
+                Kryptuj = DataRowExtensions.Field<bool>(ConfigTable.Rows[0], ResourceLookup.jl(1752818981)),
                 ProgramOEM = DeviceVersion,
                 smartRead = false,
                 souborDT = new Telves.Comms.Core.DataFabric.ContentDT { destinationDT = ActiveVersion, typeNameDT = Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.bin1 },
-                SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)DataRowExtensions.Field<int>(ConfigTable.Rows[0], "UserAddPasswordKeyCMSelected"),
-                SourceFactoryPasswordsKeys = (EnumSourcePasswordsKeys)DataRowExtensions.Field<int>(ConfigTable.Rows[0], "FactoryAddPasswordKeyCMSelected"),
-                UserAccesToSourcePasswordsKeys = ReadFirstRowValue("UserAddPasswordKeyCMSelected"),
-                FactoryAccesToSourcePasswordsKeys = ReadFirstRowValue("FactoryAddPasswordKeyCMSelected")
+                SourceUserPasswordsKeys = (EnumSourcePasswordsKeys)DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752819183)),
+                SourceFactoryPasswordsKeys = (EnumSourcePasswordsKeys)DataRowExtensions.Field<int>(ConfigTable.Rows[0], ResourceLookup.jl(1752813181)),
+                UserAccesToSourcePasswordsKeys = ReadFirstRowValue(ResourceLookup.jl(1752819183)),
+                FactoryAccesToSourcePasswordsKeys = ReadFirstRowValue(ResourceLookup.jl(1752813181))
             };
 
             Driver = new DeviceDriverFactory().Create(device, ch.CommunicationInterface, logger, new UserRequest(ProcessUserRequest));
