@@ -49,6 +49,13 @@ namespace App.Resources
 			// The key settings are rows of the configuration table, which SaveKeySource writes back
 			// to the configuration file.
 			keySettingsTable = mainWindow.ConfigTable;
+			// The two storage combos show the stored sources (their items follow
+			// EnumSourcePasswordsKeys: none, file, string, encrypted string), and the key list and
+			// the controls are set up as the Configuration program's KeyStorageWindow does.
+			UserSourceBox.SelectedIndex = mainWindow.ConfigTable.Rows[0].Field<int>(ResourceLookup.GetString(1752819183));
+			ManufacturerSourceBox.SelectedIndex = mainWindow.ConfigTable.Rows[0].Field<int>(ResourceLookup.GetString(1752813181));
+			PopulateKeySources();
+			RefreshControls();
 		}
 
 		internal void RefreshKeyGrid()
