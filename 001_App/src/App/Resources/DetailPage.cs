@@ -40,6 +40,7 @@ namespace App.Resources
         {
             hcb = window;
             LoadContent(data);
+            ilo();
         }
 
         // A data file chosen by the user.
@@ -54,6 +55,7 @@ namespace App.Resources
         {
             hcb = window;
             hcc = CreateTreeStructureFromArray(constants, parameters, false);
+            ilo();
         }
 
         internal void LoadContent(ContentDT data)
