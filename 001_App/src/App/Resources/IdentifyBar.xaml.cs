@@ -433,11 +433,17 @@ namespace App.Resources
 
         internal structReadData ReadDeviceData(structReadData request, COMMAND command, SUB_COMMAND subCommand, object commandData)
         {
-            structReadData response = new structReadData();
-            Application.Current.Dispatcher.Invoke(delegate
-            {
-            });
-            // Only device and constParam are carried over; every other field keeps its default.
+            // The command runs on the window's thread through its driver runner (as the
+            // Configuration program's ReadDeviceData); the answer keeps the request's device and
+            // constParam.
+            DriverCommandRunner runner = new DriverCommandRunner();
+            runner.owner = this;
+            runner.request = request;
+            runner.command = command;
+            runner.subCommand = subCommand;
+            runner.commandData = commandData;
+            Application.Current.Dispatcher.Invoke(new Action(runner.RunDriverCommand));
+            structReadData response = runner.response;
             response.device = request.device;
             response.constParam = request.constParam;
 
