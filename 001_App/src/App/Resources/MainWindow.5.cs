@@ -73,9 +73,9 @@ namespace App.Resources
         /// <returns></returns>
         internal BitmapImage LoadImage(string path)
         {
-            // path is relative to the images folder of the SPECFAB assembly's resources and may
-            // include subfolders.
-            BitmapImage bimage2 = new BitmapImage(new Uri(@"pack://application:,,,/SPECFAB;component/images/" + path));
+            // path is relative to the images folder of this program's resources and may include
+            // subfolders.
+            BitmapImage bimage2 = new BitmapImage(new Uri(@"pack://application:,,,/images/" + path));
             return bimage2;
         }
 
