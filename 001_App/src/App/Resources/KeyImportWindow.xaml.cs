@@ -239,12 +239,12 @@ namespace App.Resources
 						fileStream.Read(buffer, 0, (int)fileStream.Length);
 						memoryStream.Write(buffer, 0, (int)fileStream.Length);
 						fileStream.Close();
-						KeyEntryWindow keyEntryWindow = new KeyEntryWindow(this.mainWindow);
+						ManageLogin keyEntryWindow = new ManageLogin(this.mainWindow);
 						dialogResult = keyEntryWindow.ShowDialog();
 						bool flag3 = dialogResult.GetValueOrDefault() && dialogResult != null;
 						if (flag3)
 						{
-							byte[][] keys = ClassKeyManager.CryptKeys.DekryptujStreamKlicu(memoryStream, keyEntryWindow.Entry.Key);
+							byte[][] keys = ClassKeyManager.CryptKeys.DekryptujStreamKlicu(memoryStream, keyEntryWindow.passwordBox.Password);
 							bool flag4 = keys != null;
 							if (flag4)
 							{
@@ -274,12 +274,12 @@ namespace App.Resources
 				}
 				else
 				{
-					KeyEntryWindow keyEntryWindow2 = new KeyEntryWindow(this.mainWindow);
+					ManageLogin keyEntryWindow2 = new ManageLogin(this.mainWindow);
 					bool? dialogResult2 = keyEntryWindow2.ShowDialog();
 					bool flag6 = dialogResult2.GetValueOrDefault() && dialogResult2 != null;
 					if (flag6)
 					{
-						bool flag7 = this.mainWindow.ConfigText == keyEntryWindow2.Entry.Key;
+						bool flag7 = this.mainWindow.ConfigText == keyEntryWindow2.passwordBox.Password;
 						if (flag7)
 						{
 							this.HasKeys = this.mainWindow.StoreKeysInTable(this.mainWindow.ParseKeyFile(this.mainWindow.ConfigStream));

@@ -682,12 +682,12 @@ namespace App.Resources
 
             if (encrypt == true)                                            //jedná se o exportu šiforvaného - zobraz dialog
             {
-                KeyEntryWindow keyDialog = new KeyEntryWindow(this);
+                ManageLogin keyDialog = new ManageLogin(this);
                 bool? nullable2 = keyDialog.ShowDialog();
                 // Cancelling the password dialog stops the export before any file is touched.
                 if ((nullable2.GetValueOrDefault() == true) & nullable2.HasValue)
                 {
-                    password = keyDialog.Result.Password;
+                    password = keyDialog.passwordBox.Password;
                 }
                 else
                 {
