@@ -52,7 +52,7 @@ namespace App.Resources {
                         }
                         // DataTable.WriteXml throws when TableName is empty, so a name is set
                         // before every write.
-                        ConfigTable.TableName = "ProdSetupLoader";
+                        ConfigTable.TableName = StringTable.jl(1752821023);
                         // WriteSchema stores column types with the data, so a later ReadXml
                         // restores the columns as well as the rows.
                         ConfigTable.WriteXml(DataFolder2 + StringTable.jl(1752821028), XmlWriteMode.WriteSchema);
@@ -191,7 +191,7 @@ namespace App.Resources {
             DataRow dataRow = ConfigTable.NewRow();
             dataRow[StringTable.jl(1752821531)] = 0;
             dataRow[StringTable.jl(1752818847)] = 1;
-            dataRow[StringTable.jl(1752818981)] = 0;
+            dataRow[StringTable.jl(1752818981)] = false;
             dataRow[StringTable.jl(1752800881)] = 1;
             dataRow[StringTable.jl(1752800878)] = 0;
             dataRow[StringTable.jl(1752819745)] = 0;
@@ -217,7 +217,7 @@ namespace App.Resources {
             dataRow[StringTable.jl(1752795771)] = 0;
             dataRow[StringTable.jl(1752795652)] = 0;
             ConfigTable.Rows.Add(dataRow);
-            ConfigTable.TableName = "ProdSetupLoader";
+            ConfigTable.TableName = StringTable.jl(1752821023);
             ConfigTable.WriteXml(DataFolder2 + StringTable.jl(1752821028), XmlWriteMode.WriteSchema);
         }
         private void CreateSerialSettings() {
