@@ -141,7 +141,7 @@ namespace App.Resources {
 
         void CreateBackupSettings() {
             AlarmsTable = new DataTable();
-            AddColumn(AlarmsTable, "COMPort", StringTable.jl(1752795552));
+            AddColumn(AlarmsTable, StringTable.jl(1752795538), StringTable.jl(1752795552));
             AddColumn(AlarmsTable, StringTable.jl(1752821654), StringTable.jl(1752795571));
             AddColumn(AlarmsTable, StringTable.jl(1752821664), StringTable.jl(1752795552));
             AddColumn(AlarmsTable, StringTable.jl(1752821716), StringTable.jl(1752795552));
@@ -222,7 +222,7 @@ namespace App.Resources {
         }
         private void CreateSerialSettings() {
             DevicesTable = new DataTable();
-            AddColumn(DevicesTable, "COMPort", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752795538), StringTable.jl(1752795552));
             AddColumn(DevicesTable, StringTable.jl(1752821654), StringTable.jl(1752795571));
             AddColumn(DevicesTable, StringTable.jl(1752821664), StringTable.jl(1752795552));
             AddColumn(DevicesTable, StringTable.jl(1752821716), StringTable.jl(1752795552));
@@ -240,7 +240,7 @@ namespace App.Resources {
         }
         private void CreateExtraSettings() {
             DevicesTable = new DataTable();
-            AddColumn(DevicesTable, "COMPort", StringTable.jl(1752795552));
+            AddColumn(DevicesTable, StringTable.jl(1752795538), StringTable.jl(1752795552));
             AddColumn(DevicesTable, StringTable.jl(1752821654), StringTable.jl(1752795571));
             AddColumn(DevicesTable, StringTable.jl(1752821664), StringTable.jl(1752795552));
             AddColumn(DevicesTable, StringTable.jl(1752821716), StringTable.jl(1752795552));
@@ -258,7 +258,7 @@ namespace App.Resources {
         }
         private void CreateDefaultEntries() {
             DefaultEntries = new DataTable();
-            AddColumn(DefaultEntries, "COMPort", StringTable.jl(1752795552));
+            AddColumn(DefaultEntries, StringTable.jl(1752795538), StringTable.jl(1752795552));
             AddColumn(DefaultEntries, StringTable.jl(1752821654), StringTable.jl(1752795571));
             AddColumn(DefaultEntries, StringTable.jl(1752821664), StringTable.jl(1752795552));
             AddColumn(DefaultEntries, StringTable.jl(1752821716), StringTable.jl(1752795552));
@@ -333,7 +333,7 @@ namespace App.Resources {
         /// </summary>
         internal void AddSerialRow() {
             DataRow dataRow = DevicesTable.NewRow();
-            dataRow["COMPort"] = 1;
+            dataRow[StringTable.jl(1752795538)] = 1;
             dataRow[StringTable.jl(1752821654)] = "Name";
             dataRow[StringTable.jl(1752821664)] = 1024;
             dataRow[StringTable.jl(1752821716)] = 5000;
@@ -349,7 +349,7 @@ namespace App.Resources {
         }
         internal void AddBackupRow() {
             DataRow dataRow = AlarmsTable.NewRow();
-            dataRow["COMPort"] = 1;
+            dataRow[StringTable.jl(1752795538)] = 1;
             dataRow[StringTable.jl(1752821654)] = "Name";
             dataRow[StringTable.jl(1752821664)] = 1024;
             dataRow[StringTable.jl(1752821716)] = 5000;
@@ -371,7 +371,7 @@ namespace App.Resources {
         internal void AddDefaultRows() {
             for (int i = 0; i < ConfigTables.ParameterTable.GetLength(0); i++) {
                 DataRow dataRow = DefaultEntries.NewRow();
-                dataRow["COMPort"] = (int)ConfigTables.ParameterTable[i, 0];
+                dataRow[StringTable.jl(1752795538)] = (int)ConfigTables.ParameterTable[i, 0];
                 dataRow[StringTable.jl(1752821654)] = (string)ConfigTables.ParameterTable[i, 1];
                 dataRow[StringTable.jl(1752821664)] = (int)ConfigTables.ParameterTable[i, 2];
                 dataRow[StringTable.jl(1752821716)] = (int)ConfigTables.ParameterTable[i, 3];
