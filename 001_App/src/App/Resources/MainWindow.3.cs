@@ -341,7 +341,7 @@ namespace App.Resources {
             dataRow[StringTable.jl(1752821680)] = "EkranKart";
             dataRow[StringTable.jl(1752821759)] = "";
             dataRow[StringTable.jl(1752821702)] = "COM";
-            dataRow[StringTable.jl(1752819778)] = 38400;
+            dataRow[StringTable.jl(1752819778)] = "38400";
             dataRow[StringTable.jl(1752821744)] = 0;
             dataRow[StringTable.jl(1752821639)] = 0;
             dataRow[StringTable.jl(1752819798)] = StringTable.jl(1752812108);
@@ -357,7 +357,7 @@ namespace App.Resources {
             dataRow[StringTable.jl(1752821680)] = "EkranKart";
             dataRow[StringTable.jl(1752821759)] = "";
             dataRow[StringTable.jl(1752821702)] = "COM";
-            dataRow[StringTable.jl(1752819778)] = 38400;
+            dataRow[StringTable.jl(1752819778)] = "38400";
             dataRow[StringTable.jl(1752821744)] = 0;
             dataRow[StringTable.jl(1752821639)] = 0;
             dataRow[StringTable.jl(1752819798)] = StringTable.jl(1752812108);
@@ -379,7 +379,7 @@ namespace App.Resources {
                 dataRow[StringTable.jl(1752821680)] = (string)ConfigTables.ParameterTable[i, 5];
                 dataRow[StringTable.jl(1752821759)] = (string)ConfigTables.ParameterTable[i, 6];
                 dataRow[StringTable.jl(1752821702)] = (string)ConfigTables.ParameterTable[i, 7];
-                dataRow[StringTable.jl(1752819778)] = (int)ConfigTables.ParameterTable[i, 8];
+                dataRow[StringTable.jl(1752819778)] = ((int)ConfigTables.ParameterTable[i, 8]).ToString();
                 dataRow[StringTable.jl(1752821744)] = (int)ConfigTables.ParameterTable[i, 9];
                 dataRow[StringTable.jl(1752821639)] = (int)ConfigTables.ParameterTable[i, 10];
                 dataRow[StringTable.jl(1752819798)] = (string)ConfigTables.ParameterTable[i, 11];

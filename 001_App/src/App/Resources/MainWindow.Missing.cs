@@ -176,16 +176,15 @@ namespace App.Resources
 
         /// <summary>
         /// Serial parameters of the chosen connection row (as the ParamEditor program's
-        /// CreateRs232Params): the port name, the baud rate (a number in the rows the tables are
-        /// built with, text where the connection window stores its combo's choice), and the one
-        /// timeout both directions take.
+        /// CreateRs232Params): the port name, the baud rate stored as text, and the one timeout
+        /// both directions take.
         /// </summary>
         internal CommunicationChannelParamsBase CreateSerialParams(DataTable port, int i)
         {
             return new Rs232ChannelParams
             {
                 PortName = port.Rows[i].Field<string>(ResourceLookup.GetString(1752821702)),
-                BaudRate = Convert.ToInt32(port.Rows[i][ResourceLookup.GetString(1752819778)]),
+                BaudRate = int.Parse(port.Rows[i].Field<string>(ResourceLookup.GetString(1752819778))),
                 ReadTimeout = port.Rows[i].Field<int>(ResourceLookup.GetString(1752821716)),
                 WriteTimeout = port.Rows[i].Field<int>(ResourceLookup.GetString(1752821716))
             };
