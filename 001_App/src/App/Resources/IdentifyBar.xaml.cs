@@ -436,12 +436,7 @@ namespace App.Resources
             // The command runs on the window's thread through its driver runner (as the
             // Configuration program's ReadDeviceData); the answer keeps the request's device and
             // constParam.
-            DriverCommandRunner runner = new DriverCommandRunner();
-            runner.owner = this;
-            runner.request = request;
-            runner.command = command;
-            runner.subCommand = subCommand;
-            runner.commandData = commandData;
+            DriverCommandRunner runner = new DriverCommandRunner { owner = this, request = request, command = command, subCommand = subCommand, commandData = commandData };
             Application.Current.Dispatcher.Invoke(new Action(runner.RunDriverCommand));
             structReadData response = runner.response;
             response.device = request.device;

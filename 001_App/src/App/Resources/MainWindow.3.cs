@@ -139,20 +139,30 @@ namespace App.Resources {
             DefaultEntries.ReadXml(DataFolder2 + StringTable.jl(1752821564));
         }
 
+        /// <summary>
+        /// The columns of every connection table (backup, serial, extra, defaults), in the order
+        /// AddDefaultRows fills them from ConfigTables.ParameterTable: the enabled flag, the name,
+        /// packet size, timeout, repetitions, line type, TCP address, port, baud rate, address,
+        /// device port and protocol code (as the ParamEditor program's AddPortColumns).
+        /// </summary>
+        private void AddConnectionColumns(DataTable table) {
+            AddColumn(table, StringTable.jl(1752795538), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821654), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752821664), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821716), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821738), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821680), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752821759), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752821702), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752819778), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752821744), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821639), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752819798), StringTable.jl(1752795571));
+        }
+
         void CreateBackupSettings() {
             AlarmsTable = new DataTable();
-            AddColumn(AlarmsTable, StringTable.jl(1752795538), StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, StringTable.jl(1752821654), StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, StringTable.jl(1752821664), StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, StringTable.jl(1752821716), StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, StringTable.jl(1752821738), StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, StringTable.jl(1752821680), StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, StringTable.jl(1752821759), StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, StringTable.jl(1752821702), StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, StringTable.jl(1752819778), StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, StringTable.jl(1752821744), StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, StringTable.jl(1752821639), StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, StringTable.jl(1752819798), StringTable.jl(1752795571));
+            AddConnectionColumns(AlarmsTable);
             AddBackupRow();
             AlarmsTable.TableName = StringTable.jl(1752819881);
             AlarmsTable.WriteXml(DataFolder2 + StringTable.jl(1752820041), XmlWriteMode.WriteSchema);
@@ -222,54 +232,21 @@ namespace App.Resources {
         }
         private void CreateSerialSettings() {
             DevicesTable = new DataTable();
-            AddColumn(DevicesTable, StringTable.jl(1752795538), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821654), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752821664), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821716), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821738), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821680), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752821759), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752821702), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752819778), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752821744), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821639), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752819798), StringTable.jl(1752795571));
+            AddConnectionColumns(DevicesTable);
             AddSerialRow();
             DevicesTable.TableName = StringTable.jl(1752819935);
             DevicesTable.WriteXml(DataFolder2 + StringTable.jl(1752819844), XmlWriteMode.WriteSchema);
         }
         private void CreateExtraSettings() {
             DevicesTable = new DataTable();
-            AddColumn(DevicesTable, StringTable.jl(1752795538), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821654), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752821664), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821716), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821738), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821680), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752821759), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752821702), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752819778), StringTable.jl(1752795571));
-            AddColumn(DevicesTable, StringTable.jl(1752821744), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752821639), StringTable.jl(1752795552));
-            AddColumn(DevicesTable, StringTable.jl(1752819798), StringTable.jl(1752795571));
+            AddConnectionColumns(DevicesTable);
             AddSerialRow();
             DevicesTable.TableName = StringTable.jl(1752819935);
             DevicesTable.WriteXml(DataFolder2 + StringTable.jl(1752799612), XmlWriteMode.WriteSchema);
         }
         private void CreateDefaultEntries() {
             DefaultEntries = new DataTable();
-            AddColumn(DefaultEntries, StringTable.jl(1752795538), StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, StringTable.jl(1752821654), StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, StringTable.jl(1752821664), StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, StringTable.jl(1752821716), StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, StringTable.jl(1752821738), StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, StringTable.jl(1752821680), StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, StringTable.jl(1752821759), StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, StringTable.jl(1752821702), StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, StringTable.jl(1752819778), StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, StringTable.jl(1752821744), StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, StringTable.jl(1752821639), StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, StringTable.jl(1752819798), StringTable.jl(1752795571));
+            AddConnectionColumns(DefaultEntries);
             AddDefaultRows();
             DefaultEntries.TableName = StringTable.jl(1752795668);
             DefaultEntries.WriteXml(DataFolder2 + StringTable.jl(1752821564), XmlWriteMode.WriteSchema);
@@ -327,12 +304,8 @@ namespace App.Resources {
             return dataTable;
         }
 
-        /// <summary>
-        /// DevicesTable must already have these columns. The defaults are the same as in
-        /// AddBackupRow.
-        /// </summary>
-        internal void AddSerialRow() {
-            DataRow dataRow = DevicesTable.NewRow();
+        // The defaults of a new connection row, the same in the serial and the backup table.
+        private void FillDefaultRow(DataRow dataRow) {
             dataRow[StringTable.jl(1752795538)] = 1;
             dataRow[StringTable.jl(1752821654)] = "Name";
             dataRow[StringTable.jl(1752821664)] = 1024;
@@ -345,22 +318,18 @@ namespace App.Resources {
             dataRow[StringTable.jl(1752821744)] = 0;
             dataRow[StringTable.jl(1752821639)] = 0;
             dataRow[StringTable.jl(1752819798)] = StringTable.jl(1752812108);
+        }
+        /// <summary>
+        /// DevicesTable must already have these columns.
+        /// </summary>
+        internal void AddSerialRow() {
+            DataRow dataRow = DevicesTable.NewRow();
+            FillDefaultRow(dataRow);
             DevicesTable.Rows.Add(dataRow);
         }
         internal void AddBackupRow() {
             DataRow dataRow = AlarmsTable.NewRow();
-            dataRow[StringTable.jl(1752795538)] = 1;
-            dataRow[StringTable.jl(1752821654)] = "Name";
-            dataRow[StringTable.jl(1752821664)] = 1024;
-            dataRow[StringTable.jl(1752821716)] = 5000;
-            dataRow[StringTable.jl(1752821738)] = 3;
-            dataRow[StringTable.jl(1752821680)] = "EkranKart";
-            dataRow[StringTable.jl(1752821759)] = "";
-            dataRow[StringTable.jl(1752821702)] = "COM";
-            dataRow[StringTable.jl(1752819778)] = "38400";
-            dataRow[StringTable.jl(1752821744)] = 0;
-            dataRow[StringTable.jl(1752821639)] = 0;
-            dataRow[StringTable.jl(1752819798)] = StringTable.jl(1752812108);
+            FillDefaultRow(dataRow);
             AlarmsTable.Rows.Add(dataRow);
         }
         /// <summary>
