@@ -433,11 +433,12 @@ namespace App.Resources
 
         internal structReadData ReadDeviceData(structReadData request, COMMAND command, SUB_COMMAND subCommand, object commandData)
         {
-            structReadData response = new structReadData();
-            Application.Current.Dispatcher.Invoke(delegate
-            {
-            });
-            // Only device and constParam are carried over; every other field keeps its default.
+            // The command runs on the window's thread through its driver runner (as the
+            // Configuration program's ReadDeviceData); the answer keeps the request's device and
+            // constParam.
+            DriverCommandRunner runner = new DriverCommandRunner { owner = this, request = request, command = command, subCommand = subCommand, commandData = commandData };
+            Application.Current.Dispatcher.Invoke(new Action(runner.RunDriverCommand));
+            structReadData response = runner.response;
             response.device = request.device;
             response.constParam = request.constParam;
 
@@ -530,7 +531,7 @@ namespace App.Resources
         {
             for (int j = 0; j < cbx.Items.Count; j++)
             {
-                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>("KomunikaceCB1"))
+                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>(ResourceLookup.jl(1752821702)))
                 {
                     cbx.SelectedIndex = j;
                     break;
@@ -542,7 +543,7 @@ namespace App.Resources
         {
             for (int j = 0; j < cbx.Items.Count; j++)
             {
-                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>("KomunikaceText"))
+                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>(ResourceLookup.jl(1752821680)))
                 {
                     cbx.SelectedIndex = j;
                     break;
@@ -554,7 +555,7 @@ namespace App.Resources
         {
             for (int j = 0; j < cbx.Items.Count; j++)
             {
-                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>("ZmenaBaudCB"))
+                if (cbx.Items[j].ToString() == dataT.Rows[row].Field<string>(ResourceLookup.jl(1752819778)))
                 {
                     cbx.SelectedIndex = j;
                     break;
@@ -567,7 +568,7 @@ namespace App.Resources
             for (int j = 0; j < cbx.Items.Count; j++)
             {
                 // Both sides are upper-cased with the current culture, so the match ignores case.
-                if (cbx.Items[j].ToString().ToUpper() == dataT.Rows[row].Field<string>("ZmenaBaudText").ToUpper())
+                if (cbx.Items[j].ToString().ToUpper() == dataT.Rows[row].Field<string>(ResourceLookup.jl(1752819798)).ToUpper())
                 {
                     cbx.SelectedIndex = j;
                     break;

@@ -32,8 +32,8 @@ namespace App.Resources {
                     // A file written under an older schema may lack this column, and Field throws
                     // for an unknown column name, hence the Contains check. An empty value keeps
                     // the current ActiveVersion.
-                    if (ConfigTable.Columns.Contains("CesuUploadedUrlToZIP") && ConfigTable.Rows[0].Field<string>("CesuUploadedUrlToZIP") != "")
-                        ActiveVersion = ConfigTable.Rows[0].Field<string>("CesuUploadedUrlToZIP");
+                    if (ConfigTable.Columns.Contains(StringTable.jl(1752795647)) && ConfigTable.Rows[0].Field<string>(StringTable.jl(1752795647)) != "")
+                        ActiveVersion = ConfigTable.Rows[0].Field<string>(StringTable.jl(1752795647));
 
                     // Versions are compared as integers after removing the dots, so "2.1.4"
                     // becomes 214 and is compared with the stored text read the same way. A
@@ -52,7 +52,7 @@ namespace App.Resources {
                         }
                         // DataTable.WriteXml throws when TableName is empty, so a name is set
                         // before every write.
-                        ConfigTable.TableName = "ProdSetupLoader";
+                        ConfigTable.TableName = StringTable.jl(1752821023);
                         // WriteSchema stores column types with the data, so a later ReadXml
                         // restores the columns as well as the rows.
                         ConfigTable.WriteXml(DataFolder2 + StringTable.jl(1752821028), XmlWriteMode.WriteSchema);
@@ -72,6 +72,7 @@ namespace App.Resources {
                     LoadExtraSettings();
                 } else {
                     CreateExtraSettings();
+                    LoadExtraSettings();
                 }
 
                 if (File.Exists(DataFolder2 + StringTable.jl(1752820041))) {
@@ -138,20 +139,30 @@ namespace App.Resources {
             DefaultEntries.ReadXml(DataFolder2 + StringTable.jl(1752821564));
         }
 
+        /// <summary>
+        /// The columns of every connection table (backup, serial, extra, defaults), in the order
+        /// AddDefaultRows fills them from ConfigTables.ParameterTable: the enabled flag, the name,
+        /// packet size, timeout, repetitions, line type, TCP address, port, baud rate, address,
+        /// device port and protocol code (as the ParamEditor program's AddPortColumns).
+        /// </summary>
+        private void AddConnectionColumns(DataTable table) {
+            AddColumn(table, StringTable.jl(1752795538), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821654), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752821664), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821716), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821738), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821680), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752821759), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752821702), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752819778), StringTable.jl(1752795571));
+            AddColumn(table, StringTable.jl(1752821744), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752821639), StringTable.jl(1752795552));
+            AddColumn(table, StringTable.jl(1752819798), StringTable.jl(1752795571));
+        }
+
         void CreateBackupSettings() {
             AlarmsTable = new DataTable();
-            AddColumn(AlarmsTable, "COMPort", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "Name", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "ReadTimeOut", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "WriteTimeOut", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "Parity", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "StopBits", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "HandShake", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "DataBits", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "BaudRate", StringTable.jl(1752795571));
-            AddColumn(AlarmsTable, "BocekId", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "Quantity", StringTable.jl(1752795552));
-            AddColumn(AlarmsTable, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddConnectionColumns(AlarmsTable);
             AddBackupRow();
             AlarmsTable.TableName = StringTable.jl(1752819881);
             AlarmsTable.WriteXml(DataFolder2 + StringTable.jl(1752820041), XmlWriteMode.WriteSchema);
@@ -181,13 +192,16 @@ namespace App.Resources {
             AddColumn(ConfigTable, StringTable.jl(1752819204), StringTable.jl(1752795571));
             AddColumn(ConfigTable, StringTable.jl(1752819221), StringTable.jl(1752795571));
             AddColumn(ConfigTable, StringTable.jl(1752819234), StringTable.jl(1752795571));
-            AddColumn(ConfigTable, "CesuUploadedUrlToZIP", StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752795647), StringTable.jl(1752795571));
+            AddColumn(ConfigTable, StringTable.jl(1752815954), StringTable.jl(1752795552));
+            AddColumn(ConfigTable, "Je_PRODUKCE_CYAN", StringTable.jl(1752795552));
+            AddColumn(ConfigTable, "Je_BACKUP_VIP", StringTable.jl(1752795552));
             AddColumn(ConfigTable, StringTable.jl(1752795771), StringTable.jl(1752795552));
             AddColumn(ConfigTable, StringTable.jl(1752795652), StringTable.jl(1752795552));
             DataRow dataRow = ConfigTable.NewRow();
             dataRow[StringTable.jl(1752821531)] = 0;
             dataRow[StringTable.jl(1752818847)] = 1;
-            dataRow[StringTable.jl(1752818981)] = 0;
+            dataRow[StringTable.jl(1752818981)] = false;
             dataRow[StringTable.jl(1752800881)] = 1;
             dataRow[StringTable.jl(1752800878)] = 0;
             dataRow[StringTable.jl(1752819745)] = 0;
@@ -206,63 +220,33 @@ namespace App.Resources {
             dataRow[StringTable.jl(1752819221)] = "";
             dataRow[StringTable.jl(1752819234)] = "";
             dataRow["ProductVer"] = GetVersion();
-            dataRow["CesuUploadedUrlToZIP"] = "";
+            dataRow[StringTable.jl(1752795647)] = "";
+            dataRow[StringTable.jl(1752815954)] = 0;
+            dataRow["Je_PRODUKCE_CYAN"] = 0;
+            dataRow["Je_BACKUP_VIP"] = 0;
             dataRow[StringTable.jl(1752795771)] = 0;
             dataRow[StringTable.jl(1752795652)] = 0;
             ConfigTable.Rows.Add(dataRow);
-            ConfigTable.TableName = "ProdSetupLoader";
+            ConfigTable.TableName = StringTable.jl(1752821023);
             ConfigTable.WriteXml(DataFolder2 + StringTable.jl(1752821028), XmlWriteMode.WriteSchema);
         }
         private void CreateSerialSettings() {
             DevicesTable = new DataTable();
-            AddColumn(DevicesTable, "COMPort", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Name", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "ReadTimeOut", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "WriteTimeOut", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Parity", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "StopBits", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "HandShake", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "DataBits", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "BaudRate", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "BocekId", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Quantity", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddConnectionColumns(DevicesTable);
             AddSerialRow();
             DevicesTable.TableName = StringTable.jl(1752819935);
             DevicesTable.WriteXml(DataFolder2 + StringTable.jl(1752819844), XmlWriteMode.WriteSchema);
         }
         private void CreateExtraSettings() {
             DevicesTable = new DataTable();
-            AddColumn(DevicesTable, "COMPort", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Name", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "ReadTimeOut", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "WriteTimeOut", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Parity", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "StopBits", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "HandShake", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "DataBits", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "BaudRate", StringTable.jl(1752795571));
-            AddColumn(DevicesTable, "BocekId", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "Quantity", StringTable.jl(1752795552));
-            AddColumn(DevicesTable, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddConnectionColumns(DevicesTable);
             AddSerialRow();
             DevicesTable.TableName = StringTable.jl(1752819935);
             DevicesTable.WriteXml(DataFolder2 + StringTable.jl(1752799612), XmlWriteMode.WriteSchema);
         }
         private void CreateDefaultEntries() {
             DefaultEntries = new DataTable();
-            AddColumn(DefaultEntries, "COMPort", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "Name", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "ReadTimeOut", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "WriteTimeOut", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "Parity", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "StopBits", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "HandShake", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "DataBits", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "BaudRate", StringTable.jl(1752795571));
-            AddColumn(DefaultEntries, "BocekId", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "Quantity", StringTable.jl(1752795552));
-            AddColumn(DefaultEntries, "TestRelayWriteCmd", StringTable.jl(1752795571));
+            AddConnectionColumns(DefaultEntries);
             AddDefaultRows();
             DefaultEntries.TableName = StringTable.jl(1752795668);
             DefaultEntries.WriteXml(DataFolder2 + StringTable.jl(1752821564), XmlWriteMode.WriteSchema);
@@ -320,40 +304,32 @@ namespace App.Resources {
             return dataTable;
         }
 
+        // The defaults of a new connection row, the same in the serial and the backup table.
+        private void FillDefaultRow(DataRow dataRow) {
+            dataRow[StringTable.jl(1752795538)] = 1;
+            dataRow[StringTable.jl(1752821654)] = "Name";
+            dataRow[StringTable.jl(1752821664)] = 1024;
+            dataRow[StringTable.jl(1752821716)] = 5000;
+            dataRow[StringTable.jl(1752821738)] = 3;
+            dataRow[StringTable.jl(1752821680)] = "EkranKart";
+            dataRow[StringTable.jl(1752821759)] = "";
+            dataRow[StringTable.jl(1752821702)] = "COM";
+            dataRow[StringTable.jl(1752819778)] = "38400";
+            dataRow[StringTable.jl(1752821744)] = 0;
+            dataRow[StringTable.jl(1752821639)] = 0;
+            dataRow[StringTable.jl(1752819798)] = StringTable.jl(1752812108);
+        }
         /// <summary>
-        /// DevicesTable must already have these columns. The defaults are the same as in
-        /// AddBackupRow.
+        /// DevicesTable must already have these columns.
         /// </summary>
         internal void AddSerialRow() {
             DataRow dataRow = DevicesTable.NewRow();
-            dataRow["COMPort"] = 1;
-            dataRow["Name"] = "Name";
-            dataRow["ReadTimeOut"] = 1024;
-            dataRow["WriteTimeOut"] = 5000;
-            dataRow["Parity"] = 3;
-            dataRow["StopBits"] = "EkranKart";
-            dataRow["HandShake"] = "";
-            dataRow["DataBits"] = "COM";
-            dataRow["BaudRate"] = 38400;
-            dataRow["BocekId"] = 0;
-            dataRow["Quantity"] = 0;
-            dataRow["TestRelayWriteCmd"] = "";
+            FillDefaultRow(dataRow);
             DevicesTable.Rows.Add(dataRow);
         }
         internal void AddBackupRow() {
             DataRow dataRow = AlarmsTable.NewRow();
-            dataRow["COMPort"] = 1;
-            dataRow["Name"] = "Name";
-            dataRow["ReadTimeOut"] = 1024;
-            dataRow["WriteTimeOut"] = 5000;
-            dataRow["Parity"] = 3;
-            dataRow["StopBits"] = "EkranKart";
-            dataRow["HandShake"] = "";
-            dataRow["DataBits"] = "COM";
-            dataRow["BaudRate"] = 38400;
-            dataRow["BocekId"] = 0;
-            dataRow["Quantity"] = 0;
-            dataRow["TestRelayWriteCmd"] = "";
+            FillDefaultRow(dataRow);
             AlarmsTable.Rows.Add(dataRow);
         }
         /// <summary>
@@ -364,18 +340,18 @@ namespace App.Resources {
         internal void AddDefaultRows() {
             for (int i = 0; i < ConfigTables.ParameterTable.GetLength(0); i++) {
                 DataRow dataRow = DefaultEntries.NewRow();
-                dataRow["COMPort"] = (int)ConfigTables.ParameterTable[i, 0];
-                dataRow["Name"] = (string)ConfigTables.ParameterTable[i, 1];
-                dataRow["ReadTimeOut"] = (int)ConfigTables.ParameterTable[i, 2];
-                dataRow["WriteTimeOut"] = (int)ConfigTables.ParameterTable[i, 3];
-                dataRow["Parity"] = (int)ConfigTables.ParameterTable[i, 4];
-                dataRow["StopBits"] = (string)ConfigTables.ParameterTable[i, 5];
-                dataRow["HandShake"] = (string)ConfigTables.ParameterTable[i, 6];
-                dataRow["DataBits"] = (string)ConfigTables.ParameterTable[i, 7];
-                dataRow["BaudRate"] = (int)ConfigTables.ParameterTable[i, 8];
-                dataRow["BocekId"] = (int)ConfigTables.ParameterTable[i, 9];
-                dataRow["Quantity"] = (int)ConfigTables.ParameterTable[i, 10];
-                dataRow["TestRelayWriteCmd"] = (string)ConfigTables.ParameterTable[i, 11];
+                dataRow[StringTable.jl(1752795538)] = (int)ConfigTables.ParameterTable[i, 0];
+                dataRow[StringTable.jl(1752821654)] = (string)ConfigTables.ParameterTable[i, 1];
+                dataRow[StringTable.jl(1752821664)] = (int)ConfigTables.ParameterTable[i, 2];
+                dataRow[StringTable.jl(1752821716)] = (int)ConfigTables.ParameterTable[i, 3];
+                dataRow[StringTable.jl(1752821738)] = (int)ConfigTables.ParameterTable[i, 4];
+                dataRow[StringTable.jl(1752821680)] = (string)ConfigTables.ParameterTable[i, 5];
+                dataRow[StringTable.jl(1752821759)] = (string)ConfigTables.ParameterTable[i, 6];
+                dataRow[StringTable.jl(1752821702)] = (string)ConfigTables.ParameterTable[i, 7];
+                dataRow[StringTable.jl(1752819778)] = ((int)ConfigTables.ParameterTable[i, 8]).ToString();
+                dataRow[StringTable.jl(1752821744)] = (int)ConfigTables.ParameterTable[i, 9];
+                dataRow[StringTable.jl(1752821639)] = (int)ConfigTables.ParameterTable[i, 10];
+                dataRow[StringTable.jl(1752819798)] = (string)ConfigTables.ParameterTable[i, 11];
                 DefaultEntries.Rows.Add(dataRow);
             }
         }
