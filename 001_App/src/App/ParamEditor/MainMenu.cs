@@ -116,31 +116,31 @@ namespace App.ParamEditor
 
             // SettingsTable must have at least one row with a non-null value here. Field<Int32>
             // throws on an empty table or on DBNull.
-            RunCount = SettingsTable.Rows[0].Field<Int32>("TLACITKO" + "_NUM");
+            RunCount = SettingsTable.Rows[0].Field<Int32>(StringLookup.Get(-787218245));
             RunCount++;
             // Every row gets the same count, so the rows agree whichever one is read first.
-            foreach (DataRow r in SettingsTable.Rows) r.SetField<Int32>("TLACITKO" + "_NUM", RunCount);
+            foreach (DataRow r in SettingsTable.Rows) r.SetField<Int32>(StringLookup.Get(-787218245), RunCount);
 
             // Uložíme nová data
-            SettingsTable.TableName = "sa";
-            // WriteXml needs a non-empty table name, so "sa" is set before every save of this
+            SettingsTable.TableName = StringLookup.Get(-787213854);
+            // WriteXml needs a non-empty table name, so the name is set before every save of this
             // table. WriteSchema stores the column types with the data.
-            SettingsTable.WriteXml(DataFolder + @"\" + "XMLdate.xml", XmlWriteMode.WriteSchema);
+            SettingsTable.WriteXml(DataFolder + StringLookup.Get(-787213867), XmlWriteMode.WriteSchema);
 
             IsInitialised = true;
 
-            Int32 VarLg = SettingsTable.Rows[0].Field<int>("ID_JAZYK");
+            Int32 VarLg = SettingsTable.Rows[0].Field<int>(StringLookup.Get(-787218288));
             // Only on the first run of this edition, language 2 is forced and saved. On later runs
             // RunCount is above 1, so the stored language is used.
             if ((AppInstanceName == AppConstants.ExecutableNames[1]) && (RunCount == 1))
             {
                 VarLg = 2;
 
-                foreach (DataRow r in SettingsTable.Rows) r.SetField<Int32?>("ID_JAZYK", VarLg);
+                foreach (DataRow r in SettingsTable.Rows) r.SetField<Int32?>(StringLookup.Get(-787218288), VarLg);
 
                 // Uložíme nová data
-                SettingsTable.TableName = "sa";
-                SettingsTable.WriteXml(DataFolder + @"\" + "XMLdate.xml", XmlWriteMode.WriteSchema);
+                SettingsTable.TableName = StringLookup.Get(-787213854);
+                SettingsTable.WriteXml(DataFolder + StringLookup.Get(-787213867), XmlWriteMode.WriteSchema);
             }
 
             // The culture is set before InitializeComponent, so the XAML and its resources load in
@@ -222,10 +222,10 @@ namespace App.ParamEditor
             ReplaceProtocolNames(this.ArchiveIndexTable);
 
             // Uložíme nová data
-            ArchivesTable.WriteXml(DataFolder + @"\" + "XMLdate_Pristroj.xml", XmlWriteMode.WriteSchema);
-            ConfigTable.WriteXml(DataFolder + @"\" + "XMLdate_Cidlo.xml", XmlWriteMode.WriteSchema);
-            DevicesTable.WriteXml(DataFolder + @"\" + "XMLdate_Sta.xml", XmlWriteMode.WriteSchema);
-            ArchiveIndexTable.WriteXml(DataFolder + @"\" + "XMLdate_DS.xml", XmlWriteMode.WriteSchema);
+            ArchivesTable.WriteXml(DataFolder + StringLookup.Get(-787215056), XmlWriteMode.WriteSchema);
+            ConfigTable.WriteXml(DataFolder + StringLookup.Get(-787214987), XmlWriteMode.WriteSchema);
+            DevicesTable.WriteXml(DataFolder + StringLookup.Get(-787186030), XmlWriteMode.WriteSchema);
+            ArchiveIndexTable.WriteXml(DataFolder + StringLookup.Get(-787214371), XmlWriteMode.WriteSchema);
 
             UpdateToolTips();
 
@@ -258,13 +258,13 @@ namespace App.ParamEditor
             // no longer 0, later runs skip this save.
             if (!AHoHASP.HASP.HaspInfo.jeTovarniKlic)
             {
-                if (SettingsTable.Rows[0].Field<Int32>("PWD_CYKLUS") == 0)
+                if (SettingsTable.Rows[0].Field<Int32>(StringLookup.Get(-787216030)) == 0)
                 {
-                    foreach (DataRow r in SettingsTable.Rows) r.SetField<Int32?>("PWD_CYKLUS", 1);
+                    foreach (DataRow r in SettingsTable.Rows) r.SetField<Int32?>(StringLookup.Get(-787216030), 1);
 
                     // Uložíme nová data
-                    SettingsTable.TableName = "sa";
-                    SettingsTable.WriteXml(DataFolder + @"\" + "XMLdate.xml", XmlWriteMode.WriteSchema);
+                    SettingsTable.TableName = StringLookup.Get(-787213854);
+                    SettingsTable.WriteXml(DataFolder + StringLookup.Get(-787213867), XmlWriteMode.WriteSchema);
                 }
             }
 

@@ -558,10 +558,10 @@ namespace App.ParamEditor
             {
                 if (System.IO.File.Exists(this.DataFolder + StringLookup.Get(-787213867)))
                 {
-                    // Read from the table already in memory, before LoadStatusTable. If there is
-                    // no row, an exception is thrown and the catch resets the data.
-                    string iz = this.SettingsTable.Rows[0].Field<string>(StringLookup.Get(-787190645));
+                    // If the file holds no row, an exception is thrown and the catch resets the
+                    // data.
                     this.LoadStatusTable();
+                    string iz = this.SettingsTable.Rows[0].Field<string>(StringLookup.Get(-787190645));
 
                     string oa = StringLookup.Get(-787190923);
                     string ua = StringLookup.Get(-787190938);
