@@ -22,6 +22,7 @@ namespace App.ParamEditor
         public ImportView(MainWindow p)
         {
             this.InitializeComponent();
+            rbutton = new RadioButton[] { slotNoneRadio, slot1Radio, slot2Radio, slot3Radio, slot4Radio };
             licence = p;
             licence.ConfigureWindowLayout(this);
             trialBorder.Visibility = Visibility.Hidden;
@@ -148,28 +149,28 @@ namespace App.ParamEditor
             if (pomoc == true)
             {
                 licence.ExitPending = true;
-                // Every row gets the same TypeAccess. If no slot radio is checked, the rows keep
+                // Every row gets the same key id. If no slot radio is checked, the rows keep
                 // their values but are still saved.
                 foreach (DataRow pomoca in licence.SettingsTable.Rows)
                 {
                     if (slotNoneRadio.IsChecked == true)
-                        pomoca.SetField<int?>("TypeAccess", 0);
+                        pomoca.SetField<int?>(StringLookup.Get(-787216030), 0);
                     if (slot1Radio.IsChecked == true)
-                        pomoca.SetField<int?>("TypeAccess", 1);
+                        pomoca.SetField<int?>(StringLookup.Get(-787216030), 1);
                     if (slot2Radio.IsChecked == true)
-                        pomoca.SetField<int?>("TypeAccess", 2);
+                        pomoca.SetField<int?>(StringLookup.Get(-787216030), 2);
                     if (slot3Radio.IsChecked == true)
-                        pomoca.SetField<int?>("TypeAccess", 3);
+                        pomoca.SetField<int?>(StringLookup.Get(-787216030), 3);
                     if (slot4Radio.IsChecked == true)
-                        pomoca.SetField<int?>("TypeAccess", 4);
+                        pomoca.SetField<int?>(StringLookup.Get(-787216030), 4);
                 }
 
                 // DataTable.WriteXml throws when TableName is empty. The name also becomes the
                 // element name in the file.
-                licence.SettingsTable.TableName = "KeyDat";
-                // WriteSchema stores the column types with the data, so TypeAccess reads back as
+                licence.SettingsTable.TableName = StringLookup.Get(-787213854);
+                // WriteSchema stores the column types with the data, so the key id reads back as
                 // an int.
-                licence.SettingsTable.WriteXml(licence.DataFolder + "\\PrivateKey.xml", XmlWriteMode.WriteSchema);
+                licence.SettingsTable.WriteXml(licence.DataFolder + StringLookup.Get(-787213867), XmlWriteMode.WriteSchema);
                 {
                     MainWindow form1 = new MainWindow(true);
                     form1.Show();
@@ -181,9 +182,9 @@ namespace App.ParamEditor
                 for (int i = 0; i < rbutton.Length; i++)
                 {
                     // The first row stands for all rows, because the loop above writes the same
-                    // value to every row. This needs at least one row and a non-null TypeAccess
+                    // value to every row. This needs at least one row and a non-null key id
                     // there.
-                    if ((int)rbutton[i].Tag == licence.SettingsTable.Rows[0].Field<int>("TypeAccess"))
+                    if ((int)rbutton[i].Tag == licence.SettingsTable.Rows[0].Field<int>(StringLookup.Get(-787216030)))
                     {
                         // The handler is detached while restoring the stored choice. Otherwise
                         // setting IsChecked would raise RBusers_Checked and ask again.

@@ -416,22 +416,22 @@ namespace App.ParamEditor
         }
 
         /// <summary>
-        /// Opens the channel for the device in the given table row. The row must have a string
-        /// column SERIOVECISLO, and an out-of-range index or wrong column type throws into the
-        /// catch below.
+        /// Opens the channel for the device in the given table row: a TCP row connects to its
+        /// address, any other with a fixed name (as CreateDeviceDriver). An out-of-range index
+        /// throws into the catch below.
         /// </summary>
         internal void ConnectChannel(ICommunicationChannel channel, DataTable table, int index)
         {
             try
             {
-                bool hasSerial = table.Rows[index].Field<string>("SERIOVECISLO") != "X";
+                bool hasSerial = table.Rows[index].Field<string>(StringLookup.ws(-787214775)) != StringLookup.ws(-787190034);
                 if (hasSerial)
                 {
                     channel.Connect("77777777");
                 }
                 else
                 {
-                    channel.Connect(table.Rows[index].Field<string>("SERIOVECISLO"));
+                    channel.Connect(table.Rows[index].Field<string>(StringLookup.ws(-787214462)));
                 }
             }
             catch (Exception ex)

@@ -287,15 +287,15 @@ namespace App.ParamEditor
       // or 1.
       if (!IsConnected)
       {
-        if (SettingsTable.Rows[0].Field<int>("dje_qKUJ7QF7GVEH4DXQQJLJ3_ejd") == 0)
+        if (SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787214632)) == 0)
         { dataTable = ArchivesTable; index = 0; }
-        if (SettingsTable.Rows[0].Field<int>("dje_qKUJ7QF7GVEH4DXQQJLJ3_ejd") == 1)
-        { dataTable = ConfigTable; index = SettingsTable.Rows[0].Field<int>("dje_qNCW1H9KGKR01D8MD17_ejd");}
+        if (SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787214632)) == 1)
+        { dataTable = ConfigTable; index = SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787214362));}
       }
       else
       { 
         dataTable = ArchiveIndexTable; 
-        index = SettingsTable.Rows[0].Field<int>("dje_qNCW1H9KGKR01D8MD17_ejd"); 
+        index = SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787214362)); 
       }
       // The status is reset only when the screen info has no label and code 0.
       if ( ScreenInfo.Label == null && ScreenInfo.Code == 0 )
@@ -303,7 +303,7 @@ namespace App.ParamEditor
       global::Telves.Comms.Win.Channels.CommunicationChannelParamsBase channelParams; 
       // The same column test chooses TCP parameters here and the Connect argument below; the two
       // must stay in step.
-      if ( dataTable.Rows[index].Field<string>("dje_qXKL0L43JD5J9GWHRVUB83BL1TGZG8E67HY0Z4D28FGQ8SN33JKR1Q_ejd") != "T85410" )
+      if ( dataTable.Rows[index].Field<string>(StringLookup.ws(-787214775)) != StringLookup.ws(-787190034) )
         channelParams = CreateRs232Params ( dataTable, index ); 
       else 
         channelParams = CreateTcpParams ( dataTable, index ); 
@@ -311,17 +311,17 @@ namespace App.ParamEditor
       global::Telves.Comms.Core.Logs.ILogger logger = null;
       // Only setting 1 gets a channel and driver that log to log.txt in the archive folder.
       // Otherwise the logger stays null.
-      if (SettingsTable.Rows[0].Field<int>("dje_qFG特24FA93ZDK7PGL4MKHW5CB59_ejd") == 1)
+      if (SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787190060)) == 1)
       { 
         logger = new global::Telves.Comms.Core.Logs.TextFileLogger ( ArchiveFolder + "/log.txt" );  
         channel = channelFactory.Create( channelParams, logger ); 
       }
       else 
         channel = channelFactory.Create( channelParams, (global::Telves.Comms.Core.Logs.ILogger)null );
-      if ( dataTable.Rows[index].Field<string>("dje_qXKL0L43JD5J9GWHRVUB83BL1TGZG8E67HY0Z4D28FGQ8SN33JKR1Q_ejd") != "T85410")
+      if ( dataTable.Rows[index].Field<string>(StringLookup.ws(-787214775)) != StringLookup.ws(-787190034))
         channel.Connect ( "Bříza" );
       else  
-        channel.Connect( dataTable.Rows[index].Field<string>("dje_qMWR3703DHAMEPPUHTDPQN8MW_ejd") );
+        channel.Connect( dataTable.Rows[index].Field<string>(StringLookup.ws(-787214462)) );
       byte[] key = null;
       if ( !IsFeatureEnabled() )
       { 
@@ -341,22 +341,22 @@ namespace App.ParamEditor
       if ( device == null )
       { 
         device = new global::Telves.Comms.Core.Devices.ElgasIIDevice(); 
-	      device.Address = (ushort?) dataTable.Rows[index].Field<int>("dje_qPWZ5JPNC3S0417MEPJ44385H1405L_ejd"); 
-	      device.Port = (byte?) dataTable.Rows[index].Field<int>("dje_qF7PP中C利T6M374LSFFAKQ_ejd"); 
+	      device.Address = (ushort?) dataTable.Rows[index].Field<int>(StringLookup.ws(-787214455)); 
+	      device.Port = (byte?) dataTable.Rows[index].Field<int>(StringLookup.ws(-787214726)); 
 	      device.ProtocolType = GetProtocolFromRow ( dataTable, index );
-	      device.MaxReadingErrorsCountInLine = dataTable.Rows[index].Field<int>("dje_qQ放D3N1DKD313B极8FVHO9XZ上CY_ejd");
-	      device.MaxDataLength = dataTable.Rows[index].Field<int>("dje_q6A7QXWO2CA百18B3NQK木723V7AWY_ejd"); 
-        device.ID_KEY = (global::KeyManager.EnumKey) SettingsTable.Rows[0].Field<int>("dje_q4TKTY3CTY8HU8SP8JYAPDXN_ejd"); 
+	      device.MaxReadingErrorsCountInLine = dataTable.Rows[index].Field<int>(StringLookup.ws(-787214441));
+	      device.MaxDataLength = dataTable.Rows[index].Field<int>(StringLookup.ws(-787214759)); 
+        device.ID_KEY = (global::KeyManager.EnumKey) SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787216030)); 
 	      device.KEY = key;  
-	      device.Kryptuj = SettingsTable.Rows[0].Field<bool>("dje_qLTTYER4G3UWNY72RZX8NWSV4元NL4PV_ejd");
+	      device.Kryptuj = SettingsTable.Rows[0].Field<bool>(StringLookup.ws(-787215916));
 	      device.ProgramOEM = OemVersion;
         device.smartRead = RequestAccess();
 	      
 	      device.souborDT = new global::Telves.Comms.Core.DataFabric.ContentDT() { destinationDT = ExportFolder, typeNameDT = global::Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.dtTypeDataDT };
-	      device.SourceUserPasswordsKeys = (global::Telves.Comms.Core.Devices.EnumSourcePasswordsKeys) SettingsTable.Rows[0].Field<int>("dje_qHK8U8Z8SMJDCT7AEQJ6EZ0235_ejd");
-	      device.SourceFactoryPasswordsKeys = (global::Telves.Comms.Core.Devices.EnumSourcePasswordsKeys) SettingsTable.Rows[0].Field<int>("dje_qMKNY齊71MV0K4小76GA8NLGAX9KO899_ejd");
-	      device.UserAccesToSourcePasswordsKeys = ReadKeyField("dje_qHK8U8Z8SMJDCT7AEQJ6EZ0235_ejd");
-	      device.FactoryAccesToSourcePasswordsKeys = ReadKeyField("dje_qMKNY齊71MV0K4小76GA8NLGAX9KO899_ejd");
+	      device.SourceUserPasswordsKeys = (global::Telves.Comms.Core.Devices.EnumSourcePasswordsKeys) SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787215982));
+	      device.SourceFactoryPasswordsKeys = (global::Telves.Comms.Core.Devices.EnumSourcePasswordsKeys) SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787206231));
+	      device.UserAccesToSourcePasswordsKeys = ReadKeyField(StringLookup.ws(-787215982));
+	      device.FactoryAccesToSourcePasswordsKeys = ReadKeyField(StringLookup.ws(-787206231));
 	      // When Device is set, everything built from the rows above is replaced by a clone of
 	      // Device. The configuration header is then attached to that clone.
 	      if ( Device != null )
@@ -392,13 +392,13 @@ namespace App.ParamEditor
         highlighter.TargetIndex = i;
         // Rows are highlighted only for setting 2 with a printer page open. The highlight runs on
         // the UI thread through Invoke.
-        if (SettingsTable.Rows[0].Field<int>("dje_qKUJ7QF7GVEH4DXQQJLJ3_ejd") == 2 && PrinterPage != null)
+        if (SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787214632)) == 2 && PrinterPage != null)
           System.Windows.Application.Current.Dispatcher.Invoke ( highlighter.HighlightSelected );
       };
       ((global::Telves.Comms.Win.Communication.FileCommunicationInterface) channel.CommunicationInterface).Step += DriverConfig.Number;
       // Unlike CreateDeviceDriver, this path always creates a file logger.
       global::Telves.Comms.Core.Logs.ILogger logger = new global::Telves.Comms.Core.Logs.TextFileLogger ( ArchiveFolder + "/log.txt" );
-      if ( dataTable.Rows[index].Field<string>("dje_qXKL0L43JD5J9GWHRVUB83BL1TGZG8E67HY0Z4D28FGQ8SN33JKR1Q_ejd") != "T85410")
+      if ( dataTable.Rows[index].Field<string>(StringLookup.ws(-787214775)) != StringLookup.ws(-787190034))
         channel.Connect( "Bříza" );
       byte[] key = null;
 	    if ( !IsFeatureEnabled() )
@@ -412,21 +412,21 @@ namespace App.ParamEditor
 	    } 
       global::Telves.Comms.Core.Devices.ElgasIIDevice device = new global::Telves.Comms.Core.Devices.ElgasIIDevice()
 	    {
-	      Address = (ushort?) dataTable.Rows[index].Field<int>("dje_qPWZ5JPNC3S0417MEPJ44385H1405L_ejd"),
-	      Port = (byte?) dataTable.Rows[index].Field<int>("dje_qF7PP中C利T6M374LSFFAKQ_ejd"),
+	      Address = (ushort?) dataTable.Rows[index].Field<int>(StringLookup.ws(-787214455)),
+	      Port = (byte?) dataTable.Rows[index].Field<int>(StringLookup.ws(-787214726)),
 	      ProtocolType = GetProtocolFromRow ( dataTable, index ),
-	      MaxReadingErrorsCountInLine = dataTable.Rows[index].Field<int>("dje_qQ放D3N1DKD313B极8FVHO9XZ上CY_ejd"),
-	      MaxDataLength = dataTable.Rows[index].Field<int>("dje_q6A7QXWO2CA百18B3NQK木723V7AWY_ejd"),
-	      ID_KEY = (global::KeyManager.EnumKey) SettingsTable.Rows[0].Field<int>("dje_q4TKTY3CTY8HU8SP8JYAPDXN_ejd") ,
+	      MaxReadingErrorsCountInLine = dataTable.Rows[index].Field<int>(StringLookup.ws(-787214441)),
+	      MaxDataLength = dataTable.Rows[index].Field<int>(StringLookup.ws(-787214759)),
+	      ID_KEY = (global::KeyManager.EnumKey) SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787216030)) ,
 	      KEY = key,
-	      Kryptuj = SettingsTable.Rows[0].Field<bool>("dje_qLTTYER4G3UWNY72RZX8NWSV4元NL4PV_ejd"),
+	      Kryptuj = SettingsTable.Rows[0].Field<bool>(StringLookup.ws(-787215916)),
 	      ProgramOEM = OemVersion, 
 	      smartRead = false, 
 	      souborDT = new global::Telves.Comms.Core.DataFabric.ContentDT() { destinationDT = ExportFolder, typeNameDT = global::Telves.Comms.Core.Drivers.ElgasII.TYPE_NAME_DT.dtTypeDataDT },
-	      SourceUserPasswordsKeys = (global::Telves.Comms.Core.Devices.EnumSourcePasswordsKeys) SettingsTable.Rows[0].Field<int>("dje_qHK8U8Z8SMJDCT7AEQJ6EZ0235_ejd"),
-	      SourceFactoryPasswordsKeys = (global::Telves.Comms.Core.Devices.EnumSourcePasswordsKeys) SettingsTable.Rows[0].Field<int>("dje_qMKNY齊71MV0K4小76GA8NLGAX9KO899_ejd"),
-	      UserAccesToSourcePasswordsKeys = ReadKeyField("dje_qHK8U8Z8SMJDCT7AEQJ6EZ0235_ejd"),
-	      FactoryAccesToSourcePasswordsKeys = ReadKeyField("dje_qMKNY齊71MV0K4小76GA8NLGAX9KO899_ejd")
+	      SourceUserPasswordsKeys = (global::Telves.Comms.Core.Devices.EnumSourcePasswordsKeys) SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787215982)),
+	      SourceFactoryPasswordsKeys = (global::Telves.Comms.Core.Devices.EnumSourcePasswordsKeys) SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787206231)),
+	      UserAccesToSourcePasswordsKeys = ReadKeyField(StringLookup.ws(-787215982)),
+	      FactoryAccesToSourcePasswordsKeys = ReadKeyField(StringLookup.ws(-787206231))
 	    }; 
       Driver = new global::Telves.Comms.Core.Drivers.DeviceDriverFactory().Create( device, channel.CommunicationInterface, logger, new global::Telves.Comms.Core.DataFabric.PARAM.UserRequest(HandleUserRequest));
 	    return Driver; 

@@ -166,7 +166,7 @@ namespace App.ParamEditor
             }
         }
         internal bool IsOemEditable(Telves.Comms.Core.Enums.OEM_Version AktualniVersion) {
-            if (AktualniVersion != Telves.Comms.Core.Enums.OEM_Version.default_ || AHoHASP.HASP.HaspInfo.jeTovarniKlic == true || (AHoHASP.HASP.HaspInfo.jeTovarniKlic == false && AktualniVersion == Telves.Comms.Core.Enums.OEM_Version.default_ && System.Data.DataRowExtensions.Field<int>(SettingsTable.Rows[0], "OEM") == 0)) {
+            if (AktualniVersion != Telves.Comms.Core.Enums.OEM_Version.default_ || AHoHASP.HASP.HaspInfo.jeTovarniKlic == true || (AHoHASP.HASP.HaspInfo.jeTovarniKlic == false && AktualniVersion == Telves.Comms.Core.Enums.OEM_Version.default_ && System.Data.DataRowExtensions.Field<int>(SettingsTable.Rows[0], StringLookup.ws(-787215982)) == 0)) {
                 return true;
             } else {
                 return false;
