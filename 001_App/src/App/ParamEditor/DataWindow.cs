@@ -62,6 +62,8 @@ namespace App.ParamEditor
 						throw new Exception(StringLookup.ws(-787191692));
 					}
 				}
+				// A failed read or write throws, so the catch below reports it (as the twins do).
+				((ElgasIIDriver)this.Driver).requestFactory.elgasIIDevice.RaiseException = true;
 				result = this.Driver.ExecuteOperation(command, subCommand, parameters);
 				// The driver must be a ElgasIIDriver. Otherwise the cast throws and the catch
 				// below records it as the result error.
