@@ -515,11 +515,11 @@ namespace App.ParamEditor
                     }
                 }
 
-                if (AppConstants.ActionCode.Parameters == Context || Sender == (object) FirstButton || Sender == (object) PrevButton)
+                if (AppConstants.ActionCode.ModulesE3 == Context || Sender == (object) FirstButton || Sender == (object) PrevButton)
                 {
                     ConnectionState = AppConstants.ConfigStep.Parameters;
 
-                    RemoveTabByName(GetTabTitle(AppConstants.ActionCode.Parameters));
+                    RemoveTabByName(GetTabTitle(AppConstants.ActionCode.ModulesE3));
 
                     if (Sender == (object) FirstButton)
                     {
@@ -543,7 +543,7 @@ namespace App.ParamEditor
                             }
                             else
                             {
-                                OpenTab(AppConstants.ActionCode.Parameters, ModbusChannel);
+                                OpenTab(AppConstants.ActionCode.ModulesE3, ModbusChannel);
                             }
                         }
                     }
