@@ -92,7 +92,7 @@ namespace App.ParamEditor
                         ObjectPageDialog addressDialog = new ObjectPageDialog(hostWindow, AppConstants.ParameterId.NOVE_HESLO, null, 0);
                         if (addressDialog.ShowDialog().GetValueOrDefault())
                         {
-                            await SetChannelAsync(serialDialog.Entry.Value, (byte)addressDialog.Entry.Value);
+                            await ReadNodeDataAsync(serialDialog.Entry.Value, (byte)addressDialog.Entry.Value);
                             hostWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
                         }
                     }
@@ -100,7 +100,7 @@ namespace App.ParamEditor
                 // Both arrays hold a boxed byte address at [0] and the serial number at [1].
                 if (resultObject == defaultValues || resultObject == savedValues)
                 {
-                    await SetChannelAsync(Convert.ToUInt32(((object[])resultObject)[1]), (byte)((object[])resultObject)[0]);
+                    await ReadNodeDataAsync(Convert.ToUInt32(((object[])resultObject)[1]), (byte)((object[])resultObject)[0]);
                 }
                 if (resultObject == ReadButtonF || resultObject == ReadButtonG || resultObject == ReadButtonB || resultObject == ReadButtonC)
                 {

@@ -263,7 +263,7 @@ namespace App.ParamEditor
         {
             // A file is moved only when the device reports a non-empty data file name. Otherwise a
             // "not found" message is shown.
-            bool bd = (((ElgasIIDriver)(this.Driver)).requestFactory.elgasIIDevice.souborDT.nameDT) != String.Empty;
+            bool bd = !String.IsNullOrEmpty(((ElgasIIDriver)(this.Driver)).requestFactory.elgasIIDevice.souborDT.nameDT);
             if (bd)
             {
                 string name = ((ElgasIIDriver)(this.Driver)).requestFactory.elgasIIDevice.souborDT.fullNameDT;
