@@ -8,8 +8,8 @@ namespace App.ParamEditor
     // piece of the window declares.
     public sealed partial class MainWindow : Window
     {
-        // What the editor's data correction (SetChannelAsync) hands to the device library: the driver, the tree, the device and the
-        // access level the device commands are sent with.
+        // What the editor's data correction (SetChannelAsync) hands to the device library: the
+        // driver, the tree, the device and the access level the device commands are sent with.
         internal Telves.Comms.Core.Drivers.IDeviceDriver gcb => Driver;
         internal Telves.Comms.Core.DataFabric.PARAM.TreeStructure hhv => CurrentNode;
         internal Telves.Comms.Core.Devices.ElgasIIDevice hht => Device;
