@@ -102,18 +102,18 @@ namespace App.ParamEditor
 
         internal int GetPrimaryValue()
         {
-            if (SettingsTable.Columns.Contains("AddressEntityData"))
+            if (SettingsTable.Columns.Contains(StringLookup.ws(-787190819)))
             {
-                return SettingsTable.Rows[0].Field<int>("AddressEntityData");
+                return SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787190819));
             }
             return 0;
         }
 
         internal int GetSecondaryValue()
         {
-            if (SettingsTable.Columns.Contains("AddressUpperThreshold"))
+            if (SettingsTable.Columns.Contains(StringLookup.ws(-787190836)))
             {
-                return SettingsTable.Rows[0].Field<int>("AddressUpperThreshold");
+                return SettingsTable.Rows[0].Field<int>(StringLookup.ws(-787190836));
             }
             return 0;
         }
