@@ -16,6 +16,14 @@ namespace App.ParamEditor
         {
             InitializeComponent();
             mainWindow = owner;
+            // The modules the shell has read, in the order whose index the commands send.
+            if (mainWindow.ParameterTable != null)
+            {
+                foreach (DeviceInfo2 module in mainWindow.ParameterTable.Entries)
+                {
+                    ChannelCombo.Items.Add(module.Name);
+                }
+            }
             mainWindow.ConfigureWindowLayout(this);
         }
 

@@ -5,7 +5,8 @@ using Telves.Comms.Core.DataFabric;
 namespace App.ParamEditor
 {
     // Exists nowhere in the tree under any name: its plainest working form, read off its callers
-    // (the shell shows it as a dialog from its settings button).
+    // (the shell shows it as a dialog from its settings button). It shows the stored settings
+    // (SettingsTable) in a read-only grid.
     public sealed class SettingsDialog : Window
     {
         private MainWindow mainWindow;
@@ -13,6 +14,7 @@ namespace App.ParamEditor
         public SettingsDialog(MainWindow owner)
         {
             mainWindow = owner;
+            Content = new DataGrid { IsReadOnly = true, ItemsSource = mainWindow.SettingsTable.DefaultView };
             mainWindow.ConfigureWindowLayout(this);
         }
     }
