@@ -20,6 +20,7 @@ namespace App.ParamEditor
         public ServiceDialog(MainWindow owner)
         {
             mainWindow = owner;
+            dropView.ActionButton.Content = "OK";
             dropView.ActionButton.Click += OnCompareClick;
             DockPanel panel = new DockPanel();
             DockPanel.SetDock(dropView, Dock.Top);
