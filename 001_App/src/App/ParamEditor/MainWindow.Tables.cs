@@ -155,16 +155,18 @@ namespace App.ParamEditor
         }
 
         /// <summary>
-        /// Writes the same table as CreateSerialPortTable to a different file. Whichever runs last
-        /// leaves its table in ConfigTable.
+        /// Builds DevicesTable with the same columns and default row as CreateSerialPortTable, in
+        /// the file LoadEventTable reads it from.
         /// </summary>
         private void CreateAltSerialPortTable()
         {
-            ConfigTable = new DataTable();
-            AddPortColumns(ConfigTable);
-            AddSerialPortRow();
-            ConfigTable.TableName = StringLookup.Get(-787214686);
-            ConfigTable.WriteXml(DataFolder + StringLookup.Get(-787186030), XmlWriteMode.WriteSchema);
+            DevicesTable = new DataTable();
+            AddPortColumns(DevicesTable);
+            DataRow row = DevicesTable.NewRow();
+            FillDefaultPortRow(row);
+            DevicesTable.Rows.Add(row);
+            DevicesTable.TableName = StringLookup.Get(-787214686);
+            DevicesTable.WriteXml(DataFolder + StringLookup.Get(-787186030), XmlWriteMode.WriteSchema);
         }
 
         private void CreateDeviceListTable()
