@@ -391,6 +391,19 @@ namespace App.ParamEditor
             return new ResultRowVisibility();
         }
 
+        /// <summary>
+        /// The column types the tables name by hidden strings (MainWindow.AddColumn), whose stand-in
+        /// tokens name no type: each read off its columns' readers (Field&lt;int&gt; of the start
+        /// counter, language and port numbers, Field&lt;string&gt; of the version and port names,
+        /// Field&lt;bool&gt; of the driver's encryption flag), as GridApplication's twin table does.
+        /// </summary>
+        public static readonly Dictionary<string, System.Type> ColumnTypes = new Dictionary<string, System.Type>
+        {
+            { StringLookup.Get(-787191024), typeof(int) },
+            { StringLookup.Get(-787191035), typeof(string) },
+            { StringLookup.Get(-787190791), typeof(bool) },
+        };
+
         // Stand-in values: the names the program checks AppDomain.FriendlyName against (on .NET
         // the assembly name, without ".exe"); only the first is this program, the others never match.
         public static readonly string[] ExecutableNames = { "ParamEditorApp", "", "", "", "", "", "" };

@@ -553,8 +553,10 @@ namespace App.ParamEditor
 		internal void AddColumn(DataTable k, string q, string @as)
 		{
 			DataColumn dataColumn = new DataColumn();
-			// Type.GetType returns null for a name it cannot resolve.
-			dataColumn.DataType = Type.GetType(@as);
+			// A name Type.GetType cannot resolve is a hidden-string type name of
+			// AppConstants.ColumnTypes; any other gives a column that holds any value.
+			Type hiddenType;
+			dataColumn.DataType = Type.GetType(@as) ?? (AppConstants.ColumnTypes.TryGetValue(@as, out hiddenType) ? hiddenType : typeof(object));
 			dataColumn.ColumnName = q;
 			k.Columns.Add(dataColumn);
 		}
