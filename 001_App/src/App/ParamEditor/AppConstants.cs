@@ -11,17 +11,10 @@ namespace App.ParamEditor
         public enum ActionCode
         {
             guid,
-            Deault,
             InstantValues,
             ReadValues,
             Execute,
-            ToolWindow,
-            DeviceWizard,
-            ReportWindow,
             Refresh,
-            Tools,
-            Gas_Counters_Raw_Values,
-            Gas_Counters,
             DeviceConnection,
             Wizard,
             Parameters,
@@ -37,20 +30,31 @@ namespace App.ParamEditor
             DtFile,
             DbFile,
             Settings,
-            Trend,
-            ArchiveViewer,
-            GprsRegistration,
-            Content,
-            Configuration,
             DeviceLog,
-            Log,
-            Module,
-            ParameterEditor,
-            Profile,
-            MeasuringPoints,
-            StationDetail,
             None,
-            osTabTest,
+            // The pages under the names the dispatcher and the windows open and close them by: the
+            // tab OpenTab and GetTabTitle key each by (the same pages in the same order; the tools
+            // window is the connection tab, the alarms page the instant values, and every path
+            // that opens the editor its parameters tab, whose closing drops it).
+            Trend = InstantValues,
+            ArchiveViewer = Archives,
+            GprsRegistration = Modem,
+            Content = FactoryDiagnostics,
+            Configuration = Status,
+            Tools = DeviceConnection,
+            ToolWindow = DeviceConnection,
+            Log = DefaultPasswords,
+            Module = EncryptionKeys,
+            DeviceWizard = Wizard,
+            ParameterEditor = Parameters,
+            ReportWindow = Parameters,
+            Deault = Parameters,
+            Gas_Counters = Parameters,
+            Gas_Counters_Raw_Values = Parameters,
+            osTabTest = Parameters,
+            Profile = Time,
+            MeasuringPoints = DtFile,
+            StationDetail = DbFile,
         }
 
         public enum ConnectionMode
@@ -386,6 +390,19 @@ namespace App.ParamEditor
         {
             return new ResultRowVisibility();
         }
+
+        /// <summary>
+        /// The column types the tables name by hidden strings (MainWindow.AddColumn), whose stand-in
+        /// tokens name no type: each read off its columns' readers (Field&lt;int&gt; of the start
+        /// counter, language and port numbers, Field&lt;string&gt; of the version and port names,
+        /// Field&lt;bool&gt; of the driver's encryption flag), as GridApplication's twin table does.
+        /// </summary>
+        public static readonly Dictionary<string, System.Type> ColumnTypes = new Dictionary<string, System.Type>
+        {
+            { StringLookup.Get(-787191024), typeof(int) },
+            { StringLookup.Get(-787191035), typeof(string) },
+            { StringLookup.Get(-787190791), typeof(bool) },
+        };
 
         // Stand-in values: the names the program checks AppDomain.FriendlyName against (on .NET
         // the assembly name, without ".exe"); only the first is this program, the others never match.
