@@ -81,6 +81,10 @@ namespace App.Resources
             }
             ValuesGrid.ItemsSource = new DataView(mainWindow.DefaultEntries);
             ValuesGrid.SelectedIndex = 0;
+            // Both grids show the connection columns under the names AddConnectionColumns creates.
+            string enabledColumn = ResourceLookup.GetString(1752795538);
+            BindColumns(RecordsGrid, enabledColumn, NameColumn, DescriptionColumn, ProtocolColumn, PortColumn, UnitColumn, TypeColumn, MinColumn, MaxColumn, ScaleColumn, OffsetColumn, PrecisionColumn);
+            BindColumns(ValuesGrid, NameColumn, PortColumn, DescriptionColumn, UnitColumn, TypeColumn, MinColumn, MaxColumn, ScaleColumn, OffsetColumn, PrecisionColumn, ProtocolColumn, enabledColumn);
             pendingMode = ConfigTables.ButtonId.Setup;
             // Hidden after the stored mode is applied, so a stored mode 2 still takes effect
             // although the user cannot pick it again.
@@ -100,6 +104,14 @@ namespace App.Resources
                 CodeColumn.Visibility = Visibility.Collapsed;
                 VersionColumn.Visibility = Visibility.Collapsed;
                 SerialColumn.Visibility = Visibility.Collapsed;
+            }
+        }
+
+        private static void BindColumns(DataGrid grid, params string[] columnNames)
+        {
+            for (int i = 0; i < columnNames.Length; i++)
+            {
+                ((DataGridBoundColumn)grid.Columns[i]).Binding = new System.Windows.Data.Binding(columnNames[i]);
             }
         }
 
