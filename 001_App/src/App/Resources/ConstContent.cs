@@ -7,11 +7,11 @@ namespace App.Resources
     {
         /// <summary>
         /// The connection-row setting that marks a TCP connection; any other value is serial.
-        /// Same value the ParamEditor program's CreateDeviceDriver compares the same setting with.
+        /// Same value the station server's driver builder (MainWindow2) compares the same setting with.
         /// </summary>
         internal static string SLTKPLOCHA()
         {
-            return "T85410";
+            return ResourceLookup.jl(1752796938);
         }
     }
 }

@@ -251,11 +251,12 @@ namespace App.Resources
             comboBox.SelectedIndex = 0;
         }
 
-        // The line kinds, serial first and selected (as the Configuration program's
+        // The line kinds, serial first and selected, then the TCP marker the driver builders
+        // compare the row with (as the Configuration program's
         // FillParityList, called at the same place of its station row and settings window).
         internal void FillVersionList(System.Windows.Controls.ComboBox comboBox)
         {
-            comboBox.ItemsSource = new System.Collections.Generic.List<string> { CommonCore.Properties.Resources.sSeriovaBezZavorek, "PPP" };
+            comboBox.ItemsSource = new System.Collections.Generic.List<string> { CommonCore.Properties.Resources.sSeriovaBezZavorek, ConstContent.SLTKPLOCHA() };
             comboBox.SelectedIndex = 0;
         }
 
