@@ -48,11 +48,11 @@ namespace App.Resources
 			InitializeComponent();
 			WindowStartupLocation = WindowStartupLocation.CenterScreen;
 			mainWindow = owner;
+			Repository = new SqliteStore();
 			DisableButtons();
 			UpdateLicenseVisibility();
 			LoadFile(path);
 			mainWindow.ClearErrorState();
-			Repository = new SqliteStore();
 		}
 
 		/// <summary>
