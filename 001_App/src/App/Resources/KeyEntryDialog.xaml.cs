@@ -3,9 +3,11 @@ using System.Windows;
 
 namespace App.Resources
 {
-    // Exists nowhere in the tree under any name: its plainest working form, read off its caller
-    // (the main window asks with it for a board serial number; Result.Value holds the number
-    // entered), as the ParamEditor program's ObjectPageDialog.
+    // The board-serial entry of the PCB signing. The other programs open their ValueEntryWindow
+    // at the same place with the same arguments; that window is built on their own main window
+    // (ConfigureDialogWindow, ParseField), so this program has its plainest working form, read
+    // off its caller: it shows the kind it is handed and the value, and Result.Value holds the
+    // number entered.
     public sealed partial class KeyEntryDialog : Window
     {
         private MainWindow mainWindow;

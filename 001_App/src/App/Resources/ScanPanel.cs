@@ -3,10 +3,11 @@ using System.Windows.Controls;
 
 namespace App.Resources
 {
-    // Exists nowhere in the tree under any name: its plainest working form, read off its caller
-    // (the main window opens it with the whole data it has just read and made its tree, as the
-    // ParamEditor program's ArchiveEntry). It shows the tree's report (BuildTreeReport, which
-    // nothing else calls) as read-only text.
+    // The window the main window opens with the whole data it has just read and made its tree.
+    // The Configuration program opens its date and time window (ArchiveWindow2 of SetDateTime)
+    // at the same place with the same read; that window is built on its own main window
+    // (CurrentStructure, ExecuteCommandAsync), so this program has its plainest working form,
+    // read off its caller: it shows the tree's report (BuildTreeReport) as read-only text.
     public sealed class ScanPanel : Window
     {
         private MainWindow mainWindow;
