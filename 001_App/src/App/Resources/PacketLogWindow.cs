@@ -73,7 +73,7 @@ namespace App.Resources
         /// </summary>
         private void OnButtonClick(object sender, RoutedEventArgs e)
         {
-            // Stays empty without a selection, so Open then starts only the lookup string.
+            // Stays empty without a selection, so Open then starts the viewer with no argument.
             string hexData = string.Empty;
             bool hasSelection = this.PacketList.SelectedItem != null;
             if (hasSelection)
@@ -110,7 +110,7 @@ namespace App.Resources
             bool isOpen = sender == this.OpenButton;
             if (isOpen)
             {
-                Process.Start(ResourceLookup.GetString(1752819987) + hexData);
+                Process.Start(ResourceLookup.GetString(1752819987).Trim(), hexData);
             }
             bool isDisconnect = sender == this.DisconnectButton;
             if (isDisconnect)
