@@ -673,6 +673,10 @@ namespace App.Resources
                         GprsDataBox.Text = string.Empty;
                         ModuleConfigBox.Text = string.Empty;
                         ActualInfoBox.Text = string.Empty;
+                        // A failed read is reported as the wizard's commands report theirs; this
+                        // method is async void, so nothing above it would catch it.
+                        try
+                        {
                         structReadData response = await mainWindow.ExecuteOperationAsync(ReadAllCommand, SUB_COMMAND.Adresa, null);
 
                         response = mainWindow.ReadDeviceData(response, GprsRegistrationCommand, SUB_COMMAND.Adresa, null);
@@ -691,6 +695,11 @@ namespace App.Resources
                         CurrentParameters = response.souborDT.CreateActualStructureFromContentDT(false);
                         ActualInfoBox.Text = mainWindow.BuildStatusReport(CurrentParameters.ActualInformation);
                         DiagnosticScroll.Visibility = Visibility.Visible;
+                        }
+                        catch (Exception ex)
+                        {
+                            mainWindow.HandleCommunicationError(ex, true);
+                        }
                         break;
                     }
             }
