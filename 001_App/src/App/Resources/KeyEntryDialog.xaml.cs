@@ -3,8 +3,9 @@ using System.Windows;
 
 namespace App.Resources
 {
-    // The board-serial entry of the PCB signing. The other programs open their ValueEntryWindow
-    // at the same place with the same arguments; that window is built on their own main window
+    // The number entry (the PCB signing's board serial, the sensor's serial number and address).
+    // The other programs open their ValueEntryWindow at the same places with the same arguments
+    // (a kind, no text, 0); that window is built on their own main window
     // (ConfigureDialogWindow, ParseField), so this program has its plainest working form, read
     // off its caller: it shows the kind it is handed and the value, and Result.Value holds the
     // number entered.
