@@ -28,4 +28,13 @@ public class ResourcesAppTests
 
         Assert.Equal(2, importer.GetColumnCount(new ArchiveStructure { treeStructure = tree }, table));
     }
+
+    // Job: a connection row whose line kind is the setup window's TCP item is built as TCP both
+    // by the main window's driver builder (ConstContent) and by the station server's, which
+    // compares the same column with the hidden value.
+    [Fact]
+    public void TcpMarker_IsTheValueTheStationServerComparesWith()
+    {
+        Assert.Equal(ResourceLookup.jl(1752796938), App.Resources.ConstContent.SLTKPLOCHA());
+    }
 }
