@@ -4061,7 +4061,7 @@ namespace CommonCore.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Mail to.
+        ///   Looks up a localized string similar to mailto:.
         /// </summary>
         public static string sMailTo {
             get {
@@ -8831,7 +8831,7 @@ namespace CommonCore.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Time stamp.
+        ///   Looks up a localized string similar to Data Source=.
         /// </summary>
         public static string timeStamp {
             get {

@@ -169,11 +169,11 @@ namespace Telves.Comms.Core.DataFabric
             bloky["MD5"] = Md5();
         }
 
-        /// <summary>Checks the stored checksum: NON when it matches.</summary>
+        /// <summary>Checks the stored checksum: OK when it matches.</summary>
         public Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION MD5Check()
         {
             return bloky.TryGetValue("MD5", out byte[] stored) && Convert.ToBase64String(stored) == Convert.ToBase64String(Md5())
-                ? Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.NON
+                ? Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.OK
                 : Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.UNKNOWN_COMMUNICATION_ERROR;
         }
 

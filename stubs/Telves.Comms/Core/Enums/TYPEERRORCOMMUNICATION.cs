@@ -77,7 +77,7 @@ namespace Telves.Comms.Core
             MESSAGE_TIMEOUT_COMM = 62,
             NACK = 63,
             NACK_GENERAL_FAILURE_DEV = 64,
-            NON = 65,
+            NON = OK,
             NONEERROR = OK,
             NO_ERR = OK,
             NackObecny = 66,

@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the ELGAS II driver. It runs each command on the stand-in device held in memory behind its channel: a read returns what the device holds, a write changes it, a command the device never held comes back as a NACK error.
+// Stand-in for the device-communication library Telves.Comms: the ELGAS II driver. It runs each command on the stand-in device held in memory behind its channel: a read returns what the device holds, a write changes it, a command the device never held comes back as a NACK error, thrown when the device is set to RaiseException.
 
 using System;
 using Telves.Comms.Core.Communication;
@@ -218,6 +218,8 @@ namespace Telves.Comms.Core.Drivers
                 result.constParam = device.ConstParam;
                 result.dataKonst = device.ConstParam;
                 Log(command + "/" + subCommand + (result.error == null ? " OK" : " " + result.error.Message));
+                if (result.error != null && device.RaiseException)
+                    throw result.error;
                 return result;
             }
 
