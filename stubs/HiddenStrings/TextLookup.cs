@@ -1,18 +1,27 @@
-// Stand-in for a hidden-string accessor (global namespace): each call returns a stable token made from the key alone; nothing is decoded.
+// Stand-in for a hidden-string accessor (global namespace): each call returns a stable token made from the key alone; a key that the code hands to a file dialog's Filter gives the token, '|' and "*.*", so the dialog takes it; nothing is decoded.
 public static partial class TextLookup
 {
     public static string Get(int n)
     {
-        return "S" + n.ToString().Replace('-', '_');
+        return Token(n);
     }
 
     public static string GetString(int n)
     {
-        return "S" + n.ToString().Replace('-', '_');
+        return Token(n);
     }
 
     public static string jj(int n)
     {
-        return "S" + n.ToString().Replace('-', '_');
+        return Token(n);
+    }
+
+    // The keys that CalculatorApp's file dialogs take as their Filter.
+    private static readonly int[] filterKeys = { -103259879, -103232606 };
+
+    private static string Token(int n)
+    {
+        string token = "S" + n.ToString().Replace('-', '_');
+        return System.Array.IndexOf(filterKeys, n) < 0 ? token : token + "|*.*";
     }
 }

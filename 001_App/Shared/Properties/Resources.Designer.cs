@@ -74,7 +74,7 @@ namespace SetupSoftware.Properties {
         }
         
         /// <summary>
-        ///   The factory save dialog's filter (the twin's save dialog takes a hidden string here: a stable token).
+        ///   The factory save dialog's filter (the twin's save dialog takes a hidden string here: a stable token, then "|*.*" so the dialog takes it).
         /// </summary>
         public static string op {
             get {
