@@ -330,10 +330,10 @@ namespace Telves.Comms.Core.DataFabric
                 }
             }
 
-            /// <summary>A copy of a tree (or a tree read from the stand-in's format).</summary>
+            /// <summary>A copy of a tree, or a tree read from the stand-in's format: its bytes, or a parameter file that FilePar wrote (a path).</summary>
             public TreeStructure(object zdroj) : this()
             {
-                System.IO.MemoryStream ms = zdroj is TreeStructure t ? t.Serialize() : zdroj is byte[] b ? new System.IO.MemoryStream(b) : zdroj as System.IO.MemoryStream;
+                System.IO.MemoryStream ms = zdroj is TreeStructure t ? t.Serialize() : zdroj is byte[] b ? new System.IO.MemoryStream(b) : zdroj is string f && System.IO.File.Exists(f) ? new System.IO.MemoryStream(System.IO.File.ReadAllBytes(f)) : zdroj as System.IO.MemoryStream;
                 if (ms == null) return;
                 TreeStructure kopie = Deserialize(ms);
                 foreach (TreeNodeStructure n in new List<TreeNodeStructure>(kopie.Nodes)) { kopie.Nodes.Remove(n); Nodes.Add(n); }
