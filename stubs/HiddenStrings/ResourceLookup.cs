@@ -33,7 +33,7 @@ public static partial class ResourceLookup
 
     public static string pvdx(string n)
     {
-        return Token(n);
+        return "S" + n.ToString().Replace('-', '_');
     }
 
     // The keys that ResourcesApp's file dialogs take as their Filter.
