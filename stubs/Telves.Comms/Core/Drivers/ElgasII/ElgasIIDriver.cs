@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the ELGAS II driver. It runs each command on the stand-in device held in memory behind its channel: a read returns what the device holds, a write changes it, a command the device never held comes back as a NACK error, thrown when the device is set to RaiseException.
+// Stand-in for the device-communication library Telves.Comms: the ELGAS II driver. It runs each command on the stand-in device held in memory behind its channel (MemoryDevice: the command and sub-command decide whether it reads or writes which kind of data); a refused command comes back as a NACK error, thrown when the device is set to RaiseException.
 
 using System;
 using Telves.Comms.Core.Communication;
@@ -72,7 +72,7 @@ namespace Telves.Comms.Core.Drivers
                 return channel;
             }
 
-            // The identity the stand-in device holds for itself (an empty one until it is written).
+            // The identity the stand-in device reports of itself.
             public CommunicationMedium ActualCommunicationMedium
             {
                 get { return communicationInterface != null && communicationInterface.Type == CommunicationInterfaceType.Tcp ? CommunicationMedium.TELEVES_PPP : CommunicationMedium.TELEVES; }
@@ -209,6 +209,16 @@ namespace Telves.Comms.Core.Drivers
                     if (communicationInterface.Device == null)
                         communicationInterface.Open(communicationInterface.Address);
                     result = communicationInterface.Device.Answer(command, subCommand, parameters);
+                    // What the device reports of itself (its constants, its parameter tree) is kept in the driver's device, as the callers read it there.
+                    if (result.constParam != null || result.souborDT != null)
+                    {
+                        if (device.souborDT == null)
+                            device.souborDT = new ContentDT();
+                        if (result.constParam != null)
+                            device.ConstParam = device.souborDT.constParam = result.constParam;
+                        if (result.souborDT != null)
+                            device.souborDT.treeStructure = result.souborDT.treeStructure;
+                    }
                     Win.Communication.FileCommunicationInterface file = communicationInterface as Win.Communication.FileCommunicationInterface;
                     if (file != null)
                         file.NextStep();
