@@ -276,5 +276,29 @@ namespace App.Tests
             Assert.Contains(EnumKey.Tovarni, klice.Keys);
             Assert.DoesNotContain(EnumKey.FixedKey, klice.Keys);
         }
+
+        // Job (CalculatorApp, archive database picked in Diag-win, then the wizard's connect
+        // step keeps the read tree in it): Resources.timeStamp followed by the file's full path
+        // is the connection string that DatabaseStore opens.
+        [Fact]
+        public void TimeStamp_StartsTheArchiveConnectionDatabaseStoreOpens()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".db3");
+            string connection = CommonCore.Properties.Resources.timeStamp + System.IO.Path.GetFullPath(file);
+            try
+            {
+                TreeStructure tree = new TreeStructure { SystemData = new SYSTEMDATA(), ConstParam = new SYSTEMDATAKONST() };
+                DatabaseStore store = new DatabaseStore();
+
+                store.SaveTreeStructure(connection, tree);
+
+                Assert.Single(store.ReadTable(connection, "ReportData").Rows);
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }
