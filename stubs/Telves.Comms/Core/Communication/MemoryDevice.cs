@@ -24,14 +24,17 @@ namespace Telves.Comms.Core.Communication
         // Writes: the command (with the sub-command where only one of its sub-commands writes) and the kind it stores.
         private static readonly Dictionary<string, Kind> writes = new Dictionary<string, Kind>
         {
-            { Key(COMMAND.WRITE_OBJEKT), Kind.Tree }, { Key(COMMAND.Write_DataTableActual), Kind.Tree },
+            { Key(COMMAND.WRITE_OBJEKT), Kind.Tree }, { Key(COMMAND.Write_DataTableActual), Kind.Tree }, { Key(COMMAND.MODIFY_TREE), Kind.Tree },
+            { Key(COMMAND.write_CC), Kind.Tree }, { Key((COMMAND)8), Kind.Tree },
             { Key(COMMAND.eSetDatetimeCommand), Kind.Clock }, { Key(COMMAND.ELGASII_COMMAND_TIMESTAMP_SET), Kind.Clock }, { Key(COMMAND.EL_SET_TIMESTAMP6C), Kind.Clock },
-            { Key(COMMAND.Write_DevicesTime), Kind.Clock }, { Key(COMMAND.DevicesTime), Kind.Clock }, { Key(COMMAND.SetDateTime), Kind.Clock },
+            { Key(COMMAND.Write_DevicesTime), Kind.Clock },
+            { Key(COMMAND.STANDARD_DATETIME), Kind.Clock },
             { Key((COMMAND)14), Kind.Passwords }, { Key(COMMAND.WRITE_PASSWORDS), Kind.Passwords }, { Key(COMMAND.SD_CARD_WRITE_PASSWORDS), Kind.Passwords },
-            { Key(COMMAND.WR_ALL_USER_PASSWDS), Kind.Passwords },
+            { Key(COMMAND.WR_ALL_USER_PASSWDS), Kind.Passwords }, { Key(COMMAND.ELGAS_C_MAGIC), Kind.Passwords },
             { Key((COMMAND)43), Kind.Keys }, { Key(COMMAND.WRITE_CRYPTKEYS), Kind.Keys }, { Key(COMMAND.WRITE_KEYS), Kind.Keys }, { Key(COMMAND.WR_KEYS), Kind.Keys },
             { Key(COMMAND.SD_CARD_WRITE_CRYPT_KEYS), Kind.Keys },
             { Key((COMMAND)57), Kind.Production }, { Key(COMMAND.id_Write_Production_info), Kind.Production }, { Key(COMMAND.Write_VyrobniInformace), Kind.Production },
+            { Key(COMMAND._WRITE_VIN), Kind.Production }, { Key(COMMAND._WRITE_COLLECTOR), Kind.Production },
         };
 
         // Reads: the command (with the sub-command where it matters) and the kind it answers with.
@@ -45,11 +48,13 @@ namespace Telves.Comms.Core.Communication
             { Key(COMMAND.ELGASII_COMMAND_TIMESTAMP_GET), Kind.Identity }, { Key(COMMAND.eReadTimestampCommand), Kind.Identity },
             { Key(COMMAND.READ_CONST), Kind.Identity }, { Key(COMMAND.READ_CONST_PARA), Kind.Identity }, { Key(COMMAND.READ_CONST_PARAMS), Kind.Identity },
             { Key(COMMAND.ReadConstants), Kind.Identity }, { Key(COMMAND.READ_SYSTEM_DATA), Kind.Identity }, { Key(COMMAND.READ_SYSTEMDATAKONST), Kind.Identity },
-            { Key(COMMAND.id_Drv_Elgas2_REQUEST_CONSTPAR), Kind.Identity }, { Key(COMMAND.id_Read_Hardware_Config), Kind.Identity },
+            { Key(COMMAND.id_Read_Hardware_Config), Kind.Identity }, { Key(COMMAND.READ_ID_RECORD), Kind.Identity }, { Key(COMMAND.RD_PARAM_1), Kind.Identity },
+            { Key(COMMAND.BLUETOOTH_READ_GPRS_MODUL, SUB_COMMAND.GPRS_MODUL_COOM_SET), Kind.Identity },
             { Key(COMMAND.RD, SUB_COMMAND.Params), Kind.Identity }, { Key(COMMAND.Max, SUB_COMMAND.Do_not_use_3), Kind.Identity },
             { "EquipmentProgramInfo/", Kind.Identity }, { "EquipmentWrapperProgramWrapperInfo/", Kind.Identity }, { "EquipmentProgramVersionProgramEquipmentInfo/", Kind.Identity },
-            // The parameter tree (command 2 of the main windows, and the parameter editors' reads).
-            { Key((COMMAND)2), Kind.Tree }, { Key(COMMAND.ReadParam), Kind.Tree }, { Key(COMMAND.id_User_Read_Whole_Data), Kind.Tree },
+            // The parameter tree (commands 2 and 5 of the main windows and their wizards, and the parameter editors' reads).
+            { Key((COMMAND)2), Kind.Tree }, { Key((COMMAND)5), Kind.Tree }, { Key(COMMAND.READ, SUB_COMMAND.zero), Kind.Tree },
+            { Key(COMMAND.id_Drv_Elgas2_REQUEST_CONSTPAR), Kind.Tree }, { Key(COMMAND.RD_DATABLOK), Kind.Tree }, { Key(COMMAND.ReadParam), Kind.Tree }, { Key(COMMAND.id_User_Read_Whole_Data), Kind.Tree },
             { Key(COMMAND.ReadTreeStruktura), Kind.Tree }, { Key(COMMAND.READ_OBJEKT), Kind.Tree }, { Key(COMMAND.Read_DataTableActual), Kind.Tree },
             { Key((COMMAND)42), Kind.Passwords }, { Key(COMMAND.id_Read_Passwords), Kind.Passwords },
             { Key((COMMAND)56), Kind.Production }, { Key((COMMAND)59), Kind.Production }, { Key(COMMAND.id_Read_Production_info), Kind.Production },
