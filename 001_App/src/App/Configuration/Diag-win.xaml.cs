@@ -209,21 +209,21 @@ namespace App.Configuration
         {
             // Each button is enabled only when its table exists in the selected file. Archive 6,
             // 7, 11 and 13 may be enabled while their panel is collapsed.
-            this.Archive1Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremapreq");
-            this.Archive3Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprxt");
-            this.Archive4Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprzn");
-            this.Archive9Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprtx");
-            this.Archive0Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprcd");
-            this.Archive6Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctguscku");
-            this.Archive7Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprne");
-            this.Archive2Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprdg");
-            this.Archive8Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprre");
-            this.Archive10Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprwm");
-            this.Archive11Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremapredrtgsmes");
-            this.Archive5Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprmn");
-            this.Archive13Button.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprzu");
-            this.ViewTreeButton.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprpj");
-            this.OpenButton.IsEnabled = this.Query.TableExists(this.SelectedPath, "mctremaprax");
+            this.Archive1Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103266523));
+            this.Archive3Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103266505));
+            this.Archive4Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103266536));
+            this.Archive9Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103266449));
+            this.Archive0Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103266446));
+            this.Archive6Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103266471));
+            this.Archive7Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103267158));
+            this.Archive2Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103267137));
+            this.Archive8Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103267197));
+            this.Archive10Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103267177));
+            this.Archive11Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103267085));
+            this.Archive5Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103267109));
+            this.Archive13Button.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103267284));
+            this.ViewTreeButton.IsEnabled = this.Query.TableExists(this.SelectedPath, ResourceStrings.jj(-103282510));
+            this.OpenButton.IsEnabled = this.Query.TableExists(this.SelectedPath, "ReportData");
 
             // AllArchivesButton depends only on the archive buttons. ViewTreeButton and OpenButton
             // do not count, so a file with only the header and module tables leaves it disabled.
@@ -260,7 +260,7 @@ namespace App.Configuration
             // button being enabled only when TableExists found its table.
             if (sender == Archive1Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremapreq");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266523));
                 archiveWindow.Tables[0] = table;
                 archiveWindow.DataGrid.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Data, table);
@@ -268,7 +268,7 @@ namespace App.Configuration
 
             if (sender == Archive3Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprxt");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266505));
                 archiveWindow.Tables[1] = table;
                 archiveWindow.DailyGrid.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Daily, table);
@@ -277,7 +277,7 @@ namespace App.Configuration
 
             if (sender == Archive4Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprzn");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266536));
                 archiveWindow.Tables[2] = table;
                 archiveWindow.MonthlyGrid.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Monthly, table);
@@ -286,7 +286,7 @@ namespace App.Configuration
 
             if (sender == Archive9Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprtx");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266449));
                 archiveWindow.Tables[3] = table;
                 archiveWindow.BillingGrid.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Billing, table);
@@ -294,7 +294,7 @@ namespace App.Configuration
 
             if (sender == Archive0Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprcd");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266446));
                 archiveWindow.Tables[4] = table;
                 archiveWindow.ExtremeGrid.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Extreme, table);
@@ -303,7 +303,7 @@ namespace App.Configuration
 
             if (sender == Archive6Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctguscku");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266471));
                 archiveWindow.Tables[5] = table;
                 archiveWindow.FastGrid1.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Fast1, table);
@@ -312,7 +312,7 @@ namespace App.Configuration
 
             if (sender == Archive7Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprne");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267158));
                 archiveWindow.Tables[6] = table;
                 archiveWindow.FastGrid2.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Fast2, table);
@@ -320,7 +320,7 @@ namespace App.Configuration
 
             if (sender == Archive2Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprdg");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267137));
                 archiveWindow.Tables[7] = table;
                 archiveWindow.BinaryGrid.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Binary, table);
@@ -328,7 +328,7 @@ namespace App.Configuration
 
             if (sender == Archive8Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprre");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267197));
                 archiveWindow.Tables[8] = table;
                 archiveWindow.StatusGrid.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Status, table);
@@ -336,7 +336,7 @@ namespace App.Configuration
 
             if (sender == Archive10Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprwm");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267177));
                 archiveWindow.Tables[9] = table;
                 archiveWindow.GasCompositionGrid.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.GasComposition, table);
@@ -344,7 +344,7 @@ namespace App.Configuration
             }
             if (sender == Archive11Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremapredrtgsmes");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267085));
                 archiveWindow.Tables[10] = table;
                 archiveWindow.DiagnosticsGrid.Tag = table;
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Diagnostics, table);
@@ -353,18 +353,19 @@ namespace App.Configuration
 
             if (sender == Archive5Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprmn");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267109));
                 archiveWindow.Tables[11] = table;
                 archiveWindow.SettingsGrid.Tag = table;
-                // Settings is the only tab shown with a second table, mctremaprum, as its third
-                // argument. The All archives branch below does the same.
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Settings, this.Query.ReadTable(this.SelectedPath, "mctremaprum"));
+                // Settings is the only tab shown with a second table, the settings detail
+                // ArchiveWindow3 stores, as its third argument. The All archives branch below does
+                // the same.
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Settings, this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266603)));
             }
 
 
             if (sender == Archive13Button)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprzu");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267284));
                 // Events is shown without being stored in Tables or in a grid Tag.
                 archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Events, table);
             }
@@ -373,7 +374,7 @@ namespace App.Configuration
             // 7, 11 and 13 tables are never loaded here, even when they are present.
             if (sender == AllArchivesButton)
             {
-                table = this.Query.ReadTable(this.SelectedPath, "mctremapreq");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266523));
                 if (table != null)
                 {
                     archiveWindow.Tables[0] = table;
@@ -381,7 +382,7 @@ namespace App.Configuration
                     archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Data, table);
                 }
 
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprxt");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266505));
                 if (table != null)
                 {
                     archiveWindow.Tables[1] = table;
@@ -390,7 +391,7 @@ namespace App.Configuration
 
                 }
 
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprzn");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266536));
                 if (table != null)
                 {
                     archiveWindow.Tables[2] = table;
@@ -399,7 +400,7 @@ namespace App.Configuration
 
                 }
 
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprtx");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266449));
                 if (table != null)
                 {
                     archiveWindow.Tables[3] = table;
@@ -407,7 +408,7 @@ namespace App.Configuration
                     archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Billing, table);
                 }
 
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprcd");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266446));
                 if (table != null)
                 {
                     archiveWindow.Tables[4] = table;
@@ -416,7 +417,7 @@ namespace App.Configuration
 
                 }
 
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprdg");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267137));
                 if (table != null)
                 {
                     archiveWindow.Tables[7] = table;
@@ -424,7 +425,7 @@ namespace App.Configuration
                     archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Binary, table);
                 }
 
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprre");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267197));
                 if (table != null)
                 {
                     archiveWindow.Tables[8] = table;
@@ -432,7 +433,7 @@ namespace App.Configuration
                     archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Status, table);
                 }
 
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprwm");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267177));
                 if (table != null)
                 {
                     archiveWindow.Tables[9] = table;
@@ -441,12 +442,12 @@ namespace App.Configuration
 
                 }
 
-                table = this.Query.ReadTable(this.SelectedPath, "mctremaprmn");
+                table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267109));
                 if (table != null)
                 {
                     archiveWindow.Tables[11] = table;
                     archiveWindow.SettingsGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Settings, this.Query.ReadTable(this.SelectedPath, "mctremaprum"));
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Settings, this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266603)));
                 }
 
             }
@@ -461,13 +462,14 @@ namespace App.Configuration
         }
         private void LoadParameterTree()
         {
-            DataTable table = this.Query.ReadTable(this.SelectedPath, "mctremaprax");
+            DataTable table = this.Query.ReadTable(this.SelectedPath, "ReportData");
             if (table != null)
             {
-                // Assumes the header table has at least one row and string columns IQIP and PXR1
-                // in Base64. Only the first row is read.
-                this.structureBytes = System.Convert.FromBase64String((string)table.Rows[0].ItemArray[table.Columns.IndexOf("IQIP")]);
-                this.valueBytes = System.Convert.FromBase64String((string)table.Rows[0].ItemArray[table.Columns.IndexOf("PXR1")]);
+                // Assumes the stored tree table has at least one row and string columns ParamKonst
+                // and TreeData in Base64, as SaveTreeStructure writes them. Only the first row is
+                // read.
+                this.structureBytes = System.Convert.FromBase64String((string)table.Rows[0].ItemArray[table.Columns.IndexOf("ParamKonst")]);
+                this.valueBytes = System.Convert.FromBase64String((string)table.Rows[0].ItemArray[table.Columns.IndexOf("TreeData")]);
                 this.mainWindow.ParameterTreeSource = PARAM.CreateTreeStructureFromArray(this.structureBytes, this.valueBytes, false);
             }
             else
@@ -478,19 +480,20 @@ namespace App.Configuration
 
         /// <summary>
         /// Both OpenButton and ViewTreeButton route here. The header table is read without a null
-        /// check, so both buttons need mctremaprax to exist.
+        /// check, so both buttons need the stored tree table to exist.
         /// </summary>
         private void OnOpenClick(Object sender, RoutedEventArgs evt)
         {
-            DataTable tabHeader = this.Query.ReadTable(this.SelectedPath, "mctremaprax");
-            DataTable tabModules = this.Query.ReadTable(this.SelectedPath, "mctremaprpj");
-            this.structureBytes = System.Convert.FromBase64String((string)tabHeader.Rows[0].ItemArray[tabHeader.Columns.IndexOf("IQIP")]);
-            this.valueBytes = System.Convert.FromBase64String((string)tabHeader.Rows[0].ItemArray[tabHeader.Columns.IndexOf("PXR1")]);
+            DataTable tabHeader = this.Query.ReadTable(this.SelectedPath, "ReportData");
+            DataTable tabModules = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103282510));
+            this.structureBytes = System.Convert.FromBase64String((string)tabHeader.Rows[0].ItemArray[tabHeader.Columns.IndexOf("ParamKonst")]);
+            this.valueBytes = System.Convert.FromBase64String((string)tabHeader.Rows[0].ItemArray[tabHeader.Columns.IndexOf("TreeData")]);
             // The module list is decoded only when the modules table exists and column 3 of its
-            // first row is not null. The bytes come from the column named mctremaprpj.
+            // first row is not null. The bytes come from the column named as the table, as
+            // LoadConfigurationBlob reads it.
             if (tabModules != null && tabModules.Rows[0].ItemArray[3] != null)
             {
-                this.moduleBytes = System.Convert.FromBase64String((string)tabModules.Rows[0].ItemArray[tabModules.Columns.IndexOf("mctremaprpj")]);
+                this.moduleBytes = System.Convert.FromBase64String((string)tabModules.Rows[0].ItemArray[tabModules.Columns.IndexOf(ResourceStrings.jj(-103282510))]);
                 // ParameterSet is replaced for both buttons, not only for the tree view.
                 this.mainWindow.ParameterSet = new ModuleList(this.moduleBytes);
 
