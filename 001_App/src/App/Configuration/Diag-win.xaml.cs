@@ -263,7 +263,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266523));
                 archiveWindow.Tables[0] = table;
                 archiveWindow.DataGrid.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Data, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Datovy, table);
             }
 
             if (sender == Archive3Button)
@@ -271,7 +271,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266505));
                 archiveWindow.Tables[1] = table;
                 archiveWindow.DailyGrid.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Daily, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Denni, table);
 
             }
 
@@ -280,7 +280,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266536));
                 archiveWindow.Tables[2] = table;
                 archiveWindow.MonthlyGrid.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Monthly, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Mesicni, table);
 
             }
 
@@ -289,7 +289,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266449));
                 archiveWindow.Tables[3] = table;
                 archiveWindow.BillingGrid.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Billing, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.FakturacniMesicni, table);
             }
 
             if (sender == Archive0Button)
@@ -297,7 +297,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266446));
                 archiveWindow.Tables[4] = table;
                 archiveWindow.ExtremeGrid.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Extreme, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.HodinoveExtrema, table);
 
             }
 
@@ -306,7 +306,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266471));
                 archiveWindow.Tables[5] = table;
                 archiveWindow.FastGrid1.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Fast1, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Rychly, table);
 
             }
 
@@ -315,7 +315,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267158));
                 archiveWindow.Tables[6] = table;
                 archiveWindow.FastGrid2.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Fast2, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.RychlyRaw, table);
             }
 
             if (sender == Archive2Button)
@@ -323,7 +323,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267137));
                 archiveWindow.Tables[7] = table;
                 archiveWindow.BinaryGrid.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Binary, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Binarni, table);
             }
 
             if (sender == Archive8Button)
@@ -331,7 +331,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267197));
                 archiveWindow.Tables[8] = table;
                 archiveWindow.StatusGrid.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Status, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.ZmenyStavu, table);
             }
 
             if (sender == Archive10Button)
@@ -339,7 +339,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267177));
                 archiveWindow.Tables[9] = table;
                 archiveWindow.GasCompositionGrid.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.GasComposition, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Komunikace, table);
 
             }
             if (sender == Archive11Button)
@@ -347,7 +347,7 @@ namespace App.Configuration
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267085));
                 archiveWindow.Tables[10] = table;
                 archiveWindow.DiagnosticsGrid.Tag = table;
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Diagnostics, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Diagnostiky, table);
 
             }
 
@@ -359,7 +359,7 @@ namespace App.Configuration
                 // Settings is the only tab shown with a second table, the settings detail
                 // ArchiveWindow3 stores, as its third argument. The All archives branch below does
                 // the same.
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Settings, this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266603)));
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Nastaveni, this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266603)));
             }
 
 
@@ -367,7 +367,7 @@ namespace App.Configuration
             {
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267284));
                 // Events is shown without being stored in Tables or in a grid Tag.
-                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Events, table);
+                archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Udalosti, table);
             }
 
             // Loads only the nine tables below, skipping each one that is missing. The Archive 6,
@@ -379,7 +379,7 @@ namespace App.Configuration
                 {
                     archiveWindow.Tables[0] = table;
                     archiveWindow.DataGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Data, table);
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Datovy, table);
                 }
 
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266505));
@@ -387,7 +387,7 @@ namespace App.Configuration
                 {
                     archiveWindow.Tables[1] = table;
                     archiveWindow.DailyGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Daily, table);
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Denni, table);
 
                 }
 
@@ -396,7 +396,7 @@ namespace App.Configuration
                 {
                     archiveWindow.Tables[2] = table;
                     archiveWindow.MonthlyGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Monthly, table);
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Mesicni, table);
 
                 }
 
@@ -405,7 +405,7 @@ namespace App.Configuration
                 {
                     archiveWindow.Tables[3] = table;
                     archiveWindow.BillingGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Billing, table);
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.FakturacniMesicni, table);
                 }
 
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266446));
@@ -413,7 +413,7 @@ namespace App.Configuration
                 {
                     archiveWindow.Tables[4] = table;
                     archiveWindow.ExtremeGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Extreme, table);
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.HodinoveExtrema, table);
 
                 }
 
@@ -422,7 +422,7 @@ namespace App.Configuration
                 {
                     archiveWindow.Tables[7] = table;
                     archiveWindow.BinaryGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Binary, table);
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Binarni, table);
                 }
 
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267197));
@@ -430,7 +430,7 @@ namespace App.Configuration
                 {
                     archiveWindow.Tables[8] = table;
                     archiveWindow.StatusGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Status, table);
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.ZmenyStavu, table);
                 }
 
                 table = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103267177));
@@ -438,7 +438,7 @@ namespace App.Configuration
                 {
                     archiveWindow.Tables[9] = table;
                     archiveWindow.GasCompositionGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.GasComposition, table);
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Komunikace, table);
 
                 }
 
@@ -447,7 +447,7 @@ namespace App.Configuration
                 {
                     archiveWindow.Tables[11] = table;
                     archiveWindow.SettingsGrid.Tag = table;
-                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Settings, this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266603)));
+                    archiveWindow.ShowTableInTab(table, ARCHIVETYPE.Nastaveni, this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103266603)));
                 }
 
             }
