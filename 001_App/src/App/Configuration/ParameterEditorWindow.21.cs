@@ -124,30 +124,30 @@ namespace App.Configuration {
                 var Rek = hostWindow.ImportDataFile(XK);
                 if (Rek.Success) {
                     System.Data.DataTable rekDt = Rek.Table;
-                    // Only the first row is read, so an empty table throws here. Field<float>
-                    // throws if a column is missing, null or not stored as float. Any one failure
-                    // leaves the earlier fields already assigned.
-                    Tree.SystemData.C1H4 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "C1H4"));
-                    Tree.SystemData.N2_H2 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "N2_H2"));
-                    Tree.SystemData.CO2 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "CO2"));
-                    Tree.SystemData.C2H6 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "C2H6"));
-                    Tree.SystemData.C3H8 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "C3H8"));
-                    Tree.SystemData.H2O = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "H2O"));
-                    Tree.SystemData.H2S = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "H2S"));
-                    Tree.SystemData.H2 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "H2"));
-                    Tree.SystemData.CO = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "CO"));
-                    Tree.SystemData.O2 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "O2"));
-                    Tree.SystemData.iC4H10 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "iC4H10"));
-                    Tree.SystemData.nC4H10 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "nC4H10"));
-                    Tree.SystemData.iC5H12 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "iC5H12"));
-                    Tree.SystemData.nC5H12 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "nC5H12"));
-                    Tree.SystemData.C6H14 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "C6H14"));
-                    Tree.SystemData.C7H16 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "C7H16"));
-                    Tree.SystemData.C8H18 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "C8H18"));
-                    Tree.SystemData.C9H20 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "C9H20"));
-                    Tree.SystemData.C10H22 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "C10H22"));
-                    Tree.SystemData.He = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "He"));
-                    Tree.SystemData.Ar = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<float>(rekDt.Rows[0], "Ar"));
+                    // Only the first row is read, so an empty table throws here. The cells hold
+                    // the texts the export below writes, which Convert.ToSingle parses in the
+                    // current culture. Any one failure leaves the earlier fields already assigned.
+                    Tree.SystemData.C1H4 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "C1H4"));
+                    Tree.SystemData.N2_H2 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "N2_H2"));
+                    Tree.SystemData.CO2 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "CO2"));
+                    Tree.SystemData.C2H6 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "C2H6"));
+                    Tree.SystemData.C3H8 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "C3H8"));
+                    Tree.SystemData.H2O = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "H2O"));
+                    Tree.SystemData.H2S = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "H2S"));
+                    Tree.SystemData.H2 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "H2"));
+                    Tree.SystemData.CO = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "CO"));
+                    Tree.SystemData.O2 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "O2"));
+                    Tree.SystemData.iC4H10 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "iC4H10"));
+                    Tree.SystemData.nC4H10 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "nC4H10"));
+                    Tree.SystemData.iC5H12 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "iC5H12"));
+                    Tree.SystemData.nC5H12 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "nC5H12"));
+                    Tree.SystemData.C6H14 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "C6H14"));
+                    Tree.SystemData.C7H16 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "C7H16"));
+                    Tree.SystemData.C8H18 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "C8H18"));
+                    Tree.SystemData.C9H20 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "C9H20"));
+                    Tree.SystemData.C10H22 = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "C10H22"));
+                    Tree.SystemData.He = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "He"));
+                    Tree.SystemData.Ar = System.Convert.ToSingle(System.Data.DataRowExtensions.Field<object>(rekDt.Rows[0], "Ar"));
                     // The views are reloaded only after all 21 fields are set, so the display
                     // never shows a half-imported composition.
                     LoadGasComposition();
