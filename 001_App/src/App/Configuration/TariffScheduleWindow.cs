@@ -289,27 +289,27 @@ namespace App.Configuration
         for (int i = 0; i < DT_OknaTarifu.Length; i++)
           DT_OknaTarifu[i].Rows.Clear();
 
-        // File rows with Typ 4 to 7 go to tables 0 to 3 in that order, and rows with any other Typ
-        // are dropped.
-        DataRow[] tempOkAkt = DR_Tarify_Data.Table.Select("Typ=4");
+        // File rows go back to the table whose index the export wrote into their Cislo column (0
+        // to 3), and rows with any other Cislo are dropped.
+        DataRow[] tempOkAkt = DR_Tarify_Data.Table.Select("[" + CommonResources.sCislo + "]=0");
         for (int i = 0; i < tempOkAkt.Length; i++)
         {
           DT_OknaTarifu[0].ImportRow(tempOkAkt[i]);
         }
 
-        DataRow[] tempOkPas = DR_Tarify_Data.Table.Select("Typ=5");
+        DataRow[] tempOkPas = DR_Tarify_Data.Table.Select("[" + CommonResources.sCislo + "]=1");
         for (int i = 0; i < tempOkPas.Length; i++)
         {
           DT_OknaTarifu[1].ImportRow(tempOkPas[i]);
         }
 
-        DataRow[] tempOdAkt = DR_Tarify_Data.Table.Select("Typ=6");
+        DataRow[] tempOdAkt = DR_Tarify_Data.Table.Select("[" + CommonResources.sCislo + "]=2");
         for (int i = 0; i < tempOdAkt.Length; i++)
         {
           DT_OknaTarifu[2].ImportRow(tempOdAkt[i]);
         }
 
-        DataRow[] tempOdPas = DR_Tarify_Data.Table.Select("Typ=7");
+        DataRow[] tempOdPas = DR_Tarify_Data.Table.Select("[" + CommonResources.sCislo + "]=3");
         for (int i = 0; i < tempOdPas.Length; i++)
         {
           DT_OknaTarifu[3].ImportRow(tempOdPas[i]);
