@@ -25,11 +25,11 @@ namespace App.Configuration
 		/// </summary>
 		private static readonly string[] PageFilters =
 		{
-			"TypPrvku = 0",
-			"TypPrvku = 1",
-			"TypPrvku = 2",
-			"TypPrvku = 3",
-			"TypPrvku = 4"
+			"[" + ResourceStrings.jj(-103275940) + "] = 0",
+			"[" + ResourceStrings.jj(-103275940) + "] = 1",
+			"[" + ResourceStrings.jj(-103275940) + "] = 2",
+			"[" + ResourceStrings.jj(-103275940) + "] = 3",
+			"[" + ResourceStrings.jj(-103275940) + "] = 4"
 		};
 
 		MainWindow mainWindow;
@@ -190,13 +190,13 @@ namespace App.Configuration
 
 			// InitComboColumns must run first, because it gives the group tables their columns and
 			// ImportRow copies values only into columns the target table already has.
-			DataRow[] PrvkyTabTyp1 = allElements.Select("TypPrvku = 0");
+			DataRow[] PrvkyTabTyp1 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 0");
 			for (int i = 0; i < PrvkyTabTyp1.Length; i++)
 			{
 				pageTables[0].ImportRow(PrvkyTabTyp1[i]);
 			}
 
-			DataRow[] PrvkyTabTyp2 = allElements.Select("TypPrvku = 1");
+			DataRow[] PrvkyTabTyp2 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 1");
 			for (int i = 0; i < PrvkyTabTyp2.Length; i++)
 			{
 				pageTables[1].ImportRow(PrvkyTabTyp2[i]);
@@ -204,19 +204,19 @@ namespace App.Configuration
 
 
 
-			DataRow[] PrvkyTabTyp3 = allElements.Select("TypPrvku = 2");
+			DataRow[] PrvkyTabTyp3 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 2");
 			for (int i = 0; i < PrvkyTabTyp3.Length; i++)
 			{
 				pageTables[2].ImportRow(PrvkyTabTyp3[i]);
 			}
 
-			DataRow[] PrvkyTabTyp4 = allElements.Select("TypPrvku = 3");
+			DataRow[] PrvkyTabTyp4 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 3");
 			for (int i = 0; i < PrvkyTabTyp4.Length; i++)
 			{
 				pageTables[3].ImportRow(PrvkyTabTyp4[i]);
 			}
 
-			DataRow[] PrvkyTabTyp5 = allElements.Select("TypPrvku = 4");
+			DataRow[] PrvkyTabTyp5 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 4");
 			for (int i = 0; i < PrvkyTabTyp5.Length; i++)
 			{
 				pageTables[4].ImportRow(PrvkyTabTyp5[i]);
