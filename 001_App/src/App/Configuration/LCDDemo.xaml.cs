@@ -118,7 +118,7 @@ namespace App.Configuration
 
             if (sender == ReverseButton)
             {
-                if (!mainWindow.ParseField(SourceTextBox, ViewModes.FieldKind.fractional3).HasError)
+                if (!mainWindow.ParseField(ResultTextBox, ViewModes.FieldKind.fractional3).HasError)
                 {
                     SourceTextBox.Text = string.Format("{0}",
                         (
