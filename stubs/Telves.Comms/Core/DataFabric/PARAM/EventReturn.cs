@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum EventReturn (answers of the program to library events). Values are the names the program uses; the one yes-answer, which the programs' confirmation callers read as (EventReturn)1 and under the names their versions give it (Yes, OK, OKAY, True), is 1.
+// Stand-in for the device-communication library Telves.Comms: the enum EventReturn (answers of the program to library events). Values are the names the program uses; the one yes-answer, which the programs' confirmation callers read as (EventReturn)1 and under the names their versions give it (Yes, OK, OKAY, True, CONFIRMED, Positive, and prvApply, which CalculatorApp's confirmation dialog gives for a plain yes), is 1.
 
 using System;
 
@@ -17,7 +17,7 @@ namespace Telves.Comms.Core.DataFabric
             No = 6,
             ANO = 7,
             Ano = ANO,
-            CONFIRMED = 8,
+            CONFIRMED = Yes,
             Histogram = 9,
             MessageBox = 10,
             yes = Yes,
@@ -38,7 +38,7 @@ namespace Telves.Comms.Core.DataFabric
             Ignore = 23,
             NoToAll = 24,
             OKAY = 1,
-            Positive = 26,
+            Positive = Yes,
             Reset = 27,
             Success = 28,
             True = true_,
@@ -46,7 +46,7 @@ namespace Telves.Comms.Core.DataFabric
             YesToAll = 30,
             ZOBRAZ_OBRAZOVKU_CTECKA = 31,
             eAnoton = 32,
-            prvApply = 33,
+            prvApply = Yes,
             secondaApply = 34,
             secondaApplyNo = 35,
         }
