@@ -177,14 +177,21 @@ namespace App.ParamEditor
 
     private void Test_button_Click(object sender, RoutedEventArgs e)
     {
-      string result = w_Parent.LoadRowsAsText(SearchBox.Text);
-      if ((result == string.Empty) || (SearchBox.Text == string.Empty))
+      try
       {
-        w_Parent.ShowMessage(CommonCore.Properties.Resources.sChybaZadano);
+        string result = w_Parent.LoadRowsAsText(SearchBox.Text);
+        if ((result == string.Empty) || (SearchBox.Text == string.Empty))
+        {
+          w_Parent.ShowMessage(CommonCore.Properties.Resources.sChybaZadano);
+        }
+        else
+        {
+          w_Parent.ShowMessage(result);
+        }
       }
-      else
+      catch (Exception ex)
       {
-        w_Parent.ShowMessage(result);
+        w_Parent.ShowError(ex.Message);
       }
     }
 
