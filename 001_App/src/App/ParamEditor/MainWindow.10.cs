@@ -1108,7 +1108,7 @@ namespace App.ParamEditor
 
                 if (Sender == (object) WriteButton)
                 {
-                    var CurrentPage = new TransferDialog(this, false);
+                    var CurrentPage = new TextReportWindow(this, false);
 
                     CurrentPage.ShowDialog();
 
@@ -1117,7 +1117,7 @@ namespace App.ParamEditor
 
                 if (Sender == (object) ButtonRefresh)
                 {
-                    var NextPage = new TransferDialog(this, true);
+                    var NextPage = new TextReportWindow(this, true);
 
                     NextPage.ShowDialog();
 

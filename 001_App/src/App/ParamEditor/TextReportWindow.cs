@@ -3,9 +3,10 @@ using System.Windows.Controls;
 
 namespace App.ParamEditor
 {
-    // Exists nowhere in the tree under any name: its plainest working form, read off its only caller
-    // (the file window hides its top and bottom panels and shows the passwords or keys report in its text box),
-    // laid out as GridApplication's twin at the same place (PasswordDialog2).
+    // Exists nowhere in the tree under any name: its plainest working form, read off its callers
+    // (the file window hides its top and bottom panels and shows the passwords or keys report in its text box;
+    // the shell's write and refresh buttons show it as a dialog), laid out as GridApplication's twin at the
+    // same places (PasswordDialog2).
     public sealed class TextReportWindow : Window
     {
         private MainWindow mainWindow;
