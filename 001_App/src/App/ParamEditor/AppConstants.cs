@@ -328,7 +328,6 @@ namespace App.ParamEditor
         /// <summary>Cesty a klic editoru, ktere okna predavaji hlavnimu oknu.</summary>
         public sealed class ParamBindingsData
         {
-            public string EditorKey;
             public string jud;
             public string jue;
             public string juf;

@@ -407,8 +407,8 @@ namespace App.ParamEditor
                         OpenTab(AppConstants.ActionCode.ParameterEditor, ActiveReportWindow);
                     }
 
-                    ConnectionInfo.DropTable(ParamBindings.EditorKey, StringLookup.Get(-787203517));
-                    ConnectionInfo.SaveDeviceParameters(ParamBindings.EditorKey, CurrentNode);
+                    ConnectionInfo.DropTable(ParamBindings.jud, StringLookup.Get(-787203517));
+                    ConnectionInfo.SaveDeviceParameters(ParamBindings.jud, CurrentNode);
 
                     // Reset after setup, so loading values into the editor does not count as an
                     // unsaved change.
