@@ -394,13 +394,15 @@ namespace App.ParamEditor
         /// The column types the tables name by hidden strings (MainWindow.AddColumn), whose stand-in
         /// tokens name no type: each read off its columns' readers (Field&lt;int&gt; of the start
         /// counter, language and port numbers, Field&lt;string&gt; of the version and port names,
-        /// Field&lt;bool&gt; of the driver's encryption flag), as GridApplication's twin table does.
+        /// Field&lt;bool&gt; of the driver's encryption flag), as GridApplication's twin table does;
+        /// and "system", the gas composition's columns, which the editor's import reads as float.
         /// </summary>
         public static readonly Dictionary<string, System.Type> ColumnTypes = new Dictionary<string, System.Type>
         {
             { StringLookup.Get(-787191024), typeof(int) },
             { StringLookup.Get(-787191035), typeof(string) },
             { StringLookup.Get(-787190791), typeof(bool) },
+            { "system", typeof(float) },
         };
 
         // Stand-in values: the names the program checks AppDomain.FriendlyName against (on .NET
