@@ -407,8 +407,8 @@ namespace App.ParamEditor
                         OpenTab(AppConstants.ActionCode.ParameterEditor, ActiveReportWindow);
                     }
 
-                    ConnectionInfo.DropTable(ParamBindings.EditorKey, StringLookup.Get(-787203517));
-                    ConnectionInfo.SaveDeviceParameters(ParamBindings.EditorKey, CurrentNode);
+                    ConnectionInfo.DropTable(ParamBindings.jud, StringLookup.Get(-787203517));
+                    ConnectionInfo.SaveDeviceParameters(ParamBindings.jud, CurrentNode);
 
                     // Reset after setup, so loading values into the editor does not count as an
                     // unsaved change.
@@ -1108,7 +1108,7 @@ namespace App.ParamEditor
 
                 if (Sender == (object) WriteButton)
                 {
-                    var CurrentPage = new TransferDialog(this, false);
+                    var CurrentPage = new TextReportWindow(this, false);
 
                     CurrentPage.ShowDialog();
 
@@ -1117,7 +1117,7 @@ namespace App.ParamEditor
 
                 if (Sender == (object) ButtonRefresh)
                 {
-                    var NextPage = new TransferDialog(this, true);
+                    var NextPage = new TextReportWindow(this, true);
 
                     NextPage.ShowDialog();
 
