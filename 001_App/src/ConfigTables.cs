@@ -655,13 +655,18 @@ public static partial class ConfigTables
     }
     /// <summary>
     /// The page or action a main-window button stands for (also called DisplayMode by its callers).
+    /// The pages OpenPage and GetTabLabel key their tabs by are opened and closed under the names
+    /// below them, page by page as the Configuration twin's ButtonAction names its 16 pages.
     /// </summary>
     public enum ButtonId
     {
         Page0, Page1, Page2, Page3, Page4, Page6, Page7, Page8, Page11, Page13, Page14, Page15, Page16,
-        ArchivedParameters, Backup, ChannelSetup, Chart, Detail, Details, DeviceConfig, DeviceWizard, EventLog, Export,
-        Firmware, Gprs, KeyImport, License, Parameters, Passwords, Readings, Registration, Schedule, Service, Settings,
-        Setup, Status, UpgFinalTestBoard, Wizard, hw, hw_sys, isGettingDiags, Normal, OnDemand, Serial, be
+        ChannelSetup, Details, DeviceWizard, License, Parameters, Service, UpgFinalTestBoard, hw_sys, isGettingDiags,
+        OnDemand, Serial, be,
+        Chart = Page0, Normal = Page0, Readings = Page1, Registration = Page2, EventLog = Page3, Status = Page4,
+        Setup = ChannelSetup, Gprs = ChannelSetup, Passwords = Page6, Schedule = Page7, KeyImport = Page8,
+        Wizard = DeviceWizard, DeviceConfig = Page11, Detail = Details, ArchivedParameters = Details, hw = Details,
+        Firmware = Page13, Backup = Page14, Export = Page15, Settings = Page16
     }
 
     public enum ConnectionState
