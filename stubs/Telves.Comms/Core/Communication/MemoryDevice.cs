@@ -129,12 +129,23 @@ namespace Telves.Comms.Core.Communication
                     return item;
                 if (kind == Kind.Keys && item is byte[][])
                     return new CryptKeysFabric((byte[][])item);
+                if (kind == Kind.Keys && item is byte[] && ((byte[])item).Length > 0 && ((byte[])item).Length % 17 == 0)
+                    return KeyRecords((byte[])item);
                 if (kind == Kind.Production && item is VyrobniInformaceFabric)
                     return item;
                 if (kind == Kind.Production && item is VyrobniInformaceFabric[] && ((VyrobniInformaceFabric[])item).Length > 0)
                     return ((VyrobniInformaceFabric[])item)[0];
             }
             return null;
+        }
+
+        // A key list sent as 17-byte records (the slot number, then the 16 key bytes), as ResourcesApp's key upload sends it.
+        private static CryptKeysFabric KeyRecords(byte[] records)
+        {
+            CryptKeysFabric keys = new CryptKeysFabric();
+            for (int i = 0; i < records.Length; i += 17)
+                keys[records[i]] = Convert.ToHexString(records, i + 1, 16);
+            return keys;
         }
 
         // The device's own constants: its serial number, and the group passwords it supports.
