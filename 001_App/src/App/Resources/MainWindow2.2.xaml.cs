@@ -255,7 +255,7 @@ namespace App.Resources
 			pk = new Microsoft.Win32.OpenFileDialog();
 			pk.InitialDirectory = controller.ActiveVersion;
 
-			const String aDPocTab="TEMPLATE";
+			const String aDPocTab="TEMPLATE|*.*";
 			
 			pk.Filter = aDPocTab;
 			ab = pk.ShowDialog() == true;
