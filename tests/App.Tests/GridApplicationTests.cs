@@ -120,4 +120,25 @@ public class GridApplicationTests
 
         Assert.Equal(15, Diagnostics().GetAverage(table.Rows, 0));
     }
+
+    // Job 16: a Modbus map row under the column names the map window gives its tables (PopulateGrids),
+    // read through the map row view the window sorts, shows and saves its rows with.
+    [Fact]
+    public void ModbusMapRow_IsReadUnderTheMapWindowsColumnNames()
+    {
+        int[] keys = { -434694066, -434696266, -434671539, -434671522, -434638740, -434638762, -434638726, -434696286, -434671404,
+            -434638063, -434694992, -434638066, -434638018, -434638027, -434637867, -434637882, -434637846, -434637923 };
+        DataTable table = new DataTable();
+        foreach (int key in keys)
+            table.Columns.Add(App.StringTable.Get(key), typeof(int));
+        DataRow row = table.Rows.Add(71, null, null, null, null, null, null, null, null, 3, 40011, null, 2, null, null, 12, null, 1);
+        Compass._Mapy.TemplateModbusMapa map = new Compass._Mapy.TemplateModbusMapa(row);
+
+        Assert.Equal(2, map.Mod);
+        Assert.Equal(40011, map.Address);
+        Assert.Equal(12, map.NumberRecords);
+        Assert.Equal(1, map.DeviceType);
+        map.Mod = 3;
+        Assert.Equal(103, row[App.StringTable.Get(-434694066)]);
+    }
 }

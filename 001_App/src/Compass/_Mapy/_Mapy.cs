@@ -13,6 +13,17 @@ namespace Compass._Mapy
         public TemplateHlavniMapy(DataRow _prvek) : base(_prvek)
         {
         }
+        // The Modbus map tables (ModbusRowMapper.FillRow's columns and the map windows' column
+        // builders) name their 18 columns through each program's hidden strings, in this order.
+        static readonly string[] SloupceModbus = { "IdGroup", "Group", "Name", "Mark", "IdParameter", null, "TypeMeasurand", "NumberMeasurand", "Value", "RW", "Address", "BitNumber", "Type", "Digit", "Offset", "NumberRecords", "ProfileOfRecords", "DeviceType" };
+        // A field's column: its own name where the table has it, else its place in a Modbus map table.
+        protected string Sloupec(string name)
+        {
+            int index = Array.IndexOf(SloupceModbus, name);
+            if (prvek.Table.Columns.Contains(name) || index < 0 || prvek.Table.Columns.Count != SloupceModbus.Length)
+                return name;
+            return prvek.Table.Columns[index].ColumnName;
+        }
         // Group
         public uint IdGroup
         {
@@ -20,14 +31,14 @@ namespace Compass._Mapy
             {
                 // Reads a non-nullable int, so an empty cell throws instead of giving a default. A
                 // negative stored value comes back as a large uint.
-                return (uint)prvek.Field<int>("IdGroup");
+                return (uint)prvek.Field<int>(Sloupec("IdGroup"));
             }
 
             set
             {
                 // The conversion is unchecked, so a value above int.MaxValue is stored as a
                 // negative int. The getter turns it back into the same uint.
-                prvek.SetField("IdGroup", (int)value);
+                prvek.SetField(Sloupec("IdGroup"), (int)value);
             }
         }
         public TYP TypeMeasurand
@@ -36,12 +47,12 @@ namespace Compass._Mapy
             {
                 // This is a non-nullable read, so an empty cell throws. A number outside the TYP
                 // members is cast through as it is.
-                return (TYP)prvek.Field<int>("TypeMeasurand");
+                return (TYP)prvek.Field<int>(Sloupec("TypeMeasurand"));
             }
 
             set
             {
-                prvek.SetField("TypeMeasurand", (int)value);
+                prvek.SetField(Sloupec("TypeMeasurand"), (int)value);
             }
         }
         public TypDat Velicina
@@ -82,12 +93,12 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell throws here too. A negative stored value reads as a large uint.
-                return (uint)prvek.Field<int>("VisualAddress");
+                return (uint)prvek.Field<int>(Sloupec("VisualAddress"));
             }
 
             set
             {
-                prvek.SetField("VisualAddress", (int)value);
+                prvek.SetField(Sloupec("VisualAddress"), (int)value);
             }
         }
         public uint Value
@@ -95,12 +106,12 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell throws here too. A negative stored value reads as a large uint.
-                return (uint)prvek.Field<int>("Value");
+                return (uint)prvek.Field<int>(Sloupec("Value"));
             }
 
             set
             {
-                prvek.SetField("Value", (int)value);
+                prvek.SetField(Sloupec("Value"), (int)value);
             }
         }
         public int NumberMeasurand
@@ -108,12 +119,12 @@ namespace Compass._Mapy
             get
             {
                 // This is a non-nullable read, so an empty cell throws.
-                return prvek.Field<int>("NumberMeasurand");
+                return prvek.Field<int>(Sloupec("NumberMeasurand"));
             }
 
             set
             {
-                prvek.SetField("NumberMeasurand", value);
+                prvek.SetField(Sloupec("NumberMeasurand"), value);
             }
         }
         public int IdParameter
@@ -122,12 +133,12 @@ namespace Compass._Mapy
             {
                 // An empty cell reads as 0. The setter always writes a number, so after a round
                 // trip the cell holds 0 and is no longer empty.
-                return prvek.Field<int?>("IdParameter") ?? 0;
+                return prvek.Field<int?>(Sloupec("IdParameter")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("IdParameter", value);
+                prvek.SetField(Sloupec("IdParameter"), value);
             }
         }
         public string Name
@@ -135,24 +146,24 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell gives null, not an empty string.
-                return prvek.Field<string>("Name");
+                return prvek.Field<string>(Sloupec("Name"));
             }
 
             set
             {
-                prvek.SetField("Name", value);
+                prvek.SetField(Sloupec("Name"), value);
             }
         }
         public string Mark
         {
             get
             {
-                return prvek.Field<string>("Mark");
+                return prvek.Field<string>(Sloupec("Mark"));
             }
 
             set
             {
-                prvek.SetField("Mark", value);
+                prvek.SetField(Sloupec("Mark"), value);
             }
         }
 
@@ -160,12 +171,12 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<double?>("Offset") ?? 0;
+                return prvek.Field<double?>(Sloupec("Offset")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("Offset", value);
+                prvek.SetField(Sloupec("Offset"), value);
             }
         }
         public double Digit
@@ -174,11 +185,11 @@ namespace Compass._Mapy
             {
                 // An empty cell reads as 1, while Offset reads as 0. Writing either one back
                 // stores the number, after which DigitOffsetIsNull is false.
-                return prvek.Field<double?>("Digit") ?? 1;
+                return prvek.Field<double?>(Sloupec("Digit")) ?? 1;
             }
             set
             {
-                prvek.SetField("Digit", value);
+                prvek.SetField(Sloupec("Digit"), value);
             }
         }
 
@@ -186,35 +197,35 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Address") ?? 0;
+                return prvek.Field<int?>(Sloupec("Address")) ?? 0;
             }
             set
             {
-                prvek.SetField("Address", value);
+                prvek.SetField(Sloupec("Address"), value);
             }
         }
         public int BitNumber
         {
             get
             {
-                return prvek.Field<int?>("BitNumber") ?? 0;
+                return prvek.Field<int?>(Sloupec("BitNumber")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("BitNumber", value);
+                prvek.SetField(Sloupec("BitNumber"), value);
             }
         }
         public int DeviceType
         {
             get
             {
-                return prvek.Field<int?>("DeviceType") ?? 0;
+                return prvek.Field<int?>(Sloupec("DeviceType")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("DeviceType", value);
+                prvek.SetField(Sloupec("DeviceType"), value);
             }
         }
 
@@ -222,11 +233,11 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<string>("NamePage");
+                return prvek.Field<string>(Sloupec("NamePage"));
             }
             set
             {
-                prvek.SetField("NamePage", value);
+                prvek.SetField(Sloupec("NamePage"), value);
             }
         }
         // 3G parametry
@@ -234,48 +245,48 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<string>("TelephoneNumber");
+                return prvek.Field<string>(Sloupec("TelephoneNumber"));
             }
 
             set
             {
-                prvek.SetField("TelephoneNumber", value);
+                prvek.SetField(Sloupec("TelephoneNumber"), value);
             }
         }
         public int Channel
         {
             get
             {
-                return prvek.Field<int?>("Channel") ?? 0;
+                return prvek.Field<int?>(Sloupec("Channel")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("Channel", value);
+                prvek.SetField(Sloupec("Channel"), value);
             }
         }
         public int Modem
         {
             get
             {
-                return prvek.Field<int?>("Modem") ?? 0;
+                return prvek.Field<int?>(Sloupec("Modem")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("Modem", value);
+                prvek.SetField(Sloupec("Modem"), value);
             }
         }
         public string Contact
         {
             get
             {
-                return prvek.Field<string>("Contact");
+                return prvek.Field<string>(Sloupec("Contact"));
             }
 
             set
             {
-                prvek.SetField("Contact", value);
+                prvek.SetField(Sloupec("Contact"), value);
             }
         }
     }
@@ -292,12 +303,12 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("NumberRecords") ?? 0;
+                return prvek.Field<int?>(Sloupec("NumberRecords")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("NumberRecords", value);
+                prvek.SetField(Sloupec("NumberRecords"), value);
             }
         }
         public bool ProfileOfRecords
@@ -305,12 +316,12 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell reads as false.
-                return prvek.Field<bool?>("ProfileOfRecords") ?? false;
+                return prvek.Field<bool?>(Sloupec("ProfileOfRecords")) ?? false;
             }
 
             set
             {
-                prvek.SetField("ProfileOfRecords", value);
+                prvek.SetField(Sloupec("ProfileOfRecords"), value);
             }
         }
         public TYPMODBUS Type
@@ -319,12 +330,12 @@ namespace Compass._Mapy
             {
                 // An empty cell maps to nicdef. A stored number with no matching member is cast
                 // through unchanged.
-                return (TYPMODBUS?)prvek.Field<int?>("Type") ?? TYPMODBUS.nicdef;
+                return (TYPMODBUS?)prvek.Field<int?>(Sloupec("Type")) ?? TYPMODBUS.nicdef;
             }
 
             set
             {
-                prvek.SetField("Type", (int)value);
+                prvek.SetField(Sloupec("Type"), (int)value);
             }
         }
         public MODBUS_RW RW
@@ -332,24 +343,24 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell maps to read.
-                return (MODBUS_RW?)prvek.Field<int?>("RW") ?? MODBUS_RW.read;
+                return (MODBUS_RW?)prvek.Field<int?>(Sloupec("RW")) ?? MODBUS_RW.read;
             }
 
             set
             {
-                prvek.SetField("RW", (int)value);
+                prvek.SetField(Sloupec("RW"), (int)value);
             }
         }
         public string Group
         {
             get
             {
-                return prvek.Field<string>("Group");
+                return prvek.Field<string>(Sloupec("Group"));
             }
 
             set
             {
-                prvek.SetField("Group", value);
+                prvek.SetField(Sloupec("Group"), value);
             }
         }
         public object[] ItemArray
