@@ -13,13 +13,5 @@ namespace App
             mainWindow = owner;
             mainWindow.ConfigureWindow(this);
         }
-
-        /// <summary>
-        /// Exists nowhere in the tree either: the production-info dialog calls it on a new view once
-        /// the signing keys are saved in the PGP storage, and reads nothing back.
-        /// </summary>
-        internal void cuq()
-        {
-        }
     }
 }

@@ -338,8 +338,8 @@ namespace App
                                 byte[][] storedKeys = null; string[] storedKeyNames = null;
                                 KeyManager.ClassKeyManager.Load(KeyManager.EnumKey.PELMELIO12_SIGN, productionInfo.VyrobniCisloDesky, ref storedKeys, ref storedKeyNames);
                                 KeyManager.ClassKeyManager.Save(KeyManager.EnumKey.PELMELIO12_SIGN, productionInfo.VyrobniCisloDesky, productionInfo.VyrobniCisloPristroje, ref storedKeys, ref storedKeyNames);
-                                var keyHandler = new CalibrationView(main);
-                                keyHandler.cuq();
+                                var keyHandler = new KeyImportWindow(main);
+                                keyHandler.SaveStorageSettings();
                                 storedKeys = null; storedKeyNames = null; keyHandler = null;
                             }
                             else
