@@ -284,7 +284,10 @@ namespace App {
         object sender, System.Windows.RoutedEventArgs
                                       e) {
       // The first statement always runs. The count that follows then chooses between a fixed
-      // statement and one built from the current time and the four connection fields.
+      // statement and one built from the current time and the four connection fields. A failing
+      // connection or statement is shown as an error (HandleCommError), as the other windows
+      // show theirs.
+      try {
       this
           .ExecuteQuery(
               StringLookup.dje_zR4969SHZ_ejd(-434642616), SettingsWindow3.DatabaseType.SQLite);
@@ -309,6 +312,9 @@ namespace App {
                 passwordBox.Password.Replace("'", "''") +
                 StringLookup.dje_zR4969SHZ_ejd(-434642407),
           SettingsWindow3.DatabaseType.SQLite);
+      }
+      } catch (System.Exception ex) {
+        this.mainWindow.HandleCommError(ex, true);
       }
     }
     /// <summary>
