@@ -275,7 +275,7 @@ namespace App
 			// The table name is set before writing, and the schema is written with the data, so
 			// the file carries its table name and column types.
 			this.host.SettingsTable.TableName = StringTable.Get(-434680944);
-			this.host.SettingsTable.WriteXml(this.host.DataFolder + StringTable.Get(-434680955), XmlWriteMode.WriteSchema);
+			this.host.SettingsTable.WriteXml(this.host.SettingsFolder + StringTable.Get(-434680955), XmlWriteMode.WriteSchema);
 		}
 
 		private void AddMapEntry(object sender)
