@@ -405,8 +405,13 @@ public sealed class ModbusRowMapper
         item.Bit_Mod = template.Mod;
         item.Bit_Velicina = template.Velicina;
         item.IdParametruVeliciny = template.IdParameter;
-        item.AdresaDat.Update(map.OwnerTreeStructure.FindObjectTypCislo(template.TypeMeasurand, (byte)template.NumberMeasurand));
-        item.HodnotaKonstanty = template.Value;
+        // Columns 6 and 7 (object type and number) and 8 (constant) hold a value only for the kinds
+        // FillRow writes them for; an empty one names no object or constant, and TemplateModbusMapa
+        // throws on reading it.
+        if (!row.IsNull(6) && !row.IsNull(7))
+            item.AdresaDat.Update(map.OwnerTreeStructure.FindObjectTypCislo(template.TypeMeasurand, (byte)template.NumberMeasurand));
+        if (!row.IsNull(8))
+            item.HodnotaKonstanty = template.Value;
         item.Digit = (float)template.Digit;
         item.Ofset = (float)template.Offset;
         item.ModbusAdresa = (ushort)(template.Address - (template.Mod != 5 ? 40001 : 1));

@@ -122,7 +122,8 @@ public class GridApplicationTests
     }
 
     // Job 16: a Modbus map row under the column names the map window gives its tables (PopulateGrids),
-    // read through the map row view the window sorts, shows and saves its rows with.
+    // read through the map row view the window sorts, shows and saves its rows with, and turned back
+    // into a map item (a row naming no object or constant, as a new row).
     [Fact]
     public void ModbusMapRow_IsReadUnderTheMapWindowsColumnNames()
     {
@@ -138,6 +139,9 @@ public class GridApplicationTests
         Assert.Equal(40011, map.Address);
         Assert.Equal(12, map.NumberRecords);
         Assert.Equal(1, map.DeviceType);
+        PARAM.PRVEKMAPY item = ModbusRowMapper.ToMapItem(row, new PARAM.MODBUSMAPADATA());
+        Assert.Equal(2, (int)item.Bit_Mod);
+        Assert.Equal(10, (int)item.ModbusAdresa);
         map.Mod = 3;
         Assert.Equal(103, row[App.StringTable.Get(-434694066)]);
     }
