@@ -99,6 +99,9 @@ public sealed class ModbusRowMapper
             get { return Caption; }
         }
     }
+    // The columns FillRow writes, at their places in a Modbus map table (the map windows' column
+    // builders), as TemplateHlavniMapy reads them.
+    static readonly string[] ModbusSloupce = { MD_Columns.TypePrvekMapy, MD_Columns.WhereColor, MD_Columns.Name, MD_Columns.Mutation, MD_Columns.Address, MD_Columns.Index, MD_Columns.Output, MD_Columns.MutRealName, MD_Columns.Const, null, null, null, null, MD_Columns.DigitOfSlider, MD_Columns.ShiftOfSlider };
     /// <summary>
     /// A missing column is skipped with a console message instead of throwing. A null content is
     /// stored as DBNull.
@@ -106,6 +109,14 @@ public sealed class ModbusRowMapper
     public void SetCell(DataRow q, string columnName, object content)
     {
         bool isExistThisColumn = q.Table.Columns.Contains(columnName);
+        // A Modbus map table of another program names the same column through its own hidden
+        // strings, at the same place.
+        int index = Array.IndexOf(ModbusSloupce, columnName);
+        if (isExistThisColumn == false && index >= 0 && q.Table.Columns.Count == Compass._Mapy.TemplateHlavniMapy.SloupceModbus.Length)
+        {
+            columnName = q.Table.Columns[index].ColumnName;
+            isExistThisColumn = true;
+        }
 
         if (isExistThisColumn == true)
         {

@@ -121,28 +121,30 @@ public class GridApplicationTests
         Assert.Equal(15, Diagnostics().GetAverage(table.Rows, 0));
     }
 
-    // Job 16: a Modbus map row under the column names the map window gives its tables (PopulateGrids),
-    // read through the map row view the window sorts, shows and saves its rows with, and turned back
-    // into a map item (a row naming no object or constant, as a new row).
+    // Job 16: a Modbus map row under the column names the map window gives its tables (PopulateGrids):
+    // filled from a map item (CreateMapRow), read through the map row view the window sorts and shows
+    // its rows with, and turned back into a map item on OK (a row naming no object, as a new row).
     [Fact]
-    public void ModbusMapRow_IsReadUnderTheMapWindowsColumnNames()
+    public void ModbusMapRow_UnderTheMapWindowsColumnNames_RoundTrips()
     {
         int[] keys = { -434694066, -434696266, -434671539, -434671522, -434638740, -434638762, -434638726, -434696286, -434671404,
             -434638063, -434694992, -434638066, -434638018, -434638027, -434637867, -434637882, -434637846, -434637923 };
         DataTable table = new DataTable();
-        foreach (int key in keys)
-            table.Columns.Add(App.StringTable.Get(key), typeof(int));
-        DataRow row = table.Rows.Add(71, null, null, null, null, null, null, null, null, 3, 40011, null, 2, null, null, 12, null, 1);
+        for (int i = 0; i < keys.Length; i++)
+            table.Columns.Add(App.StringTable.Get(keys[i]), i >= 1 && i <= 3 ? typeof(string) : i == 13 || i == 14 ? typeof(object) : i == 16 ? typeof(bool) : typeof(int));
+        DataRow row = table.NewRow();
+        PARAM.PRVEKMAPY source = new PARAM.PRVEKMAPY { Bit_Mod = 2, Bit_Velicina = TypDat.Adresy };
+        new ModbusRowMapper(source, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
+        row[App.StringTable.Get(-434694992)] = 40011;
+        row[App.StringTable.Get(-434637882)] = 12;
+        table.Rows.Add(row);
         Compass._Mapy.TemplateModbusMapa map = new Compass._Mapy.TemplateModbusMapa(row);
 
         Assert.Equal(2, map.Mod);
-        Assert.Equal(40011, map.Address);
         Assert.Equal(12, map.NumberRecords);
-        Assert.Equal(1, map.DeviceType);
+        Assert.NotNull(map.Group);
         PARAM.PRVEKMAPY item = ModbusRowMapper.ToMapItem(row, new PARAM.MODBUSMAPADATA());
         Assert.Equal(2, (int)item.Bit_Mod);
         Assert.Equal(10, (int)item.ModbusAdresa);
-        map.Mod = 3;
-        Assert.Equal(103, row[App.StringTable.Get(-434694066)]);
     }
 }

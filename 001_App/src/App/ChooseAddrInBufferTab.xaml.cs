@@ -62,7 +62,7 @@ namespace App {
             DataRow row = dataTable.NewRow();
             // The constructed object is not stored. Row is handed to its constructor before the
             // writes below, so those writes win for any column both touch.
-            new MODBUSMAPHODNOTA(item, MapData.OwnerTreeNodeStructure, row);
+            new ModbusRowMapper(item, MapData.OwnerTreeNodeStructure, row);
             // Every row gets the same market kind, taken from the map type. Any type not listed
             // falls to ZADNE.
             switch (MapData.Bit_TypMapa) {

@@ -15,7 +15,7 @@ namespace Compass._Mapy
         }
         // The Modbus map tables (ModbusRowMapper.FillRow's columns and the map windows' column
         // builders) name their 18 columns through each program's hidden strings, in this order.
-        static readonly string[] SloupceModbus = { "IdGroup", "Group", "Name", "Mark", "IdParameter", null, "TypeMeasurand", "NumberMeasurand", "Value", "RW", "Address", "BitNumber", "Type", "Digit", "Offset", "NumberRecords", "ProfileOfRecords", "DeviceType" };
+        internal static readonly string[] SloupceModbus = { "IdGroup", "Group", "Name", "Mark", "IdParameter", null, "TypeMeasurand", "NumberMeasurand", "Value", "RW", "Address", "BitNumber", "Type", "Digit", "Offset", "NumberRecords", "ProfileOfRecords", "DeviceType" };
         // A field's column: its own name where the table has it, else its place in a Modbus map table.
         protected string Sloupec(string name)
         {
