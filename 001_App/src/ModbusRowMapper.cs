@@ -99,9 +99,9 @@ public sealed class ModbusRowMapper
             get { return Caption; }
         }
     }
-    // The columns FillRow writes, at their places in a Modbus map table (the map windows' column
-    // builders), as TemplateHlavniMapy reads them.
-    static readonly string[] ModbusSloupce = { MD_Columns.TypePrvekMapy, MD_Columns.WhereColor, MD_Columns.Name, MD_Columns.Mutation, MD_Columns.Address, MD_Columns.Index, MD_Columns.Output, MD_Columns.MutRealName, MD_Columns.Const, null, null, null, null, MD_Columns.DigitOfSlider, MD_Columns.ShiftOfSlider };
+    // The columns FillRow writes and the fields TemplateHlavniMapy reads from them.
+    static readonly string[] MdSloupce = { MD_Columns.TypePrvekMapy, MD_Columns.WhereColor, MD_Columns.Name, MD_Columns.Mutation, MD_Columns.Address, MD_Columns.Index, MD_Columns.Output, MD_Columns.MutRealName, MD_Columns.Const, MD_Columns.DigitOfSlider, MD_Columns.ShiftOfSlider, MD_Columns.Model };
+    static readonly string[] MdPole = { "IdGroup", "Group", "Name", "Mark", "IdParameter", "VisualAddress", "TypeMeasurand", "NumberMeasurand", "Value", "Digit", "Offset", "TelephoneNumber" };
     /// <summary>
     /// A missing column is skipped with a console message instead of throwing. A null content is
     /// stored as DBNull.
@@ -109,10 +109,11 @@ public sealed class ModbusRowMapper
     public void SetCell(DataRow q, string columnName, object content)
     {
         bool isExistThisColumn = q.Table.Columns.Contains(columnName);
-        // A Modbus map table of another program names the same column through its own hidden
-        // strings, at the same place.
-        int index = Array.IndexOf(ModbusSloupce, columnName);
-        if (isExistThisColumn == false && index >= 0 && q.Table.Columns.Count == Compass._Mapy.TemplateHlavniMapy.SloupceModbus.Length)
+        // A map table of another program names the column through its own hidden strings: it is
+        // written where TemplateHlavniMapy reads the same field.
+        int field = Array.IndexOf(MdSloupce, columnName);
+        int index = field < 0 ? -1 : Array.IndexOf(Compass._Mapy.TemplateHlavniMapy.Sloupce(q.Table), MdPole[field]);
+        if (isExistThisColumn == false && index >= 0)
         {
             columnName = q.Table.Columns[index].ColumnName;
             isExistThisColumn = true;

@@ -147,4 +147,24 @@ public class GridApplicationTests
         Assert.Equal(2, (int)item.Bit_Mod);
         Assert.Equal(10, (int)item.ModbusAdresa);
     }
+
+    // Job 9: an SMS text map row under the column names the SMS map editor gives its tables
+    // (DefineColumns), filled from a map item and sorted by its page as the editor does.
+    [Fact]
+    public void SmsMapRow_UnderTheEditorsColumnNames_IsFilledAndRead()
+    {
+        int[] keys = { -434694066, -434696266, -434671539, -434671522, -434696286, -434671404, -434638762, -434638726, -434638740, -434657773 };
+        DataTable table = new DataTable();
+        for (int i = 0; i < keys.Length; i++)
+            table.Columns.Add(App.StringTable.Get(keys[i]), i >= 1 && i <= 3 || i == 9 ? typeof(string) : typeof(int));
+        DataRow row = table.NewRow();
+        new ModbusRowMapper(new PARAM.PRVEKMAPY { Bit_Mod = 1, Bit_Velicina = TypDat.Adresy }, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
+        row[App.StringTable.Get(-434657773)] = "123";
+        table.Rows.Add(row);
+        Compass._Mapy.TemplateHlavniMapy map = new Compass._Mapy.TemplateHlavniMapy(row);
+
+        Assert.Equal(1, map.Mod);
+        Assert.NotNull(map.Name);
+        Assert.Equal("123", map.TelephoneNumber);
+    }
 }

@@ -13,14 +13,20 @@ namespace Compass._Mapy
         public TemplateHlavniMapy(DataRow _prvek) : base(_prvek)
         {
         }
-        // The Modbus map tables (ModbusRowMapper.FillRow's columns and the map windows' column
-        // builders) name their 18 columns through each program's hidden strings, in this order.
-        internal static readonly string[] SloupceModbus = { "IdGroup", "Group", "Name", "Mark", "IdParameter", null, "TypeMeasurand", "NumberMeasurand", "Value", "RW", "Address", "BitNumber", "Type", "Digit", "Offset", "NumberRecords", "ProfileOfRecords", "DeviceType" };
-        // A field's column: its own name where the table has it, else its place in a Modbus map table.
+        // The map tables (the map windows' column builders, ModbusRowMapper.FillRow's columns) name
+        // their columns through each program's hidden strings, in one order per kind: the 18 of a
+        // Modbus map and the 10 of an SMS text map.
+        internal static readonly string[] SloupceModbus = { "IdGroup", "Group", "Name", "Mark", "IdParameter", "VisualAddress", "TypeMeasurand", "NumberMeasurand", "Value", "RW", "Address", "BitNumber", "Type", "Digit", "Offset", "NumberRecords", "ProfileOfRecords", "DeviceType" };
+        internal static readonly string[] SloupceSms = { "IdGroup", "Group", "Name", "Mark", "NumberMeasurand", "Value", "VisualAddress", "TypeMeasurand", "IdParameter", "TelephoneNumber" };
+        internal static string[] Sloupce(DataTable table)
+        {
+            return table.Columns.Count == SloupceModbus.Length ? SloupceModbus : table.Columns.Count == SloupceSms.Length ? SloupceSms : new string[0];
+        }
+        // A field's column: its own name where the table has it, else its place in a map table.
         protected string Sloupec(string name)
         {
-            int index = Array.IndexOf(SloupceModbus, name);
-            if (prvek.Table.Columns.Contains(name) || index < 0 || prvek.Table.Columns.Count != SloupceModbus.Length)
+            int index = Array.IndexOf(Sloupce(prvek.Table), name);
+            if (prvek.Table.Columns.Contains(name) || index < 0)
                 return name;
             return prvek.Table.Columns[index].ColumnName;
         }
