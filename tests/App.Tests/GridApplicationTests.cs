@@ -149,7 +149,8 @@ public class GridApplicationTests
     }
 
     // Job 9: an SMS text map row under the column names the SMS map editor gives its tables
-    // (DefineColumns), filled from a map item and sorted by its page as the editor does.
+    // (DefineColumns), filled from a map item and sorted by its page as the editor does; a
+    // switching-window row under the schedule editor's names.
     [Fact]
     public void SmsMapRow_UnderTheEditorsColumnNames_IsFilledAndRead()
     {
@@ -166,5 +167,14 @@ public class GridApplicationTests
         Assert.Equal(1, map.Mod);
         Assert.NotNull(map.Name);
         Assert.Equal("123", map.TelephoneNumber);
+
+        // The switching-window editor's table (ScheduleWindow), read as it collects its rows.
+        DataTable windows = new DataTable();
+        foreach (string name in new[] { "Enable", "Akce", "TypAkce", "DST", "DOW", "DOW1", "DOW2", "DOW3", "DOW4", "DOW5", "DOW6", "Mesic", "Hodina", "Minuta", "Sekunda", "Duration_Days", "Duration_Hours", "Duration_Minute", "Duration_Sec" })
+            windows.Columns.Add("clm_" + name, name == "Enable" || name == "DST" || name.StartsWith("DOW") ? typeof(bool) : typeof(int));
+        Compass._Mapy.TemplateSpinaci window = new Compass._Mapy.TemplateSpinaci(windows.Rows.Add(true, null, null, null, null, true, null, null, null, null, null, null, 7));
+        Assert.True(window.Enable);
+        Assert.True(window.Tuesday);
+        Assert.Equal(7, window.Start_Hour);
     }
 }

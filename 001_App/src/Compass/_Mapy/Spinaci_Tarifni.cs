@@ -13,6 +13,33 @@ namespace Compass._Mapy
       {
          prvek = _prvek;
       }
+      // The map tables (the map windows' column builders, ModbusRowMapper.FillRow's columns) name
+      // their columns through each program's own strings, in one order per kind: the 18 of a
+      // Modbus map, the 10 of an SMS text map, the 19 of a switching-window table and the 23 of a
+      // tariff table.
+      internal static readonly string[] SloupceModbus = { "IdGroup", "Group", "Name", "Mark", "IdParameter", "VisualAddress", "TypeMeasurand", "NumberMeasurand", "Value", "RW", "Address", "BitNumber", "Type", "Digit", "Offset", "NumberRecords", "ProfileOfRecords", "DeviceType" };
+      internal static readonly string[] SloupceSms = { "IdGroup", "Group", "Name", "Mark", "NumberMeasurand", "Value", "VisualAddress", "TypeMeasurand", "IdParameter", "TelephoneNumber" };
+      internal static readonly string[] SloupceSpinaci = { "Enable", "Type", "Period", "DST", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday", "Sunday", "Start_Day", "Start_Hour", "Start_Minute", "Start_Second", "Duration_Day", "Duration_Hour", "Duration_Minute", "Duration_second" };
+      internal static readonly string[] SloupceTarifni = { "IdGroup", "Enable", "Period", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday", "Sunday", "Day", "Hour", "Minute", "Second", "Tariff", "Active", "TariffID", "TariffYear", "DefaultTarif", "PublicHoliday", "DateActivation", "StartDay", "StartMonth" };
+      internal static string[] Sloupce(DataTable table)
+      {
+         foreach (string[] sloupce in new string[][] { SloupceModbus, SloupceSms, SloupceSpinaci, SloupceTarifni })
+         {
+            if (table.Columns.Count == sloupce.Length)
+               return sloupce;
+         }
+         return new string[0];
+      }
+      /// <summary>
+      /// A field's column: its own name where the table has it, else its place in a map table.
+      /// </summary>
+      protected string Sloupec(string name)
+      {
+         int index = System.Array.IndexOf(Sloupce(prvek.Table), name);
+         if (prvek.Table.Columns.Contains(name) || index < 0)
+            return name;
+         return prvek.Table.Columns[index].ColumnName;
+      }
       /// <summary>
       /// Reading DBNull into a non-nullable T throws, so pass a nullable T for columns that may be
       /// empty.
@@ -32,7 +59,8 @@ namespace Compass._Mapy
    }
    /// <summary>
    /// One weekly tariff switching row, made of an enable flag, a period and one flag per weekday.
-   /// The column names must exist in the row's table, or the row indexer throws.
+   /// The columns must exist in the row's table, under their names or at their places in a
+   /// map table (DataRowMapa.Sloupce), or the row indexer throws.
    /// </summary>
    public class Spinaci_Tarifni : DataRowMapa
    {
@@ -44,7 +72,7 @@ namespace Compass._Mapy
          get
          {
             // An empty or DBNull cell reads as false.
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, "Enable");
+            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Enable"));
             bool value = stored.GetValueOrDefault();
             return value;
          }
@@ -52,14 +80,14 @@ namespace Compass._Mapy
          {
             // The setters always store a non-null value, so a cell written through this class
             // never reads back as missing.
-            DataRowExtensions.SetField<bool>(prvek, "Enable", value);
+            DataRowExtensions.SetField<bool>(prvek, Sloupec("Enable"), value);
          }
       }
       public Telves.Comms.Core.Enums.OKNO_PERIOD Period
       {
          get
          {
-            int? stored = DataRowExtensions.Field<int?>(prvek, "Period");
+            int? stored = DataRowExtensions.Field<int?>(prvek, Sloupec("Period"));
             // The period is stored as an int and the cast is unchecked. Any number comes back as
             // is, including one not defined in OKNO_PERIOD, and an empty cell gives 0.
             Telves.Comms.Core.Enums.OKNO_PERIOD value = (Telves.Comms.Core.Enums.OKNO_PERIOD)stored.GetValueOrDefault();
@@ -67,98 +95,98 @@ namespace Compass._Mapy
          }
          set
          {
-            DataRowExtensions.SetField<int>(prvek, "Period", (int)value);
+            DataRowExtensions.SetField<int>(prvek, Sloupec("Period"), (int)value);
          }
       }
       public bool Monday
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, "Monday");
+            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Monday"));
             bool value = stored.GetValueOrDefault();
             return value;
          }
          set
          {
-            DataRowExtensions.SetField<bool>(prvek, "Monday", value);
+            DataRowExtensions.SetField<bool>(prvek, Sloupec("Monday"), value);
          }
       }
       public bool Tuesday
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, "Tuesday");
+            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Tuesday"));
             bool value = stored.GetValueOrDefault();
             return value;
          }
          set
          {
-            DataRowExtensions.SetField<bool>(prvek, "Tuesday", value);
+            DataRowExtensions.SetField<bool>(prvek, Sloupec("Tuesday"), value);
          }
       }
       public bool Wednesday
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, "Wednesday");
+            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Wednesday"));
             bool value = stored.GetValueOrDefault();
             return value;
          }
          set
          {
-            DataRowExtensions.SetField<bool>(prvek, "Wednesday", value);
+            DataRowExtensions.SetField<bool>(prvek, Sloupec("Wednesday"), value);
          }
       }
       public bool Thursday
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, "Thursday");
+            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Thursday"));
             bool value = stored.GetValueOrDefault();
             return value;
          }
          set
          {
-            DataRowExtensions.SetField<bool>(prvek, "Thursday", value);
+            DataRowExtensions.SetField<bool>(prvek, Sloupec("Thursday"), value);
          }
       }
       public bool Friday
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, "Friday");
+            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Friday"));
             bool value = stored.GetValueOrDefault();
             return value;
          }
          set
          {
-            DataRowExtensions.SetField<bool>(prvek, "Friday", value);
+            DataRowExtensions.SetField<bool>(prvek, Sloupec("Friday"), value);
          }
       }
       public bool Saturday
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, "Saturday");
+            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Saturday"));
             bool value = stored.GetValueOrDefault();
             return value;
          }
          set
          {
-            DataRowExtensions.SetField<bool>(prvek, "Saturday", value);
+            DataRowExtensions.SetField<bool>(prvek, Sloupec("Saturday"), value);
          }
       }
       public bool Sunday
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, "Sunday");
+            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Sunday"));
             bool value = stored.GetValueOrDefault();
             return value;
          }
          set
          {
-            DataRowExtensions.SetField<bool>(prvek, "Sunday", value);
+            DataRowExtensions.SetField<bool>(prvek, Sloupec("Sunday"), value);
          }
       }
    }

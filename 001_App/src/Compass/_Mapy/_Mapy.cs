@@ -13,23 +13,6 @@ namespace Compass._Mapy
         public TemplateHlavniMapy(DataRow _prvek) : base(_prvek)
         {
         }
-        // The map tables (the map windows' column builders, ModbusRowMapper.FillRow's columns) name
-        // their columns through each program's hidden strings, in one order per kind: the 18 of a
-        // Modbus map and the 10 of an SMS text map.
-        internal static readonly string[] SloupceModbus = { "IdGroup", "Group", "Name", "Mark", "IdParameter", "VisualAddress", "TypeMeasurand", "NumberMeasurand", "Value", "RW", "Address", "BitNumber", "Type", "Digit", "Offset", "NumberRecords", "ProfileOfRecords", "DeviceType" };
-        internal static readonly string[] SloupceSms = { "IdGroup", "Group", "Name", "Mark", "NumberMeasurand", "Value", "VisualAddress", "TypeMeasurand", "IdParameter", "TelephoneNumber" };
-        internal static string[] Sloupce(DataTable table)
-        {
-            return table.Columns.Count == SloupceModbus.Length ? SloupceModbus : table.Columns.Count == SloupceSms.Length ? SloupceSms : new string[0];
-        }
-        // A field's column: its own name where the table has it, else its place in a map table.
-        protected string Sloupec(string name)
-        {
-            int index = Array.IndexOf(Sloupce(prvek.Table), name);
-            if (prvek.Table.Columns.Contains(name) || index < 0)
-                return name;
-            return prvek.Table.Columns[index].ColumnName;
-        }
         // Group
         public uint IdGroup
         {
@@ -593,23 +576,23 @@ namespace Compass._Mapy
             get
             {
                 // An empty "Type" cell means Spinace.
-                return (OKNO_AKCE?)prvek.Field<int?>("Type") ?? OKNO_AKCE.Spinace;
+                return (OKNO_AKCE?)prvek.Field<int?>(Sloupec("Type")) ?? OKNO_AKCE.Spinace;
             }
             set
             {
-                prvek.SetField("Type", (int)value);
+                prvek.SetField(Sloupec("Type"), (int)value);
             }
         }
         public bool DST
         {
             get
             {
-                return prvek.Field<bool?>("DST") ?? false;
+                return prvek.Field<bool?>(Sloupec("DST")) ?? false;
             }
 
             set
             {
-                prvek.SetField("DST", value);
+                prvek.SetField(Sloupec("DST"), value);
             }
         }
 
@@ -618,44 +601,44 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Start_Day") ?? 0;
+                return prvek.Field<int?>(Sloupec("Start_Day")) ?? 0;
             }
             set
             {
-                prvek.SetField("Start_Day", value);
+                prvek.SetField(Sloupec("Start_Day"), value);
             }
         }
         public int Start_Hour
         {
             get
             {
-                return prvek.Field<int?>("Start_Hour") ?? 0;
+                return prvek.Field<int?>(Sloupec("Start_Hour")) ?? 0;
             }
             set
             {
-                prvek.SetField("Start_Hour", value);
+                prvek.SetField(Sloupec("Start_Hour"), value);
             }
         }
         public int Start_Minute
         {
             get
             {
-                return prvek.Field<int?>("Start_Minute") ?? 0;
+                return prvek.Field<int?>(Sloupec("Start_Minute")) ?? 0;
             }
             set
             {
-                prvek.SetField("Start_Minute", value);
+                prvek.SetField(Sloupec("Start_Minute"), value);
             }
         }
         public int Start_Second
         {
             get
             {
-                return prvek.Field<int?>("Start_Second") ?? 0;
+                return prvek.Field<int?>(Sloupec("Start_Second")) ?? 0;
             }
             set
             {
-                prvek.SetField("Start_Second", value);
+                prvek.SetField(Sloupec("Start_Second"), value);
             }
         }
         #endregion
@@ -665,44 +648,44 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Duration_Day") ?? 0;
+                return prvek.Field<int?>(Sloupec("Duration_Day")) ?? 0;
             }
             set
             {
-                prvek.SetField("Duration_Day", value);
+                prvek.SetField(Sloupec("Duration_Day"), value);
             }
         }
         public int Duration_Hour
         {
             get
             {
-                return prvek.Field<int?>("Duration_Hour") ?? 0;
+                return prvek.Field<int?>(Sloupec("Duration_Hour")) ?? 0;
             }
             set
             {
-                prvek.SetField("Duration_Hour", value);
+                prvek.SetField(Sloupec("Duration_Hour"), value);
             }
         }
         public int Duration_Minute
         {
             get
             {
-                return prvek.Field<int?>("Duration_Minute") ?? 0;
+                return prvek.Field<int?>(Sloupec("Duration_Minute")) ?? 0;
             }
             set
             {
-                prvek.SetField("Duration_Minute", value);
+                prvek.SetField(Sloupec("Duration_Minute"), value);
             }
         }
         public int Duration_second
         {
             get
             {
-                return prvek.Field<int?>("Duration_second") ?? 0;
+                return prvek.Field<int?>(Sloupec("Duration_second")) ?? 0;
             }
             set
             {
-                prvek.SetField("Duration_second", value);
+                prvek.SetField(Sloupec("Duration_second"), value);
             }
         }
         #endregion
@@ -721,12 +704,12 @@ namespace Compass._Mapy
             get
             {
                 // As in the header, an empty cell throws rather than reading as 0.
-                return (uint)prvek.Field<int>("IdGroup");
+                return (uint)prvek.Field<int>(Sloupec("IdGroup"));
             }
 
             set
             {
-                prvek.SetField("IdGroup", (int)value);
+                prvek.SetField(Sloupec("IdGroup"), (int)value);
             }
         }
 
@@ -735,44 +718,44 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Day") ?? 0;
+                return prvek.Field<int?>(Sloupec("Day")) ?? 0;
             }
             set
             {
-                prvek.SetField("Day", value);
+                prvek.SetField(Sloupec("Day"), value);
             }
         }
         public int Hour
         {
             get
             {
-                return prvek.Field<int?>("Hour") ?? 0;
+                return prvek.Field<int?>(Sloupec("Hour")) ?? 0;
             }
             set
             {
-                prvek.SetField("Hour", value);
+                prvek.SetField(Sloupec("Hour"), value);
             }
         }
         public int Minute
         {
             get
             {
-                return prvek.Field<int?>("Minute") ?? 0;
+                return prvek.Field<int?>(Sloupec("Minute")) ?? 0;
             }
             set
             {
-                prvek.SetField("Minute", value);
+                prvek.SetField(Sloupec("Minute"), value);
             }
         }
         public int Second
         {
             get
             {
-                return prvek.Field<int?>("Second") ?? 0;
+                return prvek.Field<int?>(Sloupec("Second")) ?? 0;
             }
             set
             {
-                prvek.SetField("Second", value);
+                prvek.SetField(Sloupec("Second"), value);
             }
         }
         #endregion
@@ -781,67 +764,67 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Tariff") ?? 0;
+                return prvek.Field<int?>(Sloupec("Tariff")) ?? 0;
             }
             set
             {
-                prvek.SetField("Tariff", value);
+                prvek.SetField(Sloupec("Tariff"), value);
             }
         }
         public bool Active
         {
             get
             {
-                return prvek.Field<bool?>("Active") ?? false;
+                return prvek.Field<bool?>(Sloupec("Active")) ?? false;
             }
 
             set
             {
-                prvek.SetField("Active", value);
+                prvek.SetField(Sloupec("Active"), value);
             }
         }
         public int TariffID
         {
             get
             {
-                return prvek.Field<int?>("TariffID") ?? 0;
+                return prvek.Field<int?>(Sloupec("TariffID")) ?? 0;
             }
             set
             {
-                prvek.SetField("TariffID", value);
+                prvek.SetField(Sloupec("TariffID"), value);
             }
         }
         public int TariffYear
         {
             get
             {
-                return prvek.Field<int?>("TariffYear") ?? 0;
+                return prvek.Field<int?>(Sloupec("TariffYear")) ?? 0;
             }
             set
             {
-                prvek.SetField("TariffYear", value);
+                prvek.SetField(Sloupec("TariffYear"), value);
             }
         }
         public int DefaultTarif
         {
             get
             {
-                return prvek.Field<int?>("DefaultTarif") ?? 0;
+                return prvek.Field<int?>(Sloupec("DefaultTarif")) ?? 0;
             }
             set
             {
-                prvek.SetField("DefaultTarif", value);
+                prvek.SetField(Sloupec("DefaultTarif"), value);
             }
         }
         public int PublicHoliday
         {
             get
             {
-                return prvek.Field<int?>("PublicHoliday") ?? 0;
+                return prvek.Field<int?>(Sloupec("PublicHoliday")) ?? 0;
             }
             set
             {
-                prvek.SetField("PublicHoliday", value);
+                prvek.SetField(Sloupec("PublicHoliday"), value);
             }
         }
         public DateTime DateActivation
@@ -850,36 +833,36 @@ namespace Compass._Mapy
             {
                 // An empty cell gives the current time on every read, so two reads can differ.
                 // Nothing is stored until the setter runs.
-                return prvek.Field<DateTime?>("DateActivation") ?? DateTime.Now;
+                return prvek.Field<DateTime?>(Sloupec("DateActivation")) ?? DateTime.Now;
             }
 
             set
             {
-                prvek.SetField("DateActivation", value);
+                prvek.SetField(Sloupec("DateActivation"), value);
             }
         }
         public int StartDay
         {
             get
             {
-                return prvek.Field<int?>("StartDay") ?? 0;
+                return prvek.Field<int?>(Sloupec("StartDay")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("StartDay", value);
+                prvek.SetField(Sloupec("StartDay"), value);
             }
         }
         public int StartMonth
         {
             get
             {
-                return prvek.Field<int?>("StartMonth") ?? 0;
+                return prvek.Field<int?>(Sloupec("StartMonth")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("StartMonth", value);
+                prvek.SetField(Sloupec("StartMonth"), value);
             }
         }
     }
