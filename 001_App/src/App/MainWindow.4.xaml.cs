@@ -37,10 +37,10 @@ namespace App
           && tab != ArchiveType15Tab)
         {
           Publisher.SaveTable(archiveModel.Paths.ModuleLocation, GetCurrentArchiveName(), table, reload);
-          // This reads the first row of DeviceTable, so an empty DeviceTable throws here. Only an
+          // This reads the first row of SettingsTable, the table that holds this column. Only an
           // int field value of exactly 1 merges the table into the second database and appends
           // the merge message and a fixed suffix to filePath.
-          if (archiveModel.DeviceTable.Rows[0].Field<int>(StringTable.Get(-434670062)) == 1) {
+          if (archiveModel.SettingsTable.Rows[0].Field<int>(StringTable.Get(-434670062)) == 1) {
             AccessKind.PendingRequest info = Publisher.MergeTables(GetCurrentArchiveName(), table, combinedTable,
               archiveModel.Paths.ModuleLocation, archiveModel.Paths.ModuleConfigurationBackupPath, archiveModel.DataFolder, archiveModel.Paths.ModuleConfigurationPath);
             filePath = filePath + info.Message + StringTable.Get(-434670351);
