@@ -99,6 +99,9 @@ public sealed class ModbusRowMapper
             get { return Caption; }
         }
     }
+    // The columns FillRow writes and the fields TemplateHlavniMapy reads from them.
+    static readonly string[] MdSloupce = { MD_Columns.TypePrvekMapy, MD_Columns.WhereColor, MD_Columns.Name, MD_Columns.Mutation, MD_Columns.Address, MD_Columns.Index, MD_Columns.Output, MD_Columns.MutRealName, MD_Columns.Const, MD_Columns.DigitOfSlider, MD_Columns.ShiftOfSlider, MD_Columns.Model };
+    static readonly string[] MdPole = { "IdGroup", "Group", "Name", "Mark", "IdParameter", "VisualAddress", "TypeMeasurand", "NumberMeasurand", "Value", "Digit", "Offset", "TelephoneNumber" };
     /// <summary>
     /// A missing column is skipped with a console message instead of throwing. A null content is
     /// stored as DBNull.
@@ -106,6 +109,15 @@ public sealed class ModbusRowMapper
     public void SetCell(DataRow q, string columnName, object content)
     {
         bool isExistThisColumn = q.Table.Columns.Contains(columnName);
+        // A map table of another program names the column through its own hidden strings: it is
+        // written where TemplateHlavniMapy reads the same field.
+        int field = Array.IndexOf(MdSloupce, columnName);
+        int index = field < 0 ? -1 : Array.IndexOf(Compass._Mapy.DataRowMapa.Sloupce(q.Table), MdPole[field]);
+        if (isExistThisColumn == false && index >= 0)
+        {
+            columnName = q.Table.Columns[index].ColumnName;
+            isExistThisColumn = true;
+        }
 
         if (isExistThisColumn == true)
         {
@@ -405,8 +417,13 @@ public sealed class ModbusRowMapper
         item.Bit_Mod = template.Mod;
         item.Bit_Velicina = template.Velicina;
         item.IdParametruVeliciny = template.IdParameter;
-        item.AdresaDat.Update(map.OwnerTreeStructure.FindObjectTypCislo(template.TypeMeasurand, (byte)template.NumberMeasurand));
-        item.HodnotaKonstanty = template.Value;
+        // Columns 6 and 7 (object type and number) and 8 (constant) hold a value only for the kinds
+        // FillRow writes them for; an empty one names no object or constant, and TemplateModbusMapa
+        // throws on reading it.
+        if (!row.IsNull(6) && !row.IsNull(7))
+            item.AdresaDat.Update(map.OwnerTreeStructure.FindObjectTypCislo(template.TypeMeasurand, (byte)template.NumberMeasurand));
+        if (!row.IsNull(8))
+            item.HodnotaKonstanty = template.Value;
         item.Digit = (float)template.Digit;
         item.Ofset = (float)template.Offset;
         item.ModbusAdresa = (ushort)(template.Address - (template.Mod != 5 ? 40001 : 1));

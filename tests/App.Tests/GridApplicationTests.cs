@@ -120,4 +120,61 @@ public class GridApplicationTests
 
         Assert.Equal(15, Diagnostics().GetAverage(table.Rows, 0));
     }
+
+    // Job 16: a Modbus map row under the column names the map window gives its tables (PopulateGrids):
+    // filled from a map item (CreateMapRow), read through the map row view the window sorts and shows
+    // its rows with, and turned back into a map item on OK (a row naming no object, as a new row).
+    [Fact]
+    public void ModbusMapRow_UnderTheMapWindowsColumnNames_RoundTrips()
+    {
+        int[] keys = { -434694066, -434696266, -434671539, -434671522, -434638740, -434638762, -434638726, -434696286, -434671404,
+            -434638063, -434694992, -434638066, -434638018, -434638027, -434637867, -434637882, -434637846, -434637923 };
+        DataTable table = new DataTable();
+        for (int i = 0; i < keys.Length; i++)
+            table.Columns.Add(App.StringTable.Get(keys[i]), i >= 1 && i <= 3 ? typeof(string) : i == 13 || i == 14 ? typeof(object) : i == 16 ? typeof(bool) : typeof(int));
+        DataRow row = table.NewRow();
+        PARAM.PRVEKMAPY source = new PARAM.PRVEKMAPY { Bit_Mod = 2, Bit_Velicina = TypDat.Adresy };
+        new ModbusRowMapper(source, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
+        row[App.StringTable.Get(-434694992)] = 40011;
+        row[App.StringTable.Get(-434637882)] = 12;
+        table.Rows.Add(row);
+        Compass._Mapy.TemplateModbusMapa map = new Compass._Mapy.TemplateModbusMapa(row);
+
+        Assert.Equal(2, map.Mod);
+        Assert.Equal(12, map.NumberRecords);
+        Assert.NotNull(map.Group);
+        PARAM.PRVEKMAPY item = ModbusRowMapper.ToMapItem(row, new PARAM.MODBUSMAPADATA());
+        Assert.Equal(2, (int)item.Bit_Mod);
+        Assert.Equal(10, (int)item.ModbusAdresa);
+    }
+
+    // Job 9: an SMS text map row under the column names the SMS map editor gives its tables
+    // (DefineColumns), filled from a map item and sorted by its page as the editor does; a
+    // switching-window row under the schedule editor's names.
+    [Fact]
+    public void SmsMapRow_UnderTheEditorsColumnNames_IsFilledAndRead()
+    {
+        int[] keys = { -434694066, -434696266, -434671539, -434671522, -434696286, -434671404, -434638762, -434638726, -434638740, -434657773 };
+        DataTable table = new DataTable();
+        for (int i = 0; i < keys.Length; i++)
+            table.Columns.Add(App.StringTable.Get(keys[i]), i >= 1 && i <= 3 || i == 9 ? typeof(string) : typeof(int));
+        DataRow row = table.NewRow();
+        new ModbusRowMapper(new PARAM.PRVEKMAPY { Bit_Mod = 1, Bit_Velicina = TypDat.Adresy }, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
+        row[App.StringTable.Get(-434657773)] = "123";
+        table.Rows.Add(row);
+        Compass._Mapy.TemplateHlavniMapy map = new Compass._Mapy.TemplateHlavniMapy(row);
+
+        Assert.Equal(1, map.Mod);
+        Assert.NotNull(map.Name);
+        Assert.Equal("123", map.TelephoneNumber);
+
+        // The switching-window editor's table (ScheduleWindow), read as it collects its rows.
+        DataTable windows = new DataTable();
+        foreach (string name in new[] { "Enable", "Akce", "TypAkce", "DST", "DOW", "DOW1", "DOW2", "DOW3", "DOW4", "DOW5", "DOW6", "Mesic", "Hodina", "Minuta", "Sekunda", "Duration_Days", "Duration_Hours", "Duration_Minute", "Duration_Sec" })
+            windows.Columns.Add("clm_" + name, name == "Enable" || name == "DST" || name.StartsWith("DOW") ? typeof(bool) : typeof(int));
+        Compass._Mapy.TemplateSpinaci window = new Compass._Mapy.TemplateSpinaci(windows.Rows.Add(true, null, null, null, null, true, null, null, null, null, null, null, 7));
+        Assert.True(window.Enable);
+        Assert.True(window.Tuesday);
+        Assert.Equal(7, window.Start_Hour);
+    }
 }

@@ -20,14 +20,14 @@ namespace Compass._Mapy
             {
                 // Reads a non-nullable int, so an empty cell throws instead of giving a default. A
                 // negative stored value comes back as a large uint.
-                return (uint)prvek.Field<int>("IdGroup");
+                return (uint)prvek.Field<int>(Sloupec("IdGroup"));
             }
 
             set
             {
                 // The conversion is unchecked, so a value above int.MaxValue is stored as a
                 // negative int. The getter turns it back into the same uint.
-                prvek.SetField("IdGroup", (int)value);
+                prvek.SetField(Sloupec("IdGroup"), (int)value);
             }
         }
         public TYP TypeMeasurand
@@ -36,12 +36,12 @@ namespace Compass._Mapy
             {
                 // This is a non-nullable read, so an empty cell throws. A number outside the TYP
                 // members is cast through as it is.
-                return (TYP)prvek.Field<int>("TypeMeasurand");
+                return (TYP)prvek.Field<int>(Sloupec("TypeMeasurand"));
             }
 
             set
             {
-                prvek.SetField("TypeMeasurand", (int)value);
+                prvek.SetField(Sloupec("TypeMeasurand"), (int)value);
             }
         }
         public TypDat Velicina
@@ -82,12 +82,12 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell throws here too. A negative stored value reads as a large uint.
-                return (uint)prvek.Field<int>("VisualAddress");
+                return (uint)prvek.Field<int>(Sloupec("VisualAddress"));
             }
 
             set
             {
-                prvek.SetField("VisualAddress", (int)value);
+                prvek.SetField(Sloupec("VisualAddress"), (int)value);
             }
         }
         public uint Value
@@ -95,12 +95,12 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell throws here too. A negative stored value reads as a large uint.
-                return (uint)prvek.Field<int>("Value");
+                return (uint)prvek.Field<int>(Sloupec("Value"));
             }
 
             set
             {
-                prvek.SetField("Value", (int)value);
+                prvek.SetField(Sloupec("Value"), (int)value);
             }
         }
         public int NumberMeasurand
@@ -108,12 +108,12 @@ namespace Compass._Mapy
             get
             {
                 // This is a non-nullable read, so an empty cell throws.
-                return prvek.Field<int>("NumberMeasurand");
+                return prvek.Field<int>(Sloupec("NumberMeasurand"));
             }
 
             set
             {
-                prvek.SetField("NumberMeasurand", value);
+                prvek.SetField(Sloupec("NumberMeasurand"), value);
             }
         }
         public int IdParameter
@@ -122,12 +122,12 @@ namespace Compass._Mapy
             {
                 // An empty cell reads as 0. The setter always writes a number, so after a round
                 // trip the cell holds 0 and is no longer empty.
-                return prvek.Field<int?>("IdParameter") ?? 0;
+                return prvek.Field<int?>(Sloupec("IdParameter")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("IdParameter", value);
+                prvek.SetField(Sloupec("IdParameter"), value);
             }
         }
         public string Name
@@ -135,24 +135,24 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell gives null, not an empty string.
-                return prvek.Field<string>("Name");
+                return prvek.Field<string>(Sloupec("Name"));
             }
 
             set
             {
-                prvek.SetField("Name", value);
+                prvek.SetField(Sloupec("Name"), value);
             }
         }
         public string Mark
         {
             get
             {
-                return prvek.Field<string>("Mark");
+                return prvek.Field<string>(Sloupec("Mark"));
             }
 
             set
             {
-                prvek.SetField("Mark", value);
+                prvek.SetField(Sloupec("Mark"), value);
             }
         }
 
@@ -160,12 +160,12 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<double?>("Offset") ?? 0;
+                return prvek.Field<double?>(Sloupec("Offset")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("Offset", value);
+                prvek.SetField(Sloupec("Offset"), value);
             }
         }
         public double Digit
@@ -174,11 +174,11 @@ namespace Compass._Mapy
             {
                 // An empty cell reads as 1, while Offset reads as 0. Writing either one back
                 // stores the number, after which DigitOffsetIsNull is false.
-                return prvek.Field<double?>("Digit") ?? 1;
+                return prvek.Field<double?>(Sloupec("Digit")) ?? 1;
             }
             set
             {
-                prvek.SetField("Digit", value);
+                prvek.SetField(Sloupec("Digit"), value);
             }
         }
 
@@ -186,35 +186,35 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Address") ?? 0;
+                return prvek.Field<int?>(Sloupec("Address")) ?? 0;
             }
             set
             {
-                prvek.SetField("Address", value);
+                prvek.SetField(Sloupec("Address"), value);
             }
         }
         public int BitNumber
         {
             get
             {
-                return prvek.Field<int?>("BitNumber") ?? 0;
+                return prvek.Field<int?>(Sloupec("BitNumber")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("BitNumber", value);
+                prvek.SetField(Sloupec("BitNumber"), value);
             }
         }
         public int DeviceType
         {
             get
             {
-                return prvek.Field<int?>("DeviceType") ?? 0;
+                return prvek.Field<int?>(Sloupec("DeviceType")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("DeviceType", value);
+                prvek.SetField(Sloupec("DeviceType"), value);
             }
         }
 
@@ -222,11 +222,11 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<string>("NamePage");
+                return prvek.Field<string>(Sloupec("NamePage"));
             }
             set
             {
-                prvek.SetField("NamePage", value);
+                prvek.SetField(Sloupec("NamePage"), value);
             }
         }
         // 3G parametry
@@ -234,48 +234,48 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<string>("TelephoneNumber");
+                return prvek.Field<string>(Sloupec("TelephoneNumber"));
             }
 
             set
             {
-                prvek.SetField("TelephoneNumber", value);
+                prvek.SetField(Sloupec("TelephoneNumber"), value);
             }
         }
         public int Channel
         {
             get
             {
-                return prvek.Field<int?>("Channel") ?? 0;
+                return prvek.Field<int?>(Sloupec("Channel")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("Channel", value);
+                prvek.SetField(Sloupec("Channel"), value);
             }
         }
         public int Modem
         {
             get
             {
-                return prvek.Field<int?>("Modem") ?? 0;
+                return prvek.Field<int?>(Sloupec("Modem")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("Modem", value);
+                prvek.SetField(Sloupec("Modem"), value);
             }
         }
         public string Contact
         {
             get
             {
-                return prvek.Field<string>("Contact");
+                return prvek.Field<string>(Sloupec("Contact"));
             }
 
             set
             {
-                prvek.SetField("Contact", value);
+                prvek.SetField(Sloupec("Contact"), value);
             }
         }
     }
@@ -292,12 +292,12 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("NumberRecords") ?? 0;
+                return prvek.Field<int?>(Sloupec("NumberRecords")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("NumberRecords", value);
+                prvek.SetField(Sloupec("NumberRecords"), value);
             }
         }
         public bool ProfileOfRecords
@@ -305,12 +305,12 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell reads as false.
-                return prvek.Field<bool?>("ProfileOfRecords") ?? false;
+                return prvek.Field<bool?>(Sloupec("ProfileOfRecords")) ?? false;
             }
 
             set
             {
-                prvek.SetField("ProfileOfRecords", value);
+                prvek.SetField(Sloupec("ProfileOfRecords"), value);
             }
         }
         public TYPMODBUS Type
@@ -319,12 +319,12 @@ namespace Compass._Mapy
             {
                 // An empty cell maps to nicdef. A stored number with no matching member is cast
                 // through unchanged.
-                return (TYPMODBUS?)prvek.Field<int?>("Type") ?? TYPMODBUS.nicdef;
+                return (TYPMODBUS?)prvek.Field<int?>(Sloupec("Type")) ?? TYPMODBUS.nicdef;
             }
 
             set
             {
-                prvek.SetField("Type", (int)value);
+                prvek.SetField(Sloupec("Type"), (int)value);
             }
         }
         public MODBUS_RW RW
@@ -332,24 +332,24 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell maps to read.
-                return (MODBUS_RW?)prvek.Field<int?>("RW") ?? MODBUS_RW.read;
+                return (MODBUS_RW?)prvek.Field<int?>(Sloupec("RW")) ?? MODBUS_RW.read;
             }
 
             set
             {
-                prvek.SetField("RW", (int)value);
+                prvek.SetField(Sloupec("RW"), (int)value);
             }
         }
         public string Group
         {
             get
             {
-                return prvek.Field<string>("Group");
+                return prvek.Field<string>(Sloupec("Group"));
             }
 
             set
             {
-                prvek.SetField("Group", value);
+                prvek.SetField(Sloupec("Group"), value);
             }
         }
         public object[] ItemArray
@@ -576,23 +576,23 @@ namespace Compass._Mapy
             get
             {
                 // An empty "Type" cell means Spinace.
-                return (OKNO_AKCE?)prvek.Field<int?>("Type") ?? OKNO_AKCE.Spinace;
+                return (OKNO_AKCE?)prvek.Field<int?>(Sloupec("Type")) ?? OKNO_AKCE.Spinace;
             }
             set
             {
-                prvek.SetField("Type", (int)value);
+                prvek.SetField(Sloupec("Type"), (int)value);
             }
         }
         public bool DST
         {
             get
             {
-                return prvek.Field<bool?>("DST") ?? false;
+                return prvek.Field<bool?>(Sloupec("DST")) ?? false;
             }
 
             set
             {
-                prvek.SetField("DST", value);
+                prvek.SetField(Sloupec("DST"), value);
             }
         }
 
@@ -601,44 +601,44 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Start_Day") ?? 0;
+                return prvek.Field<int?>(Sloupec("Start_Day")) ?? 0;
             }
             set
             {
-                prvek.SetField("Start_Day", value);
+                prvek.SetField(Sloupec("Start_Day"), value);
             }
         }
         public int Start_Hour
         {
             get
             {
-                return prvek.Field<int?>("Start_Hour") ?? 0;
+                return prvek.Field<int?>(Sloupec("Start_Hour")) ?? 0;
             }
             set
             {
-                prvek.SetField("Start_Hour", value);
+                prvek.SetField(Sloupec("Start_Hour"), value);
             }
         }
         public int Start_Minute
         {
             get
             {
-                return prvek.Field<int?>("Start_Minute") ?? 0;
+                return prvek.Field<int?>(Sloupec("Start_Minute")) ?? 0;
             }
             set
             {
-                prvek.SetField("Start_Minute", value);
+                prvek.SetField(Sloupec("Start_Minute"), value);
             }
         }
         public int Start_Second
         {
             get
             {
-                return prvek.Field<int?>("Start_Second") ?? 0;
+                return prvek.Field<int?>(Sloupec("Start_Second")) ?? 0;
             }
             set
             {
-                prvek.SetField("Start_Second", value);
+                prvek.SetField(Sloupec("Start_Second"), value);
             }
         }
         #endregion
@@ -648,44 +648,44 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Duration_Day") ?? 0;
+                return prvek.Field<int?>(Sloupec("Duration_Day")) ?? 0;
             }
             set
             {
-                prvek.SetField("Duration_Day", value);
+                prvek.SetField(Sloupec("Duration_Day"), value);
             }
         }
         public int Duration_Hour
         {
             get
             {
-                return prvek.Field<int?>("Duration_Hour") ?? 0;
+                return prvek.Field<int?>(Sloupec("Duration_Hour")) ?? 0;
             }
             set
             {
-                prvek.SetField("Duration_Hour", value);
+                prvek.SetField(Sloupec("Duration_Hour"), value);
             }
         }
         public int Duration_Minute
         {
             get
             {
-                return prvek.Field<int?>("Duration_Minute") ?? 0;
+                return prvek.Field<int?>(Sloupec("Duration_Minute")) ?? 0;
             }
             set
             {
-                prvek.SetField("Duration_Minute", value);
+                prvek.SetField(Sloupec("Duration_Minute"), value);
             }
         }
         public int Duration_second
         {
             get
             {
-                return prvek.Field<int?>("Duration_second") ?? 0;
+                return prvek.Field<int?>(Sloupec("Duration_second")) ?? 0;
             }
             set
             {
-                prvek.SetField("Duration_second", value);
+                prvek.SetField(Sloupec("Duration_second"), value);
             }
         }
         #endregion
@@ -704,12 +704,12 @@ namespace Compass._Mapy
             get
             {
                 // As in the header, an empty cell throws rather than reading as 0.
-                return (uint)prvek.Field<int>("IdGroup");
+                return (uint)prvek.Field<int>(Sloupec("IdGroup"));
             }
 
             set
             {
-                prvek.SetField("IdGroup", (int)value);
+                prvek.SetField(Sloupec("IdGroup"), (int)value);
             }
         }
 
@@ -718,44 +718,44 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Day") ?? 0;
+                return prvek.Field<int?>(Sloupec("Day")) ?? 0;
             }
             set
             {
-                prvek.SetField("Day", value);
+                prvek.SetField(Sloupec("Day"), value);
             }
         }
         public int Hour
         {
             get
             {
-                return prvek.Field<int?>("Hour") ?? 0;
+                return prvek.Field<int?>(Sloupec("Hour")) ?? 0;
             }
             set
             {
-                prvek.SetField("Hour", value);
+                prvek.SetField(Sloupec("Hour"), value);
             }
         }
         public int Minute
         {
             get
             {
-                return prvek.Field<int?>("Minute") ?? 0;
+                return prvek.Field<int?>(Sloupec("Minute")) ?? 0;
             }
             set
             {
-                prvek.SetField("Minute", value);
+                prvek.SetField(Sloupec("Minute"), value);
             }
         }
         public int Second
         {
             get
             {
-                return prvek.Field<int?>("Second") ?? 0;
+                return prvek.Field<int?>(Sloupec("Second")) ?? 0;
             }
             set
             {
-                prvek.SetField("Second", value);
+                prvek.SetField(Sloupec("Second"), value);
             }
         }
         #endregion
@@ -764,67 +764,67 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Tariff") ?? 0;
+                return prvek.Field<int?>(Sloupec("Tariff")) ?? 0;
             }
             set
             {
-                prvek.SetField("Tariff", value);
+                prvek.SetField(Sloupec("Tariff"), value);
             }
         }
         public bool Active
         {
             get
             {
-                return prvek.Field<bool?>("Active") ?? false;
+                return prvek.Field<bool?>(Sloupec("Active")) ?? false;
             }
 
             set
             {
-                prvek.SetField("Active", value);
+                prvek.SetField(Sloupec("Active"), value);
             }
         }
         public int TariffID
         {
             get
             {
-                return prvek.Field<int?>("TariffID") ?? 0;
+                return prvek.Field<int?>(Sloupec("TariffID")) ?? 0;
             }
             set
             {
-                prvek.SetField("TariffID", value);
+                prvek.SetField(Sloupec("TariffID"), value);
             }
         }
         public int TariffYear
         {
             get
             {
-                return prvek.Field<int?>("TariffYear") ?? 0;
+                return prvek.Field<int?>(Sloupec("TariffYear")) ?? 0;
             }
             set
             {
-                prvek.SetField("TariffYear", value);
+                prvek.SetField(Sloupec("TariffYear"), value);
             }
         }
         public int DefaultTarif
         {
             get
             {
-                return prvek.Field<int?>("DefaultTarif") ?? 0;
+                return prvek.Field<int?>(Sloupec("DefaultTarif")) ?? 0;
             }
             set
             {
-                prvek.SetField("DefaultTarif", value);
+                prvek.SetField(Sloupec("DefaultTarif"), value);
             }
         }
         public int PublicHoliday
         {
             get
             {
-                return prvek.Field<int?>("PublicHoliday") ?? 0;
+                return prvek.Field<int?>(Sloupec("PublicHoliday")) ?? 0;
             }
             set
             {
-                prvek.SetField("PublicHoliday", value);
+                prvek.SetField(Sloupec("PublicHoliday"), value);
             }
         }
         public DateTime DateActivation
@@ -833,36 +833,36 @@ namespace Compass._Mapy
             {
                 // An empty cell gives the current time on every read, so two reads can differ.
                 // Nothing is stored until the setter runs.
-                return prvek.Field<DateTime?>("DateActivation") ?? DateTime.Now;
+                return prvek.Field<DateTime?>(Sloupec("DateActivation")) ?? DateTime.Now;
             }
 
             set
             {
-                prvek.SetField("DateActivation", value);
+                prvek.SetField(Sloupec("DateActivation"), value);
             }
         }
         public int StartDay
         {
             get
             {
-                return prvek.Field<int?>("StartDay") ?? 0;
+                return prvek.Field<int?>(Sloupec("StartDay")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("StartDay", value);
+                prvek.SetField(Sloupec("StartDay"), value);
             }
         }
         public int StartMonth
         {
             get
             {
-                return prvek.Field<int?>("StartMonth") ?? 0;
+                return prvek.Field<int?>(Sloupec("StartMonth")) ?? 0;
             }
 
             set
             {
-                prvek.SetField("StartMonth", value);
+                prvek.SetField(Sloupec("StartMonth"), value);
             }
         }
     }
