@@ -260,7 +260,7 @@ public sealed class DatabaseStore
     public void DropTable(string path, string tableName)
     {
         string cmd = string.Empty;
-        cmd = cmd + "Drop Table " + tableName;
+        cmd = cmd + "Drop Table IF EXISTS " + tableName;
         ExecuteCommand(cmd, path);
     }
 

@@ -91,7 +91,7 @@ public class CalculatorAppTests
     }
 
     // Job: a parameter read is kept in the station's database: the tree is stored as a new
-    // ReportData table of one row.
+    // ReportData table of one row (the guided set-up first drops a table the file lacks).
     [Fact]
     public void DatabaseStore_KeepsTheReadParameterTree()
     {
@@ -103,6 +103,7 @@ public class CalculatorAppTests
             tree.SystemData.NazevStanice = "Stanice 1";
             DatabaseStore store = new DatabaseStore();
 
+            store.DropTable(connection, "INFO_POPIS_A_MODE");
             store.SaveTreeStructure(connection, tree);
             store.SaveTreeStructure(connection, tree);
 
