@@ -51,6 +51,7 @@ namespace Telves.Comms.Core.Communication
             { Key(COMMAND.id_Read_Hardware_Config), Kind.Identity }, { Key(COMMAND.READ_ID_RECORD), Kind.Identity }, { Key(COMMAND.RD_PARAM_1), Kind.Identity },
             { Key(COMMAND.BLUETOOTH_READ_GPRS_MODUL, SUB_COMMAND.GPRS_MODUL_COOM_SET), Kind.Identity },
             { Key(COMMAND.RD, SUB_COMMAND.Params), Kind.Identity }, { Key(COMMAND.Max, SUB_COMMAND.Do_not_use_3), Kind.Identity },
+            { Key(COMMAND.READ_DATA, SUB_COMMAND.READ_DATA__FCD), Kind.Identity },
             { "EquipmentProgramInfo/", Kind.Identity }, { "EquipmentWrapperProgramWrapperInfo/", Kind.Identity }, { "EquipmentProgramVersionProgramEquipmentInfo/", Kind.Identity },
             // The parameter tree (commands 2 and 5 of the main windows and their wizards, and the parameter editors' reads).
             { Key((COMMAND)2), Kind.Tree }, { Key((COMMAND)5), Kind.Tree }, { Key(COMMAND.READ, SUB_COMMAND.zero), Kind.Tree },
