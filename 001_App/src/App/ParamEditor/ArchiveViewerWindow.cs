@@ -3,6 +3,8 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+using static Telves.Comms.Core.Drivers.ElgasII;
 using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
@@ -28,6 +30,15 @@ namespace App.ParamEditor
             DockPanel panel = new DockPanel();
             DockPanel.SetDock(exportButton, Dock.Top);
             panel.Children.Add(exportButton);
+            // From the device the window reads its archives itself, as GridApplication's
+            // ArchiveWindow opened from the device does (ReadArchives, its read-all button).
+            if (fromDevice)
+            {
+                Button readButton = new Button { Content = CommonCore.Properties.Resources.sCti };
+                readButton.Click += OnReadClick;
+                DockPanel.SetDock(readButton, Dock.Top);
+                panel.Children.Add(readButton);
+            }
             panel.Children.Add(archiveTabs);
             Content = panel;
         }
@@ -38,6 +49,31 @@ namespace App.ParamEditor
             {
                 ArchivePage page = GetActiveArchive();
                 new ExportWindow(mainWindow, page.Table, page.Name, page.Archive).ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// An identification read, then every archive of the shell's list over the whole time
+        /// span, each shown in its tab; a failed read stops the run and is reported.
+        /// </summary>
+        private async void OnReadClick(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                structReadData readData = await mainWindow.ExecuteDeviceOperationAsync(COMMAND.IDENTIFICATION, SUB_COMMAND.STANDARD, null);
+                Cas_Od_Do casData = new Cas_Od_Do();
+                casData.casOd = new DATETIMEFabric(Telves.Comms.Core.Constants.MIN_TIME_VALUE);
+                casData.casDo = new DATETIMEFabric(Telves.Comms.Core.Constants.MAX_TIME_VALUE);
+                foreach (AppConstants.ArchiveCommandItem item in mainWindow.BuildArchiveCommands())
+                {
+                    structReadData itemData = mainWindow.ReadOnDispatcher(readData, COMMAND.COMMAND_73_Read_Archives, item.subCommand, casData);
+                    AddArchive(itemData.souborDT, item.archivType);
+                }
+                mainWindow.ShowMessage(CommonCore.Properties.Resources.sArchivyVycteny);
+            }
+            catch (Exception err)
+            {
+                mainWindow.HandleNackError(err, true);
             }
         }
 
