@@ -99,6 +99,20 @@ namespace App.ParamEditor
             page.Name = type.ToString();
             page.Archive = PARAM.CreateArchiveStructureFromDT(content, type, Telves.Comms.Core.Constants.MIN_TIME_VALUE, Telves.Comms.Core.Constants.MAX_TIME_VALUE);
             page.Table = PARAM.SetDataTableFromArchiveStructure(page.Archive);
+            AddPage(page);
+        }
+
+        /// <summary>
+        /// Shows a stored archive table (a station file's, read by the station detail window) in
+        /// a new tab, which becomes the active one.
+        /// </summary>
+        internal void AddTable(string name, DataTable table)
+        {
+            AddPage(new ArchivePage { Name = name, Table = table });
+        }
+
+        private void AddPage(ArchivePage page)
+        {
             DataGrid grid = new DataGrid { IsReadOnly = true, ItemsSource = page.Table.DefaultView };
             archiveTabs.Items.Add(new TabItem { Header = page.Name, Content = grid, Tag = page });
             archiveTabs.SelectedIndex = archiveTabs.Items.Count - 1;
