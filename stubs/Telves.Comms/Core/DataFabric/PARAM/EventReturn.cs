@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum EventReturn (answers of the program to library events). Values are the names the program uses; the one yes-answer, which the programs' confirmation callers read as (EventReturn)1 and under the names their versions give it (Yes, OK, OKAY, True, CONFIRMED, Positive, and prvApply, which CalculatorApp's confirmation dialog gives for a plain yes), is 1.
+// Stand-in for the device-communication library Telves.Comms: the enum EventReturn (answers of the program to library events). Values are the names the program uses; the one yes-answer, which the programs' confirmation callers read as (EventReturn)1 and under the names their versions give it (Yes, OK, OKAY, True, CONFIRMED, Positive, the Czech ANO/Ano, and prvApply, which CalculatorApp's confirmation dialog gives for a plain yes), is 1.
 
 using System;
 
@@ -15,7 +15,7 @@ namespace Telves.Comms.Core.DataFabric
             AprovalContinue = 4,
             JE_OK = 5,
             No = 6,
-            ANO = 7,
+            ANO = Yes,
             Ano = ANO,
             CONFIRMED = Yes,
             Histogram = 9,
