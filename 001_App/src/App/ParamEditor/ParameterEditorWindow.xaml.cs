@@ -370,11 +370,11 @@ namespace App.ParamEditor
                 typUPS = Telves.Comms.Core.Enums.TYP.UPS_SELV_MAPA_SMS_TXT;
                 sNameUPS = CommonCore.Properties.Resources.sMapaSmsTxt;
             }
-            if (hostWindow.AskUserConfirmation(CommonCore.Properties.Resources.sNenalezeno + StringLookup.Get(-787202185) + sNameUPS + StringLookup.Get(-787202267) + CommonCore.Properties.Resources.sPridat + StringLookup.Get(-787213105)) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.ECRET_MODE_OK)
+            if (hostWindow.AskUserConfirmation(CommonCore.Properties.Resources.sNenalezeno + StringLookup.Get(-787202185) + sNameUPS + StringLookup.Get(-787202267) + CommonCore.Properties.Resources.sPridat + StringLookup.Get(-787213105)) == Telves.Comms.Core.DataFabric.PARAM.EventReturn.Yes)
             {
                 ((Telves.Comms.Core.DataFabric.PARAM.UPSDATA)ParamTree.Vypocty).Add(typUPS, 0);
                 // Validation runs again and the same slot is reselected so the view picks up the
-                // map just added. Nothing changes if the answer is not OK.
+                // map just added. Nothing changes if the answer is not yes.
                 RefreshValidation();
                 OnTargetSelected(source, null);
             }
