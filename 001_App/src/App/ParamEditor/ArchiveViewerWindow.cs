@@ -119,22 +119,30 @@ namespace App.ParamEditor
         }
 
         /// <summary>
-        /// Adds a tab for every archive type of which the content holds records.
+        /// The individual archives (the communication archive the content holds) are not shown:
+        /// as the calculator's saved-file window does with the same two buttons
+        /// (SaveBinaryArchive), the archive is written to the export folder and handed to the
+        /// shell's archive import; a content without it shows the import's error.
         /// </summary>
         internal void AddIndividualArchives(ContentDT content)
         {
-            foreach (ARCHIVETYPE type in Enum.GetValues(typeof(ARCHIVETYPE)))
+            if (content.IsArchiv(ARCHIVETYPE.ARCHIVE_INDIVIDAL))
             {
-                if (PARAM.CreateArchiveStructureFromDT(content, type, Telves.Comms.Core.Constants.MIN_TIME_VALUE, Telves.Comms.Core.Constants.MAX_TIME_VALUE).Rows.Count > 0)
-                {
-                    AddArchive(content, type);
-                }
+                string nazevSouboru = mainWindow.BuildExportName(ElgasII.TYPE_NAME_DT.idStaniceVyrobnit, content.treeStructure);
+                string cesta = mainWindow.ExportFolder + Telves.Comms.Core.Constants.fileSeparator + nazevSouboru + MainWindow.ArchiveKomunikaceExtension;
+                System.IO.File.WriteAllBytes(cesta, content.Get(ARCHIVETYPE.ARCHIVE_INDIVIDAL).ToArray());
+                mainWindow.ProcessSelectedArchive(cesta, nazevSouboru);
+            }
+            else
+            {
+                mainWindow.ShowError(CommonCore.Properties.Resources.sChybaOperace + CommonCore.Properties.Resources.sArchivKomunikace);
             }
         }
 
         internal ArchivePage GetActiveArchive()
         {
-            return (ArchivePage)((TabItem)archiveTabs.SelectedItem).Tag;
+            // No tab is shown after the individual archives, which the window only imports.
+            return archiveTabs.SelectedItem == null ? new ArchivePage() : (ArchivePage)((TabItem)archiveTabs.SelectedItem).Tag;
         }
     }
 }

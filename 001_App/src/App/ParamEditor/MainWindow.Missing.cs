@@ -155,7 +155,7 @@ namespace App.ParamEditor
         /// Extension of the communication archives that BrowseArchive offers and the GPRS norm
         /// check reads (the ipi files the Resources program checks the same way).
         /// </summary>
-        private const string ArchiveKomunikaceExtension = ".IPI";
+        internal const string ArchiveKomunikaceExtension = ".IPI";
 
         /// <summary>
         /// Parameters of the channel that plays a saved communication file back.
