@@ -165,4 +165,25 @@ public class CalculatorAppTests
         report.ShowIntervals = true;
         Assert.Equal(29167d, report.CalculateConsumption(from.AddHours(48), from, 80, 70));
     }
+
+    // Job 21: a tariff row under the tariff editor's 23 columns (TariffScheduleWindow.Inicializovat:
+    // CommonCore labels, whole numbers kept as bytes), read as OK (btnUložtAaOdejít_Click) reads it.
+    [Fact]
+    public void TariffRow_UnderTheTariffEditorsByteColumns_IsReadOnSave()
+    {
+        DataTable table = new DataTable();
+        for (int i = 0; i < 23; i++)
+            table.Columns.Add("c" + i, i == 1 || i >= 3 && i <= 9 || i == 15 ? typeof(bool) : i == 20 ? typeof(System.DateTime) : typeof(byte));
+        DataRow row = table.Rows.Add(2, true, (byte)OKNO_PERIOD.T_TYDENNI, true);
+        row[14] = 3;
+        row[22] = 5;
+        Compass._Mapy.TemplateTarifni tarif = new Compass._Mapy.TemplateTarifni(row);
+
+        Assert.Equal(2u, tarif.IdGroup);
+        Assert.Equal(OKNO_PERIOD.T_TYDENNI, tarif.Period);
+        Assert.True(tarif.Monday);
+        Assert.Equal(3, tarif.Tariff);
+        Assert.Equal(5, tarif.StartMonth);
+        Assert.Equal(0, tarif.Day);
+    }
 }

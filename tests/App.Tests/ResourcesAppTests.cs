@@ -37,4 +37,29 @@ public class ResourcesAppTests
     {
         Assert.Equal(ResourceLookup.jl(1752796938), App.Resources.ConstContent.SLTKPLOCHA());
     }
+
+    // Job 15: the call map editor's rows (MARModemMapaVOLANISW: columns of no set type, a loaded
+    // row's byte and enums, a new row's contact 0) and the SMS-CTR profile rows (ProfileEditorWindow:
+    // uint columns), read as their OK reads them.
+    [Fact]
+    public void CallMapAndProfileRows_UnderTheEditorsColumns_AreReadOnSave()
+    {
+        DataTable calls = new DataTable();
+        foreach (string name in new[] { "TypPrvku", "Bit_Kanal", "Bit_Modem", "KomunikacniKontakt" })
+            calls.Columns.Add(name, typeof(object));
+        Compass._Mapy.TemplateHlavniMapy call = new Compass._Mapy.TemplateHlavniMapy(calls.Rows.Add((byte)32, (KOMUNIKACNIKANAL)2, (KANALMODEM)1, 0));
+        Assert.Equal(32u, call.IdGroup);
+        Assert.Equal(2, call.Channel);
+        Assert.Equal(1, call.Modem);
+        Assert.Equal("0", call.Contact);
+
+        DataTable profiles = new DataTable();
+        foreach (string name in new[] { Telves.Comms.Core.Constants.COLRODE, Telves.Comms.Core.Constants.COLTYPE, Telves.Comms.Core.Constants.COLOBJID, Telves.Comms.Core.Constants.COLFRQ, Telves.Comms.Core.Constants.COLATT })
+            profiles.Columns.Add(name, typeof(uint));
+        Compass._Mapy.TemplateSMS_CTR profile = new Compass._Mapy.TemplateSMS_CTR(profiles.Rows.Add(5u, 7u, 300u));
+        Assert.Equal(5, profile.Profile);
+        Assert.Equal(7, profile.Type_SMS_CTR);
+        Assert.Equal(300, profile.Object);
+        Assert.Equal(0, profile.Attribute);
+    }
 }

@@ -15,15 +15,17 @@ namespace Compass._Mapy
       }
       // The map tables (the map windows' column builders, ModbusRowMapper.FillRow's columns) name
       // their columns through each program's own strings, in one order per kind: the 18 of a
-      // Modbus map, the 10 of an SMS text map, the 19 of a switching-window table and the 23 of a
-      // tariff table.
+      // Modbus map, the 10 of an SMS text map, the 19 of a switching-window table, the 23 of a
+      // tariff table, the 4 of a call map and the 5 of an SMS-CTR profile table.
       internal static readonly string[] SloupceModbus = { "IdGroup", "Group", "Name", "Mark", "IdParameter", "VisualAddress", "TypeMeasurand", "NumberMeasurand", "Value", "RW", "Address", "BitNumber", "Type", "Digit", "Offset", "NumberRecords", "ProfileOfRecords", "DeviceType" };
       internal static readonly string[] SloupceSms = { "IdGroup", "Group", "Name", "Mark", "NumberMeasurand", "Value", "VisualAddress", "TypeMeasurand", "IdParameter", "TelephoneNumber" };
       internal static readonly string[] SloupceSpinaci = { "Enable", "Type", "Period", "DST", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday", "Sunday", "Start_Day", "Start_Hour", "Start_Minute", "Start_Second", "Duration_Day", "Duration_Hour", "Duration_Minute", "Duration_second" };
       internal static readonly string[] SloupceTarifni = { "IdGroup", "Enable", "Period", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday", "Sunday", "Day", "Hour", "Minute", "Second", "Tariff", "Active", "TariffID", "TariffYear", "DefaultTarif", "PublicHoliday", "DateActivation", "StartDay", "StartMonth" };
+      internal static readonly string[] SloupceVolani = { "IdGroup", "Channel", "Modem", "Contact" };
+      internal static readonly string[] SloupceSmsCtr = { "Profile", "Type", "Object", "Frequency", "Attribute" };
       internal static string[] Sloupce(DataTable table)
       {
-         foreach (string[] sloupce in new string[][] { SloupceModbus, SloupceSms, SloupceSpinaci, SloupceTarifni })
+         foreach (string[] sloupce in new string[][] { SloupceModbus, SloupceSms, SloupceSpinaci, SloupceTarifni, SloupceVolani, SloupceSmsCtr })
          {
             if (table.Columns.Count == sloupce.Length)
                return sloupce;
@@ -39,6 +41,15 @@ namespace Compass._Mapy
          if (prvek.Table.Columns.Contains(name) || index < 0)
             return name;
          return prvek.Table.Columns[index].ColumnName;
+      }
+      /// <summary>
+      /// A whole-number field as int, whatever integer type the table's column or its writer keeps
+      /// there (a byte, an enum, a uint); an empty cell gives null.
+      /// </summary>
+      protected int? Cislo(string name)
+      {
+         object value = prvek[Sloupec(name)];
+         return value is System.DBNull ? (int?)null : System.Convert.ToInt32(value);
       }
       /// <summary>
       /// Reading DBNull into a non-nullable T throws, so pass a nullable T for columns that may be
@@ -87,7 +98,7 @@ namespace Compass._Mapy
       {
          get
          {
-            int? stored = DataRowExtensions.Field<int?>(prvek, Sloupec("Period"));
+            int? stored = Cislo("Period");
             // The period is stored as an int and the cast is unchecked. Any number comes back as
             // is, including one not defined in OKNO_PERIOD, and an empty cell gives 0.
             Telves.Comms.Core.Enums.OKNO_PERIOD value = (Telves.Comms.Core.Enums.OKNO_PERIOD)stored.GetValueOrDefault();

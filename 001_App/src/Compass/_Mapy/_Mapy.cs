@@ -18,9 +18,9 @@ namespace Compass._Mapy
         {
             get
             {
-                // Reads a non-nullable int, so an empty cell throws instead of giving a default. A
-                // negative stored value comes back as a large uint.
-                return (uint)prvek.Field<int>(Sloupec("IdGroup"));
+                // Reads a whole number of any integer type, and an empty cell throws instead of
+                // giving a default. A negative stored value comes back as a large uint.
+                return (uint)Convert.ToInt32(prvek[Sloupec("IdGroup")]);
             }
 
             set
@@ -218,15 +218,17 @@ namespace Compass._Mapy
             }
         }
 
+        // The quick-button map tables (QuickButtonWindow, PageMappingWindow) keep a row's page name
+        // in their last column, where an SMS map keeps the number.
         public string NamePage
         {
             get
             {
-                return prvek.Field<string>(Sloupec("NamePage"));
+                return prvek.Field<string>(Sloupec("TelephoneNumber"));
             }
             set
             {
-                prvek.SetField(Sloupec("NamePage"), value);
+                prvek.SetField(Sloupec("TelephoneNumber"), value);
             }
         }
         // 3G parametry
@@ -246,7 +248,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Channel")) ?? 0;
+                return Cislo("Channel") ?? 0;
             }
 
             set
@@ -258,7 +260,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Modem")) ?? 0;
+                return Cislo("Modem") ?? 0;
             }
 
             set
@@ -270,7 +272,10 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<string>(Sloupec("Contact"));
+                // A call map's columns may hold any value (ResourcesApp's MARModemMapaVOLANISW), and
+                // a new row's contact is the number 0.
+                object value = prvek[Sloupec("Contact")];
+                return value is DBNull ? null : value.ToString();
             }
 
             set
@@ -508,57 +513,57 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>("Profile") ?? 0;
+                return Cislo("Profile") ?? 0;
             }
             set
             {
-                prvek.SetField("Profile", value);
+                prvek.SetField(Sloupec("Profile"), value);
             }
         }
         public byte Type_SMS_CTR
         {
             get
             {
-                // Reads the column named "Type". Values above 255 lose their high bits, so 260
-                // reads as 4.
-                return (byte)(prvek.Field<int?>("Type") ?? 0);
+                // Reads the column "Type" (the second of a profile table). Values above 255 lose
+                // their high bits, so 260 reads as 4.
+                return (byte)(Cislo("Type") ?? 0);
             }
             set
             {
-                prvek.SetField("Type", (int)value);
+                prvek.SetField(Sloupec("Type"), (int)value);
             }
         }
         public int Object
         {
             get
             {
-                return prvek.Field<int?>("Object") ?? 0;
+                return Cislo("Object") ?? 0;
             }
             set
             {
-                prvek.SetField("Object", value);
+                prvek.SetField(Sloupec("Object"), value);
             }
         }
         public int Frequency
         {
             get
             {
-                return prvek.Field<int?>("Frequency") ?? 0;
+                return Cislo("Frequency") ?? 0;
             }
             set
             {
-                prvek.SetField("Frequency", value);
+                prvek.SetField(Sloupec("Frequency"), value);
             }
         }
         public int Attribute
         {
             get
             {
-                return prvek.Field<int?>("Attribute") ?? 0;
+                return Cislo("Attribute") ?? 0;
             }
             set
             {
-                prvek.SetField("Attribute", value);
+                prvek.SetField(Sloupec("Attribute"), value);
             }
         }
     }
@@ -704,7 +709,7 @@ namespace Compass._Mapy
             get
             {
                 // As in the header, an empty cell throws rather than reading as 0.
-                return (uint)prvek.Field<int>(Sloupec("IdGroup"));
+                return (uint)Convert.ToInt32(prvek[Sloupec("IdGroup")]);
             }
 
             set
@@ -718,7 +723,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Day")) ?? 0;
+                return Cislo("Day") ?? 0;
             }
             set
             {
@@ -729,7 +734,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Hour")) ?? 0;
+                return Cislo("Hour") ?? 0;
             }
             set
             {
@@ -740,7 +745,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Minute")) ?? 0;
+                return Cislo("Minute") ?? 0;
             }
             set
             {
@@ -751,7 +756,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Second")) ?? 0;
+                return Cislo("Second") ?? 0;
             }
             set
             {
@@ -764,7 +769,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Tariff")) ?? 0;
+                return Cislo("Tariff") ?? 0;
             }
             set
             {
@@ -787,7 +792,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("TariffID")) ?? 0;
+                return Cislo("TariffID") ?? 0;
             }
             set
             {
@@ -798,7 +803,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("TariffYear")) ?? 0;
+                return Cislo("TariffYear") ?? 0;
             }
             set
             {
@@ -809,7 +814,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("DefaultTarif")) ?? 0;
+                return Cislo("DefaultTarif") ?? 0;
             }
             set
             {
@@ -820,7 +825,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("PublicHoliday")) ?? 0;
+                return Cislo("PublicHoliday") ?? 0;
             }
             set
             {
@@ -845,7 +850,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("StartDay")) ?? 0;
+                return Cislo("StartDay") ?? 0;
             }
 
             set
@@ -857,7 +862,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("StartMonth")) ?? 0;
+                return Cislo("StartMonth") ?? 0;
             }
 
             set
