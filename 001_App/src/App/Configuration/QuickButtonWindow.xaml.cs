@@ -124,37 +124,38 @@ namespace App.Configuration
 
         /// <summary>
         /// Every page table gets the same ten columns that SetColumn gives dt. Keep the two lists
-        /// identical so imported rows keep their values.
+        /// identical so imported rows keep their values. Columns 1 to 3 hold the group, name and
+        /// mark texts ModbusRowMapper writes there, the last the page name (NamePage).
         /// </summary>
         private void SetSource()
         {
             for (int i = 0; i < dataTables.Length; i++)
             {
                 mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sArchivni, CommonCore.Properties.Resources.sLogInt);
-                mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit, CommonCore.Properties.Resources.sByte);
-                mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit1, CommonCore.Properties.Resources.sByte);
-                mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit2, CommonCore.Properties.Resources.sByte);
+                mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit, typeof(string).FullName);
+                mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit1, typeof(string).FullName);
+                mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit2, typeof(string).FullName);
                 mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit3, CommonCore.Properties.Resources.sLogInt);
                 mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit4, CommonCore.Properties.Resources.sLogInt);
                 mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit5, CommonCore.Properties.Resources.sLogInt);
                 mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit6, CommonCore.Properties.Resources.sLogInt);
                 mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sBit7, CommonCore.Properties.Resources.sLogInt); 
-                mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sMod, CommonCore.Properties.Resources.sByte);   
+                mainWindow.AddTypedColumn(dataTables[i], CommonCore.Properties.Resources.sMod, typeof(string).FullName);   
             }
         }
 
         private DataTable SetColumn()
         {
             mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sArchivni, CommonCore.Properties.Resources.sLogInt);
-            mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit, CommonCore.Properties.Resources.sByte);
-            mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit1, CommonCore.Properties.Resources.sByte);
-            mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit2, CommonCore.Properties.Resources.sByte);
+            mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit, typeof(string).FullName);
+            mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit1, typeof(string).FullName);
+            mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit2, typeof(string).FullName);
             mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit3, CommonCore.Properties.Resources.sLogInt);
             mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit4, CommonCore.Properties.Resources.sLogInt);
             mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit5, CommonCore.Properties.Resources.sLogInt);
             mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit6, CommonCore.Properties.Resources.sLogInt);
             mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sBit7, CommonCore.Properties.Resources.sLogInt);
-            mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sMod, CommonCore.Properties.Resources.sByte);
+            mainWindow.AddTypedColumn(dt, CommonCore.Properties.Resources.sMod, typeof(string).FullName);
 
             return dt;
         }
