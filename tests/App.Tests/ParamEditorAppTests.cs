@@ -1,3 +1,4 @@
+using System.Data;
 using Telves.Comms.Core.DataFabric;
 using Xunit;
 using static Telves.Comms.Core.Enums;
@@ -26,5 +27,29 @@ public class ParamEditorAppTests
         Assert.Equal("A" + separator + "B" + separator, modules.JoinNames());
         Assert.True(modules.ContainsModuleId((ModuleList.ModuleId)0xF004));
         Assert.False(modules.ContainsModuleId((ModuleList.ModuleId)0x8C04));
+    }
+
+    // Job: a quick-button map row under the page editor's columns (PageMappingWindow.CreateMappingTable),
+    // filled from a map item and read as OK (OnEditClick) and the tab titles read it: the item's
+    // type and parameter under the grid's Type and Parameter columns, the page name from Nazev.
+    [Fact]
+    public void QuickButtonRow_UnderThePageEditorsColumns_IsFilledAndRead()
+    {
+        DataTable table = new DataTable();
+        foreach (string name in new[] { "Id", "Stranka", "Druh", "PosunVDatabazi\t", "CisloVeliciny", "Typ\t", "PanelStranky", "TypVelicinyKoho", "IDParametruVeliciny", "Nazev" })
+            table.Columns.Add(name, name == "Stranka" || name == "Druh" || name == "PosunVDatabazi\t" || name == "Nazev" ? typeof(string) : typeof(int));
+        DataRow row = table.NewRow();
+        PARAM.QUICKBUTTONPRVEKMAPY item = new PARAM.QUICKBUTTONPRVEKMAPY { Bit_Velicina = TypDat.Err, Bit_Stranka = 2, Bit_TypPrvku = 2, Nazev = "Chyba" };
+        item.AdresaDat.Adresa = 0x1234;
+        new ModbusRowMapper(item, new PARAM.TreeNodeStructure(), row);
+        row["Nazev"] = "Strana";
+        table.Rows.Add(row);
+        Compass._Mapy.TemplateHlavniMapy map = new Compass._Mapy.TemplateHlavniMapy(row);
+
+        Assert.Equal(2, row["TypVelicinyKoho"]);
+        Assert.Equal(0x1234, row["IDParametruVeliciny"]);
+        Assert.Equal(2, map.Mod);
+        Assert.Equal(0x1234, map.IdParameter);
+        Assert.Equal("Strana", map.NamePage);
     }
 }

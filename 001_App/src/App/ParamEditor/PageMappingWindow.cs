@@ -265,7 +265,10 @@ namespace App.ParamEditor
 
     /// <summary>
     /// Column names must match CreateEmptyRow character for character, including the trailing tab
-    /// in "PosunVDatabazi\t" and "Typ\t".
+    /// in "PosunVDatabazi\t" and "Typ\t". The order is the one ModbusRowMapper writes and
+    /// TemplateHlavniMapy reads a 10-column map row in (DataRowMapa.SloupceSms): the number, type
+    /// and parameter land under CisloVeliciny, TypVelicinyKoho and IDParametruVeliciny, the page
+    /// name in Nazev.
     /// </summary>
     private void CreateProfileColumns()
     {
@@ -275,11 +278,11 @@ namespace App.ParamEditor
         this.mainWindow.AddColumn(this.profileTables[index], "Stranka", "System.String");
         this.mainWindow.AddColumn(this.profileTables[index], "Druh", "System.String");
         this.mainWindow.AddColumn(this.profileTables[index], "PosunVDatabazi\t", "System.String");
-        this.mainWindow.AddColumn(this.profileTables[index], "Typ\t", "System.Int32");
-        this.mainWindow.AddColumn(this.profileTables[index], "TypVelicinyKoho", "System.Int32");
         this.mainWindow.AddColumn(this.profileTables[index], "CisloVeliciny", "System.Int32");
-        this.mainWindow.AddColumn(this.profileTables[index], "IDParametruVeliciny", "System.Int32");
+        this.mainWindow.AddColumn(this.profileTables[index], "Typ\t", "System.Int32");
         this.mainWindow.AddColumn(this.profileTables[index], "PanelStranky", "System.Int32");
+        this.mainWindow.AddColumn(this.profileTables[index], "TypVelicinyKoho", "System.Int32");
+        this.mainWindow.AddColumn(this.profileTables[index], "IDParametruVeliciny", "System.Int32");
         this.mainWindow.AddColumn(this.profileTables[index], "Nazev", "System.String");
       }
     }
@@ -294,11 +297,11 @@ namespace App.ParamEditor
       this.mainWindow.AddColumn(this.mappingTable, "Stranka", "System.String");
       this.mainWindow.AddColumn(this.mappingTable, "Druh", "System.String");
       this.mainWindow.AddColumn(this.mappingTable, "PosunVDatabazi\t", "System.String");
-      this.mainWindow.AddColumn(this.mappingTable, "Typ\t", "System.Int32");
-      this.mainWindow.AddColumn(this.mappingTable, "TypVelicinyKoho", "System.Int32");
       this.mainWindow.AddColumn(this.mappingTable, "CisloVeliciny", "System.Int32");
-      this.mainWindow.AddColumn(this.mappingTable, "IDParametruVeliciny", "System.Int32");
+      this.mainWindow.AddColumn(this.mappingTable, "Typ\t", "System.Int32");
       this.mainWindow.AddColumn(this.mappingTable, "PanelStranky", "System.Int32");
+      this.mainWindow.AddColumn(this.mappingTable, "TypVelicinyKoho", "System.Int32");
+      this.mainWindow.AddColumn(this.mappingTable, "IDParametruVeliciny", "System.Int32");
       this.mainWindow.AddColumn(this.mappingTable, "Nazev", "System.String");
       return this.mappingTable;
     }
