@@ -517,6 +517,8 @@ namespace App.ParamEditor
                 {
                     MODBUSMAPADATA modbusMap = (MODBUSMAPADATA) item;
                     CalibrationTable editor = new CalibrationTable(this.hostWindow, ref modbusMap);
+                    // As the shell does before showing it (MainWindow.10.cs), editable here.
+                    editor.Initialize(true);
                     if (editor.ShowDialog() == true)
                     {
                         this.isDataChanged = true;
