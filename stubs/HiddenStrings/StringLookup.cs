@@ -27,7 +27,7 @@ public static partial class StringLookup
     }
 
     // The keys that GridApplication's and ParamEditorApp's file dialogs take as their Filter.
-    private static readonly int[] filterKeys = { -787217166, -787209345, -787191646, -787191582, -787172927, -434698384, -434677593 };
+    private static readonly int[] filterKeys = { -787217166, -787209345, -787191646, -787191582, -787172927, -434698384, -434677593, -434642246 };
 
     private static string Token(int n)
     {
