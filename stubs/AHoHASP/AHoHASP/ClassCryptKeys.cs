@@ -58,19 +58,26 @@ namespace AHoHASP
             }
         }
 
-        /// <summary>Decrypts a key file: one key a line, written in hex.</summary>
+        /// <summary>Decrypts a key file: one key a line, written in hex; null when the password or the file does not decrypt to keys, as its callers test.</summary>
         public byte[][] DekryptujStreamKlicu(MemoryStream vstup, string heslo)
         {
             List<byte[]> klice = new List<byte[]>();
-            using (StreamReader reader = new StreamReader(DekryptujStream(vstup, heslo)))
+            try
             {
-                string radek;
-                while ((radek = reader.ReadLine()) != null)
+                using (StreamReader reader = new StreamReader(DekryptujStream(vstup, heslo)))
                 {
-                    radek = radek.Trim();
-                    if (radek.Length > 0)
-                        klice.Add(System.Convert.FromHexString(radek));
+                    string radek;
+                    while ((radek = reader.ReadLine()) != null)
+                    {
+                        radek = radek.Trim();
+                        if (radek.Length > 0)
+                            klice.Add(System.Convert.FromHexString(radek));
+                    }
                 }
+            }
+            catch (System.Exception e) when (e is CryptographicException || e is EndOfStreamException || e is System.FormatException)
+            {
+                return null;
             }
             return klice.ToArray();
         }
