@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum EventReturn (answers of the program to library events). Values are the names the program uses; the one yes-answer, which the programs' confirmation callers read as (EventReturn)1 and under the names their versions give it (Yes, OK, OKAY, True, CONFIRMED, Positive, and prvApply, which CalculatorApp's confirmation dialog gives for a plain yes), is 1.
+// Stand-in for the device-communication library Telves.Comms: the enum EventReturn (answers of the program to library events). Values are the names the program uses; the one yes-answer, which the programs' confirmation callers read as (EventReturn)1 and under the names their versions give it (Yes, OK, OKAY, True, CONFIRMED, Positive, Ano, eAnoton, EventReturn_Yes, and prvApply, which CalculatorApp's confirmation dialog gives for a plain yes), is 1.
 
 using System;
 
@@ -15,7 +15,7 @@ namespace Telves.Comms.Core.DataFabric
             AprovalContinue = 4,
             JE_OK = 5,
             No = 6,
-            ANO = 7,
+            ANO = Yes,
             Ano = ANO,
             CONFIRMED = Yes,
             Histogram = 9,
@@ -24,7 +24,7 @@ namespace Telves.Comms.Core.DataFabric
             Continue = 11,
             Default = 12,
             ERR_OK1 = 13,
-            EventReturn_Yes = 14,
+            EventReturn_Yes = Yes,
             False = 15,
             NULL = 0,
             Return = 16,
@@ -45,7 +45,7 @@ namespace Telves.Comms.Core.DataFabric
             TrueAll = 29,
             YesToAll = 30,
             ZOBRAZ_OBRAZOVKU_CTECKA = 31,
-            eAnoton = 32,
+            eAnoton = Yes,
             prvApply = Yes,
             secondaApply = 34,
             secondaApplyNo = 35,
