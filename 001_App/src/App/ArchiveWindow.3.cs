@@ -39,73 +39,73 @@ namespace App
 					{
 						case 0:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)8, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)8, null);
 							UpdateTabHeader(ArchiveType1Tab);
 							break;
 						}
 						case 1:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)16, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)16, null);
 							UpdateTabHeader(ArchiveType3Tab);
 							break;
 						}
 						case 2:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)32, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)32, null);
 							UpdateTabHeader(AlarmsTab);
 							break;
 						}
 						case 3:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)4096, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)4096, null);
 							UpdateTabHeader(ArchiveType9Tab);
 							break;
 						}
 						case 4:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)128, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)128, null);
 							UpdateTabHeader(ArchiveType0Tab);
 							break;
 						}
 						case 5:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)256, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)256, null);
 							UpdateTabHeader(ArchiveType6Tab);
 							break;
 						}
 						case 6:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)512, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)512, null);
 							UpdateTabHeader(ArchiveType7Tab);
 							break;
 						}
 						case 7:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)64, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)64, null);
 							UpdateTabHeader(ArchiveType2Tab);
 							break;
 						}
 						case 8:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)2048, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)2048, null);
 							UpdateTabHeader(ArchiveType8Tab);
 							break;
 						}
 						case 9:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)8192, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)8192, null);
 							UpdateTabHeader(ArchiveType10Tab);
 							break;
 						}
 						case 10:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)16384, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)16384, null);
 							UpdateTabHeader(ArchiveTab);
 							break;
 						}
 						case 11:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)1024, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)1024, null);
 							UpdateTabHeader(ArchiveType5Tab);
 							// Only this archive also moves ConfigGrid back to its first row after
 							// being cleared.
@@ -114,13 +114,13 @@ namespace App
 						}
 						case 12:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)32768, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)32768, null);
 							UpdateTabHeader(ArchiveType13Tab);
 							break;
 						}
 						case 13:
 						{
-							structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)65536, null);
+							structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)65536, null);
 							UpdateTabHeader(ExportTab);
 							break;
 						}
@@ -133,7 +133,7 @@ namespace App
 							Telves.Comms.Core.DataFabric.PARAM.EventReturn answer = archiveModel.Confirm(CommonCore.Properties.Resources.sMazaniDLMSArchivy + StringTable.Get(-434670637) + CommonCore.Properties.Resources.sPokracovat);
 							if (answer == Telves.Comms.Core.DataFabric.PARAM.EventReturn.YES)
 							{
-								structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)8388608, null);
+								structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)8388608, null);
 								UpdateTabHeader(ArchiveType14Tab);
 								UpdateTabHeader(ArchiveType15Tab);
 							}
@@ -163,7 +163,7 @@ namespace App
 					// 5112 is the OR of the eight single-tab sub-commands for indexes 0 to 7:
 					// 8+16+32+4096+128+256+512+64 = 5112. That is why exactly those eight headers
 					// and grids are updated below.
-					structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)5112, null);
+					structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)13, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)5112, null);
 					UpdateTabHeader(ArchiveType1Tab);
 					UpdateTabHeader(ArchiveType3Tab);
 					UpdateTabHeader(AlarmsTab);
@@ -190,7 +190,7 @@ namespace App
 					// Command 12 with sub-command 0 clears every archive at once. All sixteen
 					// headers are then refreshed and fifteen grids hidden, and a single summary
 					// message follows.
-					structReadData2 = await archiveModel.SendCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)12, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)0, null);
+					structReadData2 = await archiveModel.ExecuteCommandAsync((Telves.Comms.Core.Drivers.ElgasII.COMMAND)12, (Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND)0, null);
 					UpdateTabHeader(ArchiveType1Tab);
 					UpdateTabHeader(ArchiveType3Tab);
 					UpdateTabHeader(AlarmsTab);
