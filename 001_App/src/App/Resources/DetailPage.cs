@@ -43,10 +43,14 @@ namespace App.Resources
             ilo();
         }
 
-        // A data file chosen by the user.
+        // A parameter file chosen by the user (what the page's save writes through FilePar), read
+        // as the calculator's ParameterEditorWindow reads a path (LoadTree).
         public DetailPage(MainWindow window, string file)
-            : this(window, new ContentDT(file))
+            : this()
         {
+            hcb = window;
+            hcc = PARAMS_Create_ParamTree(file);
+            ilo();
         }
 
         // A tree stored as its constants and parameter arrays.
