@@ -112,10 +112,11 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>The object in the stand-in's plain format.</summary>
-            /// <summary>The tree in the stand-in's plain format: one line per node (depth, class, object in PlainSerializer form, Base64).</summary>
+            /// <summary>The tree in the stand-in's plain format: one line per node (depth, class, object in PlainSerializer form, Base64), after a line of depth -1 with the device constants when the tree has them.</summary>
             public System.IO.MemoryStream Serialize()
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                if (ConstParam != null) sb.Append("-1\t").Append(ConstParam.GetType().Name).Append('\t').Append(Convert.ToBase64String(PlainSerializer.Serialize(ConstParam).ToArray())).Append("\t\n");
                 foreach (TreeNodeStructure node in ListOfNodes())
                 {
                     string data = node.Tag == null ? string.Empty : Convert.ToBase64String(PlainSerializer.Serialize(node.Tag).ToArray());
@@ -147,6 +148,7 @@ namespace Telves.Comms.Core.DataFabric
                         tag = (OBJEKTDATA)Activator.CreateInstance(t);
                         PlainSerializer.Deserialize(tag, new System.IO.MemoryStream(Convert.FromBase64String(f[2])));
                     }
+                    if (level < 0) { tree.ConstParam = tag as SYSTEMDATAKONST; continue; }
                     TreeNodeStructure node = new TreeNodeStructure(tag) { Text = f[3] };
                     if (level == 0 || level > path.Count) tree.Nodes.Add(node);
                     else path[level - 1].Nodes.Add(node);
@@ -338,6 +340,7 @@ namespace Telves.Comms.Core.DataFabric
                 TreeStructure kopie = Deserialize(ms);
                 foreach (TreeNodeStructure n in new List<TreeNodeStructure>(kopie.Nodes)) { kopie.Nodes.Remove(n); Nodes.Add(n); }
                 SystemData = kopie.SystemData;
+                ConstParam = kopie.ConstParam;
                 vypocty = kopie.vypocty;
                 if (zdroj is TreeStructure z) { ConstParam = z.ConstParam; VlastnostiParametru = z.VlastnostiParametru; KonstParametry = z.KonstParametry; }
             }
