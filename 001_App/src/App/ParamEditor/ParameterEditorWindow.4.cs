@@ -592,9 +592,10 @@ namespace App.ParamEditor
                 if (item.Enable)
                 {
                     // The call is awaited, so the UI thread stays free. Its returned text is shown
-                    // on the config page's operation label.
+                    // on the config page's operation label, once the settings tab has made it.
                     string visualActivity = await hostWindow.CallDeviceServiceExe(item.TypZarizeni, item.Typ, item.sMsgFunkce, item.Operation, item.sPar1, item.sPar2, item.sPar3, 0, true);
-                    hostWindow.ConfigPage.laOperation.Content = visualActivity;
+                    if (hostWindow.ConfigPage != null)
+                        hostWindow.ConfigPage.laOperation.Content = visualActivity;
                 }
                 else
                 {
