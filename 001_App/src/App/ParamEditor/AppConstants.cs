@@ -292,7 +292,8 @@ namespace App.ParamEditor
             public DataTable Table;
             public string FileName;
             public string Comment;
-            public string Message;
+            // The comment ImportKeyFile writes, as the gas-composition and quick-button imports read it.
+            public string Message => Comment;
         }
 
         /// <summary>Nastaveni exportu protokolu (MainWindow.ExportReportToPdf).</summary>
