@@ -108,6 +108,9 @@ namespace App.ParamEditor
 			}
 			mainWindow.Show();
 			Mouse.OverrideCursor = null;
+			// The first start greets the user and opens the connection tab (ShowWelcome, which nothing
+			// called), as GridApplication's start window calls its ShowWelcomeIfFirstRun.
+			mainWindow.ShowWelcome();
 			if (HaspInfo.Je_VYVOJ_CELY)
 			{
 				mainWindow.OnMenuItemClick(mainWindow.DevelopmentMenuItem, null);
