@@ -61,7 +61,8 @@ namespace Telves.Comms.Core.DataFabric
         /// <summary>The actual values of the tree that the data file holds: one node per quantity.</summary>
         public static ActualStructure CreateActualStructureFromContentDT(ContentDT contentDT, bool jenZobrazovane = false)
         {
-            ActualStructure actual = new ActualStructure { Nodes = new List<ActualNodeStructure>(), ActualInformation = new ACTUAL_INFORMATION() };
+            // The actual information carries the time of the reading, which the instant-values windows show.
+            ActualStructure actual = new ActualStructure { Nodes = new List<ActualNodeStructure>(), ActualInformation = new ACTUAL_INFORMATION { Cas = new DATETIMEFabric(DateTime.Now) } };
             TreeStructure tree = contentDT?.treeStructure;
             if (tree == null) return actual;
             foreach (OBJEKTCISLODATA o in tree.ListOfVeliciny(x => x is VELICINADATA))
