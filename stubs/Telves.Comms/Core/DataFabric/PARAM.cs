@@ -69,7 +69,7 @@ namespace Telves.Comms.Core.DataFabric
             {
                 VELICINADATA v = (VELICINADATA)o;
                 if (jenZobrazovane && !v.Bit_Zobrazovat) continue;
-                actual.Nodes.Add(new ActualNodeStructure { Name = v.Nazev, Mark = v.Oznaceni, Velicina = v as CITACDATA, Unit = v.Jednotky });
+                actual.Nodes.Add(new ActualNodeStructure { Name = v.Nazev, Mark = v.Oznaceni, Velicina = v, Unit = v.Jednotky });
             }
             return actual;
         }

@@ -16,7 +16,7 @@ namespace Telves.Comms.Core.DataFabric
             }
             public string Unit { get; set; }
             public object Value { get; set; }
-            public CITACDATA Velicina { get; set; }
+            public VELICINADATA Velicina { get; set; }
         }
     }
 }
