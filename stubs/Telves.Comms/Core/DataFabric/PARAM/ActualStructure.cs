@@ -12,7 +12,7 @@ namespace Telves.Comms.Core.DataFabric
             public ACTUAL_INFORMATION ActualInformation { get; set; }
             public static ActualStructure CreateActualStructureFromContentDT(Telves.Comms.Core.DataFabric.ContentDT p1, bool p2)
             {
-                return CreateActualStructureFromContentDT(p1, p2);
+                return PARAM.CreateActualStructureFromContentDT(p1, p2);
             }
             public List<ActualNodeStructure> Nodes { get; set; } = new List<ActualNodeStructure>();
             /// <summary>The actual values as a table (Name, Mark, Value, Unit).</summary>
