@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.Drivers
 {
     public partial class ElgasII
     {
-        public class Cas_Od_Do
+        public struct Cas_Od_Do
         {
             public Telves.Comms.Core.DataFabric.DATETIMEFabric casDo { get; set; }
             public Telves.Comms.Core.DataFabric.DATETIMEFabric casOd { get; set; }
