@@ -77,11 +77,12 @@ namespace App.Configuration
             None,
             All,
             OnlyNew,
-            Interval,
             Period,
             Fixed,
-            Custom,
             User,
+            // The range dialog's dated choice (Period) is read as Interval and Custom.
+            Interval = Period,
+            Custom = Period,
         }
 
         public enum ButtonAction
