@@ -693,37 +693,46 @@ namespace App.Configuration
                         break;
                 }
 
-                // The wait cursor is reset once the chart window is shown.
+                // The wait cursor is reset once the chart window is shown, or once a failure
+                // (an archive of the file without the columns removed here) is shown, as the
+                // archive buttons' ProcessArchiveContent shows it.
                 Mouse.OverrideCursor = Cursors.Wait;
-                archiveListWindow = new ArchiveWindow3(mainWindow, false);
-
-                DataTable tab_AH = Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.CreateArchiveStructureFromDT(ContentData, ARCHIVETYPE.PROVOZNI, casod_do.casOd.GetDateTime(), casod_do.casDo.GetDateTime()));
-                // Column 0 is dropped from each archive table before charting.
-                tab_AH.Columns.RemoveAt(0);
-
-                DataTable tab_CC = Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.CreateArchiveStructureFromDT(ContentData, ARCHIVETYPE.PROVOZNIPODMINEK, casod_do.casOd.GetDateTime(), casod_do.casDo.GetDateTime()));
-                tab_CC.Columns.RemoveAt(0);
-
-                DataTable tab_AC = Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.CreateArchiveStructureFromDT(ContentData, ARCHIVETYPE.HODNOTYZMENASYSTEMNICH, casod_do.casOd.GetDateTime(), casod_do.casDo.GetDateTime()));
-                // RemoveAt shifts the later columns left, so the indexes refer to the table as it
-                // stands after each removal. With nine columns c0..c8, removing 0 leaves c1..c8.
-                // Three removals at 1 drop c2, c3 and c4, and two at 2 drop c6 and c7, leaving c1,
-                // c5 and c8. The table needs at least nine columns, and BuildPivotTable needs the
-                // date/time and condition-name columns among those kept.
-                tab_AC.Columns.RemoveAt(0);
-                tab_AC.Columns.RemoveAt(1);
-                tab_AC.Columns.RemoveAt(1);
-                tab_AC.Columns.RemoveAt(1);
-                tab_AC.Columns.RemoveAt(2);
-                tab_AC.Columns.RemoveAt(2);
-
-                DataTable tab_CC_Prep = BuildPivotTable(tab_AC);
-
-                DataChartWindow chartWindow = new DataChartWindow(ContentData, tab_AH, tab_CC, tab_CC_Prep)
+                try
                 {
-                    WindowState = WindowState.Maximized
-                };
-                chartWindow.Show();
+                    archiveListWindow = new ArchiveWindow3(mainWindow, false);
+
+                    DataTable tab_AH = Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.CreateArchiveStructureFromDT(ContentData, ARCHIVETYPE.PROVOZNI, casod_do.casOd.GetDateTime(), casod_do.casDo.GetDateTime()));
+                    // Column 0 is dropped from each archive table before charting.
+                    tab_AH.Columns.RemoveAt(0);
+
+                    DataTable tab_CC = Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.CreateArchiveStructureFromDT(ContentData, ARCHIVETYPE.PROVOZNIPODMINEK, casod_do.casOd.GetDateTime(), casod_do.casDo.GetDateTime()));
+                    tab_CC.Columns.RemoveAt(0);
+
+                    DataTable tab_AC = Telves.Comms.Core.DataFabric.PARAM.SetDataTableFromArchiveStructure(Telves.Comms.Core.DataFabric.PARAM.CreateArchiveStructureFromDT(ContentData, ARCHIVETYPE.HODNOTYZMENASYSTEMNICH, casod_do.casOd.GetDateTime(), casod_do.casDo.GetDateTime()));
+                    // RemoveAt shifts the later columns left, so the indexes refer to the table as it
+                    // stands after each removal. With nine columns c0..c8, removing 0 leaves c1..c8.
+                    // Three removals at 1 drop c2, c3 and c4, and two at 2 drop c6 and c7, leaving c1,
+                    // c5 and c8. The table needs at least nine columns, and BuildPivotTable needs the
+                    // date/time and condition-name columns among those kept.
+                    tab_AC.Columns.RemoveAt(0);
+                    tab_AC.Columns.RemoveAt(1);
+                    tab_AC.Columns.RemoveAt(1);
+                    tab_AC.Columns.RemoveAt(1);
+                    tab_AC.Columns.RemoveAt(2);
+                    tab_AC.Columns.RemoveAt(2);
+
+                    DataTable tab_CC_Prep = BuildPivotTable(tab_AC);
+
+                    DataChartWindow chartWindow = new DataChartWindow(ContentData, tab_AH, tab_CC, tab_CC_Prep)
+                    {
+                        WindowState = WindowState.Maximized
+                    };
+                    chartWindow.Show();
+                }
+                catch (Exception ex)
+                {
+                    mainWindow.ShowErrorMessage(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
+                }
                 Mouse.OverrideCursor = null;
             }
         }
