@@ -342,8 +342,9 @@ namespace App.Configuration
             foreach (Series s in MainChart.Diagram.Series)
             {
                 // A series belongs to this table when its display name contains tableName. The
-                // remainder, trimmed, is looked up as a column of the source table, and only
-                // columns found there are copied.
+                // remainder without the separator AddLineStepSeries2D puts before the table name,
+                // trimmed, is looked up as a column of the source table, and only columns found
+                // there are copied.
                 bool LNExists = s.CheckedInLegend && s.DisplayName.Contains(tableName);
                 if (!LNExists)
                 {
@@ -351,7 +352,7 @@ namespace App.Configuration
                 }
                 // The source table's column type is kept so the rebuilt chart converts values the
                 // same way.
-                var NPSeries = s.DisplayName.Replace(tableName, string.Empty).Trim();
+                var NPSeries = s.DisplayName.Replace("\u002C " + tableName, string.Empty).Trim();
 
                 if (NPTableDataStates.Columns.Contains(NPSeries))
                 {
