@@ -35,9 +35,10 @@ namespace Telves.Comms.Core
             return GetJednotky((Enums.UNIT)unit);
         }
 
+        /// <summary>The short name of a unit; a number that names no unit has none (empty), where the unit walks of the analog dialogs stop.</summary>
         public static string GetJednotky(Enums.UNIT unit)
         {
-            return unit.ToString();
+            return Enum.IsDefined(typeof(Enums.UNIT), unit) ? unit.ToString() : string.Empty;
         }
         /// <summary>The text of a resource id of the library (a stable token made from it).</summary>
         public static string GetStringR(object id)
