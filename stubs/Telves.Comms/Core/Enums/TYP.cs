@@ -621,7 +621,7 @@ namespace Telves.Comms.Core
             cPrevodnik = 699,
             dje_z6QQUJT_ejd = 700,
             eTypCitac = 701,
-            en_rovnice = 702,
+            en_rovnice = ROVNICE, // the calculator's equation dialog lists and adds the equations as en_rovnice where ParamEditor's twin (EquationEditDialog) uses ROVNICE
             hp = 703,
             itronie51 = 704,
             jednotkyPretlaku141GW = 705,
