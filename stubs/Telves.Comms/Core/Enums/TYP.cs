@@ -44,7 +44,7 @@ namespace Telves.Comms.Core
             Diagnostika = DIAGNOSTIKA,
             FLOWMETERREV = 162,
             FLOWMETERROSKUP = 163,
-            MODEMNADRAZENY = 164,
+            MODEMNADRAZENY = MODEM, // the calculator's modem (EnsureModemData adds and finds it as MODEMDATA) where GridApplication's twin (MODEMSetup) uses MODEM
             SETPOINT = 165,
             SIMULATOR = 166,
             SKALARINT = 167,
@@ -170,7 +170,7 @@ namespace Telves.Comms.Core
             EncoderHF = 277,
             EncoderInd = 278,
             EncoderUR3 = 279,
-            EquationPointer = 280,
+            EquationPointer = ROVNICE, // with PREPOCET_VELICINA, the calculator's names for the conversion equation its editor adds and finds, cast to ROVNICEDATA
             FAF3 = 281,
             FORMA_PAR_NASTAVENI_PERIOD = 282,
             FTPKLIENT = 283,
@@ -187,7 +187,7 @@ namespace Telves.Comms.Core
             KOEFPREPDATA = 294,
             METER = 295,
             MEZCITACDATA = 296,
-            MODEMDATA = 297,
+            MODEMDATA = MODEM, // with MODEM_DATA and TYP_0x8D_MODEMDATA, the calculator's names for the modem its editor reads and sets (ParamEditor's twin: MODEM)
             MODEM_DATA = MODEMDATA,
             MODUL_ANALOGOVY_CITAC_MASTER = 298,
             MODUL_COM2 = 299,
@@ -533,7 +533,7 @@ namespace Telves.Comms.Core
             TI_S02 = 613,
             TLACITKO = 614,
             TOSAII = 615,
-            TYP_0x8D_MODEMDATA = 616,
+            TYP_0x8D_MODEMDATA = MODEM,
             TYP_BATOS2_N_GALCOM = 617,
             TYP_CO2 = 618,
             TYP_GAS = 619,
@@ -2180,7 +2180,7 @@ namespace Telves.Comms.Core
             NEDEF = 2222,
             NORMACE_VSTUPU_DEVICE = 2223,
             NORMACE_VYSTUPU_DEVICE = 2224,
-            PREPOCET_VELICINA = 2225,
+            PREPOCET_VELICINA = ROVNICE,
         }
     }
 }
