@@ -57,7 +57,7 @@ namespace App.Configuration
             StatusWord BitUstatus = default;
 
             DataTable history_without_prices = new DataTable();
-            history_without_prices.Columns.Add("Datum a čas", typeof(DateTime));  
+            history_without_prices.Columns.Add(ResourceStrings.GetString(-103259646), typeof(DateTime));  
             foreach (DataRow loRow in altDT.Rows)
             {
                 var lpolozka = loRow;
@@ -88,7 +88,7 @@ namespace App.Configuration
                     } 
                 }
                 lnRow = history_without_prices.NewRow();
-                lnRow["Datum a čas"] = datum;
+                lnRow[ResourceStrings.GetString(-103259646)] = datum;
                 foreach (INFORMACEBITUSTATUSU stav in BitUstatus.states)
                 { 
                    lnRow[stav.NazevLng] = stav.Stav.ToString();
@@ -108,7 +108,7 @@ namespace App.Configuration
             // removed.
             foreach (DataColumn column in table.Columns)
             {
-                if (column.ColumnName == "Datum a čas")
+                if (column.ColumnName == ResourceStrings.GetString(-103259646))
                 {
                     continue;
                 }
@@ -239,7 +239,7 @@ namespace App.Configuration
                 foreach (DataRow lsPolozka in dataTable.Rows)
                 {
                     int seriesPoint;
-                    DateTime argument = (DateTime)lsPolozka["Datum a čas"];
+                    DateTime argument = (DateTime)lsPolozka[ResourceStrings.GetString(-103259646)];
                     // Convert.ToBoolean accepts the "True"/"False" texts stored by
                     // StringToDataTable as well as bool values.
                     seriesPoint = Convert.ToBoolean(lsPolozka[column]) ? 1 : 0;
@@ -338,7 +338,7 @@ namespace App.Configuration
             /* New table */
             DataTable LNTableDataStates = new DataTable();
             LNTableDataStates.TableName = NPTableDataStates.TableName;
-            LNTableDataStates.Columns.Add("Datum a čas", typeof(DateTime));
+            LNTableDataStates.Columns.Add(ResourceStrings.GetString(-103259646), typeof(DateTime));
             foreach (Series s in MainChart.Diagram.Series)
             {
                 // A series belongs to this table when its display name contains tableName. The
@@ -362,10 +362,10 @@ namespace App.Configuration
             foreach (DataRow NPPolozky in NPTableDataStates.Rows)
             {
                 DataRow lnRow = LNTableDataStates.NewRow();
-                lnRow["Datum a čas"] = NPPolozky["Datum a čas"];
+                lnRow[ResourceStrings.GetString(-103259646)] = NPPolozky[ResourceStrings.GetString(-103259646)];
                 foreach (DataColumn column in LNTableDataStates.Columns)
                 {
-                    bool kIs3 = column.ColumnName != "Datum a čas";
+                    bool kIs3 = column.ColumnName != ResourceStrings.GetString(-103259646);
                     if (kIs3 != false)
                     { 
                         lnRow[column.ColumnName] = NPPolozky[column.ColumnName];
