@@ -1,0 +1,489 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using KeyManager;
+using Telves.Comms.Core.DataFabric;
+using Telves.Comms.Core.Drivers;
+using static Telves.Comms.Core.Drivers.ElgasII;
+using static Telves.Comms.Core.Enums;
+
+namespace App.ParamEditor
+{
+    /// <summary>
+    /// The window of the write and refresh buttons and the data file's text viewer: the
+    /// calculator's CompressibilityWindow, opened at the same places, on this program's main
+    /// window (its command runner, message display and NACK handler).
+    /// </summary>
+    public sealed partial class TextReportWindow : Window
+    {
+        private MainWindow m_mainWindow;
+        private string m_retezecVypisTlakTeplota;
+        private string m_retezecVypisKonstanty;
+        private string m_retezecVypisNadpis;
+        private TabulkyKompresibility m_tabulky;
+
+        public TextReportWindow(
+            MainWindow mainWindow,
+            bool showKeys)
+        {
+            InitializeComponent();
+            m_mainWindow = mainWindow;
+            m_mainWindow.ConfigureWindowLayout(this);
+            // The grid inputs apply only to option 2 and are shown when that option is chosen.
+            BottomPanel.Visibility = Visibility.Collapsed;
+            presMinBox.Text = "100000";
+            presMaxBox.Text = "300000";
+            presCountBox.Text = "9";
+            tempMinBox.Text = "-20.0";
+            tempMaxBox.Text = "30.0";
+            tempCountBox.Text = "3";
+
+            if (showKeys)
+            {
+                radioOption3.IsChecked = true;
+                // ProcessButton is async void, so the constructor does not wait for it.
+                // UpdateButtons runs while the device reads are still pending.
+                ProcessButton(confirmButton);
+            }
+            UpdateButtons();
+        }
+
+        public void OnCommandExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+        }
+
+        public void OnCloseExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// Shared handler for both buttons. Each option appends to ContentText after clearing it, and
+        /// any exception from parsing, the device or deserialization is passed to HandleNackError.
+        /// </summary>
+        private async void ProcessButton(object sender)
+        {
+            try
+            {
+                if (sender == confirmButton)
+                {
+                    ContentText.Clear();
+                    if (radioOption1.IsChecked == true)
+                    {
+                        // The settings read comes first because it yields the table addresses.
+                        // GetAddressAndLength needs them before the PARAMETRY block can be read
+                        // and deserialized.
+                        m_tabulky = await ReadSettings();
+                        await ReadTable(m_tabulky, TabulkyKompresibility.eTABULKY.PARAMETRY);
+
+                        AppendLine("Norma", m_tabulky.ParamTab.Hotove.norma.ToString());
+                        ContentText.Text += "\n";
+                        AppendLine("TMin", m_tabulky.ParamTab.Hotove.TempMin + " °C");
+                        AppendLine("TMax", m_tabulky.ParamTab.Hotove.TempMax + " °C");
+                        AppendLine("PMin", m_tabulky.ParamTab.Hotove.PresMin + " kPa");
+                        AppendLine("PMax", m_tabulky.ParamTab.Hotove.PresMax + " kPa");
+                        ContentText.Text += "\n";
+                        // The composition values are held as fractions and shown as percent, so
+                        // 0.95 appears as 95. For AGA8DETAIL, the components inside the !=
+                        // AGA8DETAIL blocks are left out.
+                        if (m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.AGA8DC92 || m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.AGA8DETAIL)
+                        {
+                            AppendLine("CH4", (m_tabulky.ParamTab.Hotove.C1H4 * 100).ToString());
+                            AppendLine("N2", (m_tabulky.ParamTab.Hotove.N2_H2 * 100).ToString());
+                            AppendLine("CO2", (m_tabulky.ParamTab.Hotove.CO2 * 100).ToString());
+                            AppendLine("C2H6", (m_tabulky.ParamTab.Hotove.C2H6 * 100).ToString());
+                            AppendLine("C3H8", (m_tabulky.ParamTab.Hotove.C3H8 * 100).ToString());
+                            if (m_tabulky.ParamTab.Hotove.norma != PREPOCETPODLENORMY.AGA8DETAIL)
+                            {
+                                AppendLine("H2O", (m_tabulky.ParamTab.Hotove.H2O * 100).ToString());
+                                AppendLine("H2S", (m_tabulky.ParamTab.Hotove.H2S * 100).ToString());
+                            }
+                            AppendLine("H2", (m_tabulky.ParamTab.Hotove.H2 * 100).ToString());
+                            if (m_tabulky.ParamTab.Hotove.norma != PREPOCETPODLENORMY.AGA8DETAIL)
+                            {
+                                AppendLine("CO", (m_tabulky.ParamTab.Hotove.CO * 100).ToString());
+                                AppendLine("O2", (m_tabulky.ParamTab.Hotove.O2 * 100).ToString());
+                            }
+                            AppendLine("iC4H10", (m_tabulky.ParamTab.Hotove.iC4H10 * 100).ToString());
+                            AppendLine("nC4H10", (m_tabulky.ParamTab.Hotove.nC4H10 * 100).ToString());
+                            AppendLine("iC5H12", (m_tabulky.ParamTab.Hotove.iC5H12 * 100).ToString());
+                            AppendLine("nC5H12", (m_tabulky.ParamTab.Hotove.nC5H12 * 100).ToString());
+                            AppendLine("C6H14", (m_tabulky.ParamTab.Hotove.C6H14 * 100).ToString());
+                            if (m_tabulky.ParamTab.Hotove.norma != PREPOCETPODLENORMY.AGA8DETAIL)
+                            {
+                                AppendLine("C7H16", (m_tabulky.ParamTab.Hotove.C7H16 * 100).ToString());
+                                AppendLine("C8H18", (m_tabulky.ParamTab.Hotove.C8H18 * 100).ToString());
+                                AppendLine("C9H20", (m_tabulky.ParamTab.Hotove.C9H20 * 100).ToString());
+                                AppendLine("C10H22", (m_tabulky.ParamTab.Hotove.C10H22 * 100).ToString());
+                            }
+                            AppendLine("He", (m_tabulky.ParamTab.Hotove.He * 100).ToString());
+                            if (m_tabulky.ParamTab.Hotove.norma != PREPOCETPODLENORMY.AGA8DETAIL)
+                            {
+                                AppendLine("Ar", (m_tabulky.ParamTab.Hotove.Ar * 100).ToString());
+                            }
+                        }
+                        else
+                        {
+                            if (m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.AGANOR || m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.IS160)
+                            {
+                                AppendLine("CO2", (m_tabulky.ParamTab.Hotove.CO2 * 100).ToString());
+                                AppendLine("H2", (m_tabulky.ParamTab.Hotove.H2 * 100).ToString());
+                                ContentText.Text += "\n";
+                                AppendLine("MMolar", m_tabulky.ParamTab.Hotove.md.ToString());
+                                AppendLine("Vrh", m_tabulky.ParamTab.Hotove.Vyhrevnost.ToString());
+                            }
+                            else
+                            {
+                                if (m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.ISO5 ||
+                                    m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.ISO3)
+                                {
+                                    AppendLine("CO2", (m_tabulky.ParamTab.Hotove.CO2 * 100).ToString());
+                                    AppendLine("N2", (m_tabulky.ParamTab.Hotove.N2_H2 * 100).ToString());
+                                    ContentText.Text += "\n";
+                                    AppendLine("MMolar", m_tabulky.ParamTab.Hotove.md.ToString());
+                                }
+                                else
+                                {
+                                    AppendLine("CO2", (m_tabulky.ParamTab.Hotove.CO2 * 100).ToString());
+                                    if (m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.ISO162 || m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.ISO171)
+                                    {
+                                        AppendLine("N2", (m_tabulky.ParamTab.Hotove.N2_H2 * 100).ToString());
+                                    }
+                                    AppendLine("MMolar", m_tabulky.ParamTab.Hotove.md.ToString());
+                                    if (m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.ISO172)
+                                    {
+                                        AppendLine("Vrh", m_tabulky.ParamTab.Hotove.Vyhrevnost.ToString());
+                                    }
+                                }
+                            }
+                        }
+                        ContentText.Text += "\n";
+
+                        // For these norms the reference temperature is in kelvin and is shown in
+                        // °C, so 293.15 becomes 20. The other norms already hold °C, and their
+                        // pressure is divided by 1000 for kPa, so 101325 becomes 101.325.
+                        if (m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.AGA8DC92 || m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.AGA8DETAIL || m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.ISO172 || m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.ISO162 || m_tabulky.ParamTab.Hotove.norma == PREPOCETPODLENORMY.ISO171)
+                        {
+                            AppendLine("VztazTeplota", (m_tabulky.ParamTab.Hotove.VztazTeplota - 273.15).ToString() + " °C");
+                            AppendLine("VztazTlak", m_tabulky.ParamTab.Hotove.VztazTlak + " kPa");
+                        }
+                        else
+                        {
+                            AppendLine("VztazTeplota", m_tabulky.ParamTab.Hotove.VztazTeplota + " °C");
+                            AppendLine("VztazTlak", (m_tabulky.ParamTab.Hotove.VztazTlak / 1000f) + " kPa");
+                        }
+                        ContentText.Text += "\n";
+
+                        // Only values 1 and 2 of HotovaTabulka read a table from the device. Any
+                        // other value prints the kompTable of this freshly constructed object.
+                        KompresibilitaVypocet vypocet = new KompresibilitaVypocet();
+                        byte hotovaTabulka = m_tabulky.ParamTab.HotovaTabulka;
+                        switch (hotovaTabulka)
+                        {
+                            case 1:
+                                await ReadTable(m_tabulky, TabulkyKompresibility.eTABULKY.TAB1);
+                                vypocet = m_tabulky.Table1;
+                                break;
+                            case 2:
+                                await ReadTable(m_tabulky, TabulkyKompresibility.eTABULKY.TAB2);
+                                vypocet = m_tabulky.Table2;
+                                break;
+                        }
+                        // Row 0 is the header row with an empty corner cell, and a blank line
+                        // follows it. In the other rows, column 0 uses two decimals and the values
+                        // use five.
+                        for (int i = 0; i < vypocet.kompTable.Length; i++)
+                        {
+                            ContentText.Text += "\n";
+                            if (i == 1)
+                            {
+                                ContentText.Text += "\n";
+                            }
+
+                            for (int j = 0; j < vypocet.kompTable[i].Length; j++)
+                            {
+                                if (j == 0)
+                                {
+                                    if (j == 0 && i == 0)
+                                    {
+                                        ContentText.Text += string.Format("{0}", string.Empty) + "\t";
+                                    }
+                                    else
+                                    {
+                                        ContentText.Text += string.Format("{0}", string.Format("{0:f}", vypocet.kompTable[i][j])) + "\t";
+                                    }
+                                }
+                                else
+                                {
+                                    ContentText.Text += "\t" + string.Format("{0:f5}", vypocet.kompTable[i][j]);
+                                }
+                            }
+                        }
+                        ContentText.Text += "\n";
+
+                        // The text is cached so that switching back to this option restores it
+                        // without another device read.
+                        m_retezecVypisTlakTeplota = ContentText.Text;
+                    }
+                    if (radioOption2.IsChecked == true)
+                    {
+                        TabulkyKompresibility tabulky = await ReadSettings();
+                        await ReadTable(tabulky, TabulkyKompresibility.eTABULKY.PARAMETRY);
+
+                        KompresibilitaJednobodova bod = new KompresibilitaJednobodova();
+                        // This starts from the device's own calculation settings, so the
+                        // composition and norm match what the device uses. Only the limit fields
+                        // are overwritten.
+                        bod.kompresibilita = tabulky.ParamTab.Hotove;
+                        bod.kompresibilita.PresMax = float.Parse(presMaxBox.Text);
+                        bod.kompresibilita.TempMax = float.Parse(tempMaxBox.Text);
+                        int presCount = Int32.Parse(presCountBox.Text);
+                        int tempCount = Int32.Parse(tempCountBox.Text);
+                        // This must equal the size of the grid built below, presCount * tempCount,
+                        // because the loop indexes the grid lists up to this count.
+                        int pointCount = presCount * tempCount;
+                        // The step spreads the levels evenly and includes both ends. With the
+                        // defaults, (300000 - 100000) / (9 - 1) = 25000, giving 100000, 125000, …
+                        // 300000. The temperatures -20..30 over 3 points step by 25, giving -20, 5
+                        // and 30. A count of 1 divides by zero, and float division does not throw,
+                        // so the step is infinity or NaN and level 0 becomes NaN. Parsing uses the
+                        // current culture, and a bad number throws into the catch below.
+                        float presStep = (Single.Parse(presMaxBox.Text) - Single.Parse(presMinBox.Text)) / (presCount - 1);
+                        float tempStep = (Single.Parse(tempMaxBox.Text) - Single.Parse(tempMinBox.Text)) / (tempCount - 1);
+                        float[] pressureLevels = new float[presCount];
+                        float[] temperatureLevels = new float[tempCount];
+                        for (int i = 0; i < presCount; i++)
+                        {
+                            if (i < presCount)
+                            {
+                                pressureLevels[i] = Single.Parse(presMinBox.Text) + i * presStep;
+                            }
+                        }
+                        for (int i = 0; i < tempCount; i++)
+                        {
+                            if (i < tempCount)
+                            {
+                                temperatureLevels[i] = Single.Parse(tempMinBox.Text) + i * tempStep;
+                            }
+                        }
+                        var grid = BuildGrid(temperatureLevels, pressureLevels, temperatureLevels.Length, pressureLevels.Length);
+
+                        AppendRow("Tlak", "Teplota", "Prep.č", "StUrcZp");
+
+                        ContentText.Text += "\n";
+
+                        // The Single counter is cast back to int for indexing. That is exact only
+                        // while pointCount stays below 2^24.
+                        for (Single i = 0; i < pointCount; i++)
+                        {
+                            // For each point, the Min fields carry the pressure and temperature to
+                            // evaluate, and the Max fields keep the user's upper limits set above.
+                            bod.kompresibilita.PresMin = grid.pressures[(int)i];
+                            bod.kompresibilita.TempMin = grid.temperatures[(int)i];
+                            Object[] pointParameters = { bod };
+                            var pointData = await m_mainWindow.ExecuteDeviceOperationAsync(COMMAND.COMPRESIBILITY, SUB_COMMAND.READ, pointParameters);
+                            // The device's reply replaces bod. The next point is then sent with
+                            // the settings as they came back.
+                            bod = (KompresibilitaJednobodova)pointData.dataObject;
+
+                            // When the device reports any error for a point, both computed columns
+                            // show "----" instead of a number.
+                            AppendRow(string.Format("{0:f}", grid.pressures[(int)i]), string.Format("{0:f}", grid.temperatures[(int)i]), bod.error != KOMP_Error_def.KOMP_Error_bez_chyby ? "----" : string.Format("{0:f5}", bod.prepoc_cislo), bod.error != KOMP_Error_def.KOMP_Error_bez_chyby ? "----" : string.Format("{0:f5}", bod.stupenkompres));
+                        }
+                        m_retezecVypisKonstanty = ContentText.Text;
+                    }
+                    if (radioOption3.IsChecked == true)
+                    {
+                        m_tabulky = await ReadSettings();
+                        await ReadTable(m_tabulky, TabulkyKompresibility.eTABULKY.CONSTANTS_BY_USER);
+                        await ReadTable(m_tabulky, TabulkyKompresibility.eTABULKY.CONSTANTS_BY_CLIENT);
+
+                        // TAB3 is read only when its address is nonzero. The password summary
+                        // likewise depends on that address.
+                        if (m_tabulky.AdresyTabulek[TabulkyKompresibility.eTABULKY.TAB3] != 0)
+                        {
+                            await ReadTable(m_tabulky, TabulkyKompresibility.eTABULKY.TAB3);
+                        }
+
+                        // This is reset first because the three reports are concatenated onto it.
+                        m_retezecVypisNadpis = string.Empty;
+                        if (m_tabulky.AdresyTabulek[TabulkyKompresibility.eTABULKY.TAB3] != 0)
+                        {
+                            m_retezecVypisNadpis += m_mainWindow.BuildPasswordSummary(m_tabulky.ehesloConfig);
+                        }
+
+                        m_retezecVypisNadpis += m_mainWindow.BuildPasswordReport(m_tabulky.ehesloConfig);
+
+                        m_retezecVypisNadpis += m_mainWindow.BuildCryptKeysReport(m_tabulky.ekeyCrypt);
+                        ContentText.Text = m_retezecVypisNadpis;
+                    }
+                }
+                if (sender == keySaveButton)
+                {
+                    // m_tabulky is set only by a display with option 1 or option 3, so saving
+                    // requires one of them to have run first.
+                    if (m_tabulky != null)
+                    {
+                        // The permission is checked again here, even though UpdateButtons shows
+                        // the button only when it is granted.
+                        if (AHoHASP.HASP.HaspInfo.jeTovarniKlic)
+                        {
+                            byte[][] keys = null;
+                            string[] passwords = null;
+                            var constData = await m_mainWindow.ExecuteDeviceOperationAsync(COMMAND.READ_CONST_PARAMS, SUB_COMMAND.READ, null);
+                            // The local store is loaded by board serial number and validated
+                            // before index 0 is used from either array.
+                            ClassKeyManager.Load(default(EnumKey), (ulong)constData.constParam.VyrobniCisloDesky, ref keys, ref passwords);
+                            if (keys == null && passwords == null)
+                            {
+                                throw new Exception(CommonCore.Properties.Resources.sChyba_zapisu02X + " " + constData.constParam.VyrobniCisloDesky + @"H");
+                            }
+                            // Only the main key and the main password come from the local store.
+                            // All other entries come from the tables read from the device. The
+                            // merged set is then saved under the board and device serial numbers.
+                            m_tabulky.ekeyCrypt.CryptKeysMainRaw = keys[0];
+                            m_tabulky.ehesloConfig.PasswordMain = passwords[0];
+                            keys = m_tabulky.ekeyCrypt.SerializeArray();
+                            passwords = m_tabulky.ehesloConfig.SerializeArray();
+                            ClassKeyManager.Save(default(EnumKey), constData.constParam.VyrobniCisloDesky, constData.constParam.VyrobniCisloPristroje, ref keys, ref passwords, null);
+                            m_mainWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
+                        }
+                        else
+                        {
+                            m_mainWindow.ShowMessage("Nedostatečné oprávnění");
+                        }
+                    }
+                    else
+                    {
+                        m_mainWindow.ShowMessage("Nepotřebné operace");
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                m_mainWindow.HandleNackError(ex, true);
+            }
+        }
+
+        /// <summary>
+        /// The settings read that yields the table addresses, and the read of one table at its
+        /// address deserialized into the tables.
+        /// </summary>
+        private async Task<TabulkyKompresibility> ReadSettings()
+        {
+            var settingsData = await m_mainWindow.ExecuteDeviceOperationAsync(COMMAND.NETWORK_SETTINGS, SUB_COMMAND.READ, null);
+            return (TabulkyKompresibility)settingsData.dataObject;
+        }
+
+        private async Task ReadTable(TabulkyKompresibility tabulky, TabulkyKompresibility.eTABULKY tab)
+        {
+            Object[] parameters = new byte[][] { tabulky.GetAddressAndLength(tab) };
+            var tabData = await m_mainWindow.ExecuteDeviceOperationAsync(COMMAND.NETWORK_READ, SUB_COMMAND.READ, parameters);
+            tabulky.DeserializeTab(tab, new MemoryStream((byte[])tabData.dataObject));
+        }
+
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            ProcessButton(sender);
+        }
+
+        internal void AppendLine(String name, String value)
+        {
+            ContentText.Text += string.Format("{0}\t = {1}", name, value) + "\n";
+        }
+
+        internal void AppendRow(String first, String second, String third, String fourth)
+        {
+            // A row is laid out as first = second, then the third and fourth values separated by
+            // tabs, to line up under the header row.
+            ContentText.Text += string.Format("{0}\t = {1}\t\t{2}\t {3}", first, second, third, fourth) + "\n";
+        }
+
+        private void RadioButton_Checked(object sender, RoutedEventArgs e)
+        {
+            RadioButton rb = (RadioButton)sender;
+            // Checked also fires when IsChecked is set in code, as in the constructor. The focus
+            // test limits this refresh to user clicks, so the constructor's own display is not
+            // cleared.
+            if (rb.IsFocused)
+            {
+                this.UpdateButtons();
+                this.ContentText.Clear();
+                this.BottomPanel.Visibility = Visibility.Collapsed;
+                if (this.radioOption1.IsChecked == true)
+                {
+                    this.ContentText.Text = m_retezecVypisTlakTeplota;
+                }
+                if (this.radioOption2.IsChecked == true)
+                {
+                    this.BottomPanel.Visibility = Visibility.Visible;
+                    this.ContentText.Text = m_retezecVypisKonstanty;
+                }
+                if (this.radioOption3.IsChecked == true)
+                {
+                    this.ContentText.Text = m_retezecVypisNadpis;
+                }
+            }
+        }
+
+        private void Window_KeyDown(object sender, KeyEventArgs e)
+        {
+            // This reads the live key state, and Enter always runs the confirm path for whichever
+            // option is selected.
+            bool isEnter = Keyboard.IsKeyDown(Key.Return);
+            if (isEnter)
+            {
+                Button_Click(confirmButton, null);
+            }
+        }
+
+        /// <summary>
+        /// Builds the flat list of points with temperature as the outer loop and pressure as the
+        /// inner one, so entry k pairs temperatureLevels[k / pressureCount] with pressureLevels[k %
+        /// pressureCount]. With 3 temperatures and 9 pressures this gives 27 entries, and the first
+        /// 9 all use the lowest temperature. The output rows follow this order.
+        /// </summary>
+        internal SampleGrid BuildGrid(float[] temperatureLevels, float[] pressureLevels, int temperatureCount, int pressureCount)
+        {
+            SampleGrid grid = default(SampleGrid);
+            grid.temperatures = new List<float>();
+            grid.pressures = new List<float>();
+            for (int i = 0; i < temperatureCount; i++)
+            {
+                for (int j = 0; j < pressureCount; j++)
+                {
+                    grid.temperatures.Add(temperatureLevels[i]);
+                    grid.pressures.Add(pressureLevels[j]);
+                }
+            }
+            return grid;
+        }
+
+        /// <summary>
+        /// The key save button is shown only with a factory key and when option 3 is
+        /// selected. It is hidden again on every other selection.
+        /// </summary>
+        internal void UpdateButtons()
+        {
+            keySaveButton.Visibility = Visibility.Collapsed;
+            if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && radioOption3.IsChecked == true)
+            {
+                keySaveButton.Visibility = Visibility.Visible;
+                keySaveButton.ToolTip = m_mainWindow.BuildErrorPanel("Uložit klíče a hesla");
+            }
+        }
+
+        /// <summary>
+        /// Parallel lists of equal length, where index k of both gives one point.
+        /// </summary>
+        public struct SampleGrid
+        {
+            public List<float> temperatures;
+            public List<float> pressures;
+        }
+    }
+}
