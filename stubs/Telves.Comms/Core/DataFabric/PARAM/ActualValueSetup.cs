@@ -8,7 +8,7 @@ namespace Telves.Comms.Core.DataFabric
         {
             public static int TypeEditActualValue(ActualNodeStructure p1, ActualValueSetup.TYPEVALUE p2)
             {
-                return TypeEditActualValue(p1, p2);
+                return PARAM.TypeEditActualValue(p1, p2);
             }
         }
     }
