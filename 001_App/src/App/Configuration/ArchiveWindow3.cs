@@ -783,7 +783,7 @@ namespace App.Configuration
 
                         case ARCHIVETYPE.Udalosti:
                             exceptionsTable = ArchiveStructure.SetDataTableFromArchiveStructure(currentArchive);
-                            Tables[13] = exceptionsTable;
+                            Tables[12] = exceptionsTable;
                             ShowTable(exceptionsTable, ExceptionsGrid, ExceptionsTab, pridatSloupecVName);
                             break;
 
