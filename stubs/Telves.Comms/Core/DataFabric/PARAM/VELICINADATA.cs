@@ -31,7 +31,7 @@ namespace Telves.Comms.Core.DataFabric
             public int DigitZobrazeni { get; set; }
             public static bool ExistujeParovyCitacSmerCitac(CITACDATA p1, bool p2)
             {
-                return ExistujeParovyCitacSmerCitac(p1, p2);
+                return PARAM.ExistujeParovyCitacSmerCitac(p1, p2);
             }
             public int PeriodaMereni { get; set; }
             public Telves.Comms.Core.Enums.TYPENKODERU TypEncoderu { get; set; }
