@@ -111,9 +111,9 @@ namespace App.ParamEditor
             Device,
             Analog,
             ImpulseOutput,
-            Plain,
-            Linear,
-            Grouped,
+            Plain = Device,
+            Linear = Analog,
+            Grouped = ImpulseOutput,
         }
 
         public enum ViewMode
