@@ -132,12 +132,11 @@ namespace App.ParamEditor
         }
 
         // Shows obj in the detail group: its name and designation in the header and in their
-        // boxes (the calculator's twin is ShowObject). cka resets the detail view first, as the
-        // quantity list handler does before it fills the same boxes.
+        // boxes (the calculator's twin is ShowObject). The panels are left as the caller set them:
+        // every caller shows its object's panels before it loads the object.
         internal void LoadObject(OBJEKTCISLODATA obj)
         {
             SelectedObject = obj;
-            cka();
             OutputGroup.Header = CommonCore.CommonParam.dejNazevOznaceni(obj);
             NameTextBox.Text = obj.Nazev;
             DesignationTextBox.Text = obj.Oznaceni;
