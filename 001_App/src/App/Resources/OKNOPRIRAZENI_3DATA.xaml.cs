@@ -58,7 +58,7 @@ namespace App.Resources
 
             bool najitObj = false, hradeckontrola = false;
             byte cislo = 0;
-            foreach (ROVNICEDATA nr in zm.ListOfVeliciny(p => p.Typ == TYP.UPS))
+            foreach (ROVNICEDATA nr in zm.ListOfVeliciny(p => p.Typ == TYP.ROVNICE))
             {
                 xr = nr;
                 najitObj = xr.AdresaDatVeliciny.TypCisloObjekt == clzn;
@@ -116,7 +116,7 @@ namespace App.Resources
                     }
                     else
                     {
-                        ROVNICEDATA as1 = (ROVNICEDATA)((UPSDATA)zm.Vypocty).Add(TYP.UPS, 0);
+                        ROVNICEDATA as1 = (ROVNICEDATA)((UPSDATA)zm.Vypocty).Add(TYP.ROVNICE, 0);
                         as1.AdresaDatVeliciny.Update(clzn);
 
                         // Set before the nested pass so that pass fills the fields from the new
