@@ -1080,7 +1080,7 @@ namespace Telves.Comms.Core
             HTV4 = 1144,
             HUM = 1145,
             HWMBUS = 1146,
-            HWMODEM = 1147,
+            HWMODEM = MODEM, // with ROVNICEPRO_VYPOCTU, ResourcesApp's DetailPage names for the modem and the equation whose node editors (imv, iny) it opens on a selected node of those types, cast to MODEMDATA and ROVNICEDATA
             HW_ANTIHUNTING = 1148,
             HW_KOMPENZACEIV = 1149,
             HW_OPERACNIROVNICE = 1150,
@@ -1556,7 +1556,7 @@ namespace Telves.Comms.Core
             RIDIC = 1611,
             RIOLOG = 1612,
             ROOT_DIAGNOSTIKA = 1613,
-            ROVNICEPRO_VYPOCTU = 1614,
+            ROVNICEPRO_VYPOCTU = ROVNICE,
             ROVNICEZOBRAZENIVELICINY = 1615,
             ROVNICE_MGW = 1616,
             ROZDIL = 1617,
