@@ -142,7 +142,7 @@ namespace Telves.Comms.Core
         public static string[] TxtPoleTypPlynomeru { get; set; } = Tokens("TxtPoleTypPlynomeru", 16);
         public static string[] TxtPoleVyznamPrepinace { get; set; } = Tokens("TxtPoleVyznamPrepinace", 16);
         public static string[] TxtPovolenyModbusAdrRozsah { get; set; } = Tokens("TxtPovolenyModbusAdrRozsah", 64);
-        public static string[] TxtPrepocetHustoty { get; set; } = Tokens("TxtPrepocetHustoty", 64);
+        public static string[] TxtPrepocetHustoty { get; set; } = Tokens("TxtPrepocetHustoty", 16);
         public static string[] TxtPrepocetSpalnehoTepla { get; set; } = Tokens("TxtPrepocetSpalnehoTepla", 16);
         /// <summary>The factor of each calorific-value conversion of TxtPrepocetSpalnehoTepla: the stand-in knows no reference conditions, so each keeps the value (1).</summary>
         public static double[] PrepocetSpalnehoTepla { get; set; } = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat(1.0, 16));
