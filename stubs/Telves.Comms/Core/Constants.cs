@@ -78,7 +78,7 @@ namespace Telves.Comms.Core
         public static int[] DelkaStrankyArchivu { get; set; } = new int[64];
         public static string HEJPle { get; set; } = "HEJPle";
         public static string HusHH { get; set; } = "HusHH";
-        public static double[] HustotaVzduchu { get; set; } = new double[64];
+        public static double[] HustotaVzduchu { get; set; } = new double[16];
         public static string IMPORTSQLName { get; set; } = "IMPORTSQLName";
         public static TYP[] IdPoleModbusVeliciny { get; set; } = (TYP[])Enum.GetValues(typeof(TYP));
         public static string MAPSMSPROFIL0 { get; set; } = "MAPSMSPROFIL0";
@@ -100,7 +100,7 @@ namespace Telves.Comms.Core
         public static Dictionary<OEM_Version, string> OEM_Description { get; set; } = DescribeOem();
         /// <summary>The measuring periods offered, in seconds.</summary>
         public static ushort[] PeriodaCas { get; set; } = { 1, 2, 5, 10, 15, 20, 30, 60, 120, 300, 600, 900, 1800, 3600 };
-        public static double[] PrepocetHustotyPlynu { get; set; } = new double[64];
+        public static double[] PrepocetHustotyPlynu { get; set; } = new double[16];
         public static string RamecNadpisu { get; set; } = "{0}";
         public static string STR_BUSC1 { get; set; } = "BusC1";
         public static string STR_BUSC2 { get; set; } = "BusC2";
