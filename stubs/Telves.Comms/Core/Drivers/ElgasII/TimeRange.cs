@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.Drivers
 {
     public partial class ElgasII
     {
-        public class TimeRange
+        public struct TimeRange
         {
             public Telves.Comms.Core.DataFabric.DATETIMEFabric casDo { get; set; }
             public Telves.Comms.Core.DataFabric.DATETIMEFabric casOd { get; set; }
