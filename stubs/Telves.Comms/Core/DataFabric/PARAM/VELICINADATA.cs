@@ -19,7 +19,7 @@ namespace Telves.Comms.Core.DataFabric
             public ADRESATYPCISLO AdresaDatPrepoctu { get; set; } = new ADRESATYPCISLO();
             public ADRESATYPCISLO AdresaDatVeliciny { get; set; } = new ADRESATYPCISLO();
             public bool Bit_Aktivni { get; set; }
-            public string Jednotky { get; set; }
+            public string Jednotky { get; set; } = string.Empty;
             public ADRESATYPCISLO AdresaDatCitace { get; set; } = new ADRESATYPCISLO();
             public bool Bit_ArchivStatus { get; set; }
             public bool Bit_Nepretacet { get; set; }
