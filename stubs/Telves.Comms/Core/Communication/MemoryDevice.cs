@@ -2,7 +2,7 @@
 // The command and sub-command decide what a command does (the tables below, read off the four programs' own calls: the write and the read
 // one window makes of one kind of data). A write stores what it is given as the data of its kind; a read answers with what the device holds
 // of its kind, in the type its callers cast to, or with a NACK when it holds nothing of it; an identification read answers with the device's
-// own identity (its serial number and constants, its clock). Any other command is refused with a NACK; a read is never answered with its
+// own identity (its serial number and constants, its clock, its tree or, before one is written, its blank system data). Any other command is refused with a NACK; a read is never answered with its
 // own arguments.
 
 using System;
@@ -92,9 +92,10 @@ namespace Telves.Comms.Core.Communication
                 {
                     result.constParam = Constants();
                     result.dataObject = command is string ? (object)new Driver.EquipmentInfo { SerialNumber = SerialNumber.ToString(), ProgramNumber = string.Empty } : Timestamp();
+                    // The device's tree comes with its identity; a device that holds none gives its blank system data (no station name).
                     object tree;
-                    if (held.TryGetValue(Kind.Tree, out tree))
-                        result.souborDT = new ContentDT { treeStructure = new TreeStructure(tree), constParam = result.constParam };
+                    TreeStructure identity = held.TryGetValue(Kind.Tree, out tree) ? new TreeStructure(tree) : new TreeStructure { SystemData = new SYSTEMDATA(), ConstParam = result.constParam };
+                    result.souborDT = new ContentDT { treeStructure = identity, constParam = result.constParam };
                 }
                 else if (!held.ContainsKey(kind))
                     result.error = new NackException(Enums.TYPEERRORCOMMUNICATION.NACK, string.Format("The device holds no {0} data", kind));
