@@ -112,11 +112,10 @@ public sealed class ModbusRowMapper
         // A map table of another program names the column through its own hidden strings: it is
         // written where TemplateHlavniMapy reads the same field.
         int field = Array.IndexOf(MdSloupce, columnName);
-        int index = field < 0 ? -1 : Array.IndexOf(Compass._Mapy.DataRowMapa.Sloupce(q.Table), MdPole[field]);
-        if (isExistThisColumn == false && index >= 0)
+        if (isExistThisColumn == false && field >= 0)
         {
-            columnName = q.Table.Columns[index].ColumnName;
-            isExistThisColumn = true;
+            columnName = Compass._Mapy.DataRowMapa.Sloupec(q.Table, MdPole[field]);
+            isExistThisColumn = q.Table.Columns.Contains(columnName);
         }
 
         if (isExistThisColumn == true)

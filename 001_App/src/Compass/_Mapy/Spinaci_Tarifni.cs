@@ -37,10 +37,14 @@ namespace Compass._Mapy
       /// </summary>
       protected string Sloupec(string name)
       {
-         int index = System.Array.IndexOf(Sloupce(prvek.Table), name);
-         if (prvek.Table.Columns.Contains(name) || index < 0)
+         return Sloupec(prvek.Table, name);
+      }
+      internal static string Sloupec(DataTable table, string name)
+      {
+         int index = System.Array.IndexOf(Sloupce(table), name);
+         if (table.Columns.Contains(name) || index < 0)
             return name;
-         return prvek.Table.Columns[index].ColumnName;
+         return table.Columns[index].ColumnName;
       }
       /// <summary>
       /// A whole-number field as int, whatever integer type the table's column or its writer keeps
