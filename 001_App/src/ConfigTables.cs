@@ -774,16 +774,11 @@ public static partial class ConfigTables
 
     public struct ConfigDescriptor
     {
-        public string FilePath;
         public string SettingsFile;
-        public string DatabasePath;
-        public string DatabaseFile;
-        public string ArchiveDatabaseFile;
         public string ConnectionString;
         public string DataSource;
         public string DevicesDirectory;
         public string DevicesSubPath;
-        public string ActiveGroup;
     }
 
     /// <summary>

@@ -786,7 +786,7 @@ namespace App.Resources
                                 {
                                     // Only a history read stores the setup part, under a fixed key
                                     // and with the same save flag as the history table.
-                                    Store.SaveTable(gui.ConfigFile.DatabaseFile, StringTable.Get(1752815946), ctmpTabAlarmSetup, e_cgs);
+                                    Store.SaveTable(gui.ConfigFile.SettingsFile, StringTable.Get(1752815946), ctmpTabAlarmSetup, e_cgs);
                                 }
                                 // Called directly because setting SelectedIndex to a value it
                                 // already holds raises no SelectionChanged, and the detail grid
@@ -857,7 +857,7 @@ namespace App.Resources
             // in an error.
             if (IsEditable)
             {
-                ShowInfo(gui.ConfigFile.DatabaseFile, true);
+                ShowInfo(gui.ConfigFile.SettingsFile, true);
             }
         }
 
@@ -1054,7 +1054,7 @@ namespace App.Resources
             }
 
             // Notes come from the archive database file and are shown read-only.
-            ShowInfo(gui.ConfigFile.ArchiveDatabaseFile, false);
+            ShowInfo(gui.ConfigFile.DataSource, false);
         }
 
         /// <summary>
@@ -1099,13 +1099,13 @@ namespace App.Resources
                 bool storedTab = tbt != ArchiveTab15 && !(tbt == ArchiveTab16);
                 if (storedTab)
                 {
-                    Store.SaveTable(gui.ConfigFile.DatabaseFile, GetSelectedArchiveKey(), k, save);
+                    Store.SaveTable(gui.ConfigFile.SettingsFile, GetSelectedArchiveKey(), k, save);
                     // The first row of ConfigTable must exist and contain this int field. Only
                     // when it equals 1 are labels rebuilt after saving.
                     bool isStation = gui.ConfigTable.Rows[0].Field<int>(StringTable.Get(1752815954)) == 1;
                     if (isStation)
                     {
-                        AccessKind.PendingRequest labels = Store.MergeTables(GetSelectedArchiveKey(), ArchiveTables[GetSelectedTabIndex()], ctmpTabAlarmSetup, gui.ConfigFile.DatabaseFile, gui.ConfigFile.ActiveGroup, gui.ActiveVersion, gui.ConfigFile.ConnectionString);
+                        AccessKind.PendingRequest labels = Store.MergeTables(GetSelectedArchiveKey(), ArchiveTables[GetSelectedTabIndex()], ctmpTabAlarmSetup, gui.ConfigFile.SettingsFile, gui.ConfigFile.DevicesDirectory, gui.ActiveVersion, gui.ConfigFile.DevicesSubPath);
                         gui.NotifyFileSaved(labels.ReturnCode, labels.Message);
                     }
                 }
@@ -1151,8 +1151,8 @@ namespace App.Resources
             // The tree is stored before loading: old entries under this key are cleared first,
             // then the current tree is saved, then the content is converted.
             gui.SetTreeStructure(k.treeStructure);
-            Store.DropTable(gui.ConfigFile.DatabaseFile, StringTable.Get(1752815996));
-            Store.SaveDeviceParameters(gui.ConfigFile.DatabaseFile, gui.CurrentTreeStructure);
+            Store.DropTable(gui.ConfigFile.SettingsFile, StringTable.Get(1752815996));
+            Store.SaveDeviceParameters(gui.ConfigFile.SettingsFile, gui.CurrentTreeStructure);
             LoadContent(k, q);
         }
 
@@ -1464,7 +1464,7 @@ namespace App.Resources
                 bool saveLabels = sender == ReadBlockButton;
                 if (saveLabels)
                 {
-                    AccessKind.PendingRequest labels = Store.MergeTables(GetSelectedArchiveKey(), ArchiveTables[GetSelectedTabIndex()], ctmpTabAlarmSetup, gui.ConfigFile.DatabaseFile, gui.ConfigFile.ActiveGroup, gui.ActiveVersion, gui.ConfigFile.ConnectionString);
+                    AccessKind.PendingRequest labels = Store.MergeTables(GetSelectedArchiveKey(), ArchiveTables[GetSelectedTabIndex()], ctmpTabAlarmSetup, gui.ConfigFile.SettingsFile, gui.ConfigFile.DevicesDirectory, gui.ActiveVersion, gui.ConfigFile.DevicesSubPath);
                     gui.NotifyFileSaved(labels.ReturnCode, labels.Message);
                 }
             }
@@ -1989,8 +1989,8 @@ namespace App.Resources
         {
             // Earlier note entries are cleared before saving, so only the newest set stays in the
             // database.
-            Store.DropTable(gui.ConfigFile.DatabaseFile, StringTable.Get(1752815709));
-            Store.InsertDeviceRecord(gui.ConfigFile.DatabaseFile, InfoTextOne.Text, InfoTextTwo.Text, InfoTextThree.Text, InfoTextFour.Text, gui.CurrentTreeStructure.SystemData.NazevStaniceJakoCesta, gui.GetNodeName(gui.CurrentTreeStructure), gui.CurrentTreeStructure.ConstParam.VyrobniCisloPristrojeText);
+            Store.DropTable(gui.ConfigFile.SettingsFile, StringTable.Get(1752815709));
+            Store.InsertDeviceRecord(gui.ConfigFile.SettingsFile, InfoTextOne.Text, InfoTextTwo.Text, InfoTextThree.Text, InfoTextFour.Text, gui.CurrentTreeStructure.SystemData.NazevStaniceJakoCesta, gui.GetNodeName(gui.CurrentTreeStructure), gui.CurrentTreeStructure.ConstParam.VyrobniCisloPristrojeText);
             gui.ShowStatusMessage(global::App.Resources.Resources.GetLocalizedText099());
         }
 

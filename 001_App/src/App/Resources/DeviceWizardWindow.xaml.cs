@@ -152,8 +152,8 @@ namespace App.Resources
                     {
                         mainWindow.ApplyModuleFlags(mainWindow.DetailView, mainWindow.Layout.Entries);
                         SqliteStore factory = new SqliteStore();
-                        factory.DropTable(mainWindow.ConfigFile.FilePath, ResourceLookup.jl(1752815996));
-                        factory.SaveDeviceParameters(mainWindow.ConfigFile.FilePath, mainWindow.CurrentTreeStructure);
+                        factory.DropTable(mainWindow.ConfigFile.SettingsFile, ResourceLookup.jl(1752815996));
+                        factory.SaveDeviceParameters(mainWindow.ConfigFile.SettingsFile, mainWindow.CurrentTreeStructure);
                         NextButton.IsEnabled = true;
                         // File name is active version + station name + current timestamp + a fixed
                         // suffix, with no separators added here.

@@ -331,8 +331,8 @@ namespace App.Resources
                     {
                         this.OpenPage(ConfigTables.ButtonId.Detail, this.DetailView);
                     }
-                    this.DetailView2.DropTable(this.ConfigFile.FilePath, ResourceLookup.Get(1752815996));
-                    this.DetailView2.SaveDeviceParameters(this.ConfigFile.FilePath, this.CurrentTreeStructure);
+                    this.DetailView2.DropTable(this.ConfigFile.SettingsFile, ResourceLookup.Get(1752815996));
+                    this.DetailView2.SaveDeviceParameters(this.ConfigFile.SettingsFile, this.CurrentTreeStructure);
                     // The modified flag is cleared last, after the page opens and the config file
                     // is written, so filling the page is not taken as a user edit.
                     this.DetailView.IsModified = false;

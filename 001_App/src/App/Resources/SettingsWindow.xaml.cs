@@ -158,7 +158,7 @@ namespace App.Resources
         {
             if (kind == DatabaseKind.Sqlite)
             {
-                SQLiteConnection connection = DbFactory.CreateConnection(mainWindow.ConfigFile.DatabasePath);
+                SQLiteConnection connection = DbFactory.CreateConnection(mainWindow.ConfigFile.SettingsFile);
                 connection.Open();
                 SQLiteCommand command = new SQLiteCommand(sql, connection);
                 command.ExecuteNonQuery();
@@ -186,7 +186,7 @@ namespace App.Resources
 
             if (kind == DatabaseKind.Sqlite)
             {
-                SQLiteConnection connection = DbFactory.CreateConnection(mainWindow.ConfigFile.DatabasePath);
+                SQLiteConnection connection = DbFactory.CreateConnection(mainWindow.ConfigFile.SettingsFile);
                 connection.Open();
                 SQLiteCommand command = new SQLiteCommand(ResourceLookup.GetString(1752802957), connection);
                 count = Convert.ToInt32(command.ExecuteScalar());
@@ -218,25 +218,32 @@ namespace App.Resources
 
         private void OnRunClicked(object sender, RoutedEventArgs e)
         {
-            // This statement always runs before the count is read.
-            ExecuteCommand(ResourceLookup.GetString(1752802581), DatabaseKind.Sqlite);
+            try
+            {
+                // This statement always runs before the count is read.
+                ExecuteCommand(ResourceLookup.GetString(1752802581), DatabaseKind.Sqlite);
 
-            // When the count is 0, the fixed statement runs and none of the entered login fields
-            // are used.
-            if (GetRecordCount(DatabaseKind.Sqlite) == 0)
-            {
-                ExecuteCommand(ResourceLookup.GetString(1752802744), DatabaseKind.Sqlite);
+                // When the count is 0, the fixed statement runs and none of the entered login fields
+                // are used.
+                if (GetRecordCount(DatabaseKind.Sqlite) == 0)
+                {
+                    ExecuteCommand(ResourceLookup.GetString(1752802744), DatabaseKind.Sqlite);
+                }
+                else
+                {
+                    // DateTime.Now.ToString() uses the current culture's format. It is joined in
+                    // without EscapeSqlValue.
+                    ExecuteCommand(ResourceLookup.GetString(1752802898) + DateTime.Now.ToString()
+                        + ResourceLookup.GetString(1752803020) + EscapeSqlValue(ServerBox.Text)
+                        + ResourceLookup.GetString(1752803020) + EscapeSqlValue(DatabaseBox.Text)
+                        + ResourceLookup.GetString(1752803020) + EscapeSqlValue(UserBox.Text)
+                        + ResourceLookup.GetString(1752803020) + EscapeSqlValue(PasswordInput.Password)
+                        + ResourceLookup.GetString(1752803014), DatabaseKind.Sqlite);
+                }
             }
-            else
+            catch (Exception ex)
             {
-                // DateTime.Now.ToString() uses the current culture's format. It is joined in
-                // without EscapeSqlValue.
-                ExecuteCommand(ResourceLookup.GetString(1752802898) + DateTime.Now.ToString()
-                    + ResourceLookup.GetString(1752803020) + EscapeSqlValue(ServerBox.Text)
-                    + ResourceLookup.GetString(1752803020) + EscapeSqlValue(DatabaseBox.Text)
-                    + ResourceLookup.GetString(1752803020) + EscapeSqlValue(UserBox.Text)
-                    + ResourceLookup.GetString(1752803020) + EscapeSqlValue(PasswordInput.Password)
-                    + ResourceLookup.GetString(1752803014), DatabaseKind.Sqlite);
+                mainWindow.HandleCommunicationError(ex, true);
             }
         }
 
