@@ -28,11 +28,11 @@ namespace App.Resources
             this.irz();
             this.ixj(true);
 
-            // The delete command needs an existing tree. Without one, only the message from bis()
-            // is shown.
+            // The delete command needs an existing tree and a selected node. Without them, only
+            // the message from bis() is shown.
             if (sender == (object)this.hkj)
             {
-                if ((object)this.hcc != null)
+                if ((object)this.hcc != null && this.hcc.SelectedNode != null)
                 {
                     // Deletion goes ahead only when hcb.jun returns (EventReturn)1. The prompt
                     // text is built from the selected node's Text between two fixed strings.

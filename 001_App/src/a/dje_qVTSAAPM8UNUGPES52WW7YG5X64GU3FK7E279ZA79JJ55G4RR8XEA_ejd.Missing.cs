@@ -2846,7 +2846,7 @@ namespace App.Resources
                 foreach (var ls1 in ls)
                     cm.Items.Add(CreateMenuItem(ls1));
             }
-            else
+            else if (hcc.SelectedNode != null)
             {
 
                 List<AvailableTyp> ls = hcc.SelectedNode.ListAvailableVelicina(MENU.ADD_SYSTEM);
@@ -9732,7 +9732,7 @@ namespace App.Resources
                 {
                     data1 = item;
 
-                    if (hcu.Typ == Telves.Comms.Core.Enums.TYP.OUT_BO)
+                    if (hcu != null && hcu.Typ == Telves.Comms.Core.Enums.TYP.OUT_BO)
                     {
                         data2 = data1;
                         if (data1.VolaniMapa == Telves.Comms.Core.Enums.VOLANINA.BITOUTVALB0 && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)hcu).Cislo == 0)
@@ -12868,6 +12868,8 @@ namespace App.Resources
 
         private void ipf(object k, RoutedEventArgs q)
         {
+            if (hcu == null)
+                return;
 
             var dialog = new ValueEditDialog(hcb, hcc, (OBJEKTCISLODATA)hcu);
 
@@ -12947,6 +12949,8 @@ namespace App.Resources
 
         private void OnConfirmClicked(object sender, RoutedEventArgs args)
         {
+            if (hcu == null)
+                return;
             iso((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)hcu);
         }
 
