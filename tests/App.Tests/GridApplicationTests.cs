@@ -124,14 +124,20 @@ public class GridApplicationTests
     // Job 16: a Modbus map row under the column names the map window gives its tables (PopulateGrids):
     // filled from a map item (CreateMapRow), read through the map row view the window sorts and shows
     // its rows with, and turned back into a map item on OK (a row naming no object, as a new row).
-    [Fact]
-    public void ModbusMapRow_UnderTheMapWindowsColumnNames_RoundTrips()
+    private static DataTable ModbusMapTable()
     {
         int[] keys = { -434694066, -434696266, -434671539, -434671522, -434638740, -434638762, -434638726, -434696286, -434671404,
             -434638063, -434694992, -434638066, -434638018, -434638027, -434637867, -434637882, -434637846, -434637923 };
         DataTable table = new DataTable();
         for (int i = 0; i < keys.Length; i++)
             table.Columns.Add(App.StringTable.Get(keys[i]), i >= 1 && i <= 3 ? typeof(string) : i == 13 || i == 14 ? typeof(object) : i == 16 ? typeof(bool) : typeof(int));
+        return table;
+    }
+
+    [Fact]
+    public void ModbusMapRow_UnderTheMapWindowsColumnNames_RoundTrips()
+    {
+        DataTable table = ModbusMapTable();
         DataRow row = table.NewRow();
         PARAM.PRVEKMAPY source = new PARAM.PRVEKMAPY { Bit_Mod = 2, Bit_Velicina = TypDat.Adresy };
         new ModbusRowMapper(source, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
@@ -146,6 +152,33 @@ public class GridApplicationTests
         PARAM.PRVEKMAPY item = ModbusRowMapper.ToMapItem(row, new PARAM.MODBUSMAPADATA());
         Assert.Equal(2, (int)item.Bit_Mod);
         Assert.Equal(10, (int)item.ModbusAdresa);
+    }
+
+    // Job 16: a Modbus map saved from its grid rows (OK: ToMapItem per row) reopens with them, as the
+    // map window loads the first PocetPrvkuMapy elements of the map into its grid.
+    [Fact]
+    public void ModbusMap_SavedFromItsRows_ReopensWithThem()
+    {
+        DataTable table = ModbusMapTable();
+        PARAM.MODBUSMAPADATA map = new PARAM.MODBUSMAPADATA();
+        new PARAM.TreeNodeStructure(map);
+        foreach (byte mod in new byte[] { 1, 6 })
+        {
+            DataRow row = table.NewRow();
+            new ModbusRowMapper(new PARAM.PRVEKMAPY { Bit_Mod = mod, Bit_Velicina = TypDat.Adresy }, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
+            row[App.StringTable.Get(-434694992)] = 40011;
+            map.MapaHodnot.Add(ModbusRowMapper.ToMapItem(row, map));
+        }
+
+        DataTable reopened = table.Clone();
+        for (int i = 0; i < map.PocetPrvkuMapy; i++)
+        {
+            DataRow row = reopened.NewRow();
+            new ModbusRowMapper(map.MapaHodnot[i], map.OwnerTreeNodeStructure, row);
+            reopened.Rows.Add(row);
+        }
+        Assert.Equal(2, reopened.Rows.Count);
+        Assert.Equal(6, new Compass._Mapy.TemplateModbusMapa(reopened.Rows[1]).Mod);
     }
 
     // Job 9: an SMS text map row under the column names the SMS map editor gives its tables

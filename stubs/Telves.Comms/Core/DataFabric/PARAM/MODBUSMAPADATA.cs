@@ -24,8 +24,10 @@ namespace Telves.Comms.Core.DataFabric
                 }
                 return list;
             }
-            public int[] InformaceArchivPoradi { get; set; }
-            public INFORMACEARCHIVU[] InformaceArchiv { get; set; }
+            /// <summary>The archive of each of the map's seven sections (-1: none): sections 1-4 hold archives 0-3 and section 6 archive 4, as the map editors' rows read them.</summary>
+            public int[] InformaceArchivPoradi { get; set; } = { -1, 0, 1, 2, 3, -1, 4 };
+            /// <summary>The map's five archives (their record counts).</summary>
+            public INFORMACEARCHIVU[] InformaceArchiv { get; set; } = { new INFORMACEARCHIVU(), new INFORMACEARCHIVU(), new INFORMACEARCHIVU(), new INFORMACEARCHIVU(), new INFORMACEARCHIVU() };
         }
     }
 }

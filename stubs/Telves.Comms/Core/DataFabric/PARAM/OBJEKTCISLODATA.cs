@@ -74,7 +74,8 @@ namespace Telves.Comms.Core.DataFabric
             public List<PRVEKMAPY> MapaHodnot { get; set; } = new List<PRVEKMAPY>();
             public int NejmensiPerioda { get; set; }
             public int NejmensiPeriodaSekund { get; set; }
-            public int PocetPrvkuMapy { get; set; }
+            /// <summary>The map's element count: the editors load the first PocetPrvkuMapy entries of MapaHodnot.</summary>
+            public virtual int PocetPrvkuMapy => MapaHodnot.Count;
             /// <summary>Gives the object the new number and moves the links to it.</summary>
             public void ProhodZavislost(int noveCislo)
             {

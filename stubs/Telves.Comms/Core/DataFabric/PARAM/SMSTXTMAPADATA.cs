@@ -8,8 +8,10 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class SMSTXTMAPADATA : OBJEKTCISLODATA
         {
-            public int PocetTlfCisel { get; set; }
+            /// <summary>The count of the map's phone numbers (TelefonniCislo), which the editors load after its elements.</summary>
+            public int PocetTlfCisel => TelefonniCislo.Count;
             public new List<QUICKBUTTONPRVEKMAPY> MapaHodnot { get; set; } = new List<QUICKBUTTONPRVEKMAPY>();
+            public override int PocetPrvkuMapy => MapaHodnot.Count;
             /// <summary>The phone numbers of the map, each in its own buffer.</summary>
             public new List<byte[]> TelefonniCislo { get; set; } = new List<byte[]>();
         }

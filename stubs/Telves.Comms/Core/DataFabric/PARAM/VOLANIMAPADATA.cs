@@ -9,6 +9,7 @@ namespace Telves.Comms.Core.DataFabric
         public class VOLANIMAPADATA : OBJEKTCISLODATA
         {
             public new List<VOLANIPRVEKMAPY> MapaHodnot { get; set; } = new List<VOLANIPRVEKMAPY>();
+            public override int PocetPrvkuMapy => MapaHodnot.Count;
         }
     }
 }
