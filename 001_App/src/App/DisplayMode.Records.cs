@@ -29,7 +29,6 @@ namespace App
         public struct PathSettings
         {
             public string ConnectionString;
-            public string ConfigFile;
             public string DatabasePath;
             public string ModuleLocation;
             public string ModuleConfigurationPath;

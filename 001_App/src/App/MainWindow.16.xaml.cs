@@ -354,11 +354,11 @@ namespace App
                         }
                     else
                         OpenTab((DisplayMode.ConfigMode)12, DetailView);
-                    // The configuration file's parameter table is dropped and rewritten with the
+                    // The store's parameter table is dropped and rewritten with the
                     // current ParamTree. SetParamTree above runs first, so the tree written is the
                     // one just read.
-                    ConfigReader.DropTable(Paths.ConfigFile, StringTable.Get(-434670080));
-                    ConfigReader.SaveDeviceParameters(Paths.ConfigFile, ParamTree);
+                    ConfigReader.DropTable(Paths.ConnectionString, StringTable.Get(-434670080));
+                    ConfigReader.SaveDeviceParameters(Paths.ConnectionString, ParamTree);
                     // Cleared last, so anything done to the view while it opens or while the
                     // config is written does not count as a user edit.
                     DetailView.isDirty = false;
