@@ -16,8 +16,7 @@ namespace App {
 
         /// <summary>
         /// Table written by SaveModeSettings with the ModeCombo choice and the UseSourceCheck
-        /// state. It is separate from mainWindow.SettingsTable, which holds the source indices and
-        /// paths.
+        /// state: mainWindow.SettingsTable, which also holds the source indices and paths.
         /// </summary>
         private System.Data.DataTable settingsTable;
 
@@ -1267,13 +1266,19 @@ namespace App {
         /// <summary>
         /// Written from its callers (ProcessAsync, ExportWindow), which pass the main window and
         /// show the result: the view is built, the window styled like the other dialogs and the
-        /// key-mode list filled (LoadDictionary, which nothing else calls).
+        /// key-mode list filled (LoadDictionary, which nothing else calls); as in the calculator's
+        /// KeyStorageWindow, the key settings are the settings table's, the source combos show the
+        /// stored sources and only the controls those sources allow are shown.
         /// </summary>
         public KeyImportWindow(MainWindow owner) {
             InitializeComponent();
             mainWindow = owner;
             mainWindow.ConfigureWindow(this);
+            settingsTable = mainWindow.SettingsTable;
+            PrimarySourceCombo.SelectedIndex = System.Data.DataRowExtensions.Field<int>(mainWindow.SettingsTable.Rows[0], StringTable.Get(-434686019));
+            SecondarySourceCombo.SelectedIndex = System.Data.DataRowExtensions.Field<int>(mainWindow.SettingsTable.Rows[0], StringTable.Get(-434686045));
             LoadDictionary();
+            UpdateControls();
         }
     }
 }
