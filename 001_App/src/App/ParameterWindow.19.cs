@@ -2,8 +2,9 @@
  * Manages a parameter tree window: it marks tree entries, confirms and performs removals, maps
  * toggle controls to item types and fills a four-column report of inputs and outputs.
  * ConfirmRemoval relies on BuildDependencyWarning returning an empty string when nothing depends
- * on the node, and otherwise asks the user before removing it through ParamTree. On load,
- * PopulateReport groups quantities from every device node by type and opens the report modally.
+ * on the node, and otherwise asks the user before removing it through ParamTree. From the
+ * report button (OnLoaded), PopulateReport groups quantities from every device node by type
+ * and opens the report modally.
  * Only after that window closes do the remaining show calls run. Other helpers show or hide the
  * setpoint panel and the add button from host and system data flags.
  */
