@@ -177,4 +177,40 @@ public class GridApplicationTests
         Assert.True(window.Tuesday);
         Assert.Equal(7, window.Start_Hour);
     }
+    // Job: the device status view (ContentEditWindow, after a command 2 read or from a data file):
+    // the status of the read constants as its two grids, the errors in one and the warnings in the other.
+    [Fact]
+    public void DeviceStatus_ErrorsAndWarningsFillTheirOwnGrids()
+    {
+        PARAM.StatusStructure status = new PARAM.StatusStructure();
+        status.Errors.Add(new PARAM.ActualNodeStructure { Name = "E1", ValueStringSUM = "3" });
+        status.Warnings.Add(new PARAM.ActualNodeStructure { Name = "W1" });
+        status.Warnings.Add(new PARAM.ActualNodeStructure { Name = "W2" });
+
+        DataTable errors = CommonCore.CommonParam.SetDataTableFromStatusStructure(status, true);
+        DataTable warnings = CommonCore.CommonParam.SetDataTableFromStatusStructure(status, false);
+
+        Assert.Single(errors.Rows);
+        Assert.Equal("E1", errors.Rows[0]["param"]);
+        Assert.Equal("3", errors.Rows[0]["value SUM"]);
+        Assert.Equal(new object[] { "W1", "W2" }, new object[] { warnings.Rows[0]["param"], warnings.Rows[1]["param"] });
+    }
+
+    // Job: the modules view (ModulesWindow, from the modules button and the file windows): one row
+    // per module of the tree's hardware configuration, with its name and serial number.
+    [Fact]
+    public void Modules_OneRowPerModuleOfTheTree()
+    {
+        PARAM.TreeStructure tree = new PARAM.TreeStructure();
+        tree.ConstParam = new PARAM.SYSTEMDATAKONST();
+        tree.ZarizeniHW = new PARAM.HWMELCOR2DATA();
+        tree.ZarizeniHW.KonfiguraceModulu = Modules(("A", 0x8C04), ("B", 0x9003));
+        tree.ZarizeniHW.KonfiguraceModulu.Moduly[1].modul.serialNo = 1234;
+
+        DataTable modules = CommonCore.CommonParam.SetDataTableFromModules(tree);
+
+        Assert.Equal(2, modules.Rows.Count);
+        Assert.Equal("B", modules.Rows[1]["Typ modulu:"]);
+        Assert.Equal("1234", modules.Rows[1]["Vyrobni cislo:"]);
+    }
 }

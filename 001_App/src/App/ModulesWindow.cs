@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 using System.Windows.Controls;
 using static Telves.Comms.Core.DataFabric.PARAM;
@@ -6,7 +5,10 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App
 {
     // Exists nowhere in the tree under any name: its plainest working form, read off its callers
-    // (the modules view opens it with the tree of a command 2 read). It shows its data as read-only text.
+    // (the modules view, the archive file and the data file windows open it with a tree, each after
+    // setting the owner's CurrentTest to that device's modules) and its twin at the same places, the
+    // calculator's ModuleInfoWindow: the tree's modules (line, address, name, serial number and
+    // versions), and the transducers whose address differs between the tree and the modules.
     public sealed class ModulesWindow : Window
     {
         private MainWindow mainWindow;
@@ -14,8 +16,11 @@ namespace App
         public ModulesWindow(MainWindow owner, TreeStructure tree)
         {
             mainWindow = owner;
-            Content = new TextBox { IsReadOnly = true, AcceptsReturn = true, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Text = string.Join(Environment.NewLine, mainWindow.BuildReportHeader(tree)) };
+            Content = new DataGrid { IsReadOnly = true, ItemsSource = new System.Data.DataView(CommonCore.CommonParam.SetDataTableFromModules(tree)) };
             mainWindow.ConfigureWindow(this);
+            string message = mainWindow.BuildTransducerErrorMessage(tree, mainWindow.CurrentTest.Entries);
+            if (message != string.Empty)
+                mainWindow.ShowMessage(message);
         }
     }
 }

@@ -5,6 +5,7 @@ namespace App
 {
     // Exists nowhere in the tree under any name: its plainest working form, read off its callers
     // (the grid row editor shows or hides OptionalPanel and, on OK, copies Record.Field1 to Field12 into the row).
+    // The boxes start with the grid's selected row: its twelve columns, in the order Field1 to Field12 go back.
     public sealed class RowEditDialog : Window
     {
         private MainWindow mainWindow;
@@ -24,9 +25,12 @@ namespace App
         {
             mainWindow = owner;
             StackPanel panel = new StackPanel();
+            System.Data.DataRowView selected = grid.SelectedItem as System.Data.DataRowView;
             for (int i = 0; i < boxes.Length; i++)
             {
                 boxes[i] = new TextBox();
+                if (selected != null)
+                    boxes[i].Text = System.Convert.ToString(selected.Row[i]);
                 panel.Children.Add(boxes[i]);
             }
             panel.Children.Add(OptionalPanel);
