@@ -182,7 +182,7 @@ namespace App.ParamEditor
 				{
 					text2 = @as;
 				}
-				PdfReportBuilder builder = new PdfReportBuilder(this, k, q);
+				PdfReportBuilder builder = new PdfReportBuilder(this, k, q, by);
 				bool isValid = builder.IsValid;
 				// An invalid builder writes nothing and shows no message.
 				if (isValid)
