@@ -52,4 +52,34 @@ public class ParamEditorAppTests
         Assert.Equal(0x1234, map.IdParameter);
         Assert.Equal("Strana", map.NamePage);
     }
+
+    // Job: the editor's Modbus map window (CalibrationTable): an entry of the map shown as a row
+    // under the entry's fields of a Modbus map row, by their own names, with the register, data
+    // type, access and bit the window adds to the row filler's cells, and rebuilt from it on OK.
+    [Fact]
+    public void ModbusMapEntry_UnderTheEditorsColumns_IsShownAndRebuiltOnOk()
+    {
+        DataTable table = new DataTable();
+        foreach (string name in System.Linq.Enumerable.Take(Compass._Mapy.DataRowMapa.SloupceModbus, 15))
+            table.Columns.Add(name, name == "Group" || name == "Name" || name == "Mark" ? typeof(string) : name == "Digit" || name == "Offset" ? typeof(double) : typeof(int));
+        PARAM.MODBUSMAPADATA map = new PARAM.MODBUSMAPADATA();
+        PARAM.PRVEKMAPY item = new PARAM.PRVEKMAPY(map) { Bit_Mod = 2, Bit_Velicina = TypDat.Adresy, ModbusAdresa = 10, ModbusDatovyTyp = TYPMODBUS.BITS_1_OF_10, Bit_Zapis = true, PoradiBitu = 3 };
+        DataRow row = table.NewRow();
+        new ModbusRowMapper(item, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
+        Compass._Mapy.TemplateModbusMapa entry = new Compass._Mapy.TemplateModbusMapa(row);
+        entry.Address = item.ModbusAdresa + 40001;
+        entry.Type = item.ModbusDatovyTyp;
+        entry.RW = (MODBUS_RW)2;
+        entry.BitNumber = item.PoradiBitu;
+        table.Rows.Add(row);
+
+        PARAM.PRVEKMAPY rebuilt = ModbusRowMapper.ToMapItem(row, map);
+
+        Assert.Equal(2, (int)rebuilt.Bit_Mod);
+        Assert.Equal(TypDat.Adresy, rebuilt.Bit_Velicina);
+        Assert.Equal(10, (int)rebuilt.ModbusAdresa);
+        Assert.Equal(TYPMODBUS.BITS_1_OF_10, rebuilt.ModbusDatovyTyp);
+        Assert.True(rebuilt.Bit_Zapis && !rebuilt.Bit_Cteni);
+        Assert.Equal(3, (int)rebuilt.PoradiBitu);
+    }
 }

@@ -1,18 +1,27 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using Compass._Mapy;
 using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.Enums;
 
 namespace App.ParamEditor
 {
     // Exists nowhere in the tree under any name: its plainest working form, read off its callers
     // (the shell and the editor open it with a Modbus map; it shows the map only after Initialize succeeds, and the shell disables its save button).
+    // As each other program's Modbus map window, it shows the map's entries, one row each, through
+    // the row filler and the map-row view they share (ModbusRowMapper, TemplateModbusMapa), and OK
+    // rebuilds the entries from the edited rows (ModbusRowMapper.ToMapItem).
     public sealed partial class CalibrationTable : Window
     {
         private MainWindow mainWindow;
 
         private PARAM.MODBUSMAPADATA map;
+
+        private DataTable entries = new DataTable();
 
         public CalibrationTable(MainWindow owner, ref PARAM.MODBUSMAPADATA modbusMap)
         {
@@ -23,7 +32,11 @@ namespace App.ParamEditor
         }
 
         /// <summary>
-        /// Fills the grid with the map's public values; false when there is no map to show.
+        /// Fills the grid with the map's entries; false when there is no map to show. The columns
+        /// are the entry's fields of a Modbus map row (DataRowMapa.SloupceModbus without the last
+        /// three, the map's archive and type settings); the row filler writes the kind, names and
+        /// addressed object, and the register, data type, access, bit and scaling are the ones the
+        /// other programs' map windows add to it.
         /// </summary>
         internal bool Initialize(bool editable)
         {
@@ -31,13 +44,36 @@ namespace App.ParamEditor
             {
                 return false;
             }
+            foreach (string name in DataRowMapa.SloupceModbus.Take(15))
+            {
+                entries.Columns.Add(name, name == "Group" || name == "Name" || name == "Mark" ? typeof(string) : name == "Digit" || name == "Offset" ? typeof(double) : typeof(int));
+            }
+            for (int i = 0; i < map.PocetPrvkuMapy; i++)
+            {
+                PARAM.PRVEKMAPY item = map.MapaHodnot[i];
+                DataRow row = entries.NewRow();
+                new ModbusRowMapper(item, map.OwnerTreeNodeStructure, row);
+                TemplateModbusMapa entry = new TemplateModbusMapa(row);
+                entry.Address = item.ModbusAdresa + (item.Bit_Mod != 5 ? 40001 : 1);
+                entry.Type = item.ModbusDatovyTyp;
+                entry.RW = (MODBUS_RW)((item.Bit_Zapis ? 2 : 0) + (item.Bit_Cteni ? 1 : 0));
+                entry.BitNumber = item.PoradiBitu;
+                entry.Digit = item.Digit;
+                entry.Offset = item.Ofset;
+                entries.Rows.Add(row);
+            }
             MapGrid.IsReadOnly = !editable;
-            MapGrid.ItemsSource = new object[] { map };
+            MapGrid.ItemsSource = entries.DefaultView;
             return true;
         }
 
         private void OnSaveClick(object sender, RoutedEventArgs e)
         {
+            map.MapaHodnot = new List<PARAM.PRVEKMAPY>();
+            foreach (DataRow row in entries.Rows)
+            {
+                map.MapaHodnot.Add(ModbusRowMapper.ToMapItem(row, map));
+            }
             DialogResult = true;
         }
     }
