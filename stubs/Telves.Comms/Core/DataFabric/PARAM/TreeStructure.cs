@@ -155,6 +155,7 @@ namespace Telves.Comms.Core.DataFabric
                     if (path.Count > level) path.RemoveRange(level, path.Count - level);
                     path.Add(node);
                     if (tag is SYSTEMDATA sd && tree.SystemData == null) tree.SystemData = sd;
+                    if (tag is HWMELCOR2DATA hw && tree.ZarizeniHW == null) tree.ZarizeniHW = hw;
                     if (tag?.GetType() == typeof(UPSDATA) && tree.vypocty == null) tree.vypocty = (UPSDATA)tag;
                 }
                 return tree;
@@ -340,6 +341,7 @@ namespace Telves.Comms.Core.DataFabric
                 TreeStructure kopie = Deserialize(ms);
                 foreach (TreeNodeStructure n in new List<TreeNodeStructure>(kopie.Nodes)) { kopie.Nodes.Remove(n); Nodes.Add(n); }
                 SystemData = kopie.SystemData;
+                ZarizeniHW = kopie.ZarizeniHW;
                 ConstParam = kopie.ConstParam;
                 vypocty = kopie.vypocty;
                 if (zdroj is TreeStructure z) { ConstParam = z.ConstParam; VlastnostiParametru = z.VlastnostiParametru; KonstParametry = z.KonstParametry; }
