@@ -129,7 +129,8 @@ namespace App.ParamEditor {
 
         private void OnItemEditorClick(object sender, RoutedEventArgs e)
         {
-            this.OpenItemEditor(this.SelectedObject);
+            if (this.SelectedObject != null)
+                this.OpenItemEditor(this.SelectedObject);
         }
 
         private void OnMeterExchangeClick(object sender, RoutedEventArgs e)

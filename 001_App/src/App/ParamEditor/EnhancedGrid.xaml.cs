@@ -37,9 +37,10 @@ namespace App.ParamEditor
                     myContextMenu.Items.Add(CreateMenuItem(t));
                 }
             }
-            else
+            else if (ParamTree.SelectedNode != null)
             {
-                // With a tree loaded, the first-level entries come from the selected node's POPUP1
+                // With a tree loaded and a node selected (else the menu is empty, as the Insert
+                // key's handler asks for one), the first-level entries come from its POPUP1
                 // list. Each entry then gets a submenu built from the Menu value of its
                 // AvailableTyp tag.
                 List<AvailableTyp> availableTypList = ParamTree.SelectedNode.ListAvailableVelicina(MENU.POPUP1);

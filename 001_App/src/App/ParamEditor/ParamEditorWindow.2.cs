@@ -57,6 +57,7 @@ namespace App.ParamEditor {
         #endregion
 
         private void OnEditClick(object k, RoutedEventArgs q) {
+            if (SelectedObject == null) return;
             var window = new EquationEditDialog(hostWindow, ParamTree!, (OBJEKTCISLODATA)SelectedObject);
 
             // The constructor may already have reported a problem or found no equation; the dialog
