@@ -258,7 +258,7 @@ namespace App.Resources
             var address = link.NavigateUri.ToString();
             // The address opens with the shell's default handler. Marking the event handled stops
             // it from routing further.
-            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(address));
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(address) { UseShellExecute = true });
             e.Handled = true;
         }
 

@@ -579,7 +579,7 @@ namespace App.Resources
             }
             else
             {
-                Process.Start(new ProcessStartInfo(ResourceLookup.jl(1752800313)));
+                Process.Start(new ProcessStartInfo(ResourceLookup.jl(1752800313)) { UseShellExecute = true });
             }
         }
 

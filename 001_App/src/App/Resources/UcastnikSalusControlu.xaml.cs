@@ -182,7 +182,7 @@ namespace App.Resources
 					ShowStatusMessage("Selhalo odeslání dat na server!");
 					xmlString = ExtractSection(lines, "%QueryString:");
 				  }
-				System.Diagnostics.Process.Start("http://dataroom.example/?data=" + xmlString);
+				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("http://dataroom.example/?data=" + xmlString) { UseShellExecute = true });
 			  }
 		  }
 
