@@ -413,6 +413,7 @@ namespace App.Resources
             INFORMACE_ZABEZPECENY_PRISTROJ info = new INFORMACE_ZABEZPECENY_PRISTROJ(data);
             firmwareView = new FirmwareView(mainWindow, time, info);
             firmwareView.LoadData();
+            firmwareView.DisableButtons();
             firmwareView.Show();
         }
 
