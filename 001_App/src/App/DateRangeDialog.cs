@@ -7,7 +7,8 @@ using static Telves.Comms.Core.Drivers.ElgasII;
 namespace App
 {
     // Exists nowhere in the tree under any name: its plainest working form, read off its callers
-    // (the archive read shows it as a dialog and reads Output: kind 0 for the whole archive, kind 1 with the range of the two pickers).
+    // (the archive read shows it as a dialog and reads Output: kind 0 for the whole archive, kind 1 with the range of the two pickers); its two radios are labelled as its twin's, the calculator's
+    // TimeRangeDialog (All, Period).
     public sealed class DateRangeDialog : Window
     {
         private MainWindow mainWindow;
@@ -21,9 +22,9 @@ namespace App
 
         public RangeResult Output = new RangeResult();
 
-        private readonly RadioButton allRadio = new RadioButton { IsChecked = true };
+        private readonly RadioButton allRadio = new RadioButton { Content = "All", IsChecked = true };
 
-        private readonly RadioButton rangeRadio = new RadioButton();
+        private readonly RadioButton rangeRadio = new RadioButton { Content = "Period" };
 
         private readonly DatePicker startPicker = new DatePicker { SelectedDate = DateTime.Today };
 

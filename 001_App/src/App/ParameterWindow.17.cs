@@ -94,7 +94,10 @@ namespace App
 		private void OnAnalogRangeClick(object sender, RoutedEventArgs e)
 		{
 			// The dialog gets the current object cast to ANALOGDATA, which throws
-			// InvalidCastException if it is of another class.
+			// InvalidCastException for another class (and the dialog fails on none): the plain view
+			// shows this button for every object, so without an analog one the click does nothing.
+			if (!(currentObject is ANALOGDATA))
+				return;
 			AnalogRangeDialog dialog = new AnalogRangeDialog(host, (ANALOGDATA) currentObject);
 
 			// ShowDialog returns a nullable bool, so both false and null skip the refresh.

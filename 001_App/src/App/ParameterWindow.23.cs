@@ -308,6 +308,10 @@ namespace App
         /// </summary>
         private void OnEditEquationClick(object sender, RoutedEventArgs e)
         {
+            // The plain view shows this button for every node: without an equation selected (the
+            // node the editor opens on) the click does nothing.
+            if (!(currentObject is PARAM.ROVNICEDATA))
+                return;
             EquationEditor editor = new EquationEditor(host);
             if (editor.ShowDialog().GetValueOrDefault())
             {

@@ -283,10 +283,13 @@ namespace App
         }
 
         /// <summary>
-        /// Opens the editor of the edited object (its item-edit button, as the twins wire it).
+        /// Opens the editor of the edited object (its item-edit button, as the twins wire it);
+        /// with no object selected (the plain view shows the button from the start) it does nothing.
         /// </summary>
         private void OnSettingsLoaded(object sender, RoutedEventArgs e)
         {
+            if (this.currentObject == null)
+                return;
             this.LoadObject2(this.currentObject);
         }
 
