@@ -177,11 +177,12 @@ namespace Telves.Comms.Core.DataFabric
                 : Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION.UNKNOWN_COMMUNICATION_ERROR;
         }
 
-        /// <summary>Writes the content to fullNameDT.</summary>
+        /// <summary>Writes the content to fullNameDT, with the checksum of its blocks.</summary>
         public void Save()
         {
             if (treeStructure != null) bloky["STROM"] = treeStructure.Serialize().ToArray();
             if (constParam != null) bloky["HW_SYS"] = constParam.Serialize().ToArray();
+            MD5_DtFile();
             streamDtFile = ToStream();
             File.WriteAllBytes(fullNameDT, streamDtFile.ToArray());
         }
