@@ -150,7 +150,7 @@ namespace Telves.Comms.Core
         public static string VEJPle { get; set; } = "VEJPle";
         public static string Ws { get; set; } = " ";
         public static string endLine { get; set; } = "\r\n";
-        public static string fileSeparator { get; set; } = ";";
+        public static string fileSeparator { get; set; } = System.IO.Path.DirectorySeparatorChar.ToString();
         public static int[] sTYPOPERACE { get; set; } = TextIds(2600, 64);
         public const string LineBreak = "\r\n";
         public const string SpaceBreak = " ";
