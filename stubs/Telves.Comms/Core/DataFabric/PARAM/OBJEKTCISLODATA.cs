@@ -59,11 +59,12 @@ namespace Telves.Comms.Core.DataFabric
             public bool Bit_Nepocitat { get; set; }
             public bool Bit_OkamziteHodnoty { get; set; }
             public bool Bit_Prikazy { get; set; }
-            /// <summary>A copy of the object (its simple properties), of the object's own class.</summary>
+            /// <summary>A copy of the object (its own data, lists and nested objects), of the object's own class, in the object's tree (which the copy's addresses are looked up in).</summary>
             public object Clone()
             {
                 object kopie = System.Activator.CreateInstance(GetType());
                 PlainSerializer.Deserialize(kopie, PlainSerializer.Serialize(this));
+                ((OBJEKTDATA)kopie).OwnerTreeStructure = OwnerTreeStructure;
                 return kopie;
             }
             public byte Depth_Day { get; set; }

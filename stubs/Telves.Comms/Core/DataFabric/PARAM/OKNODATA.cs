@@ -11,7 +11,8 @@ namespace Telves.Comms.Core.DataFabric
         {
             public TimeSpan CasOFF { get; set; }
             public TimeSpan CasON { get; set; }
-            public int PocetRadkuOken { get; set; }
+            /// <summary>The window's row count: the schedule editors load the first PocetRadkuOken rows of RadkyOken.</summary>
+            public int PocetRadkuOken => RadkyOken.Count;
             public List<RADKYOKEN> RadkyOken { get; set; } = new List<RADKYOKEN>();
             public Telves.Comms.Core.Enums.TYPOKNA TypOkna { get; set; }
             public Telves.Comms.Core.Enums.VOLANINA VolaniMapa { get; set; }

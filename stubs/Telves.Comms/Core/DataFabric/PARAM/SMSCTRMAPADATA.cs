@@ -10,8 +10,10 @@ namespace Telves.Comms.Core.DataFabric
         {
             public byte PocetObjektu { get; set; }
             public int PocetProfilu { get; set; }
-            public TABLEFRAMEOBJECT[] TableFrameObject { get; set; }
-            public List<SMSCTRMAPADATA.SMSCTR> Profil { get; set; } = new List<SMSCTRMAPADATA.SMSCTR>();
+            /// <summary>The objects of the tabular frame, one slot for each code 1-79 the editors' objects tab writes.</summary>
+            public TABLEFRAMEOBJECT[] TableFrameObject { get; set; } = new TABLEFRAMEOBJECT[79];
+            /// <summary>The map's five profiles (the editors' profile tabs 0-4), each with its six SMS slots.</summary>
+            public List<SMSCTRMAPADATA.PROFIL> Profil { get; set; } = new List<SMSCTRMAPADATA.PROFIL> { new PROFIL(), new PROFIL(), new PROFIL(), new PROFIL(), new PROFIL() };
         }
     }
 }

@@ -1,10 +1,10 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.TABLEFRAMEOBJECT, one frame object of PARAM.SMSCTRMAPADATA.TableFrameObject.
+// Stand-in for the device-communication library Telves.Comms: PARAM.TABLEFRAMEOBJECT, one frame object of PARAM.SMSCTRMAPADATA.TableFrameObject, a value the editors fill in place in its slot.
 
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class TABLEFRAMEOBJECT
+        public struct TABLEFRAMEOBJECT
         {
             public ushort _id { get; set; }
             public byte _qlf { get; set; }

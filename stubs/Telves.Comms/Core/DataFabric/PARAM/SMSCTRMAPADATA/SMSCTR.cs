@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.SMSCTRMAPADATA.SMSCTR, one SMS counter entry.
+// Stand-in for the device-communication library Telves.Comms: PARAM.SMSCTRMAPADATA.SMSCTR, one SMS slot of a profile (PARAM.SMSCTRMAPADATA.PROFIL.Sms), a value the editors fill in place in a new slot array.
 
 namespace Telves.Comms.Core.DataFabric
 {
@@ -6,9 +6,8 @@ namespace Telves.Comms.Core.DataFabric
     {
         public partial class SMSCTRMAPADATA : OBJEKTCISLODATA
         {
-            public class SMSCTR
+            public struct SMSCTR
             {
-                public SMSCTRMAPADATA.SMSCTR[] Sms { get; set; }
                 public int Frekvence { get; set; }
                 public ushort ObjektID { get; set; }
                 public byte TypSMS { get; set; }
