@@ -29,8 +29,16 @@ namespace Telves.Comms.Core.DataFabric
                 get { return oznaceni ?? Typ.ToString() + Cislo; }
                 set { oznaceni = value; }
             }
-            public string NazevRaw => nazev;
-            public string OznaceniRaw => oznaceni;
+            /// <summary>The name and the mark in the record's raw buffers (see Surovy).</summary>
+            public byte[] NazevRaw => Surovy(nazev);
+            public byte[] OznaceniRaw => Surovy(oznaceni);
+            /// <summary>A text in a record's raw buffer of 16 bytes, the last one left for the terminator; the programs size their text boxes by it.</summary>
+            internal static byte[] Surovy(string text)
+            {
+                byte[] buffer = new byte[16];
+                if (text != null) System.Text.Encoding.Latin1.GetBytes(text, 0, System.Math.Min(text.Length, buffer.Length - 1), buffer, 0);
+                return buffer;
+            }
             public bool NazevJeDefault => nazev == null;
             public bool OznaceniJeDefault => oznaceni == null;
             public bool Bit_Alarm { get; set; }

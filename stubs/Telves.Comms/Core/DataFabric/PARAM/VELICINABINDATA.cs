@@ -10,8 +10,8 @@ namespace Telves.Comms.Core.DataFabric
             public string TextProLog1 { get; set; }
             public bool TextProLog0JeDefault { get; set; }
             public bool TextProLog1JeDefault { get; set; }
-            public byte[] TextProLog0Raw { get; set; }
-            public byte[] TextProLog1Raw { get; set; }
+            public byte[] TextProLog0Raw => Surovy(TextProLog0);
+            public byte[] TextProLog1Raw => Surovy(TextProLog1);
         }
     }
 }
