@@ -82,4 +82,32 @@ public class ParamEditorAppTests
         Assert.True(rebuilt.Bit_Zapis && !rebuilt.Bit_Cteni);
         Assert.Equal(3, (int)rebuilt.PoradiBitu);
     }
+
+    // Job: a quick-button row added for a quantity picked in the page map (QuickButtonDialog's item,
+    // filled by ModbusRowMapper as AddItem does) is read by OK (OnEditClick) as a tree-matched kind
+    // naming the quantity by type and number, on the page it was added to; OK keeps it only for a
+    // tree object with an archive or instant value, which the map itself is not.
+    [Fact]
+    public void QuickButtonRow_AddedForAQuantity_NamesItForOk()
+    {
+        PARAM.TreeStructure tree = new PARAM.TreeStructure();
+        PARAM.TreeNodeStructure device = tree.Nodes.Add(new PARAM.SYSTEMDATA()).Nodes.Add(new PARAM.ZARIZENIDATA());
+        PARAM.OBJEKTCISLODATA quantity = (PARAM.OBJEKTCISLODATA)device.Add(TYP.ANALOG, 1);
+        PARAM.QUICKBUTTONMAPADATA map = new PARAM.QUICKBUTTONMAPADATA { Typ = TYP.QUICKBUTTONMAPA };
+        device.Nodes.Add(map);
+        PARAM.QUICKBUTTONPRVEKMAPY item = new PARAM.QUICKBUTTONPRVEKMAPY(map) { Bit_Velicina = TypDat.Binar, Bit_Stranka = 1 };
+        item.AdresaDat.Update(quantity);
+        item.SetTypZdroje(quantity.Typ);
+        DataTable table = new DataTable();
+        foreach (string name in new[] { "Id", "Stranka", "Druh", "PosunVDatabazi\t", "CisloVeliciny", "Typ\t", "PanelStranky", "TypVelicinyKoho", "IDParametruVeliciny", "Nazev" })
+            table.Columns.Add(name, name == "Stranka" || name == "Druh" || name == "PosunVDatabazi\t" || name == "Nazev" ? typeof(string) : typeof(int));
+        DataRow row = table.Rows.Add();
+
+        new ModbusRowMapper(item, map.OwnerTreeNodeStructure, row);
+        Compass._Mapy.TemplateHlavniMapy read = new Compass._Mapy.TemplateHlavniMapy(row);
+
+        Assert.Equal((TypDat.Binar, 1, TYP.ANALOG, 1), (read.Velicina, (int)read.Mod, read.TypeMeasurand, read.NumberMeasurand));
+        Assert.True(quantity.Attrib.MajiArchivniNeboOkamzitouHodnotu);
+        Assert.False(map.Attrib.MajiArchivniNeboOkamzitouHodnotu);
+    }
 }

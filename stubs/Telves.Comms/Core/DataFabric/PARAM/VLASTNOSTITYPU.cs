@@ -20,7 +20,9 @@ namespace Telves.Comms.Core.DataFabric
             public VLASTNOSTITYPU TxtPoleTyp => this;
             public int PoradiVZobrazeni { get; set; }
             public bool HardwarePristroje { get; set; }
-            public bool MajiArchivniNeboOkamzitouHodnotu { get; set; }
+            /// <summary>Whether the type's objects have an instant or archive value: they are quantities (VELICINADATA, which hold the value and the archive bits), as the stand-in makes the type's objects (CreateClassData); an object made with no type (NONE) has none. The map editors' OK takes only such tree objects and then reads them as VELICINADATA.</summary>
+            public bool MajiArchivniNeboOkamzitouHodnotu => jeVelicina ??= Typ != Telves.Comms.Core.Enums.TYP.NONE && CreateClassData(Typ, null) is VELICINADATA;
+            private bool? jeVelicina;
             public bool MetrologickyPristroj { get; set; }
             public bool SkutecnaZarizeni { get; set; }
             public bool Systemy { get; set; }
