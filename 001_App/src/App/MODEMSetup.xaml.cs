@@ -339,6 +339,10 @@ namespace App
 
         private void OnEditClicked(object sender, RoutedEventArgs e)
         {
+            // The dialog reads the selected counter as it opens: the plain view shows this button
+            // for every object, so without a counter selected the click does nothing.
+            if (!(currentObject is CITACDATA))
+                return;
             EditDialog frm = new EditDialog(this);
             // ShowDialog returns a nullable bool; GetValueOrDefault treats null as false, so the
             // meter details are reloaded only after the dialog closes with true.

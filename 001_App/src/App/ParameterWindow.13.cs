@@ -199,6 +199,9 @@ namespace App {
         /// default-name visibility.
         /// </summary>
         private void ClearNames(object sender, RoutedEventArgs e) {
+            // The plain view shows this button for every object: without a quantity selected the click does nothing.
+            if (!(currentObject is VELICINADATA))
+                return;
             ((VELICINADATA)currentObject).Oznaceni = string.Empty;
             ((VELICINADATA)currentObject).Nazev = string.Empty;
             LabelText.Text = ((VELICINADATA)currentObject).Oznaceni;

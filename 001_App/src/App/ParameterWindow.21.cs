@@ -344,8 +344,11 @@ namespace App
 
         private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
-            // Casts the field to MODEMDATA unchecked, so loading expects that type. The default
-            // init text depends on whether the modem type is SHDSL.
+            // Casts the field to MODEMDATA, so loading expects that type: the plain view shows this
+            // button for every object, so without a modem selected the click does nothing. The
+            // default init text depends on whether the modem type is SHDSL.
+            if (!(currentObject is Telves.Comms.Core.DataFabric.PARAM.MODEMDATA))
+                return;
             if (((Telves.Comms.Core.DataFabric.PARAM.MODEMDATA)currentObject).TypModemu == TYPMODEMU.MODEM_SHDSL)
                 NameBox.Text = "[SET]SPEED210[END]";
             else
