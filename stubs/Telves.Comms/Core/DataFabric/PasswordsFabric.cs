@@ -6,8 +6,11 @@ namespace Telves.Comms.Core.DataFabric
 {
     public class PasswordsFabric
     {
+        /// <summary>The device's 50 password slots, slot i with ID 801 + i (the level), each empty, for the callers to fill by slot.</summary>
         public PasswordsFabric()
         {
+            for (int i = 0; i < 50; i++) Password.Add(new Password_ID(string.Empty, 801 + i));
+            Length = Password.Count;
         }
 
         /// <summary>The passwords in slot order (slot i has ID i + 1).</summary>
