@@ -958,7 +958,7 @@ namespace App.Configuration {
         private void OnConfirmClick(object sender, System.Windows.RoutedEventArgs e) {
             ValueEditorWindow.ValueScope scope = this.GetSelectedScope();
             this.Helper.DataType = ValueEditorWindow.FormatHelper.ToDataType(scope);
-            this.Helper.Length = (int)this.Helper.DataType & 0x1F | (int)this.selectedKind << 5;
+            this.Helper.Length = (int)this.Helper.DataType & 0x1F | (int)this.initialKind << 5;
             this.Helper.ParamIndex = System.Convert.ToInt32(this.PrimaryComboBox.SelectedValue);
             this.Helper.SliderChanNum = System.Convert.ToInt32(this.SecondaryComboBox.SelectedValue);
             this.Helper.Name = this.NameTextBox.Text;
