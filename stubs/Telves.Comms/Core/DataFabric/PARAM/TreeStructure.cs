@@ -416,13 +416,15 @@ namespace Telves.Comms.Core.DataFabric
                 Nodes.Add(system);
                 SystemData = system;
             }
-            /// <summary>Adds a new object of the type with the number under the given node (at the top when none).</summary>
+            /// <summary>Adds a new object of the type with the number under the given node (at the top when none); a system or hardware object becomes the tree's own when it has none, as in Deserialize.</summary>
             public OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP typ, byte cislo, TreeNodeStructure rodic)
             {
                 OBJEKTDATA o = CreateClassData(typ, this, rodic?.Tag);
                 if (o is OBJEKTCISLODATA c) c.Cislo = cislo;
                 if (rodic != null) rodic.Nodes.Add(o);
                 else Nodes.Add(o);
+                if (o is SYSTEMDATA sd && SystemData == null) SystemData = sd;
+                if (o is HWMELCOR2DATA hw && ZarizeniHW == null) ZarizeniHW = hw;
                 return o;
             }
         }
