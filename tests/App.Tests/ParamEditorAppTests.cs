@@ -85,14 +85,15 @@ public class ParamEditorAppTests
 
     // Job: a quick-button row added for a quantity picked in the page map (QuickButtonDialog's item,
     // filled by ModbusRowMapper as AddItem does) is read by OK (OnEditClick) as a tree-matched kind
-    // naming the quantity by type and number, on the page it was added to; OK keeps it only for a
-    // tree object with an archive or instant value, which the map itself is not.
+    // naming the quantity by type (any of the stand-in's, most above 255) and number, on the page
+    // it was added to; OK keeps it only for a tree object with an archive or instant value, which
+    // the map itself is not.
     [Fact]
     public void QuickButtonRow_AddedForAQuantity_NamesItForOk()
     {
         PARAM.TreeStructure tree = new PARAM.TreeStructure();
         PARAM.TreeNodeStructure device = tree.Nodes.Add(new PARAM.SYSTEMDATA()).Nodes.Add(new PARAM.ZARIZENIDATA());
-        PARAM.OBJEKTCISLODATA quantity = (PARAM.OBJEKTCISLODATA)device.Add(TYP.ANALOG, 1);
+        PARAM.OBJEKTCISLODATA quantity = (PARAM.OBJEKTCISLODATA)device.Add(TYP.TEPLOTA, 1); // 607: a type above a byte
         PARAM.QUICKBUTTONMAPADATA map = new PARAM.QUICKBUTTONMAPADATA { Typ = TYP.QUICKBUTTONMAPA };
         device.Nodes.Add(map);
         PARAM.QUICKBUTTONPRVEKMAPY item = new PARAM.QUICKBUTTONPRVEKMAPY(map) { Bit_Velicina = TypDat.Binar, Bit_Stranka = 1 };
@@ -106,7 +107,7 @@ public class ParamEditorAppTests
         new ModbusRowMapper(item, map.OwnerTreeNodeStructure, row);
         Compass._Mapy.TemplateHlavniMapy read = new Compass._Mapy.TemplateHlavniMapy(row);
 
-        Assert.Equal((TypDat.Binar, 1, TYP.ANALOG, 1), (read.Velicina, (int)read.Mod, read.TypeMeasurand, read.NumberMeasurand));
+        Assert.Equal((TypDat.Binar, 1, TYP.TEPLOTA, 1), (read.Velicina, (int)read.Mod, read.TypeMeasurand, read.NumberMeasurand));
         Assert.True(quantity.Attrib.MajiArchivniNeboOkamzitouHodnotu);
         Assert.False(map.Attrib.MajiArchivniNeboOkamzitouHodnotu);
     }

@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.ADRESATYPCISLO, the address of a tree object packed as a number (type in the low byte, number in the next byte), usable as that number.
+// Stand-in for the device-communication library Telves.Comms: PARAM.ADRESATYPCISLO, the address of a tree object packed as a number (the low byte of the type, the number in the next byte, the rest of the type above them: type + number * 256 for a type below 256, the form the sources' older editors pack by hand; most of the stand-in's TYP numbers are 256 or more), usable as that number.
 
 namespace Telves.Comms.Core.DataFabric
 {
@@ -15,17 +15,22 @@ namespace Telves.Comms.Core.DataFabric
                 Value = (uint)value;
             }
 
-            /// <summary>The packed address: type + number * 256.</summary>
+            /// <summary>The packed address (see Zabal): type + number * 256 for a type below 256.</summary>
             public uint Value { get; set; }
             public Telves.Comms.Core.Enums.TYP Typ
             {
-                get { return (Telves.Comms.Core.Enums.TYP)(Value & 0xFF); }
-                set { Value = (Value & 0xFFFFFF00) | ((uint)value & 0xFF); }
+                get { return (Telves.Comms.Core.Enums.TYP)((Value & 0xFF) | (Value >> 16) << 8); }
+                set { Value = (Value & 0xFF00) | Zabal(value, 0); }
             }
             public int Cislo
             {
                 get { return (int)(Value >> 8 & 0xFF); }
                 set { Value = (Value & 0xFFFF00FF) | (((uint)value & 0xFF) << 8); }
+            }
+            /// <summary>The address of the type and number as Value: the type's low byte, the number (a byte) times 256, the type's higher bits times 65536.</summary>
+            public static uint Zabal(Telves.Comms.Core.Enums.TYP typ, int cislo)
+            {
+                return ((uint)typ & 0xFF) | ((uint)cislo & 0xFF) << 8 | ((uint)typ >> 8) << 16;
             }
             public int IdVDatabazi { get; set; }
             public uint Adresa { get; set; }
@@ -36,7 +41,7 @@ namespace Telves.Comms.Core.DataFabric
             public void Update(OBJEKTCISLODATA objekt)
             {
                 TypCisloObjekt = objekt;
-                Value = objekt == null ? 0 : (uint)objekt.Typ + (uint)objekt.Cislo * 256U;
+                Value = objekt == null ? 0 : Zabal(objekt.Typ, objekt.Cislo);
             }
 
             public static implicit operator uint(ADRESATYPCISLO a)
@@ -80,7 +85,7 @@ namespace Telves.Comms.Core.DataFabric
             /// <summary>Points the address at the new object where it points at the old one.</summary>
             public void Replace(OBJEKTCISLODATA stary, OBJEKTCISLODATA novy)
             {
-                if (ReferenceEquals(TypCisloObjekt, stary) || (stary != null && Value == (uint)stary.Typ + (uint)stary.Cislo * 256U)) Update(novy);
+                if (ReferenceEquals(TypCisloObjekt, stary) || (stary != null && Value == Zabal(stary.Typ, stary.Cislo))) Update(novy);
             }
 
             /// <summary>Copies the database id of the addressed object into the address.</summary>

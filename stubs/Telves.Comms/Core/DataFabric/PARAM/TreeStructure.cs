@@ -277,7 +277,7 @@ namespace Telves.Comms.Core.DataFabric
             {
                 List<OBJEKTDATA> list = new List<OBJEKTDATA>();
                 if (!(objekt is OBJEKTCISLODATA cil)) return list;
-                uint adresa = (uint)cil.Typ + (uint)cil.Cislo * 256U;
+                uint adresa = ADRESATYPCISLO.Zabal(cil.Typ, cil.Cislo);
                 foreach (OBJEKTDATA o in ListOfAll())
                 {
                     foreach (System.Reflection.PropertyInfo p in o.GetType().GetProperties())
