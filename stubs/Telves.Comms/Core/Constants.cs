@@ -19,7 +19,7 @@ namespace Telves.Comms.Core
         /// <summary>For each type, the hardware types it stands for.</summary>
         public static readonly Dictionary<TYP, TYP[]> TYPHWPrevody = new Dictionary<TYP, TYP[]>();
         /// <summary>The object types the user can add, per menu.</summary>
-        public static readonly Dictionary<MENU, List<AvailableTyp>> VelicinyAvailable = new Dictionary<MENU, List<AvailableTyp>>();
+        public static readonly Dictionary<MENU, List<AvailableTyp>> VelicinyAvailable = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.Distinct(Enum.GetValues<MENU>()), m => m, m => new List<AvailableTyp>());
         /// <summary>Factor of each unit to its base unit; the stand-in knows no conversions, so each factor is 1.</summary>
         public static readonly Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK DigitJednotek = new Telves.Comms.Core.DataFabric.PARAM.TABULKAJEDNOTEK(1);
         /// <summary>Offset of each unit to its base unit; 0 for each unit in the stand-in.</summary>

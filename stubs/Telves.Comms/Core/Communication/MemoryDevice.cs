@@ -2,7 +2,7 @@
 // The command and sub-command decide what a command does (the tables below, read off the four programs' own calls: the write and the read
 // one window makes of one kind of data). A write stores what it is given as the data of its kind; a read answers with what the device holds
 // of its kind, in the type its callers cast to, or with a NACK when it holds nothing of it; an identification read answers with the device's
-// own identity (its serial number and constants, its clock, its tree or, before one is written, its blank system data). Any other command is refused with a NACK; a read is never answered with its
+// own identity (its serial number and constants, its clock, its tree or, before one is written, its blank tree: its system object with its hardware object under it). Any other command is refused with a NACK; a read is never answered with its
 // own arguments.
 
 using System;
@@ -93,9 +93,9 @@ namespace Telves.Comms.Core.Communication
                 {
                     result.constParam = Constants();
                     result.dataObject = command is string ? (object)new Driver.EquipmentInfo { SerialNumber = SerialNumber.ToString(), ProgramNumber = string.Empty } : Timestamp();
-                    // The device's tree comes with its identity; a device that holds none gives its blank system data (no station name).
+                    // The device's tree comes with its identity; a device that holds none gives its blank tree (Blank).
                     object tree;
-                    TreeStructure identity = held.TryGetValue(Kind.Tree, out tree) ? new TreeStructure(tree) : new TreeStructure { SystemData = new SYSTEMDATA(), ConstParam = result.constParam };
+                    TreeStructure identity = held.TryGetValue(Kind.Tree, out tree) ? new TreeStructure(tree) : Blank(result.constParam);
                     result.souborDT = new ContentDT { treeStructure = identity, constParam = result.constParam };
                 }
                 else if (!held.ContainsKey(kind))
@@ -155,6 +155,16 @@ namespace Telves.Comms.Core.Communication
         private SYSTEMDATAKONST Constants()
         {
             return new SYSTEMDATAKONST { VyrobniCisloPristroje = SerialNumber, VyrobniCisloPristrojeText = SerialNumber.ToString(), Umi_HeslaSkupin = true };
+        }
+
+        // The tree of a device that holds none written, in its plainest form: its system object (of the device's type, no station name) as the
+        // top node, with the device's hardware object (ZarizeniHW) under it, as the programs' editors find them (Nodes[0], its devices below).
+        private static TreeStructure Blank(SYSTEMDATAKONST konstanty)
+        {
+            TreeStructure tree = new TreeStructure { ConstParam = konstanty };
+            tree.CreateSystemData(((OBJEKTDATA)konstanty).Typ, 0);
+            tree.Add(Enums.TYP.HWMELCOR2, 0, tree.Nodes[0]);
+            return tree;
         }
 
         // The answer to the timestamp read: the device's clock and its identity; no loader runs.
