@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class DIAGNOSTIKADATA : OBJEKTCISLODATA
+        public class DIAGNOSTIKADATA : VELICINADATA
         {
             public ADRESATYPCISLO AdresaDatVelicinyBin1 { get; set; } = new ADRESATYPCISLO();
             public ADRESATYPCISLO AdresaDatVelicinyBin2 { get; set; } = new ADRESATYPCISLO();

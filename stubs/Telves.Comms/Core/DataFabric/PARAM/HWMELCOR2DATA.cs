@@ -1,12 +1,13 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.HWMELCOR2DATA, an object of the device tree.
+// Stand-in for the device-communication library Telves.Comms: PARAM.HWMELCOR2DATA, the device's hardware object (TreeStructure.ZarizeniHW), a device (ZARIZENIDATA) of the tree.
 
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class HWMELCOR2DATA : UPSDATA
+        public class HWMELCOR2DATA : ZARIZENIDATA
         {
-            public MODULYINFO KonfiguraceModulu { get; set; } = new MODULYINFO();
+            /// <summary>The device's modules (the ZarizeniHW readers read them here; a device's raw KonfiguraceModulu bytes are hidden).</summary>
+            public new MODULYINFO KonfiguraceModulu { get; set; } = new MODULYINFO();
             public uint VyrobniCisloTeploty { get; set; }
         }
     }

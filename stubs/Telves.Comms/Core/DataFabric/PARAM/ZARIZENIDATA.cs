@@ -4,7 +4,7 @@ namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
     {
-        public class ZARIZENIDATA : OBJEKTCISLODATA
+        public class ZARIZENIDATA : UPSDATA
         {
             public ANALOGEEPROMTLAK AnalogEepromTlakTeplota { get; set; }
             public FLASHKOREKCEPLYNOMERU AnalogFlashTeplota { get; set; }
