@@ -163,6 +163,8 @@ namespace Telves.Comms.Core.Communication
         {
             TreeStructure tree = new TreeStructure { ConstParam = konstanty };
             tree.CreateSystemData(((OBJEKTDATA)konstanty).Typ, 0);
+            // An ELCOR3 device: the kind every program's editor takes without the factory key.
+            tree.SystemData.Umi_ELCOR3 = true;
             tree.Add(Enums.TYP.HWMELCOR2, 0, tree.Nodes[0]);
             return tree;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals, except where a cast names the type (OKNO is 48: every program casts the window objects it reads as OKNODATA from (TYP)48; ROVNICE, the equation, 60 (ParamEditor names (TYP)60 its Equation; GridApplication and ParamEditor add it as dje_zRQUJT_ejd and VYRAZ and cast it to ROVNICEDATA, which makes those two aliases); CITAC, the meter, 53 (the meter exchanges count (TYP)53, the calculator casts it to CITACDATA, and the exchange dialogs list it as TYPCITAC, eTypCitac and HraniPrvek, which makes those aliases); the maps are the numbers ParamEditor's editor casts them from: VOLANIMAPA 89 (GridApplication and the calculator also look the call map up as (TYP)89), MODBUS_MAPA 90 and MODBUSMAPA_E3 151 (both opened as MODBUSMAPADATA), QUICKBUTTONMAPA 95, SMSCTR_MAPA 125, SMSTXT_MAPA 126). Names the code shows to be one type are aliases (the window as OKNO/WindowSetup; GridApplication's SMS text map, which its toggle looks up as LIST_OBJECT, adds as BD_MAPYSMSTXT and edits as SMS_PATTERN, is SMSTXT_MAPA, and its SMS control map (LIST_VALUE, BD_MAPYSMSCTR, SMS_RECIVER) SMSCTR_MAPA, as DeviceEditor casts them; its quick-button map is added as BD_RY_MAPY and opened as QUICK_BUTTON, its Modbus map looked up as OBJECT/OBJECT_EXT, added as BD_MMAPY/BD_MODBUS_MAP_PERIODA_E3 and opened as MODBUS_MAPA/MODBUS_ADRESA, its call map added as BD_MAPYv, and the call map is read as PLYN_EVK_TYP2 and _VOLPROF_KONTAKTVOLANICISLAP_NAZEV, each time cast to the map's class; the other editors' map toggles look each map up, add it and open it under their own names, which are aliases too: the calculator's and ResourcesApp's Diskretni_vstup_*, PARAM_MAPA_* and *ACC, ParamEditor's EDIT_* and UPS_SELV_*/UPS_SELEVM3_MODBUS_DATA; the ELCOR3 flag picks the E3 Modbus map (Diskretni_vstup_avat, PARAM_MAPA_VYP_HW_ELCOR3, EDIT_OBJECT_C3, UPS_SELEVM3_MODBUS_DATA), and of MODBUSACC/MODBUSACCNOVY, two cases that open the one Modbus map editor, nothing shows which is E3: the new (NOVY) one is taken as E3).
+// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals, except where a cast names the type (OKNO is 48: every program casts the window objects it reads as OKNODATA from (TYP)48; ROVNICE, the equation, 60 (ParamEditor names (TYP)60 its Equation; GridApplication and ParamEditor add it as dje_zRQUJT_ejd and VYRAZ and cast it to ROVNICEDATA, which makes those two aliases); CITAC, the meter, 53 (the meter exchanges count (TYP)53, the calculator casts it to CITACDATA, and the exchange dialogs list it as TYPCITAC, eTypCitac and HraniPrvek, which makes those aliases); the maps are the numbers ParamEditor's editor casts them from: VOLANIMAPA 89 (GridApplication and the calculator also look the call map up as (TYP)89), MODBUS_MAPA 90 and MODBUSMAPA_E3 151 (both opened as MODBUSMAPADATA), QUICKBUTTONMAPA 95, SMSCTR_MAPA 125, SMSTXT_MAPA 126). Names the code shows to be one type are aliases (the window as OKNO/WindowSetup; the diagnostics object, number 0 of the tree, which the programs add, find and cast to DIAGNOSTIKADATA as DIAGNOSTIKA, DIAGNOSTIKADATA, ROOT_DIAGNOSTIKA and TYP_DIAGNOSTIKA; GridApplication's SMS text map, which its toggle looks up as LIST_OBJECT, adds as BD_MAPYSMSTXT and edits as SMS_PATTERN, is SMSTXT_MAPA, and its SMS control map (LIST_VALUE, BD_MAPYSMSCTR, SMS_RECIVER) SMSCTR_MAPA, as DeviceEditor casts them; its quick-button map is added as BD_RY_MAPY and opened as QUICK_BUTTON, its Modbus map looked up as OBJECT/OBJECT_EXT, added as BD_MMAPY/BD_MODBUS_MAP_PERIODA_E3 and opened as MODBUS_MAPA/MODBUS_ADRESA, its call map added as BD_MAPYv, and the call map is read as PLYN_EVK_TYP2 and _VOLPROF_KONTAKTVOLANICISLAP_NAZEV, each time cast to the map's class; the other editors' map toggles look each map up, add it and open it under their own names, which are aliases too: the calculator's and ResourcesApp's Diskretni_vstup_*, PARAM_MAPA_* and *ACC, ParamEditor's EDIT_* and UPS_SELV_*/UPS_SELEVM3_MODBUS_DATA; the ELCOR3 flag picks the E3 Modbus map (Diskretni_vstup_avat, PARAM_MAPA_VYP_HW_ELCOR3, EDIT_OBJECT_C3, UPS_SELEVM3_MODBUS_DATA), and of MODBUSACC/MODBUSACCNOVY, two cases that open the one Modbus map editor, nothing shows which is E3: the new (NOVY) one is taken as E3).
 
 namespace Telves.Comms.Core
 {
@@ -61,7 +61,7 @@ namespace Telves.Comms.Core
             CITACROZDIL = CITAC_ROZDIL,
             CITACSTAT = 178,
             CITAC_ROZDIL_ZAM = 179,
-            DIAGNOSTIKADATA = 180,
+            DIAGNOSTIKADATA = 13,
             IOELK3 = 181,
             KOMPRES = 182,
             Modem = MODEM,
@@ -1555,7 +1555,7 @@ namespace Telves.Comms.Core
             RESTART = 1610,
             RIDIC = 1611,
             RIOLOG = 1612,
-            ROOT_DIAGNOSTIKA = 1613,
+            ROOT_DIAGNOSTIKA = 13,
             ROVNICEPRO_VYPOCTU = ROVNICE,
             ROVNICEZOBRAZENIVELICINY = 1615,
             ROVNICE_MGW = 1616,
@@ -1774,7 +1774,7 @@ namespace Telves.Comms.Core
             TYP_DELTA_P = 1826,
             TYP_DENSITY = 1827,
             TYP_DENSITY_RAW = 1828,
-            TYP_DIAGNOSTIKA = 1829,
+            TYP_DIAGNOSTIKA = 13,
             TYP_DIL = 1830,
             TYP_FBLOCK_DIFF_P = 1831,
             TYP_FLOW_BLOCK = 1832,

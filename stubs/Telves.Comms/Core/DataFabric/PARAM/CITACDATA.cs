@@ -16,7 +16,7 @@ namespace Telves.Comms.Core.DataFabric
             public int PocetCelychMist { get; set; }
             public byte TypPlynomeru { get; set; }
             public uint VyrobniCisloPlynomeruText { get; set; }
-            public byte[] VyrobniCisloPlynomeruTextRaw { get; set; }
+            public byte[] VyrobniCisloPlynomeruTextRaw { get; set; } = new byte[16];
         }
     }
 }

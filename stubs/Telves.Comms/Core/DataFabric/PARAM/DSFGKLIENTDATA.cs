@@ -13,11 +13,11 @@ namespace Telves.Comms.Core.DataFabric
             public string Codeword2 { get; set; }
             public ushort GPRS_maxPaketSize { get; set; }
             public string busIdentification { get; set; }
-            public byte[] Codeword1Raw { get; set; }
-            public byte[] Codeword2Raw { get; set; }
-            public byte[] busIdentificationRaw { get; set; }
-            public byte[][] ZentraleIDRaw { get; set; }
-            public byte[][] archGroupNamesRaw { get; set; }
+            public byte[] Codeword1Raw { get; set; } = new byte[16];
+            public byte[] Codeword2Raw { get; set; } = new byte[16];
+            public byte[] busIdentificationRaw { get; set; } = new byte[16];
+            public byte[][] ZentraleIDRaw { get; set; } = { new byte[16], new byte[16], new byte[16], new byte[16] };
+            public byte[][] archGroupNamesRaw { get; set; } = { new byte[16], new byte[16] };
             public string[] ZentraleID { get; set; }
             public string[] archGroupNames { get; set; }
             public char[] instE_addresses { get; set; }

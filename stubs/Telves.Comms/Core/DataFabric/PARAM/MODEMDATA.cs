@@ -39,14 +39,14 @@ namespace Telves.Comms.Core.DataFabric
             public byte SmerovatNaPort { get; set; }
             public ushort TimeoutOpakovaniAlarmu { get; set; }
             public byte band { get; set; }
-            public byte[] CislaSMSRaw { get; set; }
-            public byte[] ModemCisloSIMRaw { get; set; }
-            public byte[] ModemInicializaceRaw { get; set; }
-            public byte[] ModemPrikazovyRezimRaw { get; set; }
-            public byte[] ModemVytoceniRaw { get; set; }
-            public byte[] ModemZaveseniRaw { get; set; }
-            public byte[] PINRaw { get; set; }
-            public byte[] SpecialInicializaceRaw { get; set; }
+            public byte[] CislaSMSRaw { get; set; } = new byte[16];
+            public byte[] ModemCisloSIMRaw { get; set; } = new byte[16];
+            public byte[] ModemInicializaceRaw { get; set; } = new byte[16];
+            public byte[] ModemPrikazovyRezimRaw { get; set; } = new byte[16];
+            public byte[] ModemVytoceniRaw { get; set; } = new byte[16];
+            public byte[] ModemZaveseniRaw { get; set; } = new byte[16];
+            public byte[] PINRaw { get; set; } = new byte[16];
+            public byte[] SpecialInicializaceRaw { get; set; } = new byte[16];
             public bool Bit_Kryptovat { get; set; }
         }
     }

@@ -97,9 +97,9 @@ namespace Telves.Comms.Core.DataFabric
             public string TelefonniCislo { get; set; }
             public string UzivatelskeHeslo { get; set; }
             public string UzivatelskeJmeno { get; set; }
-            public byte[] HesloRaw { get; set; }
-            public byte[] UzivatelskeHesloRaw { get; set; }
-            public byte[] UzivatelskeJmenoRaw { get; set; }
+            public byte[] HesloRaw { get; set; } = new byte[16];
+            public byte[] UzivatelskeHesloRaw { get; set; } = new byte[16];
+            public byte[] UzivatelskeJmenoRaw { get; set; } = new byte[16];
             public int AkcePriZmene { get; set; }
             public int PoradoveCislo { get; set; }
             public byte Vstup { get; set; }
