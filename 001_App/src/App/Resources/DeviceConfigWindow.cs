@@ -5,8 +5,10 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App.Resources
 {
     /// <summary>
-    /// Shows a device's configuration tree (from the device, an archive or a copy file), one
-    /// tree item per node with the node's text; written from its callers.
+    /// A device's modules (from the device, an archive or a copy file), opened after the owner's
+    /// Layout is set to them; written from its callers and its twin at the same places, the
+    /// calculator's ModuleInfoWindow: the tree's modules (line, address, name, serial number and
+    /// versions), as GridApplication's ModulesWindow.
     /// </summary>
     public sealed class DeviceConfigWindow : Window
     {
@@ -19,22 +21,7 @@ namespace App.Resources
             mainWindow = owner;
             Tree = tree;
             Title = owner.Title;
-            TreeView view = new TreeView();
-            foreach (TreeNodeStructure node in tree.Nodes)
-            {
-                view.Items.Add(BuildItem(node));
-            }
-            Content = view;
-        }
-
-        private static TreeViewItem BuildItem(TreeNodeStructure node)
-        {
-            TreeViewItem item = new TreeViewItem { Header = node.Text, Tag = node, IsExpanded = true };
-            foreach (TreeNodeStructure child in node.Nodes)
-            {
-                item.Items.Add(BuildItem(child));
-            }
-            return item;
+            Content = new DataGrid { IsReadOnly = true, ItemsSource = new System.Data.DataView(CommonCore.CommonParam.SetDataTableFromModules(tree)) };
         }
     }
 }
