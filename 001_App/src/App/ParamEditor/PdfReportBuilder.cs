@@ -32,10 +32,11 @@ namespace App.ParamEditor
             {
                 // An editor opened from a file has no module list read from a device: the tree's
                 // own module configuration stands for it, as the data-file window sets it before
-                // the same report (SelectedFileWindow.OnModuleConfigClick).
+                // the same report (SelectedFileWindow.OnModuleConfigClick); a tree with no hardware
+                // object has no modules.
                 if (owner.ParameterTable == null)
                 {
-                    owner.ParameterTable = new ModuleList(tree.ZarizeniHW.KonfiguraceModulu);
+                    owner.ParameterTable = new ModuleList(tree.ZarizeniHW?.KonfiguraceModulu ?? new MODULYINFO());
                 }
                 lines.Add(owner.BuildParameterReport(tree));
             }
