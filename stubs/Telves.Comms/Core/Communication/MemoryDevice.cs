@@ -154,7 +154,7 @@ namespace Telves.Comms.Core.Communication
         // The device's own constants: its serial number, and the group passwords it supports.
         private SYSTEMDATAKONST Constants()
         {
-            return new SYSTEMDATAKONST { VyrobniCisloPristroje = SerialNumber, VyrobniCisloPristrojeText = SerialNumber.ToString(), Umi_HeslaSkupin = true };
+            return new SYSTEMDATAKONST { VyrobniCisloPristroje = SerialNumber, VyrobniCisloPristrojeText = SerialNumber.ToString(), Umi_HeslaSkupin = true, Umi_ELCOR3 = true };
         }
 
         // The tree of a device that holds none written, in its plainest form: its system object (of the device's type, no station name) as the
@@ -163,7 +163,7 @@ namespace Telves.Comms.Core.Communication
         {
             TreeStructure tree = new TreeStructure { ConstParam = konstanty };
             tree.CreateSystemData(((OBJEKTDATA)konstanty).Typ, 0);
-            // An ELCOR3 device: the kind every program's editor takes without the factory key.
+            // An ELCOR3 device (as its constants say): the kind every program's editor takes without the factory key.
             tree.SystemData.Umi_ELCOR3 = true;
             tree.Add(Enums.TYP.HWMELCOR2, 0, tree.Nodes[0]);
             return tree;

@@ -592,10 +592,10 @@ namespace Telves.Comms.Core.DataFabric
         /// <summary>The gas devices (temperature and pressure) that the editors add under their dialogs' names and cast to TLAKELGASDATA: POCIT and TLAK (the calculator's and ResourcesApp's CommSetupWindow, ParamEditor's AddDeviceDialog), CHYBA_PS_DATAV_OK and CHYBA_PS_DATAV_CHYBA (GridApplication's SettingsWindow2).</summary>
         private static readonly Telves.Comms.Core.Enums.TYP[] PlynovaZarizeni = { Telves.Comms.Core.Enums.TYP.POCIT, Telves.Comms.Core.Enums.TYP.TLAK, Telves.Comms.Core.Enums.TYP.CHYBA_PS_DATAV_OK, Telves.Comms.Core.Enums.TYP.CHYBA_PS_DATAV_CHYBA };
 
-        /// <summary>A new object for the type: a gas device (PlynovaZarizeni) is a TLAKELGASDATA; another type, the nested class named after the type (one of its TYP names, with or without its underscores, + "DATA"), else a quantity; numbered after the last object of that type in the tree.</summary>
+        /// <summary>A new object for the type: a gas device (PlynovaZarizeni) is a TLAKELGASDATA; another type, the nested class named after the type (one of its TYP names, with or without its underscores, + "DATA", or the name itself where it is a class name such as CITACDATA), else a quantity; numbered after the last object of that type in the tree.</summary>
         public static OBJEKTDATA CreateClassData(Telves.Comms.Core.Enums.TYP typ, TreeStructure tree, object rodic = null)
         {
-            Type t = Array.IndexOf(PlynovaZarizeni, typ) >= 0 ? typeof(TLAKELGASDATA) : Array.Find(Array.ConvertAll(Enum.GetNames(typeof(Telves.Comms.Core.Enums.TYP)), n => Enum.Parse<Telves.Comms.Core.Enums.TYP>(n) == typ ? typeof(PARAM).GetNestedType(n + "DATA") ?? typeof(PARAM).GetNestedType(n.Replace("_", string.Empty) + "DATA") : null), x => x != null);
+            Type t = Array.IndexOf(PlynovaZarizeni, typ) >= 0 ? typeof(TLAKELGASDATA) : Array.Find(Array.ConvertAll(Enum.GetNames(typeof(Telves.Comms.Core.Enums.TYP)), n => Enum.Parse<Telves.Comms.Core.Enums.TYP>(n) == typ ? typeof(PARAM).GetNestedType(n + "DATA") ?? typeof(PARAM).GetNestedType(n.Replace("_", string.Empty) + "DATA") ?? (n.EndsWith("DATA") ? typeof(PARAM).GetNestedType(n) : null) : null), x => x != null);
             OBJEKTDATA o = t != null && typeof(OBJEKTDATA).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null ? (OBJEKTDATA)Activator.CreateInstance(t) : new VELICINADATA();
             o.Typ = typ;
             if (o is OBJEKTCISLODATA c && tree != null) c.Cislo = (byte)tree.ListOfVeliciny(x => x.Typ == typ).Count;

@@ -29,7 +29,9 @@ namespace Telves.Comms.Core.DataFabric
             public TreeNodeStructureCollection Nodes { get; private set; }
             public TreeNodeStructure Parent { get; set; }
             public TreeStructure TreeStructure { get; internal set; }
-            public string Text { get; set; }
+            private string text;
+            /// <summary>The node's text: the one given, else its object's name (DejNazev).</summary>
+            public string Text { get { return text ?? (tag == null ? null : PARAM.DejNazev(tag)); } set { text = value; } }
             public string Name { get; set; }
             public string Mark { get; set; }
             /// <summary>Depth in the tree: the top nodes are level 0.</summary>
