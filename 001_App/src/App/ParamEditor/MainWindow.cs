@@ -205,9 +205,9 @@ namespace App.ParamEditor
 
         private void RefreshModemPanel()
         {
-            // The item's Tag must hold a boxed byte value, or the unboxing throws
-            // InvalidCastException.
-            TYPMODEMU typ = (TYPMODEMU)(byte)(((ComboBoxItem)MeterTypeCombo.SelectedItem).Tag);
+            // The modem's own type, which the type combo writes before this runs (as the
+            // calculator's twin, ParamWindow.xaml.cs:365); the combo has no item for a new modem's.
+            TYPMODEMU typ = ((MODEMDATA)SelectedObject).TypModemu;
 
             // Everything is hidden first, so each case only turns on what it uses. Default and
             // GPRS_WAVING leave all modem fields collapsed.

@@ -16,7 +16,8 @@ namespace Telves.Comms.Core.DataFabric
             public string ModemVytoceni { get; set; }
             public string PIN { get; set; }
             public ushort SWPortAlarm { get; set; }
-            public string SpecialInicializace { get; set; }
+            /// <summary>The special initialisation text; empty until one is given (the editors parse it as text when a modem is shown).</summary>
+            public string SpecialInicializace { get; set; } = string.Empty;
             public Telves.Comms.Core.Enums.TYPMODEMU TypModemu { get; set; }
             public bool Bit_InterniModem { get; set; }
             public bool Bit_Option_NB_IoT { get; set; }
