@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum TYPOKNA (the kinds of time windows). Values are the names the program uses; numbers avoid those the program casts from literals.
+// Stand-in for the device-communication library Telves.Comms: the enum TYPOKNA (the kinds of time windows). Values are the names the program uses; numbers avoid those the program casts from literals, but for the service window (2) and the call window (4), which the modem adds look up by those numbers (ResourcesApp DetailPage iwt, CalculatorApp ParameterEditorWindow.17.cs:285-286, GridApplication MODEMSetup.xaml.cs:80-81) and the calculator ScheduleWindow titles by them.
 
 namespace Telves.Comms.Core
 {
@@ -37,7 +37,7 @@ namespace Telves.Comms.Core
             RIDICI = 39,
             SDATAZAPIS = 40,
             SDATAZISK = 41,
-            SERVISNI = 42,
+            SERVISNI = 2,
             SIRENA = 43,
             SPINAC = 44,
             ST = 45,
@@ -47,12 +47,12 @@ namespace Telves.Comms.Core
             UNIMET1_WITH3PQ = 48,
             U_C = 49,
             U_H = 50,
-            VOLACI = 51,
+            VOLACI = 4,
             VOLANI_RUCNI = 52,
             Volaci = VOLACI,
             WIB = 53,
-            WINDOWCALL = 54,
-            WINDOWSERVICE = 55,
+            WINDOWCALL = VOLACI,
+            WINDOWSERVICE = SERVISNI,
             noSET = 56,
         }
     }

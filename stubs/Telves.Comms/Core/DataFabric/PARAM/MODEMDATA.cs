@@ -10,11 +10,11 @@ namespace Telves.Comms.Core.DataFabric
             public ADRESATYPCISLO AdresaVystBituOvlModemu { get; set; } = new ADRESATYPCISLO();
             public bool Bit_VypinatModem { get; set; }
             public string CislaSMS { get; set; }
-            public string Heslo { get; set; }
+            public string Heslo { get; set; } = string.Empty;
             public string IPAdresaAlarm { get; set; }
             public string ModemInicializace { get; set; }
             public string ModemVytoceni { get; set; }
-            public string PIN { get; set; }
+            public string PIN { get; set; } = string.Empty;
             public ushort SWPortAlarm { get; set; }
             /// <summary>The special initialisation text; empty until one is given (the editors parse it as text when a modem is shown).</summary>
             public string SpecialInicializace { get; set; } = string.Empty;
@@ -29,7 +29,7 @@ namespace Telves.Comms.Core.DataFabric
             public string IPAdresaRegistrace { get; set; }
             public ushort ListeningPort { get; set; }
             public Telves.Comms.Core.Enums.TYPAUTHENTIC ModAutentizace { get; set; }
-            public string ModemCisloSIM { get; set; }
+            public string ModemCisloSIM { get; set; } = string.Empty;
             public string ModemPrikazovyRezim { get; set; }
             public string ModemZaveseni { get; set; }
             public uint PLMN { get; set; }

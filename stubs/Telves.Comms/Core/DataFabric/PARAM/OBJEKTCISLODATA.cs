@@ -96,7 +96,7 @@ namespace Telves.Comms.Core.DataFabric
             public int Tarif { get; set; }
             public string TelefonniCislo { get; set; }
             public string UzivatelskeHeslo { get; set; }
-            public string UzivatelskeJmeno { get; set; }
+            public string UzivatelskeJmeno { get; set; } = string.Empty;
             public byte[] HesloRaw { get; set; } = new byte[16];
             public byte[] UzivatelskeHesloRaw { get; set; } = new byte[16];
             public byte[] UzivatelskeJmenoRaw { get; set; } = new byte[16];

@@ -11,9 +11,9 @@ namespace Telves.Comms.Core.DataFabric
             public bool PrepinacMetrologicky { get; set; }
             public List<Telves.Comms.Core.Enums.PROTOCOLS> SupportedProtocols { get; set; } = new List<Telves.Comms.Core.Enums.PROTOCOLS>();
             public bool UmiNBIoT { get; set; }
-            public string VerzeAppFW { get; set; }
-            public string VerzeLoaderFW { get; set; }
-            public string VerzeMetrFW_E3 { get; set; }
+            public string VerzeAppFW { get; set; } = "APP 1.0, 0000";
+            public string VerzeLoaderFW { get; set; } = "LOADER 1.0, 0000";
+            public string VerzeMetrFW_E3 { get; set; } = "METR 1.0, 0000";
             public uint CRCPARAMETRU { get; set; }
             public uint CRC_KonfiguraceModulu { get; set; }
             public uint VyrobniCisloPristroje { get; set; }
