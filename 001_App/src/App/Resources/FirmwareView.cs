@@ -31,9 +31,9 @@ namespace App.Resources
 
         private readonly TextBlock infoText = new TextBlock();
 
-        private readonly Button readButton = new Button { Content = "Read" };
+        private readonly Button readButton = new Button { Content = "Nacist cas" };
 
-        private readonly Button setButton = new Button { Content = "Set PC time" };
+        private readonly Button setButton = new Button { Content = "Nastavit cas PC" };
 
         public FirmwareView(MainWindow owner, DATETIMEFabric time, INFORMACE_ZABEZPECENY_PRISTROJ info)
         {
@@ -55,8 +55,8 @@ namespace App.Resources
 
         internal void LoadData()
         {
-            timeText.Text = DeviceTime == null ? string.Empty : "Device: " + mainWindow.FormatTimestamp(DeviceTime.GetDateTime());
-            computerTimeText.Text = "PC: " + mainWindow.FormatTimestamp(DateTime.Now);
+            timeText.Text = DeviceTime == null ? string.Empty : "Cas v pristroji: " + mainWindow.FormatTimestamp(DeviceTime.GetDateTime());
+            computerTimeText.Text = "Cas v PC: " + mainWindow.FormatTimestamp(DateTime.Now);
             infoText.Text = DeviceInfo == null ? string.Empty : DeviceInfo.VyrobniCisloPristroje.ToString();
         }
 
