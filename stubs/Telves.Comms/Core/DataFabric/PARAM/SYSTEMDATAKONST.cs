@@ -11,9 +11,10 @@ namespace Telves.Comms.Core.DataFabric
             public bool PrepinacMetrologicky { get; set; }
             public List<Telves.Comms.Core.Enums.PROTOCOLS> SupportedProtocols { get; set; } = new List<Telves.Comms.Core.Enums.PROTOCOLS>();
             public bool UmiNBIoT { get; set; }
-            public string VerzeAppFW { get; set; }
-            public string VerzeLoaderFW { get; set; }
-            public string VerzeMetrFW_E3 { get; set; }
+            /// <summary>The firmware version texts ("name version, CRC", as CommonParam.dejInfoFW splits them): the stand-in device's are version 0.00 (its iVerzeSW), CRC 0000.</summary>
+            public string VerzeAppFW { get; set; } = "APP 0.00, 0000";
+            public string VerzeLoaderFW { get; set; } = "LDR 0.00, 0000";
+            public string VerzeMetrFW_E3 { get; set; } = "MET 0.00, 0000";
             public uint CRCPARAMETRU { get; set; }
             public uint CRC_KonfiguraceModulu { get; set; }
             public uint VyrobniCisloPristroje { get; set; }
