@@ -6,17 +6,22 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class MODEMDATA : OBJEKTCISLODATA
         {
+            /// <summary>A fresh modem's texts are the empty texts of its raw buffers (the editor's modem panel, ShowModemData, measures and parses each).</summary>
+            public MODEMDATA()
+            {
+                UzivatelskeJmeno = string.Empty;
+            }
             public ADRESATYPCISLO AdresaVstBituOvlModemu { get; set; } = new ADRESATYPCISLO();
             public ADRESATYPCISLO AdresaVystBituOvlModemu { get; set; } = new ADRESATYPCISLO();
             public bool Bit_VypinatModem { get; set; }
-            public string CislaSMS { get; set; }
-            public string Heslo { get; set; }
-            public string IPAdresaAlarm { get; set; }
-            public string ModemInicializace { get; set; }
-            public string ModemVytoceni { get; set; }
-            public string PIN { get; set; }
+            public string CislaSMS { get; set; } = string.Empty;
+            public string Heslo { get; set; } = string.Empty;
+            public string IPAdresaAlarm { get; set; } = string.Empty;
+            public string ModemInicializace { get; set; } = string.Empty;
+            public string ModemVytoceni { get; set; } = string.Empty;
+            public string PIN { get; set; } = string.Empty;
             public ushort SWPortAlarm { get; set; }
-            public string SpecialInicializace { get; set; }
+            public string SpecialInicializace { get; set; } = string.Empty;
             public Telves.Comms.Core.Enums.TYPMODEMU TypModemu { get; set; }
             public bool Bit_InterniModem { get; set; }
             public bool Bit_Option_NB_IoT { get; set; }
@@ -24,13 +29,13 @@ namespace Telves.Comms.Core.DataFabric
             public bool Bit_PoslatAlarm { get; set; }
             public bool Bit_SMSPosilat { get; set; }
             public ushort EARFCN { get; set; }
-            public string IPAdresaPing { get; set; }
-            public string IPAdresaRegistrace { get; set; }
+            public string IPAdresaPing { get; set; } = string.Empty;
+            public string IPAdresaRegistrace { get; set; } = string.Empty;
             public ushort ListeningPort { get; set; }
             public Telves.Comms.Core.Enums.TYPAUTHENTIC ModAutentizace { get; set; }
-            public string ModemCisloSIM { get; set; }
-            public string ModemPrikazovyRezim { get; set; }
-            public string ModemZaveseni { get; set; }
+            public string ModemCisloSIM { get; set; } = string.Empty;
+            public string ModemPrikazovyRezim { get; set; } = string.Empty;
+            public string ModemZaveseni { get; set; } = string.Empty;
             public uint PLMN { get; set; }
             public ushort PeriodaPing { get; set; }
             public byte PeriodaPosilaniRegistrDiagn { get; set; }
