@@ -326,6 +326,8 @@ namespace App.Configuration
         {
             // The modem's owner node is the object that the combo selection is matched against.
             MODEMDATA modem = EnsureModemData();
+            // EnsureModemData returns null when both modems exist, and then nothing is selected.
+            if (modem == null) return;
             TreeNodeStructure owner = modem.OwnerTreeNodeStructure;
 
             // The object list is rebuilt in mode 0 or 1, depending on which filter toggle is
