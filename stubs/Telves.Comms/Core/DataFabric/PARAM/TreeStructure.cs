@@ -319,7 +319,8 @@ namespace Telves.Comms.Core.DataFabric
                 return 4 * ListOfVeliciny(x => x is VELICINADATA v && v.Bit_ArchivDatovy).Count;
             }
             public OBSAZENIVSTUPU Obsazeni { get; set; }
-            public STRKTPARAMETRU StrktParametru { get; set; }
+            /// <summary>The parameter structure of the tree: its header and binary archive layout (the editors read and set the header's flags, CalculatorApp ParameterEditorWindow.4.cs:76).</summary>
+            public STRKTPARAMETRU StrktParametru { get; set; } = new STRKTPARAMETRU { Hlavicka = new HLAVICKAPARAMETRU(), OperaceSBinarnimArchivem = new OPERACEBINARCHIV() };
 
             /// <summary>For each type, how many objects of the tree use each number (0 = free).</summary>
             public Dictionary<Telves.Comms.Core.Enums.TYP, int[]> ObsazeniCisel
