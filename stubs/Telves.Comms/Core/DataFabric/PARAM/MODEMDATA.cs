@@ -6,14 +6,15 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class MODEMDATA : OBJEKTCISLODATA
         {
+            // A fresh modem's texts are empty texts, as its user name's (OBJEKTCISLODATA): the editors' modem panels measure and parse each.
             public ADRESATYPCISLO AdresaVstBituOvlModemu { get; set; } = new ADRESATYPCISLO();
             public ADRESATYPCISLO AdresaVystBituOvlModemu { get; set; } = new ADRESATYPCISLO();
             public bool Bit_VypinatModem { get; set; }
-            public string CislaSMS { get; set; }
+            public string CislaSMS { get; set; } = string.Empty;
             public string Heslo { get; set; } = string.Empty;
-            public string IPAdresaAlarm { get; set; }
-            public string ModemInicializace { get; set; }
-            public string ModemVytoceni { get; set; }
+            public string IPAdresaAlarm { get; set; } = string.Empty;
+            public string ModemInicializace { get; set; } = string.Empty;
+            public string ModemVytoceni { get; set; } = string.Empty;
             public string PIN { get; set; } = string.Empty;
             public ushort SWPortAlarm { get; set; }
             /// <summary>The special initialisation text; empty until one is given (the editors parse it as text when a modem is shown).</summary>
@@ -25,13 +26,13 @@ namespace Telves.Comms.Core.DataFabric
             public bool Bit_PoslatAlarm { get; set; }
             public bool Bit_SMSPosilat { get; set; }
             public ushort EARFCN { get; set; }
-            public string IPAdresaPing { get; set; }
-            public string IPAdresaRegistrace { get; set; }
+            public string IPAdresaPing { get; set; } = string.Empty;
+            public string IPAdresaRegistrace { get; set; } = string.Empty;
             public ushort ListeningPort { get; set; }
             public Telves.Comms.Core.Enums.TYPAUTHENTIC ModAutentizace { get; set; }
             public string ModemCisloSIM { get; set; } = string.Empty;
-            public string ModemPrikazovyRezim { get; set; }
-            public string ModemZaveseni { get; set; }
+            public string ModemPrikazovyRezim { get; set; } = string.Empty;
+            public string ModemZaveseni { get; set; } = string.Empty;
             public uint PLMN { get; set; }
             public ushort PeriodaPing { get; set; }
             public byte PeriodaPosilaniRegistrDiagn { get; set; }
