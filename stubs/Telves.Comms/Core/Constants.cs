@@ -11,7 +11,7 @@ namespace Telves.Comms.Core
         /// <summary>Serial speeds in Bd; the index is the speed code that the device stores.</summary>
         public static readonly int[] Rychlosti = { 0, 300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 };
         /// <summary>Text keys (for ResourceString.GetString) of the modem kinds, indexed by TYPMODEMU.</summary>
-        public static readonly string[] TxtPoleTypModemu = Tokens("TxtPoleTypModemu", Enum.GetValues(typeof(TYPMODEMU)).Length + 1);
+        public static readonly string[] TxtPoleTypModemu = Tokens("TxtPoleTypModemu", System.Linq.Enumerable.Max(Enum.GetValues<TYPMODEMU>(), t => (int)t) + 1);
         /// <summary>Text keys of the device display languages, indexed by the language bit.</summary>
         public static readonly string[] TxtPoleJazykaPristroje = Tokens("TxtPoleJazykaPristroje", 8);
         /// <summary>Text ids of the protocols.</summary>

@@ -11,9 +11,11 @@ namespace Telves.Comms.Core.DataFabric
             public bool PrepinacMetrologicky { get; set; }
             public List<Telves.Comms.Core.Enums.PROTOCOLS> SupportedProtocols { get; set; } = new List<Telves.Comms.Core.Enums.PROTOCOLS>();
             public bool UmiNBIoT { get; set; }
-            public string VerzeAppFW { get; set; }
-            public string VerzeLoaderFW { get; set; }
-            public string VerzeMetrFW_E3 { get; set; }
+            // The firmware version texts (application, loader, metrology) in the form the programs split them ("name version, CRC",
+            // CommonParam.dejInfoFW): the stand-in's constants name no firmware, version 0.0 with CRC 0000.
+            public string VerzeAppFW { get; set; } = "APP 0.0, 0000";
+            public string VerzeLoaderFW { get; set; } = "LDR 0.0, 0000";
+            public string VerzeMetrFW_E3 { get; set; } = "MET 0.0, 0000";
             public uint CRCPARAMETRU { get; set; }
             public uint CRC_KonfiguraceModulu { get; set; }
             public uint VyrobniCisloPristroje { get; set; }
