@@ -138,7 +138,7 @@ namespace Telves.Comms.Core
         public static string[] TxtPolePeriodaFakturacnihoArchivu { get; set; } = Tokens("TxtPolePeriodaFakturacnihoArchivu", 16);
         public static string[] TxtPolePeriodaPosilaniRegistrDiagn { get; set; } = Tokens("TxtPolePeriodaPosilaniRegistrDiagn", 16);
         public static string[] TxtPoleTypModemuMapaVolani { get; set; } = Tokens("TxtPoleTypModemuMapaVolani", 64);
-        public static string[] TxtPoleTypOkna { get; set; } = Tokens("TxtPoleTypOkna", 16);
+        public static string[] TxtPoleTypOkna { get; set; } = Tokens("TxtPoleTypOkna", System.Linq.Enumerable.Max(Enum.GetValues<TYPOKNA>(), t => (int)t) + 1);
         public static string[] TxtPoleTypPlynomeru { get; set; } = Tokens("TxtPoleTypPlynomeru", 16);
         public static string[] TxtPoleVyznamPrepinace { get; set; } = Tokens("TxtPoleVyznamPrepinace", 16);
         public static string[] TxtPovolenyModbusAdrRozsah { get; set; } = Tokens("TxtPovolenyModbusAdrRozsah", 64);
