@@ -308,6 +308,9 @@ namespace App {
         
         private void InitParentCombo(object sender, RoutedEventArgs e) {
             MODEMDATA selectedModem = BuildModemData();
+            // Both modems exist and none was added: nothing to select, as the add menu takes a null modem (ParameterWindow.28.cs).
+            if (selectedModem == null)
+                return;
             TreeNodeStructure modemTag = ((OBJEKTDATA)selectedModem).OwnerTreeNodeStructure;
             // The level list is filled with 0 when the active control is ToggleDefault and with 1
             // otherwise, before the combo is searched.
