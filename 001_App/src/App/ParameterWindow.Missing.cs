@@ -17,6 +17,15 @@ namespace App
     public sealed partial class ParameterWindow
     {
         /// <summary>
+        /// The norm list under the names its pieces read it by: one control, as the calculator's ChoiceBox272 (filled PageSetup.xaml.cs:19,
+        /// selected from the tree ParameterEditorWindow.3.cs:72-86, read .7.cs:18-143 and .11.cs:139-151, its change .23.cs:123).
+        /// </summary>
+        internal ComboBox NormCombo => NormTypeCombo;
+        internal ComboBox cmbxPrepocetPodleNormy => NormTypeCombo;
+        internal ComboBox TypeCombo => NormTypeCombo;
+        internal ComboBox fieldsComboBox => NormTypeCombo;
+
+        /// <summary>
         /// The last analog unit left in the unit combo (its selection handler keeps it).
         /// </summary>
         private byte previousUnit;
