@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.PORADIZOBRAZENI.PORADIZOBRAZENINODE, one entry of the display order.
+// Stand-in for the device-communication library Telves.Comms: PARAM.PORADIZOBRAZENI.PORADIZOBRAZENINODE, one entry of the display order: a value type, as the editors write the fields of a new array's elements (CalculatorApp ParameterEditorWindow.17.cs:61-71, GridApplication uxVolbaDat.xaml.cs:319-330).
 
 namespace Telves.Comms.Core.DataFabric
 {
@@ -6,7 +6,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public partial class PORADIZOBRAZENI
         {
-            public class PORADIZOBRAZENINODE
+            public struct PORADIZOBRAZENINODE
             {
                 public int Cislo { get; set; }
                 public string Oznaceni { get; set; }
