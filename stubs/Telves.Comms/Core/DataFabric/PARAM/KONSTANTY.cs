@@ -16,7 +16,8 @@ namespace Telves.Comms.Core.DataFabric
             public TABULKAJEDNOTEK DigitJednotek => Telves.Comms.Core.Constants.DigitJednotek;
             public TABULKAJEDNOTEK OffsetJednotek => Telves.Comms.Core.Constants.OffsetJednotek;
             public int[] Rychlosti => Telves.Comms.Core.Constants.Rychlosti;
-            public bool[,] MoznaKombinaceRegionNormaElcor3 { get; set; } = new bool[Enum.GetValues(typeof(Telves.Comms.Core.Enums.REGIONPOUZITI)).Length, Enum.GetValues(typeof(Telves.Comms.Core.Enums.PREPOCETPODLENORMY)).Length];
+            /// <summary>Which conversion standard may be used in which region: no file holds the table, so every combination is allowed (the answer that restricts nothing).</summary>
+            public bool[,] MoznaKombinaceRegionNormaElcor3 { get; set; } = Povoleno(Enum.GetValues(typeof(Telves.Comms.Core.Enums.REGIONPOUZITI)).Length, Enum.GetValues(typeof(Telves.Comms.Core.Enums.PREPOCETPODLENORMY)).Length);
             public MyClassComboItem[] TXTPoleCTRTyp { get; set; } = new MyClassComboItem[0];
             public string[] SJednotky { get; set; } = Tokeny("SJednotky");
             public string[] TxtPoleDST { get; set; } = Tokeny("TxtPoleDST");
@@ -33,6 +34,13 @@ namespace Telves.Comms.Core.DataFabric
             public string[] TxtPoleVyznamPrepinace { get; set; } = Tokeny("TxtPoleVyznamPrepinace");
             public string[] TxtPrepocetHustoty { get; set; } = Tokeny("TxtPrepocetHustoty");
             public string[] TxtPrepocetSpalnehoTepla { get; set; } = Tokeny("TxtPrepocetSpalnehoTepla");
+
+            private static bool[,] Povoleno(int regiony, int normy)
+            {
+                bool[,] t = new bool[regiony, normy];
+                for (int r = 0; r < regiony; r++) for (int n = 0; n < normy; n++) t[r, n] = true;
+                return t;
+            }
 
             /// <summary>Resource keys of a text table (each key its own token; the texts are not in the tree).</summary>
             private static string[] Tokeny(string nazev)
