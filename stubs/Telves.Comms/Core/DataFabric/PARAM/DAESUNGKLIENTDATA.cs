@@ -14,7 +14,7 @@ namespace Telves.Comms.Core.DataFabric
             public ushort IPPortLWM2M { get; set; }
             public ushort IPPortQDT { get; set; }
             public string LGUSerial { get; set; }
-            public byte[] LGUSerialRaw { get; set; } = new byte[16];
+            public byte[] LGUSerialRaw => Surovy(LGUSerial);
         }
     }
 }

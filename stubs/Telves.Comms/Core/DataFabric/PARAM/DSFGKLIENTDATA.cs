@@ -13,9 +13,9 @@ namespace Telves.Comms.Core.DataFabric
             public string Codeword2 { get; set; }
             public ushort GPRS_maxPaketSize { get; set; }
             public string busIdentification { get; set; }
-            public byte[] Codeword1Raw { get; set; } = new byte[16];
-            public byte[] Codeword2Raw { get; set; } = new byte[16];
-            public byte[] busIdentificationRaw { get; set; } = new byte[16];
+            public byte[] Codeword1Raw => Surovy(Codeword1);
+            public byte[] Codeword2Raw => Surovy(Codeword2);
+            public byte[] busIdentificationRaw => Surovy(busIdentification);
             public byte[][] ZentraleIDRaw { get; set; } = { new byte[16], new byte[16], new byte[16], new byte[16] };
             public byte[][] archGroupNamesRaw { get; set; } = { new byte[16], new byte[16] };
             public string[] ZentraleID { get; set; }

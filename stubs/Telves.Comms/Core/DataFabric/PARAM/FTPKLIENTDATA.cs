@@ -13,8 +13,8 @@ namespace Telves.Comms.Core.DataFabric
             public byte FormatStruktury { get; set; }
             public string NazevSouboru { get; set; }
             public double VyberHodnot { get; set; }
-            public byte[] CestaRaw { get; set; } = new byte[16];
-            public byte[] NazevSouboruRaw { get; set; } = new byte[16];
+            public byte[] CestaRaw => Surovy(Cesta);
+            public byte[] NazevSouboruRaw => Surovy(NazevSouboru);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Telves.Comms.Core.DataFabric
         public class HTTPKLIENTDATA : OBJEKTCISLODATA
         {
             public string UzivatelskaAplikace { get; set; }
-            public byte[] UzivatelskaAplikaceRaw { get; set; } = new byte[16];
+            public byte[] UzivatelskaAplikaceRaw => Surovy(UzivatelskaAplikace);
         }
     }
 }

@@ -41,14 +41,14 @@ namespace Telves.Comms.Core.DataFabric
             public byte SmerovatNaPort { get; set; }
             public ushort TimeoutOpakovaniAlarmu { get; set; }
             public byte band { get; set; }
-            public byte[] CislaSMSRaw { get; set; } = new byte[16];
-            public byte[] ModemCisloSIMRaw { get; set; } = new byte[16];
-            public byte[] ModemInicializaceRaw { get; set; } = new byte[16];
-            public byte[] ModemPrikazovyRezimRaw { get; set; } = new byte[16];
-            public byte[] ModemVytoceniRaw { get; set; } = new byte[16];
-            public byte[] ModemZaveseniRaw { get; set; } = new byte[16];
-            public byte[] PINRaw { get; set; } = new byte[16];
-            public byte[] SpecialInicializaceRaw { get; set; } = new byte[16];
+            public byte[] CislaSMSRaw => Surovy(CislaSMS);
+            public byte[] ModemCisloSIMRaw => Surovy(ModemCisloSIM);
+            public byte[] ModemInicializaceRaw => Surovy(ModemInicializace);
+            public byte[] ModemPrikazovyRezimRaw => Surovy(ModemPrikazovyRezim);
+            public byte[] ModemVytoceniRaw => Surovy(ModemVytoceni);
+            public byte[] ModemZaveseniRaw => Surovy(ModemZaveseni);
+            public byte[] PINRaw => Surovy(PIN);
+            public byte[] SpecialInicializaceRaw => Surovy(SpecialInicializace);
             public bool Bit_Kryptovat { get; set; }
         }
     }

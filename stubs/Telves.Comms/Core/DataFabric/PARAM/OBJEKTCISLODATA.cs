@@ -32,10 +32,10 @@ namespace Telves.Comms.Core.DataFabric
             /// <summary>The name and the mark in the record's raw buffers (see Surovy).</summary>
             public byte[] NazevRaw => Surovy(nazev);
             public byte[] OznaceniRaw => Surovy(oznaceni);
-            /// <summary>A text in a record's raw buffer of 16 bytes, the last one left for the terminator; the programs size their text boxes by it.</summary>
-            internal static byte[] Surovy(string text)
+            /// <summary>A text in a record's raw buffer (16 bytes, or the given length), the last byte left for the terminator; the programs size their text boxes by it.</summary>
+            internal static byte[] Surovy(string text, int delka = 16)
             {
-                byte[] buffer = new byte[16];
+                byte[] buffer = new byte[delka];
                 if (text != null) System.Text.Encoding.Latin1.GetBytes(text, 0, System.Math.Min(text.Length, buffer.Length - 1), buffer, 0);
                 return buffer;
             }
@@ -98,8 +98,8 @@ namespace Telves.Comms.Core.DataFabric
             public string UzivatelskeHeslo { get; set; }
             public string UzivatelskeJmeno { get; set; } = string.Empty;
             public byte[] HesloRaw { get; set; } = new byte[16];
-            public byte[] UzivatelskeHesloRaw { get; set; } = new byte[16];
-            public byte[] UzivatelskeJmenoRaw { get; set; } = new byte[16];
+            public byte[] UzivatelskeHesloRaw => Surovy(UzivatelskeHeslo);
+            public byte[] UzivatelskeJmenoRaw => Surovy(UzivatelskeJmeno);
             public int AkcePriZmene { get; set; }
             public int PoradoveCislo { get; set; }
             public byte Vstup { get; set; }

@@ -9,7 +9,7 @@ namespace Telves.Comms.Core.DataFabric
             public string IPAdresa1 { get; set; }
             public string IPAdresa2 { get; set; }
             public byte Mod { get; set; }
-            public byte[] TelefonniCisloRaw { get; set; } = new byte[16];
+            public byte[] TelefonniCisloRaw => Surovy(TelefonniCislo);
         }
     }
 }

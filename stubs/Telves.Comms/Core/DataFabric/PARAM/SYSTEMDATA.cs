@@ -128,7 +128,7 @@ namespace Telves.Comms.Core.DataFabric
             public byte _CasPrepnutiFakturaceMes { get; set; }
             public byte _CasPrepnutiFakturaceMin { get; set; }
             public byte _CasPrepnutiFakturaceRok { get; set; }
-            public byte[] NazevStaniceRaw { get; set; } = new byte[21];
+            public byte[] NazevStaniceRaw => Surovy(NazevStanice, 21);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Telves.Comms.Core.DataFabric
         public class VELICINAJEDNDESETINYDATA : VELICINADATA
         {
             public int Desetiny { get; set; }
-            public byte[] JednotkyRaw { get; set; } = new byte[16];
+            public byte[] JednotkyRaw => Surovy(Jednotky);
         }
     }
 }
