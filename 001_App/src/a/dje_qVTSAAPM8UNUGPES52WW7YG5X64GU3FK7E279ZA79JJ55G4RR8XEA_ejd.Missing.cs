@@ -1647,6 +1647,8 @@ namespace App.Resources
         {
 
             MODEMDATA modem = iwt();
+            // iwt returns null when both modems exist, and then nothing is added or selected.
+            if (modem == null) return;
             TreeNodeStructure owner = modem.OwnerTreeNodeStructure;
 
             bool by = hct.jdp == (object)hgu;
