@@ -30,7 +30,7 @@ namespace Telves.Comms.Core.DataFabric
             Return = 16,
             ok = OK,
             true_ = 1,
-            Action_1 = 18,
+            Action_1 = Yes,
             Aktualizace = 19,
             CancelRequestReturn = 20,
             ECRET_MODE_OK = 21,
