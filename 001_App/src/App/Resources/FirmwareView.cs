@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 using Telves.Comms.Core.DataFabric;
 using Telves.Comms.Core.Drivers;
 using static Telves.Comms.Core.Drivers.ElgasII;
@@ -12,10 +13,12 @@ namespace App.Resources
     /// The device clock and the secured device's information (serial number, variant, time
     /// stamp), as read with the timestamp command or from a copy file; written from its callers
     /// and its twin at the same places, the calculator's DeviceTimeWindow: the device clock next
-    /// to the computer's, Read, which reads the clock again, and Set PC time, which writes the
-    /// computer's time with this program's clock write (as DeviceSettingsWindow does), asking
-    /// first when the device keeps no summer time while the computer does, and reads it back.
-    /// A copy file's clock has both off (DisableButtons).
+    /// to the computer's, which runs on, Read, which reads the clock again, Set PC time, which
+    /// writes the computer's time with this program's clock write (as DeviceSettingsWindow does),
+    /// an hour back when the DST box is ticked while the device keeps no summer time and the
+    /// computer does, asking first when it is not ticked, and Set chosen time, which writes the
+    /// time in the chosen-time box; each write reads the clock back. A copy file's clock has the
+    /// buttons and the DST box off (DisableButtons).
     /// </summary>
     public sealed class FirmwareView : Window
     {
@@ -35,6 +38,12 @@ namespace App.Resources
 
         private readonly Button setButton = new Button { Content = "Nastavit cas PC" };
 
+        private readonly DateRangePicker chosenTime = new DateRangePicker();
+
+        private readonly Button setChosenButton = new Button { Content = "Nastavit zvoleny cas" };
+
+        private readonly CheckBox dstCheck = new CheckBox { Content = "Zapnout DST (posun o 1 hod.)" };
+
         public FirmwareView(MainWindow owner, DATETIMEFabric time, INFORMACE_ZABEZPECENY_PRISTROJ info)
         {
             mainWindow = owner;
@@ -43,21 +52,42 @@ namespace App.Resources
             Title = owner.Title;
             readButton.Click += OnButtonClick;
             setButton.Click += OnButtonClick;
+            setChosenButton.Click += OnButtonClick;
+            chosenTime.dateTextBox.Text = mainWindow.FormatTimestamp(DateTime.Now);
             StackPanel panel = new StackPanel();
             panel.Children.Add(timeText);
             panel.Children.Add(computerTimeText);
             panel.Children.Add(infoText);
+            panel.Children.Add(new TextBlock { Text = "Zvoleny cas:" });
+            panel.Children.Add(chosenTime);
             panel.Children.Add(readButton);
+            panel.Children.Add(setChosenButton);
             panel.Children.Add(setButton);
+            panel.Children.Add(dstCheck);
             Content = panel;
             LoadData();
+            // The computer's clock runs on, refreshed every half second as the twin's.
+            DispatcherTimer timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(500) };
+            timer.Tick += (sender, e) => LoadData();
+            timer.Start();
         }
 
         internal void LoadData()
         {
             timeText.Text = DeviceTime == null ? string.Empty : "Cas v pristroji: " + mainWindow.FormatTimestamp(DeviceTime.GetDateTime());
-            computerTimeText.Text = "Cas v PC: " + mainWindow.FormatTimestamp(DateTime.Now);
+            computerTimeText.Text = "Cas v PC: " + mainWindow.FormatTimestamp(ComputerTime());
             infoText.Text = DeviceInfo == null ? string.Empty : DeviceInfo.VyrobniCisloPristroje.ToString();
+        }
+
+        /// <summary>
+        /// The computer's time, an hour back when the device keeps no summer time while the
+        /// computer does and the DST box is ticked (the twin's ComputeTimestamp).
+        /// </summary>
+        private DateTime ComputerTime()
+        {
+            if (DeviceTime != null && !DeviceTime.isActiveDST && DateTime.Now.IsDaylightSavingTime() && dstCheck.IsChecked == true)
+                return DateTime.Now.AddHours(-1);
+            return DateTime.Now;
         }
 
         /// <summary>
@@ -67,6 +97,8 @@ namespace App.Resources
         {
             readButton.IsEnabled = false;
             setButton.IsEnabled = false;
+            setChosenButton.IsEnabled = false;
+            dstCheck.IsEnabled = false;
         }
 
         /// <summary>
@@ -78,14 +110,16 @@ namespace App.Resources
             {
                 if (sender == setButton)
                 {
-                    if (!DeviceTime.isActiveDST && DateTime.Now.IsDaylightSavingTime() && mainWindow.PromptUser(CommonCore.Properties.Resources.sPozor + "\r\n" + CommonCore.Properties.Resources.sHlaskaCasPozor + "\r\n" + CommonCore.Properties.Resources.sPokracovat) != PARAM.EventReturn.Yes)
+                    if (!DeviceTime.isActiveDST && DateTime.Now.IsDaylightSavingTime() && dstCheck.IsChecked == false && mainWindow.PromptUser(CommonCore.Properties.Resources.sPozor + "\r\n" + CommonCore.Properties.Resources.sHlaskaCasPozor + "\r\n" + CommonCore.Properties.Resources.sPokracovat) != PARAM.EventReturn.Yes)
                         return;
-                    await mainWindow.ExecuteOperationAsync(COMMAND.STANDARD_DATETIME, SUB_COMMAND.zero, new object[] { new DATETIMEFabric(DateTime.Now) });
+                    await mainWindow.ExecuteOperationAsync(COMMAND.STANDARD_DATETIME, SUB_COMMAND.zero, new object[] { new DATETIMEFabric(ComputerTime()) });
                 }
+                if (sender == setChosenButton)
+                    await mainWindow.ExecuteOperationAsync(COMMAND.STANDARD_DATETIME, SUB_COMMAND.zero, new object[] { new DATETIMEFabric(chosenTime.GetDateTime()) });
                 structReadData readData = await mainWindow.ExecuteOperationAsync(COMMAND.id_Read_Timestamp, SUB_COMMAND.ReadTimestamp6C, null);
                 DeviceTime = ((ElgasIIReadTimestamp6CResponse)readData.dataObject).Time;
                 LoadData();
-                if (sender == setButton)
+                if (sender != readButton)
                     mainWindow.ShowStatusMessage(CommonCore.Properties.Resources.sPrikazProveden);
             }
             catch (Exception ex)
