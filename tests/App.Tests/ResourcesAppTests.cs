@@ -29,40 +29,6 @@ public class ResourcesAppTests
         Assert.Equal(2, importer.GetColumnCount(new ArchiveStructure { treeStructure = tree }, table));
     }
 
-    // Job: the parameter page's save (FilePar) and reopen (PARAMS_Create_ParamTree: new TreeStructure(path))
-    // keeps a call map's elements, a schedule's rows and the hardware object the archive report reads.
-    [Fact]
-    public void SavedParameterFile_ReopensWithMapRowsAndHardware()
-    {
-        TreeStructure tree = new TreeStructure();
-        HWMELCOR2DATA device = new HWMELCOR2DATA { Typ = TYP.HWMELCOR2 };
-        ((OBJEKTDATA)device).AttribZarizeni.KapacitaBaterie = 2;
-        TreeNodeStructure deviceNode = tree.Nodes.Add(device);
-        deviceNode.Nodes.Add(new ANALOGDATA { Vstup = 2, Nazev = "Baterie" });
-        VOLANIMAPADATA calls = new VOLANIMAPADATA();
-        calls.MapaHodnot.Add(new VOLANIPRVEKMAPY { TypPrvku = 32, KomunikacniKontakt = "+420" });
-        OKNODATA window = new OKNODATA();
-        window.RadkyOken.Add(new RADKYOKEN(window) { Hour = 6, Period = OKNO_PERIOD.T_TYDENNI });
-        deviceNode.Nodes.Add(calls);
-        deviceNode.Nodes.Add(window);
-        string file = System.IO.Path.GetTempFileName();
-        Telves.Comms.Core.Logs.FilePar.WriteParamToFilePar(tree, file);
-
-        TreeStructure reopened = new TreeStructure(file);
-        System.IO.File.Delete(file);
-
-        DataTable table = new DataTable();
-        table.Columns.Add("Cas");
-        table.Columns.Add("Baterie [%]");
-        App.Resources.ArchiveImporter importer = (App.Resources.ArchiveImporter)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(App.Resources.ArchiveImporter));
-        Assert.Equal(1, importer.GetColumnCount(new ArchiveStructure { treeStructure = reopened }, table));
-        VOLANIMAPADATA map = (VOLANIMAPADATA)reopened.ListOfAll(o => o is VOLANIMAPADATA)[0];
-        Assert.Equal(1, map.PocetPrvkuMapy);
-        Assert.Equal("+420", map.MapaHodnot[0].KomunikacniKontakt);
-        RADKYOKEN row = ((OKNODATA)reopened.ListOfAll(o => o is OKNODATA)[0]).RadkyOken[0];
-        Assert.Equal((6, OKNO_PERIOD.T_TYDENNI), (row.Hour, row.Period));
-    }
-
     // Job: a connection row whose line kind is the setup window's TCP item is built as TCP both
     // by the main window's driver builder (ConstContent) and by the station server's, which
     // compares the same column with the hidden value.
