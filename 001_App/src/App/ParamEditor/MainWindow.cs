@@ -172,6 +172,8 @@ namespace App.ParamEditor
         private void OnApplyMatchingItemClicked(object sender, RoutedEventArgs e)
         {
             MODEMDATA modem = EnsureModemData();
+            // EnsureModemData returns null when both modems exist, and then nothing is selected.
+            if (modem == null) return;
             TreeNodeStructure cnvDec = ((OBJEKTDATA)modem).OwnerTreeNodeStructure;
             // The combo is repopulated before searching, with the second argument chosen by
             // whether the current item is CommToggle2.
