@@ -117,6 +117,9 @@ namespace App.ParamEditor {
 
         private void OnClearNamesClick(object sender, RoutedEventArgs e)
         {
+            // The plain view shows this button for every object: without a quantity selected the click does nothing.
+            if (!(this.SelectedObject is Telves.Comms.Core.DataFabric.PARAM.VELICINADATA))
+                return;
             Telves.Comms.Core.DataFabric.PARAM.VELICINADATA quantity = (Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)(object)this.SelectedObject;
             ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)quantity).Oznaceni = string.Empty;
             ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)quantity).Nazev = string.Empty;
@@ -171,6 +174,9 @@ namespace App.ParamEditor {
 
         private void OnMeterDataClick(object sender, RoutedEventArgs e)
         {
+            // The dialog reads the selected meter as it opens: without a meter selected the click does nothing.
+            if (!(this.SelectedObject is Telves.Comms.Core.DataFabric.PARAM.CITACDATA))
+                return;
             MeterDataDialog dialog = new MeterDataDialog(this);
             if (dialog.ShowDialog() == true)
                 this.LoadMeterSettings((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)(object)this.SelectedObject);
