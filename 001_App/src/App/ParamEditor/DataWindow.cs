@@ -203,9 +203,9 @@ namespace App.ParamEditor
 			this.DisableGridInput();
 		}
 
-		internal string BuildParameterReport(TreeStructure tree)
+		internal string BuildParameterReport(TreeStructure tree, ModuleList modules = null)
 		{
-			DeviceInfo2[] array = this.ParameterTable.Entries;
+			DeviceInfo2[] array = (modules ?? this.ParameterTable).Entries;
 			string text = string.Empty;
 			for (int i = 0; i < array.Length; i++)
 			{

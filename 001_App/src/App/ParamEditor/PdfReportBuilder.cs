@@ -31,14 +31,9 @@ namespace App.ParamEditor
             else if (tree != null)
             {
                 // An editor opened from a file has no module list read from a device: the tree's
-                // own module configuration stands for it, as the data-file window sets it before
-                // the same report (SelectedFileWindow.OnModuleConfigClick); a tree with no hardware
-                // object has no modules.
-                if (owner.ParameterTable == null)
-                {
-                    owner.ParameterTable = new ModuleList(tree.ZarizeniHW?.KonfiguraceModulu ?? new MODULYINFO());
-                }
-                lines.Add(owner.BuildParameterReport(tree));
+                // own module configuration stands for it in this report, without becoming the
+                // shell's module list; a tree with no hardware object has no modules.
+                lines.Add(owner.BuildParameterReport(tree, owner.ParameterTable ?? new ModuleList(tree.ZarizeniHW?.KonfiguraceModulu ?? new MODULYINFO())));
             }
             DetailBand detail = new DetailBand();
             foreach (string line in lines)
