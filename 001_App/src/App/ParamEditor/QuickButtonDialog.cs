@@ -7,8 +7,9 @@ namespace App.ParamEditor
     // Exists nowhere in this program under any name: its plainest working form, read off its only caller
     // (the quick-button page map adds a row for the item made here; the calculator's twin at that place
     // is its ValueEditorWindow, whose Helper is the map item chosen). It lists the quantities of the edited
-    // tree; OK makes the map's item for the selected one on the page it was opened for, as the page map's
-    // save makes a quantity's item (PageMappingWindow.OnEditClick), which the row filler reads.
+    // tree that the page map keeps; OK makes the map's item for the selected one on the page it was opened
+    // for, as the page map's save makes a quantity's item (PageMappingWindow.OnEditClick), which the row
+    // filler reads.
     public sealed class QuickButtonDialog : Window
     {
         private ListBox objectList = new ListBox();
@@ -23,9 +24,15 @@ namespace App.ParamEditor
         {
             this.page = page;
             this.map = map;
-            foreach (PARAM.OBJEKTCISLODATA quantity in owner.ActiveReportWindow.ParamTree.ListOfVeliciny(x => x is PARAM.VELICINADATA))
+            // The quantities the page map's OK keeps an item for: those two levels under the system
+            // object with an archive or instant value (PageMappingWindow.OnEditClick).
+            foreach (PARAM.TreeNodeStructure node in owner.ActiveReportWindow.ParamTree.Nodes[0].Nodes)
             {
-                objectList.Items.Add(new ListBoxItem { Content = quantity.Nazev, Tag = quantity });
+                foreach (PARAM.TreeNodeStructure quantity in node.Nodes)
+                {
+                    if (quantity.Tag.Attrib.MajiArchivniNeboOkamzitouHodnotu)
+                        objectList.Items.Add(new ListBoxItem { Content = ((PARAM.OBJEKTCISLODATA)quantity.Tag).Nazev, Tag = quantity.Tag });
+                }
             }
             Button okButton = new Button { Content = "OK", IsDefault = true };
             okButton.Click += OnOkClick;
@@ -43,7 +50,9 @@ namespace App.ParamEditor
             {
                 PARAM.OBJEKTCISLODATA quantity = (PARAM.OBJEKTCISLODATA)((ListBoxItem)objectList.SelectedItem).Tag;
                 PARAM.QUICKBUTTONPRVEKMAPY item = new PARAM.QUICKBUTTONPRVEKMAPY(map);
-                item.Bit_Velicina = Telves.Comms.Core.Enums.TypDat.Binar;
+                // The kind the calculator's value picker gives a quantity of the tree (scope VELICINA,
+                // ValueEditorWindow.FormatHelper.ToDataType), which OK reads as Historie.
+                item.Bit_Velicina = Telves.Comms.Core.Enums.TypDat.Konfigurovatelny;
                 item.Bit_Stranka = (byte)page;
                 item.AdresaDat.Update(quantity);
                 item.SetTypZdroje(quantity.Typ);
