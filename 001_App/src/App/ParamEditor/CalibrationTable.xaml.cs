@@ -13,8 +13,8 @@ namespace App.ParamEditor
     // Exists nowhere in the tree under any name: its plainest working form, read off its callers
     // (the shell and the editor open it with a Modbus map; it shows the map only after Initialize succeeds, and the shell disables its save button).
     // As each other program's Modbus map window, it shows the map's entries, one row each, through
-    // the row filler and the map-row view they share (ModbusRowMapper, TemplateModbusMapa), and OK
-    // rebuilds the entries from the edited rows (ModbusRowMapper.ToMapItem).
+    // the row filler and the map-row view they share (ModbusRowMapper, TemplateModbusMapa), adds and
+    // deletes rows, and OK rebuilds the entries from the edited rows (ModbusRowMapper.ToMapItem).
     public sealed partial class CalibrationTable : Window
     {
         private MainWindow mainWindow;
@@ -50,21 +50,43 @@ namespace App.ParamEditor
             }
             for (int i = 0; i < map.PocetPrvkuMapy; i++)
             {
-                PARAM.PRVEKMAPY item = map.MapaHodnot[i];
-                DataRow row = entries.NewRow();
-                new ModbusRowMapper(item, map.OwnerTreeNodeStructure, row);
-                TemplateModbusMapa entry = new TemplateModbusMapa(row);
-                entry.Address = item.ModbusAdresa + (item.Bit_Mod != 5 ? 40001 : 1);
-                entry.Type = item.ModbusDatovyTyp;
-                entry.RW = (MODBUS_RW)((item.Bit_Zapis ? 2 : 0) + (item.Bit_Cteni ? 1 : 0));
-                entry.BitNumber = item.PoradiBitu;
-                entry.Digit = item.Digit;
-                entry.Offset = item.Ofset;
-                entries.Rows.Add(row);
+                AddEntry(map.MapaHodnot[i]);
             }
             MapGrid.IsReadOnly = !editable;
+            InsertRowButton.IsEnabled = editable;
+            DeleteRowButton.IsEnabled = editable;
             MapGrid.ItemsSource = entries.DefaultView;
             return true;
+        }
+
+        private void AddEntry(PARAM.PRVEKMAPY item)
+        {
+            DataRow row = entries.NewRow();
+            new ModbusRowMapper(item, map.OwnerTreeNodeStructure, row);
+            TemplateModbusMapa entry = new TemplateModbusMapa(row);
+            entry.Address = item.ModbusAdresa + (item.Bit_Mod != 5 ? 40001 : 1);
+            entry.Type = item.ModbusDatovyTyp;
+            entry.RW = (MODBUS_RW)((item.Bit_Zapis ? 2 : 0) + (item.Bit_Cteni ? 1 : 0));
+            entry.BitNumber = item.PoradiBitu;
+            entry.Digit = item.Digit;
+            entry.Offset = item.Ofset;
+            entries.Rows.Add(row);
+        }
+
+        // As GridApplication's Modbus map window inserts and deletes rows (ModbusMapWindow.InsertRow,
+        // DeleteRow): a new entry of the map, filled as the map's own, is edited in its row and read
+        // back on OK; the selected row is removed.
+        private void OnInsertRowClick(object sender, RoutedEventArgs e)
+        {
+            AddEntry(new PARAM.PRVEKMAPY(map));
+        }
+
+        private void OnDeleteRowClick(object sender, RoutedEventArgs e)
+        {
+            if (MapGrid.SelectedItem != null)
+            {
+                entries.Rows.Remove(((DataRowView)MapGrid.SelectedItem).Row);
+            }
         }
 
         private void OnSaveClick(object sender, RoutedEventArgs e)
