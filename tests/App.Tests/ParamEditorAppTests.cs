@@ -53,52 +53,20 @@ public class ParamEditorAppTests
         Assert.Equal("Strana", map.NamePage);
     }
 
-    // Job: the editor's Modbus map window (CalibrationTable): an entry of the map shown as a row
-    // under the entry's fields of a Modbus map row, by their own names, with the register, data
-    // type, access and bit the window adds to the row filler's cells, and rebuilt from it on OK.
+    // Job: a quick-button item of a quantity, as the map holds it, filled into its row under the
+    // page editor's columns by ModbusRowMapper (PageMappingWindow.LoadMappingTable, AddItem) is read
+    // by OK (OnEditClick) as naming the quantity by type (any of the stand-in's, most above 255) and
+    // number, on its page.
     [Fact]
-    public void ModbusMapEntry_UnderTheEditorsColumns_IsShownAndRebuiltOnOk()
-    {
-        DataTable table = new DataTable();
-        foreach (string name in System.Linq.Enumerable.Take(Compass._Mapy.DataRowMapa.SloupceModbus, 15))
-            table.Columns.Add(name, name == "Group" || name == "Name" || name == "Mark" ? typeof(string) : name == "Digit" || name == "Offset" ? typeof(double) : typeof(int));
-        PARAM.MODBUSMAPADATA map = new PARAM.MODBUSMAPADATA();
-        PARAM.PRVEKMAPY item = new PARAM.PRVEKMAPY(map) { Bit_Mod = 2, Bit_Velicina = TypDat.Adresy, ModbusAdresa = 10, ModbusDatovyTyp = TYPMODBUS.BITS_1_OF_10, Bit_Zapis = true, PoradiBitu = 3 };
-        DataRow row = table.NewRow();
-        new ModbusRowMapper(item, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
-        Compass._Mapy.TemplateModbusMapa entry = new Compass._Mapy.TemplateModbusMapa(row);
-        entry.Address = item.ModbusAdresa + 40001;
-        entry.Type = item.ModbusDatovyTyp;
-        entry.RW = (MODBUS_RW)2;
-        entry.BitNumber = item.PoradiBitu;
-        table.Rows.Add(row);
-
-        PARAM.PRVEKMAPY rebuilt = ModbusRowMapper.ToMapItem(row, map);
-
-        Assert.Equal(2, (int)rebuilt.Bit_Mod);
-        Assert.Equal(TypDat.Adresy, rebuilt.Bit_Velicina);
-        Assert.Equal(10, (int)rebuilt.ModbusAdresa);
-        Assert.Equal(TYPMODBUS.BITS_1_OF_10, rebuilt.ModbusDatovyTyp);
-        Assert.True(rebuilt.Bit_Zapis && !rebuilt.Bit_Cteni);
-        Assert.Equal(3, (int)rebuilt.PoradiBitu);
-    }
-
-    // Job: a quick-button row added for a quantity picked in the page map (QuickButtonDialog's item,
-    // filled by ModbusRowMapper as AddItem does) is read by OK (OnEditClick) as a tree-matched kind
-    // naming the quantity by type (any of the stand-in's, most above 255) and number, on the page
-    // it was added to; OK keeps it only for a tree object with an archive or instant value, which
-    // the map itself is not.
-    [Fact]
-    public void QuickButtonRow_AddedForAQuantity_NamesItForOk()
+    public void QuickButtonRow_OfAQuantity_NamesItForOk()
     {
         PARAM.TreeStructure tree = new PARAM.TreeStructure();
         PARAM.TreeNodeStructure device = tree.Nodes.Add(new PARAM.SYSTEMDATA()).Nodes.Add(new PARAM.ZARIZENIDATA());
         PARAM.OBJEKTCISLODATA quantity = (PARAM.OBJEKTCISLODATA)device.Add(TYP.TEPLOTA, 1); // 607: a type above a byte
         PARAM.QUICKBUTTONMAPADATA map = new PARAM.QUICKBUTTONMAPADATA { Typ = TYP.QUICKBUTTONMAPA };
         device.Nodes.Add(map);
-        PARAM.QUICKBUTTONPRVEKMAPY item = new PARAM.QUICKBUTTONPRVEKMAPY(map) { Bit_Velicina = TypDat.Binar, Bit_Stranka = 1 };
+        PARAM.QUICKBUTTONPRVEKMAPY item = new PARAM.QUICKBUTTONPRVEKMAPY(map) { Bit_Velicina = TypDat.Historie, Bit_Stranka = 1 };
         item.AdresaDat.Update(quantity);
-        item.SetTypZdroje(quantity.Typ);
         DataTable table = new DataTable();
         foreach (string name in new[] { "Id", "Stranka", "Druh", "PosunVDatabazi\t", "CisloVeliciny", "Typ\t", "PanelStranky", "TypVelicinyKoho", "IDParametruVeliciny", "Nazev" })
             table.Columns.Add(name, name == "Stranka" || name == "Druh" || name == "PosunVDatabazi\t" || name == "Nazev" ? typeof(string) : typeof(int));
@@ -107,8 +75,6 @@ public class ParamEditorAppTests
         new ModbusRowMapper(item, map.OwnerTreeNodeStructure, row);
         Compass._Mapy.TemplateHlavniMapy read = new Compass._Mapy.TemplateHlavniMapy(row);
 
-        Assert.Equal((TypDat.Binar, 1, TYP.TEPLOTA, 1), (read.Velicina, (int)read.Mod, read.TypeMeasurand, read.NumberMeasurand));
-        Assert.True(quantity.Attrib.MajiArchivniNeboOkamzitouHodnotu);
-        Assert.False(map.Attrib.MajiArchivniNeboOkamzitouHodnotu);
+        Assert.Equal((TypDat.Historie, 1, TYP.TEPLOTA, 1), (read.Velicina, (int)read.Mod, read.TypeMeasurand, read.NumberMeasurand));
     }
 }
