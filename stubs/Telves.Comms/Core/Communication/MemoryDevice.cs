@@ -1,6 +1,6 @@
 // Stand-in for the device-communication library Telves.Comms: the plain device held in memory that answers the commands the drivers send.
 // The command and sub-command decide what a command does (the tables below, read off the four programs' own calls: the write and the read
-// one window makes of one kind of data). A write stores what it is given as the data of its kind; a read answers with what the device holds
+// one window makes of one kind of data). A write stores what it is given as the data of its kind (a password write each level it carries, into the set held); a read answers with what the device holds
 // of its kind, in the type its callers cast to, or with a NACK when it holds nothing of it; an identification read answers with the device's
 // own identity (its serial number and constants, its clock, its tree or, before one is written, its blank tree: its system object with its hardware object under it). Any other command is refused with a NACK; a read is never answered with its
 // own arguments.
@@ -84,6 +84,8 @@ namespace Telves.Comms.Core.Communication
                         result.error = new NackException(Enums.TYPEERRORCOMMUNICATION.NACK, string.Format("Command {0}/{1} carries no {2} data", command, subCommand, kind));
                     else if (kind == Kind.Clock)
                         clockOffset = ((DATETIMEFabric)value).GetDateTime() - DateTime.Now;
+                    else if (kind == Kind.Passwords)
+                        StorePasswords((PasswordsFabric)value);
                     else
                         held[kind] = value;
                 }
@@ -140,6 +142,23 @@ namespace Telves.Comms.Core.Communication
                     return ((VyrobniInformaceFabric[])item)[0];
             }
             return null;
+        }
+
+        // A password write stores each level it carries (a Password_ID) in place of the one of its ID in the set the device holds, or adds it; the other levels stay.
+        private void StorePasswords(PasswordsFabric written)
+        {
+            object value;
+            PasswordsFabric passwords = held.TryGetValue(Kind.Passwords, out value) ? (PasswordsFabric)value : new PasswordsFabric(null);
+            foreach (Password_ID password in written.Password)
+            {
+                int i = passwords.Password.FindIndex(p => p.ID == password.ID);
+                if (i < 0)
+                    passwords.Password.Add(new Password_ID(password.Password, password.ID));
+                else
+                    passwords.Password[i] = new Password_ID(password.Password, password.ID);
+            }
+            passwords.Length = passwords.Password.Count;
+            held[Kind.Passwords] = passwords;
         }
 
         // A key list sent as 17-byte records (the slot number, then the 16 key bytes), as ResourcesApp's key upload sends it.

@@ -101,7 +101,8 @@ namespace Telves.Comms.Core.DataFabric
                 return r >= 0 && n >= 0 && r < t.GetLength(0) && n < t.GetLength(1) && t[r, n];
             }
             public float MinMezTeploty { get; set; }
-            public string NazevStaniceJakoCesta { get; set; }
+            /// <summary>The station name in path form, read from NazevStanice: each character that a file name cannot hold is '_' (the editors set NazevStanice, then show and name their files by this).</summary>
+            public string NazevStaniceJakoCesta => NazevStanice == null ? null : string.Join("_", NazevStanice.Split(System.IO.Path.GetInvalidFileNameChars()));
             public int PeriodaArchivu { get; set; }
             public byte PlynarenskaHodina { get; set; }
             public sbyte PocetCelychMistObjemPrep { get; set; }

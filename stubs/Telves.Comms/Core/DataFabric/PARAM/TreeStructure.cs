@@ -266,10 +266,10 @@ namespace Telves.Comms.Core.DataFabric
                 return ListOfVeliciny(x => x is VELICINADATA v && v.Vstup == vstup).Count == 0;
             }
             private UPSDATA vypocty;
-            /// <summary>The computations object (TYP.VYPOCTY, the node under which equations, maps and windows are added): the tree's own, made at the top of the tree on first use when it has none.</summary>
+            /// <summary>The computations object (TYP.VYPOCTY, the node under which equations, maps and windows are added): the tree's own, made on first use when it has none under the system object (Nodes[0], whose devices and their objects the programs walk), at the top in a tree without one.</summary>
             public UPSDATA Vypocty
             {
-                get { if (vypocty == null) { vypocty = new UPSDATA(); vypocty.Typ = Telves.Comms.Core.Enums.TYP.VYPOCTY; Nodes.Add(vypocty); } return vypocty; }
+                get { if (vypocty == null) { vypocty = new UPSDATA(); vypocty.Typ = Telves.Comms.Core.Enums.TYP.VYPOCTY; (SystemData?.OwnerTreeNodeStructure?.Nodes ?? Nodes).Add(vypocty); } return vypocty; }
                 set { vypocty = value; }
             }
             /// <summary>The objects of the tree that have an address (ADRESATYPCISLO) pointing at the object.</summary>
