@@ -93,7 +93,7 @@ public class ParamEditorAppTests
     {
         PARAM.TreeStructure tree = new PARAM.TreeStructure();
         PARAM.TreeNodeStructure device = tree.Nodes.Add(new PARAM.SYSTEMDATA()).Nodes.Add(new PARAM.ZARIZENIDATA());
-        PARAM.OBJEKTCISLODATA quantity = (PARAM.OBJEKTCISLODATA)device.Add(TYP.TEPLOTA, 1); // 607: a type above a byte
+        PARAM.OBJEKTCISLODATA quantity = (PARAM.OBJEKTCISLODATA)device.Add(TYP.UTAIT, 1); // 1927: a type above a byte
         PARAM.QUICKBUTTONMAPADATA map = new PARAM.QUICKBUTTONMAPADATA { Typ = TYP.QUICKBUTTONMAPA };
         device.Nodes.Add(map);
         PARAM.QUICKBUTTONPRVEKMAPY item = new PARAM.QUICKBUTTONPRVEKMAPY(map) { Bit_Velicina = TypDat.Binar, Bit_Stranka = 1 };
@@ -107,7 +107,7 @@ public class ParamEditorAppTests
         new ModbusRowMapper(item, map.OwnerTreeNodeStructure, row);
         Compass._Mapy.TemplateHlavniMapy read = new Compass._Mapy.TemplateHlavniMapy(row);
 
-        Assert.Equal((TypDat.Binar, 1, TYP.TEPLOTA, 1), (read.Velicina, (int)read.Mod, read.TypeMeasurand, read.NumberMeasurand));
+        Assert.Equal((TypDat.Binar, 1, TYP.UTAIT, 1), (read.Velicina, (int)read.Mod, read.TypeMeasurand, read.NumberMeasurand));
         Assert.True(quantity.Attrib.MajiArchivniNeboOkamzitouHodnotu);
         Assert.False(map.Attrib.MajiArchivniNeboOkamzitouHodnotu);
     }

@@ -7,7 +7,12 @@ namespace Telves.Comms.Core.DataFabric
         public class HLAVICKAPARAMETRU
         {
             public int InformaceProTelves { get; set; }
-            public bool PoradiZobrazeniVelicinUzivatelske { get; set; }
+            /// <summary>Whether the display order is the user's: bit 0x02 of InformaceProTelves, which the editors' tabs read (the other version's editor sets the bit itself, DeviceEditor ParameterEditorWindow.4.xaml.cs:554-565).</summary>
+            public bool PoradiZobrazeniVelicinUzivatelske
+            {
+                get { return (InformaceProTelves & 0x02) != 0; }
+                set { InformaceProTelves = value ? InformaceProTelves | 0x02 : InformaceProTelves & ~0x02; }
+            }
             public bool VazbyNejsouAdresy { get; set; }
         }
     }

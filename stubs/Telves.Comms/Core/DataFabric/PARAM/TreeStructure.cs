@@ -112,11 +112,12 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>The object in the stand-in's plain format.</summary>
-            /// <summary>The tree in the stand-in's plain format: one line per node (depth, class, object in PlainSerializer form, Base64), after a line of depth -1 with the device constants when the tree has them.</summary>
+            /// <summary>The tree in the stand-in's plain format: one line per node (depth, class, object in PlainSerializer form, Base64), after lines of depth -1 with the device constants when the tree has them and the parameter structure (header and display order).</summary>
             public System.IO.MemoryStream Serialize()
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
                 if (ConstParam != null) sb.Append("-1\t").Append(ConstParam.GetType().Name).Append('\t').Append(Convert.ToBase64String(PlainSerializer.Serialize(ConstParam).ToArray())).Append("\t\n");
+                if (StrktParametru != null) sb.Append("-1\t").Append(nameof(STRKTPARAMETRU)).Append('\t').Append(Convert.ToBase64String(PlainSerializer.Serialize(StrktParametru).ToArray())).Append("\t\n");
                 foreach (TreeNodeStructure node in ListOfNodes())
                 {
                     string data = node.Tag == null ? string.Empty : Convert.ToBase64String(PlainSerializer.Serialize(node.Tag).ToArray());
@@ -141,13 +142,15 @@ namespace Telves.Comms.Core.DataFabric
                 {
                     string[] f = line.Split('\t');
                     if (f.Length < 4 || !int.TryParse(f[0], out int level)) continue;
-                    OBJEKTDATA tag = null;
+                    object data = null;
                     Type t = f[1].Length == 0 ? null : typeof(PARAM).GetNestedType(f[1]);
-                    if (t != null && typeof(OBJEKTDATA).IsAssignableFrom(t))
+                    if (t != null && (typeof(OBJEKTDATA).IsAssignableFrom(t) || t == typeof(STRKTPARAMETRU)))
                     {
-                        tag = (OBJEKTDATA)Activator.CreateInstance(t);
-                        PlainSerializer.Deserialize(tag, new System.IO.MemoryStream(Convert.FromBase64String(f[2])));
+                        data = Activator.CreateInstance(t);
+                        PlainSerializer.Deserialize(data, new System.IO.MemoryStream(Convert.FromBase64String(f[2])));
                     }
+                    OBJEKTDATA tag = data as OBJEKTDATA;
+                    if (data is STRKTPARAMETRU strkt) { tree.StrktParametru = strkt; continue; }
                     if (level < 0) { tree.ConstParam = tag as SYSTEMDATAKONST; continue; }
                     TreeNodeStructure node = new TreeNodeStructure(tag) { Text = f[3] };
                     if (level == 0 || level > path.Count) tree.Nodes.Add(node);
@@ -221,9 +224,23 @@ namespace Telves.Comms.Core.DataFabric
             public void RebuildParoveCitace()
             {
             }
-            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            /// <summary>Fills the display order (StrktParametru.PoradiZobrazeni) from the tree: an entry per numbered object (ListOfPoradiZobrazeni), Poradi its place. Under the user's order (the header's PoradiZobrazeniVelicinUzivatelske) the entries held keep their places, each the object of the key the editors pack it by (Typ + Cislo * 256), and the objects not in it follow in tree order.</summary>
             public void RebuildPoradiZobrazeni()
             {
+                List<OBJEKTCISLODATA> objekty = ListOfPoradiZobrazeni();
+                List<OBJEKTCISLODATA> poradi = new List<OBJEKTCISLODATA>();
+                if (StrktParametru.Hlavicka.PoradiZobrazeniVelicinUzivatelske && StrktParametru.PoradiZobrazeni?.PolePoradiZobrazeni != null)
+                {
+                    foreach (PORADIZOBRAZENI.PORADIZOBRAZENINODE e in StrktParametru.PoradiZobrazeni.PolePoradiZobrazeni)
+                    {
+                        OBJEKTCISLODATA o = objekty.Find(x => (int)x.Typ + 256 * x.Cislo == (int)e.Typ + 256 * e.Cislo);
+                        if (o != null) { objekty.Remove(o); poradi.Add(o); }
+                    }
+                }
+                poradi.AddRange(objekty);
+                PORADIZOBRAZENI.PORADIZOBRAZENINODE[] pole = new PORADIZOBRAZENI.PORADIZOBRAZENINODE[poradi.Count];
+                for (int i = 0; i < pole.Length; i++) pole[i] = new PORADIZOBRAZENI.PORADIZOBRAZENINODE { Typ = poradi[i].Typ, Cislo = poradi[i].Cislo, Poradi = (byte)i, Oznaceni = poradi[i].Oznaceni };
+                StrktParametru.PoradiZobrazeni = new PORADIZOBRAZENI { PolePoradiZobrazeni = pole };
             }
             /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
             public void RebuildRovnice()
@@ -345,6 +362,7 @@ namespace Telves.Comms.Core.DataFabric
                 ZarizeniHW = kopie.ZarizeniHW;
                 ConstParam = kopie.ConstParam;
                 vypocty = kopie.vypocty;
+                StrktParametru = kopie.StrktParametru;
                 if (zdroj is TreeStructure z) { ConstParam = z.ConstParam; VlastnostiParametru = z.VlastnostiParametru; KonstParametry = z.KonstParametry; }
             }
 
