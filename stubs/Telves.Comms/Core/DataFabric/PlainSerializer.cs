@@ -19,7 +19,7 @@ namespace Telves.Comms.Core.DataFabric
         }
 
         /// <summary>The declared types of the properties that link to other objects (of the tree) rather than hold the object's own data.</summary>
-        private static readonly Type[] Odkazy = { typeof(object), typeof(PARAM.OBJEKTDATA), typeof(PARAM.OBJEKTCISLODATA), typeof(PARAM.TreeNodeStructure), typeof(PARAM.TreeStructure) };
+        internal static readonly Type[] Odkazy = { typeof(object), typeof(PARAM.OBJEKTDATA), typeof(PARAM.OBJEKTCISLODATA), typeof(PARAM.TreeNodeStructure), typeof(PARAM.TreeStructure) };
 
         /// <summary>The public property of the name declared nearest the object's own class (one redeclared with new hides the base one).</summary>
         private static PropertyInfo Property(Type t, string name)

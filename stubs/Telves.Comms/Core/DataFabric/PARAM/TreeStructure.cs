@@ -161,7 +161,21 @@ namespace Telves.Comms.Core.DataFabric
                     if (tag is HWMELCOR2DATA hw && tree.ZarizeniHW == null) tree.ZarizeniHW = hw;
                     if (tag?.GetType() == typeof(UPSDATA) && tree.vypocty == null) tree.vypocty = (UPSDATA)tag;
                 }
+                foreach (OBJEKTDATA o in tree.ListOfAll()) tree.NajdiAdresy(o);
                 return tree;
+            }
+
+            /// <summary>Points each address (ADRESATYPCISLO) that the object holds, in its properties, lists and nested objects as the stand-in's format keeps them (not its links, PlainSerializer.Odkazy), at the tree's object of its type and number, as ZdrojHodnoty finds it.</summary>
+            private void NajdiAdresy(object o)
+            {
+                if (o is ADRESATYPCISLO a) { if (a.Value != 0) a.TypCisloObjekt = FindObjectTypCislo(a.Typ, a.Cislo); return; }
+                if (o is System.Collections.IList list) { foreach (object x in list) if (x != null && !x.GetType().IsValueType) NajdiAdresy(x); return; }
+                foreach (System.Reflection.PropertyInfo p in o.GetType().GetProperties())
+                {
+                    if (!p.CanRead || !p.CanWrite || p.GetIndexParameters().Length > 0 || p.PropertyType.IsValueType || p.PropertyType == typeof(string) || Array.IndexOf(PlainSerializer.Odkazy, p.PropertyType) >= 0) continue;
+                    object v = p.GetValue(o);
+                    if (v != null) NajdiAdresy(v);
+                }
             }
             /// <summary>The parameter properties of the tree (the stand-in keeps the bytes it was given).</summary>
             public PARAMETERSPROPERTY CreateParametersProperty(byte[] data)
