@@ -112,11 +112,12 @@ namespace Telves.Comms.Core.DataFabric
             }
 
             /// <summary>The object in the stand-in's plain format.</summary>
-            /// <summary>The tree in the stand-in's plain format: one line per node (depth, class, object in PlainSerializer form, Base64), after a line of depth -1 with the device constants when the tree has them.</summary>
+            /// <summary>The tree in the stand-in's plain format: one line per node (depth, class, object in PlainSerializer form, Base64), after lines of depth -1 with the device constants when the tree has them and the parameter structure (header and display order).</summary>
             public System.IO.MemoryStream Serialize()
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
                 if (ConstParam != null) sb.Append("-1\t").Append(ConstParam.GetType().Name).Append('\t').Append(Convert.ToBase64String(PlainSerializer.Serialize(ConstParam).ToArray())).Append("\t\n");
+                if (StrktParametru != null) sb.Append("-1\t").Append(nameof(STRKTPARAMETRU)).Append('\t').Append(Convert.ToBase64String(PlainSerializer.Serialize(StrktParametru).ToArray())).Append("\t\n");
                 foreach (TreeNodeStructure node in ListOfNodes())
                 {
                     string data = node.Tag == null ? string.Empty : Convert.ToBase64String(PlainSerializer.Serialize(node.Tag).ToArray());
@@ -141,13 +142,15 @@ namespace Telves.Comms.Core.DataFabric
                 {
                     string[] f = line.Split('\t');
                     if (f.Length < 4 || !int.TryParse(f[0], out int level)) continue;
-                    OBJEKTDATA tag = null;
+                    object data = null;
                     Type t = f[1].Length == 0 ? null : typeof(PARAM).GetNestedType(f[1]);
-                    if (t != null && typeof(OBJEKTDATA).IsAssignableFrom(t))
+                    if (t != null && (typeof(OBJEKTDATA).IsAssignableFrom(t) || t == typeof(STRKTPARAMETRU)))
                     {
-                        tag = (OBJEKTDATA)Activator.CreateInstance(t);
-                        PlainSerializer.Deserialize(tag, new System.IO.MemoryStream(Convert.FromBase64String(f[2])));
+                        data = Activator.CreateInstance(t);
+                        PlainSerializer.Deserialize(data, new System.IO.MemoryStream(Convert.FromBase64String(f[2])));
                     }
+                    OBJEKTDATA tag = data as OBJEKTDATA;
+                    if (data is STRKTPARAMETRU strkt) { tree.StrktParametru = strkt; continue; }
                     if (level < 0) { tree.ConstParam = tag as SYSTEMDATAKONST; continue; }
                     TreeNodeStructure node = new TreeNodeStructure(tag) { Text = f[3] };
                     if (level == 0 || level > path.Count) tree.Nodes.Add(node);
@@ -158,7 +161,21 @@ namespace Telves.Comms.Core.DataFabric
                     if (tag is HWMELCOR2DATA hw && tree.ZarizeniHW == null) tree.ZarizeniHW = hw;
                     if (tag?.GetType() == typeof(UPSDATA) && tree.vypocty == null) tree.vypocty = (UPSDATA)tag;
                 }
+                foreach (OBJEKTDATA o in tree.ListOfAll()) tree.NajdiAdresy(o);
                 return tree;
+            }
+
+            /// <summary>Points each address (ADRESATYPCISLO) that the object holds, in its properties, lists and nested objects as the stand-in's format keeps them (not its links, PlainSerializer.Odkazy), at the tree's object of its type and number, as ZdrojHodnoty finds it.</summary>
+            private void NajdiAdresy(object o)
+            {
+                if (o is ADRESATYPCISLO a) { if (a.Value != 0) a.TypCisloObjekt = FindObjectTypCislo(a.Typ, a.Cislo); return; }
+                if (o is System.Collections.IList list) { foreach (object x in list) if (x != null && !x.GetType().IsValueType) NajdiAdresy(x); return; }
+                foreach (System.Reflection.PropertyInfo p in o.GetType().GetProperties())
+                {
+                    if (!p.CanRead || !p.CanWrite || p.GetIndexParameters().Length > 0 || p.PropertyType.IsValueType || p.PropertyType == typeof(string) || Array.IndexOf(PlainSerializer.Odkazy, p.PropertyType) >= 0) continue;
+                    object v = p.GetValue(o);
+                    if (v != null) NajdiAdresy(v);
+                }
             }
             /// <summary>The parameter properties of the tree (the stand-in keeps the bytes it was given).</summary>
             public PARAMETERSPROPERTY CreateParametersProperty(byte[] data)
@@ -221,9 +238,23 @@ namespace Telves.Comms.Core.DataFabric
             public void RebuildParoveCitace()
             {
             }
-            /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
+            /// <summary>Fills the display order (StrktParametru.PoradiZobrazeni) from the tree: an entry per numbered object (ListOfPoradiZobrazeni), Poradi its place. Under the user's order (the header's PoradiZobrazeniVelicinUzivatelske) the entries held keep their places, each the object of the key the editors pack it by (Typ + Cislo * 256), and the objects not in it follow in tree order.</summary>
             public void RebuildPoradiZobrazeni()
             {
+                List<OBJEKTCISLODATA> objekty = ListOfPoradiZobrazeni();
+                List<OBJEKTCISLODATA> poradi = new List<OBJEKTCISLODATA>();
+                if (StrktParametru.Hlavicka.PoradiZobrazeniVelicinUzivatelske && StrktParametru.PoradiZobrazeni?.PolePoradiZobrazeni != null)
+                {
+                    foreach (PORADIZOBRAZENI.PORADIZOBRAZENINODE e in StrktParametru.PoradiZobrazeni.PolePoradiZobrazeni)
+                    {
+                        OBJEKTCISLODATA o = objekty.Find(x => (int)x.Typ + 256 * x.Cislo == (int)e.Typ + 256 * e.Cislo);
+                        if (o != null) { objekty.Remove(o); poradi.Add(o); }
+                    }
+                }
+                poradi.AddRange(objekty);
+                PORADIZOBRAZENI.PORADIZOBRAZENINODE[] pole = new PORADIZOBRAZENI.PORADIZOBRAZENINODE[poradi.Count];
+                for (int i = 0; i < pole.Length; i++) pole[i] = new PORADIZOBRAZENI.PORADIZOBRAZENINODE { Typ = poradi[i].Typ, Cislo = poradi[i].Cislo, Poradi = (byte)i, Oznaceni = poradi[i].Oznaceni };
+                StrktParametru.PoradiZobrazeni = new PORADIZOBRAZENI { PolePoradiZobrazeni = pole };
             }
             /// <summary>The stand-in tree keeps no derived tables, so there is nothing to rebuild.</summary>
             public void RebuildRovnice()
@@ -266,10 +297,10 @@ namespace Telves.Comms.Core.DataFabric
                 return ListOfVeliciny(x => x is VELICINADATA v && v.Vstup == vstup).Count == 0;
             }
             private UPSDATA vypocty;
-            /// <summary>The computations object (TYP.VYPOCTY, the node under which equations, maps and windows are added): the tree's own, made at the top of the tree on first use when it has none.</summary>
+            /// <summary>The computations object (TYP.VYPOCTY, the node under which equations, maps and windows are added): the tree's own, made on first use when it has none under the system object (Nodes[0], whose devices and their objects the programs walk), at the top in a tree without one.</summary>
             public UPSDATA Vypocty
             {
-                get { if (vypocty == null) { vypocty = new UPSDATA(); vypocty.Typ = Telves.Comms.Core.Enums.TYP.VYPOCTY; Nodes.Add(vypocty); } return vypocty; }
+                get { if (vypocty == null) { vypocty = new UPSDATA(); vypocty.Typ = Telves.Comms.Core.Enums.TYP.VYPOCTY; (SystemData?.OwnerTreeNodeStructure?.Nodes ?? Nodes).Add(vypocty); } return vypocty; }
                 set { vypocty = value; }
             }
             /// <summary>The objects of the tree that have an address (ADRESATYPCISLO) pointing at the object.</summary>
@@ -345,6 +376,7 @@ namespace Telves.Comms.Core.DataFabric
                 ZarizeniHW = kopie.ZarizeniHW;
                 ConstParam = kopie.ConstParam;
                 vypocty = kopie.vypocty;
+                StrktParametru = kopie.StrktParametru;
                 if (zdroj is TreeStructure z) { ConstParam = z.ConstParam; VlastnostiParametru = z.VlastnostiParametru; KonstParametry = z.KonstParametry; }
             }
 
