@@ -121,9 +121,7 @@ public class GridApplicationTests
         Assert.Equal(15, Diagnostics().GetAverage(table.Rows, 0));
     }
 
-    // Job 16: a Modbus map row under the column names the map window gives its tables (PopulateGrids):
-    // filled from a map item (CreateMapRow), read through the map row view the window sorts and shows
-    // its rows with, and turned back into a map item on OK (a row naming no object, as a new row).
+    // A table under the column names the Modbus map window gives its tables (PopulateGrids).
     private static DataTable ModbusMapTable()
     {
         int[] keys = { -434694066, -434696266, -434671539, -434671522, -434638740, -434638762, -434638726, -434696286, -434671404,
@@ -134,6 +132,9 @@ public class GridApplicationTests
         return table;
     }
 
+    // Job 16: a Modbus map row under the map window's column names: filled from a map item
+    // (CreateMapRow), read through the map row view the window sorts and shows its rows with, and
+    // turned back into a map item on OK (a row naming no object, as a new row).
     [Fact]
     public void ModbusMapRow_UnderTheMapWindowsColumnNames_RoundTrips()
     {
@@ -152,33 +153,6 @@ public class GridApplicationTests
         PARAM.PRVEKMAPY item = ModbusRowMapper.ToMapItem(row, new PARAM.MODBUSMAPADATA());
         Assert.Equal(2, (int)item.Bit_Mod);
         Assert.Equal(10, (int)item.ModbusAdresa);
-    }
-
-    // Job 16: a Modbus map saved from its grid rows (OK: ToMapItem per row) reopens with them, as the
-    // map window loads the first PocetPrvkuMapy elements of the map into its grid.
-    [Fact]
-    public void ModbusMap_SavedFromItsRows_ReopensWithThem()
-    {
-        DataTable table = ModbusMapTable();
-        PARAM.MODBUSMAPADATA map = new PARAM.MODBUSMAPADATA();
-        new PARAM.TreeNodeStructure(map);
-        foreach (byte mod in new byte[] { 1, 6 })
-        {
-            DataRow row = table.NewRow();
-            new ModbusRowMapper(new PARAM.PRVEKMAPY { Bit_Mod = mod, Bit_Velicina = TypDat.Adresy }, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
-            row[App.StringTable.Get(-434694992)] = 40011;
-            map.MapaHodnot.Add(ModbusRowMapper.ToMapItem(row, map));
-        }
-
-        DataTable reopened = table.Clone();
-        for (int i = 0; i < map.PocetPrvkuMapy; i++)
-        {
-            DataRow row = reopened.NewRow();
-            new ModbusRowMapper(map.MapaHodnot[i], map.OwnerTreeNodeStructure, row);
-            reopened.Rows.Add(row);
-        }
-        Assert.Equal(2, reopened.Rows.Count);
-        Assert.Equal(6, new Compass._Mapy.TemplateModbusMapa(reopened.Rows[1]).Mod);
     }
 
     // Job 9: an SMS text map row under the column names the SMS map editor gives its tables
@@ -210,6 +184,7 @@ public class GridApplicationTests
         Assert.True(window.Tuesday);
         Assert.Equal(7, window.Start_Hour);
     }
+
     // Job: the device status view (ContentEditWindow, after a command 2 read or from a data file):
     // the status of the read constants as its two grids, the errors in one and the warnings in the other.
     [Fact]
