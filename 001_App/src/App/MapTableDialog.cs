@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using Telves.Comms.Core.DataFabric;
+using static Telves.Comms.Core.Enums;
 
 namespace App
 {
@@ -119,8 +120,9 @@ namespace App
 
         // The value chosen in this program's value editor, as the map windows add theirs
         // (TabTemplateMapa.xaml.cs:63, MapEditorWindow.xaml.cs:472; the twin's PageMapWindow.Register),
-        // made the map's item as the twin's save makes it from that row: its kind and page, parameter,
-        // name and the tree object named by type and number.
+        // made the map's item as the twin's save makes it from that row: its kind and page, parameter
+        // and name, and for the kinds whose row names an object by type and number (ModbusRowMapper.
+        // BuildFromBf) that tree object, for a constant its value as the address (BuildFromParam).
         protected override object NewElement()
         {
             ValueEditorWindow editor = new ValueEditorWindow(owner, 0, map);
@@ -131,11 +133,21 @@ namespace App
             item.Bit_Stranka = (byte)(editor.ViewModel.Length >> 5);
             item.IdParametruVeliciny = editor.ViewModel.ParamIndex;
             item.Nazev = editor.ViewModel.Name;
-            PARAM.OBJEKTCISLODATA source = map.OwnerTreeStructure.FindObjectTypCislo((Telves.Comms.Core.Enums.TYP)editor.ViewModel.SliderChanNum, editor.ViewModel.ikeNetID);
-            if (source != null)
+            switch (item.Bit_Velicina)
             {
-                item.AdresaDat.Update(source);
-                item.SetTypZdroje(source.Typ);
+                case TypDat.Konfigurovatelny:
+                case TypDat.VelicinaKodu:
+                case TypDat.VelicinaZGroupNet:
+                    PARAM.OBJEKTCISLODATA source = map.OwnerTreeStructure.FindObjectTypCislo((TYP)editor.ViewModel.SliderChanNum, editor.ViewModel.ikeNetID);
+                    if (source != null)
+                    {
+                        item.AdresaDat.Update(source);
+                        item.SetTypZdroje(source.Typ);
+                    }
+                    break;
+                case TypDat.Konstanta:
+                    item.AdresaDat.Adresa = (uint)editor.ViewModel.ikeNetID;
+                    break;
             }
             return item;
         }
