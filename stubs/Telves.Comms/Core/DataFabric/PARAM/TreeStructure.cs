@@ -277,9 +277,10 @@ namespace Telves.Comms.Core.DataFabric
                 else Nodes.Remove(node);
                 if (ReferenceEquals(SelectedNode, node)) SelectedNode = null;
             }
-            /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses.</summary>
+            /// <summary>The inputs (0-255) of a device that no quantity of the tree other than the object uses; an object that is no device (the computations node beside the devices under the system object) has none, as the callers cast each object with free inputs to a device (ZARIZENIDATA).</summary>
             public List<byte> SeznamVolnychVstupu(OBJEKTDATA objekt, Telves.Comms.Core.Enums.TYP typ)
             {
+                if (!(objekt is ZARIZENIDATA)) return new List<byte>();
                 HashSet<int> used = new HashSet<int>();
                 foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt))) used.Add(((VELICINADATA)o).Vstup);
                 List<byte> list = new List<byte>();
