@@ -89,12 +89,13 @@ namespace App
         }
 
         /// <summary>
-        /// The time in the box, or now when the box holds no time (as the twin's picker).
+        /// The time in the box, in the format the box is filled with, or now when the box holds no
+        /// such time (as the twin's picker, DateTimeInput.ParseDateFromText).
         /// </summary>
         private DateTime PickedTime()
         {
             DateTime picked;
-            return DateTime.TryParse(pickerBox.Text, out picked) ? picked : DateTime.Now;
+            return DateTime.TryParseExact(pickerBox.Text, CommonCore.CultureHelper.FormatCasu, null, System.Globalization.DateTimeStyles.None, out picked) ? picked : DateTime.Now;
         }
 
         /// <summary>
