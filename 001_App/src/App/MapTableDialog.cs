@@ -61,6 +61,10 @@ namespace App
 
         private void OnAddClick(object sender, RoutedEventArgs e)
         {
+            // A cell still being edited is committed first (each button): the grid's Refresh throws
+            // while an edit is open, and OK would miss the value.
+            if (!grid.CommitEdit(DataGridEditingUnit.Row, true))
+                return;
             object element = NewElement();
             if (element != null)
             {
@@ -71,6 +75,8 @@ namespace App
 
         private void OnDeleteClick(object sender, RoutedEventArgs e)
         {
+            if (!grid.CommitEdit(DataGridEditingUnit.Row, true))
+                return;
             if (grid.SelectedItem != null)
             {
                 rows.Remove(grid.SelectedItem);
@@ -80,6 +86,8 @@ namespace App
 
         private void OnOkClick(object sender, RoutedEventArgs e)
         {
+            if (!grid.CommitEdit(DataGridEditingUnit.Row, true))
+                return;
             Store();
             DialogResult = true;
         }
