@@ -160,9 +160,14 @@ namespace App
             return item;
         }
 
+        // The items and the pages they use, as the twins' save raises the page count to the highest
+        // page plus one (the calculator's PageMapWindow.Save_QbmdData, ParamEditor's PageMappingWindow.OnEditClick).
         protected override void Store()
         {
             map.MapaHodnot = (List<PARAM.QUICKBUTTONPRVEKMAPY>)rows;
+            foreach (PARAM.QUICKBUTTONPRVEKMAPY item in map.MapaHodnot)
+                if (map.PocetStranek < item.Bit_Stranka + 1)
+                    map.PocetStranek = (byte)(item.Bit_Stranka + 1);
         }
     }
 
