@@ -61,6 +61,10 @@ namespace App
 
         private void OnAddClick(object sender, RoutedEventArgs e)
         {
+            // A cell still being edited is committed first (each button): the grid's Refresh throws
+            // while an edit is open, and OK would miss the value.
+            if (!grid.CommitEdit(DataGridEditingUnit.Row, true))
+                return;
             object element = NewElement();
             if (element != null)
             {
@@ -71,6 +75,8 @@ namespace App
 
         private void OnDeleteClick(object sender, RoutedEventArgs e)
         {
+            if (!grid.CommitEdit(DataGridEditingUnit.Row, true))
+                return;
             if (grid.SelectedItem != null)
             {
                 rows.Remove(grid.SelectedItem);
@@ -80,6 +86,8 @@ namespace App
 
         private void OnOkClick(object sender, RoutedEventArgs e)
         {
+            if (!grid.CommitEdit(DataGridEditingUnit.Row, true))
+                return;
             Store();
             DialogResult = true;
         }
@@ -152,9 +160,14 @@ namespace App
             return item;
         }
 
+        // The items and the pages they use, as the twins' save raises the page count to the highest
+        // page plus one (the calculator's PageMapWindow.Save_QbmdData, ParamEditor's PageMappingWindow.OnEditClick).
         protected override void Store()
         {
             map.MapaHodnot = (List<PARAM.QUICKBUTTONPRVEKMAPY>)rows;
+            foreach (PARAM.QUICKBUTTONPRVEKMAPY item in map.MapaHodnot)
+                if (map.PocetStranek < item.Bit_Stranka + 1)
+                    map.PocetStranek = (byte)(item.Bit_Stranka + 1);
         }
     }
 
