@@ -277,9 +277,10 @@ namespace Telves.Comms.Core.DataFabric
                 else Nodes.Remove(node);
                 if (ReferenceEquals(SelectedNode, node)) SelectedNode = null;
             }
-            /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses.</summary>
+            /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses; none for the computations object (a plain UPSDATA, no device), which stands among the system object's devices.</summary>
             public List<byte> SeznamVolnychVstupu(OBJEKTDATA objekt, Telves.Comms.Core.Enums.TYP typ)
             {
+                if (objekt?.GetType() == typeof(UPSDATA)) return new List<byte>();
                 HashSet<int> used = new HashSet<int>();
                 foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt))) used.Add(((VELICINADATA)o).Vstup);
                 List<byte> list = new List<byte>();
