@@ -159,7 +159,7 @@ namespace Telves.Comms.Core.DataFabric
                     path.Add(node);
                     if (tag is SYSTEMDATA sd && tree.SystemData == null) tree.SystemData = sd;
                     if (tag is HWMELCOR2DATA hw && tree.ZarizeniHW == null) tree.ZarizeniHW = hw;
-                    if (tag?.GetType() == typeof(UPSDATA) && tree.vypocty == null) tree.vypocty = (UPSDATA)tag;
+                    if (tag is UPSDATA u && u.Typ == Telves.Comms.Core.Enums.TYP.VYPOCTY && tree.vypocty == null) tree.vypocty = u;
                 }
                 foreach (OBJEKTDATA o in tree.ListOfAll()) tree.NajdiAdresy(o);
                 return tree;
@@ -277,10 +277,10 @@ namespace Telves.Comms.Core.DataFabric
                 else Nodes.Remove(node);
                 if (ReferenceEquals(SelectedNode, node)) SelectedNode = null;
             }
-            /// <summary>The inputs (0-255) of a device that no quantity of the tree other than the object uses; an object that is no device (the computations node beside the devices under the system object) has none, as the callers cast each object with free inputs to a device (ZARIZENIDATA).</summary>
+            /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses; none for the computations object (TYP.VYPOCTY), which stands among the system object's devices and has no inputs.</summary>
             public List<byte> SeznamVolnychVstupu(OBJEKTDATA objekt, Telves.Comms.Core.Enums.TYP typ)
             {
-                if (!(objekt is ZARIZENIDATA)) return new List<byte>();
+                if (objekt?.Typ == Telves.Comms.Core.Enums.TYP.VYPOCTY) return new List<byte>();
                 HashSet<int> used = new HashSet<int>();
                 foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt))) used.Add(((VELICINADATA)o).Vstup);
                 List<byte> list = new List<byte>();
@@ -301,7 +301,7 @@ namespace Telves.Comms.Core.DataFabric
             /// <summary>The computations object (TYP.VYPOCTY, the node under which equations, maps and windows are added): the tree's own, made on first use when it has none under the system object (Nodes[0], whose devices and their objects the programs walk), at the top in a tree without one.</summary>
             public UPSDATA Vypocty
             {
-                get { if (vypocty == null) { vypocty = new UPSDATA(); vypocty.Typ = Telves.Comms.Core.Enums.TYP.VYPOCTY; (SystemData?.OwnerTreeNodeStructure?.Nodes ?? Nodes).Add(vypocty); } return vypocty; }
+                get { if (vypocty == null) { vypocty = new ZARIZENIDATA(); vypocty.Typ = Telves.Comms.Core.Enums.TYP.VYPOCTY; (SystemData?.OwnerTreeNodeStructure?.Nodes ?? Nodes).Add(vypocty); } return vypocty; }
                 set { vypocty = value; }
             }
             /// <summary>The objects of the tree that have an address (ADRESATYPCISLO) pointing at the object.</summary>
