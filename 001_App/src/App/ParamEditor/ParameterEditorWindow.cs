@@ -132,7 +132,7 @@ namespace App.ParamEditor
             DataSourceList.Visibility = System.Windows.Visibility.Collapsed;
             optionsGroup.Visibility = System.Windows.Visibility.Collapsed;
             ArchivePanel.Visibility = System.Windows.Visibility.Collapsed;
-            OrderPanel.Visibility = System.Windows.Visibility.Collapsed;
+            optionGrid.Visibility = System.Windows.Visibility.Collapsed;
             SidePanel.Visibility = System.Windows.Visibility.Collapsed;
             HeaderGrid.Visibility = System.Windows.Visibility.Collapsed;
             State.FourthRef=sender;
@@ -176,20 +176,20 @@ namespace App.ParamEditor
                 DataSourceToggle7.IsChecked = true;
                 State.DataSourceType = (CommonParam.TYP_DS)7;
                 optionsGroup.Visibility = System.Windows.Visibility.Visible;
-                OrderPanel.Visibility = System.Windows.Visibility.Visible;
+                optionGrid.Visibility = System.Windows.Visibility.Visible;
                 optionLabel.Content = CommonCore.Properties.Resources.sZmenaPoradi;
-                // OrderToggle mirrors bit 0x2 of the header byte: a value of 0x03 checks it and
+                // OptionCheck2 mirrors bit 0x2 of the header byte: a value of 0x03 checks it and
                 // shows the detail panel, while 0x05 leaves it unchecked and hidden.
                 // Convert.ToByte throws if the header value does not fit in a byte.
                 if ((Convert.ToByte(ParamTree.StrktParametru.Hlavicka.InformaceProTelves) & (byte)0x2) > 0)
                     {
-                    OrderToggle.IsChecked = true;
-                    OrderDetailPanel.Visibility = System.Windows.Visibility.Visible;
+                    OptionCheck2.IsChecked = true;
+                    displayOrderContainer.Visibility = System.Windows.Visibility.Visible;
                     }
                 else
                     {
-                    OrderToggle.IsChecked = false;
-                    OrderDetailPanel.Visibility = System.Windows.Visibility.Collapsed;
+                    OptionCheck2.IsChecked = false;
+                    displayOrderContainer.Visibility = System.Windows.Visibility.Collapsed;
                     }
                 }
             if (sender == DataSourceToggle8)
