@@ -278,12 +278,17 @@ namespace Telves.Comms.Core.DataFabric
             return rovnice != null && rovnice.JeVelicinaVRovnici(velicina);
         }
 
-        /// <summary>The number of objects of the type in the node's tree that use the input (0 = the input is free).</summary>
+        /// <summary>The number of objects of the type in the node's tree that use the input (0 = the input is free); with no input given (-1), the number a new object of the type takes, the first that no object of the type in the tree holds.</summary>
         public static int JeVolnyVstup(TreeNodeStructure node, object typ, int vstup, object vlastnosti = null)
         {
             TreeStructure tree = node?.TreeStructure;
             if (tree == null) return 0;
             int n = 0;
+            if (vstup < 0 && typ is Telves.Comms.Core.Enums.TYP novy)
+            {
+                while (tree.ListOfVeliciny(x => x.Typ == novy && x.Cislo == n).Count > 0) n++;
+                return n;
+            }
             foreach (OBJEKTCISLODATA o in tree.ListOfVeliciny(x => x is VELICINADATA))
             {
                 if (((VELICINADATA)o).Vstup == vstup && (typ == null || !(typ is Telves.Comms.Core.Enums.TYP t) || o.Typ == t)) n++;

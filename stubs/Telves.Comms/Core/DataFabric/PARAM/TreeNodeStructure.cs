@@ -36,7 +36,7 @@ namespace Telves.Comms.Core.DataFabric
             public string Mark { get; set; }
             /// <summary>Depth in the tree: the top nodes are level 0.</summary>
             public int Level => Parent == null ? 0 : Parent.Level + 1;
-            /// <summary>The number of objects of the type under this node's tree that use the input (0 = free).</summary>
+            /// <summary>The number of objects of the type under this node's tree that use the input (0 = free); with no input (-1), the first number no object of the type holds, which the callers give the object they add.</summary>
             public byte JeVolnyVstup(Telves.Comms.Core.Enums.TYP typ, int vstup = -1, object vlastnosti = null)
             {
                 return (byte)Math.Min(255, PARAM.JeVolnyVstup(this, typ, vstup));
