@@ -277,12 +277,13 @@ namespace Telves.Comms.Core.DataFabric
                 else Nodes.Remove(node);
                 if (ReferenceEquals(SelectedNode, node)) SelectedNode = null;
             }
-            /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses.</summary>
+            /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses; an object that is no device (the computations object) has none.</summary>
             public List<byte> SeznamVolnychVstupu(OBJEKTDATA objekt, Telves.Comms.Core.Enums.TYP typ)
             {
                 HashSet<int> used = new HashSet<int>();
                 foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt))) used.Add(((VELICINADATA)o).Vstup);
                 List<byte> list = new List<byte>();
+                if (!(objekt is ZARIZENIDATA)) return list;
                 for (int i = 0; i < 256; i++) if (!used.Contains(i)) list.Add((byte)i);
                 return list;
             }
