@@ -3563,6 +3563,7 @@ namespace App.Resources
             {
                 ComboBoxItem item = new ComboBoxItem();
                 item.Content = ResourceString.GetString(Constants.TxtPolePeriodaArchivu[i]);
+                item.Tag = (int)Constants.PeriodaCas[i];
                 combo.Items.Add(item);
             }
         }

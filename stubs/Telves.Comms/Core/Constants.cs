@@ -134,7 +134,8 @@ namespace Telves.Comms.Core
         public static string[] TxtPoleNastaveniModCitacNahr { get; set; } = Tokens("TxtPoleNastaveniModCitacNahr", 16);
         public static string TxtPoleOfe { get; set; } = ResourceString.GetString("TxtPoleOfe");
         public static string[] TxtPoleOptionPristrojModbus { get; set; } = Tokens("TxtPoleOptionPristrojModbus", 64);
-        public static string[] TxtPolePeriodaArchivu { get; set; } = Tokens("TxtPolePeriodaArchivu", 64);
+        /// <summary>Text keys of the periods, index by index with PeriodaCas (the period boxes list these and write PeriodaCas at the chosen index).</summary>
+        public static string[] TxtPolePeriodaArchivu { get; set; } = Tokens("TxtPolePeriodaArchivu", PeriodaCas.Length);
         public static string[] TxtPolePeriodaFakturacnihoArchivu { get; set; } = Tokens("TxtPolePeriodaFakturacnihoArchivu", 16);
         public static string[] TxtPolePeriodaPosilaniRegistrDiagn { get; set; } = Tokens("TxtPolePeriodaPosilaniRegistrDiagn", 16);
         public static string[] TxtPoleTypModemuMapaVolani { get; set; } = Tokens("TxtPoleTypModemuMapaVolani", 64);

@@ -320,11 +320,12 @@ namespace Telves.Comms.Core.DataFabric
             NaplnNastavComboVazby(list, (int)typ, objekt, sPrazdnou);
         }
 
-        /// <summary>Sets the measuring period of the node's quantity and of the quantities under it.</summary>
+        /// <summary>Sets the measuring period of the node's quantity and of the quantities under it, and as the smallest period of the node's other objects (the system, devices).</summary>
         public static void PeriodMeasureChange(TreeStructure tree, TreeNodeStructure node, int perioda = 0)
         {
             if (node == null) return;
             if (node.Tag is VELICINADATA v && perioda > 0) v.PeriodaMereniSekund = perioda;
+            else if (node.Tag is OBJEKTCISLODATA o && perioda > 0) o.NejmensiPeriodaSekund = perioda;
             foreach (TreeNodeStructure child in node.Nodes) PeriodMeasureChange(tree, child, perioda);
         }
 

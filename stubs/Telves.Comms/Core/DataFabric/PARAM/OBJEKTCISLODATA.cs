@@ -81,7 +81,8 @@ namespace Telves.Comms.Core.DataFabric
             public string IPAdresa { get; set; }
             public ushort IPPort { get; set; }
             public List<PRVEKMAPY> MapaHodnot { get; set; } = new List<PRVEKMAPY>();
-            public int NejmensiPerioda { get; set; }
+            /// <summary>NejmensiPeriodaSekund under its other name: the smallest period (s), one of Constants.PeriodaCas, which the period boxes select by this name and write under that one.</summary>
+            public int NejmensiPerioda { get { return NejmensiPeriodaSekund; } set { NejmensiPeriodaSekund = value; } }
             public int NejmensiPeriodaSekund { get; set; }
             /// <summary>The map's element count: the editors load the first PocetPrvkuMapy entries of MapaHodnot.</summary>
             public virtual int PocetPrvkuMapy => MapaHodnot.Count;

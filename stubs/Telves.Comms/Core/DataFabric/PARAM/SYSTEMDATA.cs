@@ -103,7 +103,8 @@ namespace Telves.Comms.Core.DataFabric
             public float MinMezTeploty { get; set; }
             /// <summary>The station name in path form, read from NazevStanice: each character that a file name cannot hold is '_' (the editors set NazevStanice, then show and name their files by this).</summary>
             public string NazevStaniceJakoCesta => NazevStanice == null ? null : string.Join("_", NazevStanice.Split(System.IO.Path.GetInvalidFileNameChars()));
-            public int PeriodaArchivu { get; set; }
+            /// <summary>PeriodaArchivuSekund under its other name (the archive period box selects by this name and writes under that one).</summary>
+            public int PeriodaArchivu { get { return PeriodaArchivuSekund; } set { PeriodaArchivuSekund = (ushort)value; } }
             public byte PlynarenskaHodina { get; set; }
             public sbyte PocetCelychMistObjemPrep { get; set; }
             public int PocetZaznamuArchivuDen { get; set; }

@@ -33,7 +33,8 @@ namespace Telves.Comms.Core.DataFabric
             {
                 return PARAM.ExistujeParovyCitacSmerCitac(p1, p2);
             }
-            public int PeriodaMereni { get; set; }
+            /// <summary>PeriodaMereniSekund under its other name (the encoder period boxes select by this name and write under that one).</summary>
+            public int PeriodaMereni { get { return PeriodaMereniSekund; } set { PeriodaMereniSekund = value; } }
             public Telves.Comms.Core.Enums.TYPENKODERU TypEncoderu { get; set; }
             public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
             public int TypStatistiky { get; set; }
