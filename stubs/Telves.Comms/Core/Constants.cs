@@ -98,8 +98,8 @@ namespace Telves.Comms.Core
             return Enum.IsDefined(typeof(OEM_Version), oem);
         }
         public static Dictionary<OEM_Version, string> OEM_Description { get; set; } = DescribeOem();
-        /// <summary>The measuring periods offered, in seconds.</summary>
-        public static ushort[] PeriodaCas { get; set; } = { 1, 2, 5, 10, 15, 20, 30, 60, 120, 300, 600, 900, 1800, 3600 };
+        /// <summary>The measuring periods offered, in seconds; the sixth (index 5) is 30 s, the period three editors raise a port's period to while naming the label of index 5 (CalculatorApp ParameterEditorWindow.3.xaml.cs:274-275, GridApplication ParameterWindow.9.cs:358-361, ParamEditor WndSetupSoftware.xaml.cs:331-332).</summary>
+        public static ushort[] PeriodaCas { get; set; } = { 1, 2, 5, 10, 15, 30, 60, 120, 300, 600, 900, 1800, 3600 };
         public static double[] PrepocetHustotyPlynu { get; set; } = new double[16];
         public static string RamecNadpisu { get; set; } = "{0}";
         public static string STR_BUSC1 { get; set; } = "BusC1";
@@ -134,7 +134,8 @@ namespace Telves.Comms.Core
         public static string[] TxtPoleNastaveniModCitacNahr { get; set; } = Tokens("TxtPoleNastaveniModCitacNahr", 16);
         public static string TxtPoleOfe { get; set; } = ResourceString.GetString("TxtPoleOfe");
         public static string[] TxtPoleOptionPristrojModbus { get; set; } = Tokens("TxtPoleOptionPristrojModbus", 64);
-        public static string[] TxtPolePeriodaArchivu { get; set; } = Tokens("TxtPolePeriodaArchivu", 64);
+        /// <summary>Text keys of the periods, index by index with PeriodaCas (the period boxes list these and write PeriodaCas at the chosen index).</summary>
+        public static string[] TxtPolePeriodaArchivu { get; set; } = Tokens("TxtPolePeriodaArchivu", PeriodaCas.Length);
         public static string[] TxtPolePeriodaFakturacnihoArchivu { get; set; } = Tokens("TxtPolePeriodaFakturacnihoArchivu", 16);
         public static string[] TxtPolePeriodaPosilaniRegistrDiagn { get; set; } = Tokens("TxtPolePeriodaPosilaniRegistrDiagn", 16);
         public static string[] TxtPoleTypModemuMapaVolani { get; set; } = Tokens("TxtPoleTypModemuMapaVolani", 64);
