@@ -442,12 +442,13 @@ namespace Telves.Comms.Core.DataFabric
                 return moduly == null ? null : moduly.Find(m => m.modul != null && m.modul.moduleName == typ.ToString());
             }
 
-            /// <summary>Starts the tree with a system object of the type at its top (the variant is its number).</summary>
+            /// <summary>Starts the tree with a system object of the type at its top (the variant is its number); its archive period is one of Constants.PeriodaCas (an hour), as the editors name it by its place there (CalculatorApp Setup_Main.xaml.cs:300-301, GridApplication MainWindow.xaml.cs:353-357).</summary>
             public void CreateSystemData(Telves.Comms.Core.Enums.TYP typ, byte varianta)
             {
                 SYSTEMDATA system = new SYSTEMDATA();
                 system.Typ = typ;
                 system.Cislo = varianta;
+                system.PeriodaArchivuSekund = 3600;
                 Nodes.Add(system);
                 SystemData = system;
             }
