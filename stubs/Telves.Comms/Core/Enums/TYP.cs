@@ -1865,7 +1865,7 @@ namespace Telves.Comms.Core
             UNDEFINED = 1914,
             UNREGISTERED = 1915,
             UPM_Sensor = 1916,
-            UPSDATA = 1917,
+            UPSDATA = 70, // the setpoint the editors add under the computations object by this name (CalculatorApp MainWindow.7.xaml.cs:285, ResourcesApp's twin) and as (TYP)70 (ParamEditor DeviceConfigWindow.xaml.cs:122, which names (TYP)70 Setpoint), then list as (TYP)70 and cast to SETPOINTDATA (CalculatorApp Oddil_GSM_GPRS.xaml.cs:64, ParameterEditorWindow.9.cs:412; ParamEditor DeviceParameterWindow.cs:51, 160-162)
             UPS_NODE = 1918,
             UPS_SELEVM3_MODBUS_DATA = MODBUSMAPA_E3,
             UPS_SELV_MAPA_SMS_CTR = SMSCTR_MAPA,
