@@ -28,9 +28,9 @@ namespace App
             grid = new DataGrid { ItemsSource = rows, AutoGenerateColumns = true, CanUserAddRows = false, CanUserDeleteRows = false };
             Button okButton = new Button { Content = "OK", IsDefault = true };
             okButton.Click += OnOkClick;
-            Button addButton = new Button { Content = "Add" };
+            Button addButton = new Button { Content = CommonCore.Properties.Resources.sPridat };
             addButton.Click += OnAddClick;
-            Button deleteButton = new Button { Content = "Delete" };
+            Button deleteButton = new Button { Content = CommonCore.Properties.Resources.sSmazat };
             deleteButton.Click += OnDeleteClick;
             StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal };
             buttons.Children.Add(addButton);
