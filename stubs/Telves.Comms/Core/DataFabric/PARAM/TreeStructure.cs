@@ -280,11 +280,10 @@ namespace Telves.Comms.Core.DataFabric
             /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses; an object that is no device has none, nor has the computations object (TYP.VYPOCTY), which stands among the system object's devices.</summary>
             public List<byte> SeznamVolnychVstupu(OBJEKTDATA objekt, Telves.Comms.Core.Enums.TYP typ)
             {
-                if (objekt?.Typ == Telves.Comms.Core.Enums.TYP.VYPOCTY) return new List<byte>();
+                List<byte> list = new List<byte>();
+                if (!(objekt is ZARIZENIDATA) || objekt.Typ == Telves.Comms.Core.Enums.TYP.VYPOCTY) return list;
                 HashSet<int> used = new HashSet<int>();
                 foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt))) used.Add(((VELICINADATA)o).Vstup);
-                List<byte> list = new List<byte>();
-                if (!(objekt is ZARIZENIDATA)) return list;
                 for (int i = 0; i < 256; i++) if (!used.Contains(i)) list.Add((byte)i);
                 return list;
             }
