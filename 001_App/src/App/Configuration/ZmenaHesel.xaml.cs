@@ -221,7 +221,7 @@ namespace App.Configuration
             for (int i = 0; i < PF.Length; i++)
             {
                 PasswordsList.Rows.Add(PasswordsList.NewRow());
-                PasswordsList.Rows[PasswordsList.Rows.Count - 1][CommonCore.Properties.Resources.sID] = PF.Password[i].ID;
+                PasswordsList.Rows[PasswordsList.Rows.Count - 1][CommonCore.Properties.Resources.sID] = (int)PF.Password[i].ID;
                 PasswordsList.Rows[PasswordsList.Rows.Count - 1][CommonCore.Properties.Resources.sHeslo] = PF[i];
             }
             return PasswordsList;
