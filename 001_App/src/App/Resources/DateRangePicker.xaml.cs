@@ -5,12 +5,12 @@ using System.Windows.Controls;
 namespace App.Resources
 {
     /// <summary>
-    /// Date entry of the range and timestamp dialogs and of the tariff editor. The text has the
-    /// form MainWindow.FormatDate (or FormatTimestamp) writes.
+    /// Date entry of the range and timestamp dialogs, of the tariff editor and of the device-clock
+    /// page's chosen time. The text has one of DateFormats' forms in the invariant culture.
     /// </summary>
     public partial class DateRangePicker : UserControl
     {
-        private static readonly string[] DateFormats = { "dd.MM.yyyy HH:mm:ss", "dd.MM.yyyy" };
+        internal static readonly string[] DateFormats = { "dd.MM.yyyy HH:mm:ss", "dd.MM.yyyy" };
 
         public DateRangePicker()
         {

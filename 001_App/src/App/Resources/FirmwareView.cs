@@ -53,7 +53,7 @@ namespace App.Resources
             readButton.Click += OnButtonClick;
             setButton.Click += OnButtonClick;
             setChosenButton.Click += OnButtonClick;
-            chosenTime.dateTextBox.Text = mainWindow.FormatTimestamp(DateTime.Now);
+            chosenTime.dateTextBox.Text = DateTime.Now.ToString(DateRangePicker.DateFormats[0], System.Globalization.CultureInfo.InvariantCulture);
             StackPanel panel = new StackPanel();
             panel.Children.Add(timeText);
             panel.Children.Add(computerTimeText);
