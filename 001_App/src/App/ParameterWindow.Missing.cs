@@ -26,6 +26,13 @@ namespace App
         internal ComboBox fieldsComboBox => NormTypeCombo;
 
         /// <summary>
+        /// The station name under the names its pieces read it by: one box, as the calculator's StationNameBox (filled
+        /// ParameterEditorWindow.xaml.cs:138-141, limited .6.xaml.cs:28-29, edited .8.cs:426-431).
+        /// </summary>
+        internal TextBox stationNameTextBox => txt_nazevStanice_KURZY;
+        internal TextBox tbNazevMereni => txt_nazevStanice_KURZY;
+
+        /// <summary>
         /// The last analog unit left in the unit combo (its selection handler keeps it).
         /// </summary>
         private byte previousUnit;
