@@ -12,10 +12,10 @@ namespace App
     // map, an SMS control map and a Modbus device exist nowhere in this program under any name (the
     // calculator's and Resources' twins at that switch are their own map windows): their plainest
     // working form, read off that caller and the calculator's editors of the same objects
-    // (Configuration/ParamWindow.xaml.cs:59-107). Each lists the map's elements in a grid whose cells
-    // edit them in place; Add adds an element (each editor's NewElement) and Delete removes the
-    // selected one, on a copy of the map's list; OK writes the list back into the map (each
-    // editor's Store), as the caller counts a true result as a change.
+    // (Configuration/ParamWindow.xaml.cs:59-107). Each lists copies of the map's elements in a grid
+    // whose cells edit them; Add adds an element (each editor's NewElement) and Delete removes the
+    // selected one, on that copy; OK writes the list back into the map (each editor's Store), as the
+    // caller counts a true result as a change, and a window closed without OK leaves the map as it was.
     public class MapTableDialog : Window
     {
         protected IList rows;
@@ -97,7 +97,7 @@ namespace App
     {
         private PARAM.VOLANIMAPADATA map;
 
-        public CallMapDialog(MainWindow owner, ref PARAM.VOLANIMAPADATA map) : base(owner, new List<PARAM.VOLANIPRVEKMAPY>(map.MapaHodnot))
+        public CallMapDialog(MainWindow owner, ref PARAM.VOLANIMAPADATA map) : base(owner, map.MapaHodnot.ConvertAll(prvek => (PARAM.VOLANIPRVEKMAPY)prvek.Clone()))
         {
             this.map = map;
         }
@@ -120,7 +120,7 @@ namespace App
 
         private PARAM.QUICKBUTTONMAPADATA map;
 
-        public QuickButtonDialog(MainWindow owner, ref PARAM.QUICKBUTTONMAPADATA map) : base(owner, new List<PARAM.QUICKBUTTONPRVEKMAPY>(map.MapaHodnot))
+        public QuickButtonDialog(MainWindow owner, ref PARAM.QUICKBUTTONMAPADATA map) : base(owner, map.MapaHodnot.ConvertAll(prvek => (PARAM.QUICKBUTTONPRVEKMAPY)prvek.Clone()))
         {
             this.owner = owner;
             this.map = map;
@@ -161,13 +161,18 @@ namespace App
         }
 
         // The items and the pages they use, as the twins' save raises the page count to the highest
-        // page plus one (the calculator's PageMapWindow.Save_QbmdData, ParamEditor's PageMappingWindow.OnEditClick).
+        // page plus one and names each page in use with its name or, without one, its number (the
+        // calculator's PageMapWindow.Save_QbmdData, ParamEditor's PageMappingWindow.OnEditClick).
         protected override void Store()
         {
             map.MapaHodnot = (List<PARAM.QUICKBUTTONPRVEKMAPY>)rows;
             foreach (PARAM.QUICKBUTTONPRVEKMAPY item in map.MapaHodnot)
+            {
                 if (map.PocetStranek < item.Bit_Stranka + 1)
                     map.PocetStranek = (byte)(item.Bit_Stranka + 1);
+                if (item.Bit_Stranka < 4 && string.IsNullOrEmpty(map.NazevStranky[item.Bit_Stranka]))
+                    map.NazevStranky[item.Bit_Stranka] = item.Bit_Stranka.ToString();
+            }
         }
     }
 
@@ -259,7 +264,7 @@ namespace App
     {
         private PARAM.PRISTROJMODBUSDATA device;
 
-        public ModbusDeviceDialog(MainWindow owner, ref PARAM.PRISTROJMODBUSDATA device) : base(owner, new List<PARAM.MAPADOTAZU>(device.MapaDotazu ?? new PARAM.MAPADOTAZU[0]))
+        public ModbusDeviceDialog(MainWindow owner, ref PARAM.PRISTROJMODBUSDATA device) : base(owner, new List<PARAM.MAPADOTAZU>(System.Array.ConvertAll(device.MapaDotazu ?? new PARAM.MAPADOTAZU[0], d => new PARAM.MAPADOTAZU { KodFunkce = d.KodFunkce, Pocet = d.Pocet, Adresa = d.Adresa })))
         {
             this.device = device;
         }
