@@ -62,7 +62,7 @@ public class ParamEditorAppTests
     {
         PARAM.TreeStructure tree = new PARAM.TreeStructure();
         PARAM.TreeNodeStructure device = tree.Nodes.Add(new PARAM.SYSTEMDATA()).Nodes.Add(new PARAM.ZARIZENIDATA());
-        PARAM.OBJEKTCISLODATA quantity = (PARAM.OBJEKTCISLODATA)device.Add(TYP.UTAIT, 1); // 1927: a type above a byte
+        PARAM.OBJEKTCISLODATA quantity = (PARAM.OBJEKTCISLODATA)device.Add(TYP.UZAVER, 1); // 1929: a type above a byte
         PARAM.QUICKBUTTONMAPADATA map = new PARAM.QUICKBUTTONMAPADATA { Typ = TYP.QUICKBUTTONMAPA };
         device.Nodes.Add(map);
         PARAM.QUICKBUTTONPRVEKMAPY item = new PARAM.QUICKBUTTONPRVEKMAPY(map) { Bit_Velicina = TypDat.Historie, Bit_Stranka = 1 };
@@ -75,6 +75,6 @@ public class ParamEditorAppTests
         new ModbusRowMapper(item, map.OwnerTreeNodeStructure, row);
         Compass._Mapy.TemplateHlavniMapy read = new Compass._Mapy.TemplateHlavniMapy(row);
 
-        Assert.Equal((TypDat.Historie, 1, TYP.UTAIT, 1), (read.Velicina, (int)read.Mod, read.TypeMeasurand, read.NumberMeasurand));
+        Assert.Equal((TypDat.Historie, 1, TYP.UZAVER, 1), (read.Velicina, (int)read.Mod, read.TypeMeasurand, read.NumberMeasurand));
     }
 }

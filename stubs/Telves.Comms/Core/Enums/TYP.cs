@@ -1192,7 +1192,7 @@ namespace Telves.Comms.Core
             LABEL = 1254,
             LCD = 1255,
             LED = 1256,
-            LEVNAHRADADATA = 1257,
+            LEVNAHRADADATA = UPSDATA, // ParamEditor's name for the setpoint it lists (ParamEditorWindow.cs:108, FillType70Items) after adding it as (TYP)70
             LIMITA = 1258,
             LINE_BLOCK = 1259,
             LINE_PHASE = 1260,
@@ -1875,7 +1875,7 @@ namespace Telves.Comms.Core
             UPS_SELV_RYCHLA_MAPA = QUICKBUTTONMAPA,
             USB = 1925,
             USERDEFINESUPER = 1926,
-            UTAIT = 1927,
+            UTAIT = UPSDATA, // GridApplication's name for the setpoint it adds (MainView.xaml.cs:161) and lists as (TYP)70
             UZ = 1928,
             UZAVER = 1929,
             UZIV1CODE_KONST = 1930,
