@@ -46,7 +46,7 @@ namespace Telves.Comms.Core.DataFabric
                 {
                     foreach (ADRESATYPCISLO a in op.AdresaDatList())
                     {
-                        if (a.Value != 0 && a.TypCisloObjekt == null && OwnerTreeStructure?.FindObjectTypCislo(a.Typ, a.Cislo) == null) chyby.Chyby.Add(new TreeErrorList.Chyba { Objekt = this, Message = a.Typ + " " + a.Cislo });
+                        if (a.Value != 0 && a.TypCisloObjekt == null && OwnerTreeStructure?.FindObjectTypCislo(a.Typ, a.Cislo) == null) chyby.Chyby.Add(new TreeErrorList.Chyba { velicina = this, Message = a.Typ + " " + a.Cislo });
                     }
                 }
                 return chyby;

@@ -14,7 +14,8 @@ namespace Telves.Comms.Core.DataFabric
             {
                 Chyby.Clear();
             }
-            public int Count { get; set; }
+            /// <summary>The number of errors found (entries in Chyby).</summary>
+            public int Count { get { return Chyby.Count; } }
         }
     }
 }

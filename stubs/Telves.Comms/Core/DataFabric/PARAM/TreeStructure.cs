@@ -107,7 +107,7 @@ namespace Telves.Comms.Core.DataFabric
                 HashSet<string> seen = new HashSet<string>();
                 foreach (OBJEKTCISLODATA o in ListOfPoradiZobrazeni())
                 {
-                    if (!seen.Add(o.Typ + "/" + o.Cislo)) ListChyb.Chyby.Add(new TreeErrorList.Chyba { Objekt = o, Message = o.Oznaceni });
+                    if (!seen.Add(o.Typ + "/" + o.Cislo)) ListChyb.Chyby.Add(new TreeErrorList.Chyba { velicina = o, Message = o.Oznaceni });
                 }
             }
 
@@ -401,7 +401,7 @@ namespace Telves.Comms.Core.DataFabric
                 Check(sender);
                 if (ListChyb.Chyby.Count > 0)
                 {
-                    foreach (Telves.Comms.Core.Enums.TYP t in new HashSet<Telves.Comms.Core.Enums.TYP>(ListChyb.Chyby.ConvertAll(c => c.Objekt.Typ))) PrecislujCislo(t);
+                    foreach (Telves.Comms.Core.Enums.TYP t in new HashSet<Telves.Comms.Core.Enums.TYP>(ListChyb.Chyby.ConvertAll(c => c.velicina.Typ))) PrecislujCislo(t);
                     Check(sender);
                 }
                 return System.Threading.Tasks.Task.CompletedTask;

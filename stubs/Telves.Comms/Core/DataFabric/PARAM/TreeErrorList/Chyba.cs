@@ -8,7 +8,6 @@ namespace Telves.Comms.Core.DataFabric
         {
             public class Chyba
             {
-                public OBJEKTCISLODATA Objekt { get; set; }
                 public string Message { get; set; }
                 public Telves.Comms.Core.Enums.TYPEERRORCOMMUNICATION Error { get; set; }
                 public SETPOINTDATA Sender { get; set; }
