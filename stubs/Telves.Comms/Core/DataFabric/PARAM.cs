@@ -329,8 +329,8 @@ namespace Telves.Comms.Core.DataFabric
         public static void PeriodMeasureChange(TreeStructure tree, TreeNodeStructure node, int perioda = 0)
         {
             if (node == null) return;
-            if (node.Tag is VELICINADATA v && perioda > 0) v.PeriodaMereniSekund = perioda;
-            else if (node.Tag is OBJEKTCISLODATA o && perioda > 0) o.NejmensiPeriodaSekund = perioda;
+            if (node.Tag is VELICINADATA v && perioda > 0) v.PeriodaMereniSekund = (ushort)perioda;
+            else if (node.Tag is OBJEKTCISLODATA o && perioda > 0) o.NejmensiPeriodaSekund = (ushort)perioda;
             foreach (TreeNodeStructure child in node.Nodes) PeriodMeasureChange(tree, child, perioda);
         }
 
@@ -527,16 +527,16 @@ namespace Telves.Comms.Core.DataFabric
             return 255;
         }
         /// <summary>The shortest measuring period of the quantity: its own period, at least the given minimum.</summary>
-        public static int dejMinPeriodaCitacPrutok(VELICINADATA velicina, int minimum)
+        public static ushort dejMinPeriodaCitacPrutok(VELICINADATA velicina, int minimum)
         {
-            return Math.Max(velicina?.PeriodaMereniSekund ?? 0, minimum);
+            return (ushort)Math.Max(velicina?.PeriodaMereniSekund ?? 0, minimum);
         }
 
         /// <summary>Sets the measuring period of the object (and of the quantities under it).</summary>
         public static void PeriodMeasureChange(object objekt, int perioda)
         {
             if (objekt is OBJEKTDATA o && o.OwnerTreeNodeStructure != null) PeriodMeasureChange(o.OwnerTreeStructure, o.OwnerTreeNodeStructure, perioda);
-            else if (objekt is VELICINADATA v) v.PeriodaMereniSekund = perioda;
+            else if (objekt is VELICINADATA v) v.PeriodaMereniSekund = (ushort)perioda;
         }
 
         /// <summary>The actual values read from a device stream (the stand-in's plain format of one value per quantity) for the tree.</summary>

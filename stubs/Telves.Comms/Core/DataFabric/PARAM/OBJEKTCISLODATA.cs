@@ -82,8 +82,8 @@ namespace Telves.Comms.Core.DataFabric
             public ushort IPPort { get; set; }
             public List<PRVEKMAPY> MapaHodnot { get; set; } = new List<PRVEKMAPY>();
             /// <summary>NejmensiPeriodaSekund under its other name: the smallest period (s), one of Constants.PeriodaCas, which the period boxes select by this name and write under that one.</summary>
-            public int NejmensiPerioda { get { return NejmensiPeriodaSekund; } set { NejmensiPeriodaSekund = value; } }
-            public int NejmensiPeriodaSekund { get; set; }
+            public ushort NejmensiPerioda { get { return NejmensiPeriodaSekund; } set { NejmensiPeriodaSekund = value; } }
+            public ushort NejmensiPeriodaSekund { get; set; }
             /// <summary>The map's element count: the editors load the first PocetPrvkuMapy entries of MapaHodnot.</summary>
             public virtual int PocetPrvkuMapy => MapaHodnot.Count;
             /// <summary>Gives the object the new number and moves the links to it.</summary>

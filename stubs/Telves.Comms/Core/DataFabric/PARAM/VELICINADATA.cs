@@ -34,7 +34,7 @@ namespace Telves.Comms.Core.DataFabric
                 return PARAM.ExistujeParovyCitacSmerCitac(p1, p2);
             }
             /// <summary>PeriodaMereniSekund under its other name (the encoder period boxes select by this name and write under that one).</summary>
-            public int PeriodaMereni { get { return PeriodaMereniSekund; } set { PeriodaMereniSekund = value; } }
+            public ushort PeriodaMereni { get { return PeriodaMereniSekund; } set { PeriodaMereniSekund = value; } }
             public Telves.Comms.Core.Enums.TYPENKODERU TypEncoderu { get; set; }
             public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
             public int TypStatistiky { get; set; }
@@ -45,7 +45,7 @@ namespace Telves.Comms.Core.DataFabric
                 PARAM.VypoctiPrutokZakladniZobrazovaciDigit(this);
             }
             public double bitControlAktivniUroven { get; set; }
-            public int PeriodaMereniSekund { get; set; }
+            public ushort PeriodaMereniSekund { get; set; }
         }
     }
 }
