@@ -1,7 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: the plain device held in memory that answers the commands the drivers send.
 // The command and sub-command decide what a command does (the tables below, read off the four programs' own calls: the write and the read
 // one window makes of one kind of data). A write stores what it is given as the data of its kind (a password write each level it carries, into the set held); a read answers with what the device holds
-// of its kind, in the type its callers cast to, or with a NACK when it holds nothing of it; an identification read answers with the device's
+// of its kind (a copy: what a caller changes in it reaches the device only by a write), in the type its callers cast to, or with a NACK when it holds nothing of it; an identification read answers with the device's
 // own identity (its serial number and constants, its clock, its tree or, before one is written, its blank tree: its system object with its hardware object under it). Any other command is refused with a NACK; a read is never answered with its
 // own arguments.
 
@@ -110,7 +110,11 @@ namespace Telves.Comms.Core.Communication
                     result.dataObject = result.souborDT.treeStructure;
                 }
                 else
-                    result.dataObject = held[kind];
+                {
+                    // A copy, as a tree read answers one: what the device holds in the stand-in's plain format, read back.
+                    result.dataObject = Activator.CreateInstance(held[kind].GetType());
+                    PlainSerializer.Deserialize(result.dataObject, PlainSerializer.Serialize(held[kind]));
+                }
             }
             return result;
         }

@@ -277,13 +277,13 @@ namespace Telves.Comms.Core.DataFabric
                 else Nodes.Remove(node);
                 if (ReferenceEquals(SelectedNode, node)) SelectedNode = null;
             }
-            /// <summary>The inputs (0-255) that no quantity of the tree other than the object uses; an object that is no device has none, nor has the computations object (TYP.VYPOCTY), which stands among the system object's devices.</summary>
+            /// <summary>The inputs (0-255) of the device that none of its own quantities (those under its node) uses; an object that is no device has none, nor has the computations object (TYP.VYPOCTY), which stands among the system object's devices.</summary>
             public List<byte> SeznamVolnychVstupu(OBJEKTDATA objekt, Telves.Comms.Core.Enums.TYP typ)
             {
                 List<byte> list = new List<byte>();
                 if (!(objekt is ZARIZENIDATA) || objekt.Typ == Telves.Comms.Core.Enums.TYP.VYPOCTY) return list;
                 HashSet<int> used = new HashSet<int>();
-                foreach (OBJEKTCISLODATA o in ListOfVeliciny(x => x is VELICINADATA && !ReferenceEquals(x, objekt))) used.Add(((VELICINADATA)o).Vstup);
+                foreach (OBJEKTCISLODATA o in objekt.OwnerTreeNodeStructure.ListOfVeliciny(x => x is VELICINADATA)) used.Add(o.Vstup);
                 for (int i = 0; i < 256; i++) if (!used.Contains(i)) list.Add((byte)i);
                 return list;
             }
