@@ -185,7 +185,7 @@ namespace App
         {
             if (((ListView)sender).SelectedItem != null)
             {
-                selection.Index2 = ((ListView)sender).SelectedIndex;
+                selection.Index7 = ((ListView)sender).SelectedIndex;
                 CollapseAllPanels();
                 ContentScroller.Visibility = Visibility.Visible;
                 ContentScroller.IsEnabled = true;
