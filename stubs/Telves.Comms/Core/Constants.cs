@@ -80,7 +80,8 @@ namespace Telves.Comms.Core
         public static string HusHH { get; set; } = "HusHH";
         public static double[] HustotaVzduchu { get; set; } = new double[16];
         public static string IMPORTSQLName { get; set; } = "IMPORTSQLName";
-        public static TYP[] IdPoleModbusVeliciny { get; set; } = (TYP[])Enum.GetValues(typeof(TYP));
+        /// <summary>The types, each once (a number under several names is one type).</summary>
+        public static TYP[] IdPoleModbusVeliciny { get; set; } = new List<TYP>(new SortedSet<TYP>((TYP[])Enum.GetValues(typeof(TYP)))).ToArray();
         public static string MAPSMSPROFIL0 { get; set; } = "MAPSMSPROFIL0";
         public static string MAPSMSPROFIL1 { get; set; } = "MAPSMSPROFIL1";
         public static string MAPSMSPROFIL2 { get; set; } = "MAPSMSPROFIL2";
