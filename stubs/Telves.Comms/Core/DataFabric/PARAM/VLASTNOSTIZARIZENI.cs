@@ -1,4 +1,5 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.VLASTNOSTIZARIZENI.
+// Stand-in for the device-communication library Telves.Comms: PARAM.VLASTNOSTIZARIZENI. The stand-in's hardware has no modem
+// measurement inputs: their input numbers are -1, as the editors' modem adds read "no such input" (not five quantities on input 0).
 
 namespace Telves.Comms.Core.DataFabric
 {
@@ -7,16 +8,16 @@ namespace Telves.Comms.Core.DataFabric
         public class VLASTNOSTIZARIZENI
         {
             public int KapacitaBaterie { get; set; }
-            public int KapacitaBaterieModemu { get; set; }
+            public int KapacitaBaterieModemu { get; set; } = -1;
             public int BarTlak { get; set; }
             public int ExterniNapajeni { get; set; }
-            public int ExterniNapajeniModemu { get; set; }
-            public int GsmSilaSignalu { get; set; }
+            public int ExterniNapajeniModemu { get; set; } = -1;
+            public int GsmSilaSignalu { get; set; } = -1;
             public int InterniTeplota { get; set; }
-            public int NapajeniModemu { get; set; }
+            public int NapajeniModemu { get; set; } = -1;
             public int NapajeniModemuVyst { get; set; }
             public int NapetiBaterie { get; set; }
-            public int NapetiBaterieModemu { get; set; }
+            public int NapetiBaterieModemu { get; set; } = -1;
             public int OtevreniVika { get; set; }
             public int PocetAnalVstup { get; set; }
             public int PocetAnalVystup { get; set; }
