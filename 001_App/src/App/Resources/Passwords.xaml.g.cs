@@ -128,7 +128,7 @@ namespace App.Resources {
             mainWindow.AddColumn(passwordTable, PasswordColumn, ResourceLookup.GetString(1752795571));
             for (int i = 0; i < passwords.Password.Count; i++) {
                 passwordTable.Rows.Add(passwordTable.NewRow());
-                passwordTable.Rows[passwordTable.Rows.Count - 1][IdColumn] = passwords.Password[i].ID;
+                passwordTable.Rows[passwordTable.Rows.Count - 1][IdColumn] = (int)passwords.Password[i].ID;
                 passwordTable.Rows[passwordTable.Rows.Count - 1][PasswordColumn] = passwords.Password[i].Password;
             }
             return passwordTable;
