@@ -63,7 +63,8 @@ namespace Telves.Comms.Core.Communication
             { Key(COMMAND.id_Read_PCB_Production_info), Kind.Production },
         };
 
-        private readonly Dictionary<Kind, object> held = new Dictionary<Kind, object>();
+        // A device has its password levels from the start: the 50 empty slots (801-850) that the password windows read and fill.
+        private readonly Dictionary<Kind, object> held = new Dictionary<Kind, object> { { Kind.Passwords, new PasswordsFabric() } };
 
         // How far the device's clock is set from the computer's (it runs on from the time written to it).
         private TimeSpan clockOffset;
