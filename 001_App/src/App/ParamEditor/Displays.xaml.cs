@@ -344,12 +344,12 @@ namespace App.ParamEditor
                 // reflects current data.
                 FillType70Items(CalibrationList);
                 ChannelScroller.Visibility = Visibility.Collapsed;
+                // The add button is left on whatever the count, so the first setpoint can be added.
                 if (CalibrationList.Items.Count == 0)
                 {
                     ContentScroller.Visibility = Visibility.Collapsed;
                     CalibrationEmptyText.Visibility = Visibility.Visible;
                     CalibrationList.Visibility = Visibility.Collapsed;
-                    CalibrationAddButton.IsEnabled =
                     CalibrationEditButton.IsEnabled =
                     CalibrationCopyButton.IsEnabled =
                     CalibrationRemoveButton.IsEnabled =
@@ -360,7 +360,6 @@ namespace App.ParamEditor
                     ContentScroller.Visibility = Visibility.Visible;
                     CalibrationEmptyText.Visibility = Visibility.Collapsed;
                     CalibrationList.Visibility = Visibility.Visible;
-                    CalibrationAddButton.IsEnabled =
                     CalibrationEditButton.IsEnabled =
                     CalibrationCopyButton.IsEnabled =
                     CalibrationRemoveButton.IsEnabled =
