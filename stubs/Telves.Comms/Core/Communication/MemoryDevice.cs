@@ -86,6 +86,12 @@ namespace Telves.Comms.Core.Communication
                         clockOffset = ((DATETIMEFabric)value).GetDateTime() - DateTime.Now;
                     else if (kind == Kind.Passwords)
                         StorePasswords((PasswordsFabric)value);
+                    else if (kind == Kind.Production)
+                    {
+                        // The device keeps a copy, as it does of a tree: what the writer changes after its write reaches it only by another write.
+                        held[kind] = Activator.CreateInstance(value.GetType());
+                        PlainSerializer.Deserialize(held[kind], PlainSerializer.Serialize(value));
+                    }
                     else
                         held[kind] = value;
                 }
