@@ -39,7 +39,8 @@ namespace Telves.Comms.Core.DataFabric
             public Telves.Comms.Core.Enums.UNIT TypJednotky { get; set; }
             public int TypStatistiky { get; set; }
             public int VstupOd { get; set; }
-            public int VstupPocet { get; set; }
+            /// <summary>How many inputs, from VstupOd, the quantity's input box offers: the stand-in device's 256 (0-255, as SeznamVolnychVstupu counts them).</summary>
+            public int VstupPocet { get; set; } = 256;
             public void VypoctiPrutokZakladniZobrazovaciDigit()
             {
                 PARAM.VypoctiPrutokZakladniZobrazovaciDigit(this);
