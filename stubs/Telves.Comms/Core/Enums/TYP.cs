@@ -1452,9 +1452,9 @@ namespace Telves.Comms.Core
             POLOHA_INC_EQ = 1511,
             POLOHA_INC_SNMODTIS = 1512,
             POLOHA_STARTER = 1513,
-            POL_DIGIN = 1514,
-            POL_DIGOUT = 1515,
-            POL_SERIAL = 1516,
+            POL_DIGIN = IMPULSNI_VYSTUP, // the pulse outputs that channel tab 4 lists after its free-input add makes one (CalculatorApp ParameterEditorWindow.4.cs:404-411, .9.cs:714-716; ResourcesApp's twin)
+            POL_DIGOUT = BINARNI_VYSTUP_KANALU, // the binary output channels that channel tab 5 lists after its add makes one (ParameterEditorWindow.4.cs:413-420, .9.cs:718-720)
+            POL_SERIAL = ANALOGOVY_VSTUP_DEVICE, // the analog inputs that channel tab 3 lists after its add makes one (ParameterEditorWindow.4.cs:391-402, .9.cs:710-712)
             POMOCNABINARNI = 1517,
             POMOCNAVSTUPVELICINA = 1518,
             POPISNYPARAMDATA = 1519,
