@@ -74,10 +74,10 @@ namespace App
                 item1.Content = CommonCore.Properties.Resources.sNeni;
                 item1.Tag = null;
                 dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items.Add(item1);
-                // Macro and alarm definitions and the three listed types are left out. A quantity
-                // stays selectable only when no equation already targets it; FindEquation rescans
-                // every equation for each quantity.
-                foreach (OBJEKTCISLODATA oddItem in ParamTree.ListOfVeliciny(x => !(x.IsMacroDefinition || x.IsAlarmDefinition || x.Typ == TYP.LOGICKEVSTUPY || x.Typ == TYP.PSEUDOVELICINY || x.Typ == TYP.PSEUDOAKUMULATORY)))
+                // Quantities only, as each item's Tag is one (the tree's list also holds its system
+                // object and devices); macro and alarm definitions and the three listed types are left
+                // out. A quantity stays selectable only when no equation already targets it.
+                foreach (OBJEKTCISLODATA oddItem in ParamTree.ListOfVeliciny(x => x is VELICINADATA && !(x.IsMacroDefinition || x.IsAlarmDefinition || x.Typ == TYP.LOGICKEVSTUPY || x.Typ == TYP.PSEUDOVELICINY || x.Typ == TYP.PSEUDOAKUMULATORY)))
                 {
                     ComboBoxItem item = new ComboBoxItem();
                     item.Content = oddItem.Oznaceni + StringTable.dje_zR4969SHZ_ejd(-434671531) + oddItem.Nazev;
