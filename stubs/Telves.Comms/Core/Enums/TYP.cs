@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals, except where a cast names the type (MODEM is 141: ParamEditor names (TYP)141 its Modem, and the other programs' modem lists and filters test (TYP)141; OKNO is 48: every program casts the window objects it reads as OKNODATA from (TYP)48; ROVNICE, the equation, 60 (ParamEditor names (TYP)60 its Equation; GridApplication and ParamEditor add it as dje_zRQUJT_ejd and VYRAZ and cast it to ROVNICEDATA, which makes those two aliases); CITAC, the meter, 53 (the meter exchanges count (TYP)53, the calculator casts it to CITACDATA, and the exchange dialogs list it as TYPCITAC, eTypCitac and HraniPrvek, which makes those aliases); the maps are the numbers ParamEditor's editor casts them from: VOLANIMAPA 89 (GridApplication and the calculator also look the call map up as (TYP)89), MODBUS_MAPA 90 and MODBUSMAPA_E3 151 (both opened as MODBUSMAPADATA), QUICKBUTTONMAPA 95, SMSCTR_MAPA 125, SMSTXT_MAPA 126); the editors pack a display-order entry's type into one byte (CalculatorApp ParameterEditorWindow.17.cs:70-71, GridApplication uxVolbaDat.xaml.cs:329-330), so the hardware object HWMELCOR2, in every device tree, and the temperature TEPLOTA stand at 180 and 164, numbers below 256 that no other name holds and no program casts from. Names the code shows to be one type are aliases (the window as OKNO/WindowSetup; the diagnostics object, number 0 of the tree, which the programs add, find and cast to DIAGNOSTIKADATA as DIAGNOSTIKA, DIAGNOSTIKADATA, ROOT_DIAGNOSTIKA and TYP_DIAGNOSTIKA; GridApplication's SMS text map, which its toggle looks up as LIST_OBJECT, adds as BD_MAPYSMSTXT and edits as SMS_PATTERN, is SMSTXT_MAPA, and its SMS control map (LIST_VALUE, BD_MAPYSMSCTR, SMS_RECIVER) SMSCTR_MAPA, as DeviceEditor casts them; its quick-button map is added as BD_RY_MAPY and opened as QUICK_BUTTON, its Modbus map looked up as OBJECT/OBJECT_EXT, added as BD_MMAPY/BD_MODBUS_MAP_PERIODA_E3 and opened as MODBUS_MAPA/MODBUS_ADRESA, its call map added as BD_MAPYv, and the call map is read as PLYN_EVK_TYP2 and _VOLPROF_KONTAKTVOLANICISLAP_NAZEV, each time cast to the map's class; the other editors' map toggles look each map up, add it and open it under their own names, which are aliases too: the calculator's and ResourcesApp's Diskretni_vstup_*, PARAM_MAPA_* and *ACC, ParamEditor's EDIT_* and UPS_SELV_*/UPS_SELEVM3_MODBUS_DATA; the ELCOR3 flag picks the E3 Modbus map (Diskretni_vstup_avat, PARAM_MAPA_VYP_HW_ELCOR3, EDIT_OBJECT_C3, UPS_SELEVM3_MODBUS_DATA), and of MODBUSACC/MODBUSACCNOVY, two cases that open the one Modbus map editor, nothing shows which is E3: the new (NOVY) one is taken as E3).
+// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals, except where a cast names the type (MODEM is 141: ParamEditor names (TYP)141 its Modem, and the other programs' modem lists and filters test (TYP)141; OKNO is 48: every program casts the window objects it reads as OKNODATA from (TYP)48; ROVNICE, the equation, 60 (ParamEditor names (TYP)60 its Equation; GridApplication and ParamEditor add it as dje_zRQUJT_ejd and VYRAZ and cast it to ROVNICEDATA, which makes those two aliases); CITAC, the meter, 53 (the meter exchanges count (TYP)53, the calculator casts it to CITACDATA, and the exchange dialogs list it as TYPCITAC, eTypCitac and HraniPrvek, which makes those aliases); the maps are the numbers ParamEditor's editor casts them from: VOLANIMAPA 89 (GridApplication and the calculator also look the call map up as (TYP)89), MODBUS_MAPA 90 and MODBUSMAPA_E3 151 (both opened as MODBUSMAPADATA), QUICKBUTTONMAPA 95, SMSCTR_MAPA 125, SMSTXT_MAPA 126); ParamEditor's channels, which its channel page adds, lists and casts under two names each, are the numbers its node editor (DeviceParameterWindow) names them by: VELICINAANAL 30, VELICINABIN 31, VELICINAANALVYSTUP 50, VELICINABINVYSTUP 51 and VELICINAIMPVYSTUP 52 (its lists' MEZCITACDATA, RTCDATA and PRAMINDICATIONDATA), and VELICINASLECH is the meter CITAC; the editors pack a display-order entry's type into one byte (CalculatorApp ParameterEditorWindow.17.cs:70-71, GridApplication uxVolbaDat.xaml.cs:329-330), so the hardware object HWMELCOR2, in every device tree, and the temperature TEPLOTA stand at 180 and 164, numbers below 256 that no other name holds and no program casts from. Names the code shows to be one type are aliases (the window as OKNO/WindowSetup; the diagnostics object, number 0 of the tree, which the programs add, find and cast to DIAGNOSTIKADATA as DIAGNOSTIKA, DIAGNOSTIKADATA, ROOT_DIAGNOSTIKA and TYP_DIAGNOSTIKA; GridApplication's SMS text map, which its toggle looks up as LIST_OBJECT, adds as BD_MAPYSMSTXT and edits as SMS_PATTERN, is SMSTXT_MAPA, and its SMS control map (LIST_VALUE, BD_MAPYSMSCTR, SMS_RECIVER) SMSCTR_MAPA, as DeviceEditor casts them; its quick-button map is added as BD_RY_MAPY and opened as QUICK_BUTTON, its Modbus map looked up as OBJECT/OBJECT_EXT, added as BD_MMAPY/BD_MODBUS_MAP_PERIODA_E3 and opened as MODBUS_MAPA/MODBUS_ADRESA, its call map added as BD_MAPYv, and the call map is read as PLYN_EVK_TYP2 and _VOLPROF_KONTAKTVOLANICISLAP_NAZEV, each time cast to the map's class; the other editors' map toggles look each map up, add it and open it under their own names, which are aliases too: the calculator's and ResourcesApp's Diskretni_vstup_*, PARAM_MAPA_* and *ACC, ParamEditor's EDIT_* and UPS_SELV_*/UPS_SELEVM3_MODBUS_DATA; the ELCOR3 flag picks the E3 Modbus map (Diskretni_vstup_avat, PARAM_MAPA_VYP_HW_ELCOR3, EDIT_OBJECT_C3, UPS_SELEVM3_MODBUS_DATA), and of MODBUSACC/MODBUSACCNOVY, two cases that open the one Modbus map editor, nothing shows which is E3: the new (NOVY) one is taken as E3).
 
 namespace Telves.Comms.Core
 {
@@ -119,7 +119,7 @@ namespace Telves.Comms.Core
             TYP_ELCOR_MODULE = 229,
             UCPDEVICE = 230,
             ULTRAHLAVA = 231,
-            VELICINASLECH = 232,
+            VELICINASLECH = CITAC,
             VELICINA_CITAC = 233,
             VELICINA_CITAC_2 = 234,
             VelicinaStav = 235,
@@ -186,7 +186,7 @@ namespace Telves.Comms.Core
             InputModuleSmall = 293,
             KOEFPREPDATA = 294,
             METER = 295,
-            MEZCITACDATA = 296,
+            MEZCITACDATA = VELICINAANALVYSTUP,
             MODEMDATA = MODEM, // with MODEM_DATA and TYP_0x8D_MODEMDATA, the calculator's names for the modem its editor reads and sets (ParamEditor's twin: MODEM)
             MODEM_DATA = MODEMDATA,
             MODUL_ANALOGOVY_CITAC_MASTER = 298,
@@ -206,7 +206,7 @@ namespace Telves.Comms.Core
             PC_20mA = 311,
             POCIT = 312,
             POL_REV_ACONT = 313,
-            PRAMINDICATIONDATA = 314,
+            PRAMINDICATIONDATA = VELICINAIMPVYSTUP,
             PREPOCITAVAC_E3_LITE = 315,
             PRISTROJMODBUS = 316,
             PT4W = 317,
@@ -238,9 +238,9 @@ namespace Telves.Comms.Core
             TYP_UNIPROBEMINI = 342,
             TYP_WATER = 343,
             VELICINA = 344,
-            VELICINABIN = 345,
-            VELICINABINVYSTUP = 346,
-            VELICINAIMPVYSTUP = 347,
+            VELICINABIN = 31,
+            VELICINABINVYSTUP = 51,
+            VELICINAIMPVYSTUP = 52,
             VELICINA_CITAC_NAHR_SOUCET = 348,
             VELICINA_QUICKMAPA = 349,
             VELICINA_RIDICI = 350,
@@ -558,8 +558,8 @@ namespace Telves.Comms.Core
             UDALOST = 637,
             UPS = 638,
             Ultrazvukovy = 639,
-            VELICINAANAL = 640,
-            VELICINAANALVYSTUP = 641,
+            VELICINAANAL = 30,
+            VELICINAANALVYSTUP = 50,
             VELICINA_CITAC_NAHR = 642,
             VELICINA_CITAC_NAHR_2 = 643,
             VELICINA_CITAC_PREP_NAHR = 644,
@@ -1571,7 +1571,7 @@ namespace Telves.Comms.Core
             RS485 = 1626,
             RS485_F17 = 1627,
             RSTL_ADRESAT = 1628,
-            RTCDATA = 1629,
+            RTCDATA = VELICINABINVYSTUP,
             RTUPRISTROJ = 1630,
             RYCSTH4WPRISTROJ = 1631,
             Registr_citac_nah = 1632,
