@@ -100,7 +100,7 @@ namespace Telves.Comms.Core
             IMPULSNI_VYSTUP = 211,
             IMPULZNIVYSTUP = 212,
             Kal_korekce = 213,
-            MERENI_TLAKU = 214,
+            MERENI_TLAKU = VELICINAANALVYSTUP, // the analog output whose equation sources (FillSourceCombo) are collected as CollectRelatedObjects' (TYP)50 (CalculatorApp ParameterEditorWindow.5.cs:305, Oddil_GSM_GPRS.xaml.cs:36; ResourcesApp's twin)
             MODUL_COM1 = 215,
             MODUL_EBUS = 216,
             Monitor = 217,
@@ -489,7 +489,7 @@ namespace Telves.Comms.Core
             PRUTOK_PREP = PRUTOKPREP,
             PRUTOK_PREPOCTENY = 573,
             PRUTPREPZMENAP = 574,
-            PS_REG_REF = 575,
+            PS_REG_REF = VELICINAIMPVYSTUP, // the pulse output whose counter sources are collected as CollectRelatedObjects' (TYP)52 (ParameterEditorWindow.5.cs:306, Oddil_GSM_GPRS.xaml.cs:44)
             PT = 576,
             PT200 = 577,
             PULZ_DB = 578,
@@ -1613,7 +1613,7 @@ namespace Telves.Comms.Core
             SETTINGS = 1668,
             SEŘIZOVÁNÍ_HLAVNÍ = 1669,
             SEŘIZOVÁNÍ_HLAVNÍ_ZAM = 1670,
-            SIGNAL = 1671,
+            SIGNAL = MERENI_TLAKU, // the equation wizard's source list (EquationWizardWindow.xaml.cs:153), one of the two FillSourceCombo takes
             SIL = 1672,
             SINUS = 1673,
             SIRIUSNG = 1674,
