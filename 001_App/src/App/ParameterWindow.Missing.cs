@@ -33,6 +33,16 @@ namespace App
         internal TextBox tbNazevMereni => txt_nazevStanice_KURZY;
 
         /// <summary>
+        /// The channel page under the names the free-input add reads it by: its toggle ToggleFour (whose branch of
+        /// OnModeToggleChecked replays the tab of selection.Index5), its channel list ObjectList (OnOptionChecked2 fills it
+        /// for the tab) and the free-input list's header DetailHeaderLabel (RefreshDeviceList shows it with DetailList), as
+        /// the calculator's ChannelTab, ChannelList and FieldLabel97 (ParameterEditorWindow.7.xaml.cs:26-46).
+        /// </summary>
+        internal CheckBox ToggleParametrizationBlockButton => ToggleFour;
+        internal ListView ListParametrizationBlockItem => ObjectList;
+        internal Label LabelParametrizationBlockItem => DetailHeaderLabel;
+
+        /// <summary>
         /// The last analog unit left in the unit combo (its selection handler keeps it).
         /// </summary>
         private byte previousUnit;
