@@ -26,7 +26,7 @@ namespace App
             listView.Items.Clear();
             // The foreach casts each returned object to VELICINADATA, so the filter must pass only
             // objects of that type or the loop throws InvalidCastException.
-            foreach (VELICINADATA quantity in ParamTree.ListOfVeliciny((OBJEKTCISLODATA o) => PredicateCache.Shared.IsTypeIn50(o)))
+            foreach (VELICINADATA quantity in ParamTree.ListOfVeliciny((OBJEKTCISLODATA o) => PredicateCache.Shared.IsPrimaryType(o)))
             {
                 AddQuantityItem(listView, quantity);
             }

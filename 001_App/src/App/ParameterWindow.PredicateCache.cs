@@ -51,6 +51,14 @@ namespace App
                 return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)50 });
             }
 
+            /// <summary>
+            /// The pulse outputs (TYP 52) that channel tab 4 lists, the type its add makes (ResolveItemType's Vystup_CitacE).
+            /// </summary>
+            internal bool IsPrimaryType(OBJEKTCISLODATA item)
+            {
+                return Telves.Comms.Core.Enums.In(((OBJEKTDATA)item).Typ, new TYP[] { (TYP)52 });
+            }
+
             internal bool IsNotNullValue(OBJEKTCISLODATA item)
             {
                 return (object)item != null;
