@@ -8,7 +8,7 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class ROVNICEDATA : VELICINADATA
         {
-            public string MatVyraz { get; set; }
+            public string MatVyraz { get; set; } = string.Empty; // a new equation has an empty expression, which the output panels search (LoadEquationSource)
             /// <summary>Whether an operand of the equation points at the quantity.</summary>
             public bool JeVelicinaVRovnici(VELICINADATA velicina)
             {
