@@ -88,11 +88,8 @@ namespace Telves.Comms.Core.Communication
                     else if (kind == Kind.Passwords)
                         StorePasswords((PasswordsFabric)value);
                     else if (kind == Kind.Production)
-                    {
                         // The device keeps a copy, as it does of a tree: what the writer changes after its write reaches it only by another write.
-                        held[kind] = Activator.CreateInstance(value.GetType());
-                        PlainSerializer.Deserialize(held[kind], PlainSerializer.Serialize(value));
-                    }
+                        held[kind] = Kopie(value);
                     else
                         held[kind] = value;
                 }
@@ -117,11 +114,8 @@ namespace Telves.Comms.Core.Communication
                     result.dataObject = result.souborDT.treeStructure;
                 }
                 else
-                {
-                    // A copy, as a tree read answers one: what the device holds in the stand-in's plain format, read back.
-                    result.dataObject = Activator.CreateInstance(held[kind].GetType());
-                    PlainSerializer.Deserialize(result.dataObject, PlainSerializer.Serialize(held[kind]));
-                }
+                    // A copy, as a tree read answers one.
+                    result.dataObject = Kopie(held[kind]);
             }
             return result;
         }
@@ -153,6 +147,14 @@ namespace Telves.Comms.Core.Communication
                     return ((VyrobniInformaceFabric[])item)[0];
             }
             return null;
+        }
+
+        // A copy of the data: the object in the stand-in's plain format, read back into a new one of its type.
+        private static object Kopie(object data)
+        {
+            object kopie = Activator.CreateInstance(data.GetType());
+            PlainSerializer.Deserialize(kopie, PlainSerializer.Serialize(data));
+            return kopie;
         }
 
         // A password write stores each level it carries (a Password_ID) in place of the one of its ID in the set the device holds, or adds it; the other levels stay.
