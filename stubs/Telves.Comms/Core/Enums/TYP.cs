@@ -97,7 +97,7 @@ namespace Telves.Comms.Core
             FORMA_PAR_FORM_PAR_BEZ = 208,
             GPAAir = 209,
             HW_EL2 = 210,
-            IMPULSNI_VYSTUP = 211,
+            IMPULSNI_VYSTUP = VELICINAIMPVYSTUP, // the pulse output that channel tab 4 adds and whose panel's source list FillSourceCombo fills as PS_REG_REF (CalculatorApp ParameterEditorWindow.9.cs:293-296, :714-716, .5.cs:306; ResourcesApp's twin)
             IMPULZNIVYSTUP = 212,
             Kal_korekce = 213,
             MERENI_TLAKU = VELICINAANALVYSTUP, // the analog output whose equation sources (FillSourceCombo) are collected as CollectRelatedObjects' (TYP)50 (CalculatorApp ParameterEditorWindow.5.cs:305, Oddil_GSM_GPRS.xaml.cs:36; ResourcesApp's twin)
@@ -129,7 +129,7 @@ namespace Telves.Comms.Core
             _135 = 239,
             _140 = 240,
             _34 = 241,
-            cCTR = 242,
+            cCTR = VELICINAANALVYSTUP, // GridApplication's analog output, whose linked-input list dejayCentra fills as the calculator's (TYP)50 (ParameterWindow.Missing.cs:70-100, ParameterWindow.4.xaml.cs:61, :170)
             dp = 243,
             ALARM = 244,
             ANALOGOVYDIGITALNI_VSTUP = 245,
@@ -618,7 +618,7 @@ namespace Telves.Comms.Core
             _TUV_VYSTUP_SENZOR_5 = 696,
             _TUV_VYSTUP_VSTUP_1 = 697,
             _TUV_VYSTUP_VSTUP_2 = 698,
-            cPrevodnik = 699,
+            cPrevodnik = VELICINAIMPVYSTUP, // GridApplication's pulse output, whose source list dejayCentra fills as the calculator's (TYP)52 (ParameterWindow.Missing.cs:89-99, ParameterWindow.4.xaml.cs:173)
             dje_z6QQUJT_ejd = CITAC, // GridApplication's channel-list meter branch with the metrology status (ParameterWindow.5.xaml.cs:66-70, 101), as the calculator's BINARNI_VSTUP_KANALU (ParameterEditorWindow.9.cs:273-276, 305): the meter that channel tab 1 adds and lists
             eTypCitac = CITAC,
             en_rovnice = ROVNICE, // the calculator's equation dialog lists and adds the equations as en_rovnice where ParamEditor's twin (EquationEditDialog) uses ROVNICE
