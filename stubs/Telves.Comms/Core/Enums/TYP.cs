@@ -55,7 +55,7 @@ namespace Telves.Comms.Core
             Velicina31 = 172,
             VelicinaAnalog = 173,
             ZARIZENI = 174,
-            ANALOGDATA = 175,
+            ANALOGDATA = VELICINAANAL, // the analog input that ParamEditor's analog-output source list collects (CollectRelatedObjects, ParamEditorWindow.cs:77, where the calculator's twin has (TYP)30) and its other readers cast to ANALOGDATA
             ANALOGTIMESTAT = 176,
             AnalogModule = 177,
             CITACROZDIL = CITAC_ROZDIL,
@@ -81,7 +81,7 @@ namespace Telves.Comms.Core
             BOOLEANCUSTOMDATA = 194,
             BinarniVstup = BINARNI_VSTUP,
             Binarni_Vystup = 195,
-            CITACDATA = 196,
+            CITACDATA = CITAC, // the meter that ParamEditor's pulse-output source list collects (CollectRelatedObjects, ParamEditorWindow.cs:87-89, where the calculator's twin has (TYP)53) and its other readers cast to CITACDATA
             CITACNAHR = 197,
             CITACPREPDATA = 198,
             CITACPREPNAHR = 199,
