@@ -188,6 +188,24 @@ namespace App.Tests
             Assert.True(CommonParam.dejBoolVystup(analog));
         }
 
+        // Job: the outputs a channel tab adds (analog 50, pulse 52, binary 51) are listed in the data
+        // structure's output signals, and the tick set there is what the list and the panel read back.
+        [Fact]
+        public void VystupniSignaly_ListsTheAddedOutputsAndKeepsTheirTick()
+        {
+            TreeStructure tree = new TreeStructure();
+            TreeNodeStructure device = tree.Nodes.Add(new SYSTEMDATA()).Nodes.Add(new ZARIZENIDATA());
+            foreach (TYP typ in new[] { TYP.VELICINAANALVYSTUP, TYP.VELICINAIMPVYSTUP, TYP.VELICINABINVYSTUP })
+                device.Add(typ, 0);
+
+            foreach (CommonParam.DS_ITEM item in CommonParam.naplnDS(tree, CommonParam.TYP_DS.VYSTUPNI_SIGNALY))
+                CommonParam.nastavBit((OBJEKTDATA)item.Tag, CommonParam.TYP_DS.VYSTUPNI_SIGNALY, true);
+
+            List<CommonParam.DS_ITEM> items = CommonParam.naplnDS(tree, CommonParam.TYP_DS.VYSTUPNI_SIGNALY).ToList();
+            Assert.Equal(new[] { TYP.VELICINAANALVYSTUP, TYP.VELICINAIMPVYSTUP, TYP.VELICINABINVYSTUP }, items.Select(i => ((OBJEKTDATA)i.Tag).Typ));
+            Assert.All(items, i => Assert.True(i.BoolCheckBox && CommonParam.dejBoolVystup((OBJEKTCISLODATA)i.Tag)));
+        }
+
         [Theory]
         [InlineData("Stanice 1 (05.02)", "Stanice 1")]
         [InlineData("Stanice", "Stanice")]

@@ -72,7 +72,7 @@ namespace CommonCore
             DS_MODEL_NASTAVENI = 22,
             DS_PAR_CMD = 23,
             DS_PAR_ZAPIS = 24,
-            DS_PAR_ZOBR = 25,
+            DS_PAR_ZOBR = VYSTUPNI_SIGNALY, // desaty prepinac datove struktury v GridApplication (ParameterWindow.5.cs:249-253)
             DS_PROMENNE = 26,
             DS_SERVISNI_NASTAVENI = 27,
             DS_SIS_NASTAVENI = 28,
@@ -94,7 +94,7 @@ namespace CommonCore
             IMMonitoring = 44,
             IMPush = 45,
             IM_Communication = 46,
-            IM_GSM_GPRS = 47,
+            IM_GSM_GPRS = VYSTUPNI_SIGNALY, // zaskrtavatko vystupu v kalkulatoru (OptionCheck964), ctene pres dejBoolVystup
             MERENI = 48,
             MIN = 49,
             PAM = 50,
@@ -114,7 +114,7 @@ namespace CommonCore
             dS6 = 64,
             dS7 = 65,
             dS8 = 66,
-            dS9 = 67,
+            dS9 = VYSTUPNI_SIGNALY, // desaty prepinac datove struktury v kalkulatoru a ResourcesApp (ParameterEditorWindow.4.cs:95-98)
             dS10 = 68,
             dSALL = 69,
         }
