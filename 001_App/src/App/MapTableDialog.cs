@@ -120,10 +120,23 @@ namespace App
 
         private PARAM.QUICKBUTTONMAPADATA map;
 
+        private TextBox[] pageNames = new TextBox[4];
+
+        // Above the rows, a box for each page's name filled from the map, as the twins' name boxes
+        // (the calculator's Profile1NameBox-Profile4NameBox); Store writes them.
         public QuickButtonDialog(MainWindow owner, ref PARAM.QUICKBUTTONMAPADATA map) : base(owner, map.MapaHodnot.ConvertAll(prvek => (PARAM.QUICKBUTTONPRVEKMAPY)prvek.Clone()))
         {
             this.owner = owner;
             this.map = map;
+            StackPanel pages = new StackPanel { Orientation = Orientation.Horizontal };
+            pages.Children.Add(new Label { Content = CommonCore.Properties.Resources.sMod });
+            for (int i = 0; i < pageNames.Length; i++)
+            {
+                pageNames[i] = new TextBox { Text = map.NazevStranky[i], MinWidth = 80 };
+                pages.Children.Add(pageNames[i]);
+            }
+            DockPanel.SetDock(pages, Dock.Top);
+            ((DockPanel)Content).Children.Insert(0, pages);
         }
 
         // The value chosen in this program's value editor, as the map windows add theirs
@@ -160,12 +173,14 @@ namespace App
             return item;
         }
 
-        // The items and the pages they use, as the twins' save raises the page count to the highest
-        // page plus one and names each page in use with its name or, without one, its number (the
-        // calculator's PageMapWindow.Save_QbmdData, ParamEditor's PageMappingWindow.OnEditClick).
+        // The items, the page names and the pages they use, as the twins' save raises the page count
+        // to the highest page plus one and names each page in use with its name or, without one, its
+        // number (the calculator's PageMapWindow.Save_QbmdData, ParamEditor's PageMappingWindow.OnEditClick).
         protected override void Store()
         {
             map.MapaHodnot = (List<PARAM.QUICKBUTTONPRVEKMAPY>)rows;
+            for (int i = 0; i < pageNames.Length; i++)
+                map.NazevStranky[i] = pageNames[i].Text;
             foreach (PARAM.QUICKBUTTONPRVEKMAPY item in map.MapaHodnot)
             {
                 if (map.PocetStranek < item.Bit_Stranka + 1)

@@ -33,6 +33,13 @@ namespace App
         internal TextBox tbNazevMereni => txt_nazevStanice_KURZY;
 
         /// <summary>
+        /// The next-error and next-warning borders under the names their click reads them by: one border each with the
+        /// hover, the leave and the click, as the calculator's LayoutBorder42 and LayoutBorder44 (ParameterEditorWindow.xaml:32, :34).
+        /// </summary>
+        internal Border nextErrorBorder => NextErrorBorder;
+        internal Border nextWarningBorder => NextWarningBorder;
+
+        /// <summary>
         /// The channel page under the names the free-input add reads it by: its toggle ToggleFour (whose branch of
         /// OnModeToggleChecked replays the tab of selection.Index5), its channel list ObjectList (OnOptionChecked2 fills it
         /// for the tab) and the free-input list's header DetailHeaderLabel (RefreshDeviceList shows it with DetailList), as
