@@ -129,7 +129,7 @@ namespace App
             this.owner = owner;
             this.map = map;
             StackPanel pages = new StackPanel { Orientation = Orientation.Horizontal };
-            pages.Children.Add(new Label { Content = CommonCore.Properties.Resources.sMod });
+            pages.Children.Add(new Label { Content = CommonCore.Properties.Resources.sNazev });
             for (int i = 0; i < pageNames.Length; i++)
             {
                 pageNames[i] = new TextBox { Text = map.NazevStranky[i], MinWidth = 80 };
