@@ -2169,12 +2169,12 @@ namespace Telves.Comms.Core
             virtualniZarizeni = 2211,
             vstupDigitalni = 2212,
             vstupDigitalniModul = 2213,
-            ANALOGOVY_VSTUP_DEVICE = 2214,
+            ANALOGOVY_VSTUP_DEVICE = VELICINAANAL, // the analog input that the calculator's and ResourcesApp's channel tab 3 adds and opens as ANALOGDATA (CalculatorApp ParameterEditorWindow.9.cs:283-287, :710-712), GridApplication's (TYP)30
             ANALOGOVY_VYSTUP_DEVICE = 2215,
             BINARNI_VSTUP_DEVICE = 2216,
-            BINARNI_VSTUP_KANALU = 2217,
-            BINARNI_VYSTUP_DEVICE = 2218,
-            BINARNI_VYSTUP_KANALU = 2219,
+            BINARNI_VSTUP_KANALU = CITAC, // the meter that the calculator's and ResourcesApp's channel tab 1 adds and opens as CITACDATA with LoadMeter (CalculatorApp ParameterEditorWindow.9.cs:273-276, :702-704), GridApplication's (TYP)53
+            BINARNI_VYSTUP_DEVICE = VELICINABIN, // the binary input that the calculator's and ResourcesApp's channel tab 2 adds under the input header and opens as BINARDATA (CalculatorApp ParameterEditorWindow.9.cs:278-282, :706-708), GridApplication's (TYP)31
+            BINARNI_VYSTUP_KANALU = VELICINABINVYSTUP, // the binary output that the calculator's and ResourcesApp's channel tab 5 adds and opens as BINARDATA (CalculatorApp ParameterEditorWindow.9.cs:288-292, :718-720), GridApplication's (TYP)51
             CITAC_PREPOCET_NAHRADNI = 2220,
             IMPULSNI_VYSTUP_DEVICE = 2221,
             NEDEF = 2222,
