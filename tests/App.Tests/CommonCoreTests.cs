@@ -206,6 +206,21 @@ namespace App.Tests
             Assert.All(items, i => Assert.True(i.BoolCheckBox && CommonParam.dejBoolVystup((OBJEKTCISLODATA)i.Tag)));
         }
 
+        // Job: the calculator's first data-structure toggle (dSALL) lists the data archive, whose
+        // list ends with the system, and the tick set there is what the list reads back.
+        [Fact]
+        public void DatovyArchiv_FirstToggleListsTheSystemAndKeepsItsTick()
+        {
+            TreeStructure tree = new TreeStructure();
+            tree.Nodes.Add(tree.SystemData = new SYSTEMDATA());
+
+            CommonParam.DS_ITEM system = CommonParam.naplnDS(tree, CommonParam.TYP_DS.dSALL).Single();
+            CommonParam.nastavBit((OBJEKTDATA)system.Tag, CommonParam.TYP_DS.dSALL, true);
+
+            Assert.True(tree.SystemData.Bit_DatovyArchiv);
+            Assert.True(CommonParam.naplnDS(tree, CommonParam.TYP_DS.dSALL).Single().BoolCheckBox);
+        }
+
         [Theory]
         [InlineData("Stanice 1 (05.02)", "Stanice 1")]
         [InlineData("Stanice", "Stanice")]
