@@ -10,7 +10,11 @@ namespace App.Configuration
 {
     public sealed partial class ParameterEditorWindow : Window
     {
-        internal ComboBox SourceCombo;
+        /// <summary>
+        /// The source list of an analog or pulse output (LoadEquationSource) is the combo after its
+        /// label FieldLabel583, the one a setpoint fills as its output list (LoadSetpoint, .6.cs:43-51).
+        /// </summary>
+        internal ComboBox SourceCombo => OutputCombo;
 
         /// <summary>
         /// Fills the substitute-value form from coefficient data. Null data shows the not-found
