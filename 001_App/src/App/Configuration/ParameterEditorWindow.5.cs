@@ -11,10 +11,10 @@ namespace App.Configuration
     public sealed partial class ParameterEditorWindow : Window
     {
         /// <summary>
-        /// The source list of an analog or pulse output (LoadEquationSource) is the combo after its
-        /// label FieldLabel583, the one a setpoint fills as its output list (LoadSetpoint, .6.cs:43-51).
+        /// The source list of an analog or pulse output (LoadEquationSource) is the combo end, whose branch of
+        /// OnSelectionChanged takes the pick (index 0 no source, else the listed quantity), as ResourcesApp's twin.
         /// </summary>
-        internal ComboBox SourceCombo => OutputCombo;
+        internal ComboBox SourceCombo => end;
 
         /// <summary>
         /// Fills the substitute-value form from coefficient data. Null data shows the not-found
