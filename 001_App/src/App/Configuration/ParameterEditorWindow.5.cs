@@ -10,7 +10,11 @@ namespace App.Configuration
 {
     public sealed partial class ParameterEditorWindow : Window
     {
-        internal ComboBox SourceCombo;
+        /// <summary>
+        /// The source list of an analog or pulse output (LoadEquationSource) is the combo end, whose branch of
+        /// OnSelectionChanged takes the pick (index 0 no source, else the listed quantity), as ResourcesApp's twin.
+        /// </summary>
+        internal ComboBox SourceCombo => end;
 
         /// <summary>
         /// Fills the substitute-value form from coefficient data. Null data shows the not-found
