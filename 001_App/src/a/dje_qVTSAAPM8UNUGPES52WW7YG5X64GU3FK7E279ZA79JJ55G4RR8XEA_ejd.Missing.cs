@@ -8791,7 +8791,9 @@ namespace App.Resources
             }
         }
 
-        internal ComboBox SourceCombo;
+        /// <summary>The output's source list under the name LoadEquationSource fills it by: the combo end, whose branch of iov
+        /// takes the pick (index 0 no source, else the listed quantity).</summary>
+        internal ComboBox SourceCombo => end;
 
         private void inn(KOEFPREPDATA data)
         {
