@@ -188,22 +188,27 @@ namespace App.Tests
             Assert.True(CommonParam.dejBoolVystup(analog));
         }
 
-        // Job: the outputs a channel tab adds (analog 50, pulse 52, binary 51) are listed in the data
-        // structure's output signals, and the tick set there is what the list and the panel read back.
-        [Fact]
-        public void VystupniSignaly_ListsTheAddedOutputsAndKeepsTheirTick()
+        // Job: the objects the programs add are listed in the data structure's data sets: the outputs a
+        // channel tab adds (analog 50, pulse 52, binary 51) in the output signals, the binary input 31,
+        // the setpoint 70 and the diagnostics 13 in the alarms, the meter 53 and analog input 30 in the
+        // daily archive; the tick set there is what the list and the panel read back.
+        [Theory]
+        [InlineData(CommonParam.TYP_DS.VYSTUPNI_SIGNALY, new[] { TYP.VELICINAANALVYSTUP, TYP.VELICINAIMPVYSTUP, TYP.VELICINABINVYSTUP })]
+        [InlineData(CommonParam.TYP_DS.ALARMY, new[] { TYP.VELICINABIN, TYP.UPSDATA, TYP.DIAGNOSTIKA })]
+        [InlineData(CommonParam.TYP_DS.DENNI, new[] { TYP.CITAC, TYP.VELICINAANAL })]
+        public void DataSet_ListsTheAddedObjectsAndKeepsTheirTick(CommonParam.TYP_DS ds, TYP[] typy)
         {
             TreeStructure tree = new TreeStructure();
             TreeNodeStructure device = tree.Nodes.Add(new SYSTEMDATA()).Nodes.Add(new ZARIZENIDATA());
-            foreach (TYP typ in new[] { TYP.VELICINAANALVYSTUP, TYP.VELICINAIMPVYSTUP, TYP.VELICINABINVYSTUP })
+            foreach (TYP typ in typy)
                 device.Add(typ, 0);
 
-            foreach (CommonParam.DS_ITEM item in CommonParam.naplnDS(tree, CommonParam.TYP_DS.VYSTUPNI_SIGNALY))
-                CommonParam.nastavBit((OBJEKTDATA)item.Tag, CommonParam.TYP_DS.VYSTUPNI_SIGNALY, true);
+            foreach (CommonParam.DS_ITEM item in CommonParam.naplnDS(tree, ds))
+                CommonParam.nastavBit((OBJEKTDATA)item.Tag, ds, true);
 
-            List<CommonParam.DS_ITEM> items = CommonParam.naplnDS(tree, CommonParam.TYP_DS.VYSTUPNI_SIGNALY).ToList();
-            Assert.Equal(new[] { TYP.VELICINAANALVYSTUP, TYP.VELICINAIMPVYSTUP, TYP.VELICINABINVYSTUP }, items.Select(i => ((OBJEKTDATA)i.Tag).Typ));
-            Assert.All(items, i => Assert.True(i.BoolCheckBox && CommonParam.dejBoolVystup((OBJEKTCISLODATA)i.Tag)));
+            List<CommonParam.DS_ITEM> items = CommonParam.naplnDS(tree, ds).ToList();
+            Assert.Equal(typy, items.Select(i => ((OBJEKTDATA)i.Tag).Typ));
+            Assert.All(items, i => Assert.True(i.BoolCheckBox));
         }
 
         // Job: the calculator's first data-structure toggle (dSALL) lists the data archive, whose

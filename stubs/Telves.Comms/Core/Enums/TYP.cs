@@ -87,7 +87,7 @@ namespace Telves.Comms.Core
             CITACPREPNAHR = 199,
             CITACPREPNAHRDATA = 200,
             Citac = CITAC,
-            DiagnostikaSystemova = 201,
+            DiagnostikaSystemova = DIAGNOSTIKA, // the diagnostics object that CommonCore lists among the alarms and calls and casts to DIAGNOSTIKADATA (CommonParam.cs umiArchivovat, dejBoolAlarm, dejBoolVolat), the diagnostics 13 the programs add
             ELEREGULSRV_OBECNA_TEPLOTA_3 = 202,
             ELEREGULSRV_PROUD_1 = 203,
             ELEREGULSRV_PROUD_ZTRATA = 204,
@@ -306,7 +306,7 @@ namespace Telves.Comms.Core
             BinarniVirtualni = 401,
             BinarniVystup = BINARNI_VYSTUP,
             Binarni_Kopie = 402,
-            Binarni_Vstup = BINARNI_VSTUP,
+            Binarni_Vstup = VELICINABIN, // the binary input whose alarm and call ticks CommonCore reads and casts to VELICINABINDATA (CommonParam.cs dejBoolAlarm, dejBoolVolat), the binary input 31 (BINARDATA) the programs add
             BoolTC = 403,
             CAROVY_KOD = 404,
             CE3 = 405,
@@ -516,7 +516,7 @@ namespace Telves.Comms.Core
             STTARIF_ARITMETICKY = 598,
             SYNCHRCASU = 599,
             SYNCHRONIZACE_CASU = 600,
-            SetPoint_uni = 601,
+            SetPoint_uni = UPSDATA, // the setpoint whose alarm and call ticks CommonCore reads and casts to SETPOINTDATA (CommonParam.cs dejBoolAlarm, dejBoolVolat), the setpoint 70 the programs add
             SmsCtrMapa = SMSCTR_MAPA,
             SmsTxtMapa = SMSTXT_MAPA,
             TAII = 602,

@@ -1,5 +1,7 @@
 // Stand-in for the device-communication library Telves.Comms: PARAM.VLASTNOSTITYPU, the properties of one object type (PARAM.DejVlastnostiTypu, OBJEKTDATA.Attrib).
 
+using System;
+
 namespace Telves.Comms.Core.DataFabric
 {
     public static partial class PARAM
@@ -9,13 +11,16 @@ namespace Telves.Comms.Core.DataFabric
             public Telves.Comms.Core.Enums.TYP Typ { get; set; }
             public bool JePodsystem { get; set; }
             public bool KomunikujiciZarizeni { get; set; }
-            public bool MajiBinarniOkamzitouHodnotu { get; set; }
-            public bool MajiOkamzitouHodnotu { get; set; }
-            public bool VelicinaProDatovyArchiv { get; set; }
-            public bool VelicinaProDenniArchiv { get; set; }
-            public bool VelicinaProExtremniArchiv { get; set; }
-            public bool VelicinaProFakturacniArchiv { get; set; }
-            public bool VelicinaProMesicniArchiv { get; set; }
+            /// <summary>Whether the type's objects have a binary instant value: those of a binary quantity class (VELICINABINDATA: the binary inputs and outputs 31 and 51, BINARDATA, the time window 48, OKNODATA) and the setpoint (70, SETPOINTDATA), whose alarm and call ticks CommonCore reads (dejBoolAlarm, dejBoolVolat) in the alarm and call lists, which take, besides the diagnostics and the communicating devices, only such objects (umiArchivovat); they make the binary archive list.</summary>
+            public bool MajiBinarniOkamzitouHodnotu => JeTrida(typeof(VELICINABINDATA)) || JeTrida(typeof(SETPOINTDATA));
+            /// <summary>Whether the type's objects have an instant value: the quantities (VelicinaProDatovyArchiv) other than the setpoint, whose value is its binary state (MajiBinarniOkamzitouHodnotu); GridApplication's setpoint panel (ModulyInfo.xaml.cs:111) looks up the equations of a setpoint with an instant value through every tree object's Parent (OptionsCommMod.xaml.cs:227), which the tree's top object has none of.</summary>
+            public bool MajiOkamzitouHodnotu => JeTrida(typeof(VELICINADATA)) && !JeTrida(typeof(SETPOINTDATA));
+            /// <summary>Whether the type's objects go into the data, daily, monthly, billing and extreme archives: they are quantities (VELICINADATA, which hold those archive bits) by a class of the type's own (TridaTypu: the channels, the setpoint, the equation, the time window, the diagnostics...); a type with none (the computations object VYPOCTY, which the stand-in makes a ZARIZENIDATA, a system's type, the types CommonCore and the Modbus map editors cast to a counter class such as Temperature_Ambient) has none, so that each object CommonCore lists (naplnDS) is the quantity it casts it to.</summary>
+            public bool VelicinaProDatovyArchiv => JeTrida(typeof(VELICINADATA));
+            public bool VelicinaProDenniArchiv => VelicinaProDatovyArchiv;
+            public bool VelicinaProExtremniArchiv => VelicinaProDatovyArchiv;
+            public bool VelicinaProFakturacniArchiv => VelicinaProDatovyArchiv;
+            public bool VelicinaProMesicniArchiv => VelicinaProDatovyArchiv;
             public bool VelicinyBezHodnoty { get; set; }
             public VLASTNOSTITYPU TxtPoleTyp => this;
             public int PoradiVZobrazeni { get; set; }
@@ -23,6 +28,14 @@ namespace Telves.Comms.Core.DataFabric
             /// <summary>Whether the type's objects have an instant or archive value: they are quantities (VELICINADATA, which hold the value and the archive bits), as the stand-in makes the type's objects (CreateClassData); an object made with no type (NONE) has none. The map editors' OK takes only such tree objects and then reads them as VELICINADATA.</summary>
             public bool MajiArchivniNeboOkamzitouHodnotu => jeVelicina ??= Typ != Telves.Comms.Core.Enums.TYP.NONE && CreateClassData(Typ, null) is VELICINADATA;
             private bool? jeVelicina;
+            private Type trida;
+            private bool tridaZjistena;
+            // the type's own class (TridaTypu) is the given class or derives from it
+            private bool JeTrida(Type zakladni)
+            {
+                if (!tridaZjistena) { trida = TridaTypu(Typ); tridaZjistena = true; }
+                return trida != null && zakladni.IsAssignableFrom(trida);
+            }
             public bool MetrologickyPristroj { get; set; }
             public bool SkutecnaZarizeni { get; set; }
             public bool Systemy { get; set; }
