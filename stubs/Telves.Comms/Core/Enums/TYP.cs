@@ -30,7 +30,7 @@ namespace Telves.Comms.Core
             ANALOG_INPUT = 93,
             AnalogOutput = 102,
             AnalogOutputVirtual = 105,
-            IMPVYSTUP = 106,
+            IMPVYSTUP = VELICINAIMPVYSTUP, // the pulse output 52 as ParamEditor's source pick writes its equation (MainWindow.xaml.cs:557-597) and ResourcesApp's node view opens it as IMPVYSTUPDATA
             NODE0 = 110,
             Okno = OKNO,
             PREPOCITAVAC_E3 = 111,
@@ -129,7 +129,7 @@ namespace Telves.Comms.Core
             _135 = 239,
             _140 = 240,
             _34 = 241,
-            cCTR = VELICINAANALVYSTUP, // GridApplication's analog output, whose linked-input list dejayCentra fills as the calculator's (TYP)50 (ParameterWindow.Missing.cs:70-100, ParameterWindow.4.xaml.cs:61, :170)
+            cCTR = VELICINAANALVYSTUP, // GridApplication's analog output, whose linked-input list dejayCentra fills as the calculator's (TYP)50 (ParameterWindow.Missing.cs:77-105, ParameterWindow.4.xaml.cs:61, :170)
             dp = 243,
             ALARM = 244,
             ANALOGOVYDIGITALNI_VSTUP = 245,
@@ -618,7 +618,7 @@ namespace Telves.Comms.Core
             _TUV_VYSTUP_SENZOR_5 = 696,
             _TUV_VYSTUP_VSTUP_1 = 697,
             _TUV_VYSTUP_VSTUP_2 = 698,
-            cPrevodnik = VELICINAIMPVYSTUP, // GridApplication's pulse output, whose source list dejayCentra fills as the calculator's (TYP)52 (ParameterWindow.Missing.cs:89-99, ParameterWindow.4.xaml.cs:173)
+            cPrevodnik = VELICINAIMPVYSTUP, // GridApplication's pulse output, whose source list dejayCentra fills as the calculator's (TYP)52 (ParameterWindow.Missing.cs:96-104, ParameterWindow.4.xaml.cs:173)
             dje_z6QQUJT_ejd = CITAC, // GridApplication's channel-list meter branch with the metrology status (ParameterWindow.5.xaml.cs:66-70, 101), as the calculator's BINARNI_VSTUP_KANALU (ParameterEditorWindow.9.cs:273-276, 305): the meter that channel tab 1 adds and lists
             eTypCitac = CITAC,
             en_rovnice = ROVNICE, // the calculator's equation dialog lists and adds the equations as en_rovnice where ParamEditor's twin (EquationEditDialog) uses ROVNICE
@@ -954,7 +954,7 @@ namespace Telves.Comms.Core
             Displej = DISPLEJ,
             DnFlow = 1021,
             DuoHvezdicka = 1022,
-            Dvoustavovy_vystup = 1023,
+            Dvoustavovy_vystup = VELICINABINVYSTUP, // the binary output 51 whose enable bit the calculator's and ResourcesApp's output state shows (ParameterEditorWindow.18.cs:53-55), as CommonCore writes it
             E2 = 1024,
             E3_Encoder_2021 = 1025,
             E422 = 1026,
@@ -1512,7 +1512,7 @@ namespace Telves.Comms.Core
             PlynovyPrutokomer = 1571,
             PocitadlaInput = 1572,
             Pocitadlo = POCITADLO,
-            Polohovaci = 1573,
+            Polohovaci = VELICINAIMPVYSTUP, // the pulse output 52 whose enable bit the calculator's and ResourcesApp's output state shows (ParameterEditorWindow.18.cs:53-55), as CommonCore writes it
             Poplachy = 1574,
             PotvrzovaciTlacitko = 1575,
             PracovniCyklus = 1576,
@@ -1533,7 +1533,7 @@ namespace Telves.Comms.Core
             Prutokomer = 1588,
             Pulse_IN_AutoFeed = 1589,
             Pulse_IN_Feed = 1590,
-            Pulz = 1591,
+            Pulz = VELICINAANALVYSTUP, // the analog output 50 whose second enable bit the calculator's and ResourcesApp's output state shows (ParameterEditorWindow.18.cs:48-51), as CommonCore writes it
             Pulz_NFREQ = 1592,
             Pulztel = 1593,
             QUICKBUTTONACC = QUICKBUTTONMAPA,
@@ -2026,9 +2026,9 @@ namespace Telves.Comms.Core
             Velicina88 = 2072,
             Velicina89 = 2073,
             Velicina95 = 2074,
-            VelicinaPrutok = VELICINA_PRUTOK,
-            VelicinaPrutokNettoMereni = 2075,
-            VelicinaPrutoku = 2076,
+            VelicinaPrutok = VELICINAIMPVYSTUP, // the pulse output 52 whose enable bit ParamEditor's output state shows (Okno_SplashScreen.xaml.cs:223-225); VELICINA_PRUTOK stays
+            VelicinaPrutokNettoMereni = VELICINABINVYSTUP, // the binary output 51, as VelicinaPrutok
+            VelicinaPrutoku = VELICINAANALVYSTUP, // the analog output 50 whose second enable bit ParamEditor's output state shows (Okno_SplashScreen.xaml.cs:220-222), as CommonCore writes it
             Ventil = 2077,
             Version = 2078,
             Vlastni_cas = 2079,
