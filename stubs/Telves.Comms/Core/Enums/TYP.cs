@@ -744,7 +744,7 @@ namespace Telves.Comms.Core
             BrovniceVypoctu = 820,
             C7 = 821,
             CALCULATED = 822,
-            CALCULATION = 823,
+            CALCULATION = VELICINAIMPVYSTUP, // the pulse output 52 whose enable bit GridApplication's output state shows (MODEMSetup.xaml.cs:267-269), as CommonCore writes it
             CALENDAR = 824,
             CAPACITOR = 825,
             CASOVAC = Casovac,
@@ -1395,7 +1395,7 @@ namespace Telves.Comms.Core
             OHR = 1454,
             OK = 1455,
             OKAMZITEREGISTRA = 1456,
-            OKNOMERICE = 1457,
+            OKNOMERICE = VELICINABINVYSTUP, // the binary output 51, as CALCULATION
             OKNOTARIF = 1458,
             OP = 1459,
             OPERACEDATA = 1460,
