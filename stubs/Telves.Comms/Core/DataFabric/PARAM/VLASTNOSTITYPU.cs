@@ -26,16 +26,16 @@ namespace Telves.Comms.Core.DataFabric
             public int PoradiVZobrazeni { get; set; }
             public bool HardwarePristroje { get; set; }
             /// <summary>Whether the type's objects have an instant or archive value: they are quantities (VELICINADATA, which hold the value and the archive bits), as the stand-in makes the type's objects (CreateClassData); an object made with no type (NONE) has none. The map editors' OK takes only such tree objects and then reads them as VELICINADATA.</summary>
-            public bool MajiArchivniNeboOkamzitouHodnotu => jeVelicina ??= Typ != Telves.Comms.Core.Enums.TYP.NONE && CreateClassData(Typ, null) is VELICINADATA;
-            private bool? jeVelicina;
+            public bool MajiArchivniNeboOkamzitouHodnotu => Typ != Telves.Comms.Core.Enums.TYP.NONE && (Trida == null || JeTrida(typeof(VELICINADATA)));
             private Type trida;
             private bool tridaZjistena;
-            // the type's own class (TridaTypu) is the given class or derives from it
-            private bool JeTrida(Type zakladni)
+            // the type's own class (TridaTypu), null where CreateClassData makes a plain quantity
+            private Type Trida
             {
-                if (!tridaZjistena) { trida = TridaTypu(Typ); tridaZjistena = true; }
-                return trida != null && zakladni.IsAssignableFrom(trida);
+                get { if (!tridaZjistena) { trida = TridaTypu(Typ); tridaZjistena = true; } return trida; }
             }
+            // the type's own class is the given class or derives from it
+            private bool JeTrida(Type zakladni) => Trida != null && zakladni.IsAssignableFrom(Trida);
             public bool MetrologickyPristroj { get; set; }
             public bool SkutecnaZarizeni { get; set; }
             public bool Systemy { get; set; }
