@@ -78,9 +78,9 @@ namespace CommonCore
             DS_SIS_NASTAVENI = BINARNI, // paty prepinac datove struktury v GridApplication (ParameterWindow.5.cs:199-203)
             DS_STROJ_NASTAVENI = DATOVY, // prvni prepinac datove struktury v GridApplication (ParameterWindow.5.cs:171-179), ukazuje delku datoveho archivu
             DS_STROJ_UPRAVA_PORADI = OKAMZITE_HODNOTY, // sedmy prepinac datove struktury v GridApplication (ParameterWindow.5.cs:211-233), ukazuje poradi zobrazeni
-            DS_ULOZ = 31,
+            DS_ULOZ = DATOVY, // merene veliciny modemu (sila signalu, napeti a kapacita baterie) pri pridani modemu v kalkulatoru a ResourcesApp: datovy archiv
             DS_VYROBNI_NASTAVENI = FAKTURACNI, // ctvrty prepinac datove struktury v GridApplication (ParameterWindow.5.cs:193-197)
-            DS_ZMEN = 33,
+            DS_ZMEN = BINARNI, // stav napajeni a servisni a volaci okno pri pridani modemu v kalkulatoru a ResourcesApp: binarni archiv
             EXTREM_BIN = 34,
             EXTREM_DEN = 35,
             EXTREM_MES = 36,
@@ -95,7 +95,7 @@ namespace CommonCore
             IMPush = VOLAT_DISPECINK, // zaskrtavatko volani dispecinku v kalkulatoru (OptionCheck960), ctene pres dejBoolVolat
             IM_Communication = FAKTURACNI, // zaskrtavatko fakturacniho archivu v kalkulatoru (OptionCheck954), ctene pres Bit_ArchivFakturacni
             IM_GSM_GPRS = VYSTUPNI_SIGNALY, // zaskrtavatko vystupu v kalkulatoru (OptionCheck964), ctene pres dejBoolVystup
-            MERENI = 48,
+            MERENI = DATOVY, // merene veliciny modemu pri pridani modemu v GridApplication (MODEMSetup.xaml.cs): datovy archiv
             MIN = 49,
             PAM = 50,
             P_GsmSilaSignalu = 51,
@@ -103,7 +103,7 @@ namespace CommonCore
             P_PoruchaPresnostKomp = 53,
             SPEC_LOG = 54,
             STAV = 55,
-            STAVY = 56,
+            STAVY = BINARNI, // stav napajeni a okna modemu pri pridani modemu v GridApplication (MODEMSetup.xaml.cs): binarni archiv
             TYP_DS_Setup = 57,
             UD = 58,
             dS1 = DENNI, // druhy prepinac datove struktury v kalkulatoru a ResourcesApp (ParameterEditorWindow.4.cs:41-44)

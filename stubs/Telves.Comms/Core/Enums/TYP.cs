@@ -11,7 +11,7 @@ namespace Telves.Comms.Core
             OBL = 8,
             TYP_UNIELCOR_DEN = 9,
             CITAC = 53,
-            ANALOG = 11,
+            ANALOG = VELICINAANAL, // the analog input 30: the grouped-values report's AnalogInputs, the conversion's pressure and temperature inputs, the units and measuring-range rows read it as the analog input
             DIAGNOSTIKA = 13,
             OKNO = 48,
             ROVNICE = 60,
@@ -181,7 +181,7 @@ namespace Telves.Comms.Core
             GSE = 288,
             HraniPrvek = CITAC,
             IMPULSE_INPUT = 290,
-            IMPULSY_VYST = 291,
+            IMPULSY_VYST = VELICINAIMPVYSTUP, // the pulse output 52, which the calculator's and ResourcesApp's source pick casts to IMPVYSTUPDATA
             InputModule = 292,
             InputModuleSmall = 293,
             KOEFPREPDATA = 294,
@@ -297,7 +297,7 @@ namespace Telves.Comms.Core
             BINARYINPUT = BINARY_INPUT,
             BINARY_OUTPUT = 393,
             BINPROPOJ = 394,
-            BINVALUE = 395,
+            BINVALUE = VELICINABINVYSTUP, // the binary output 51 that the calculator's and ResourcesApp's setpoint output list reads, where its "add" entries add GetTypeForTabIndex(5)
             BIN_VYSTUP = 396,
             BO = 397,
             BPL = 398,
@@ -661,7 +661,7 @@ namespace Telves.Comms.Core
             AKUMULACE_NAHRIVANA = 738,
             AKUM_ZAMRZLY = 739,
             AKV = 740,
-            ALARMOUT = 741,
+            ALARMOUT = VELICINABINVYSTUP, // the binary output 51 whose state line the calculator and ResourcesApp show (ParameterDetailWindow.cs:236-238 tests (TYP)51)
             ALARMSTAV = 742,
             ALF_1A = 743,
             ALF_1N = 744,
@@ -731,7 +731,7 @@ namespace Telves.Comms.Core
             BINARINPORTPROSPA = 807,
             BINARNIMODUL = 808,
             BINARY_INPUT_FOLDER = 809,
-            BINAR_BIS = 810,
+            BINAR_BIS = VELICINABINVYSTUP, // the binary output 51 whose state line GridApplication shows (OP_.xaml.cs)
             BITY_SPINAC_VSTUPU = 811,
             BRANCH_PHASE = 812,
             BREAKER = 813,
@@ -2158,7 +2158,7 @@ namespace Telves.Comms.Core
             modem = MODEM,
             nastaveni_radek_displeje_list = 2201,
             ov = 2202,
-            rovnice_PocitadloOZ = 2203,
+            rovnice_PocitadloOZ = ROVNICE, // the equation 60 that the calculator's and ResourcesApp's setpoint output list reads back (ParamEditor's twin reads ROVNICE)
             sdilenyReg = 2204,
             seriovyPort = 2205,
             smartZER = 2206,
