@@ -557,6 +557,8 @@ namespace App.Configuration
                 if (SelectedObject.Typ == TYP.ANALOG)       this.LoadAnalogParameter((ANALOGDATA)SelectedObject);
                 // The equation button is updated only at the standard access level.
                 if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Standard) UpdateEquationButton();
+                // The reload above (LoadEquationSource) attaches the handler again; it is detached first so that it is attached once.
+                ((ComboBox)sender).SelectionChanged -= this.OnSelectionChanged;
                 ((ComboBox)sender).SelectionChanged += this.OnSelectionChanged;
             }
 

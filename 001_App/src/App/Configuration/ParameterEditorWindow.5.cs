@@ -11,10 +11,14 @@ namespace App.Configuration
     public sealed partial class ParameterEditorWindow : Window
     {
         /// <summary>
-        /// The source list of an analog or pulse output (LoadEquationSource) is the combo end, whose branch of
-        /// OnSelectionChanged takes the pick (index 0 no source, else the listed quantity), as ResourcesApp's twin.
+        /// The combo after its label FieldLabel583 is one list under several names: a setpoint's output list
+        /// (LoadSetpoint), an analog or pulse output's source list (LoadEquationSource), the combo end whose
+        /// branch of OnSelectionChanged takes the pick, and the operand the formula and scale writers read.
         /// </summary>
-        internal ComboBox SourceCombo => end;
+        internal ComboBox SourceCombo => OutputCombo;
+        internal ComboBox end => OutputCombo;
+        internal ComboBox QuantityComboBox => OutputCombo;
+        internal ComboBox ScaleFormatBox => OutputCombo;
 
         /// <summary>
         /// Fills the substitute-value form from coefficient data. Null data shows the not-found

@@ -41,6 +41,9 @@ namespace App.Configuration
                 Panel570.ToolTip = hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sFunkujeKdyz + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sPoradoveC + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine);
                 OptionCheck571.IsChecked = k.Bit_ArchivStatus;
                 FieldLabel583.Content = CommonCore.Properties.Resources.sVystup;
+                // OutputCombo is the combo end: its handler is detached while the list is rebuilt and the stored
+                // output selected, as in LoadEquationSource, so that neither runs the pick (which writes an equation).
+                OutputCombo.SelectionChanged -= OnSelectionChanged;
                 //Nahození seznamu výstupů
                 OutputCombo.Items.Clear();
                 // The first entry means no output. Its Tag is null, so the selection loops below
@@ -144,6 +147,7 @@ namespace App.Configuration
                         hostWindow.ShowLogMessage(DetailGroup.Header?.ToString() + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sNelzeUrcitVystup + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sVystup.ToLower() + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorSentence);
                     }
                 }
+                OutputCombo.SelectionChanged += OnSelectionChanged;
                 // These run last because they read the output combo and panels set above.
                 UpdatePreview();
                 UpdateSetpointVisibility(k);
