@@ -509,7 +509,7 @@ namespace App.Configuration
 
                 // This block is not exclusive with the one above; both run in one call when their
                 // conditions overlap.
-                if (ChannelTab.IsChecked == true || SelectedObject.Typ.In(TYP.ANALOG, TYP.IMPULSY_VYST))
+                if (ChannelTab.IsChecked == true || SelectedObject.Typ.In(TYP.ANALOGOVY_VYSTUP, TYP.IMPULSY_VYST))
                 {
                     if ((ComboBoxItem)end.SelectedItem != null)
                     {
@@ -526,7 +526,7 @@ namespace App.Configuration
                         }
                         else
                         {
-                            if (SelectedObject.Typ == TYP.ANALOG)
+                            if (SelectedObject.Typ == TYP.ANALOGOVY_VYSTUP)
                             {
                                 CoefficientABox.Text = string.Empty;
                                 CoefficientBBox.Text = string.Empty;
@@ -538,7 +538,7 @@ namespace App.Configuration
                             // Second; other types get no formula here.
                             switch (SelectedObject.Typ)
                             {
-                                case TYP.ANALOG:
+                                case TYP.ANALOGOVY_VYSTUP:
                                     this.ApplyFormulaToRow((VELICINADATA)SelectedObject, ViewModes.NameFormat.First);
                                     break;
                                 case TYP.IMPULSY_VYST:
@@ -554,7 +554,7 @@ namespace App.Configuration
 
                 // The parameter reload runs after every change of end, whichever block above ran.
                 if (SelectedObject.Typ == TYP.IMPULSY_VYST) this.LoadImpulseParameter((IMPVYSTUPDATA)SelectedObject);
-                if (SelectedObject.Typ == TYP.ANALOG)       this.LoadAnalogParameter((ANALOGDATA)SelectedObject);
+                if (SelectedObject.Typ == TYP.ANALOGOVY_VYSTUP) this.LoadAnalogParameter((ANALOGDATA)SelectedObject);
                 // The equation button is updated only at the standard access level.
                 if (hostWindow.CurrentAccess == ViewModes.AccessLevel.Standard) UpdateEquationButton();
                 // The reload above (LoadEquationSource) attaches the handler again; it is detached first so that it is attached once.
