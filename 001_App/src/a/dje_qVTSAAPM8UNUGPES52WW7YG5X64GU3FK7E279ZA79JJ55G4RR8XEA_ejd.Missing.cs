@@ -8791,9 +8791,13 @@ namespace App.Resources
             }
         }
 
-        /// <summary>The output's source list under the name LoadEquationSource fills it by: the combo end, whose branch of iov
-        /// takes the pick (index 0 no source, else the listed quantity).</summary>
-        internal ComboBox SourceCombo => end;
+        /// <summary>The combo after its label ibg is one list under several names: a setpoint's output list (inu), an analog or
+        /// pulse output's source list (LoadEquationSource), the combo end whose branch of iov takes the pick (index 0 no source,
+        /// else the listed quantity), and the operand the formula and scale writers read.</summary>
+        internal ComboBox SourceCombo => ibh;
+        internal ComboBox end => ibh;
+        internal ComboBox QuantityComboBox => ibh;
+        internal ComboBox ScaleFormatBox => ibh;
 
         private void inn(KOEFPREPDATA data)
         {
