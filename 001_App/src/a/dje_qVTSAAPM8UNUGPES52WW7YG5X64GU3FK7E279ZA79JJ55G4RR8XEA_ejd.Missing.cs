@@ -6967,7 +6967,7 @@ namespace App.Resources
                     iwl((OBJEKTDATA)hcu);
                 }
 
-                if (hej.IsChecked == true || hcu.Typ.In(TYP.ANALOG, TYP.IMPULSY_VYST))
+                if (hej.IsChecked == true || hcu.Typ.In(TYP.ANALOGOVY_VYSTUP, TYP.IMPULSY_VYST))
                 {
                     if ((ComboBoxItem)end.SelectedItem != null)
                     {
@@ -6982,7 +6982,7 @@ namespace App.Resources
                         }
                         else
                         {
-                            if (hcu.Typ == TYP.ANALOG)
+                            if (hcu.Typ == TYP.ANALOGOVY_VYSTUP)
                             {
                                 ibj.Text = string.Empty;
                                 ibl.Text = string.Empty;
@@ -6992,7 +6992,7 @@ namespace App.Resources
 
                             switch (hcu.Typ)
                             {
-                                case TYP.ANALOG:
+                                case TYP.ANALOGOVY_VYSTUP:
                                     this.ApplyFormulaToRow((VELICINADATA)hcu, global::e.ViewModes.NameFormat.First);
                                     break;
                                 case TYP.IMPULSY_VYST:
@@ -7007,7 +7007,7 @@ namespace App.Resources
                 }
 
                 if (hcu.Typ == TYP.IMPULSY_VYST) this.ins((IMPVYSTUPDATA)hcu);
-                if (hcu.Typ == TYP.ANALOG)       this.inq((ANALOGDATA)hcu);
+                if (hcu.Typ == TYP.ANALOGOVY_VYSTUP) this.inq((ANALOGDATA)hcu);
 
                 if (hcb.jma == global::e.z.Standard) UpdateEquationButton();
                 ((ComboBox)sender).SelectionChanged += this.iov;
