@@ -105,10 +105,11 @@ namespace e
             First,
             Second,
             Object,
-            N_0,
-            N_1,
-            N_2,
-            N_3,
+            // the names the formula writer (ApplyFormulaToRow) and GetValueLabel test for the same formats
+            N_0 = Default,
+            N_1 = First,
+            N_2 = Second,
+            N_3 = Object,
         }
 
         public enum PanelKind
