@@ -6967,7 +6967,7 @@ namespace App.Resources
                     iwl((OBJEKTDATA)hcu);
                 }
 
-                if (hej.IsChecked == true || hcu.Typ.In(TYP.ANALOG, TYP.IMPULSY_VYST))
+                if (hej.IsChecked == true || hcu.Typ.In(TYP.ANALOGOVY_VYSTUP, TYP.IMPULSY_VYST))
                 {
                     if ((ComboBoxItem)end.SelectedItem != null)
                     {
@@ -6982,7 +6982,7 @@ namespace App.Resources
                         }
                         else
                         {
-                            if (hcu.Typ == TYP.ANALOG)
+                            if (hcu.Typ == TYP.ANALOGOVY_VYSTUP)
                             {
                                 ibj.Text = string.Empty;
                                 ibl.Text = string.Empty;
@@ -6992,7 +6992,7 @@ namespace App.Resources
 
                             switch (hcu.Typ)
                             {
-                                case TYP.ANALOG:
+                                case TYP.ANALOGOVY_VYSTUP:
                                     this.ApplyFormulaToRow((VELICINADATA)hcu, global::e.ViewModes.NameFormat.First);
                                     break;
                                 case TYP.IMPULSY_VYST:
@@ -7007,7 +7007,7 @@ namespace App.Resources
                 }
 
                 if (hcu.Typ == TYP.IMPULSY_VYST) this.ins((IMPVYSTUPDATA)hcu);
-                if (hcu.Typ == TYP.ANALOG)       this.inq((ANALOGDATA)hcu);
+                if (hcu.Typ == TYP.ANALOGOVY_VYSTUP) this.inq((ANALOGDATA)hcu);
 
                 if (hcb.jma == global::e.z.Standard) UpdateEquationButton();
                 ((ComboBox)sender).SelectionChanged += this.iov;
@@ -8791,9 +8791,13 @@ namespace App.Resources
             }
         }
 
-        /// <summary>The output's source list under the name LoadEquationSource fills it by: the combo end, whose branch of iov
-        /// takes the pick (index 0 no source, else the listed quantity).</summary>
-        internal ComboBox SourceCombo => end;
+        /// <summary>The combo after its label ibg is one list under several names: a setpoint's output list (inu), an analog or
+        /// pulse output's source list (LoadEquationSource), the combo end whose branch of iov takes the pick (index 0 no source,
+        /// else the listed quantity), and the operand the formula and scale writers read.</summary>
+        internal ComboBox SourceCombo => ibh;
+        internal ComboBox end => ibh;
+        internal ComboBox QuantityComboBox => ibh;
+        internal ComboBox ScaleFormatBox => ibh;
 
         private void inn(KOEFPREPDATA data)
         {
