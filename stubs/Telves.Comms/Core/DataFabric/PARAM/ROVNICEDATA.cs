@@ -1,6 +1,7 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree.
+// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree (an equation, whose operands are taken from its text: each tree object whose mark stands in it as a whole word).
 
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace Telves.Comms.Core.DataFabric
 {
@@ -16,12 +17,11 @@ namespace Telves.Comms.Core.DataFabric
             }
             public int PocetOperaci { get; set; }
             public int PocetOperaciPodminky { get; set; }
-            /// <summary>The objects the operands of the equation point at.</summary>
+            /// <summary>The objects the operands of the equation point at: those of its operations and those of its text (OperandyTextu).</summary>
             public List<OBJEKTCISLODATA> PouziteVeliciny()
             {
                 List<OBJEKTCISLODATA> list = new List<OBJEKTCISLODATA>();
-                if (VyjadreniVyrazu == null) return list;
-                foreach (MATOPERACE op in VyjadreniVyrazu)
+                foreach (MATOPERACE op in VyjadreniVyrazu ?? new List<MATOPERACE>())
                 {
                     foreach (ADRESATYPCISLO a in op.AdresaDatList())
                     {
@@ -29,12 +29,27 @@ namespace Telves.Comms.Core.DataFabric
                         if (o != null && !list.Contains(o)) list.Add(o);
                     }
                 }
+                foreach (OBJEKTCISLODATA o in OperandyTextu()) if (!list.Contains(o)) list.Add(o);
                 return list;
             }
-            /// <summary>The equation with its operation count brought in line with its expression.</summary>
+            /// <summary>The operands of the expression's text (MatVyraz): each tree object whose mark stands in it as a whole word, as the programs write an operand by its mark (DejOznaceni), in tree order.</summary>
+            private List<OBJEKTCISLODATA> OperandyTextu()
+            {
+                if (string.IsNullOrEmpty(MatVyraz) || OwnerTreeStructure == null) return new List<OBJEKTCISLODATA>();
+                return OwnerTreeStructure.ListOfVeliciny(o => o.Oznaceni != string.Empty && Regex.IsMatch(MatVyraz, @"(?<!\w)" + Regex.Escape(o.Oznaceni) + @"(?!\w)"));
+            }
+            /// <summary>The equation with its expression taken apart: an operation (+) per operand of its text, with the operation count.</summary>
             public static ROVNICEDATA UpravStrukturuDatRovnice(ROVNICEDATA rovnice)
             {
-                if (rovnice?.VyjadreniVyrazu != null) rovnice.PocetOperaci = rovnice.VyjadreniVyrazu.Count;
+                if (rovnice == null) return rovnice;
+                rovnice.VyjadreniVyrazu = new List<MATOPERACE>();
+                foreach (OBJEKTCISLODATA o in rovnice.OperandyTextu())
+                {
+                    MATOPERACE op = new MATOPERACE { TypOperandu1 = new TYPOPERAND { Oper = Telves.Comms.Core.Enums.TYPOPER.OBJEKT }, TypOperandu2 = new TYPOPERAND(), TypVysledku = new TYPOPERAND() };
+                    op.Operand1.Update(o);
+                    rovnice.VyjadreniVyrazu.Add(op);
+                }
+                rovnice.PocetOperaci = rovnice.VyjadreniVyrazu.Count;
                 return rovnice;
             }
             /// <summary>Checks the expression: each operand must point at an object of the tree.</summary>
