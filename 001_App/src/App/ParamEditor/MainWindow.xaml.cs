@@ -554,7 +554,7 @@ namespace App.ParamEditor
                     UpdateDescription();
                     RefreshForObject(SelectedObject);
                 }
-                if (GasToggle4.IsChecked == true || SelectedObject.Typ.In(new TYP[] { TYP.ANALOG, TYP.IMPVYSTUP }))
+                if (GasToggle4.IsChecked == true || SelectedObject.Typ.In(new TYP[] { TYP.VELICINAANALVYSTUP, TYP.IMPVYSTUP }))
                 {
                     if (NameCombo.SelectedItem != null)
                     {
@@ -574,7 +574,7 @@ namespace App.ParamEditor
                         }
                         else
                         {
-                            if (SelectedObject.Typ == TYP.ANALOG)
+                            if (SelectedObject.Typ == TYP.VELICINAANALVYSTUP)
                             {
                                 firstValueTextBox.Text = string.Empty;
                                 secondValueTextBox.Text = string.Empty;
@@ -583,7 +583,7 @@ namespace App.ParamEditor
                             }
                             switch (SelectedObject.Typ)
                             {
-                                case TYP.ANALOG:
+                                case TYP.VELICINAANALVYSTUP:
                                     BuildFormulaExpression((VELICINADATA)SelectedObject, AppConstants.ValueKind.Analog);
                                     break;
                                 case TYP.IMPVYSTUP:
@@ -598,7 +598,7 @@ namespace App.ParamEditor
                 {
                     LoadImpulseOutputData((IMPVYSTUPDATA)SelectedObject);
                 }
-                if (SelectedObject.Typ == TYP.ANALOG)
+                if (SelectedObject.Typ == TYP.VELICINAANALVYSTUP)
                 {
                     LoadAnalogDetails((ANALOGDATA)SelectedObject);
                 }
