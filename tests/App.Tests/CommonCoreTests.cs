@@ -211,6 +211,23 @@ namespace App.Tests
             Assert.All(items, i => Assert.True(i.BoolCheckBox));
         }
 
+        // Job: a time window's alarm and call ticks (data sets 8 and 9), written by class, are
+        // read back as set and as cleared.
+        [Theory]
+        [InlineData(CommonParam.TYP_DS.ALARMY)]
+        [InlineData(CommonParam.TYP_DS.VOLAT_DISPECINK)]
+        public void TimeWindow_AlarmAndCallTicksAreReadBack(CommonParam.TYP_DS ds)
+        {
+            TreeStructure tree = new TreeStructure();
+            tree.Nodes.Add(new SYSTEMDATA()).Nodes.Add(new ZARIZENIDATA()).Add(TYP.OKNO, 0);
+
+            foreach (bool stav in new[] { true, false })
+            {
+                CommonParam.nastavBit((OBJEKTDATA)CommonParam.naplnDS(tree, ds).Single().Tag, ds, stav);
+                Assert.Equal(stav, CommonParam.naplnDS(tree, ds).Single().BoolCheckBox);
+            }
+        }
+
         // Job: the calculator's first data-structure toggle (dSALL) lists the data archive, whose
         // list ends with the system, and the tick set there is what the list reads back.
         [Fact]

@@ -1598,7 +1598,7 @@ namespace CommonCore
             {
                 vrat = ((SETPOINTDATA)tag).Bit_Alarm;
             }
-            else if (tag.Typ.In(TYP.Binarni_Vstup, TYP.Binarni_Kopie, TYP.Binarni_Vystup, TYP.Analogovy_Kopie_Vystup, TYP.Casovac, TYP.Logicka_Funkce, TYP.Stav_DIN))
+            else if (tag.Typ.In(TYP.Binarni_Vstup, TYP.Binarni_Kopie, TYP.Binarni_Vystup, TYP.Analogovy_Kopie_Vystup, TYP.Casovac, TYP.Logicka_Funkce, TYP.Stav_DIN, TYP.OKNO))
             {
                 vrat = ((VELICINABINDATA)tag).Bit_Alarm;
             }
@@ -1619,7 +1619,7 @@ namespace CommonCore
             {
                 vrat = ((SETPOINTDATA)tag).Bit_Volat;
             }
-            else if (tag.Typ.In(TYP.Binarni_Vstup, TYP.Binarni_Kopie, TYP.Binarni_Vystup, TYP.Analogovy_Kopie_Vystup, TYP.Casovac, TYP.Logicka_Funkce, TYP.Stav_DIN))
+            else if (tag.Typ.In(TYP.Binarni_Vstup, TYP.Binarni_Kopie, TYP.Binarni_Vystup, TYP.Analogovy_Kopie_Vystup, TYP.Casovac, TYP.Logicka_Funkce, TYP.Stav_DIN, TYP.OKNO))
             {
                 vrat = ((VELICINABINDATA)tag).Bit_Volat;
             }
