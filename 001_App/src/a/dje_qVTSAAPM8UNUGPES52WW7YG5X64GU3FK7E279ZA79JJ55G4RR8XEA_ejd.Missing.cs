@@ -7010,6 +7010,8 @@ namespace App.Resources
                 if (hcu.Typ == TYP.ANALOGOVY_VYSTUP) this.inq((ANALOGDATA)hcu);
 
                 if (hcb.jma == global::e.z.Standard) UpdateEquationButton();
+                // The reload above (LoadEquationSource) attaches the handler again; it is detached first so that it is attached once.
+                ((ComboBox)sender).SelectionChanged -= this.iov;
                 ((ComboBox)sender).SelectionChanged += this.iov;
             }
 
@@ -9544,6 +9546,9 @@ namespace App.Resources
                 iau.IsChecked = k.Bit_ArchivStatus;
                 ibg.Content = CommonCore.Properties.Resources.sVystup;
 
+                // ibh is the combo end: its handler is detached while the list is rebuilt and the stored
+                // output selected, as in LoadEquationSource, so that neither runs the pick (which writes an equation).
+                ibh.SelectionChanged -= iov;
                 ibh.Items.Clear();
 
                 System.Windows.Controls.ComboBoxItem ned1 = new System.Windows.Controls.ComboBoxItem();
@@ -9635,6 +9640,7 @@ namespace App.Resources
                         hcb.ShowStatusMessage(hnu.Header?.ToString() + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sNelzeUrcitVystup + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sVystup.ToLower() + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorSentence);
                     }
                 }
+                ibh.SelectionChanged += iov;
 
                 UpdatePreview();
                 UpdateSetpointVisibility(k);

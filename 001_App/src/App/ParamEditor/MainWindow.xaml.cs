@@ -606,6 +606,8 @@ namespace App.ParamEditor
                 {
                     UpdateEquationLabel();
                 }
+                // The reload above (LoadInputOptions) attaches the handler again; it is detached first so that it is attached once.
+                ((ComboBox)sender).SelectionChanged -= OnSelectionChanged;
                 ((ComboBox)sender).SelectionChanged += OnSelectionChanged;
             }
 

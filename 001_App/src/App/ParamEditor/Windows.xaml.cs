@@ -48,6 +48,9 @@ namespace App.ParamEditor
                 ArchiveCheck.IsChecked = setpoint.Bit_ArchivStatus;
                 OutputLabel.Content = CommonCore.Properties.Resources.sVystup;
                 // The list is rebuilt on every load, and item 0 is always the "none" entry.
+                // The handler is detached while the list is rebuilt and the stored output selected, as in
+                // LoadInputOptions, so that neither runs the pick (which writes an equation).
+                NameCombo.SelectionChanged -= OnSelectionChanged;
                 NameCombo.Items.Clear();
                 ComboBoxItem noneItem = new ComboBoxItem();
                 noneItem.Content = CommonCore.Properties.Resources.sNeni;
@@ -152,6 +155,7 @@ namespace App.ParamEditor
                         }
                     }
                 }
+                NameCombo.SelectionChanged += OnSelectionChanged;
                 UpdateDescription();
                 UpdateSetpointPanel(setpoint);
             }
