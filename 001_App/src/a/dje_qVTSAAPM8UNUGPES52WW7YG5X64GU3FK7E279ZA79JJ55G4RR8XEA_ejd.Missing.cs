@@ -9233,7 +9233,7 @@ namespace App.Resources
             List<VELICINADATA> listof = new List<VELICINADATA>();
 
             TreeStructure s = this.hcc;
-            foreach (VELICINADATA item in s.ListOfVeliciny(i => true))
+            foreach (VELICINADATA item in s.ListOfVeliciny(i => i is VELICINADATA))
             {
                 listof.Add(item);
             }

@@ -58,7 +58,7 @@ namespace App.Configuration
             List<VELICINADATA> listof = new List<VELICINADATA>();
 
             TreeStructure s = this.Tree;
-            foreach (VELICINADATA item in s.ListOfVeliciny(i => true))
+            foreach (VELICINADATA item in s.ListOfVeliciny(i => i is VELICINADATA))
             {
                 listof.Add(item);
             }

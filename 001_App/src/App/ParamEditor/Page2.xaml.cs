@@ -35,7 +35,7 @@ namespace App.ParamEditor
             List<VELICINADATA> Others = new List<VELICINADATA>();
             // A type not named in any case below has no default branch, so its quantity appears in
             // no group.
-            foreach (VELICINADATA k in ParamTree.ListOfVeliciny(x => !x.Zakazano_AsDeleted).ToList())
+            foreach (VELICINADATA k in ParamTree.ListOfVeliciny(x => x is VELICINADATA && !x.Zakazano_AsDeleted).ToList())
             {
                 TYP typ = k.Typ;
                 switch (typ)
@@ -269,7 +269,7 @@ namespace App.ParamEditor
         {
             ReportWindow vP = new ReportWindow(hostWindow);
             List<VELICINADATA> Others = new List<VELICINADATA>();
-            foreach (VELICINADATA k in ParamTree.ListOfVeliciny(x => !x.Zakazano_AsDeleted).ToList())
+            foreach (VELICINADATA k in ParamTree.ListOfVeliciny(x => x is VELICINADATA && !x.Zakazano_AsDeleted).ToList())
                 Others.Add(k);
             
             Others.Sort((x, y) => x.Cislo.CompareTo(y.Cislo));
