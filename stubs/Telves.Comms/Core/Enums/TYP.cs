@@ -407,7 +407,7 @@ namespace Telves.Comms.Core
             INDEXP = 495,
             IO = 496,
             IO_PREP_CITOD = 497,
-            IO_PWM = 498,
+            IO_PWM = VELICINABINVYSTUP, // the binary output 51 that ParamEditor's setpoint output list holds (Windows.xaml.cs), where its "add" entries add GetTypeForHeaderIndex(5), as the calculator's BINVALUE
             IP_KONVERTOR = 499,
             IR_VELICINA = 500,
             ImpulsniVystup = IMPULSNI_VYSTUP,
