@@ -224,7 +224,7 @@ namespace App
 
             if (node.Tag.Attrib.MajiOkamzitouHodnotu)
             {
-                foreach (ROVNICEDATA itemCislo in node.Tag.OwnerTreeStructure.ListOfAll(x => x.Parent.Typ == TYP.gr || x.Parent.Typ == TYP.kalkulace))
+                foreach (ROVNICEDATA itemCislo in node.Tag.OwnerTreeStructure.ListOfAll(x => x.Parent?.Typ == TYP.gr || x.Parent?.Typ == TYP.kalkulace))
                 {
                     if (itemCislo.JeVelicinaVRovnici((VELICINADATA)node.Tag))
                     {
