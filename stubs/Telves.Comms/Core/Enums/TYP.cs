@@ -77,8 +77,8 @@ namespace Telves.Comms.Core
             AI4420dlHART = 192,
             ANALOGINPUT = ANALOG_INPUT,
             ANALOGOVYVSTUP = ANALOGOVY_VSTUP,
-            BINARY_IN = 193,
-            BOOLEANCUSTOMDATA = 194,
+            BINARY_IN = Stav_DIN, // GridApplication's modem power state (MODEMSetup.xaml.cs), a binary state quantity, which CommonCore reads the alarm and call ticks of as Stav_DIN
+            BOOLEANCUSTOMDATA = Stav_DIN, // the calculator's and ResourcesApp's modem power state, as BINARY_IN
             BinarniVstup = BINARNI_VSTUP,
             Binarni_Vystup = VELICINABINVYSTUP, // the binary output whose enable bit CommonCore lists among the data structure's output signals (CommonParam.cs:1131, :1369, :1643), the binary output 51 the programs add
             CITACDATA = CITAC, // the meter that ParamEditor's pulse-output source list collects (CollectRelatedObjects, ParamEditorWindow.cs:87-89, where the calculator's twin has (TYP)53) and its other readers cast to CITACDATA
@@ -122,7 +122,7 @@ namespace Telves.Comms.Core
             VELICINASLECH = CITAC,
             VELICINA_CITAC = 233,
             VELICINA_CITAC_2 = 234,
-            VelicinaStav = 235,
+            VelicinaStav = Stav_DIN, // ParamEditor's modem power state (Okno_SplashScreen.xaml.cs), as BINARY_IN
             ZARIZENI_DIGITALNICeljon_T7 = 236,
             ZARIZENI_ZS = 237,
             ZARIZENI_ZS_ETHERNET = 238,
