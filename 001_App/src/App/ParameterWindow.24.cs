@@ -1,5 +1,5 @@
 /*
- * Connects a checkbox from a template to the bit-toggle handler and tests parameter objects
+ * Tests parameter objects
  * against the model's first and second conversion settings: counter address, pressure input,
  * temperature input and counter reading. Each test checks the item's Typ first, casts it to the
  * matching data type, then compares it as EntityFabric with the address from the selected setting.
@@ -19,22 +19,6 @@ using static Telves.Comms.Core.Enums;
 namespace App {
     public sealed partial class ParameterWindow : Window, System.Windows.Markup.IStyleConnector
     {
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-        void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target)
-        {
-            int num = connectionId;
-            int num2 = num;
-            // Only connection id 107 is wired; any other id leaves the target untouched.
-            if (num2 == 107)
-            {
-                CheckBox checkBox = (CheckBox)target;
-                // Checked and Unchecked both go to OnBitToggled, so the handler runs on either
-                // change of the box.
-                checkBox.Checked += new RoutedEventHandler(this.OnBitToggled);
-                checkBox.Unchecked += new RoutedEventHandler(this.OnBitToggled);
-            }
-        }
-
         private bool IsConversionAddressMatch(OBJEKTCISLODATA item)
         {
             // The && stops before the cast unless Typ is CITACPREP, so other item kinds are never

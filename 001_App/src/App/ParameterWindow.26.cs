@@ -791,6 +791,9 @@ namespace App
                     FillEquationList();
                 }
 
+                // LoadOutputData and LoadAnalogData above attach the handler again (RefreshLinkedCombo), so it is
+                // detached once more first: attached twice, the next pick would run this block twice.
+                ((ComboBox)sender).SelectionChanged -= OnNormSelectionChanged;
                 ((ComboBox)sender).SelectionChanged += OnNormSelectionChanged;
             }
 

@@ -50,6 +50,37 @@ namespace App
         internal Label LabelParametrizationBlockItem => DetailHeaderLabel;
 
         /// <summary>
+        /// The output's source list under the names its pieces read it by: one combo, filled by RefreshLinkedCombo
+        /// (ParameterWindow.4.xaml.cs:224) for the pulse and analog outputs and by RegistrujObjekt for the setpoint's output
+        /// (both headed by OutputLabel), its pick handled and written by the equation branch of OnNormSelectionChanged
+        /// (ParameterWindow.26.cs:665-795), AddEquation and the scale formula, as the calculator's OutputCombo.
+        /// </summary>
+        internal ComboBox equationComboBox => cmb_VstupSpinac;
+        internal ComboBox dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd => cmb_VstupSpinac;
+        internal ComboBox cbx_ScaleOperand_KURZY => cmb_VstupSpinac;
+
+        /// <summary>
+        /// The analog output's coefficients A and B (the values at 4 mA and 20 mA) under the names their pieces read them by:
+        /// one box each, filled by RefreshLinkedCombo, emptied by the source pick and edited into the scale formula
+        /// (ParameterWindow.10.cs:582-605), as the calculator's CoefficientABox and CoefficientBBox.
+        /// </summary>
+        internal TextBox tb_KoefDigit => txt_ScaleFactor_KURZY;
+        internal TextBox RangeLowBox => txt_ScaleFactor_KURZY;
+        internal TextBox tb_KoefReal => txt_ScaleOffset_KURZY;
+        internal TextBox RangeHighBox => txt_ScaleOffset_KURZY;
+
+        /// <summary>
+        /// The pulse output's and the analog range's fields under the names LoadOutputData and LoadAnalogData fill them by:
+        /// one box each with the one OnParameterTextChanged stores from (ParameterWindow.10.cs:98-128, :639-665, :744-752).
+        /// </summary>
+        internal TextBox tb_PulsuNaJednotku => txtBox_CitacDigCteni;
+        internal TextBox tb_JednotekNaPuls => txtBox_CitacDigValue;
+        internal TextBox tb_CasSepnuti => txt_ImpulsStav_IMPVYSTUP;
+        internal TextBox tb_CasRozepnuti => txt_DelkaRozepnuti_IMPVYSTUP;
+        internal TextBox tb_MinMeritkoSpodniChyby => txt_MinMeric_ANALOG;
+        internal TextBox tb_MaxMeritkoHorniChyby => txt_MaxMeric_ANALOG;
+
+        /// <summary>
         /// The last analog unit left in the unit combo (its selection handler keeps it).
         /// </summary>
         private byte previousUnit;
