@@ -254,12 +254,12 @@ namespace App
         /// <param name="_velicina">položka</param>
         internal void ShowOutputState(VELICINADATA _velicina)
         {
-            // For any type other than ANALOG, CALCULATION or OKNOMERICE, bit0 stays false, so the
+            // For any type other than cCTR, CALCULATION or OKNOMERICE, bit0 stays false, so the
             // field shows the disabled text in red.
             bool bit0 = false;
             switch (_velicina.Typ)
             {
-                case TYP.ANALOG:
+                case TYP.cCTR:
                     // Analog items read Bit_VystupPovolen2 rather than the shared
                     // Bit_VystupPovolen.
                     bit0 = ((ANALOGDATA)_velicina).Bit_VystupPovolen2;
