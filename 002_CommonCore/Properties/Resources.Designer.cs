@@ -2153,7 +2153,7 @@ namespace CommonCore.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to  Sedit clear text sign .
+        ///   Looks up a localized string similar to Sedit clear text sign.
         /// </summary>
         public static string seditClearTextSign {
             get {
@@ -2162,7 +2162,7 @@ namespace CommonCore.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to  Sedit hint clear text .
+        ///   Looks up a localized string similar to Sedit hint clear text.
         /// </summary>
         public static string seditHintClearText {
             get {

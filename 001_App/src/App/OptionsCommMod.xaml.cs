@@ -214,7 +214,7 @@ namespace App
         }
 
         /// <summary>
-        /// Returns every equation under a gr or kalkulace parent that uses the node's quantity. The
+        /// Returns every equation (the type this window adds them as) that uses the node's quantity. The
         /// tag must be a VELICINADATA, or the cast throws. The list is empty when the quantity has
         /// no instantaneous value.
         /// </summary>
@@ -224,7 +224,7 @@ namespace App
 
             if (node.Tag.Attrib.MajiOkamzitouHodnotu)
             {
-                foreach (ROVNICEDATA itemCislo in node.Tag.OwnerTreeStructure.ListOfAll(x => x.Parent?.Typ == TYP.gr || x.Parent?.Typ == TYP.kalkulace))
+                foreach (ROVNICEDATA itemCislo in node.Tag.OwnerTreeStructure.ListOfAll(x => x.Typ == TYP.dje_zRQUJT_ejd))
                 {
                     if (itemCislo.JeVelicinaVRovnici((VELICINADATA)node.Tag))
                     {

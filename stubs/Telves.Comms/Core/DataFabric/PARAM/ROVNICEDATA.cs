@@ -1,6 +1,8 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree (an equation, whose operands are taken from its text: each tree object whose mark stands in it as a whole word).
+// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree (an equation, whose operands are taken from its text: each tree object whose mark stands in it at a word's end, not as the end of a longer mark).
 
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace Telves.Comms.Core.DataFabric
@@ -32,11 +34,12 @@ namespace Telves.Comms.Core.DataFabric
                 foreach (OBJEKTCISLODATA o in OperandyTextu()) if (!list.Contains(o)) list.Add(o);
                 return list;
             }
-            /// <summary>The operands of the expression's text (MatVyraz): each tree object whose mark stands in it as a whole word, as the programs write an operand by its mark (DejOznaceni), in tree order.</summary>
+            /// <summary>The operands of the expression's text (MatVyraz): each tree object whose mark stands in it at a word's end and not as the end of a longer mark standing there, as the programs write an operand by its mark (DejOznaceni), also right after other text, in tree order.</summary>
             private List<OBJEKTCISLODATA> OperandyTextu()
             {
                 if (string.IsNullOrEmpty(MatVyraz) || OwnerTreeStructure == null) return new List<OBJEKTCISLODATA>();
-                return OwnerTreeStructure.ListOfVeliciny(o => o.Oznaceni != string.Empty && Regex.IsMatch(MatVyraz, @"(?<!\w)" + Regex.Escape(o.Oznaceni) + @"(?!\w)"));
+                List<OBJEKTCISLODATA> oznacene = OwnerTreeStructure.ListOfVeliciny(o => o.Oznaceni != string.Empty);
+                return oznacene.FindAll(o => Regex.Matches(MatVyraz, Regex.Escape(o.Oznaceni) + @"(?!\w)").Any(m => !oznacene.Exists(d => d.Oznaceni.Length > o.Oznaceni.Length && MatVyraz.Substring(0, m.Index + m.Length).EndsWith(d.Oznaceni, StringComparison.Ordinal))));
             }
             /// <summary>The equation with its expression taken apart: an operation (+) per operand of its text, with the operation count.</summary>
             public static ROVNICEDATA UpravStrukturuDatRovnice(ROVNICEDATA rovnice)
