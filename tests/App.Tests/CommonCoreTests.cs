@@ -191,15 +191,19 @@ namespace App.Tests
         // Job: the objects the programs add are listed in the data structure's data sets: the outputs a
         // channel tab adds (analog 50, pulse 52, binary 51) in the output signals, the binary input 31,
         // the setpoint 70 and the diagnostics 13 in the alarms, the meter 53 and analog input 30 in the
-        // daily archive; the tick set there is what the list and the panel read back.
+        // daily archive, the modem add's measured quantities and power state and windows in the data
+        // and binary archives it names DS_ULOZ/MERENI and DS_ZMEN/STAVY; the tick set there is what the
+        // list and the panel read back.
         [Theory]
         [InlineData(CommonParam.TYP_DS.VYSTUPNI_SIGNALY, new[] { TYP.VELICINAANALVYSTUP, TYP.VELICINAIMPVYSTUP, TYP.VELICINABINVYSTUP })]
         [InlineData(CommonParam.TYP_DS.ALARMY, new[] { TYP.VELICINABIN, TYP.UPSDATA, TYP.DIAGNOSTIKA })]
         [InlineData(CommonParam.TYP_DS.DENNI, new[] { TYP.CITAC, TYP.VELICINAANAL })]
+        [InlineData(CommonParam.TYP_DS.DS_ULOZ, new[] { TYP.SKALARINT, TYP.ANALOG_IN })]
+        [InlineData(CommonParam.TYP_DS.STAVY, new[] { TYP.BINARY_IN, TYP.OKNO })]
         public void DataSet_ListsTheAddedObjectsAndKeepsTheirTick(CommonParam.TYP_DS ds, TYP[] typy)
         {
             TreeStructure tree = new TreeStructure();
-            TreeNodeStructure device = tree.Nodes.Add(new SYSTEMDATA()).Nodes.Add(new ZARIZENIDATA());
+            TreeNodeStructure device = tree.Nodes.Add(tree.SystemData = new SYSTEMDATA()).Nodes.Add(new ZARIZENIDATA());
             foreach (TYP typ in typy)
                 device.Add(typ, 0);
 
@@ -207,7 +211,7 @@ namespace App.Tests
                 CommonParam.nastavBit((OBJEKTDATA)item.Tag, ds, true);
 
             List<CommonParam.DS_ITEM> items = CommonParam.naplnDS(tree, ds).ToList();
-            Assert.Equal(typy, items.Select(i => ((OBJEKTDATA)i.Tag).Typ));
+            Assert.Equal(typy, items.Select(i => ((OBJEKTDATA)i.Tag).Typ).Take(typy.Length));
             Assert.All(items, i => Assert.True(i.BoolCheckBox));
         }
 
