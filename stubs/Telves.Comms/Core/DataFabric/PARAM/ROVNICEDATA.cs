@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree (an equation, whose operands are taken from its text: each tree object whose mark stands in it at a word's end, not as the end of a longer mark).
+// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree (an equation, whose operands are taken from its text: each tree object whose mark stands in it with no digit after it, not inside a longer mark).
 
 using System;
 using System.Collections.Generic;
@@ -34,12 +34,12 @@ namespace Telves.Comms.Core.DataFabric
                 foreach (OBJEKTCISLODATA o in OperandyTextu()) if (!list.Contains(o)) list.Add(o);
                 return list;
             }
-            /// <summary>The operands of the expression's text (MatVyraz): each tree object whose mark stands in it at a word's end and not as the end of a longer mark standing there, as the programs write an operand by its mark (DejOznaceni), also right after other text, in tree order.</summary>
+            /// <summary>The operands of the expression's text (MatVyraz): each tree object whose mark stands in it with no digit after it (a default mark ends with the object's number) and not inside a longer mark standing there, as the programs write an operand by its mark (DejOznaceni), also right after or before other text (GridApplication's scale formula puts hidden text right after it), in tree order.</summary>
             private List<OBJEKTCISLODATA> OperandyTextu()
             {
                 if (string.IsNullOrEmpty(MatVyraz) || OwnerTreeStructure == null) return new List<OBJEKTCISLODATA>();
                 List<OBJEKTCISLODATA> oznacene = OwnerTreeStructure.ListOfVeliciny(o => o.Oznaceni != string.Empty);
-                return oznacene.FindAll(o => Regex.Matches(MatVyraz, Regex.Escape(o.Oznaceni) + @"(?!\w)").Any(m => !oznacene.Exists(d => d.Oznaceni.Length > o.Oznaceni.Length && MatVyraz.Substring(0, m.Index + m.Length).EndsWith(d.Oznaceni, StringComparison.Ordinal))));
+                return oznacene.FindAll(o => Regex.Matches(MatVyraz, Regex.Escape(o.Oznaceni) + @"(?!\d)").Any(m => !oznacene.Exists(d => d.Oznaceni.Length > o.Oznaceni.Length && Enumerable.Range(m.Index + m.Length - d.Oznaceni.Length, d.Oznaceni.Length - o.Oznaceni.Length + 1).Any(i => i >= 0 && i + d.Oznaceni.Length <= MatVyraz.Length && string.CompareOrdinal(MatVyraz, i, d.Oznaceni, 0, d.Oznaceni.Length) == 0))));
             }
             /// <summary>The equation with its expression taken apart: an operation (+) per operand of its text, with the operation count.</summary>
             public static ROVNICEDATA UpravStrukturuDatRovnice(ROVNICEDATA rovnice)
