@@ -217,7 +217,7 @@ namespace Telves.Comms.Core
             SKUPINA = 321,
             SV = 322,
             Sledovane = 323,
-            Stav_DIN = 324,
+            Stav_DIN = 194, // the binary state, also the modem power state (BOOLEANCUSTOMDATA, BINARY_IN, VelicinaStav): a number below 256 that no other name holds, as the editors pack a display-order entry's type into one byte (ResourcesApp a/…_ejd.Missing.cs:4366, CalculatorApp ParameterEditorWindow.17.cs:70-71, GridApplication uxVolbaDat.xaml.cs:329-330)
             TCP_Connections = 325,
             TELESO_STAV = 326,
             TEPLOTA_4W = 327,
