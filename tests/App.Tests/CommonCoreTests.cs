@@ -192,8 +192,8 @@ namespace App.Tests
         // channel tab adds (analog 50, pulse 52, binary 51) in the output signals, the binary input 31,
         // the setpoint 70 and the diagnostics 13 in the alarms, the meter 53 and analog input 30 in the
         // daily archive, the modem add's measured quantities and power state and windows in the data
-        // and binary archives it names DS_ULOZ/MERENI and DS_ZMEN/STAVY; the tick set there is what the
-        // list and the panel read back.
+        // and binary archives it names DS_ULOZ/MERENI/P_GsmSilaSignalu and DS_ZMEN/STAVY/P_PoruchaPresnostKomp;
+        // the tick set there is what the list and the panel read back.
         [Theory]
         [InlineData(CommonParam.TYP_DS.VYSTUPNI_SIGNALY, new[] { TYP.VELICINAANALVYSTUP, TYP.VELICINAIMPVYSTUP, TYP.VELICINABINVYSTUP })]
         [InlineData(CommonParam.TYP_DS.ALARMY, new[] { TYP.VELICINABIN, TYP.UPSDATA, TYP.DIAGNOSTIKA })]

@@ -59,7 +59,7 @@ namespace CommonCore
             DS_ARCHIV_EXTREM = EXTREMU,
             DS_CATEG_OKAMZITE = OKAMZITE_HODNOTY,
             // zdroje dat a prepinace, ktere volajici nastavuji pres tentyz typ
-            ARCH = 12,
+            ARCH = BINARNI, // nove casove okno v ParamEditoru (CreateWindowData): binarni archiv, jako DS_ZMEN v kalkulatoru
             CfInstall = DATOVY, // zaskrtavatko datoveho archivu v kalkulatoru (OptionCheck944), ctene pres Bit_ArchivDatovy
             DIAGNOSTIKA = 14,
             DS2 = 15,
@@ -98,9 +98,9 @@ namespace CommonCore
             MERENI = DATOVY, // merene veliciny modemu pri pridani modemu v GridApplication (MODEMSetup.xaml.cs): datovy archiv
             MIN = 49,
             PAM = 50,
-            P_GsmSilaSignalu = 51,
+            P_GsmSilaSignalu = DATOVY, // merene veliciny modemu pri pridani modemu v ParamEditoru (Okno_SplashScreen.xaml.cs): datovy archiv, jako DS_ULOZ
             P_NapetiBaterieModemu = 52,
-            P_PoruchaPresnostKomp = 53,
+            P_PoruchaPresnostKomp = BINARNI, // stav napajeni a okna modemu pri pridani modemu v ParamEditoru: binarni archiv, jako DS_ZMEN
             SPEC_LOG = 54,
             STAV = 55,
             STAVY = BINARNI, // stav napajeni a okna modemu pri pridani modemu v GridApplication (MODEMSetup.xaml.cs): binarni archiv
