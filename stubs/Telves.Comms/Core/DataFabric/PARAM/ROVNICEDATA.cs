@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree (an equation, whose operands are taken from its text: each tree object whose mark stands in it at a word's end, or where the number it ends in ends, not inside a longer mark).
+// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree (an equation, whose operands are taken from its text: each tree object whose mark stands in it at a word's end, or where the number it ends in ends, and, if it begins with a digit, where no word or number goes on before it, not inside a longer mark).
 
 using System.Collections.Generic;
 using System.Linq;
@@ -33,12 +33,12 @@ namespace Telves.Comms.Core.DataFabric
                 foreach (OBJEKTCISLODATA o in OperandyTextu()) if (!list.Contains(o)) list.Add(o);
                 return list;
             }
-            /// <summary>The operands of the expression's text (MatVyraz): each tree object whose mark stands in it at a word's end (a mark that ends in its number, where the number ends) and not inside a longer mark standing there, as the programs write an operand by its mark (DejOznaceni), also right after and right before other text (the calculator's and ResourcesApp's analog-output scale text, BuildScaleText, writes it between two resource texts), in tree order.</summary>
+            /// <summary>The operands of the expression's text (MatVyraz): each tree object whose mark stands in it at a word's end (a mark that ends in its number, where the number ends; a mark that begins with a digit, where no word or number goes on before it, as the programs write a given mark in quotes or braces and a number glued to other text is a constant or part of a hidden text) and not inside a longer mark standing there, as the programs write an operand by its mark (DejOznaceni), also right after and right before other text (the calculator's and ResourcesApp's analog-output scale text, BuildScaleText, writes it between two resource texts), in tree order.</summary>
             private List<OBJEKTCISLODATA> OperandyTextu()
             {
                 if (string.IsNullOrEmpty(MatVyraz) || OwnerTreeStructure == null) return new List<OBJEKTCISLODATA>();
                 List<OBJEKTCISLODATA> oznacene = OwnerTreeStructure.ListOfVeliciny(o => o.Oznaceni != string.Empty);
-                return oznacene.FindAll(o => Regex.Matches(MatVyraz, Regex.Escape(o.Oznaceni) + (char.IsDigit(o.Oznaceni[o.Oznaceni.Length - 1]) ? @"(?!\d)" : @"(?!\w)")).Any(m => !oznacene.Exists(d => d.Oznaceni.Length > o.Oznaceni.Length && Regex.Matches(MatVyraz, Regex.Escape(d.Oznaceni)).Any(n => n.Index <= m.Index && n.Index + n.Length >= m.Index + m.Length))));
+                return oznacene.FindAll(o => Regex.Matches(MatVyraz, (char.IsDigit(o.Oznaceni[0]) ? @"(?<![\w.,])" : "") + Regex.Escape(o.Oznaceni) + (char.IsDigit(o.Oznaceni[o.Oznaceni.Length - 1]) ? @"(?!\d)" : @"(?!\w)")).Any(m => !oznacene.Exists(d => d.Oznaceni.Length > o.Oznaceni.Length && Regex.Matches(MatVyraz, Regex.Escape(d.Oznaceni)).Any(n => n.Index <= m.Index && n.Index + n.Length >= m.Index + m.Length))));
             }
             /// <summary>The equation with its expression taken apart: an operation (+) per operand of its text, with the operation count.</summary>
             public static ROVNICEDATA UpravStrukturuDatRovnice(ROVNICEDATA rovnice)
