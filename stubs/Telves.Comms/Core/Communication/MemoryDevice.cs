@@ -197,6 +197,7 @@ namespace Telves.Comms.Core.Communication
             tree.CreateSystemData(((OBJEKTDATA)konstanty).Typ, 0);
             // An ELCOR3 device (as its constants say): the kind every program's editor takes without the factory key.
             tree.SystemData.Umi_ELCOR3 = true;
+            tree.Add(Enums.TYP.HWMELCOR2, 0, tree.Nodes[0]);
             return tree;
         }
 

@@ -441,16 +441,15 @@ namespace Telves.Comms.Core.DataFabric
                 return moduly == null ? null : moduly.Find(m => m.modul != null && m.modul.moduleName == typ.ToString());
             }
 
-            /// <summary>Starts the tree with a system object of the type at its top (the variant is its number) and its hardware object (ZarizeniHW) under it, as ResourcesApp's new file starts the whole tree with it and then adds channels to the hardware; its archive period is one of Constants.PeriodaCas (an hour), as the editors name it by its place there (CalculatorApp Setup_Main.xaml.cs:300-301, GridApplication MainWindow.xaml.cs:353-357).</summary>
+            /// <summary>Starts the tree with a system object of the type at its top (the variant is its number); its archive period is one of Constants.PeriodaCas (an hour), as the editors name it by its place there (CalculatorApp Setup_Main.xaml.cs:300-301, GridApplication MainWindow.xaml.cs:353-357).</summary>
             public void CreateSystemData(Telves.Comms.Core.Enums.TYP typ, byte varianta)
             {
                 SYSTEMDATA system = new SYSTEMDATA();
                 system.Typ = typ;
                 system.Cislo = varianta;
                 system.PeriodaArchivuSekund = 3600;
-                TreeNodeStructure uzel = Nodes.Add(system);
+                Nodes.Add(system);
                 SystemData = system;
-                Add(Telves.Comms.Core.Enums.TYP.HWMELCOR2, 0, uzel);
             }
             /// <summary>Adds a new object of the type with the number under the given node (at the top when none); a system or hardware object becomes the tree's own when it has none, as in Deserialize.</summary>
             public OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP typ, byte cislo, TreeNodeStructure rodic)
