@@ -192,7 +192,8 @@ namespace App.Tests
         // channel tab adds (analog 50, pulse 52, binary 51) in the output signals, the binary input 31,
         // the setpoint 70 and the diagnostics 13 in the alarms, the meter 53 and analog input 30 in the
         // daily archive, the modem add's measured quantities and power state and windows in the data
-        // and binary archives it names DS_ULOZ/MERENI/P_GsmSilaSignalu and DS_ZMEN/STAVY/P_PoruchaPresnostKomp;
+        // and binary archives it names DS_ULOZ/MERENI/P_GsmSilaSignalu and DS_ZMEN/STAVY/P_PoruchaPresnostKomp,
+        // GridApplication's window add in the binary archive it names TYP_DS_Setup;
         // the tick set there is what the list and the panel read back.
         [Theory]
         [InlineData(CommonParam.TYP_DS.VYSTUPNI_SIGNALY, new[] { TYP.VELICINAANALVYSTUP, TYP.VELICINAIMPVYSTUP, TYP.VELICINABINVYSTUP })]
@@ -200,6 +201,7 @@ namespace App.Tests
         [InlineData(CommonParam.TYP_DS.DENNI, new[] { TYP.CITAC, TYP.VELICINAANAL })]
         [InlineData(CommonParam.TYP_DS.DS_ULOZ, new[] { TYP.SKALARINT, TYP.ANALOG_IN })]
         [InlineData(CommonParam.TYP_DS.STAVY, new[] { TYP.BINARY_IN, TYP.OKNO })]
+        [InlineData(CommonParam.TYP_DS.TYP_DS_Setup, new[] { TYP.WindowSetup })]
         public void DataSet_ListsTheAddedObjectsAndKeepsTheirTick(CommonParam.TYP_DS ds, TYP[] typy)
         {
             TreeStructure tree = new TreeStructure();

@@ -104,7 +104,7 @@ namespace CommonCore
             SPEC_LOG = 54,
             STAV = 55,
             STAVY = BINARNI, // stav napajeni a okna modemu pri pridani modemu v GridApplication (MODEMSetup.xaml.cs): binarni archiv
-            TYP_DS_Setup = 57,
+            TYP_DS_Setup = BINARNI, // nove casove okno v GridApplication (CreateWindowData): binarni archiv, jako DS_ZMEN v kalkulatoru a ARCH v ParamEditoru
             UD = 58,
             dS1 = DENNI, // druhy prepinac datove struktury v kalkulatoru a ResourcesApp (ParameterEditorWindow.4.cs:41-44)
             dS2 = MESICNI, // treti prepinac datove struktury v kalkulatoru a ResourcesApp (ParameterEditorWindow.4.cs:46-49)
