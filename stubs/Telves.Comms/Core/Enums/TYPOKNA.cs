@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum TYPOKNA (the kinds of time windows). Values are the names the program uses; numbers avoid those the program casts from literals, but for the service window (2) and the call window (4), which the modem adds look up by those numbers (ResourcesApp DetailPage iwt, CalculatorApp ParameterEditorWindow.17.cs:285-286, GridApplication MODEMSetup.xaml.cs:80-81) and the calculator ScheduleWindow titles by them.
+// Stand-in for the device-communication library Telves.Comms: the enum TYPOKNA (the kinds of time windows). Values are the names the program uses; numbers avoid those the program casts from literals, but for the service window (2) and the call window (4), which the modem adds look up by those numbers (ResourcesApp DetailPage iwt, CalculatorApp ParameterEditorWindow.17.cs:285-286, GridApplication MODEMSetup.xaml.cs:80-81) and the calculator ScheduleWindow titles by them; the names other readers find them under (ParamEditor's window page SERVIS, the calculator wizard SERVIS and VOLANI_RUCNI, ResourcesApp's wizard OknoServis and OknoVolani) are aliases of them.
 
 namespace Telves.Comms.Core
 {
@@ -10,7 +10,7 @@ namespace Telves.Comms.Core
             C_C = 9,
             H_H = 11,
             O_H = 13,
-            SERVIS = 15,
+            SERVIS = SERVISNI,
             TERMOSTAT = 16,
             U_U = 17,
             ALERT = 18,
@@ -29,8 +29,8 @@ namespace Telves.Comms.Core
             O_D = 31,
             O_U = 32,
             Obycejny = 33,
-            OknoServis = 34,
-            OknoVolani = 35,
+            OknoServis = SERVISNI,
+            OknoVolani = VOLACI,
             PU = 36,
             PULSNISPINAC = 37,
             RC = 38,
@@ -48,7 +48,7 @@ namespace Telves.Comms.Core
             U_C = 49,
             U_H = 50,
             VOLACI = 4,
-            VOLANI_RUCNI = 52,
+            VOLANI_RUCNI = VOLACI,
             Volaci = VOLACI,
             WIB = 53,
             WINDOWCALL = VOLACI,
