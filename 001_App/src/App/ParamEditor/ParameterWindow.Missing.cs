@@ -167,7 +167,10 @@ namespace App.ParamEditor
         private string[] ModemTypeLabels => CommonCore.CommonParam.TxtPoleAktivniUroven_zobrazeni();
         private byte[] MeterTypeCodes => CommonCore.CommonParam.TxtPoleTypyModemu_poradi;
         private string[] AuthModeLabels => CommonCore.CommonParam.TxtPoleCitacFiltr_zobrazeni;
-        private Telves.Comms.Core.Enums.TYPOKNA[] WindowTypes => CommonCore.CommonParam.TxtPoleTypOknaHodiny_hodnoty;
+        // The window types by number, one per text of Constants.TxtPoleTypOkna (PopulateCombos labels
+        // item n with text n, which names type n, as Dict_ZobrazeniEnum reads it; the window page
+        // disables its ALERT item, so the list holds more than the clock types).
+        private Telves.Comms.Core.Enums.TYPOKNA[] WindowTypes => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, Telves.Comms.Core.Constants.TxtPoleTypOkna.Length), n => (Telves.Comms.Core.Enums.TYPOKNA)n));
         private string[] VolanLabels => CommonCore.CommonParam.TxtPoleTypMapyVolaniModem();
         private string[] RegionLabels => CommonCore.CommonParam.TxtPoleModCas();
         private string[] StepLabels => CommonCore.CommonParam.TxtPoleParita();
