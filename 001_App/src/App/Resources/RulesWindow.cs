@@ -243,7 +243,7 @@ namespace App.Resources
             mainWindow.AddColumn(rulesTable, ResourceLookup.jl(1752755557), ResourceLookup.jl(1752795552));
             mainWindow.AddColumn(rulesTable, ResourceLookup.jl(1752755568), ResourceLookup.jl(1752795552));
             mainWindow.AddColumn(rulesTable, ResourceLookup.jl(1752755484), ResourceLookup.jl(1752795552));
-            mainWindow.AddColumn(rulesTable, ResourceLookup.jl(1752755498), ResourceLookup.jl(1752795552));
+            mainWindow.AddColumn(rulesTable, ResourceLookup.jl(1752755680), ResourceLookup.jl(1752795552));
             // Action values 0 and 1 are cast straight to OKNO_AKCE in OnComboSelectionChanged. The
             // two-item count is also how that handler tells this combo apart.
             List<MyClassComboItem> actionItems = new List<MyClassComboItem>();
@@ -453,7 +453,7 @@ namespace App.Resources
                         dr[ResourceLookup.jl(1752755557)] = DBNull.Value;
                         dr[ResourceLookup.jl(1752755568)] = DBNull.Value;
                         dr[ResourceLookup.jl(1752755484)] = DBNull.Value;
-                        dr[ResourceLookup.jl(1752755498)] = DBNull.Value;
+                        dr[ResourceLookup.jl(1752755680)] = DBNull.Value;
                     }
                 }
                 if (dt.Columns[ResourceLookup.jl(1752755236)] == dt.Columns[column])
