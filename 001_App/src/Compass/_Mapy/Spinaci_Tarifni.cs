@@ -56,6 +56,15 @@ namespace Compass._Mapy
          return value is System.DBNull ? (int?)null : System.Convert.ToInt32(value);
       }
       /// <summary>
+      /// A flag as bool, whatever the table's column keeps there (a bool, or the weekday bit as a
+      /// number, as ResourcesApp's switching-window rows hold it); an empty cell gives null.
+      /// </summary>
+      protected bool? Pravda(string name)
+      {
+         object value = prvek[Sloupec(name)];
+         return value is System.DBNull ? (bool?)null : System.Convert.ToBoolean(value);
+      }
+      /// <summary>
       /// Reading DBNull into a non-nullable T throws, so pass a nullable T for columns that may be
       /// empty.
       /// </summary>
@@ -117,7 +126,7 @@ namespace Compass._Mapy
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Monday"));
+            bool? stored = Pravda("Monday");
             bool value = stored.GetValueOrDefault();
             return value;
          }
@@ -130,7 +139,7 @@ namespace Compass._Mapy
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Tuesday"));
+            bool? stored = Pravda("Tuesday");
             bool value = stored.GetValueOrDefault();
             return value;
          }
@@ -143,7 +152,7 @@ namespace Compass._Mapy
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Wednesday"));
+            bool? stored = Pravda("Wednesday");
             bool value = stored.GetValueOrDefault();
             return value;
          }
@@ -156,7 +165,7 @@ namespace Compass._Mapy
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Thursday"));
+            bool? stored = Pravda("Thursday");
             bool value = stored.GetValueOrDefault();
             return value;
          }
@@ -169,7 +178,7 @@ namespace Compass._Mapy
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Friday"));
+            bool? stored = Pravda("Friday");
             bool value = stored.GetValueOrDefault();
             return value;
          }
@@ -182,7 +191,7 @@ namespace Compass._Mapy
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Saturday"));
+            bool? stored = Pravda("Saturday");
             bool value = stored.GetValueOrDefault();
             return value;
          }
@@ -195,7 +204,7 @@ namespace Compass._Mapy
       {
          get
          {
-            bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Sunday"));
+            bool? stored = Pravda("Sunday");
             bool value = stored.GetValueOrDefault();
             return value;
          }

@@ -606,7 +606,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Start_Day")) ?? 0;
+                return Cislo("Start_Day") ?? 0;
             }
             set
             {
@@ -617,7 +617,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Start_Hour")) ?? 0;
+                return Cislo("Start_Hour") ?? 0;
             }
             set
             {
@@ -628,7 +628,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Start_Minute")) ?? 0;
+                return Cislo("Start_Minute") ?? 0;
             }
             set
             {
@@ -639,7 +639,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Start_Second")) ?? 0;
+                return Cislo("Start_Second") ?? 0;
             }
             set
             {
@@ -653,7 +653,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Duration_Day")) ?? 0;
+                return Cislo("Duration_Day") ?? 0;
             }
             set
             {
@@ -664,7 +664,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Duration_Hour")) ?? 0;
+                return Cislo("Duration_Hour") ?? 0;
             }
             set
             {
@@ -675,7 +675,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Duration_Minute")) ?? 0;
+                return Cislo("Duration_Minute") ?? 0;
             }
             set
             {
@@ -686,7 +686,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Duration_second")) ?? 0;
+                return Cislo("Duration_second") ?? 0;
             }
             set
             {
