@@ -61,6 +61,24 @@ public class SharedTests
         Assert.False(pristroj.DigitOffsetIsNull);
     }
 
+    // Job: ResourcesApp's switching-window rules read back on leaving the wizard's window step;
+    // its table's columns are untyped and hold the window's times as bytes and weekdays as the bit.
+    [Fact]
+    public void SwitchingRow_UntypedCells_ReadTimesAndWeekdays()
+    {
+        DataRow row = NewRow(("Start_Day", typeof(object)), ("Start_Hour", typeof(object)), ("Monday", typeof(object)), ("Tuesday", typeof(object)));
+        row["Start_Day"] = (byte)3;
+        row["Start_Hour"] = (byte)22;
+        row["Monday"] = 1;
+        row["Tuesday"] = 0;
+        TemplateSpinaci spinaci = new TemplateSpinaci(row);
+
+        Assert.Equal(3, spinaci.Start_Day);
+        Assert.Equal(22, spinaci.Start_Hour);
+        Assert.True(spinaci.Monday);
+        Assert.False(spinaci.Tuesday);
+    }
+
     [Fact]
     public void TariffRow_StoresPeriodAsIntAndKeepsIdGroupWhole()
     {
