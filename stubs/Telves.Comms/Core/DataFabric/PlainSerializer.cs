@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PlainSerializer, the stand-in's own plain format for the Serialize/Deserialize members of the data objects (one "Name=value" line per public property; a list, array or nested object as its runtime type name and its own block in Base64, a list's block holding "Count" and one line per item by index).
+// Stand-in for the device-communication library Telves.Comms: PlainSerializer, the stand-in's own plain format for the Serialize/Deserialize members of the data objects (one "Name=value" line per public property, but an object's name or mark while it is the default; a list, array or nested object as its runtime type name and its own block in Base64, a list's block holding "Count" and one line per item by index).
 
 using System;
 using System.Collections;
@@ -107,6 +107,8 @@ namespace Telves.Comms.Core.DataFabric
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, string> v in Values(o))
             {
+                // A name or mark still at its default (NazevJeDefault, OznaceniJeDefault) is not written, so it reads back as the default.
+                if (o is PARAM.OBJEKTCISLODATA c && (v.Key == "Nazev" && c.NazevJeDefault || v.Key == "Oznaceni" && c.OznaceniJeDefault)) continue;
                 sb.Append(v.Key).Append('=').Append(v.Value.Replace("\\", "\\\\").Replace("\n", "\\n")).Append('\n');
             }
             return new MemoryStream(Encoding.UTF8.GetBytes(sb.ToString()));
