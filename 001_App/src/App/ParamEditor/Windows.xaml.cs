@@ -277,8 +277,9 @@ namespace App.ParamEditor
                     // For an IO_MAP item every window of the type is tried. Number 0 stops at a
                     // window with VOLANI_ZADNA and number 1 at one with VOLANI_TLACITKO. If no
                     // such window exists, match keeps the last window of the type seen. Other item
-                    // kinds take the first window of the type.
-                    if (SelectedObject.Typ == TYP.IO_MAP)
+                    // kinds take the first window of the type, as does no item: the plain view shows
+                    // the button before any object is chosen (on opening a file).
+                    if (SelectedObject != null && SelectedObject.Typ == TYP.IO_MAP)
                     {
                         match = found;
                         if (match.VolaniMapa == VOLANINA.VOLANI_ZADNA && ((OBJEKTCISLODATA)SelectedObject).Cislo == 0)
