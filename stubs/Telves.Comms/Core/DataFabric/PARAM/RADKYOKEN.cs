@@ -6,10 +6,10 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class RADKYOKEN
         {
-            /// <summary>The time of the row (seconds of the day) plus the given seconds.</summary>
+            /// <summary>The whole days in the time of the row plus the given seconds (0 for a time of the day and no seconds), by which the schedule windows' writers rotate a weekly row's weekday bits, as the calculator's tariff writer rotates them by its hours / 24; their readers take the bits unrotated.</summary>
             public uint AddSeconds(uint sekundy)
             {
-                return (uint)(Hour * 3600 + Minute * 60 + Second) + sekundy;
+                return ((uint)(Hour * 3600 + Minute * 60 + Second) + sekundy) / 86400;
             }
             public Telves.Comms.Core.Enums.OKNO_AKCE Akce { get; set; }
             public bool DST { get; set; }
