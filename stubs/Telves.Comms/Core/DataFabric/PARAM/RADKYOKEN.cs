@@ -6,10 +6,10 @@ namespace Telves.Comms.Core.DataFabric
     {
         public class RADKYOKEN
         {
-            /// <summary>The time of the row (seconds of the day) plus the given seconds.</summary>
+            /// <summary>The whole days that the time of the row (seconds of the day) plus the given seconds reaches past its day, 0 within the day: the schedule writers rotate a weekly row's weekday bits by it (as the tariff window rotates them by its hour's whole days) and their readers read bit n as weekday n.</summary>
             public uint AddSeconds(uint sekundy)
             {
-                return (uint)(Hour * 3600 + Minute * 60 + Second) + sekundy;
+                return ((uint)(Hour * 3600 + Minute * 60 + Second) + sekundy) / 86400;
             }
             public Telves.Comms.Core.Enums.OKNO_AKCE Akce { get; set; }
             public bool DST { get; set; }
