@@ -322,8 +322,10 @@ namespace App.Resources
                 DataRow dr = rulesTable.NewRow();
                 dr[ResourceLookup.jl(1752755223)] = windowData.RadkyOken[r].Enable;
                 dr[ResourceLookup.jl(1752755257)] = windowData.RadkyOken[r].DST;
-                dr[ResourceLookup.jl(1752805614)] = windowData.RadkyOken[r].Akce;
-                dr[ResourceLookup.jl(1752755236)] = windowData.RadkyOken[r].Period;
+                // Numbers, as CreateDefaultRow writes them: an enum in these cells is saved by
+                // OnSaveClick with no type that OnLoadClick can read back.
+                dr[ResourceLookup.jl(1752805614)] = (int)windowData.RadkyOken[r].Akce;
+                dr[ResourceLookup.jl(1752755236)] = (int)windowData.RadkyOken[r].Period;
                 if (windowData.TypOkna == TYPOKNA.TERMOSTAT)
                     windowData.RadkyOken[r].Period = OKNO_PERIOD.TYDEN;
                 // The seven weekday columns are added one after another in BuildRulesTable, so
