@@ -17,17 +17,17 @@ namespace Telves.Comms.Core.DataFabric
             public bool JenSystemova { get; set; }
             public Telves.Comms.Core.Enums.ADRESATYPOBLASTI TypOblastiAA { get; set; }
             public bool Zakazano_AsDeleted { get; set; }
-            /// <summary>The name; the type name and number while none was given.</summary>
+            /// <summary>The name; the type name and number while none was given (empty text gives none: the raw buffer holds nothing either way, and the editors' default buttons store it).</summary>
             public string Nazev
             {
                 get { return nazev ?? Typ + " " + Cislo; }
-                set { nazev = value; }
+                set { nazev = value == "" ? null : value; }
             }
-            /// <summary>The mark; the type name and number while none was given.</summary>
+            /// <summary>The mark; the type name and number while none was given (empty text gives none, as for the name).</summary>
             public string Oznaceni
             {
                 get { return oznaceni ?? Typ.ToString() + Cislo; }
-                set { oznaceni = value; }
+                set { oznaceni = value == "" ? null : value; }
             }
             /// <summary>The name and the mark in the record's raw buffers (see Surovy).</summary>
             public byte[] NazevRaw => Surovy(nazev);
