@@ -33,6 +33,13 @@ namespace App
         internal TextBox tbNazevMereni => txt_nazevStanice_KURZY;
 
         /// <summary>
+        /// The name and mark boxes under the names the selection, the default marks and the default buttons read them by: one box each with
+        /// the edit (ApplyTextEdit), as the calculator's FirstValueBox and DesignationBox (UpdateDefaultIndicators, OnClearButtonClick).
+        /// </summary>
+        internal TextBox NameText => NameTextBox;
+        internal TextBox LabelText => MarkTextBox;
+
+        /// <summary>
         /// The next-error and next-warning borders under the names their click reads them by: one border each with the
         /// hover, the leave and the click, as the calculator's LayoutBorder42 and LayoutBorder44 (ParameterEditorWindow.xaml:32, :34).
         /// </summary>
