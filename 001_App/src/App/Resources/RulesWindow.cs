@@ -244,6 +244,13 @@ namespace App.Resources
             mainWindow.AddColumn(rulesTable, ResourceLookup.jl(1752755568), ResourceLookup.jl(1752795552));
             mainWindow.AddColumn(rulesTable, ResourceLookup.jl(1752755484), ResourceLookup.jl(1752795552));
             mainWindow.AddColumn(rulesTable, ResourceLookup.jl(1752755680), ResourceLookup.jl(1752795552));
+            // Grid column 3 + n shows table column n (column n once the constructor removes the three
+            // text columns). The combo columns take the text columns' bindings below.
+            for (int i = 0; i < rulesTable.Columns.Count; i++)
+                if (RulesGrid.Columns[i + 3] is DataGridBoundColumn column) column.Binding = new Binding(rulesTable.Columns[i].ColumnName);
+            ActionTextColumn.Binding = new Binding(ResourceLookup.jl(1752805614));
+            NameTextColumn.Binding = new Binding(ResourceLookup.jl(1752755236));
+            PeriodTextColumn.Binding = new Binding(ResourceLookup.jl(1752755374));
             // Action values 0 and 1 are cast straight to OKNO_AKCE in OnComboSelectionChanged. The
             // two-item count is also how that handler tells this combo apart.
             List<MyClassComboItem> actionItems = new List<MyClassComboItem>();
