@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree (an equation, whose operands are taken from its text: each tree object whose mark stands in it at a word's end, or where the number it ends in ends, and, if it begins with a digit, where no word or number goes on before it, not inside a longer mark, and which its text's operations are taken from: numbers, those operands (also in braces or quotes), + - * / and parentheses).
+// Stand-in for the device-communication library Telves.Comms: PARAM.ROVNICEDATA, a quantity object of the device tree (an equation, whose operands are taken from its text: each tree object whose mark stands in it at a word's end, or where the number it ends in ends, and, if it begins with a digit, where no word or number goes on before it, not inside a longer mark, and which its text's operations are taken from: numbers, a T and a number (a time of that many seconds, a constant as a number is, where no operand stands), those operands (also in braces or quotes), + - * / and parentheses).
 
 using System.Collections.Generic;
 using System.Linq;
@@ -44,7 +44,7 @@ namespace Telves.Comms.Core.DataFabric
                 List<OBJEKTCISLODATA> oznacene = OwnerTreeStructure.ListOfVeliciny(o => o.Oznaceni != string.Empty);
                 return oznacene.SelectMany(o => Regex.Matches(MatVyraz, (char.IsDigit(o.Oznaceni[0]) ? @"(?<![\w.,])" : "") + Regex.Escape(o.Oznaceni) + (char.IsDigit(o.Oznaceni[o.Oznaceni.Length - 1]) ? @"(?!\d)" : @"(?!\w)")).Where(m => !oznacene.Exists(d => d.Oznaceni.Length > o.Oznaceni.Length && Regex.Matches(MatVyraz, Regex.Escape(d.Oznaceni)).Any(n => n.Index <= m.Index && n.Index + n.Length >= m.Index + m.Length))).Select(m => (m.Index, m.Length, o))).OrderBy(z => z.Index).ToList();
             }
-            /// <summary>Takes the expression's text apart into its operations (VyjadreniVyrazu; PocetOperaci, the condition's none, its body all): numbers (KONSTANTA, the value in Hodnota and, as far as a byte holds it, in Index, which the equation editor's Details prints), operands (OBJEKT, where ZnackyTextu finds them, also in braces or quotes), + - * / (TypOperace 0-3, a leading - taking from 0) and parentheses with the usual precedence, each operation's result (SIGNAL, TypVysledku.Index the operation's place) an operand of a later one, a lone value one + operation with an unset second operand. Returns the text from where it cannot be read on (the whole text where it ends too soon), leaving no operations, or null.</summary>
+            /// <summary>Takes the expression's text apart into its operations (VyjadreniVyrazu; PocetOperaci, the condition's none, its body all): numbers (KONSTANTA, the value in Hodnota and, as far as a byte holds it, in Index, which the equation editor's Details prints), a T and a number where no operand stands (a time of that many seconds, a constant as a number is, as the equation editor's time builder writes it: "T3723-T60"), operands (OBJEKT, where ZnackyTextu finds them, also in braces or quotes), + - * / (TypOperace 0-3, a leading - taking from 0) and parentheses with the usual precedence, each operation's result (SIGNAL, TypVysledku.Index the operation's place) an operand of a later one, a lone value one + operation with an unset second operand. Returns the text from where it cannot be read on (the whole text where it ends too soon), leaving no operations, or null.</summary>
             private string Rozloz()
             {
                 List<(int Index, int Length, OBJEKTCISLODATA Objekt)> znacky = ZnackyTextu();
@@ -73,10 +73,10 @@ namespace Telves.Comms.Core.DataFabric
                         i += z.Length + 2 * k;
                         return (new TYPOPERAND { Oper = Telves.Comms.Core.Enums.TYPOPER.OBJEKT }, a);
                     }
-                    Match cislo = Regex.Match(s.Substring(i), @"^\d+([.,]\d+)?");
+                    Match cislo = Regex.Match(s.Substring(i), @"^T?(\d+([.,]\d+)?)");
                     if (!cislo.Success) return null;
                     i += cislo.Length;
-                    return Konstanta(double.Parse(cislo.Value.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
+                    return Konstanta(double.Parse(cislo.Groups[1].Value.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture));
                 }
                 // Level 0 adds and takes (TypOperace 0, 1) terms of level 1, which multiplies and divides (2, 3) factors.
                 (TYPOPERAND, ADRESATYPCISLO)? Vyraz(int uroven)
