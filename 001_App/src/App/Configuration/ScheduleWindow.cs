@@ -120,7 +120,7 @@ namespace App.Configuration
 			// The first three grid columns are hidden text columns that exist only to lend their
 			// bindings to the action, period and day combo columns. CreateRowsTable copies those
 			// bindings inside LoadRows, so the removal must come after it. Afterwards the grid
-			// order is enabled, action, period, Mo–Su, DST, day, then the start and duration
+			// order is enabled, action, period, DST, Mo–Su, day, then the start and duration
 			// fields.
 			for (int i = 0; i < 3; i++)
 			{
