@@ -57,7 +57,7 @@ namespace Compass._Mapy
       }
       /// <summary>
       /// A flag as bool, whatever the table's column keeps there (a bool, or the weekday bit as a
-      /// number, as ResourcesApp's switching-window rows hold it); an empty cell gives null.
+      /// number); an empty cell gives null.
       /// </summary>
       protected bool? Pravda(string name)
       {
