@@ -20,6 +20,10 @@ namespace Telves.Comms.Core.DataFabric
             public string Image { get; set; }
             public string DisplayMember { get; set; }
             public int ValueMember { get; set; }
+            // ResourcesApp's combo columns name their display and value paths by hidden strings (ResourceLookup 1752806948 and
+            // 1752806960, RulesWindow.BuildRulesTable, ModbusMapDialog), whose stand-in tokens are these two names.
+            public string S1752806948 => DisplayMember;
+            public int S1752806960 => ValueMember;
 
             public override string ToString()
             {
