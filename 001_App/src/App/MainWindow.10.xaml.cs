@@ -236,7 +236,10 @@ namespace App
                 // failure; for example, Byte accepts "42" as 42 but rejects "300".
                 switch (aKind)
                 {
+                    // INT, the equation editor's kind, is Int under another spelling (its boxes are
+                    // validated as integer fields).
                     case DisplayMode.FieldIndex.Int:
+                    case DisplayMode.FieldIndex.INT:
                         int iValue;
                         if (int.TryParse(aTextBox.Text, out iValue))
                             result.Value = int.Parse(aTextBox.Text);
