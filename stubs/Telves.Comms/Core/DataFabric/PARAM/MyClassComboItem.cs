@@ -20,6 +20,8 @@ namespace Telves.Comms.Core.DataFabric
             public string Image { get; set; }
             public string DisplayMember { get; set; }
             public int ValueMember { get; set; }
+            /// <summary>The text the item shows (the calculator's schedule combos show it by this name): its display text, or where it has none the text of the key given first, as the callers give the action names and the Constants.TxtPole* keys there.</summary>
+            public string Text => DisplayMember ?? Telves.Comms.Core.ResourceString.GetString(Image);
 
             public override string ToString()
             {
