@@ -24,6 +24,8 @@ namespace Telves.Comms.Core.DataFabric
             // 1752806960, RulesWindow.BuildRulesTable, ModbusMapDialog), whose stand-in tokens are these two names.
             public string S1752806948 => DisplayMember;
             public int S1752806960 => ValueMember;
+            /// <summary>The text the item shows (the calculator's schedule combos show it by this name): its display text, or where it has none the text of the key given first, as the callers give the action names and the Constants.TxtPole* keys there.</summary>
+            public string Text => DisplayMember ?? Telves.Comms.Core.ResourceString.GetString(Image);
 
             public override string ToString()
             {
