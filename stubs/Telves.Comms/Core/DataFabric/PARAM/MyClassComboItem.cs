@@ -26,6 +26,16 @@ namespace Telves.Comms.Core.DataFabric
             public int S1752806960 => ValueMember;
             /// <summary>The text the item shows (the calculator's schedule combos show it by this name): its display text, or where it has none the text of the key given first, as the callers give the action names and the Constants.TxtPole* keys there.</summary>
             public string Text => DisplayMember ?? Telves.Comms.Core.ResourceString.GetString(Image);
+            // GridApplication's combos name the same two under other names: the tariff window's day, month, tariff, period and
+            // month-day combos "display"/"key" (its items carry a display text), the Modbus map window's type and access columns the
+            // hidden strings StringTable -434638494/-434638570, whose tokens are the two names below, and the Modbus value editor's
+            // value and item combos "Nazev"/"Index" (the access and editor items carry only the key of their text, so these show Text).
+            public string display => DisplayMember;
+            public int key => ValueMember;
+            public string S_434638494 => Text;
+            public int S_434638570 => ValueMember;
+            public string Nazev => Text;
+            public int Index => ValueMember;
 
             public override string ToString()
             {
