@@ -419,7 +419,8 @@ namespace App
             // The combo column takes over the text column's binding to clm_Akce, so picking an
             // item writes its ValueMember into the row.
             typeComboColumn.SelectedValueBinding = typeColumn.Binding;
-            typeComboColumn.DisplayMemberPath = "DisplayMember";
+            // These items carry only the key of their text, no DisplayMember: they show it as Text.
+            typeComboColumn.DisplayMemberPath = "Text";
             typeComboColumn.SelectedValuePath = "ValueMember";
             typeComboColumn.ItemsSource = actionItems;
 
