@@ -368,7 +368,7 @@ namespace App
 
 		private void OnFormulaArgTextChanged(object sender, TextChangedEventArgs e)
 		{
-			// Text is validated as an integer field, and the formula is rebuilt only when
+			// Text is validated as a number, and the formula is rebuilt only when
 			// validation reports no error.
 			if (mainWindow != null && !mainWindow.ValidateTextBox(sender as TextBox, DisplayMode.FieldIndex.INT).HasError)
 				UpdateFormulaResult();

@@ -236,17 +236,17 @@ namespace App
                 // failure; for example, Byte accepts "42" as 42 but rejects "300".
                 switch (aKind)
                 {
-                    // INT, the equation editor's kind, is Int under another spelling (its boxes are
-                    // validated as integer fields).
                     case DisplayMode.FieldIndex.Int:
-                    case DisplayMode.FieldIndex.INT:
                         int iValue;
                         if (int.TryParse(aTextBox.Text, out iValue))
                             result.Value = int.Parse(aTextBox.Text);
                         else
                             result.HasError = true;
                         break;
+                    // INT, the equation editor's kind, is a number its boxes are read back as by
+                    // Convert.ToDouble (input values "1,5" as 1.5), as its twin checks them as decimals.
                     case DisplayMode.FieldIndex.Double:
+                    case DisplayMode.FieldIndex.INT:
                         double dValue;
                         if (double.TryParse(aTextBox.Text, out dValue))
                             result.Value = double.Parse(aTextBox.Text);
