@@ -22,8 +22,18 @@ namespace Telves.Comms.Core.DataFabric
             public int ValueMember { get; set; }
             // ResourcesApp's combo columns name their display and value paths by hidden strings (ResourceLookup 1752806948 and
             // 1752806960, RulesWindow.BuildRulesTable, ModbusMapDialog), whose stand-in tokens are these two names.
-            public string S1752806948 => DisplayMember;
+            public string S1752806948 => Text;
             public int S1752806960 => ValueMember;
+            // S1752806948 shows Text, as the calculator's twin of the rules window does: the rules window's action items (and the
+            // combos below) carry only the key of their text. ResourcesApp's call map, SMS-CTR profile and row editor combos name the
+            // same two "Name"/"Value", Constants.HEJPle/VEJPle and the hidden strings ResourceStrings -103270953/-103271109, whose
+            // stand-in tokens are the names below.
+            public string Name => Text;
+            public int Value => ValueMember;
+            public string HEJPle => Text;
+            public int VEJPle => ValueMember;
+            public string S_103270953 => Text;
+            public int S_103271109 => ValueMember;
             /// <summary>The text the item shows (the calculator's schedule combos show it by this name): its display text, or where it has none the text of the key given first, as the callers give the action names and the Constants.TxtPole* keys there.</summary>
             public string Text => DisplayMember ?? Telves.Comms.Core.ResourceString.GetString(Image);
 
