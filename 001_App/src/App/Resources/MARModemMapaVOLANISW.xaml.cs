@@ -210,8 +210,8 @@ namespace App.Resources
             {
                 DataRow Row = dt.NewRow();
                 Row["TypPrvku"] = k.MapaHodnot[i].TypPrvku;
-                Row["Bit_Kanal"] = k.MapaHodnot[i].Bit_Kanal;
-                Row["Bit_Modem"] = k.MapaHodnot[i].Bit_Modem;
+                Row["Bit_Kanal"] = (int)k.MapaHodnot[i].Bit_Kanal;
+                Row["Bit_Modem"] = (int)k.MapaHodnot[i].Bit_Modem;
                 Row["KomunikacniKontakt"] = k.MapaHodnot[i].KomunikacniKontakt;
                 dt.Rows.Add(Row);
             }
