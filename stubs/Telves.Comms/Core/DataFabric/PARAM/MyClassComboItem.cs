@@ -26,6 +26,13 @@ namespace Telves.Comms.Core.DataFabric
             public int S1752806960 => ValueMember;
             /// <summary>The text the item shows (the calculator's schedule combos show it by this name): its display text, or where it has none the text of the key given first, as the callers give the action names and the Constants.TxtPole* keys there.</summary>
             public string Text => DisplayMember ?? Telves.Comms.Core.ResourceString.GetString(Image);
+            // The calculator's SMS-CTR window (SmsCtrProfilesWindow) names its combo columns' display and value paths so.
+            public string TxtFrekvence => Text;
+            public int IntFrekvence => ValueMember;
+            // The calculator's call map, value picker and Modbus map name them by hidden strings (ResourceStrings 103270953 and
+            // 103271109: MapaVolani, ValueEditorWindow, ModbusMapa), whose stand-in tokens are these two names.
+            public string S_103270953 => Text;
+            public int S_103271109 => ValueMember;
 
             public override string ToString()
             {
