@@ -126,8 +126,18 @@ namespace App.Configuration
 				typeItems.Add(new MyClassComboItem(Constants.TxtPoleTypModemuMapaVolani[i], null, i));
 			}
 
-			// All five type columns share the same item list and the same Bit_Modem binding taken
-			// from page 1.
+			// The grid's text columns name the fields in plain words; the tables hold them under the
+			// hidden strings DgpNastaveni and CreateNewRow write, so they are bound to those. The type
+			// items are the channel kinds (Bit_Kanal, as the settings page's channel box keeps them),
+			// the channel items the modems (Bit_Modem).
+			Page1TypeColumn.Binding = new Binding(ResourceStrings.jj(-103253014));
+			Page1ChannelColumn.Binding = new Binding(ResourceStrings.jj(-103270963));
+			foreach (DataGridTextColumn column in new[] { Page1ContactColumn, Page2ContactColumn, Page3ContactColumn, Page4ContactColumn, Page5ContactColumn })
+			{
+				column.Binding = new Binding(ResourceStrings.jj(-103270951));
+			}
+
+			// All five type columns share the same item list and the same binding taken from page 1.
 			DataGridComboBoxColumn[] typeCombos = { Page1TypeCombo, Page2TypeCombo, Page3TypeCombo, Page4TypeCombo, Page5TypeCombo };
 			foreach (DataGridComboBoxColumn combo in typeCombos)
 			{
