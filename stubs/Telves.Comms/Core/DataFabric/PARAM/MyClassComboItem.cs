@@ -26,8 +26,8 @@ namespace Telves.Comms.Core.DataFabric
             public int S1752806960 => ValueMember;
             // S1752806948 shows Text, as the calculator's twin of the rules window does: the rules window's action items (and the
             // combos below) carry only the key of their text. ResourcesApp's call map, SMS-CTR profile and row editor combos name the
-            // same two "Name"/"Value", Constants.HEJPle/VEJPle and the hidden strings ResourceStrings -103270953/-103271109, whose
-            // stand-in tokens are the names below.
+            // same two "Name"/"Value", Constants.HEJPle/VEJPle and the hidden strings ResourceStrings -103270953/-103271109 (so do
+            // the calculator's call map, value picker and Modbus map), whose stand-in tokens are the names below.
             public string Name => Text;
             public int Value => ValueMember;
             public string HEJPle => Text;
@@ -46,6 +46,9 @@ namespace Telves.Comms.Core.DataFabric
             public int S_434638570 => ValueMember;
             public string Nazev => Text;
             public int Index => ValueMember;
+            // The calculator's SMS-CTR window (SmsCtrProfilesWindow) names its combo columns' display and value paths so.
+            public string TxtFrekvence => Text;
+            public int IntFrekvence => ValueMember;
 
             public override string ToString()
             {
