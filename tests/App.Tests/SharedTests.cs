@@ -79,6 +79,24 @@ public class SharedTests
         Assert.False(spinaci.Tuesday);
     }
 
+    // Job: ResourcesApp's Modbus map dialog's OK reads its rows back; its table's columns are untyped
+    // and hold a typed cell's text, a loaded bit as a byte, digit as a float, profile as the masked bit.
+    [Fact]
+    public void ModbusMapRow_UntypedCells_ReadTypedTextAndLoadedValues()
+    {
+        DataRow row = NewRow(("Address", typeof(object)), ("BitNumber", typeof(object)), ("Digit", typeof(object)), ("ProfileOfRecords", typeof(object)));
+        row["Address"] = "40010";
+        row["BitNumber"] = (byte)3;
+        row["Digit"] = 0.5f;
+        row["ProfileOfRecords"] = 4;
+        TemplateModbusMapa mapa = new TemplateModbusMapa(row);
+
+        Assert.Equal(40010, mapa.Address);
+        Assert.Equal(3, mapa.BitNumber);
+        Assert.Equal(0.5, mapa.Digit);
+        Assert.True(mapa.ProfileOfRecords);
+    }
+
     [Fact]
     public void TariffRow_StoresPeriodAsIntAndKeepsIdGroupWhole()
     {

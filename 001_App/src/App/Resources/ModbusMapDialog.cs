@@ -422,6 +422,14 @@ namespace App.Resources
                 mainWindow.AddColumn(Tables[i], ResourceLookup.GetString(1752805705), ResourceLookup.GetString(1752795552));
             }
 
+            // Each grid column shows the table column named by the key of its place: the table's
+            // order, with the data type and access text columns third and fourth, whose bindings the
+            // combo columns below take (record count, profile and device type are shown above).
+            int[] shownColumns = { 1752795538, 1752806736, 1752805614, 1752805431, 1752816705, 1752816724, 1752806756, 1752816751, 1752805431, 1752805576, 1752805598, 1752805614, 1752805601, 1752805505 };
+            for (int i = 0; i < Grids.Length; i++)
+                for (int j = 0; j < shownColumns.Length; j++)
+                    if (Grids[i].Columns[j] is DataGridBoundColumn column) column.Binding = new System.Windows.Data.Binding(ResourceLookup.GetString(shownColumns[j]));
+
             List<MyClassComboItem> wrk = new List<MyClassComboItem>();
             for (int i = 0; i < Constants.TxtPoleModbusTyp.Length; i++)
                 wrk.Add(new MyClassComboItem(null, Constants.TxtPoleModbusTyp[i], i));
@@ -540,11 +548,11 @@ namespace App.Resources
 
             switch (MapData.Bit_TypMapa)
             {
-                case TypMapa.Enron: q[ResourceLookup.GetString(1752805705)] = ConfigTables.GasType.ENRON; break;
-                case TypMapa.Naturgas: q[ResourceLookup.GetString(1752805705)] = ConfigTables.GasType.NATURGAS; break;
-                case TypMapa.ItcFrance: q[ResourceLookup.GetString(1752805705)] = ConfigTables.GasType.ITCFRANCE; break;
-                case TypMapa.Spanelsko: q[ResourceLookup.GetString(1752805705)] = ConfigTables.GasType.SPANELSKO_GASNATURAL; break;
-                default: q[ResourceLookup.GetString(1752805705)] = ConfigTables.GasType.ZADNE; break;
+                case TypMapa.Enron: q[ResourceLookup.GetString(1752805705)] = (int)ConfigTables.GasType.ENRON; break;
+                case TypMapa.Naturgas: q[ResourceLookup.GetString(1752805705)] = (int)ConfigTables.GasType.NATURGAS; break;
+                case TypMapa.ItcFrance: q[ResourceLookup.GetString(1752805705)] = (int)ConfigTables.GasType.ITCFRANCE; break;
+                case TypMapa.Spanelsko: q[ResourceLookup.GetString(1752805705)] = (int)ConfigTables.GasType.SPANELSKO_GASNATURAL; break;
+                default: q[ResourceLookup.GetString(1752805705)] = (int)ConfigTables.GasType.ZADNE; break;
             }
 
             // 65535 marks an element with no address, and the address cell then stays empty.
@@ -584,7 +592,7 @@ namespace App.Resources
                 q[ResourceLookup.GetString(1752805538)] = (MapData.BitControlModbus & (1 << j));
             }
 
-            q[ResourceLookup.GetString(1752805614)] = element.ModbusDatovyTyp;
+            q[ResourceLookup.GetString(1752805614)] = (int)element.ModbusDatovyTyp;
 
             // Access code: write adds 2 and read adds 1, so 0 is neither, 1 read, 2 write and 3
             // both. ImportFile maps access texts back onto the same 0–3 codes.

@@ -56,6 +56,15 @@ namespace Compass._Mapy
          return value is System.DBNull ? (int?)null : System.Convert.ToInt32(value);
       }
       /// <summary>
+      /// A number field as double, whatever the table's column or its writer keeps there (a float, a
+      /// whole number, the text typed in a cell of no set type); an empty cell gives null.
+      /// </summary>
+      protected double? Realne(string name)
+      {
+         object value = prvek[Sloupec(name)];
+         return value is System.DBNull ? (double?)null : System.Convert.ToDouble(value);
+      }
+      /// <summary>
       /// A flag as bool, whatever the table's column keeps there (a bool, or the weekday bit as a
       /// number); an empty cell gives null.
       /// </summary>

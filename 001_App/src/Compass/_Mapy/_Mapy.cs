@@ -95,7 +95,7 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell throws here too. A negative stored value reads as a large uint.
-                return (uint)prvek.Field<int>(Sloupec("Value"));
+                return (uint)Convert.ToInt64(prvek[Sloupec("Value")]);
             }
 
             set
@@ -108,7 +108,7 @@ namespace Compass._Mapy
             get
             {
                 // This is a non-nullable read, so an empty cell throws.
-                return prvek.Field<int>(Sloupec("NumberMeasurand"));
+                return Convert.ToInt32(prvek[Sloupec("NumberMeasurand")]);
             }
 
             set
@@ -160,7 +160,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<double?>(Sloupec("Offset")) ?? 0;
+                return Realne("Offset") ?? 0;
             }
 
             set
@@ -174,7 +174,7 @@ namespace Compass._Mapy
             {
                 // An empty cell reads as 1, while Offset reads as 0. Writing either one back
                 // stores the number, after which DigitOffsetIsNull is false.
-                return prvek.Field<double?>(Sloupec("Digit")) ?? 1;
+                return Realne("Digit") ?? 1;
             }
             set
             {
@@ -186,7 +186,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("Address")) ?? 0;
+                return Cislo("Address") ?? 0;
             }
             set
             {
@@ -197,7 +197,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("BitNumber")) ?? 0;
+                return Cislo("BitNumber") ?? 0;
             }
 
             set
@@ -297,7 +297,7 @@ namespace Compass._Mapy
         {
             get
             {
-                return prvek.Field<int?>(Sloupec("NumberRecords")) ?? 0;
+                return Cislo("NumberRecords") ?? 0;
             }
 
             set
@@ -310,7 +310,7 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell reads as false.
-                return prvek.Field<bool?>(Sloupec("ProfileOfRecords")) ?? false;
+                return Pravda("ProfileOfRecords") ?? false;
             }
 
             set
@@ -324,7 +324,7 @@ namespace Compass._Mapy
             {
                 // An empty cell maps to nicdef. A stored number with no matching member is cast
                 // through unchanged.
-                return (TYPMODBUS?)prvek.Field<int?>(Sloupec("Type")) ?? TYPMODBUS.nicdef;
+                return (TYPMODBUS?)Cislo("Type") ?? TYPMODBUS.nicdef;
             }
 
             set
@@ -337,7 +337,7 @@ namespace Compass._Mapy
             get
             {
                 // An empty cell maps to read.
-                return (MODBUS_RW?)prvek.Field<int?>(Sloupec("RW")) ?? MODBUS_RW.read;
+                return (MODBUS_RW?)Cislo("RW") ?? MODBUS_RW.read;
             }
 
             set
