@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum TYPMODBUS (Modbus value kinds). Values are the names the program uses; numbers avoid those the program casts from literals.
+// Stand-in for the device-communication library Telves.Comms: the enum TYPMODBUS (Modbus value kinds). Values are the names the program uses; numbers are those the program casts from literals: a map item's data type not set is UNKNOWN, which ResourcesApp's QMapModbus writes as (TYPMODBUS)255 where the calculator's twin writes UNKNOWN, and nicdef, a map row's empty data type (TemplateModbusMapa.Type), which the Modbus map windows' checks compare with 255; BITS_1_OF_10 is the (TYPMODBUS)5 that QMapModbus tests where the twin tests BITS_1_OF_10.
 
 namespace Telves.Comms.Core
 {
@@ -6,9 +6,9 @@ namespace Telves.Comms.Core
     {
         public enum TYPMODBUS
         {
-            UNKNOWN = 1,
-            BITS_1_OF_10 = 2,
-            nicdef = 3,
+            UNKNOWN = 255,
+            BITS_1_OF_10 = 5,
+            nicdef = UNKNOWN,
         }
     }
 }
