@@ -236,7 +236,9 @@ namespace App
                 // failure; for example, Byte accepts "42" as 42 but rejects "300".
                 switch (aKind)
                 {
+                    // RecordCount, the Modbus map's count box, is read back as int by its callers.
                     case DisplayMode.FieldIndex.Int:
+                    case DisplayMode.FieldIndex.RecordCount:
                         int iValue;
                         if (int.TryParse(aTextBox.Text, out iValue))
                             result.Value = int.Parse(aTextBox.Text);

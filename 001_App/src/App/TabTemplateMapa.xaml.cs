@@ -81,11 +81,11 @@ namespace App
                 if (currentTab != 0 && currentTab != 5)
                 {
                     // The address column is written only when the tab's address box parses as a
-                    // decimal without error. Otherwise the value left by ModbusRowMapper is kept.
-                    if (!Controller.ValidateTextBox(AddressTextBoxes[currentTab], DisplayMode.FieldIndex.Decimal).HasError)
+                    // record count without error. Otherwise the value left by ModbusRowMapper is kept.
+                    if (!Controller.ValidateTextBox(AddressTextBoxes[currentTab], DisplayMode.FieldIndex.RecordCount).HasError)
                     {
                         row[StringTable.Get(-434637882)] = currentTab > 0 ?
-                            (int)Controller.ValidateTextBox(AddressTextBoxes[currentTab], DisplayMode.FieldIndex.Decimal).Value : 0;
+                            (int)Controller.ValidateTextBox(AddressTextBoxes[currentTab], DisplayMode.FieldIndex.RecordCount).Value : 0;
                     }
                     // The column is set to the negation of the radio value. For example, a radio
                     // value that converts to true stores false, and one that converts to false

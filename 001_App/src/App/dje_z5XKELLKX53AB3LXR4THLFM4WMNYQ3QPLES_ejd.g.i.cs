@@ -40,6 +40,13 @@ namespace App {
                 this.Controller.AddColumn(this.DataTables[i], StringTable.Get(-434637882), StringTable.Get(-434694024));
                 this.Controller.AddColumn(this.DataTables[i], StringTable.Get(-434637846), StringTable.Get(-434694125));
                 this.Controller.AddColumn(this.DataTables[i], StringTable.Get(-434637923), StringTable.Get(-434694024));
+                // Each grid column shows the table column named by the key of its place: the table's
+                // order, with the data type and access columns third and fourth, whose bindings the
+                // combo columns below take (record count, profile and device type are shown above).
+                int[] shownColumns = { -434694066, -434696266, -434638018, -434638063, -434671539, -434671522, -434696286, -434671404, -434638063, -434694992, -434638066, -434638018, -434638027, -434637867 };
+                for (int j = 0; (j < shownColumns.Length); j = (j + 1)) {
+                    if (this.Grids[i].Columns[j] is DataGridBoundColumn column) column.Binding = new Binding(StringTable.Get(shownColumns[j]));
+                }
                 System.Collections.Generic.List<Telves.Comms.Core.DataFabric.PARAM.MyClassComboItem> typeItems = new System.Collections.Generic.List<Telves.Comms.Core.DataFabric.PARAM.MyClassComboItem>();
                 for (int j = 0; (j < Telves.Comms.Core.Constants.TxtPoleModbusTyp.Length); j = (j + 1)) {
                     typeItems.Add(new Telves.Comms.Core.DataFabric.PARAM.MyClassComboItem(null, Telves.Comms.Core.Constants.TxtPoleModbusTyp[j], j));
