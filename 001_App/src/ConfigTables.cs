@@ -683,8 +683,8 @@ public static partial class ConfigTables
     public enum ColumnType
     {
         String, Byte, SByte, Char, Short, UShort, Int, UInt, Uint, UInt32, uint32_value, Float, Double, Neg_Double, Hex,
-        hex_ushort_value, hex_uint32_value, byte_value, Integer, SerialNumber, Value,
-        charValue = Char, ushortValue = UShort, floatValue = Float, OCELO = Int
+        hex_ushort_value, hex_uint32_value, byte_value, SerialNumber, Value,
+        charValue = Char, ushortValue = UShort, floatValue = Float, OCELO = Int, Integer = Int
     }
 
     /// <summary>
