@@ -379,6 +379,14 @@ namespace App.Configuration
             DataGridComboBoxColumn[] rwCombos = { Section1ComboColumn9, Section2ComboColumn9, Section3ComboColumn9, Section4ComboColumn9, Section5ComboColumn9, Section6ComboColumn9, Section7ComboColumn9 };
             DataGridTextColumn[] rwColumns = { Section1Column4, Section2Column4, Section3Column4, Section4Column4, Section5Column4, Section6Column4, Section7Column4 };
 
+            // Each grid column shows the table column named by the key of its place: the table's
+            // order, with the data type and access text columns third and fourth, whose bindings the
+            // combo columns below take (record count, profile and device type are shown above).
+            int[] shownColumns = { -103275940, -103271269, -103269629, -103269576, -103267787, -103267344, -103271273, -103267594, -103269576, -103276702, -103269581, -103269629, -103269604, -103269508 };
+            for (int section = 0; section < Grids.Length; section++)
+                for (int c = 0; c < shownColumns.Length; c++)
+                    if (Grids[section].Columns[c] is DataGridBoundColumn column) column.Binding = new System.Windows.Data.Binding(ResourceStrings.jj(shownColumns[c]));
+
             for (int section = 0; section < SectionTables.Length; section++)
             {
                 AddMapColumns(SectionTables[section]);
@@ -450,19 +458,19 @@ namespace App.Configuration
             switch (MapData.Bit_TypMapa)
             {
                 case Telves.Comms.Core.Enums.TypMapa.ENRON:
-                    row[ResourceStrings.jj(-103270236)] = ViewModes.MapType.ENRON;
+                    row[ResourceStrings.jj(-103270236)] = (int)ViewModes.MapType.ENRON;
                     break;
                 case Telves.Comms.Core.Enums.TypMapa.NATURGAS:
-                    row[ResourceStrings.jj(-103270236)] = ViewModes.MapType.NATURGAS;
+                    row[ResourceStrings.jj(-103270236)] = (int)ViewModes.MapType.NATURGAS;
                     break;
                 case Telves.Comms.Core.Enums.TypMapa.ITCFRANCE:
-                    row[ResourceStrings.jj(-103270236)] = ViewModes.MapType.ITCFRANCE;
+                    row[ResourceStrings.jj(-103270236)] = (int)ViewModes.MapType.ITCFRANCE;
                     break;
                 case Telves.Comms.Core.Enums.TypMapa.SPANELSKO_GASNATURAL:
-                    row[ResourceStrings.jj(-103270236)] = ViewModes.MapType.SPANELSKO_GASNATURAL;
+                    row[ResourceStrings.jj(-103270236)] = (int)ViewModes.MapType.SPANELSKO_GASNATURAL;
                     break;
                 default:
-                    row[ResourceStrings.jj(-103270236)] = ViewModes.MapType.ZADNE;
+                    row[ResourceStrings.jj(-103270236)] = (int)ViewModes.MapType.ZADNE;
                     break;
             }
             // 65535 means no address, and the column stays empty. Displayed addresses are
@@ -508,7 +516,7 @@ namespace App.Configuration
                 // For archive 2 the stored value is 0 or 4.
                 row[ResourceStrings.jj(-103269537)] = MapData.BitControlModbus & 1 << archive;
             }
-            row[ResourceStrings.jj(-103269629)] = item.ModbusDatovyTyp;
+            row[ResourceStrings.jj(-103269629)] = (int)item.ModbusDatovyTyp;
             // Bit 1 is write and bit 0 is read, so read-only is 1, write-only is 2 and read-write
             // is 3. ImportXmlSection maps RW names onto the same 0 to 3 range.
             row[ResourceStrings.jj(-103269576)] = (item.Bit_Zapis ? 2 : 0) + (item.Bit_Cteni ? 1 : 0);
