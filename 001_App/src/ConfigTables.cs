@@ -682,9 +682,10 @@ public static partial class ConfigTables
     /// </summary>
     public enum ColumnType
     {
-        String, Byte, SByte, Char, Short, UShort, Int, UInt, Uint, UInt32, uint32_value, Float, Double, Neg_Double, Hex,
-        hex_ushort_value, hex_uint32_value, byte_value, SerialNumber, Value,
-        charValue = Char, ushortValue = UShort, floatValue = Float, OCELO = Int, Integer = Int
+        String, Byte, SByte, Char, Short, UShort, Int, UInt, Uint, UInt32, uint32_value, Float, Double, Hex,
+        hex_ushort_value, hex_uint32_value, byte_value,
+        charValue = Char, ushortValue = UShort, floatValue = Float, OCELO = Int, Integer = Int,
+        Neg_Double = Double, Value = Double, SerialNumber = UInt
     }
 
     /// <summary>
