@@ -428,6 +428,12 @@ public sealed class ModbusRowMapper
         item.ModbusAdresa = (ushort)(template.Address - (template.Mod != 5 ? 40001 : 1));
         item.ModbusDatovyTyp = template.Type;
         item.PoradiBitu = (byte)template.BitNumber;
+        // The element kind, as the map checks mark it (MapCheckWindow.BuildMapItems): a bit order above
+        // zero is kind 4 and a constant kind 5, which wins; the row filler shows a constant only for 5.
+        if (item.PoradiBitu > 0)
+            item.Bit_TypPrvku = 4;
+        if (item.HodnotaKonstanty != 0)
+            item.Bit_TypPrvku = 5;
         item.Bit_Zapis = ((int)template.RW & 2) != 0;
         item.Bit_Cteni = ((int)template.RW & 1) != 0;
         return item;

@@ -94,12 +94,7 @@ namespace App.ParamEditor
             map.MapaHodnot = new List<PARAM.PRVEKMAPY>();
             foreach (DataRow row in entries.Rows)
             {
-                PARAM.PRVEKMAPY item = ModbusRowMapper.ToMapItem(row, map);
-                // As the other programs' map checks mark an entry with a constant (MapCheckWindow):
-                // the row filler shows the constant only for that element kind, else the next OK drops it.
-                if (item.HodnotaKonstanty != 0)
-                    item.Bit_TypPrvku = 5;
-                map.MapaHodnot.Add(item);
+                map.MapaHodnot.Add(ModbusRowMapper.ToMapItem(row, map));
             }
             DialogResult = true;
         }
