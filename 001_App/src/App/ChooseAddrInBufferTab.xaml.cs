@@ -306,8 +306,9 @@ namespace App {
             row[StringTable.Get(-434638018)] = DBNull.Value;
             row[StringTable.Get(-434638027)] = DBNull.Value;
             row[StringTable.Get(-434637867)] = DBNull.Value;
-            // The record count is copied from this tab's text box, which must be non-null here.
-            row[StringTable.Get(-434637882)] = AddressTextBoxes[tabIndex].Text;
+            // The record count is read from this tab's text box as a whole number; an emptied box
+            // leaves the cell empty (its text would not fit the int column).
+            row[StringTable.Get(-434637882)] = Controller.ValidateTextBox(AddressTextBoxes[tabIndex], DisplayMode.FieldIndex.RecordCount).Value ?? DBNull.Value;
             // IsChecked.Value requires a non-null state. The later casts to Boolean rely on this
             // column holding that bool.
             row[StringTable.Get(-434637846)] = ProfileOnButtons[tabIndex].IsChecked.Value;
