@@ -46,7 +46,7 @@ namespace App.ParamEditor
             }
             foreach (string name in DataRowMapa.SloupceModbus.Take(15))
             {
-                entries.Columns.Add(name, name == "Group" || name == "Name" || name == "Mark" ? typeof(string) : name == "Digit" || name == "Offset" ? typeof(double) : typeof(int));
+                entries.Columns.Add(name, name == "Group" || name == "Name" || name == "Mark" ? typeof(string) : name == "Digit" || name == "Offset" ? typeof(double) : name == "Value" ? typeof(uint) : typeof(int));
             }
             for (int i = 0; i < map.PocetPrvkuMapy; i++)
             {
