@@ -155,6 +155,26 @@ public class GridApplicationTests
         Assert.Equal(10, (int)item.ModbusAdresa);
     }
 
+    // Job 16: a constant row kept by OK shows its constant again when the window reopens (the row
+    // filler shows a constant only for the constant element kind), and the next OK keeps it.
+    [Fact]
+    public void ModbusMapRow_ConstantKeptThroughSecondOk()
+    {
+        DataTable table = ModbusMapTable();
+        DataRow row = table.NewRow();
+        PARAM.PRVEKMAPY source = new PARAM.PRVEKMAPY { Bit_Mod = 2, Bit_Velicina = TypDat.Konstanta, Bit_TypPrvku = 5, HodnotaKonstanty = 7 };
+        new ModbusRowMapper(source, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), row);
+        row[App.StringTable.Get(-434694992)] = 40011;
+        row[App.StringTable.Get(-434637882)] = 12;
+        PARAM.PRVEKMAPY item = ModbusRowMapper.ToMapItem(row, new PARAM.MODBUSMAPADATA());
+        DataRow reopened = table.NewRow();
+        new ModbusRowMapper(item, new PARAM.TreeNodeStructure(new PARAM.OBJEKTDATA()), reopened);
+        reopened[App.StringTable.Get(-434694992)] = 40011;
+        reopened[App.StringTable.Get(-434637882)] = 12;
+
+        Assert.Equal(7u, ModbusRowMapper.ToMapItem(reopened, new PARAM.MODBUSMAPADATA()).HodnotaKonstanty);
+    }
+
     // Job 9: an SMS text map row under the column names the SMS map editor gives its tables
     // (DefineColumns), filled from a map item and sorted by its page as the editor does; a
     // switching-window row under the schedule editor's names.
