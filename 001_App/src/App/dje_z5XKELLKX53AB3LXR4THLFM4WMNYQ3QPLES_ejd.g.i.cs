@@ -40,6 +40,8 @@ namespace App {
                 this.Controller.AddColumn(this.DataTables[i], StringTable.Get(-434637882), StringTable.Get(-434694024));
                 this.Controller.AddColumn(this.DataTables[i], StringTable.Get(-434637846), StringTable.Get(-434694125));
                 this.Controller.AddColumn(this.DataTables[i], StringTable.Get(-434637923), StringTable.Get(-434694024));
+                // The constant cell holds the entry's unsigned constant (HodnotaKonstanty), so a negative entry is refused.
+                this.DataTables[i].Columns[StringTable.Get(-434671404)].DataType = typeof(uint);
                 // Each grid column shows the table column named by the key of its place: the table's
                 // order, with the data type and access columns third and fourth, whose bindings the
                 // combo columns below take (record count, profile and device type are shown above).
