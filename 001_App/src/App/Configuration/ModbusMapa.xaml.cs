@@ -648,7 +648,7 @@ namespace App.Configuration
             row[ResourceStrings.jj(-103269629)] = DBNull.Value;
             row[ResourceStrings.jj(-103269604)] = DBNull.Value;
             row[ResourceStrings.jj(-103269508)] = DBNull.Value;
-            row[ResourceStrings.jj(-103269557)] = recordCountBoxes[section].Text;
+            row[ResourceStrings.jj(-103269557)] = mainWindow.ParseField(recordCountBoxes[section], ViewModes.FieldKind.CELE).Value ?? DBNull.Value;
             row[ResourceStrings.jj(-103269537)] = profileOnRadios[section].IsChecked.Value;
             row[ResourceStrings.jj(-103270236)] = DeviceTypeComboBox.SelectedIndex;
             profileOffRadios[section].IsChecked = !(bool)row[ResourceStrings.jj(-103269537)];
