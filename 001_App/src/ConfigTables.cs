@@ -682,10 +682,11 @@ public static partial class ConfigTables
     /// </summary>
     public enum ColumnType
     {
-        String, Byte, SByte, Char, Short, UShort, Int, UInt, Uint, UInt32, uint32_value, Float, Double, Hex,
-        hex_ushort_value, hex_uint32_value, byte_value,
+        String, Byte, SByte, Char, Short, UShort, Int, UInt, UInt32, Float, Double, Hex,
+        hex_ushort_value,
         charValue = Char, ushortValue = UShort, floatValue = Float, OCELO = Int, Integer = Int,
-        Neg_Double = Double, Value = Double, SerialNumber = UInt
+        Neg_Double = Double, Value = Double, SerialNumber = UInt, uint32_value = UInt, byte_value = Byte,
+        hex_uint32_value = Hex, Uint = Float
     }
 
     /// <summary>
