@@ -157,7 +157,7 @@ namespace Telves.Comms.Core
         public const string LineBreak = "\r\n";
         public const string SpaceBreak = " ";
         /// <summary>Format strings of the library.</summary>
-        public const string MscFH = "0.###";
+        public const string MscFH = "{0:0.###}";
         public const string APOBJCODE = "X2";
         public const string TXTNumber = "{0}";
         public const string TxtBuilder5 = "D5";
