@@ -683,8 +683,8 @@ public static partial class ConfigTables
     public enum ColumnType
     {
         String, Byte, SByte, Char, Short, UShort, Int, UInt, UInt32, Float, Double, Hex,
-        hex_ushort_value,
-        charValue = Char, ushortValue = UShort, floatValue = Float, OCELO = Int, Integer = Int,
+        hex_ushort_value = UShort,
+        charValue = Char, ushortValue = Short, floatValue = Float, OCELO = Int, Integer = Int,
         Neg_Double = Double, Value = Double, SerialNumber = UInt, uint32_value = UInt, byte_value = Byte,
         hex_uint32_value = Hex, Uint = Float
     }
