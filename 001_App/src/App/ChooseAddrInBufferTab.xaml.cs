@@ -43,6 +43,8 @@ namespace App {
             Controller.AddColumn(table, StringTable.Get(-434637882), StringTable.Get(-434694024));
             Controller.AddColumn(table, StringTable.Get(-434637846), StringTable.Get(-434694125));
             Controller.AddColumn(table, StringTable.Get(-434637923), StringTable.Get(-434694024));
+            // The row filler writes the entry's unsigned constant here, which the tabs' tables hold as uint.
+            table.Columns[StringTable.Get(-434671404)].DataType = typeof(uint);
             return table;
         }
 
