@@ -316,6 +316,10 @@ namespace App {
                                                 }
                                             }
                                             break;
+                                        case nameof(UInt32):
+                                            // The constant column holds the entry's unsigned constant.
+                                            if (sourceRow[column.ColumnName].ToString() != string.Empty) newRow[column.ColumnName] = Convert.ToUInt32(sourceRow[column.ColumnName]);
+                                            break;
                                         case SrvMessage.DOUBLE:
                                             if (sourceRow[column.ColumnName].ToString() != string.Empty) {
                                                 // The same applies here: non-numeric text throws and
