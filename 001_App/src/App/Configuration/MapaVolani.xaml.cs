@@ -26,10 +26,10 @@ namespace App.Configuration
 		private static readonly string[] PageFilters =
 		{
 			"[" + ResourceStrings.jj(-103275940) + "] = 0",
-			"[" + ResourceStrings.jj(-103275940) + "] = 1",
-			"[" + ResourceStrings.jj(-103275940) + "] = 2",
-			"[" + ResourceStrings.jj(-103275940) + "] = 3",
-			"[" + ResourceStrings.jj(-103275940) + "] = 4"
+			"[" + ResourceStrings.jj(-103275940) + "] = 32",
+			"[" + ResourceStrings.jj(-103275940) + "] = 64",
+			"[" + ResourceStrings.jj(-103275940) + "] = 96",
+			"[" + ResourceStrings.jj(-103275940) + "] = 128"
 		};
 
 		MainWindow mainWindow;
@@ -206,7 +206,7 @@ namespace App.Configuration
 				pageTables[0].ImportRow(PrvkyTabTyp1[i]);
 			}
 
-			DataRow[] PrvkyTabTyp2 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 1");
+			DataRow[] PrvkyTabTyp2 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 32");
 			for (int i = 0; i < PrvkyTabTyp2.Length; i++)
 			{
 				pageTables[1].ImportRow(PrvkyTabTyp2[i]);
@@ -214,19 +214,19 @@ namespace App.Configuration
 
 
 
-			DataRow[] PrvkyTabTyp3 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 2");
+			DataRow[] PrvkyTabTyp3 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 64");
 			for (int i = 0; i < PrvkyTabTyp3.Length; i++)
 			{
 				pageTables[2].ImportRow(PrvkyTabTyp3[i]);
 			}
 
-			DataRow[] PrvkyTabTyp4 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 3");
+			DataRow[] PrvkyTabTyp4 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 96");
 			for (int i = 0; i < PrvkyTabTyp4.Length; i++)
 			{
 				pageTables[3].ImportRow(PrvkyTabTyp4[i]);
 			}
 
-			DataRow[] PrvkyTabTyp5 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 4");
+			DataRow[] PrvkyTabTyp5 = allElements.Select("[" + ResourceStrings.jj(-103275940) + "] = 128");
 			for (int i = 0; i < PrvkyTabTyp5.Length; i++)
 			{
 				pageTables[4].ImportRow(PrvkyTabTyp5[i]);
