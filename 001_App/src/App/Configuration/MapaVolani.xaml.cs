@@ -187,8 +187,8 @@ namespace App.Configuration
 			{
 				DataRow row = allElements.NewRow();
 				row[ResourceStrings.jj(-103275940)] = mapData.MapaHodnot[i].TypPrvku;
-				row[ResourceStrings.jj(-103253014)] = mapData.MapaHodnot[i].Bit_Kanal;
-				row[ResourceStrings.jj(-103270963)] = mapData.MapaHodnot[i].Bit_Modem;
+				row[ResourceStrings.jj(-103253014)] = (int)mapData.MapaHodnot[i].Bit_Kanal;
+				row[ResourceStrings.jj(-103270963)] = (int)mapData.MapaHodnot[i].Bit_Modem;
 				row[ResourceStrings.jj(-103270951)] = mapData.MapaHodnot[i].KomunikacniKontakt;
 				allElements.Rows.Add(row);
 			}
