@@ -186,7 +186,7 @@ namespace App.Configuration
 			for (int i = 0; i < mapData.PocetPrvkuMapy; i++)
 			{
 				DataRow row = allElements.NewRow();
-				row[ResourceStrings.jj(-103275940)] = mapData.MapaHodnot[i].TypPrvku;
+				row[ResourceStrings.jj(-103275940)] = (int)mapData.MapaHodnot[i].TypPrvku;
 				row[ResourceStrings.jj(-103253014)] = (int)mapData.MapaHodnot[i].Bit_Kanal;
 				row[ResourceStrings.jj(-103270963)] = (int)mapData.MapaHodnot[i].Bit_Modem;
 				row[ResourceStrings.jj(-103270951)] = mapData.MapaHodnot[i].KomunikacniKontakt;
