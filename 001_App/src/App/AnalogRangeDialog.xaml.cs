@@ -148,6 +148,8 @@ namespace App
             // and Offset 0, a working range of 0..100 gives raw 0..10000.
             double rawMin = (double.Parse(this.workingMinBox.Text) - this.defaultData.Offset) / this.defaultData.Digit;
             double rawMax = (double.Parse(this.workingMaxBox.Text) - this.defaultData.Offset) / this.defaultData.Digit;
+            if (rawMax == rawMin)
+                return;
 
             // Continuing the example, a range of -50..150 gives Digit 200/10000 = 0.02, and then
             // Offset = -50 - 0.02*0 = -50.
@@ -295,9 +297,9 @@ namespace App
         }
         private void OnRangeTextChanged(object sender, TextChangedEventArgs e)
         {
-            // Only a focused, non-empty box is checked, so text set by code leaves the OK button
-            // as it is, and clearing a box does not disable it.
-            if (((System.Windows.Controls.TextBox)(sender)).IsFocused && ((System.Windows.Controls.TextBox)(sender)).Text != string.Empty)
+            // Only a focused box is checked, so text set by code leaves the OK button
+            // as it is, and clearing a box disables it.
+            if (((System.Windows.Controls.TextBox)(sender)).IsFocused)
             {
                 if (((System.Windows.Controls.TextBox)(sender)).Text != string.Empty && !owner.ValidateTextBox((System.Windows.Controls.TextBox)(sender), DisplayMode.FieldIndex.Number).HasError)
                     okButton.IsEnabled = true;
