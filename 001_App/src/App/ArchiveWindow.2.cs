@@ -163,7 +163,7 @@ namespace App
             {
                 // Every value is wrapped in double quotes through ToString, so DBNull fields come
                 // out as an empty quoted pair.
-                var fields = row.ItemArray.Select(x => String.Concat("\"", x.ToString(), "\""));
+                var fields = row.ItemArray.Select(x => String.Concat("\"", x.ToString().Replace("\"", "\"\""), "\""));
                 sb.AppendLine(String.Join(columnSeperator, fields));
             }
 
