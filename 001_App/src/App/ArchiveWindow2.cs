@@ -556,11 +556,15 @@ namespace App
         {
             System.Data.DataTable parameters = this.Service.QueryTable(this.FilePath, StringTable.Get(-434670080));
             System.Data.DataTable tests = this.Service.QueryTable(this.FilePath, StringTable.Get(-434691986));
+            if ( parameters == null )
+                return;
+            
             this.structureData = System.Convert.FromBase64String((System.String)parameters.Rows[0].ItemArray[parameters.Columns.IndexOf(StringTable.Get(-434635564))]);
             this.valueData = System.Convert.FromBase64String((System.String)parameters.Rows[0].ItemArray[parameters.Columns.IndexOf(StringTable.Get(-434635521))]);
-            // Test data is read only when the test table exists and the fourth item of its first
-            // row is not null. Otherwise CurrentTest stays as it was and no tree window opens.
-            Boolean hasTest = tests != null && tests.Rows[0].ItemArray[3] != null;
+            // Test data is read only when the test table exists, has a first row, and the fourth
+            // item of that row is neither null nor a database null. Otherwise CurrentTest stays as
+            // it was and no tree window opens.
+            Boolean hasTest = tests != null && tests.Rows.Count > 0 && tests.Rows[0].ItemArray[3] != null && tests.Rows[0].ItemArray[3] != System.DBNull.Value;
             if ( hasTest )
             {
                 // The test column is found by the same StringTable name as the table key, then
