@@ -20,10 +20,13 @@ namespace App
     {
         internal void BuildOrderTable()
         {
-            // Any exception here, including a failed conversion, is swallowed, and the grid keeps
-            // whatever ItemsSource it had before.
+            // Any exception here, including a failed conversion, is shown by host.ShowMessage, and the
+            // grid keeps whatever ItemsSource it had before.
             try
             {
+                // A tree has no display order until its first refresh, so there is nothing to show.
+                if (ParamTree.StrktParametru.PoradiZobrazeni == null)
+                    return;
                 DataTable dataTable = new DataTable();
                 dataTable.Columns.Add(CommonParam.sColValue);
                 dataTable.Columns.Add(CommonParam.sColOrder);
@@ -49,8 +52,9 @@ namespace App
                 OrderGrid.SelectedIndex = 0;
                 OrderGrid.Focus();
             }
-            catch
+            catch (Exception ex)
             {
+                host.ShowMessage(ex.Message);
             }
         }
 
