@@ -163,7 +163,7 @@ namespace App
             // to one.
             var numberOfInGraphSeries = seriesInGraph.Count;
             CollectCheckedSeries();
-            ((XYDiagram2D)graf.Diagram).SecondaryAxesY.Clear();
+            ClearSecondaryAxes();
             SolidColorBrush serieBrush = null;
 
             if (seriesInGraph.Count == 2)
@@ -179,7 +179,7 @@ namespace App
                 }
             }
 
-            serieBrush = GetSeriesBrush(serie);
+            serieBrush = serie.CheckedInLegend ? GetSeriesBrush(serie) : new SolidColorBrush(color);
 
             // When a series is unchecked and one remains, the title takes the remaining series'
             // color, not the color of the series just removed.
@@ -291,6 +291,7 @@ namespace App
             XYDiagram2D diagram = new XYDiagram2D();
             graf.Diagram = diagram;
 
+            DetachLegendHandlers();
             seriesList = new List<Series>();
 
             // Starts at 1 because column 0 holds the DateTime argument of every row.
@@ -368,9 +369,9 @@ namespace App
                             serie.Points.Add(new SeriesPoint(xDate, 0));                           
                         }
                                                
-                        serie.LabelsVisibility = false;
-                        serie.DisplayName = gridControl.ExportTable.Columns[j].ColumnName;
                     }
+                    serie.LabelsVisibility = false;
+                    serie.DisplayName = gridControl.ExportTable.Columns[j].ColumnName;
                     seriesList.Add(serie);
                 }
             }
@@ -507,7 +508,7 @@ namespace App
                 else
                 {
                     isSecondAxisY = false;
-                    ((XYDiagram2D)graf.Diagram).SecondaryAxesY.Clear();
+                    ClearSecondaryAxes();
                     var axisY = ((XYDiagram2D)graf.Diagram).ActualAxisY;
                     axisY.Title = new AxisTitle { Content = CommonCore.Properties.Resources.sHodnoty, FontSize = 22 };
                 }               
@@ -640,6 +641,35 @@ namespace App
         public void OnCloseExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             this.Close();
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            DetachLegendHandlers();
+            base.OnClosed(e);
+        }
+
+        private void DetachLegendHandlers()
+        {
+            if (seriesList == null) return;
+            DependencyPropertyDescriptor dpd = DependencyPropertyDescriptor.FromProperty(Series.CheckedInLegendProperty, typeof(Series));
+            foreach (var serie in seriesList)
+            {
+                dpd.RemoveValueChanged(serie, Series_CheckedInLegendChanged);
+            }
+        }
+
+        private void ClearSecondaryAxes()
+        {
+            foreach (var item in graf.Diagram.Series)
+            {
+                var xySerie = item as XYSeries2D;
+                if (xySerie != null)
+                {
+                    xySerie.AxisY = null;
+                }
+            }
+            ((XYDiagram2D)graf.Diagram).SecondaryAxesY.Clear();
         }
     }
 }
