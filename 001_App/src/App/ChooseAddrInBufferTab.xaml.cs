@@ -5,7 +5,7 @@
  * dataTable.NewRow and the distribution reads dataTable. RefreshModeControls uses the first row of
  * each tab to set that tab's record-count box and access/profile buttons, with handlers detached
  * while it writes. AddMapRow inserts a blank row below the selection and stamps it with the
- * current tab's mode offset, and OnAddressPreviewTextInput trims text that fails a pattern.
+ * current tab's mode offset, and OnAddressPreviewTextInput rejects input that fails a pattern.
  */
 using Compass._Mapy;
 using System;
@@ -339,15 +339,15 @@ namespace App {
 
         private void OnAddressPreviewTextInput(Object sender, TextCompositionEventArgs e) {
             TextBox textBox = (TextBox)sender;
-            // TextChanged is unhooked so the trim below doesn't run OnAddressTextChanged. It is
-            // rehooked on every path.
+            // TextChanged is unhooked while the input is checked. It is rehooked on every path.
             textBox.TextChanged -= new TextChangedEventHandler(OnAddressTextChanged);
 
             Regex pattern = new Regex(StringTable.Get(-434637894));
-            // The test is on textBox.Text, not e.Text. On a mismatch the last character is
-            // removed, the caret moves to the end, and a prompt asks for a number.
-            if (!pattern.IsMatch(textBox.Text)) {
-                textBox.Text = textBox.Text.Remove(textBox.Text.Length - 1);
+            // The test is on the text as it would be after the input. On a mismatch the input is
+            // rejected, the caret moves to the end, and a prompt asks for a number.
+            String proposedText = textBox.Text.Remove(textBox.SelectionStart, textBox.SelectionLength).Insert(textBox.SelectionStart, e.Text);
+            if (!pattern.IsMatch(proposedText)) {
+                e.Handled = true;
                 textBox.CaretIndex = textBox.Text.Length;
                 Controller.ShowMessage(CommonCore.Properties.Resources.sZadejteCislo);
             }
