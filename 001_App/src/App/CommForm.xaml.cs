@@ -245,18 +245,18 @@ namespace App {
 
         /// <summary>
         /// Opens KeyValueDialog for the selected row's key index and writes the accepted text into
-        /// that row's value column. The row is found by the selected item's position in Items,
-        /// which lines up with keysTable.Rows only while the view keeps the table order.
+        /// that row's value column. The row is taken from the selected item's row view, so it
+        /// stays the same row whatever order the view shows.
         /// </summary>
         private void OnKeysGridDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e) {
             if (KeysGrid.SelectedItem != null) {
-                System.Data.DataRow dataRow = keysTable.Rows[KeysGrid.Items.IndexOf(KeysGrid.SelectedItem)];
+                System.Data.DataRow dataRow = ((System.Data.DataRowView)KeysGrid.SelectedItem).Row;
                 // The int index column is narrowed to ushort for the dialog.
                 ushort keyIndex = (ushort)System.Data.DataRowExtensions.Field<int>(dataRow, StringTable.Get(-434670160));
                 if (KeysGrid.SelectedItem != null) {
                     KeyValueDialog keyValueDialog = new KeyValueDialog(mainWindow, keyIndex);
                     if (keyValueDialog.ShowDialog().GetValueOrDefault()) {
-                        System.Data.DataRowExtensions.SetField<string>(keysTable.Rows[KeysGrid.Items.IndexOf(KeysGrid.SelectedItem)], StringTable.Get(-434686298), keyValueDialog.result.Text);
+                        System.Data.DataRowExtensions.SetField<string>(dataRow, StringTable.Get(-434686298), keyValueDialog.result.Text);
                         // Binding a new DataView makes the grid show the changed value.
                         KeysGrid.ItemsSource = new System.Data.DataView(keysTable);
                     }
