@@ -354,6 +354,7 @@ namespace App
             // Re-adds the decorated branches as extra top-level items after the pruning.
             foreach (var toDel in toBeDeleted)
             {
+                (toDel.Parent as TreeViewItem)?.Items.Remove(toDel);
                 treeView.Items.Add(toDel); 
             }
 
@@ -391,17 +392,17 @@ namespace App
 
         private void SyncCheckBoxChanged(object sender, System.Windows.RoutedEventArgs e)
         {
-            // Both trees always have a root item once the checkbox is enabled, so Items[0] is
-            // present.
+            // Pruning can leave a tree with no items, so each tree is checked before Items[0] is
+            // used.
             if (SyncCheckBox.IsChecked.GetValueOrDefault())
             {
-                ParamReader.ExpandRecursively((TreeViewItem)LeftTree.Items[0], true);
-                ParamReader.ExpandRecursively((TreeViewItem)RightTree.Items[0], true);
+                if (LeftTree.Items.Count > 0) ParamReader.ExpandRecursively((TreeViewItem)LeftTree.Items[0], true);
+                if (RightTree.Items.Count > 0) ParamReader.ExpandRecursively((TreeViewItem)RightTree.Items[0], true);
             }
             else
             {
-                ParamReader.CollapseRecursively((TreeViewItem)LeftTree.Items[0], true);
-                ParamReader.CollapseRecursively((TreeViewItem)RightTree.Items[0], true);
+                if (LeftTree.Items.Count > 0) ParamReader.CollapseRecursively((TreeViewItem)LeftTree.Items[0], true);
+                if (RightTree.Items.Count > 0) ParamReader.CollapseRecursively((TreeViewItem)RightTree.Items[0], true);
             }
         }
 
@@ -432,9 +433,9 @@ namespace App
         {
             foreach (var item in parentItem.Items)
             {
-                // The items are TreeViewItems themselves, so this lookup yields the item; anything
+                // The items are TreeViewItems themselves, so the item is used directly; anything
                 // else is skipped together with its subtree.
-                var treeViewItem = parentItem.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItem;
+                var treeViewItem = item as TreeViewItem;
 
                 if (treeViewItem != null)
                 {
@@ -474,6 +475,9 @@ namespace App
                 // its first match.
                 SearchIndex = (SearchIndex + 1) % SearchResults.Count;
                 TreeViewItem newSelection = SearchResults[SearchIndex];
+                // A match in a collapsed branch is shown by expanding its ancestors.
+                for (TreeViewItem parent = newSelection.Parent as TreeViewItem; parent != null; parent = parent.Parent as TreeViewItem)
+                    parent.IsExpanded = true;
                 newSelection.IsSelected = true;
                newSelection.BringIntoView();
             }
