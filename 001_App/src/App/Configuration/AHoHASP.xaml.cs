@@ -49,11 +49,11 @@ namespace App.Configuration
             // This must come before the next line, which reads SelectedItem. It also raises
             // SelectionChanged, which hides unitInfoLabel for the first entry.
             conversionCombo.SelectedIndex = 0;
-            // The initial normal value is t × Tag[0] × Tag[1]. For example, t = 1 with Tag {2,
-            // 0.5} gives 1.0000.
-            normalTextBox.Text = string.Format("{0:F4}", (float.Parse(t) * (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[0]) * (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[1])));
+            // The initial normal value is t × Tag[0] / Tag[1]. For example, t = 1 with Tag {2,
+            // 0.5} gives 4.0000.
+            normalTextBox.Text = string.Format("{0:F4}", (float.Parse(t) * (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[0]) / (((double[])((ComboBoxItem)conversionCombo.SelectedItem).Tag)[1])));
 
-            standardTextBox.Text = string.Format("{0:F4}", t);
+            standardTextBox.Text = string.Format("{0:F4}", float.Parse(t));
         }
 
         public void HandleCommandExecuted(object sender, ExecutedRoutedEventArgs e)
