@@ -103,7 +103,7 @@ namespace App.Configuration
                     {
                         MessageBox.Show("Aplikace je již spuštěna.", "Chyba");
                         Application.Current.Shutdown();
-                        break;
+                        return;
                     }
                 }
             }
@@ -350,6 +350,7 @@ namespace App.Configuration
                         header.ItemContainerGenerator.ContainerFromIndex(i) as System.Windows.Controls.Primitives.DataGridColumnHeader;
                     if (c != null)
                     {
+                        c.Tag = "Ascending";
                         Label label = c.Template.FindName("Text", c) as Label;
                         if (label != null)
                         {
