@@ -121,7 +121,8 @@ namespace App.Configuration
 					// A new axis is created each time because SecondaryAxesY was cleared above.
 					secondaryAxis = new SecondaryAxisY2D();
 					((XYDiagram2D)chart.Diagram).SecondaryAxesY.Add(secondaryAxis);
-					((XYSeries2D)_serie).AxisY = secondaryAxis;
+					var secondSerie = (primaryAxisTitle == string.Empty || primaryAxisTitle == FindCheckedSeries(false).DisplayName) ? FindCheckedSeries(true) : FindCheckedSeries(false);
+					((XYSeries2D)secondSerie).AxisY = secondaryAxis;
 					ChartHelpers.ShowAxisZeroLevel(secondaryAxis);
 				}
 			}
@@ -232,11 +233,12 @@ namespace App.Configuration
         }
 
         /// <summary>
-        /// Each call creates a new ChartControl and replaces chartHost content. Earlier series,
-        /// handlers and axes are left behind with the old control.
+        /// Each call creates a new ChartControl and replaces chartHost content. Earlier series
+        /// and axes are left behind with the old control, their legend-check handlers removed.
         /// </summary>
         internal void BuildChart(bool _usePoints, bool _dualAxes)
         {
+            DetachSeriesHandlers();
             ThemeManager.SetThemeName(this, "Office2013");
 	        chart = new ChartControl();
             var diagram = new XYDiagram2D();
@@ -263,11 +265,7 @@ namespace App.Configuration
 				    // Each rebuild creates new series objects, so every new series gets its own
 				    // legend-check handler here.
 				    DependencyPropertyDescriptor dpd = DependencyPropertyDescriptor.FromProperty(DevExpress.Xpf.Charts.Series.CheckedInLegendProperty, typeof(DevExpress.Xpf.Charts.Series));
-				    dpd.AddValueChanged(series_color, (o, args) =>
-				    {
-				    	ApplySeriesAxes((MarkerSeries2D) o);
-				    	SyncSecondaryCheck();
-				    });
+				    dpd.AddValueChanged(series_color, OnSeriesCheckedChanged);
 		            for (int k = 0; k < exportWindow.ExportTable.Rows.Count; k++)
 		            {
 			            // Column 0 must hold a DateTime in every row; the cast throws otherwise.
@@ -581,6 +579,25 @@ namespace App.Configuration
 		private void OnCloseExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
 			Close();
+		}
+
+		private void OnSeriesCheckedChanged(object o, EventArgs args)
+		{
+			ApplySeriesAxes((MarkerSeries2D) o);
+			SyncSecondaryCheck();
+		}
+
+		private void DetachSeriesHandlers()
+		{
+			if (seriesList == null) return;
+			DependencyPropertyDescriptor dpd = DependencyPropertyDescriptor.FromProperty(DevExpress.Xpf.Charts.Series.CheckedInLegendProperty, typeof(DevExpress.Xpf.Charts.Series));
+			foreach (var oldSerie in seriesList) dpd.RemoveValueChanged(oldSerie, OnSeriesCheckedChanged);
+		}
+
+		protected override void OnClosed(EventArgs e)
+		{
+			DetachSeriesHandlers();
+			base.OnClosed(e);
 		}
 		#endregion
 	}
