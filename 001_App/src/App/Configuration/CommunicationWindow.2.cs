@@ -504,7 +504,14 @@ namespace App.Configuration
                     {
                         SYNCHRONIZACECASU synchronization = new SYNCHRONIZACECASU();
                         synchronization.flags = (byte)1;
-                        connection.Driver.VanillaExecute(COMMAND.DEF_STRING_UPDATE, SUB_COMMAND.NONE, (object)synchronization);
+                        try
+                        {
+                            connection.Driver.VanillaExecute(COMMAND.DEF_STRING_UPDATE, SUB_COMMAND.NONE, (object)synchronization);
+                        }
+                        catch (Exception syncEx)
+                        {
+                            Console.WriteLine(syncEx.Message);
+                        }
                     }
                 }
 
