@@ -373,7 +373,7 @@ namespace App.Configuration
         {
             if( e.Key == Key.Return )
             {
-                TableButton_Click( searchButton, null );
+                TableButton_Click( tableLoadButton, null );
             }
         }
 
@@ -381,18 +381,26 @@ namespace App.Configuration
         /// Both buttons run the same background job; LoadKeysFromSerials branches on which button
         /// was passed.
         /// </summary>
-        private void TableButton_Click( 
+        private async void TableButton_Click( 
             object sender, RoutedEventArgs e )
         {
-            if( sender == tableLoadButton )
+            try
             {
-                // Not awaited: the click returns at once and the job runs on the thread pool.
-                DownloadKeysAsync( tableTextBox.Text, sender );
-            }
+                if( sender == tableLoadButton )
+                {
+                    // Awaited: the job runs on the thread pool while the click handler yields.
+                    await DownloadKeysAsync( tableTextBox.Text, sender );
+                }
 
-            if( sender == tableExportButton )
+                if( sender == tableExportButton )
+                {
+                    await DownloadKeysAsync( tableTextBox.Text, sender );
+                }
+            }
+            catch( Exception ex )
             {
-                DownloadKeysAsync( tableTextBox.Text, sender );
+                Mouse.OverrideCursor = null;
+                mainWindow.ShowErrorMessage( ex.Message );
             }
         }
 
@@ -446,8 +454,8 @@ namespace App.Configuration
                         serialText = serialText.Replace( '/', '_' );
                         string fileName = @"keys_" + serialText + @"_Stazeno_" + mainWindow.FormatDateLong( DateTime.Now ) + ".csv";
                         
-                        // Any exception during export is swallowed. exportedIds then stays empty
-                        // and the log message below is shown.
+                        // Any exception during export is reported as an error. exportedIds is then
+                        // set to null, so neither message below is shown.
                         try
                         {
                             exportedIds = ClassKeyManager.Export( KeyManager.EnumKey.All, serialIds, mainWindow.DataFolder + fileName );
@@ -457,16 +465,19 @@ namespace App.Configuration
                                 exportedIds = ClassKeyManager.Export( KeyManager.EnumKey.All, serialIds, mainWindow.DataFolder + fileName );
                             }
                         }
-                        catch
-                        { }
+                        catch( Exception ex )
+                        {
+                            Application.Current.Dispatcher.Invoke(() => { mainWindow.ShowErrorMessage( ex.Message ); });
+                            exportedIds = null;
+                        }
                         Application.Current.Dispatcher.Invoke(() => { Mouse.OverrideCursor = null; });
 
-                        if( exportedIds.Count == 0 )
+                        if( exportedIds != null && exportedIds.Count == 0 )
                         {
                             mainWindow.ShowLogMessage( "Nebylo stáhnuto žádné heslo, protože zařízení nemá výrobní číslo přípojky" );
                         }
 
-                        if( exportedIds.Count > 0 )
+                        if( exportedIds != null && exportedIds.Count > 0 )
                         {
                             // The exported file is read back and rewritten in place, so the export
                             // must have written it with ',' separators.
