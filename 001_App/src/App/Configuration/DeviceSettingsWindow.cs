@@ -548,7 +548,7 @@ namespace App.Configuration
                                 ClassKeyManager.SetStorage("Drivers", string.Empty);
 
                                 ClassKeyManager.Load(EnumKey.PCB, deviceInfo.VyrobniCisloDesky, ref slotKey, ref slotKeyID);
-                                mainWindow.ValidatePayload(key, keyID, deviceInfo.VyrobniCisloDesky);
+                                mainWindow.ValidatePayload(slotKey, slotKeyID, deviceInfo.VyrobniCisloDesky);
                                 ClassKeyManager.Save(EnumKey.PCB, deviceInfo.VyrobniCisloDesky, deviceInfo.VyrobniCisloPristroje, ref slotKey, ref slotKeyID, null);//klíč desky
 
                                 //kod pro nacteni klice slotu
