@@ -104,6 +104,7 @@ namespace App.Configuration
       // A running DispatcherTimer stays referenced by the dispatcher, so holding it in a local
       // variable does not let it be collected.
       timer.Start();
+      Closed += (s, e) => timer.Stop();
 
       // Skryj oblast s informacemi o DST.
       DstPanel.Visibility = Visibility.Collapsed;
