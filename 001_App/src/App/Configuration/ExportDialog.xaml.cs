@@ -144,9 +144,9 @@ namespace App.Configuration
          bool useTags = tagged;
          if (useTags)
          {
-            // Tagged cells are wrapped in angle brackets, with "<" escaped inside. A missing cell
-            // is written as "<-->".
-            writer.Write("<" + value.Replace("<", "&lt;") + "> ");
+            // Tagged cells are wrapped in angle brackets, with "&", "<" and ">" escaped inside. A
+            // missing cell is written as "<-->".
+            writer.Write("<" + value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;") + "> ");
          }
          else
          {
