@@ -67,8 +67,12 @@ namespace App.Configuration
         }
         
         private void OnSelectedListSelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e) {
-            // The export button is enabled only while at least one column is selected.
-            if ((SelectedList.Items.Count > 0)) {
+            // The export button is enabled only while at least one column is selected, or at least
+            // two in archive and raw modes.
+            if (((SelectedList.Items.Count > 0) 
+                        && !((((ArchivePreviewRadio.IsChecked == true) 
+                        || (BinaryExportRadio.IsChecked == true)) 
+                        && (SelectedList.Items.Count < 2))))) {
                 ExportButton.IsEnabled = true;
             }
             else {
@@ -354,7 +358,7 @@ namespace App.Configuration
                 string exportPath = ((mainWindow.DataFolder 
                             + (mainWindow.BuildFileName(TYPE_NAME_DT.Archive, mainWindow.ParameterTreeSource) 
                             + ("\\" 
-                            + (FileNamePrefix + string.Format("__{0}__", System.DateTime.Now))))));
+                            + (FileNamePrefix + string.Format("__{0}__", mainWindow.FormatDateLong(System.DateTime.Now)))))));
                 // The radio buttons share a group, so at most one of these branches runs.
                 if ((FirstExportRadio.IsChecked == true)) {
                     this.BuildExportTable();
