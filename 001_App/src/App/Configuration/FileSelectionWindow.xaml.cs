@@ -157,6 +157,7 @@ namespace App.Configuration
             // kept. With no items, newestTime stays DateTime.MinValue and is still formatted into
             // the label.
             DateTime newestTime = DateTime.MinValue;
+            newestFile = null;
             for (var i = 0; i < FileList.Items.Count; i++)
             {
                 if (((FileInfo)FileList.Items[i]).LastWriteTime > newestTime)
@@ -164,6 +165,11 @@ namespace App.Configuration
                     newestTime = ((FileInfo)FileList.Items[i]).LastWriteTime;
                     newestFile = (FileInfo)FileList.Items[i];
                 }
+            }
+
+            if (newestFile == null)
+            {
+                SelectButton.IsEnabled = false;
             }
 
             if (description == string.Empty)
