@@ -38,10 +38,9 @@ namespace App.Configuration
                 else
                     shell.CurrentAccess = ViewModes.AccessLevel.Blackbox;
                 shell.UpdateProVersionBanner(shell.CurrentAccess, true);
-                string ext = System.IO.Path.GetExtension(CalculatorApp.CommandLineArgs[0]);
+                string ext = System.IO.Path.GetExtension(CalculatorApp.CommandLineArgs[0]).ToLowerInvariant();
                 bool open = false;
-                // The extension checks are exact and case-sensitive, so ".PDF" counts as
-                // unsupported.
+                // The extension is compared in lower case, so ".PDF" counts as ".pdf".
                 if (ext == ".xlsx" || ext == ".xlsm")
                 {
                     shell.OnReconnectClick(shell.BaudButton1, null);
