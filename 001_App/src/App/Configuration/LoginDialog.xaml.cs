@@ -65,6 +65,7 @@ namespace App.Configuration
         {
             this.oDialogOwner.ConfigureDialogWindow(this);
             this.txPasswordPlain.Visibility = System.Windows.Visibility.Hidden;
+            this.txPasswordPlain.TextChanged += txPasswordPlain_TextChanged;
             heslypInit();
             btOk.IsEnabled = true;
             this.txPassword.Focus();
@@ -156,8 +157,14 @@ namespace App.Configuration
             this.txPassword.Visibility = System.Windows.Visibility.Hidden;
             this.txPasswordPlain.Visibility = System.Windows.Visibility.Visible;
             // The plain box gets a copy only when the checkbox is ticked. Edits made there reach
-            // txPassword only on uncheck.
+            // txPassword as they are typed.
             this.txPasswordPlain.Text = txPassword.Password;
+        }
+
+        private void txPasswordPlain_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            if (this.ckShowPassword.IsChecked == true)
+                this.txPassword.Password = txPasswordPlain.Text;
         }
 
         private void ckShowPassword_Unchecked(object sender, RoutedEventArgs e)
