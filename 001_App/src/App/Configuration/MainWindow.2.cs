@@ -441,7 +441,7 @@ namespace App.Configuration
                     // all) are parsed. The digit minus '1' picks the block, so "3 00FF…" fills
                     // block index 2 with 16 bytes. Other lines are skipped, reading stops at the
                     // first empty line, and blocks with no line stay all zero.
-                    if (str[0] >= '1' && str[0] <= '7' && str[1] == ' ' && str.Length == 34)
+                    if (str.Length == 34 && str[0] >= '1' && str[0] <= '7' && str[1] == ' ')
                     {
                         for (var index = 0; index < 16; ++index)
                             numArray[(int)str[0] - 49][index] =
