@@ -478,8 +478,8 @@ namespace App.Configuration
         }
 
         /// <summary>
-        /// Every exception from Clipboard.SetText, including one on null text, is caught and only
-        /// written to the console.
+        /// Every exception from Clipboard.SetText, including one on null text, is caught, written
+        /// to the console and shown to the user as an error message.
         /// </summary>
         internal void CopyToClipboard(string sInformate)
         {
@@ -493,6 +493,7 @@ namespace App.Configuration
             {
                 string chybaCopyBoard = CommonCore.Properties.Resources.sChybaCompyBoard;
                 System.Console.WriteLine(chybaCopyBoard);
+                ShowErrorMessage(chybaCopyBoard);
             }
 
          }
@@ -500,10 +501,10 @@ namespace App.Configuration
         internal void ValidatePayload(byte[][] data, string[] povMsg, uint pAddress)
         {
             // Throws only when both arrays are null. If either one is present, the check passes.
-            // The address is printed with default formatting, so 255 appears as "255H".
+            // The address is printed in hexadecimal, so 255 appears as "FFH".
             if (data == null && povMsg == null)
             {
-                throw new Exception(CommonCore.Properties.Resources.sChyba_zapisu02X + " " + pAddress + @"H");
+                throw new Exception(CommonCore.Properties.Resources.sChyba_zapisu02X + " " + pAddress.ToString("X") + @"H");
             }
 
         }
