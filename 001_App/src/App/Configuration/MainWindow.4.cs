@@ -113,8 +113,8 @@ namespace App.Configuration
                             string remoteText = await httpClient.GetStringAsync(ResourceStrings.jj(-103282434));
                             string remoteVersion = ExtractVersion(remoteText);
                             string localVersion = this.GetDisplayFileName(true);
-                            // Only HttpRequestException is caught, so a version text that is not
-                            // an integer makes Convert.ToInt32 throw out of this method.
+                            // A version text that is not an integer is caught below and skips
+                            // the comparison.
                             if (Convert.ToInt32(remoteVersion) > Convert.ToInt32(localVersion))
                             {
                                 this.SetUpdateTooltip(CommonCore.Properties.Resources.sAktualizaceNova);
@@ -123,6 +123,10 @@ namespace App.Configuration
                         catch (HttpRequestException httpException)
                         {
                             Console.WriteLine(httpException.Message);
+                        }
+                        catch (Exception versionException) when (versionException is FormatException || versionException is OverflowException)
+                        {
+                            Console.WriteLine(versionException.Message);
                         }
                     }
                     // This check does not depend on the server reply. It runs after the version
