@@ -231,6 +231,9 @@ namespace App.Configuration
                             // completion, including its own catch and finally, before this line
                             // returns.
                             OpenPageAsync(ExportButton, ViewModes.ButtonAction.AutoExport, false);
+                            // The nested call's finally has reattached the handler, so it is
+                            // detached again until this call's own finally.
+                            KeyDown -= OnKeyDown;
                         }
 
                         // The password page needs both group-password support and IsAdminAllowed
@@ -420,6 +423,7 @@ namespace App.Configuration
                         // dialog is shown.
                         if (hasStoredPassword)
                         {
+                            RemoveTabByName(GetPageTitle(ViewModes.ButtonAction.Parameters));
                             MainDetail = new ParameterEditorWindow(this, HelpText);
                             AddPageTab(ViewModes.ButtonAction.Parameters, MainDetail);
                         }
@@ -429,9 +433,9 @@ namespace App.Configuration
                             op.InitialDirectory = DataFolder;
 
                             // With the factory key and a non-empty LastWarning, the dialog starts
-                            // there instead of DataFolder.
+                            // in that file's folder instead of DataFolder.
                             if (HASP.HaspInfo.jeTovarniKlic && LastWarning != string.Empty)
-                                op.InitialDirectory = LastWarning;
+                                op.InitialDirectory = System.IO.Path.GetDirectoryName(LastWarning);
 
                             op.Filter = ResourceStrings.jj(-103283444);
 
