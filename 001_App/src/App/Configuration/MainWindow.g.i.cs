@@ -11,15 +11,17 @@ namespace App.Configuration {
 
         internal System.Data.DataTable QueryTable(string query) {
             string connectionString = KeyManager.ClassKeyManager.GetInitString(ResourceStrings.jj(-103284364));
-            System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(connectionString);
-            connection.Open();
-            System.Data.DataTable table = new System.Data.DataTable();
-            System.Data.SqlClient.SqlDataAdapter adapter = new System.Data.SqlClient.SqlDataAdapter();
-            adapter.SelectCommand = new System.Data.SqlClient.SqlCommand(query, connection);
-            adapter.SelectCommand.CommandTimeout = 120;
-            adapter.Fill(table);
-            connection.Close();
-            return table;
+            using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(connectionString))
+            using (System.Data.SqlClient.SqlDataAdapter adapter = new System.Data.SqlClient.SqlDataAdapter())
+            using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(query, connection)) {
+                connection.Open();
+                System.Data.DataTable table = new System.Data.DataTable();
+                adapter.SelectCommand = command;
+                adapter.SelectCommand.CommandTimeout = 120;
+                adapter.Fill(table);
+                connection.Close();
+                return table;
+            }
         }
         
         public static bool IsAsciiOnly(string text) {
@@ -108,7 +110,10 @@ namespace App.Configuration {
         
         internal void OpenDocument(string path) {
             try {
-                this.StartProcess(ResourceStrings.jj(-103272933), path);
+                System.Diagnostics.Process process = new System.Diagnostics.Process();
+                process.StartInfo.FileName = ResourceStrings.jj(-103272933);
+                process.StartInfo.Arguments = "\"" + path + "\"";
+                process.Start();
             }
             catch (Exception ) {
                 this.StartProcess(ResourceStrings.jj(-103272849), path);
