@@ -304,7 +304,7 @@ namespace App.Configuration
 			{
 				if (((DataView)pageGrids[page].ItemsSource).Table.Rows.Count > 0)
 				{
-					((DataView)pageGrids[page].ItemsSource).Table.Rows.RemoveAt(pageGrids[page].SelectedIndex);
+					((DataView)pageGrids[page].ItemsSource).Table.Rows.Remove(((DataRowView)pageGrids[page].SelectedItem).Row);
 					pageGrids[page].SelectedIndex = pageGrids[page].Items.Count - 1;
 				}
            
