@@ -664,14 +664,13 @@ namespace App.Configuration
         private void RecordCount_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             TextBox box = (TextBox)sender;
-            // The handler is detached so that trimming the text below does not push a count into
-            // the rows.
+            // The handler is detached while the typed text is checked, so that no count is pushed
+            // into the rows.
             box.TextChanged -= RecordCount_TextChanged;
             Regex pattern = new Regex(ResourceStrings.jj(-103270257));
-            if (!pattern.IsMatch(box.Text))
+            if (!pattern.IsMatch(e.Text))
             {
-                box.Text = box.Text.Remove(box.Text.Length - 1);
-                box.CaretIndex = box.Text.Length;
+                e.Handled = true;
                 mainWindow.ShowErrorMessage(CommonCore.Properties.Resources.sZadejteCislo);
             }
             box.TextChanged += RecordCount_TextChanged;
@@ -764,21 +763,22 @@ namespace App.Configuration
         /// <summary>
         /// Takes the map number from a file name. IndexOf returns -1 when a marker is absent. start
         /// moves two characters past a marker found after position 0; otherwise parsing starts at
-        /// 0. With no end marker (end is -1), or when start is not before end, the number stays 0.
+        /// 0. With no end marker the name's length is the end, and when start is not before end,
+        /// the number stays 0.
         /// </summary>
         private ushort ParseMapNumber(string fileName)
         {
             double number = 0d;
             int start = fileName.IndexOf(ResourceStrings.jj(-103266588));
-            if (start == 0)
+            if (start == -1)
             {
                 start = fileName.IndexOf(ResourceStrings.jj(-103270244));
             }
-            if (start == 0)
+            if (start == -1)
             {
                 start = fileName.IndexOf(ResourceStrings.jj(-103270249));
             }
-            if (start == 0)
+            if (start == -1)
             {
                 start = fileName.IndexOf(ResourceStrings.jj(-103270162));
             }
@@ -791,11 +791,11 @@ namespace App.Configuration
                 start = 0;
             }
             int end = fileName.IndexOf(ResourceStrings.jj(-103267745));
-            if (end == 0)
+            if (end == -1)
             {
                 end = fileName.IndexOf(ResourceStrings.jj(-103266843));
             }
-            if (end == 0)
+            if (end == -1)
             {
                 end = fileName.Length;
             }
@@ -1120,8 +1120,8 @@ namespace App.Configuration
         }
 
         /// <summary>
-        /// Imported maps never match. Otherwise the first element wins whose register plus 40001
-        /// equals the address at position 10 and which has an object.
+        /// Imported maps never match. Otherwise the first element wins whose register plus 40001,
+        /// or plus 1 when Bit_Mod is 5, equals the address at position 10 and which has an object.
         /// </summary>
         internal PARAM.OBJEKTCISLODATA FindObjectByRow(DataRow row)
         {
@@ -1132,7 +1132,7 @@ namespace App.Configuration
             foreach (PARAM.PRVEKMAPY item in MapData.MapaHodnot)
             {
                 bool matches = row.ItemArray[10] != DBNull.Value
-                    && Convert.ToUInt64(row.ItemArray[10]) == Convert.ToUInt64(item.ModbusAdresa + 40001);
+                    && Convert.ToUInt64(row.ItemArray[10]) == Convert.ToUInt64(item.ModbusAdresa + (item.Bit_Mod != 5 ? 40001 : 1));
                 if (matches && item.AdresaDat.TypCisloObjekt != null)
                 {
                     return item.AdresaDat.TypCisloObjekt;
