@@ -219,7 +219,8 @@ namespace App.Configuration
 
                             }// Konec else: Pokud to neni MODBUS jde o DLMS
 
-                            this.deviceData.MapaDotazu[xIndexDotazu].Pocet = (ushort)xRad.FunctionCode;
+                            if (radek[ColCount] != DBNull.Value)
+                                this.deviceData.MapaDotazu[xIndexDotazu].Pocet = (ushort)Convert.ToInt32(radek[ColCount]);
 
                             // The query index advances only for group 1 rows that have an
                             // AddressQuery. Query n in MapaDotazu is therefore the n-th such row
@@ -973,7 +974,7 @@ namespace App.Configuration
                 xRow[ColQuery] = i+1 ;
 
                 // Mod
-                xRow[ColMode] = q.MapaHodnot[0].Bit_Mod;
+                xRow[ColMode] = q.PocetPrvkuMapy > 0 ? q.MapaHodnot[0].Bit_Mod : 0;
 
                 // This converts stored queries to the grid numbering. For example, function 4 with
                 // address 4 shows as 30005, function 2 with 2 shows as 10003, and function 1 with
@@ -1172,7 +1173,7 @@ namespace App.Configuration
                     // Kontrola diferencovane adresy
                     if (q.MapaHodnot[i].ModbusAdresa != ushort.MaxValue)
                     {
-                        switch (q.MapaDotazu[q.MapaHodnot[i].IdParametruVeliciny].KodFunkce)
+                        switch (q.MapaHodnot[i].IdParametruVeliciny == 255 ? 0 : q.MapaDotazu[q.MapaHodnot[i].IdParametruVeliciny].KodFunkce)
                         {
                             case 1:
                                 xRow[ColAddress] = q.MapaHodnot[i].ModbusAdresa + 1;
@@ -1321,7 +1322,7 @@ namespace App.Configuration
             newRow[ColModbusType] = 1;            
             newRow[ColDigit] = System.DBNull.Value;
             newRow[ColOffset] = System.DBNull.Value;
-            newRow[ColQuery] = 123456;
+            newRow[ColQuery] = 0;
             newRow[ColAddressQuery] = 1;
             newRow[ColCount] = System.DBNull.Value;
 
