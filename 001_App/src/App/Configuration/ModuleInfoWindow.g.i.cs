@@ -503,10 +503,10 @@ namespace App.Configuration {
             switch (port) {
                 case Telves.Comms.Core.Enums.ZARIZENIPORT.SERIAL_PORT1:
                     return ((" (" + global::CommonCore.Properties.Resources.sAdresa) 
-                                + (" : " + address));
+                                + (" : " + address + ")"));
                 case Telves.Comms.Core.Enums.ZARIZENIPORT.SERIAL_PORT2:
                     return ((" (" + global::CommonCore.Properties.Resources.sAdresa) 
-                                + (" : " + address));
+                                + (" : " + address + ")"));
                 case Telves.Comms.Core.Enums.ZARIZENIPORT.USB_PORT:
                     this.DetailPanel.Children[3].Visibility = System.Windows.Visibility.Collapsed;
                     return string.Empty;
