@@ -147,8 +147,8 @@ namespace App.Configuration
 				if (sender == readButton)
 				{
 					// Fetches the ANALOGDATA that PopulateAnalogGrid stored in the table, using
-					// the grid's SelectedIndex as the row index.
-					ANALOGDATA analog = (ANALOGDATA)analogTable.Rows[analogDataGrid.SelectedIndex].Field<object>(ResourceStrings.jj(-103267737));
+					// the row behind the grid's selected item.
+					ANALOGDATA analog = (ANALOGDATA)((DataRowView)analogDataGrid.SelectedItem).Row.Field<object>(ResourceStrings.jj(-103267737));
 					object[] args = new object[3];
 					args[0] = analog;
 					args[1] = treeStructure;
@@ -617,7 +617,7 @@ namespace App.Configuration
 					{
 						outputTextBox.AppendText(ResourceString.GetString(ResourceStrings.jj(-103222297)) + "\r\n");
 					}
-					else if (correction1.tabKoef.Count > 0)
+					else if (correction1.tabKoef?.Count > 0)
 					{
 						AppendPolynomial1Info(ResourceStrings.jj(-103222431), correction1);
 						AppendTabKoefTable(correction1);
@@ -685,8 +685,8 @@ namespace App.Configuration
 		}
 
 		/// <summary>
-		/// Only the listed types are affected. For them Read is enabled when Bit_ZakladniVelicina
-		/// is clear, a metrology key is present, or dqx is set; other types keep the state the
+		/// Only the listed types are affected. For them Read is enabled when the grid has rows and
+		/// Bit_ZakladniVelicina is clear, a metrology key is present, or dqx is set; other types keep the state the
 		/// constructor set.
 		/// </summary>
 		internal void UpdateButtonStates()
@@ -699,7 +699,7 @@ namespace App.Configuration
 			case Typ129:
 			case Typ132:
 			case Typ150:
-				readButton.IsEnabled = !((ZARIZENIDATA)selectedNode.Tag).Bit_ZakladniVelicina || HaspInfo.jeMetrologickyKlic || mainWindow.MainDetail.dqx;
+				readButton.IsEnabled = analogDataGrid.Items.Count > 0 && (!((ZARIZENIDATA)selectedNode.Tag).Bit_ZakladniVelicina || HaspInfo.jeMetrologickyKlic || mainWindow.MainDetail.dqx);
 				break;
 			}
 		}
