@@ -438,6 +438,7 @@ namespace App.Configuration
                 Panel618.Visibility = Visibility.Collapsed;
                 StatusIcon616.Visibility = Visibility.Collapsed;
                 ActionButton617.Visibility = Visibility.Collapsed;
+                Panel676.Visibility = Visibility.Collapsed;
             }
         }
 
