@@ -245,6 +245,7 @@ namespace App.Configuration
             FilterPanel2.Visibility = Visibility.Collapsed;
 
             Panel855.Visibility = Visibility.Collapsed;
+            Panel72.Visibility = Visibility.Collapsed;
         }
 
         private void CollapseSecondaryPanels()
