@@ -331,7 +331,7 @@ namespace App.Configuration
                 foreach (object subItem in tvi.Items)
                     if ((tmpItem = (subItem as TreeViewItem)) != null)
                     {
-                        ExpandItem(tmpItem, isSelected);
+                        CollapseItem(tmpItem, isSelected);
                         tmpItem.IsExpanded = false;
                     }
             }
