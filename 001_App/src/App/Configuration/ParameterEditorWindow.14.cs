@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Data;
@@ -143,7 +144,7 @@ namespace App.Configuration
                 bool usesDecimalComma = CalculatorApp.GetUiCulture().NumberFormat.NumberDecimalSeparator == ",";
                 if (usesDecimalComma)
                 {
-                    numbers = Regex.Matches(ValueBox687.Text, @"(\d\,\d{1,})|(\d{1,})").OfType<Match>().Select(match => double.Parse(match.Value.Replace(",", "."))).ToArray();
+                    numbers = Regex.Matches(ValueBox687.Text, @"(\d+\,\d+)|(\d+)").OfType<Match>().Select(match => double.Parse(match.Value.Replace(",", "."), CultureInfo.InvariantCulture)).ToArray();
                 }
                 else
                 {
@@ -441,7 +442,7 @@ namespace App.Configuration
                     // is shown in that input's unit.
                     coefficients.ModVypoctuTlaku = true;
                     coefficients.AdresaDatTlaku.Update((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)ChoiceBox420.SelectedItem).Tag);
-                    PressureReplacementBox.Text = string.Format("{0}", Convert.ToDouble(coefficients.NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)ChoiceBox420.SelectedItem).Tag).TypJednotky]);
+                    PressureReplacementBox.Text = string.Format("{0}", Convert.ToDouble(coefficients.NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)ChoiceBox420.SelectedItem).Tag).TypJednotky] + Telves.Comms.Core.Constants.OffsetJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)ChoiceBox420.SelectedItem).Tag).TypJednotky]);
                     FieldLabel422.Content = "[" + Telves.Comms.Core.ResourceString.GetJednotky(((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)ChoiceBox420.SelectedItem).Tag).TypJednotky) + "]";
                 }
             }
