@@ -346,6 +346,7 @@ namespace App.Configuration
                 if (addExternalPower)
                 {
                     VELICINADATA externalPower = (VELICINADATA)((UPSDATA)Tree.ZarizeniHW).Add(TYP.BOOLEANCUSTOMDATA, Convert.ToByte(externalPowerInput));
+                    SetBitIfRequested(externalPower, CommonParam.TYP_DS.DS_ZMEN, archive);
                     if (!HasObjectWithId(49))
                     {
                         externalPower.IDVDatabazi = 49;
