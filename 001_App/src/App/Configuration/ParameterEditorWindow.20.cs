@@ -407,7 +407,10 @@ namespace App.Configuration {
                     sortColumnIndex++;
                 else
                     sortColumnIndex = 0;
+                int warningIndex = sortColumnIndex;
                 RefreshCheckStatus();
+                if (warningIndex < Tree.ListWarning.Chyby.Count)
+                    sortColumnIndex = warningIndex;
                 if (Tree.ListWarning.Chyby.Count > 0) {
                     Tree.SelectedNode = Tree.ListWarning.Chyby[sortColumnIndex].Sender.OwnerTreeNodeStructure;
                     ShowNodeDetails();
