@@ -184,13 +184,13 @@ namespace App.Configuration
             }
 
             /// <summary>
-            /// double.Parse uses the current culture. Under a culture with a comma decimal
-            /// separator, a match of "3.5" reads the dot as a group separator and gives 35. Text
-            /// that is not a number in that culture throws FormatException.
+            /// double.Parse uses the invariant culture, so a match of "3.5" gives 3.5 whatever the
+            /// current culture is. Text that is not a number in that culture throws
+            /// FormatException.
             /// </summary>
             internal double ParseMatchValue(System.Text.RegularExpressions.Match match)
             {
-                return double.Parse(match.Value);
+                return double.Parse(match.Value, System.Globalization.CultureInfo.InvariantCulture);
             }
 
             internal bool IsTypeOneFiftyOneOrNinety(Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA item)
