@@ -54,7 +54,7 @@ namespace App.Configuration
             }
             if (this.Tree.SystemData.TypTeplotaDefaultJednotka == UNIT.Degree)
             {
-                this.FieldLabel404.Content = this.FieldLabel404.Content?.ToString() + " / " + Telves.Comms.Core.ResourceString.GetJednotky(this.Tree.SystemData.TypTeplotaDefaultJednotka) + "]";
+                this.FieldLabel404.Content = this.FieldLabel404.Content?.ToString() + " [" + Telves.Comms.Core.ResourceString.GetJednotky(this.Tree.SystemData.TypTeplotaDefaultJednotka) + "]";
             }
             if (this.Tree.SystemData.TypTeplotaDefaultJednotka == UNIT.DegFaren)
             {
