@@ -22,6 +22,7 @@ namespace App.Configuration
             ItemList123.Visibility = System.Windows.Visibility.Hidden;
             SectionGroup124.Visibility = System.Windows.Visibility.Hidden;
             Panel125.Visibility = System.Windows.Visibility.Hidden;
+            Panel127.Visibility = System.Windows.Visibility.Hidden;
             LayoutGrid129.Visibility = System.Windows.Visibility.Hidden;
             HeaderPanel.Visibility = System.Windows.Visibility.Hidden;
             Panel34.Visibility = System.Windows.Visibility.Hidden;
