@@ -241,7 +241,10 @@ namespace App.Configuration
                     AddressPanel.IsEnabled = true;
                 }
 
-                AddressPanel.IsEnabled = false;
+                if (unit == 0)
+                {
+                    AddressPanel.IsEnabled = false;
+                }
                 DigitBox.Text = ((VELICINADIGITFLOATDATA)data).Digit + "";
                 OffsetBox.Text = data.Offset + "";
 
@@ -260,7 +263,7 @@ namespace App.Configuration
                         }
                     }
                 }
-                if (Enums.In(data.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.P_ROSA_LOADER, TYP.P_CTLAK, TYP.P_CTLAK))
+                if (Enums.In(data.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.P_ROSA_LOADER, TYP.P_CLEN, TYP.P_CTLAK))
                 {
                     // With a unit code of 255 the combo is not filled, so it stays empty after the
                     // Clear above.
