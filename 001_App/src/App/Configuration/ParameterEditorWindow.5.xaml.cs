@@ -138,7 +138,7 @@ namespace App.Configuration
 
             // Convert.ToByte throws OverflowException if the enum value is above 255.
             List.Add("Index = " + Convert.ToByte(j).ToString("0"));
-            List.Add("Automaticaly hold: " + j.ToString("FFFFFFFF"));
+            List.Add("Automaticaly hold: " + j.ToString("F"));
             return List;
         }
 
@@ -212,7 +212,7 @@ namespace App.Configuration
                     }
                 }
                 // Only a node at level 2 can be stored as the copy source.
-                if (e.ChangedButton == MouseButton.Middle && Keyboard.IsKeyDown(Key.LeftCtrl))
+                if (e.ChangedButton == MouseButton.Middle && Keyboard.IsKeyDown(Key.LeftCtrl) && this.Tree.SelectedNode != null)
                 {
                     if (this.Tree.SelectedNode.Tag.OwnerTreeNodeStructure.Level == 2)
                     {
@@ -232,7 +232,7 @@ namespace App.Configuration
                         this.hostWindow.ShowLogMessage("Ctrl is blocked at the structure node, sry for that.");
                     }
                 }
-                if (e.ChangedButton == MouseButton.Middle && Keyboard.IsKeyDown(Key.LeftAlt))
+                if (e.ChangedButton == MouseButton.Middle && Keyboard.IsKeyDown(Key.LeftAlt) && this.Tree.SelectedNode != null)
                 {
                     if (this.hostWindow.ObjectData != null)
                     {
@@ -275,7 +275,7 @@ namespace App.Configuration
                         }
                     }
                 }
-                if (e.ChangedButton == MouseButton.Middle && Keyboard.IsKeyDown(Key.LeftShift))
+                if (e.ChangedButton == MouseButton.Middle && Keyboard.IsKeyDown(Key.LeftShift) && this.Tree.SelectedNode != null)
                 {
                     if (this.hostWindow.ShowConfirmDialog("Shift was pressed, clear selected node and child nodes") == Telves.Comms.Core.DataFabric.PARAM.EventReturn.OK)
                     {
