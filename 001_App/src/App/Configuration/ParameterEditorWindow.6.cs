@@ -117,7 +117,7 @@ namespace App.Configuration
                                 }
                             }
                         }
-                        else if (ouk.Typ == Telves.Comms.Core.Enums.TYP.BINVALUE)
+                        else if (ouk != null && ouk.Typ == Telves.Comms.Core.Enums.TYP.BINVALUE)
                         {
                             for (int i = 0; i < OutputCombo.Items.Count; i++)
                             {
