@@ -53,7 +53,7 @@ namespace App.Configuration
         {
             PasswordEntry.Visibility = Visibility.Visible;
             PasswordText.Visibility = Visibility.Hidden;
-            // Text typed while shown reaches the PasswordBoxes only here. Setting Password raises
+            // Text typed while shown reaches the PasswordBoxes here and on submit. Setting Password raises
             // PasswordChanged, which re-checks the OK button.
             PasswordEntry.Password = PasswordText.Text;
             ConfirmEntry.Visibility = Visibility.Visible;
@@ -75,6 +75,15 @@ namespace App.Configuration
 
         private void submit_Click(object sender, RoutedEventArgs e)
         {
+            if (PasswordText.Visibility == Visibility.Visible)
+            {
+                PasswordEntry.Password = PasswordText.Text;
+                ConfirmEntry.Password = ConfirmText.Text;
+                if (PasswordEntry.Password != ConfirmEntry.Password || PasswordEntry.Password == string.Empty)
+                {
+                    return;
+                }
+            }
             Result.Password = PasswordEntry.Password;
             // Makes ShowDialog return true. If the window closes any other way, Result.Password
             // stays null.
