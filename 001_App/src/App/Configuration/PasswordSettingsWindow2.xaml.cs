@@ -55,7 +55,7 @@ namespace App.Configuration
                 {
                     if (sender == SaveReadPasswordButton)
                     {
-                        await Parent.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.HesloPotvrdZapis, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.HESLO, BuildPasswordParameters("pwOldW", ReadPasswordBox.Password));
+                        await Parent.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.HesloPotvrdZapis, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.HESLO, BuildPasswordParameters("pwOldW", ReadPasswordText.Visibility == Visibility.Visible ? ReadPasswordText.Text : ReadPasswordBox.Password));
                         Parent.ShowLogMessage(CommonCore.Properties.Resources.sHesloNastaveno);
                     }
                 }
@@ -64,11 +64,11 @@ namespace App.Configuration
                     if (sender == SaveReadPasswordButton) Parent.ShowLogMessage(CommonCore.Properties.Resources.sZapnutiHeslaCteni);
                 }
 
-                // The write password is sent whatever the flags say. It is read from the
-                // PasswordBox, not from the TextBox.
+                // The write password is sent whatever the flags say. It is read from whichever
+                // field is showing, the TextBox or the PasswordBox.
                 if (sender == SaveWritePasswordButton)
                 {
-                    await Parent.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.HesloNastaveni, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.HESLO, BuildPasswordParameters("pwNewW", WritePasswordBox.Password));
+                    await Parent.ExecuteCommandAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.HesloNastaveni, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.HESLO, BuildPasswordParameters("pwNewW", WritePasswordText.Visibility == Visibility.Visible ? WritePasswordText.Text : WritePasswordBox.Password));
                     Parent.ShowLogMessage(CommonCore.Properties.Resources.sHesloNastaveno);
                 }
 
