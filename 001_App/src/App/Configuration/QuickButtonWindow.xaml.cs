@@ -400,9 +400,9 @@ namespace App.Configuration
 
             if ((sender == Profile1DeleteButton || sender == Profile2DeleteButton || sender == Profile3DeleteButton || sender == Profile4DeleteButton))
             {
-                if (((DataView)dataGrids[tmRows].ItemsSource).Table.Rows.Count > 0)
+                if (((DataView)dataGrids[tmRows].ItemsSource).Table.Rows.Count > 0 && dataGrids[tmRows].SelectedItem is DataRowView)
                 {              
-                    ((DataView)dataGrids[tmRows].ItemsSource).Table.Rows.RemoveAt(dataGrids[tmRows].SelectedIndex);
+                    ((DataView)dataGrids[tmRows].ItemsSource).Table.Rows.Remove(((DataRowView)dataGrids[tmRows].SelectedItem).Row);
 
                     // After a removal the last row is selected.
                     dataGrids[tmRows].SelectedIndex = dataGrids[tmRows].Items.Count -1 ;
