@@ -402,8 +402,8 @@ namespace App.Configuration
         if (sender == ExportChartButton)
         {
           string path;
-          path = mainWindow.DataFolder + mainWindow.BuildFileName(TYPE_NAME_DT.SER_NUM, mainWindow.CurrentStructure) + "\\" + Properties.Resources.sOkamH + "\\" +
-                 Properties.Resources.sGraf + "." + Properties.Resources.sXls;
+          path = mainWindow.DataFolder + mainWindow.BuildFileName(TYPE_NAME_DT.SER_NUM, mainWindow.CurrentStructure) + "\\" + Properties.Resources.sOkamH + "_" +
+                 Properties.Resources.sGraf + ".pdf";
           mainWindow.ExportChartToPdf(path, chart);
         }
       }
