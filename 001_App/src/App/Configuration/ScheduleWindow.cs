@@ -141,9 +141,9 @@ namespace App.Configuration
 
 		internal bool CommitRows()
 		{
-			// The list is replaced before any row is validated. If a row fails, RadkyOken keeps
-			// only the rows before it and the method returns false.
-			this.windowData.RadkyOken = new List<RADKYOKEN>();
+			// The list is replaced only after every row is validated. If a row fails, RadkyOken
+			// keeps its previous rows and the method returns false.
+			List<RADKYOKEN> committedRows = new List<RADKYOKEN>();
 			foreach (DataRow current in this.GetRowsTable().Rows)
 			{
 				TemplateSpinaci templateSpinaci = new TemplateSpinaci(current);
@@ -247,8 +247,9 @@ namespace App.Configuration
 					windowRow.Duration_Second = (byte)templateSpinaci.Duration_second;
 					break;
 				}
-				this.windowData.RadkyOken.Add(windowRow);
+				committedRows.Add(windowRow);
 			}
+			this.windowData.RadkyOken = committedRows;
 			return true;
 		}
 
@@ -390,12 +391,13 @@ namespace App.Configuration
 				dataRow["OKNO_DST"] = this.windowData.RadkyOken[i].DST;
 				dataRow["OKNO_AKCE"] = this.windowData.RadkyOken[i].Akce;
 				dataRow["OKNO_PERIOD"] = this.windowData.RadkyOken[i].Period;
-				// The table row has already taken the stored period, so this change to weekly
-				// affects windowData only, not the grid.
+				// The change to weekly is applied to windowData and copied to the table row, so
+				// the grid shows it too.
 				bool isReportWindow = this.windowData.TypOkna == (TYPOKNA)12;
 				if (isReportWindow)
 				{
 					this.windowData.RadkyOken[i].Period = OKNO_PERIOD.PER_TYDENNE;
+					dataRow["OKNO_PERIOD"] = this.windowData.RadkyOken[i].Period;
 				}
 				// All seven weekday cells start false, so non-weekly rows show no days.
 				for (int j = 0; j < 7; j++)
