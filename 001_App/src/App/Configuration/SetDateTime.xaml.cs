@@ -40,6 +40,8 @@ namespace App.Configuration
 
         private bool firstCycle = true;
 
+        private bool cycleInProgress;
+
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private DateTime selectedTime;
 
@@ -148,6 +150,7 @@ namespace App.Configuration
                 }
                 if (sender == this.startButton)
                 {
+                    this.cycleInProgress = true;
                     // The inputs are locked while cycling, so the offset, mode and end time stay
                     // fixed until Stop.
                     this.archivePanel.IsEnabled = false;
@@ -169,6 +172,7 @@ namespace App.Configuration
                     bool flag = !this.timerRunning;
                     if (flag)
                     {
+                        this.firstCycle = true;
                         this.cycleTimer.Interval = TimeSpan.FromMilliseconds(1000.0);
                         this.cycleTimer.Start();
                         this.timerRunning = true;
@@ -201,21 +205,21 @@ namespace App.Configuration
                                 {
                                     case ViewModes.ArchivePeriod.Minute:
                                         {
-                                            bool flag5 = time.Minute != 0;
+                                            bool flag5 = time.Minute != 0 || this.firstCycle;
                                             if (flag5)
                                             {
                                                 // Aligns down to the archive period. Example: period
                                                 // 900 s at 10:07 gives 10:00, and the addition below
-                                                // makes it 10:15. When the minute is 0 the floor is
-                                                // skipped, so the period is added to the previous
-                                                // target.
+                                                // makes it 10:15. When the minute is 0 after the first
+                                                // cycle the floor is skipped, so the period is added
+                                                // to the previous target.
                                                 this.nextTime = ArchiveWindow2.FloorToInterval(time, TimeSpan.FromMinutes((double)(this.archivePeriodSeconds / 60)));
                                             }
                                             break;
                                         }
                                     case ViewModes.ArchivePeriod.Hour:
                                         {
-                                            bool flag6 = time.Hour != 0;
+                                            bool flag6 = time.Hour != 0 || this.firstCycle;
                                             if (flag6)
                                             {
                                                 this.nextTime = ArchiveWindow2.FloorToInterval(time, TimeSpan.FromHours(1.0));
@@ -281,6 +285,7 @@ namespace App.Configuration
                         }
                         await this.ReadTimestampAsync().ConfigureAwait(true);
                     }
+                    this.cycleInProgress = false;
                 }
                 if (sender == this.stopButton)
                 {
@@ -310,6 +315,10 @@ namespace App.Configuration
             }
             catch (Exception ex)
             {
+                if (sender == this.startButton)
+                {
+                    this.cycleInProgress = false;
+                }
                 this.mainWindow.HandleNackError(ex, true);
                 // Any failure in a command stops the cycle and restores the buttons and panels.
                 this.RunCommand(this.stopButton);
@@ -324,6 +333,10 @@ namespace App.Configuration
 
         private void CycleTimer_Tick(object sender, EventArgs e)
         {
+            if (this.cycleInProgress)
+            {
+                return;
+            }
             this.RunCommand(this.startButton);
         }
 
