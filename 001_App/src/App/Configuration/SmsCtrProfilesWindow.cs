@@ -340,14 +340,15 @@ namespace App.Configuration
                     Grid5TypeColumn.SelectedValuePath = "IntFrekvence";
                     Grid5TypeColumn.ItemsSource = list2;
                 }
+                List<MyClassComboItem> list4 = new List<MyClassComboItem>();
                 for (int item4 = 0; item4 < 79; item4++)
                 {
-                    list2.Add(new MyClassComboItem(null, string.Format("{0}{1}", "Objekt ", item4 + 1), item4 + 1));
+                    list4.Add(new MyClassComboItem(null, string.Format("{0}{1}", "Objekt ", item4 + 1), item4 + 1));
                 }
                 Grid6NumberColumn.SelectedValueBinding = Grid6NumberValueColumn.Binding;
                 Grid6NumberColumn.DisplayMemberPath = "TxtFrekvence";
                 Grid6NumberColumn.SelectedValuePath = "IntFrekvence";
-                Grid6NumberColumn.ItemsSource = list2;
+                Grid6NumberColumn.ItemsSource = list4;
                 list3.Add(new MyClassComboItem("SMS NENÍ VYPNUTÁ", null, 0));
                 for (int item5 = 1; item5 < CTR_List.Length; item5++)
                 {
@@ -449,7 +450,13 @@ namespace App.Configuration
                 templateSMS_CTR.Object = 0;
             }
             objectComboClickCount = 0;
-            ((ComboBox)sender).DropDownClosed += new EventHandler((object s, EventArgs args) => this.grids[this.SelectedProfileIndex()].CommitEdit());
+            ((ComboBox)sender).DropDownClosed -= TypeComboBox_DropDownClosed;
+            ((ComboBox)sender).DropDownClosed += TypeComboBox_DropDownClosed;
+        }
+
+        private void TypeComboBox_DropDownClosed(object s, EventArgs args)
+        {
+            this.grids[this.SelectedProfileIndex()].CommitEdit();
         }
 
         private void ObjectComboBox_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
