@@ -410,12 +410,12 @@ namespace App.Configuration
                 }
                 mainWindow.ScrollGridToEnd(grids[tab], 1);
             }
-            // Remove acts only when the table has rows. It deletes the row at the grid's selected
-            // index.
+            // Remove acts only when the table has rows and a row is selected. It deletes the
+            // selected row.
             if (sender == firstRemoveButton || sender == secondRemoveButton) // Remove
-                if (((DataView)grids[tab].ItemsSource).Table.Rows.Count > 0)
+                if (((DataView)grids[tab].ItemsSource).Table.Rows.Count > 0 && grids[tab].SelectedItem is DataRowView)
                 {
-                    ((DataView)grids[tab].ItemsSource).Table.Rows.RemoveAt(grids[tab].SelectedIndex);
+                    ((DataView)grids[tab].ItemsSource).Table.Rows.Remove(((DataRowView)grids[tab].SelectedItem).Row);
                     // The last row is selected after a removal. Once the table is empty this sets
                     // -1, which clears the selection.
                     grids[tab].SelectedIndex = grids[tab].Items.Count - 1;
