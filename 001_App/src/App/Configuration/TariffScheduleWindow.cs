@@ -563,6 +563,18 @@ namespace App.Configuration
       row[CommonResources.sPD] = 0;
       row[CommonResources.sPM] = 0;
 
+      // A new row takes its scheme's values from a row already in this table or its sibling table.
+      DataTable vzor = DT_OknaTarifu[okno].Rows.Count > 0 ? DT_OknaTarifu[okno] : DT_OknaTarifu[okno ^ 1];
+      if (vzor.Rows.Count > 0)
+        foreach (string sloupec in new string[] { CommonResources.sOkNe, CommonResources.sIDTar, CommonResources.sRok, CommonResources.sDT, CommonResources.sSVT })
+          row[sloupec] = vzor.Rows[0][sloupec];
+
+      if (DT_OknaTarifu[okno].Rows.Count > 0)
+      {
+        row[CommonResources.sPD] = DT_OknaTarifu[okno].Rows[0][CommonResources.sPD];
+        row[CommonResources.sPM] = DT_OknaTarifu[okno].Rows[0][CommonResources.sPM];
+      }
+
       return row;
     }
 
@@ -623,6 +635,7 @@ namespace App.Configuration
             row[CommonResources.s4] = radekOkna.Second;
             break;
           case OKNO_PERIOD.T_DENNI:
+          case OKNO_PERIOD.T_ROCNI:
             row[CommonResources.s1] = DBNull.Value;
             row[CommonResources.s2] = radekOkna.Hour;
             row[CommonResources.s3] = radekOkna.Minute;
@@ -938,7 +951,9 @@ namespace App.Configuration
           OknaTabulky[index].SelectionChanged -= SelectionChanged;
           OknaTabulky[index].SelectedCellsChanged -= Okno_Datagrid_SelectedCellsChanged;
 
-          ((DataView)OknaTabulky[index].ItemsSource).Table.Rows.RemoveAt(OknaTabulky[index].SelectedIndex);
+          DataRowView vybrany = OknaTabulky[index].SelectedItem as DataRowView;
+          if (vybrany != null)
+            ((DataView)OknaTabulky[index].ItemsSource).Table.Rows.Remove(vybrany.Row);
           OknaTabulky[index].SelectedIndex = OknaTabulky[index].Items.Count - 1;
 
           if (OknaTabulky[index].SelectedIndex != -1)
@@ -1127,6 +1142,11 @@ namespace App.Configuration
             tbxTarif_Svatek[i / 2].Text = "-";
 
           datum_aktivace_tarifu[i / 2] = tempTarTableTem.DateActivation;
+
+          if (i / 2 == 0)
+            TariffOneActivationPicker.DateTextBox.Text = Okno.FormatDateShort(datum_aktivace_tarifu[0]);
+          else
+            TariffTwoActivationPicker.DateTextBox.Text = Okno.FormatDateShort(datum_aktivace_tarifu[1]);
 
           if (dnMenuComboboxy[i] != null)
             dnMenuComboboxy[i].SelectedIndex = tempTarTableTem.StartDay;
