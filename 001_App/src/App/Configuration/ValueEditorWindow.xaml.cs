@@ -193,8 +193,8 @@ namespace App.Configuration {
         /// <summary>
         /// Rebuilds the primary list (unless the primary combo raised the call), then the field
         /// layout, then the secondary list for the checked kind radio. The primary selection is
-        /// read before any rebuild below, so UpdateVisibility and the secondary filter in this call
-        /// see the value that was selected before the rebuild. Convert.ToInt32 turns a null
+        /// read again after any rebuild below, so UpdateVisibility and the secondary filter in this
+        /// call see the value now shown in the combo. Convert.ToInt32 turns a null
         /// selection into 0.
         /// </summary>
         private void RefreshLists(object sender) {
@@ -424,6 +424,7 @@ namespace App.Configuration {
                 this.PrimaryComboBox.SelectionChanged -= new System.Windows.Controls.SelectionChangedEventHandler(this.OnPrimarySelectionChanged);
                 this.PrimaryComboBox.ItemsSource = primaryItems;
                 this.PrimaryComboBox.SelectedIndex = 0;
+                selectedPrimary = System.Convert.ToInt32(this.PrimaryComboBox.SelectedValue);
                 this.PrimaryComboBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnPrimarySelectionChanged);
             }
 
