@@ -309,6 +309,8 @@ namespace App.Configuration
                 {
                     // Empty passwords are refused here. Clearing a password goes through
                     // ActivateButton instead.
+                    if (PasswordShow.IsChecked == true)
+                        NewPasswordBox.Password = PasswordTextBox.Text;
                     if (NewPasswordBox.Password == string.Empty)
                     {
                         WMain.ShowLogMessage(CommonCore.Properties.Resources.sNelzePrazdneHes);
