@@ -40,6 +40,9 @@ namespace App.Configuration {
 			// Password in double quotes, then server, domain and user, each after a space. For
 			// password abc, server s1, domain d and user u this gives "abc" s1 d u with the
 			// quotes.
+			if (PlainPasswordBox.Visibility == Visibility.Visible) {
+				PasswordInput.Password = PlainPasswordBox.Text;
+			}
 			Result = "\"";
 			Result += PasswordInput.Password;
 			Result += "\"";
@@ -80,10 +83,10 @@ namespace App.Configuration {
 			WindowTimer.Tick += (m, d) => {
 				// While IsTickEnabled is false the timers keep running but ticks do nothing.
 				if (IsTickEnabled) {
-					StopButton.Content = CommonCore.Properties.Resources.sStop.ToUpper();
 					// Polls once a second and does nothing until the start time passes; the
 					// interval then switches to the chosen one.
 					if (DateTime.Now > WindowStart.ParseDateFromText()) {
+						StopButton.Content = CommonCore.Properties.Resources.sStop.ToUpper();
 						if (ScheduledRadio.IsChecked == true) {
 							if (Main.DevicePanel != null && Mode == ViewModes.ReadSource.Oscilloscope) {
 								Main.DevicePanel.StartRead(Main.DevicePanel.ReadButton, ViewModes.ButtonAction.Capture, false, true);
