@@ -106,8 +106,8 @@ namespace App.Configuration
         {
             // Tags are compared by reference; both boxes hold the same objects, so equal Tags mean
             // the same counter.
-            exchangeButton.IsEnabled = true;
             var bothSelected = oldCounterComboBox.SelectedItem != null && newCounterComboBox.SelectedItem != null;
+            exchangeButton.IsEnabled = bothSelected;
             if (bothSelected) 
             {
                 var sameCounter = ((System.Windows.Controls.ComboBoxItem)oldCounterComboBox.SelectedItem).Tag == ((System.Windows.Controls.ComboBoxItem)newCounterComboBox.SelectedItem).Tag;
