@@ -282,9 +282,8 @@ namespace App.Configuration
                 Console.WriteLine(count);
 
                 foreach (TreeViewItem child in parent.Items) {
-                    // True when no descendant of the child is marked; the child's own background
-                    // is not checked.
-                    bool colored = !XmlDiffWindow.HasDifference(child);
+                    // True when neither the child nor any of its descendants is marked.
+                    bool colored = !child.Background.Equals(Brushes.IndianRed) && !XmlDiffWindow.HasDifference(child);
 
                     if (colored) {
                         Console.WriteLine(ResourceStrings.jj(-103262851) + child.Header);
@@ -351,14 +350,14 @@ namespace App.Configuration
         /// </summary>
         private void OnSyncCheckBoxChanged(Object k, RoutedEventArgs q) {
             if (syncCheckBox.IsChecked == true) {
-                // Items[0] is the root built by BuildTree. The box is enabled only after a compare
-                // has taken two paths.
-                parameterEditor.ExpandItem((TreeViewItem)leftTree.Items[0], true);
-                parameterEditor.ExpandItem((TreeViewItem)rightTree.Items[0], true);
+                // Items[0] is the root built by BuildTree, unless pruning left the tree empty. The
+                // box is enabled only after a compare has taken two paths.
+                if (leftTree.Items.Count > 0) parameterEditor.ExpandItem((TreeViewItem)leftTree.Items[0], true);
+                if (rightTree.Items.Count > 0) parameterEditor.ExpandItem((TreeViewItem)rightTree.Items[0], true);
             }
             else {
-                parameterEditor.CollapseItem((TreeViewItem)leftTree.Items[0], true);
-                parameterEditor.CollapseItem((TreeViewItem)rightTree.Items[0], true);
+                if (leftTree.Items.Count > 0) parameterEditor.CollapseItem((TreeViewItem)leftTree.Items[0], true);
+                if (rightTree.Items.Count > 0) parameterEditor.CollapseItem((TreeViewItem)rightTree.Items[0], true);
             }
         }
 
@@ -373,9 +372,9 @@ namespace App.Configuration
 
         private void FindItemsRecursive(ItemsControl k, String q, List<TreeViewItem> list) {
             foreach (Object o in k.Items) {
-                TreeViewItem childItem = k.ItemContainerGenerator.ContainerFromItem(o) as TreeViewItem;
+                TreeViewItem childItem = o as TreeViewItem;
 
-                // Items without a generated container are skipped together with their whole
+                // Items that are not TreeViewItems are skipped together with their whole
                 // subtree.
                 if (childItem == null) continue;
 
@@ -407,10 +406,14 @@ namespace App.Configuration
         internal void NavigateToMatch(TreeView k, String q) {
             String search_text = q;
 
-            searchResults = FindItems(k, search_text);
+            List<TreeViewItem> results = FindItems(k, search_text);
+            if (!results.SequenceEqual(searchResults)) {
+                searchIndex = -1;
+            }
+            searchResults = results;
 
             if (searchResults.Count > 0) {
-                // The index is shared by both trees and all search texts. With 3 matches, starting
+                // The index restarts whenever the result list changes. With 3 matches, starting
                 // from -1, it cycles 0, 1, 2, 0.
                 searchIndex = (searchIndex + 1) % searchResults.Count;
                 TreeViewItem toBeSelected = searchResults[searchIndex];
