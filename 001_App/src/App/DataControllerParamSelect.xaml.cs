@@ -220,13 +220,15 @@ namespace App
 
         public void CollapseRecursively(TreeViewItem item, bool recursive)
         {
+            // With recursion, descendants are collapsed depth first; the item itself stays
+            // expanded and selected, so its direct children remain in view.
             if (recursive)
             {
                 foreach (TreeViewItem child in item.Items)
                 {
                     if (child == null)
                         continue;
-                    ExpandRecursively(child, recursive);
+                    CollapseRecursively(child, recursive);
                     child.IsExpanded = false;
                 }
             }
