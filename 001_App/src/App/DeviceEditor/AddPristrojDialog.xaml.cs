@@ -48,6 +48,9 @@ namespace App.DeviceEditor
             // reach it.
             oTreeView.Tag = iTree;
 
+            if (iTree == null || iTree.Nodes.Count == 0)
+                return;
+
             mCommsFirstNode = new TreeViewItem();
             mCommsFirstNode.Tag = iTree.Nodes[0].Tag;
             // Each data node keeps a back-link to its view item so code holding the data can reach
