@@ -112,7 +112,6 @@ namespace App.DeviceEditor
                         skupinaJednotek = 2;
                     }
                 }
-                StackPanel354.IsEnabled = false;
 
                 // _Param must also be a VELICINADIGITFLOATDATA, or this cast throws.
                 TextBox360.Text = ((VELICINADIGITFLOATDATA)_Param).Digit.ToString();
@@ -384,7 +383,11 @@ namespace App.DeviceEditor
                     if (selectedEquation != null)
                     {
                         var hX_VelicinaIN = FindLinkedValue(selectedEquation);
-                        if (InputValidator.CurrentAccessLevel == AccessLevel.Advanced)
+                        if (hX_VelicinaIN == null)
+                        {
+                            // No matching value in the tree, so nothing is preselected.
+                        }
+                        else if (InputValidator.CurrentAccessLevel == AccessLevel.Advanced)
                         {
                             
                             for (int i = 0; i < ComboBox522.Items.Count; i++)
