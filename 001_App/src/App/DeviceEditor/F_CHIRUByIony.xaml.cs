@@ -369,7 +369,7 @@ namespace App.DeviceEditor
 			TextBox246.Text = Telves.Comms.Core.DataFabric.PARAM.ArrayStringJazykFromTo.getString(((Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA)cn).Jednotky, (int)presenter.LanguageIndex);
 
 			ControlPanel.Visibility = System.Windows.Visibility.Visible;
-			Bit0Radio.IsChecked = (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)cn).BitControl & 0x0) == 0;
+			Bit0Radio.IsChecked = (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)cn).BitControl & 0x60) == 0;
 			// Bits 0x40 and 0x20 are tested separately, so both radios can come out checked at
 			// once.
 			Bit64Radio.IsChecked = (((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)cn).BitControl & 0x40) == 0x40;
