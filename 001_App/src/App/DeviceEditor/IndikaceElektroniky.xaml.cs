@@ -63,7 +63,7 @@ namespace App.DeviceEditor
                 ToolTipService.SetShowDuration(settingsRow09, 10000);
                 ToolTipService.SetShowDuration(settingsRow10, 10000);
             }
-            if (outOfFactoryBox.Text == StringLookup.Lookup(-1721603563))
+            if (productionInfo.OutOfFactoryAssembly.ToString() == StringLookup.Lookup(-1721603563))
             {
                 contentScroll.IsEnabled = false;
             }
