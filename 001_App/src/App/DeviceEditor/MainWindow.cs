@@ -668,6 +668,7 @@ namespace App.DeviceEditor
                                 // string.
                                 exp.StartInfo.Arguments = StringLookup.Lookup(-1721611484) + filePath + StringLookup.Lookup(-1721611484);
                                 exp.Start();
+                                exp.Dispose();
                             }
                             catch (Exception)
                             {
@@ -676,6 +677,7 @@ namespace App.DeviceEditor
                                 string filePath = string.Concat(viewerFolder, StringLookup.Lookup(-1721605931));
                                 exp.StartInfo.Arguments = StringLookup.Lookup(-1721611484) + filePath + StringLookup.Lookup(-1721611484);
                                 exp.Start();
+                                exp.Dispose();
                             }
                         }
                     }
@@ -764,6 +766,7 @@ namespace App.DeviceEditor
                 // failed.
                 leftPanel.Visibility = Visibility.Collapsed;
                 rightPanel.Visibility = Visibility.Collapsed;
+                KeyDown -= new KeyEventHandler(OnKeyDown);
                 KeyDown += new KeyEventHandler(OnKeyDown);
                 RefreshView();
             }
