@@ -313,6 +313,7 @@ namespace App.DeviceEditor
                 }
                 if (device.FlashTeplotaLiteELCOR3 != null && device.FlashTeplotaLiteELCOR3.Data != null && device.FlashTeplotaLiteELCOR3.Data.Length != 0)
                 {
+                    // This section alone is labelled by word offset (row*8), as the RAM dump is.
                     AppendDumpSection(StringLookup.Lookup(-1721620234), device.FlashTeplotaLiteELCOR3.Data, row => (byte)(row * 8));
                     // After the ELCOR3 temperature dump come its CRC check and the factory and
                     // service signature results.
@@ -393,7 +394,7 @@ namespace App.DeviceEditor
             // blank line.
             if (ReportTextBox.Text.Length > 0) ReportTextBox.AppendText(StringLookup.Lookup(-1721627379));
             ReportTextBox.AppendText(title);
-            AppendHexDump(data, data.Length / 2, StringLookup.Lookup(-1721620249), rowAddress);
+            AppendHexDump(data, (data.Length + 1) / 2, StringLookup.Lookup(-1721620249), rowAddress);
         }
         //**********************************************************************
         private void AppendHexDump(byte[] data, int wordCount, string rowFormat, Func<int, object> rowAddress)
