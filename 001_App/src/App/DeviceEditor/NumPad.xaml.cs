@@ -544,9 +544,13 @@ namespace App.DeviceEditor
                             try
                             {
                                 PARAM.TextNaIP(TextBox590.Text, ((MODEMDATA)EditedObject).IPAdresaPing);
+                                TextBox590.Background = System.Windows.Media.Brushes.White;
+                                TextBox590.ToolTip = null;
                             }
                             catch (Exception)
                             {
+                                TextBox590.Background = System.Windows.Media.Brushes.IndianRed;
+                                TextBox590.ToolTip = InputValidator.CreateToolTip(StringLookup.Lookup(-1721603203) + ResourceStrings.IpFormatHint());
                             }
                         }
                     }
@@ -1337,7 +1341,7 @@ namespace App.DeviceEditor
                     {
                         if
                             (
-                                TextBox357.Text != string.Empty && (!InputValidator.Parse(TextBox357, ValueKind.UInt16).IsInvalid)
+                                TextBox357.Text != string.Empty && (!InputValidator.Parse(TextBox357, ValueKind.Float).IsInvalid)
                             )
                         {
                             ((ANALOGDATA)EditedObject).MinMericiRozsah = (float)(InputValidator.Parse(TextBox357, ValueKind.Float).Value);
@@ -1351,7 +1355,7 @@ namespace App.DeviceEditor
                     {
                         if
                             (
-                                TextBox358.Text != string.Empty && (!InputValidator.Parse(TextBox358, ValueKind.UInt16).IsInvalid)
+                                TextBox358.Text != string.Empty && (!InputValidator.Parse(TextBox358, ValueKind.Float).IsInvalid)
                             )
                         {
                             ((ANALOGDATA)EditedObject).MaxMericiRozsah = (float)(InputValidator.Parse(TextBox358, ValueKind.Float).Value);
@@ -1475,9 +1479,13 @@ namespace App.DeviceEditor
                             try
                             {
                                 PARAM.TextNaIP(Ip1Box.Text, ((SYNCHRCASUDATA)EditedObject).IPAdresa1);
+                                Ip1Box.Background = System.Windows.Media.Brushes.White;
+                                Ip1Box.ToolTip = null;
                             }
                             catch (Exception)
                             {
+                                Ip1Box.Background = System.Windows.Media.Brushes.IndianRed;
+                                Ip1Box.ToolTip = InputValidator.CreateToolTip(StringLookup.Lookup(-1721603203) + ResourceStrings.IpFormatHint());
                             }
                         }
                     }
@@ -1495,9 +1503,13 @@ namespace App.DeviceEditor
                             try
                             {
                                 PARAM.TextNaIP(Ip2Box.Text, ((SYNCHRCASUDATA)EditedObject).IPAdresa2);
+                                Ip2Box.Background = System.Windows.Media.Brushes.White;
+                                Ip2Box.ToolTip = null;
                             }
                             catch (Exception)
                             {
+                                Ip2Box.Background = System.Windows.Media.Brushes.IndianRed;
+                                Ip2Box.ToolTip = InputValidator.CreateToolTip(StringLookup.Lookup(-1721603203) + ResourceStrings.IpFormatHint());
                             }
                         }
                     }
