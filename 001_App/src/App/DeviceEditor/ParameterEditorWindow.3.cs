@@ -211,10 +211,12 @@ Window
                 for (int i = 0; i < combo.Items.Count; i++)
                 {
                     // A zero address is taken as no stored link, so a default is chosen instead of
-                    // matching. This runs only when combo has at least one item.
+                    // matching, for the first combo only; a second combo without a link stays
+                    // unset. This runs only when combo has at least one item.
                     if (adr==0 && adr == 0)
                     {
-                        SelectDefaultLink((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)csd, ComboBox511);
+                        if (combo == ComboBox511)
+                            SelectDefaultLink((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)csd, combo);
                         break;
                     }
                     if ((uint)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboBoxItem)combo.Items[i]).Tag).Typ == (adr & 0xFF) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)combo.Items[i]).Tag).Cislo == (adr >> 8 & 0xFF))
