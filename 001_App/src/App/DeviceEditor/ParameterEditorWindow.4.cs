@@ -412,7 +412,9 @@ namespace App.DeviceEditor {
                                 // Here the removed link belongs to the edited object itself, not
                                 // to the deselected item.
                                 Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA linkedEquation = this.FindLinkedEquation(this.EditedObject);
-                                this.RemoveNode(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(linkedEquation)).OwnerTreeNodeStructure, false);
+                                if ((((Telves.Comms.Core.DataFabric.EntityFabric)(linkedEquation)) != ((Telves.Comms.Core.DataFabric.EntityFabric)(null)))) {
+                                    this.RemoveNode(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)(linkedEquation)).OwnerTreeNodeStructure, false);
+                                }
                             }
                         }
                         else {
@@ -455,7 +457,9 @@ namespace App.DeviceEditor {
                                                 + (StringLookup.Lookup(-1721610922) 
                                                 + (itemText 
                                                 + (StringLookup.Lookup(-1721610267) + ResourceStrings.GetAlreadyUsedSuffix()))));
+                                this.ComboBox522.SelectionChanged -= new System.Windows.Controls.SelectionChangedEventHandler(this.OnSelectionChanged);
                                 this.ComboBox522.SelectedIndex = -1;
+                                this.ComboBox522.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.OnSelectionChanged);
                             }
                         }
                     }
