@@ -329,7 +329,7 @@ namespace App.DeviceEditor
         }
         ValueWrapPanel.Visibility = Visibility.Visible;
         Obnovit_Pole_Hodnot();
-        Zobrazit_Pole_PT0((OBJEKTDATA)EditedObject);
+        Zobrazit_Pole_PT0((OBJEKTDATA)DeviceTree.SelectedNode.Tag);
       }
       Boolean jeTridaZdedenaODPOJITELNEPOLEDATA = Telves.Comms.Core.DataFabric.PARAM.JeTridaZdedena(DeviceTree.SelectedNode.Tag.GetType(), "ODPOJITELNEPOLEDATA");
       if (jeTridaZdedenaODPOJITELNEPOLEDATA)
