@@ -58,7 +58,7 @@ namespace App
                 Telves.Comms.Core.DataFabric.PARAM.DiagnosticsStructure structure = new Telves.Comms.Core.DataFabric.PARAM.DiagnosticsStructure(content);
                 DetailsLabel.Content = CommonCore.Properties.Resources.sCasNulovaniDiag + "str9" + structure.TimeClearingString;
                 // Only archived diagnostics get a history table. Otherwise history is null,
-                // HistoryGrid.ItemsSource keeps its earlier value (null on a first load), and the
+                // HistoryGrid.ItemsSource is cleared and the grid hidden, and the
                 // selection handler does nothing.
                 if (content.IsArchiv(Telves.Comms.Core.Enums.ARCHIVETYPE.ZAZNAM_DIAGNOSTIKA))
                 {
@@ -70,6 +70,9 @@ namespace App
                 else
                 {
                     FillTables(structure, diagnosticsTable, null);
+                    HistoryTitleLabel.Visibility = System.Windows.Visibility.Hidden;
+                    HistoryGrid.Visibility = System.Windows.Visibility.Hidden;
+                    HistoryGrid.ItemsSource = null;
                 }
                 DiagnosticsGrid.ItemsSource = new System.Data.DataView(diagnosticsTable);
                 DiagnosticsGrid.SelectionChanged += DiagnosticsGridSelectionChanged;
@@ -140,7 +143,7 @@ namespace App
         {
             // A null ItemsSource means no history table was bound, because it is set only in
             // LoadDiagnostics' archive branch.
-            if (HistoryGrid.ItemsSource != null)
+            if (HistoryGrid.ItemsSource != null && DiagnosticsGrid.SelectedItem is System.Data.DataRowView)
             {
                 System.Data.DataRowView DRV = (System.Data.DataRowView)DiagnosticsGrid.SelectedItem;
                 string DN = DRV.Row["str0"].ToString();
