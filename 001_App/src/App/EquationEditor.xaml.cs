@@ -427,7 +427,7 @@ namespace App
 			{
 				if (DirectRadio.IsChecked.GetValueOrDefault())
 				{
-					if (OperandOneBox.SelectedItem != null && OperandOneBox.SelectedItem != null)
+					if (OperandOneBox.SelectedItem != null && OperandTwoBox.SelectedItem != null)
 					{
 						// If the Tag is not a VELICINADATA, the operand text stays empty and the
 						// formula is built with a blank quantity.
@@ -453,13 +453,14 @@ namespace App
 						}
 
 						//Moment setrvačnosti
-						double _fInertia = Convert.ToDouble(FirstValueText.Text);
-						double _fLoad = Convert.ToDouble(SecondValueText.Text);
+						double _fInertia;
+						double _fLoad;
 
 						// The factor simplifies to inertia plus half the load. For example, first
 						// value 2 and second value 4 give 2 - 2 + 4 = 4, so the text is "A*(4)-B".
 						// Numbers print with the current culture's decimal separator.
-						ResultText.Text = _sCislo1 + "*(" + (_fInertia - _fLoad / 2.0 + _fLoad) + ")-" + _sCislo2;
+						if (double.TryParse(FirstValueText.Text, out _fInertia) && double.TryParse(SecondValueText.Text, out _fLoad))
+							ResultText.Text = _sCislo1 + "*(" + (_fInertia - _fLoad / 2.0 + _fLoad) + ")-" + _sCislo2;
 					}
 					else {
 						ResultText.Text = CommonCore.Properties.Resources.sSpatnyFormat;
@@ -524,13 +525,12 @@ namespace App
 			// checked.
 			if (mainWindow != null)
 			{
-				double _fHod = Convert.ToDouble(FirstHoursText.Text); 
-				double _fMin = Convert.ToDouble(FirstMinutesText.Text); 
-				double _fSek = Convert.ToDouble(FirstSecondsText.Text);
-
-				double _fHod2 = Convert.ToDouble(SecondHoursText.Text);
-				double _fMin2 = Convert.ToDouble(SecondMinutesText.Text);
-				double _fSek2 = Convert.ToDouble(SecondSecondsText.Text);
+				double _fHod, _fMin, _fSek;
+				double _fHod2, _fMin2, _fSek2;
+				if (!double.TryParse(FirstHoursText.Text, out _fHod) || !double.TryParse(FirstMinutesText.Text, out _fMin) ||
+					!double.TryParse(FirstSecondsText.Text, out _fSek) || !double.TryParse(SecondHoursText.Text, out _fHod2) ||
+					!double.TryParse(SecondMinutesText.Text, out _fMin2) || !double.TryParse(SecondSecondsText.Text, out _fSek2))
+					return;
 
 				if (IntervalTimeRadio.IsChecked.GetValueOrDefault())
 				{
@@ -543,9 +543,9 @@ namespace App
 				if (TotalTimeRadio.IsChecked.GetValueOrDefault())
 				{
 					// The first term is the sum of both rows and the second is the first row
-					// alone. With the same inputs this gives "(T3783-T3723".
+					// alone. With the same inputs this gives "(T3783-T3723)".
 					ResultText.Text = "(T" + ((_fHod + _fHod2) * 3600.0 + (_fMin + _fMin2) * 60.0 + _fSek + _fSek2).ToString() + 
-						"-T" + (_fHod * 3600.0 + _fMin * 60.0 + _fSek).ToString();
+						"-T" + (_fHod * 3600.0 + _fMin * 60.0 + _fSek).ToString() + ")";
 				}
 			}
 		}
@@ -886,11 +886,12 @@ namespace App
 
 		private void OnInputValueTextChanged(object sender, TextChangedEventArgs e)
 		{
-			// Calculate is disabled first and enabled again only if this box validates. One bad
-			// box disables Calculate until it is corrected.
+			// Calculate is disabled first and enabled again only if this box validates and every
+			// row holds a number. One bad box disables Calculate until it is corrected.
 			this.CalculateButton.IsEnabled = false;
 
-			if (mainWindow != null && !mainWindow.ValidateTextBox(sender as TextBox, DisplayMode.FieldIndex.INT).HasError)
+			if (mainWindow != null && !mainWindow.ValidateTextBox(sender as TextBox, DisplayMode.FieldIndex.INT).HasError &&
+				ReadInputValues(InputsPanel).Count == InputsPanel.Children.Count)
 				this.CalculateButton.IsEnabled = true;
 		}
 
