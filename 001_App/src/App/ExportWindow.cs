@@ -471,23 +471,31 @@ namespace App
         private void DeviceCodeTextBox_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return)
-                ExportButton_Click(LoadButton, null);
+                ExportButton_Click(ExportKeysButton, null);
         }
 
         /// <summary>
         /// Both export buttons call the same method, and ExportKeys chooses the key export or the
         /// data-logger CSV export by comparing the sender.
         /// </summary>
-        private void ExportButton_Click(object sender, RoutedEventArgs e)
+        private async void ExportButton_Click(object sender, RoutedEventArgs e)
         {
-            if (sender == ExportKeysButton)
+            try
             {
-                ExportKeysAsync(DeviceCodeTextBox.Text, sender);
-            }
+                if (sender == ExportKeysButton)
+                {
+                    await ExportKeysAsync(DeviceCodeTextBox.Text, sender);
+                }
 
-            if (sender == ExportCsvButton)        // DATALOGGER
+                if (sender == ExportCsvButton)        // DATALOGGER
+                {
+                    await ExportKeysAsync(DeviceCodeTextBox.Text, sender);
+                }
+            }
+            catch (Exception ex)
             {
-                ExportKeysAsync(DeviceCodeTextBox.Text, sender);
+                Mouse.OverrideCursor = null;
+                mainWindow.ShowError(ex.Message);
             }
         }
 
@@ -532,7 +540,7 @@ namespace App
                 if (hladane.Count > 0)
                 {
                     // The table and OEM version come from the first id only, and the data-logger
-                    // loop below reads every id from that same table.
+                    // loop below looks up the table of each id again.
                     SQLAHOConnector w = new SQLAHOConnector(hladane[0]);
                     w.TableName = w.HledejVTabulkach(hladane[0]);
                     w.LoadContent(hladane[0], w.TableName, true);
@@ -622,9 +630,10 @@ namespace App
 
                         for (var i = 0; i < hladane.Count; i++)
                         {
-                            var polozka = new List<string>();
+                            var polozka = new List<string>(Enumerable.Repeat(string.Empty, 15));
                             // Reloads the same connector for each id; only the newest record of
                             // that id, the last entry in Devices, is exported.
+                            w.TableName = w.HledejVTabulkach(hladane[i]);
                             w.LoadContent(hladane[i], w.TableName, true);
                             foreach (var sloupec in w.Devices[w.Devices.Count - 1].nastaveni)
                             {
@@ -632,43 +641,43 @@ namespace App
                                 // logText, so after the export ShowLog lists all exported devices.
                                 if (sloupec.Value != null && sloupec.Value.ToString() != string.Empty 
                                                                 && sloupec.Key != StringTable.Get(-434745334) && sloupec.Key != StringTable.Get(-434745339))
-                                    logText = logText + sloupec.Key + StringTable.Get(-434671496) + sloupec.Value?.ToString() + StringTable.Get(-434670351);
+                                    Application.Current.Dispatcher.Invoke(() => { logText = logText + sloupec.Key + StringTable.Get(-434671496) + sloupec.Value?.ToString() + StringTable.Get(-434670351); });
 
-                                // Cells are added in the order the settings are enumerated, and
-                                // only for the 15 listed keys; a key with a null value adds no
-                                // cell to that row.
+                                // Each of the 15 listed keys fills its own cell in header order;
+                                // a key that is missing or has a null value leaves its cell
+                                // empty.
                                 if (sloupec.Value != null)
                                 {
                                     if (sloupec.Key == StringTable.Get(-434670160))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[0] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745302))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[1] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745305))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[2] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434738521))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[3] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434700105))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[4] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745129))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[5] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745149))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[6] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745265))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[7] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434675547))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[8] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745089))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[9] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745109))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[10] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745113))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[11] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745200))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[12] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745204))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[13] = sloupec.Value.ToString();
                                     if (sloupec.Key == StringTable.Get(-434745160))
-                                        polozka.Add(sloupec.Value.ToString());
+                                        polozka[14] = sloupec.Value.ToString();
                                 }
                             }
                             csvpsv.Add(polozka);
@@ -726,7 +735,7 @@ namespace App
             {
                 // Reloads the selected id with the extra flag set before contentDT is read, as the
                 // key and export paths do.
-                connector.LoadContent(GetSelectedId(), connector.TableName, true);
+                connector.LoadContent(CodeContainsSlash() ? UInt32.Parse(((DisplayItem)DeviceList.SelectedItem).Name) : GetSelectedId(), connector.TableName, true);
 
                 Microsoft.Win32.SaveFileDialog sfd = new Microsoft.Win32.SaveFileDialog();
                 // The suggested file name is built from the record's tree structure, and the
@@ -934,6 +943,7 @@ namespace App
                 logText = string.Empty;
 
                 ArchiveWindow3 archiveWindow = new ArchiveWindow3(mainWindow);
+                archiveWindow.Close();
                 archiveWindow.contentStream = connector.Devices[index].contentDT.streamDtFile;
 
                 DetailText01.Visibility = Visibility.Collapsed;
