@@ -414,7 +414,8 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 				{
 					BuildExportTable();
 					// The cell export runs under the invariant culture, and the chosen culture is
-					// restored by the nastavCulture(null) call after SaveToFile.
+					// restored by the nastavCulture(null) call after SaveToFile, or in the catch
+					// below when the export throws.
 					CommonCore.CultureHelper.nastavCulture(CultureInfo.InvariantCulture);
 					WorkSheet workSheet = new WorkSheet();
 
@@ -510,6 +511,7 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 			}
 			catch (Exception ex)
 			{
+				CommonCore.CultureHelper.nastavCulture(null);
 				mainWindow.ShowError(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
 			}
 		}
