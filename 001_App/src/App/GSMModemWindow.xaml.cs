@@ -112,9 +112,9 @@ namespace App
 					StringTable.dje_zR4969SHZ_ejd(-434671608),
 					CommonCore.Properties.Resources.sNeplatnyCas
 				});
-				// Only years 2001 to 2099 inclusive are accepted, so a date in 2000 or 2100 shows
-				// the error and is not stored.
-				bool flag3 = dateTime2.Year < 2001;
+				// Only years 2000 to 2099 inclusive are accepted, except the first moment of 2000,
+				// so a date before 2000 or in 2100 shows the error and is not stored.
+				bool flag3 = dateTime2.Year < 2000;
 				if (flag3)
 				{
 					flag2 = false;
