@@ -285,10 +285,9 @@ namespace App
         /// </summary>
         void RefreshLists(object sender)
         {
-            // This value is read before valueCombo is refilled, so ApplyValueKind and the
-            // itemCombo filter below use the selection that was showing when the call began, not
-            // the new index 0. SelectedValue is the item's Index; with no selection it is null,
-            // and Convert.ToInt32 turns that into 0.
+            // This value is read again after any refill of valueCombo below, so ApplyValueKind
+            // and the itemCombo filter use the entry that is showing. SelectedValue is the item's
+            // Index; with no selection it is null, and Convert.ToInt32 turns that into 0.
             int selectedValue = Convert.ToInt32(valueCombo.SelectedValue);
             isConstantSelection = false;
             isAltSelection = false;
@@ -581,9 +580,10 @@ namespace App
                 valueCombo.ItemsSource = values;
                 valueCombo.SelectedIndex = 0;
                 valueCombo.SelectionChanged += OnValueComboSelectionChanged;
+                selectedValue = Convert.ToInt32(valueCombo.SelectedValue);
             }
 
-            // Called after any refill, but with the value read at the top of the method.
+            // Called after any refill, with the value of the entry now showing.
             ApplyValueKind(selectedValue);
 
             // itemCombo is rebuilt on every call. Each entry of the TYP table is tested against
