@@ -56,26 +56,26 @@ namespace App
 
                 ViewModel.ApplyState(ViewModel.Device, true);
 
-                // GetExtension keeps the leading dot and == compares case-sensitively, so each
-                // test matches only the exact string returned by StringTable.Get.
+                // GetExtension keeps the leading dot, and each test compares it with the string
+                // returned by StringTable.Get ignoring case.
                 var extension = Path.GetExtension(GridApplication.StartupArgs[0]);
                 var handled = false;
 
                 // Each matching branch presses a MainWindow button through OnResetClicked with
                 // null event args, then shows MainWindow; handled records that some branch ran.
-                if (extension == StringTable.Get(-434697077) || extension == StringTable.Get(-434635085))
+                if (string.Equals(extension, StringTable.Get(-434697077), StringComparison.OrdinalIgnoreCase) || string.Equals(extension, StringTable.Get(-434635085), StringComparison.OrdinalIgnoreCase))
                 {
                     ViewModel.OnResetClicked(ViewModel.ArchiveButton, null);
                     ViewModel.Show();
                     handled = true;
                 }
-                if (extension == StringTable.Get(-434691984) || extension == StringTable.Get(-434697087))
+                if (string.Equals(extension, StringTable.Get(-434691984), StringComparison.OrdinalIgnoreCase) || string.Equals(extension, StringTable.Get(-434697087), StringComparison.OrdinalIgnoreCase))
                 {
                     ViewModel.OnResetClicked(ViewModel.ReportButton, null);
                     ViewModel.Show();
                     handled = true;
                 }
-                if (extension == StringTable.Get(-434697060))
+                if (string.Equals(extension, StringTable.Get(-434697060), StringComparison.OrdinalIgnoreCase))
                 {
                     ViewModel.OnResetClicked(ViewModel.DataButton, null);
                     ViewModel.Show();
