@@ -142,6 +142,7 @@ namespace App
                 if (chybiExterniNapajeni)
                 {
                     VELICINADATA velicina = (VELICINADATA)((UPSDATA)ParamTree.ZarizeniHW).Add(TYP.BINARY_IN, Convert.ToByte(externiNapajeni));
+                    AddToDataStructure(velicina, CommonCore.CommonParam.TYP_DS.STAVY, archivovat);
                     if (!ContainsVariableId(49))
                         velicina.IDVDatabazi = 49;
                 }
