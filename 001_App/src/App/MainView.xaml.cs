@@ -103,7 +103,7 @@ namespace App
 
             // The guard stops at the top: at index 2 Previous selects 1, at index 0 nothing
             // changes.
-            if (sender == PreviousButton && ObjectList.SelectedIndex != 0)
+            if (sender == PreviousButton && ObjectList.SelectedIndex > 0)
                 ObjectList.SelectedIndex = ObjectList.SelectedIndex - 1;
             // With 5 items at index 4, 4 equals Count - 1, so Next does nothing. On an empty list,
             // -1 equals -1, so no move is made either.
