@@ -98,9 +98,10 @@ namespace App
             // within the maximum limits.
             _dwgWindow.ResizeMode = ResizeMode.CanMinimize;
             _dwgWindow.SizeToContent = SizeToContent.WidthAndHeight;
-            // The owner is set only when the window already has a non-zero actual size, that is,
-            // once it has been laid out; otherwise it stays without an owner.
-            if (_dwgWindow.ActualWidth != 0 && _dwgWindow.ActualHeight != 0)
+            // The owner is set for every dialog other than this main window itself, so new
+            // dialogs that are not yet laid out are tied to the main window too. An owner needs
+            // a window handle, so this is skipped while the main window has not been shown.
+            if (_dwgWindow != this && IsLoaded)
             {
                 _dwgWindow.Owner = this;
             }
