@@ -230,18 +230,20 @@ namespace App
         internal DataTable RunQuery(string query)
         {
             string connectionString = KeyManager.ClassKeyManager.GetInitString(StringLookup.GetString(-434685254));
-            SqlConnection connection = new SqlConnection(connectionString);
-            connection.Open();
             DataTable table = new DataTable();
-            SqlDataAdapter adapter = new SqlDataAdapter();
-            adapter.SelectCommand = new SqlCommand(query, connection);
+            using (SqlConnection connection = new SqlConnection(connectionString))
+            {
+                connection.Open();
+                SqlDataAdapter adapter = new SqlDataAdapter();
+                adapter.SelectCommand = new SqlCommand(query, connection);
 
-            // Gives long queries 120 seconds before the command times out, instead of the ADO.NET
-            // default of 30.
-            adapter.SelectCommand.CommandTimeout = 120;
-            adapter.Fill(table);
+                // Gives long queries 120 seconds before the command times out, instead of the ADO.NET
+                // default of 30.
+                adapter.SelectCommand.CommandTimeout = 120;
+                adapter.Fill(table);
 
-            connection.Close();
+                connection.Close();
+            }
             return table;
         }
  
@@ -476,10 +478,12 @@ namespace App
         /// </summary>
         internal void StartProcess(string fileName, string name)
         {
-            Process process = new Process();
-            process.StartInfo.FileName = fileName;
-            process.StartInfo.Arguments = StringLookup.GetString(-434670785) + name?.Replace("\"", string.Empty) + StringLookup.GetString(-434670785);
-            process.Start();
+            using (Process process = new Process())
+            {
+                process.StartInfo.FileName = fileName;
+                process.StartInfo.Arguments = StringLookup.GetString(-434670785) + name?.Replace("\"", string.Empty) + StringLookup.GetString(-434670785);
+                process.Start();
+            }
         }
 
         /// <summary>
