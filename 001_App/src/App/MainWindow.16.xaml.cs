@@ -206,7 +206,11 @@ namespace App
                     // the sender. That call reaches the calibrationButton block below, because
                     // mode 10 matches none of the mode checks in this method.
                     if (!((PARAM.OBJEKTDATA)driverReadI.souborDT.constParam).Umi_ELCOR3)
-                        ProcessAsync(calibrationButton, (DisplayMode.ConfigMode)10, false);
+                        {
+                        await ProcessAsync(calibrationButton, (DisplayMode.ConfigMode)10, false);
+                        KeyDown -= HandleKeyDown;
+                        commandFailed = false;
+                        }
                     // Password data is read only when the device reports Umi_HeslaSkupin and
                     // IsServiceAllowed accepts its oem value; otherwise the sNepodporovano message
                     // is shown and no view opens.
@@ -374,6 +378,7 @@ namespace App
                         {
                         DetailView = new ParameterWindow(this, DroppedPath);
                         OpenTab((DisplayMode.ConfigMode)12, DetailView);
+                        DetailView.isDirty = false;
                         }
                     else
                         {
@@ -388,11 +393,9 @@ namespace App
                             CloseTab(GetTabTitle((DisplayMode.ConfigMode)12));
                             DetailView = new ParameterWindow(this, openDialogA.FileName);
                             OpenTab((DisplayMode.ConfigMode)12, DetailView);
+                            DetailView.isDirty = false;
                             }
                         }
-                    // Guards the case where the dialog was cancelled and DetailView was never set.
-                    if (DetailView != null)
-                        DetailView.isDirty = false;
                     }
 
                 // Compare: opens two ParameterWindows side by side through OpenChildWindow, the
