@@ -223,6 +223,8 @@ namespace App
                 Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree = readData.souborDT.treeStructure;
 
                 System.Data.SQLite.SQLiteConnection connection = this.Settings.CreateConnection(databasePath);
+                try
+                {
                 connection.Open();
 
                 string sql = StringLookup.Get(-434660639);
@@ -251,9 +253,9 @@ namespace App
                                 sql = StringLookup.Get(-434660359)
                                                 + dt1.ToString()
                                                 + StringLookup.Get(-434660470)
-                                                + tree.SystemData.NazevStanice
+                                                + tree.SystemData.NazevStanice?.Replace("'", "''")
                                                 + StringLookup.Get(-434660429)
-                                                + tree.ConstParam.VyrobniCisloPristrojeText
+                                                + tree.ConstParam.VyrobniCisloPristrojeText?.Replace("'", "''")
                                                 + StringLookup.Get(-434660263)
                                                 + (int)tree.ConstParam.Typ
                                                 + StringLookup.Get(-434660287)
@@ -269,7 +271,7 @@ namespace App
                                                 + StringLookup.Get(-434660157)
                                                 + System.Convert.ToBase64String(readData.souborDT.streamDtFile.ToArray())
                                                 + StringLookup.Get(-434655624)
-                                                + tree.ConstParam.VyrobniCisloPristrojeText
+                                                + tree.ConstParam.VyrobniCisloPristrojeText?.Replace("'", "''")
                                                 + StringLookup.Get(-434655797);
                                 System.Data.SQLite.SQLiteCommand updateCmd = new System.Data.SQLite.SQLiteCommand(sql, connection);
                                 updateCmd.ExecuteNonQuery();
@@ -284,9 +286,9 @@ namespace App
                         sql = StringLookup.Get(-434660107)
                                     + dt1
                                     + StringLookup.Get(-434642333)
-                                    + tree.SystemData.NazevStanice
+                                    + tree.SystemData.NazevStanice?.Replace("'", "''")
                                     + StringLookup.Get(-434642333)
-                                    + tree.ConstParam.VyrobniCisloPristrojeText
+                                    + tree.ConstParam.VyrobniCisloPristrojeText?.Replace("'", "''")
                                     + StringLookup.Get(-434642333)
                                     + (int)tree.ConstParam.Typ
                                     + StringLookup.Get(-434642333)
@@ -306,7 +308,12 @@ namespace App
                         cmd.ExecuteNonQuery();
                     }
                 }
-                connection.Close();
+                }
+                finally
+                {
+                    connection.Close();
+                    connection.Dispose();
+                }
 
             }
             else if (command.StationId != string.Empty)
