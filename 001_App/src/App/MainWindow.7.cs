@@ -131,7 +131,7 @@ namespace App
                                 // dialog's password text.
                                 password = Owner.Footer;
                             }
-                            Args.DataObject = new Telves.Comms.Core.DataFabric.Password_ID(password, System.Convert.ToUInt16(((System.Windows.Controls.ComboBoxItem)dialog.LevelComboBox.SelectedValue).Tag));
+                            Args.DataObject = new Telves.Comms.Core.DataFabric.Password_ID(password, Owner.PgpKeyIndex.Value);
                         }
                         else
                         {
