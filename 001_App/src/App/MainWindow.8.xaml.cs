@@ -357,6 +357,20 @@ namespace App
           if (e.NewSize.Width >= wideWidth) {
             SidePanel.Visibility = Visibility.Visible;
             IconImage.Visibility = Visibility.Collapsed;
+            FirstToggle.Width = 200;
+            SecondToggle.Width = 200;
+            SectionToggle3.Width = 200;
+            SectionToggle4.Width = 200;
+            FifthToggle.Width = 200;
+            SectionToggle6.Width = 200;
+            SectionToggle7.Width = 200;
+            SecondIcon.Visibility = Visibility.Visible;
+            FourthIcon.Visibility = Visibility.Visible;
+            ThirdIcon.Visibility = Visibility.Visible;
+            SixthIcon.Visibility = Visibility.Visible;
+            FirstIcon.Visibility = Visibility.Visible;
+            FifthIcon.Visibility = Visibility.Visible;
+            SeventhIcon.Visibility = Visibility.Visible;
             sideContainer.HorizontalAlignment = HorizontalAlignment.Left;
 
           }
