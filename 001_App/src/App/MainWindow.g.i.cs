@@ -60,6 +60,7 @@ namespace App {
             DataTable setupTable;
             if (readData.error != null && readData.error is NackException && ((NackException)readData.error).Code == TYPEERRORCOMMUNICATION.NACK || readData.error != null) {
                 UpdateProgress(archiveId, CommonResources.sPreruseno + StringTable.Get(-434660875), 0u);
+                return;
             }
             UpdateProgress(archiveId, CommonResources.sAktualizaceDB + StringTable.Get(-434660896), 80u);
             archive = null;
