@@ -169,6 +169,7 @@ namespace App
                 // Rows parsed before a failure are kept, because entries is assigned below in
                 // every case.
                 Console.WriteLine("Chyba při načítání dat: " + ex.Message);
+                host.ShowError(ex.Message);
             }
 
             listView.ItemsSource = entries;
