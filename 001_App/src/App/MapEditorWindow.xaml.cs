@@ -509,11 +509,11 @@ namespace App
 
             if ((sender == FirstRemoveButton) || (sender == SecondRemoveButton))
             {
-                // Removes the table row at the grid's selected index, then selects the last
+                // Removes the table row behind the grid's selected item, then selects the last
                 // remaining item.
-                if (((DataView)dataGrids[tabIndex].ItemsSource).Table.Rows.Count > 0)
+                if (((DataView)dataGrids[tabIndex].ItemsSource).Table.Rows.Count > 0 && dataGrids[tabIndex].SelectedItem is DataRowView selectedRow)
                 {
-                    ((DataView)dataGrids[tabIndex].ItemsSource).Table.Rows.RemoveAt(dataGrids[tabIndex].SelectedIndex);
+                    ((DataView)dataGrids[tabIndex].ItemsSource).Table.Rows.Remove(selectedRow.Row);
                     dataGrids[tabIndex].SelectedIndex = dataGrids[tabIndex].Items.Count - 1;
                 }
             }
