@@ -36,6 +36,10 @@ namespace App
         /// Stays null until the first progress report of a read, which is also when timing starts.
         /// </summary>
         private DateTime? startTime = default(DateTime?);
+        /// <summary>
+        /// True while a read is running, so a second read does not start on the same connection.
+        /// </summary>
+        private bool isReading;
         public MemoryDumpWindow(MainWindow mainWindow)
         {
             InitializeComponent();
@@ -138,7 +142,13 @@ namespace App
                 return;
             }
 
+            if (this.isReading)
+            {
+                return;
+            }
+
             this.ProgressLabel.Content = StringTable.Get(-434673064);
+            this.isReading = true;
 
             try
             {
@@ -214,6 +224,10 @@ namespace App
                 this.ProgressLabel.Content = string.Empty;
                 mainWindow.HandleCommError(ex, true);
                 mainWindow.Disconnect();
+            }
+            finally
+            {
+                this.isReading = false;
             }
         }
 
