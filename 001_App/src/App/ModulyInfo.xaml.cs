@@ -138,7 +138,7 @@ namespace App
                                 }
                             }
                         }
-                        else if (velDataByRovnice.Typ == (TYP)51)
+                        else if (velDataByRovnice?.Typ == (TYP)51)
                         {
                             for (int i = 0; i < this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items.Count; i++)
                             {
