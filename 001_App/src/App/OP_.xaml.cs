@@ -227,7 +227,7 @@ namespace App
                         var cbi1 = new System.Windows.Controls.ComboBoxItem();
                         cbi1.Content = dekTlakDif.Oznaceni;
                         cbi1.Tag = dekTlakDif;
-                        TemperatureSourceCombo.Items.Add(cbi1);
+                        PressureSourceCombo.Items.Add(cbi1);
                     }
                 }
                 // The compressibility combo is not refilled here; false selects index 0 and true
