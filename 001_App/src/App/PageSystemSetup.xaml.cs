@@ -249,9 +249,10 @@ namespace App
                     this.LogCheck.IsChecked = this.ParamTree.SystemData.Bit_2_Logovat;
                     this.IgnoreAddressCheck.IsChecked = this.ParamTree.SystemData.Bit_2_Nerozoznavat_Adresu;
 
-                    // Unlike the other RS232 branches, this one sets the modem index without
-                    // calling RefreshSelectedModel.
+                    // Like the other RS232 branches, this one sets the modem index and then
+                    // calls RefreshSelectedModel.
                     this.ModelBox.SelectedIndex = this.FindPortIndex(this.ParamTree.SystemData.Bit_2_Modem);
+                    this.RefreshSelectedModel();
 
                     this.ObjectGroup.Header = CommonCore.Properties.Resources.sNastaveni;
                 }
