@@ -10,8 +10,8 @@ namespace App.ParamEditor
         protected override HitTestResult HitTestCore(PointHitTestParameters hitTestParameters)
         {
             BitmapSource zdroj = (BitmapSource)Source;
-            int x = (int)(hitTestParameters.HitPoint.X / ActualWidth * zdroj.PixelWidth);
-            int y = (int)(hitTestParameters.HitPoint.Y / ActualHeight * zdroj.PixelHeight);
+            int x = System.Math.Min((int)(hitTestParameters.HitPoint.X / ActualWidth * zdroj.PixelWidth), zdroj.PixelWidth - 1);
+            int y = System.Math.Min((int)(hitTestParameters.HitPoint.Y / ActualHeight * zdroj.PixelHeight), zdroj.PixelHeight - 1);
             byte[] pixel = new byte[4];
             // This copies one 4-byte pixel and treats byte 3 as alpha. For example, a hit at X 50
             // on a 100-wide image with 64 pixels gives x = 32.
