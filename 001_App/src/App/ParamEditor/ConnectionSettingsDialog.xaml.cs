@@ -158,11 +158,14 @@ namespace App.ParamEditor
         // Refill database list on click            
         private void OnDatabaseComboPreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if (sender == DatabaseCombo)
+            if (sender == DatabaseCombo && !DatabaseCombo.IsDropDownOpen)
             {
-                // Refilling resets the choice to the first entry each time the combo is clicked.
+                // Refilling keeps the current choice when it is still listed, else selects the first entry.
+                object selected = DatabaseCombo.SelectedValue;
                 ref_ser.FillSerialPortList(DatabaseCombo);
-                DatabaseCombo.SelectedIndex = 0;
+                DatabaseCombo.SelectedValue = selected;
+                if (DatabaseCombo.SelectedIndex < 0)
+                    DatabaseCombo.SelectedIndex = 0;
             }
 
         }
@@ -172,7 +175,7 @@ namespace App.ParamEditor
             Boolean result;
 
             // Pattern matching for valid address and port
-            Match match = Regex.Match(text, @"([0-9]{1,3}(.[0-9]{1,3}){3}):([0-9]{1,5})");
+            Match match = Regex.Match(text, @"^([0-9]{1,3}(.[0-9]{1,3}){3}):([0-9]{1,5})$");
             if (match.Success)
             {
                 String address = match.Groups[1].Value;
