@@ -450,7 +450,7 @@ namespace App.ParamEditor
             }
             for (int k = 0; k < PeriodComboBoxes.Count; k++)
             {
-                if (PeriodComboBoxes[k].Tag != null && PeriodComboBoxes[k].Tag is VELICINADATA)
+                if (PeriodComboBoxes[k].Tag != null && PeriodComboBoxes[k].Tag is CITACPERIODAMERENIDATA)
                 {
                     PeriodComboBoxes[k].SelectedIndex = Array.IndexOf(Constants.PeriodaCas, ((CITACPERIODAMERENIDATA)(CITACDATA)PeriodComboBoxes[k].Tag).PeriodaMereniSekund);
                 }
