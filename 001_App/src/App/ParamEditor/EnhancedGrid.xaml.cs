@@ -324,7 +324,7 @@ namespace App.ParamEditor
                     TreeViewItem twic = (TreeViewItem)w;
                     if (twic != null)
                     {
-                        ExpandRecursive(twic, Expand);
+                        CollapseRecursive(twic, Expand);
                         twic.IsExpanded = false;
                     }
                 }
