@@ -68,7 +68,7 @@ namespace App.ParamEditor
         {
             // Generate complete login string
             Result = "SSMAccuracyCalme" +
-                PasswordBox.Password +
+                (PlainPasswordBox.Visibility == Visibility.Visible ? PlainPasswordBox.Text : PasswordBox.Password) +
                 "UpdateCredentialsHTTP" +
                 DatabaseBox.Text +
                 " " + ServerBox.Text +
@@ -87,7 +87,7 @@ namespace App.ParamEditor
             {
                 // Generate complete login string
                 Result = "SSMAccuracyCalme" +
-                    PasswordBox.Password +
+                    (PlainPasswordBox.Visibility == Visibility.Visible ? PlainPasswordBox.Text : PasswordBox.Password) +
                     "UpdateCredentialsHTTP" +
                     DatabaseBox.Text +
                     " " + ServerBox.Text +
