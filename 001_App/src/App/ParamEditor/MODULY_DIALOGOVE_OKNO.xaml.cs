@@ -324,8 +324,10 @@ namespace App.ParamEditor
 			State.IndexW = 0;
 			State.IndexX = 0;
 			State.IndexP = 0;
-			// These flags are only ever set to true here, never cleared. A true value left from an
-			// earlier bind stays true.
+			// These flags are cleared first and then set from this tree, so nothing from an
+			// earlier bind carries over.
+			isLocked = false;
+			isServiceSwitch = false;
 			if (ParamTree.ConstParam.PrepinacMetrologicky)
 			{
 				isLocked = true;
