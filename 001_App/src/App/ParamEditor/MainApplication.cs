@@ -98,7 +98,7 @@ namespace App.ParamEditor
 					{
 						MessageBox.Show(StringLookup.Get(-787202347), StringLookup.Get(-787202374));
 						Current.Shutdown();
-						break;
+						return;
 					}
 				}
 			}
