@@ -435,7 +435,7 @@ namespace App.ParamEditor
                         // With a factory key and a remembered path, the dialog starts from the
                         // last import instead of the export folder.
                         if (AHoHASP.HASP.HaspInfo.jeTovarniKlic && LastImportPath != string.Empty)
-                            ImportDialog.InitialDirectory = LastImportPath;
+                            ImportDialog.InitialDirectory = System.IO.Path.GetDirectoryName(LastImportPath);
                         ImportDialog.Filter = StringLookup.Get(-787217166);
 
                         if (ImportDialog.ShowDialog() == true)
@@ -1201,6 +1201,7 @@ namespace App.ParamEditor
             } 
             finally 
             {
+                KeyDown    -= OnMainKeyDown;
                 KeyDown    += OnMainKeyDown;
 
                 // Runs on every exit path, so grid input comes back after both success and
