@@ -313,7 +313,7 @@ namespace App.ParamEditor
 									responseStatus.Deserialize(new MemoryStream(Convert.FromBase64String((string)dataTable.Rows[i].ItemArray[dataTable.Columns.IndexOf("LASTCOMMAND")])));
 									donastenka.PosledniCommand = responseStatus.Command;
 									donastenka.PosledniChyba = ((responseStatus.Error == string.Empty) ? Properties.Resources.sOK.ToUpper() : responseStatus.Error);
-									bool flag9 = donastenka.PosledniChyba == ResourceString.GetString("OK");
+									bool flag9 = donastenka.PosledniChyba != ResourceString.GetString("OK");
 									if (flag9)
 									{
 										donastenka.IkonaObrazek = this.Controller.LoadBitmap("Ico\\FLAG_ERROR_32x32.ico");
