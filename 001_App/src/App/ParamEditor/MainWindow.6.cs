@@ -571,16 +571,15 @@ namespace App.ParamEditor
                     if (this.SettingsTable.Columns.Contains(StringLookup.Get(-787190953)) && this.SettingsTable.Rows[0].Field<string>(StringLookup.Get(-787190953)) != string.Empty)
                         this.ExportFolder = this.SettingsTable.Rows[0].Field<string>(StringLookup.Get(-787190953));
 
-                    // Both version strings have the lookup text removed and the rest is parsed as
-                    // a single integer. This orders versions only when both share the same layout.
-                    // For example, parts 1,2,10 give 1210 while 1,3,0 give 130. A parse failure
-                    // falls into the catch and resets everything.
-                    if (int.Parse(iz.Replace(StringLookup.Get(-787203266), string.Empty)) < int.Parse(oa.Replace(StringLookup.Get(-787203266), string.Empty)))
+                    // Both version strings are split on the lookup text and compared part by
+                    // part as integers. A parse failure falls into the catch and resets
+                    // everything.
+                    if (CompareVersionParts(iz, oa, StringLookup.Get(-787203266)) < 0)
                         this.ResetProjectData();
 
                     // iz still holds the version read before any reset, so this block can run
                     // right after ResetProjectData.
-                    if (int.Parse(iz.Replace(StringLookup.Get(-787203266), string.Empty)) < int.Parse(ua.Replace(StringLookup.Get(-787203266), string.Empty)))
+                    if (CompareVersionParts(iz, ua, StringLookup.Get(-787203266)) < 0)
                     {
                         foreach (System.Data.DataRow dataRow in this.SettingsTable.Rows)
                         {
@@ -647,6 +646,23 @@ namespace App.ParamEditor
             this.CreateDeviceListTable();
             // The status table is loaded only after all tables have been created.
             this.LoadStatusTable();
+        }
+
+        /// <summary>
+        /// Compares two versions part by part; missing parts count as zero
+        /// </summary>
+        private static int CompareVersionParts(string a, string b, string sep)
+        {
+            string[] pa = a.Split(new[] { sep }, System.StringSplitOptions.None);
+            string[] pb = b.Split(new[] { sep }, System.StringSplitOptions.None);
+            for (int i = 0; i < System.Math.Max(pa.Length, pb.Length); i++)
+            {
+                int x = i < pa.Length ? int.Parse(pa[i]) : 0;
+                int y = i < pb.Length ? int.Parse(pb[i]) : 0;
+                if (x != y)
+                    return x < y ? -1 : 1;
+            }
+            return 0;
         }
 
         /// <summary>
