@@ -150,13 +150,14 @@ namespace App.ParamEditor
 
             for (int i = 0; i < sectioned.Length; i++)
             {
-                if (sectioned[i].Length != 10)
+                ulong parsed;
+                if (sectioned[i].Length != 10 || !ulong.TryParse(sectioned[i], out parsed))
                 {
                     ShowMessage("Nepodporovaný formát " + sectioned[i] + " během dekódování fromátu textu");
                 }
                 else
                 {
-                    formated.Add(Convert.ToUInt64(sectioned[i]));
+                    formated.Add(parsed);
                 }
             }
 
@@ -253,7 +254,7 @@ namespace App.ParamEditor
             try
             {
                 InitializeDirectory(ExportFolder);
-                string setupPath = ExportFolder + "UpdateHistory.txt";
+                string setupPath = System.IO.Path.Combine(ExportFolder, "UpdateHistory.txt");
                 string progress = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
                 ProcessStartInfo ap = new ProcessStartInfo
                 {
@@ -397,6 +398,11 @@ namespace App.ParamEditor
 
                     var available = Telves.Comms.Core.Constants.VelicinyAvailable[MENU.K_11]
                         .Find(filter.Matches)?.Nazev;
+
+                    if (available == null)
+                    {
+                        return result;
+                    }
 
                     var nameByOEM = Telves.Comms.Core.Constants.NameByOEM[available][0];
 
