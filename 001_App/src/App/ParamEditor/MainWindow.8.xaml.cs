@@ -46,7 +46,7 @@ namespace App.ParamEditor
 							ShowHelpTooltip(CommonCore.Properties.Resources.sAktualizaceNova);
 						}
 					}
-					catch (HttpRequestException ex)
+					catch (Exception ex) when (ex is HttpRequestException || ex is TaskCanceledException || ex is FormatException)
 					{
 						Console.WriteLine(ex.Message);
 					}
