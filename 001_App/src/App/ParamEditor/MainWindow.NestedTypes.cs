@@ -234,7 +234,7 @@ namespace App.ParamEditor
                             // A newly entered password is stored via SetPgpPassword. When only the
                             // level was asked, the stored profile is sent as the password.
                             if (@as) { this.host.SetPgpPassword(k.passwordBox.Password); by = k.passwordBox.Password; } else { by = this.host.ActiveProfile; }
-                            this.progressArgs.DataObject = new Password_ID(by, Convert.ToUInt16(((ComboBoxItem)k.accessLevelBox.SelectedValue).Tag));
+                            this.progressArgs.DataObject = new Password_ID(by, this.host.lastCode.Value);
                         }
                         else
                         {
