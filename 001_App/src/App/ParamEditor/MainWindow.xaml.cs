@@ -526,7 +526,10 @@ namespace App.ParamEditor
                         if (e.RemovedItems.Count > 0)
                         {
                             var removedEquation = FindEquationForObject((OBJEKTCISLODATA)((ComboBoxItem)e.RemovedItems[0]).Tag);
-                            TryRemoveNode(removedEquation.OwnerTreeNodeStructure);
+                            if (removedEquation != null)
+                            {
+                                TryRemoveNode(removedEquation.OwnerTreeNodeStructure);
+                            }
                         }
                     }
                     else
