@@ -75,7 +75,7 @@ namespace App.ParamEditor {
         {
             OBJEKTCISLODATA current = item;
             bool result;
-            if (((OBJEKTDATA)current).Typ == Enums.TYP.TLAK_AN && (EntityFabric)(ANALOGDATA)current == (EntityFabric)this.Fabric.CoefficientPrepSecond?.AdresaDatTeploty.TypCisloObjekt)
+            if (current is ANALOGDATA && (EntityFabric)(ANALOGDATA)current == (EntityFabric)this.Fabric.CoefficientPrepSecond?.AdresaDatTeploty.TypCisloObjekt)
             {
                 result = true;
             }
