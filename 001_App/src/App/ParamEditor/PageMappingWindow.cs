@@ -484,9 +484,10 @@ namespace App.ParamEditor
       int index = this.GetSelectedProfileIndex();
       if (sender == this.ProfileDeleteButton1 || sender == this.ProfileDeleteButton2 || sender == this.ProfileDeleteButton3 || sender == this.ProfileDeleteButton4)
       {
-        if (((DataView) this.profileGrids[index].ItemsSource).Table.Rows.Count > 0)
+        DataRowView selectedRow = this.profileGrids[index].SelectedItem as DataRowView;
+        if (((DataView) this.profileGrids[index].ItemsSource).Table.Rows.Count > 0 && selectedRow != null)
         {
-          ((DataView) this.profileGrids[index].ItemsSource).Table.Rows.RemoveAt(this.profileGrids[index].SelectedIndex);
+          ((DataView) this.profileGrids[index].ItemsSource).Table.Rows.Remove(selectedRow.Row);
           // After a delete, the last row is selected so the next delete has a target.
           this.profileGrids[index].SelectedIndex = this.profileGrids[index].Items.Count - 1;
         }
