@@ -320,9 +320,8 @@ namespace App.ParamEditor
 				{
 					this.State.IndexW = ((System.Windows.Controls.ListView)sender).SelectedIndex;
 				}
-				// The schedule list is hidden, and its empty label shown, when it has no items or
-				// nothing is selected.
-				bool flag26 = ((System.Windows.Controls.ListView)sender).Items.Count == 0 || ((System.Windows.Controls.ListView)sender).SelectedIndex == -1;
+				// The schedule list is hidden, and its empty label shown, when it has no items.
+				bool flag26 = ((System.Windows.Controls.ListView)sender).Items.Count == 0;
 				if (flag26)
 				{
 					((System.Windows.Controls.ListView)sender).Visibility = System.Windows.Visibility.Collapsed;
