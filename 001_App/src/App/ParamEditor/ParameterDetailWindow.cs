@@ -270,10 +270,11 @@ namespace App.ParamEditor
                 this.DecimalsCombo.SelectedIndex = (Int32)k.Desetiny;
                 LoadInputOptions(k);
 
-                // These three controls are hidden first. They are shown again below only for an
+                // These controls are hidden first. They are shown again below only for an
                 // online connection and one of the four Fabric analog inputs, so a previous
                 // object's state does not carry over.
                 this.absRelPanel.Visibility = Visibility.Collapsed;
+                this.setPointPanel.Visibility = Visibility.Collapsed;
                 this.AddButton2.Visibility = Visibility.Collapsed;
                 this.EditButton.Visibility = Visibility.Collapsed;
 
@@ -345,7 +346,7 @@ namespace App.ParamEditor
                         jednotka = (Telves.Comms.Core.Enums.UNIT)2;
                 }
 
-                if (Telves.Comms.Core.Enums.In<Telves.Comms.Core.Enums.TYP>(k.OwnerTreeNodeStructure.Parent.Tag.Typ, (Telves.Comms.Core.Enums.TYP)148, (Telves.Comms.Core.Enums.TYP)38, (Telves.Comms.Core.Enums.TYP)38))
+                if (Telves.Comms.Core.Enums.In<Telves.Comms.Core.Enums.TYP>(k.OwnerTreeNodeStructure.Parent.Tag.Typ, (Telves.Comms.Core.Enums.TYP)148, (Telves.Comms.Core.Enums.TYP)38, (Telves.Comms.Core.Enums.TYP)37))
                 {
                     // For a raw unit of 255 the unit combo stays empty, because it was cleared
                     // above.
