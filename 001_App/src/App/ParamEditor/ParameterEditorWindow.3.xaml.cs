@@ -51,7 +51,7 @@ namespace App.ParamEditor
 
                 // Ctrl: kopirovani instance do SetupSoftware
 
-                if ((e.ChangedButton == MouseButton.Middle) && Keyboard.IsKeyDown(Key.LeftCtrl))
+                if ((e.ChangedButton == MouseButton.Middle) && Keyboard.IsKeyDown(Key.LeftCtrl) && (ParamTree.SelectedNode != null))
                 {
                     // Only a level 2 tree node may be stored into hostWindow.ObjectData.
                     if (this.ParamTree.SelectedNode.Tag.OwnerTreeNodeStructure.Level == 2)
