@@ -442,9 +442,9 @@ namespace App.ParamEditor
             Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA analog = null;
             Telves.Comms.Core.DataFabric.PARAM.TreeNodeStructure ownerNode = null;
             var isAnalog = false;
-            foreach (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA obj in ParamTree.ListOfAll(item => (item.Typ.In((Telves.Comms.Core.Enums.TYP)28, (Telves.Comms.Core.Enums.TYP)20))))
+            foreach (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA obj in ParamTree.ListOfAll(item => (item.Typ.In((Telves.Comms.Core.Enums.TYP)37, (Telves.Comms.Core.Enums.TYP)38, (Telves.Comms.Core.Enums.TYP)135, (Telves.Comms.Core.Enums.TYP)154))))
                 {
-                // Every object matched by the type 28/20 filter must be a ZARIZENIDATA, or this
+                // Every object matched by the type 37/38/135/154 filter must be a ZARIZENIDATA, or this
                 // cast throws InvalidCastException.
                 device=(Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)obj;
                 ownerNode=obj.OwnerTreeNodeStructure;
