@@ -93,7 +93,7 @@ namespace App.ParamEditor
                 else {
                     ((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).ModVypoctuTlaku = true;
                     ((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).AdresaDatTlaku.Update((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)pressureSourceCombo.SelectedItem).Tag);
-                    replacementPressureTextBox.Text = string.Format(StringLookup.Get(-787173357), Convert.ToDouble(((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)pressureSourceCombo.SelectedItem).Tag).TypJednotky]);
+                    replacementPressureTextBox.Text = string.Format(StringLookup.Get(-787173357), Convert.ToDouble(((Telves.Comms.Core.DataFabric.PARAM.KOEFPREPDATA)SelectedObject).NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)pressureSourceCombo.SelectedItem).Tag).TypJednotky] + Telves.Comms.Core.Constants.OffsetJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)pressureSourceCombo.SelectedItem).Tag).TypJednotky]);
                     replacementPressureLabel.Content = StringLookup.Get(-787202747) + Telves.Comms.Core.ResourceString.GetJednotky(((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)pressureSourceCombo.SelectedItem).Tag).TypJednotky) + StringLookup.Get(-787202739);
                 }
             }
