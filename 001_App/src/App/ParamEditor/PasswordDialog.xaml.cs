@@ -60,7 +60,17 @@ namespace App.ParamEditor {
             this.PasswordInput.Password = this.PlainTextInput.Text.ToUpper();
         }
         
+        private void SyncFromPlainText() {
+            if (this.PlainTextInput.Visibility == System.Windows.Visibility.Visible) {
+                this.PasswordInput.Password = this.PlainTextInput.Text.ToUpper();
+            }
+        }
+        
         private void OnOkClick(object sender, System.Windows.RoutedEventArgs e) {
+            this.SyncFromPlainText();
+            if (!this.OkButton.IsEnabled) {
+                return;
+            }
             this.Result.Password = this.PasswordInput.Password;
             this.DialogResult = true;
             this.Close();
@@ -69,7 +79,11 @@ namespace App.ParamEditor {
         private void OnWindowKeyDown(object sender, System.Windows.Input.KeyEventArgs e) {
             // Enter confirms only while OK is enabled, so an incomplete key cannot be accepted
             // from the keyboard.
-            bool confirm = System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.Return) && this.OkButton.IsEnabled;
+            bool enterDown = System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.Return);
+            if (enterDown) {
+                this.SyncFromPlainText();
+            }
+            bool confirm = enterDown && this.OkButton.IsEnabled;
             if (confirm) {
                 this.Result.Password = this.PasswordInput.Password;
                 this.DialogResult = true;
@@ -92,12 +106,18 @@ namespace App.ParamEditor {
                 }
             }
             else {
-                // On invalid input the last character is dropped, e.g. a 5-character entry becomes
-                // 4. Assigning Password raises PasswordChanged again, so this handler runs again
+                // On invalid input the characters that do not fit are dropped in one step.
+                // Assigning Password raises PasswordChanged again, so this handler runs again
                 // on the shorter text.
                 bool isNotEmpty = this.PasswordInput.Password != string.Empty;
                 if (isNotEmpty) {
-                    this.PasswordInput.Password = this.PasswordInput.Password.Remove(this.PasswordInput.Password.Length - 1);
+                    string kept = string.Empty;
+                    foreach (char c in this.PasswordInput.Password) {
+                        if (this.IsValidKey(kept + c)) {
+                            kept += c;
+                        }
+                    }
+                    this.PasswordInput.Password = kept;
                     // After Password is reassigned, the caret is moved back to the end so typing
                     // continues there.
                     this.SetSelection(this.PasswordInput, this.PasswordInput.Password.Length, 0);
