@@ -41,9 +41,9 @@ namespace App.ParamEditor
             // This raises SelectionChanged, which collapses HintLabel for index 0.
             ConversionCombo.SelectedIndex = 0;
             double[] koeficienty = (double[])((ComboBoxItem)ConversionCombo.SelectedItem).Tag;
-            // ValueBox starts as input × air × gas, e.g. 0.8 × 1.2 × 0.5 = 0.48. ResultBox keeps
+            // ValueBox starts as input / gas × air, e.g. 0.25 / 0.5 × 1.2 = 0.6. ResultBox keeps
             // the input unchanged.
-            ValueBox.Text = string.Format(StringLookup.ws(-787214132), float.Parse(hodnota) * koeficienty[0] * koeficienty[1]);
+            ValueBox.Text = string.Format(StringLookup.ws(-787214132), float.Parse(hodnota) / koeficienty[1] * koeficienty[0]);
             ResultBox.Text = string.Format(StringLookup.ws(-787214132), hodnota);
         }
         #endregion Konstruktory
@@ -125,7 +125,7 @@ namespace App.ParamEditor
             TextBox pole = (TextBox)k;
             // Only edits in the focused box change OkButton. Text written from code into an
             // unfocused box leaves OkButton as it is.
-            if (pole.IsFocused && pole.Text != string.Empty)
+            if (pole.IsFocused)
             {
                 if (pole.Text != string.Empty && !mainWindow.ValidateTextBox(pole, AppConstants.FieldRole.Number).IsInvalid)
                 {
