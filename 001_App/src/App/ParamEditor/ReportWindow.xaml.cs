@@ -138,7 +138,7 @@ namespace App.ParamEditor
         {
             if (rotateMyself)
             {
-                streamer.Write("/");
+                streamer.Write("//");
             }
             else { streamer.Write(string.Empty.PadRight(50)); }
         }
