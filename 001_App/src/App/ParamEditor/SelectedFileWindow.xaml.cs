@@ -119,9 +119,9 @@ namespace App.ParamEditor
             bool vsechnoek = CurrentData.treeStructure != null;
             ConfigButton.IsEnabled = vsechnoek;
             TreeViewButton.IsEnabled = vsechnoek;
+            ModuleConfigButton.IsEnabled = false;
             if (vsechnoek)
             {
-                ModuleConfigButton.IsEnabled = false;
                 // OnModuleConfigClick dereferences KonfiguraceModulu, so the button is enabled
                 // only when both links in the chain are non-null.
                 if (CurrentData.treeStructure.ZarizeniHW != null && CurrentData.treeStructure.ZarizeniHW.KonfiguraceModulu != null)
@@ -166,11 +166,19 @@ namespace App.ParamEditor
             {
                 ReportButton.IsEnabled = true;
             }
-            // This branch and the one above only ever switch their button on. Switching off is
-            // done in DisableAllButtons.
+            else
+            {
+                ReportButton.IsEnabled = false;
+            }
+            // This branch and the one above switch their button on, and off when a needed
+            // archive is missing.
             if (Archive5Button.IsEnabled && Archive8Button.IsEnabled && Archive10Button.IsEnabled)
             {
                 SpecialArchiveButton.IsEnabled = true;
+            }
+            else
+            {
+                SpecialArchiveButton.IsEnabled = false;
             }
             // Any single archive present is enough to enable the combined view.
             if (Archive5Button.IsEnabled || Archive6Button.IsEnabled || Archive7Button.IsEnabled || Archive10Button.IsEnabled || Archive11Button.IsEnabled ||
