@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -269,10 +270,9 @@ namespace App.ParamEditor
                                 TYP o_dd = TYP.Z049_ELGA_PM175;
                                 foreach (string f in Directory.GetFiles(Settings.DataDirectory, StringLookup.Get(-787191303)))
                                 {
-                                    // Contains matches substrings. Serial 12 also matches a file
-                                    // named for 1234, and an empty serial matches every file, so
-                                    // any file present then counts as this device's.
-                                    if (System.IO.Path.GetFileName(f).Contains(VyrobniCislo))
+                                    // The serial must stand as a whole number in the name, so
+                                    // serial 12 does not match a file named for 1234.
+                                    if (Regex.IsMatch(System.IO.Path.GetFileName(f), "(?<!\\d)" + Regex.Escape(VyrobniCislo) + "(?!\\d)"))
                                     {
                                         soubpra_KonkretniObjekt = true;
                                         Log(StringLookup.Get(-787184870), VyrobniCislo);
@@ -291,6 +291,7 @@ namespace App.ParamEditor
                                     // IsLegacyModule then returns false.
                                     PARAM.OBJEKTDATA module = FindFirstObject(state.ReadData.souborDT.treeStructure, o_dd);
                                     bool status = false;
+                                    bool legacy = false;
                                     try
                                     {
                                         Log(StringLookup.Get(-787185027), VyrobniCislo);
@@ -313,6 +314,7 @@ namespace App.ParamEditor
                                         // a log line is written.
                                         if (IsLegacyModule(state.ReadData, o_dd))
                                         {
+                                            legacy = true;
                                             status = false;
                                             state.ReadData.souborDT.SaveToFile(state.ReadData.constParam?.VyrobniCisloPristrojeText + StringLookup.Get(-787185134), StringLookup.Get(-787178951));
                                             ShowMessage(StringLookup.Get(-787185146), state.ReadData.constParam?.VyrobniCisloPristrojeText);
@@ -321,9 +323,10 @@ namespace App.ParamEditor
                                         SetTypeName(connection, true);
                                         state.ReadData.souborDT.SaveToFile(StringLookup.Get(-787184756) + state.ReadData.constParam?.VyrobniCisloPristrojeText + StringLookup.Get(-787184901), StringLookup.Get(-787178951));
                                     }
-                                    catch (Exception)
+                                    catch (Exception c)
                                     {
-                                        status = true;
+                                        Log(c.Message, VyrobniCislo);
+                                        status = !legacy;
                                     }
                                     // After the certificate download, the software version is read
                                     // and parsed again. A module still reporting 1.11 is saved and
