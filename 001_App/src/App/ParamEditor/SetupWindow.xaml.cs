@@ -141,17 +141,20 @@ namespace App.ParamEditor
         }
         internal System.Data.DataTable QueryTable(string predikat) {
             string m_connStringSQL = KeyManager.ClassKeyManager.GetInitString(StringLookup.ws(-787216743));
-            System.Data.SqlClient.SqlConnection cn = new System.Data.SqlClient.SqlConnection(m_connStringSQL);
-            cn.Open();
-            System.Data.DataTable dt2 = new System.Data.DataTable();
+            using (System.Data.SqlClient.SqlConnection cn = new System.Data.SqlClient.SqlConnection(m_connStringSQL)) {
+                cn.Open();
+                System.Data.DataTable dt2 = new System.Data.DataTable();
 
-            System.Data.SqlClient.SqlDataAdapter da2 = new System.Data.SqlClient.SqlDataAdapter();
-            da2.SelectCommand = new System.Data.SqlClient.SqlCommand(predikat, cn);
-            da2.SelectCommand.CommandTimeout = 120;
+                using (System.Data.SqlClient.SqlDataAdapter da2 = new System.Data.SqlClient.SqlDataAdapter())
+                using (System.Data.SqlClient.SqlCommand cmd2 = new System.Data.SqlClient.SqlCommand(predikat, cn)) {
+                    da2.SelectCommand = cmd2;
+                    da2.SelectCommand.CommandTimeout = 120;
 
-            da2.Fill(dt2);
-            cn.Close();
-            return dt2;
+                    da2.Fill(dt2);
+                }
+                cn.Close();
+                return dt2;
+            }
         }
         public static bool AllCharsValid(string licenceID) {
             return System.Linq.Enumerable.All<char>(licenceID, DistinctIndexCache.Instance.IsPrintableAscii);
