@@ -50,9 +50,9 @@ public sealed partial class PasswordChangeWindow : Window {
     }
     private void OkButton_Click(object sender, RoutedEventArgs e)
     {
-        // This reads newPasswordBox. Text typed while revealed reaches it only through the
-        // Unchecked handler.
-        result.Password = newPasswordBox.Password;
+        // This reads whichever password box is currently visible, so text typed while
+        // revealed is used as well.
+        result.Password = newPasswordTextBox.Visibility == Visibility.Visible ? newPasswordTextBox.Text : newPasswordBox.Password;
         DialogResult = true;
         Close();                    
     }
@@ -62,7 +62,7 @@ public sealed partial class PasswordChangeWindow : Window {
         // Enter stores the password and confirms the same way the OK button does.
         if (Keyboard.IsKeyDown(Key.Return))
         {
-            result.Password = newPasswordBox.Password;
+            result.Password = newPasswordTextBox.Visibility == Visibility.Visible ? newPasswordTextBox.Text : newPasswordBox.Password;
             DialogResult = true;
             Close();                    
         }
