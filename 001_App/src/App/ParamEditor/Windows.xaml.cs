@@ -121,8 +121,8 @@ namespace App.ParamEditor
                         else
                         {
                             // Outside the technician view only a PWM output is selected. Any other
-                            // linked type shows the sPlnaVerze status instead.
-                            if (linkedValue.Typ == TYP.IO_PWM)
+                            // linked type, or no linked value, shows the sPlnaVerze status instead.
+                            if (linkedValue?.Typ == TYP.IO_PWM)
                             {
                                 for (int i = 0; i < NameCombo.Items.Count; i++)
                                 {
