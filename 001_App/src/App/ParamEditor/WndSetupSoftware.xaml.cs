@@ -231,7 +231,7 @@ namespace App.ParamEditor
                     {
                         ((IMPVYSTUPDATA)(SelectedObject)).CasRozepnuti = 1;
                         releaseTimePanel.Visibility = Visibility.Visible;
-                        releaseTimeTextBox.Text = CommonCore.Properties.Resources.sAnoZapnuto;
+                        releaseTimeTextBox.Text = ((IMPVYSTUPDATA)(SelectedObject)).CasRozepnuti.ToString();
                     }
                 }
 
