@@ -192,7 +192,7 @@ void OnTreeMouseButtonDown(object sender,MouseButtonEventArgs e)
                     host.CopyToClipboard(kop);
                      host.ShowMessage("kopie Vkladano do IP(2):" + ((EntityFabric)ParamTree.SelectedNode.Tag).XMLExport());
                 }}
-                if (e.ChangedButton==MouseButton.Middle && Keyboard.IsKeyDown(Key.LeftCtrl)) //ctrl+middle
+                if (e.ChangedButton==MouseButton.Middle && Keyboard.IsKeyDown(Key.LeftCtrl) && ParamTree.SelectedNode != null) //ctrl+middle
                 {if (ParamTree.SelectedNode.Tag.OwnerTreeNodeStructure.Level == 2)
                     {
                         if (host.AskUser("Vkladat z propojenézařízení?  \r\nProjekt aktuálně " + FormatNodeName(ParamTree.SelectedNode.Tag) + "\r\nZměny propíším do projektu") ==
@@ -211,7 +211,7 @@ void OnTreeMouseButtonDown(object sender,MouseButtonEventArgs e)
                         host.ShowMessage("Kopiruj nejdříve z propojeného zařízeniosaný objekt do projektu,vkládaní zmeny provedu dotazem");
                     } 
                 }
-                if (e.ChangedButton == MouseButton.Middle && Keyboard.IsKeyDown( Key.LeftAlt)) //alt+middle
+                if (e.ChangedButton == MouseButton.Middle && Keyboard.IsKeyDown( Key.LeftAlt) && ParamTree.SelectedNode != null) //alt+middle
                 {if (host.selectedObject != null) //middle - kopírovat
                     {if (host.AskUser("próměnnou z jiného zařízení " + FormatNodeName(host.selectedObject) + " vložit do projektu " +  FormatNodeName(ParamTree.SelectedNode.Tag) + "\r\nZměny propíším do projektu") ==
                             EventReturn.Yes)
@@ -245,7 +245,7 @@ void OnTreeMouseButtonDown(object sender,MouseButtonEventArgs e)
                             OnModeChanged(currentObject);//echo
                         }
                 }}
-                 if (e.ChangedButton == MouseButton.Middle  && Keyboard.IsKeyDown(Key.LeftShift)) //shift+middle
+                 if (e.ChangedButton == MouseButton.Middle  && Keyboard.IsKeyDown(Key.LeftShift) && ParamTree.SelectedNode != null) //shift+middle
                 {if (host.AskUser("Pro vybranou kategorii nastavit přednastavené parametry " ) == EventReturn.Yes)// reset
                     {ParamTree.SelectedNode.Tag.ToDefault(255); OnModeChanged(currentObject);}
                 } 
