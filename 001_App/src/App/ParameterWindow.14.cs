@@ -94,14 +94,14 @@ namespace App
 
 
         /// <summary>
-        /// Each label is the text "kPa", then the unit name of the matching default unit type, then
-        /// "g".
+        /// The pressure label is the text "kPa", then the unit name of its default unit type, then
+        /// "g". The height and heating labels show only the unit name of their default unit type.
         /// </summary>
         internal void UpdateUnitLabels()
         {
             PressureLabel.Content = "kPa" + ResourceString.GetJednotky(ParamTree.SystemData.TypTlakDefaultJednotka) + "g";
-            HeightLabel.Content = "kPa" + ResourceString.GetJednotky(ParamTree.SystemData.TypVyskaDefaultJednotka) + "g";
-            HeatingLabel.Content = "kPa" + ResourceString.GetJednotky(ParamTree.SystemData.TypSpalneTeploDefaultJednotka) + "g";
+            HeightLabel.Content = ResourceString.GetJednotky(ParamTree.SystemData.TypVyskaDefaultJednotka);
+            HeatingLabel.Content = ResourceString.GetJednotky(ParamTree.SystemData.TypSpalneTeploDefaultJednotka);
         }
 
         /// <summary>
