@@ -1111,9 +1111,9 @@ namespace App
 
             // Any pick first sets Bit_VypinatModem. Index 0 asks for confirmation: on EventReturn
             // 1 the input address is cleared and the flag is reset. Otherwise the list is put back
-            // to index 1 with the handler detached. The index checks then read the possibly
-            // reverted index, so a declined index 0 ends in the index 1 case: address cleared,
-            // flag left set.
+            // to the previous item (index 1 if there was none) with the handler detached. The
+            // index checks then read the possibly reverted index, so a declined index 0 keeps
+            // the previous address, flag left set.
             if (sender == modemInputBitComboBox)
             {
                 if (modemInputBitComboBox.SelectedItem != null)
@@ -1131,7 +1131,7 @@ namespace App
                         else
                         {
                             modemInputBitComboBox.SelectionChanged -= OnNormSelectionChanged;
-                            modemInputBitComboBox.SelectedIndex = 1;
+                            modemInputBitComboBox.SelectedItem = e.RemovedItems.Count > 0 ? e.RemovedItems[0] : modemInputBitComboBox.Items[1];
                             modemInputBitComboBox.SelectionChanged += OnNormSelectionChanged;
                         }
                     }
