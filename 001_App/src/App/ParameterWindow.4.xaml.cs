@@ -112,7 +112,7 @@ namespace App
 						dej_typJednotky_nadrizeny = UNIT.PROCENTA;
 				}
 
-				if (inAnaDat.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.cKomunikace || inAnaDat.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ZARIZENI_DIGITALNICeljon_T7 || inAnaDat.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ZARIZENI_DIGITALNICeljon_T7)
+				if (inAnaDat.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.cKomunikace || inAnaDat.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ZARIZENI_DIGITALNICeljon_T7 || inAnaDat.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.ZARIZENI_DIGITALNI2D2V4M)
 				{
 					// A unit code of 255 leaves the selector empty, because it was cleared above.
 					if ((int)inAnaDat.TypJednotky != 255)
