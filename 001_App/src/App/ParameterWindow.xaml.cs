@@ -43,8 +43,8 @@ namespace App
                 if(unitComboBoxes[i].Tag != null && unitComboBoxes[i].Tag is ZARIZENIDATA)
                     unitComboBoxes[i].SelectedIndex = Array.IndexOf(Constants.PeriodaCas, ((ZARIZENIDATA) unitComboBoxes[i].Tag).NejmensiPeriodaSekund);
             for (int i = 0; i < unitComboBoxes.Count; i++)
-                if (unitComboBoxes[i].Tag != null && unitComboBoxes[i].Tag is VELICINADATA)
-                    unitComboBoxes[i].SelectedIndex = Array.IndexOf(Constants.PeriodaCas, ((CITACPERIODAMERENIDATA)(CITACDATA) unitComboBoxes[i].Tag).PeriodaMereniSekund);
+                if (unitComboBoxes[i].Tag != null && unitComboBoxes[i].Tag is CITACPERIODAMERENIDATA)
+                    unitComboBoxes[i].SelectedIndex = Array.IndexOf(Constants.PeriodaCas, ((CITACPERIODAMERENIDATA) unitComboBoxes[i].Tag).PeriodaMereniSekund);
 
 
             foreach (var c in unitComboBoxes)
