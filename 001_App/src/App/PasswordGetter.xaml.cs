@@ -62,6 +62,8 @@ namespace App
         }
         private void OnOkClick(object sender, RoutedEventArgs e)
         {
+            if (plainPasswordBox.Visibility == Visibility.Visible)
+                passwordBox.Password = plainPasswordBox.Text;
             result.password = passwordBox.Password;
             this.DialogResult = true;
             Close();
@@ -74,6 +76,8 @@ namespace App
             bool enterPressed = Keyboard.IsKeyDown(Key.Enter);
             if (enterPressed)
             {
+                if (plainPasswordBox.Visibility == Visibility.Visible)
+                    passwordBox.Password = plainPasswordBox.Text;
                 result.password = passwordBox.Password;
                 this.DialogResult = true;
                 Close();
