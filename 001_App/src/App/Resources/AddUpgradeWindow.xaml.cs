@@ -162,7 +162,6 @@ namespace App.Resources
             {
                 mainWindow.mainGrid.IsEnabled = false;
                 RunButtonActionAsync(sender);
-                mainWindow.mainGrid.IsEnabled = true;
             }
         }
 
@@ -439,12 +438,14 @@ namespace App.Resources
                 {
                     // Restores the selections changed by the scan, because the loop moved the
                     // record index through every entry.
+                    mainWindow.ConfigTable.Rows[0].SetField<int>(RecordIndexColumn, savedRecordIndex);
                     RecordsGrid.SelectedIndex = savedRecordIndex;
                     DeviceCombo.SelectedIndex = savedPortIndex;
                 }
                 // Both flags are cleared on every exit, including errors.
                 mainWindow.isReadOnly = false;
                 mainWindow.isDebugMode = false;
+                mainWindow.mainGrid.IsEnabled = true;
             }
         }
 
@@ -629,7 +630,6 @@ namespace App.Resources
                     RecordsGrid.SelectionChanged -= OnRecordSelectionChanged;
                     mainWindow.DevicesTable.Rows.RemoveAt(RecordsGrid.SelectedIndex);
                     RecordsGrid.ItemsSource = new DataView(mainWindow.DevicesTable);
-                    SaveRecordsTable();
                     // Selects the row before the deleted one, or the new first row when row 0 was
                     // deleted. Example: deleting index 3 of 5 selects index 2.
                     if (deletedIndex == 0)
@@ -640,6 +640,7 @@ namespace App.Resources
                     {
                         RecordsGrid.SelectedIndex = deletedIndex - 1;
                     }
+                    SaveRecordsTable();
                     RecordsGrid.SelectionChanged += OnRecordSelectionChanged;
                 }
                 else
