@@ -119,7 +119,7 @@ namespace App.Resources
             int previousCount = this.checkedSeriesNames.Count;
 
             this.CollectCheckedSeries();
-            ((XYDiagram2D)this.chart.Diagram).SecondaryAxesY.Clear();
+            this.ClearSecondaryAxes();
 
             // A secondary axis exists only for exactly two checked series with useSecondAxis set.
             // Secondary axes are cleared on every call, so any other count leaves just the primary
@@ -135,7 +135,7 @@ namespace App.Resources
                 }
             }
 
-            SolidColorBrush brush = this.GetSeriesBrush(series);
+            SolidColorBrush brush = series.CheckedInLegend ? this.GetSeriesBrush(series) : new SolidColorBrush(this.defaultColor);
 
             // Going from 2 checked to 1 means the changed series was just hidden and has no
             // palette colour. The title takes the colour of the series that is still checked.
@@ -293,6 +293,7 @@ namespace App.Resources
                                       ResourceLookup.jl(1752816837));
             this.chart = new ChartControl();
             this.chart.Diagram = new XYDiagram2D();
+            this.DetachSeriesHandlers();
             this.seriesList = new List<DevExpress.Xpf.Charts.Series>();
             // Column 0 holds the timestamp for every row, so value columns start at 1.
             for (int column = 1; column < this.exportWindow.ExportTable.Columns.Count; column++)
@@ -368,12 +369,11 @@ namespace App.Resources
                             series.Points.Add(new SeriesPoint(timestamp,
                                                               0));
                         }
-
-                        series.LabelsVisibility = false;
-                        series.DisplayName = this.exportWindow.ExportTable.Columns[column]
-                                                 .ColumnName;
                     }
 
+                    series.LabelsVisibility = false;
+                    series.DisplayName = this.exportWindow.ExportTable.Columns[column]
+                                             .ColumnName;
                     this.seriesList.Add(series);
                 }
             }
@@ -524,7 +524,7 @@ namespace App.Resources
                     // Removing the secondary axis moves every series title back to the generic
                     // one, with no series colour.
                     this.useSecondAxis = false;
-                    ((XYDiagram2D)this.chart.Diagram).SecondaryAxesY.Clear();
+                    this.ClearSecondaryAxes();
                     AxisY2D axisY = ((XYDiagram2D)this.chart.Diagram).ActualAxisY;
                     AxisTitle title = new AxisTitle()
                                       {
@@ -700,6 +700,40 @@ namespace App.Resources
                                     ExecutedRoutedEventArgs e)
         {
             this.Close();
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            this.DetachSeriesHandlers();
+            base.OnClosed(e);
+        }
+
+        private void DetachSeriesHandlers()
+        {
+            System.ComponentModel.DependencyPropertyDescriptor descriptor = DependencyPropertyDescriptor.FromProperty(Series.CheckedInLegendProperty,
+                                                                                                                      typeof(DevExpress.Xpf.Charts.Series));
+            foreach (var series in this.seriesList)
+            {
+                descriptor.RemoveValueChanged(series,
+                                              new EventHandler(this.OnSeriesCheckedChanged));
+            }
+        }
+
+        /// <summary>
+        /// Moves every series back to the primary axis before the secondary axes are removed, so
+        /// no series stays bound to an axis that is no longer in the diagram.
+        /// </summary>
+        private void ClearSecondaryAxes()
+        {
+            foreach (var series in this.chart.Diagram.Series)
+            {
+                if (series is XYSeries2D xySeries)
+                {
+                    xySeries.AxisY = null;
+                }
+            }
+
+            ((XYDiagram2D)this.chart.Diagram).SecondaryAxesY.Clear();
         }
     }
 }
