@@ -750,11 +750,11 @@ namespace App.Resources
             TextBox wrk = (TextBox)sender;
             wrk.TextChanged -= RecordCountBox_TextChanged;
             Regex wrk1 = new Regex(ResourceLookup.GetString(1752805714));
-            // Text that fails the pattern loses its last character, and the caret moves to the
-            // end. TextChanged is detached meanwhile, so the trim does not reach the rows.
-            if (!wrk1.IsMatch(wrk.Text))
+            // Input that would make the text fail the pattern is rejected, and the caret moves to
+            // the end.
+            if (!wrk1.IsMatch(wrk.Text.Remove(wrk.SelectionStart, wrk.SelectionLength).Insert(wrk.SelectionStart, e.Text)))
             {
-                wrk.Text = wrk.Text.Remove(wrk.Text.Length - 1);
+                e.Handled = true;
                 wrk.CaretIndex = wrk.Text.Length;
                 mainWindow.ShowError(AppResources.GetText10());
             }
