@@ -906,9 +906,9 @@ namespace App.Configuration
             bool Switch = true;
             if (KeyGrid.SelectedItem != null)
             {
-                // The grid index is used as the table row index, which holds only while the view
-                // is neither sorted nor filtered.
-                DataRow Br = keyTable.Rows[KeyGrid.Items.IndexOf(KeyGrid.SelectedItem)];
+                // The row is taken from the selected row view, so a sorted view still edits the
+                // row that was clicked.
+                DataRow Br = ((DataRowView)KeyGrid.SelectedItem).Row;
                 ushort nvm = (ushort)Br.Field<int>(ResourceStrings.jj(-103266588));
 
                 if (KeyGrid.SelectedItem != null)
@@ -916,7 +916,7 @@ namespace App.Configuration
                     KeyEntryWindow window = new KeyEntryWindow(mainWindow, nvm);
                     if (window.ShowDialog() == Switch)
                     {
-                        keyTable.Rows[KeyGrid.Items.IndexOf(KeyGrid.SelectedItem)].SetField<string>(ResourceStrings.jj(-103284064), window.Result.Key);
+                        Br.SetField<string>(ResourceStrings.jj(-103284064), window.Result.Key);
                         KeyGrid.ItemsSource = new DataView(keyTable);
                     }
                 }
