@@ -319,9 +319,10 @@ namespace App.Resources
 			bool flag = this.KeyGrid.SelectedItem != null;
 			if (flag)
 			{
-				// The item's position in the view is used as the table row index. This holds only
-				// while the grid shows rows in table order.
-				DataRow dataRow = this.mainWindow.ChannelTable.Rows[this.KeyGrid.Items.IndexOf(this.KeyGrid.SelectedItem)];
+				// The selected row's position in its own table is used as the ChannelTable row
+				// index, so a sorted view still picks the row that was clicked.
+				int rowIndex = ((DataRowView)this.KeyGrid.SelectedItem).Row.Table.Rows.IndexOf(((DataRowView)this.KeyGrid.SelectedItem).Row);
+				DataRow dataRow = this.mainWindow.ChannelTable.Rows[rowIndex];
 				ushort index = (ushort)dataRow.Field<int>(ResourceLookup.GetString(1752815771));
 				bool flag2 = this.KeyGrid.SelectedItem != null;
 				if (flag2)
@@ -331,7 +332,7 @@ namespace App.Resources
 					bool flag3 = dialogResult.GetValueOrDefault() && dialogResult != null;
 					if (flag3)
 					{
-						this.mainWindow.ChannelTable.Rows[this.KeyGrid.Items.IndexOf(this.KeyGrid.SelectedItem)].SetField<string>(ResourceLookup.GetString(1752818820), passwordDialog.Result.Password);
+						this.mainWindow.ChannelTable.Rows[rowIndex].SetField<string>(ResourceLookup.GetString(1752818820), passwordDialog.Result.Password);
 						this.KeyGrid.ItemsSource = new DataView(this.mainWindow.ChannelTable);
 					}
 				}
