@@ -254,7 +254,8 @@ namespace App.Resources
             foreach (var item in listOfItemsToRemove)
             {
                 // Added after removal, so each marked item goes below the surviving top-level
-                // items.
+                // items. A highlighted item was kept in its parent, so it is taken out first.
+                (item.Parent as TreeViewItem)?.Items.Remove(item);
                 treeView.Items.Add(item);
             }
         }
@@ -292,18 +293,18 @@ namespace App.Resources
 
         private void chkBack_Checked(object sender, RoutedEventArgs e)
         {
-            // This handler runs for both Checked and Unchecked. Items[0] is the root item that
-            // Output_TreeView adds.
+            // This handler runs for both Checked and Unchecked. Items[0] is the first top-level
+            // item; pruning can leave a tree with none, so each tree is checked first.
             var backGroundColor = true;
             if (expandAllCheckBox.IsChecked == backGroundColor)
             {
-                import.PARAMS_AnalyseMetadata((TreeViewItem)leftTree.Items[0], true);
-                import.PARAMS_AnalyseMetadata((TreeViewItem)rightTree.Items[0], true);
+                if (leftTree.Items.Count > 0) import.PARAMS_AnalyseMetadata((TreeViewItem)leftTree.Items[0], true);
+                if (rightTree.Items.Count > 0) import.PARAMS_AnalyseMetadata((TreeViewItem)rightTree.Items[0], true);
             }
             else
             {
-                import.PARAMS_AnalyseBackroundMetadata((TreeViewItem)leftTree.Items[0], true);
-                import.PARAMS_AnalyseBackroundMetadata((TreeViewItem)rightTree.Items[0], true);
+                if (leftTree.Items.Count > 0) import.PARAMS_AnalyseBackroundMetadata((TreeViewItem)leftTree.Items[0], true);
+                if (rightTree.Items.Count > 0) import.PARAMS_AnalyseBackroundMetadata((TreeViewItem)rightTree.Items[0], true);
             }
         }
 
@@ -329,8 +330,9 @@ namespace App.Resources
         {
             foreach (var item in myTreeView.Items)
             {
-                // A null container skips the item together with its whole subtree.
-                if (!(myTreeView.ItemContainerGenerator.ContainerFromItem(item) is TreeViewItem tvi))
+                // The items are TreeViewItems themselves; anything else is skipped together with
+                // its subtree.
+                if (!(item is TreeViewItem tvi))
                 {
                     continue;
                 }
@@ -376,6 +378,9 @@ namespace App.Resources
                 foundItemsCurrentSelectedIndex = (foundItemsCurrentSelectedIndex + 1) % foundItems.Count;
 
                 var tvItem = foundItems[foundItemsCurrentSelectedIndex];
+                // A match in a collapsed branch is shown by expanding its ancestors.
+                for (var parent = tvItem.Parent as TreeViewItem; parent != null; parent = parent.Parent as TreeViewItem)
+                    parent.IsExpanded = true;
                 tvItem.IsSelected = true;
 
                 tvItem.BringIntoView();
