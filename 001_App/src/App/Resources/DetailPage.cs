@@ -103,7 +103,7 @@ namespace App.Resources
                 {
                     if (child == null)
                         continue;
-                    PARAMS_AnalyseMetadata(child, recursive);
+                    PARAMS_AnalyseBackroundMetadata(child, recursive);
                     child.IsExpanded = false;
                 }
             }
