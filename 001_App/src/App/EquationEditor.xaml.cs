@@ -412,9 +412,10 @@ namespace App
 
 		internal void UpdateFormulaResult()
 		{
+			double _fArg1, _fArg2;
 			if (mainWindow != null && FirstArgText != null && SecondArgText != null &&
-				FirstArgText.Text != string.Empty && SecondArgText.Text != string.Empty)
-				ResultText.Text = mainWindow.DetailView.BuildScaleFormula(FunctionBox, Convert.ToDouble(FirstArgText.Text), Convert.ToDouble(SecondArgText.Text));
+				double.TryParse(FirstArgText.Text, out _fArg1) && double.TryParse(SecondArgText.Text, out _fArg2))
+				ResultText.Text = mainWindow.DetailView.BuildScaleFormula(FunctionBox, _fArg1, _fArg2);
 		}
 
 		/// <summary>
@@ -485,30 +486,31 @@ namespace App
 						//Delta pomoci rychlosti 0-max
 						if (SubRadioFirst.IsChecked.GetValueOrDefault())
 						{
-							double _fMaxRychlost = Convert.ToDouble(FirstValueText.Text);
-							double _fZpMax = Convert.ToDouble(ReferenceText.Text);
+							double _fMaxRychlost;
+							double _fZpMax;
 
 							// The coefficient is -1 divided by the reference. For example,
 							// reference 4 and value 1500 give "-0.25*(A)*1500". A reference of 0
 							// produces a double infinity, not an exception.
-							ResultText.Text = (-_iPuv + (-1.0 / _fZpMax)).ToString() + "*" +
-								"(" + _sCislo1 + ")*" + _fMaxRychlost;
+							if (double.TryParse(FirstValueText.Text, out _fMaxRychlost) && double.TryParse(ReferenceText.Text, out _fZpMax))
+								ResultText.Text = (-_iPuv + (-1.0 / _fZpMax)).ToString() + "*" +
+									"(" + _sCislo1 + ")*" + _fMaxRychlost;
 						}
 
 						//Delta pomoci podminky MK < 0.01 M
 						if (SubRadioSecond.IsChecked.GetValueOrDefault())
 						{
-							double _fMaxRychlost = Convert.ToDouble(FirstValueText.Text);
-							double _fMoment = Convert.ToDouble(RangeValueText.Text);
+							double _fMaxRychlost, _fMoment;
 							// RangeStepText feeds _fK and CoefficientText feeds _fP.
-							double _fK = Convert.ToDouble(RangeStepText.Text);
-							double _fP = Convert.ToDouble(CoefficientText.Text);
+							double _fK, _fP;
 
 							// The coefficient is -(torque / coefficient / step). For example,
 							// torque 10, coefficient 2 and step 5 give -1, so the text is
 							// "-1*(A)*1500".
-							ResultText.Text = (-_iPuv + (-(_fMoment / _fP / _fK))).ToString() + "*" +
-								"(" + _sCislo1 + ")*" + _fMaxRychlost;
+							if (double.TryParse(FirstValueText.Text, out _fMaxRychlost) && double.TryParse(RangeValueText.Text, out _fMoment) &&
+								double.TryParse(RangeStepText.Text, out _fK) && double.TryParse(CoefficientText.Text, out _fP))
+								ResultText.Text = (-_iPuv + (-(_fMoment / _fP / _fK))).ToString() + "*" +
+									"(" + _sCislo1 + ")*" + _fMaxRychlost;
 						}
 					}
 					else
