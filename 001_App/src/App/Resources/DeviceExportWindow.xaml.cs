@@ -259,14 +259,19 @@ namespace App.Resources {
 
         /// <summary>
         /// Both buttons go to the same method. ExportKeysCore picks its branch by comparing sender.
-        /// The task is not awaited, so the click handler returns at once.
+        /// The task is awaited, so a failure clears the wait cursor and is shown.
         /// </summary>
-        private void OnKeyButtonClick(object sender, RoutedEventArgs e) {
-            if (sender == keyLoadButton) {
-                ExportKeysAsync(keyTextBox.Text, sender);
-            }
-            if (sender == keyExportButton) {
-                ExportKeysAsync(keyTextBox.Text, sender);
+        private async void OnKeyButtonClick(object sender, RoutedEventArgs e) {
+            try {
+                if (sender == keyLoadButton) {
+                    await ExportKeysAsync(keyTextBox.Text, sender);
+                }
+                if (sender == keyExportButton) {
+                    await ExportKeysAsync(keyTextBox.Text, sender);
+                }
+            } catch (Exception ex) {
+                Mouse.OverrideCursor = null;
+                mainWindow.ShowError(ex.Message);
             }
         }
 
@@ -353,7 +358,7 @@ namespace App.Resources {
                         1752729541, 1752729561, 1752729582, 1752729570, 1752729590
                     };
                     for (int i = 0; i < ids.Count; i++) {
-                        List<string> row = new List<string>();
+                        List<string> row = new List<string>(Enumerable.Repeat(string.Empty, columnKeys.Length));
                         // One connector is reused: each id is parsed again and its last device is
                         // read.
                         keyConnector.ParseContent(ids[i], true);
@@ -361,15 +366,14 @@ namespace App.Resources {
                             // logText collects entries across all ids and is not reset here. Only
                             // ShowDeviceDetails clears it.
                             if (setting.Value != null && setting.Value.ToString() != string.Empty && setting.Key != ResourceLookup.jl(1752729444) && setting.Key != ResourceLookup.jl(1752729467)) {
-                                logText = logText + setting.Key + ResourceLookup.jl(1752816712) + setting.Value?.ToString() + ResourceLookup.jl(1752815692);
+                                Application.Current.Dispatcher.Invoke(new Action(() => logText = logText + setting.Key + ResourceLookup.jl(1752816712) + setting.Value?.ToString() + ResourceLookup.jl(1752815692)));
                             }
                             if (setting.Value != null) {
-                                // Cells are appended in the enumeration order of nastaveni, one
-                                // per setting whose key is in columnKeys. A null value adds no
-                                // cell.
-                                foreach (int key in columnKeys) {
-                                    if (setting.Key == ResourceLookup.jl(key)) {
-                                        row.Add(setting.Value.ToString());
+                                // Each key in columnKeys fills its own cell in header order; a
+                                // key that is missing or has a null value leaves its cell empty.
+                                for (int k = 0; k < columnKeys.Length; k++) {
+                                    if (setting.Key == ResourceLookup.jl(columnKeys[k])) {
+                                        row[k] = setting.Value.ToString();
                                     }
                                 }
                             }
@@ -398,11 +402,13 @@ namespace App.Resources {
         }
 
         /// <summary>
-        /// A new KeyImportWindow is created only to run ApplySelectedSource. It is never shown.
+        /// A new KeyImportWindow is created only to run ApplySelectedSource. It is never shown and is
+        /// closed at once.
         /// </summary>
         private void RefreshKeyImport() {
             KeyImportWindow importWindow = new KeyImportWindow(mainWindow);
             importWindow.ApplySelectedSource();
+            importWindow.Close();
         }
 
         private void OnActionButtonClick(object sender, RoutedEventArgs e) {
@@ -552,6 +558,7 @@ namespace App.Resources {
             try {
                 logText = string.Empty;
                 frmCopyDevice viewer = new frmCopyDevice(mainWindow);
+                viewer.Close();
                 viewer.FileData = connector.Devices[index].contentDT.streamDtFile;
                 // Every line is hidden first, so keys missing from this device leave no stale
                 // line. A line becomes visible only when its key has a non-null value.
