@@ -354,8 +354,15 @@ namespace App
             exp.ActionAfterExport = ActionType.None;
 
             exp.Sheets.Add(wsZaznam);
-            exp.SaveToFile(fileName);
-            CultureHelper.nastavCulture(null);
+            // The culture is reset even when saving throws, for example on a locked file.
+            try
+            {
+                exp.SaveToFile(fileName);
+            }
+            finally
+            {
+                CultureHelper.nastavCulture(null);
+            }
         }
     }
 }
