@@ -175,7 +175,7 @@ namespace App.Configuration
             {
                 this.PageGrid.SelectedIndex = 0;
             }
-            if (sender == this.PrevButton && this.PageGrid.SelectedIndex != 0)
+            if (sender == this.PrevButton && this.PageGrid.SelectedIndex > 0)
             {
                 this.PageGrid.SelectedIndex--;
             }
