@@ -122,7 +122,7 @@ namespace App.Resources
       {
         RecordsGrid.SelectedIndex = 0;
       }
-      if (sender == PreviousButton && RecordsGrid.SelectedIndex != 0)
+      if (sender == PreviousButton && RecordsGrid.SelectedIndex > 0)
       {
         RecordsGrid.SelectedIndex -= 1;
       }
