@@ -144,7 +144,7 @@ namespace App.Configuration
 
         /// <summary>
         /// Centres a dialog and caps it at 80% of the primary screen, as the other windows of the
-        /// tool do; the owner is set once the dialog has a laid-out size.
+        /// tool do; the owner is set for every dialog once this window has been shown.
         /// </summary>
         internal void ConfigureDialogWindow(Window window)
         {
@@ -153,7 +153,7 @@ namespace App.Configuration
             window.MaxWidth = SystemParameters.PrimaryScreenWidth * 0.8;
             window.ResizeMode = ResizeMode.CanMinimize;
             window.SizeToContent = SizeToContent.WidthAndHeight;
-            if (window.ActualWidth != 0 && window.ActualHeight != 0)
+            if (window != this && IsLoaded)
                 window.Owner = this;
         }
 
