@@ -452,8 +452,9 @@ namespace App.Resources
             window.ResizeMode = ResizeMode.CanMinimize;
             window.SizeToContent = SizeToContent.WidthAndHeight;
 
-            // The owner is set only when the window already has a laid-out, nonzero size.
-            if (window.ActualWidth != 0 && window.ActualHeight != 0)
+            // The owner is set for every other window once this window has been shown, since an
+            // owner needs a window handle.
+            if (window != this && IsLoaded)
                 window.Owner = this;
         }
     }
