@@ -25,6 +25,7 @@ namespace App.ParamEditor
         private string m_retezecVypisKonstanty;
         private string m_retezecVypisNadpis;
         private TabulkyKompresibility m_tabulky;
+        private bool m_konstantyNacteny;
 
         public TextReportWindow(
             MainWindow mainWindow,
@@ -78,6 +79,7 @@ namespace App.ParamEditor
                         // GetAddressAndLength needs them before the PARAMETRY block can be read
                         // and deserialized.
                         m_tabulky = await ReadSettings();
+                        m_konstantyNacteny = false;
                         await ReadTable(m_tabulky, TabulkyKompresibility.eTABULKY.PARAMETRY);
 
                         AppendLine("Norma", m_tabulky.ParamTab.Hotove.norma.ToString());
@@ -249,11 +251,11 @@ namespace App.ParamEditor
                         // The step spreads the levels evenly and includes both ends. With the
                         // defaults, (300000 - 100000) / (9 - 1) = 25000, giving 100000, 125000, …
                         // 300000. The temperatures -20..30 over 3 points step by 25, giving -20, 5
-                        // and 30. A count of 1 divides by zero, and float division does not throw,
-                        // so the step is infinity or NaN and level 0 becomes NaN. Parsing uses the
-                        // current culture, and a bad number throws into the catch below.
-                        float presStep = (Single.Parse(presMaxBox.Text) - Single.Parse(presMinBox.Text)) / (presCount - 1);
-                        float tempStep = (Single.Parse(tempMaxBox.Text) - Single.Parse(tempMinBox.Text)) / (tempCount - 1);
+                        // and 30. A count of 1 uses a divisor of 1, so the single level is the
+                        // minimum. Parsing uses the current culture, and a bad number throws into
+                        // the catch below.
+                        float presStep = (Single.Parse(presMaxBox.Text) - Single.Parse(presMinBox.Text)) / (presCount > 1 ? presCount - 1 : 1);
+                        float tempStep = (Single.Parse(tempMaxBox.Text) - Single.Parse(tempMinBox.Text)) / (tempCount > 1 ? tempCount - 1 : 1);
                         float[] pressureLevels = new float[presCount];
                         float[] temperatureLevels = new float[tempCount];
                         for (int i = 0; i < presCount; i++)
@@ -299,6 +301,7 @@ namespace App.ParamEditor
                     if (radioOption3.IsChecked == true)
                     {
                         m_tabulky = await ReadSettings();
+                        m_konstantyNacteny = false;
                         await ReadTable(m_tabulky, TabulkyKompresibility.eTABULKY.CONSTANTS_BY_USER);
                         await ReadTable(m_tabulky, TabulkyKompresibility.eTABULKY.CONSTANTS_BY_CLIENT);
 
@@ -320,13 +323,14 @@ namespace App.ParamEditor
 
                         m_retezecVypisNadpis += m_mainWindow.BuildCryptKeysReport(m_tabulky.ekeyCrypt);
                         ContentText.Text = m_retezecVypisNadpis;
+                        m_konstantyNacteny = true;
                     }
                 }
                 if (sender == keySaveButton)
                 {
-                    // m_tabulky is set only by a display with option 1 or option 3, so saving
-                    // requires one of them to have run first.
-                    if (m_tabulky != null)
+                    // m_tabulky is set by a display with option 1 or option 3, but only option 3
+                    // reads the constants tables, so saving requires it to have completed last.
+                    if (m_tabulky != null && m_konstantyNacteny)
                     {
                         // The permission is checked again here, even though UpdateButtons shows
                         // the button only when it is granted.
