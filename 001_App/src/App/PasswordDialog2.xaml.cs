@@ -24,6 +24,7 @@ namespace App
         private string m_retezecVypisKonstanty;
         private string m_retezecVypisNadpis;
         private TabulkyKompresibility m_tabulky;
+        private bool m_konstantyNacteny;
 
         public PasswordDialog2(
             MainWindow mainWindow,
@@ -78,6 +79,7 @@ namespace App
                         // and deserialized.
                         var deserializedTableData = await m_mainWindow.ExecuteCommandAsync(COMMAND.NETWORK_SETTINGS, SUB_COMMAND.READ, null);
                         m_tabulky = (TabulkyKompresibility)deserializedTableData.dataObject;
+                        m_konstantyNacteny = false;
                         Object[] conversionParameters = new byte[][] { m_tabulky.GetAddressAndLength(TabulkyKompresibility.eTABULKY.PARAMETRY) };
                         var tabulkaData = await m_mainWindow.ExecuteCommandAsync(COMMAND.NETWORK_READ, SUB_COMMAND.READ, conversionParameters);
                         m_tabulky.DeserializeTab(TabulkyKompresibility.eTABULKY.PARAMETRY, new MemoryStream((byte[])tabulkaData.dataObject));
@@ -258,11 +260,11 @@ namespace App
                         // The step spreads the levels evenly and includes both ends. With the
                         // defaults, (300000 - 100000) / (9 - 1) = 25000, giving 100000, 125000, …
                         // 300000. The temperatures -20..30 over 3 points step by 25, giving -20, 5
-                        // and 30. A count of 1 divides by zero, and float division does not throw,
-                        // so the step is infinity or NaN and level 0 becomes NaN. Parsing uses the
-                        // current culture, and a bad number throws into the catch below.
-                        float presStep = (Single.Parse(presMaxBox.Text) - Single.Parse(presMinBox.Text)) / (presCount - 1);
-                        float tempStep = (Single.Parse(tempMaxBox.Text) - Single.Parse(tempMinBox.Text)) / (tempCount - 1);
+                        // and 30. A count of 1 uses a divisor of 1, so the single level is the
+                        // minimum. Parsing uses the current culture, and a bad number throws into
+                        // the catch below.
+                        float presStep = (Single.Parse(presMaxBox.Text) - Single.Parse(presMinBox.Text)) / (presCount > 1 ? presCount - 1 : 1);
+                        float tempStep = (Single.Parse(tempMaxBox.Text) - Single.Parse(tempMinBox.Text)) / (tempCount > 1 ? tempCount - 1 : 1);
                         float[] pressureLevels = new float[presCount];
                         float[] temperatureLevels = new float[tempCount];
                         for (int i = 0; i < presCount; i++)
@@ -309,6 +311,7 @@ namespace App
                     {
                         var settingsData = await m_mainWindow.ExecuteCommandAsync(COMMAND.NETWORK_SETTINGS, SUB_COMMAND.READ, null);
                         m_tabulky = (TabulkyKompresibility)settingsData.dataObject;
+                        m_konstantyNacteny = false;
                         Object[] parameters = new byte[][] { m_tabulky.GetAddressAndLength(TabulkyKompresibility.eTABULKY.CONSTANTS_BY_USER) };
                         var dataTab4 = await m_mainWindow.ExecuteCommandAsync(COMMAND.NETWORK_READ, SUB_COMMAND.READ, parameters);
                         m_tabulky.DeserializeTab(TabulkyKompresibility.eTABULKY.CONSTANTS_BY_USER, new MemoryStream((byte[])dataTab4.dataObject));
@@ -336,13 +339,14 @@ namespace App
 
                         m_retezecVypisNadpis += m_mainWindow.BuildCryptKeyReport(m_tabulky.ekeyCrypt);
                         ContentTextBox.Text = m_retezecVypisNadpis;
+                        m_konstantyNacteny = true;
                     }
                 }
                 if (sender == keySaveButton)
                 {
-                    // m_tabulky is set only by a display with option 1 or option 3, so saving
-                    // requires one of them to have run first.
-                    if (m_tabulky != null)
+                    // m_tabulky is set by a display with option 1 or option 3, but only option 3
+                    // reads the constants tables, so saving requires it to have completed last.
+                    if (m_tabulky != null && m_konstantyNacteny)
                     {
                         // The permission is checked again here, even though UpdateButtons shows
                         // the button only when it is granted.
