@@ -21,6 +21,7 @@ namespace App.Resources
         private string calculationText;
         private string keysText;
         private TabulkyKompresibility tables;
+        private bool keysRead;
 
         public CompressibilityWindow(MainWindow owner, bool showKeys)
         {
@@ -75,6 +76,7 @@ namespace App.Resources
                     {
                         structReadData statusData = await mainWindow.ExecuteOperationAsync(COMMAND.READ_PROPERTY_61, 0, null);
                         tables = (TabulkyKompresibility)statusData.dataObject;
+                        keysRead = false;
                         // READ_PROPERTY_61 returns the tables object, whose GetAddressAndLength
                         // gives where each table lives. Each table is then fetched with
                         // READ_ENERGETIK_STATUS_60 and deserialized into that same object.
@@ -255,9 +257,10 @@ namespace App.Resources
                         int pointCount = pressureSteps * temperatureSteps;
                         // Steps counts grid points including both ends, so the gap is the range
                         // divided by steps minus one. Min 0, max 10 and steps 6 give a step of 2
-                        // and pressures 0, 2, 4, 6, 8, 10.
-                        float pressureStep = (float.Parse(pressureMaxBox.Text) - float.Parse(pressureMinBox.Text)) / (pressureSteps - 1);
-                        float temperatureStep = (float.Parse(temperatureMaxBox.Text) - float.Parse(temperatureMinBox.Text)) / (temperatureSteps - 1);
+                        // and pressures 0, 2, 4, 6, 8, 10. Steps 1 divides by 1 and gives only the
+                        // minimum.
+                        float pressureStep = (float.Parse(pressureMaxBox.Text) - float.Parse(pressureMinBox.Text)) / (pressureSteps > 1 ? pressureSteps - 1 : 1);
+                        float temperatureStep = (float.Parse(temperatureMaxBox.Text) - float.Parse(temperatureMinBox.Text)) / (temperatureSteps > 1 ? temperatureSteps - 1 : 1);
                         float[] pressureValues = new float[pressureSteps];
                         float[] temperatureValues = new float[temperatureSteps];
                         for (int p = 0; p < pressureSteps; p++)
@@ -299,6 +302,7 @@ namespace App.Resources
                     {
                         structReadData statusData = await mainWindow.ExecuteOperationAsync(COMMAND.READ_PROPERTY_61, 0, null);
                         tables = (TabulkyKompresibility)statusData.dataObject;
+                        keysRead = false;
                         byte[][] table4Address = new byte[][]
                         {
                             tables.GetAddressAndLength(TabulkyKompresibility.eTABULKY.TAB4)
@@ -361,14 +365,15 @@ namespace App.Resources
                         }
                         outputBox.Text += (tables.ekeyCrypt.isOK_CRC) ? String.Empty : ResourceLookup.jl(1752813134);
                         keysText = outputBox.Text;
+                        keysRead = true;
                     }
                 }
                 if (sender == saveKeysButton)
                 {
-                    // Saving happens only when HaspInfo.Je_VYVOJ_SW holds and the first row of
-                    // ConfigTable has the value 2 in the named column. Otherwise the click does
-                    // nothing.
-                    if (HaspInfo.Je_VYVOJ_SW && mainWindow.ConfigTable.Rows[0].Field<int>(ResourceLookup.jl(1752813181)) == 2)
+                    // Saving happens only when HaspInfo.Je_VYVOJ_SW holds, the first row of
+                    // ConfigTable has the value 2 in the named column and the last read was a
+                    // completed mode three. Otherwise the click does nothing.
+                    if (HaspInfo.Je_VYVOJ_SW && mainWindow.ConfigTable.Rows[0].Field<int>(ResourceLookup.jl(1752813181)) == 2 && keysRead)
                     {
                         byte[][] keys = null;
                         string[] passwords = null;
@@ -378,9 +383,8 @@ namespace App.Resources
                         // The loops below then overwrite them from index 1 upward with the values
                         // last read, leaving index 0 as loaded.
                         KeyManager.ClassKeyManager.Load(KeyManager.EnumKey.energetik, versionData.constParam.VyrobniCisloDesky, ref keys, ref passwords);
-                        // tables holds whatever the most recent read in mode one or three stored.
-                        // The button is shown only in mode three, which deserializes TAB4 and TAB5
-                        // into it.
+                        // tables holds what the last completed read in mode three stored, with TAB4
+                        // and TAB5 deserialized into it.
                         for (int i = 0; i < tables.ekeyCrypt.CryptKeys.Length; i++)
                             keys[i + 1] = tables.ekeyCrypt.CryptKeys[i];
                         for (int i = 0; i < tables.ehesloConfig.Heslo.Length; i++)
