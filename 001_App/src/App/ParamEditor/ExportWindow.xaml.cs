@@ -409,7 +409,8 @@ namespace App.ParamEditor
 
 		private void SelectedColumns_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (selectedColumns.Items.Count > 0)
+			// Preview and XML keep the two-column minimum of AddButton_Click.
+			if (selectedColumns.Items.Count > 0 && !(((bool)previewRadio.IsChecked || (bool)dataRadio.IsChecked) && selectedColumns.Items.Count < 2))
 			{
 				confirmButton.IsEnabled = true;
 			}
