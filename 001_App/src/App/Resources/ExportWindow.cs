@@ -297,11 +297,12 @@ namespace App.Resources
         }
 
         /// <summary>
-        /// Export stays enabled only while at least one column is picked.
+        /// Export stays enabled only while at least one column is picked, or two in chart and
+        /// report modes.
         /// </summary>
         private void OnSelectedListSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (SelectedList.Items.Count > 0)
+            if (SelectedList.Items.Count > 0 && !((PreviewRadio.IsChecked == true || DatabaseRadio.IsChecked == true) && SelectedList.Items.Count < 2))
             {
                 this.ExportButton.IsEnabled = true;
             }
