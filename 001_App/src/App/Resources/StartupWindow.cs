@@ -39,21 +39,21 @@ namespace App.Resources
 				Context.UpdateStatusVisibility(Context.CurrentView, true);
 				string extension = Path.GetExtension(MainApplication.StartupArgs[0]);
 				bool flag2 = false;
-				bool flag3 = extension == StringTable.jl(1752791192) || extension == StringTable.jl(1752791186);
+				bool flag3 = string.Equals(extension, StringTable.jl(1752791192), StringComparison.OrdinalIgnoreCase) || string.Equals(extension, StringTable.jl(1752791186), StringComparison.OrdinalIgnoreCase);
 				if (flag3)
 				{
 					Context.OnRefreshClick(Context.sectionFourButtonA, null);
 					Context.Show();
 					flag2 = true;
 				}
-				bool flag4 = extension == StringTable.jl(1752800283);
+				bool flag4 = string.Equals(extension, StringTable.jl(1752800283), StringComparison.OrdinalIgnoreCase);
 				if (flag4)
 				{
 					Context.OnRefreshClick(Context.sectionFourButtonB, null);
 					Context.Show();
 					flag2 = true;
 				}
-				bool flag5 = extension == StringTable.jl(1752791200);
+				bool flag5 = string.Equals(extension, StringTable.jl(1752791200), StringComparison.OrdinalIgnoreCase);
 				if (flag5)
 				{
 					Context.OnRefreshClick(Context.clearFilterButton, null);
