@@ -344,7 +344,7 @@ namespace App.ParamEditor
                             ClassKeyManager.Load(default(EnumKey), (ulong)constData.constParam.VyrobniCisloDesky, ref keys, ref passwords);
                             if (keys == null && passwords == null)
                             {
-                                throw new Exception(CommonCore.Properties.Resources.sChyba_zapisu02X + " " + constData.constParam.VyrobniCisloDesky + @"H");
+                                throw new Exception(CommonCore.Properties.Resources.sChyba_zapisu02X + " " + constData.constParam.VyrobniCisloDesky.ToString("X") + @"H");
                             }
                             // Only the main key and the main password come from the local store.
                             // All other entries come from the tables read from the device. The
