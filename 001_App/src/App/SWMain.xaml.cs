@@ -41,8 +41,8 @@ namespace App
         }
 
         /// <summary>
-        /// Any clipboard failure is caught and only written to the console, so callers never get an
-        /// exception from here.
+        /// Any clipboard failure is caught, written to the console and shown as an error, so callers
+        /// never get an exception from here.
         /// </summary>
         internal void CopyToClipboard(string text)
         {
@@ -54,6 +54,7 @@ namespace App
             catch
             {
                 Console.WriteLine("Chyba kopirovani");
+                ShowError("Chyba kopirovani");
             }
         }
     
