@@ -638,6 +638,7 @@ namespace App.Resources
             {
                 string chybaCopyBoard = CommonCore.Properties.Resources.sChybaCompyBoard;
                 System.Console.WriteLine(chybaCopyBoard);
+                ShowError(chybaCopyBoard);
             }
 
          }
