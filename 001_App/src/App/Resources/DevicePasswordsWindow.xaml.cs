@@ -423,6 +423,7 @@ namespace App.Resources
                     }
                     catch
                     {
+                        mainWindow.ShowError(CommonCore.Properties.Resources.sChybaCompyBoard);
                     }
                 }
                 else
