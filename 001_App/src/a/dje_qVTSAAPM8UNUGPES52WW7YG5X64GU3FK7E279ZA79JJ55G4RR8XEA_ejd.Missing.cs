@@ -6260,7 +6260,10 @@ namespace App.Resources
                     sortColumnIndex++;
                 else
                     sortColumnIndex = 0;
+                int warningIndex = sortColumnIndex;
                 RefreshCheckStatus();
+                if (warningIndex < hcc.ListWarning.Chyby.Count)
+                    sortColumnIndex = warningIndex;
                 if (hcc.ListWarning.Chyby.Count > 0) {
                     hcc.SelectedNode = hcc.ListWarning.Chyby[sortColumnIndex].Sender.OwnerTreeNodeStructure;
                     isn();
