@@ -750,12 +750,11 @@ namespace App.Resources
             TextBox wrk = (TextBox)sender;
             wrk.TextChanged -= RecordCountBox_TextChanged;
             Regex wrk1 = new Regex(ResourceLookup.GetString(1752805714));
-            // Input that would make the text fail the pattern is rejected, and the caret moves to
-            // the end.
-            if (!wrk1.IsMatch(wrk.Text.Remove(wrk.SelectionStart, wrk.SelectionLength).Insert(wrk.SelectionStart, e.Text)))
+            // Typed text that fails the pattern is not inserted. TextChanged is detached
+            // meanwhile, so no count reaches the rows.
+            if (!wrk1.IsMatch(e.Text))
             {
                 e.Handled = true;
-                wrk.CaretIndex = wrk.Text.Length;
                 mainWindow.ShowError(AppResources.GetText10());
             }
             wrk.TextChanged += RecordCountBox_TextChanged;
@@ -831,14 +830,14 @@ namespace App.Resources
         {
             double wrk = 0;
             int wrk1 = fileName.IndexOf(ResourceLookup.GetString(1752815771));
-            if (wrk1 == 0) wrk1 = fileName.IndexOf(ResourceLookup.GetString(1752805729));
-            if (wrk1 == 0) wrk1 = fileName.IndexOf(ResourceLookup.GetString(1752805754));
-            if (wrk1 == 0) wrk1 = fileName.IndexOf(ResourceLookup.GetString(1752805747));
+            if (wrk1 == -1) wrk1 = fileName.IndexOf(ResourceLookup.GetString(1752805729));
+            if (wrk1 == -1) wrk1 = fileName.IndexOf(ResourceLookup.GetString(1752805754));
+            if (wrk1 == -1) wrk1 = fileName.IndexOf(ResourceLookup.GetString(1752805747));
             if (wrk1 > 0) wrk1 = wrk1 + 2;
             else wrk1 = 0;
             int wrk2 = fileName.IndexOf(ResourceLookup.GetString(1752816977));
-            if (wrk2 == 0) wrk2 = fileName.IndexOf(ResourceLookup.GetString(1752815641));
-            if (wrk2 == 0) wrk2 = fileName.Length;
+            if (wrk2 == -1) wrk2 = fileName.IndexOf(ResourceLookup.GetString(1752815641));
+            if (wrk2 == -1) wrk2 = fileName.Length;
             if (wrk2 > 0 && wrk1 < wrk2)
             {
                 try { wrk = int.Parse(fileName.Substring(wrk1, wrk2 - wrk1)); }
@@ -1136,8 +1135,8 @@ namespace App.Resources
                 foreach (PRVEKMAPY wrk1 in MapData.MapaHodnot)
                 {
                     // ItemArray[10] is the displayed address and is compared with ModbusAdresa +
-                    // 40001. The first element with a linked object wins.
-                    if (row.ItemArray[10] != DBNull.Value && Convert.ToUInt64(row.ItemArray[10]) == Convert.ToUInt64(wrk1.ModbusAdresa + 40001) && wrk1.AdresaDat.TypCisloObjekt != null)
+                    // 40001, or + 1 for SPOLECNE_INFORMACE_ZAPIS. The first element with a linked object wins.
+                    if (row.ItemArray[10] != DBNull.Value && Convert.ToUInt64(row.ItemArray[10]) == Convert.ToUInt64(wrk1.ModbusAdresa + (wrk1.Bit_Mod != (byte)PRVEKMAPY_MOD.SPOLECNE_INFORMACE_ZAPIS ? 40001 : 1)) && wrk1.AdresaDat.TypCisloObjekt != null)
                     {
                         return wrk1.AdresaDat.TypCisloObjekt;
                     }
