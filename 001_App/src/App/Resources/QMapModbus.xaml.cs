@@ -391,7 +391,7 @@ namespace App.Resources
                     // rows.
                     if (prvek.ModbusAdresa != 65535)
                     {
-                        switch (pristroj.MapaDotazu[prvek.IdParametruVeliciny].KodFunkce)
+                        switch (prvek.IdParametruVeliciny == 255 ? 0 : pristroj.MapaDotazu[prvek.IdParametruVeliciny].KodFunkce)
                         {
                             case 1:
                                 radek[TxtTableModbusAddress[10]] = prvek.ModbusAdresa + 1;
@@ -514,7 +514,7 @@ namespace App.Resources
             RadekNovy[TxtTableModbusAddress[12]] = 1;
             RadekNovy[TxtTableModbusAddress[13]] = DBNull.Value;
             RadekNovy[TxtTableModbusAddress[14]] = DBNull.Value;
-            RadekNovy[TxtTableModbusAddress[15]] = 123456;
+            RadekNovy[TxtTableModbusAddress[15]] = 0;
             RadekNovy[TxtTableModbusAddress[16]] = 1;
             RadekNovy[TxtTableModbusAddress[17]] = DBNull.Value;
             
@@ -782,7 +782,8 @@ namespace App.Resources
                             Pristroj.MapaDotazu[indexDotazu].KodFunkce = (byte)tmp.FunctionCode;
                             Pristroj.MapaDotazu[indexDotazu].Adresa = (ushort)(tmp.AddressQuery - 1);
                         }
-                        Pristroj.MapaDotazu[indexDotazu].Pocet = (ushort)tmp.FunctionCode;
+                        if (item[TxtTableModbusAddress[17]] != DBNull.Value)
+                            Pristroj.MapaDotazu[indexDotazu].Pocet = (ushort)Convert.ToInt32(item[TxtTableModbusAddress[17]]);
                         indexDotazu++;
                     }
                 }
