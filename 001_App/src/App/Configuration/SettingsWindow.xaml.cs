@@ -730,7 +730,7 @@ namespace App.Configuration
 					{
 						current = recordsGrid.SelectedIndex;
 						
-						mainWindow.ArchiveTable.Rows.RemoveAt(recordsGrid.SelectedIndex);
+						mainWindow.ArchiveTable.Rows.Remove(((DataRowView)recordsGrid.SelectedItem).Row);
 						recordsGrid.ItemsSource   = new System.Data.DataView(mainWindow.ArchiveTable);
 						
 						UlozHodnotyDataGrid();
