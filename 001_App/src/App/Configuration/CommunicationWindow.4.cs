@@ -192,7 +192,7 @@ namespace App.Configuration
                 if (this.PageGrid.Items.Count > 1)
                 {
                     int selectedIndex = this.PageGrid.SelectedIndex;
-                    this.AppState.ParameterTable.Rows.RemoveAt(this.PageGrid.SelectedIndex);
+                    this.AppState.ParameterTable.Rows.Remove(((DataRowView)this.PageGrid.SelectedItem).Row);
                     this.PageGrid.ItemsSource = new DataView(this.AppState.ParameterTable);
                     this.SaveTableXml();
                     if (selectedIndex == 0)
