@@ -1321,7 +1321,7 @@ namespace App.Configuration
             if (Grids[section].Items.Count != 0 && Grids[section].SelectedItem != null && Grids[section].Items.Count > 0)
             {
                 int index = Grids[section].SelectedIndex;
-                SectionTables[section].Rows.RemoveAt(Grids[section].SelectedIndex);
+                SectionTables[section].Rows.Remove(((DataRowView)Grids[section].SelectedItem).Row);
                 Grids[section].ItemsSource = new DataView(SectionTables[section]);
                 if (index == 0)
                 {
