@@ -1526,7 +1526,7 @@ namespace App.Configuration
                 // Removal is guarded only against an empty table.
                 if (((DataView)grids[xIndex].ItemsSource).Table.Rows.Count > 0)
                 {
-                    ((DataView)grids[xIndex].ItemsSource).Table.Rows.RemoveAt(grids[xIndex].SelectedIndex);
+                    ((DataView)grids[xIndex].ItemsSource).Table.Rows.Remove(((DataRowView)grids[xIndex].SelectedItem).Row);
 
                     // Nastavit vybrany radek na posledni
                     grids[xIndex].SelectedIndex = grids[xIndex].Items.Count - 1;
