@@ -134,9 +134,9 @@ namespace App.ParamEditor
                 if (sender == readButton)
                 {
                     // The hidden sixth column holds the ANALOGDATA node itself, and this key must
-                    // match the one used in BuildDataTable. A SelectedIndex of -1 throws here and
+                    // match the one used in BuildDataTable. No selected row throws here and
                     // ends in the catch below.
-                    ANALOGDATA param = (ANALOGDATA)m_dataTable.Rows[tableGrid.SelectedIndex].Field<object>(StringLookup.ws(-787202115));
+                    ANALOGDATA param = (ANALOGDATA)((DataRowView)tableGrid.SelectedItem).Row.Field<object>(StringLookup.ws(-787202115));
 
                     object[] data = new object[] { param, m_Tree, MainApplication.GetConfigValueA() };
                     structReadData readResult = new structReadData();
