@@ -115,8 +115,8 @@ namespace App.Resources {
             try {
                 if (sender == readButton) {
                     // The channel object sits in a column the grid does not display. A
-                    // SelectedIndex of -1 throws here and is reported through the catch.
-                    var channel = (ANALOGDATA)modulesTable.Rows[modulesGrid.SelectedIndex].Field<object>(StringTable.jl(1752816685));
+                    // selected row missing throws here and is reported through the catch.
+                    var channel = (ANALOGDATA)((DataRowView)modulesGrid.SelectedItem).Row.Field<object>(StringTable.jl(1752816685));
                     var arguments = new object[3];
                     arguments[0] = channel;
                     arguments[1] = tree;
