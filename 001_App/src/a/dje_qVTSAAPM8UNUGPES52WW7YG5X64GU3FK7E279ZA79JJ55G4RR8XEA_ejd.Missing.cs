@@ -3119,7 +3119,7 @@ namespace App.Resources
                 bool usesDecimalComma = System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator == ",";
                 if (usesDecimalComma)
                 {
-                    numbers = Regex.Matches(ValueBox687.Text, @"(\d\,\d{1,})|(\d{1,})").OfType<Match>().Select(match => double.Parse(match.Value.Replace(",", "."))).ToArray();
+                    numbers = Regex.Matches(ValueBox687.Text, @"(\d+\,\d+)|(\d+)").OfType<Match>().Select(match => double.Parse(match.Value.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
                 }
                 else
                 {
@@ -3401,7 +3401,7 @@ namespace App.Resources
 
                     coefficients.ModVypoctuTlaku = true;
                     coefficients.AdresaDatTlaku.Update((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag);
-                    hvw.Text = string.Format("{0}", Convert.ToDouble(coefficients.NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag).TypJednotky]);
+                    hvw.Text = string.Format("{0}", Convert.ToDouble(coefficients.NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag).TypJednotky] + Telves.Comms.Core.Constants.OffsetJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag).TypJednotky]);
                     hvx.Content = "[" + Telves.Comms.Core.ResourceString.GetJednotky(((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag).TypJednotky) + "]";
                 }
             }
