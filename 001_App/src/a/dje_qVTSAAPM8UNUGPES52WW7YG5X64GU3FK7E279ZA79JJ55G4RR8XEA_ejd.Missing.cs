@@ -4637,6 +4637,7 @@ namespace App.Resources
                 if (addExternalPower)
                 {
                     VELICINADATA externalPower = (VELICINADATA)((UPSDATA)hcc.ZarizeniHW).Add(TYP.BOOLEANCUSTOMDATA, Convert.ToByte(externalPowerInput));
+                    SetBitIfRequested(externalPower, CommonParam.TYP_DS.DS_ZMEN, archive);
                     if (!HasObjectWithId(49))
                     {
                         externalPower.IDVDatabazi = 49;
