@@ -7731,7 +7731,7 @@ namespace App.Resources
             }
             if (this.hcc.SystemData.TypTeplotaDefaultJednotka == UNIT.Degree)
             {
-                this.hvl.Content = this.hvl.Content?.ToString() + " / " + Telves.Comms.Core.ResourceString.GetJednotky(this.hcc.SystemData.TypTeplotaDefaultJednotka) + "]";
+                this.hvl.Content = this.hvl.Content?.ToString() + " [" + Telves.Comms.Core.ResourceString.GetJednotky(this.hcc.SystemData.TypTeplotaDefaultJednotka) + "]";
             }
             if (this.hcc.SystemData.TypTeplotaDefaultJednotka == UNIT.DegFaren)
             {
