@@ -8012,6 +8012,7 @@ namespace App.Resources
             hhn.Visibility = System.Windows.Visibility.Hidden;
             hho.Visibility = System.Windows.Visibility.Hidden;
             hhp.Visibility = System.Windows.Visibility.Hidden;
+            Panel127.Visibility = System.Windows.Visibility.Hidden;
             hhr.Visibility = System.Windows.Visibility.Hidden;
             HeaderPanel.Visibility = System.Windows.Visibility.Hidden;
             Panel34.Visibility = System.Windows.Visibility.Hidden;
