@@ -54,8 +54,8 @@ namespace App.Configuration
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
             // 判断回车键是否按下
-            bool IsReturn = Keyboard.IsKeyDown(Key.Return);
-            // True on any key event while Return is held, not only the Return press itself.
+            bool IsReturn = e.Key == Key.Return && !e.IsRepeat;
+            // True only for a fresh Return keystroke, not auto-repeat.
             if (IsReturn)
             {
                 Result_Get();
