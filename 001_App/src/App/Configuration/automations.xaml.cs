@@ -19,7 +19,7 @@ namespace App.Configuration {
 			Close();
 		}
 		void Window_KeyDown(object k, KeyEventArgs q) {
-			if (Keyboard.IsKeyDown(Key.Return)) {
+			if (q.Key == Key.Return && !q.IsRepeat) {
 				Click_OK(k, q);
 			}
 		}
