@@ -601,7 +601,7 @@ namespace App.Configuration
 				bool hasRows = dataTable.Rows.Count > 0;
 				if (hasRows)
 				{
-					dataTable.Rows.RemoveAt(this.rowsGrid.SelectedIndex);
+					dataTable.Rows.Remove(((DataRowView)this.rowsGrid.SelectedItem).Row);
 					// After a delete, the selection moves to the last row, or to -1 when the table
 					// is empty.
 					this.rowsGrid.SelectedIndex = this.rowsGrid.Items.Count - 1;
