@@ -427,7 +427,7 @@ namespace App.Configuration
                 // Removal depends on a row being selected.
                 if (((DataView)grids[num].ItemsSource).Table.Rows.Count > 0)
                 {
-                    ((DataView)grids[num].ItemsSource).Table.Rows.RemoveAt(grids[num].SelectedIndex);
+                    ((DataView)grids[num].ItemsSource).Table.Rows.Remove(((DataRowView)grids[num].SelectedItem).Row);
                     grids[num].SelectedIndex = grids[num].Items.Count - 1;
                 }
             }
