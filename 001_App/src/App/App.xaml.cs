@@ -81,9 +81,9 @@ namespace App
                     {
                         MessageBox.Show("Spuštění souběžně více než jedné instance aplikace není povoleno.", "Upozornění!");
                         System.Windows.Application.Current.Shutdown();
-                        // The loop stops at the first name already taken; mutexes created before
+                        // The start stops at the first name already taken; mutexes created before
                         // it stay in the array.
-                        break;
+                        return;
                     }
                 }
             }
