@@ -85,7 +85,7 @@ namespace App.Resources
                     {
                         MessageBox.Show("Aplikace already opened.", "Error");
                         Application.Current.Shutdown();
-                        break;
+                        return;
                     }
                 }
             }
