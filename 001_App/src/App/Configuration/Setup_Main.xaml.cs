@@ -447,9 +447,8 @@ namespace App.Configuration
 
             for (int i = 0; i < ChoiceBoxes.Count; i++)
             {
-                // Boxes bound to measured-value data show the measurement period from the counter
-                // period data.
-                if (ChoiceBoxes[i].Tag != null && ChoiceBoxes[i].Tag is Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)
+                // Boxes bound to counter period data show its measurement period.
+                if (ChoiceBoxes[i].Tag != null && ChoiceBoxes[i].Tag is CITACPERIODAMERENIDATA)
                 {
                     ChoiceBoxes[i].SelectedIndex = Array.IndexOf(Constants.PeriodaCas, ((CITACPERIODAMERENIDATA)(CITACDATA)ChoiceBoxes[i].Tag).PeriodaMereniSekund);
                 }
