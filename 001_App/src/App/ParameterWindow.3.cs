@@ -162,8 +162,10 @@ namespace App
                     this.selection.Index16 = 0;
                     this.selection.Index8 = 0;
 
-                    // The flags are only ever raised here, never cleared, so a true value set
-                    // earlier stays true even if the switch is now off.
+                    // The flags are cleared first and then set from this tree, so nothing from an
+                    // earlier tree carries over.
+                    this.AllowEdit = false;
+                    this.pendingUpdate = false;
                     if (this.ParamTree.ConstParam.PrepinacMetrologicky == true)
                         this.AllowEdit = true;
 
