@@ -11,8 +11,8 @@ namespace App.Configuration
             var bitmap = (BitmapSource)Source;
             // This scales the layout point to bitmap pixels, which assumes the bitmap fills the
             // control.
-            int pixelPositionX = (int)(hitTestParameters.HitPoint.X / ActualWidth * bitmap.PixelWidth);
-            int pixelPositionY = (int)(hitTestParameters.HitPoint.Y / ActualHeight * bitmap.PixelHeight);
+            int pixelPositionX = System.Math.Min((int)(hitTestParameters.HitPoint.X / ActualWidth * bitmap.PixelWidth), bitmap.PixelWidth - 1);
+            int pixelPositionY = System.Math.Min((int)(hitTestParameters.HitPoint.Y / ActualHeight * bitmap.PixelHeight), bitmap.PixelHeight - 1);
             var pixel = new byte[4];
             bitmap.CopyPixels(new Int32Rect(pixelPositionX, pixelPositionY, 1, 1), pixel, 4, 0);
             // Byte 3 is read as alpha. Nearly transparent pixels return null, so clicks fall
