@@ -477,7 +477,10 @@ namespace App.Configuration
                             // selected address is processed again, which needs a removed item;
                             // with nothing removed, nothing is processed.
                             var rovnice = FindEquationByAddress((OBJEKTCISLODATA)((ComboBoxItem)e.RemovedItems[0]).Tag);
-                            this.TryProcessNode(((OBJEKTDATA)rovnice).OwnerTreeNodeStructure);
+                            if (rovnice != null)
+                            {
+                                this.TryProcessNode(((OBJEKTDATA)rovnice).OwnerTreeNodeStructure);
+                            }
                         }
                     }
                     else
