@@ -371,7 +371,7 @@ namespace App.Configuration
 						{
 							text = Owner.FooterText;
 						}
-						EventArgs.DataObject = new Password_ID(text, Convert.ToUInt16(((ComboBoxItem)loginDialog.cbHeslyp.SelectedValue).Tag));
+						EventArgs.DataObject = new Password_ID(text, Owner.PgpSessionId.Value);
 					}
 					else
 					{
