@@ -67,7 +67,7 @@ namespace App
 								ShowUpdateNotice(CommonCore.Properties.Resources.sAktualizaceNova);
 							}
 						}
-						catch (HttpRequestException requestException)
+						catch (Exception requestException) when (requestException is HttpRequestException || requestException is TaskCanceledException || requestException is FormatException)
 						{
 							Console.WriteLine(requestException.Message);
 						}
