@@ -140,20 +140,19 @@ namespace App.Resources
                     string responseText = await httpClient.GetStringAsync(ResourceLookup.jl(1752800313));
                     string remoteVersion = MainWindow.ExtractFirstGroup(responseText);
                     string localVersion = GetTypeShortName(true);
-                    // Both versions must parse as whole numbers. A FormatException is not caught
-                    // by the HttpRequestException handler, so it faults the task and the age check
-                    // below does not run.
+                    // Both versions must parse as whole numbers. A FormatException is caught
+                    // below with the request's own failures, so the age check still runs.
                     if (Convert.ToInt32(remoteVersion) > Convert.ToInt32(localVersion))
                     {
                         SetButtonTooltip(AppResources.LoadText13());
                     }
                 }
-                catch (HttpRequestException ex)
+                catch (Exception ex) when (ex is HttpRequestException || ex is TaskCanceledException || ex is FormatException)
                 {
                     Console.WriteLine(ex.Message);
                 }
             }
-            // This also runs after a failed request, because HttpRequestException is caught
+            // This also runs after a failed request or timeout, because those are caught
             // above. Example: an executable written four months ago gets the tooltip, and one
             // written two months ago does not.
             if (lastWrite < DateTime.Now.AddMonths(-3))
