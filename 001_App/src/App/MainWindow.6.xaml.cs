@@ -116,18 +116,17 @@ namespace App
                     {
                         ArchiveFolder = SettingsTable.Rows[0].Field<string>(StringTable.dje_zR4969SHZ_ejd(-434694215));
                     }
-                    // Both versions have the same text removed and are then compared as integers.
-                    // For example, if stripping gives 120 for the stored version and 130 for the
-                    // threshold, 120 < 130 and the tables are reset. A value that does not parse
-                    // throws and also ends in a reset.
-                    bool needsReset = int.Parse(storedVersion.Replace(StringTable.dje_zR4969SHZ_ejd(-434669380), string.Empty)) < int.Parse(resetBelowVersion.Replace(StringTable.dje_zR4969SHZ_ejd(-434669380), string.Empty));
+                    // Both versions are split on the same text and compared part by part as
+                    // integers. For example, parts 1,2,10 are below 1,3,0, so the tables are
+                    // reset. A value that does not parse throws and also ends in a reset.
+                    bool needsReset = CompareVersionParts(storedVersion, resetBelowVersion, StringTable.dje_zR4969SHZ_ejd(-434669380)) < 0;
                     if (needsReset)
                     {
                         ResetAllTables();
                     }
 
                     // This check still uses the version read before any reset above.
-                    bool needsUpgrade = int.Parse(storedVersion.Replace(StringTable.dje_zR4969SHZ_ejd(-434669380), string.Empty)) < int.Parse(upgradeBelowVersion.Replace(StringTable.dje_zR4969SHZ_ejd(-434669380), string.Empty));
+                    bool needsUpgrade = CompareVersionParts(storedVersion, upgradeBelowVersion, StringTable.dje_zR4969SHZ_ejd(-434669380)) < 0;
                     if (needsUpgrade)
                     {
                         // Every row gets the value 1 in one column and the current assembly
@@ -192,6 +191,22 @@ namespace App
             {
                 ResetAllTables();
             }
+        }
+        /// <summary>
+        /// Compares two versions part by part; missing parts count as zero
+        /// </summary>
+        private static int CompareVersionParts(string a, string b, string sep)
+        {
+            string[] pa = a.Split(new[] { sep }, System.StringSplitOptions.None);
+            string[] pb = b.Split(new[] { sep }, System.StringSplitOptions.None);
+            for (int i = 0; i < System.Math.Max(pa.Length, pb.Length); i++)
+            {
+                int x = i < pa.Length ? int.Parse(pa[i]) : 0;
+                int y = i < pb.Length ? int.Parse(pb[i]) : 0;
+                if (x != y)
+                    return x < y ? -1 : 1;
+            }
+            return 0;
         }
         /// <summary>
         /// Calls the same five creators that InitializeData uses for missing files, in the same
