@@ -35,17 +35,16 @@ namespace App.Resources {
                     if (ConfigTable.Columns.Contains(StringTable.jl(1752795647)) && ConfigTable.Rows[0].Field<string>(StringTable.jl(1752795647)) != "")
                         ActiveVersion = ConfigTable.Rows[0].Field<string>(StringTable.jl(1752795647));
 
-                    // Versions are compared as integers after removing the dots, so "2.1.4"
-                    // becomes 214 and is compared with the stored text read the same way. A
-                    // version with a non-numeric part makes int.Parse throw, which lands in the
-                    // catch below and resets every table.
-                    if (int.Parse(text.Replace(".", "")) < int.Parse(ffTheLatest.Replace(".", ""))) {
+                    // Versions are split on the dots and compared part by part as integers, so
+                    // "2.1.10" is above "2.1.4". A version with a non-numeric part makes int.Parse
+                    // throw, which lands in the catch below and resets every table.
+                    if (CompareVersionParts(text, ffTheLatest) < 0) {
                         ResetAllTables();
                     }
                     // This uses the version text read before any reset. So after ResetAllTables
                     // has rebuilt the table above, this branch can still run and rewrite the fresh
                     // rows.
-                    if (int.Parse(text.Replace(".", "")) < int.Parse(sftTheLatest.Replace(".", ""))) {
+                    if (CompareVersionParts(text, sftTheLatest) < 0) {
                         foreach (DataRow dataRow in ConfigTable.Rows) {
                             dataRow.SetField("Active", 1);
                             dataRow.SetField("ProductVer", GetVersion());
@@ -92,6 +91,21 @@ namespace App.Resources {
                 ChannelWindowInstance.RecordsGrid.UnloadingRow += ChannelWindowInstance.OnRowLoaded;
                 ChannelWindowInstance.RecordsGrid.SelectionChanged += ChannelWindowInstance.OnRecordSelectionChanged;
             }
+        }
+
+        /// <summary>
+        /// Compares two versions part by part; missing parts count as zero
+        /// </summary>
+        private static int CompareVersionParts(string a, string b) {
+            string[] pa = a.Split('.');
+            string[] pb = b.Split('.');
+            for (int i = 0; i < Math.Max(pa.Length, pb.Length); i++) {
+                int x = i < pa.Length ? int.Parse(pa[i]) : 0;
+                int y = i < pb.Length ? int.Parse(pb[i]) : 0;
+                if (x != y)
+                    return x < y ? -1 : 1;
+            }
+            return 0;
         }
 
         /// <summary>
