@@ -522,9 +522,10 @@ namespace App.Resources
 
             if (sender == RemoveButton1 || sender == RemoveButton2 || sender == RemoveButton3 || sender == RemoveButton4 || sender == RemoveButton5 || sender == RemoveButton6)
             {
-                if (((System.Data.DataView)this.profileGrids[i].ItemsSource).Table.Rows.Count > 0)
+                System.Data.DataRowView selectedRow = this.profileGrids[i].SelectedItem as System.Data.DataRowView;
+                if (((System.Data.DataView)this.profileGrids[i].ItemsSource).Table.Rows.Count > 0 && selectedRow != null)
                 {
-                    ((System.Data.DataView)this.profileGrids[i].ItemsSource).Table.Rows.RemoveAt(this.profileGrids[i].SelectedIndex);
+                    ((System.Data.DataView)this.profileGrids[i].ItemsSource).Table.Rows.Remove(selectedRow.Row);
                     // After removal, the last row is selected.
                     this.profileGrids[i].SelectedIndex = this.profileGrids[i].Items.Count - 1;
                 }
