@@ -73,19 +73,38 @@ namespace App.Configuration
                 OkButton.IsEnabled = false;
                 return;
             }
-            // Only the last character is dropped. Setting Password re-enters this handler, so
-            // removal repeats until the text passes or is empty. The caret is then moved to the
-            // end.
+            // The characters that do not fit are dropped in one step. Setting Password re-enters
+            // this handler on the shorter text. The caret is then moved to the end.
             if (KeyBox.Password != string.Empty)
             {
-                KeyBox.Password = KeyBox.Password.Remove(KeyBox.Password.Length - 1);
+                string kept = string.Empty;
+                foreach (char c in KeyBox.Password)
+                {
+                    if (IsValidKey(kept + c))
+                    {
+                        kept += c;
+                    }
+                }
+                KeyBox.Password = kept;
                 SetSelection(KeyBox, KeyBox.Password.Length, 0);
                 KeyBox.Focus();
                 mainWindow.ShowErrorMessage(CommonCore.Properties.Resources.sJenHex);
             }
         }
+        private void SyncFromPreview()
+        {
+            if (KeyPreview.Visibility == Visibility.Visible)
+            {
+                KeyBox.Password = KeyPreview.Text.ToUpper();
+            }
+        }
         private void OnOkClick(object sender, RoutedEventArgs e)
         {
+            SyncFromPreview();
+            if (!OkButton.IsEnabled)
+            {
+                return;
+            }
             Result.Key = KeyBox.Password;
             DialogResult = new bool?(true);
             Close();
@@ -95,7 +114,12 @@ namespace App.Configuration
         /// </summary>
         private void OnWindowKeyDown(object sender, KeyEventArgs e)
         {
-            if (Keyboard.IsKeyDown(Key.Return) && OkButton.IsEnabled)
+            bool enterDown = Keyboard.IsKeyDown(Key.Return);
+            if (enterDown)
+            {
+                SyncFromPreview();
+            }
+            if (enterDown && OkButton.IsEnabled)
             {
                 Result.Key = KeyBox.Password;
                 DialogResult = new bool?(true);
