@@ -55,7 +55,16 @@ namespace App.Resources
 				bool flag3 = PasswordInput.Password != string.Empty;
 				if (flag3)
 				{
-					PasswordInput.Password = PasswordInput.Password.Remove(PasswordInput.Password.Length - 1);
+					// The characters that do not fit are dropped in one step.
+					string kept = string.Empty;
+					foreach (char c in PasswordInput.Password)
+					{
+						if (IsValidPassword(kept + c))
+						{
+							kept += c;
+						}
+					}
+					PasswordInput.Password = kept;
 					SetSelection(PasswordInput, PasswordInput.Password.Length, 0);
 					PasswordInput.Focus();
 					mainWindow.ShowError(Strings.LocalizedText141());
@@ -86,8 +95,21 @@ namespace App.Resources
 			PasswordInput.Password = PlainTextBox.Text.ToUpper();
 		}
 
+		private void SyncFromPlainText()
+		{
+			if (PlainTextBox.Visibility == Visibility.Visible)
+			{
+				PasswordInput.Password = PlainTextBox.Text.ToUpper();
+			}
+		}
+
 		private void OnOkClick(object sender, RoutedEventArgs e)
 		{
+			SyncFromPlainText();
+			if (!OkButton.IsEnabled)
+			{
+				return;
+			}
 			Result.Password = PasswordInput.Password;
 			DialogResult = new bool?(true);
 			Close();
@@ -95,7 +117,12 @@ namespace App.Resources
 
 		private void OnWindowKeyDown(object sender, KeyEventArgs e)
 		{
-			bool flag = Keyboard.IsKeyDown(Key.Return) && OkButton.IsEnabled;
+			bool enterDown = Keyboard.IsKeyDown(Key.Return);
+			if (enterDown)
+			{
+				SyncFromPlainText();
+			}
+			bool flag = enterDown && OkButton.IsEnabled;
 			if (flag)
 			{
 				Result.Password = PasswordInput.Password;
