@@ -65,21 +65,39 @@ namespace App
                 OkButton.IsEnabled = KeyBox.Password.Length == 32;
                 return;
             }
-            // Setting Password re-enters this handler, so the last character is dropped until
-            // the text passes.
-            KeyBox.Password = KeyBox.Password.Remove(KeyBox.Password.Length - 1);
+            // The characters that are not hex are dropped in one step. Setting Password re-enters
+            // this handler on the shorter text.
+            KeyBox.Password = Regex.Replace(KeyBox.Password, "[^0-9A-Fa-f]", string.Empty);
             mainWindow.ShowError(CommonCore.Properties.Resources.sJenHex);
+        }
+
+        private void SyncFromPreview()
+        {
+            if (KeyPreview.Visibility == Visibility.Visible)
+            {
+                KeyBox.Password = KeyPreview.Text.ToUpper();
+            }
         }
 
         private void OnOkClick(object sender, RoutedEventArgs e)
         {
+            SyncFromPreview();
+            if (!OkButton.IsEnabled)
+            {
+                return;
+            }
             result.Text = KeyBox.Password;
             DialogResult = true;
         }
 
         private void OnWindowKeyDown(object sender, KeyEventArgs e)
         {
-            if (Keyboard.IsKeyDown(Key.Return) && OkButton.IsEnabled)
+            bool enterDown = Keyboard.IsKeyDown(Key.Return);
+            if (enterDown)
+            {
+                SyncFromPreview();
+            }
+            if (enterDown && OkButton.IsEnabled)
             {
                 result.Text = KeyBox.Password;
                 DialogResult = true;
