@@ -386,7 +386,7 @@ namespace ParameterEditor
             UpdateChannelSelection(ChannelComboBox);
             UnitsTextBox.Text = k.Jednotky;
             Panel161.Visibility = Visibility.Visible;
-            FirstRadio.IsChecked = new bool?((k.BitControl & 0) == 0);
+            FirstRadio.IsChecked = new bool?((k.BitControl & 0x60) == 0);
             // Bit 0x40 selects Radio07 and bit 0x20 selects Radio08.
             Radio07.IsChecked = new bool?((k.BitControl & 0x40) == 0x40);
             Radio08.IsChecked = new bool?((k.BitControl & 0x20) == 0x20);
