@@ -339,12 +339,15 @@ namespace ParameterEditor
                     {
                         try
                         {
-                            // Exceptions from parsing the ping server address are swallowed, and
-                            // the box is not marked, unlike the alarm and registration fields.
+                            // A parse error marks the box, as for the alarm and registration fields.
                             Telves.Comms.Core.DataFabric.PARAM.TextNaIP(TextBox91.Text, ((MODEMDATA)CurrentObject).IPAdresaPing);
+                            TextBox91.Background = Brushes.White;
+                            TextBox91.ToolTip = null;
                         }
                         catch
                         {
+                            TextBox91.Background = Brushes.IndianRed;
+                            TextBox91.ToolTip = controller.CreateToolTip((string)"IP adresa a port pro příjem dat měřidla (ip adresa:port)" + DeviceHelper.IpPortHint());
                         }
                     }
 
@@ -854,12 +857,15 @@ namespace ParameterEditor
                         {
                             try
                             {
-                                // Parse errors for the time-sync server addresses are swallowed
-                                // without marking the box.
+                                // Parse errors for the time-sync server addresses mark the box.
                                 Telves.Comms.Core.DataFabric.PARAM.TextNaIP(Address1TextBox.Text, ((SYNCHRCASUDATA)CurrentObject).IPAdresa1);
+                                Address1TextBox.Background = Brushes.White;
+                                Address1TextBox.ToolTip = null;
                             }
                             catch
                             {
+                                Address1TextBox.Background = Brushes.IndianRed;
+                                Address1TextBox.ToolTip = controller.CreateToolTip((string)"IP adresa a port pro příjem dat měřidla (ip adresa:port)" + DeviceHelper.IpPortHint());
                             }
                         }
                     }
@@ -872,9 +878,13 @@ namespace ParameterEditor
                             try
                             {
                                 Telves.Comms.Core.DataFabric.PARAM.TextNaIP(Address2TextBox.Text, ((SYNCHRCASUDATA)CurrentObject).IPAdresa2);
+                                Address2TextBox.Background = Brushes.White;
+                                Address2TextBox.ToolTip = null;
                             }
                             catch
                             {
+                                Address2TextBox.Background = Brushes.IndianRed;
+                                Address2TextBox.ToolTip = controller.CreateToolTip((string)"IP adresa a port pro příjem dat měřidla (ip adresa:port)" + DeviceHelper.IpPortHint());
                             }
                         }
                     }
