@@ -514,7 +514,11 @@ namespace ParameterEditor
                         // In JERUSALEM mode any matching source is accepted. Its Tag is then cast
                         // to VELICINABINDATA and BINARDATA, so a matched item must be of those
                         // types or the casts throw.
-                        if (controller.Mode == Devices.ConnectionMode.JERUSALEM)
+                        if (linked == null)
+                        {
+                            // No matching value in the tree, so nothing is preselected.
+                        }
+                        else if (controller.Mode == Devices.ConnectionMode.JERUSALEM)
                         {
                             for (k = 0;
                                  k < ComboBox43.Items.Count; k = k + 1)
