@@ -425,7 +425,11 @@ namespace DeviceConfig
                         // Service mode restores any matching source. Otherwise only a type 51
                         // source keeps the pane editable, and any other source locks it with a
                         // message.
-                        if (owner.ViewMode == ViewMode.Service)
+                        if (hodnota_rele == null)
+                        {
+                            // No matching value in the tree, so nothing is preselected.
+                        }
+                        else if (owner.ViewMode == ViewMode.Service)
                         {
                             for (int i = 0; i < SettingsCombo42.Items.Count; i++)
                             {
