@@ -94,7 +94,7 @@ namespace App.Resources
                 StringTable.Get(1752735173));
                 McCImage.ToolTip = this.mainWindow.CreateMessagePanel(StringTable.Get(1752735578));
             }
-            if (OutOfFactoryBox.Text == "1")
+            if (this.deviceInfo.OutOfFactoryAssembly.ToString() == "1")
             {
                 ContentScroller.IsEnabled = false;
             }
