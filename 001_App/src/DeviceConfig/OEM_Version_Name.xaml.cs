@@ -51,7 +51,7 @@ namespace DeviceConfig
                 PeripheryPanel.ToolTip = this.telvesFiscalControl.Lang("Máximální povolené denní nabití záložku vst.DPS (F/dy)");
             }
 
-            if (OutOfFactoryBox.Text == "999999999")
+            if (fabricVyrobInfo.OutOfFactoryAssembly.ToString() == "999999999")
             {
                 MainScroller.IsEnabled = false;
             }
