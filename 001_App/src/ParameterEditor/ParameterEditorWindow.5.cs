@@ -126,7 +126,7 @@ namespace ParameterEditor
 
                     Panel59.IsEnabled = true;
                 }
-                Panel59.IsEnabled = false;
+                Panel59.IsEnabled = isMeter || isUcpDevice;
 
                 TextBox40.Text = data.Digit.ToString();
                 TextBox41.Text = data.Offset.ToString();
