@@ -348,7 +348,7 @@ namespace SetupSoftware.Konfiguraceux
                     hul.SelectedIndex = (int)((DISPLAYDATA)((OBJEKTDATA)Analogdata).OwnerTreeNodeStructure.Parent.Tag).Adresa;
                     htu.IsEnabled = true;
                 }
-                htu.IsEnabled = false;
+                htu.IsEnabled = typJednotky != 0;
                 hua.Text = ((VELICINADIGITFLOATDATA)Analogdata).Digit.ToString();
                 hub.Text = Analogdata.Offset.ToString();
                 if (typJednotky == 0)
