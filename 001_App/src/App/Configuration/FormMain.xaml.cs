@@ -10,30 +10,25 @@ namespace App.Configuration
 	public sealed partial class MainWindow
 	{
 		/// <summary>
-		/// At this width or more the help panel replaces the logo. Above it the menu layout keeps
-		/// whatever size was last applied.
+		/// At this width or more the help panel replaces the logo.
 		/// </summary>
 		private const int WideLayoutWidth = 1620;
 
 		/// <summary>
-		/// Below this width the menu toggles shrink to 140 and lose their images. From here up to
-		/// the wide width they are 200 with images.
+		/// Below this width the menu toggles shrink to 140 and lose their images. From here up
+		/// they are 200 with images.
 		/// </summary>
 		private const int NarrowLayoutWidth = 1100;
 
 		/// <summary>
 		/// Examples: 1000 gives 140-wide toggles with images hidden, 1300 gives 200 with images
-		/// shown, and 1700 leaves the toggles alone but shows help and hides the logo.
+		/// shown, and 1700 gives 200 with images and also shows help and hides the logo.
 		/// </summary>
 		private void OnWindowSizeChanged(object sender, SizeChangedEventArgs e)
 		{
 			double width = e.NewSize.Width;
-			// Exactly 1620 gets both the 200-wide menu and the help panel.
-			if (width <= WideLayoutWidth)
-			{
-				bool narrow = width < NarrowLayoutWidth;
-				ApplyMenuLayout(narrow ? 140d : 200d, narrow ? Visibility.Collapsed : Visibility.Visible);
-			}
+			bool narrow = width < NarrowLayoutWidth;
+			ApplyMenuLayout(narrow ? 140d : 200d, narrow ? Visibility.Collapsed : Visibility.Visible);
 
 			bool showHelp = width >= WideLayoutWidth;
 			HelpPanel.Visibility = showHelp ? Visibility.Visible : Visibility.Collapsed;
