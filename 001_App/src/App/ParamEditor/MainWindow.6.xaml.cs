@@ -30,9 +30,7 @@ public sealed partial class MainWindow : Window
     int zmGidenII_SirkaOkna = 1500;
     int zmGidenIII_SirkaOkna = 1100;
 
-    // Up to 1620 the buttons get width 200 with icons, and below 1100 width 140 without icons.
-    // Above 1620 button widths and icons are not touched, so they keep whatever a narrower size
-    // last set.
+    // From 1100 up the buttons get width 200 with icons, and below 1100 width 140 without icons.
     if (e.NewSize.Width <= zmGidenI_SirkaOkna)
     {   // uzke okno
       this.RightPanel.Visibility = Visibility.Collapsed;
@@ -100,6 +98,20 @@ public sealed partial class MainWindow : Window
           // Only from 1620 up is the right panel shown in place of the large logo.
           this.RightPanel.Visibility = Visibility.Visible;
           this.LargeLogo.Visibility = Visibility.Collapsed;
+          this.ConnectToggle.Width = 200;
+          this.PauseToggle.Width = 200;
+          this.GaugeToggle.Width = 200;
+          this.AlarmToggle.Width = 200;
+          this.LogToggle.Width = 200;
+          this.ConfigToggle.Width = 200;
+          this.DeviceToggle.Width = 200;
+          this.PauseIcon.Visibility = Visibility.Visible;
+          this.AlarmIcon.Visibility = Visibility.Visible;
+          this.GaugeIcon.Visibility = Visibility.Visible;
+          this.ConfigIcon.Visibility = Visibility.Visible;
+          this.ConnectIcon.Visibility = Visibility.Visible;
+          this.LogIcon.Visibility = Visibility.Visible;
+          this.DeviceIcon.Visibility = Visibility.Visible;
           this.ButtonPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         }
       }
