@@ -79,6 +79,20 @@ namespace App.Resources
 					{
 						rightPanel.Visibility = Visibility.Visible;
 						LogoImage.Visibility = Visibility.Collapsed;
+						FirstMenuToggle.Width = 200.0;
+						SecondMenuToggle.Width = 200.0;
+						ThirdMenuToggle.Width = 200.0;
+						FourthMenuToggle.Width = 200.0;
+						FifthMenuToggle.Width = 200.0;
+						SixthMenuToggle.Width = 200.0;
+						SeventhMenuToggle.Width = 200.0;
+						filterImage.Visibility = Visibility.Visible;
+						sectionThreeImage.Visibility = Visibility.Visible;
+						sectionOneImage.Visibility = Visibility.Visible;
+						sectionSevenImage.Visibility = Visibility.Visible;
+						pinImage.Visibility = Visibility.Visible;
+						sectionFiveImage.Visibility = Visibility.Visible;
+						sectionNineImage.Visibility = Visibility.Visible;
 						leftPanel.HorizontalAlignment = HorizontalAlignment.Left;
 					}
 				}
