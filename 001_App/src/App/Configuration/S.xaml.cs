@@ -327,11 +327,11 @@ namespace App.Configuration
             fileErrorPanel.Visibility = Visibility.Collapsed;
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.InitialDirectory = mainWindow.DataFolder;
-            // With a factory key, the dialog reopens at the last chosen path instead of the data
-            // folder.
+            // With a factory key, the dialog reopens in the last chosen file's folder instead of
+            // the data folder.
             if (HaspInfo.jeTovarniKlic && lastFilePath != string.Empty)
             {
-                dialog.InitialDirectory = lastFilePath;
+                dialog.InitialDirectory = Path.GetDirectoryName(lastFilePath);
             }
             dialog.Filter = ResourceStrings.GetString(-103233605);
             if (dialog.ShowDialog() == true)
