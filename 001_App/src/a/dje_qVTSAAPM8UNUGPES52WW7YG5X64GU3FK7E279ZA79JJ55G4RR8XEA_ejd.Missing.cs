@@ -9003,7 +9003,10 @@ namespace App.Resources
                     AddressPanel.IsEnabled = true;
                 }
 
-                AddressPanel.IsEnabled = false;
+                if (unit == 0)
+                {
+                    AddressPanel.IsEnabled = false;
+                }
                 hua.Text = ((VELICINADIGITFLOATDATA)data).Digit + "";
                 hub.Text = data.Offset + "";
 
@@ -9019,7 +9022,7 @@ namespace App.Resources
                         }
                     }
                 }
-                if (Enums.In(data.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.P_ROSA_LOADER, TYP.P_CTLAK, TYP.P_CTLAK))
+                if (Enums.In(data.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.P_ROSA_LOADER, TYP.P_CLEN, TYP.P_CTLAK))
                 {
 
                     if ((int)data.TypJednotky != 255)
