@@ -9315,7 +9315,7 @@ namespace App.Resources
                 List.Add(" ");
 
             List.Add("Index = " + Convert.ToByte(j).ToString("0"));
-            List.Add("Automaticaly hold: " + j.ToString("FFFFFFFF"));
+            List.Add("Automaticaly hold: " + j.ToString("F"));
             return List;
         }
 
