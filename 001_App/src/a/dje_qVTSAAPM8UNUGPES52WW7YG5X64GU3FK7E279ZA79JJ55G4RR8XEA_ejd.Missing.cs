@@ -9619,7 +9619,7 @@ namespace App.Resources
                                 }
                             }
                         }
-                        else if (ouk.Typ == Telves.Comms.Core.Enums.TYP.BINVALUE)
+                        else if (ouk != null && ouk.Typ == Telves.Comms.Core.Enums.TYP.BINVALUE)
                         {
                             for (int i = 0; i < ibh.Items.Count; i++)
                             {
