@@ -63,6 +63,7 @@ public sealed partial class PasswordEntryWindow : Window {
         // The plain text box shares the password box's grid cell. Hidden keeps it out of view
         // while the cell keeps its size.
         passwordTextBox.Visibility = Visibility.Hidden;
+        passwordTextBox.TextChanged += PasswordTextBox_TextChanged;
         FillAccessLevels();
         okButton.IsEnabled = true;
         passwordBox.Focus();
@@ -80,6 +81,15 @@ public sealed partial class PasswordEntryWindow : Window {
         passwordBox.Visibility = Visibility.Hidden;
         passwordTextBox.Visibility = Visibility.Visible;
         passwordTextBox.Text = passwordBox.Password;
+    }
+
+    private void PasswordTextBox_TextChanged(object sender, TextChangedEventArgs e)
+    {
+        // Edits made while the password is shown reach passwordBox as they are typed.
+        if (showPasswordCheckBox.IsChecked == true)
+        {
+            passwordBox.Password = passwordTextBox.Text;
+        }
     }
 
     private void ShowPasswordCheckBox_Unchecked(object sender, RoutedEventArgs e)
