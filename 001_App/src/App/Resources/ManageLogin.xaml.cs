@@ -68,6 +68,7 @@ namespace App.Resources
         {
             host.ConfigureWindow(this);
             passwordText.Visibility = Visibility.Hidden;
+            passwordText.TextChanged += OnPasswordTextChanged;
             FillModes();
             okButton.IsEnabled = true; ;
             passwordBox.Focus();
@@ -82,9 +83,15 @@ namespace App.Resources
         {
             passwordBox.Visibility = Visibility.Hidden;
             passwordText.Visibility = Visibility.Visible;
-            // The two boxes hold separate copies; text is carried across only when the check box
-            // toggles.
+            // The plain box gets a copy when the check box is ticked; edits made there reach
+            // passwordBox as they are typed.
             passwordText.Text = passwordBox.Password;
+        }
+
+        private void OnPasswordTextChanged(object sender, TextChangedEventArgs e)
+        {
+            if (revealCheckBox.IsChecked == true)
+                passwordBox.Password = passwordText.Text;
         }
 
         private void HidePasswordText(object sender, RoutedEventArgs e)
