@@ -174,7 +174,7 @@ namespace App
                     // deleting row 0 selects the new row 0.
                     int Q = MainDataGrid.SelectedIndex;
 
-                    host.ProtocolTable.Rows.RemoveAt(MainDataGrid.SelectedIndex);
+                    host.ProtocolTable.Rows.Remove(((DataRowView)MainDataGrid.SelectedItem).Row);
 
                     MainDataGrid.ItemsSource = new DataView(host.ProtocolTable);
 
