@@ -771,7 +771,7 @@ namespace App
                 {
                     // Deletes the selected row, then selects the last remaining row and re-applies
                     // its rules if there is one.
-                    olRadekDT.Rows.RemoveAt(recordsGrid.SelectedIndex);
+                    olRadekDT.Rows.Remove(((DataRowView)recordsGrid.SelectedItem).Row);
                     recordsGrid.SelectedIndex = recordsGrid.Items.Count - 1;
                     if (recordsGrid.SelectedIndex != -1) { actualizeCurrentRow(0, recordsGrid.SelectedIndex); } //if exists new line => do this
                 }
