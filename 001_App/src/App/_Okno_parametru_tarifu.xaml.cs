@@ -1047,7 +1047,7 @@ namespace App
 
                     // Removes the selected row. The selection then moves to the last remaining
                     // row, or to -1 when the table becomes empty.
-                    tDataTable[index].Rows.RemoveAt(gGrid[index].SelectedIndex);
+                    tDataTable[index].Rows.Remove(((DataRowView)gGrid[index].SelectedItem).Row);
                     gGrid[index].SelectedIndex = gGrid[index].Items.Count - 1;
                     if (gGrid[index].SelectedIndex != -1)
                     {
