@@ -115,9 +115,9 @@ namespace App
                     {
                         storedIndex = Grids[currentTab].SelectedIndex;
 
-                        // The table row is removed at the grid's SelectedIndex. This relies on the
-                        // grid showing the rows in the same order as the DataTable.
-                        DataTables[currentTab].Rows.RemoveAt(Grids[currentTab].SelectedIndex);
+                        // The selected item's own table row is removed, so a sorted or filtered
+                        // view still removes the row the user picked.
+                        DataTables[currentTab].Rows.Remove(((DataRowView)selected).Row);
 
                         // The selection moves to the row just above the deleted one. For example,
                         // deleting index 3 selects index 2, while deleting index 0 selects index
