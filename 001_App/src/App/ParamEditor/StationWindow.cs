@@ -385,7 +385,7 @@ namespace App.ParamEditor
                 if (this.dataGrid.Items.Count > 1)
                 {
                     int index = this.dataGrid.SelectedIndex;
-                    this.Controller.DevicesTable.Rows.RemoveAt(this.dataGrid.SelectedIndex);
+                    this.Controller.DevicesTable.Rows.Remove(((DataRowView)this.dataGrid.SelectedItem).Row);
                     this.dataGrid.ItemsSource = new DataView(this.Controller.DevicesTable);
                     this.ExportGridToXml();
                     this.dataGrid.SelectedIndex = index == 0 ? index : index - 1;
