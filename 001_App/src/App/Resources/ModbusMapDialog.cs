@@ -1309,10 +1309,10 @@ namespace App.Resources
                     if (Grids[wrk].Items.Count > 0)
                     {
                         ptr = Grids[wrk].SelectedIndex;
-                        // The row is removed by grid index, so grid order must match table order.
-                        // The rebound view has no selection, which is then put on the previous
+                        // The selected item's own row is removed, whatever the grid's order. The
+                        // rebound view has no selection, which is then put on the previous
                         // row, or the first.
-                        Tables[wrk].Rows.RemoveAt(Grids[wrk].SelectedIndex);
+                        Tables[wrk].Rows.Remove(((DataRowView)par).Row);
                         Grids[wrk].ItemsSource = new DataView(Tables[wrk]);
                         if (ptr == 0) Grids[wrk].SelectedIndex = ptr;
                         else Grids[wrk].SelectedIndex = ptr - 1;
