@@ -1086,7 +1086,7 @@ namespace App.Resources
                     this.grids[m].SelectionChanged -=
                         new SelectionChangedEventHandler(this.OnGridSelectionChanged);
                     this.grids[m].SelectedCellsChanged -= new SelectedCellsChangedEventHandler(this.OnGridSelectedCellsChanged);
-                    ((DataView)this.grids[m].ItemsSource).Table.Rows.RemoveAt(this.grids[m].SelectedIndex);
+                    ((DataView)this.grids[m].ItemsSource).Table.Rows.Remove(((DataRowView)this.grids[m].SelectedItem).Row);
                     // Selects the new last row, or -1 when the table is now empty.
                     this.grids[m].SelectedIndex = this.grids[m].Items.Count - 1;
                     if (this.grids[m].SelectedIndex != -1)
