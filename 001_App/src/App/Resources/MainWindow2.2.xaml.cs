@@ -144,7 +144,7 @@ namespace App.Resources
           // the temporary selection changes during the rebuild never reach it. It is attached
           // again below.
           RecordsGrid.SelectionChanged -= OnSelectionChanged;
-          controller.ExtraSettings.Rows.RemoveAt(RecordsGrid.SelectedIndex);
+          controller.ExtraSettings.Rows.Remove(((DataRowView)RecordsGrid.SelectedItem).Row);
           // A new DataView is bound so the grid shows the table without the removed row before the
           // selection index is set again.
           RecordsGrid.ItemsSource = new DataView(controller.ExtraSettings);
