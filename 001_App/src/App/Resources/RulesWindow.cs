@@ -527,7 +527,7 @@ namespace App.Resources
             {
                 if (dt.Rows.Count > 0)//delete
                 {
-                    dt.Rows.RemoveAt(RulesGrid.SelectedIndex);
+                    dt.Rows.Remove(((DataRowView)RulesGrid.SelectedItem).Row);
                     // After a delete the last row is selected, or none when the table is now
                     // empty.
                     RulesGrid.SelectedIndex = RulesGrid.Items.Count - 1;
