@@ -596,7 +596,7 @@ namespace App.Resources
             {
                 if (((DataView)DataGrids[tmp].ItemsSource).Table.Rows.Count > 0)
                 {
-                    ((DataView)DataGrids[tmp].ItemsSource).Table.Rows.RemoveAt(DataGrids[tmp].SelectedIndex);
+                    ((DataView)DataGrids[tmp].ItemsSource).Table.Rows.Remove(((DataRowView)DataGrids[tmp].SelectedItem).Row);
                     // After a removal the last row is selected, so repeated presses keep removing
                     // from the end.
                     DataGrids[tmp].SelectedIndex = DataGrids[tmp].Items.Count - 1;
