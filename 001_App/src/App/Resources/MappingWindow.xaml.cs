@@ -295,7 +295,7 @@ namespace App.Resources
                 var hasRows = ((DataView)(this.grids[tabIndex].ItemsSource)).Table.Rows.Count > 0;
                 if (hasRows)
                 {
-                    ((DataView)(this.grids[tabIndex].ItemsSource)).Table.Rows.RemoveAt(this.grids[tabIndex].SelectedIndex);
+                    ((DataView)(this.grids[tabIndex].ItemsSource)).Table.Rows.Remove(((DataRowView)this.grids[tabIndex].SelectedItem).Row);
                     // After removal the selection moves to the last remaining row.
                     this.grids[tabIndex].SelectedIndex = this.grids[tabIndex].Items.Count - 1;
                 }
