@@ -353,7 +353,7 @@ namespace App.Resources
             {
                 if (((DataView)dgs[IDmodem].ItemsSource).Table.Rows.Count > 0)
                 {
-                    ((DataView)dgs[IDmodem].ItemsSource).Table.Rows.RemoveAt(dgs[IDmodem].SelectedIndex);
+                    ((DataView)dgs[IDmodem].ItemsSource).Table.Rows.Remove(((DataRowView)dgs[IDmodem].SelectedItem).Row);
                     dgs[IDmodem].SelectedIndex = dgs[IDmodem].Items.Count - 1;
                 }
             }
