@@ -628,7 +628,7 @@ namespace App.Resources
                     // Detached while the row is removed and the grid is rebound, so the temporary
                     // selections do not each trigger a save.
                     RecordsGrid.SelectionChanged -= OnRecordSelectionChanged;
-                    mainWindow.DevicesTable.Rows.RemoveAt(RecordsGrid.SelectedIndex);
+                    mainWindow.DevicesTable.Rows.Remove(((DataRowView)RecordsGrid.SelectedItem).Row);
                     RecordsGrid.ItemsSource = new DataView(mainWindow.DevicesTable);
                     // Selects the row before the deleted one, or the new first row when row 0 was
                     // deleted. Example: deleting index 3 of 5 selects index 2.
