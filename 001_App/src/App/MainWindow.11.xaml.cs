@@ -67,7 +67,7 @@ namespace App
                     // A valid line is 34 characters: a digit, a space and 32 hex digits, which is
                     // 2 + 16 × 2. The digit picks the slot through text[0] - '1', so "3 ..." fills
                     // index 2. A later line with the same digit overwrites the earlier one.
-                    flag3 = text[0] >= '1' && text[0] <= '7' && text[1] == ' ' && text.Length == 34;
+                    flag3 = text.Length == 34 && text[0] >= '1' && text[0] <= '7' && text[1] == ' ';
                     if (flag3)
                     {
                         int j;
