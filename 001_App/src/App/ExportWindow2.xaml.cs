@@ -325,12 +325,12 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 		}
 
 		/// <summary>
-		/// Enables Export whenever at least one column is selected and disables it when the list is
-		/// empty.
+		/// Enables Export whenever at least one column is selected, or at least two in Preview and
+		/// Data modes, and disables it otherwise.
 		/// </summary>
 		private void SelectedColumns_SelectionChanged(object sender, SelectionChangedEventArgs e)
 	{
-			if (SelectedColumns.Items.Count > 0)
+			if (SelectedColumns.Items.Count > 0 && !((PreviewOption.IsChecked == true || DataOption.IsChecked == true) && SelectedColumns.Items.Count < 2))
 			{
 				ExportButton.IsEnabled = true;
 			}
