@@ -680,7 +680,10 @@ namespace App
                             // Runs only when there was a previous selection, whose ComboBoxItem
                             // Tag identifies the entry being dropped.
                             var removedEquation = FindEquation((PARAM.OBJEKTCISLODATA)((ComboBoxItem)e.RemovedItems[0]).Tag);
-                            ValidateTreeNode(((PARAM.OBJEKTDATA)removedEquation).OwnerTreeNodeStructure);
+                            if ((EntityFabric)removedEquation != (EntityFabric)null)
+                            {
+                                ValidateTreeNode(((PARAM.OBJEKTDATA)removedEquation).OwnerTreeNodeStructure);
+                            }
                         }
                     }
                     else
