@@ -120,7 +120,7 @@ namespace App.Configuration
                                 this.SetUpdateTooltip(CommonCore.Properties.Resources.sAktualizaceNova);
                             }
                         }
-                        catch (HttpRequestException httpException)
+                        catch (Exception httpException) when (httpException is HttpRequestException || httpException is TaskCanceledException)
                         {
                             Console.WriteLine(httpException.Message);
                         }
