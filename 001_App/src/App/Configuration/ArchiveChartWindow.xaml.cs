@@ -112,7 +112,7 @@ namespace App.Configuration
 		{
 			int count = selectedNames.Count;
 			CollectCheckedSeries();
-			((XYDiagram2D)chart.Diagram).SecondaryAxesY.Clear();
+			ClearSecondaryAxes();
 
 			if (selectedNames.Count == 2)
 			{
@@ -126,7 +126,7 @@ namespace App.Configuration
 					ChartHelpers.ShowAxisZeroLevel(secondaryAxis);
 				}
 			}
-			SolidColorBrush serieSolid = GetSeriesBrush(_serie);
+			SolidColorBrush serieSolid = _serie.CheckedInLegend ? GetSeriesBrush(_serie) : new SolidColorBrush(defaultColor);
 
 		   // When going from two series to one, the remaining checked series colors the axis
 		   // title, not the series that was just unchecked.
@@ -458,7 +458,7 @@ namespace App.Configuration
                 else
 	            {
 	                dualAxes = false;
-                   ((XYDiagram2D) chart.Diagram).SecondaryAxesY.Clear();
+                   ClearSecondaryAxes();
 
                     var y2Axis = ((XYDiagram2D) chart.Diagram).ActualAxisY;
                     y2Axis.Title = new AxisTitle {
@@ -592,6 +592,12 @@ namespace App.Configuration
 			if (seriesList == null) return;
 			DependencyPropertyDescriptor dpd = DependencyPropertyDescriptor.FromProperty(DevExpress.Xpf.Charts.Series.CheckedInLegendProperty, typeof(DevExpress.Xpf.Charts.Series));
 			foreach (var oldSerie in seriesList) dpd.RemoveValueChanged(oldSerie, OnSeriesCheckedChanged);
+		}
+
+		private void ClearSecondaryAxes()
+		{
+			foreach (var oldSerie in chart.Diagram.Series) if (oldSerie is XYSeries2D xySerie) xySerie.AxisY = null;
+			((XYDiagram2D)chart.Diagram).SecondaryAxesY.Clear();
 		}
 
 		protected override void OnClosed(EventArgs e)
