@@ -607,7 +607,7 @@ namespace App.Resources
             }
             // Previous and Next stop at the ends. First and Last are not guarded, and Last on an
             // empty grid sets -1.
-            if (sender == PreviousRecordButton && RecordsGrid.SelectedIndex != 0)
+            if (sender == PreviousRecordButton && RecordsGrid.SelectedIndex > 0)
             {
                 RecordsGrid.SelectedIndex -= 1;
             }
