@@ -101,6 +101,7 @@ namespace App.ParamEditor
                 if (ChybiExterniNapajeniModemu)
                 {
                     VELICINADATA NovaVelicina = (VELICINADATA)((UPSDATA)ParamTree.ZarizeniHW).Add(TYP.VelicinaStav, System.Convert.ToByte(ExterniNapajeniModemu));
+                    SetBitIfRequested(NovaVelicina, CommonCore.CommonParam.TYP_DS.P_PoruchaPresnostKomp, ZmenilJsemKonfiguraci);
                     if (!HasValueWithId(49))
                         NovaVelicina.IDVDatabazi = (ushort)49;
                 }
