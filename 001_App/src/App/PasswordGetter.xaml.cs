@@ -71,9 +71,8 @@ namespace App
 
         private void OnWindowKeyDown(object sender, KeyEventArgs e)
         {
-            // Checks the live key state rather than the event's own key, so any key press while
-            // Enter is held down also finishes the dialog.
-            bool enterPressed = Keyboard.IsKeyDown(Key.Enter);
+            // True only for a fresh Enter keystroke, not auto-repeat.
+            bool enterPressed = e.Key == Key.Enter && !e.IsRepeat;
             if (enterPressed)
             {
                 if (plainPasswordBox.Visibility == Visibility.Visible)
