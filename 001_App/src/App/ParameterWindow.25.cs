@@ -68,6 +68,12 @@ namespace App
                 // The free address is chosen on the port picked in the dialog before the node
                 // exists.
                 byte address = this.FindFreeAddress(dialog.Result.Port);
+                // Address 0 means every address on that port is taken; nothing is added.
+                if (address == 0)
+                {
+                    this.host.ShowMessage(CommonCore.Properties.Resources.sNedostupne);
+                    return null;
+                }
                 selectedData = (TLAKELGASDATA)((OBJEKTDATA)this.ParamTree.SystemData).OwnerTreeNodeStructure.Add(dialog.Result.DeviceType, (byte)0);
                 ((ZARIZENIDATA)selectedData).Bit_PORT = dialog.Result.Port;
                 ((DISPLAYDATA)selectedData).Adresa = address;
