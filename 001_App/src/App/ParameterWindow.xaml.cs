@@ -74,9 +74,9 @@ namespace App
                  ((ZARIZENIDATA)ParamTree.Nodes[0].Nodes[i].Tag).Bit_PORT == port)
                     Presne.Add(((TLAKELGASDATA)ParamTree.Nodes[0].Nodes[i].Tag).Adresa);
             // Picks the smallest address from 1 to 10 that is not taken. With 1, 2 and 4 in use it
-            // returns 3; if all ten are taken, First throws.
+            // returns 3; if all ten are taken, it returns 0.
             return Convert.ToByte(
-                Enumerable.Range(1, 10).Except(Presne).First()
+                Enumerable.Range(1, 10).Except(Presne).FirstOrDefault()
                 );
         }
         internal void RefreshControlsState()
