@@ -368,12 +368,13 @@ namespace App.Resources
                         keysRead = true;
                     }
                 }
-                if (sender == saveKeysButton)
+                // Keys are saved only when the last read was a completed mode three.
+                if (sender == saveKeysButton && keysRead)
                 {
-                    // Saving happens only when HaspInfo.Je_VYVOJ_SW holds, the first row of
-                    // ConfigTable has the value 2 in the named column and the last read was a
-                    // completed mode three. Otherwise the click does nothing.
-                    if (HaspInfo.Je_VYVOJ_SW && mainWindow.ConfigTable.Rows[0].Field<int>(ResourceLookup.jl(1752813181)) == 2 && keysRead)
+                    // Saving happens only when HaspInfo.Je_VYVOJ_SW holds and the first row of
+                    // ConfigTable has the value 2 in the named column. Otherwise the click does
+                    // nothing.
+                    if (HaspInfo.Je_VYVOJ_SW && mainWindow.ConfigTable.Rows[0].Field<int>(ResourceLookup.jl(1752813181)) == 2)
                     {
                         byte[][] keys = null;
                         string[] passwords = null;
