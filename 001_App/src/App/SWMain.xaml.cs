@@ -54,7 +54,7 @@ namespace App
             catch
             {
                 Console.WriteLine("Chyba kopirovani");
-                ShowError("Chyba kopirovani");
+                ShowError(CommonCore.Properties.Resources.sChybaCompyBoard);
             }
         }
     
