@@ -412,9 +412,10 @@ namespace App
 
 		internal void UpdateFormulaResult()
 		{
+			double _fArg1, _fArg2;
 			if (mainWindow != null && FirstArgText != null && SecondArgText != null &&
-				FirstArgText.Text != string.Empty && SecondArgText.Text != string.Empty)
-				ResultText.Text = mainWindow.DetailView.BuildScaleFormula(FunctionBox, Convert.ToDouble(FirstArgText.Text), Convert.ToDouble(SecondArgText.Text));
+				double.TryParse(FirstArgText.Text, out _fArg1) && double.TryParse(SecondArgText.Text, out _fArg2))
+				ResultText.Text = mainWindow.DetailView.BuildScaleFormula(FunctionBox, _fArg1, _fArg2);
 		}
 
 		/// <summary>
@@ -427,7 +428,7 @@ namespace App
 			{
 				if (DirectRadio.IsChecked.GetValueOrDefault())
 				{
-					if (OperandOneBox.SelectedItem != null && OperandOneBox.SelectedItem != null)
+					if (OperandOneBox.SelectedItem != null && OperandTwoBox.SelectedItem != null)
 					{
 						// If the Tag is not a VELICINADATA, the operand text stays empty and the
 						// formula is built with a blank quantity.
@@ -453,13 +454,14 @@ namespace App
 						}
 
 						//Moment setrvačnosti
-						double _fInertia = Convert.ToDouble(FirstValueText.Text);
-						double _fLoad = Convert.ToDouble(SecondValueText.Text);
+						double _fInertia;
+						double _fLoad;
 
 						// The factor simplifies to inertia plus half the load. For example, first
 						// value 2 and second value 4 give 2 - 2 + 4 = 4, so the text is "A*(4)-B".
 						// Numbers print with the current culture's decimal separator.
-						ResultText.Text = _sCislo1 + "*(" + (_fInertia - _fLoad / 2.0 + _fLoad) + ")-" + _sCislo2;
+						if (double.TryParse(FirstValueText.Text, out _fInertia) && double.TryParse(SecondValueText.Text, out _fLoad))
+							ResultText.Text = _sCislo1 + "*(" + (_fInertia - _fLoad / 2.0 + _fLoad) + ")-" + _sCislo2;
 					}
 					else {
 						ResultText.Text = CommonCore.Properties.Resources.sSpatnyFormat;
@@ -484,30 +486,31 @@ namespace App
 						//Delta pomoci rychlosti 0-max
 						if (SubRadioFirst.IsChecked.GetValueOrDefault())
 						{
-							double _fMaxRychlost = Convert.ToDouble(FirstValueText.Text);
-							double _fZpMax = Convert.ToDouble(ReferenceText.Text);
+							double _fMaxRychlost;
+							double _fZpMax;
 
 							// The coefficient is -1 divided by the reference. For example,
 							// reference 4 and value 1500 give "-0.25*(A)*1500". A reference of 0
 							// produces a double infinity, not an exception.
-							ResultText.Text = (-_iPuv + (-1.0 / _fZpMax)).ToString() + "*" +
-								"(" + _sCislo1 + ")*" + _fMaxRychlost;
+							if (double.TryParse(FirstValueText.Text, out _fMaxRychlost) && double.TryParse(ReferenceText.Text, out _fZpMax))
+								ResultText.Text = (-_iPuv + (-1.0 / _fZpMax)).ToString() + "*" +
+									"(" + _sCislo1 + ")*" + _fMaxRychlost;
 						}
 
 						//Delta pomoci podminky MK < 0.01 M
 						if (SubRadioSecond.IsChecked.GetValueOrDefault())
 						{
-							double _fMaxRychlost = Convert.ToDouble(FirstValueText.Text);
-							double _fMoment = Convert.ToDouble(RangeValueText.Text);
+							double _fMaxRychlost, _fMoment;
 							// RangeStepText feeds _fK and CoefficientText feeds _fP.
-							double _fK = Convert.ToDouble(RangeStepText.Text);
-							double _fP = Convert.ToDouble(CoefficientText.Text);
+							double _fK, _fP;
 
 							// The coefficient is -(torque / coefficient / step). For example,
 							// torque 10, coefficient 2 and step 5 give -1, so the text is
 							// "-1*(A)*1500".
-							ResultText.Text = (-_iPuv + (-(_fMoment / _fP / _fK))).ToString() + "*" +
-								"(" + _sCislo1 + ")*" + _fMaxRychlost;
+							if (double.TryParse(FirstValueText.Text, out _fMaxRychlost) && double.TryParse(RangeValueText.Text, out _fMoment) &&
+								double.TryParse(RangeStepText.Text, out _fK) && double.TryParse(CoefficientText.Text, out _fP))
+								ResultText.Text = (-_iPuv + (-(_fMoment / _fP / _fK))).ToString() + "*" +
+									"(" + _sCislo1 + ")*" + _fMaxRychlost;
 						}
 					}
 					else
@@ -524,13 +527,12 @@ namespace App
 			// checked.
 			if (mainWindow != null)
 			{
-				double _fHod = Convert.ToDouble(FirstHoursText.Text); 
-				double _fMin = Convert.ToDouble(FirstMinutesText.Text); 
-				double _fSek = Convert.ToDouble(FirstSecondsText.Text);
-
-				double _fHod2 = Convert.ToDouble(SecondHoursText.Text);
-				double _fMin2 = Convert.ToDouble(SecondMinutesText.Text);
-				double _fSek2 = Convert.ToDouble(SecondSecondsText.Text);
+				double _fHod, _fMin, _fSek;
+				double _fHod2, _fMin2, _fSek2;
+				if (!double.TryParse(FirstHoursText.Text, out _fHod) || !double.TryParse(FirstMinutesText.Text, out _fMin) ||
+					!double.TryParse(FirstSecondsText.Text, out _fSek) || !double.TryParse(SecondHoursText.Text, out _fHod2) ||
+					!double.TryParse(SecondMinutesText.Text, out _fMin2) || !double.TryParse(SecondSecondsText.Text, out _fSek2))
+					return;
 
 				if (IntervalTimeRadio.IsChecked.GetValueOrDefault())
 				{
@@ -543,9 +545,9 @@ namespace App
 				if (TotalTimeRadio.IsChecked.GetValueOrDefault())
 				{
 					// The first term is the sum of both rows and the second is the first row
-					// alone. With the same inputs this gives "(T3783-T3723".
+					// alone. With the same inputs this gives "(T3783-T3723)".
 					ResultText.Text = "(T" + ((_fHod + _fHod2) * 3600.0 + (_fMin + _fMin2) * 60.0 + _fSek + _fSek2).ToString() + 
-						"-T" + (_fHod * 3600.0 + _fMin * 60.0 + _fSek).ToString();
+						"-T" + (_fHod * 3600.0 + _fMin * 60.0 + _fSek).ToString() + ")";
 				}
 			}
 		}
@@ -886,11 +888,12 @@ namespace App
 
 		private void OnInputValueTextChanged(object sender, TextChangedEventArgs e)
 		{
-			// Calculate is disabled first and enabled again only if this box validates. One bad
-			// box disables Calculate until it is corrected.
+			// Calculate is disabled first and enabled again only if this box validates and every
+			// row holds a number. One bad box disables Calculate until it is corrected.
 			this.CalculateButton.IsEnabled = false;
 
-			if (mainWindow != null && !mainWindow.ValidateTextBox(sender as TextBox, DisplayMode.FieldIndex.INT).HasError)
+			if (mainWindow != null && !mainWindow.ValidateTextBox(sender as TextBox, DisplayMode.FieldIndex.INT).HasError &&
+				ReadInputValues(InputsPanel).Count == InputsPanel.Children.Count)
 				this.CalculateButton.IsEnabled = true;
 		}
 

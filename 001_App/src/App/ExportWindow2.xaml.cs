@@ -325,12 +325,12 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 		}
 
 		/// <summary>
-		/// Enables Export whenever at least one column is selected and disables it when the list is
-		/// empty.
+		/// Enables Export whenever at least one column is selected, or at least two in Preview and
+		/// Data modes, and disables it otherwise.
 		/// </summary>
 		private void SelectedColumns_SelectionChanged(object sender, SelectionChangedEventArgs e)
 	{
-			if (SelectedColumns.Items.Count > 0)
+			if (SelectedColumns.Items.Count > 0 && !((PreviewOption.IsChecked == true || DataOption.IsChecked == true) && SelectedColumns.Items.Count < 2))
 			{
 				ExportButton.IsEnabled = true;
 			}
@@ -414,7 +414,8 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 				{
 					BuildExportTable();
 					// The cell export runs under the invariant culture, and the chosen culture is
-					// restored by the nastavCulture(null) call after SaveToFile.
+					// restored by the nastavCulture(null) call after SaveToFile, or in the catch
+					// below when the export throws.
 					CommonCore.CultureHelper.nastavCulture(CultureInfo.InvariantCulture);
 					WorkSheet workSheet = new WorkSheet();
 
@@ -510,6 +511,7 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 			}
 			catch (Exception ex)
 			{
+				CommonCore.CultureHelper.nastavCulture(null);
 				mainWindow.ShowError(CommonCore.Properties.Resources.sChybaOperace + ex.Message);
 			}
 		}

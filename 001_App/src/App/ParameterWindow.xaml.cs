@@ -43,8 +43,8 @@ namespace App
                 if(unitComboBoxes[i].Tag != null && unitComboBoxes[i].Tag is ZARIZENIDATA)
                     unitComboBoxes[i].SelectedIndex = Array.IndexOf(Constants.PeriodaCas, ((ZARIZENIDATA) unitComboBoxes[i].Tag).NejmensiPeriodaSekund);
             for (int i = 0; i < unitComboBoxes.Count; i++)
-                if (unitComboBoxes[i].Tag != null && unitComboBoxes[i].Tag is VELICINADATA)
-                    unitComboBoxes[i].SelectedIndex = Array.IndexOf(Constants.PeriodaCas, ((CITACPERIODAMERENIDATA)(CITACDATA) unitComboBoxes[i].Tag).PeriodaMereniSekund);
+                if (unitComboBoxes[i].Tag != null && unitComboBoxes[i].Tag is CITACPERIODAMERENIDATA)
+                    unitComboBoxes[i].SelectedIndex = Array.IndexOf(Constants.PeriodaCas, ((CITACPERIODAMERENIDATA) unitComboBoxes[i].Tag).PeriodaMereniSekund);
 
 
             foreach (var c in unitComboBoxes)
@@ -74,9 +74,9 @@ namespace App
                  ((ZARIZENIDATA)ParamTree.Nodes[0].Nodes[i].Tag).Bit_PORT == port)
                     Presne.Add(((TLAKELGASDATA)ParamTree.Nodes[0].Nodes[i].Tag).Adresa);
             // Picks the smallest address from 1 to 10 that is not taken. With 1, 2 and 4 in use it
-            // returns 3; if all ten are taken, First throws.
+            // returns 3; if all ten are taken, it returns 0.
             return Convert.ToByte(
-                Enumerable.Range(1, 10).Except(Presne).First()
+                Enumerable.Range(1, 10).Except(Presne).FirstOrDefault()
                 );
         }
         internal void RefreshControlsState()

@@ -62,6 +62,8 @@ namespace App
         }
         private void OnOkClick(object sender, RoutedEventArgs e)
         {
+            if (plainPasswordBox.Visibility == Visibility.Visible)
+                passwordBox.Password = plainPasswordBox.Text;
             result.password = passwordBox.Password;
             this.DialogResult = true;
             Close();
@@ -69,11 +71,12 @@ namespace App
 
         private void OnWindowKeyDown(object sender, KeyEventArgs e)
         {
-            // Checks the live key state rather than the event's own key, so any key press while
-            // Enter is held down also finishes the dialog.
-            bool enterPressed = Keyboard.IsKeyDown(Key.Enter);
+            // True only for a fresh Enter keystroke, not auto-repeat.
+            bool enterPressed = e.Key == Key.Enter && !e.IsRepeat;
             if (enterPressed)
             {
+                if (plainPasswordBox.Visibility == Visibility.Visible)
+                    passwordBox.Password = plainPasswordBox.Text;
                 result.password = passwordBox.Password;
                 this.DialogResult = true;
                 Close();

@@ -3119,7 +3119,7 @@ namespace App.Resources
                 bool usesDecimalComma = System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator == ",";
                 if (usesDecimalComma)
                 {
-                    numbers = Regex.Matches(ValueBox687.Text, @"(\d\,\d{1,})|(\d{1,})").OfType<Match>().Select(match => double.Parse(match.Value.Replace(",", "."))).ToArray();
+                    numbers = Regex.Matches(ValueBox687.Text, @"(\d+\,\d+)|(\d+)").OfType<Match>().Select(match => double.Parse(match.Value.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture)).ToArray();
                 }
                 else
                 {
@@ -3401,7 +3401,7 @@ namespace App.Resources
 
                     coefficients.ModVypoctuTlaku = true;
                     coefficients.AdresaDatTlaku.Update((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag);
-                    hvw.Text = string.Format("{0}", Convert.ToDouble(coefficients.NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag).TypJednotky]);
+                    hvw.Text = string.Format("{0}", Convert.ToDouble(coefficients.NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag).TypJednotky] + Telves.Comms.Core.Constants.OffsetJednotek[((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag).TypJednotky]);
                     hvx.Content = "[" + Telves.Comms.Core.ResourceString.GetJednotky(((Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)((System.Windows.Controls.ComboBoxItem)hvv.SelectedItem).Tag).TypJednotky) + "]";
                 }
             }
@@ -4637,6 +4637,7 @@ namespace App.Resources
                 if (addExternalPower)
                 {
                     VELICINADATA externalPower = (VELICINADATA)((UPSDATA)hcc.ZarizeniHW).Add(TYP.BOOLEANCUSTOMDATA, Convert.ToByte(externalPowerInput));
+                    SetBitIfRequested(externalPower, CommonParam.TYP_DS.DS_ZMEN, archive);
                     if (!HasObjectWithId(49))
                     {
                         externalPower.IDVDatabazi = 49;
@@ -6260,7 +6261,10 @@ namespace App.Resources
                     sortColumnIndex++;
                 else
                     sortColumnIndex = 0;
+                int warningIndex = sortColumnIndex;
                 RefreshCheckStatus();
+                if (warningIndex < hcc.ListWarning.Chyby.Count)
+                    sortColumnIndex = warningIndex;
                 if (hcc.ListWarning.Chyby.Count > 0) {
                     hcc.SelectedNode = hcc.ListWarning.Chyby[sortColumnIndex].Sender.OwnerTreeNodeStructure;
                     isn();
@@ -7727,7 +7731,7 @@ namespace App.Resources
             }
             if (this.hcc.SystemData.TypTeplotaDefaultJednotka == UNIT.Degree)
             {
-                this.hvl.Content = this.hvl.Content?.ToString() + " / " + Telves.Comms.Core.ResourceString.GetJednotky(this.hcc.SystemData.TypTeplotaDefaultJednotka) + "]";
+                this.hvl.Content = this.hvl.Content?.ToString() + " [" + Telves.Comms.Core.ResourceString.GetJednotky(this.hcc.SystemData.TypTeplotaDefaultJednotka) + "]";
             }
             if (this.hcc.SystemData.TypTeplotaDefaultJednotka == UNIT.DegFaren)
             {
@@ -8008,6 +8012,7 @@ namespace App.Resources
             hhn.Visibility = System.Windows.Visibility.Hidden;
             hho.Visibility = System.Windows.Visibility.Hidden;
             hhp.Visibility = System.Windows.Visibility.Hidden;
+            Panel127.Visibility = System.Windows.Visibility.Hidden;
             hhr.Visibility = System.Windows.Visibility.Hidden;
             HeaderPanel.Visibility = System.Windows.Visibility.Hidden;
             Panel34.Visibility = System.Windows.Visibility.Hidden;
@@ -8998,7 +9003,10 @@ namespace App.Resources
                     AddressPanel.IsEnabled = true;
                 }
 
-                AddressPanel.IsEnabled = false;
+                if (unit == 0)
+                {
+                    AddressPanel.IsEnabled = false;
+                }
                 hua.Text = ((VELICINADIGITFLOATDATA)data).Digit + "";
                 hub.Text = data.Offset + "";
 
@@ -9014,7 +9022,7 @@ namespace App.Resources
                         }
                     }
                 }
-                if (Enums.In(data.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.P_ROSA_LOADER, TYP.P_CTLAK, TYP.P_CTLAK))
+                if (Enums.In(data.OwnerTreeNodeStructure.Parent.Tag.Typ, TYP.P_ROSA_LOADER, TYP.P_CLEN, TYP.P_CTLAK))
                 {
 
                     if ((int)data.TypJednotky != 255)
@@ -9307,7 +9315,7 @@ namespace App.Resources
                 List.Add(" ");
 
             List.Add("Index = " + Convert.ToByte(j).ToString("0"));
-            List.Add("Automaticaly hold: " + j.ToString("FFFFFFFF"));
+            List.Add("Automaticaly hold: " + j.ToString("F"));
             return List;
         }
 
@@ -9611,7 +9619,7 @@ namespace App.Resources
                                 }
                             }
                         }
-                        else if (ouk.Typ == Telves.Comms.Core.Enums.TYP.BINVALUE)
+                        else if (ouk != null && ouk.Typ == Telves.Comms.Core.Enums.TYP.BINVALUE)
                         {
                             for (int i = 0; i < ibh.Items.Count; i++)
                             {

@@ -112,7 +112,7 @@ namespace App.Configuration
 		{
 			int count = selectedNames.Count;
 			CollectCheckedSeries();
-			((XYDiagram2D)chart.Diagram).SecondaryAxesY.Clear();
+			ClearSecondaryAxes();
 
 			if (selectedNames.Count == 2)
 			{
@@ -121,11 +121,12 @@ namespace App.Configuration
 					// A new axis is created each time because SecondaryAxesY was cleared above.
 					secondaryAxis = new SecondaryAxisY2D();
 					((XYDiagram2D)chart.Diagram).SecondaryAxesY.Add(secondaryAxis);
-					((XYSeries2D)_serie).AxisY = secondaryAxis;
+					var secondSerie = (primaryAxisTitle == string.Empty || primaryAxisTitle == FindCheckedSeries(false).DisplayName) ? FindCheckedSeries(true) : FindCheckedSeries(false);
+					((XYSeries2D)secondSerie).AxisY = secondaryAxis;
 					ChartHelpers.ShowAxisZeroLevel(secondaryAxis);
 				}
 			}
-			SolidColorBrush serieSolid = GetSeriesBrush(_serie);
+			SolidColorBrush serieSolid = _serie.CheckedInLegend ? GetSeriesBrush(_serie) : new SolidColorBrush(defaultColor);
 
 		   // When going from two series to one, the remaining checked series colors the axis
 		   // title, not the series that was just unchecked.
@@ -232,11 +233,12 @@ namespace App.Configuration
         }
 
         /// <summary>
-        /// Each call creates a new ChartControl and replaces chartHost content. Earlier series,
-        /// handlers and axes are left behind with the old control.
+        /// Each call creates a new ChartControl and replaces chartHost content. Earlier series
+        /// and axes are left behind with the old control, their legend-check handlers removed.
         /// </summary>
         internal void BuildChart(bool _usePoints, bool _dualAxes)
         {
+            DetachSeriesHandlers();
             ThemeManager.SetThemeName(this, "Office2013");
 	        chart = new ChartControl();
             var diagram = new XYDiagram2D();
@@ -263,11 +265,7 @@ namespace App.Configuration
 				    // Each rebuild creates new series objects, so every new series gets its own
 				    // legend-check handler here.
 				    DependencyPropertyDescriptor dpd = DependencyPropertyDescriptor.FromProperty(DevExpress.Xpf.Charts.Series.CheckedInLegendProperty, typeof(DevExpress.Xpf.Charts.Series));
-				    dpd.AddValueChanged(series_color, (o, args) =>
-				    {
-				    	ApplySeriesAxes((MarkerSeries2D) o);
-				    	SyncSecondaryCheck();
-				    });
+				    dpd.AddValueChanged(series_color, OnSeriesCheckedChanged);
 		            for (int k = 0; k < exportWindow.ExportTable.Rows.Count; k++)
 		            {
 			            // Column 0 must hold a DateTime in every row; the cast throws otherwise.
@@ -460,7 +458,7 @@ namespace App.Configuration
                 else
 	            {
 	                dualAxes = false;
-                   ((XYDiagram2D) chart.Diagram).SecondaryAxesY.Clear();
+                   ClearSecondaryAxes();
 
                     var y2Axis = ((XYDiagram2D) chart.Diagram).ActualAxisY;
                     y2Axis.Title = new AxisTitle {
@@ -581,6 +579,31 @@ namespace App.Configuration
 		private void OnCloseExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
 			Close();
+		}
+
+		private void OnSeriesCheckedChanged(object o, EventArgs args)
+		{
+			ApplySeriesAxes((MarkerSeries2D) o);
+			SyncSecondaryCheck();
+		}
+
+		private void DetachSeriesHandlers()
+		{
+			if (seriesList == null) return;
+			DependencyPropertyDescriptor dpd = DependencyPropertyDescriptor.FromProperty(DevExpress.Xpf.Charts.Series.CheckedInLegendProperty, typeof(DevExpress.Xpf.Charts.Series));
+			foreach (var oldSerie in seriesList) dpd.RemoveValueChanged(oldSerie, OnSeriesCheckedChanged);
+		}
+
+		private void ClearSecondaryAxes()
+		{
+			foreach (var oldSerie in chart.Diagram.Series) if (oldSerie is XYSeries2D xySerie) xySerie.AxisY = null;
+			((XYDiagram2D)chart.Diagram).SecondaryAxesY.Clear();
+		}
+
+		protected override void OnClosed(EventArgs e)
+		{
+			DetachSeriesHandlers();
+			base.OnClosed(e);
 		}
 		#endregion
 	}

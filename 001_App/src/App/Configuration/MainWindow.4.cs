@@ -113,16 +113,20 @@ namespace App.Configuration
                             string remoteText = await httpClient.GetStringAsync(ResourceStrings.jj(-103282434));
                             string remoteVersion = ExtractVersion(remoteText);
                             string localVersion = this.GetDisplayFileName(true);
-                            // Only HttpRequestException is caught, so a version text that is not
-                            // an integer makes Convert.ToInt32 throw out of this method.
+                            // A version text that is not an integer is caught below and skips
+                            // the comparison.
                             if (Convert.ToInt32(remoteVersion) > Convert.ToInt32(localVersion))
                             {
                                 this.SetUpdateTooltip(CommonCore.Properties.Resources.sAktualizaceNova);
                             }
                         }
-                        catch (HttpRequestException httpException)
+                        catch (Exception httpException) when (httpException is HttpRequestException || httpException is TaskCanceledException)
                         {
                             Console.WriteLine(httpException.Message);
+                        }
+                        catch (Exception versionException) when (versionException is FormatException || versionException is OverflowException)
+                        {
+                            Console.WriteLine(versionException.Message);
                         }
                     }
                     // This check does not depend on the server reply. It runs after the version
