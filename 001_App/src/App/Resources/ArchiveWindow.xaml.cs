@@ -1361,6 +1361,10 @@ namespace App.Resources
                                     ClearTabHeader(ArchiveTab15);
                                     ClearTabHeader(ArchiveTab16);
                                 }
+                                else
+                                {
+                                    return;
+                                }
                                 break;
                             default:
                                 break;
