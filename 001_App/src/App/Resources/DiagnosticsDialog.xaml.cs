@@ -68,6 +68,9 @@ namespace App.Resources
                 else
                 {
                     FillTables(dS, resultDataTable, null);
+                    ArchiveLabel.Visibility = Visibility.Hidden;
+                    ArchiveGrid.Visibility = Visibility.Hidden;
+                    ArchiveGrid.ItemsSource = null;
                 }
                 DiagnosticsGrid.ItemsSource = new DataView(resultDataTable);
                 DiagnosticsGrid.SelectionChanged += butDataGridRowSelectionChanged;
@@ -145,7 +148,7 @@ namespace App.Resources
         /// </summary>
         private void butDataGridRowSelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            if (ArchiveGrid.ItemsSource != null)
+            if (ArchiveGrid.ItemsSource != null && DiagnosticsGrid.SelectedItem != null)
             {
                 DataRowView drv = (DataRowView)DiagnosticsGrid.SelectedItem;
                 string diagnoseId = drv.Row["Id"].ToString();
