@@ -191,10 +191,15 @@ namespace App.Resources
 
         private void OnFileSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (((ListView)sender).Items.Count > 0)
+            if (((ListView)sender).Items.Count > 0 && ((ListView)sender).SelectedItem != null)
             {
                 this.SelectedFilePath = ((FileInfo)(((ListView)sender).SelectedItem)).FullName;
                 this.confirmButton.IsEnabled = true;
+            }
+            else
+            {
+                this.SelectedFilePath = string.Empty;
+                this.confirmButton.IsEnabled = false;
             }
         
         }
