@@ -164,13 +164,10 @@ namespace App.Resources
                 byte[] content = decrypted.ToArray();
 
                 ConfigStream = new MemoryStream();
-                // The stream is rewound so the copy starts at the first decrypted byte, wherever
-                // decryption left the position.
-                decrypted.Position = 0L;
-                decrypted.CopyTo(ConfigStream, (int)decrypted.Length - 10);
+                ConfigStream.Write(content, 0, content.Length - 10);
 
                 // The last 10 decrypted bytes become ConfigText. For 1000 bytes these are offsets
-                // 990 to 999. Content shorter than 10 bytes makes BlockCopy throw.
+                // 990 to 999. Content shorter than 10 bytes makes the Write above throw.
                 byte[] tail = new byte[10];
                 Buffer.BlockCopy(content, content.Length - 10, tail, 0, tail.Length);
                 ConfigText = EntityFabric.GetString(tail, GetEncoding());
@@ -369,6 +366,7 @@ namespace App.Resources
                 for (int k = 0; k < tree.Nodes[0].Nodes[i].Nodes.Count; k++)
                 {
                     var child = tree.Nodes[0].Nodes[i].Nodes[k].Tag;
+                    inputFound = false;
 
                     for (int j = 0; j < data.Length; j++)
                     {
@@ -419,7 +417,7 @@ namespace App.Resources
 
                     string text = string.Empty;
                     if (T.Field<string>(StringTable.jl(1752821654)).Contains("_EN") || T.Field<string>(StringTable.jl(1752821654)).Contains("_DE"))
-                        text = "_DE";
+                        text = T.Field<string>(StringTable.jl(1752821654)).Contains("_EN") ? "_EN" : "_DE";
 
                     // "_CHS" is checked last, so it wins over "_EN" and "_DE" when a name
                     // contains both.
