@@ -154,6 +154,7 @@ namespace App.Resources
 
             ChartHelpers.ShowAxisZeroLevel(((XYDiagram2D)chart.Diagram).ActualAxisY);
 
+            chart.CustomDrawCrosshair -= new CustomDrawCrosshairEventHandler(chartControl1_CustomDrawCrosshair);
             chart.CustomDrawCrosshair += new CustomDrawCrosshairEventHandler(chartControl1_CustomDrawCrosshair);
 
         }
