@@ -424,11 +424,12 @@ namespace App.Resources
             GPRSNorm.Norm norm1 = new GPRSNorm.Norm();
             // Only a return value of 0 is treated as success.
             var answer = norm1.ParseCommunicationArchive(800u, true, -1, ipiFileName, true, true);
-            if (answer == 0)
+            if (answer == 0 && System.IO.File.Exists(ActiveVersion + @"/" + Path.GetFileName(ipiFileName)))
             {
                 string FileD = ActiveVersion + @"ОК " + this.FormatTimestamp(DateTime.Now) + @".PROJ";
                 // The move uses just the file name of the picked archive, so the archive is
-                // expected inside ActiveVersion wherever it was chosen from. On success it is
+                // looked for inside ActiveVersion wherever it was chosen from (not there: the
+                // error below). On success it is
                 // renamed to an "ОК <stamp>.PROJ" file and opened.
                 System.IO.File.Move(ActiveVersion + @"/" + Path.GetFileName(ipiFileName)
                                       , FileD);
@@ -560,7 +561,7 @@ namespace App.Resources
         /// <param name="utekInput"></param>
         public static string ExtractFirstGroup(string utekInput)
         {
-            System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(utekInput, ("[1234567890]+"));
+            System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(utekInput, ("([1234567890]+)"));
             if (m.Success)
             {
                 return m.Groups[1].Value;
