@@ -61,7 +61,7 @@ namespace App.Resources
 				}
 				string nazev = Constants.VelicinyAvailable[MENU.Ostatni].Find((AvailableTyp availableTyp) => availableTyp.OEMCode == tYP)?.Nazev;
 				// Only the first name listed for the matched entry is shown.
-				string text2 = Constants.NameByOEM[nazev][0];
+				string text2 = (nazev != null) ? Constants.NameByOEM[nazev][0] : string.Empty;
 				text = text + ResourceLookup.GetString(1752817403) + text2 + ResourceLookup.GetString(1752816851) + iNFORMACE_ZABEZPECENY_PRISTROJ.VyrobniCisloPristroje;
 			}
 			return text;
