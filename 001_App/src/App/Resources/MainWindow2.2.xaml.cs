@@ -140,6 +140,7 @@ namespace App.Resources
         if (RecordsGrid.Items.Count > 1)
         {
           int index = RecordsGrid.SelectedIndex;
+          if (index < 0) return;
           // The selection handler is detached while the row is removed and the view rebuilt, so
           // the temporary selection changes during the rebuild never reach it. It is attached
           // again below.
