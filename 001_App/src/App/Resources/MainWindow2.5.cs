@@ -171,8 +171,6 @@ namespace App.Resources {
 					.ToString();
 
 				Context.progressHolder.window.MessagePanel.Children.Add(stationControl);
-
-				Context.progressHolder.window.FileList.Items.Add(stationControl);
 			}
 		}
 
