@@ -88,8 +88,8 @@ namespace App.Resources {
                 copyButton.ToolTip = this.mainWindow.CreateMessagePanel(StringTable.jl(1752792075));
             }
 
-            // This runs last, so for readable types the key-based rule below decides the Read
-            // button even after the disable above.
+            // This runs last, so for readable types with channel rows the key-based rule below
+            // decides the Read button.
             UpdateReadButtonState();
         }
 
@@ -386,7 +386,7 @@ namespace App.Resources {
                     AppendCorrectionSummary(correction2, tree.ConstParam.UmiBytPlynomer);
                 }
 
-                if (selectedNode.Tag.Typ == CorrectorType) {
+                if (selectedNode.Tag.Typ == CorrectorType && device.FlashKorekcniCitac1 != null) {
                     AppendSeparator();
                     AppendCorrectionSummary(correction1, false);
                 }
@@ -515,10 +515,10 @@ namespace App.Resources {
         }
 
         internal void UpdateReadButtonState() {
-            // Other types keep whatever enabled state they already have. For readable types,
-            // reading is allowed when the value is not a basic quantity, or a metrological key is
-            // present, or hbh is set.
-            if (Enums.In(selectedNode.Tag.Typ, ReadableTypes)) {
+            // Other types, and readable types with no channel rows, keep whatever enabled state
+            // they already have. For readable types with rows, reading is allowed when the value
+            // is not a basic quantity, or a metrological key is present, or hbh is set.
+            if (Enums.In(selectedNode.Tag.Typ, ReadableTypes) && modulesGrid.Items.Count > 0) {
                 readButton.IsEnabled = !((ZARIZENIDATA)selectedNode.Tag).Bit_ZakladniVelicina
                     || AHoHASP.HASP.HaspInfo.jeMetrologickyKlic
                     || mainWindow.DetailView.hbh;
