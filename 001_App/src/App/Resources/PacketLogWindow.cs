@@ -24,9 +24,9 @@ namespace App.Resources
             this.PacketList.FontFamily = new System.Windows.Media.FontFamily(ResourceLookup.GetString(1752825764));
             this.PacketList.FontSize = 18d;
             this.LoadPackets();
-            // Needs at least two rows; with a single row nothing is preselected and CountLabel
-            // stays empty. The count shown is Items.Count minus one.
-            bool hasItems = this.PacketList.Items.Count > 1;
+            // Needs at least one row; with no rows nothing is preselected and CountLabel
+            // stays empty. The count shown is Items.Count minus one, the last row's index.
+            bool hasItems = this.PacketList.Items.Count > 0;
             if (hasItems)
             {
                 // Selecting the last row and then the first raises SelectionChanged twice, so
