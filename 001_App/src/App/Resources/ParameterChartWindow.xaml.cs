@@ -309,13 +309,17 @@ namespace App.Resources
                             // matches this window's rows and series. The window is then rebuilt
                             // from a fresh structure read instead of being refreshed in place.
                             if (this.parameterCrc != this.actualStructure.ActualInformation.CRCParametru)
+                            {
                                 await this.ReloadAsync();
+                                return;
+                            }
                         }
                         catch (Exception)
                         {
                             // A reply that cannot be turned into a structure is handled the same
                             // way as a changed parameter set.
                             await this.ReloadAsync();
+                            return;
                         }
                     }
                     else
@@ -378,7 +382,6 @@ namespace App.Resources
                         Telves.Comms.Core.DataFabric.PARAM.ActualValueSetup.TYPEVALUE.Direct
                     });
                 }
-                this.IsSilent = false;
             }
             catch (Exception ex)
             {
@@ -386,6 +389,7 @@ namespace App.Resources
             }
             finally
             {
+                this.IsSilent = false;
                 ((TimerControl) this.OptionsHost.Content).IsActive = true;
             }
         }
@@ -405,12 +409,10 @@ namespace App.Resources
 
         private void ParameterGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // This uses the index of the row selected before this change, because selectedIndex is
-            // updated only further down.
+            // Only the series of the newly selected row stays checked in the legend.
             for (int i = 0; i < this.series.Count; ++i)
             {
-                if (i == this.selectedIndex)
-                    this.series[i].CheckedInLegend = true;
+                this.series[i].CheckedInLegend = i == this.ParameterGrid.SelectedIndex;
             }
             if (this.ParameterGrid.SelectedItem == null)
                 return;
@@ -457,6 +459,8 @@ namespace App.Resources
         {
             // This unlocks the Value column just long enough to edit the selected row's value
             // cell. The row edit ending then locks it again.
+            if (this.ParameterGrid.SelectedIndex == -1)
+                return;
             this.ValueColumn.IsReadOnly = false;
             this.ParameterGrid.CurrentCell = new DataGridCellInfo(this.ParameterGrid.Items[this.ParameterGrid.SelectedIndex], this.ParameterGrid.Columns[2]);
             this.ParameterGrid.BeginEdit();
