@@ -429,6 +429,7 @@ namespace App.Resources
 
                 // Codes 1 to 79 are offered, which matches the range SaveButton_Click writes for
                 // table-frame objects.
+                tc2 = new System.Collections.Generic.List<MyClassComboItem>();
                 for (int i = 0; i < 79; i++)
                 {
                     tc2.Add(new MyClassComboItem(null, string.Format(Constants.APOBJCODE, Constants.TXTNumber, i + 0x01), i + 0x01));
@@ -558,7 +559,7 @@ namespace App.Resources
                         this.mapData.PocetProfilu = (byte)(tsc.Profile + 1);
                     }
 
-                    if (tsc.Profile == 5)
+                    if (tsc.Profile == 5 && tsc.Type_SMS_CTR >= 1 && tsc.Type_SMS_CTR <= 79)
                     {
                         this.mapData.PocetObjektu++;
                     }
