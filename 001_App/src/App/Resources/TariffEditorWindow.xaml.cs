@@ -450,9 +450,9 @@ namespace App.Resources
 
         /// <summary>
         /// New rows start with period 3 and tariff 1. The header fields (active, year, ID, default,
-        /// holiday, start day and month) start at zero or false and are not copied from the header
-        /// controls here. The key column takes the selected grid index, which equals index for the
-        /// only caller.
+        /// holiday, start day and month) are taken from an existing row of the tariff, or from the
+        /// loaded tariff data when there is none. The key column takes the selected grid index,
+        /// which equals index for the only caller.
         /// </summary>
         private DataRow CreateDefaultRow(int index)
         {
@@ -480,6 +480,23 @@ namespace App.Resources
             dataRow[ResourceLookup.jl(1752756136)] = new DateTime(2000, 1, 1);
             dataRow[ResourceLookup.jl(1752756149)] = 0;
             dataRow[ResourceLookup.jl(1752754244)] = 0;
+            var header = this.tariffData.Tarif[index / 2];
+            dataRow[ResourceLookup.jl(1752756188)] = header.Aktivni;
+            dataRow[ResourceLookup.jl(1752756177)] = header.ID & 255;
+            dataRow[ResourceLookup.jl(1752756192)] = header.ID >> 8;
+            dataRow[ResourceLookup.jl(1752756209)] = header.DefaultTarif + 1;
+            dataRow[ResourceLookup.jl(1752756124)] = header.PublicHoliday;
+            dataRow[ResourceLookup.jl(1752756136)] = header.DatumAktivace;
+            dataRow[ResourceLookup.jl(1752756149)] = ((index & 1) == 0 ? header.DatumPrepnutiDen : header.DatumPrepnuti1Den) - 1;
+            dataRow[ResourceLookup.jl(1752754244)] = ((index & 1) == 0 ? header.DatumPrepnutiMesic : header.DatumPrepnuti1Mesic) - 1;
+            DataRow source = this.tables[index].Rows.Count > 0 ? this.tables[index].Rows[0]
+                : this.tables[index ^ 1].Rows.Count > 0 ? this.tables[index ^ 1].Rows[0] : null;
+            if (source != null)
+                foreach (int key in new[] { 1752756188, 1752756177, 1752756192, 1752756209, 1752756124, 1752756136 })
+                    dataRow[ResourceLookup.jl(key)] = source[ResourceLookup.jl(key)];
+            if (this.tables[index].Rows.Count > 0)
+                foreach (int key in new[] { 1752756149, 1752754244 })
+                    dataRow[ResourceLookup.jl(key)] = this.tables[index].Rows[0][ResourceLookup.jl(key)];
             DataRow result =
                 dataRow;
             return result;
@@ -548,6 +565,7 @@ namespace App.Resources
                         dataRow[ResourceLookup.jl(1752756026)] = this.tariffData.RadkyOkenTarif[i].Second;
                         break;
                     case OKNO_PERIOD.TIME:
+                    case OKNO_PERIOD.DAILY:
                         dataRow[ResourceLookup.jl(1752755992)] = DBNull.Value;
                         dataRow[ResourceLookup.jl(1752755986)] = this.tariffData.RadkyOkenTarif[i].Hour;
                         dataRow[ResourceLookup.jl(1752756005)] = this.tariffData.RadkyOkenTarif[i].Minute;
