@@ -147,6 +147,7 @@ namespace App.Resources
 
             this.ArchiveTreeButton.IsEnabled = lc;
             this.ConfigButton.IsEnabled = lc;
+            this.DeviceConfigButton.IsEnabled = false;
             if (lc)
             {
                 // DeviceConfigButton_Click dereferences ZarizeniHW.KonfiguraceModulu without
@@ -187,8 +188,9 @@ namespace App.Resources
             this.PasswordListButton.IsEnabled = ContentData.IsGroup(Telves.Comms.Core.Drivers.ElgasII.PacketGroup.HESLA);
 
             // The report reads the UNI, AUTOMAT and HODINOVY_INV archives, so it is enabled only
-            // when all three are present. This method only sets these two buttons to true;
-            // DisableButtons is the only place that sets them to false.
+            // when all three are present. This method sets these two buttons again on every load.
+            ReportButton.IsEnabled = false;
+            ArchiveButton16.IsEnabled = false;
             if (ArchiveButton5.IsEnabled && ArchiveButton8.IsEnabled && ArchiveButton2.IsEnabled)
             {
                 ReportButton.IsEnabled = true;
@@ -332,7 +334,7 @@ namespace App.Resources
             Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
             dlg.InitialDirectory = mainWindow.ActiveVersion; //cesta jak otevřít v dialogu
             // Only a factory key reopens the dialog where the last file was. lastPath holds the
-            // full file path, not a folder.
+            // folder of that file.
             if (HASP.HaspInfo.jeTovarniKlic && lastPath != String.Empty)
             {
                 dlg.InitialDirectory = lastPath; //cesta jak otevřít v dialogu
@@ -346,7 +348,7 @@ namespace App.Resources
                 this.fileName = fileName;
                 FileNameLabel.Content = fileName;
                 FileNameLabel.ToolTip = mainWindow.CreateMessagePanel(fileName);
-                this.lastPath = fileName;
+                this.lastPath = System.IO.Path.GetDirectoryName(fileName);
                 System.IO.Stream dataStream;
                 if ((dataStream = dlg.OpenFile()) != null)
                 {
