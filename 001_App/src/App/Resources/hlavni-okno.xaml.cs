@@ -107,6 +107,10 @@ namespace App.Resources
             if (DetailView != null && DetailView.hbo && AHoHASP.HASP.HaspInfo.jeTovarniKlic == false)
             {
                 await DetailView.ius();
+                // A No answer returns at once; yielding first keeps Close out of this Closing.
+                await System.Threading.Tasks.Task.Yield();
+                Closing -= Window_Closing;
+                Close();
             }
             e.Cancel = false;
         }
