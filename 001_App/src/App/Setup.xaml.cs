@@ -326,10 +326,12 @@ namespace App
 
         private static TabItem CreateTab(StackPanel modulePanel, DataGrid grid, StackPanel buttonPanel)
         {
-            StackPanel content = new StackPanel();
+            DockPanel content = new DockPanel();
+            DockPanel.SetDock(modulePanel, Dock.Top);
+            DockPanel.SetDock(buttonPanel, Dock.Bottom);
             content.Children.Add(modulePanel);
-            content.Children.Add(grid);
             content.Children.Add(buttonPanel);
+            content.Children.Add(grid);
             return new TabItem { Content = content };
         }
     }
