@@ -73,6 +73,7 @@ namespace App
             m_pTimer.Interval = TimeSpan.FromMilliseconds(500);
             m_pTimer.Tick += RefreshTime;
             m_pTimer.Start();
+            this.Closed += (s, e) => { m_pTimer.Stop(); m_pTimer.Tick -= RefreshTime; };
 
 
             this.AuthorisedPanel.Visibility = Visibility.Collapsed;
