@@ -130,9 +130,9 @@ namespace App {
         private ushort ParseAddress(string text) {
             double value = 0;
             int start = text.IndexOf(Constants.TxtPovolenyModbusAdrRozsah[0]);
-            if (start == 0) start = text.IndexOf(Constants.TxtPovolenyModbusAdrRozsah[4]);
-            if (start == 0) start = text.IndexOf(Constants.TxtPovolenyModbusAdrRozsah[3]);
-            if (start == 0) start = text.IndexOf(Constants.TxtPovolenyModbusAdrRozsah[4]);
+            if (start == -1) start = text.IndexOf(Constants.TxtPovolenyModbusAdrRozsah[4]);
+            if (start == -1) start = text.IndexOf(Constants.TxtPovolenyModbusAdrRozsah[3]);
+            if (start == -1) start = text.IndexOf(Constants.TxtPovolenyModbusAdrRozsah[4]);
             // If a marker is found at index 5, reading starts at index 7. A marker not found (-1)
             // means reading starts at 0.
             if (start > 0) { start += 2; }
@@ -140,8 +140,8 @@ namespace App {
             // IndexOf returns -1 when the character is absent. Parsing then needs end above both 0
             // and start, so a line break at index 10 with start 7 parses three characters.
             int end = text.IndexOf(Constants.LineBreak);
-            if (end == 0) end = text.IndexOf(Constants.SpaceBreak);
-            if (end == 0) end = text.Length;
+            if (end == -1) end = text.IndexOf(Constants.SpaceBreak);
+            if (end == -1) end = text.Length;
             if (end > 0 && end > start) {
                 try { value = int.Parse(text.Substring(start, end - start)); }
                 catch { }
