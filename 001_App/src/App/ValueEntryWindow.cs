@@ -98,11 +98,9 @@ namespace App {
         }
 
         private void ValueTextBox_TextChanged(object sender, TextChangedEventArgs e) {
-            // Empty text disables OK before validation runs. Invalid non-empty text leaves OK and
-            // Output as they were, so OK stays enabled after an earlier valid entry.
-            if (valueTextBox.Text.Length == 0) {
-                okButton.IsEnabled = false;
-            }
+            // OK is disabled before validation runs, so empty or invalid text leaves Output as it
+            // was and keeps OK disabled until the text validates again.
+            okButton.IsEnabled = false;
             switch(m_TypBlok) {
                 case 0:
                     if (!mainWindow.ValidateTextBox(valueTextBox, DisplayMode.FieldIndex.T_UInt32).HasError) {
@@ -126,9 +124,9 @@ namespace App {
         }
 
          private void ValueTextBox_KeyDown(object sender, KeyEventArgs e) {
-            // Return confirms whether or not OK is enabled, and Output then holds the last
+            // Return confirms only while OK is enabled, and Output then holds the last
             // validated value.
-            if (e.Key == Key.Return) {
+            if (e.Key == Key.Return && okButton.IsEnabled) {
                 Confirm();
             }
          }
