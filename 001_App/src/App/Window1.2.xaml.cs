@@ -216,14 +216,13 @@ namespace App
             editButton.IsEnabled = hasTree;
             contentDetailButton.IsEnabled = hasTree;
             saveEditedButton.IsEnabled = hasTree;
+            deviceInfoButton.IsEnabled = false;
 
             if (hasTree)
             {
                 // Modules needs the module configuration inside ZarizeniHW. OnDeviceInfoClick
                 // dereferences it without checks, so the button stays disabled unless both are
                 // non-null.
-                deviceInfoButton.IsEnabled = false;
-
                 if (CurrentContent.treeStructure.ZarizeniHW != null && CurrentContent.treeStructure.ZarizeniHW.KonfiguraceModulu != null)
                 {
                     deviceInfoButton.IsEnabled = true;
@@ -266,13 +265,16 @@ namespace App
             iniFileButton.IsEnabled = CurrentContent.IsGroup(PacketGroup.GroupSkriptInfo);
 
             // The chart combines interval, VS and event archives, so all three must be present.
-            // This block only turns the button on and relies on DisableAllButtons for the off
-            // state.
+            // Otherwise the button is turned off.
             if (archiveType5Button.IsEnabled &&
                 archiveType8Button.IsEnabled &&
                 archiveType2Button.IsEnabled)
             {
                 chartButton.IsEnabled = true;
+            }
+            else
+            {
+                chartButton.IsEnabled = false;
             }
 
             // The backup archive needs events, VS and daily archives together. For example, a file
@@ -282,6 +284,10 @@ namespace App
                 archiveType10Button.IsEnabled)
             {
                 allArchivesButton.IsEnabled = true;
+            }
+            else
+            {
+                allArchivesButton.IsEnabled = false;
             }
 
             // All archives is enabled when at least one of the fourteen listed archive buttons is
@@ -460,9 +466,10 @@ namespace App
         /// </summary>
         private void OnAccountButtonClick(Object sender, RoutedEventArgs e)
         {
-            contentStream = (MemoryStream)((Button)sender).Tag;
+            contentStream = (MemoryStream)((Button)sender).Tag ?? new MemoryStream();
 
             LoadContent(contentStream);
+            saveEditedButton.IsEnabled = false;
 
             selectedFileLabel.Content = Theme.Constants.DtFileName + ((Button)sender).Content.ToString();
         }
