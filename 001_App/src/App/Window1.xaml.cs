@@ -102,8 +102,14 @@ namespace App
 				// Any failure is rethrown as a plain Exception whose text is a localized prefix
 				// followed by the original message.
 				Driver.Login(command, subCommand);
-				result = Driver.VanillaExecute(command, subCommand, argument);
-				Driver.Logout(command, subCommand);
+				try
+				{
+					result = Driver.VanillaExecute(command, subCommand, argument);
+				}
+				finally
+				{
+					Driver.Logout(command, subCommand);
+				}
 			}
 			catch (Exception exception)
 			{
