@@ -154,12 +154,14 @@ namespace App {
       // Scan for the latest LastWriteTime; the strict comparison keeps the first of several equal
       // times in the list's current order.
       DateTime lDate = DateTime.MinValue;
+      newestFile = null;
       for (lId = 0; lId < fileList.Items.Count; lId++) {
         if (((FileInfo)fileList.Items[lId]).LastWriteTime > lDate) {
           lDate = ((FileInfo)fileList.Items[lId]).LastWriteTime;
           newestFile = (FileInfo)fileList.Items[lId];
         }
       }
+      if (newestFile == null) selectButton.IsEnabled = false;
       // An empty lName gives the first status text; otherwise lName and the formatted date of the
       // newest file are appended to the second.
       if (lName == string.Empty) {
@@ -171,12 +173,15 @@ namespace App {
 
     /// <summary>
     /// Keeps the full path of the clicked entry and enables the open button, which then closes the
-    /// window with that path.
+    /// window with that path; with no entry selected (a reload or a deselect) both are cleared.
     /// </summary>
     private void OnFileSelectionChanged(object sender, SelectionChangedEventArgs e) {
-      if (((ListView)sender).Items.Count > 0) {
+      if (((ListView)sender).Items.Count > 0 && ((ListView)sender).SelectedItem != null) {
         SelectedPath = ((FileInfo)((ListView)sender).SelectedItem).FullName;
         openButton.IsEnabled = true;
+      } else {
+        SelectedPath = string.Empty;
+        openButton.IsEnabled = false;
       }
     }
 
@@ -304,7 +309,7 @@ namespace App {
 
           // Takes the first subfolder whose path contains both Family and Variant plus 3SIM when
           // included, or _JEDEN when not; if none matches, the root folder itself is used.
-          for (i = 0; i < lDirs.Length; i++) if (lDirs[i].Contains(lInvolvedData.Family) && lDirs[i].Contains(lInvolvedData.Variant))
+          for (i = 0; i < lDirs.Length; i++) if (lInvolvedData.Family != null && lInvolvedData.Variant != null && lDirs[i].Contains(lInvolvedData.Family) && lDirs[i].Contains(lInvolvedData.Variant))
               {
                   if (lInvolvedData.IsIncluded)
                   {
