@@ -229,7 +229,7 @@ namespace App
             vystup = vystup + StringTable.Get(-434644558) + prvniRadky.Length.ToString() + StringTable.Get(-434644355);
             for (int i = 0; i < prvniRadky.Length; i++)
             {
-                vystup = vystup + StringTable.Get(-434644370) + prvniRadky[i] + StringTable.Get(-434644379) + druheRadky[i] + StringTable.Get(-434644461);
+                vystup = vystup + StringTable.Get(-434644370) + prvniRadky[i] + StringTable.Get(-434644379) + (i < druheRadky.Length ? druheRadky[i] : string.Empty) + StringTable.Get(-434644461);
             }
             // The finished text is written in one call. File.WriteAllText replaces any existing
             // file at that path.
