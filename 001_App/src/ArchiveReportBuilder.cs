@@ -73,9 +73,9 @@ internal sealed class ArchiveReportBuilder {
           var span = nextTime - currentTime;
           int step = 0;
           if (archive.typArchive == ARCHIVETYPE.DATA1H && archivePeriod == 3600) {
-            // Hours is the hours component of the span, not its total, so any gap whose remainder
-            // is one hour (1 h, 25 h, 49 h) counts as a single step.
-            step = Math.Abs(span.Hours);
+            // TotalHours is the whole span, so only a gap of exactly one hour counts as a single
+            // step, and gaps such as 25 h or 49 h end the current interval.
+            step = (int)Math.Abs(span.TotalHours);
           }
           if (archive.typArchive == ARCHIVETYPE.JAS) {
             // Days is likewise the whole-day component: a gap of 1 day 5 hours gives 1, and 2 days
@@ -451,6 +451,7 @@ internal sealed class ArchiveReportBuilder {
         DateTime time = (DateTime)rows[i][timeColumn];
         // Any nonzero difference counts as a change. Rows with an unchanged level are skipped.
         if (Math.Abs(previous - current) > double.Epsilon) {
+          if (first) lastChange = (DateTime)rows[0][timeColumn];
           double consumption = CalculateConsumption(time, lastChange, previous, current);
           lastChange = (DateTime)rows[i][timeColumn];
           dialog.Column1Text.Text += mainWindow.FormatDateShort(lastChange) + TextLookup.jj(-103268015);
