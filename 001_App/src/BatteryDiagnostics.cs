@@ -140,17 +140,17 @@ internal sealed class BatteryDiagnostics
 			{
 				currentValue = Convert.ToDouble(hourlyRows[index].ItemArray[valueColumn]);
 				nextValue = Convert.ToDouble(hourlyRows[index + 1].ItemArray[valueColumn]);
-				// Hours and Days below are TimeSpan components, not totals, so the step counts
-				// whole hours or days within the gap.
+				// The step is 1 only when the whole gap is exactly one hour (hourly periodic) or
+				// exactly one day (diagnostic), and 0 otherwise.
 				TimeSpan timeSpan = nextTime - currentTime;
 				int step = 0;
 				if (archive.typArchive == ARCHIVETYPE.PERIODIC && periodaArchivuSekund == 3600)
 				{
-					step = Math.Abs(timeSpan.Hours);
+					step = (Math.Abs(timeSpan.TotalHours) == 1.0) ? 1 : 0;
 				}
 				if (archive.typArchive == ARCHIVETYPE.DIAGNOSTIC)
 				{
-					step = Math.Abs(timeSpan.Days);
+					step = (Math.Abs(timeSpan.TotalDays) == 1.0) ? 1 : 0;
 				}
 				// A step of 1 opens a segment at the current row, or extends an open one to the
 				// next row; any other step closes the open segment.
@@ -750,11 +750,11 @@ internal sealed class BatteryDiagnostics
 		int result = 0;
 		string enumDisplayName = string.Empty;
 		enumDisplayName = ((!ModemMode) ? Constants.TxtPoleDiagnosticsE3Pom[DIAGNOSTIC_MODE_E3.DIAGNOSTIC] : Constants.TxtPoleDiagnosticsE3Pom[DIAGNOSTIC_MODE_E3.DIAGNOSTIC_MODEM]);
-		// If no node matched, text stays empty and Contains("") is true for every name, so index 0
-		// is returned; 0 is also returned when nothing matches.
+		// If no node matched, text stays empty and only the display name is compared; 0 is
+		// returned when nothing matches.
 		for (int j = 0; j < table.Columns.Count; j++)
 		{
-			if (table.Columns[j].ColumnName.Contains(text) || table.Columns[j].ColumnName == ResourceString.GetString(enumDisplayName))
+			if ((text.Length > 0 && table.Columns[j].ColumnName.Contains(text)) || table.Columns[j].ColumnName == ResourceString.GetString(enumDisplayName))
 			{
 				result = j;
 				break;
