@@ -75,9 +75,8 @@ public static class ChartHelpers
         Title mainTitle = new Title();
         mainTitle.HorizontalAlignment = HorizontalAlignment.Center;
         chart.Titles.Add(mainTitle);
-        // The text goes to the first title in the collection. That is mainTitle only when the
-        // chart had no titles before.
-        chart.Titles[0].Content = title;
+        // The text goes to the newly added title.
+        mainTitle.Content = title;
     }
 
     /// <summary>
