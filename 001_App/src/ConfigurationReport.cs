@@ -355,10 +355,11 @@ public sealed class ConfigurationReport : XtraReport
                   // Equation rows show the resolved source name and the stored expression. The
                   // range rows below appear only for the CUSTOMROVNICE source type.
                   var adresaDatOdm = dejDatR.AdresaDatVeliciny.TypCisloObjekt;
-                  AddRow(3, CommonCore.Properties.Resources.sVstup + StringLookup.dje_zR4969SHZ_ejd(-434671496), CommonCore.CommonParam.dejNazevOznaceni(adresaDatOdm));
+                  if (adresaDatOdm != null)
+                    AddRow(3, CommonCore.Properties.Resources.sVstup + StringLookup.dje_zR4969SHZ_ejd(-434671496), CommonCore.CommonParam.dejNazevOznaceni(adresaDatOdm));
                   AddRow(3, CommonCore.Properties.Resources.sRovnice + StringLookup.dje_zR4969SHZ_ejd(-434671496), dejDatR.MatVyraz);
 
-                  if (adresaDatOdm.Typ == TYP.CUSTOMROVNICE)
+                  if (adresaDatOdm != null && adresaDatOdm.Typ == TYP.CUSTOMROVNICE)
                   {
                     // ParseCoefficients is called once here and again for the min and max rows.
                     // Each call parses dejDatR again, so the three values come from three separate
@@ -461,7 +462,7 @@ public sealed class ConfigurationReport : XtraReport
                   // The substitute pressure's unit is that of the linked analog quantity when one
                   // exists, and otherwise the system default pressure unit. The same rule is
                   // applied to temperature below.
-                  var analogTlaku = (ANALOGDATA)(object)dejKPD.AdresaDatTlaku.TypCisloObjekt;
+                  var analogTlaku = (object)dejKPD.AdresaDatTlaku.TypCisloObjekt as ANALOGDATA;
                   if (analogTlaku != null)
                     jednotkaTlaku = analogTlaku.TypJednotky;
                   else
@@ -471,7 +472,7 @@ public sealed class ConfigurationReport : XtraReport
                   UNIT jednotkaTeploty;
                   // The temperature unit is resolved before the temperature rows, but it is only
                   // used for the substitute value row that follows them.
-                  var analogTeploty = (ANALOGDATA)(object)dejKPD.AdresaDatTeploty.TypCisloObjekt;
+                  var analogTeploty = (object)dejKPD.AdresaDatTeploty.TypCisloObjekt as ANALOGDATA;
                   if (analogTeploty != null)
                     jednotkaTeploty = analogTeploty.TypJednotky;
                   else
@@ -571,7 +572,8 @@ public sealed class ConfigurationReport : XtraReport
                     {
                       // Vypocitam odber
                       double kk = 0;
-                      if (double.TryParse(table.Rows[i].ItemArray[1].ToString(), out kk))
+                      double kn = 0;
+                      if (double.TryParse(table.Rows[i].ItemArray[1].ToString(), out kk) && double.TryParse(table.Rows[i + 1].ItemArray[1].ToString(), out kn))
                       {
                         // Consumption is this row's reading minus the next row's reading. For
                         // example, 1500 followed by 1420 prints 80 and adds 80 to icek. The next
@@ -636,8 +638,8 @@ public sealed class ConfigurationReport : XtraReport
             // Takes up to thirty rows from the end in reverse order, and the next line reverses
             // them back. For example, a 100-row table prints its rows 71 to 100 in their original
             // order.
-            var firstX = table.AsEnumerable().Reverse().Take(vypisPosledniNRecord).CopyToDataTable();
-            var winnerdinner = firstX.AsEnumerable().Reverse().Take(vypisPosledniNRecord).CopyToDataTable();
+            var firstX = table.Rows.Count > 0 ? table.AsEnumerable().Reverse().Take(vypisPosledniNRecord).CopyToDataTable() : table.Clone();
+            var winnerdinner = firstX.Rows.Count > 0 ? firstX.AsEnumerable().Reverse().Take(vypisPosledniNRecord).CopyToDataTable() : firstX.Clone();
 
             for (int i = 0; i < winnerdinner.Rows.Count; i++)
             {
@@ -757,8 +759,10 @@ public sealed class ConfigurationReport : XtraReport
       var priangularis = new System.Windows.Media.Imaging.BmpBitmapEncoder();
       priangularis.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(image));
       priangularis.Save(abc);
-      var pargovsk = new System.Drawing.Bitmap(abc);
-      return new System.Drawing.Bitmap(pargovsk);
+      using (var pargovsk = new System.Drawing.Bitmap(abc))
+      {
+        return new System.Drawing.Bitmap(pargovsk);
+      }
     }
   }
 
