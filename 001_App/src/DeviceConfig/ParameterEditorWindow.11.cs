@@ -56,7 +56,7 @@ namespace DeviceConfig
                         koef.AdresaDatTlaku = ((OBJEKTCISLODATA)analog).Cislo * 256u + (uint)((OBJEKTDATA)analog).Typ;
                         int jednotka = (int)analog.TypJednotky;
                         ChannelValueBox.Text = string.Format(Localizer.lt(857951819),
-                            Convert.ToDouble(((KOEFPREPDATA)CurrentData).NahradniTlak) * KONST.DigitJednotek[jednotka]);
+                            Convert.ToDouble(((KOEFPREPDATA)CurrentData).NahradniTlak) * KONST.DigitJednotek[jednotka] + KONST.OffsetJednotek[jednotka]);
                         PressureUnitLabel.Content = Localizer.lt(857954418) + resourceManager.GetString(KONST.SJednotky[jednotka]) + Localizer.lt(857951827);
                     }
                 }
