@@ -277,7 +277,10 @@ namespace DeviceConfig
             // Any key, not only the arrows, selects the first history entry when nothing is
             // selected. e.Handled is never set, so the key still reaches the text box.
             if (HistoryList.SelectedIndex == -1)
+            {
                 HistoryList.SelectedIndex = 0;
+                return;
+            }
 
             // Uses the live keyboard state rather than e.Key, and Up stops at index 0.
             if (Keyboard.IsKeyDown(Key.Up) && HistoryList.SelectedIndex != 0)
