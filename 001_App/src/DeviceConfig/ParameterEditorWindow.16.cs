@@ -99,6 +99,12 @@ namespace DeviceConfig
 			if (dialog.ShowDialog() == true)
 			{
 				byte address = this.FindFreeAddress(dialog.asc.asx);
+				// Address 0 means every address of that group is taken; nothing is added.
+				if (address == 0)
+				{
+					this.owner.ShowMessage(CommonCore.Properties.Resources.sNedostupne);
+					return null;
+				}
 				this.DeviceTree.SelectedNode = ((OBJEKTDATA)this.DeviceTree.Nodes[0].Tag).OwnerTreeNodeStructure;
 				newNode = this.dcx(this.DeviceTree, dialog.asc.asw, 0);
 				((ZARIZENIDATA)(TLAKELGASDATA)newNode.Tag).BitControl &= 231;

@@ -502,10 +502,10 @@ namespace DeviceConfig
             }
 
             // Except ignores used addresses outside 1 to 10 and duplicates. For example, used {1,
-            // 2, 4} gives 3. When all ten are taken, First throws InvalidOperationException.
+            // 2, 4} gives 3. When all ten are taken, the result is 0.
             var g = Enumerable.Range(1, 10).Except(usedAddresses);
-            // The value is always between 1 and 10, so the conversion to byte cannot overflow.
-            byte freeAddress = Convert.ToByte(g.First());
+            // The value is 0 or between 1 and 10, so the conversion to byte cannot overflow.
+            byte freeAddress = Convert.ToByte(g.FirstOrDefault());
 
             return freeAddress;
         }
