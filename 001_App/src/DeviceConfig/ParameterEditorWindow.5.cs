@@ -180,7 +180,7 @@ namespace DeviceConfig
 					combo.Items.Add(item);
 				}
 
-			if (combo == FirstCriterionSelector)
+			if (combo == FirstCriterionSelector || combo == SecondCriterionSelector)
 				for (int i = 0; i < ItemList.Items.Count; i++)
 				{
 					ComboBoxItem item = new ComboBoxItem();
