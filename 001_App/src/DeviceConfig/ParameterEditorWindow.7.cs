@@ -319,12 +319,12 @@ namespace DeviceConfig
 
 							((ANALOGDATA)CurrentData).TypJednotky = (UNIT)System.Convert.ToByte(((ComboBoxItem)ScaleSelector.SelectedItem).Tag);
 							// The stored values are narrowed to float, while the boxes show at
-							// most six decimals. Digit and Offset go through the same formula,
-							// offsets included.
+							// most six decimals. Digit is a step, so it is only scaled, without the
+							// unit offsets; Offset, the value at raw 0, converts like the range.
 							ArrayStringJazykFromTo.getArray(((VELICINAJEDNDESETINYDATA)(ANALOGDATA)CurrentData).Jednotky, ((ComboBoxItem)ScaleSelector.SelectedItem).Content.ToString(), (int)owner.Language);
 							((ANALOGDATA)CurrentData).MinMericiRozsah = System.Convert.ToSingle((((ANALOGDATA)CurrentData).MinMericiRozsah - KONST.OffsetJednotek[previousUnitType]) * KONST.DigitJednotek[(byte)((ComboBoxItem)ScaleSelector.SelectedItem).Tag] / KONST.DigitJednotek[previousUnitType] + KONST.OffsetJednotek[(byte)((ComboBoxItem)ScaleSelector.SelectedItem).Tag]);
 							((ANALOGDATA)CurrentData).MaxMericiRozsah = System.Convert.ToSingle((((ANALOGDATA)CurrentData).MaxMericiRozsah - KONST.OffsetJednotek[previousUnitType]) * KONST.DigitJednotek[(byte)((ComboBoxItem)ScaleSelector.SelectedItem).Tag] / KONST.DigitJednotek[previousUnitType] + KONST.OffsetJednotek[(byte)((ComboBoxItem)ScaleSelector.SelectedItem).Tag]);
-							((VELICINADIGITFLOATDATA)(ANALOGDATA)CurrentData).Digit = System.Convert.ToSingle((((VELICINADIGITFLOATDATA)(ANALOGDATA)CurrentData).Digit - KONST.OffsetJednotek[previousUnitType]) * KONST.DigitJednotek[(byte)((ComboBoxItem)ScaleSelector.SelectedItem).Tag] / KONST.DigitJednotek[previousUnitType] + KONST.OffsetJednotek[(byte)((ComboBoxItem)ScaleSelector.SelectedItem).Tag]);
+							((VELICINADIGITFLOATDATA)(ANALOGDATA)CurrentData).Digit = System.Convert.ToSingle(((VELICINADIGITFLOATDATA)(ANALOGDATA)CurrentData).Digit * KONST.DigitJednotek[(byte)((ComboBoxItem)ScaleSelector.SelectedItem).Tag] / KONST.DigitJednotek[previousUnitType]);
 							((ANALOGDATA)CurrentData).Offset = System.Convert.ToSingle((((ANALOGDATA)CurrentData).Offset - KONST.OffsetJednotek[previousUnitType]) * KONST.DigitJednotek[(byte)((ComboBoxItem)ScaleSelector.SelectedItem).Tag] / KONST.DigitJednotek[previousUnitType] + KONST.OffsetJednotek[(byte)((ComboBoxItem)ScaleSelector.SelectedItem).Tag]);
 						}
 					}
@@ -488,7 +488,8 @@ namespace DeviceConfig
 							if (e.RemovedItems.Count > 0)
 							{
 								ROVNICEDATA equation = FindEquationNode(CurrentData);
-								RemoveNode(((OBJEKTDATA)equation).OwnerTreeNodeStructure, false);
+								if (equation != null)
+									RemoveNode(((OBJEKTDATA)equation).OwnerTreeNodeStructure, false);
 							}
 						}
 						else
