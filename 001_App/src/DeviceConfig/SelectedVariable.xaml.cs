@@ -437,7 +437,9 @@ namespace DeviceConfig
                                     && ((OBJEKTDATA)((ComboBoxItem)SettingsCombo42.Items[i]).Tag).Typ == ((OBJEKTDATA)hodnota_rele).Typ
                                     && ((OBJEKTCISLODATA)((ComboBoxItem)SettingsCombo42.Items[i]).Tag).Cislo == ((OBJEKTCISLODATA)hodnota_rele).Cislo)
                                 {
+                                    SettingsCombo42.SelectionChanged -= OnComboSelectionChanged;
                                     SettingsCombo42.SelectedIndex = i;
+                                    SettingsCombo42.SelectionChanged += OnComboSelectionChanged;
                                     break;
                                 }
                             }
@@ -452,7 +454,9 @@ namespace DeviceConfig
                                         && ((OBJEKTDATA)((ComboBoxItem)SettingsCombo42.Items[i]).Tag).Typ == ((OBJEKTDATA)hodnota_rele).Typ
                                         && ((OBJEKTCISLODATA)((ComboBoxItem)SettingsCombo42.Items[i]).Tag).Cislo == ((OBJEKTCISLODATA)hodnota_rele).Cislo)
                                     {
+                                        SettingsCombo42.SelectionChanged -= OnComboSelectionChanged;
                                         SettingsCombo42.SelectedIndex = i;
+                                        SettingsCombo42.SelectionChanged += OnComboSelectionChanged;
                                         break;
                                     }
                                 }
