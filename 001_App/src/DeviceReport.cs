@@ -260,7 +260,7 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                                     equationQuantity = editor.ComputeCalibration(equation).kdi;
                                     if (equationQuantity != null)
                                     {
-                                        string units = string.Empty; if (structure.Nodes[0].Nodes[x].Nodes[y].Tag is Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA) units = ((Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA)equationQuantity).Jednotky;
+                                        string units = string.Empty; if (equationQuantity is Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA) units = ((Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA)equationQuantity).Jednotky;
                                         AddRow(3, CommonCore.Properties.Resources.sVelicina + ": ", ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)equationQuantity).Nazev + " " + CommonCore.CommonParam.dejOznaceniKoncovka((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)equationQuantity));
                                         AddRow(3, CommonCore.Properties.Resources.sMin + ": ", editor.ComputeCalibration(equation).kdg + " " + units);
                                         AddRow(3, CommonCore.Properties.Resources.sMax + ": ", editor.ComputeCalibration(equation).kdh + " " + units);
@@ -396,8 +396,8 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                                     if (time == rangeTo || x == archTable.Rows.Count - 1) AddRow(3, time.ToString(), "");
                                     else
                                     {
-                                        double parsedValue;
-                                        if (double.TryParse(archTable.Rows[x].ItemArray[1].ToString(), out parsedValue))
+                                        double parsedValue, nextValue;
+                                        if (double.TryParse(archTable.Rows[x].ItemArray[1].ToString(), out parsedValue) && double.TryParse(archTable.Rows[x + 1].ItemArray[1].ToString(), out nextValue))
                                         {
                                             // The consumption for a row is its own value minus the
                                             // next table row's value, so rows must be ordered by
@@ -456,10 +456,10 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                     int rowLimit = 30; // number of latest rows
                     // Taking the last 30 rows of the reversed table yields the latest records
                     // newest first. The second reversal below restores chronological order, and
-                    // its Take changes nothing. If the table has no rows, CopyToDataTable throws
-                    // InvalidOperationException.
-                    System.Data.DataTable archiveRows = archTable.AsEnumerable().Reverse().Take(rowLimit).CopyToDataTable();
-                    archiveRows = archiveRows.AsEnumerable().Reverse().Take(rowLimit).CopyToDataTable();
+                    // its Take changes nothing. If the table has no rows, an empty copy of its
+                    // columns is used.
+                    System.Data.DataTable archiveRows = archTable.Rows.Count > 0 ? archTable.AsEnumerable().Reverse().Take(rowLimit).CopyToDataTable() : archTable.Clone();
+                    if (archiveRows.Rows.Count > 0) archiveRows = archiveRows.AsEnumerable().Reverse().Take(rowLimit).CopyToDataTable();
                     for (int x = 0; x < archiveRows.Rows.Count; x++)
                     {
                         AddRow(4, "", CommonCore.Properties.Resources.sCasArchivu + ": " + CommonCore.Properties.Resources.sZaznam + ": " + (x + 1));
@@ -579,8 +579,8 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
             enc.Save(outStream);
             // A GDI+ Bitmap built from a stream needs that stream for its whole lifetime. Copying
             // it into a new Bitmap lets the MemoryStream be disposed on return.
-            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(outStream);
-            return new System.Drawing.Bitmap(bitmap);
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(outStream))
+                return new System.Drawing.Bitmap(bitmap);
         }
     }
 
