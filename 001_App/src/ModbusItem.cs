@@ -146,7 +146,7 @@ internal sealed class ModbusItem
       adresaDat = quickbuttonprvekmapy.AdresaDat;
       typDat = quickbuttonprvekmapy.Bit_Velicina;
       modbusItem.Flags = (object) ((byte) ((uint) quickbuttonprvekmapy.Bit_Velicina | (uint) quickbuttonprvekmapy.Bit_Stranka << 5));
-      modbusItem.GroupName = ResourceString.GetString(Constants.TxtPoleModbusGroup[(int) quickbuttonprvekmapy.Bit_TypPrvku]);
+      modbusItem.GroupName = ResourceString.GetString(Constants.TxtPoleModbusGroup[(int) quickbuttonprvekmapy.Bit_Velicina]);
       modbusItem.Description = this.GetDescription(typDat, (int) quickbuttonprvekmapy.IdParametruVeliciny, (int) quickbuttonprvekmapy.Bit_TypPrvku, quickbuttonprvekmapy.Nazev, (PRVEKMAPY_MOD) quickbuttonprvekmapy.Bit_Stranka);
       switch (typDat)
       {
