@@ -215,7 +215,7 @@ public sealed class ModbusRowMapper
             typDat = cast.Bit_Velicina;
             // The page number takes the bits above the type, in the same layout as Bit_Mod.
             toReturn.Flags = (byte)cast.Bit_Velicina | cast.Bit_Stranka << 5;
-            toReturn.GroupLabel = ResourceString.GetString(Constants.TxtPoleModbusGroup[(int)cast.Bit_TypPrvku]);
+            toReturn.GroupLabel = ResourceString.GetString(Constants.TxtPoleModbusGroup[(byte)cast.Bit_Velicina]);
           
             toReturn.Caption = ResolveLabel(typDat, cast.IdParametruVeliciny, cast.Bit_TypPrvku, cast.Nazev, (PRVEKMAPY_MOD)cast.Bit_Stranka);
             switch (typDat)
