@@ -52,7 +52,7 @@ namespace App.ParamEditor
         private void LoadFiles(string nameFilter)
         {
             fileList.Items.Clear();
-            DirectoryInfo directory = new DirectoryInfo(folderPath);
+            DirectoryInfo directory = new DirectoryInfo(folderPath == string.Empty ? Directory.GetCurrentDirectory() : folderPath);
             // The pattern takes both .xls and .xlsx.
             files = directory.GetFiles("*.XLS*");
             for (int i = 0; i < files.Length; i++)
@@ -117,6 +117,7 @@ namespace App.ParamEditor
             }
 
             DateTime latestTime = DateTime.MinValue;
+            latestFile = null;
             for (int i = 0; i < fileList.Items.Count; i++)
             {
                 // The strict > keeps the earlier item when two files have the same time.
@@ -127,7 +128,7 @@ namespace App.ParamEditor
                 }
             }
 
-            if (documentType == string.Empty)
+            if (documentType == string.Empty || latestFile == null)
             {
                 statusLabel.Content = "未找到文件";
             }
@@ -209,6 +210,10 @@ namespace App.ParamEditor
                 if (result == true)
                 {
                     SelectedPath = Path.GetFullPath(dialog.FileName);
+                }
+                else
+                {
+                    return;
                 }
             }
 
