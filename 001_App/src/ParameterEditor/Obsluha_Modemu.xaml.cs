@@ -116,12 +116,9 @@ namespace ParameterEditor
 
             VELICINADATA analogOutputCurrent = null;
 
-            // The index 6 lookup runs only when dir is false. When dir is true the variable stays
-            // null, so the add below runs on every call.
-            if (!controller.dir(Tree))
-            {
-                analogOutputCurrent = (VELICINADATA)FindNodeData(Tree, TYP.Velicina1_VystupyAnalog, 6);
-            }
+            // The index 6 lookup runs for both values of dir, so the add below runs only when
+            // the value is missing.
+            analogOutputCurrent = (VELICINADATA)FindNodeData(Tree, TYP.Velicina1_VystupyAnalog, 6);
 
             if (analogOutputCurrent == null)
             {
@@ -306,6 +303,7 @@ namespace ParameterEditor
 
                     // Diagnostika - prvek
                     if (JeTridaZdedena(mStrom.Nodes[0].Nodes[groupIndex].Nodes[itemIndex].Tag.GetType(), typeof(OBJEKTCISLODATA))
+                            && mStrom.Nodes[0].Nodes[groupIndex].Nodes[itemIndex].Tag is DIAGNOSTIKADATA
                             && mTyp == TYP.Diagnostika_DRAP_oddelene
                             && ((OBJEKTCISLODATA)mStrom.Nodes[0].Nodes[groupIndex].Nodes[itemIndex].Tag).Cislo == mSkupina)
                     {
