@@ -170,7 +170,7 @@ namespace ParameterEditor
          {
                 // Same packing as the diagnostic links: adVel % 256 is the Typ and (adVel >> 8) %
                 // 256 the Cislo. With no match the selection is left unchanged.
-                if ((uint)((OBJEKTDATA)((ComboBoxItem)ChannelComboBox.Items[i]).Tag).Typ == adVel % 256 && ((OBJEKTCISLODATA)((ComboBoxItem)ChannelComboBox.Items[i]).Tag).Cislo == ((adVel >> 8) % 256))
+                if (((ComboBoxItem)ChannelComboBox.Items[i]).Tag != null && (uint)((OBJEKTDATA)((ComboBoxItem)ChannelComboBox.Items[i]).Tag).Typ == adVel % 256 && ((OBJEKTCISLODATA)((ComboBoxItem)ChannelComboBox.Items[i]).Tag).Cislo == ((adVel >> 8) % 256))
                 {
                   ChannelComboBox.SelectedIndex = i;
                   break;
@@ -211,10 +211,12 @@ namespace ParameterEditor
 
                 for (int i = 0; i < comboBox.Items.Count; i++)
                 {
-                   // Zero means no stored link, so the empty link is filled instead of searching.
+                   // Zero means no stored link, so the empty link is filled instead of searching,
+                   // for the first combo only; a second combo without a link stays unset.
                    if (adVel == 0)
                    {
-                      FillEmptyLink((OBJEKTDATA)obj, ComboBox40);
+                      if (comboBox == ComboBox40)
+                         FillEmptyLink((OBJEKTDATA)obj, comboBox);
                       break;
                    }
                    // adVel packs Typ in the low byte and Cislo in the next byte.
