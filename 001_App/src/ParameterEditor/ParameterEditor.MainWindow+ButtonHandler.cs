@@ -298,6 +298,7 @@ namespace ParameterEditor
 								{
 									CloseTab(GetTabTitle(NodeSelection.Service));
 									CloseTab(GetTabTitle(NodeSelection.ParameterEditor));
+									CloseTab(GetTabTitle(NodeSelection.Clock));
 									DockWindow(NodeSelection.Firmware, firmwareWindow);
 								}
 							}
