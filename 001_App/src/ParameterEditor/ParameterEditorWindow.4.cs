@@ -44,8 +44,6 @@ namespace ParameterEditor
                         outputLabel = "ИМПУЛЬС/Т";
                     }
                 }
-                inputLabel = string.Empty;
-                outputLabel = string.Empty;
                 PARAM.VLASTNOSTIZARIZENI properties;
                 switch (k)
                 {
