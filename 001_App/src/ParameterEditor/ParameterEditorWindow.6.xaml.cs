@@ -3029,7 +3029,8 @@ namespace ParameterEditor
 		private void OnSearchPreviewKeyDown(object sender, KeyEventArgs e)
 		{
 			// Any key first selects row 0 when nothing is selected. Example: with no selection, a
-			// single Down press sets index 0 and then index 1.
+			// single Down press sets index 0 and stays there.
+			int previousIndex = ListView08.SelectedIndex;
 			if (ListView08.SelectedIndex == -1)
 			{
 				ListView08.SelectedIndex = 0;
@@ -3039,7 +3040,7 @@ namespace ParameterEditor
 			{
 				ListView08.SelectedIndex = ListView08.SelectedIndex - 1;
 			}
-			if (Keyboard.IsKeyDown(Key.Down))
+			if (Keyboard.IsKeyDown(Key.Down) && previousIndex != -1)
 			{
 				ListView08.SelectedIndex = ListView08.SelectedIndex + 1;
 			}
