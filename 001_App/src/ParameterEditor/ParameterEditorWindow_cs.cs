@@ -342,7 +342,7 @@ namespace ParameterEditor
 						{
 							Owner.ListSensors.SelectedIndex = 0;
 						}
-						if (Sender == (object)Owner.Button18 && Owner.ListSensors.SelectedIndex != 0)
+						if (Sender == (object)Owner.Button18 && Owner.ListSensors.SelectedIndex > 0)
 						{
 							ListView obj = Owner.ListSensors;
 							num = obj.SelectedIndex;
