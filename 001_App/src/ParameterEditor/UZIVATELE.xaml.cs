@@ -30,7 +30,7 @@ namespace App.ParamEditor
             if (Environment.Is64BitOperatingSystem)
                 versionLabel.Content += " (64Bit version)";
             else
-                versionLabel.Content += " (64Bit version)";
+                versionLabel.Content += " (32Bit version)";
             logoImage.Source = licence.PreviewImage.Source;
             siteText.Text = licence.ModelName;
             websiteLink.NavigateUri = new Uri("http://www." + licence.ModelName);
