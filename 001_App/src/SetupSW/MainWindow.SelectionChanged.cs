@@ -788,7 +788,7 @@ namespace SetupSW
             {
                 if (comboConversionSource.Tag != null && comboConversionSource.SelectedItem != null)
                 {
-                    object tag = comboSourceQuantity.Tag;
+                    object tag = comboConversionSource.Tag;
                     if (tag is Enums.TYP)
                     {
                         switch ((Enums.TYP)tag)
