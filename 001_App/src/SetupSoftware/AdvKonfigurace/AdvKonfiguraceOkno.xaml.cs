@@ -344,7 +344,7 @@ namespace SetupSoftware.AdvKonfigurace
 				{
 					if (!pomocnik.TextNaHodnotu(txtBarometrickyTlak, StringToValue.datovytyp.asiFloat).HasError)
 					{
-						strom.SystemData.BarometrickyTlak = Convert.ToSingle(((float)pomocnik.TextNaHodnotu(txtBarometrickyTlak, StringToValue.datovytyp.asiFloat).Value ) / PARAM.KONST.DigitJednotek[strom.SystemData.TypTlakDefaultJednotka] + PARAM.KONST.OffsetJednotek[strom.SystemData.TypTlakDefaultJednotka]);
+						strom.SystemData.BarometrickyTlak = Convert.ToSingle(((float)pomocnik.TextNaHodnotu(txtBarometrickyTlak, StringToValue.datovytyp.asiFloat).Value - PARAM.KONST.OffsetJednotek[strom.SystemData.TypTlakDefaultJednotka]) / PARAM.KONST.DigitJednotek[strom.SystemData.TypTlakDefaultJednotka]);
 					}
 				}
 
@@ -352,7 +352,7 @@ namespace SetupSoftware.AdvKonfigurace
 				{
 					if (!pomocnik.TextNaHodnotu(txtVyska, StringToValue.datovytyp.asiFloat).HasError)
 					{
-						strom.SystemData.Vyska = Convert.ToSingle(((float)pomocnik.TextNaHodnotu(txtVyska, StringToValue.datovytyp.asiFloat).Value) / PARAM.KONST.DigitJednotek[strom.SystemData.TypVyskaDefaultJednotka] + PARAM.KONST.OffsetJednotek[strom.SystemData.TypVyskaDefaultJednotka]);
+						strom.SystemData.Vyska = Convert.ToSingle(((float)pomocnik.TextNaHodnotu(txtVyska, StringToValue.datovytyp.asiFloat).Value - PARAM.KONST.OffsetJednotek[strom.SystemData.TypVyskaDefaultJednotka]) / PARAM.KONST.DigitJednotek[strom.SystemData.TypVyskaDefaultJednotka]);
 					}
 				}
 
@@ -360,7 +360,7 @@ namespace SetupSoftware.AdvKonfigurace
 				{
 					if (!pomocnik.TextNaHodnotu(txtSpalneTeplo, StringToValue.datovytyp.asiFloat).HasError)
 					{
-						strom.SystemData.SpalneTeplo = Convert.ToSingle(((float)pomocnik.TextNaHodnotu(txtSpalneTeplo, StringToValue.datovytyp.asiFloat).Value) / PARAM.KONST.DigitJednotek[strom.SystemData.TypSpalneTeploDefaultJednotka] + PARAM.KONST.OffsetJednotek[strom.SystemData.TypSpalneTeploDefaultJednotka]);
+						strom.SystemData.SpalneTeplo = Convert.ToSingle(((float)pomocnik.TextNaHodnotu(txtSpalneTeplo, StringToValue.datovytyp.asiFloat).Value - PARAM.KONST.OffsetJednotek[strom.SystemData.TypSpalneTeploDefaultJednotka]) / PARAM.KONST.DigitJednotek[strom.SystemData.TypSpalneTeploDefaultJednotka]);
 					}
 				}
 
