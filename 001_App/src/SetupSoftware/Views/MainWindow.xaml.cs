@@ -150,7 +150,7 @@ namespace SetupSoftware.Views
                     && (typ == TYP.MODUL_ZAKLADNI || typ == TYP.MODUL_BATERIE || typ == TYP.MODUL_MODEM || typ == TYP.MODUL_GSM || typ == TYP.MODUL_GPRS || typ == TYP.MODUL_LTE
                         || typ == TYP.MODUL_NAPAJENI || typ == TYP.MODUL_VSTUPY || typ == TYP.MODUL_ROZSIRENI || typ == TYP.MODUL_IO || typ == TYP.MODUL_PREVODNIK
                         || typ == TYP.MODUL_AIO1 || typ == TYP.MODUL_AIO2 || typ == TYP.MODUL_HW || typ == TYP.MODUL_SRM || typ == TYP.MODUL_PT4W)
-                    && PARAM.JePocetVelicinMensiNezMax(TYP.ANALOGOVY_VSTUP, systemTyp, vlastnosti);
+                    && PARAM.JePocetVelicinMensiNezMax(TYP.ANALOGOVY_VYSTUP, systemTyp, vlastnosti);
                 mnu_AddModemPowerOutput.IsEnabled = levelOk && PARAM.JeVolnyVstupDefault(tag.OwnerTreeNodeStructure, TYP.BINARNI_VYSTUP, PARAM.DejVlastnostiZarizeni(typ).NapajeniModemuVyst, vlastnosti);
 
                 mnu_AddConstant.IsEnabled = PARAM.JePocetVelicinMensiNezMax(TYP.KONSTANTA, systemTyp, vlastnosti);
