@@ -82,13 +82,12 @@ public sealed class SqliteStore
     }
 
     /// <summary>
-    /// Reads the default table back through ReadDefaultTable, then saves it under the same
-    /// looked-up name with recreate set. The stored table is therefore dropped, recreated from the
-    /// schema just read and refilled with those same rows.
+    /// Saves the passed table under the looked-up default name with recreate set. The stored table
+    /// is therefore dropped, recreated from the passed table's schema and refilled with its rows.
     /// </summary>
     public void SaveDefaultTable(DataTable dt)
     {
-        SaveTable(this.DatabaseFile, StringLookup.Get(-434669597), this.ReadDefaultTable(), true);
+        SaveTable(this.DatabaseFile, StringLookup.Get(-434669597), dt, true);
     }
 
     public DataTable GetPrimaryTable()
@@ -237,13 +236,15 @@ public sealed class SqliteStore
     /// </summary>
     public void ExecuteSql(string commandText, string dbFile)
     {
-        SQLiteConnection cnn = CreateConnection(dbFile);
-        SQLiteCommand cmd = new SQLiteCommand();
-        cmd.Connection = cnn;
-        cnn.Open();
-        cmd.CommandText = commandText;
-        cmd.ExecuteNonQuery();
-        cnn.Close();
+        using (SQLiteConnection cnn = CreateConnection(dbFile))
+        {
+            SQLiteCommand cmd = new SQLiteCommand();
+            cmd.Connection = cnn;
+            cnn.Open();
+            cmd.CommandText = commandText;
+            cmd.ExecuteNonQuery();
+            cnn.Close();
+        }
     }
 
     /// <summary>
@@ -327,7 +328,7 @@ public sealed class SqliteStore
     /// </summary>
     public bool RecordExists(string dbFile, string tableName)
     {
-        SQLiteConnection cnn = CreateConnection(dbFile);
+        using (SQLiteConnection cnn = CreateConnection(dbFile))
         using (SQLiteCommand cmd = new SQLiteCommand())
         {
             cmd.CommandType = CommandType.Text;
@@ -642,6 +643,7 @@ public sealed class SqliteStore
                 }
             }
         }
+        cnn.Close();
     }
 
     /// <summary>
@@ -690,6 +692,7 @@ public sealed class SqliteStore
                 }
             }
         }
+        cnn.Close();
 
         return data;
     }
@@ -709,6 +712,7 @@ public sealed class SqliteStore
         {
             dt = QueryTable(dbFile, StringLookup.Get(-434655906));
         }
+        cnn.Close();
 
         return dt;
     }
@@ -733,13 +737,16 @@ public sealed class SqliteStore
             {
                 string sql = StringLookup.Get(-434655534) + tableName + StringLookup.Get(-434655797);
                 SQLiteCommand comm = new SQLiteCommand(sql, cnn);
-                SQLiteDataReader sqlread = comm.ExecuteReader();
                 string pomstring = string.Empty;
-                while (sqlread.Read())
-                    pomstring = sqlread.GetValue(0).ToString();
-                cnn.Close();
-                datum = DateTime.Parse(pomstring);
+                using (SQLiteDataReader sqlread = comm.ExecuteReader())
+                {
+                    while (sqlread.Read())
+                        pomstring = sqlread.GetValue(0).ToString();
+                }
+                if (pomstring != string.Empty)
+                    datum = DateTime.Parse(pomstring);
             }
+            cnn.Close();
         }
         return datum;
     }
@@ -885,6 +892,10 @@ public sealed class SqliteStore
                             {
                                 HistoryValue.Add(Convert.ToDouble(PenultimateRowDescending[dataColumn.ColumnName].ToString()));
                             }
+                        }
+                        else
+                        {
+                            HistoryValue.Add(Convert.ToDouble(0));
                         }
                     }
                 }
