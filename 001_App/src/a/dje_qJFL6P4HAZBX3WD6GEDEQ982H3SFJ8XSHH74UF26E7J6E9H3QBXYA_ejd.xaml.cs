@@ -75,7 +75,7 @@ namespace App
                 ToolTipService.SetShowDuration(mccRestrictionInfoImage, 10000);
             }
 
-            if(outOfFactoryTextBox.Text== am.la(-1429789332))
+            if(productionInfo.OutOfFactoryAssembly.ToString()== am.la(-1429789332))
                 scrollViewer.IsEnabled = false;
 
             var oemVersions = Telves.Comms.Core.DataFabric.PARAM.GetVersionOEM();
