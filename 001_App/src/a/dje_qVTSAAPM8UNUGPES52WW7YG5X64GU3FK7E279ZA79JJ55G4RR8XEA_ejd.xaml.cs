@@ -115,6 +115,7 @@ namespace App.Resources
                 }
                 else
                 {
+                    hfo.Visibility = Visibility.Collapsed;
                     hfn.Visibility = Visibility.Visible;
                     hfq.IsEnabled = true;
                     hfr.IsEnabled = true;
