@@ -643,7 +643,7 @@ namespace CommonCore
             }
 
             // Hardwarove typy pridat
-            if (treeStructure.SystemData.Typ == TYP.Elcor3 && typPoslednihoPortu == 0 || typPoslednihoPortu == 1)
+            if (treeStructure.SystemData.Typ == TYP.Elcor3 && (typPoslednihoPortu == 0 || typPoslednihoPortu == 1))
             {
                 if (typPoslednihoPortu == 0)
                 {
