@@ -172,7 +172,7 @@ namespace CommonCore
                     JeDanstina = true;
                     break;
                 case CISLA.JAZYK_SE://SE
-                    nastavjazyk("se-SE", ",");
+                    nastavjazyk("sv-SE", ",");
                     break;
                 case CISLA.JAZYK_SR://SR
                     nastavjazyk("sr-Cyrl-RS", ",");
