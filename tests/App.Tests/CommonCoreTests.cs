@@ -20,7 +20,7 @@ namespace App.Tests
         [InlineData(16, "en-SG", ".", CultureHelper.DATUM_FORMAT, true, false)]
         [InlineData(1, "en-US", ".", CultureHelper.DATUM_FORMAT_US, false, true)]
         [InlineData(99, "en-US", ".", CultureHelper.DATUM_FORMAT_US, false, true)]
-        [InlineData(3, "cs-CZ", null, CultureHelper.DATUM_FORMAT_US, false, false)]
+        [InlineData(3, "cs-CZ", null, CultureHelper.DATUM_FORMAT, false, false)]
         public void NastavJazykID_SetsCultureFlagsAndFormats(int id, string culture, string separator, string format, bool engUs, bool engGb)
         {
             CultureHelper.nastavJazykID(id);

@@ -95,15 +95,16 @@ namespace CommonCore {
         /// <summary>
         /// A CultureInfo built from a name can be written to, which is why its decimal separator
         /// can be replaced here. An unknown name throws in the constructor, before any static field
-        /// changes. Whatever the language, this always installs the _US time formats, so a caller
-        /// that wants other formats must set them after this call.
+        /// changes. It installs the _US time formats for en-US and the plain formats for every other
+        /// culture, so a caller that wants other formats must set them after this call.
         /// </summary>
         public static void SetLanguage(string jazyk, string oddelovac) {
             zvolenyCulture = new CultureInfo(jazyk);
             zvolenyCulture.NumberFormat.NumberDecimalSeparator = oddelovac;
-            nastav_FormatCasu(DATUM_FORMAT_US);
-            nastav_FormatCasu_Mili(DATUM_FORMAT_MILI_US);
-            nastav_FormatCasu_Soubor(DATUM_FORMAT_SOUBOR_US);
+            bool jeUs = zvolenyCulture.Name == "en-US";
+            nastav_FormatCasu(jeUs ? DATUM_FORMAT_US : DATUM_FORMAT);
+            nastav_FormatCasu_Mili(jeUs ? DATUM_FORMAT_MILI_US : DATUM_FORMAT_MILI);
+            nastav_FormatCasu_Soubor(jeUs ? DATUM_FORMAT_SOUBOR_US : DATUM_FORMAT_SOUBOR);
         }
 
         /// <summary>
@@ -177,7 +178,7 @@ namespace CommonCore {
                     SetLanguage("de-DE", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                     break;
 
-                // These overrides must come after SetLanguage, because it always writes the _US
+                // These overrides must come after SetLanguage, because it writes its own default
                 // formats and would replace them.
                 case 16:
                     SetLanguage("en-SG", ".");
