@@ -9,7 +9,11 @@ namespace App.ParamEditor
     {
         protected override HitTestResult HitTestCore(PointHitTestParameters hitTestParameters)
         {
-            BitmapSource zdroj = (BitmapSource)Source;
+            BitmapSource zdroj = Source as BitmapSource;
+            if (zdroj == null)
+                return base.HitTestCore(hitTestParameters);
+            if (zdroj.Format != PixelFormats.Bgra32 && zdroj.Format != PixelFormats.Pbgra32)
+                zdroj = new FormatConvertedBitmap(zdroj, PixelFormats.Bgra32, null, 0);
             int x = System.Math.Min((int)(hitTestParameters.HitPoint.X / ActualWidth * zdroj.PixelWidth), zdroj.PixelWidth - 1);
             int y = System.Math.Min((int)(hitTestParameters.HitPoint.Y / ActualHeight * zdroj.PixelHeight), zdroj.PixelHeight - 1);
             byte[] pixel = new byte[4];
