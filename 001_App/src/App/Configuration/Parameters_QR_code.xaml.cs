@@ -8,7 +8,11 @@ namespace App.Configuration
     {
         protected override System.Windows.Media.HitTestResult HitTestCore(System.Windows.Media.PointHitTestParameters hitTestParameters)
         {
-            var bitmap = (BitmapSource)Source;
+            var bitmap = Source as BitmapSource;
+            if (bitmap == null)
+                return base.HitTestCore(hitTestParameters);
+            if (bitmap.Format != System.Windows.Media.PixelFormats.Bgra32 && bitmap.Format != System.Windows.Media.PixelFormats.Pbgra32)
+                bitmap = new FormatConvertedBitmap(bitmap, System.Windows.Media.PixelFormats.Bgra32, null, 0);
             // This scales the layout point to bitmap pixels, which assumes the bitmap fills the
             // control.
             int pixelPositionX = System.Math.Min((int)(hitTestParameters.HitPoint.X / ActualWidth * bitmap.PixelWidth), bitmap.PixelWidth - 1);
