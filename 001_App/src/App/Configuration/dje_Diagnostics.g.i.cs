@@ -35,6 +35,9 @@ namespace App.Configuration {
                     this.historyGrid.ItemsSource = new global::System.Data.DataView(this.historyTable);
                 } else {
                     FillDiagnosticTables(diagnostics, this.diagnosticsTable, null);
+                    this.historyTitle.Visibility = global::System.Windows.Visibility.Hidden;
+                    this.historyGrid.Visibility = global::System.Windows.Visibility.Hidden;
+                    this.historyGrid.ItemsSource = null;
                 }
                 this.diagnosticsGrid.ItemsSource = new global::System.Data.DataView(this.diagnosticsTable);
                 this.diagnosticsGrid.SelectionChanged += new global::System.Windows.Controls.SelectionChangedEventHandler(this.OnDiagnosticsSelectionChanged);
