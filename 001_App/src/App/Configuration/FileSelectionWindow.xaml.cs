@@ -425,6 +425,11 @@ namespace App.Configuration
                 SelectedPath = ((FileInfo)list.SelectedItem).FullName;
                 ConfirmButton.IsEnabled = true;
             }
+            else
+            {
+                SelectedPath = string.Empty;
+                ConfirmButton.IsEnabled = false;
+            }
         }
 
         private void OnColumnHeaderClick(object sender, RoutedEventArgs e)
