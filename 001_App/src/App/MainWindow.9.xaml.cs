@@ -317,10 +317,7 @@ namespace App
                 byte[] hashString = dekryptTo.ToArray();
 
                 MemoryStream byteEntity = new MemoryStream();
-                // Decryption may leave the stream at its end, and CopyTo reads from the current
-                // position, so it is rewound first.
-                dekryptTo.Position = 0;
-                dekryptTo.CopyTo(byteEntity, (int)dekryptTo.Length - 10);
+                byteEntity.Write(hashString, 0, hashString.Length - 10);
 
                 // The last 10 decrypted bytes are the check bytes. For example, with 110 decrypted
                 // bytes, bytes 100 to 109 become hashBytes through GetTextEncoding.
