@@ -113,9 +113,7 @@ namespace App.ParamEditor
 				MemoryStream memoryStream2 = KeyManager.ClassKeyManager.CryptKeys.DekryptujStream(memoryStream, AppConstants.EncKey32);
 				byte[] array2 = memoryStream2.ToArray();
 				this.ConfigStream = new MemoryStream();
-				memoryStream2.Position = 0L;
-				// The second argument of CopyTo is a buffer size, not a byte count.
-				memoryStream2.CopyTo(this.ConfigStream, (int)memoryStream2.Length - 10);
+				this.ConfigStream.Write(array2, 0, array2.Length - 10);
 				byte[] array3 = new byte[10];
 				// The last 10 bytes of the decrypted data hold the device name, read with the
 				// configured encoding. Decrypted data shorter than 10 bytes makes BlockCopy throw.
@@ -371,6 +369,7 @@ namespace App.ParamEditor
 				{
 					for (int l = 0; l < tree.Nodes[0].Nodes[j].Nodes.Count; l++)
 					{
+						flag25 = false;
 						for (int n = 0; n < array.Length; n++)
 						{
 							bool flag27 = array[n].Name != null && (array[n].State == (ModuleList.ModuleId)36864 || array[n].State == (ModuleList.ModuleId)36865 || array[n].State == (ModuleList.ModuleId)36866 || array[n].State == (ModuleList.ModuleId)36867 || array[n].State == (ModuleList.ModuleId)36869 || array[n].State == (ModuleList.ModuleId)36870 || array[n].State == (ModuleList.ModuleId)36871 || array[n].State == (ModuleList.ModuleId)36872 || array[n].State == (ModuleList.ModuleId)36868);
