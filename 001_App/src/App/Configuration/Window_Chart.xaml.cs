@@ -21,6 +21,7 @@ namespace App.Configuration
         private System.Data.DataTable DgtStatusword;
         private System.Data.DataTable DgtEv;
         private System.Data.DataTable DgtCoolDownPumpRight;
+        private CustomDrawCrosshairEventHandler crosshairHandler;
 
         public DataChartWindow(ContentDT content, System.Data.DataTable positionData, System.Data.DataTable statusData, System.Data.DataTable coolDownData)
         {
@@ -186,7 +187,8 @@ namespace App.Configuration
 
             ChartHelpers.ShowAxisZeroLevel(((XYDiagram2D)MainChart.Diagram).ActualAxisY);
 
-            MainChart.CustomDrawCrosshair += (sender, e) =>
+            MainChart.CustomDrawCrosshair -= crosshairHandler;
+            crosshairHandler = (sender, e) =>
             {
                 List<string> strings = new List<string>();
                 List<Brush> CrosshairElementsBrush = new List<Brush>();
@@ -212,6 +214,7 @@ namespace App.Configuration
                     }
                 }
             };
+            MainChart.CustomDrawCrosshair += crosshairHandler;
 
         }
 
