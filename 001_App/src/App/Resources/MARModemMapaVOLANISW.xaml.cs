@@ -108,9 +108,9 @@ namespace App.Resources
 
             for (int i = 0; i < dts.Length; ++i)
             {
-                // Loaded rows are sorted into tabs by Bit_Modem, the same rule used when the
+                // Loaded rows are sorted into tabs by element type, the same rule used when the
                 // dialog opens.
-                foreach (DataRow row in result.Table.Select("Bit_Modem IN (" + i + ")"))
+                foreach (DataRow row in result.Table.Select("TypPrvku IN (" + i * 32 + ")"))
                 {
                     dts[i].ImportRow(row);
                 }
@@ -224,33 +224,34 @@ namespace App.Resources
             // ImportRow into a table without columns would copy no values.
             InitComboColumns();
 
-            // Row split rule: a row with Bit_Modem n goes to tab n, so only values 0 to 4 reach a
-            // table, and OK rebuilds the map from these tables alone.
-            DataRow[] FilterRows = dt.Select("Bit_Modem IN (0)");
+            // Row split rule: a row with element type n * 32 goes to tab n, the type a new row of
+            // that tab gets, so only types 0 to 128 reach a table, and OK rebuilds the map from
+            // these tables alone.
+            DataRow[] FilterRows = dt.Select("TypPrvku IN (0)");
             for (int i = 0; i < FilterRows.Length; ++i)
             {
                 dts[0].ImportRow(FilterRows[i]);
             }
 
-            FilterRows = dt.Select("Bit_Modem IN (1)");
+            FilterRows = dt.Select("TypPrvku IN (32)");
             for (int i = 0; i < FilterRows.Length; ++i)
             {
                 dts[1].ImportRow(FilterRows[i]);
             }
 
-            FilterRows = dt.Select("Bit_Modem IN (2)");
+            FilterRows = dt.Select("TypPrvku IN (64)");
             for (int i = 0; i < FilterRows.Length; ++i)
             {
                 dts[2].ImportRow(FilterRows[i]);
             }
 
-            FilterRows = dt.Select("Bit_Modem IN (3)");
+            FilterRows = dt.Select("TypPrvku IN (96)");
             for (int i = 0; i < FilterRows.Length; ++i)
             {
                 dts[3].ImportRow(FilterRows[i]);
             }
 
-            FilterRows = dt.Select("Bit_Modem IN (4)");
+            FilterRows = dt.Select("TypPrvku IN (128)");
             for (int i = 0; i < FilterRows.Length; ++i)
             {
                 dts[4].ImportRow(FilterRows[i]);
