@@ -173,6 +173,8 @@ namespace App
                     // DataView resets the selection. Example: deleting row 3 selects row 2;
                     // deleting row 0 selects the new row 0.
                     int Q = MainDataGrid.SelectedIndex;
+                    if (Q < 0)
+                        return;
 
                     host.ProtocolTable.Rows.Remove(((DataRowView)MainDataGrid.SelectedItem).Row);
 
