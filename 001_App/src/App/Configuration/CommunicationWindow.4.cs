@@ -192,6 +192,10 @@ namespace App.Configuration
                 if (this.PageGrid.Items.Count > 1)
                 {
                     int selectedIndex = this.PageGrid.SelectedIndex;
+                    if (selectedIndex < 0)
+                    {
+                        return;
+                    }
                     this.AppState.ParameterTable.Rows.Remove(((DataRowView)this.PageGrid.SelectedItem).Row);
                     this.PageGrid.ItemsSource = new DataView(this.AppState.ParameterTable);
                     this.SaveTableXml();
