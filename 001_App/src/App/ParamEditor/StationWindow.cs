@@ -385,6 +385,10 @@ namespace App.ParamEditor
                 if (this.dataGrid.Items.Count > 1)
                 {
                     int index = this.dataGrid.SelectedIndex;
+                    if (index < 0)
+                    {
+                        return;
+                    }
                     this.Controller.DevicesTable.Rows.Remove(((DataRowView)this.dataGrid.SelectedItem).Row);
                     this.dataGrid.ItemsSource = new DataView(this.Controller.DevicesTable);
                     this.ExportGridToXml();
