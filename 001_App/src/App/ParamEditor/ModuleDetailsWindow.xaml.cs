@@ -107,7 +107,7 @@ namespace App.ParamEditor
                 infoButton.Visibility = Visibility.Visible;
                 infoButton.ToolTip = m_Driver.BuildErrorPanel(StringLookup.ws(-787177566));
             }
-            // This runs last, so for the types it handles its result replaces the disabling above.
+            // This runs last, so for the types it handles with table rows its result decides Read.
             UpdateWriteButton();
         }
 
@@ -754,9 +754,9 @@ namespace App.ParamEditor
                         }
                     }
 
-                    // PlynDrev devices always show correction counter 1 in the single format,
-                    // without the flags checked above.
-                    if (this.m_node.Tag.Typ == TYP.PlynDrev)
+                    // PlynDrev devices with a correction counter 1 flash always show it in the
+                    // single format, without the flags checked above.
+                    if (this.m_node.Tag.Typ == TYP.PlynDrev && zarizeniData.FlashKorekcniCitac1 != null)
                     {
                         if (outputBox.Text.Length > 0)
                             outputBox.AppendText(StringLookup.ws(-787191316));
@@ -857,12 +857,16 @@ namespace App.ParamEditor
         }
 
         /// <summary>
-        /// For the listed types, Read is enabled unless the input is a base quantity. The
-        /// metrological key or the report window's aqg flag overrides that. Other types keep their
-        /// current state.
+        /// For the listed types with table rows, Read is enabled unless the input is a base
+        /// quantity. The metrological key or the report window's aqg flag overrides that. Other
+        /// types, and an empty table, keep their current state.
         /// </summary>
         internal void UpdateWriteButton()
         {
+            if (tableGrid.Items.Count == 0)
+            {
+                return;
+            }
             switch (m_node.Tag.Typ)
             {
                 case TYP.Teplota:
