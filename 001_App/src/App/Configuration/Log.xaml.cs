@@ -32,8 +32,8 @@ namespace App.Configuration
 
             // The list scrolls to the last packet and then back to the first, so the first packet
             // ends up selected. Each change raises SelectionChanged, which leaves Preferences.Number at 0.
-            // With zero or one packet, nothing is selected and the count stays blank.
-            if (PacketList.Items.Count > 1)
+            // With no packet, nothing is selected and the count stays blank.
+            if (PacketList.Items.Count > 0)
             {
                 PacketList.SelectedIndex = PacketList.Items.Count - 1;
                 PacketList.ScrollIntoView(PacketList.SelectedItem);
