@@ -38,10 +38,10 @@ namespace App
             logList.FontFamily = new System.Windows.Media.FontFamily("MS Gothic");
             logList.FontSize = 18d;
             LoadPackets();
-            // With a single row nothing is preselected. Selecting the last row and then the first
+            // With no row nothing is preselected. Selecting the last row and then the first
             // scrolls to both ends and leaves row 0 selected; each change fires
             // OnLogSelectionChanged, so StartIndex ends at 0.
-            if (logList.Items.Count > 1)
+            if (logList.Items.Count > 0)
             {
                 logList.SelectedIndex = logList.Items.Count - 1;
                 logList.ScrollIntoView(logList.SelectedItem);
