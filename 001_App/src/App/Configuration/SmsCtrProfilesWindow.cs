@@ -70,7 +70,7 @@ namespace App.Configuration
                     {
                         this.smsCtrMap.PocetProfilu = (byte)(templateSMS_CTR.Profile + 1);
                     }
-                    if (templateSMS_CTR.Profile == 5)
+                    if (templateSMS_CTR.Profile == 5 && templateSMS_CTR.Type_SMS_CTR >= 1 && templateSMS_CTR.Type_SMS_CTR <= 79)
                     {
                         SMSCTRMAPADATA smsctrmapadata = this.smsCtrMap;
                         byte pocetObjektu = smsctrmapadata.PocetObjektu;
