@@ -236,7 +236,7 @@ namespace App
                 Compass._Mapy.TemplateSMS_CTR sms = new Compass._Mapy.TemplateSMS_CTR(row);
                 if (sms.Profile < 5 && map.PocetProfilu < sms.Profile + 1)
                     map.PocetProfilu = sms.Profile + 1;
-                if (sms.Profile == 5)
+                if (sms.Profile == 5 && sms.Type_SMS_CTR >= 1 && sms.Type_SMS_CTR <= 79)
                     map.PocetObjektu++;
             }
             for (int j = 0; j < map.Profil.Count; j++)
