@@ -86,7 +86,13 @@ namespace App
       // When there is nothing to save, Cancel goes back to false and the window closes.
       e.Cancel = true;
       if (this.DetailView != null && this.DetailView.isDirty && !AHoHASP.HASP.HaspInfo.jeTovarniKlic)
+      {
         await this.DetailView.ConfirmSaveAsync();
+        // A No answer returns at once; yielding first keeps Close out of this Closing.
+        await Task.Yield();
+        this.Closing -= this.OnWindowClosing;
+        this.Close();
+      }
       e.Cancel = false;
     }
 
