@@ -528,6 +528,10 @@ namespace App.Configuration
 			if (this.MainDetail != null && this.MainDetail.IsDirty && !HaspInfo.jeTovarniKlic)
 			{
 				await this.MainDetail.flb();
+				// A No answer returns at once; yielding first keeps Close out of this Closing.
+				await System.Threading.Tasks.Task.Yield();
+				Closing -= OnWindowClosing;
+				Close();
 			}
 			e.Cancel = false;
 		}
