@@ -6,6 +6,10 @@ namespace App.ParamEditor {
             bool mustStop = (this.ActiveReportWindow != null && this.ActiveReportWindow.IsDirty && !AHoHASP.HASP.HaspInfo.jeTovarniKlic);
             if (mustStop) {
                 await this.ActiveReportWindow.GetIzvozFileAsync();
+                // A No answer returns at once; yielding first keeps Close out of this Closing.
+                await System.Threading.Tasks.Task.Yield();
+                this.Closing -= this.OnClosingStopReport;
+                this.Close();
             }
             e.Cancel = false;
         }
