@@ -145,6 +145,7 @@ namespace App.ParamEditor
                 }
                 else
                 {
+                    SensorEmptyText.Visibility = Visibility.Collapsed;
                     SensorList.Visibility = Visibility.Visible;
                     SensorNewButton.IsEnabled =
                     SensorEditButton.IsEnabled =
