@@ -339,7 +339,7 @@ namespace App.Resources
                                 case (TYP)34:
                                 case (TYP)35:
                                 case (TYP)87:
-                                    if (((VELICINADIGITFLOATDATA)uzel.Tag).Digit != 1f)
+                                    if (((VELICINADIGITYFLOATDATA)uzel.Tag).DigitZakladni != 1f)
                                     {
                                         radek[TxtTableModbusAddress[5]] = ((VELICINADIGITYFLOATDATA)uzel.Tag).DigitZakladni;
                                     }
@@ -445,7 +445,7 @@ namespace App.Resources
                         }
                         break;
                     }
-                    if (i == pristroj.PocetPrvkuMapy - 1)
+                    if (i == pristroj.PocetPrvkuMapy - 1 && uzel == ((OBJEKTDATA)pristroj).OwnerTreeNodeStructure.Nodes[((OBJEKTDATA)pristroj).OwnerTreeNodeStructure.Nodes.Count - 1])
                     {
                         radek[TxtTableModbusAddress[1]] = ResourceString.GetString(ResourceLookup.GetString(1752805033));
                     }
@@ -1029,9 +1029,9 @@ namespace App.Resources
                     }
 
                     prvek.ModbusDatovyTyp = (TYPMODBUS)255;
-                    if (radek.DeviceType < Constants.TxtPoleModbusTyp.Length)
+                    if (!(item[TxtTableModbusAddress[12]] is DBNull) && Convert.ToInt32(item[TxtTableModbusAddress[12]]) < Constants.TxtPoleModbusTyp.Length)
                     {
-                        prvek.ModbusDatovyTyp = (TYPMODBUS)radek.DeviceType;
+                        prvek.ModbusDatovyTyp = (TYPMODBUS)Convert.ToInt32(item[TxtTableModbusAddress[12]]);
                     }
                     // Data type 5 forces a bit element when the bit number lies in 0..15, one bit
                     // of a 16-bit register. This overrides the element kind chosen above.
