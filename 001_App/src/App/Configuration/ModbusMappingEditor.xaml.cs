@@ -520,12 +520,12 @@ namespace App.Configuration
 
                         xNovyPrvek.ModbusDatovyTyp = TYPMODBUS.UNKNOWN;
 
-                        // DeviceType becomes the Modbus data type only while it indexes into
+                        // ColModbusType becomes the Modbus data type only while it indexes into
                         // TxtPoleModbusTyp, the array that also fills the type combo. Other values
                         // leave UNKNOWN, which FillSourceTable at 1182 shows as an empty cell.
-                        if (xRad.DeviceType < TxtPoleModbusTyp.Length)
+                        if (!(radek[ColModbusType] is DBNull) && Convert.ToInt32(radek[ColModbusType]) < TxtPoleModbusTyp.Length)
                         {
-                            xNovyPrvek.ModbusDatovyTyp = (TYPMODBUS)xRad.DeviceType;
+                            xNovyPrvek.ModbusDatovyTyp = (TYPMODBUS)Convert.ToInt32(radek[ColModbusType]);
                         }
 
                         // The BITS_1_OF_10 data type also accepts bit 0, unlike the measurand rule
@@ -1201,7 +1201,7 @@ namespace App.Configuration
                 if (q.MapaHodnot[i].ModbusDatovyTyp != TYPMODBUS.UNKNOWN)
                 {
                     // An UNKNOWN data type leaves the cell empty. Save writes UNKNOWN back unless
-                    // DeviceType selects a type.
+                    // a type is chosen in this cell.
                     xRow[ColModbusType] = q.MapaHodnot[i].ModbusDatovyTyp;
                 }
                 
@@ -1237,7 +1237,7 @@ namespace App.Configuration
                     }
 
                     // Pokud je to posledni
-                    if(i == q.PocetPrvkuMapy - 1)
+                    if(i == q.PocetPrvkuMapy - 1 && xItem == q.OwnerTreeNodeStructure.Nodes[q.OwnerTreeNodeStructure.Nodes.Count - 1])
                     {
                         xRow[ColName] = ResourceString.GetString("DigitalniVstupy");
                     }
