@@ -271,6 +271,7 @@ namespace App.ParamEditor
                                     if (parameterCrc != structure.ActualInformation.CRCParametru)
                                     {
                                         await LoadDataAsync();
+                                        return;
                                     }
                                 }
                                 catch (Exception)
@@ -329,9 +330,6 @@ namespace App.ParamEditor
                         object[] writeArgs = { nodeStructure, editedValue, ActualValueSetup.TYPEVALUE.FORMAT_VALUE };
                         await mainWindow.ExecuteDeviceOperationAsync(Telves.Comms.Core.Drivers.ElgasII.COMMAND.ELGASRD_RD, Telves.Comms.Core.Drivers.ElgasII.SUB_COMMAND.SCRD_NULL, writeArgs);
                     }
-                    // Reached only when no exception occurred. After a failure refreshRequested
-                    // stays true, so the next timer-driven read passes true.
-                    refreshRequested = false;
                 }
                 catch (Exception exc)
                 {
@@ -340,6 +338,7 @@ namespace App.ParamEditor
             }
             finally
             {
+                refreshRequested = false;
                 ((TimerControl)optionsHost.Content).IsActive = true;
             }
         }
@@ -357,8 +356,8 @@ namespace App.ParamEditor
 
         /// <summary>
         /// Replaces this window's tab with a new TrendWindow built from a fresh ELGAS_IDEN_DT read.
-        /// The caller keeps running on this old instance afterwards, so its later steps act on the
-        /// old window.
+        /// After a CRC change the caller stops; on its other paths it keeps running on this old
+        /// instance, so its later steps act on the old window.
         /// </summary>
         internal async Task LoadDataAsync()
         {
@@ -410,21 +409,19 @@ namespace App.ParamEditor
         }
 
         /// <summary>
-        /// The legend check uses selectedRow before it is updated. Changing rows clears all series
+        /// Only the new row's series stays checked in the legend; a refresh's rebind, which leaves
+        /// no row selected, keeps the legend as it was. Changing rows clears all series
         /// so the chart restarts, and it keeps the cell text as originalValue for a cancelled
         /// write. A failed parse leaves originalValue at 0.
         /// </summary>
         private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
-            {
-                if (seriesIndex == selectedRow)
-                {
-                    seriesList[seriesIndex].CheckedInLegend = true;
-                }
-            }
             if (valuesGrid.SelectedItem != null)
             {
+                for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
+                {
+                    seriesList[seriesIndex].CheckedInLegend = seriesIndex == valuesGrid.SelectedIndex;
+                }
                 selectedRow = valuesGrid.SelectedIndex;
                 OnClearChartClick(valuesGrid, null);
                 double.TryParse((valuesGrid.SelectedItem as DataRowView).Row.ItemArray[2].ToString(), out originalValue);
@@ -677,6 +674,8 @@ namespace App.ParamEditor
         /// </summary>
         private void OnEditValueClick(object sender, RoutedEventArgs e)
         {
+            if (valuesGrid.SelectedIndex == -1)
+                return;
             editableValueColumn.IsReadOnly = false;
             valuesGrid.CurrentCell = new DataGridCellInfo(valuesGrid.Items[valuesGrid.SelectedIndex], valuesGrid.Columns[2]);
             valuesGrid.BeginEdit();
