@@ -200,8 +200,6 @@ namespace App.Configuration
               ((OBJEKTCISLODATA) ((DataRowView) ValuesGrid.SelectedItem).Row.ItemArray[7]).Cislo);
           await mainWindow.ExecuteCommandAsync(COMMAND.DPM, SUB_COMMAND.NONE, new object[] { data, EditedValue, PARAM.ActualValueSetup.TYPEVALUE.BAIT_DPM_LOGICYESNO_PRIDEJHODN });
         }
-
-        ReadRequested = false;
       }
       catch (Exception ee)
       {
@@ -209,6 +207,7 @@ namespace App.Configuration
       }
       finally
       {
+        ReadRequested = false;
         ((IntervalTimerControl)OptionsHost.Content).IsTickEnabled = true;
       }
     }
@@ -282,11 +281,10 @@ namespace App.Configuration
 
     private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-      // This marks the series of the previously selected channel before SelectedSeriesIndex moves
-      // to the new row.
+      // Only the series of the newly selected channel stays checked in the legend (the chosen one
+      // when a refresh's rebind left no row selected).
       for (int i = 0; i < series.Count; i++)
-        if (i == SelectedSeriesIndex)
-          series[i].CheckedInLegend = true;
+        series[i].CheckedInLegend = i == (ValuesGrid.SelectedIndex != -1 ? ValuesGrid.SelectedIndex : SelectedSeriesIndex);
 
       if (ValuesGrid.SelectedItem != null)
       {
@@ -300,6 +298,8 @@ namespace App.Configuration
 
     private void OnEditValueClick(object sender, RoutedEventArgs e)
     {
+      if (ValuesGrid.SelectedIndex == -1)
+        return;
       ValueColumn.IsReadOnly = false;
       // Column 2 is the value column. The call needs a selected row, since SelectedIndex -1 would
       // fail the Items lookup.
@@ -641,8 +641,7 @@ namespace App.Configuration
 
     private void OnReadClick(object sender, RoutedEventArgs e)
     {
-      // ReadRequested marks a user-started read and is reset when StartRead finishes without an
-      // exception.
+      // ReadRequested marks a user-started read and is reset when StartRead finishes.
       ReadRequested = true;
       StartRead(sender, ViewModes.ButtonAction.WRITEGRF, false, true);
     }
