@@ -99,8 +99,8 @@ namespace App
         internal DateTime LoadedAt;
 
         /// <summary>
-        /// Set true by ActionButton_Click before each call and cleared when RunActionAsync finishes
-        /// without an exception; in period mode it decides the second read argument.
+        /// Set true by ActionButton_Click before each call and cleared when RunActionAsync finishes;
+        /// in period mode it decides the second read argument.
         /// </summary>
         public bool IsBusy;
 
@@ -476,7 +476,6 @@ namespace App
                     // command.
                     await mainWindow.ExecuteCommandAsync(COMMAND.WRITE, SUB_COMMAND.U_ID, new object[] { node, EditedValue, ActualValueSetup.TYPEVALUE.jakoValue });
                 }
-                IsBusy = false;
             }
             catch (Exception ex)
             {
@@ -484,6 +483,7 @@ namespace App
             }
             finally
             {
+                IsBusy = false;
                 ((CountdownPage)OptionsHost.Content).IsTickEnabled = true;
             }
         }
@@ -797,18 +797,15 @@ namespace App
         }
 
         /// <summary>
-        /// First marks the previously chosen series as checked in the legend without unchecking
-        /// others, then takes the new row as the chosen series and clears all chart points. It also
-        /// saves the row's column 2 so a declined write can restore it.
+        /// Checks only the new row's series in the legend (the chosen one when a refresh's rebind
+        /// left no row selected), then takes the new row as the chosen series and clears all chart
+        /// points. It also saves the row's column 2 so a declined write can restore it.
         /// </summary>
         private void ValuesGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             for (int i = 0; i < series.Count; i++)
             {
-                if (i == SelectedSeriesIndex)
-                {
-                    series[i].CheckedInLegend = true;
-                }
+                series[i].CheckedInLegend = i == (ValuesGrid.SelectedIndex != -1 ? ValuesGrid.SelectedIndex : SelectedSeriesIndex);
             }
             if (ValuesGrid.SelectedItem != null)
             {
@@ -824,6 +821,8 @@ namespace App
         /// </summary>
         private void EditValueButton_Click(object sender, RoutedEventArgs e)
         {
+            if (ValuesGrid.SelectedIndex == -1)
+                return;
             ValueColumn.IsReadOnly = false;
             ValuesGrid.CurrentCell = new DataGridCellInfo(ValuesGrid.Items[ValuesGrid.SelectedIndex], ValuesGrid.Columns[2]);
             ValuesGrid.BeginEdit();
