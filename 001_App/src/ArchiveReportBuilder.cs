@@ -78,9 +78,9 @@ internal sealed class ArchiveReportBuilder {
             step = (int)Math.Abs(span.TotalHours);
           }
           if (archive.typArchive == ARCHIVETYPE.JAS) {
-            // Days is likewise the whole-day component: a gap of 1 day 5 hours gives 1, and 2 days
-            // gives 2, which ends the current interval.
-            step = Math.Abs(span.Days);
+            // Only a gap of exactly one day counts as a single step; any other gap ends the
+            // current interval.
+            step = (Math.Abs(span.TotalDays) == 1.0) ? 1 : 0;
           }
           if (step == 1) {
             if (!inInterval) {
@@ -540,9 +540,8 @@ internal sealed class ArchiveReportBuilder {
       diagnosticKey = Telves.Comms.Core.Constants.TxtPoleDiagnosticsE3Pom[DIAGNOSTIC_MODE_E3.DEFAULT_MODE];
     }
     for (c = 0; c < table.Columns.Count; c++) {
-      // If no analog node matched, inputName stays empty. Contains("") is true for every name, so
-      // column 0 is returned.
-      if (table.Columns[c].ColumnName.Contains(inputName) || table.Columns[c].ColumnName == Telves.Comms.Core.ResourceString.GetString(diagnosticKey)) {
+      // If no analog node matched, inputName stays empty and only the diagnostic name is compared.
+      if ((inputName.Length > 0 && table.Columns[c].ColumnName.Contains(inputName)) || table.Columns[c].ColumnName == Telves.Comms.Core.ResourceString.GetString(diagnosticKey)) {
         index = c;
         break;
       }
