@@ -668,8 +668,11 @@ internal sealed class BatteryDiagnostics
 			{
 				continue;
 			}
-			// previousTime is still default(DateTime) on the first change; it affects the result
-			// only when ShowExtendedColumns divides by elapsed hours.
+			// The first change is measured from the first row, whose level held until then.
+			if (first)
+			{
+				previousTime = (DateTime)rows[0][timeColumn];
+			}
 			double consumption = CalculateConsumption(currentTime, previousTime, previousValue, currentValue);
 			// previousTime moves only on changed rows, so the next interval runs from this change
 			// to the next one.
