@@ -54,7 +54,7 @@ namespace App.Resources
             string diagnosticName = Telves.Comms.Core.ResourceString.GetString(Telves.Comms.Core.Constants.TxtPoleDiagnosticsE3Pom[Telves.Comms.Core.Enums.DIAGNOSTIC_MODE_E3.DEFAULT_MODE]);
             for (int c = 0; c < source.Columns.Count; c++)
             {
-                if (source.Columns[c].ColumnName.Contains(inputName) || source.Columns[c].ColumnName == diagnosticName)
+                if ((inputName.Length > 0 && source.Columns[c].ColumnName.Contains(inputName)) || source.Columns[c].ColumnName == diagnosticName)
                 {
                     return c;
                 }
