@@ -250,12 +250,12 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                             {
                                 Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA equation = (Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA)structure.Nodes[0].Nodes[x].Nodes[y].Tag;
                                 Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA equationInput = equation.AdresaDatVeliciny.TypCisloObjekt;
-                                AddRow(3, CommonCore.Properties.Resources.sVstup + ": ", CommonCore.CommonParam.dejNazevOznaceni(equationInput));
+                                if (equationInput != null) AddRow(3, CommonCore.Properties.Resources.sVstup + ": ", CommonCore.CommonParam.dejNazevOznaceni(equationInput));
                                 AddRow(3, CommonCore.Properties.Resources.sRovnice + ": ", equation.MatVyraz);
                                 // Min and max are added only when the input is a shared math
                                 // expression and the calibration returns a quantity.
                                 // ComputeCalibration is called again for the kdg and kdh values.
-                                if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)equationInput).Typ == Telves.Comms.Core.Enums.TYP.SPOLECNY_MAT_VYRAZ)
+                                if (equationInput != null && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)equationInput).Typ == Telves.Comms.Core.Enums.TYP.SPOLECNY_MAT_VYRAZ)
                                 {
                                     equationQuantity = editor.ComputeCalibration(equation).kdi;
                                     if (equationQuantity != null)
@@ -324,14 +324,14 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                                 // The pressure unit comes from the source object when one is
                                 // addressed. Otherwise the system default pressure unit is used.
                                 // The replacement pressure below is converted with this unit.
-                                Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA pressureSource = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)coefficients.AdresaDatTlaku.TypCisloObjekt; if (pressureSource != null) pressureUnit = pressureSource.TypJednotky;
+                                Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA pressureSource = coefficients.AdresaDatTlaku.TypCisloObjekt as Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA; if (pressureSource != null) pressureUnit = pressureSource.TypJednotky;
                                 else { pressureUnit = structure.SystemData.TypTlakDefaultJednotka; }
                                 AddRow(3, CommonCore.Properties.Resources.sNahradniHodnota + ": ", (Convert.ToDouble(coefficients.NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[pressureUnit] + Telves.Comms.Core.Constants.OffsetJednotek[pressureUnit]) + " " + Telves.Comms.Core.ResourceString.GetJednotky(pressureUnit) + " ");
                                 Telves.Comms.Core.Enums.UNIT temperatureUnit = Telves.Comms.Core.Enums.UNIT.bez;
                                 // The temperature unit follows the same rule as pressure. It is
                                 // chosen before the mode row, so the replacement temperature uses
                                 // it in both modes.
-                                Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA temperatureSource = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)coefficients.AdresaDatTeploty.TypCisloObjekt; if (temperatureSource != null) temperatureUnit = temperatureSource.TypJednotky;
+                                Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA temperatureSource = coefficients.AdresaDatTeploty.TypCisloObjekt as Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA; if (temperatureSource != null) temperatureUnit = temperatureSource.TypJednotky;
                                 else { temperatureUnit = structure.SystemData.TypTeplotaDefaultJednotka; }
                                 if (!coefficients.ModVypoctuTeploty) AddRow(3, CommonCore.Properties.Resources.sTemperature + ": ", CommonCore.Properties.Resources.sKonstantniHodnota);
                                 else
