@@ -198,13 +198,15 @@ public sealed class DatabaseStore
 
     public void ExecuteCommand(string cmd, string path)
     {
-        SQLiteConnection createDatabase = OpenConnection(path);
-        SQLiteCommand commandNQ = new SQLiteCommand();
-        commandNQ.Connection = createDatabase;
-        createDatabase.Open();
-        commandNQ.CommandText = cmd;
-        commandNQ.ExecuteNonQuery();
-        createDatabase.Close();
+        using (SQLiteConnection createDatabase = OpenConnection(path))
+        {
+            SQLiteCommand commandNQ = new SQLiteCommand();
+            commandNQ.Connection = createDatabase;
+            createDatabase.Open();
+            commandNQ.CommandText = cmd;
+            commandNQ.ExecuteNonQuery();
+            createDatabase.Close();
+        }
     }
 
     public void SaveTableRows(string path, DataTable dt, string tableName)
@@ -267,7 +269,7 @@ public sealed class DatabaseStore
     public bool TableExists(string path, string tableName)
     {
         bool vratit;
-        SQLiteConnection con = OpenConnection(path);
+        using (SQLiteConnection con = OpenConnection(path))
         using (SQLiteCommand cmd = new SQLiteCommand())
         {
             cmd.CommandType = CommandType.Text;
@@ -516,6 +518,7 @@ public sealed class DatabaseStore
                 }
             }
         }
+        con.Close();
     }
 
     internal byte[] SerializeDownload(INFORMACEDOWNLOADU download)
@@ -551,6 +554,7 @@ public sealed class DatabaseStore
                 }
             }
         }
+        con.Close();
         return entity;
     }
 
@@ -564,6 +568,7 @@ public sealed class DatabaseStore
         {
             table = ReadTable(path, "CachedData");
         }
+        con.Close();
         return table;
     }
 
@@ -581,16 +586,18 @@ public sealed class DatabaseStore
             {
                 string commandtext = "SELECT Datum FROM " + id + " ";
                 SQLiteCommand dbcmd = new SQLiteCommand(commandtext, con);
-                SQLiteDataReader sqlite_datareader;
-                sqlite_datareader = dbcmd.ExecuteReader();
                 string NameStanice = string.Empty;
-                while (sqlite_datareader.Read())
+                using (SQLiteDataReader sqlite_datareader = dbcmd.ExecuteReader())
                 {
-                    NameStanice = sqlite_datareader.GetValue(0).ToString();
+                    while (sqlite_datareader.Read())
+                    {
+                        NameStanice = sqlite_datareader.GetValue(0).ToString();
+                    }
                 }
-                con.Close();
-                return DateTime.Parse(NameStanice);
+                if (NameStanice != string.Empty)
+                    dateTime = DateTime.Parse(NameStanice);
             }
+            con.Close();
         }
         return dateTime;
     }
@@ -676,6 +683,10 @@ public sealed class DatabaseStore
                         {
                             counterValues.Add(Convert.ToDouble(previousSourceRow[column.ColumnName].ToString()));
                         }
+                    }
+                    else
+                    {
+                        counterValues.Add(Convert.ToDouble(0));
                     }
                 }
             }
