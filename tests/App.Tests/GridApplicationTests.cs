@@ -121,6 +121,24 @@ public class GridApplicationTests
         Assert.Equal(15, Diagnostics().GetAverage(table.Rows, 0));
     }
 
+    // Fault: with no analog quantity on the battery-capacity input, the capacity column is the one
+    // named as the diagnostic battery column, not the table's first.
+    [Fact]
+    public void BatteryDiagnostics_FindCapacityColumn_WithoutTheInputTakesTheDiagnosticColumn()
+    {
+        PARAM.TreeStructure tree = new PARAM.TreeStructure();
+        PARAM.HWMELCOR2DATA device = new PARAM.HWMELCOR2DATA { Typ = TYP.HWMELCOR2 };
+        ((PARAM.OBJEKTDATA)device).AttribZarizeni.KapacitaBaterie = 2;
+        tree.ZarizeniHW = device;
+        tree.Nodes.Add(device).Nodes.Add(new PARAM.ANALOGDATA { Vstup = 1, Nazev = "Tlak" });
+        DataTable table = new DataTable();
+        table.Columns.Add("Cas");
+        table.Columns.Add("Tlak [bar]");
+        table.Columns.Add(Telves.Comms.Core.ResourceString.GetString(Telves.Comms.Core.Constants.TxtPoleDiagnosticsE3Pom[DIAGNOSTIC_MODE_E3.DIAGNOSTIC]));
+
+        Assert.Equal(2, Diagnostics().FindCapacityColumn(new PARAM.ArchiveStructure { treeStructure = tree }, table));
+    }
+
     // A table under the column names the Modbus map window gives its tables (PopulateGrids).
     private static DataTable ModbusMapTable()
     {
