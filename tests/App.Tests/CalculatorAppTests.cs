@@ -90,6 +90,26 @@ public class CalculatorAppTests
         }
     }
 
+    // Fault: a reading table that exists but holds no rows gives the minimum time as the last
+    // reading's time.
+    [Fact]
+    public void DatabaseStore_ReadTimestamp_OfAnEmptyTableIsTheMinimumTime()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db3");
+        try
+        {
+            DatabaseStore store = new DatabaseStore();
+            store.ExecuteCommand("CREATE TABLE Odecty (Datum TEXT)", "Data Source=" + file);
+
+            Assert.Equal(Telves.Comms.Core.Constants.MIN_TIME_VALUE, store.ReadTimestamp(file, "Odecty"));
+        }
+        finally
+        {
+            SQLiteConnection.ClearAllPools();
+            File.Delete(file);
+        }
+    }
+
     // Job: a parameter read is kept in the station's database: the tree is stored as a new
     // ReportData table of one row (the guided set-up first drops a table the file lacks).
     [Fact]
