@@ -173,7 +173,7 @@ namespace DeviceConfig
                     if (sender == HardwareVersionBox && telvesFiscalControl.GetDataFromTextBox(HardwareVersionBox, FieldType.BYTE).Error == false)
                         fabricVyrobInfo.VerzeHW = (byte)telvesFiscalControl.GetDataFromTextBox(HardwareVersionBox, FieldType.BYTE).ParsedData;
 
-                    if (sender == ModificationBox && telvesFiscalControl.GetDataFromTextBox(ModificationBox, FieldType.SHORT).Error == false)
+                    if (sender == ModificationBox && telvesFiscalControl.GetDataFromTextBox(ModificationBox, FieldType.BYTE).Error == false)
                         fabricVyrobInfo.Modifikace = (byte)telvesFiscalControl.GetDataFromTextBox(ModificationBox, FieldType.BYTE).ParsedData;
 
                     if (sender == MainBoardDailyChargeBox && telvesFiscalControl.GetDataFromTextBox(MainBoardDailyChargeBox, FieldType.FLOAT).Error == false)
@@ -185,7 +185,7 @@ namespace DeviceConfig
                     if (sender == InputBoardVersionBox && telvesFiscalControl.GetDataFromTextBox(InputBoardVersionBox, FieldType.BYTE).Error == false)
                         fabricVyrobInfo.InputBoardVersion = (byte)telvesFiscalControl.GetDataFromTextBox(InputBoardVersionBox, FieldType.BYTE).ParsedData;
 
-                    if (sender == InputBoardVariantBox && telvesFiscalControl.GetDataFromTextBox(InputBoardVariantBox, FieldType.SHORT).Error == false)
+                    if (sender == InputBoardVariantBox && telvesFiscalControl.GetDataFromTextBox(InputBoardVariantBox, FieldType.BYTE).Error == false)
                         fabricVyrobInfo.InputBoardVar = (byte)telvesFiscalControl.GetDataFromTextBox(InputBoardVariantBox, FieldType.BYTE).ParsedData;
 
                     if (sender == InputBoardIdBox && telvesFiscalControl.GetDataFromTextBox(InputBoardIdBox, FieldType.USHORT).Error == false)
