@@ -478,8 +478,8 @@ namespace App.Configuration
                     q.Add(((DISPLAYDATA)(TLAKELGASDATA)(object)Tree.Nodes[0].Nodes[i].Tag).Adresa);
                 }
             }
-            // If all ten addresses are taken, First throws InvalidOperationException.
-            byte vrati = Convert.ToByte(Enumerable.Range(1, 10).Except(q).First());
+            // If all ten addresses are taken, the result is 0.
+            byte vrati = Convert.ToByte(Enumerable.Range(1, 10).Except(q).FirstOrDefault());
             return vrati;
         }
         /// <summary>
