@@ -37,6 +37,12 @@ namespace App.Configuration
 			if (selectionDialog.ShowDialog() == true)
 			{
 				byte address = this.FindFreeDeviceAddress(selectionDialog.Options.PortType);
+				// Address 0 means every address on that port is taken; nothing is added.
+				if (address == 0)
+				{
+					this.hostWindow.ShowLogMessage(CommonCore.Properties.Resources.sNedostupne);
+					return null;
+				}
 				node = (TLAKELGASDATA)((OBJEKTDATA)this.Tree.SystemData).OwnerTreeNodeStructure.Add(selectionDialog.Options.ConnectionType, 0);
 				((ZARIZENIDATA)node).Bit_PORT = selectionDialog.Options.PortType;
 				((DISPLAYDATA)node).Adresa = address;
