@@ -480,8 +480,8 @@ namespace App.ParamEditor
                     }
                 }
             }
-            // When all ten addresses are taken, First throws InvalidOperationException.
-            byte @AddNr = Convert.ToByte(Enumerable.Range(1, 10).Except(q).First());
+            // When all ten addresses are taken, the result is 0.
+            byte @AddNr = Convert.ToByte(Enumerable.Range(1, 10).Except(q).FirstOrDefault());
             return @AddNr;
         }
         /// <summary>
