@@ -144,7 +144,8 @@ namespace App.ParamEditor
 
 		/// <summary>
 		/// Shows the add-device dialog and returns the new node, or null when the dialog is
-		/// cancelled or a read fails. A node that fails to read is removed again.
+		/// cancelled, the port has no free address or a read fails. A node that fails to read is
+		/// removed again.
 		/// </summary>
 		private async Task<TLAKELGASDATA> ReadGasTankAsync(TYP? typeFilter)
 		{
@@ -156,6 +157,12 @@ namespace App.ParamEditor
 				// The free address is looked up for the chosen port before the node is added under
 				// the system data.
 				byte address = FindFreePort(dialog.Selection.Port);
+				// Address 0 means every address on that port is taken; nothing is added.
+				if (address == 0)
+				{
+					hostWindow.ShowMessage(CommonCore.Properties.Resources.sNedostupne);
+					return null;
+				}
 				node = (TLAKELGASDATA)(object)((OBJEKTDATA)ParamTree.SystemData).OwnerTreeNodeStructure.Add(dialog.Selection.DeviceType, (byte)0);
 				((ZARIZENIDATA)node).Bit_PORT = dialog.Selection.Port;
 				((DISPLAYDATA)node).Adresa = address;
