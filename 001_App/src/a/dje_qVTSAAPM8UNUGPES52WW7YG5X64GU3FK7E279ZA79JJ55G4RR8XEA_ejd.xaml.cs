@@ -534,8 +534,8 @@ namespace App.Resources
                 }
             }
             // Used addresses outside 1–10 and duplicates have no effect. If all ten are taken,
-            // First throws InvalidOperationException.
-            byte result = Convert.ToByte(Enumerable.Except<int>(Enumerable.Range(1, 10), list).First<int>());
+            // the result is 0.
+            byte result = Convert.ToByte(Enumerable.Except<int>(Enumerable.Range(1, 10), list).FirstOrDefault<int>());
             return result;
         }
     }
