@@ -6488,6 +6488,12 @@ namespace App.Resources
 			if (selectionDialog.ShowDialog() == true)
 			{
 				byte address = this.FindFreeExpanderAddress(selectionDialog.Options.PortType);
+				// Address 0 means every address on that port is taken; nothing is added.
+				if (address == 0)
+				{
+					this.hcb.ShowStatusMessage(CommonCore.Properties.Resources.sNedostupne);
+					return null;
+				}
 				node = (TLAKELGASDATA)((OBJEKTDATA)this.hcc.SystemData).OwnerTreeNodeStructure.Add(selectionDialog.Options.ConnectionType, 0);
 				((ZARIZENIDATA)node).Bit_PORT = selectionDialog.Options.PortType;
 				((DISPLAYDATA)node).Adresa = address;
