@@ -481,7 +481,8 @@ namespace ParameterEditor
                             if (e.RemovedItems.Count > 0)//Obsah seznamu se obnovuje i jinde, proto se odstraňuje jen při skutečné změně výběru
                             {
                                 var removedEquation = FindEquation(CurrentObject);
-                                RemoveTreeNode(((OBJEKTDATA)removedEquation).OwnerTreeNodeStructure, false);//Odebrání současně vybraného
+                                if (removedEquation != null)
+                                    RemoveTreeNode(((OBJEKTDATA)removedEquation).OwnerTreeNodeStructure, false);//Odebrání současně vybraného
                                 removedEquation = null;
                             }
                         }
