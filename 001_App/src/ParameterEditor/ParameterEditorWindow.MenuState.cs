@@ -119,14 +119,12 @@ namespace ParameterEditor
                 MenuItem34.IsEnabled = isModuleLevel && PARAM.JeVolnyVstup(ownerStructure, TYP.Velicina50, -1, parameters) != -1 && selectedType == TYP.Modul148 && PARAM.JePocetVelicinMensiNezMax(TYP.Velicina50, rootType, parameters);
                 MenuItem35.IsEnabled = isModuleLevel && PARAM.JeVolnyVstup(ownerStructure, TYP.Velicina51, -1, parameters) != -1 && PARAM.JePocetVelicinMensiNezMax(TYP.Velicina51, rootType, parameters);
                 MenuItem36.IsEnabled = isModuleLevel && PARAM.JeVolnyVstup(ownerStructure, TYP.Velicina52, -1, parameters) != -1 && PARAM.JePocetVelicinMensiNezMax(TYP.Velicina52, rootType, parameters);
-                // The free input is checked for Velicina50, but the capacity limit is checked for
-                // Velicina30.
                 MenuItem38.IsEnabled = isModuleLevel && PARAM.JeVolnyVstup(ownerStructure, TYP.Velicina50, -1, parameters) != -1
                                     && (selectedType == TYP.Modul4 || selectedType == TYP.Modul104 || selectedType == TYP.Modul113 || selectedType == TYP.Modul118
                                         || selectedType == TYP.Modul121 || selectedType == TYP.Modul143 || selectedType == TYP.Modul107 || selectedType == TYP.Modul123
                                         || selectedType == TYP.Modul6 || selectedType == TYP.Modul101 || selectedType == TYP.Modul40 || selectedType == TYP.Modul132
                                         || selectedType == TYP.Modul135 || selectedType == TYP.Modul129 || selectedType == TYP.Modul138 || selectedType == TYP.Modul149)
-                                    && PARAM.JePocetVelicinMensiNezMax(TYP.Velicina30, rootType, parameters);
+                                    && PARAM.JePocetVelicinMensiNezMax(TYP.Velicina50, rootType, parameters);
                 MenuItem37.IsEnabled = isModuleLevel && PARAM.JeVolnyVstupDefault(Tree.SelectedNode.Tag.OwnerTreeNodeStructure, TYP.Velicina51, PARAM.DejVlastnostiZarizeni(selectedType).NapajeniModemuVyst, parameters);
 
                 // Items 40 to 43 have no level or type check. Only the root-wide count limits
