@@ -396,7 +396,9 @@ namespace App.DeviceEditor
                                     ((ComboBox522.Items[i] as ComboBoxItem).Tag as OBJEKTDATA).Typ == hX_VelicinaIN.Typ &&
                                     ((ComboBox522.Items[i] as ComboBoxItem).Tag as OBJEKTCISLODATA).Cislo == ((OBJEKTCISLODATA)hX_VelicinaIN).Cislo)
                                 {
+                                    ComboBox522.SelectionChanged -= OnSelectionChanged;
                                     ComboBox522.SelectedIndex = i;
+                                    ComboBox522.SelectionChanged += OnSelectionChanged;
                                     break;
                                 }
                             }
@@ -409,7 +411,9 @@ namespace App.DeviceEditor
                                     ((ComboBox522.Items[i] as ComboBoxItem).Tag as OBJEKTDATA).Typ == hX_VelicinaIN.Typ &&
                                     ((ComboBox522.Items[i] as ComboBoxItem).Tag as OBJEKTCISLODATA).Cislo == ((OBJEKTCISLODATA)hX_VelicinaIN).Cislo)
                                 {
+                                    ComboBox522.SelectionChanged -= OnSelectionChanged;
                                     ComboBox522.SelectedIndex = i;
+                                    ComboBox522.SelectionChanged += OnSelectionChanged;
                                     break;
                                 }
                             }
