@@ -436,7 +436,7 @@ namespace App.Configuration
 
             // This line reads TypSpalneTeploDefaultJednotka, so the unit combos are refilled,
             // reselected and UpdateDefaultUnits is called before it.
-            Tree.SystemData.SpalneTeplo = (Convert.ToSingle((float)hostWindow.ParseField(CalorificHeatBox, ViewModes.FieldKind.Decimal).Value / Telves.Comms.Core.Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka] + Telves.Comms.Core.Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]));
+            Tree.SystemData.SpalneTeplo = (Convert.ToSingle(((float)hostWindow.ParseField(CalorificHeatBox, ViewModes.FieldKind.Decimal).Value - Telves.Comms.Core.Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]) / Telves.Comms.Core.Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]));
 
             Tree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ParseField(CalorificValueBox, ViewModes.FieldKind.Decimal).Value);
 
