@@ -304,9 +304,9 @@ namespace App.Configuration
             if (result == true)
             {
                 CalorificHeatBox.Text = dialog.Result.Value;
-                // The entered value is changed from the default unit into the stored unit as value
-                // / digit + offset. For example, 36 with digit 3.6 and offset 0 is stored as 10.
-                Tree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ParseField(CalorificHeatBox, ViewModes.FieldKind.Decimal).Value / Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]);
+                // The entered value is changed from the default unit into the stored unit as (value
+                // - offset) / digit. For example, 36 with digit 3.6 and offset 0 is stored as 10.
+                Tree.SystemData.SpalneTeplo = Convert.ToSingle(((float)hostWindow.ParseField(CalorificHeatBox, ViewModes.FieldKind.Decimal).Value - Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]) / Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]);
             }
         }
 
