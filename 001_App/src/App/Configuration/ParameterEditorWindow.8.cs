@@ -279,21 +279,20 @@ namespace App.Configuration
 
                     if (sender == ValueBox15AD && !hostWindow.ParseField(ValueBox15AD, FieldKind.Float).HasError)
                     {
-                        // Unlike 407, this divides first and adds the offset afterwards. With
-                        // digit 2 and offset 1, an entry of 10 stores 6 here, while 407 would
-                        // store (10 − 1) / 2 = 4.5.
-                        Tree.SystemData.BarometrickyTlak = Convert.ToSingle((float)hostWindow.ParseField(ValueBox15AD, FieldKind.Float).Value / Constants.DigitJednotek[Tree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[Tree.SystemData.TypTlakDefaultJednotka]);
+                        // As for the reference pressure, the offset is taken off first and the
+                        // rest divided by the digit: with digit 2 and offset 1, an entry of 10
+                        // stores (10 − 1) / 2 = 4.5.
+                        Tree.SystemData.BarometrickyTlak = Convert.ToSingle(((float)hostWindow.ParseField(ValueBox15AD, FieldKind.Float).Value - Constants.OffsetJednotek[Tree.SystemData.TypTlakDefaultJednotka]) / Constants.DigitJednotek[Tree.SystemData.TypTlakDefaultJednotka]);
                     }
                     if (sender == ValueBox15AE && !hostWindow.ParseField(ValueBox15AE, FieldKind.Float).HasError)
                     {
-                        // Height uses the same divide-then-add order as 240, with the default
-                        // height unit.
-                        Tree.SystemData.Vyska = Convert.ToSingle((float)hostWindow.ParseField(ValueBox15AE, FieldKind.Float).Value / Constants.DigitJednotek[Tree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[Tree.SystemData.TypVyskaDefaultJednotka]);
+                        // Height uses the same formula, with the default height unit.
+                        Tree.SystemData.Vyska = Convert.ToSingle(((float)hostWindow.ParseField(ValueBox15AE, FieldKind.Float).Value - Constants.OffsetJednotek[Tree.SystemData.TypVyskaDefaultJednotka]) / Constants.DigitJednotek[Tree.SystemData.TypVyskaDefaultJednotka]);
                     }
                     if (sender == CalorificHeatBox && !hostWindow.ParseField(CalorificHeatBox, FieldKind.Float).HasError)
                     {
-                        // Same order as 240, with the default calorific unit.
-                        Tree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ParseField(CalorificHeatBox, FieldKind.Float).Value / Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]);
+                        // Same formula, with the default calorific unit.
+                        Tree.SystemData.SpalneTeplo = Convert.ToSingle(((float)hostWindow.ParseField(CalorificHeatBox, FieldKind.Float).Value - Constants.OffsetJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]) / Constants.DigitJednotek[Tree.SystemData.TypSpalneTeploDefaultJednotka]);
                     }
                     if (sender == CalorificValueBox && !hostWindow.ParseField(CalorificValueBox, FieldKind.Float).HasError)
                     {
