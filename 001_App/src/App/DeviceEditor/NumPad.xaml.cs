@@ -569,7 +569,7 @@ namespace App.DeviceEditor
                                 (!InputValidator.Parse(TextBox376, ValueKind.Float).IsInvalid)
                             )
                         {
-                            ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).BarometrickyTlak = Convert.ToSingle((float)InputValidator.Parse(TextBox376, ValueKind.Float).Value / PARAM.KONST.DigitJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTlakDefaultJednotka] + PARAM.KONST.OffsetJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTlakDefaultJednotka]);
+                            ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).BarometrickyTlak = Convert.ToSingle(((float)InputValidator.Parse(TextBox376, ValueKind.Float).Value - PARAM.KONST.OffsetJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTlakDefaultJednotka]) / PARAM.KONST.DigitJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypTlakDefaultJednotka]);
                         }
                     }
 
@@ -584,7 +584,7 @@ namespace App.DeviceEditor
                                 (!InputValidator.Parse(TextBox379, ValueKind.Float).IsInvalid)
                             )
                         {
-                            ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).Vyska = Convert.ToSingle((float)InputValidator.Parse(TextBox379, ValueKind.Float).Value / PARAM.KONST.DigitJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypVyskaDefaultJednotka] + PARAM.KONST.OffsetJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypVyskaDefaultJednotka]);
+                            ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).Vyska = Convert.ToSingle(((float)InputValidator.Parse(TextBox379, ValueKind.Float).Value - PARAM.KONST.OffsetJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypVyskaDefaultJednotka]) / PARAM.KONST.DigitJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypVyskaDefaultJednotka]);
                         }
                     }
 
@@ -599,7 +599,7 @@ namespace App.DeviceEditor
                                 (!InputValidator.Parse(TextBox392, ValueKind.Float).IsInvalid)
                             )
                         {
-                            ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).SpalneTeplo = Convert.ToSingle((float)InputValidator.Parse(TextBox392, ValueKind.Float).Value / PARAM.KONST.DigitJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypSpalneTeploDefaultJednotka] + PARAM.KONST.OffsetJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypSpalneTeploDefaultJednotka]);
+                            ((SYSTEMDATA)DeviceTree.Nodes[0].Tag).SpalneTeplo = Convert.ToSingle(((float)InputValidator.Parse(TextBox392, ValueKind.Float).Value - PARAM.KONST.OffsetJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypSpalneTeploDefaultJednotka]) / PARAM.KONST.DigitJednotek[((SYSTEMDATA)DeviceTree.Nodes[0].Tag).TypSpalneTeploDefaultJednotka]);
                         }
                     }
 
