@@ -163,9 +163,9 @@ namespace App.ParamEditor
             if (calculateWindow.ShowDialog() == dr)
             {
                 CalorificTextBox.Text = calculateWindow.Result.LastInput;
-                // The entered value is converted with the default unit's table entries: value /
-                // Digit + Offset. For example, 10 with a digit of 2 and an offset of 0 stores 5.
-                ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.CV).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+                // The entered value is converted with the default unit's table entries: (value -
+                // Offset) / Digit. For example, 10 with a digit of 2 and an offset of 0 stores 5.
+                ParamTree.SystemData.SpalneTeplo = Convert.ToSingle(((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.CV).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
             }
         }
 
