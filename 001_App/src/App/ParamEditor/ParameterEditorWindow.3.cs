@@ -311,23 +311,23 @@ namespace App.ParamEditor
                    //Nastaveni->Vypocty
                    if (k == ValueTextBoxA && hostWindow.ValidateTextBox(ValueTextBoxA, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       // Here the stored value is entry / factor + offset. With factor 2 and
-                       // offset 1, an entry of 10 is stored as 6.
-                       ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle((float)hostWindow.ValidateTextBox(ValueTextBoxA, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                       // Here the stored value is (entry - offset) / factor. With factor 2 and
+                       // offset 1, an entry of 10 is stored as 4.5.
+                       ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle(((float)hostWindow.ValidateTextBox(ValueTextBoxA, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
                    }
 
                    if (k == ValueTextBoxB && hostWindow.ValidateTextBox(ValueTextBoxB, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       // Same form as the barometric pressure (entry / factor + offset), using the
+                       // Same form as the barometric pressure ((entry - offset) / factor), using the
                        // default altitude unit.
-                       ParamTree.SystemData.Vyska = Convert.ToSingle((float)hostWindow.ValidateTextBox(ValueTextBoxB, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
+                       ParamTree.SystemData.Vyska = Convert.ToSingle(((float)hostWindow.ValidateTextBox(ValueTextBoxB, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
                    }
 
                    if (k == CalorificTextBox && hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
                    {
-                       // Same form (entry / factor + offset), using the default unit for calorific
+                       // Same form ((entry - offset) / factor), using the default unit for calorific
                        // value.
-                       ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+                       ParamTree.SystemData.SpalneTeplo = Convert.ToSingle(((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
                    }
 
                    if (k == HutnotaTextBox && hostWindow.ValidateTextBox(HutnotaTextBox, AppConstants.FieldRole.Float).IsInvalid == false)
