@@ -188,7 +188,7 @@ namespace App.ParamEditor {
             // The relative density is turned into a density using the ratio of the gas and air
             // density table entries at index 1.
             HutnotaTextBox.Text = string.Format(StringLookup.Get(-787214132), relativeDensity * (Constants.PrepocetHustotyPlynu[1] / Constants.HustotaVzduchu[1]));
-            ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Decimal).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+            ParamTree.SystemData.SpalneTeplo = Convert.ToSingle(((float)hostWindow.ValidateTextBox(CalorificTextBox, AppConstants.FieldRole.Decimal).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
             ParamTree.SystemData.Hutnota = Convert.ToSingle((float)hostWindow.ValidateTextBox(HutnotaTextBox, AppConstants.FieldRole.Decimal).Value);
             RefreshUnitLabels();
             hostWindow.ShowMessage(CommonCore.Properties.Resources.sPrikazProveden);
