@@ -391,25 +391,24 @@ namespace App
                         }
                     }
 
-                    // BarometrickyTlak uses stored = entered / DigitJednotek + OffsetJednotek for
+                    // BarometrickyTlak uses stored = (entered - OffsetJednotek) / DigitJednotek for
                     // the default pressure unit. With a hypothetical digit of 10 and offset of 0,
                     // entering 1013 stores 101.3.
                     if ((Object == this.txt_BarTlak_KURZY) && !host.ValidateTextBox(this.txt_BarTlak_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle((float)host.ValidateTextBox(this.txt_BarTlak_KURZY, DisplayMode.FieldIndex.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
+                        ParamTree.SystemData.BarometrickyTlak = Convert.ToSingle(((float)host.ValidateTextBox(this.txt_BarTlak_KURZY, DisplayMode.FieldIndex.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypTlakDefaultJednotka]);
                     }
 
-                    // Vyska uses the same divide-then-add formula with TypVyskaDefaultJednotka.
+                    // Vyska uses the same formula with TypVyskaDefaultJednotka.
                     if ((Object == this.txt_Vyska_KURZY) && !host.ValidateTextBox(this.txt_Vyska_KURZY, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.Vyska = Convert.ToSingle((float)host.ValidateTextBox(this.txt_Vyska_KURZY, DisplayMode.FieldIndex.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
+                        ParamTree.SystemData.Vyska = Convert.ToSingle(((float)host.ValidateTextBox(this.txt_Vyska_KURZY, DisplayMode.FieldIndex.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypVyskaDefaultJednotka]);
                     }
 
-                    // SpalneTeplo uses the same divide-then-add formula with
-                    // TypSpalneTeploDefaultJednotka.
+                    // SpalneTeplo uses the same formula with TypSpalneTeploDefaultJednotka.
                     if ((Object == this.HeatingValueText) && !host.ValidateTextBox(this.HeatingValueText, DisplayMode.FieldIndex.Float).HasError)
                     {
-                        ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)host.ValidateTextBox(this.HeatingValueText, DisplayMode.FieldIndex.Float).Value / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+                        ParamTree.SystemData.SpalneTeplo = Convert.ToSingle(((float)host.ValidateTextBox(this.HeatingValueText, DisplayMode.FieldIndex.Float).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]) / Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
                     }
 
                     // Hutnota is stored as parsed; no unit table is applied.
