@@ -288,10 +288,10 @@ namespace App {
             if (humidityDlg.ShowDialog() == true) {
                 HeatingValueText.Text = humidityDlg.Output.HeatingValue;
                 // The entered value is converted to the default unit of the stored calorific
-                // value: it is divided by that unit's factor and then the unit's offset is added.
-                // For example, 40 with factor 4 and offset 1 gives 40 / 4 + 1 = 11.
-                ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((float)host.ValidateTextBox(HeatingValueText, DisplayMode.FieldIndex.Decimal).Value /
-                    Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+                // value: the unit's offset is taken off and the rest divided by that unit's factor.
+                // For example, 40 with factor 4 and offset 1 gives (40 - 1) / 4 = 9.75.
+                ParamTree.SystemData.SpalneTeplo = Convert.ToSingle(((float)host.ValidateTextBox(HeatingValueText, DisplayMode.FieldIndex.Decimal).Value - Constants.OffsetJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]) /
+                    Constants.DigitJednotek[ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
             }
         }
 
