@@ -70,8 +70,8 @@ namespace App
             if (sender == AirOptionButton)
             {
                 // 11.500 is the double 11.5, written with the current culture's decimal separator.
-                // The stored SpalneTeplo is the parsed text divided by DigitJednotek and plus
-                // OffsetJednotek, both taken for the default heating unit. For example, with a
+                // The stored SpalneTeplo is the parsed text less OffsetJednotek, divided by
+                // DigitJednotek, both taken for the default heating unit. For example, with a
                 // digit of 1000 and an offset of 0, 11.5 is stored as 0.0115.
                 HeatingValueText.Text = 11.500.ToString();     // MJ/m3
                 density = 0.774f;
@@ -79,7 +79,7 @@ namespace App
             // Relativni hustota (vypocteme primo, jelikoz se v Setup Wizardu nezadava)
             DensityText.Text = string.Format("{0:0.00}", density * (Constants.PrepocetHustotyPlynu[(int)UNIT._kg3] / Constants.HustotaVzduchu[(int)UNIT._kg3]));
             // Spalne teplo
-            ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((Convert.ToDouble(host.ValidateTextBox(HeatingValueText, DisplayMode.FieldIndex.Decimal).Value) / Constants.DigitJednotek[(int)ParamTree.SystemData.TypSpalneTeploDefaultJednotka]) + (double)Constants.OffsetJednotek[(int)ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
+            ParamTree.SystemData.SpalneTeplo = Convert.ToSingle((Convert.ToDouble(host.ValidateTextBox(HeatingValueText, DisplayMode.FieldIndex.Decimal).Value) - (double)Constants.OffsetJednotek[(int)ParamTree.SystemData.TypSpalneTeploDefaultJednotka]) / Constants.DigitJednotek[(int)ParamTree.SystemData.TypSpalneTeploDefaultJednotka]);
             // Hustota
             ParamTree.SystemData.Hutnota = Convert.ToSingle((Convert.ToDouble(host.ValidateTextBox(DensityText, DisplayMode.FieldIndex.Decimal).Value)));
 
