@@ -259,15 +259,15 @@ namespace DeviceConfig {
                     }
                     // barometricky tlak Z
                     if ((sender == SettingsText39) && !owner.GetZadanouHodnotuSNJP(SettingsText39, FieldType.Float).Chyba) {
-                        ((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).BarometrickyTlak = System.Convert.ToSingle((((float)(owner.GetZadanouHodnotuSNJP(SettingsText39, FieldType.Float).CoSeViselo)) / KONST.DigitJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypTlakDefaultJednotka]) + KONST.OffsetJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypTlakDefaultJednotka]);
+                        ((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).BarometrickyTlak = System.Convert.ToSingle((((float)(owner.GetZadanouHodnotuSNJP(SettingsText39, FieldType.Float).CoSeViselo)) - KONST.OffsetJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypTlakDefaultJednotka]) / KONST.DigitJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypTlakDefaultJednotka]);
                     }
                     // nadmořská výška
                     if ((sender == SettingsText40) && !owner.GetZadanouHodnotuSNJP(SettingsText40, FieldType.Float).Chyba) {
-                        ((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).Vyska = System.Convert.ToSingle((((float)(owner.GetZadanouHodnotuSNJP(SettingsText40, FieldType.Float).CoSeViselo)) / KONST.DigitJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypVyskaDefaultJednotka]) + KONST.OffsetJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypVyskaDefaultJednotka]);
+                        ((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).Vyska = System.Convert.ToSingle((((float)(owner.GetZadanouHodnotuSNJP(SettingsText40, FieldType.Float).CoSeViselo)) - KONST.OffsetJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypVyskaDefaultJednotka]) / KONST.DigitJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypVyskaDefaultJednotka]);
                     }
                     // spalné teplo
                     if ((sender == ExpressionTextBox) && !owner.GetZadanouHodnotuSNJP(ExpressionTextBox, FieldType.Float).Chyba) {
-                        ((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).SpalneTeplo = System.Convert.ToSingle((((float)(owner.GetZadanouHodnotuSNJP(ExpressionTextBox, FieldType.Float).CoSeViselo)) / KONST.DigitJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypSpalneTeploDefaultJednotka]) + KONST.OffsetJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypSpalneTeploDefaultJednotka]);
+                        ((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).SpalneTeplo = System.Convert.ToSingle((((float)(owner.GetZadanouHodnotuSNJP(ExpressionTextBox, FieldType.Float).CoSeViselo)) - KONST.OffsetJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypSpalneTeploDefaultJednotka]) / KONST.DigitJednotek[((SYSTEMDATA)(object)(DeviceTree.Nodes[0].Tag)).TypSpalneTeploDefaultJednotka]);
                     }
                     // hutnota
                     if ((sender == NameTextBox) && !owner.GetZadanouHodnotuSNJP(NameTextBox, FieldType.Float).Chyba) {
