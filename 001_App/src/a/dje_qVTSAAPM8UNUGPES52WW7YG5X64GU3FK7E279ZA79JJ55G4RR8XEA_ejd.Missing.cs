@@ -1365,7 +1365,7 @@ namespace App.Resources
 
             hve.Text = string.Format("{0:0.000}", SpalneTeplo * (Telves.Comms.Core.Constants.PrepocetHustotyPlynu[1] / Telves.Comms.Core.Constants.HustotaVzduchu[1]));
 
-            hcc.SystemData.SpalneTeplo = (Convert.ToSingle((float)hcb.ValidateInput(hvm, ConfigTables.ColumnType.Float).payload / Telves.Comms.Core.Constants.DigitJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka] + Telves.Comms.Core.Constants.OffsetJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka]));
+            hcc.SystemData.SpalneTeplo = (Convert.ToSingle(((float)hcb.ValidateInput(hvm, ConfigTables.ColumnType.Float).payload - Telves.Comms.Core.Constants.OffsetJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka]) / Telves.Comms.Core.Constants.DigitJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka]));
 
             hcc.SystemData.Hutnota = Convert.ToSingle((float)hcb.ValidateInput(hve, ConfigTables.ColumnType.Float).payload);
 
@@ -1639,7 +1639,7 @@ namespace App.Resources
             {
                 hvm.Text = dialog.Result.Value;
 
-                hcc.SystemData.SpalneTeplo = Convert.ToSingle((float)hcb.ValidateInput(hvm, ConfigTables.ColumnType.Float).payload / Constants.DigitJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka]);
+                hcc.SystemData.SpalneTeplo = Convert.ToSingle(((float)hcb.ValidateInput(hvm, ConfigTables.ColumnType.Float).payload - Constants.OffsetJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka]) / Constants.DigitJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka]);
             }
         }
 
@@ -10673,17 +10673,17 @@ namespace App.Resources
                     if (sender == huw && !hcb.ValidateInput(huw, ConfigTables.ColumnType.Float).isSuccess)
                     {
 
-                        hcc.SystemData.BarometrickyTlak = Convert.ToSingle((float)hcb.ValidateInput(huw, ConfigTables.ColumnType.Float).payload / Constants.DigitJednotek[hcc.SystemData.TypTlakDefaultJednotka] + Constants.OffsetJednotek[hcc.SystemData.TypTlakDefaultJednotka]);
+                        hcc.SystemData.BarometrickyTlak = Convert.ToSingle(((float)hcb.ValidateInput(huw, ConfigTables.ColumnType.Float).payload - Constants.OffsetJednotek[hcc.SystemData.TypTlakDefaultJednotka]) / Constants.DigitJednotek[hcc.SystemData.TypTlakDefaultJednotka]);
                     }
                     if (sender == huz && !hcb.ValidateInput(huz, ConfigTables.ColumnType.Float).isSuccess)
                     {
 
-                        hcc.SystemData.Vyska = Convert.ToSingle((float)hcb.ValidateInput(huz, ConfigTables.ColumnType.Float).payload / Constants.DigitJednotek[hcc.SystemData.TypVyskaDefaultJednotka] + Constants.OffsetJednotek[hcc.SystemData.TypVyskaDefaultJednotka]);
+                        hcc.SystemData.Vyska = Convert.ToSingle(((float)hcb.ValidateInput(huz, ConfigTables.ColumnType.Float).payload - Constants.OffsetJednotek[hcc.SystemData.TypVyskaDefaultJednotka]) / Constants.DigitJednotek[hcc.SystemData.TypVyskaDefaultJednotka]);
                     }
                     if (sender == hvm && !hcb.ValidateInput(hvm, ConfigTables.ColumnType.Float).isSuccess)
                     {
 
-                        hcc.SystemData.SpalneTeplo = Convert.ToSingle((float)hcb.ValidateInput(hvm, ConfigTables.ColumnType.Float).payload / Constants.DigitJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka] + Constants.OffsetJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka]);
+                        hcc.SystemData.SpalneTeplo = Convert.ToSingle(((float)hcb.ValidateInput(hvm, ConfigTables.ColumnType.Float).payload - Constants.OffsetJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka]) / Constants.DigitJednotek[hcc.SystemData.TypSpalneTeploDefaultJednotka]);
                     }
                     if (sender == hve && !hcb.ValidateInput(hve, ConfigTables.ColumnType.Float).isSuccess)
                     {
