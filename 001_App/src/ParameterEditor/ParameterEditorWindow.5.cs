@@ -147,7 +147,7 @@ namespace ParameterEditor
                 bool usesResultUnits =
                     data.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.PRECO22MODEM ||
                     data.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.UCPDEVICE ||
-                    data.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.UCPDEVICE;
+                    data.OwnerTreeNodeStructure.Parent.Tag.Typ == TYP.METER;
                 bool hasUnit;
                 if (usesResultUnits)
                 {
