@@ -914,31 +914,36 @@ namespace ParameterEditor
                         TextBox55.TextChanged -= ParameterTextBox_TextChanged;
                         TextBox56.TextChanged -= ParameterTextBox_TextChanged;
 
-                        // Unlike most fields, the designation, name and both state texts are
-                        // stored even when empty.
-                        if (sender == DesignationTextBox)
-                            ((OBJEKTCISLODATA)CurrentObject).Oznaceni = DesignationTextBox.Text;
+                        try
+                        {
+                            // Unlike most fields, the designation, name and both state texts are
+                            // stored even when empty.
+                            if (sender == DesignationTextBox)
+                                ((OBJEKTCISLODATA)CurrentObject).Oznaceni = DesignationTextBox.Text;
 
-                        if (sender == NameTextBox)
-                            ((OBJEKTCISLODATA)CurrentObject).Nazev = NameTextBox.Text;
+                            if (sender == NameTextBox)
+                                ((OBJEKTCISLODATA)CurrentObject).Nazev = NameTextBox.Text;
 
-                        // text spinace 0
-                        if (sender == TextBox55)
-                            ((VELICINABINDATA)CurrentObject).TextProLog0 = TextBox55.Text;
-                        // text spinace 1
-                        if (sender == TextBox56)
-                            ((VELICINABINDATA)CurrentObject).TextProLog1 = TextBox56.Text;
+                            // text spinace 0
+                            if (sender == TextBox55)
+                                ((VELICINABINDATA)CurrentObject).TextProLog0 = TextBox55.Text;
+                            // text spinace 1
+                            if (sender == TextBox56)
+                                ((VELICINABINDATA)CurrentObject).TextProLog1 = TextBox56.Text;
 
-                        // aktualizace nazvu po zmene
-                        update_treenode();
-                        zakazzaporkod();
-
-                        // The handler is attached again only after update_treenode and
-                        // zakazzaporkod have returned.
-                        DesignationTextBox.TextChanged += ParameterTextBox_TextChanged;
-                        NameTextBox.TextChanged += ParameterTextBox_TextChanged;
-                        TextBox55.TextChanged += ParameterTextBox_TextChanged;
-                        TextBox56.TextChanged += ParameterTextBox_TextChanged;
+                            // aktualizace nazvu po zmene
+                            update_treenode();
+                            zakazzaporkod();
+                        }
+                        finally
+                        {
+                            // The handler is attached again only after update_treenode and
+                            // zakazzaporkod have returned or thrown.
+                            DesignationTextBox.TextChanged += ParameterTextBox_TextChanged;
+                            NameTextBox.TextChanged += ParameterTextBox_TextChanged;
+                            TextBox55.TextChanged += ParameterTextBox_TextChanged;
+                            TextBox56.TextChanged += ParameterTextBox_TextChanged;
+                        }
                     }
                 }
             }
