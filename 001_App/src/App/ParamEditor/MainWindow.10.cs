@@ -340,11 +340,13 @@ namespace App.ParamEditor
                             }
                             else
                             {
-                                // In tab mode, opening the wizard also closes the Tools and
-                                // ParameterEditor tabs. In window mode those tabs stay.
+                                // In tab mode, opening the wizard also closes the Tools,
+                                // ParameterEditor and Profile tabs. In window mode those tabs stay.
                                 RemoveTabByName(GetTabTitle(AppConstants.ActionCode.Tools));
 
                                 RemoveTabByName(GetTabTitle(AppConstants.ActionCode.ParameterEditor));
+
+                                RemoveTabByName(GetTabTitle(AppConstants.ActionCode.Profile));
 
                                 OpenTab(AppConstants.ActionCode.DeviceWizard, ActiveDeviceWindow);
                             }
