@@ -288,10 +288,11 @@ namespace a
                             }
                             else
                             {
-                                // When asking was needed, both Settings and Registers go through
-                                // jsh before jsk. When no view was open, only Settings does.
+                                // When asking was needed, Settings, Registers and Timestamp go
+                                // through jsh before jsk. When no view was open, only Settings does.
                                 this.jsh(this.jsi(fn.Settings));
                                 this.jsh(this.jsi(fn.Registers));
+                                this.jsh(this.jsi(fn.Timestamp));
                                 this.jsk(fn.Parameters, this.jkg);
                             }
                         }
