@@ -316,6 +316,7 @@ namespace App.DeviceEditor
                                 // window is registered.
                                 AppendLog(GetRequestText(RequestKind.UlozeniDT));
                                 AppendLog(GetRequestText(RequestKind.NacteniNastaveni));
+                                AppendLog(GetRequestText(RequestKind.NastaveniCasu));
                                 RegisterWindow(RequestKind.ProgramovaniKomponent, programmingWindow);
                             }
                         }
