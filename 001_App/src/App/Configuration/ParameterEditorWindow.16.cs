@@ -366,11 +366,12 @@ namespace App.Configuration
       #region OnChannelListKeyDown()
       private void OnChannelListKeyDown(Object sender, KeyEventArgs e)
       {
-         // With no selection, the first row is selected before the arrows are handled, so Up and
-         // Down start from row 0.
+         // With no selection, the key only selects the first row, so a first Down lands on
+         // row 0.
          if (DetailList.SelectedIndex == -1)
          {
             DetailList.SelectedIndex = 0;
+            return;
          }
          if (Keyboard.IsKeyDown(Key.Up) && DetailList.SelectedIndex != 0)
          {
