@@ -480,7 +480,7 @@ namespace App.ParamEditor
         }
 
         /// <summary>
-        /// With nothing selected, the first item is selected before the keys are read.
+        /// With nothing selected, the key only selects the first item.
         /// </summary>
         private void OnObjectListKeyDown(object k, System.Windows.Input.KeyEventArgs q)
         {
@@ -488,6 +488,7 @@ namespace App.ParamEditor
             if (@as)
             {
                 this.ObjectList.SelectedIndex = 0;
+                return;
             }
             // This reads the live keyboard state rather than the event's key, so holding both
             // arrows applies both moves. Up stops at the first item.
