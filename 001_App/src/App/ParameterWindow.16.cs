@@ -118,12 +118,13 @@ namespace App
 
         private void OnListKeyDown(object sender, KeyEventArgs e)
         {
-            // With nothing selected (index -1), the selection first jumps to index 0, so the arrow
-            // keys always start from a real row.
+            // With nothing selected (index -1), the key only selects index 0, so a first Down
+            // lands on the first row.
             bool flag = this.detailList.SelectedIndex == -1;
             if (flag)
             {
                 this.detailList.SelectedIndex = 0;
+                return;
             }
 
             // The key is read from the live keyboard state, not from e.Key. Up stops at index 0,
