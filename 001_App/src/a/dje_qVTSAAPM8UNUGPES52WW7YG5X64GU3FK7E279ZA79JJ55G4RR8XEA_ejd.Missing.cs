@@ -4131,6 +4131,7 @@ namespace App.Resources
          if (hng.SelectedIndex == -1)
          {
             hng.SelectedIndex = 0;
+            return;
          }
          if (Keyboard.IsKeyDown(Key.Up) && hng.SelectedIndex != 0)
          {
