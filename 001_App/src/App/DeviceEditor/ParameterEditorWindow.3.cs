@@ -165,9 +165,8 @@ Window
 
             for (int i = 0; i < AddressSelector.Items.Count; i++)
             {
-                    // Unlike the diagnostic lists, this loop does not skip null Tags, so every
-                    // item here must carry an object Tag.
-                    if ((uint)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboBoxItem)AddressSelector.Items[i]).Tag).Typ == (adr & 0xFF) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)AddressSelector.Items[i]).Tag).Cislo == (adr >> 8 & 0xFF))
+                    // Like the diagnostic lists, this loop skips the empty entry, which has no Tag.
+                    if (((ComboBoxItem)AddressSelector.Items[i]).Tag != null && (uint)((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((ComboBoxItem)AddressSelector.Items[i]).Tag).Typ == (adr & 0xFF) && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)AddressSelector.Items[i]).Tag).Cislo == (adr >> 8 & 0xFF))
                     {
                         AddressSelector.SelectedIndex = i;
                         break;
