@@ -154,7 +154,7 @@ namespace App
 
             // Moving back stops at the first row and moving forward stops at the last, so the
             // index never steps past either end.
-            if (sender == SecondButton && MainDataGrid.SelectedIndex != 0)
+            if (sender == SecondButton && MainDataGrid.SelectedIndex > 0)
                 MainDataGrid.SelectedIndex -= 1;
 
             if (sender == NextButton2 && MainDataGrid.SelectedIndex != MainDataGrid.Items.Count - 1)
