@@ -368,7 +368,7 @@ namespace App.ParamEditor
             {
                 this.dataGrid.SelectedIndex = 0;
             }
-            if (sender == this.SecondActionButton && this.dataGrid.SelectedIndex != 0)
+            if (sender == this.SecondActionButton && this.dataGrid.SelectedIndex > 0)
             {
                 this.dataGrid.SelectedIndex -= 1;
             }
