@@ -705,7 +705,7 @@ namespace App.Configuration
 
 				if (sender == previousButton)
 				{
-					if (recordsGrid.SelectedIndex != 0)
+					if (recordsGrid.SelectedIndex > 0)
 					{
 						recordsGrid.SelectedIndex -= 1;
 					}
