@@ -83,10 +83,7 @@ namespace App.Configuration {
         /// sender: odesilatel
         /// e: argumenty udalosti
         private void OnValueTextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e) {
-            bool isEmpty = this.valueBox.Text.Length == 0;
-            if (isEmpty) {
-                this.confirmButton.IsEnabled = false;
-            }
+            this.confirmButton.IsEnabled = false;
 
             int kind;
             int selectedKind = this.valueKind;
