@@ -161,8 +161,14 @@ namespace App.Configuration
             try
             {
                 this.ActiveDriver.Login(command, subCommand);
-                structReadData = this.ActiveDriver.VanillaExecute(command, subCommand, arguments);
-                this.ActiveDriver.Logout(command, subCommand);
+                try
+                {
+                    structReadData = this.ActiveDriver.VanillaExecute(command, subCommand, arguments);
+                }
+                finally
+                {
+                    this.ActiveDriver.Logout(command, subCommand);
+                }
             }
             catch (Exception ex)
             {
