@@ -267,9 +267,8 @@ namespace App.Configuration
       internal void ExportLinesToFile()
       {
          String content;
-         // Lines are paired by index. The second file needs at least as many lines as the first,
-         // or values[id] throws IndexOutOfRangeException. A missing file throws
-         // FileNotFoundException.
+         // Lines are paired by index; a line the second file lacks is written empty. A missing
+         // file throws FileNotFoundException.
          String[] names = File.ReadAllLines(ResourceStrings.jj(-103228346));
          String[] values = File.ReadAllLines(ResourceStrings.jj(-103227971));
 
@@ -278,7 +277,7 @@ namespace App.Configuration
          content += ResourceStrings.jj(-103228016) + names.Length.ToString() + ResourceStrings.jj(-103227951);
          for (Int32 id = 0; id < names.Length; id++)
          {
-            content += ResourceStrings.jj(-103228116) + names[id] + ResourceStrings.jj(-103228103) + values[id] + ResourceStrings.jj(-103228109);
+            content += ResourceStrings.jj(-103228116) + names[id] + ResourceStrings.jj(-103228103) + (id < values.Length ? values[id] : String.Empty) + ResourceStrings.jj(-103228109);
          }
          content += ResourceStrings.jj(-103228148);
          // WriteAllText replaces any existing file.
