@@ -398,9 +398,8 @@ namespace App.ParamEditor
 
         /// <summary>
         /// Line i of the first file is paired with line i of the second, and the result overwrites
-        /// a third file. The second file needs at least as many lines as the first, or by[i]
-        /// throws, and any extra lines in it are ignored. The header holds the first file's line
-        /// count.
+        /// a third file. A line the second file lacks is written empty, and any extra lines in it
+        /// are ignored. The header holds the first file's line count.
         /// </summary>
         internal void ExportLinePairs()
         {
@@ -411,7 +410,7 @@ namespace App.ParamEditor
             int i;
             for (i = 0; i < @as.Length; i++)
             {
-                k = k + StringLookup.Get(-787173752) + @as[i] + StringLookup.Get(-787174027) + by[i] + StringLookup.Get(-787174045);
+                k = k + StringLookup.Get(-787173752) + @as[i] + StringLookup.Get(-787174027) + (i < by.Length ? by[i] : string.Empty) + StringLookup.Get(-787174045);
             }
             k += StringLookup.Get(-787174040);
             System.IO.File.WriteAllText(StringLookup.Get(-787174057), k);
