@@ -173,9 +173,7 @@ namespace App.Configuration
                 restrictionImage.ToolTip = mainWindow.CreateErrorBanner(CommonCore.Properties.Resources.sInformaceIdentifikaceVersionDesky);
             }//Tovarni
 
-            // This runs before outOfFactoryBox is filled below, so it sees the box's text at this
-            // point, not the device value.
-            if (outOfFactoryBox.Text == "OUT_OF_FACTORY_ASSEMBLY_PROVEDEN")
+            if (deviceInfo.OutOfFactoryAssembly.ToString() == "OUT_OF_FACTORY_ASSEMBLY_PROVEDEN")
                 settingsScroll.IsEnabled = false;
 
             foreach (KeyValuePair<Enums.OEM_Version, string> item in Constants.OEM_Description)//nastaveni a doplneni comboboxu OEM verzi
