@@ -348,7 +348,7 @@ namespace App
         //===========================================================================
         private void B_tarif_nacti_click(object objekt, RoutedEventArgs udalost)
         {
-            // The imported table must contain a TariffYear column. Its value 0 to 3 picks the
+            // The imported table must contain a datovyTyp column. Its value 0 to 3 picks the
             // target table, and rows with any other value are dropped.
             DisplayMode.ImportResult vysledek = objZamek.OpenKeyFile("tarif");
             if (vysledek.Success)
@@ -358,16 +358,16 @@ namespace App
                 for (int k = 0; k < tDataTable.Length; k++) tDataTable[k].Rows.Clear();
 
                 DataRow[] dra;
-                dra = vysledek.Table.Select("TariffYear=0");
+                dra = vysledek.Table.Select("datovyTyp=0");
                 for (int i = 0; i < dra.Length; i++)
                     tDataTable[0].ImportRow(dra[i]);
-                dra = vysledek.Table.Select("TariffYear=1");
+                dra = vysledek.Table.Select("datovyTyp=1");
                 for (int i = 0; i < dra.Length; i++)
                     tDataTable[1].ImportRow(dra[i]);
-                dra = vysledek.Table.Select("TariffYear=2");
+                dra = vysledek.Table.Select("datovyTyp=2");
                 for (int i = 0; i < dra.Length; i++)
                     tDataTable[2].ImportRow(dra[i]);
-                dra = vysledek.Table.Select("TariffYear=3");
+                dra = vysledek.Table.Select("datovyTyp=3");
                 for (int i = 0; i < dra.Length; i++)
                     tDataTable[3].ImportRow(dra[i]);
                 // Fresh views are bound so that the grids show the reloaded tables.
@@ -1178,7 +1178,7 @@ namespace App
                 int index = MejTable();
                 if (gGrid[index].SelectedIndex != -1 && dowCombo.AddedItems[0] is MyClassComboItem)
                 {
-                    DataRow myRowView = ((DataView)gGrid[index].ItemsSource).Table.Rows[gGrid[index].SelectedIndex];
+                    DataRow myRowView = ((DataRowView)gGrid[index].SelectedItem).Row;
                     TemplateTarifni t = new TemplateTarifni(myRowView);
                     int vInt = (dowCombo.AddedItems[0] as MyClassComboItem).ValueMember;
                     t.Period = (OKNO_PERIOD)vInt;
@@ -1244,7 +1244,8 @@ namespace App
             nr["datovyTyp"] = MejTable();
             nr["Enable"] = false;
             // New windows start as monthly, day index 0, tariff 1 and disabled. The header columns
-            // start at zero and a fixed activation date until the header controls overwrite them.
+            // take the tariff's values: from a row already in this table or its sibling, else as
+            // loaded; the activation date is set from the pickers on save.
             nr["Period"] = (int)OKNO_PERIOD.mesicni;
             nr["Monday"] = false;
             nr["Tuesday"] = false;
@@ -1258,14 +1259,24 @@ namespace App
             nr["Minute"] = 0;
             nr["Second"] = 0;
             nr["hodnota"] = 1;
-            nr["Aktivni"] = false;
-            nr["ID"] = 0;
-            nr["Rok"] = 0;
-            nr["Default"] = 0;
-            nr["Prazdniny"] = 0;
+            int tarif = tabulkaPodleTarifu / 2;
+            nr["Aktivni"] = vParam.Tarif[tarif].Aktivni;
+            nr["ID"] = vParam.Tarif[tarif].ID & 255;
+            nr["Rok"] = vParam.Tarif[tarif].ID >> 8;
+            nr["Default"] = vParam.Tarif[tarif].DefaultTarif + 1;
+            nr["Prazdniny"] = vParam.Tarif[tarif].PublicHoliday;
             nr["dtDatum"] = new DateTime(2000, 1, 1);
-            nr["denPrepnuti"] = 0;
-            nr["mesicPrepnuti"] = 0;
+            nr["denPrepnuti"] = ((tabulkaPodleTarifu & 1) == 0 ? vParam.Tarif[tarif].DatumPrepnutiDen : vParam.Tarif[tarif].DatumPrepnuti1Den) - 1;
+            nr["mesicPrepnuti"] = ((tabulkaPodleTarifu & 1) == 0 ? vParam.Tarif[tarif].DatumPrepnutiMesic : vParam.Tarif[tarif].DatumPrepnuti1Mesic) - 1;
+            DataTable vzor = tDataTable[tabulkaPodleTarifu].Rows.Count > 0 ? tDataTable[tabulkaPodleTarifu] : tDataTable[tabulkaPodleTarifu ^ 1];
+            if (vzor.Rows.Count > 0)
+                foreach (string sloupec in new string[] { "Aktivni", "ID", "Rok", "Default", "Prazdniny" })
+                    nr[sloupec] = vzor.Rows[0][sloupec];
+            if (tDataTable[tabulkaPodleTarifu].Rows.Count > 0)
+            {
+                nr["denPrepnuti"] = tDataTable[tabulkaPodleTarifu].Rows[0]["denPrepnuti"];
+                nr["mesicPrepnuti"] = tDataTable[tabulkaPodleTarifu].Rows[0]["mesicPrepnuti"];
+            }
             return nr;
         }
 
