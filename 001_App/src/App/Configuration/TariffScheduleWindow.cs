@@ -892,7 +892,7 @@ namespace App.Configuration
 
         if ((OknaTabulky[index].SelectedIndex != -1) && (e.AddedItems[0] is MyClassComboItem))
         {
-          DataRow row = ((DataView)OknaTabulky[index].ItemsSource).Table.Rows[OknaTabulky[index].SelectedIndex];
+          DataRow row = ((DataRowView)OknaTabulky[index].SelectedItem).Row;
           Compass._Mapy.TemplateTarifni tmpTarifRow = new Compass._Mapy.TemplateTarifni(row);
           int selection = ((MyClassComboItem)e.AddedItems[0]).ValueMember;
 
