@@ -278,7 +278,7 @@ namespace App.Configuration
                         // folder name, and it is case-sensitive. The first folder that holds kbl,
                         // kbk and the marker picked by kbn wins. If none matches, the base
                         // directory is kept.
-                        if (directories[i].Contains(options.kbl) && directories[i].Contains(options.kbk))
+                        if (options.kbl != null && options.kbk != null && directories[i].Contains(options.kbl) && directories[i].Contains(options.kbk))
                         {
                             if (options.kbn && directories[i].Contains(TextLookup.jj(-103259356)))
                             {
