@@ -70,6 +70,7 @@ namespace App.Resources
             DispatcherTimer timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(500) };
             timer.Tick += (sender, e) => LoadData();
             timer.Start();
+            Closed += (s, e) => timer.Stop();
         }
 
         internal void LoadData()
