@@ -167,9 +167,9 @@ namespace App.Configuration
             bool hasTree = ContentData.treeStructure != null;
             archiveStructureButton.IsEnabled = hasTree;
             parametersButton.IsEnabled = hasTree;
+            deviceSettingsButton.IsEnabled = false;
             if (hasTree)
             {
-                deviceSettingsButton.IsEnabled = false;
                 // Device settings is enabled only when both ZarizeniHW and KonfiguraceModulu
                 // exist, because OnDeviceSettingsClick dereferences them without checks.
                 if (ContentData.treeStructure.ZarizeniHW != null && ContentData.treeStructure.ZarizeniHW.KonfiguraceModulu != null)
@@ -213,17 +213,25 @@ namespace App.Configuration
                 ContentData.IsGroup(PacketGroup.INIFILE);
 
             // Comparison needs exactly the three archives that OnComparisonClick reads: 5
-            // (HODNOTYZMENASYSTEMNICH), 8 (PROVOZNIPODMINEK) and 2 (PROVOZNI). This only ever sets
-            // true; the false state comes from DisableAllButtons.
+            // (HODNOTYZMENASYSTEMNICH), 8 (PROVOZNIPODMINEK) and 2 (PROVOZNI); otherwise it is
+            // turned off.
             if (archiveType5Button.IsEnabled && archiveType8Button.IsEnabled && archiveType2Button.IsEnabled)
             {
                 comparisonButton.IsEnabled = true;
             }
+            else
+            {
+                comparisonButton.IsEnabled = false;
+            }
             // Archive 251 opens ARCHIVETYPE.TEST and is offered only when archives 5, 8 and 10 are
-            // all present. Like comparison, it is only set true here.
+            // all present; otherwise it is turned off, like comparison.
             if (archiveType5Button.IsEnabled && archiveType8Button.IsEnabled && archiveType10Button.IsEnabled)
             {
                 archiveType251Button.IsEnabled = true;
+            }
+            else
+            {
+                archiveType251Button.IsEnabled = false;
             }
 
             // ARCHIVY
