@@ -1055,7 +1055,7 @@ namespace App.Resources
                 if (this.grids[value1].SelectedIndex != -1 &&
                     e.AddedItems[0] is MyClassComboItem myClassComboItem)
                 {
-                    var dataArray = ((DataView)this.grids[value1].ItemsSource).Table.Rows[this.grids[value1].SelectedIndex];
+                    var dataArray = ((DataRowView)this.grids[value1].SelectedItem).Row;
                     var tarif = new TemplateTarifni(dataArray);
                     int numArray = myClassComboItem.ValueMember;
                     // Casting the item value to OKNO_PERIOD relies on the names being listed in
