@@ -375,7 +375,7 @@ namespace App.Resources
                         // The first folder, in GetDirectories order, whose path contains Default, Value
                         // and the marker picked by FirstFlag. If none matches, directory stays the base
                         // folder.
-                        if (directories[i].Contains(setting.Default) && directories[i].Contains(setting.Value))
+                        if (setting.Default != null && setting.Value != null && directories[i].Contains(setting.Default) && directories[i].Contains(setting.Value))
                         {
                             if (setting.FirstFlag)
                             {
