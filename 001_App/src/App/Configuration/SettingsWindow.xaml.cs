@@ -729,6 +729,10 @@ namespace App.Configuration
 					if (recordsGrid.Items.Count > 1)
 					{
 						current = recordsGrid.SelectedIndex;
+						if (current < 0)
+						{
+							return;
+						}
 						
 						mainWindow.ArchiveTable.Rows.Remove(((DataRowView)recordsGrid.SelectedItem).Row);
 						recordsGrid.ItemsSource   = new System.Data.DataView(mainWindow.ArchiveTable);
