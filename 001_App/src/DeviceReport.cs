@@ -250,17 +250,17 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                             {
                                 Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA equation = (Telves.Comms.Core.DataFabric.PARAM.ROVNICEDATA)structure.Nodes[0].Nodes[x].Nodes[y].Tag;
                                 Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA equationInput = equation.AdresaDatVeliciny.TypCisloObjekt;
-                                AddRow(3, CommonCore.Properties.Resources.sVstup + ": ", CommonCore.CommonParam.dejNazevOznaceni(equationInput));
+                                if (equationInput != null) AddRow(3, CommonCore.Properties.Resources.sVstup + ": ", CommonCore.CommonParam.dejNazevOznaceni(equationInput));
                                 AddRow(3, CommonCore.Properties.Resources.sRovnice + ": ", equation.MatVyraz);
                                 // Min and max are added only when the input is a shared math
                                 // expression and the calibration returns a quantity.
                                 // ComputeCalibration is called again for the kdg and kdh values.
-                                if (((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)equationInput).Typ == Telves.Comms.Core.Enums.TYP.SPOLECNY_MAT_VYRAZ)
+                                if (equationInput != null && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)equationInput).Typ == Telves.Comms.Core.Enums.TYP.SPOLECNY_MAT_VYRAZ)
                                 {
                                     equationQuantity = editor.ComputeCalibration(equation).kdi;
                                     if (equationQuantity != null)
                                     {
-                                        string units = string.Empty; if (structure.Nodes[0].Nodes[x].Nodes[y].Tag is Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA) units = ((Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA)equationQuantity).Jednotky;
+                                        string units = string.Empty; if (equationQuantity is Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA) units = ((Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA)equationQuantity).Jednotky;
                                         AddRow(3, CommonCore.Properties.Resources.sVelicina + ": ", ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)equationQuantity).Nazev + " " + CommonCore.CommonParam.dejOznaceniKoncovka((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)equationQuantity));
                                         AddRow(3, CommonCore.Properties.Resources.sMin + ": ", editor.ComputeCalibration(equation).kdg + " " + units);
                                         AddRow(3, CommonCore.Properties.Resources.sMax + ": ", editor.ComputeCalibration(equation).kdh + " " + units);
@@ -324,14 +324,14 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                                 // The pressure unit comes from the source object when one is
                                 // addressed. Otherwise the system default pressure unit is used.
                                 // The replacement pressure below is converted with this unit.
-                                Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA pressureSource = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)coefficients.AdresaDatTlaku.TypCisloObjekt; if (pressureSource != null) pressureUnit = pressureSource.TypJednotky;
+                                Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA pressureSource = coefficients.AdresaDatTlaku.TypCisloObjekt as Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA; if (pressureSource != null) pressureUnit = pressureSource.TypJednotky;
                                 else { pressureUnit = structure.SystemData.TypTlakDefaultJednotka; }
                                 AddRow(3, CommonCore.Properties.Resources.sNahradniHodnota + ": ", (Convert.ToDouble(coefficients.NahradniTlak) * Telves.Comms.Core.Constants.DigitJednotek[pressureUnit] + Telves.Comms.Core.Constants.OffsetJednotek[pressureUnit]) + " " + Telves.Comms.Core.ResourceString.GetJednotky(pressureUnit) + " ");
                                 Telves.Comms.Core.Enums.UNIT temperatureUnit = Telves.Comms.Core.Enums.UNIT.bez;
                                 // The temperature unit follows the same rule as pressure. It is
                                 // chosen before the mode row, so the replacement temperature uses
                                 // it in both modes.
-                                Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA temperatureSource = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)coefficients.AdresaDatTeploty.TypCisloObjekt; if (temperatureSource != null) temperatureUnit = temperatureSource.TypJednotky;
+                                Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA temperatureSource = coefficients.AdresaDatTeploty.TypCisloObjekt as Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA; if (temperatureSource != null) temperatureUnit = temperatureSource.TypJednotky;
                                 else { temperatureUnit = structure.SystemData.TypTeplotaDefaultJednotka; }
                                 if (!coefficients.ModVypoctuTeploty) AddRow(3, CommonCore.Properties.Resources.sTemperature + ": ", CommonCore.Properties.Resources.sKonstantniHodnota);
                                 else
@@ -396,8 +396,8 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                                     if (time == rangeTo || x == archTable.Rows.Count - 1) AddRow(3, time.ToString(), "");
                                     else
                                     {
-                                        double parsedValue;
-                                        if (double.TryParse(archTable.Rows[x].ItemArray[1].ToString(), out parsedValue))
+                                        double parsedValue, nextValue;
+                                        if (double.TryParse(archTable.Rows[x].ItemArray[1].ToString(), out parsedValue) && double.TryParse(archTable.Rows[x + 1].ItemArray[1].ToString(), out nextValue))
                                         {
                                             // The consumption for a row is its own value minus the
                                             // next table row's value, so rows must be ordered by
@@ -456,10 +456,10 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                     int rowLimit = 30; // number of latest rows
                     // Taking the last 30 rows of the reversed table yields the latest records
                     // newest first. The second reversal below restores chronological order, and
-                    // its Take changes nothing. If the table has no rows, CopyToDataTable throws
-                    // InvalidOperationException.
-                    System.Data.DataTable archiveRows = archTable.AsEnumerable().Reverse().Take(rowLimit).CopyToDataTable();
-                    archiveRows = archiveRows.AsEnumerable().Reverse().Take(rowLimit).CopyToDataTable();
+                    // its Take changes nothing. If the table has no rows, an empty copy of its
+                    // columns is used.
+                    System.Data.DataTable archiveRows = archTable.Rows.Count > 0 ? archTable.AsEnumerable().Reverse().Take(rowLimit).CopyToDataTable() : archTable.Clone();
+                    if (archiveRows.Rows.Count > 0) archiveRows = archiveRows.AsEnumerable().Reverse().Take(rowLimit).CopyToDataTable();
                     for (int x = 0; x < archiveRows.Rows.Count; x++)
                     {
                         AddRow(4, "", CommonCore.Properties.Resources.sCasArchivu + ": " + CommonCore.Properties.Resources.sZaznam + ": " + (x + 1));
@@ -579,8 +579,8 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
             enc.Save(outStream);
             // A GDI+ Bitmap built from a stream needs that stream for its whole lifetime. Copying
             // it into a new Bitmap lets the MemoryStream be disposed on return.
-            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(outStream);
-            return new System.Drawing.Bitmap(bitmap);
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(outStream))
+                return new System.Drawing.Bitmap(bitmap);
         }
     }
 

@@ -154,7 +154,7 @@ namespace App
 
             // Moving back stops at the first row and moving forward stops at the last, so the
             // index never steps past either end.
-            if (sender == SecondButton && MainDataGrid.SelectedIndex != 0)
+            if (sender == SecondButton && MainDataGrid.SelectedIndex > 0)
                 MainDataGrid.SelectedIndex -= 1;
 
             if (sender == NextButton2 && MainDataGrid.SelectedIndex != MainDataGrid.Items.Count - 1)
@@ -173,6 +173,8 @@ namespace App
                     // DataView resets the selection. Example: deleting row 3 selects row 2;
                     // deleting row 0 selects the new row 0.
                     int Q = MainDataGrid.SelectedIndex;
+                    if (Q < 0)
+                        return;
 
                     host.ProtocolTable.Rows.Remove(((DataRowView)MainDataGrid.SelectedItem).Row);
 

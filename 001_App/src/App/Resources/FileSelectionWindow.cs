@@ -191,10 +191,15 @@ namespace App.Resources
 
         private void OnFileSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (((ListView)sender).Items.Count > 0)
+            if (((ListView)sender).Items.Count > 0 && ((ListView)sender).SelectedItem != null)
             {
                 this.SelectedFilePath = ((FileInfo)(((ListView)sender).SelectedItem)).FullName;
                 this.confirmButton.IsEnabled = true;
+            }
+            else
+            {
+                this.SelectedFilePath = string.Empty;
+                this.confirmButton.IsEnabled = false;
             }
         
         }
@@ -370,7 +375,7 @@ namespace App.Resources
                         // The first folder, in GetDirectories order, whose path contains Default, Value
                         // and the marker picked by FirstFlag. If none matches, directory stays the base
                         // folder.
-                        if (directories[i].Contains(setting.Default) && directories[i].Contains(setting.Value))
+                        if (setting.Default != null && setting.Value != null && directories[i].Contains(setting.Default) && directories[i].Contains(setting.Value))
                         {
                             if (setting.FirstFlag)
                             {
