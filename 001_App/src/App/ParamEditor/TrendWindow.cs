@@ -409,19 +409,19 @@ namespace App.ParamEditor
         }
 
         /// <summary>
-        /// Only the new row's series stays checked in the legend; a refresh's rebind, which leaves
-        /// no row selected, keeps the legend as it was. Changing rows clears all series
+        /// Only the new row's series stays checked in the legend (the chosen one when a refresh's
+        /// rebind left no row selected). Changing rows clears all series
         /// so the chart restarts, and it keeps the cell text as originalValue for a cancelled
         /// write. A failed parse leaves originalValue at 0.
         /// </summary>
         private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
+            {
+                seriesList[seriesIndex].CheckedInLegend = seriesIndex == (valuesGrid.SelectedIndex != -1 ? valuesGrid.SelectedIndex : selectedRow);
+            }
             if (valuesGrid.SelectedItem != null)
             {
-                for (int seriesIndex = 0; seriesIndex < seriesList.Count; seriesIndex++)
-                {
-                    seriesList[seriesIndex].CheckedInLegend = seriesIndex == valuesGrid.SelectedIndex;
-                }
                 selectedRow = valuesGrid.SelectedIndex;
                 OnClearChartClick(valuesGrid, null);
                 double.TryParse((valuesGrid.SelectedItem as DataRowView).Row.ItemArray[2].ToString(), out originalValue);
