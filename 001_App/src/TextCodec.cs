@@ -36,7 +36,7 @@ internal sealed class TextCodec
 
         foreach (char current in hex)
         {
-            int tmpValue = (int)current;
+            int tmpValue = current;
             // Each UTF-16 char gives at least two lowercase hex digits, for example 'A' gives
             // "41". Chars above 0xFF give more digits, which HexToText then splits differently.
             result += string.Format("{0:x2}", System.Convert.ToUInt32(tmpValue.ToString()));

@@ -53,7 +53,7 @@ namespace Compass._Mapy
       protected int? Cislo(string name)
       {
          object value = prvek[Sloupec(name)];
-         return value is System.DBNull ? (int?)null : System.Convert.ToInt32(value);
+         return value is System.DBNull ? null : System.Convert.ToInt32(value);
       }
       /// <summary>
       /// A number field as double, whatever the table's column or its writer keeps there (a float, a
@@ -62,7 +62,7 @@ namespace Compass._Mapy
       protected double? Realne(string name)
       {
          object value = prvek[Sloupec(name)];
-         return value is System.DBNull ? (double?)null : System.Convert.ToDouble(value);
+         return value is System.DBNull ? null : System.Convert.ToDouble(value);
       }
       /// <summary>
       /// A flag as bool, whatever the table's column keeps there (a bool, or the weekday bit as a
@@ -71,7 +71,7 @@ namespace Compass._Mapy
       protected bool? Pravda(string name)
       {
          object value = prvek[Sloupec(name)];
-         return value is System.DBNull ? (bool?)null : System.Convert.ToBoolean(value);
+         return value is System.DBNull ? null : System.Convert.ToBoolean(value);
       }
       /// <summary>
       /// Reading DBNull into a non-nullable T throws, so pass a nullable T for columns that may be
