@@ -98,7 +98,7 @@ namespace Telves.Comms.Core.Communication
                 else if (kind == Kind.Identity)
                 {
                     result.constParam = Constants();
-                    result.dataObject = command is string ? (object)new Driver.EquipmentInfo { SerialNumber = SerialNumber.ToString(), ProgramNumber = string.Empty } : Timestamp();
+                    result.dataObject = command is string ? new Driver.EquipmentInfo { SerialNumber = SerialNumber.ToString(), ProgramNumber = string.Empty } : Timestamp();
                     // The device's tree comes with its identity; a device that holds none gives its blank tree (Blank).
                     object tree;
                     TreeStructure identity = held.TryGetValue(Kind.Tree, out tree) ? new TreeStructure(tree) : Blank(result.constParam);
@@ -194,7 +194,7 @@ namespace Telves.Comms.Core.Communication
         private static TreeStructure Blank(SYSTEMDATAKONST konstanty)
         {
             TreeStructure tree = new TreeStructure { ConstParam = konstanty };
-            tree.CreateSystemData(((OBJEKTDATA)konstanty).Typ, 0);
+            tree.CreateSystemData(konstanty.Typ, 0);
             // An ELCOR3 device (as its constants say): the kind every program's editor takes without the factory key.
             tree.SystemData.Umi_ELCOR3 = true;
             tree.Add(Enums.TYP.HWMELCOR2, 0, tree.Nodes[0]);

@@ -403,7 +403,7 @@ namespace Telves.Comms.Core.DataFabric
             foreach (ARCHIVECOLUMN c in archiv.Columns) table.Columns.Add(c.ColumnName, typeof(string));
             if (archiv.Rows != null)
             {
-                foreach (ARCHIVEROW r in archiv.Rows) table.Rows.Add(r.Values == null ? new object[0] : (object[])r.Values.ToArray());
+                foreach (ARCHIVEROW r in archiv.Rows) table.Rows.Add(r.Values == null ? new object[0] : r.Values.ToArray());
             }
             return table;
         }

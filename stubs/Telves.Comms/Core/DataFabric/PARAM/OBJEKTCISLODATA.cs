@@ -89,7 +89,7 @@ namespace Telves.Comms.Core.DataFabric
             /// <summary>Gives the object the new number and moves the links to it.</summary>
             public void ProhodZavislost(int noveCislo)
             {
-                PARAM.ProhodZavislost(this, (byte)Cislo, (byte)noveCislo);
+                PARAM.ProhodZavislost(this, Cislo, (byte)noveCislo);
                 Cislo = (byte)noveCislo;
             }
             public Telves.Comms.Core.Enums.PROTOCOLS Protokol { get; set; }
