@@ -67,8 +67,7 @@ public struct ModuleEntry
   {
      // For identifier 0x8C04, name X and serial number 12, this yields "[ 0x8C04: X: 12". A UInt16
      // identifier always comes out as exactly four hex digits.
-     string ret = "[ 0x" + Id.ToString("X4") + ": " + ModuleName + ": " + SerialNo.ToString();
-     return ret;
+     return "[ 0x" + Id.ToString("X4") + ": " + ModuleName + ": " + SerialNo.ToString();
   }
 
 }

@@ -76,9 +76,7 @@ public sealed class SqliteStore
 
     public DataTable ReadDefaultTable()
     {
-        DataTable dt = QueryTable(this.DatabaseFile, StringLookup.Get(-434669597));
-
-        return dt;
+        return QueryTable(this.DatabaseFile, StringLookup.Get(-434669597));
     }
 
     /// <summary>

@@ -8,8 +8,7 @@ namespace Compass.Properties
       {
          get
          {
-            Settings instance = defaultInstance;
-            return instance;
+            return defaultInstance;
          }
       }
    }

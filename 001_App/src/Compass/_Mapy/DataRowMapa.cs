@@ -79,8 +79,7 @@ namespace Compass._Mapy
       /// </summary>
       protected T Field<T>(string columnName)
       {
-         T value = DataRowExtensions.Field<T>(prvek, columnName);
-         return value;
+         return DataRowExtensions.Field<T>(prvek, columnName);
       }
       /// <summary>
       /// Sets a value by column position, while the property setters below go by column name.
@@ -106,8 +105,7 @@ namespace Compass._Mapy
          {
             // An empty or DBNull cell reads as false.
             bool? stored = DataRowExtensions.Field<bool?>(prvek, Sloupec("Enable"));
-            bool value = stored.GetValueOrDefault();
-            return value;
+            return stored.GetValueOrDefault();
          }
          set
          {
@@ -123,8 +121,7 @@ namespace Compass._Mapy
             int? stored = Cislo("Period");
             // The period is stored as an int and the cast is unchecked. Any number comes back as
             // is, including one not defined in OKNO_PERIOD, and an empty cell gives 0.
-            Telves.Comms.Core.Enums.OKNO_PERIOD value = (Telves.Comms.Core.Enums.OKNO_PERIOD)stored.GetValueOrDefault();
-            return value;
+            return (Telves.Comms.Core.Enums.OKNO_PERIOD)stored.GetValueOrDefault();
          }
          set
          {
@@ -136,8 +133,7 @@ namespace Compass._Mapy
          get
          {
             bool? stored = Pravda("Monday");
-            bool value = stored.GetValueOrDefault();
-            return value;
+            return stored.GetValueOrDefault();
          }
          set
          {
@@ -149,8 +145,7 @@ namespace Compass._Mapy
          get
          {
             bool? stored = Pravda("Tuesday");
-            bool value = stored.GetValueOrDefault();
-            return value;
+            return stored.GetValueOrDefault();
          }
          set
          {
@@ -162,8 +157,7 @@ namespace Compass._Mapy
          get
          {
             bool? stored = Pravda("Wednesday");
-            bool value = stored.GetValueOrDefault();
-            return value;
+            return stored.GetValueOrDefault();
          }
          set
          {
@@ -175,8 +169,7 @@ namespace Compass._Mapy
          get
          {
             bool? stored = Pravda("Thursday");
-            bool value = stored.GetValueOrDefault();
-            return value;
+            return stored.GetValueOrDefault();
          }
          set
          {
@@ -188,8 +181,7 @@ namespace Compass._Mapy
          get
          {
             bool? stored = Pravda("Friday");
-            bool value = stored.GetValueOrDefault();
-            return value;
+            return stored.GetValueOrDefault();
          }
          set
          {
@@ -201,8 +193,7 @@ namespace Compass._Mapy
          get
          {
             bool? stored = Pravda("Saturday");
-            bool value = stored.GetValueOrDefault();
-            return value;
+            return stored.GetValueOrDefault();
          }
          set
          {
@@ -214,8 +205,7 @@ namespace Compass._Mapy
          get
          {
             bool? stored = Pravda("Sunday");
-            bool value = stored.GetValueOrDefault();
-            return value;
+            return stored.GetValueOrDefault();
          }
          set
          {
