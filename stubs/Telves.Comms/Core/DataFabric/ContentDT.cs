@@ -198,8 +198,7 @@ namespace Telves.Comms.Core.DataFabric
 
         public ContentDT Clone()
         {
-            ContentDT c = (ContentDT)MemberwiseClone();
-            return c;
+            return (ContentDT)MemberwiseClone();
         }
     }
 }
