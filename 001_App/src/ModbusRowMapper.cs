@@ -141,13 +141,13 @@ public sealed class ModbusRowMapper
         RowValues toReturn = new RowValues();
         TypDat typDat = default(TypDat);
 
-        ADRESATYPCISLO whichPointerPassTest = default(ADRESATYPCISLO);
+        ADRESATYPCISLO adresaDat = default(ADRESATYPCISLO);
        // Each while loop here runs at most once and ends in break, so it acts as an if block.
        while (true == (o is PRVEKMAPY))
        {
             isValidCast = true;
             PRVEKMAPY cast = (PRVEKMAPY)o;
-            whichPointerPassTest = cast.AdresaDat;
+            adresaDat = cast.AdresaDat;
 
 
 
@@ -206,7 +206,7 @@ public sealed class ModbusRowMapper
             isValidCast = true;
 
             QUICKBUTTONPRVEKMAPY cast = (QUICKBUTTONPRVEKMAPY)o;
-            whichPointerPassTest = cast.AdresaDat;
+            adresaDat = cast.AdresaDat;
 
 
             
@@ -236,7 +236,7 @@ public sealed class ModbusRowMapper
                     break;
                 case TypDat.Konstanta:
                 // For quick-button constants, the shown value is the data address itself.
-                toReturn.ConstantValue = (int)whichPointerPassTest.Adresa;
+                toReturn.ConstantValue = (int)adresaDat.Adresa;
                 break;
                 case TypDat.Err:
                 // Example: Adresa 0x1234 gives "0x0034 =unknown 0001 0002", made of the low byte,
@@ -261,8 +261,8 @@ public sealed class ModbusRowMapper
                 case TypDat.VelicinaZGroupNet:
                 // Err is not listed here, so it keeps the TypeCode set in the quick-button branch.
                 toReturn.TypeCode =
-                (int)Telves.Comms.Core.DataFabric.PARAM.PrevedNaZakladniTypZnacky(whichPointerPassTest.Typ, true, true);
-                toReturn.Number = whichPointerPassTest.Cislo;
+                (int)Telves.Comms.Core.DataFabric.PARAM.PrevedNaZakladniTypZnacky(adresaDat.Typ, true, true);
+                toReturn.Number = adresaDat.Cislo;
                 break;
             }
             switch (typDat)
@@ -274,7 +274,7 @@ public sealed class ModbusRowMapper
                 case TypDat.VelicinaZGroupNet:
                 case TypDat.Tag:
                 // A missing object gives an empty label rather than DBNull.
-                toReturn.ObjectLabel = whichPointerPassTest.TypCisloObjekt?.Oznaceni ?? string.Empty;
+                toReturn.ObjectLabel = adresaDat.TypCisloObjekt?.Oznaceni ?? string.Empty;
                 break;
             }
             switch (typDat)
@@ -282,14 +282,14 @@ public sealed class ModbusRowMapper
                 case TypDat.VelicinaZGroupDb:
                 case TypDat.ParamVeliciny:
                 case TypDat.Tag:
-                toReturn.DatabaseId = whichPointerPassTest.IdVDatabazi;
+                toReturn.DatabaseId = adresaDat.IdVDatabazi;
                 break;
             }
             switch (typDat)
             {
                 case TypDat.SysVelicina:
                 case TypDat.SysParametr:
-                toReturn.ParameterId = (int)whichPointerPassTest.Adresa;
+                toReturn.ParameterId = (int)adresaDat.Adresa;
                 break;
 
             }
@@ -298,10 +298,10 @@ public sealed class ModbusRowMapper
             switch (typDat)
             {
                 case TypDat.SysVelicina:
-                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusSysVeliciny[(int)whichPointerPassTest.Adresa]);
+                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusSysVeliciny[(int)adresaDat.Adresa]);
                 break;
                 case TypDat.SysParametr:
-                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusIdParamSystem[(int)whichPointerPassTest.Adresa]);
+                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusIdParamSystem[(int)adresaDat.Adresa]);
                 break;
             }
         }
