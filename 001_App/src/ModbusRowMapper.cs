@@ -45,22 +45,22 @@ public sealed class ModbusRowMapper
     internal void FillRow(RowValues k, DataRow q)
     {
         SetCell(q, MD_Columns.Name, k.Caption);
-        SetCell(q, MD_Columns.Model, k.Alias);
+        SetCell(q, MD_Columns.Alias, k.Alias);
 
         SetCell(q, MD_Columns.Address, k.ParameterId);
         SetCell(q, MD_Columns.Index, k.DatabaseId);
-        SetCell(q, MD_Columns.Mutation, k.ObjectLabel);
+        SetCell(q, MD_Columns.ObjectLabel, k.ObjectLabel);
 
 
-        SetCell(q, MD_Columns.Output, k.TypeCode);
-        SetCell(q, MD_Columns.MutRealName, k.Number);
+        SetCell(q, MD_Columns.TypeCode, k.TypeCode);
+        SetCell(q, MD_Columns.Number, k.Number);
         SetCell(q, MD_Columns.Const, k.ConstantValue);
-        SetCell(q, MD_Columns.DigitOfSlider, k.Digit);
-        SetCell(q, MD_Columns.ShiftOfSlider, k.Offset);
+        SetCell(q, MD_Columns.Digit, k.Digit);
+        SetCell(q, MD_Columns.Offset, k.Offset);
 
         SetCell(q, MD_Columns.TypePrvekMapy, k.Flags);
 
-        SetCell(q, MD_Columns.WhereColor, k.GroupLabel);
+        SetCell(q, MD_Columns.GroupLabel, k.GroupLabel);
     }
 
 
@@ -100,7 +100,7 @@ public sealed class ModbusRowMapper
         }
     }
     // The columns FillRow writes and the fields TemplateHlavniMapy reads from them.
-    static readonly string[] MdSloupce = { MD_Columns.TypePrvekMapy, MD_Columns.WhereColor, MD_Columns.Name, MD_Columns.Mutation, MD_Columns.Address, MD_Columns.Index, MD_Columns.Output, MD_Columns.MutRealName, MD_Columns.Const, MD_Columns.DigitOfSlider, MD_Columns.ShiftOfSlider, MD_Columns.Model };
+    static readonly string[] MdSloupce = { MD_Columns.TypePrvekMapy, MD_Columns.GroupLabel, MD_Columns.Name, MD_Columns.ObjectLabel, MD_Columns.Address, MD_Columns.Index, MD_Columns.TypeCode, MD_Columns.Number, MD_Columns.Const, MD_Columns.Digit, MD_Columns.Offset, MD_Columns.Alias };
     static readonly string[] MdPole = { "IdGroup", "Group", "Name", "Mark", "IdParameter", "VisualAddress", "TypeMeasurand", "NumberMeasurand", "Value", "Digit", "Offset", "TelephoneNumber" };
     /// <summary>
     /// A missing column is skipped with a console message instead of throwing. A null content is
@@ -559,15 +559,15 @@ public interface IModbusData
 internal static class MD_Columns
 {
     public static readonly string TypePrvekMapy = TextLookup.jj(-103275940);
-    public static readonly string WhereColor = TextLookup.jj(-103271269);
+    public static readonly string GroupLabel = TextLookup.jj(-103271269);
     public static readonly string Name = TextLookup.jj(-103267787);
-    public static readonly string Mutation = TextLookup.jj(-103267344);
+    public static readonly string ObjectLabel = TextLookup.jj(-103267344);
     public static readonly string Address = TextLookup.jj(-103271211);
     public static readonly string Index = TextLookup.jj(-103271173);
-    public static readonly string Output = TextLookup.jj(-103271217);
-    public static readonly string MutRealName = TextLookup.jj(-103271273);
+    public static readonly string TypeCode = TextLookup.jj(-103271217);
+    public static readonly string Number = TextLookup.jj(-103271273);
     public static readonly string Const = TextLookup.jj(-103267594);
-    public static readonly string DigitOfSlider = TextLookup.jj(-103269604);
-    public static readonly string ShiftOfSlider = TextLookup.jj(-103269508);
-    public static readonly string Model = TextLookup.jj(-103250860);
+    public static readonly string Digit = TextLookup.jj(-103269604);
+    public static readonly string Offset = TextLookup.jj(-103269508);
+    public static readonly string Alias = TextLookup.jj(-103250860);
 }

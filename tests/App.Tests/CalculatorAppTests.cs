@@ -144,7 +144,7 @@ public class CalculatorAppTests
     public void ModbusRowMapper_FillsTheGridRowOfAMapElement()
     {
         DataTable grid = new DataTable();
-        foreach (string column in new[] { MD_Columns.Name, MD_Columns.Address, MD_Columns.Mutation, MD_Columns.Output, MD_Columns.Const, MD_Columns.TypePrvekMapy })
+        foreach (string column in new[] { MD_Columns.Name, MD_Columns.Address, MD_Columns.ObjectLabel, MD_Columns.TypeCode, MD_Columns.Const, MD_Columns.TypePrvekMapy })
             grid.Columns.Add(column, typeof(object));
         DataRow row = grid.NewRow();
         QUICKBUTTONPRVEKMAPY element = new QUICKBUTTONPRVEKMAPY { Bit_Velicina = TypDat.Err, Bit_Stranka = 2, Bit_TypPrvku = 2, Nazev = "Chyba" };
@@ -152,10 +152,10 @@ public class CalculatorAppTests
 
         new ModbusRowMapper(element, new TreeNodeStructure(), row);
 
-        Assert.Equal("0x0034 =unknown 0001 0002", row[MD_Columns.Mutation]);
+        Assert.Equal("0x0034 =unknown 0001 0002", row[MD_Columns.ObjectLabel]);
         Assert.Equal(0x1234, row[MD_Columns.Address]);
         Assert.Equal("Chyba", row[MD_Columns.Name]);
-        Assert.Equal(2, row[MD_Columns.Output]);
+        Assert.Equal(2, row[MD_Columns.TypeCode]);
         Assert.Equal((int)TypDat.Err | 2 << 5, row[MD_Columns.TypePrvekMapy]);
         Assert.Equal(System.DBNull.Value, row[MD_Columns.Const]);
     }
