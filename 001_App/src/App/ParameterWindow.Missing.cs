@@ -58,9 +58,9 @@ namespace App
 
         /// <summary>
         /// The output's source list under the names its pieces read it by: one combo, filled by RefreshLinkedCombo
-        /// (ParameterWindow.4.xaml.cs:224) for the pulse and analog outputs and by RegistrujObjekt for the setpoint's output
+        /// (ParameterWindow.AnalogOutputLoaders.cs:224) for the pulse and analog outputs and by RegistrujObjekt for the setpoint's output
         /// (both headed by OutputLabel), its pick handled and written by the equation branch of OnNormSelectionChanged
-        /// (ParameterWindow.26.cs:665-795), AddEquation and the scale formula, as the calculator's OutputCombo.
+        /// (ParameterWindow.ComboSelection.cs:665-795), AddEquation and the scale formula, as the calculator's OutputCombo.
         /// </summary>
         internal ComboBox equationComboBox => cmb_VstupSpinac;
         internal ComboBox dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd => cmb_VstupSpinac;
@@ -69,7 +69,7 @@ namespace App
         /// <summary>
         /// The analog output's coefficients A and B (the values at 4 mA and 20 mA) under the names their pieces read them by:
         /// one box each, filled by RefreshLinkedCombo, emptied by the source pick and edited into the scale formula
-        /// (ParameterWindow.10.cs:582-605), as the calculator's CoefficientABox and CoefficientBBox.
+        /// (ParameterWindow.TextEdits.cs:582-605), as the calculator's CoefficientABox and CoefficientBBox.
         /// </summary>
         internal TextBox tb_KoefDigit => txt_ScaleFactor_KURZY;
         internal TextBox RangeLowBox => txt_ScaleFactor_KURZY;
@@ -78,7 +78,7 @@ namespace App
 
         /// <summary>
         /// The pulse output's and the analog range's fields under the names LoadOutputData and LoadAnalogData fill them by:
-        /// one box each with the one OnParameterTextChanged stores from (ParameterWindow.10.cs:98-128, :639-665, :744-752).
+        /// one box each with the one OnParameterTextChanged stores from (ParameterWindow.TextEdits.cs:98-128, :639-665, :744-752).
         /// </summary>
         internal TextBox tb_PulsuNaJednotku => txtBox_CitacDigCteni;
         internal TextBox tb_JednotekNaPuls => txtBox_CitacDigValue;

@@ -308,7 +308,7 @@ namespace App {
         
         private void InitParentCombo(object sender, RoutedEventArgs e) {
             MODEMDATA selectedModem = BuildModemData();
-            // Both modems exist and none was added: nothing to select, as the add menu takes a null modem (ParameterWindow.28.cs).
+            // Both modems exist and none was added: nothing to select, as the add menu takes a null modem (ParameterWindow.ContextMenuAdd.cs).
             if (selectedModem == null)
                 return;
             TreeNodeStructure modemTag = ((OBJEKTDATA)selectedModem).OwnerTreeNodeStructure;

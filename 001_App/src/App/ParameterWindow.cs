@@ -46,7 +46,7 @@ namespace App
         internal ParameterWindow parentWindow;
 
         /// <summary>
-        /// The cursors of the next-error and next-warning buttons (ParameterWindow.27), each
+        /// The cursors of the next-error and next-warning buttons (ParameterWindow.ToolbarBorders.cs), each
         /// stepping round its own list; reset to 0 when the lists are rebuilt.
         /// </summary>
         int errorIndex;
