@@ -234,8 +234,7 @@ namespace App
                 case 8: break;
                 default: break;
             }
-            string retFull = ret + "  Verze:" + ParamTree.SystemData.VerzeTelvesu;
-            return retFull;
+            return ret + "  Verze:" + ParamTree.SystemData.VerzeTelvesu;
         }
         private void OnWindowActivated(object oSender, EventArgs oE)
         {

@@ -412,8 +412,7 @@ namespace App
             // default conversion, which follows the current culture.
             parts[5] = System.Convert.ToString(maxValue - minValue);
 
-            string expression = string.Concat(parts);
-            return expression;
+            return string.Concat(parts);
         }
         #endregion
     }

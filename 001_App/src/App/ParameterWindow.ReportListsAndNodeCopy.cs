@@ -256,8 +256,7 @@ void OnTreeMouseButtonDown(object sender,MouseButtonEventArgs e)
  /// Builds the "Name - Mark" label used in the confirmation prompts.
  /// </summary>
  internal string FormatNodeName(OBJEKTDATA objekt){
-      string panek = objekt.OwnerTreeNodeStructure.Name + " - " + objekt.OwnerTreeNodeStructure.Mark;
-      return panek;}
+      return objekt.OwnerTreeNodeStructure.Name + " - " + objekt.OwnerTreeNodeStructure.Mark;}
 
 
  /// <summary>

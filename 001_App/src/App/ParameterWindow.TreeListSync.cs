@@ -174,8 +174,7 @@ namespace App
         private BitmapImage GetTypeIcon(TYP type)
         {
             string resourceName = Ikony.DejStringIkony(Ikony.DejTypIcony((byte)type)) + StringTable.Get(-434644946);
-            BitmapImage image = LoadResourceImage(resourceName);
-            return image;
+            return LoadResourceImage(resourceName);
         }
 
         internal BitmapImage LoadResourceImage(string imageName)
