@@ -123,9 +123,9 @@ namespace App {
             // items or the cast or index fails.
             for (byte i = 0; i < 255; i++) {
                 if (ParamTree.ObsazeniCisel[ParamTree.SelectedNode.Tag.Typ][i] == 0)
-                    ((ComboBoxItem)CategoryBox.Items[(int)i]).IsHitTestVisible = true;
+                    ((ComboBoxItem)CategoryBox.Items[i]).IsHitTestVisible = true;
                 else
-                    ((ComboBoxItem)CategoryBox.Items[(int)i]).IsHitTestVisible = false;
+                    ((ComboBoxItem)CategoryBox.Items[i]).IsHitTestVisible = false;
             }
         }
 
