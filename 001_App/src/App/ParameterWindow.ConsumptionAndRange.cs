@@ -2,7 +2,7 @@
  * Handles part of ParameterWindow. It writes the period and consumption radio choices into the
  * current object held in currentObject, runs the analog range dialog and
  * then refreshes the panels, picks the port list mode for each device type, fills combo boxes and
- * decides when the checkbox dje_zP8LELWHCT4JPFL2_ejd may be enabled. Every method reads that same
+ * decides when the checkbox WiegandDirectionCheck may be enabled. Every method reads that same
  * current object or ParamTree. Results are written onto controls as side effects, not returned.
  */
 using CommonCore;
@@ -242,13 +242,13 @@ namespace App
 			{
 				case TYP.TYP_BATOS2_N_GALCOM:
 				{
-					isChecked = dje_zP8LELWHCT4JPFL2_ejd.IsChecked == true;
+					isChecked = WiegandDirectionCheck.IsChecked == true;
 
 					// From input 2 upward the partner is input Vstup + 3 and Vstup must be below
 					// 5. For example, input 2 checks input 5 and also needs PocetImpSmer above 2.
 					if (((VELICINADATA) input).Vstup >= 2)
 					{
-						dje_zP8LELWHCT4JPFL2_ejd.IsEnabled = isChecked || ParamTree.VstupVyhovuje((byte) (((VELICINADATA) input).Vstup + 3), ((OBJEKTDATA) input).Typ,
+						WiegandDirectionCheck.IsEnabled = isChecked || ParamTree.VstupVyhovuje((byte) (((VELICINADATA) input).Vstup + 3), ((OBJEKTDATA) input).Typ,
 																																														   ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).Typ) &&
 																							 ((VELICINADATA) input).Vstup < 5 && ((VELICINADATA) input).Vstup < ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).AttribZarizeni.PocetImpSmer;
 					}
@@ -257,7 +257,7 @@ namespace App
 						// Below input 2 only even inputs qualify, with the next input as partner:
 						// input 0 checks input 1, and input 1 stays disabled unless already
 						// checked.
-						dje_zP8LELWHCT4JPFL2_ejd.IsEnabled = isChecked || ParamTree.VstupVyhovuje((byte) (((VELICINADATA) input).Vstup + 1), ((OBJEKTDATA) input).Typ,
+						WiegandDirectionCheck.IsEnabled = isChecked || ParamTree.VstupVyhovuje((byte) (((VELICINADATA) input).Vstup + 1), ((OBJEKTDATA) input).Typ,
 																																														   ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).Typ) &&
 																							 ((VELICINADATA) input).Vstup % 2 == 0 && ((VELICINADATA) input).Vstup < ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).AttribZarizeni.PocetImpSmer;
 					}
@@ -266,11 +266,11 @@ namespace App
 					 
 				case TYP.TYP_BATERIE:
 				{
-					isChecked = dje_zP8LELWHCT4JPFL2_ejd.IsChecked == true;
+					isChecked = WiegandDirectionCheck.IsChecked == true;
 
 					// The partner is input Vstup + 2, and only inputs 0 and 1 below PocetImpSmer
 					// qualify, so input 1 checks input 3.
-					dje_zP8LELWHCT4JPFL2_ejd.IsEnabled = isChecked || (ParamTree.VstupVyhovuje((byte) (((VELICINADATA) input).Vstup + 2), ((OBJEKTDATA) input).Typ,
+					WiegandDirectionCheck.IsEnabled = isChecked || (ParamTree.VstupVyhovuje((byte) (((VELICINADATA) input).Vstup + 2), ((OBJEKTDATA) input).Typ,
 																																													 ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).Typ) && ((CITACDATA) input).Vstup < 2 &&
 																						 ((CITACDATA) input).Vstup < ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).AttribZarizeni.PocetImpSmer);
 
@@ -281,11 +281,11 @@ namespace App
 				case TYP.TYP_POLOHA_MODEM:
 				{
 
-					isChecked = dje_zP8LELWHCT4JPFL2_ejd.IsChecked == true;
+					isChecked = WiegandDirectionCheck.IsChecked == true;
 
 					// Only input 0 qualifies, paired with input 3, and PocetImpSmer must be at
 					// least 1.
-					dje_zP8LELWHCT4JPFL2_ejd.IsEnabled = isChecked || ParamTree.VstupVyhovuje((byte) (((CITACDATA) input).Vstup + 3), ((OBJEKTDATA) input).Typ,
+					WiegandDirectionCheck.IsEnabled = isChecked || ParamTree.VstupVyhovuje((byte) (((CITACDATA) input).Vstup + 3), ((OBJEKTDATA) input).Typ,
 																																													 ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).Typ) && ((CITACDATA) input).Vstup < 1 &&
 																						 ((CITACDATA) input).Vstup < ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).AttribZarizeni.PocetImpSmer;
 
@@ -294,12 +294,12 @@ namespace App
 				}
 				default:
 				{
-					isChecked = dje_zP8LELWHCT4JPFL2_ejd.IsChecked == true;
+					isChecked = WiegandDirectionCheck.IsChecked == true;
 					// The next input counts as a partner when VstupVyhovuje accepts it or when its
 					// CITAC or PRUTOK occupancy is above zero. The input must also be even and
 					// below twice PocetImpSmer: with PocetImpSmer 2, input 2 checks input 3 and 2
 					// < 4 holds.
-					dje_zP8LELWHCT4JPFL2_ejd.IsEnabled = isChecked || (ParamTree.VstupVyhovuje((byte) (((VELICINADATA) input).Vstup + 1), ((OBJEKTDATA) input).Typ,
+					WiegandDirectionCheck.IsEnabled = isChecked || (ParamTree.VstupVyhovuje((byte) (((VELICINADATA) input).Vstup + 1), ((OBJEKTDATA) input).Typ,
 																																													 ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).Typ) || ParamTree.Obsazeni.VstupuCITAC[((VELICINADATA) input).Vstup + 1] > 0  ||  ParamTree.Obsazeni.VstupuPRUTOK[((VELICINADATA) input).Vstup + 1] > 0) &&
 																						 ((CITACDATA) input).Vstup % 2 == 0 &&
 																						 ((CITACDATA) input).Vstup < ((ZARIZENIDATA) ((OBJEKTDATA) input).Parent).AttribZarizeni.PocetImpSmer * 2;

@@ -4,7 +4,7 @@
  * stored in its parent tree node. It refreshes control states and then joins text pieces chosen by
  * the device type and by the node's Typ and Vstup. ApplyModemBits, ApplyDefaultUnits and
  * OnSplitRadioChanged write combo and radio choices into ParamTree.SystemData or into the selected
- * node. OnShowHideClick shows or hides OrderGrid through the host and reapplies the display order.
+ * node. OnMoveButtonClick moves the selected OrderGrid row up or down through the host and reapplies the display order.
  * BuildDisplayOrder packs the grid rows into a display-order object.
  */
 using System;
@@ -292,17 +292,17 @@ namespace App
         }
 
         /// <summary>
-        /// The show control passes true and HideButton passes false for OrderGrid.
+        /// MoveUpButton passes true (up) and MoveDownButton passes false (down) for OrderGrid.
         /// ApplyDisplayOrder runs for every sender.
         /// </summary>
-        private void OnShowHideClick(object sender, System.Windows.RoutedEventArgs args)
+        private void OnMoveButtonClick(object sender, System.Windows.RoutedEventArgs args)
         {
-            if (sender == (object)this.dje_zA3VQLKDZ6AYK8T667SAFX_ejd)
+            if (sender == (object)this.MoveUpButton)
             {
                 this.host.DataGridSortRow(this.OrderGrid, true);
             }
 
-            if (sender == (object)this.HideButton)
+            if (sender == (object)this.MoveDownButton)
             {
                 this.host.DataGridSortRow(this.OrderGrid, false);
             }

@@ -115,12 +115,12 @@ namespace App {
             var diagnostics = (DIAGNOSTIKADATA)ParamTree.FindObjectTypCislo(TYP.TYP_DIAGNOSTIKA, 0);
             if(diagnostics != null) {
                 // SMRT is the default when no radio is checked. The checks run in sequence, so a
-                // later checked radio overrides an earlier one: dje_zELPESG88DTC39U2_ejd selects
+                // later checked radio overrides an earlier one: CautionStatusRadio selects
                 // POZOR and WarningStatusRadio selects CHYBA.
                 status = DIAGNOSTIC_STATUS.SMRT;
                 if(OkStatusRadio.IsChecked == true) {
                     status = DIAGNOSTIC_STATUS.SMRT;
-                } if(dje_zELPESG88DTC39U2_ejd.IsChecked == true) {
+                } if(CautionStatusRadio.IsChecked == true) {
                     status = DIAGNOSTIC_STATUS.POZOR;
                 } if(WarningStatusRadio.IsChecked == true) {
                     status = DIAGNOSTIC_STATUS.CHYBA;

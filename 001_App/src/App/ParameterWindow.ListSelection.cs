@@ -349,7 +349,7 @@ namespace App
             equation.AdresaDatVeliciny.Update(quantity);
             // SelectedItem is cast without a check, so the combo box must have a selection holding
             // a VELICINADATA in Tag.
-            var selected = (VELICINADATA)((ComboBoxItem)dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.SelectedItem).Tag;
+            var selected = (VELICINADATA)((ComboBoxItem)cmb_VstupSpinac.SelectedItem).Tag;
 
             if (mode == DisplayMode.EquationPart.add_1)
             {

@@ -63,7 +63,6 @@ namespace App
         /// (ParameterWindow.ComboSelection.cs:665-795), AddEquation and the scale formula, as the calculator's OutputCombo.
         /// </summary>
         internal ComboBox equationComboBox => cmb_VstupSpinac;
-        internal ComboBox dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd => cmb_VstupSpinac;
         internal ComboBox cbx_ScaleOperand_KURZY => cmb_VstupSpinac;
 
         /// <summary>
@@ -260,7 +259,7 @@ namespace App
             if (diagnostics == null)
                 return;
             DIAGNOSTIC_STATUS status = DIAGNOSTIC_STATUS.SMRT;
-            if (dje_zELPESG88DTC39U2_ejd.IsChecked == true)
+            if (CautionStatusRadio.IsChecked == true)
                 status = DIAGNOSTIC_STATUS.POZOR;
             if (WarningStatusRadio.IsChecked == true)
                 status = DIAGNOSTIC_STATUS.CHYBA;

@@ -31,7 +31,7 @@ namespace App
             /* preklad elementu */
             if (((OBJEKTDATA)ParamTree.SystemData).Umi_ELCOR3 && ParamTree.SystemData.RegionPouziti == REGIONPOUZITI.ELCOR3_PP)
             {
-                dje_z2ZX8PHTD49M42Q33D4QRQYPJ2W3XCRAW6X_ejd.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sNapovedaSchema);
+                SchemaHelpImage.ToolTip = host.CreateWarningPanel(CommonCore.Properties.Resources.sNapovedaSchema);
             }
             
             /* viditelnost */

@@ -257,9 +257,9 @@ namespace App {
                 // The Wiegand direction bit lives on every quantity, but only counters have
                 // counter-specific panels and units to rebuild. Field visibility is updated last,
                 // for every quantity, after the bit has been written.
-                if (sender == dje_zP8LELWHCT4JPFL2_ejd)
+                if (sender == WiegandDirectionCheck)
                 {
-                    ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)currentObject).Bit_SmerWiegand = dje_zP8LELWHCT4JPFL2_ejd.IsChecked.Value;
+                    ((Telves.Comms.Core.DataFabric.PARAM.VELICINADATA)currentObject).Bit_SmerWiegand = WiegandDirectionCheck.IsChecked.Value;
                     if (currentObject is Telves.Comms.Core.DataFabric.PARAM.CITACDATA)
                     {
                         RecalculateDerived((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)currentObject);

@@ -197,11 +197,11 @@ namespace App
                 {
                     // The text shows sAno when the current test has the calibration-completed
                     // code, otherwise sNe_nesouhlas; with no test it shows sNedostupne.
-                    dje_zJZAKYLLTE6KQQC9HGGPRD_ejd.Text = host.CurrentTest.ContainsModuleCode(ModuleDirectory.ModuleCode.CalibrationCompleted) ? CommonCore.Properties.Resources.sAno : CommonCore.Properties.Resources.sNe_nesouhlas;
+                    CalibrationStatusBox.Text = host.CurrentTest.ContainsModuleCode(ModuleDirectory.ModuleCode.CalibrationCompleted) ? CommonCore.Properties.Resources.sAno : CommonCore.Properties.Resources.sNe_nesouhlas;
                 }
                 else
                 {
-                    dje_zJZAKYLLTE6KQQC9HGGPRD_ejd.Text = CommonCore.Properties.Resources.sNedostupne;
+                    CalibrationStatusBox.Text = CommonCore.Properties.Resources.sNedostupne;
                 }
             }
         }

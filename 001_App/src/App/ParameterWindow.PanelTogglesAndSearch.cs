@@ -157,7 +157,7 @@ namespace App
 					((KOEFPREPDATA)currentObject).ModVypoctuTlaku = false;
 					((KOEFPREPDATA)currentObject).AdresaDatTlaku.Update((OBJEKTCISLODATA)null);
 					PressureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTlak, ParamTree.SystemData.TypTlakDefaultJednotka);
-					dje_zQP6WPSMUW4DZV6QQARS3F_ejd.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(ParamTree.SystemData.TypTlakDefaultJednotka) + StringTable.dje_zR4969SHZ_ejd(-434670774);
+					PressureUnitLabel.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(ParamTree.SystemData.TypTlakDefaultJednotka) + StringTable.dje_zR4969SHZ_ejd(-434670774);
 				}
 				else
 				{
@@ -166,7 +166,7 @@ namespace App
 					// NahradniTlak is still the value shown, but it is now formatted in the unit
 					// of the chosen input.
 					PressureText.Text = host.FormatValue(((KOEFPREPDATA)currentObject).NahradniTlak, ((ANALOGDATA)((ComboBoxItem)PressureSourceCombo.SelectedItem).Tag).TypJednotky);
-					dje_zQP6WPSMUW4DZV6QQARS3F_ejd.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(((ANALOGDATA)((ComboBoxItem)PressureSourceCombo.SelectedItem).Tag).TypJednotky) + StringTable.dje_zR4969SHZ_ejd(-434670774);
+					PressureUnitLabel.Content = StringTable.dje_zR4969SHZ_ejd(-434670766) + ResourceString.GetJednotky(((ANALOGDATA)((ComboBoxItem)PressureSourceCombo.SelectedItem).Tag).TypJednotky) + StringTable.dje_zR4969SHZ_ejd(-434670774);
 				}
 			}
 			// Follows the same pattern for temperature, using ModVypoctuTeploty, AdresaDatTeploty

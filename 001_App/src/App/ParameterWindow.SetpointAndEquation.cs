@@ -69,11 +69,11 @@ namespace App
                 OutputLabel.Content = CommonCore.Properties.Resources.sVystup;
                 // Clearing first keeps repeated calls from piling up items. The leading "none"
                 // entry has a null Tag, which the matching loops below skip.
-                dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items.Clear();
+                cmb_VstupSpinac.Items.Clear();
                 ComboBoxItem item1 = new ComboBoxItem();
                 item1.Content = CommonCore.Properties.Resources.sNeni;
                 item1.Tag = null;
-                dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items.Add(item1);
+                cmb_VstupSpinac.Items.Add(item1);
                 // Quantities only, as each item's Tag is one (the tree's list also holds its system
                 // object and devices); macro and alarm definitions and the three listed types are left
                 // out. A quantity stays selectable only when no equation already targets it.
@@ -88,7 +88,7 @@ namespace App
                     }
                     else
                     { item.IsEnabled = false; }
-                    dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items.Add(item);
+                    cmb_VstupSpinac.Items.Add(item);
                 }
                 TYP itemType = ResolveItemType(5);
                 // Each child of the first tree node adds one item per free bit that
@@ -102,7 +102,7 @@ namespace App
                         ComboBoxItem item = new ComboBoxItem();
                         item.Content = StringTable.dje_zR4969SHZ_ejd(-434645889) + CommonCore.Properties.Resources.sPridatDoZarizeni + StringTable.dje_zR4969SHZ_ejd(-434671531) + CommonCore.Properties.Resources.sOut_BO + StringTable.dje_zR4969SHZ_ejd(-434671589) + ParamTree.Nodes[0].Nodes[i].Tag.OwnerTreeNodeStructure.Text + StringTable.dje_zR4969SHZ_ejd(-434671600);
                         item.Tag = ParamTree.Nodes[0].Nodes[i].Tag;
-                        dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items.Add(item);
+                        cmb_VstupSpinac.Items.Add(item);
                     }
                 }
                 // Equations are matched to the setpoint's tree node. Zero matches leave the output
@@ -120,19 +120,19 @@ namespace App
                         if (host.Device == DisplayMode.Cancel.QUATERO)
                         {
                             this.QuantityBinData = (VELICINABINDATA)null;
-                            for (int index = 0; index < this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items.Count; ++index)
+                            for (int index = 0; index < this.cmb_VstupSpinac.Items.Count; ++index)
                             {
                                 // Both sides are cast to EntityFabric before comparing, so
                                 // equality follows that type's == operator. Items with a null Tag
                                 // are skipped.
-                                if ((OBJEKTDATA)((ComboBoxItem)this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items[index]).Tag != null && (Telves.Comms.Core.DataFabric.EntityFabric)(OBJEKTDATA)((ComboBoxItem)this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items[index]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)velDataByRovnice)
+                                if ((OBJEKTDATA)((ComboBoxItem)this.cmb_VstupSpinac.Items[index]).Tag != null && (Telves.Comms.Core.DataFabric.EntityFabric)(OBJEKTDATA)((ComboBoxItem)this.cmb_VstupSpinac.Items[index]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)velDataByRovnice)
                                 {
-                                    this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.SelectedIndex = index;
+                                    this.cmb_VstupSpinac.SelectedIndex = index;
                                     this.BinaryPanel.Visibility = Visibility.Visible;
                                     this.BindingDetailsPanel.Visibility = Visibility.Visible;
                                     // The matched item's Tag is cast to VELICINABINDATA and
                                     // becomes the data the log texts load from.
-                                    this.QuantityBinData = (VELICINABINDATA)((ComboBoxItem)this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items[index]).Tag;
+                                    this.QuantityBinData = (VELICINABINDATA)((ComboBoxItem)this.cmb_VstupSpinac.Items[index]).Tag;
                                     this.LoadTextProLogs(this.QuantityBinData);
                                     break;
                                 }
@@ -140,11 +140,11 @@ namespace App
                         }
                         else if (velDataByRovnice?.Typ == (TYP)51)
                         {
-                            for (int i = 0; i < this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items.Count; i++)
+                            for (int i = 0; i < this.cmb_VstupSpinac.Items.Count; i++)
                             {
-                                if ((OBJEKTDATA)((ComboBoxItem)this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items[i]).Tag != null && (Telves.Comms.Core.DataFabric.EntityFabric)(OBJEKTDATA)((ComboBoxItem)this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.Items[i]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)velDataByRovnice)
+                                if ((OBJEKTDATA)((ComboBoxItem)this.cmb_VstupSpinac.Items[i]).Tag != null && (Telves.Comms.Core.DataFabric.EntityFabric)(OBJEKTDATA)((ComboBoxItem)this.cmb_VstupSpinac.Items[i]).Tag == (Telves.Comms.Core.DataFabric.EntityFabric)velDataByRovnice)
                                 {
-                                    this.dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd.SelectedIndex = i;
+                                    this.cmb_VstupSpinac.SelectedIndex = i;
                                     break;
                                 }
                             }
