@@ -1,5 +1,5 @@
 /*
- * Text pieces of the main window's plain-text reports (MainWindow.12) and the name that prefixes
+ * Text pieces of the main window's plain-text reports (MainWindow.Reports) and the name that prefixes
  * the application's own style keys ("<name>_mainTabItem", "<name>_ikonaSekce" in App.xaml).
  * Written from their callers: a report line is "label: value", the mail draft cuts each line two
  * characters after the separator, and the horizontal separator ends one entry of a report.

@@ -475,7 +475,7 @@ namespace App
         }
 
         /// <summary>
-        /// The shared fields that the CommunicationContext handlers (MainWindow.7.cs) work through:
+        /// The shared fields that the CommunicationContext handlers (MainWindow.CommunicationContext.cs) work through:
         /// the window, the device, the event's arguments and sender, and the answer they give back.
         /// </summary>
         private sealed partial class CommunicationContext

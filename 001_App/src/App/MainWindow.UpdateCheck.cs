@@ -19,7 +19,7 @@ using static Telves.Comms.Core.Drivers.ElgasII;
 namespace App
 {
 	/// <summary>
-	/// Interaction logic for Window1.xaml
+	/// Interaction logic for MainWindow.xaml
 	/// </summary>
 	public sealed partial class MainWindow : Window
 	{
