@@ -292,7 +292,7 @@ namespace App
 
         /// <summary>
         /// The event and the device that the station-list steps below read, held as the
-        /// closures in MainWindow2.3.xaml.cs expect them.
+        /// closures in MainWindow2.ProgressHelpers.cs expect them.
         /// </summary>
         private DeviceProgressClosure CreateDeviceClosure(MyProgressChangedEventArgs args, ElgasIIDevice device)
         {
