@@ -1,7 +1,7 @@
 /*
  * The window's two commands, which its view binds to OnPlaceholderExecuted and OnCloseExecuted
- * (Struktura_archivu.xaml.cs). The layout itself, which this file built in code, is the window's
- * view WindowEditArchive.xaml, with the same controls and handlers.
+ * (ArchiveWindow.ArchiveBuilding.cs). The layout itself, which this file built in code, is the window's
+ * view ArchiveWindow.xaml, with the same controls and handlers.
  */
 using System.Windows;
 using System.Windows.Input;

@@ -25,7 +25,7 @@ using static AHoHASP.HASP;
 namespace App
 {
     /// <summary>
-    /// Interaction logic for WindowEditArchive.xaml
+    /// Interaction logic for ArchiveWindow.xaml
     /// </summary>
     public sealed partial class ArchiveWindow : Window
     {
