@@ -140,7 +140,7 @@ namespace App
         }
 
         // The value chosen in this program's value editor, as the map windows add theirs
-        // (TabTemplateMapa.xaml.cs:63, MapEditorWindow.xaml.cs:472; the twin's PageMapWindow.Register),
+        // (ModbusMapWindow.RowEditing.cs:63, MapEditorWindow.xaml.cs:472; the twin's PageMapWindow.Register),
         // made the map's item as the twin's save makes it from that row: its kind and page, parameter
         // and name, and for the kinds whose row names an object by type and number (ModbusRowMapper.
         // BuildFromBf) that tree object, for a constant its value as the address (BuildFromParam).

@@ -1,5 +1,5 @@
 /*
- * The names the Modbus map's XML import (ModbusMapWindow.LoadXmlFile, TabDevice.xaml.cs) compares
+ * The names the Modbus map's XML import (ModbusMapWindow.LoadXmlFile, ModbusMapWindow.ChangesAndImport.cs) compares
  * with: the column types of its template table (as DataColumn.DataType.Name gives them), the
  * device-variant column a map file must have, and the three access codes stored as 0, 1 and 2
  * (their texts are unknown: each stands for its own name). No file holds this class; it is written
