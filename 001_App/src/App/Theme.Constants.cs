@@ -1,5 +1,5 @@
 /*
- * The named texts ArchiveWindow3 (Window1.2.xaml.cs) reads from Theme.Constants: tooltips, dialog titles, a
+ * The named texts ArchiveWindow3 (ArchiveWindow3.xaml.cs) reads from Theme.Constants: tooltips, dialog titles, a
  * file filter and extensions, column and style names and the accounts query. No file holds this class and the
  * texts are nowhere in the tree, so, like the hidden strings, each is a stable token (its own name); NewLine
  * is the line break its name gives, and the file filter is its token followed by '|' and "*.*" (as the hidden

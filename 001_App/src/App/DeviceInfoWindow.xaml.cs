@@ -25,7 +25,7 @@ using CommonCore;
 namespace App
 {
     /// <summary>
-    /// Interaction logic for SetupTimeZC.xaml
+    /// Interaction logic for DeviceInfoWindow.xaml
     /// </summary>
     public sealed partial class DeviceInfoWindow : Window
     {

@@ -23,7 +23,7 @@ using System.Net.NetworkInformation;
 namespace App
 {
     /// <summary>
-    /// Interaction logic for InfoForm.xaml
+    /// Interaction logic for AboutWindow.xaml
     /// </summary>
     public sealed partial class AboutWindow : Window
     {

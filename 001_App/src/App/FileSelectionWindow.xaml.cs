@@ -25,7 +25,7 @@ using System.ComponentModel;
 
 namespace App {
   /// <summary>
-  /// Interaction logic for XmlSelect.xaml
+  /// Interaction logic for FileSelectionWindow.xaml
   /// </summary>
   public sealed partial class FileSelectionWindow : Window {
     private MainWindow mainWindow;

@@ -10,7 +10,7 @@
  */
 namespace App {
   /// <summary>
-  /// Interakční logika pro AllNastaveni.xaml
+  /// Interakční logika pro SettingsWindow3.xaml
   /// </summary>
   public sealed partial class
   SettingsWindow3

@@ -11,7 +11,7 @@ using System.Windows.Input;
 namespace App
 {
     /// <summary>
-    /// Interaction logic for PasswordGetter.xaml
+    /// Interaction logic for PasswordDialog.xaml
     /// </summary>
     public sealed partial class PasswordDialog : Window
     {

@@ -19,7 +19,7 @@ using ElgasII = Telves.Comms.Core.Drivers.ElgasII;
 namespace App
 {
     /// <summary>
-    /// Interaction logic for Diagnostika.xaml
+    /// Interaction logic for DiagnosticsWindow.xaml
     /// </summary>
     public sealed partial class DiagnosticsWindow : Window
     {

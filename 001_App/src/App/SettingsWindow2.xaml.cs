@@ -22,7 +22,7 @@ using System.Security.Cryptography;
 namespace App
 {
     /// <summary>
-    /// Interaction logic for Port.xaml
+    /// Interaction logic for SettingsWindow2.xaml
     /// </summary>
     public sealed partial class SettingsWindow2 : Window
     {

@@ -34,7 +34,7 @@ using static AHoHASP.HASP;
 namespace App 
 { 
     /// <summary>
-    /// Interaction logic for Window1.xaml
+    /// Interaction logic for ArchiveWindow3.xaml
     /// </summary>
     public sealed partial class ArchiveWindow3 : Window
     {

@@ -30,7 +30,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App
 {
     /// <summary>
-    /// Interaction logic for OKAMSectorView.xaml
+    /// Interaction logic for ReadingsWindow.xaml
     /// </summary>
     public sealed partial class ReadingsWindow : Window
     {

@@ -17,7 +17,7 @@ using System.Net.NetworkInformation;
 namespace App
 {
     /// <summary>
-    /// Interaction logic for ImportingZownForm.xaml
+    /// Interaction logic for WaitWindow.xaml
     /// </summary>
     public sealed partial class WaitWindow : Window
     {
