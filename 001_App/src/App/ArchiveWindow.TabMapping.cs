@@ -76,8 +76,7 @@ namespace App
             // Both casts rely on every header being a TextBlock, as in the markup; a plain string
             // header would throw InvalidCastException, and with no tab selected the index is -1
             // and the lookup fails.
-            string nazev = ((TextBlock)((TabItem)ArchiveTabs.Items[ArchiveTabs.SelectedIndex]).Header).Text;
-            return nazev;
+            return ((TextBlock)((TabItem)ArchiveTabs.Items[ArchiveTabs.SelectedIndex]).Header).Text;
         }
 
         /// <summary>

@@ -112,9 +112,7 @@ namespace App
                 color = this.color;
             }
 
-            SolidColorBrush serieBrush = new SolidColorBrush(color);
-
-            return serieBrush;
+            return new SolidColorBrush(color);
         }
 
         /// <summary>

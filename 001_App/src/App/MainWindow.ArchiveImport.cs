@@ -385,8 +385,7 @@ namespace App
                     next_oa.Add(Convert.ToUInt64(list[j]));
                 ++j;
             }
-            List<ulong> result = next_oa;
-            return result;
+            return next_oa;
         }
         /// <summary>
         /// Builds a vertical StackPanel holding a TextBlock with SetVal_ and a 150 by 40 button,

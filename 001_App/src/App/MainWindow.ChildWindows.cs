@@ -218,8 +218,7 @@ namespace App
         {
             // Compares Typ with the number cast to Enums.TYP. Every IsTypeCode and IsConstTypeCode
             // helper follows the same pattern.
-            bool good = ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)131;
-            return good;
+            return ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)131;
         }
 
         /// <summary>
@@ -227,8 +226,7 @@ namespace App
         /// </summary>
         public bool IsTypeCode128(PARAM.TreeStructure tree)
         {
-            bool good = ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)128;
-            return good;
+            return ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)128;
         }
 
         /// <summary>
@@ -236,8 +234,7 @@ namespace App
         /// </summary>
         public bool IsTypeCode134(PARAM.TreeStructure tree)
         {
-            bool good = ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)134;
-            return good;
+            return ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)134;
         }
 
         /// <summary>
@@ -245,8 +242,7 @@ namespace App
         /// </summary>
         public bool IsTypeCode137(PARAM.TreeStructure tree)
         {
-            bool good = ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)137;
-            return good;
+            return ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)137;
         }
 
         /// <summary>
@@ -254,8 +250,7 @@ namespace App
         /// </summary>
         public bool IsTypeCode158(PARAM.TreeStructure tree)
         {
-            bool good = ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)158;
-            return good;
+            return ((PARAM.OBJEKTDATA)tree.SystemData).Typ == (Enums.TYP)158;
         }
 
         /// <summary>
@@ -265,8 +260,7 @@ namespace App
         {
             // Takes the system data directly rather than a tree, and the downcast throws for any
             // object that is not a PARAM.OBJEKTDATA.
-            bool good = ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)133;
-            return good;
+            return ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)133;
         }
 
         /// <summary>
@@ -274,8 +268,7 @@ namespace App
         /// </summary>
         public bool IsConstTypeCode130(PARAM.SYSTEMDATAKONST systemData)
         {
-            bool good = ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)130;
-            return good;
+            return ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)130;
         }
 
         /// <summary>
@@ -283,8 +276,7 @@ namespace App
         /// </summary>
         public bool IsConstTypeCode136(PARAM.SYSTEMDATAKONST systemData)
         {
-            bool good = ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)136;
-            return good;
+            return ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)136;
         }
 
         /// <summary>
@@ -292,8 +284,7 @@ namespace App
         /// </summary>
         public bool IsConstTypeCode139(PARAM.SYSTEMDATAKONST systemData)
         {
-            bool good = ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)139;
-            return good;
+            return ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)139;
         }
 
         /// <summary>
@@ -301,8 +292,7 @@ namespace App
         /// </summary>
         public bool IsConstTypeCode160(PARAM.SYSTEMDATAKONST systemData)
         {
-            bool good = ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)160;
-            return good;
+            return ((PARAM.OBJEKTDATA)systemData).Typ == (Enums.TYP)160;
         }
 
         #endregion

@@ -107,8 +107,7 @@ namespace App
             // UInt32.MaxValue and the current channel. Because of ConfigureAwait(false), the
             // return after the await may run off the UI thread.
             var readTask = Task.Run(() => this.Driver.ExecuteCommand(command, subCommand, argument, RBCCommandCode.ReadSetting, UInt32.MaxValue, channel, true));
-            var result = await readTask.ConfigureAwait(false);
-            return result;
+            return await readTask.ConfigureAwait(false);
         }
 
         #endregion

@@ -295,8 +295,7 @@ namespace App
         {
             // Builds the image from the pack URI prefix in resources followed by the icon name. An
             // icon missing from the application resources makes loading fail.
-            BitmapImage result = new BitmapImage(new Uri(CommonCore.Properties.Resources.sPackUri + iconName));
-            return result;
+            return new BitmapImage(new Uri(CommonCore.Properties.Resources.sPackUri + iconName));
         }
 
 

@@ -63,8 +63,7 @@ namespace App
                         var idMatches = databaseId == ((VELICINADATA)tree.Nodes[0].Nodes[groupIndex].Nodes[nodeIndex].Tag).IDVDatabazi;
                         if (idMatches)
                         {
-                            var quantityName = ((OBJEKTCISLODATA)((VELICINADATA)tree.Nodes[0].Nodes[groupIndex].Nodes[nodeIndex].Tag)).Nazev;
-                            return quantityName;
+                            return ((OBJEKTCISLODATA)((VELICINADATA)tree.Nodes[0].Nodes[groupIndex].Nodes[nodeIndex].Tag)).Nazev;
                         }
                     }
                 }
@@ -418,8 +417,7 @@ namespace App
         {
             // Joins the station-name label and name with the serial-number label and text, using
             // looked-up separators.
-            string identity = (CommonCore.Properties.Resources.sIdentifikaceStanice + StringLookup.GetString(-434671496) + tree.SystemData.NazevStanice + StringLookup.GetString(-434669433) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.GetString(-434671496) + tree.ConstParam.VyrobniCisloPristrojeText);
-            return identity;
+            return (CommonCore.Properties.Resources.sIdentifikaceStanice + StringLookup.GetString(-434671496) + tree.SystemData.NazevStanice + StringLookup.GetString(-434669433) + CommonCore.Properties.Resources.sVyrobniC + StringLookup.GetString(-434671496) + tree.ConstParam.VyrobniCisloPristrojeText);
         }
 
 
@@ -466,9 +464,7 @@ namespace App
         {
             // Falls back to Encoding.GetEncoding(0), the system default ANSI code page on .NET
             // Framework, when no parameter tree is loaded.
-            Encoding textEncoding = ParamTree != null ? ParamTree.SystemData.GetEncoding() : Encoding.GetEncoding(0);
-
-            return textEncoding;
+            return ParamTree != null ? ParamTree.SystemData.GetEncoding() : Encoding.GetEncoding(0);
         }
 
         /// <summary>

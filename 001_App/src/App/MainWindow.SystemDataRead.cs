@@ -149,8 +149,7 @@ namespace App {
       public object[] args;
 
       internal Telves.Comms.Core.Drivers.structReadData Invoke() {
-        Telves.Comms.Core.Drivers.structReadData response = owner.ExecuteCommand(command, subCommand, args);
-        return response;
+        return owner.ExecuteCommand(command, subCommand, args);
       }
     }
 

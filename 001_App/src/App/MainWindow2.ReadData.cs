@@ -26,8 +26,7 @@ public sealed partial class MainWindow2 : Window, System.Windows.Markup.ICompone
 		builder.parameters = args;
 		builder.progress = handler;
 		// The task is returned without waiting; callers await it for the structReadData.
-		Task<structReadData> task = Task.Factory.StartNew(new Func<structReadData>(builder.BuildReadData));
-		return task;
+		return Task.Factory.StartNew(new Func<structReadData>(builder.BuildReadData));
 	}
 }
 }

@@ -437,8 +437,7 @@ namespace App
 
         private int GetSelectedTabIndex()
         {
-            int tabIndex = mainWindow.GetSelectedTabIndex(MainTabs);
-            return tabIndex;
+            return mainWindow.GetSelectedTabIndex(MainTabs);
         }
 
         /// <summary>

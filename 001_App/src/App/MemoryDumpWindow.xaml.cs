@@ -273,9 +273,7 @@ namespace App
                 hexText = this.StartAddressBox.Text.Substring(2, this.StartAddressBox.Text.Length - 2);
             }
 
-            uint value = (uint)long.Parse(hexText, NumberStyles.HexNumber);
-
-            return value;
+            return (uint)long.Parse(hexText, NumberStyles.HexNumber);
         }
         internal uint ReadLength()
         {

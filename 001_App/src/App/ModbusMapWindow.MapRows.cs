@@ -185,8 +185,7 @@ namespace App {
         }
 
         private Int32 GetSelectedTabIndex() {
-            Int32 result = Controller.GetSelectedTabIndex(MainTabControl);
-            return result;
+            return Controller.GetSelectedTabIndex(MainTabControl);
         }
 
         /// <summary>

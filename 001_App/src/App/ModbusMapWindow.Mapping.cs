@@ -163,8 +163,7 @@ namespace App
                 }
             }
 
-            System.Collections.Generic.List<string> headersss = missingHeaders;
-            return headersss;
+            return missingHeaders;
         }
 
         /// <summary>
