@@ -534,8 +534,8 @@ public sealed class ConfigurationReport : XtraReport
             if (dialog.ShowDialog() == true)
             {
               //Vypis detailu
-              var casOd = dialog.dje_zZYKRE76MW69L6XNF9TZXF_ejd.dje_z985QQJNZZ3YZJKZ_ejd;
-              var casDo = dialog.dje_zZYKRE76MW69L6XNF9TZXF_ejd.dje_zQTCEJDZYTFYHLSQ_ejd;
+              var casOd = dialog.Result.StartDate;
+              var casDo = dialog.Result.EndDate;
               // Stays true unless at least one table row falls inside the chosen period.
               var chybaDat = true;
 

@@ -17,7 +17,7 @@ namespace App
     {
         private MainWindow mainWindow;
 
-        internal RadioButton dje_zFEEY9JDTDVCTUJA_ejd = new RadioButton { Content = "Device" };
+        internal RadioButton radioOption0 = new RadioButton { Content = "Device" };
 
         internal RadioButton radioOption1 = new RadioButton { Content = "Records" };
 
@@ -29,7 +29,7 @@ namespace App
         {
             mainWindow = owner;
             StackPanel panel = new StackPanel();
-            panel.Children.Add(dje_zFEEY9JDTDVCTUJA_ejd);
+            panel.Children.Add(radioOption0);
             panel.Children.Add(radioOption1);
             panel.Children.Add(radioOption2);
             panel.Children.Add(ConnectButton);
@@ -38,11 +38,11 @@ namespace App
             // The stored mode checks its option before the handlers are joined; the third option,
             // the file, stays hidden, as it does in the twin.
             int mode = mainWindow.SettingsTable.Rows[0].Field<int>(StringTable.Get(-434680132));
-            dje_zFEEY9JDTDVCTUJA_ejd.IsChecked = mode == 0;
+            radioOption0.IsChecked = mode == 0;
             radioOption1.IsChecked = mode == 1;
             radioOption2.IsChecked = mode == 2;
             radioOption2.Visibility = Visibility.Collapsed;
-            dje_zFEEY9JDTDVCTUJA_ejd.Checked += OnModeChecked;
+            radioOption0.Checked += OnModeChecked;
             radioOption1.Checked += OnModeChecked;
             radioOption2.Checked += OnModeChecked;
             ConnectButton.Click += OnConnectClick;
@@ -54,7 +54,7 @@ namespace App
         /// </summary>
         private void OnModeChecked(object sender, RoutedEventArgs e)
         {
-            int mode = sender == dje_zFEEY9JDTDVCTUJA_ejd ? 0 : sender == radioOption1 ? 1 : 2;
+            int mode = sender == radioOption0 ? 0 : sender == radioOption1 ? 1 : 2;
             foreach (DataRow row in mainWindow.SettingsTable.Rows)
                 row.SetField(StringTable.Get(-434680132), mode);
             mainWindow.SettingsTable.TableName = StringTable.Get(-434680944);

@@ -15,12 +15,12 @@ namespace App
 
         public sealed class DateRangeResult
         {
-            public DateTime dje_z985QQJNZZ3YZJKZ_ejd;
+            public DateTime StartDate;
 
-            public DateTime dje_zQTCEJDZYTFYHLSQ_ejd;
+            public DateTime EndDate;
         }
 
-        public DateRangeResult dje_zZYKRE76MW69L6XNF9TZXF_ejd = new DateRangeResult();
+        public DateRangeResult Result = new DateRangeResult();
 
         private readonly DateEntryView startPicker = new DateEntryView();
 
@@ -54,8 +54,8 @@ namespace App
 
         internal void Confirm()
         {
-            dje_zZYKRE76MW69L6XNF9TZXF_ejd.dje_z985QQJNZZ3YZJKZ_ejd = startPicker.ReadDate();
-            dje_zZYKRE76MW69L6XNF9TZXF_ejd.dje_zQTCEJDZYTFYHLSQ_ejd = endPicker.ReadDate();
+            Result.StartDate = startPicker.ReadDate();
+            Result.EndDate = endPicker.ReadDate();
             DialogResult = true;
             Close();
         }

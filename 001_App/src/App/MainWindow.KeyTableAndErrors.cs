@@ -227,7 +227,7 @@ namespace App
                 bool flag5;
                 // The extra handling applies only when jeTovarniKlic is set. Then a VALID_CODE
                 // nack from the MASTER packet group, with constParam.outOfFactoryAssembly equal to
-                // 1, also sends a fixed text to dje_z6V64BD9QM9SUZR2_ejd before the rethrow.
+                // 1, also sends a fixed text to ShowError before the rethrow.
                 flag5 = AHoHASP.HASP.HaspInfo.jeTovarniKlic;
                 if (flag5)
                 {
@@ -293,7 +293,7 @@ namespace App
             }
         }
         /// <summary>
-        /// Passes the message to dje_z6V64BD9QM9SUZR2_ejd. A message containing a fixed text also
+        /// Passes the message to ShowError. A message containing a fixed text also
         /// clears the PGP password, the same side effect as the VALID_CODE path in HandleCommError.
         /// </summary>
         internal void LogException(System.Exception ex) {

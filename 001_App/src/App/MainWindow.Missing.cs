@@ -612,7 +612,7 @@ namespace App
         /// A column of the module dump dialog's sensor table: the second text is its caption (the
         /// rows hold texts, numbers and the sensor node itself, so the column takes any object).
         /// </summary>
-        internal void dpc(DataTable table, string columnName, string caption)
+        internal void AddCaptionedColumn(DataTable table, string columnName, string caption)
         {
             table.Columns.Add(columnName, typeof(object)).Caption = caption;
         }
@@ -621,7 +621,7 @@ namespace App
         /// Whether the tree is an E2 device's (ParamEditor's IsSensorNode at the same place of its
         /// module window): the module dump then lists the device's own correction counters.
         /// </summary>
-        internal bool dis(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        internal bool IsSensorNode(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
         {
             return tree.SystemData.Typ == Telves.Comms.Core.Enums.TYP.E2;
         }

@@ -113,7 +113,7 @@ namespace App
           // tab's Tag, and any other value leaves the buttons as they are.
           if (SettingsTable.Rows[0].Field<int>(StringTable.dje_zR4969SHZ_ejd(-434680132)) == 0 && (ConfigWindow)((TabItem)MainTabControl.SelectedItem).Tag != null)
           {
-            ((ConfigWindow)((TabItem)MainTabControl.SelectedItem).Tag).dje_zFEEY9JDTDVCTUJA_ejd.IsChecked = true;
+            ((ConfigWindow)((TabItem)MainTabControl.SelectedItem).Tag).radioOption0.IsChecked = true;
           }
           if (SettingsTable.Rows[0].Field<int>(StringTable.dje_zR4969SHZ_ejd(-434680132)) == 1 && (ConfigWindow)((TabItem)MainTabControl.SelectedItem).Tag != null)
           {

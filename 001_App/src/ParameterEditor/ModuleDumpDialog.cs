@@ -137,12 +137,12 @@ namespace App {
         /// </summary>
         private void FillTable() {
             table = new System.Data.DataTable();
-            mainWindow.dpc(table, "f_Vstup", "f_VstupNazev");
-            mainWindow.dpc(table, "f_Celkem", "f_Celkem");
-            mainWindow.dpc(table, "f_Velicina", "f_VelicinaNazev");
-            mainWindow.dpc(table, "f_Digit", "f_Digit");
-            mainWindow.dpc(table, "f_Offset", "f_Offset");
-            mainWindow.dpc(table, "f_Data", "f_Data");
+            mainWindow.AddCaptionedColumn(table, "f_Vstup", "f_VstupNazev");
+            mainWindow.AddCaptionedColumn(table, "f_Celkem", "f_Celkem");
+            mainWindow.AddCaptionedColumn(table, "f_Velicina", "f_VelicinaNazev");
+            mainWindow.AddCaptionedColumn(table, "f_Digit", "f_Digit");
+            mainWindow.AddCaptionedColumn(table, "f_Offset", "f_Offset");
+            mainWindow.AddCaptionedColumn(table, "f_Data", "f_Data");
             // When module RAM is present the table and the header boxes come from RAM offsets.
             // When it is absent, rows are built from the device's child nodes and flash blocks
             // instead.
@@ -552,7 +552,7 @@ namespace App {
                 // A counter section appears when the module reports the counter, or when the tree is an E2
                 // one and the device itself reports it. In either case the counter data must be
                 // present and non-empty.
-                if (((tree.VlastnostiParametru.JeKorekcniCitacModulu1 || (mainWindow.dis(tree) 
+                if (((tree.VlastnostiParametru.JeKorekcniCitacModulu1 || (mainWindow.IsSensorNode(tree) 
                                 && tree.VlastnostiParametru.JeKorekcniCitac1)) 
                             && ((((ZARIZENIDATA)(tree.SelectedNode.Tag)).FlashKorekcniCitac1 != null) 
                             && ((((FLASHKOREKCEPLYNOMERU)(((ZARIZENIDATA)(tree.SelectedNode.Tag)).FlashKorekcniCitac1))).Data != null) 
@@ -648,7 +648,7 @@ namespace App {
                         }
                     }
                 }
-                if (((tree.VlastnostiParametru.JeKorekcniCitacModulu2 || (mainWindow.dis(tree) 
+                if (((tree.VlastnostiParametru.JeKorekcniCitacModulu2 || (mainWindow.IsSensorNode(tree) 
                                 && tree.VlastnostiParametru.JeKorekcniCitac2)) 
                             && ((((ZARIZENIDATA)(tree.SelectedNode.Tag)).FlashKorekcniCitac2 != null) 
                             && ((((FLASHKOREKCEPLYNOMERU)(((ZARIZENIDATA)(tree.SelectedNode.Tag)).FlashKorekcniCitac2))).Data != null) 
