@@ -9,7 +9,7 @@ using System.Windows.Navigation;
 namespace App.Configuration
 {
     /// <summary>
-    /// Interaction logic for ChangesWindow.xaml
+    /// Interaction logic for AboutWindow.xaml
     /// </summary>
     public sealed partial class AboutWindow : Window
     {

@@ -14,7 +14,7 @@ using static Telves.Comms.Core.Enums;
 namespace App.Configuration
 {
     /// <summary>
-    /// Interaction logic for Window_Chart.xaml
+    /// Interaction logic for DataChartWindow.xaml
     /// </summary>
     public sealed partial class DataChartWindow : Window
     {

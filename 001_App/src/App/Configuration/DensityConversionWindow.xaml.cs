@@ -9,7 +9,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App.Configuration
 {
     /// <summary>
-    /// Interaction logic for AHoHASP.xaml
+    /// Interaction logic for DensityConversionWindow.xaml
     /// </summary>
     public partial class DensityConversionWindow : Window
     {

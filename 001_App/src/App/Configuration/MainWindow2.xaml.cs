@@ -10,7 +10,7 @@ using KeyManager;
 namespace App.Configuration
 {
     /// <summary>
-    /// Interaction logic for Identification.xaml
+    /// Interaction logic for MainWindow2.xaml
     /// </summary>
     public sealed partial class MainWindow2 : Window
     {

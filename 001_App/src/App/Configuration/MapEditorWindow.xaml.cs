@@ -15,7 +15,7 @@ using static Telves.Comms.Core.Enums;
 namespace App.Configuration
 {
 	/// <summary>
-	/// Interaction logic for MapaVolani.xaml
+	/// Interaction logic for MapEditorWindow.xaml
 	/// </summary>
 	public sealed partial class MapEditorWindow : Window
 	{

@@ -14,7 +14,7 @@ using Compass._Mapy;
 namespace App.Configuration
 {
     /// <summary>
-    /// Interaction logic for QuickButtonWindow.xaml
+    /// Interaction logic for PageMapWindow.xaml
     /// </summary>
     public sealed partial class PageMapWindow : Window
     {

@@ -13,7 +13,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App.Configuration
 {
     /// <summary>
-    /// Interaction logic for Setup_Main.xaml
+    /// Interaction logic for ParameterEditorWindow.xaml
     /// </summary>
     public sealed partial class ParameterEditorWindow : Window
     {

@@ -15,7 +15,7 @@ using static Telves.Comms.Core.Enums;
 namespace App.Configuration
 {
     /// <summary>
-    /// TreeSpy.xaml interakční logika
+    /// ParameterEditorWindow.xaml interakční logika
     /// </summary>
     public sealed partial class ParameterEditorWindow : Window
     {

@@ -16,7 +16,7 @@ using System.Xml.Linq;
 namespace App.Configuration
 {
     /// <summary>
-    /// Interaction logic for xmlDifferencesForm.xaml
+    /// Interaction logic for XmlDiffWindow.xaml
     /// </summary>
     public sealed partial class XmlDiffWindow : System.Windows.Window {
         private ParameterEditorWindow parameterEditor;
