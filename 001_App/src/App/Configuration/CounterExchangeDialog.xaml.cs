@@ -3,7 +3,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App.Configuration
 {
     /// <summary>
-    /// Interakční logika pro dje_ExchangeReg.xaml
+    /// Interakční logika pro CounterExchangeDialog.xaml
     /// </summary>
     public sealed partial class CounterExchangeDialog
     {

@@ -1,7 +1,7 @@
 namespace App.Configuration
 {
     /// <summary>
-    /// Interakční logika pro dje_ExportRunning1Window.xaml
+    /// Interakční logika pro ExportProgressWindow.xaml
     /// </summary>
     public sealed partial class ExportProgressWindow 
     {
