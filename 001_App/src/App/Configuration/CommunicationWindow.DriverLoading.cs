@@ -25,7 +25,7 @@ namespace App.Configuration
             ContentDT contentDT = new ContentDT();
             contentDT.destinationDT = Client.DirectoryPath;
             contentDT.typeNameDT = TYPE_NAME_DT.TYPE_ELGAS_II;
-            DataRow dataRow = AppState.timerESS.Rows[currentRowIndex];
+            DataRow dataRow = AppState.StationTable.Rows[currentRowIndex];
             Dictionary<string, object> driverParams = new Dictionary<string, object>
             {
                 { "UsingLongFrame", false },
@@ -38,7 +38,7 @@ namespace App.Configuration
                 { "ParitySerial", (byte)(Parity)dataRow.Field<int>("Parity") },
                 { "Date", string.Empty },
                 { "PowerReadingFrequency", (ushort)801 },
-                { "Protocolo", CommonParam.selectProtocolFromString(AppState.timerESS.Rows[currentRowIndex].Field<string>("Protocolo")) },
+                { "Protocolo", CommonParam.selectProtocolFromString(AppState.StationTable.Rows[currentRowIndex].Field<string>("Protocolo")) },
 
                 { "Version", dataRow.Field<int>("makeVersion") },
                 { "MakeCode", dataRow.Field<int>("ModelCode") },

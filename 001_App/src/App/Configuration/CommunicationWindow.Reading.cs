@@ -38,9 +38,9 @@ namespace App.Configuration
                     // The interval timer stops ticking before the stations are scanned.
                     timerControl.IsTickEnabled = false;
                     int activeCount = 0;
-                    for (int rowIndex = 0; rowIndex < AppState.timerESS.Rows.Count; rowIndex++)
+                    for (int rowIndex = 0; rowIndex < AppState.StationTable.Rows.Count; rowIndex++)
                     {
-                        bool isActive = AppState.timerESS.
+                        bool isActive = AppState.StationTable.
                             Rows[rowIndex].Field<int>("ActiveTimer") == 1;
                         if (isActive)
                         {
@@ -132,9 +132,9 @@ namespace App.Configuration
         {
             currentRowIndex = 0;
             List<DeviceConnection> records = new List<DeviceConnection>();
-            for (int rowIndex = 0; rowIndex < AppState.timerESS.Rows.Count; rowIndex++)
+            for (int rowIndex = 0; rowIndex < AppState.StationTable.Rows.Count; rowIndex++)
             {
-                bool isActive = AppState.timerESS.
+                bool isActive = AppState.StationTable.
                     Rows[rowIndex].Field<int>("ActiveTimer") == 1;
                 if (isActive)
                 {

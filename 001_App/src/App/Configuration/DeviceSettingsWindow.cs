@@ -59,7 +59,7 @@ namespace App.Configuration
                 if (info.oem == Enums.OEM_Version.FCC_COOPERATION)
                 {
                     variantImage.Visibility = Visibility.Visible;
-                    variantImage.ToolTip = mainWindow.CreateErrorBanner(CommonCore.Properties.Resources.sF_VariantaPristroje + " " + ViewModes.ko.QuickDocu);
+                    variantImage.ToolTip = mainWindow.CreateErrorBanner(CommonCore.Properties.Resources.sF_VariantaPristroje + " " + ViewModes.DocumentKind.QuickDocu);
                 }
             }//Partner
             else //nastaveni pro vyrobce

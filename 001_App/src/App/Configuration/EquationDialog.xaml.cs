@@ -175,7 +175,7 @@ namespace App.Configuration
 
 		private void OnClosed(object sender, EventArgs e)
 		{
-			mainWindow.azy = true;
+			mainWindow.EquationDialogClosed = true;
 		}
 	}
 }

@@ -165,7 +165,7 @@ namespace App.Configuration {
 			StopButton.Visibility = Visibility.Collapsed;
 			// Only a true argument notifies the main window through OnBreakClick.
 			if (k) {
-				Main.OnBreakClick(Main.msg, null);
+				Main.OnBreakClick(Main.BreakButton, null);
 			}
 			ElapsedCount = 0;
 			StartButton.Content = CommonCore.Properties.Resources.sStart.ToUpper();

@@ -101,13 +101,13 @@ namespace App.Configuration
         /// <summary>
         /// Set when the equation dialog closes.
         /// </summary>
-        internal bool azy;
+        internal bool EquationDialogClosed;
 
         /// <summary>
         /// The cancel button whose click (OnBreakClick) breaks the running device operation; the
         /// interval timer stops the operation through it.
         /// </summary>
-        internal System.Windows.Controls.Button msg
+        internal System.Windows.Controls.Button BreakButton
         {
             get { return CancelButton; }
         }
@@ -116,7 +116,7 @@ namespace App.Configuration
         /// The station table the AMR reader steps (the ParameterTable CommunicationWindow loads
         /// and shows in its grid).
         /// </summary>
-        internal DataTable timerESS
+        internal DataTable StationTable
         {
             get { return ParameterTable; }
         }
@@ -133,7 +133,7 @@ namespace App.Configuration
         /// The calorific unit filter (by the reference temperature) and the restriction checks
         /// below have no rule in any file; none applies, so nothing is filtered or locked.
         /// </summary>
-        internal bool bls(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
+        internal bool IsMidDevice(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)
         {
             return false;
         }

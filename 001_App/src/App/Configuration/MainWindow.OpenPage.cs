@@ -863,7 +863,7 @@ namespace App.Configuration
                         if (MainDetail != null)
                         {
                             // The open parameter editor is validated before the key change.
-                            await MainDetail.flb();
+                            await MainDetail.ConfirmAndSaveAsync();
                         }
 
                         // HaspInfo is taken before ApplyKeyChange so that its VariantaSW can be

@@ -513,7 +513,7 @@ namespace App.Configuration
 		{
 			if (this.MainDetail != null)
 			{
-				await this.MainDetail.flb();
+				await this.MainDetail.ConfirmAndSaveAsync();
 			}
 			this.ShowSplashAndClose();
 		}
@@ -521,13 +521,13 @@ namespace App.Configuration
 		private async void OnWindowClosing(object sender, CancelEventArgs e)
 		{
 			// Closing is cancelled up front. The flag is cleared only after the
-			// optional flb step finishes or is skipped.
+			// optional ConfirmAndSaveAsync step finishes or is skipped.
 			e.Cancel = true;
-			// The flb step runs only when MainDetail exists, has unsaved changes (IsDirty) and the
+			// The ConfirmAndSaveAsync step runs only when MainDetail exists, has unsaved changes (IsDirty) and the
 			// key is not a factory key.
 			if (this.MainDetail != null && this.MainDetail.IsDirty && !HaspInfo.jeTovarniKlic)
 			{
-				await this.MainDetail.flb();
+				await this.MainDetail.ConfirmAndSaveAsync();
 				// A No answer returns at once; yielding first keeps Close out of this Closing.
 				await System.Threading.Tasks.Task.Yield();
 				Closing -= OnWindowClosing;

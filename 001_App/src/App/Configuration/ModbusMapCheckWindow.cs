@@ -62,7 +62,7 @@ namespace App.Configuration
                 bool isCollision;
                 // Uses Contains rather than equality because collision rows carry an " I" or " II"
                 // suffix. Collisions show for Vse and Duplicity.
-                if (row.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd.Contains(CommonCore.Properties.Resources.sModbusKolize))
+                if (row.Stav.Contains(CommonCore.Properties.Resources.sModbusKolize))
                 {
                     isCollision = (filter == ViewModes.FilterKind.Vse || filter == ViewModes.FilterKind.Duplicity);
                 }
@@ -76,12 +76,12 @@ namespace App.Configuration
                     AddItem(Brushes.IndianRed, row);
                 }
                 // Gaps show for Vse and Chyby, and OK rows show only for Vse.
-                bool isGap = row.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd == CommonCore.Properties.Resources.sModbusMezera && (filter == ViewModes.FilterKind.Vse || filter == ViewModes.FilterKind.Chyby);
+                bool isGap = row.Stav == CommonCore.Properties.Resources.sModbusMezera && (filter == ViewModes.FilterKind.Vse || filter == ViewModes.FilterKind.Chyby);
                 if (isGap)
                 {
                     AddItem(Brushes.LightSkyBlue, row);
                 }
-                bool isOk = row.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd == CommonCore.Properties.Resources.sOK && filter == ViewModes.FilterKind.Vse;
+                bool isOk = row.Stav == CommonCore.Properties.Resources.sOK && filter == ViewModes.FilterKind.Vse;
                 if (isOk)
                 {
                     AddItem(Brushes.LimeGreen, row);
@@ -166,7 +166,7 @@ namespace App.Configuration
                 if (isGap)
                 {
                     ViewModes.MapRow gapRow = new ViewModes.MapRow();
-                    gapRow.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd = CommonCore.Properties.Resources.sModbusMezera;
+                    gapRow.Stav = CommonCore.Properties.Resources.sModbusMezera;
                     gapRow.Adresa = slot.Adresa.ToString();
                     gapRow.Delka = slot.Delka.ToString();
                     rows.Add(gapRow);
@@ -177,7 +177,7 @@ namespace App.Configuration
                     // Cloned so that slot-specific status, address and length do not overwrite the
                     // shared Tag row when one element covers several slots.
                     ViewModes.MapRow okRow = (ViewModes.MapRow)((ViewModes.MapRow)slot.Prvek.Tag).Clone();
-                    okRow.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd = CommonCore.Properties.Resources.sOK;
+                    okRow.Stav = CommonCore.Properties.Resources.sOK;
                     okRow.Adresa = slot.Adresa.ToString();
                     okRow.Delka = slot.Delka.ToString();
                     rows.Add(okRow);
@@ -187,10 +187,10 @@ namespace App.Configuration
                 {
                     ViewModes.MapRow firstRow = (ViewModes.MapRow)((ViewModes.MapRow)slot.Prvek.Tag).Clone();
                     ViewModes.MapRow secondRow = (ViewModes.MapRow)((ViewModes.MapRow)slot.Prvek2.Tag).Clone();
-                    firstRow.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd = CommonCore.Properties.Resources.sModbusKolize + " I";
+                    firstRow.Stav = CommonCore.Properties.Resources.sModbusKolize + " I";
                     firstRow.Adresa = slot.Adresa.ToString();
                     firstRow.Delka = slot.Delka.ToString();
-                    secondRow.dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd = CommonCore.Properties.Resources.sModbusKolize + " II";
+                    secondRow.Stav = CommonCore.Properties.Resources.sModbusKolize + " II";
                     secondRow.Adresa = slot.Adresa.ToString();
                     secondRow.Delka = slot.Delka.ToString();
                     rows.Add(firstRow);
@@ -209,7 +209,7 @@ namespace App.Configuration
             row.Oznaceni = templateRow.ItemArray[2].ToString();
             row.Nazev = templateRow.ItemArray[3].ToString();
             // template.Mod is used as a tab index and must be within SectionTabs.Items.
-            row.dje_qYHE5XHDLYX7N9ELHQVC98UZM6Q_ejd = ((TabItem)mapWindow.SectionTabs.Items[(int)template.Mod]).Header.ToString();
+            row.Sekce = ((TabItem)mapWindow.SectionTabs.Items[(int)template.Mod]).Header.ToString();
             bool imported = mapWindow.IsImported;
             if (imported)
             {

@@ -277,9 +277,9 @@ namespace App.Configuration
 
         void SetVisibilityRow()
         {
-            // Pages 3 and 4 are shown only when MainDetail.dqr is set. Their tables are still
+            // Pages 3 and 4 are shown only when MainDetail.ShowProfiles3And4 is set. Their tables are still
             // loaded, exported and saved.
-            if (mainWindow.MainDetail.dqr)
+            if (mainWindow.MainDetail.ShowProfiles3And4)
             {
                 Profile3Tab.Visibility = Visibility.Visible;
                 Profile4Tab.Visibility = Visibility.Visible;

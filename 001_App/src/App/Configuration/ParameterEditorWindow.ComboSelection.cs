@@ -461,7 +461,7 @@ namespace App.Configuration
                     }
             }
 
-            if (sender == end)
+            if (sender == OutputCombo)
             {
                 ((ComboBox)sender).SelectionChanged -= this.OnSelectionChanged;
                 // && binds tighter than ||, so this block runs when ComponentToggleNine is checked
@@ -469,7 +469,7 @@ namespace App.Configuration
                 // object is a counter.
                 if (ComponentToggleNine.IsChecked == true || hostWindow.CurrentAccess == ViewModes.AccessLevel.Automaticky && SelectedObject.Typ == TYP.CITAC)
                 {
-                    if (end.SelectedIndex == 0)
+                    if (OutputCombo.SelectedIndex == 0)
                     {
                         if (e.RemovedItems.Count > 0)
                         {
@@ -485,8 +485,8 @@ namespace App.Configuration
                     }
                     else
                     {
-                        object navratova = ((ComboBoxItem)end.SelectedItem).Tag;
-                        if (end.SelectedItem != null)
+                        object navratova = ((ComboBoxItem)OutputCombo.SelectedItem).Tag;
+                        if (OutputCombo.SelectedItem != null)
                         {
                             // Picking a device instead of a quantity adds a new input of the tab-5
                             // type to the device, at the number returned by JeVolnyVstup. The
@@ -500,8 +500,8 @@ namespace App.Configuration
 
                                 objekt = (OBJEKTCISLODATA)((OBJEKTDATA)navratova).OwnerTreeNodeStructure.Add(hledej, (byte)((OBJEKTDATA)navratova).OwnerTreeNodeStructure.JeVolnyVstup(hledej));
                                 navratova = objekt;
-                                ((ComboBoxItem)end.SelectedItem).Content = objekt.Oznaceni + ": " + objekt.Nazev;
-                                ((ComboBoxItem)end.SelectedItem).Tag = objekt;
+                                ((ComboBoxItem)OutputCombo.SelectedItem).Content = objekt.Oznaceni + ": " + objekt.Nazev;
+                                ((ComboBoxItem)OutputCombo.SelectedItem).Tag = objekt;
                             }
                             this.ApplyFormulaToRow((VELICINADATA)navratova, ViewModes.NameFormat.Default);
                         }
@@ -514,7 +514,7 @@ namespace App.Configuration
                 // conditions overlap.
                 if (ChannelTab.IsChecked == true || SelectedObject.Typ.In(TYP.ANALOGOVY_VYSTUP, TYP.IMPULSY_VYST))
                 {
-                    if ((ComboBoxItem)end.SelectedItem != null)
+                    if ((ComboBoxItem)OutputCombo.SelectedItem != null)
                     {
                         var Zarizeni = FindEquationByAddress((OBJEKTCISLODATA)SelectedObject);
                         if ((EntityFabric)Zarizeni != null)
@@ -522,7 +522,7 @@ namespace App.Configuration
 
                         // Index 0 hides both coefficient panels. Otherwise an analog quantity gets
                         // its A and B boxes emptied and the panels shown.
-                        if (end.SelectedIndex == 0)
+                        if (OutputCombo.SelectedIndex == 0)
                         {
                             CoefficientPanel.Visibility = Visibility.Collapsed;
                             CoefficientsPanel.Visibility = Visibility.Collapsed;

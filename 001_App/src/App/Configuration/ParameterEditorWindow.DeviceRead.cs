@@ -31,7 +31,7 @@ namespace App.Configuration
         /// ActionButton969 command. Both normal exits leave MainDetail.IsDirty false; a failed
         /// read faults the task and leaves it as it was.
         /// </summary>
-        internal async System.Threading.Tasks.Task<bool> flb()
+        internal async System.Threading.Tasks.Task<bool> ConfirmAndSaveAsync()
         {
             bool proceed = IsEditing && hostWindow.ShowConfirmDialog(string.Concat(Title, ResourceStrings.jj(-103267667), CommonCore.Properties.Resources.sUlozit, ResourceStrings.jj(-103255771))) == (Telves.Comms.Core.DataFabric.PARAM.EventReturn)1;
             if (!proceed)

@@ -140,7 +140,7 @@ namespace App.Configuration
         /// Pages 3 and 4 of the quick-button map: no file holds when they are hidden, so they are
         /// shown.
         /// </summary>
-        internal bool dqr = true;
+        internal bool ShowProfiles3And4 = true;
 
         /// <summary>
         /// Set nowhere in the tree: reading a base quantity's module stays with the metrological

@@ -12,11 +12,10 @@ namespace App.Configuration
     {
         /// <summary>
         /// The combo after its label FieldLabel583 is one list under several names: a setpoint's output list
-        /// (LoadSetpoint), an analog or pulse output's source list (LoadEquationSource), the combo end whose
+        /// (LoadSetpoint), an analog or pulse output's source list (LoadEquationSource), the combo whose
         /// branch of OnSelectionChanged takes the pick, and the operand the formula and scale writers read.
         /// </summary>
         internal ComboBox SourceCombo => OutputCombo;
-        internal ComboBox end => OutputCombo;
         internal ComboBox QuantityComboBox => OutputCombo;
         internal ComboBox ScaleFormatBox => OutputCombo;
 

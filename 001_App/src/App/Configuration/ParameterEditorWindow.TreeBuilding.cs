@@ -274,9 +274,9 @@ namespace App.Configuration
             }
 
             // When end has no selection, the text falls back to the sNeni resource.
-            if (end.SelectedItem != null)
+            if (OutputCombo.SelectedItem != null)
             {
-                sReakcni = ((ComboBoxItem)end.SelectedItem).Content.ToString();
+                sReakcni = ((ComboBoxItem)OutputCombo.SelectedItem).Content.ToString();
             }
             else
             {

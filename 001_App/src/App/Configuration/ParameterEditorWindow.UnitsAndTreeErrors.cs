@@ -212,7 +212,7 @@ namespace App.Configuration
         {
             // Clear first so repeated calls do not add extra runs.
             InfoText222.Inlines.Clear();
-            if (hostWindow.bls(Tree) && ((VELICINAJEDNDESETINYDATA)counter).Jednotky != ResourceStrings.jj(-103225809))
+            if (hostWindow.IsMidDevice(Tree) && ((VELICINAJEDNDESETINYDATA)counter).Jednotky != ResourceStrings.jj(-103225809))
             {
                 InfoText222.Inlines.Add(new Run(CommonCore.Properties.Resources.sJednotka + ResourceStrings.jj(-103225818)) { Foreground = Brushes.IndianRed });
             }
@@ -320,7 +320,7 @@ namespace App.Configuration
                 ((ComboBoxItem)CalorificConversionCombo.Items[i]).Visibility = Visibility.Visible;
             }
 
-            bool isMid = hostWindow.bls(Tree);
+            bool isMid = hostWindow.IsMidDevice(Tree);
 
             if (!isMid)
                 return;

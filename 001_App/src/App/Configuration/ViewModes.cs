@@ -525,8 +525,8 @@ namespace App.Configuration
             public string Nazev { get; set; }
             public string Adresa { get; set; }
             public string Delka { get; set; }
-            public string dje_q8EL962L8TVFRATMXQVDZJBWS4Z_ejd { get; set; }
-            public string dje_qYHE5XHDLYX7N9ELHQVC98UZM6Q_ejd { get; set; }
+            public string Stav { get; set; }
+            public string Sekce { get; set; }
 
             public object Clone()
             {
@@ -607,7 +607,7 @@ namespace App.Configuration
         /// <summary>
         /// The documentation the variant tooltip of DeviceSettingsWindow names.
         /// </summary>
-        public enum ko
+        public enum DocumentKind
         {
             QuickDocu,
         }
