@@ -229,7 +229,7 @@ namespace App.Configuration
                                 }
                                 // In Second mode no case matches, so the target only advances by
                                 // the period from its previous value.
-                                this.nextTime = this.nextTime.AddSeconds((double)this.archivePeriodSeconds);
+                                this.nextTime = this.nextTime.AddSeconds(this.archivePeriodSeconds);
                             }
                             isChecked = this.everyMinuteRadio.IsChecked;
                             bool flag7 = !(!isChecked.GetValueOrDefault()) & isChecked != null;
@@ -247,7 +247,7 @@ namespace App.Configuration
                             bool flag9 = !(!isChecked.GetValueOrDefault()) & isChecked != null;
                             if (flag9)
                             {
-                                TimeSpan timeSpan = new TimeSpan((int)this.gasHour, 0, 0);
+                                TimeSpan timeSpan = new TimeSpan(this.gasHour, 0, 0);
                                 // Always the following day at the gas hour, even when today's gas
                                 // hour is still ahead. Example: 15th 03:00 with gas hour 6 gives
                                 // 16th 06:00.
@@ -258,7 +258,7 @@ namespace App.Configuration
                             bool flag10 = !(!isChecked.GetValueOrDefault()) & isChecked != null;
                             if (flag10)
                             {
-                                TimeSpan timeSpan = new TimeSpan((int)this.gasHour, 0, 0);
+                                TimeSpan timeSpan = new TimeSpan(this.gasHour, 0, 0);
                                 time = time.Date + timeSpan;
                                 // Next month's first day at the gas hour. Example: 15 Jan 10:00
                                 // with gas hour 6 becomes 15 Jan 06:00, then 16 Jan, 16 Feb, 15

@@ -328,7 +328,7 @@ namespace App.Configuration
                                 uint confVC = copier.Session.structure.constParam.VyrobniCisloPristroje;
                                 dataPath = this.BuildDataPath(copier.Session.structure.constParam.VyrobniCisloPristrojeText);
                                 this.SaveReadData("V:" + dataPath, copier.Session.structure, record);
-                                ((ElgasIIDriver)connection.Driver).requestFactory.elgasIIDevice.souborDT.nameDT = (string)null;
+                                ((ElgasIIDriver)connection.Driver).requestFactory.elgasIIDevice.souborDT.nameDT = null;
                                 connection.Driver.Login(COMMAND.CLOCKINFO, SUB_COMMAND.NONE);
                                 // Only this NONE test uses GetSubCommand(); the single read below
                                 // uses the subCommand argument.
@@ -571,7 +571,7 @@ namespace App.Configuration
             else
             {
                 ((ElgasIIDriver)connection.Driver).requestFactory.elgasIIDevice.souborDT.typeNameDT = TYPE_NAME_DT.SETTINGS_EDIT_APP;
-                ((ElgasIIDriver)connection.Driver).requestFactory.elgasIIDevice.souborDT.nameDT = (string)null;
+                ((ElgasIIDriver)connection.Driver).requestFactory.elgasIIDevice.souborDT.nameDT = null;
             }
         }
 

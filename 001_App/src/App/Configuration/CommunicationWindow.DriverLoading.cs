@@ -29,7 +29,7 @@ namespace App.Configuration
             Dictionary<string, object> driverParams = new Dictionary<string, object>
             {
                 { "UsingLongFrame", false },
-                { "TypeCommunication", (string)dataRow.Field<string>("TypeCommunication") == "Indirecta" ? CommunicationInterfaceType.InDirectCommunicationInterface : CommunicationInterfaceType.DirectCommunicationInterface },
+                { "TypeCommunication", dataRow.Field<string>("TypeCommunication") == "Indirecta" ? CommunicationInterfaceType.InDirectCommunicationInterface : CommunicationInterfaceType.DirectCommunicationInterface },
                 { "Concentrator", dataRow.Field<string>("Concentrator") },
                 { "CommunicationPort", int.Parse(dataRow.Field<string>("CommunicationPort") ?? "") },
                 { "BaudRate", dataRow.Field<int>("BaudRate") },

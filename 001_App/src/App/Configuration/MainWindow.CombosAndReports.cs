@@ -352,12 +352,12 @@ namespace App.Configuration
                     comboBox.SelectedIndex = m;
                     break;
                 }
-                else if ((textItemu is int) && vse != null && (int)Convert.ToInt32(vse.Tag) == (int)textItemu)
+                else if ((textItemu is int) && vse != null && Convert.ToInt32(vse.Tag) == (int)textItemu)
                 {
                     comboBox.SelectedIndex = m;
                     break;
                 }
-                else if ((textItemu is byte) && vse != null && (byte)Convert.ToByte(vse.Tag) == (byte)textItemu)
+                else if ((textItemu is byte) && vse != null && Convert.ToByte(vse.Tag) == (byte)textItemu)
                 {
                     comboBox.SelectedIndex = m;
                     break;

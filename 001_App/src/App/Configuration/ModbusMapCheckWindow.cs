@@ -209,7 +209,7 @@ namespace App.Configuration
             row.Oznaceni = templateRow.ItemArray[2].ToString();
             row.Nazev = templateRow.ItemArray[3].ToString();
             // template.Mod is used as a tab index and must be within SectionTabs.Items.
-            row.Sekce = ((TabItem)mapWindow.SectionTabs.Items[(int)template.Mod]).Header.ToString();
+            row.Sekce = ((TabItem)mapWindow.SectionTabs.Items[template.Mod]).Header.ToString();
             bool imported = mapWindow.IsImported;
             if (imported)
             {

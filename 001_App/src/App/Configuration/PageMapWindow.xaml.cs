@@ -509,7 +509,7 @@ namespace App.Configuration
                                                     }
                                                     qb.Bit_Velicina = tm.Velicina;
                                                     qb.Bit_Stranka = tm.Mod;
-                                                    qb.AdresaDat.Adresa = (uint)tm.VisualAddress;
+                                                    qb.AdresaDat.Adresa = tm.VisualAddress;
                                                     qb.AdresaDat.IdVDatabaziDoOBJEKTDATA();
                                                     qb.SetTypZdroje(tns1.Tag.Typ);
                                                     qbmd.MapaHodnot.Add(qb);
@@ -531,7 +531,7 @@ namespace App.Configuration
                                                 {
                                                     qb.Bit_Velicina = tm.Velicina;
                                                     qb.Bit_Stranka = tm.Mod;
-                                                    qb.AdresaDat.Adresa = (uint)tm.VisualAddress;
+                                                    qb.AdresaDat.Adresa = tm.VisualAddress;
                                                     qb.AdresaDat.IdVDatabaziDoOBJEKTDATA();
                                                     qb.IdParametruVeliciny = (byte)tm.IdParameter;
                                                     qb.SetTypZdroje(tns1.Tag.Typ);
@@ -563,7 +563,7 @@ namespace App.Configuration
                                 qb.Bit_Stranka = tm.Mod;
                                 // The thermostat entry takes its address from the row's Value, not
                                 // from IdParameter.
-                                qb.AdresaDat.Adresa = (uint)tm.Value;
+                                qb.AdresaDat.Adresa = tm.Value;
                                 qbmd.MapaHodnot.Add(qb);
                                 break;
                             case TypDat.Tlacitko:

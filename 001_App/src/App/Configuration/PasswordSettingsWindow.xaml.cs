@@ -50,7 +50,7 @@ namespace App.Configuration
             PasswordTextBox.Visibility = Visibility.Hidden;
             ActivateButton.Visibility = Visibility.Hidden;
             // Session 999 is shown with the sNikdo text instead of a number.
-            if ((int)WMain.Session.PasswordId == 999)
+            if (WMain.Session.PasswordId == 999)
             {
                 LoggedAsLabel.Content = CommonCore.Properties.Resources.sLoggedAs + " " + CommonCore.Properties.Resources.sNikdo;
             }
@@ -71,10 +71,10 @@ namespace App.Configuration
             // Sessions 801–810 are administrator logins. Login 801 sees items 0–9 and the first
             // item of each other group. Other administrator logins see their own item and those
             // first items.
-            if ((int)WMain.Session.PasswordId > 800 && (int)WMain.Session.PasswordId < 811)
+            if (WMain.Session.PasswordId > 800 && WMain.Session.PasswordId < 811)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaAdmin;
-                if ((int)WMain.Session.PasswordId == 801)
+                if (WMain.Session.PasswordId == 801)
                 {
                     // The fixed indexes rely on each FillComboItems call adding ten items in call
                     // order, so group k starts at index 10*k.
@@ -105,10 +105,10 @@ namespace App.Configuration
             }
             // Login 811 sees the whole service group, 811–820. Other service logins see only their
             // own item. The three user groups below follow the same pattern.
-            if ((int)WMain.Session.PasswordId > 810 && (int)WMain.Session.PasswordId < 821)
+            if (WMain.Session.PasswordId > 810 && WMain.Session.PasswordId < 821)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaServis;
-                if ((int)WMain.Session.PasswordId == 811)
+                if (WMain.Session.PasswordId == 811)
                 {
                     for (int i = 10; i < 20; i++)
                         ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
@@ -124,10 +124,10 @@ namespace App.Configuration
                         }
                 }
             }
-            if ((int)WMain.Session.PasswordId > 820 && (int)WMain.Session.PasswordId < 831)
+            if (WMain.Session.PasswordId > 820 && WMain.Session.PasswordId < 831)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaUziv1;
-                if ((int)WMain.Session.PasswordId == 821)
+                if (WMain.Session.PasswordId == 821)
                 {
                     for (int i = 20; i < 30; i++)
                         ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
@@ -143,10 +143,10 @@ namespace App.Configuration
                         }
                 }
             }
-            if ((int)WMain.Session.PasswordId > 830 && (int)WMain.Session.PasswordId < 841)
+            if (WMain.Session.PasswordId > 830 && WMain.Session.PasswordId < 841)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaUziv2;
-                if ((int)WMain.Session.PasswordId == 831)
+                if (WMain.Session.PasswordId == 831)
                 {
                     for (int i = 30; i < 40; i++)
                         ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;
@@ -162,10 +162,10 @@ namespace App.Configuration
                         }
                 }
             }
-            if ((int)WMain.Session.PasswordId > 840 && (int)WMain.Session.PasswordId < 851)
+            if (WMain.Session.PasswordId > 840 && WMain.Session.PasswordId < 851)
             {
                 LoggedAsLabel.Content += CommonCore.Properties.Resources.sHeslaUziv3;
-                if ((int)WMain.Session.PasswordId == 841)
+                if (WMain.Session.PasswordId == 841)
                 {
                     for (int i = 40; i < 50; i++)
                         ((ComboBoxItem)PasswordLevelCombo.Items[i]).Visibility = Visibility.Visible;

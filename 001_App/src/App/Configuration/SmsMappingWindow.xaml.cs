@@ -126,7 +126,7 @@ namespace App.Configuration
                                             {
                                                 item.Bit_Velicina = template.Velicina;
                                                 item.Bit_Stranka = template.Mod;
-                                                item.AdresaDat.Adresa = (uint)template.VisualAddress;
+                                                item.AdresaDat.Adresa = template.VisualAddress;
                                                 item.AdresaDat.IdVDatabaziDoOBJEKTDATA();
                                                 item.SetTypZdroje(node.Tag.Typ);
                                                 mapData.MapaHodnot.Add(item);
@@ -152,7 +152,7 @@ namespace App.Configuration
                                             {
                                                 item.Bit_Velicina = template.Velicina;
                                                 item.Bit_Stranka = template.Mod;
-                                                item.AdresaDat.Adresa = (uint)template.VisualAddress;
+                                                item.AdresaDat.Adresa = template.VisualAddress;
                                                 item.AdresaDat.IdVDatabaziDoOBJEKTDATA();
                                                 item.IdParametruVeliciny = (byte)template.IdParameter;
                                                 item.SetTypZdroje(node.Tag.Typ);
