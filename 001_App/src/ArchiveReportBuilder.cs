@@ -358,8 +358,7 @@ internal sealed class ArchiveReportBuilder {
     if (parts.Length != 2) throw new ArgumentException(TextLookup.jj(-103196064));
     byte low = Convert.ToByte(parts[0], 16), high = Convert.ToByte(parts[1], 16);
     ushort word = (ushort)((high << 8) | low);
-    int result = word;
-    return result;
+    return word;
   }
 
   /// <summary>
@@ -373,8 +372,7 @@ internal sealed class ArchiveReportBuilder {
       string value = current[column].ToString();
       values.Add(value);
     }
-    var result = values.ToList();
-    return result;
+    return values.ToList();
   }
 
   /// <summary>
@@ -415,8 +413,7 @@ internal sealed class ArchiveReportBuilder {
     foreach (string column in columns) {
       builder.Append(TextLookup.jj(-103263543) + column + TextLookup.jj(-103243773));
     }
-    string result = builder.ToString();
-    return result;
+    return builder.ToString();
   }
 
   internal void ShowConsumptionDialog(ArchiveStructure archive, DataRowCollection rows, int valueColumn) {
@@ -494,8 +491,7 @@ internal sealed class ArchiveReportBuilder {
     } else {
       result = Math.Round(energy * 1000d, 3);
     }
-    double value = result;
-    return value;
+    return result;
   }
 
   /// <summary>
@@ -506,8 +502,7 @@ internal sealed class ArchiveReportBuilder {
     double fraction = (startLevel - endLevel) / 100d;
     double used = fraction * TariffPercent;
     double hours = seconds / 3600d;
-    double result = Math.Round((used / hours) * 1000d, 1);
-    return result;
+    return Math.Round((used / hours) * 1000d, 1);
   }
 
   /// <summary>
@@ -546,8 +541,7 @@ internal sealed class ArchiveReportBuilder {
         break;
       }
     }
-    int result = index;
-    return result;
+    return index;
   }
 
   internal void ShowOldDataWarning(DataTable table) {

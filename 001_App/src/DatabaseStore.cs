@@ -49,8 +49,7 @@ public sealed class DatabaseStore
 
     public DataTable ReadDefaultTable()
     {
-        DataTable table = ReadTable(DatabasePath, "Settings");
-        return table;
+        return ReadTable(DatabasePath, "Settings");
     }
 
     public void WriteDefaultTable(DataTable table)
@@ -473,8 +472,7 @@ public sealed class DatabaseStore
 
     internal SQLiteConnection OpenConnection(string path)
     {
-        SQLiteConnection con = new SQLiteConnection(path, true);
-        return con;
+        return new SQLiteConnection(path, true);
     }
 
     public void SyncTable(string path, string tableName, DataTable table, bool replace)

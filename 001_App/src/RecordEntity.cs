@@ -76,8 +76,7 @@ public sealed class RecordEntity : EntityFabric
         FifthText = binReader.ReadString();
 
         // The returned position is where the next record in the stream starts.
-        long endpos = memStream.Position;
-        return endpos;
+        return memStream.Position;
     }
 
     /// <summary>
@@ -97,7 +96,6 @@ public sealed class RecordEntity : EntityFabric
         binWriter.Write(FourthText);
         binWriter.Write(FifthText);
 
-        MemoryStream ret = memStr;
-        return ret;
+        return memStr;
     }
 }

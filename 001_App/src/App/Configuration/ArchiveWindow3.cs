@@ -1835,8 +1835,7 @@ namespace App.Configuration
 
         internal string GetSelectedTabTitle()
         {
-            string s1 = ((TextBlock)((TabItem)ArchiveTabs.Items[ArchiveTabs.SelectedIndex]).Header).Text;
-            return s1;
+            return ((TextBlock)((TabItem)ArchiveTabs.Items[ArchiveTabs.SelectedIndex]).Header).Text;
         }
 
         internal void SelectTabForArchive(ARCHIVETYPE archiveType)

@@ -234,8 +234,7 @@ namespace App.Configuration
 		{
 			// The siteoforigin pack URI resolves s against the application's launch folder, not
 			// its embedded resources.
-			BitmapImage result = new BitmapImage(new Uri("pack://siteoforigin:,,,/" + s));
-			return result;
+			return new BitmapImage(new Uri("pack://siteoforigin:,,,/" + s));
 		}
 
 		/// <summary>
@@ -525,8 +524,7 @@ namespace App.Configuration
 				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_5, pModemInfo.BatHoursModem.ToString(), ref layout);
 				AppendPaddedLine(CommonCore.Properties.Resources.sModemText_6, pModemInfo.BatCapacityInitModem.ToString(), ref layout);
 			}
-			string result = layout.Buffer.ToString();
-			return result;
+			return layout.Buffer.ToString();
 		}
 
 		/// <summary>

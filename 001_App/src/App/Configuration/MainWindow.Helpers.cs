@@ -26,8 +26,7 @@ namespace App.Configuration {
         
         public static bool IsAsciiOnly(string text) {
             bool printable = text.All(delegate(char c) { return (c >= 32) && (c <= 126); }); //True if all characters are printable.
-            bool result = printable;
-            return result;
+            return printable;
         }
         
         public static bool IsIpAddress(string text) {
@@ -167,8 +166,7 @@ namespace App.Configuration {
         }
         
         internal System.Text.Encoding GetTreeEncoding() {
-            System.Text.Encoding encoding = this.CurrentStructure != null ? this.CurrentStructure.SystemData.GetEncoding() : System.Text.Encoding.GetEncoding(0);
-            return encoding;
+            return this.CurrentStructure != null ? this.CurrentStructure.SystemData.GetEncoding() : System.Text.Encoding.GetEncoding(0);
         }
         
         internal void StartProcess(string fileName, string arguments) {
@@ -498,8 +496,7 @@ namespace App.Configuration {
             System.Windows.Application.Current.Dispatcher.Invoke(new System.Action(context.ExecuteWithDriver));
             context.Result.device = context.Request.device;
             context.Result.constParam = context.Request.constParam;
-            Telves.Comms.Core.Drivers.structReadData result = context.Result;
-            return result;
+            return context.Result;
         }
     }
 }

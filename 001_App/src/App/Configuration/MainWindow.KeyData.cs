@@ -26,8 +26,7 @@ namespace App.Configuration
             textBox.FontSize = 22;
             var brushConverter = new System.Windows.Media.BrushConverter();
             textBox.Background = (System.Windows.Media.Brush)brushConverter.ConvertFromString("#FFFBFCE8");
-            object result = textBox;
-            return result;
+            return textBox;
         }
 
         internal object BuildInfoPanel(
@@ -608,15 +607,13 @@ namespace App.Configuration
         internal string FormatDateShort(
           DateTime date)
         {
-            var text = date.ToString(CalculatorApp.GetSettingOne());
-            return text;
+            return date.ToString(CalculatorApp.GetSettingOne());
         }
 
         internal string FormatDateLong(
           DateTime date)
         {
-            var text = date.ToString(CalculatorApp.GetSettingThree());
-            return text;
+            return date.ToString(CalculatorApp.GetSettingThree());
         }
 
         internal void AnimateFade(

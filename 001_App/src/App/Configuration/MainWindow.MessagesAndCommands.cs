@@ -230,8 +230,7 @@ namespace App.Configuration
 		{
 			WindowsIdentity current = WindowsIdentity.GetCurrent();
 			WindowsPrincipal windowsPrincipal = new WindowsPrincipal(current);
-			bool result = windowsPrincipal.IsInRole(WindowsBuiltInRole.Administrator);
-			return result;
+			return windowsPrincipal.IsInRole(WindowsBuiltInRole.Administrator);
 		}
 
 		internal void CloseOtherWindows(string k)
@@ -401,8 +400,7 @@ namespace App.Configuration
 			dispatch.SubCommand = q;
 			dispatch.Parameters = args;
 			// The read runs on a pool thread, and the returned task is not awaited here.
-			Task<structReadData> result = Task.Run<structReadData>(new Func<structReadData>(dispatch.InvokeRead));
-			return result;
+			return Task.Run<structReadData>(new Func<structReadData>(dispatch.InvokeRead));
 		}
 
 		internal structReadData ExecuteCommand(COMMAND KOMANDO, SUB_COMMAND PODKOMANDO, params object[] parametr)

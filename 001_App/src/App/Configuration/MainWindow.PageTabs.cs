@@ -154,50 +154,42 @@ namespace App.Configuration
 		/// </summary>
 		public bool IsTypeA(TreeStructure structure)
 		{
-			bool result = ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_BTSU_TLACITKO;
-			return result;
+			return ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_BTSU_TLACITKO;
 		}
 
 		public bool IsTypeB(TreeStructure structure)
 		{
-			bool result = ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_EC3_ZESILOVAC;
-			return result;
+			return ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_EC3_ZESILOVAC;
 		}
 
 		public bool IsTypeC(TreeStructure structure)
 		{
-			bool result = ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_EC3_MIKROCLIENT;
-			return result;
+			return ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_EC3_MIKROCLIENT;
 		}
 
 		public bool IsTypeD(TreeStructure structure)
 		{
-			bool result = ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_EC3_MODUL_BTSU;
-			return result;
+			return ((OBJEKTDATA)structure.SystemData).Typ == TYP.TELMO_EC3_MODUL_BTSU;
 		}
 
 		public bool IsConstTypeA(SYSTEMDATAKONST data)
 		{
-			bool result = ((OBJEKTDATA)data).Typ == TYP.TELMO_GSM_KOMUNIKATOR;
-			return result;
+			return ((OBJEKTDATA)data).Typ == TYP.TELMO_GSM_KOMUNIKATOR;
 		}
 
 		public bool IsConstTypeB(SYSTEMDATAKONST data)
 		{
-			bool result = ((OBJEKTDATA)data).Typ == TYP.TELMO_EC3_CENTRALA;
-			return result;
+			return ((OBJEKTDATA)data).Typ == TYP.TELMO_EC3_CENTRALA;
 		}
 
 		public bool IsConstTypeC(SYSTEMDATAKONST data)
 		{
-			bool result = ((OBJEKTDATA)data).Typ == TYP.TELMO_GSM_KOMUNIKATOR_GPRS;
-			return result;
+			return ((OBJEKTDATA)data).Typ == TYP.TELMO_GSM_KOMUNIKATOR_GPRS;
 		}
 
 		public bool IsConstTypeD(SYSTEMDATAKONST data)
 		{
-			bool result = ((OBJEKTDATA)data).Typ == TYP.TELMO_20RS_GSM_KOMUNIKATOR_GPRS;
-			return result;
+			return ((OBJEKTDATA)data).Typ == TYP.TELMO_20RS_GSM_KOMUNIKATOR_GPRS;
 		}
 
 		public void RemoveTabByName(string name)

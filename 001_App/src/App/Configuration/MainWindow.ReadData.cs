@@ -71,21 +71,18 @@ namespace App.Configuration
 
 			internal bool IsSupportedDeviceData(ZARIZENIDATA deviceData)
 			{
-				bool result = Enums.In(((OBJEKTDATA)deviceData).Typ, (Enums.TYP)149);
-				return result;
+				return Enums.In(((OBJEKTDATA)deviceData).Typ, (Enums.TYP)149);
 			}
 
 			internal bool IsPositive(int value)
 			{
 				// Zero and negative values are rejected.
-				bool result = value >= 1;
-				return result;
+				return value >= 1;
 			}
 
 			internal DateTime GetCreationTime(FileInfo fileInfo)
 			{
-				DateTime result = fileInfo.CreationTime;
-				return result;
+				return fileInfo.CreationTime;
 			}
 		}
 
@@ -101,8 +98,7 @@ namespace App.Configuration
 
 			internal structReadData InvokeRead()
 			{
-				structReadData result = Owner.ExecuteCommand(Command, SubCommand, Parameters);
-				return result;
+				return Owner.ExecuteCommand(Command, SubCommand, Parameters);
 			}
 		}
 
@@ -421,8 +417,7 @@ namespace App.Configuration
 			internal bool MatchesPattern(FileInfo fileInfo)
 			{
 				string name = fileInfo.Name;
-				bool contains = name.Contains(Pattern);
-				return contains;
+				return name.Contains(Pattern);
 			}
 		}
 

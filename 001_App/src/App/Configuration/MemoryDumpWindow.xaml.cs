@@ -176,8 +176,7 @@ namespace App.Configuration
             // catches.
             if (this.StartInput.Text.Contains(ResourceStrings.jj(-103262946)))
             { txtValue = this.StartInput.Text.Substring(2, this.StartInput.Text.Length - 2); }
-            uint result = (uint)long.Parse(txtValue, System.Globalization.NumberStyles.HexNumber);
-            return result;
+            return (uint)long.Parse(txtValue, System.Globalization.NumberStyles.HexNumber);
         }
 
         internal uint ParseLengthInput()
@@ -185,8 +184,7 @@ namespace App.Configuration
             string txtValue = string.Empty;
             if (this.LengthInput.Text.Contains(ResourceStrings.jj(-103262946)))
             { txtValue = this.LengthInput.Text.Substring(2, this.LengthInput.Text.Length - 2); }
-            uint result = (uint)long.Parse(txtValue, System.Globalization.NumberStyles.HexNumber);
-            return result;
+            return (uint)long.Parse(txtValue, System.Globalization.NumberStyles.HexNumber);
         }
 
         internal string FormatHexDump(string text, uint pos, bool flag)
@@ -223,8 +221,7 @@ namespace App.Configuration
                     }
                 }
             }
-            string output = result.ToString();
-            return output;
+            return result.ToString();
         }
 
         private void OnSaveClick(object sender, RoutedEventArgs e)

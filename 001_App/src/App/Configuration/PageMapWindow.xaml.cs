@@ -293,8 +293,7 @@ namespace App.Configuration
 
         private int GetNumRow()
         {  
-            int s = mainWindow.GetSelectedTabIndex(ProfileTabs);
-            return s;
+            return mainWindow.GetSelectedTabIndex(ProfileTabs);
         }
 
         /// <summary>

@@ -479,8 +479,7 @@ namespace App.Configuration
                 }
             }
             // If all ten addresses are taken, the result is 0.
-            byte vrati = Convert.ToByte(Enumerable.Range(1, 10).Except(q).FirstOrDefault());
-            return vrati;
+            return Convert.ToByte(Enumerable.Range(1, 10).Except(q).FirstOrDefault());
         }
         /// <summary>
         /// ModeRadio184 is usable only when HasBothFabrics is true. Panel182 is shown only for the

@@ -272,8 +272,7 @@ namespace App.Configuration
         private BitmapImage GetTypeIcon(TYP enTyp)
         {            
             string resPath = CommonCore.Ikony.DejStringIkony(CommonCore.Ikony.DejTypIcony((Byte)enTyp)) + ".png";
-            BitmapImage bi1 = LoadEmbeddedImage(resPath);
-            return bi1;
+            return LoadEmbeddedImage(resPath);
         }
 
         internal BitmapImage LoadEmbeddedImage(string resPath)

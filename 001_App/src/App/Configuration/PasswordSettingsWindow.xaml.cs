@@ -264,8 +264,7 @@ namespace App.Configuration
 
         private int SeletedTab()
         {
-            int order = WMain.GetSelectedTabIndex(MainTabs);
-            return order;
+            return WMain.GetSelectedTabIndex(MainTabs);
         }
 
         private void ButtonSave_Click(object sender, RoutedEventArgs e)

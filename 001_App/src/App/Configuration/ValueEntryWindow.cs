@@ -75,8 +75,7 @@ namespace App.Configuration {
                 break;
             }
 
-            string promptText = text;
-            return promptText;
+            return text;
         }
 
         /// .
