@@ -11,7 +11,7 @@ using ParameterEditor;
 namespace App.ParamEditor
 {
     /// <summary>
-    /// Interaction logic for UZIVATELE.xaml
+    /// Interaction logic for ImportView.xaml
     /// </summary>
     public sealed partial class ImportView : Window
     {

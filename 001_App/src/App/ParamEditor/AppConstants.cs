@@ -277,7 +277,7 @@ namespace App.ParamEditor
             NOVE_HESLO,
         }
 
-        /// <summary>Key mode (1) writes the key file that DataWindow.LoadEncryptedFile reads back.</summary>
+        /// <summary>Key mode (1) writes the key file that MainWindow.LoadEncryptedFile reads back.</summary>
         public enum CryptoMode
         {
             Password = 0,
@@ -304,7 +304,7 @@ namespace App.ParamEditor
             public List<string> Lines;
         }
 
-        /// <summary>Hodnoty vypoctene z koeficientu rovnice (ParameterSettingsWindow.ParseFormulaCoefficients).</summary>
+        /// <summary>Hodnoty vypoctene z koeficientu rovnice (ParameterWindow.ParseFormulaCoefficients).</summary>
         public sealed class CalculationResult
         {
             public double ValueAt4mA;
@@ -421,7 +421,7 @@ namespace App.ParamEditor
         public static readonly string[,] DefaultDevices = new string[0, 12];
 
         // Stand-in value: the passphrase that encrypts the key file in ExportFolder (SaveKeyData,
-        // Key mode) and decrypts it again (DataWindow.LoadEncryptedFile).
+        // Key mode) and decrypts it again (MainWindow.LoadEncryptedFile).
         public const string EncKey32 = "ParamEditorApp.EncKey32";
     }
 }

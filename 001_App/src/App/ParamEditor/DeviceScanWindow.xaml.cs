@@ -10,7 +10,7 @@ using FTChipID;
 namespace App.ParamEditor
 {
   /// <summary>
-  /// Interaction logic for SerialNumber.xaml
+  /// Interaction logic for DeviceScanWindow.xaml
   /// </summary>
   public sealed partial class DeviceScanWindow : Window
   {

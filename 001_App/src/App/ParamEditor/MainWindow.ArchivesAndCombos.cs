@@ -19,7 +19,7 @@ using Telves.Comms.Core.Security;
 namespace App.ParamEditor
 {
     /// <summary>
-    /// Interakční logika pro Provoz.xaml
+    /// Interakční logika pro MainWindow.xaml
     /// </summary>
     public sealed partial class MainWindow : Window
     {

@@ -18,7 +18,7 @@ using System.Resources;
 
 namespace App.ParamEditor {
     /// <summary>
-    /// Logika interakce pro ObjektSystemoveForm.xaml
+    /// Logika interakce pro ParameterWindow.xaml
     /// </summary>
     public sealed partial class ParameterWindow : Window {
         private bool MatchesPrepoctuCounter(OBJEKTCISLODATA item)

@@ -22,7 +22,7 @@ namespace App.ParamEditor
 {
     public sealed partial class ParameterWindow
     {
-        // The request arrays: [0] the sensor address, [1] its serial number (DeviceConfigWindow
+        // The request arrays: [0] the sensor address, [1] its serial number (OnRefreshClick
         // fills savedValues after adding a sensor, the address combo fills defaultValues).
         internal object[] savedValues = new object[2];
         internal object[] defaultValues = new object[2];

@@ -582,7 +582,7 @@ namespace App.ParamEditor
                 mi.Visibility = Visibility.Collapsed;
             }
 
-            // The entry adds its object to the tree (ObjektSystemoveForm's handler, which reads
+            // The entry adds its object to the tree (OnAddMenuItemClick, which reads
             // the AvailableTyp from Tag, as the calculator's and GridApplication's menus wire theirs).
             mi.Click += OnAddMenuItemClick;
             mi.Click += async (sender, e) =>

@@ -220,7 +220,7 @@ namespace App.ParamEditor {
                         && window.IsActive);
             if ((isActive == true)) {
                 // The direct cast throws if this handler is attached to a window that is not a
-                // MainMenuWindow.
+                // ParameterWindow.
                 this.hostWindow.ActiveReportWindow = ((ParameterWindow)(window));
             }
         }

@@ -11,7 +11,7 @@ using static AHoHASP.HASP;
 namespace App.ParamEditor
 {
     /// <summary>
-    /// Interaction logic for UpravaKonfiguraceEnergomerWin.xaml
+    /// Interaction logic for ParameterWindow.xaml
     /// </summary>
     public sealed partial class ParameterWindow : Window
     {

@@ -10,7 +10,7 @@ using static Telves.Comms.Core.Enums;
 namespace App.ParamEditor
 {
     /// <summary>
-    /// Interaction logic for WndSetupSoftware.xaml
+    /// Interaction logic for ParameterWindow.xaml
     /// </summary>
     public sealed partial class ParameterWindow
     {

@@ -517,7 +517,7 @@ namespace App.ParamEditor
                 {
                     MODBUSMAPADATA modbusMap = (MODBUSMAPADATA) item;
                     CalibrationTable editor = new CalibrationTable(this.hostWindow, ref modbusMap);
-                    // As the shell does before showing it (MainWindow.10.cs), editable here.
+                    // As the shell does before showing it (MainWindow.ActionDispatch.cs), editable here.
                     editor.Initialize(true);
                     if (editor.ShowDialog() == true)
                     {

@@ -15,7 +15,7 @@ using static Telves.Comms.Core.Enums;
 namespace App.ParamEditor
 {
     /// <summary>
-    /// Interakční logika pro Okno_SplashScreen.xaml
+    /// Interakční logika pro ParameterWindow.xaml
     /// </summary>
     public sealed partial class ParameterWindow : Window
     {

@@ -40,7 +40,7 @@ namespace App.ParamEditor
         // Set by every focused edit; the shell clears it once the configuration is written or saved.
         public bool IsDirty;
 
-        // The extended main display (display value 128) that MODULY_DIALOGOVE_OKNO reads off the tree.
+        // The extended main display (display value 128) that BindData reads off the tree.
         public bool IsExtended;
 
         // Where the tree came from (file or device), set by the constructors.
@@ -320,7 +320,7 @@ namespace App.ParamEditor
         }
 
         // A sensor device gets its two serial rows, whose buttons (read the object, change its
-        // address by serial number) act on a TLAKELGASDATA (ParameterDetailWindow shows them for
+        // address by serial number) act on a TLAKELGASDATA (LoadAnalogDetails shows them for
         // quantities of such a sensor); HideAllPanels collapsed them before.
         private void ApplyDeviceOptions(OBJEKTDATA device)
         {
@@ -487,7 +487,7 @@ namespace App.ParamEditor
         // The binding list PARAM.NaplnNastavComboVazby fills; the source combos copy its items.
         private readonly ListStructure paramList = new ListStructure();
 
-        // The name MODULY_DIALOGOVE_OKNO's string constructor loads the tree from.
+        // The name the string constructor loads the tree from.
         private string searchText;
 
         // The separator between an IP address and its port in the GSM page's address boxes.

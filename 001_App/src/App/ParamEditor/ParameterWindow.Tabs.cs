@@ -18,7 +18,7 @@ namespace App.ParamEditor
     #endregion
 
     /// <summary>
-    /// Interaction logic for Displays.xaml
+    /// Interaction logic for ParameterWindow.xaml
     /// </summary>
     public sealed partial class ParameterWindow : Window
     {

@@ -18,7 +18,7 @@ using CommonParam = CommonCore.CommonParam;
 namespace App.ParamEditor
 {
     /// <summary>
-    /// Interakční logika pro EnhancedGrid.xaml
+    /// Interakční logika pro ParameterWindow.xaml
     /// </summary>
     public sealed partial class ParameterWindow : Window
     {

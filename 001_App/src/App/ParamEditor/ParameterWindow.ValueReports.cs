@@ -12,7 +12,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App.ParamEditor
 {
     /// <summary>
-    /// Interaction logic for Page2.xaml
+    /// Interaction logic for ParameterWindow.xaml
     /// </summary>
     public sealed partial class ParameterWindow : Window
     {

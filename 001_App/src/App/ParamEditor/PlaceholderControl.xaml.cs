@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace App.ParamEditor
 {
   /// <summary>
-  /// Interaction logic for LogsControl.xaml
+  /// Interaction logic for PlaceholderControl.xaml
   /// </summary>
   public sealed partial class PlaceholderControl : UserControl
   {

@@ -15,7 +15,7 @@ using STT = System.Threading.Tasks.Task;
 namespace App.ParamEditor
 {
     /// <summary>
-    /// Interaction logic for MainWindow.xaml
+    /// Interaction logic for StationWindow.xaml
     /// </summary>
     public sealed partial class StationWindow : Window, System.Windows.Markup.IComponentConnector
     {
