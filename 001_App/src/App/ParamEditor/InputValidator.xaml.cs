@@ -155,8 +155,7 @@ namespace App.ParamEditor
             }
             // The text is parsed as long so that all eight hex digits fit, and the cast keeps only
             // the low 32 bits. Non-hex text throws FormatException.
-            uint result = (uint)long.Parse(text, NumberStyles.HexNumber);
-            return result;
+            return (uint)long.Parse(text, NumberStyles.HexNumber);
         }
 
         internal short GetRecord()
@@ -169,8 +168,7 @@ namespace App.ParamEditor
             }
             // The cast keeps the low 16 bits: "FFF1" is 65521, which becomes -15 and is still sent
             // as F1 FF.
-            short result = (short)long.Parse(text, NumberStyles.HexNumber);
-            return result;
+            return (short)long.Parse(text, NumberStyles.HexNumber);
         }
 
         /// <summary>
@@ -216,8 +214,7 @@ namespace App.ParamEditor
                     }
                 }
             }
-            string text = stringBuilder.ToString();
-            return text;
+            return stringBuilder.ToString();
         }
 
         #endregion

@@ -122,14 +122,12 @@ namespace App.ParamEditor
 
 		internal string FormatShortDate(DateTime k)
 		{
-			string str = k.ToString(MainApplication.GetConfigValueA());
-			return str;
+			return k.ToString(MainApplication.GetConfigValueA());
 		}
 
 		internal string FormatLongDate(DateTime k)
 		{
-			string str = k.ToString(MainApplication.GetConfigValueC());
-			return str;
+			return k.ToString(MainApplication.GetConfigValueC());
 		}
 
 		internal void FadeElement(UIElement k, bool q, bool @as, double by)
@@ -454,14 +452,12 @@ namespace App.ParamEditor
 		internal bool AreAllBytesZero(byte[] k)
 		{
 			// An empty array returns true, as All does with no elements.
-			bool flag = k.All((byte q) => q == 0);
-			return flag;
+			return k.All((byte q) => q == 0);
 		}
 
 		internal bool AreAllBytesFull(byte[] k)
 		{
-			bool flag = k.All((byte q) => q == byte.MaxValue);
-			return flag;
+			return k.All((byte q) => q == byte.MaxValue);
 		}
 
 		internal string BuildTransducerInfo(TreeStructure k, DeviceInfo2[] q)

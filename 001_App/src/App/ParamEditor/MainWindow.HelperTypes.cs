@@ -172,8 +172,7 @@ namespace App.ParamEditor
             {
                 visibility = Visibility.Hidden;
             }
-            object result2 = visibility;
-            return result2;
+            return visibility;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -29,8 +29,7 @@ namespace App.ParamEditor
 
         internal TreeStructure CreateStructure(string param)
         {
-            TreeStructure structure = new TreeStructure(param);
-            return structure;
+            return new TreeStructure(param);
         }
 
         private bool HasFabricLinks()

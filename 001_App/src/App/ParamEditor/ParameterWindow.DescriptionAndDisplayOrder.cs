@@ -197,8 +197,7 @@ namespace App.ParamEditor
                     }
                 }
             }
-            string out_tS0 = out_tS;
-            return out_tS0;
+            return out_tS;
         }
 
 
@@ -639,8 +638,7 @@ namespace App.ParamEditor
             // state.
             RefreshValidation();
 
-            OKNODATA out_out_oda = out_oda;
-            return out_out_oda;
+            return out_oda;
         }
 
 

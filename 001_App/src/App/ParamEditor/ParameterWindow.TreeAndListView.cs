@@ -269,8 +269,7 @@ namespace App.ParamEditor
             string strIkona = Ikony.DejStringIkony(Ikony.DejTypIcony((byte)typ)) + ".png";
 
 
-            var p = LoadBitmapResource(strIkona);
-            return p;
+            return LoadBitmapResource(strIkona);
         }
 
         internal BitmapImage LoadBitmapResource(string filename)

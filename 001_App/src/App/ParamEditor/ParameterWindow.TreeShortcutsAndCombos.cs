@@ -296,8 +296,7 @@ namespace App.ParamEditor
         {
             string[] parts = address.Split(new Char[] { ':' });
             String host = parts[0];
-            bool vratRetezec = (host.Length > 15);
-            return vratRetezec;
+            return (host.Length > 15);
         }
 
         /// <summary>

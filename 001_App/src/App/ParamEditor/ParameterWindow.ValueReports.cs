@@ -362,8 +362,7 @@ namespace App.ParamEditor
             btUnit = Convert.ToByte(unit);
             result.Add( "0x" + btUnit.ToString("x2"));
             result.Add("0x" + ((UNIT)unit).ToString("X"));
-            List<string> output = result;
-            return output;
+            return result;
         }
         /// <summary>
         /// The panel starts hidden and enabled on every call, so any selection that fails one of

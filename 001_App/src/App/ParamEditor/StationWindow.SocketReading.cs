@@ -90,8 +90,7 @@ namespace App.ParamEditor
             }
             // The driver is created last because it needs the interface of the channel built
             // above.
-            IDeviceDriver on = new DeviceDriverFactory().Create(device, channel.CommunicationInterface, logger, new UserRequest(this.HandleProgressChanged));
-            return on;
+            return new DeviceDriverFactory().Create(device, channel.CommunicationInterface, logger, new UserRequest(this.HandleProgressChanged));
         }
         internal CommunicationChannelParamsBase CreateChannelParams(TcpSocket socket)
         {
@@ -250,8 +249,7 @@ namespace App.ParamEditor
             executor.Connection = connection;
             // ReadData runs on a pool thread, using the arguments and connection captured in the
             // executor.
-            Task<structReadData> task = Task.Factory.StartNew<structReadData>(new Func<structReadData>(executor.ReadData));
-            return task;
+            return Task.Factory.StartNew<structReadData>(new Func<structReadData>(executor.ReadData));
         }
     }
 }

@@ -456,8 +456,7 @@ namespace App.ParamEditor
             processor.Index = index;
             // An exception in ProcessChannel stays inside the returned task until that task is
             // awaited or inspected.
-            Task task = Task.Factory.StartNew(new Action(processor.ProcessChannel));
-            return task;
+            return Task.Factory.StartNew(new Action(processor.ProcessChannel));
         }
 
         /// <summary>
