@@ -350,7 +350,7 @@ namespace App.ParamEditor
 
         // The values the digit combos offer (FillValueItems): the ranges 0.001 to 1000 that the
         // calculator's meter-unit dialog (CounterUnitDialog.GetRangeFactor) maps its items to.
-        public static readonly double[] jsi = { 0.001, 0.01, 0.1, 1, 10, 100, 1000 };
+        public static readonly double[] DigitValues = { 0.001, 0.01, 0.1, 1, 10, 100, 1000 };
 
         // The OEM names the status page shows by the device's OEM number (the calculator's twin
         // shows Constants.OEM_Description at the same statement).
@@ -371,14 +371,14 @@ namespace App.ParamEditor
         /// </summary>
         public sealed class ResultRowVisibility
         {
-            public System.Windows.Visibility jtj = System.Windows.Visibility.Visible;
-            public System.Windows.Visibility jtl = System.Windows.Visibility.Visible;
-            public System.Windows.Visibility jth = System.Windows.Visibility.Visible;
-            public System.Windows.Visibility jtk = System.Windows.Visibility.Visible;
-            public System.Windows.Visibility jtm = System.Windows.Visibility.Visible;
-            public System.Windows.Visibility jti = System.Windows.Visibility.Visible;
-            public System.Windows.Visibility jtn = System.Windows.Visibility.Visible;
-            public System.Windows.Visibility jto = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility ResidueRow = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility LowerRow = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility UpperRow = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility MidRow = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility TailRow = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility BaseRow = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility ApplyButton = System.Windows.Visibility.Visible;
+            public System.Windows.Visibility ResultToggle = System.Windows.Visibility.Visible;
         }
 
         /// <summary>
@@ -386,7 +386,7 @@ namespace App.ParamEditor
         /// holds the table (the calculator's twin, ViewModes.kbi, is defined nowhere either), so
         /// every row and button stays shown, as the view lays them out.
         /// </summary>
-        public static ResultRowVisibility jsj(byte mode, byte normIndex, ViewMode viewMode)
+        public static ResultRowVisibility GetResultRowVisibility(byte mode, byte normIndex, ViewMode viewMode)
         {
             return new ResultRowVisibility();
         }

@@ -147,9 +147,6 @@ namespace App.ParamEditor
         public sealed class DialogResultData
         {
             public string ResultText;
-
-            // The editor reads the accepted text under this name.
-            public string eqc => ResultText;
         }
         #endregion Třídy
     }

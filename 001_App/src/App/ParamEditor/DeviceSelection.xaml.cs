@@ -17,16 +17,16 @@ namespace App.ParamEditor
         private int iNastenka_ID = 0;
         public event PropertyChangedEventHandler PropertyChanged;
 
-        internal MainWindow rdz;
-        internal StationWindow sop;
-        public DeviceSelection(MainWindow rdz, StationWindow sop)
+        internal MainWindow mainWindow;
+        internal StationWindow stationWindow;
+        public DeviceSelection(MainWindow mainWindow, StationWindow stationWindow)
         {
             InitializeComponent();
             // Bindings in the XAML resolve against this tile's own properties, so the tile needs
             // no separate view model.
             DataContext = this;
-            this.rdz = rdz;
-            this.sop = sop;
+            this.mainWindow = mainWindow;
+            this.stationWindow = stationWindow;
             IkonaObrazek = new BitmapImage();
         }
 
@@ -122,17 +122,17 @@ namespace App.ParamEditor
         {
             if (sender==Video)
             {
-                sop.OpenDataDialog(this);
+                stationWindow.OpenDataDialog(this);
             }
             if (sender==Config)
             {
-                sop.OpenSettingsDialog(this);
+                stationWindow.OpenSettingsDialog(this);
             }
             if (sender == Vypis)
             {
                 // The latest file is looked up by serial number, so Serial_number must be set
                 // before this button is used.
-                rdz.OpenLatestFile(Serial_number);
+                mainWindow.OpenLatestFile(Serial_number);
             }
         }
 
@@ -142,14 +142,14 @@ namespace App.ParamEditor
             Image targetImage = (Image)sndr;
             // The tooltip is rebuilt on every hover, so it shows the device state at that moment
             // rather than at creation.
-            targetImage.ToolTip = sop.CreateDataPanel(this);
+            targetImage.ToolTip = stationWindow.CreateDataPanel(this);
         }
 
         private void PosledniChyba_MouseEnter(object sender, MouseEventArgs e)
         {
             object sndr = sender;
             Label targetLabel = (Label)sndr;
-            targetLabel.ToolTip = rdz.BuildErrorPanel(PosledniChyba);
+            targetLabel.ToolTip = mainWindow.BuildErrorPanel(PosledniChyba);
         }
 
         private void Grid_MouseDown(object sender, MouseButtonEventArgs e)

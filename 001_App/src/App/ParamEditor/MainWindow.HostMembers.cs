@@ -8,13 +8,6 @@ namespace App.ParamEditor
     // piece of the window declares.
     public sealed partial class MainWindow : Window
     {
-        // What the editor's data correction (SetChannelAsync) hands to the device library: the
-        // driver, the tree, the device and the access level the device commands are sent with.
-        internal Telves.Comms.Core.Drivers.IDeviceDriver gcb => Driver;
-        internal Telves.Comms.Core.DataFabric.PARAM.TreeStructure hhv => CurrentNode;
-        internal Telves.Comms.Core.Devices.ElgasIIDevice hht => Device;
-        internal ushort? ggg => lastCode;
-
         // The device checks the editor asks of the tree (the calculator's editor asks two of them
         // at the same places as bls and IsForeignProduct, defined nowhere either). No piece of any
         // version holds their rule, so each gives the answer that restricts nothing: every unit,

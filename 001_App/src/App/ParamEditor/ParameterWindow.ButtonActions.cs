@@ -280,7 +280,7 @@ namespace App.ParamEditor
         }
 
         // The sensor-address correction sends the access level as the shell's password.
-        private Password_ID cte(int code)
+        private Password_ID CreatePassword(int code)
         {
             return new Password_ID(hostWindow.ActiveProfile, code);
         }

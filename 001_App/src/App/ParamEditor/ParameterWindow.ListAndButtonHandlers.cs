@@ -56,7 +56,7 @@ namespace App.ParamEditor {
                 return;
 
             this.SelectedObject = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)((DisplayItem)list.SelectedItem).Tag;
-            this.cka();
+            this.ResetDetailView();
             this.DesignationTextBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Oznaceni;
             this.NameTextBox.Text = ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)(object)this.SelectedObject).Nazev;
             this.OutputGroup.Header = CommonCore.Properties.Resources.sVelicina;
@@ -84,7 +84,7 @@ namespace App.ParamEditor {
             DensityConversionWindow dialog = new DensityConversionWindow(this.HutnotaTextBox.Text, this, this.hostWindow);
             if (dialog.ShowDialog() == true)
             {
-                this.HutnotaTextBox.Text = dialog.Result.eqc;
+                this.HutnotaTextBox.Text = dialog.Result.ResultText;
                 this.ParamTree.SystemData.Hutnota = System.Convert.ToSingle((float)this.hostWindow.ValidateTextBox(this.HutnotaTextBox, AppConstants.FieldRole.Real).Value);
             }
         }

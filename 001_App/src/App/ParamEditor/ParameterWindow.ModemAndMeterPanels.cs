@@ -76,13 +76,13 @@ namespace App.ParamEditor
             ParseInitString(modem.SpecialInicializace, ref specialInitState.FirstLabel, ref specialInitState.SecondLabel, ref specialInitState.ThirdLabel);
                         
             UserTextBox.Text = modem.CislaSMS;            
-            AddressTextBox.Text = modem.IPAdresaAlarm + ebSip.Separator + (port = modem.SWPortAlarm);            
+            AddressTextBox.Text = modem.IPAdresaAlarm + IpAddressFormat.Separator + (port = modem.SWPortAlarm);            
             NetworkTextBox1.Text = modem.ModemInicializace;
             NetworkTextBox4.Text = modem.ModemVytoceni;
             NetworkTextBox2.Text = modem.ModemZaveseni;
             NetworkTextBox3.Text = modem.ModemPrikazovyRezim;            
             LogPeriodCombo.SelectedIndex = (int)modem.PeriodaPosilaniRegistrDiagn;
-            LogPeriodTextBox.Text = modem.IPAdresaRegistrace + ebSip.Separator + (port = modem.SWPortRegistrace);
+            LogPeriodTextBox.Text = modem.IPAdresaRegistrace + IpAddressFormat.Separator + (port = modem.SWPortRegistrace);
             
             // A zero timeout means the retry check is off, so the check box follows the timeout
             // rather than a separate flag.

@@ -174,14 +174,14 @@ namespace App.ParamEditor {
         /// so all eight elements come from one combination.
         /// </summary>
         private void ApplyResultVisibility(byte mode, byte normIndex) {
-            this.ResidueRow.Visibility = AppConstants.jsj(mode, normIndex, this.hostWindow.CurrentViewState).jtj;
-            this.LowerRow.Visibility = AppConstants.jsj(mode, normIndex, this.hostWindow.CurrentViewState).jtl;
-            this.UpperRow.Visibility = AppConstants.jsj(mode, normIndex, this.hostWindow.CurrentViewState).jth;
-            this.MidRow.Visibility = AppConstants.jsj(mode, normIndex, this.hostWindow.CurrentViewState).jtk;
-            this.TailRow.Visibility = AppConstants.jsj(mode, normIndex, this.hostWindow.CurrentViewState).jtm;
-            this.BaseRow.Visibility = AppConstants.jsj(mode, normIndex, this.hostWindow.CurrentViewState).jti;
-            this.ApplyButton.Visibility = AppConstants.jsj(mode, normIndex, this.hostWindow.CurrentViewState).jtn;
-            this.ResultToggle.Visibility = AppConstants.jsj(mode, normIndex, this.hostWindow.CurrentViewState).jto;
+            this.ResidueRow.Visibility = AppConstants.GetResultRowVisibility(mode, normIndex, this.hostWindow.CurrentViewState).ResidueRow;
+            this.LowerRow.Visibility = AppConstants.GetResultRowVisibility(mode, normIndex, this.hostWindow.CurrentViewState).LowerRow;
+            this.UpperRow.Visibility = AppConstants.GetResultRowVisibility(mode, normIndex, this.hostWindow.CurrentViewState).UpperRow;
+            this.MidRow.Visibility = AppConstants.GetResultRowVisibility(mode, normIndex, this.hostWindow.CurrentViewState).MidRow;
+            this.TailRow.Visibility = AppConstants.GetResultRowVisibility(mode, normIndex, this.hostWindow.CurrentViewState).TailRow;
+            this.BaseRow.Visibility = AppConstants.GetResultRowVisibility(mode, normIndex, this.hostWindow.CurrentViewState).BaseRow;
+            this.ApplyButton.Visibility = AppConstants.GetResultRowVisibility(mode, normIndex, this.hostWindow.CurrentViewState).ApplyButton;
+            this.ResultToggle.Visibility = AppConstants.GetResultRowVisibility(mode, normIndex, this.hostWindow.CurrentViewState).ResultToggle;
         }
         
         /// <summary>

@@ -289,7 +289,7 @@ namespace App.ParamEditor
 
         internal void FillComboBox(ComboBox _Combo)
         {
-            FillValueItems(_Combo, AppConstants.jsi);
+            FillValueItems(_Combo, AppConstants.DigitValues);
         }
 
         private void CopyOnClick(object sender, MouseButtonEventArgs e)

@@ -149,7 +149,7 @@ namespace App.ParamEditor
         // Resets the detail view before a caller fills it for another object (the calculator's
         // twin calls ResetDetailView at the same places): every detail panel is collapsed, so the
         // caller shows only the panels its object needs.
-        private void cka()
+        private void ResetDetailView()
         {
             HideAllPanels();
         }
@@ -491,7 +491,7 @@ namespace App.ParamEditor
         private string searchText;
 
         // The separator between an IP address and its port in the GSM page's address boxes.
-        private static class ebSip
+        private static class IpAddressFormat
         {
             internal const string Separator = ":";
         }

@@ -44,11 +44,11 @@ namespace App.ParamEditor
         }
         /// <summary>
         /// The cast to ushort keeps only the low 16 bits of k in an unchecked context, so 65536
-        /// becomes 0. A null ggg is passed on as 0.
+        /// becomes 0. A null lastCode is passed on as 0.
         /// </summary>
         internal async Task SetChannelAsync(uint k, byte q)
         {
-            await Telves.Comms.Core.DataHandler.DataCorrection(hostWindow.gcb, hostWindow.hhv, hostWindow.hht, (ushort)k, q, cte(hostWindow.ggg ?? 0));
+            await Telves.Comms.Core.DataHandler.DataCorrection(hostWindow.Driver, hostWindow.CurrentNode, hostWindow.Device, (ushort)k, q, CreatePassword(hostWindow.lastCode ?? 0));
         }
         /// <summary>
         /// Handles every page tab. The sender alone picks the page, because each branch below needs
