@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace App.Resources
 {
     /// <summary>
-    /// The host area at the foot of SerialSettingsPanel (LogInWindow.xaml names it and nothing else
+    /// The host area at the foot of SerialSettingsPanel (SerialSettingsPanel.xaml names it and nothing else
     /// does): a plain content host.
     /// </summary>
     public sealed class PanelHost : ContentControl

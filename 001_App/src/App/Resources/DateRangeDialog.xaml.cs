@@ -9,7 +9,7 @@ using static Telves.Comms.Core.Drivers.ElgasII;
 namespace App.Resources
 {
     /// <summary>
-    /// Interaction logic for ReadDataFabricWindow.xaml
+    /// Interaction logic for DateRangeDialog.xaml
     /// </summary>
     public sealed partial class DateRangeDialog : Window
     {

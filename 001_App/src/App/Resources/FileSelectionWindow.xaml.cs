@@ -12,7 +12,7 @@ using Telves.Comms.Core.Drivers;
 namespace App.Resources
 {
     /// <summary>
-    /// Interaction logic for SD_OPEN.xaml
+    /// Interaction logic for FileSelectionWindow.xaml
     /// </summary>
     public sealed partial class FileSelectionWindow : Window
     {

@@ -23,7 +23,7 @@ using RowBinder = ModbusRowMapper;
 namespace App.Resources
 {
     /// <summary>
-    /// Interakční logika pro NastaveniMapyModbus.xaml
+    /// Interakční logika pro ModbusMapDialog.xaml
     /// </summary>
     public sealed partial class ModbusMapDialog : Window
     {

@@ -14,7 +14,7 @@ using static Telves.Comms.Core.DataFabric.PARAM;
 namespace App.Resources
 {
     /// <summary>
-    /// Interaction logic for QMapModbus.xaml
+    /// Interaction logic for ModbusDeviceEditor.xaml
     /// </summary>
     public sealed partial class ModbusDeviceEditor : Window
     {

@@ -13,7 +13,7 @@ using System.Xml.Linq;
 namespace App.Resources
 {
     /// <summary>
-    /// Interaction logic for SelectWizard.xaml
+    /// Interaction logic for SelectionDialog.xaml
     /// </summary>
     public sealed partial class SelectionDialog
     {
