@@ -12986,7 +12986,7 @@ namespace App.Resources
 
         private void OnEditDataClick(object sender, RoutedEventArgs args)
         {
-            dje_qDGGWD3MBQAGV45NMB8Z22P7DCGM862ZEPF9D525STGRMCZ7QCLEQ_ejd analogDialog = new dje_qDGGWD3MBQAGV45NMB8Z22P7DCGM862ZEPF9D525STGRMCZ7QCLEQ_ejd(hcb, (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hcu);
+            AnalogDataDialog analogDialog = new AnalogDataDialog(hcb, (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)hcu);
             if (analogDialog.ShowDialog() == true) {
                 bool reloadExpandedGroup = hcb.jma == (e.z)1 && hfd.IsExpanded;
                 if (reloadExpandedGroup) {
@@ -13006,7 +13006,7 @@ namespace App.Resources
 
         private void OnCounterUnitClick(object sender, RoutedEventArgs args)
         {
-            dje_qW7B8EG8YRVV5PCN33BJVV5UK36BMHLP4GAM5DJ54X4BMVLBTG4ZQ_ejd counterDialog = new dje_qW7B8EG8YRVV5PCN33BJVV5UK36BMHLP4GAM5DJ54X4BMVLBTG4ZQ_ejd(this);
+            CounterUnitDialog counterDialog = new CounterUnitDialog(this);
             if (counterDialog.ShowDialog() == true) {
                 ine((Telves.Comms.Core.DataFabric.PARAM.CITACDATA)hcu);
             }

@@ -9,7 +9,7 @@ namespace App.Resources
 
     // The counter's unit and digit from a source unit and range (the parameter page's counter-unit
     // dialog; the Configuration program's CounterUnitDialog, as this program holds none).
-    public sealed partial class dje_qW7B8EG8YRVV5PCN33BJVV5UK36BMHLP4GAM5DJ54X4BMVLBTG4ZQ_ejd : System.Windows.Window {
+    public sealed partial class CounterUnitDialog : System.Windows.Window {
         
         private DetailPage editor;
         
@@ -17,7 +17,7 @@ namespace App.Resources
         /// The page's object (hcu) must be a CITACDATA; the explicit casts here and in OnSelectionChanged
         /// throw InvalidCastException otherwise.
         /// </summary>
-        public dje_qW7B8EG8YRVV5PCN33BJVV5UK36BMHLP4GAM5DJ54X4BMVLBTG4ZQ_ejd(DetailPage editor) {
+        public CounterUnitDialog(DetailPage editor) {
             this.InitializeComponent();
             this.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
             this.editor = editor;

@@ -11,14 +11,14 @@ namespace App.Resources
     // The range, scaling and unit of an analog quantity (the parameter page's analog dialog; the
     // Configuration program's AnalogDataDialog, as this program holds none). Its view holds the
     // controls and wiring of that dialog's Connect.
-    public sealed partial class dje_qDGGWD3MBQAGV45NMB8Z22P7DCGM862ZEPF9D525STGRMCZ7QCLEQ_ejd : Window
+    public sealed partial class AnalogDataDialog : Window
     {
         private PARAM.ANALOGDATA vypAnalogRootData;
         private PARAM.ANALOGDATA tmpAnalog;
 
         internal MainWindow Validator;
 
-        public dje_qDGGWD3MBQAGV45NMB8Z22P7DCGM862ZEPF9D525STGRMCZ7QCLEQ_ejd(MainWindow owner, PARAM.ANALOGDATA data)
+        public AnalogDataDialog(MainWindow owner, PARAM.ANALOGDATA data)
         {
             InitializeComponent();
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
