@@ -23,7 +23,7 @@ namespace App.Resources
   {
         // Funkce protokolu ELGAS_II přijímající volby v okně______________________________________________________________________________________
 
-        internal void ShowRecordDialog(dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd dvr)
+        internal void ShowRecordDialog(StationPanel dvr)
     {
       // The PROTOCOLS table must exist for the station. Otherwise only a status message is shown.
       if (settings.RecordExists(dvr.stanice_CS, ("PROTOCOLS")))
@@ -45,7 +45,7 @@ namespace App.Resources
 
    
 
-    internal void ShowEditDialog(dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd dvr)
+    internal void ShowEditDialog(StationPanel dvr)
     {
       if (settings.RecordExists(dvr.stanice_CS, ("PROTOCOLS")))
       {
@@ -59,7 +59,7 @@ namespace App.Resources
       else controller.ShowStatusMessage(Strings.FetchLabel117());
     }
 
-    internal StackPanel BuildValuePanel(dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd dvr)
+    internal StackPanel BuildValuePanel(StationPanel dvr)
     {
       StackPanel panel = new StackPanel();
       BrushConverter converter = new BrushConverter();

@@ -300,7 +300,7 @@ namespace App.Resources
                     {
                         for (int row = 0; row < stationTable.Rows.Count; row++)
                         {
-                            dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd item = new dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd(controller, this);
+                            StationPanel item = new StationPanel(controller, this);
                             item.Time = stationTable.Rows[row].ItemArray[0].ToString();
                             item.Name_station = stationTable.Rows[row].ItemArray[1].ToString();
                             item.Serial_number = stationTable.Rows[row].ItemArray[2].ToString();

@@ -13,7 +13,7 @@ namespace App.Resources
     /// last command and error (tooltip: the text), and the buttons that open the stored record,
     /// edit it and open the newest file of the serial number.
     /// </summary>
-    public sealed class dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd : UserControl
+    public sealed class StationPanel : UserControl
     {
         internal MainWindow StationSource;
 
@@ -37,7 +37,7 @@ namespace App.Resources
 
         private readonly Button serialButton = new Button();
 
-        public dje_qS59APBUAMYKHQF79JU6RGAUVAS9MZUH2QXEN6D2A2UTGHWQ4F6856J3TQ9EPZKRUNA4LCCZFCT76V_ejd(MainWindow source, MainWindow2 actions)
+        public StationPanel(MainWindow source, MainWindow2 actions)
         {
             StationSource = source;
             Actions = actions;
