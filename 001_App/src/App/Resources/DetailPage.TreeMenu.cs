@@ -91,7 +91,7 @@ namespace App.Resources
                     this.hcb.ShowStatusMessage(dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd.bis());
                 }
             }
-            else if (sender != (object)this.hjk && sender != (object)this.hkk && sender != (object)this.hld && sender != (object)this.hlj && sender != (object)this.hlo && sender != (object)this.hmp && sender != (object)this.hmu)
+            else if (sender != this.hjk && sender != this.hkk && sender != this.hld && sender != this.hlj && sender != this.hlo && sender != this.hmp && sender != this.hmu)
             {
                 // A menu item with no Tag cannot name a TYP, so a message is shown instead.
                 if (((MenuItem)sender).Tag != null)
@@ -104,85 +104,85 @@ namespace App.Resources
 
                     // Every branch except new-system creation reads hcc.SelectedNode, so these
                     // commands require an existing tree with a selected node.
-                    if (sender == (object)this.hkp || sender == (object)this.hkq || sender == (object)this.hkr || sender == (object)this.hks || sender == (object)this.hkt || sender == (object)this.hku || sender == (object)this.hkv || sender == (object)this.hkv || sender == (object)this.hkw || sender == (object)this.hkx || sender == (object)this.hky || sender == (object)this.hkz || sender == (object)this.hla || sender == (object)this.hlb || sender == (object)this.hlc || sender == (object)this.hnf || sender == (object)this.hmb)
+                    if (sender == this.hkp || sender == this.hkq || sender == this.hkr || sender == this.hks || sender == this.hkt || sender == this.hku || sender == this.hkv || sender == this.hkv || sender == this.hkw || sender == this.hkx || sender == this.hky || sender == this.hkz || sender == this.hla || sender == this.hlb || sender == this.hlc || sender == this.hnf || sender == this.hmb)
                     {
                         // Each measured-quantity item passes the same TYP and parent to ipk. Only
                         // the third argument changes: the matching property of
                         // DejVlastnostiZarizeni for the selected node's Typ. The default branch
                         // passes -1 there instead.
-                        if (sender == (object)this.hkp)
+                        if (sender == this.hkp)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).Tlak);
                         }
 
-                        if (sender == (object)this.hkq)
+                        if (sender == this.hkq)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).Teplota);
                         }
 
-                        if (sender == (object)this.hkr)
+                        if (sender == this.hkr)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).BarTlak);
                         }
 
-                        if (sender == (object)this.hks)
+                        if (sender == this.hks)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).InterniTeplota);
                         }
 
-                        if (sender == (object)this.hkt)
+                        if (sender == this.hkt)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).NapetiBaterie);
                         }
 
-                        if (sender == (object)this.hku)
+                        if (sender == this.hku)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).KapacitaBaterie);
                         }
 
-                        if (sender == (object)this.hkv)
+                        if (sender == this.hkv)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).GsmSilaSignalu);
                         }
 
-                        if (sender == (object)this.hkw)
+                        if (sender == this.hkw)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).NapetiBaterieModemu);
                         }
 
-                        if (sender == (object)this.hkx)
+                        if (sender == this.hkx)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).KapacitaBaterieModemu);
                         }
 
-                        if (sender == (object)this.hky)
+                        if (sender == this.hky)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).ExterniNapajeni);
                         }
 
-                        if (sender == (object)this.hkz)
+                        if (sender == this.hkz)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).NapajeniModemu);
                         }
 
-                        if (sender == (object)this.hla)
+                        if (sender == this.hla)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).ExterniNapajeniModemu);
                         }
 
-                        if (sender == (object)this.hlb)
+                        if (sender == this.hlb)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).OtevreniVika);
                         }
 
-                        if (sender == (object)this.hlc)
+                        if (sender == this.hlc)
                         {
                             newNode = this.ipk(type, this.hcc.SelectedNode.Tag, DejVlastnostiZarizeni(this.hcc.SelectedNode.Tag.Typ).HlavicePrilozena);
                         }
 
                         // The modem path uses iwt rather than ipk. When iwt returns null, newNode
                         // stays null and the handler ends with isc instead of iwl.
-                        if (sender == (object)this.hnf)
+                        if (sender == this.hnf)
                         {
                             MODEMDATA modem = this.iwt();
                             if (modem != null)
@@ -192,7 +192,7 @@ namespace App.Resources
                             }
                         }
 
-                        if (sender == (object)this.hmb)
+                        if (sender == this.hmb)
                         {
                             // This item builds its node through iqa with a fixed TYP 35, whatever
                             // its own Tag says.
@@ -212,17 +212,17 @@ namespace App.Resources
                                 // Items hjl to hjo give variant 0. Items hjt, hjr and hjp give 1,
                                 // and hjs gives 2. Any other sender keeps the starting value of 0.
                                 byte systemVariant = 0;
-                                if (sender == (object)this.hjl || sender == (object)this.hjm || sender == (object)this.hjn || sender == (object)this.hjo)
+                                if (sender == this.hjl || sender == this.hjm || sender == this.hjn || sender == this.hjo)
                                 {
                                     systemVariant = 0;
                                 }
 
-                                if (sender == (object)this.hjt || sender == (object)this.hjr || sender == (object)this.hjp)
+                                if (sender == this.hjt || sender == this.hjr || sender == this.hjp)
                                 {
                                     systemVariant = 1;
                                 }
 
-                                if (sender == (object)this.hjs)
+                                if (sender == this.hjs)
                                 {
                                     systemVariant = 2;
                                 }

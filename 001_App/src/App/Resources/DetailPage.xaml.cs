@@ -38,7 +38,7 @@ namespace App.Resources
             hnw.Visibility = Visibility.Collapsed;
             // The sender comparison is what limits this to one branch. The IsChecked test alone
             // could match a button left checked by an earlier click.
-            bool flag = heg.IsChecked == true && sender == (object)heg;
+            bool flag = heg.IsChecked == true && sender == heg;
             if (flag)
             {
                 // Only Info and LogBooks set this margin, so other sections keep whichever of the
@@ -53,7 +53,7 @@ namespace App.Resources
                 her.Visibility = Visibility.Collapsed;
                 hjh.Visibility = Visibility.Visible;
             }
-            bool flag2 = heh.IsChecked == true && sender == (object)heh;
+            bool flag2 = heh.IsChecked == true && sender == heh;
             if (flag2)
             {
                 hcb.jlf = e.ai.Report;
@@ -67,7 +67,7 @@ namespace App.Resources
                     ilw(hct.jdn, args);
                 }
             }
-            bool flag4 = hei.IsChecked == true && sender == (object)hei;
+            bool flag4 = hei.IsChecked == true && sender == hei;
             if (flag4)
             {
                 hfu.Visibility = Visibility.Visible;
@@ -134,7 +134,7 @@ namespace App.Resources
                 }
                 ipl(hfn, null);
             }
-            bool flag8 = hej.IsChecked == true && sender == (object)hej;
+            bool flag8 = hej.IsChecked == true && sender == hej;
             if (flag8)
             {
                 hcb.jlf = e.ai.IONs;
@@ -274,7 +274,7 @@ namespace App.Resources
                 // Runs even when no sub-tab matched jdy.
                 ipm(hgf, null);
             }
-            bool flag27 = hek.IsChecked == true && sender == (object)hek;
+            bool flag27 = hek.IsChecked == true && sender == hek;
             if (flag27)
             {
                 hnp.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
@@ -292,7 +292,7 @@ namespace App.Resources
                 hgs.Visibility = Visibility.Visible;
                 ixy();
             }
-            bool flag29 = hel.IsChecked == true && sender == (object)hel;
+            bool flag29 = hel.IsChecked == true && sender == hel;
             if (flag29)
             {
                 hcb.jlf = e.ai.DI_DO;
@@ -300,7 +300,7 @@ namespace App.Resources
                 hel.IsChecked = new bool?(true);
                 hgz.Visibility = Visibility.Visible;
             }
-            bool flag30 = hem.IsChecked == true && sender == (object)hem;
+            bool flag30 = hem.IsChecked == true && sender == hem;
             if (flag30)
             {
                 hcb.jlf = e.ai.Value;
@@ -314,7 +314,7 @@ namespace App.Resources
                     imc(hct.jdq, null);
                 }
             }
-            bool flag32 = hen.IsChecked == true && sender == (object)hen;
+            bool flag32 = hen.IsChecked == true && sender == hen;
             if (flag32)
             {
                 hcb.jlf = e.ai.Values;
@@ -332,7 +332,7 @@ namespace App.Resources
                     imd(hia, null);
                 }
             }
-            bool flag34 = heo.IsChecked == true && sender == (object)heo;
+            bool flag34 = heo.IsChecked == true && sender == heo;
             if (flag34)
             {
                 hcb.jlf = e.ai.Expanders;
@@ -375,7 +375,7 @@ namespace App.Resources
                 // Applied after the list is filled; -1 leaves nothing selected.
                 hii.SelectedIndex = hct.jea;
             }
-            bool flag36 = hep.IsChecked == true && sender == (object)hep;
+            bool flag36 = hep.IsChecked == true && sender == hep;
             if (flag36)
             {
                 hcb.jlf = e.ai.Diagnoza;
@@ -390,43 +390,43 @@ namespace App.Resources
                 }
                 // jdt holds the last opened diagnostic sub-button and is compared by reference, so
                 // at most one of these calls runs.
-                bool flag37 = hct.jdt == (object)his;
+                bool flag37 = hct.jdt == his;
                 if (flag37)
                 {
                     ime(his, null);
                 }
-                bool flag38 = hct.jdt == (object)hit;
+                bool flag38 = hct.jdt == hit;
                 if (flag38)
                 {
                     ime(hit, null);
                 }
-                bool flag39 = hct.jdt == (object)hiu;
+                bool flag39 = hct.jdt == hiu;
                 if (flag39)
                 {
                     ime(hiu, null);
                 }
-                bool flag40 = hct.jdt == (object)hiw;
+                bool flag40 = hct.jdt == hiw;
                 if (flag40)
                 {
                     ime(hiw, null);
                 }
-                bool flag41 = hct.jdt == (object)hiy;
+                bool flag41 = hct.jdt == hiy;
                 if (flag41)
                 {
                     ime(hiy, null);
                 }
-                bool flag42 = hct.jdt == (object)hja;
+                bool flag42 = hct.jdt == hja;
                 if (flag42)
                 {
                     ime(hja, null);
                 }
-                bool flag43 = hct.jdt == (object)hjc;
+                bool flag43 = hct.jdt == hjc;
                 if (flag43)
                 {
                     ime(hjc, null);
                 }
                 // Only the hje sub-button controls hnp; for the others hnp stays collapsed.
-                bool flag44 = hct.jdt == (object)hje;
+                bool flag44 = hct.jdt == hje;
                 if (flag44)
                 {
                     ime(hje, null);

@@ -303,7 +303,7 @@ namespace App.Resources
         {
             // Checking the sender lets OnSearchKeyDown call this with LoadButton and null
             // arguments.
-            if (k == (object)LoadButton)
+            if (k == LoadButton)
             {
                 LoadKey(Convert.ToUInt32(mainWindow.ValidateInput(SearchBox, ConfigTables.ColumnType.SerialNumber).payload));
             }
@@ -460,7 +460,7 @@ namespace App.Resources
         {
             try
             {
-                if (k != (object)this.SyncButton)
+                if (k != this.SyncButton)
                 {
                     return;
                 }
@@ -521,12 +521,12 @@ namespace App.Resources
 
             // The two export buttons share this handler; the sender decides whether the current
             // key or the parsed ImportBox list is exported.
-            if (k == (object)ExportSelectedButton)
+            if (k == ExportSelectedButton)
             {
                 zart.Add(serialNumber);
             }
 
-            if (k == (object)ExportImportedButton)
+            if (k == ExportImportedButton)
             {
                 zart = mainWindow.ParseIdList(ImportBox.Text);
             }

@@ -26,7 +26,7 @@ namespace App.Resources
     /// </summary>
     internal void ApplyModuleFlags(DetailPage page, ModuleEntry[] entries)
     {
-      bool hasInput = (object) page != null && entries != null;
+      bool hasInput = page != null && entries != null;
       if (hasInput)
       {
         this.HideSecondaryPanels(page);
@@ -246,17 +246,17 @@ namespace App.Resources
           if (this.pendingCount == 0)
             this.EmptyTabHint.Visibility = Visibility.Visible;
           if (this.GetTabLabel(ConfigTables.ButtonId.ChannelSetup) == tabName)
-            this.ChannelWindowInstance = (SetupWindow) null;
+            this.ChannelWindowInstance = null;
           // Closing the device wizard tab also drops the channel setup and detail references, not
           // just the wizard.
           if (this.GetTabLabel(ConfigTables.ButtonId.DeviceWizard) == tabName)
           {
-            this.ActiveView = (DeviceWizardWindow) null;
-            this.ChannelWindowInstance = (SetupWindow) null;
-            this.DetailView = (DetailPage) null;
+            this.ActiveView = null;
+            this.ChannelWindowInstance = null;
+            this.DetailView = null;
           }
           if (this.GetTabLabel(ConfigTables.ButtonId.Details) == tabName)
-            this.DetailView = (DetailPage) null;
+            this.DetailView = null;
         }
         index++;
       }

@@ -80,7 +80,7 @@ namespace App.Resources {
 					subCommand = FileReadSubCommand;
 				}
 
-				if (sender == (object)NavButton3) {
+				if (sender == NavButton3) {
 					TimerControl timerControl = (TimerControl)ContentHost.Content;
 					timerControl.IsActive = false;
 
@@ -114,7 +114,7 @@ namespace App.Resources {
 					}
 				}
 
-				if (sender == (object)NavButton1 || sender == (object)NavButton2) {
+				if (sender == NavButton1 || sender == NavButton2) {
 					// LoadDownloadAsync runs with retryCount holding the selected row index, as
 					// LoadResultsAsync sets it per row.
 					retryCount = RecordsGrid.SelectedIndex;
@@ -124,7 +124,7 @@ namespace App.Resources {
 					downloadResults = new List<DeviceContext>();
 					downloadResults.Add(element);
 
-					if (sender == (object)NavButton1) {
+					if (sender == NavButton1) {
 						// NavButton1 always uses the file read pair, whatever command is selected.
 						await ReadDataAsync(FileReadCommand, FileReadSubCommand, null, downloadResults[0]);
 					} else {

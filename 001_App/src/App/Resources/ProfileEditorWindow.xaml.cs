@@ -334,26 +334,26 @@ namespace App.Resources
 
                 // The frequency values are 0x00, 1–0x1F, 0x28, 0x29–0x37, 0x51, 0x52–0x58, 0x5A,
                 // 0x5B–0x69 and 0xFF. Each group value is its base plus the loop index.
-                tc.Add(new MyClassComboItem(Constants.TxtPoleFrekvence[0], null, (int)0x00));
+                tc.Add(new MyClassComboItem(Constants.TxtPoleFrekvence[0], null, 0x00));
                 for (int i = 0x01; i <= 0x1F; i++)
                 {
-                    tc.Add(new MyClassComboItem(null, string.Format(ResourceString.GetString(Constants.TxtPoleFrekvence[1]), i), (int)i));
+                    tc.Add(new MyClassComboItem(null, string.Format(ResourceString.GetString(Constants.TxtPoleFrekvence[1]), i), i));
                 }
 
-                tc.Add(new MyClassComboItem(Constants.TxtPoleFrekvence[2], null, (int)0x28));
+                tc.Add(new MyClassComboItem(Constants.TxtPoleFrekvence[2], null, 0x28));
                 for (int i = 0x01; i <= 0x0F; i++)
                 {
                     // Example: i = 3 gives 0x28 + 3 = 0x2B (43).
                     tc.Add(new MyClassComboItem(null, string.Format(ResourceString.GetString(Constants.TxtPoleFrekvence[3]), i), 0x28 + i));
                 }
 
-                tc.Add(new MyClassComboItem(Constants.TxtPoleFrekvence[4], null, (int)0x51));
+                tc.Add(new MyClassComboItem(Constants.TxtPoleFrekvence[4], null, 0x51));
                 for (int i = 0x01; i <= 0x07; i++)
                 {
                     tc.Add(new MyClassComboItem(null, string.Format(ResourceString.GetString(Constants.TxtPoleFrekvence[5]), i), 0x51 + i));
                 }
 
-                tc.Add(new MyClassComboItem(Constants.TxtPoleFrekvence[6], null, (int)0x5A));
+                tc.Add(new MyClassComboItem(Constants.TxtPoleFrekvence[6], null, 0x5A));
                 for (int i = 0x01; i <= 0x0F; i++)
                 {
                     tc.Add(new MyClassComboItem(null, string.Format(ResourceString.GetString(Constants.TxtPoleFrekvence[7]), i), 0x5A + i));
@@ -361,7 +361,7 @@ namespace App.Resources
 
                 // 255 is the value Save writes into unused message slots, so those show this
                 // entry.
-                tc.Add(new MyClassComboItem(Constants.TxtPoleOfe, null, (int)0xFF));
+                tc.Add(new MyClassComboItem(Constants.TxtPoleOfe, null, 0xFF));
 
                 // Each combo writes through the binding of the hidden text column next to it, so
                 // both edit the same cell of the row.
@@ -439,7 +439,7 @@ namespace App.Resources
                 this.ObjectCombo6.SelectedValuePath = Constants.VEJPle;
                 this.ObjectCombo6.ItemsSource = tc2;
 
-                tc3.Add(new MyClassComboItem(Constants.TxtNoObj, null, (int)0x00));
+                tc3.Add(new MyClassComboItem(Constants.TxtNoObj, null, 0x00));
                 // Starting at 1 leaves out the first entry of CTR_List. Index 0 of this list is
                 // the "no object" item with value 0.
                 for (int i = 0x01; i < CTR_List.Length; i++)
@@ -685,7 +685,7 @@ namespace App.Resources
             {
                 ((ComboBox)sender).PreviewMouseLeftButtonDown -= ObjectCombo_PreviewMouseLeftButtonDown;
                 var l = new List<MyClassComboItem>();
-                    l.Add(new MyClassComboItem(Constants.TxtNoObj, null, (int)0x00));
+                    l.Add(new MyClassComboItem(Constants.TxtNoObj, null, 0x00));
 
                 // Same lookup as in the type handler: the item index doubles as the table row
                 // index, so the view must stay unsorted.

@@ -77,17 +77,17 @@ namespace App.Resources
 			bool flag7 = Context.AppDomainName == ConfigTables.PrimaryLabels[1];
 			if (flag7)
 			{
-				splash.PreviewImage.Source = (ImageSource)Context.LoadImage(StringTable.jl(1752791227));
+				splash.PreviewImage.Source = Context.LoadImage(StringTable.jl(1752791227));
 			}
 			bool flag8 = Context.AppDomainName == ConfigTables.PrimaryLabels[2];
 			if (flag8)
 			{
-				splash.PreviewImage.Source = (ImageSource)Context.LoadImage(StringTable.jl(1752799295));
+				splash.PreviewImage.Source = Context.LoadImage(StringTable.jl(1752799295));
 			}
 			bool flag9 = Context.AppDomainName == ConfigTables.PrimaryLabels[6];
 			if (flag9)
 			{
-				splash.PreviewImage.Source = (ImageSource)Context.LoadImage(StringTable.jl(1752799564));
+				splash.PreviewImage.Source = Context.LoadImage(StringTable.jl(1752799564));
 			}
 			bool flag10 = !OpenedFromFile;
 			if (flag10)
@@ -117,7 +117,7 @@ namespace App.Resources
 			bool flag13 = Context.AppDomainName == ConfigTables.PrimaryLabels[2];
 			if (flag13)
 			{
-				Logo.Source = (ImageSource)Context.LoadImage(StringTable.jl(1752791390));
+				Logo.Source = Context.LoadImage(StringTable.jl(1752791390));
 			}
 		}
 
