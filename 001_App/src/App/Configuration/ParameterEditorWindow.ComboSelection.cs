@@ -555,7 +555,7 @@ namespace App.Configuration
                     }
                 }
 
-                // The parameter reload runs after every change of end, whichever block above ran.
+                // The parameter reload runs after every change of OutputCombo, whichever block above ran.
                 if (SelectedObject.Typ == TYP.IMPULSY_VYST) this.LoadImpulseParameter((IMPVYSTUPDATA)SelectedObject);
                 if (SelectedObject.Typ == TYP.ANALOGOVY_VYSTUP)       this.LoadAnalogParameter((ANALOGDATA)SelectedObject);
                 // The equation button is updated only at the standard access level.

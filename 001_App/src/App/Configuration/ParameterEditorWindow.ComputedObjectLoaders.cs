@@ -41,7 +41,7 @@ namespace App.Configuration
                 Panel570.ToolTip = hostWindow.CreateErrorBanner(CommonCore.Properties.Resources.sFunkujeKdyz + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine + CommonCore.Properties.Resources.sPoradoveC + Telves.Comms.Core.Common.VARIABLEPARAM.SeparatorNewLine);
                 OptionCheck571.IsChecked = k.Bit_ArchivStatus;
                 FieldLabel583.Content = CommonCore.Properties.Resources.sVystup;
-                // OutputCombo is the combo end: its handler is detached while the list is rebuilt and the stored
+                // OutputCombo's handler is detached while the list is rebuilt and the stored
                 // output selected, as in LoadEquationSource, so that neither runs the pick (which writes an equation).
                 OutputCombo.SelectionChanged -= OnSelectionChanged;
                 //Nahození seznamu výstupů

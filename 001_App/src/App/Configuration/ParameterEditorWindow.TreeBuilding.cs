@@ -273,7 +273,7 @@ namespace App.Configuration
                 Panel589.Visibility = Visibility.Collapsed;
             }
 
-            // When end has no selection, the text falls back to the sNeni resource.
+            // When OutputCombo has no selection, the text falls back to the sNeni resource.
             if (OutputCombo.SelectedItem != null)
             {
                 sReakcni = ((ComboBoxItem)OutputCombo.SelectedItem).Content.ToString();

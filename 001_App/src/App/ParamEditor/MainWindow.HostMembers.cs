@@ -9,7 +9,7 @@ namespace App.ParamEditor
     public sealed partial class MainWindow : Window
     {
         // The device checks the editor asks of the tree (the calculator's editor asks two of them
-        // at the same places as bls and IsForeignProduct, defined nowhere either). No piece of any
+        // at the same places as IsMidDevice and IsForeignProduct, defined nowhere either). No piece of any
         // version holds their rule, so each gives the answer that restricts nothing: every unit,
         // panel and entry stays shown and editable.
         internal bool iix(Telves.Comms.Core.DataFabric.PARAM.TreeStructure tree)

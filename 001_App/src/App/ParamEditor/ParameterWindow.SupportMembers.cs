@@ -14,7 +14,7 @@ namespace App.ParamEditor
     {
         /// <summary>
         /// Asks whether the changes are to be saved (only while IsDirty) and, on yes, runs the
-        /// command of ReadAllButton, as the calculator's twin (flb) runs its button of the same
+        /// command of ReadAllButton, as the calculator's twin (ConfirmAndSaveAsync) runs its button of the same
         /// Connect case. Either way IsDirty is cleared. The shell runs it before it closes, before
         /// the next window and before the key is checked again.
         /// </summary>
