@@ -338,7 +338,7 @@ namespace App.Tests
             Assert.DoesNotContain(EnumKey.FixedKey, klice.Keys);
         }
 
-        // Job (CalculatorApp, archive database picked in Diag-win, then the wizard's connect
+        // Job (CalculatorApp, archive database picked in FileSelectWindow, then the wizard's connect
         // step keeps the read tree in it): Resources.timeStamp followed by the file's full path
         // is the connection string that DatabaseStore opens.
         [Fact]

@@ -168,7 +168,7 @@ namespace App
             D3_Zadat_WobbeKonstantu
         }
 
-        // One list under two sets of names (AddEquation's modes, cast from 0-2 in ParameterWindow.26,
+        // One list under two sets of names (AddEquation's modes, cast from 0-2 in ParameterWindow.ComboSelection,
         // and GetDisplayLabel's parts; Configuration's NameFormat N_0-N_3 at the same calls).
         public enum EquationPart
         {

@@ -11,7 +11,7 @@ using Res = CommonCore.Properties.Resources;
 namespace App
 {
     // The passwords view, in its plainest form, read off its caller (the passwords button opens it with the passwords read by
-    // command 42 and the device constants) and its twin at the same place, the calculator's PasswordSettingsWindow (ZmenaHesel.xaml.cs):
+    // command 42 and the device constants) and its twin at the same place, the calculator's PasswordSettingsWindow (PasswordSettingsWindow.xaml.cs):
     // who is logged in, the passwords of the five access groups (admin 801-810, service 811-820, users 1 to 3 821-850) in one grid each,
     // edited there and written all at once by Save; Set and Clear write one level's password, the levels offered being those the
     // login may change. Each write is command 14; the metrological-key check of the twin follows it. The twin's factory-key parts

@@ -21,7 +21,7 @@ using Telves.Comms.Driver.Communication;
 namespace App
 {
     /// <summary>
-    /// Interaction logic for Setup.xaml
+    /// Interaction logic for MainWindow.xaml
     /// </summary>
     public sealed partial class MainWindow : Window
     {

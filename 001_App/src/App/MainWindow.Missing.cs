@@ -133,7 +133,7 @@ namespace App
         }
 
         /// <summary>
-        /// The parameter window's gas composition record (Main.xaml.cs): the table of the given
+        /// The parameter window's gas composition record (ParameterWindow.GasRecordAndFirmware.cs): the table of the given
         /// name in the program's SQLite database, found when it holds a row; Key is the label it
         /// was saved with.
         /// </summary>

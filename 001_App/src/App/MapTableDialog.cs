@@ -12,7 +12,7 @@ namespace App
     // map, an SMS control map and a Modbus device exist nowhere in this program under any name (the
     // calculator's and Resources' twins at that switch are their own map windows): their plainest
     // working form, read off that caller and the calculator's editors of the same objects
-    // (Configuration/ParamWindow.xaml.cs:59-107). Each lists copies of the map's elements in a grid
+    // (Configuration/ParameterEditorWindow.ObjectEditors.cs:59-107). Each lists copies of the map's elements in a grid
     // whose cells edit them; Add adds an element (each editor's NewElement) and Delete removes the
     // selected one, on that copy; OK writes the list back into the map (each editor's Store), as the
     // caller counts a true result as a change, and a window closed without OK leaves the map as it was.

@@ -17,8 +17,8 @@ namespace App
     public sealed partial class ParameterWindow
     {
         /// <summary>
-        /// The norm list under the names its pieces read it by: one control, as the calculator's ChoiceBox272 (filled PageSetup.xaml.cs:19,
-        /// selected from the tree ParameterEditorWindow.3.cs:72-86, read .7.cs:18-143 and .11.cs:139-151, its change .23.cs:123).
+        /// The norm list under the names its pieces read it by: one control, as the calculator's ChoiceBox272 (filled ParameterEditorWindow.ComboLists.cs:19,
+        /// selected from the tree ParameterEditorWindow.DeviceView.cs:72-86, read .StandardLayout.cs:18-143 and .TreeBuilding.cs:139-151, its change .ComboSelection.cs:123).
         /// </summary>
         internal ComboBox NormCombo => NormTypeCombo;
         internal ComboBox cmbxPrepocetPodleNormy => NormTypeCombo;
@@ -27,7 +27,7 @@ namespace App
 
         /// <summary>
         /// The station name under the names its pieces read it by: one box, as the calculator's StationNameBox (filled
-        /// ParameterEditorWindow.xaml.cs:138-141, limited .6.xaml.cs:28-29, edited .8.cs:426-431).
+        /// ParameterEditorWindow.xaml.cs:138-141, limited .FieldLimits.cs:28-29, edited .TextFields.cs:426-431).
         /// </summary>
         internal TextBox stationNameTextBox => txt_nazevStanice_KURZY;
         internal TextBox tbNazevMereni => txt_nazevStanice_KURZY;
@@ -50,7 +50,7 @@ namespace App
         /// The channel page under the names the free-input add reads it by: its toggle ToggleFour (whose branch of
         /// OnModeToggleChecked replays the tab of selection.Index5), its channel list ObjectList (OnOptionChecked2 fills it
         /// for the tab) and the free-input list's header DetailHeaderLabel (RefreshDeviceList shows it with DetailList), as
-        /// the calculator's ChannelTab, ChannelList and FieldLabel97 (ParameterEditorWindow.7.xaml.cs:26-46).
+        /// the calculator's ChannelTab, ChannelList and FieldLabel97 (ParameterEditorWindow.ButtonHandlers.cs:26-46).
         /// </summary>
         internal CheckBox ToggleParametrizationBlockButton => ToggleFour;
         internal ListView ListParametrizationBlockItem => ObjectList;

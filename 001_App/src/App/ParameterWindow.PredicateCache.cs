@@ -1,7 +1,7 @@
 /*
  * The shared filters and comparers the window passes to ListOfVeliciny, ListOfAll, ListOfNodes and
  * List.Sort. The same window of the configuration program holds them as FilterCache
- * (Configuration/ParameterEditorWindow.24.cs) or as the lambdas at the matching call sites; only the
+ * (Configuration/ParameterEditorWindow.DeviceRead.cs) or as the lambdas at the matching call sites; only the
  * ones this window calls are here, under the names it calls them by.
  */
 using System;

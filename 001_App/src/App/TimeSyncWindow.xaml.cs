@@ -11,7 +11,7 @@ using static Telves.Comms.Core.Drivers.ElgasII.ReadData;
 namespace App
 {
     // Exists nowhere in the tree under any name: its twin at the same place, the calculator's
-    // device-clock window (ArchiveWindow2 in Configuration/SetDateTime.xaml.cs, opened with the same
+    // device-clock window (ArchiveWindow2 in Configuration/ArchiveWindow2.xaml.cs, opened with the same
     // command 2 read result), in this program's calls: the device clock, read as the window opens and
     // on Read; Set PC time and Set (the time in the box) write the clock and read it back; Start steps
     // the clock, on a 1 s timer, to just before the next archive boundary of the chosen period (the

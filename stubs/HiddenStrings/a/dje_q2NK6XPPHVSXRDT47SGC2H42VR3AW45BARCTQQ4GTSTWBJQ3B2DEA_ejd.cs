@@ -1,4 +1,4 @@
-// Stand-in for a hidden-string accessor of the parameter page (DetailPage's pieces in src/a): each member returns a stable token made from its own name; nothing is decoded.
+// Stand-in for a hidden-string accessor of the parameter page (DetailPage's pieces in App/Resources): each member returns a stable token made from its own name; nothing is decoded.
 namespace a
 {
     public static partial class dje_q2NK6XPPHVSXRDT47SGC2H42VR3AW45BARCTQQ4GTSTWBJQ3B2DEA_ejd

@@ -99,7 +99,7 @@ namespace Telves.Comms.Core
             return Enum.IsDefined(typeof(OEM_Version), oem);
         }
         public static Dictionary<OEM_Version, string> OEM_Description { get; set; } = DescribeOem();
-        /// <summary>The measuring periods offered, in seconds; the sixth (index 5) is 30 s, the period three editors raise a port's period to while naming the label of index 5 (CalculatorApp ParameterEditorWindow.3.xaml.cs:274-275, GridApplication ParameterWindow.9.cs:358-361, ParamEditor WndSetupSoftware.xaml.cs:331-332).</summary>
+        /// <summary>The measuring periods offered, in seconds; the sixth (index 5) is 30 s, the period three editors raise a port's period to while naming the label of index 5 (CalculatorApp ParameterEditorWindow.CheckBoxes.cs:274-275, GridApplication ParameterWindow.OptionChecks.cs:358-361, ParamEditor ParameterWindow.OptionCheckBoxes.cs:331-332).</summary>
         public static ushort[] PeriodaCas { get; set; } = { 1, 2, 5, 10, 15, 30, 60, 120, 300, 600, 900, 1800, 3600 };
         public static double[] PrepocetHustotyPlynu { get; set; } = new double[16];
         public static string RamecNadpisu { get; set; } = "{0}";

@@ -12,7 +12,7 @@ using System.Diagnostics;
 namespace App.Configuration
 {
     /// <summary>
-    /// Logika interakcji dla klasy Log.xaml
+    /// Logika interakcji dla klasy LogDlg.xaml
     /// </summary>
     public sealed partial class LogDlg : Window
     {

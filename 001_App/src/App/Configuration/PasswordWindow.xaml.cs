@@ -5,7 +5,7 @@ using System.Windows;
 namespace App.Configuration
 {
     /// <summary>
-    /// Logika interakcji dla klasy Password.xaml
+    /// Logika interakcji dla klasy PasswordWindow.xaml
     /// </summary>
     public sealed partial class PasswordWindow : Window
     {

@@ -208,7 +208,7 @@ namespace App.ParamEditor
         private void RefreshModemPanel()
         {
             // The modem's own type, which the type combo writes before this runs (as the
-            // calculator's twin, ParamWindow.xaml.cs:365); the combo has no item for a new modem's.
+            // calculator's twin, ParameterEditorWindow.ObjectEditors.cs:367); the combo has no item for a new modem's.
             TYPMODEMU typ = ((MODEMDATA)SelectedObject).TypModemu;
 
             // Everything is hidden first, so each case only turns on what it uses. Default and

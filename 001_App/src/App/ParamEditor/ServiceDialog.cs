@@ -8,7 +8,7 @@ namespace App.ParamEditor
 {
     // Exists nowhere in the tree under any name: its plainest working form, read off its callers
     // (the shell shows it as a dialog from its export button) and its twins at that button
-    // (GridApplication's CompareWindow, the calculator's xmlDifferencesForm): two parameter files
+    // (GridApplication's CompareWindow, the calculator's XmlDiffWindow): two parameter files
     // dropped on the file-drop control those windows host (FileDropView here) are compared, and
     // its button lists the objects of each file that the other lacks.
     public sealed class ServiceDialog : Window

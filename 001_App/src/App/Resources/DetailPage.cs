@@ -7,7 +7,7 @@ namespace App.Resources
 {
     /// <summary>
     /// The device's parameter page. Its view (DetailPage.xaml) holds the controls that the Connect
-    /// of its hidden-name pieces (src/a) names; this piece holds what its callers here build it
+    /// of its hidden-name pieces (DetailPage.Connect.cs) names; this piece holds what its callers here build it
     /// from and read back.
     /// </summary>
     public sealed partial class DetailPage : Window

@@ -218,7 +218,7 @@ namespace Compass._Mapy
             }
         }
 
-        // The quick-button map tables (QuickButtonWindow, PageMappingWindow) keep a row's page name
+        // The quick-button map tables (PageMapWindow, PageMappingWindow) keep a row's page name
         // in their last column, where an SMS map keeps the number.
         public string NamePage
         {

@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals, except where a cast names the type (MODEM is 141: ParamEditor names (TYP)141 its Modem, and the other programs' modem lists and filters test (TYP)141; OKNO is 48: every program casts the window objects it reads as OKNODATA from (TYP)48; ROVNICE, the equation, 60 (ParamEditor names (TYP)60 its Equation; GridApplication and ParamEditor add it as dje_zRQUJT_ejd and VYRAZ and cast it to ROVNICEDATA, which makes those two aliases); CITAC, the meter, 53 (the meter exchanges count (TYP)53, the calculator casts it to CITACDATA, and the exchange dialogs list it as TYPCITAC, eTypCitac and HraniPrvek, which makes those aliases); the maps are the numbers ParamEditor's editor casts them from: VOLANIMAPA 89 (GridApplication and the calculator also look the call map up as (TYP)89), MODBUS_MAPA 90 and MODBUSMAPA_E3 151 (both opened as MODBUSMAPADATA), QUICKBUTTONMAPA 95, SMSCTR_MAPA 125, SMSTXT_MAPA 126); ParamEditor's channels, which its channel page adds, lists and casts under two names each, are the numbers its node editor (DeviceParameterWindow) names them by: VELICINAANAL 30, VELICINABIN 31, VELICINAANALVYSTUP 50, VELICINABINVYSTUP 51 and VELICINAIMPVYSTUP 52 (its lists' MEZCITACDATA, RTCDATA and PRAMINDICATIONDATA), and VELICINASLECH is the meter CITAC; the editors pack a display-order entry's type into one byte (CalculatorApp ParameterEditorWindow.17.cs:70-71, GridApplication uxVolbaDat.xaml.cs:329-330), so the hardware object HWMELCOR2, in every device tree, and the temperature TEPLOTA stand at 180 and 164, numbers below 256 that no other name holds and no program casts from. Names the code shows to be one type are aliases (the window as OKNO/WindowSetup; the diagnostics object, number 0 of the tree, which the programs add, find and cast to DIAGNOSTIKADATA as DIAGNOSTIKA, DIAGNOSTIKADATA, ROOT_DIAGNOSTIKA and TYP_DIAGNOSTIKA; GridApplication's SMS text map, which its toggle looks up as LIST_OBJECT, adds as BD_MAPYSMSTXT and edits as SMS_PATTERN, is SMSTXT_MAPA, and its SMS control map (LIST_VALUE, BD_MAPYSMSCTR, SMS_RECIVER) SMSCTR_MAPA, as DeviceEditor casts them; its quick-button map is added as BD_RY_MAPY and opened as QUICK_BUTTON, its Modbus map looked up as OBJECT/OBJECT_EXT, added as BD_MMAPY/BD_MODBUS_MAP_PERIODA_E3 and opened as MODBUS_MAPA/MODBUS_ADRESA, its call map added as BD_MAPYv, and the call map is read as PLYN_EVK_TYP2, _VOLPROF_KONTAKTVOLANICISLAP_NAZEV and VolaciMapa (the calculator's DLMS server page reads its channel and contact there, whose writers and GridApplication's twin find it as PLYN_EVK_TYP2 and (TYP)89), each time cast to the map's class; the other editors' map toggles look each map up, add it and open it under their own names, which are aliases too: the calculator's and ResourcesApp's Diskretni_vstup_*, PARAM_MAPA_* and *ACC, ParamEditor's EDIT_* and UPS_SELV_*/UPS_SELEVM3_MODBUS_DATA; the ELCOR3 flag picks the E3 Modbus map (Diskretni_vstup_avat, PARAM_MAPA_VYP_HW_ELCOR3, EDIT_OBJECT_C3, UPS_SELEVM3_MODBUS_DATA), and of MODBUSACC/MODBUSACCNOVY, two cases that open the one Modbus map editor, nothing shows which is E3: the new (NOVY) one is taken as E3).
+// Stand-in for the device-communication library Telves.Comms: the enum TYP (the object type of a node of the device tree (quantities, counters, modules, devices, ...)). Values are the names the program uses; numbers avoid those the program casts from literals, except where a cast names the type (MODEM is 141: ParamEditor names (TYP)141 its Modem, and the other programs' modem lists and filters test (TYP)141; OKNO is 48: every program casts the window objects it reads as OKNODATA from (TYP)48; ROVNICE, the equation, 60 (ParamEditor names (TYP)60 its Equation; GridApplication and ParamEditor add it as dje_zRQUJT_ejd and VYRAZ and cast it to ROVNICEDATA, which makes those two aliases); CITAC, the meter, 53 (the meter exchanges count (TYP)53, the calculator casts it to CITACDATA, and the exchange dialogs list it as TYPCITAC, eTypCitac and HraniPrvek, which makes those aliases); the maps are the numbers ParamEditor's editor casts them from: VOLANIMAPA 89 (GridApplication and the calculator also look the call map up as (TYP)89), MODBUS_MAPA 90 and MODBUSMAPA_E3 151 (both opened as MODBUSMAPADATA), QUICKBUTTONMAPA 95, SMSCTR_MAPA 125, SMSTXT_MAPA 126); ParamEditor's channels, which its channel page adds, lists and casts under two names each, are the numbers its node editor (ParameterWindow.SelectedNode) names them by: VELICINAANAL 30, VELICINABIN 31, VELICINAANALVYSTUP 50, VELICINABINVYSTUP 51 and VELICINAIMPVYSTUP 52 (its lists' MEZCITACDATA, RTCDATA and PRAMINDICATIONDATA), and VELICINASLECH is the meter CITAC; the editors pack a display-order entry's type into one byte (CalculatorApp ParameterEditorWindow.DisplayOrder.cs:70-71, GridApplication ParameterWindow.DescriptionAndOrder.cs:329-330), so the hardware object HWMELCOR2, in every device tree, and the temperature TEPLOTA stand at 180 and 164, numbers below 256 that no other name holds and no program casts from. Names the code shows to be one type are aliases (the window as OKNO/WindowSetup; the diagnostics object, number 0 of the tree, which the programs add, find and cast to DIAGNOSTIKADATA as DIAGNOSTIKA, DIAGNOSTIKADATA, ROOT_DIAGNOSTIKA and TYP_DIAGNOSTIKA; GridApplication's SMS text map, which its toggle looks up as LIST_OBJECT, adds as BD_MAPYSMSTXT and edits as SMS_PATTERN, is SMSTXT_MAPA, and its SMS control map (LIST_VALUE, BD_MAPYSMSCTR, SMS_RECIVER) SMSCTR_MAPA, as DeviceEditor casts them; its quick-button map is added as BD_RY_MAPY and opened as QUICK_BUTTON, its Modbus map looked up as OBJECT/OBJECT_EXT, added as BD_MMAPY/BD_MODBUS_MAP_PERIODA_E3 and opened as MODBUS_MAPA/MODBUS_ADRESA, its call map added as BD_MAPYv, and the call map is read as PLYN_EVK_TYP2, _VOLPROF_KONTAKTVOLANICISLAP_NAZEV and VolaciMapa (the calculator's DLMS server page reads its channel and contact there, whose writers and GridApplication's twin find it as PLYN_EVK_TYP2 and (TYP)89), each time cast to the map's class; the other editors' map toggles look each map up, add it and open it under their own names, which are aliases too: the calculator's and ResourcesApp's Diskretni_vstup_*, PARAM_MAPA_* and *ACC, ParamEditor's EDIT_* and UPS_SELV_*/UPS_SELEVM3_MODBUS_DATA; the ELCOR3 flag picks the E3 Modbus map (Diskretni_vstup_avat, PARAM_MAPA_VYP_HW_ELCOR3, EDIT_OBJECT_C3, UPS_SELEVM3_MODBUS_DATA), and of MODBUSACC/MODBUSACCNOVY, two cases that open the one Modbus map editor, nothing shows which is E3: the new (NOVY) one is taken as E3).
 
 namespace Telves.Comms.Core
 {
@@ -30,7 +30,7 @@ namespace Telves.Comms.Core
             ANALOG_INPUT = 93,
             AnalogOutput = 102,
             AnalogOutputVirtual = 105,
-            IMPVYSTUP = VELICINAIMPVYSTUP, // the pulse output 52 as ParamEditor's source pick writes its equation (MainWindow.xaml.cs:557-597) and ResourcesApp's node view opens it as IMPVYSTUPDATA
+            IMPVYSTUP = VELICINAIMPVYSTUP, // the pulse output 52 as ParamEditor's source pick writes its equation (ParameterWindow.ComboSelectionChanged.cs:557-597) and ResourcesApp's node view opens it as IMPVYSTUPDATA
             NODE0 = 110,
             Okno = OKNO,
             PREPOCITAVAC_E3 = 111,
@@ -44,7 +44,7 @@ namespace Telves.Comms.Core
             Diagnostika = DIAGNOSTIKA,
             FLOWMETERREV = 162,
             FLOWMETERROSKUP = 163,
-            MODEMNADRAZENY = MODEM, // the calculator's modem (EnsureModemData adds and finds it as MODEMDATA) where GridApplication's twin (MODEMSetup) uses MODEM
+            MODEMNADRAZENY = MODEM, // the calculator's modem (EnsureModemData adds and finds it as MODEMDATA) where GridApplication's twin (ParameterWindow.ModemItems) uses MODEM
             SETPOINT = 165,
             SIMULATOR = 166,
             SKALARINT = 167,
@@ -55,7 +55,7 @@ namespace Telves.Comms.Core
             Velicina31 = 172,
             VelicinaAnalog = 173,
             ZARIZENI = 174,
-            ANALOGDATA = VELICINAANAL, // the analog input that ParamEditor's analog-output source list collects (CollectRelatedObjects, ParamEditorWindow.cs:77, where the calculator's twin has (TYP)30) and its other readers cast to ANALOGDATA
+            ANALOGDATA = VELICINAANAL, // the analog input that ParamEditor's analog-output source list collects (CollectRelatedObjects, ParameterWindow.SourceLists.cs:77, where the calculator's twin has (TYP)30) and its other readers cast to ANALOGDATA
             ANALOGTIMESTAT = 176,
             AnalogModule = 177,
             CITACROZDIL = CITAC_ROZDIL,
@@ -77,11 +77,11 @@ namespace Telves.Comms.Core
             AI4420dlHART = 192,
             ANALOGINPUT = ANALOG_INPUT,
             ANALOGOVYVSTUP = ANALOGOVY_VSTUP,
-            BINARY_IN = Stav_DIN, // GridApplication's modem power state (MODEMSetup.xaml.cs), a binary state quantity, which CommonCore reads the alarm and call ticks of as Stav_DIN
+            BINARY_IN = Stav_DIN, // GridApplication's modem power state (ParameterWindow.ModemItems.cs), a binary state quantity, which CommonCore reads the alarm and call ticks of as Stav_DIN
             BOOLEANCUSTOMDATA = Stav_DIN, // the calculator's and ResourcesApp's modem power state, as BINARY_IN
             BinarniVstup = BINARNI_VSTUP,
             Binarni_Vystup = VELICINABINVYSTUP, // the binary output whose enable bit CommonCore lists among the data structure's output signals (CommonParam.cs:1131, :1369, :1643), the binary output 51 the programs add
-            CITACDATA = CITAC, // the meter that ParamEditor's pulse-output source list collects (CollectRelatedObjects, ParamEditorWindow.cs:87-89, where the calculator's twin has (TYP)53) and its other readers cast to CITACDATA
+            CITACDATA = CITAC, // the meter that ParamEditor's pulse-output source list collects (CollectRelatedObjects, ParameterWindow.SourceLists.cs:87-89, where the calculator's twin has (TYP)53) and its other readers cast to CITACDATA
             CITACNAHR = 197,
             CITACPREPDATA = 198,
             CITACPREPNAHR = 199,
@@ -97,10 +97,10 @@ namespace Telves.Comms.Core
             FORMA_PAR_FORM_PAR_BEZ = 208,
             GPAAir = 209,
             HW_EL2 = 210,
-            IMPULSNI_VYSTUP = VELICINAIMPVYSTUP, // the pulse output that channel tab 4 adds and whose panel's source list FillSourceCombo fills as PS_REG_REF (CalculatorApp ParameterEditorWindow.9.cs:293-296, :714-716, .5.cs:306; ResourcesApp's twin)
+            IMPULSNI_VYSTUP = VELICINAIMPVYSTUP, // the pulse output that channel tab 4 adds and whose panel's source list FillSourceCombo fills as PS_REG_REF (CalculatorApp ParameterEditorWindow.ListSelection.cs:293-296, :714-716, .QuantityLoaders.cs:316; ResourcesApp's twin)
             IMPULZNIVYSTUP = 212,
             Kal_korekce = 213,
-            MERENI_TLAKU = VELICINAANALVYSTUP, // the analog output whose equation sources (FillSourceCombo) are collected as CollectRelatedObjects' (TYP)50 (CalculatorApp ParameterEditorWindow.5.cs:305, Oddil_GSM_GPRS.xaml.cs:36; ResourcesApp's twin)
+            MERENI_TLAKU = VELICINAANALVYSTUP, // the analog output whose equation sources (FillSourceCombo) are collected as CollectRelatedObjects' (TYP)50 (CalculatorApp ParameterEditorWindow.QuantityLoaders.cs:315, ParameterEditorWindow.ModemSection.cs:36; ResourcesApp's twin)
             MODUL_COM1 = 215,
             MODUL_EBUS = 216,
             Monitor = 217,
@@ -122,18 +122,18 @@ namespace Telves.Comms.Core
             VELICINASLECH = CITAC,
             VELICINA_CITAC = 233,
             VELICINA_CITAC_2 = 234,
-            VelicinaStav = Stav_DIN, // ParamEditor's modem power state (Okno_SplashScreen.xaml.cs), as BINARY_IN
+            VelicinaStav = Stav_DIN, // ParamEditor's modem power state (ParameterWindow.StructureCompletion.cs), as BINARY_IN
             ZARIZENI_DIGITALNICeljon_T7 = 236,
             ZARIZENI_ZS = 237,
             ZARIZENI_ZS_ETHERNET = 238,
             _135 = 239,
             _140 = 240,
             _34 = 241,
-            cCTR = VELICINAANALVYSTUP, // GridApplication's analog output, whose linked-input list dejayCentra fills as the calculator's (TYP)50 (ParameterWindow.Missing.cs:77-105, ParameterWindow.4.xaml.cs:61, :170)
+            cCTR = VELICINAANALVYSTUP, // GridApplication's analog output, whose linked-input list dejayCentra fills as the calculator's (TYP)50 (ParameterWindow.Missing.cs:77-105, ParameterWindow.AnalogOutputLoaders.cs:61, :170)
             dp = 243,
             ALARM = 244,
             ANALOGOVYDIGITALNI_VSTUP = 245,
-            ANALOGOVY_VYSTUP = VELICINAANALVYSTUP, // the analog output channel that channel tab 6 adds and lists as (TYP)50 (CalculatorApp ParameterEditorWindow.9.cs:722-724, ResourcesApp's twin)
+            ANALOGOVY_VYSTUP = VELICINAANALVYSTUP, // the analog output channel that channel tab 6 adds and lists as (TYP)50 (CalculatorApp ParameterEditorWindow.ListSelection.cs:722-724, ResourcesApp's twin)
             ANALOG_INPUT_PIO = 246,
             ANALOG_OUTPUT = AnalogOutput,
             ANALOG_VSTUP_4_20_mA = 247,
@@ -217,7 +217,7 @@ namespace Telves.Comms.Core
             SKUPINA = 321,
             SV = 322,
             Sledovane = 323,
-            Stav_DIN = 194, // the binary state, also the modem power state (BOOLEANCUSTOMDATA, BINARY_IN, VelicinaStav): a number below 256 that no other name holds, as the editors pack a display-order entry's type into one byte (ResourcesApp a/…_ejd.Missing.cs:4366, CalculatorApp ParameterEditorWindow.17.cs:70-71, GridApplication uxVolbaDat.xaml.cs:329-330)
+            Stav_DIN = 194, // the binary state, also the modem power state (BOOLEANCUSTOMDATA, BINARY_IN, VelicinaStav): a number below 256 that no other name holds, as the editors pack a display-order entry's type into one byte (ResourcesApp Resources/DetailPage.PortedMembers.cs:4367, CalculatorApp ParameterEditorWindow.DisplayOrder.cs:70-71, GridApplication ParameterWindow.DescriptionAndOrder.cs:329-330)
             TCP_Connections = 325,
             TELESO_STAV = 326,
             TEPLOTA_4W = 327,
@@ -379,7 +379,7 @@ namespace Telves.Comms.Core
             ExterniCitac = 468,
             ExterniCitac_Generic = 469,
             FCM2000 = 470,
-            FILE_53_CITACFAKTUR = CITAC, // the input that GridApplication's channel tab 1 adds (ParameterWindow.11.cs:88-92) and lists as (TYP)53 (.6.cs:232)
+            FILE_53_CITACFAKTUR = CITAC, // the input that GridApplication's channel tab 1 adds (ParameterWindow.ModelRefresh.cs:88-92) and lists as (TYP)53 (.SourceToggles.cs:232)
             FREKVENCNI_MODUL = 472,
             FTPKLIENT_FTP = 473,
             GAMA_PLUS = 474,
@@ -407,7 +407,7 @@ namespace Telves.Comms.Core
             INDEXP = 495,
             IO = 496,
             IO_PREP_CITOD = 497,
-            IO_PWM = VELICINABINVYSTUP, // the binary output 51 that ParamEditor's setpoint output list holds (Windows.xaml.cs), where its "add" entries add GetTypeForHeaderIndex(5), as the calculator's BINVALUE
+            IO_PWM = VELICINABINVYSTUP, // the binary output 51 that ParamEditor's setpoint output list holds (ParameterWindow.SetpointAndWindowPanels.cs), where its "add" entries add GetTypeForHeaderIndex(5), as the calculator's BINVALUE
             IP_KONVERTOR = 499,
             IR_VELICINA = 500,
             ImpulsniVystup = IMPULSNI_VYSTUP,
@@ -489,7 +489,7 @@ namespace Telves.Comms.Core
             PRUTOK_PREP = PRUTOKPREP,
             PRUTOK_PREPOCTENY = 573,
             PRUTPREPZMENAP = 574,
-            PS_REG_REF = VELICINAIMPVYSTUP, // the pulse output whose counter sources are collected as CollectRelatedObjects' (TYP)52 (ParameterEditorWindow.5.cs:306, Oddil_GSM_GPRS.xaml.cs:44)
+            PS_REG_REF = VELICINAIMPVYSTUP, // the pulse output whose counter sources are collected as CollectRelatedObjects' (TYP)52 (ParameterEditorWindow.QuantityLoaders.cs:316, ParameterEditorWindow.ModemSection.cs:44)
             PT = 576,
             PT200 = 577,
             PULZ_DB = 578,
@@ -618,8 +618,8 @@ namespace Telves.Comms.Core
             _TUV_VYSTUP_SENZOR_5 = 696,
             _TUV_VYSTUP_VSTUP_1 = 697,
             _TUV_VYSTUP_VSTUP_2 = 698,
-            cPrevodnik = VELICINAIMPVYSTUP, // GridApplication's pulse output, whose source list dejayCentra fills as the calculator's (TYP)52 (ParameterWindow.Missing.cs:96-104, ParameterWindow.4.xaml.cs:173)
-            dje_z6QQUJT_ejd = CITAC, // GridApplication's channel-list meter branch with the metrology status (ParameterWindow.5.xaml.cs:66-70, 101), as the calculator's BINARNI_VSTUP_KANALU (ParameterEditorWindow.9.cs:273-276, 305): the meter that channel tab 1 adds and lists
+            cPrevodnik = VELICINAIMPVYSTUP, // GridApplication's pulse output, whose source list dejayCentra fills as the calculator's (TYP)52 (ParameterWindow.Missing.cs:96-104, ParameterWindow.AnalogOutputLoaders.cs:173)
+            dje_z6QQUJT_ejd = CITAC, // GridApplication's channel-list meter branch with the metrology status (ParameterWindow.ListSelection.cs:66-70, 101), as the calculator's BINARNI_VSTUP_KANALU (ParameterEditorWindow.ListSelection.cs:273-276, 306): the meter that channel tab 1 adds and lists
             eTypCitac = CITAC,
             en_rovnice = ROVNICE, // the calculator's equation dialog lists and adds the equations as en_rovnice where ParamEditor's twin (EquationEditDialog) uses ROVNICE
             hp = 703,
@@ -661,7 +661,7 @@ namespace Telves.Comms.Core
             AKUMULACE_NAHRIVANA = 738,
             AKUM_ZAMRZLY = 739,
             AKV = 740,
-            ALARMOUT = VELICINABINVYSTUP, // the binary output 51 whose state line the calculator and ResourcesApp show (ParameterDetailWindow.cs:236-238 tests (TYP)51)
+            ALARMOUT = VELICINABINVYSTUP, // the binary output 51 whose state line the calculator and ResourcesApp show (ParameterWindow.ChannelPanels.cs:236-238 tests (TYP)51)
             ALARMSTAV = 742,
             ALF_1A = 743,
             ALF_1N = 744,
@@ -731,7 +731,7 @@ namespace Telves.Comms.Core
             BINARINPORTPROSPA = 807,
             BINARNIMODUL = 808,
             BINARY_INPUT_FOLDER = 809,
-            BINAR_BIS = VELICINABINVYSTUP, // the binary output 51 whose state line GridApplication shows (OP_.xaml.cs)
+            BINAR_BIS = VELICINABINVYSTUP, // the binary output 51 whose state line GridApplication shows (ParameterWindow.TariffConversionLoaders.cs)
             BITY_SPINAC_VSTUPU = 811,
             BRANCH_PHASE = 812,
             BREAKER = 813,
@@ -744,7 +744,7 @@ namespace Telves.Comms.Core
             BrovniceVypoctu = 820,
             C7 = 821,
             CALCULATED = 822,
-            CALCULATION = VELICINAIMPVYSTUP, // the pulse output 52 whose enable bit GridApplication's output state shows (MODEMSetup.xaml.cs:267-269), as CommonCore writes it
+            CALCULATION = VELICINAIMPVYSTUP, // the pulse output 52 whose enable bit GridApplication's output state shows (ParameterWindow.ModemItems.cs:268-270), as CommonCore writes it
             CALENDAR = 824,
             CAPACITOR = 825,
             CASOVAC = Casovac,
@@ -954,7 +954,7 @@ namespace Telves.Comms.Core
             Displej = DISPLEJ,
             DnFlow = 1021,
             DuoHvezdicka = 1022,
-            Dvoustavovy_vystup = VELICINABINVYSTUP, // the binary output 51 whose enable bit the calculator's and ResourcesApp's output state shows (ParameterEditorWindow.18.cs:53-55), as CommonCore writes it
+            Dvoustavovy_vystup = VELICINABINVYSTUP, // the binary output 51 whose enable bit the calculator's and ResourcesApp's output state shows (ParameterEditorWindow.UnitsAndTreeErrors.cs:53-55), as CommonCore writes it
             E2 = 1024,
             E3_Encoder_2021 = 1025,
             E422 = 1026,
@@ -1192,7 +1192,7 @@ namespace Telves.Comms.Core
             LABEL = 1254,
             LCD = 1255,
             LED = 1256,
-            LEVNAHRADADATA = UPSDATA, // ParamEditor's name for the setpoint it lists (ParamEditorWindow.cs:108, FillType70Items) after adding it as (TYP)70
+            LEVNAHRADADATA = UPSDATA, // ParamEditor's name for the setpoint it lists (ParameterWindow.SourceLists.cs:108, FillType70Items) after adding it as (TYP)70
             LIMITA = 1258,
             LINE_BLOCK = 1259,
             LINE_PHASE = 1260,
@@ -1400,11 +1400,11 @@ namespace Telves.Comms.Core
             OP = 1459,
             OPERACEDATA = 1460,
             OUT = 1461,
-            OUTPUT_348_VSTUP_K18_PRUMMAXIIVPAS = VELICINAANAL, // the input that GridApplication's channel tab 3 adds (ParameterWindow.11.cs:98-100) and lists as (TYP)30
-            OUTPUT_349_VSTUP_K19_PRUMMAXAKTVPAS = VELICINABIN, // the input that GridApplication's channel tab 2 adds (ParameterWindow.11.cs:95-97) and lists as (TYP)31
-            OUTPUT_362_VYSTUP_IMPVYKON_2 = VELICINAANALVYSTUP, // the output that GridApplication's channel tab 6 adds (ParameterWindow.11.cs:108-110) and lists as (TYP)50
-            OUTPUT_363_VYSTUP_IMPVYKON_3 = VELICINABINVYSTUP, // the output that GridApplication's channel tab 5 adds (ParameterWindow.11.cs:105-107) and lists as (TYP)51
-            OUTPUT_364_VYSTUP_IMPENERGIE = VELICINAIMPVYSTUP, // the pulse output that GridApplication's channel tab 4 adds (ParameterWindow.11.cs:102-104) and lists as (TYP)52 (ParameterWindow.3.xaml.cs:22)
+            OUTPUT_348_VSTUP_K18_PRUMMAXIIVPAS = VELICINAANAL, // the input that GridApplication's channel tab 3 adds (ParameterWindow.ModelRefresh.cs:98-100) and lists as (TYP)30
+            OUTPUT_349_VSTUP_K19_PRUMMAXAKTVPAS = VELICINABIN, // the input that GridApplication's channel tab 2 adds (ParameterWindow.ModelRefresh.cs:95-97) and lists as (TYP)31
+            OUTPUT_362_VYSTUP_IMPVYKON_2 = VELICINAANALVYSTUP, // the output that GridApplication's channel tab 6 adds (ParameterWindow.ModelRefresh.cs:108-110) and lists as (TYP)50
+            OUTPUT_363_VYSTUP_IMPVYKON_3 = VELICINABINVYSTUP, // the output that GridApplication's channel tab 5 adds (ParameterWindow.ModelRefresh.cs:105-107) and lists as (TYP)51
+            OUTPUT_364_VYSTUP_IMPENERGIE = VELICINAIMPVYSTUP, // the pulse output that GridApplication's channel tab 4 adds (ParameterWindow.ModelRefresh.cs:102-104) and lists as (TYP)52 (ParameterWindow.FilteredLists.cs:22)
             OUT_BO = 1467,
             OVERLOAD_LINE = 1468,
             OVERLOAD_OBJECT = 1469,
@@ -1452,9 +1452,9 @@ namespace Telves.Comms.Core
             POLOHA_INC_EQ = 1511,
             POLOHA_INC_SNMODTIS = 1512,
             POLOHA_STARTER = 1513,
-            POL_DIGIN = IMPULSNI_VYSTUP, // the pulse outputs that channel tab 4 lists after its free-input add makes one (CalculatorApp ParameterEditorWindow.4.cs:404-411, .9.cs:714-716; ResourcesApp's twin)
-            POL_DIGOUT = BINARNI_VYSTUP_KANALU, // the binary output channels that channel tab 5 lists after its add makes one (ParameterEditorWindow.4.cs:413-420, .9.cs:718-720)
-            POL_SERIAL = ANALOGOVY_VSTUP_DEVICE, // the analog inputs that channel tab 3 lists after its add makes one (ParameterEditorWindow.4.cs:391-402, .9.cs:710-712)
+            POL_DIGIN = IMPULSNI_VYSTUP, // the pulse outputs that channel tab 4 lists after its free-input add makes one (CalculatorApp ParameterEditorWindow.DataSourceLists.cs:404-411, .ListSelection.cs:714-716; ResourcesApp's twin)
+            POL_DIGOUT = BINARNI_VYSTUP_KANALU, // the binary output channels that channel tab 5 lists after its add makes one (ParameterEditorWindow.DataSourceLists.cs:413-420, .ListSelection.cs:718-720)
+            POL_SERIAL = ANALOGOVY_VSTUP_DEVICE, // the analog inputs that channel tab 3 lists after its add makes one (ParameterEditorWindow.DataSourceLists.cs:391-402, .ListSelection.cs:710-712)
             POMOCNABINARNI = 1517,
             POMOCNAVSTUPVELICINA = 1518,
             POPISNYPARAMDATA = 1519,
@@ -1512,7 +1512,7 @@ namespace Telves.Comms.Core
             PlynovyPrutokomer = 1571,
             PocitadlaInput = 1572,
             Pocitadlo = POCITADLO,
-            Polohovaci = VELICINAIMPVYSTUP, // the pulse output 52 whose enable bit the calculator's and ResourcesApp's output state shows (ParameterEditorWindow.18.cs:53-55), as CommonCore writes it
+            Polohovaci = VELICINAIMPVYSTUP, // the pulse output 52 whose enable bit the calculator's and ResourcesApp's output state shows (ParameterEditorWindow.UnitsAndTreeErrors.cs:53-55), as CommonCore writes it
             Poplachy = 1574,
             PotvrzovaciTlacitko = 1575,
             PracovniCyklus = 1576,
@@ -1533,7 +1533,7 @@ namespace Telves.Comms.Core
             Prutokomer = 1588,
             Pulse_IN_AutoFeed = 1589,
             Pulse_IN_Feed = 1590,
-            Pulz = VELICINAANALVYSTUP, // the analog output 50 whose second enable bit the calculator's and ResourcesApp's output state shows (ParameterEditorWindow.18.cs:48-51), as CommonCore writes it
+            Pulz = VELICINAANALVYSTUP, // the analog output 50 whose second enable bit the calculator's and ResourcesApp's output state shows (ParameterEditorWindow.UnitsAndTreeErrors.cs:48-51), as CommonCore writes it
             Pulz_NFREQ = 1592,
             Pulztel = 1593,
             QUICKBUTTONACC = QUICKBUTTONMAPA,
@@ -1865,7 +1865,7 @@ namespace Telves.Comms.Core
             UNDEFINED = 1914,
             UNREGISTERED = 1915,
             UPM_Sensor = 1916,
-            UPSDATA = 70, // the setpoint the editors add under the computations object by this name (CalculatorApp MainWindow.7.xaml.cs:285, ResourcesApp's twin) and as (TYP)70 (ParamEditor DeviceConfigWindow.xaml.cs:122, which names (TYP)70 Setpoint), then list as (TYP)70 and cast to SETPOINTDATA (CalculatorApp Oddil_GSM_GPRS.xaml.cs:64, ParameterEditorWindow.9.cs:412; ParamEditor DeviceParameterWindow.cs:51, 160-162)
+            UPSDATA = 70, // the setpoint the editors add under the computations object by this name (CalculatorApp ParameterEditorWindow.AddObjectMenu.cs:285, ResourcesApp's twin) and as (TYP)70 (ParamEditor ParameterWindow.StateAndRefresh.cs:122, which names (TYP)70 Setpoint), then list as (TYP)70 and cast to SETPOINTDATA (CalculatorApp ParameterEditorWindow.ModemSection.cs:64, ParameterEditorWindow.ListSelection.cs:412; ParamEditor ParameterWindow.SelectedNode.cs:51, 160-162)
             UPS_NODE = 1918,
             UPS_SELEVM3_MODBUS_DATA = MODBUSMAPA_E3,
             UPS_SELV_MAPA_SMS_CTR = SMSCTR_MAPA,
@@ -1875,7 +1875,7 @@ namespace Telves.Comms.Core
             UPS_SELV_RYCHLA_MAPA = QUICKBUTTONMAPA,
             USB = 1925,
             USERDEFINESUPER = 1926,
-            UTAIT = UPSDATA, // GridApplication's name for the setpoint it adds (MainView.xaml.cs:161) and lists as (TYP)70
+            UTAIT = UPSDATA, // GridApplication's name for the setpoint it adds (ParameterWindow.CommandButtons.cs:161) and lists as (TYP)70
             UZ = 1928,
             UZAVER = 1929,
             UZIV1CODE_KONST = 1930,
@@ -2026,9 +2026,9 @@ namespace Telves.Comms.Core
             Velicina88 = 2072,
             Velicina89 = 2073,
             Velicina95 = 2074,
-            VelicinaPrutok = VELICINAIMPVYSTUP, // the pulse output 52 whose enable bit ParamEditor's output state shows (Okno_SplashScreen.xaml.cs:223-225); VELICINA_PRUTOK stays
+            VelicinaPrutok = VELICINAIMPVYSTUP, // the pulse output 52 whose enable bit ParamEditor's output state shows (ParameterWindow.StructureCompletion.cs:224-226); VELICINA_PRUTOK stays
             VelicinaPrutokNettoMereni = VELICINABINVYSTUP, // the binary output 51, as VelicinaPrutok
-            VelicinaPrutoku = VELICINAANALVYSTUP, // the analog output 50 whose second enable bit ParamEditor's output state shows (Okno_SplashScreen.xaml.cs:220-222), as CommonCore writes it
+            VelicinaPrutoku = VELICINAANALVYSTUP, // the analog output 50 whose second enable bit ParamEditor's output state shows (ParameterWindow.StructureCompletion.cs:221-223), as CommonCore writes it
             Ventil = 2077,
             Version = 2078,
             Vlastni_cas = 2079,
@@ -2139,11 +2139,11 @@ namespace Telves.Comms.Core
             citacKor = CITACKOR,
             datalog_ZALOHA = 2183,
             dje_z64PRVTB_ejd = 2184,
-            dje_z6PQUJT_ejd = VELICINAANAL, // GridApplication's channel-list analog input branch (ParameterWindow.5.xaml.cs:77-81), the panels of the calculator's ANALOGOVY_VSTUP_DEVICE (ParameterEditorWindow.9.cs:283-287)
-            dje_z6XRQYP_ejd = VELICINAIMPVYSTUP, // GridApplication's channel-list pulse output branch (ParameterWindow.5.xaml.cs:87-91), as the calculator's IMPULSNI_VYSTUP (ParameterEditorWindow.9.cs:293-297)
-            dje_z6YRQYP_ejd = VELICINABINVYSTUP, // GridApplication's channel-list binary output branch (ParameterWindow.5.xaml.cs:82-86), the panels of the calculator's BINARNI_VYSTUP_KANALU (ParameterEditorWindow.9.cs:288-292) with its toolbar
-            dje_zNQUJT_ejd = VELICINAANALVYSTUP, // GridApplication's channel-list analog output branch (ParameterWindow.5.xaml.cs:94-98), the panels of the calculator's ANALOGOVY_VYSTUP (ParameterEditorWindow.9.cs:298-301) with its toolbar
-            dje_zQ7FKZ_ejd = VELICINABIN, // GridApplication's channel-list binary input branch (ParameterWindow.5.xaml.cs:71-76), the panels of the calculator's tab 2 type BINARNI_VYSTUP_DEVICE (ParameterEditorWindow.9.cs:278-282)
+            dje_z6PQUJT_ejd = VELICINAANAL, // GridApplication's channel-list analog input branch (ParameterWindow.ListSelection.cs:77-81), the panels of the calculator's ANALOGOVY_VSTUP_DEVICE (ParameterEditorWindow.ListSelection.cs:283-287)
+            dje_z6XRQYP_ejd = VELICINAIMPVYSTUP, // GridApplication's channel-list pulse output branch (ParameterWindow.ListSelection.cs:87-91), as the calculator's IMPULSNI_VYSTUP (ParameterEditorWindow.ListSelection.cs:293-297)
+            dje_z6YRQYP_ejd = VELICINABINVYSTUP, // GridApplication's channel-list binary output branch (ParameterWindow.ListSelection.cs:82-86), the panels of the calculator's BINARNI_VYSTUP_KANALU (ParameterEditorWindow.ListSelection.cs:288-292) with its toolbar
+            dje_zNQUJT_ejd = VELICINAANALVYSTUP, // GridApplication's channel-list analog output branch (ParameterWindow.ListSelection.cs:94-98), the panels of the calculator's ANALOGOVY_VYSTUP (ParameterEditorWindow.ListSelection.cs:298-301) with its toolbar
+            dje_zQ7FKZ_ejd = VELICINABIN, // GridApplication's channel-list binary input branch (ParameterWindow.ListSelection.cs:71-76), the panels of the calculator's tab 2 type BINARNI_VYSTUP_DEVICE (ParameterEditorWindow.ListSelection.cs:278-282)
             dje_zRQUJT_ejd = ROVNICE,
             dje_zZQUJT_ejd = 2191,
             expander1 = 2192,
@@ -2169,12 +2169,12 @@ namespace Telves.Comms.Core
             virtualniZarizeni = 2211,
             vstupDigitalni = 2212,
             vstupDigitalniModul = 2213,
-            ANALOGOVY_VSTUP_DEVICE = VELICINAANAL, // the analog input that the calculator's and ResourcesApp's channel tab 3 adds and opens as ANALOGDATA (CalculatorApp ParameterEditorWindow.9.cs:283-287, :710-712), GridApplication's (TYP)30
+            ANALOGOVY_VSTUP_DEVICE = VELICINAANAL, // the analog input that the calculator's and ResourcesApp's channel tab 3 adds and opens as ANALOGDATA (CalculatorApp ParameterEditorWindow.ListSelection.cs:283-287, :710-712), GridApplication's (TYP)30
             ANALOGOVY_VYSTUP_DEVICE = 2215,
             BINARNI_VSTUP_DEVICE = 2216,
-            BINARNI_VSTUP_KANALU = CITAC, // the meter that the calculator's and ResourcesApp's channel tab 1 adds and opens as CITACDATA with LoadMeter (CalculatorApp ParameterEditorWindow.9.cs:273-276, :702-704), GridApplication's (TYP)53
-            BINARNI_VYSTUP_DEVICE = VELICINABIN, // the binary input that the calculator's and ResourcesApp's channel tab 2 adds under the input header and opens as BINARDATA (CalculatorApp ParameterEditorWindow.9.cs:278-282, :706-708), GridApplication's (TYP)31
-            BINARNI_VYSTUP_KANALU = VELICINABINVYSTUP, // the binary output that the calculator's and ResourcesApp's channel tab 5 adds and opens as BINARDATA (CalculatorApp ParameterEditorWindow.9.cs:288-292, :718-720), GridApplication's (TYP)51
+            BINARNI_VSTUP_KANALU = CITAC, // the meter that the calculator's and ResourcesApp's channel tab 1 adds and opens as CITACDATA with LoadMeter (CalculatorApp ParameterEditorWindow.ListSelection.cs:273-276, :702-704), GridApplication's (TYP)53
+            BINARNI_VYSTUP_DEVICE = VELICINABIN, // the binary input that the calculator's and ResourcesApp's channel tab 2 adds under the input header and opens as BINARDATA (CalculatorApp ParameterEditorWindow.ListSelection.cs:278-282, :706-708), GridApplication's (TYP)31
+            BINARNI_VYSTUP_KANALU = VELICINABINVYSTUP, // the binary output that the calculator's and ResourcesApp's channel tab 5 adds and opens as BINARDATA (CalculatorApp ParameterEditorWindow.ListSelection.cs:288-292, :718-720), GridApplication's (TYP)51
             CITAC_PREPOCET_NAHRADNI = 2220,
             IMPULSNI_VYSTUP_DEVICE = 2221,
             NEDEF = 2222,

@@ -7,7 +7,7 @@ namespace Telves.Comms.Core.DataFabric
         public class HLAVICKAPARAMETRU
         {
             public int InformaceProTelves { get; set; }
-            /// <summary>Whether the display order is the user's: bit 0x02 of InformaceProTelves, which the editors' tabs read (the other version's editor sets the bit itself, DeviceEditor ParameterEditorWindow.4.xaml.cs:554-565).</summary>
+            /// <summary>Whether the display order is the user's: bit 0x02 of InformaceProTelves, which the editors' tabs read (the other version's editor sets the bit itself, DeviceEditor ParameterEditorWindow.CalculationNormAndOptions.cs:554-565).</summary>
             public bool PoradiZobrazeniVelicinUzivatelske
             {
                 get { return (InformaceProTelves & 0x02) != 0; }

@@ -105,7 +105,7 @@ namespace Telves.Comms.Core.DataFabric
             public int PoradoveCislo { get; set; }
             public byte Vstup { get; set; }
             private Telves.Comms.Core.Enums.TYP_PERIODA perioda;
-            /// <summary>The reading period of a quantity (VELICINADATA); an object that is no quantity has neither of the periods, as the editors cast each object of either to a quantity (CalculatorApp ParameterEditorWindow.4.cs:359, 374; ResourcesApp's twin, a/…_ejd.Missing.cs:8300, 8309).</summary>
+            /// <summary>The reading period of a quantity (VELICINADATA); an object that is no quantity has neither of the periods, as the editors cast each object of either to a quantity (CalculatorApp ParameterEditorWindow.DataSourceLists.cs:360, 375; ResourcesApp's twin, Resources/DetailPage.PortedMembers.cs:8314, 8323).</summary>
             public Telves.Comms.Core.Enums.TYP_PERIODA Perioda { get { return this is VELICINADATA ? perioda : (Telves.Comms.Core.Enums.TYP_PERIODA)(-1); } set { perioda = value; } }
         }
     }

@@ -47,7 +47,7 @@ namespace Telves.Comms.Core.DataFabric
                 return Telves.Comms.Core.Constants.VelicinyAvailable.TryGetValue(menu, out List<Telves.Comms.Core.AvailableTyp> list) ? list : new List<Telves.Comms.Core.AvailableTyp>();
             }
             public System.Windows.Controls.TreeViewItem TreeViewNode { get; set; }
-            /// <summary>Adds a new object of the type with the number under this node (or, where another object of the type holds that number, the first free one, JeVolnyVstup(typ, -1), as the editors add each setpoint and equation with 0); a quantity (VELICINADATA) takes it as its input (Vstup) too, as the editors add a channel on the input picked (CalculatorApp ParameterEditorWindow.7.xaml.cs:32) and find a modem's quantities by it (ParameterEditorWindow.17.cs:415-425).</summary>
+            /// <summary>Adds a new object of the type with the number under this node (or, where another object of the type holds that number, the first free one, JeVolnyVstup(typ, -1), as the editors add each setpoint and equation with 0); a quantity (VELICINADATA) takes it as its input (Vstup) too, as the editors add a channel on the input picked (CalculatorApp ParameterEditorWindow.ButtonHandlers.cs:32) and find a modem's quantities by it (ParameterEditorWindow.DisplayOrder.cs:415-425).</summary>
             public OBJEKTDATA Add(Telves.Comms.Core.Enums.TYP typ, byte cislo)
             {
                 OBJEKTDATA o = CreateClassData(typ, null, null);

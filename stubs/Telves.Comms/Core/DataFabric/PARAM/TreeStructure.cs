@@ -351,7 +351,7 @@ namespace Telves.Comms.Core.DataFabric
                 return 4 * ListOfVeliciny(x => x is VELICINADATA v && v.Bit_ArchivDatovy).Count;
             }
             public OBSAZENIVSTUPU Obsazeni { get; set; }
-            /// <summary>The parameter structure of the tree: its header and binary archive layout (the editors read and set the header's flags, CalculatorApp ParameterEditorWindow.4.cs:76).</summary>
+            /// <summary>The parameter structure of the tree: its header and binary archive layout (the editors read and set the header's flags, CalculatorApp ParameterEditorWindow.DataSourceLists.cs:77).</summary>
             public STRKTPARAMETRU StrktParametru { get; set; } = new STRKTPARAMETRU { Hlavicka = new HLAVICKAPARAMETRU(), OperaceSBinarnimArchivem = new OPERACEBINARCHIV() };
 
             /// <summary>For each type, how many objects of the tree use each number (0 = free).</summary>
@@ -441,7 +441,7 @@ namespace Telves.Comms.Core.DataFabric
                 return moduly == null ? null : moduly.Find(m => m.modul != null && m.modul.moduleName == typ.ToString());
             }
 
-            /// <summary>Starts the tree with a system object of the type at its top (the variant is its number); its archive period is one of Constants.PeriodaCas (an hour), as the editors name it by its place there (CalculatorApp Setup_Main.xaml.cs:300-301, GridApplication MainWindow.xaml.cs:353-357).</summary>
+            /// <summary>Starts the tree with a system object of the type at its top (the variant is its number); its archive period is one of Constants.PeriodaCas (an hour), as the editors name it by its place there (CalculatorApp ParameterEditorWindow.Tabs.cs:300-301, GridApplication ParameterWindow.ModeToggles.cs:353-357).</summary>
             public void CreateSystemData(Telves.Comms.Core.Enums.TYP typ, byte varianta)
             {
                 SYSTEMDATA system = new SYSTEMDATA();

@@ -1,4 +1,4 @@
-// Stand-in for the device-communication library Telves.Comms: PARAM.PORADIZOBRAZENI.PORADIZOBRAZENINODE, one entry of the display order: a value type, as the editors write the fields of a new array's elements (CalculatorApp ParameterEditorWindow.17.cs:61-71, GridApplication uxVolbaDat.xaml.cs:319-330).
+// Stand-in for the device-communication library Telves.Comms: PARAM.PORADIZOBRAZENI.PORADIZOBRAZENINODE, one entry of the display order: a value type, as the editors write the fields of a new array's elements (CalculatorApp ParameterEditorWindow.DisplayOrder.cs:61-71, GridApplication ParameterWindow.DescriptionAndOrder.cs:319-330).
 
 namespace Telves.Comms.Core.DataFabric
 {
