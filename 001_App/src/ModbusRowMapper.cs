@@ -45,22 +45,22 @@ public sealed class ModbusRowMapper
     internal void FillRow(RowValues k, DataRow q)
     {
         SetCell(q, MD_Columns.Name, k.Caption);
-        SetCell(q, MD_Columns.Model, k.Alias);
+        SetCell(q, MD_Columns.Alias, k.Alias);
 
         SetCell(q, MD_Columns.Address, k.ParameterId);
         SetCell(q, MD_Columns.Index, k.DatabaseId);
-        SetCell(q, MD_Columns.Mutation, k.ObjectLabel);
+        SetCell(q, MD_Columns.ObjectLabel, k.ObjectLabel);
 
 
-        SetCell(q, MD_Columns.Output, k.TypeCode);
-        SetCell(q, MD_Columns.MutRealName, k.Number);
+        SetCell(q, MD_Columns.TypeCode, k.TypeCode);
+        SetCell(q, MD_Columns.Number, k.Number);
         SetCell(q, MD_Columns.Const, k.ConstantValue);
-        SetCell(q, MD_Columns.DigitOfSlider, k.Digit);
-        SetCell(q, MD_Columns.ShiftOfSlider, k.Offset);
+        SetCell(q, MD_Columns.Digit, k.Digit);
+        SetCell(q, MD_Columns.Offset, k.Offset);
 
         SetCell(q, MD_Columns.TypePrvekMapy, k.Flags);
 
-        SetCell(q, MD_Columns.WhereColor, k.GroupLabel);
+        SetCell(q, MD_Columns.GroupLabel, k.GroupLabel);
     }
 
 
@@ -100,7 +100,7 @@ public sealed class ModbusRowMapper
         }
     }
     // The columns FillRow writes and the fields TemplateHlavniMapy reads from them.
-    static readonly string[] MdSloupce = { MD_Columns.TypePrvekMapy, MD_Columns.WhereColor, MD_Columns.Name, MD_Columns.Mutation, MD_Columns.Address, MD_Columns.Index, MD_Columns.Output, MD_Columns.MutRealName, MD_Columns.Const, MD_Columns.DigitOfSlider, MD_Columns.ShiftOfSlider, MD_Columns.Model };
+    static readonly string[] MdSloupce = { MD_Columns.TypePrvekMapy, MD_Columns.GroupLabel, MD_Columns.Name, MD_Columns.ObjectLabel, MD_Columns.Address, MD_Columns.Index, MD_Columns.TypeCode, MD_Columns.Number, MD_Columns.Const, MD_Columns.Digit, MD_Columns.Offset, MD_Columns.Alias };
     static readonly string[] MdPole = { "IdGroup", "Group", "Name", "Mark", "IdParameter", "VisualAddress", "TypeMeasurand", "NumberMeasurand", "Value", "Digit", "Offset", "TelephoneNumber" };
     /// <summary>
     /// A missing column is skipped with a console message instead of throwing. A null content is
@@ -141,13 +141,13 @@ public sealed class ModbusRowMapper
         RowValues toReturn = new RowValues();
         TypDat typDat = default(TypDat);
 
-        ADRESATYPCISLO whichPointerPassTest = default(ADRESATYPCISLO);
+        ADRESATYPCISLO adresaDat = default(ADRESATYPCISLO);
        // Each while loop here runs at most once and ends in break, so it acts as an if block.
        while (true == (o is PRVEKMAPY))
        {
             isValidCast = true;
             PRVEKMAPY cast = (PRVEKMAPY)o;
-            whichPointerPassTest = cast.AdresaDat;
+            adresaDat = cast.AdresaDat;
 
 
 
@@ -206,7 +206,7 @@ public sealed class ModbusRowMapper
             isValidCast = true;
 
             QUICKBUTTONPRVEKMAPY cast = (QUICKBUTTONPRVEKMAPY)o;
-            whichPointerPassTest = cast.AdresaDat;
+            adresaDat = cast.AdresaDat;
 
 
             
@@ -236,7 +236,7 @@ public sealed class ModbusRowMapper
                     break;
                 case TypDat.Konstanta:
                 // For quick-button constants, the shown value is the data address itself.
-                toReturn.ConstantValue = (int)whichPointerPassTest.Adresa;
+                toReturn.ConstantValue = (int)adresaDat.Adresa;
                 break;
                 case TypDat.Err:
                 // Example: Adresa 0x1234 gives "0x0034 =unknown 0001 0002", made of the low byte,
@@ -261,8 +261,8 @@ public sealed class ModbusRowMapper
                 case TypDat.VelicinaZGroupNet:
                 // Err is not listed here, so it keeps the TypeCode set in the quick-button branch.
                 toReturn.TypeCode =
-                (int)Telves.Comms.Core.DataFabric.PARAM.PrevedNaZakladniTypZnacky(whichPointerPassTest.Typ, true, true);
-                toReturn.Number = whichPointerPassTest.Cislo;
+                (int)Telves.Comms.Core.DataFabric.PARAM.PrevedNaZakladniTypZnacky(adresaDat.Typ, true, true);
+                toReturn.Number = adresaDat.Cislo;
                 break;
             }
             switch (typDat)
@@ -274,7 +274,7 @@ public sealed class ModbusRowMapper
                 case TypDat.VelicinaZGroupNet:
                 case TypDat.Tag:
                 // A missing object gives an empty label rather than DBNull.
-                toReturn.ObjectLabel = whichPointerPassTest.TypCisloObjekt?.Oznaceni ?? string.Empty;
+                toReturn.ObjectLabel = adresaDat.TypCisloObjekt?.Oznaceni ?? string.Empty;
                 break;
             }
             switch (typDat)
@@ -282,14 +282,14 @@ public sealed class ModbusRowMapper
                 case TypDat.VelicinaZGroupDb:
                 case TypDat.ParamVeliciny:
                 case TypDat.Tag:
-                toReturn.DatabaseId = whichPointerPassTest.IdVDatabazi;
+                toReturn.DatabaseId = adresaDat.IdVDatabazi;
                 break;
             }
             switch (typDat)
             {
                 case TypDat.SysVelicina:
                 case TypDat.SysParametr:
-                toReturn.ParameterId = (int)whichPointerPassTest.Adresa;
+                toReturn.ParameterId = (int)adresaDat.Adresa;
                 break;
 
             }
@@ -298,10 +298,10 @@ public sealed class ModbusRowMapper
             switch (typDat)
             {
                 case TypDat.SysVelicina:
-                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusSysVeliciny[(int)whichPointerPassTest.Adresa]);
+                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusSysVeliciny[(int)adresaDat.Adresa]);
                 break;
                 case TypDat.SysParametr:
-                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusIdParamSystem[(int)whichPointerPassTest.Adresa]);
+                toReturn.Caption = ResourceString.GetString(Constants.TxtPoleModbusIdParamSystem[(int)adresaDat.Adresa]);
                 break;
             }
         }
@@ -559,15 +559,15 @@ public interface IModbusData
 internal static class MD_Columns
 {
     public static readonly string TypePrvekMapy = TextLookup.jj(-103275940);
-    public static readonly string WhereColor = TextLookup.jj(-103271269);
+    public static readonly string GroupLabel = TextLookup.jj(-103271269);
     public static readonly string Name = TextLookup.jj(-103267787);
-    public static readonly string Mutation = TextLookup.jj(-103267344);
+    public static readonly string ObjectLabel = TextLookup.jj(-103267344);
     public static readonly string Address = TextLookup.jj(-103271211);
     public static readonly string Index = TextLookup.jj(-103271173);
-    public static readonly string Output = TextLookup.jj(-103271217);
-    public static readonly string MutRealName = TextLookup.jj(-103271273);
+    public static readonly string TypeCode = TextLookup.jj(-103271217);
+    public static readonly string Number = TextLookup.jj(-103271273);
     public static readonly string Const = TextLookup.jj(-103267594);
-    public static readonly string DigitOfSlider = TextLookup.jj(-103269604);
-    public static readonly string ShiftOfSlider = TextLookup.jj(-103269508);
-    public static readonly string Model = TextLookup.jj(-103250860);
+    public static readonly string Digit = TextLookup.jj(-103269604);
+    public static readonly string Offset = TextLookup.jj(-103269508);
+    public static readonly string Alias = TextLookup.jj(-103250860);
 }

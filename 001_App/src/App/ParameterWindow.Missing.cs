@@ -17,8 +17,8 @@ namespace App
     public sealed partial class ParameterWindow
     {
         /// <summary>
-        /// The norm list under the names its pieces read it by: one control, as the calculator's ChoiceBox272 (filled PageSetup.xaml.cs:19,
-        /// selected from the tree ParameterEditorWindow.3.cs:72-86, read .7.cs:18-143 and .11.cs:139-151, its change .23.cs:123).
+        /// The norm list under the names its pieces read it by: one control, as the calculator's ChoiceBox272 (filled ParameterEditorWindow.ComboLists.cs:19,
+        /// selected from the tree ParameterEditorWindow.DeviceView.cs:72-86, read .StandardLayout.cs:18-143 and .TreeBuilding.cs:139-151, its change .ComboSelection.cs:123).
         /// </summary>
         internal ComboBox NormCombo => NormTypeCombo;
         internal ComboBox cmbxPrepocetPodleNormy => NormTypeCombo;
@@ -27,7 +27,7 @@ namespace App
 
         /// <summary>
         /// The station name under the names its pieces read it by: one box, as the calculator's StationNameBox (filled
-        /// ParameterEditorWindow.xaml.cs:138-141, limited .6.xaml.cs:28-29, edited .8.cs:426-431).
+        /// ParameterEditorWindow.xaml.cs:138-141, limited .FieldLimits.cs:28-29, edited .TextFields.cs:426-431).
         /// </summary>
         internal TextBox stationNameTextBox => txt_nazevStanice_KURZY;
         internal TextBox tbNazevMereni => txt_nazevStanice_KURZY;
@@ -50,7 +50,7 @@ namespace App
         /// The channel page under the names the free-input add reads it by: its toggle ToggleFour (whose branch of
         /// OnModeToggleChecked replays the tab of selection.Index5), its channel list ObjectList (OnOptionChecked2 fills it
         /// for the tab) and the free-input list's header DetailHeaderLabel (RefreshDeviceList shows it with DetailList), as
-        /// the calculator's ChannelTab, ChannelList and FieldLabel97 (ParameterEditorWindow.7.xaml.cs:26-46).
+        /// the calculator's ChannelTab, ChannelList and FieldLabel97 (ParameterEditorWindow.ButtonHandlers.cs:26-46).
         /// </summary>
         internal CheckBox ToggleParametrizationBlockButton => ToggleFour;
         internal ListView ListParametrizationBlockItem => ObjectList;
@@ -58,18 +58,17 @@ namespace App
 
         /// <summary>
         /// The output's source list under the names its pieces read it by: one combo, filled by RefreshLinkedCombo
-        /// (ParameterWindow.4.xaml.cs:224) for the pulse and analog outputs and by RegistrujObjekt for the setpoint's output
+        /// (ParameterWindow.AnalogOutputLoaders.cs:224) for the pulse and analog outputs and by RegistrujObjekt for the setpoint's output
         /// (both headed by OutputLabel), its pick handled and written by the equation branch of OnNormSelectionChanged
-        /// (ParameterWindow.26.cs:665-795), AddEquation and the scale formula, as the calculator's OutputCombo.
+        /// (ParameterWindow.ComboSelection.cs:665-795), AddEquation and the scale formula, as the calculator's OutputCombo.
         /// </summary>
         internal ComboBox equationComboBox => cmb_VstupSpinac;
-        internal ComboBox dje_zU3XBRPPS6QJAPLGNC568DQDFQK2DQUDA4Z_ejd => cmb_VstupSpinac;
         internal ComboBox cbx_ScaleOperand_KURZY => cmb_VstupSpinac;
 
         /// <summary>
         /// The analog output's coefficients A and B (the values at 4 mA and 20 mA) under the names their pieces read them by:
         /// one box each, filled by RefreshLinkedCombo, emptied by the source pick and edited into the scale formula
-        /// (ParameterWindow.10.cs:582-605), as the calculator's CoefficientABox and CoefficientBBox.
+        /// (ParameterWindow.TextEdits.cs:582-605), as the calculator's CoefficientABox and CoefficientBBox.
         /// </summary>
         internal TextBox tb_KoefDigit => txt_ScaleFactor_KURZY;
         internal TextBox RangeLowBox => txt_ScaleFactor_KURZY;
@@ -78,7 +77,7 @@ namespace App
 
         /// <summary>
         /// The pulse output's and the analog range's fields under the names LoadOutputData and LoadAnalogData fill them by:
-        /// one box each with the one OnParameterTextChanged stores from (ParameterWindow.10.cs:98-128, :639-665, :744-752).
+        /// one box each with the one OnParameterTextChanged stores from (ParameterWindow.TextEdits.cs:98-128, :639-665, :744-752).
         /// </summary>
         internal TextBox tb_PulsuNaJednotku => txtBox_CitacDigCteni;
         internal TextBox tb_JednotekNaPuls => txtBox_CitacDigValue;
@@ -260,7 +259,7 @@ namespace App
             if (diagnostics == null)
                 return;
             DIAGNOSTIC_STATUS status = DIAGNOSTIC_STATUS.SMRT;
-            if (dje_zELPESG88DTC39U2_ejd.IsChecked == true)
+            if (CautionStatusRadio.IsChecked == true)
                 status = DIAGNOSTIC_STATUS.POZOR;
             if (WarningStatusRadio.IsChecked == true)
                 status = DIAGNOSTIC_STATUS.CHYBA;
