@@ -107,12 +107,12 @@ namespace App.Configuration
 
         /// <summary>
         /// A file is accepted only if it exists, is at least as long as the ASCII bytes of
-        /// Description.cuj, and starts with exactly those bytes. Only IOException is turned into
+        /// Description.ArchiveFileHeader, and starts with exactly those bytes. Only IOException is turned into
         /// false; other exceptions reach the caller.
         /// </summary>
         public Boolean IsValidArchiveFile(String path)
         {
-            Byte[] signature = Encoding.ASCII.GetBytes(CommonCore.Description.cuj);
+            Byte[] signature = Encoding.ASCII.GetBytes(CommonCore.Description.ArchiveFileHeader);
             if (!File.Exists(path) || new FileInfo(path).Length < signature.Length)
                 return false;
 
@@ -456,7 +456,7 @@ namespace App.Configuration
             // The title uses ParameterTreeSource, which LoadParameterTree set earlier in this
             // handler. Moving that call below this line would build the title from the previous
             // file's tree.
-            archiveWindow.Title = CommonCore.Properties.Resources.sArchiv + CommonCore.Description.voo +
+            archiveWindow.Title = CommonCore.Properties.Resources.sArchiv + CommonCore.Description.TitleSeparator +
                 this.mainWindow.BuildStationLabel(this.mainWindow.ParameterTreeSource) + CommonCore.Properties.Resources.xiq;
             
         }
