@@ -87,7 +87,7 @@ public sealed partial class ModuleList
     /// <summary>
     /// The type names the factory tooltip of a module button shows.
     /// </summary>
-    internal readonly TypeNames mg = new TypeNames();
+    internal readonly TypeNames TypeLabels = new TypeNames();
 
     internal sealed class TypeNames
     {

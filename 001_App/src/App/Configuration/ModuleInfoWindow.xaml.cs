@@ -434,7 +434,7 @@ namespace App.Configuration {
                                 this.AttachImage(devices, index, ModuleImage56);
                             }
                             if ((AHoHASP.HASP.HaspInfo.jeTovarniKlic == true)) {
-                                string typeText = mainWindow.ParameterSet.mg.ToString(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)treeStructure.SystemData).Typ);
+                                string typeText = mainWindow.ParameterSet.TypeLabels.ToString(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)treeStructure.SystemData).Typ);
                                 button.ToolTip = mainWindow.CreateStyledTextBox(typeText);
                             }
                         }
