@@ -94,7 +94,7 @@ public sealed class ModbusRowMapper
         /// The text a text-map row shows for the chosen value (SmsMappingWindow puts it in its text
         /// column): the caption.
         /// </summary>
-        public object kn
+        public object DisplayText
         {
             get { return Caption; }
         }

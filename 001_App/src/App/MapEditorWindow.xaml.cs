@@ -475,7 +475,7 @@ namespace App
                     ModbusRowMapper rowBuilder = new ModbusRowMapper(editor.ViewModel, smsMapData.OwnerTreeNodeStructure, newRow);
                     // The last column is overwritten here with the caption the mapper built,
                     // replacing the default set in GetNewRow.
-                    newRow[StringTable.Get(-434657773)] = rowBuilder.PrimaryValues.kn;
+                    newRow[StringTable.Get(-434657773)] = rowBuilder.PrimaryValues.DisplayText;
                     ((DataView)dataGrids[GetSelectedTabIndex()].ItemsSource).Table.Rows.Add(newRow);
                 }
             }

@@ -388,7 +388,7 @@ namespace App.Configuration
                 ModbusRowMapper mapper = new ModbusRowMapper(editor.Helper, mapData.OwnerTreeNodeStructure, newRow);
                 // The placeholder text set by CreateNewRow is replaced with the value the mapper
                 // derives from the editor's choice.
-                newRow[TextLookup.jj(-103250860)] = mapper.PrimaryValues.kn;
+                newRow[TextLookup.jj(-103250860)] = mapper.PrimaryValues.DisplayText;
                 ((DataView)grids[SelectedTab()].ItemsSource).Table.Rows.Add(newRow);
             }
         }
