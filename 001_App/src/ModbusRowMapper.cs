@@ -339,7 +339,7 @@ public sealed class ModbusRowMapper
         switch (md.GetModbusType())
         {
             case TypDat.VelicinaZGroupDb:
-                toReturn.DatabaseId = md.ikeNetID;
+                toReturn.DatabaseId = md.ObjectNumber;
                 // The parameter id is filled only for items in Modbus mode.
                 bool isModbusSignal = (Mod == PRVEKMAPY_MOD.ModbusPrvek);
                 if (isModbusSignal == true)
@@ -349,7 +349,7 @@ public sealed class ModbusRowMapper
                 break;
             case TypDat.ParamVeliciny:
             case TypDat.Tag:
-                toReturn.DatabaseId = md.ikeNetID;
+                toReturn.DatabaseId = md.ObjectNumber;
                 break;
         }
 
@@ -374,7 +374,7 @@ public sealed class ModbusRowMapper
             case TypDat.Konfigurovatelny:
             case TypDat.VelicinaKodu:
             case TypDat.VelicinaZGroupNet:
-                toReturn.Number = md.ikeNetID;
+                toReturn.Number = md.ObjectNumber;
                 break;
         }
         switch (md.GetModbusType())
@@ -382,8 +382,8 @@ public sealed class ModbusRowMapper
             case TypDat.Konfigurovatelny:
             case TypDat.VelicinaKodu:
             case TypDat.VelicinaZGroupNet:
-                // This reads TreeNode, and ikeNetID is cut to its low byte.
-                toReturn.ObjectLabel = DejOznaceni((TYP)md.SliderChanNum, (byte)md.ikeNetID,
+                // This reads TreeNode, and ObjectNumber is cut to its low byte.
+                toReturn.ObjectLabel = DejOznaceni((TYP)md.SliderChanNum, (byte)md.ObjectNumber,
                      ZNACKY.Zadne, TreeNode);
 
 
@@ -545,7 +545,7 @@ public interface IModbusData
     int Length { get; }
     int ParamIndex { get; }
     int SliderChanNum { get; }
-    int ikeNetID { get; }
+    int ObjectNumber { get; }
     string Name { get; }
     string Label { get; }
     object ConstValue { get; }

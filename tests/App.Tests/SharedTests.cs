@@ -177,7 +177,7 @@ public class SharedTests
         public int Length => 67;
         public int ParamIndex => 5;
         public int SliderChanNum => 0;
-        public int ikeNetID => 9;
+        public int ObjectNumber => 9;
         public string Name => "n";
         public string Label => "l";
         public object ConstValue => null;

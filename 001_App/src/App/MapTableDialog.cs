@@ -159,7 +159,7 @@ namespace App
                 case TypDat.Konfigurovatelny:
                 case TypDat.VelicinaKodu:
                 case TypDat.VelicinaZGroupNet:
-                    PARAM.OBJEKTCISLODATA source = map.OwnerTreeStructure.FindObjectTypCislo((TYP)editor.ViewModel.SliderChanNum, editor.ViewModel.ikeNetID);
+                    PARAM.OBJEKTCISLODATA source = map.OwnerTreeStructure.FindObjectTypCislo((TYP)editor.ViewModel.SliderChanNum, editor.ViewModel.ObjectNumber);
                     if (source != null)
                     {
                         item.AdresaDat.Update(source);
@@ -167,7 +167,7 @@ namespace App
                     }
                     break;
                 case TypDat.Konstanta:
-                    item.AdresaDat.Adresa = (uint)editor.ViewModel.ikeNetID;
+                    item.AdresaDat.Adresa = (uint)editor.ViewModel.ObjectNumber;
                     break;
             }
             return item;

@@ -1194,7 +1194,7 @@ namespace App
             {
                 Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((ComboBoxItem)subtypeCombo.SelectedItem).Tag;
                 ViewModel.SliderChanNum = (int)item.Typ;
-                ViewModel.ikeNetID = item.Cislo;
+                ViewModel.ObjectNumber = item.Cislo;
             }
             if (valueBox.Visibility == Visibility.Visible)
             {
@@ -1204,7 +1204,7 @@ namespace App
                     valueBox.Background = System.Windows.Media.Brushes.IndianRed;
                     return;
                 }
-                ViewModel.ikeNetID = (int)number;
+                ViewModel.ObjectNumber = (int)number;
                 ViewModel.ConstValue = number;
             }
             DialogResult = true;
@@ -1218,7 +1218,7 @@ namespace App
             public int Length { get; set; }
             public int ParamIndex { get; set; }
             public int SliderChanNum { get; set; }
-            public int ikeNetID { get; set; }
+            public int ObjectNumber { get; set; }
             public string Name { get; set; }
             public string Label { get; set; }
             public object ConstValue { get; set; }

@@ -967,7 +967,7 @@ namespace App.Configuration {
             if (this.NumberComboBox.Visibility == System.Windows.Visibility.Visible && this.NumberComboBox.SelectedItem != null) {
                 Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((System.Windows.Controls.ComboBoxItem)this.NumberComboBox.SelectedItem).Tag;
                 this.Helper.SliderChanNum = (int)item.Typ;
-                this.Helper.ikeNetID = item.Cislo;
+                this.Helper.ObjectNumber = item.Cislo;
             }
             if (this.AddressTextBox.Visibility == System.Windows.Visibility.Visible) {
                 uint number;
@@ -975,7 +975,7 @@ namespace App.Configuration {
                     this.AddressTextBox.Background = System.Windows.Media.Brushes.IndianRed;
                     return;
                 }
-                this.Helper.ikeNetID = (int)number;
+                this.Helper.ObjectNumber = (int)number;
                 this.Helper.ConstValue = number;
             }
             this.DialogResult = true;
@@ -992,7 +992,7 @@ namespace App.Configuration {
 
             public int SliderChanNum { get; set; }
 
-            public int ikeNetID { get; set; }
+            public int ObjectNumber { get; set; }
 
             public string Name { get; set; }
 

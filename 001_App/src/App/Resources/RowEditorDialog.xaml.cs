@@ -975,7 +975,7 @@ namespace App.Resources {
             if (this.NumberComboBox.Visibility == System.Windows.Visibility.Visible && this.NumberComboBox.SelectedItem != null) {
                 Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA item = (Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)((System.Windows.Controls.ComboBoxItem)this.NumberComboBox.SelectedItem).Tag;
                 this.kcs.SliderChanNum = (int)item.Typ;
-                this.kcs.ikeNetID = item.Cislo;
+                this.kcs.ObjectNumber = item.Cislo;
             }
             if (this.AddressTextBox.Visibility == System.Windows.Visibility.Visible) {
                 uint number;
@@ -983,7 +983,7 @@ namespace App.Resources {
                     this.AddressTextBox.Background = System.Windows.Media.Brushes.IndianRed;
                     return;
                 }
-                this.kcs.ikeNetID = (int)number;
+                this.kcs.ObjectNumber = (int)number;
                 this.kcs.ConstValue = number;
             }
             this.DialogResult = true;
@@ -1000,7 +1000,7 @@ namespace App.Resources {
 
             public int SliderChanNum { get; set; }
 
-            public int ikeNetID { get; set; }
+            public int ObjectNumber { get; set; }
 
             public string Name { get; set; }
 
