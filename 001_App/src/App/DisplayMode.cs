@@ -347,7 +347,7 @@ namespace App
         /// The port list's connection type as the device views pass it; RefreshPortList reads the
         /// same three values as TYPYPRIPOJENI_MODEM.
         /// </summary>
-        public enum dje_z7B3725JRLSUTR3U8DXB45_ejd
+        public enum ConnectionType
         {
             PRUTOK,
             IMPULZY,

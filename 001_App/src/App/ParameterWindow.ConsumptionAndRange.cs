@@ -140,7 +140,7 @@ namespace App
 					// The first argument passed to RefreshPortList differs between cases, for
 					// example true here and false for TYP_VYP_IMPULZY, while the mode picks
 					// PRUTOK, IMPULZY or GEO.
-					RefreshPortList(true, DisplayMode.dje_z7B3725JRLSUTR3U8DXB45_ejd.PRUTOK, device);
+					RefreshPortList(true, DisplayMode.ConnectionType.PRUTOK, device);
 
 					// pokud je analogový citač typu Průtok pak se počítá i geo 
 					if (host.IsTypeCode134(ParamTree))
@@ -152,12 +152,12 @@ namespace App
 				case TYP.TYP_VIN_DROJE:
 				case TYP.TYP_BATOS2_N_GALCOM:
 				{
-					RefreshPortList(false, DisplayMode.dje_z7B3725JRLSUTR3U8DXB45_ejd.IMPULZY, device);
+					RefreshPortList(false, DisplayMode.ConnectionType.IMPULZY, device);
 					break;
 				}
 				case TYP.TYP_CITAC_TEPLOTA:case TYP.TYP_CITAC_POLOHA:case TYP.TYP_SERIOVY_PRUTOK:
 				{
-					RefreshPortList(true, DisplayMode.dje_z7B3725JRLSUTR3U8DXB45_ejd.GEO, device);
+					RefreshPortList(true, DisplayMode.ConnectionType.GEO, device);
 					break;
 				}
 				// The counted checkbox shows the inverse of Bit_Nepocitat: a false bit checks it.
@@ -166,7 +166,7 @@ namespace App
 					// pokud to je Vstup Kombi
 					if (device.Typ == TYP.TYP_VSTUP_KOMBI)
 					{
-						RefreshPortList(false, DisplayMode.dje_z7B3725JRLSUTR3U8DXB45_ejd.IMPULZY, device);
+						RefreshPortList(false, DisplayMode.ConnectionType.IMPULZY, device);
 					}
 
 					// Nepočítat 
@@ -180,12 +180,12 @@ namespace App
 				}
 				case TYP.TYP_CITAC_TLAK:case TYP.TYP_PULZ_LORA:
 				{
-					RefreshPortList(true, DisplayMode.dje_z7B3725JRLSUTR3U8DXB45_ejd.IMPULZY, device);
+					RefreshPortList(true, DisplayMode.ConnectionType.IMPULZY, device);
 					break;
 				}
 				case TYP.TYP_PULZ_NB:
 				{
-					RefreshPortList(true, DisplayMode.dje_z7B3725JRLSUTR3U8DXB45_ejd.PRUTOK, device);
+					RefreshPortList(true, DisplayMode.ConnectionType.PRUTOK, device);
 					break;
 				}
 			}

@@ -268,7 +268,7 @@ namespace App
         /// and is collapsed whenever jeKosnt_E3 rejects the device's constants. A modem connection
         /// type not listed in the switch adds no items, and a sensor always gets IB0 alone.
         /// </summary>
-        internal void RefreshPortList(bool isModem, DisplayMode.dje_z7B3725JRLSUTR3U8DXB45_ejd connectionType, OBJEKTDATA device)
+        internal void RefreshPortList(bool isModem, DisplayMode.ConnectionType connectionType, OBJEKTDATA device)
         {
             ModeComboBox.Items.Clear();
             DetailPanel3.Visibility = System.Windows.Visibility.Visible;
