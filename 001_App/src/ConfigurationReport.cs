@@ -92,7 +92,7 @@ public sealed class ConfigurationReport : XtraReport
 
     // Configuration reads only ParamTree. Every other mode prefers selectedTree and falls back to
     // ParamTree when no selection exists.
-    if (request.dje_zFLTCBV2M_ejd == AccessKind.ReportMode.Configuration)
+    if (request.Mode == AccessKind.ReportMode.Configuration)
     {
       // When ParamTree is null, tree keeps its default null and the error branch at the end runs.
       if (mainWindow.ParamTree != null)
@@ -172,7 +172,7 @@ public sealed class ConfigurationReport : XtraReport
       AddRow(3, fw.text_CRC, fw.crc_M);
 
       // Every mode has already received the common rows above. The cases below only append.
-      AccessKind.ReportMode mode = request.dje_zFLTCBV2M_ejd;
+      AccessKind.ReportMode mode = request.Mode;
       switch (mode)
       {
         // Info o obecnych nastavenich prselky
@@ -615,15 +615,15 @@ public sealed class ConfigurationReport : XtraReport
           {
             // The calibration mode expects the request's object to be analog data. Its designation
             // and its parent's tree text form the heading.
-            var nodeAlk = (ANALOGDATA)request.dje_zXYXML3YU_ejd;
+            var nodeAlk = (ANALOGDATA)request.AnalogInput;
             AddRow(3, StringLookup.dje_zR4969SHZ_ejd(-434671531), StringLookup.dje_zR4969SHZ_ejd(-434671531));
             AddRow(4, StringLookup.dje_zR4969SHZ_ejd(-434671531), CommonCore.Properties.Resources.sKalibrace + StringLookup.dje_zR4969SHZ_ejd(-434671496) + CommonCore.CommonParam.dejNazevOznaceni(nodeAlk) + StringLookup.dje_zR4969SHZ_ejd(-434649783) + nodeAlk.Parent.OwnerTreeNodeStructure.Text);
             // With more than two entries, the first entry is removed and the new first is replaced
             // by a fixed header string. For example, [a, b, c] becomes [header, c]. The list is
             // the request's own instance, so the request sees these changes too.
-            if (request.dje_z7CD567WD_ejd.Count > 2)
+            if (request.LabelLines.Count > 2)
             {
-              var dejPopisky = request.dje_z7CD567WD_ejd;
+              var dejPopisky = request.LabelLines;
               dejPopisky.RemoveAt(0);
               dejPopisky[0] = StringLookup.dje_zR4969SHZ_ejd(-434664464);
               AddLabelRows(dejPopisky);

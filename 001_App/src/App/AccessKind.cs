@@ -48,11 +48,11 @@ public static partial class AccessKind
     /// </summary>
     public struct ReportRequest
     {
-        public ReportMode dje_zFLTCBV2M_ejd;
+        public ReportMode Mode;
         // The calibration report's analog input and its label lines (the Configuration version's
         // PdfReportRequest kcu and kcv).
-        public object dje_zXYXML3YU_ejd;
-        public System.Collections.Generic.List<string> dje_z7CD567WD_ejd;
+        public object AnalogInput;
+        public System.Collections.Generic.List<string> LabelLines;
     }
 
     /// <summary>

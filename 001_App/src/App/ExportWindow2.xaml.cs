@@ -407,7 +407,7 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 				{
 					BuildExportTable();
 					AccessKind.ReportRequest xlsSettings = default(AccessKind.ReportRequest);
-					xlsSettings.dje_zFLTCBV2M_ejd = AccessKind.ReportMode.Excel;
+					xlsSettings.Mode = AccessKind.ReportMode.Excel;
 					mainWindow.ExportReport(ExportTable, xlsSettings, text + StringTable.Get(-434671320), mainWindow.selectedTree);
 				}
 				if (SheetOption.IsChecked == true)
@@ -504,7 +504,7 @@ public sealed partial class ExportWindow2 : System.Windows.Window
 				{
 					BuildExportTable();
 					AccessKind.ReportRequest settings = default(AccessKind.ReportRequest);
-					settings.dje_zFLTCBV2M_ejd = AccessKind.ReportMode.Report;
+					settings.Mode = AccessKind.ReportMode.Report;
 					// The report is given an empty file name.
 					mainWindow.ExportReport(ExportTable, settings, string.Empty, mainWindow.selectedTree);
 				}

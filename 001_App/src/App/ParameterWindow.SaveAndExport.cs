@@ -90,7 +90,7 @@ namespace App
             if (sender == SaveParamButton)
             {
                 AccessKind.ReportRequest settings = default(AccessKind.ReportRequest);
-                settings.dje_zFLTCBV2M_ejd = AccessKind.ReportMode.Configuration;
+                settings.Mode = AccessKind.ReportMode.Configuration;
 
                 host.ExportReport(null, settings, string.Empty, ParamTree);
             }
