@@ -74,7 +74,7 @@ internal sealed class ListItemModel
     /// The shown input number of a free-input entry (one-based, with the notes the parameter
     /// editor appends).
     /// </summary>
-    public string dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd { get; set; }
+    public string InputNumber { get; set; }
 
     /// <summary>
     /// Возвращает ранг

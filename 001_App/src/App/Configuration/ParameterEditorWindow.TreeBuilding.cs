@@ -328,7 +328,7 @@ namespace App.Configuration
                     tvPoloze.Name = Tree.Nodes[0].Nodes[i].Tag.OwnerTreeNodeStructure.Text;
                     // The shown input number is one-based (free input 0 is listed as "1"), while
                     // SetRank gets the zero-based value.
-                    tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd = (volnyVstup + 1).ToString();
+                    tvPoloze.InputNumber = (volnyVstup + 1).ToString();
                     tvPoloze.SetRank(volnyVstup);
                     // Every top-level device node Tag must be ZARIZENIDATA, or this cast throws.
                     tvPoloze.Mark = DescribePort((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)Tree.Nodes[0].Nodes[i].Tag);
@@ -343,17 +343,17 @@ namespace App.Configuration
 
                         if (bTextCestySPrechodem)
                         {
-                            tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd += @" + " + CommonCore.Properties.Resources.sTeplota;
+                            tvPoloze.InputNumber += @" + " + CommonCore.Properties.Resources.sTeplota;
                         }
                         if (Tree.Nodes[0].Nodes[i].Tag.Typ == Telves.Comms.Core.Enums.TYP.ARCB_CRITICAL_ENG)
                         {
-                            tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd += @" + " + CommonCore.Properties.Resources.sVykon;
+                            tvPoloze.InputNumber += @" + " + CommonCore.Properties.Resources.sVykon;
                         }
 
                         //HW Evalc
                         if (CommonCore.CommonParam.jeZarizeniTypHW_E3(Tree.Nodes[0].Nodes[i].Tag))
                         {
-                            tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd = tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd + @" (" + CommonCore.Properties.Resources.sNF + @")";
+                            tvPoloze.InputNumber = tvPoloze.InputNumber + @" (" + CommonCore.Properties.Resources.sNF + @")";
                         }
 
                         //Prepocet pro standard
@@ -364,11 +364,11 @@ namespace App.Configuration
                             bool jdeO_STD = volnyVstup == 0 || volnyVstup == 1;
                             if (jdeO_STD)
                             {
-                                tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd = tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd + @" (" + CommonCore.Properties.Resources.sVF + @" ≡ " + CommonCore.Properties.Resources.sNF + @")";
+                                tvPoloze.InputNumber = tvPoloze.InputNumber + @" (" + CommonCore.Properties.Resources.sVF + @" ≡ " + CommonCore.Properties.Resources.sNF + @")";
                             }
                             else
                             {
-                                tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd = tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd + @" (" + CommonCore.Properties.Resources.sNF + @")";
+                                tvPoloze.InputNumber = tvPoloze.InputNumber + @" (" + CommonCore.Properties.Resources.sNF + @")";
                             }
 
                         }

@@ -2588,7 +2588,7 @@ namespace App.Resources
 
                     tvPoloze.Name = hcc.Nodes[0].Nodes[i].Tag.OwnerTreeNodeStructure.Text;
 
-                    tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd = (volnyVstup + 1).ToString();
+                    tvPoloze.InputNumber = (volnyVstup + 1).ToString();
                     tvPoloze.SetRank(volnyVstup);
 
                     tvPoloze.Mark = imx((Telves.Comms.Core.DataFabric.PARAM.ZARIZENIDATA)hcc.Nodes[0].Nodes[i].Tag);
@@ -2602,16 +2602,16 @@ namespace App.Resources
 
                         if (bTextCestySPrechodem)
                         {
-                            tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd += @" + " + CommonCore.Properties.Resources.sTeplota;
+                            tvPoloze.InputNumber += @" + " + CommonCore.Properties.Resources.sTeplota;
                         }
                         if (hcc.Nodes[0].Nodes[i].Tag.Typ == Telves.Comms.Core.Enums.TYP.ARCB_CRITICAL_ENG)
                         {
-                            tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd += @" + " + CommonCore.Properties.Resources.sVykon;
+                            tvPoloze.InputNumber += @" + " + CommonCore.Properties.Resources.sVykon;
                         }
 
                         if (CommonCore.CommonParam.jeZarizeniTypHW_E3(hcc.Nodes[0].Nodes[i].Tag))
                         {
-                            tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd = tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd + @" (" + CommonCore.Properties.Resources.sNF + @")";
+                            tvPoloze.InputNumber = tvPoloze.InputNumber + @" (" + CommonCore.Properties.Resources.sNF + @")";
                         }
 
                         if (hcc.Nodes[0].Nodes[i].Tag.Typ == Telves.Comms.Core.Enums.TYP.TUV)
@@ -2620,11 +2620,11 @@ namespace App.Resources
                             bool jdeO_STD = volnyVstup == 0 || volnyVstup == 1;
                             if (jdeO_STD)
                             {
-                                tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd = tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd + @" (" + CommonCore.Properties.Resources.sVF + @" ≡ " + CommonCore.Properties.Resources.sNF + @")";
+                                tvPoloze.InputNumber = tvPoloze.InputNumber + @" (" + CommonCore.Properties.Resources.sVF + @" ≡ " + CommonCore.Properties.Resources.sNF + @")";
                             }
                             else
                             {
-                                tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd = tvPoloze.dje_q9T58TMFUSXGMKGJZ78FTEP9NEW_ejd + @" (" + CommonCore.Properties.Resources.sNF + @")";
+                                tvPoloze.InputNumber = tvPoloze.InputNumber + @" (" + CommonCore.Properties.Resources.sNF + @")";
                             }
 
                         }
