@@ -38,7 +38,7 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
         // Only a parameter report reads CurrentStructure. The other kinds prefer
         // ParameterTreeSource and fall back to CurrentStructure. When no structure is found, the
         // report gets no rows, and only an error message is shown.
-        if (exportType.kct == ViewModes.ReadDialogKind.Parameters)
+        if (exportType.Kind == ViewModes.ReadDialogKind.Parameters)
         {
             if (mainWindow.CurrentStructure != null) structure = mainWindow.CurrentStructure;
         }
@@ -89,7 +89,7 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
             AddRow(3, firmwareInfo.text_CRC, firmwareInfo.crc_L);
             AddRow(3, firmwareInfo.text_M, firmwareInfo.fw_M);
             AddRow(3, firmwareInfo.text_CRC, firmwareInfo.crc_M);
-            switch (exportType.kct)
+            switch (exportType.Kind)
             {
                 case ViewModes.ReadDialogKind.Parameters:
                     AddRow(4, "", CommonCore.Properties.Resources.sKompresibilita);
@@ -434,13 +434,13 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                 case ViewModes.ReadDialogKind.Calibration:
                     // The calibration target must be an analog quantity. Otherwise the cast
                     // throws.
-                    Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA sensor = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)exportType.kcu;
+                    Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA sensor = (Telves.Comms.Core.DataFabric.PARAM.ANALOGDATA)exportType.AnalogInput;
                     AddRow(3, "", "");
                     AddRow(4, "", CommonCore.Properties.Resources.sKalibrace + ": " + CommonCore.CommonParam.dejNazevOznaceni(sensor) + " - " + sensor.Parent.OwnerTreeNodeStructure.Text);
-                    if (exportType.kcv.Count > 2)
+                    if (exportType.LabelLines.Count > 2)
                     {
-                        System.Collections.Generic.List<string> calibrationLines = exportType.kcv;
-                        // The list is used by reference, so these edits change exportType.kcv
+                        System.Collections.Generic.List<string> calibrationLines = exportType.LabelLines;
+                        // The list is used by reference, so these edits change exportType.LabelLines
                         // itself. The first line is dropped, and the new first line is replaced by
                         // the heading text. More than two lines are required, so at least one data
                         // line remains below the heading.

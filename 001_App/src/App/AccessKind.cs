@@ -50,7 +50,7 @@ public static partial class AccessKind
     {
         public ReportMode Mode;
         // The calibration report's analog input and its label lines (the Configuration version's
-        // PdfReportRequest kcu and kcv).
+        // PdfReportRequest AnalogInput and LabelLines).
         public object AnalogInput;
         public System.Collections.Generic.List<string> LabelLines;
     }

@@ -363,7 +363,7 @@ namespace App.Configuration
                 if ((FirstExportRadio.IsChecked == true)) {
                     this.BuildExportTable();
                     ViewModes.PdfReportRequest excelRequest = default(ViewModes.PdfReportRequest);
-                    excelRequest.kct = ViewModes.ReadDialogKind.Excel;
+                    excelRequest.Kind = ViewModes.ReadDialogKind.Excel;
                     mainWindow.ExportPdfReport(ExportTable, excelRequest, (exportPath + "\\Data.xlsx"), mainWindow.ParameterTreeSource);
                 }
                 
@@ -449,7 +449,7 @@ namespace App.Configuration
                     BuildExportTable();
 
                     ViewModes.PdfReportRequest rawRequest = default(ViewModes.PdfReportRequest);
-                    rawRequest.kct = ViewModes.ReadDialogKind.RawData;
+                    rawRequest.Kind = ViewModes.ReadDialogKind.RawData;
                     // Raw data is passed with an empty path.
                     mainWindow.ExportPdfReport(ExportTable, rawRequest, string.Empty, mainWindow.ParameterTreeSource);
                 }

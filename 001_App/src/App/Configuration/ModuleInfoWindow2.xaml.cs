@@ -171,9 +171,9 @@ namespace App.Configuration
 					}
 					mainWindow.ShowLogMessage(CommonCore.Properties.Resources.sPrikazProveden);
 					ViewModes.PdfReportRequest request = default(ViewModes.PdfReportRequest);
-					request.kct = ViewModes.ReadDialogKind.Calibration;
-					request.kcu = analog;
-					request.kcv = (List<string>)readData.dataObject;
+					request.Kind = ViewModes.ReadDialogKind.Calibration;
+					request.AnalogInput = analog;
+					request.LabelLines = (List<string>)readData.dataObject;
 					mainWindow.ExportPdfReport(null, request, string.Empty, treeStructure);
 					DialogResult = true;
 					Close();

@@ -80,7 +80,7 @@ namespace App.Configuration
             {
                 hostWindow.ExportPdfReport(null, new ViewModes.PdfReportRequest
                 {
-                    kct = ViewModes.ReadDialogKind.MERIDLA
+                    Kind = ViewModes.ReadDialogKind.MERIDLA
                 }, string.Empty, Tree);
             }
             if (k == ActionButton974)

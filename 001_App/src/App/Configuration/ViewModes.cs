@@ -458,9 +458,9 @@ namespace App.Configuration
         /// </summary>
         public struct PdfReportRequest
         {
-            public ReadDialogKind kct;
-            public object kcu;
-            public List<string> kcv;
+            public ReadDialogKind Kind;
+            public object AnalogInput;
+            public List<string> LabelLines;
         }
 
         /// <summary>

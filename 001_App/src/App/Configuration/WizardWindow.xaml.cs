@@ -938,7 +938,7 @@ namespace App.Configuration
             if (sender == (object)this.SendReportButton)
             {
                 ViewModes.PdfReportRequest request = default(ViewModes.PdfReportRequest);
-                request.kct = default(ViewModes.ReadDialogKind);
+                request.Kind = default(ViewModes.ReadDialogKind);
                 this.mainWindow.ExportPdfReport(null, request, string.Empty, this.TreeData);
             }
         }
