@@ -881,8 +881,8 @@ public sealed class DatabaseStore
 
         if (created)
         {
-            result.kdj = file;
-            result.kdl = string.Concat(new string[]
+            result.FilePath = file;
+            result.Message = string.Concat(new string[]
             {
                 CommonCore.Properties.Resources.sDoplneniDB_1,
                 originalTable.Rows.Count.ToString(),
@@ -893,13 +893,13 @@ public sealed class DatabaseStore
         }
         else if (newTable.Rows.Count == 0)
         {
-            result.kdj = file;
-            result.kdl = CommonCore.Properties.Resources.sDoplneniDB_3 + "(" + idTable + TextLookup.jj(-103266764);
+            result.FilePath = file;
+            result.Message = CommonCore.Properties.Resources.sDoplneniDB_3 + "(" + idTable + TextLookup.jj(-103266764);
         }
         else
         {
-            result.kdj = file;
-            result.kdl = string.Concat(new string[]
+            result.FilePath = file;
+            result.Message = string.Concat(new string[]
             {
                 CommonCore.Properties.Resources.sDoplneniDB_4,
                 newTable.Rows.Count.ToString(),

@@ -1148,7 +1148,7 @@ namespace App.Configuration
                     if (((Int32)mainWindow.ArchiveTable2.Rows[0][TextLookup.jj(-103266804)]) == 1)
                     {
                         ViewModes.ArchiveResult elu = Archiver.BuildSyncResult(GetArchiveTableName(), DTzdroj, settingsDetailTable, mainWindow.ConnectionInfo.kbw, mainWindow.ConnectionInfo.kbx, mainWindow.DataFolder, mainWindow.ConnectionInfo.kby);
-                        pendingMessage += elu.kdl + TextLookup.jj(-103268015);
+                        pendingMessage += elu.Message + TextLookup.jj(-103268015);
                     }
                 }
             }
@@ -1557,7 +1557,7 @@ namespace App.Configuration
                     // Builds the sync result from the selected table and the full settings detail
                     // table, then hands its text to the main window.
                     ViewModes.ArchiveResult novSablona = Archiver.BuildSyncResult(GetArchiveTableName(), Tables[GetSelectedArchiveIndex()], settingsDetailTable, mainWindow.ConnectionInfo.kbw, mainWindow.ConnectionInfo.kbx, mainWindow.DataFolder, mainWindow.ConnectionInfo.kby);
-                    mainWindow.NotifyExportResult(novSablona.kdj, novSablona.kdl);
+                    mainWindow.NotifyExportResult(novSablona.FilePath, novSablona.Message);
                 }
             }
             catch (Exception E)

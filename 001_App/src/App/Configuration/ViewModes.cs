@@ -433,8 +433,8 @@ namespace App.Configuration
         /// </summary>
         public struct ArchiveResult
         {
-            public string kdj;
-            public string kdl;
+            public string FilePath;
+            public string Message;
         }
 
         /// <summary>
