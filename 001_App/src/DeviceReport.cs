@@ -254,16 +254,16 @@ public sealed partial class DeviceReport : DevExpress.XtraReports.UI.XtraReport
                                 AddRow(3, CommonCore.Properties.Resources.sRovnice + ": ", equation.MatVyraz);
                                 // Min and max are added only when the input is a shared math
                                 // expression and the calibration returns a quantity.
-                                // ComputeCalibration is called again for the kdg and kdh values.
+                                // ComputeCalibration is called again for the Min and Max values.
                                 if (equationInput != null && ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)equationInput).Typ == Telves.Comms.Core.Enums.TYP.SPOLECNY_MAT_VYRAZ)
                                 {
-                                    equationQuantity = editor.ComputeCalibration(equation).kdi;
+                                    equationQuantity = editor.ComputeCalibration(equation).Quantity;
                                     if (equationQuantity != null)
                                     {
                                         string units = string.Empty; if (equationQuantity is Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA) units = ((Telves.Comms.Core.DataFabric.PARAM.VELICINAJEDNDESETINYDATA)equationQuantity).Jednotky;
                                         AddRow(3, CommonCore.Properties.Resources.sVelicina + ": ", ((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)equationQuantity).Nazev + " " + CommonCore.CommonParam.dejOznaceniKoncovka((Telves.Comms.Core.DataFabric.PARAM.OBJEKTCISLODATA)equationQuantity));
-                                        AddRow(3, CommonCore.Properties.Resources.sMin + ": ", editor.ComputeCalibration(equation).kdg + " " + units);
-                                        AddRow(3, CommonCore.Properties.Resources.sMax + ": ", editor.ComputeCalibration(equation).kdh + " " + units);
+                                        AddRow(3, CommonCore.Properties.Resources.sMin + ": ", editor.ComputeCalibration(equation).Min + " " + units);
+                                        AddRow(3, CommonCore.Properties.Resources.sMax + ": ", editor.ComputeCalibration(equation).Max + " " + units);
                                     }
                                 }
                             }

@@ -158,9 +158,9 @@ namespace e
 
         public struct CalibrationResult
         {
-            public double kdg;
-            public double kdh;
-            public VELICINADATA kdi;
+            public double Min;
+            public double Max;
+            public VELICINADATA Quantity;
         }
 
         /// <summary>

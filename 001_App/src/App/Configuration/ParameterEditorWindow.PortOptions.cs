@@ -133,7 +133,7 @@ namespace App.Configuration
             ViewModes.CalibrationResult result;
             result = default(ViewModes.CalibrationResult);
             _ = equation.AdresaDatVeliciny;
-            // Only an equation address fills the text box and the kdg/kdh coefficients.
+            // Only an equation address fills the text box and the Min and Max values.
             bool isEquation = equation.AdresaDatVeliciny.Typ == Telves.Comms.Core.Enums.TYP.ROVNICE;
             if (isEquation)
             {
@@ -150,7 +150,7 @@ namespace App.Configuration
                 {
                     numbers = (Regex.Matches(ValueBox687.Text, @"(\d+\.\d+)|(\d+)").OfType<Match>().Select(match => double.Parse(match.Value))).ToArray();
                 }
-                // With fewer than three numbers, kdg and kdh keep their default values.
+                // With fewer than three numbers, Min and Max keep their default values.
                 bool hasCoefficients = numbers.Length > 2;
                 if (hasCoefficients)
                 {
@@ -160,23 +160,23 @@ namespace App.Configuration
                     bool hasThree = coefficients.Length == 3;
                     if (hasThree)
                     {
-                        // With the last three numbers taken as c0, c1, c2, kdg = (4*c2 - c1) / c0.
+                        // With the last three numbers taken as c0, c1, c2, Min = (4*c2 - c1) / c0.
                         // For c = {2, 1, 3} that gives (12 - 1) / 2 = 5.5. A zero c0 does not
                         // throw; this is double division, so it yields infinity or NaN.
-                        result.kdg = (4 * coefficients[2] - coefficients[1]) / coefficients[0];
-                        // Same form with 20 in place of 4. For c = {2, 1, 3}, kdh = (60 - 1) / 2 =
+                        result.Min = (4 * coefficients[2] - coefficients[1]) / coefficients[0];
+                        // Same form with 20 in place of 4. For c = {2, 1, 3}, Max = (60 - 1) / 2 =
                         // 29.5.
-                        result.kdh = (20 * coefficients[2] - coefficients[1]) / coefficients[0];
+                        result.Max = (20 * coefficients[2] - coefficients[1]) / coefficients[0];
                     }
                 }
             }
             quantities = GetRelatedQuantities(((Telves.Comms.Core.DataFabric.PARAM.OBJEKTDATA)equation).OwnerTreeNodeStructure);
-            // kdi is set only when exactly one related quantity is found. None or several leave it
+            // Quantity is set only when exactly one related quantity is found. None or several leave it
             // at its default. This step runs whether or not the address is an equation.
             bool hasSingleQuantity = quantities.Count == 1;
             if (hasSingleQuantity)
             {
-                result.kdi = quantities[0];
+                result.Quantity = quantities[0];
             }
             return result;
         }

@@ -388,8 +388,8 @@ namespace App.Configuration
                                 {
                                     CoefficientPanel.Visibility = Visibility.Visible;
                                     CoefficientsPanel.Visibility = Visibility.Visible;
-                                    CoefficientABox.Text = ComputeCalibration(equationData).kdg.ToString();
-                                    CoefficientBBox.Text = ComputeCalibration(equationData).kdh.ToString();
+                                    CoefficientABox.Text = ComputeCalibration(equationData).Min.ToString();
+                                    CoefficientBBox.Text = ComputeCalibration(equationData).Max.ToString();
                                 }
                                 break;
                             }

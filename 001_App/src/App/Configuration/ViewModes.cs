@@ -494,9 +494,9 @@ namespace App.Configuration
         /// </summary>
         public struct CalibrationResult
         {
-            public double kdg;
-            public double kdh;
-            public VELICINADATA kdi;
+            public double Min;
+            public double Max;
+            public VELICINADATA Quantity;
         }
 
         public struct ConfigData

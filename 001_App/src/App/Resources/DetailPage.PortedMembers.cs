@@ -3135,9 +3135,9 @@ namespace App.Resources
                     if (hasThree)
                     {
 
-                        result.kdg = (4 * coefficients[2] - coefficients[1]) / coefficients[0];
+                        result.Min = (4 * coefficients[2] - coefficients[1]) / coefficients[0];
 
-                        result.kdh = (20 * coefficients[2] - coefficients[1]) / coefficients[0];
+                        result.Max = (20 * coefficients[2] - coefficients[1]) / coefficients[0];
                     }
                 }
             }
@@ -3146,7 +3146,7 @@ namespace App.Resources
             bool hasSingleQuantity = quantities.Count == 1;
             if (hasSingleQuantity)
             {
-                result.kdi = quantities[0];
+                result.Quantity = quantities[0];
             }
             return result;
         }
@@ -9142,8 +9142,8 @@ namespace App.Resources
                                 {
                                     ibi.Visibility = Visibility.Visible;
                                     ibk.Visibility = Visibility.Visible;
-                                    ibj.Text = ComputeCalibration(equationData).kdg.ToString();
-                                    ibl.Text = ComputeCalibration(equationData).kdh.ToString();
+                                    ibj.Text = ComputeCalibration(equationData).Min.ToString();
+                                    ibl.Text = ComputeCalibration(equationData).Max.ToString();
                                 }
                                 break;
                             }
