@@ -433,8 +433,8 @@ namespace App.Configuration
         /// </summary>
         public struct ArchiveResult
         {
-            public string kdj;
-            public string kdl;
+            public string FilePath;
+            public string Message;
         }
 
         /// <summary>
@@ -458,9 +458,9 @@ namespace App.Configuration
         /// </summary>
         public struct PdfReportRequest
         {
-            public ReadDialogKind kct;
-            public object kcu;
-            public List<string> kcv;
+            public ReadDialogKind Kind;
+            public object AnalogInput;
+            public List<string> LabelLines;
         }
 
         /// <summary>
@@ -494,9 +494,9 @@ namespace App.Configuration
         /// </summary>
         public struct CalibrationResult
         {
-            public double kdg;
-            public double kdh;
-            public VELICINADATA kdi;
+            public double Min;
+            public double Max;
+            public VELICINADATA Quantity;
         }
 
         public struct ConfigData
