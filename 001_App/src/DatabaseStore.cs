@@ -384,9 +384,16 @@ public sealed class DatabaseStore
         string cmd = TextLookup.jj(-103249857);
         SQLiteCommand dbcmd = new SQLiteCommand(cmd, con);
         dbcmd.ExecuteNonQuery();
-        cmd = TextLookup.jj(-103249466) + value5 + "','" + value6 + "','" + value7 + "','"
-            + value1 + "','" + value2 + "','" + value3 + "','" + value4 + "')";
+        // The values go as parameters, so the looked-up text loses the quote that opened the first one.
+        cmd = TextLookup.jj(-103249466).TrimEnd('\'') + "@p5, @p6, @p7, @p1, @p2, @p3, @p4)";
         dbcmd = new SQLiteCommand(cmd, con);
+        dbcmd.Parameters.AddWithValue("@p1", value1);
+        dbcmd.Parameters.AddWithValue("@p2", value2);
+        dbcmd.Parameters.AddWithValue("@p3", value3);
+        dbcmd.Parameters.AddWithValue("@p4", value4);
+        dbcmd.Parameters.AddWithValue("@p5", value5);
+        dbcmd.Parameters.AddWithValue("@p6", value6);
+        dbcmd.Parameters.AddWithValue("@p7", value7);
         dbcmd.ExecuteNonQuery();
         con.Close();
     }
