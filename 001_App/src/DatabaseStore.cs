@@ -458,8 +458,14 @@ public sealed class DatabaseStore
                     {
                         varPokus = (int)table.Rows[i].ItemArray[2];
                         varPokus++;
-                        cmd = TextLookup.jj(-103248018) + DateTime.Now.ToString(CalculatorApp.GetSettingOne()) + TextLookup.jj(-103248064) + varPokus.ToString() + TextLookup.jj(-103248727) + arg + TextLookup.jj(-103248717) + Convert.ToBase64String(ms.ToArray()) + TextLookup.jj(-103248763) + type + TextLookup.jj(-103248660);
+                        // The values go as parameters, so the looked-up texts lose the quotes around them.
+                        cmd = TextLookup.jj(-103248018).TrimEnd('\'') + "@p0" + TextLookup.jj(-103248064).Trim('\'') + "@p1" + TextLookup.jj(-103248727).Trim('\'') + "@p2" + TextLookup.jj(-103248717).Trim('\'') + "@p3" + TextLookup.jj(-103248763).Trim('\'') + "@p4" + TextLookup.jj(-103248660).TrimStart('\'');
                         SQLiteCommand dbcmd2 = new SQLiteCommand(cmd, con);
+                        dbcmd2.Parameters.AddWithValue("@p0", DateTime.Now.ToString(CalculatorApp.GetSettingOne()));
+                        dbcmd2.Parameters.AddWithValue("@p1", varPokus.ToString());
+                        dbcmd2.Parameters.AddWithValue("@p2", arg);
+                        dbcmd2.Parameters.AddWithValue("@p3", Convert.ToBase64String(ms.ToArray()));
+                        dbcmd2.Parameters.AddWithValue("@p4", type);
                         dbcmd2.ExecuteNonQuery();
                         nasel = true;
                         break;
@@ -469,8 +475,13 @@ public sealed class DatabaseStore
 
             if (!nasel)
             {
-                cmd = TextLookup.jj(-103248668) + DateTime.Now.ToString() + "','" + type + "','" + varPokus.ToString() + "','" + arg + "','" + Convert.ToBase64String(ms.ToArray()) + "')";
+                cmd = TextLookup.jj(-103248668).TrimEnd('\'') + "@p0, @p1, @p2, @p3, @p4)";
                 SQLiteCommand dbcmd2 = new SQLiteCommand(cmd, con);
+                dbcmd2.Parameters.AddWithValue("@p0", DateTime.Now.ToString());
+                dbcmd2.Parameters.AddWithValue("@p1", type);
+                dbcmd2.Parameters.AddWithValue("@p2", varPokus.ToString());
+                dbcmd2.Parameters.AddWithValue("@p3", arg);
+                dbcmd2.Parameters.AddWithValue("@p4", Convert.ToBase64String(ms.ToArray()));
                 dbcmd2.ExecuteNonQuery();
             }
         }
