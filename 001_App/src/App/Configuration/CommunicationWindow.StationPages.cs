@@ -51,8 +51,20 @@ namespace App.Configuration
                                 {
                                     COUNT++;
                                 }
-                                string text2 = TextLookup.GetString(-103244252) + System.DateTime.Now.ToString() + TextLookup.GetString(-103244269) + treeStructure.SystemData.NazevStanice + TextLookup.GetString(-103244166) + treeStructure.ConstParam.VyrobniCisloPristrojeText + TextLookup.GetString(-103244220) + ((byte)treeStructure.ConstParam.Typ).ToString() + TextLookup.GetString(-103243860) + System.Convert.ToBase64String(treeStructure.ConstParam.Serialize().ToArray()) + TextLookup.GetString(-103243893) + System.Convert.ToBase64String(treeStructure.Serialize().ToArray()) + TextLookup.GetString(-103243885) + treeStructure.ConstParam.CRCPARAMETRU.ToString() + TextLookup.GetString(-103243780) + COUNT.ToString() + TextLookup.GetString(-103243838) + System.Convert.ToBase64String(record.Serialize().ToArray()) + TextLookup.GetString(-103243990) + System.Convert.ToBase64String(readData.souborDT.streamDtFile.ToArray()) + TextLookup.GetString(-103248769) + treeStructure.ConstParam.VyrobniCisloPristrojeText + TextLookup.GetString(-103248660);
+                                // The values go as parameters, so the looked-up texts lose the quotes around them.
+                                string text2 = TextLookup.GetString(-103244252).TrimEnd('\'') + "@p0" + TextLookup.GetString(-103244269).Trim('\'') + "@p1" + TextLookup.GetString(-103244166).Trim('\'') + "@p2" + TextLookup.GetString(-103244220).Trim('\'') + "@p3" + TextLookup.GetString(-103243860).Trim('\'') + "@p4" + TextLookup.GetString(-103243893).Trim('\'') + "@p5" + TextLookup.GetString(-103243885).Trim('\'') + "@p6" + TextLookup.GetString(-103243780).Trim('\'') + "@p7" + TextLookup.GetString(-103243838).Trim('\'') + "@p8" + TextLookup.GetString(-103243990).Trim('\'') + "@p9" + TextLookup.GetString(-103248769).Trim('\'') + "@p10" + TextLookup.GetString(-103248660).TrimStart('\'');
                                 query = new SQLiteCommand(text2, con);
+                                query.Parameters.AddWithValue("@p0", System.DateTime.Now.ToString());
+                                query.Parameters.AddWithValue("@p1", treeStructure.SystemData.NazevStanice);
+                                query.Parameters.AddWithValue("@p2", treeStructure.ConstParam.VyrobniCisloPristrojeText);
+                                query.Parameters.AddWithValue("@p3", ((byte)treeStructure.ConstParam.Typ).ToString());
+                                query.Parameters.AddWithValue("@p4", System.Convert.ToBase64String(treeStructure.ConstParam.Serialize().ToArray()));
+                                query.Parameters.AddWithValue("@p5", System.Convert.ToBase64String(treeStructure.Serialize().ToArray()));
+                                query.Parameters.AddWithValue("@p6", treeStructure.ConstParam.CRCPARAMETRU.ToString());
+                                query.Parameters.AddWithValue("@p7", COUNT.ToString());
+                                query.Parameters.AddWithValue("@p8", System.Convert.ToBase64String(record.Serialize().ToArray()));
+                                query.Parameters.AddWithValue("@p9", System.Convert.ToBase64String(readData.souborDT.streamDtFile.ToArray()));
+                                query.Parameters.AddWithValue("@p10", treeStructure.ConstParam.VyrobniCisloPristrojeText);
                                 query.ExecuteNonQuery();
                                 flag = true;
                                 break;
@@ -61,9 +73,19 @@ namespace App.Configuration
                     }
                     if (!flag)
                     {
-                        string values = TextLookup.GetString(-103243984) + System.DateTime.Now.ToString() + TextLookup.GetString(-103232819) + treeStructure.SystemData.NazevStanice + TextLookup.GetString(-103232819) + treeStructure.ConstParam.VyrobniCisloPristrojeText + TextLookup.GetString(-103232819) + ((byte)treeStructure.ConstParam.Typ).ToString() + TextLookup.GetString(-103232819) + System.Convert.ToBase64String(treeStructure.ConstParam.Serialize().ToArray()) + TextLookup.GetString(-103232819) + System.Convert.ToBase64String(treeStructure.Serialize().ToArray()) + TextLookup.GetString(-103232819) + treeStructure.ConstParam.CRCPARAMETRU.ToString() + TextLookup.GetString(-103232819) + 1.ToString() + TextLookup.GetString(-103232819) + System.Convert.ToBase64String(record.Serialize().ToArray()) + TextLookup.GetString(-103232819) + System.Convert.ToBase64String(readData.memoryStream.ToArray()) + TextLookup.GetString(-103249884);
+                        string values = TextLookup.GetString(-103243984).TrimEnd('\'') + "@p0" + TextLookup.GetString(-103232819).Trim('\'') + "@p1" + TextLookup.GetString(-103232819).Trim('\'') + "@p2" + TextLookup.GetString(-103232819).Trim('\'') + "@p3" + TextLookup.GetString(-103232819).Trim('\'') + "@p4" + TextLookup.GetString(-103232819).Trim('\'') + "@p5" + TextLookup.GetString(-103232819).Trim('\'') + "@p6" + TextLookup.GetString(-103232819).Trim('\'') + "@p7" + TextLookup.GetString(-103232819).Trim('\'') + "@p8" + TextLookup.GetString(-103232819).Trim('\'') + "@p9" + TextLookup.GetString(-103249884).TrimStart('\'');
                         string text = TextLookup.GetString(-103244544) + values + TextLookup.GetString(-103244537);
                         query = new SQLiteCommand(text, con);
+                        query.Parameters.AddWithValue("@p0", System.DateTime.Now.ToString());
+                        query.Parameters.AddWithValue("@p1", treeStructure.SystemData.NazevStanice);
+                        query.Parameters.AddWithValue("@p2", treeStructure.ConstParam.VyrobniCisloPristrojeText);
+                        query.Parameters.AddWithValue("@p3", ((byte)treeStructure.ConstParam.Typ).ToString());
+                        query.Parameters.AddWithValue("@p4", System.Convert.ToBase64String(treeStructure.ConstParam.Serialize().ToArray()));
+                        query.Parameters.AddWithValue("@p5", System.Convert.ToBase64String(treeStructure.Serialize().ToArray()));
+                        query.Parameters.AddWithValue("@p6", treeStructure.ConstParam.CRCPARAMETRU.ToString());
+                        query.Parameters.AddWithValue("@p7", 1.ToString());
+                        query.Parameters.AddWithValue("@p8", System.Convert.ToBase64String(record.Serialize().ToArray()));
+                        query.Parameters.AddWithValue("@p9", System.Convert.ToBase64String(readData.memoryStream.ToArray()));
                         query.ExecuteNonQuery();
                     }
                 }
