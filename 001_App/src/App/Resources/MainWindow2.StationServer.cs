@@ -485,8 +485,20 @@ namespace App.Resources
                                 if (commandResult.Command != Telves.Comms.Core.Drivers.ElgasII.COMMAND.EMPinfo.ToString())
                                     actionCount++;
 
-                                var updateSql = ResourceLookup.jl(1752757717) + DateTime.Now.ToString() + ResourceLookup.jl(1752757642) + tree.SystemData.NazevStanice + ResourceLookup.jl(1752757651) + tree.ConstParam.VyrobniCisloPristrojeText + ResourceLookup.jl(1752757685) + ((byte)((OBJEKTDATA)tree.ConstParam).Typ).ToString() + ResourceLookup.jl(1752757853) + Convert.ToBase64String(((EntityFabric)tree.ConstParam).Serialize().ToArray()) + ResourceLookup.jl(1752757858) + Convert.ToBase64String(tree.Serialize().ToArray()) + ResourceLookup.jl(1752757770) + tree.ConstParam.CRCPARAMETRU.ToString() + ResourceLookup.jl(1752757805) + actionCount.ToString() + ResourceLookup.jl(1752757819) + Convert.ToBase64String(commandResult.Serialize().ToArray()) + ResourceLookup.jl(1752757955) + Convert.ToBase64String(readData.memoryStream.ToArray()) + ResourceLookup.jl(1752744415) + tree.ConstParam.VyrobniCisloPristrojeText + ResourceLookup.jl(1752744270);
+                                // The values go as parameters, so the looked-up texts lose the quotes around them.
+                                var updateSql = ResourceLookup.jl(1752757717).TrimEnd('\'') + "@p0" + ResourceLookup.jl(1752757642).Trim('\'') + "@p1" + ResourceLookup.jl(1752757651).Trim('\'') + "@p2" + ResourceLookup.jl(1752757685).Trim('\'') + "@p3" + ResourceLookup.jl(1752757853).Trim('\'') + "@p4" + ResourceLookup.jl(1752757858).Trim('\'') + "@p5" + ResourceLookup.jl(1752757770).Trim('\'') + "@p6" + ResourceLookup.jl(1752757805).Trim('\'') + "@p7" + ResourceLookup.jl(1752757819).Trim('\'') + "@p8" + ResourceLookup.jl(1752757955).Trim('\'') + "@p9" + ResourceLookup.jl(1752744415).Trim('\'') + "@p10" + ResourceLookup.jl(1752744270).TrimStart('\'');
                                 var updateCommand = new System.Data.SQLite.SQLiteCommand(updateSql, connection);
+                                updateCommand.Parameters.AddWithValue("@p0", DateTime.Now.ToString());
+                                updateCommand.Parameters.AddWithValue("@p1", tree.SystemData.NazevStanice);
+                                updateCommand.Parameters.AddWithValue("@p2", tree.ConstParam.VyrobniCisloPristrojeText);
+                                updateCommand.Parameters.AddWithValue("@p3", ((byte)((OBJEKTDATA)tree.ConstParam).Typ).ToString());
+                                updateCommand.Parameters.AddWithValue("@p4", Convert.ToBase64String(((EntityFabric)tree.ConstParam).Serialize().ToArray()));
+                                updateCommand.Parameters.AddWithValue("@p5", Convert.ToBase64String(tree.Serialize().ToArray()));
+                                updateCommand.Parameters.AddWithValue("@p6", tree.ConstParam.CRCPARAMETRU.ToString());
+                                updateCommand.Parameters.AddWithValue("@p7", actionCount.ToString());
+                                updateCommand.Parameters.AddWithValue("@p8", Convert.ToBase64String(commandResult.Serialize().ToArray()));
+                                updateCommand.Parameters.AddWithValue("@p9", Convert.ToBase64String(readData.memoryStream.ToArray()));
+                                updateCommand.Parameters.AddWithValue("@p10", tree.ConstParam.VyrobniCisloPristrojeText);
                                 updateCommand.ExecuteNonQuery();
                                 updated = true;
                                 break;
@@ -495,8 +507,18 @@ namespace App.Resources
                     }
                     if (!updated)
                     {
-                        var insertSql = ResourceLookup.jl(1752757993) + DateTime.Now.ToString() + ResourceLookup.jl(1752803020) + tree.SystemData.NazevStanice + ResourceLookup.jl(1752803020) + tree.ConstParam.VyrobniCisloPristrojeText + ResourceLookup.jl(1752803020) + ((byte)((OBJEKTDATA)tree.ConstParam).Typ).ToString() + ResourceLookup.jl(1752803020) + Convert.ToBase64String(((EntityFabric)tree.ConstParam).Serialize().ToArray()) + ResourceLookup.jl(1752803020) + Convert.ToBase64String(tree.Serialize().ToArray()) + ResourceLookup.jl(1752803020) + tree.ConstParam.CRCPARAMETRU.ToString() + ResourceLookup.jl(1752803020) + 1.ToString() + ResourceLookup.jl(1752803020) + Convert.ToBase64String(commandResult.Serialize().ToArray()) + ResourceLookup.jl(1752803020) + Convert.ToBase64String(readData.memoryStream.ToArray()) + ResourceLookup.jl(1752745222);
+                        var insertSql = ResourceLookup.jl(1752757993).TrimEnd('\'') + "@p0" + ResourceLookup.jl(1752803020).Trim('\'') + "@p1" + ResourceLookup.jl(1752803020).Trim('\'') + "@p2" + ResourceLookup.jl(1752803020).Trim('\'') + "@p3" + ResourceLookup.jl(1752803020).Trim('\'') + "@p4" + ResourceLookup.jl(1752803020).Trim('\'') + "@p5" + ResourceLookup.jl(1752803020).Trim('\'') + "@p6" + ResourceLookup.jl(1752803020).Trim('\'') + "@p7" + ResourceLookup.jl(1752803020).Trim('\'') + "@p8" + ResourceLookup.jl(1752803020).Trim('\'') + "@p9" + ResourceLookup.jl(1752745222).TrimStart('\'');
                         var insertCommand = new System.Data.SQLite.SQLiteCommand(insertSql, connection);
+                        insertCommand.Parameters.AddWithValue("@p0", DateTime.Now.ToString());
+                        insertCommand.Parameters.AddWithValue("@p1", tree.SystemData.NazevStanice);
+                        insertCommand.Parameters.AddWithValue("@p2", tree.ConstParam.VyrobniCisloPristrojeText);
+                        insertCommand.Parameters.AddWithValue("@p3", ((byte)((OBJEKTDATA)tree.ConstParam).Typ).ToString());
+                        insertCommand.Parameters.AddWithValue("@p4", Convert.ToBase64String(((EntityFabric)tree.ConstParam).Serialize().ToArray()));
+                        insertCommand.Parameters.AddWithValue("@p5", Convert.ToBase64String(tree.Serialize().ToArray()));
+                        insertCommand.Parameters.AddWithValue("@p6", tree.ConstParam.CRCPARAMETRU.ToString());
+                        insertCommand.Parameters.AddWithValue("@p7", 1.ToString());
+                        insertCommand.Parameters.AddWithValue("@p8", Convert.ToBase64String(commandResult.Serialize().ToArray()));
+                        insertCommand.Parameters.AddWithValue("@p9", Convert.ToBase64String(readData.memoryStream.ToArray()));
                         insertCommand.ExecuteNonQuery();
                     }
                 }
