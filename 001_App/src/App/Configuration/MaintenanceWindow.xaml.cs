@@ -115,7 +115,8 @@ namespace App.Configuration {
                 if( QueryStatus( DatabaseKind.Hlavni ) == 0 ) {
                     ExecuteCommand( TextLookup.Get(-103234191), DatabaseKind.Hlavni );
                 } else {
-                    ExecuteCommand( TextLookup.Get(-103232853) + DateTime.Now.ToString( ) + TextLookup.Get(-103232819) + ServerTextBox.Text + TextLookup.Get(-103232819) + UserTextBox.Text + TextLookup.Get(-103232819) + DatabaseTextBox.Text + TextLookup.Get(-103232819) + PasswordInput.Password + TextLookup.Get(-103232825), DatabaseKind.Hlavni );
+                    // The values go as parameters, so the looked-up texts lose the quotes around them.
+                    ExecuteCommand( TextLookup.Get(-103232853).TrimEnd( '\'' ) + "@p0" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p1" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p2" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p3" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p4" + TextLookup.Get(-103232825).TrimStart( '\'' ), DatabaseKind.Hlavni, DateTime.Now.ToString( ), ServerTextBox.Text, UserTextBox.Text, DatabaseTextBox.Text, PasswordInput.Password );
                 }
             } catch( Exception ex ) {
                 mainWindow.HandleNackError( ex, true );
@@ -126,12 +127,16 @@ namespace App.Configuration {
         /// </summary>
         /// <param name="sql">SQL command</param>
         /// <param name="target">Select the target database</param>
-        void ExecuteCommand( string sql, DatabaseKind target ) {
+        /// <param name="values">Values of the parameters @p0, @p1, ... of a command on the main database</param>
+        void ExecuteCommand( string sql, DatabaseKind target, params object[] values ) {
             switch( target ) {
             case DatabaseKind.Hlavni:
                 SQLiteConnection sqliteConnection = DbFactory.OpenConnection( mainWindow.ConnectionInfo.kbw );
                 sqliteConnection.Open( );
                 SQLiteCommand sqliteCommand = new SQLiteCommand( sql, sqliteConnection );
+                for( int i = 0; i < values.Length; i++ ) {
+                    sqliteCommand.Parameters.AddWithValue( "@p" + i, values[ i ] );
+                }
                 sqliteCommand.ExecuteNonQuery( );
                 sqliteConnection.Close( );
                 break;
