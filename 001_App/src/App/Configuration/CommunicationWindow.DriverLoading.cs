@@ -55,7 +55,7 @@ namespace App.Configuration
             };
             // This reads the TypeCommunication entry already stored above, so it has to be added
             // after the dictionary is built.
-            driverParams.Add("PathFromFile", driverParams["TypeCommunication"].ToString() != "Indirecta" ? AppState.DataFolder + @"\SC2JAMP\COMERCIAL_2023.json" : AppState.DataFolder + @"\SC2JAMP\COMERCIAL_2012.json");
+            driverParams.Add("PathFromFile", (CommunicationInterfaceType)driverParams["TypeCommunication"] != CommunicationInterfaceType.InDirectCommunicationInterface ? AppState.DataFolder + @"\SC2JAMP\COMERCIAL_2023.json" : AppState.DataFolder + @"\SC2JAMP\COMERCIAL_2012.json");
 
             // Create a new driver instance with the specified parameters.
             IDeviceDriver driver = new Telves.Comms.Driver.DriverBase().Create(driverParams);
