@@ -254,7 +254,7 @@ namespace App.Configuration
 
         private void PreviewAnalog_Min_Max_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != string.Empty)
+            if (((TextBox)sender).IsFocused)
             {
                 var check = ((TextBox)sender).Text != string.Empty && 
                     !this.Validator.ParseField((TextBox)sender, ViewModes.FieldKind.NEREZERV).HasError;

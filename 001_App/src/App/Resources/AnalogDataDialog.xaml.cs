@@ -257,7 +257,7 @@ namespace App.Resources
 
         private void PreviewAnalog_Min_Max_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != string.Empty)
+            if (((TextBox)sender).IsFocused)
             {
                 var check = ((TextBox)sender).Text != string.Empty && 
                     !this.Validator.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Double).isSuccess;
