@@ -71,12 +71,16 @@ namespace App.Configuration
       private void OnInputTextChanged(object sender, TextChangedEventArgs e)
       {
          // Submit is re-enabled only for exactly 10 characters whose check returns brt false.
-         // Otherwise its state is left unchanged.
+         // Otherwise it is disabled in manual mode and left unchanged out of it.
          if (InputTextBox.Text != String.Empty && !mainWindow.ParseField(InputTextBox, ViewModes.FieldKind.SerialNumber).HasError && InputTextBox.Text.Length == 10)
          {
             Options.ParsedNumber = (uint)mainWindow.ParseField(InputTextBox, ViewModes.FieldKind.SerialNumber).Value;
 
             SubmitButton.IsEnabled = true;
+         }
+         else if (ManualEntryCheckBox.IsChecked == true)
+         {
+            SubmitButton.IsEnabled = false;
          }
       }
 
