@@ -284,9 +284,10 @@ namespace App.Configuration
         }
         internal void UpdateRangeResult()
         {
-            // All four conditions must hold, so an empty bound leaves the previous result
-            // unchanged instead of attempting a conversion.
-            bool ready = mainWindow != null && lowerBoundText != null && upperBoundText != null && lowerBoundText.Text != string.Empty && upperBoundText.Text != string.Empty;
+            // All the conditions must hold, so an empty or partly typed bound leaves the previous
+            // result unchanged instead of attempting a conversion.
+            bool ready = mainWindow != null && lowerBoundText != null && upperBoundText != null && lowerBoundText.Text != string.Empty && upperBoundText.Text != string.Empty
+                && double.TryParse(lowerBoundText.Text, out _) && double.TryParse(upperBoundText.Text, out _);
             if (ready)
             {
                 resultText.Text = mainWindow.MainDetail.BuildScaleText(resultCombo, Convert.ToDouble(lowerBoundText.Text), Convert.ToDouble(upperBoundText.Text));
@@ -317,11 +318,15 @@ namespace App.Configuration
                                 unitName = mainWindow.MainDetail.GetValueLabel(ViewModes.NameFormat.Object, unit);
                             }
                         }
-                        double value = Convert.ToDouble(firstValueText.Text);
-                        double hysteresis = Convert.ToDouble(secondValueText.Text);
+                        double value;
+                        double hysteresis;
                         // Shows value plus half the hysteresis, since -h/2 + h equals +h/2. Value
-                        // 20 and hysteresis 4 give 22.
-                        resultText.Text = bindingName + ResourceStrings.jj(-103221442) + (value - hysteresis / 2.0 + hysteresis).ToString() + ResourceStrings.jj(-103221495) + unitName + ResourceStrings.jj(-103266764);
+                        // 20 and hysteresis 4 give 22. A box that holds no number leaves the
+                        // previous result in place.
+                        if (double.TryParse(firstValueText.Text, out value) && double.TryParse(secondValueText.Text, out hysteresis))
+                        {
+                            resultText.Text = bindingName + ResourceStrings.jj(-103221442) + (value - hysteresis / 2.0 + hysteresis).ToString() + ResourceStrings.jj(-103221495) + unitName + ResourceStrings.jj(-103266764);
+                        }
                     }
                     else
                     {
@@ -340,22 +345,29 @@ namespace App.Configuration
                         }
                         if (firstSubRadio.IsChecked == true)
                         {
-                            double value = Convert.ToDouble(firstValueText.Text);
-                            double gain = Convert.ToDouble(gainText.Text);
+                            double value;
+                            double gain;
                             // The coefficient is the negated reciprocal of the gain, so gain 4
                             // gives -0.25. This is double division, so a gain of 0 yields
                             // -Infinity rather than throwing.
-                            resultText.Text = (-1.0 / gain).ToString() + ResourceStrings.jj(-103234702) + bindingName + ResourceStrings.jj(-103261775) + value.ToString() + ResourceStrings.jj(-103266764);
+                            if (double.TryParse(firstValueText.Text, out value) && double.TryParse(gainText.Text, out gain))
+                            {
+                                resultText.Text = (-1.0 / gain).ToString() + ResourceStrings.jj(-103234702) + bindingName + ResourceStrings.jj(-103261775) + value.ToString() + ResourceStrings.jj(-103266764);
+                            }
                         }
                         if (secondSubRadio.IsChecked == true)
                         {
-                            double value = Convert.ToDouble(firstValueText.Text);
-                            double offset = Convert.ToDouble(offsetText.Text);
-                            double slope = Convert.ToDouble(slopeText.Text);
-                            double sum = Convert.ToDouble(sumText.Text);
+                            double value;
+                            double offset;
+                            double slope;
+                            double sum;
                             // Divides left to right: offset by sum, then by slope, then negates.
                             // Offset 10, sum 2 and slope 5 give -1.
-                            resultText.Text = (-(offset / sum / slope)).ToString() + ResourceStrings.jj(-103234702) + bindingName + ResourceStrings.jj(-103267702) + value.ToString() + ResourceStrings.jj(-103266764);
+                            if (double.TryParse(firstValueText.Text, out value) && double.TryParse(offsetText.Text, out offset)
+                                && double.TryParse(slopeText.Text, out slope) && double.TryParse(sumText.Text, out sum))
+                            {
+                                resultText.Text = (-(offset / sum / slope)).ToString() + ResourceStrings.jj(-103234702) + bindingName + ResourceStrings.jj(-103267702) + value.ToString() + ResourceStrings.jj(-103266764);
+                            }
                         }
                     }
                     else
@@ -369,14 +381,20 @@ namespace App.Configuration
         {
             if (mainWindow != null)
             {
-                // All six time fields are read whichever option is checked, so each must hold a
-                // number.
-                double startHours = Convert.ToDouble(startHoursText.Text);
-                double startMinutes = Convert.ToDouble(startMinutesText.Text);
-                double startSeconds = Convert.ToDouble(startSecondsText.Text);
-                double endHours = Convert.ToDouble(endHoursText.Text);
-                double endMinutes = Convert.ToDouble(endMinutesText.Text);
-                double endSeconds = Convert.ToDouble(endSecondsText.Text);
+                // All six time fields are read whichever option is checked, so one that holds no
+                // number leaves the previous result in place.
+                double startHours;
+                double startMinutes;
+                double startSeconds;
+                double endHours;
+                double endMinutes;
+                double endSeconds;
+                if (!double.TryParse(startHoursText.Text, out startHours) || !double.TryParse(startMinutesText.Text, out startMinutes)
+                    || !double.TryParse(startSecondsText.Text, out startSeconds) || !double.TryParse(endHoursText.Text, out endHours)
+                    || !double.TryParse(endMinutesText.Text, out endMinutes) || !double.TryParse(endSecondsText.Text, out endSeconds))
+                {
+                    return;
+                }
                 if (thirdOptionRadio.IsChecked == true)
                 {
                     // Both times are written as seconds since zero. 1 h 30 min 15 s gives 3600 +
