@@ -95,7 +95,8 @@ namespace App.Configuration
 
             // The source is multiplied by the preset factor, then mapped out of the selected unit
             // and into the default unit. For example, source 10, factor 1, selected offset 0 and
-            // digit 2 give 5. A default digit of 3 and offset 1 then give 16.
+            // digit 2 give 5. A default digit of 3 and offset 1 then give 16. Reverse undoes these
+            // steps in the opposite order, so 16 gives back 10.
             if (sender == ConvertButton)
             {
                 if (!mainWindow.ParseField(SourceTextBox, ViewModes.FieldKind.fractional3).HasError)
@@ -124,18 +125,18 @@ namespace App.Configuration
                         (
                          (
                             ((double)mainWindow.ParseField(ResultTextBox, ViewModes.FieldKind.fractional3).Value)
-                            *
-                            DigitJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
-                            +
-                            OffsetJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
+                            -
+                            OffsetJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
                          )
                             /
-                        PrepocetSpalnehoTepla[PresetCombo.SelectedIndex]
-                            -
-                        OffsetJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
+                        DigitJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
+                            *
+                        DigitJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
+                            +
+                        OffsetJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
                         )
                             /
-                        DigitJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
+                        PrepocetSpalnehoTepla[PresetCombo.SelectedIndex]
                         );
                 }
             }

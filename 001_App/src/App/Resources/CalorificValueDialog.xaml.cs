@@ -97,7 +97,8 @@ namespace App.Resources
 
             // The source is multiplied by the preset factor, then mapped out of the selected unit
             // and into the default unit. For example, source 10, factor 1, selected offset 0 and
-            // digit 2 give 5. A default digit of 3 and offset 1 then give 16.
+            // digit 2 give 5. A default digit of 3 and offset 1 then give 16. Reverse undoes these
+            // steps in the opposite order, so 16 gives back 10.
             if (sender == ConvertButton)
             {
                 if (!mainWindow.ValidateInput(SourceTextBox, ConfigTables.ColumnType.Double).isSuccess)
@@ -126,18 +127,18 @@ namespace App.Resources
                         (
                          (
                             ((double)mainWindow.ValidateInput(ResultTextBox, ConfigTables.ColumnType.Double).payload)
-                            *
-                            DigitJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
-                            +
-                            OffsetJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
+                            -
+                            OffsetJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
                          )
                             /
-                        PrepocetSpalnehoTepla[PresetCombo.SelectedIndex]
-                            -
-                        OffsetJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
+                        DigitJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
+                            *
+                        DigitJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
+                            +
+                        OffsetJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
                         )
                             /
-                        DigitJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
+                        PrepocetSpalnehoTepla[PresetCombo.SelectedIndex]
                         );
                 }
             }
