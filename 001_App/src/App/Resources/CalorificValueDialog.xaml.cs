@@ -101,7 +101,7 @@ namespace App.Resources
             // steps in the opposite order, so 16 gives back 10.
             if (sender == ConvertButton)
             {
-                if (!mainWindow.ValidateInput(SourceTextBox, ConfigTables.ColumnType.Double).isSuccess)
+                if (SourceTextBox.Text != string.Empty && !mainWindow.ValidateInput(SourceTextBox, ConfigTables.ColumnType.Double).isSuccess)
                 {
                     ResultTextBox.Text = string.Format("{0}",
                         ((((double)mainWindow.ValidateInput(SourceTextBox, ConfigTables.ColumnType.Double).payload)
@@ -121,7 +121,7 @@ namespace App.Resources
 
             if (sender == ReverseButton)
             {
-                if (!mainWindow.ValidateInput(SourceTextBox, ConfigTables.ColumnType.Double).isSuccess)
+                if (ResultTextBox.Text != string.Empty && !mainWindow.ValidateInput(ResultTextBox, ConfigTables.ColumnType.Double).isSuccess)
                 {
                     SourceTextBox.Text = string.Format("{0}",
                         (
