@@ -283,8 +283,8 @@ namespace App.Configuration {
                 }
             }
             // Sections print in this fixed order, which is not the order of the list declarations:
-            // pulse inputs and outputs follow nodes, and others come last. Each row from
-            // BuildValueRows is read at indices 0 to 3, so it must hold at least four entries.
+            // pulse inputs, pulse outputs and points follow nodes, and others come last. Each row
+            // from BuildValueRows is read at indices 0 to 3, so it must hold at least four entries.
             foreach (var row in BuildValueRows(analogs, ResourceStrings.jj(-103225425))) {
                 dialog.Column1Text.Text += row[0] + ResourceStrings.jj(-103268015);
                 dialog.Column2Text.Text += row[1] + ResourceStrings.jj(-103268015);
@@ -358,6 +358,14 @@ namespace App.Configuration {
             dialog.ResetColumns();
 
             foreach (var row in BuildValueRows(pulseOutputs, ResourceStrings.jj(-103225886))) {
+                dialog.Column1Text.Text += row[0] + ResourceStrings.jj(-103268015);
+                dialog.Column2Text.Text += row[1] + ResourceStrings.jj(-103268015);
+                dialog.Column3Text.Text += row[2] + ResourceStrings.jj(-103268015);
+                dialog.Column4Text.Text += row[3] + ResourceStrings.jj(-103268015);
+            }
+            dialog.ResetColumns();
+
+            foreach (var row in BuildValueRows(points, TYP.POINT.ToString())) {
                 dialog.Column1Text.Text += row[0] + ResourceStrings.jj(-103268015);
                 dialog.Column2Text.Text += row[1] + ResourceStrings.jj(-103268015);
                 dialog.Column3Text.Text += row[2] + ResourceStrings.jj(-103268015);

@@ -5474,6 +5474,14 @@ namespace App.Resources
             }
             dialog.ResetHeaders();
 
+            foreach (var row in BuildValueRows(points, TYP.POINT.ToString())) {
+                dialog.FirstColumnText.Text += row[0] + "\r\n";
+                dialog.SecondColumnText.Text += row[1] + "\r\n";
+                dialog.ThirdColumnText.Text += row[2] + "\r\n";
+                dialog.FourthColumnText.Text += row[3] + "\r\n";
+            }
+            dialog.ResetHeaders();
+
             foreach (var row in BuildValueRows(others, App.Configuration.ResourceStrings.jj(-103226055))) {
                 dialog.FirstColumnText.Text += row[0] + "\r\n";
                 dialog.SecondColumnText.Text += row[1] + "\r\n";
