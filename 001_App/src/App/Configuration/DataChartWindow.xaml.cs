@@ -105,8 +105,8 @@ namespace App.Configuration
             /* provedu test, jestli je sloupec prazdny */ 
             List<DataColumn> columnsToRemove = new List<DataColumn>();
             // The timestamp column is always kept. Any other column stays only if at least one
-            // row's value text equals "true" exactly. On an empty table, every other column is
-            // removed.
+            // row's value text equals "true" in any case, as bool's "True" does. On an empty
+            // table, every other column is removed.
             foreach (DataColumn column in table.Columns)
             {
                 if (column.ColumnName == ResourceStrings.GetString(-103259646))
@@ -116,7 +116,7 @@ namespace App.Configuration
                 bool flag = false;
                 foreach (DataRow row in table.Rows)
                 {
-                    if (row[column].ToString() == "true")
+                    if (string.Equals(row[column].ToString(), "true", StringComparison.OrdinalIgnoreCase))
                     {
                         flag = true;
                         break;
