@@ -234,17 +234,23 @@ namespace App.Configuration
         }
 
         /// <summary>
-        /// These two bindings call GoNext directly, without checking NextButton's visibility or
-        /// IsEnabled.
+        /// These two bindings call GoNext only while NextButton is visible and enabled, as a
+        /// click on it would.
         /// </summary>
         public void OnNextCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            this.GoNext();
+            if (this.NextButton.Visibility == Visibility.Visible && this.NextButton.IsEnabled)
+            {
+                this.GoNext();
+            }
         }
 
         public void OnNextShortcutExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            this.GoNext();
+            if (this.NextButton.Visibility == Visibility.Visible && this.NextButton.IsEnabled)
+            {
+                this.GoNext();
+            }
         }
 
         /// <summary>

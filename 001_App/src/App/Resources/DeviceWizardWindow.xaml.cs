@@ -329,7 +329,10 @@ namespace App.Resources
 
         private void OnNextCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            GoToNextScreen();
+            if (NextButton.Visibility == Visibility.Visible && NextButton.IsEnabled)
+            {
+                GoToNextScreen();
+            }
         }
 
         /// <summary>
