@@ -152,7 +152,7 @@ namespace App
             // with columnSeperator in both cases.
             string headerSeperator = exportAsCSV ? ";" : ",";
 
-            string columnSeperator = ",";
+            string columnSeperator = headerSeperator;
 
             //add header line.
             string headerLine = String.Join(columnSeperator, dtHold.Columns.Cast<DataColumn>().Select(x => x.ColumnName));
@@ -168,7 +168,7 @@ namespace App
             }
 
             //write the file.
-            string destination = Path.Combine(archiveModel.ArchiveFolder, headerSeperator + ".csv");
+            string destination = Path.Combine(archiveModel.ArchiveFolder, "Export " + archiveModel.FormatFileTime(DateTime.Now) + ".csv");
 
             // Any exception from writing is caught and sent to the status messages, so the method
             // returns normally. The saved message shows only after the write completes.
