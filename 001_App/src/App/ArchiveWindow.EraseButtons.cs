@@ -126,7 +126,7 @@ namespace App
 						}
 						// Tabs 14 and 15 share one sub-command, so clearing either clears both. A
 						// second confirmation is asked first, and both headers are refreshed
-						// together.
+						// together; a no there erases nothing and ends the click without a message.
 						case 14:
 						case 15:
 						{
@@ -137,6 +137,8 @@ namespace App
 								UpdateTabHeader(ArchiveType14Tab);
 								UpdateTabHeader(ArchiveType15Tab);
 							}
+							else
+								return;
 							break;
 						}
 					}

@@ -1435,7 +1435,8 @@ namespace App.Configuration
                                 break;
 
                             // Tabs 14 and 15 share one DLMS subcommand, so deleting either clears
-                            // both. This needs a second confirmation, and both headers are reset.
+                            // both. This needs a second confirmation, and both headers are reset;
+                            // a no there deletes nothing and ends the click without a message.
                             case 14:
                             case 15:
                                 potvrzeni = mainWindow.ShowConfirmDialog(CommonCore.Properties.Resources.sMazaniDLMSArchivy + TextLookup.jj(-103268337) + CommonCore.Properties.Resources.sPokracovat);
@@ -1446,6 +1447,8 @@ namespace App.Configuration
                                     ResetTabHeader(DlmsBasicTab);
                                     ResetTabHeader(DlmsMetrologyTab);
                                 }
+                                else
+                                    return;
                                 break;
                         }
 
