@@ -55,8 +55,9 @@ namespace App {
             conversionComboBox.SelectedIndex = 0;
 
             // Single.Parse throws when density is not a number. The first result is density
-            // multiplied by both Tag values of the first item.
-            resultTextBox.Text = String.Format(StringTable.Get(-434680670), Single.Parse(density) * ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[0] * ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[1]);
+            // multiplied by Tag[0] and divided by Tag[1] of the first item, as the to-result
+            // button converts.
+            resultTextBox.Text = String.Format(StringTable.Get(-434680670), Single.Parse(density) * ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[0] / ((double[])((ComboBoxItem)conversionComboBox.SelectedItem).Tag)[1]);
             inputTextBox.Text = String.Format(StringTable.Get(-434680670), density);
         }
 

@@ -39,9 +39,9 @@ namespace App.Resources
             // Must come before the next line, which reads SelectedItem. It also raises
             // SelectionChanged, which sets the units label's visibility.
             densityComboBox.SelectedIndex = 0;
-            // Left box holds value × air density × gas factor. For example, 2 with factors 1.5 and
-            // 0.5 gives 1.5. Right box holds value unchanged.
-            leftTextBox.Text = string.Format(Constants.MscFH, float.Parse(value) * (((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[0]) * (((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[1]));
+            // Left box holds value × air density ÷ gas factor, as the back button converts. For
+            // example, 2 with factors 1.5 and 0.5 gives 6. Right box holds value unchanged.
+            leftTextBox.Text = string.Format(Constants.MscFH, float.Parse(value) * (((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[0]) / (((double[])((ComboBoxItem)densityComboBox.SelectedItem).Tag)[1]));
             rightTextBox.Text = string.Format(Constants.MscFH, value);
         }
 
