@@ -131,6 +131,7 @@ namespace App.DeviceEditor
                     mCommsFirstNode.Items.Add(mTreeHeaderNode);
                 }
 
+                oTreeView.Items.Add(mCommsFirstNode);
                 TVDeSelectNodes(oTreeView, null, mCommsFirstNode);
             }
         }
