@@ -244,16 +244,26 @@ namespace App.ParamEditor
             // If correct value entered store as results
             if (!ref_ser.ValidateTextBox(ConnectTimeoutBox, AppConstants.FieldRole.Integer).IsInvalid)
             { Options.ConnectTimeout = (int)ref_ser.ValidateTextBox(ConnectTimeoutBox, AppConstants.FieldRole.Integer).Value; }
-            // Like ConnectTimeout above, a box that fails integer validation keeps the earlier
-            // value, 0 on a new dialog, and the dialog still closes.
+            else
+            { return; }
+            // Like ConnectTimeout above, a box that fails integer validation is left marked and
+            // the dialog stays open.
             if (!ref_ser.ValidateTextBox(CommandTimeoutBox, AppConstants.FieldRole.Integer).IsInvalid)
             { Options.CommandTimeout = (int)ref_ser.ValidateTextBox(CommandTimeoutBox, AppConstants.FieldRole.Integer).Value; }
+            else
+            { return; }
             if (!ref_ser.ValidateTextBox(RetryCountBox, AppConstants.FieldRole.Integer).IsInvalid)
             { Options.RetryCount = (int)ref_ser.ValidateTextBox(RetryCountBox, AppConstants.FieldRole.Integer).Value; }
+            else
+            { return; }
             if (!ref_ser.ValidateTextBox(MinPoolBox, AppConstants.FieldRole.Integer).IsInvalid)
             { Options.MinPool = (int)ref_ser.ValidateTextBox(MinPoolBox, AppConstants.FieldRole.Integer).Value; }
+            else
+            { return; }
             if (!ref_ser.ValidateTextBox(MaxPoolBox, AppConstants.FieldRole.Integer).IsInvalid)
             { Options.MaxPool = (int)ref_ser.ValidateTextBox(MaxPoolBox, AppConstants.FieldRole.Integer).Value; }
+            else
+            { return; }
             // Close
             this.DialogResult = true;
             this.Close();
