@@ -384,9 +384,16 @@ public sealed class DatabaseStore
         string cmd = TextLookup.jj(-103249857);
         SQLiteCommand dbcmd = new SQLiteCommand(cmd, con);
         dbcmd.ExecuteNonQuery();
-        cmd = TextLookup.jj(-103249466) + value5 + "','" + value6 + "','" + value7 + "','"
-            + value1 + "','" + value2 + "','" + value3 + "','" + value4 + "')";
+        // The values go as parameters, so the looked-up text loses the quote that opened the first one.
+        cmd = TextLookup.jj(-103249466).TrimEnd('\'') + "@p5, @p6, @p7, @p1, @p2, @p3, @p4)";
         dbcmd = new SQLiteCommand(cmd, con);
+        dbcmd.Parameters.AddWithValue("@p1", value1);
+        dbcmd.Parameters.AddWithValue("@p2", value2);
+        dbcmd.Parameters.AddWithValue("@p3", value3);
+        dbcmd.Parameters.AddWithValue("@p4", value4);
+        dbcmd.Parameters.AddWithValue("@p5", value5);
+        dbcmd.Parameters.AddWithValue("@p6", value6);
+        dbcmd.Parameters.AddWithValue("@p7", value7);
         dbcmd.ExecuteNonQuery();
         con.Close();
     }
@@ -451,8 +458,14 @@ public sealed class DatabaseStore
                     {
                         varPokus = (int)table.Rows[i].ItemArray[2];
                         varPokus++;
-                        cmd = TextLookup.jj(-103248018) + DateTime.Now.ToString(CalculatorApp.GetSettingOne()) + TextLookup.jj(-103248064) + varPokus.ToString() + TextLookup.jj(-103248727) + arg + TextLookup.jj(-103248717) + Convert.ToBase64String(ms.ToArray()) + TextLookup.jj(-103248763) + type + TextLookup.jj(-103248660);
+                        // The values go as parameters, so the looked-up texts lose the quotes around them.
+                        cmd = TextLookup.jj(-103248018).TrimEnd('\'') + "@p0" + TextLookup.jj(-103248064).Trim('\'') + "@p1" + TextLookup.jj(-103248727).Trim('\'') + "@p2" + TextLookup.jj(-103248717).Trim('\'') + "@p3" + TextLookup.jj(-103248763).Trim('\'') + "@p4" + TextLookup.jj(-103248660).TrimStart('\'');
                         SQLiteCommand dbcmd2 = new SQLiteCommand(cmd, con);
+                        dbcmd2.Parameters.AddWithValue("@p0", DateTime.Now.ToString(CalculatorApp.GetSettingOne()));
+                        dbcmd2.Parameters.AddWithValue("@p1", varPokus.ToString());
+                        dbcmd2.Parameters.AddWithValue("@p2", arg);
+                        dbcmd2.Parameters.AddWithValue("@p3", Convert.ToBase64String(ms.ToArray()));
+                        dbcmd2.Parameters.AddWithValue("@p4", type);
                         dbcmd2.ExecuteNonQuery();
                         nasel = true;
                         break;
@@ -462,8 +475,13 @@ public sealed class DatabaseStore
 
             if (!nasel)
             {
-                cmd = TextLookup.jj(-103248668) + DateTime.Now.ToString() + "','" + type + "','" + varPokus.ToString() + "','" + arg + "','" + Convert.ToBase64String(ms.ToArray()) + "')";
+                cmd = TextLookup.jj(-103248668).TrimEnd('\'') + "@p0, @p1, @p2, @p3, @p4)";
                 SQLiteCommand dbcmd2 = new SQLiteCommand(cmd, con);
+                dbcmd2.Parameters.AddWithValue("@p0", DateTime.Now.ToString());
+                dbcmd2.Parameters.AddWithValue("@p1", type);
+                dbcmd2.Parameters.AddWithValue("@p2", varPokus.ToString());
+                dbcmd2.Parameters.AddWithValue("@p3", arg);
+                dbcmd2.Parameters.AddWithValue("@p4", Convert.ToBase64String(ms.ToArray()));
                 dbcmd2.ExecuteNonQuery();
             }
         }

@@ -97,10 +97,11 @@ namespace App.Resources
 
             // The source is multiplied by the preset factor, then mapped out of the selected unit
             // and into the default unit. For example, source 10, factor 1, selected offset 0 and
-            // digit 2 give 5. A default digit of 3 and offset 1 then give 16.
+            // digit 2 give 5. A default digit of 3 and offset 1 then give 16. Reverse undoes these
+            // steps in the opposite order, so 16 gives back 10.
             if (sender == ConvertButton)
             {
-                if (!mainWindow.ValidateInput(SourceTextBox, ConfigTables.ColumnType.Double).isSuccess)
+                if (SourceTextBox.Text != string.Empty && !mainWindow.ValidateInput(SourceTextBox, ConfigTables.ColumnType.Double).isSuccess)
                 {
                     ResultTextBox.Text = string.Format("{0}",
                         ((((double)mainWindow.ValidateInput(SourceTextBox, ConfigTables.ColumnType.Double).payload)
@@ -120,24 +121,24 @@ namespace App.Resources
 
             if (sender == ReverseButton)
             {
-                if (!mainWindow.ValidateInput(SourceTextBox, ConfigTables.ColumnType.Double).isSuccess)
+                if (ResultTextBox.Text != string.Empty && !mainWindow.ValidateInput(ResultTextBox, ConfigTables.ColumnType.Double).isSuccess)
                 {
                     SourceTextBox.Text = string.Format("{0}",
                         (
                          (
                             ((double)mainWindow.ValidateInput(ResultTextBox, ConfigTables.ColumnType.Double).payload)
-                            *
-                            DigitJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
-                            +
-                            OffsetJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
+                            -
+                            OffsetJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
                          )
                             /
-                        PrepocetSpalnehoTepla[PresetCombo.SelectedIndex]
-                            -
-                        OffsetJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
+                        DigitJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
+                            *
+                        DigitJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
+                            +
+                        OffsetJednotek[(UNIT)(UnitCombo.SelectedIndex + FirstUnit)]
                         )
                             /
-                        DigitJednotek[parametry.SystemData.TypSpalneTeploDefaultJednotka]
+                        PrepocetSpalnehoTepla[PresetCombo.SelectedIndex]
                         );
                 }
             }
