@@ -122,7 +122,7 @@ namespace App {
             // the buttons or the constructor leaves OK as it is. Clearing a box does not change OK
             // either.
             if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != String.Empty) {
-                if (((TextBox)sender).Text != string.Empty && !mainWindow.ValidateTextBox((TextBox)sender, DisplayMode.FieldIndex.T_Int32).HasError)
+                if (((TextBox)sender).Text != string.Empty && !mainWindow.ValidateTextBox((TextBox)sender, DisplayMode.FieldIndex.T_Float).HasError)
                 {
                     okButton.IsEnabled = true;
                 } else {
