@@ -119,9 +119,8 @@ namespace App {
 
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e) {
             // Only edits in the focused box change OK, so text written into the unfocused box by
-            // the buttons or the constructor leaves OK as it is. Clearing a box does not change OK
-            // either.
-            if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != String.Empty) {
+            // the buttons or the constructor leaves OK as it is. Clearing a box disables OK.
+            if (((TextBox)sender).IsFocused) {
                 if (((TextBox)sender).Text != string.Empty && !mainWindow.ValidateTextBox((TextBox)sender, DisplayMode.FieldIndex.T_Float).HasError)
                 {
                     okButton.IsEnabled = true;

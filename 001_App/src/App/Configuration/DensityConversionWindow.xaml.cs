@@ -124,17 +124,14 @@ namespace App.Configuration
         private void TextBox_TextChanged(object t, System.Windows.Controls.TextChangedEventArgs n)
         {
             // Only typing by the user counts here. Text written by the arrow buttons arrives
-            // without focus and leaves OK as it is, and so does an emptied box.
+            // without focus and leaves OK as it is; an emptied box disables OK.
             if (((TextBox)t).IsFocused)
             {
-                if (((TextBox)t).Text != string.Empty)
+                if (((TextBox)t).Text != string.Empty && mainWindow.ParseField(((TextBox)t), ViewModes.FieldKind.Number).HasError == false)
                 {
-                    if (((TextBox)t).Text != string.Empty && mainWindow.ParseField(((TextBox)t), ViewModes.FieldKind.Number).HasError == false)
-                    {
-                        okButton.IsEnabled = true;
-                    }
-                    else { okButton.IsEnabled = false; }
+                    okButton.IsEnabled = true;
                 }
+                else { okButton.IsEnabled = false; }
             }
         }
 

@@ -117,9 +117,9 @@ namespace App.Resources
 
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // Only typing in the focused box changes OK. Text set by code or conversions, and
-            // empty text, leave it as it was.
-            if (((TextBox)sender).IsFocused && ((TextBox)sender).Text != string.Empty)
+            // Only typing in the focused box changes OK. Text set by code or conversions leaves it
+            // as it was; empty text disables it.
+            if (((TextBox)sender).IsFocused)
             {
                 if (((TextBox)sender).Text != string.Empty && !mainWindow.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Uint).isSuccess)
                 {
