@@ -427,7 +427,8 @@ public sealed class DatabaseStore
         con.Open();
         SQLiteCommand dbcmd = new SQLiteCommand("DROP TABLE IF EXISTS CachedData", con);
         dbcmd.ExecuteNonQuery();
-        string cmd = "DROP TABLE IF EXISTS " + param.VyrobniCisloPristrojeText;
+        // The serial is all digits, which SQLite takes as a table name only in quotes.
+        string cmd = "DROP TABLE IF EXISTS \"" + param.VyrobniCisloPristrojeText + "\"";
         SQLiteCommand dbcmd2 = new SQLiteCommand(cmd, con);
         dbcmd2.ExecuteNonQuery();
         string insert = TextLookup.jj(-103248262) + DateTime.Now.ToString() + "','" + ((byte)((OBJEKTDATA)param).Typ).ToString() + "','" + param.VyrobniCisloPristrojeText + "','" + Convert.ToBase64String(data) + "','" + param.CRC_KonfiguraceModulu.ToString() + "')";

@@ -138,6 +138,29 @@ public class CalculatorAppTests
         }
     }
 
+    // Fault: a module read is kept in the station's database; the table named by the device's
+    // serial, which is all digits, is dropped first (the stand-in's token insert fails after it).
+    [Fact]
+    public void DatabaseStore_SaveSystemData_DropsTheTableOfADigitSerial()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".db3");
+        string connection = "Data Source=" + file;
+        try
+        {
+            DatabaseStore store = new DatabaseStore();
+            store.ExecuteCommand("CREATE TABLE \"0184512345\" (Data TEXT)", connection);
+
+            Record.Exception(() => store.SaveSystemData(connection, new SYSTEMDATAKONST { VyrobniCisloPristrojeText = "0184512345" }, new byte[] { 1, 2 }));
+
+            Assert.False(store.TableExists(connection, "0184512345"));
+        }
+        finally
+        {
+            SQLiteConnection.ClearAllPools();
+            File.Delete(file);
+        }
+    }
+
     // Job: a quick-button map element shown as a row of the Modbus map grid (an unknown element
     // shows its address split into its parts).
     [Fact]
