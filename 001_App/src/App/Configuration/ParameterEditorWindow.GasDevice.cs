@@ -26,7 +26,7 @@ namespace App.Configuration
 
 		private bool MatchesTemperatureAddress(OBJEKTCISLODATA item)
 		{
-			return ((OBJEKTDATA)item).Typ == TYP.TERMOMETR && ((ANALOGDATA)item).VolaniOZP == (this.Filter.CoefficientConverter1 != null ? this.Filter.CoefficientConverter1.AdresaDatTeploty.TypCisloObjekt : null);
+			return ((OBJEKTDATA)item).Typ == TYP.MANOMETR && ((ANALOGDATA)item).VolaniOZP == (this.Filter.CoefficientConverter1 != null ? this.Filter.CoefficientConverter1.AdresaDatTeploty.TypCisloObjekt : null);
 		}
 
 		private async Task<TLAKELGASDATA> AddGasDeviceAsync(TYP? selectedType)
