@@ -138,7 +138,7 @@ namespace App.Configuration
 			/// The useFile button opens the typed path if that file exists. Otherwise, including
 			/// when the box is empty, it opens the newest file in ArchiveFolder.
 			/// </summary>
-			private async void OtevriSouborProtokol(object sender, RoutedEventArgs e)
+			private void OtevriSouborProtokol(object sender, RoutedEventArgs e)
 			{
 				if (sender == useFileButton)
 				{
@@ -154,7 +154,7 @@ namespace App.Configuration
 				else
 				{
 					mainWindow.contentGrid.IsEnabled = false;
-					await RunActionAsync(sender);
+					RunActionAsync(sender);
 					mainWindow.contentGrid.IsEnabled = true;
 				}
 			}
@@ -164,7 +164,7 @@ namespace App.Configuration
 			/// Before branching it remembers the list index and port index so the finally block can
 			/// restore them.
 			/// </summary>
-			internal async System.Threading.Tasks.Task RunActionAsync(object sender)
+			internal async void RunActionAsync(object sender)
 			{
 				ICommunicationChannel channel = null;
 
