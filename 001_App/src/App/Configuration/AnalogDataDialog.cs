@@ -257,7 +257,9 @@ namespace App.Configuration
             if (((TextBox)sender).IsFocused)
             {
                 var check = ((TextBox)sender).Text != string.Empty && 
-                    !this.Validator.ParseField((TextBox)sender, ViewModes.FieldKind.NEREZERV).HasError;
+                    !this.Validator.ParseField((TextBox)sender, ViewModes.FieldKind.NEREZERV).HasError &&
+                    double.TryParse(this.RawMinBox.Text, out _) && double.TryParse(this.RawMaxBox.Text, out _) &&
+                    double.TryParse(this.MinValueBox.Text, out _) && double.TryParse(this.MaxValueBox.Text, out _);
 
                 if (check == true)
                 {
