@@ -156,12 +156,12 @@ namespace App.Resources
         }
 
         /// <summary>
-        /// Only the focused box changes OK. Text set by a conversion button leaves it alone, and so
-        /// does clearing the box.
+        /// Only the focused box changes OK. Text set by a conversion button leaves it alone;
+        /// clearing the box disables OK.
         /// </summary>
         private void TextBoxControler_OK(object sender, TextChangedEventArgs e)
         {
-            if ((((TextBox)sender).IsFocused) && (((TextBox)sender).Text != string.Empty))
+            if (((TextBox)sender).IsFocused)
             {
                 if ((((TextBox)sender).Text != string.Empty) && mainWindow.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Double).isSuccess != true)
                 {
