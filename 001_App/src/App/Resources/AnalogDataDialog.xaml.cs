@@ -260,7 +260,9 @@ namespace App.Resources
             if (((TextBox)sender).IsFocused)
             {
                 var check = ((TextBox)sender).Text != string.Empty && 
-                    !this.Validator.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Double).isSuccess;
+                    !this.Validator.ValidateInput((TextBox)sender, ConfigTables.ColumnType.Double).isSuccess &&
+                    double.TryParse(this.RawMinBox.Text, out _) && double.TryParse(this.RawMaxBox.Text, out _) &&
+                    double.TryParse(this.MinValueBox.Text, out _) && double.TryParse(this.MaxValueBox.Text, out _);
 
                 if (check == true)
                 {
