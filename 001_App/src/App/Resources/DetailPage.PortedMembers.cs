@@ -6486,7 +6486,7 @@ namespace App.Resources
 
 		private bool MatchesTemperatureAddress(OBJEKTCISLODATA item)
 		{
-			return ((OBJEKTDATA)item).Typ == TYP.TERMOMETR && ((ANALOGDATA)item).VolaniOZP == (this.haz.CoefficientConverter1 != null ? this.haz.CoefficientConverter1.AdresaDatTeploty.TypCisloObjekt : null);
+			return ((OBJEKTDATA)item).Typ == TYP.MANOMETR && ((ANALOGDATA)item).VolaniOZP == (this.haz.CoefficientConverter1 != null ? this.haz.CoefficientConverter1.AdresaDatTeploty.TypCisloObjekt : null);
 		}
 
 		private async Task<TLAKELGASDATA> AddGasDeviceAsync(TYP? selectedType)
