@@ -195,7 +195,6 @@ namespace App.ParamEditor
         {
             Decimal,
             NumericValue,
-            Integer,
             Int32,
             Double,
             Float,
@@ -215,6 +214,8 @@ namespace App.ParamEditor
             Codeword,
             HexUInt16,
             HexByte,
+            // The connection dialog's timeout and pool boxes, read back as int.
+            Integer = Int32,
         }
 
         public enum InputKind

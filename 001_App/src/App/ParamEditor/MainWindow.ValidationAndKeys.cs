@@ -89,7 +89,6 @@ namespace App.ParamEditor
             {
                 switch (fieldRole)
                 {
-                    case AppConstants.FieldRole.Integer:
                     case AppConstants.FieldRole.Int32:
                         // Both calls parse with the current culture, so Parse cannot fail once
                         // TryParse has succeeded; the same holds in every branch below.
