@@ -193,8 +193,6 @@ namespace App.ParamEditor
 
         public enum FieldRole
         {
-            Decimal,
-            NumericValue,
             Int32,
             Double,
             Float,
@@ -208,14 +206,20 @@ namespace App.ParamEditor
             Hexa_UInt16,
             Hexa_Byte,
             String_Hexa,
-            Real,
             Number,
-            CV,
-            Codeword,
-            HexUInt16,
-            HexByte,
-            // The connection dialog's timeout and pool boxes, read back as int.
+            // The names the callers give the roles ValidateTextBox reads, each parsed as the type
+            // its callers cast to, as the twin windows parse the same boxes: the connection
+            // dialog's timeout and pool boxes as int, the calorific value, density and gas
+            // composition as float, the trend's edited value as double, the CRC seed and the lock
+            // permission as hex, and the codeword keeps its text.
             Integer = Int32,
+            Decimal = Float,
+            Real = Float,
+            CV = Float,
+            NumericValue = Double,
+            HexUInt16 = Hexa_UInt16,
+            HexByte = Hexa_Byte,
+            Codeword = String_Hexa,
         }
 
         public enum InputKind
