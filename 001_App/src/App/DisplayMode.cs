@@ -212,6 +212,9 @@ namespace App
 
         public enum FieldIndex
         {
+            // First, so value 0 (the tariff window's number boxes pass (FieldIndex)0 and read the
+            // value back as int) parses as int.
+            Int,
             SerialNumber,
             Integer,
             Double,
@@ -239,7 +242,6 @@ namespace App
             T_Int32,
             AplikacniParametry,
             UnsignedNumber,
-            Int,
             Short,
             UInt,
             UShort,
