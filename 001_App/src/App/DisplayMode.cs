@@ -215,30 +215,20 @@ namespace App
             // First, so value 0 (the tariff window's number boxes pass (FieldIndex)0 and read the
             // value back as int) parses as int.
             Int,
-            SerialNumber,
-            Integer,
             Double,
             Float,
-            UInt16,
             IpAddressWithPort,
             IpAddress,
-            UInt32,
             Byte,
             SByte,
-            Codeword,
             Char,
-            Hex16,
-            BinaryByte,
             SN_2_297_Hex,
             INT,
-            None,
             T_UInt32,
             T_Float,
-            Nastaveni,
             Decimal,
             Number,
             RecordCount,
-            zadanaZmena,
             T_Int32,
             AplikacniParametry,
             UnsignedNumber,
@@ -249,7 +239,23 @@ namespace App
             HexUShort,
             HexUInt,
             Alphanumeric,
-            Endpoint
+            Endpoint,
+            // The names the callers give the kinds ValidateTextBox reads, each parsed as the type
+            // its callers cast to, as the twin windows parse the same boxes: the serial numbers,
+            // PLMN and DLMS times as UInt32, the timeout, status and password boxes as int, the
+            // port, address and time boxes as UInt16, the archive period as double, the tap
+            // change as byte, the CRC seed and the lock permission as hex (the page shows them
+            // so), and the codeword keeps its text.
+            SerialNumber = UInt,
+            UInt32 = UInt,
+            Integer = Int,
+            None = Int,
+            UInt16 = UShort,
+            Nastaveni = Double,
+            zadanaZmena = Byte,
+            Hex16 = HexUShort,
+            BinaryByte = HexByte,
+            Codeword = Alphanumeric
         }
 
         public enum FileOperation
