@@ -988,7 +988,7 @@ namespace App
         /// </summary>
         private void TapSlider_ValueChanged(object sender, TextChangedEventArgs e)
         {
-            if (WinParam.ValidateTextBox((TextBox)sender, DisplayMode.FieldIndex.zadanaZmena).HasError)
+            if (!WinParam.ValidateTextBox((TextBox)sender, DisplayMode.FieldIndex.zadanaZmena).HasError)
             {
                 olData.mod = Convert.ToByte(WinParam.ValidateTextBox((TextBox)sender, DisplayMode.FieldIndex.zadanaZmena).Value);
             }
