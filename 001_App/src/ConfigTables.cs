@@ -678,11 +678,12 @@ public static partial class ConfigTables
     }
 
     /// <summary>
-    /// The kind of value a text box must hold (also called FieldIndex by its callers).
+    /// The kind of value a text box must hold (also called FieldIndex by its callers). Int is
+    /// first: the callers that pass default(ColumnType) read the value back as int.
     /// </summary>
     public enum ColumnType
     {
-        String, Byte, SByte, Char, Short, UShort, Int, UInt, UInt32, Float, Double, Hex,
+        Int, Byte, SByte, Char, Short, UShort, String, UInt, UInt32, Float, Double, Hex,
         hex_ushort_value = UShort,
         charValue = Char, ushortValue = Short, floatValue = Float, OCELO = Int, Integer = Int,
         Neg_Double = Double, Value = Double, SerialNumber = UInt, uint32_value = UInt, byte_value = Byte,
