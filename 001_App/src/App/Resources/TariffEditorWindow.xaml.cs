@@ -972,7 +972,7 @@ namespace App.Resources
             foreach (DataRow row in this.tables[index].Rows)
             {
                 TemplateTarifni tarif = new TemplateTarifni(row);
-                bool condition = !this.mainWindow.ValidateInput((TextBox)sender, default(ConfigTables.ColumnType)).isSuccess;
+                bool condition = this.mainWindow.ValidateInput((TextBox)sender, default(ConfigTables.ColumnType)).isSuccess;
                 if (condition)
                 {
                     continue;
