@@ -683,8 +683,8 @@ public static partial class ConfigTables
     /// </summary>
     public enum ColumnType
     {
-        Int, Byte, SByte, Char, Short, UShort, String, UInt, UInt32, Float, Double, Hex,
-        hex_ushort_value = UShort,
+        Int, Byte, SByte, Char, Short, UShort, String, UInt, Float, Double, Hex,
+        hex_ushort_value = UShort, UInt32 = UInt,
         charValue = Char, ushortValue = Short, floatValue = Float, OCELO = Int, Integer = Int,
         Neg_Double = Double, Value = Double, SerialNumber = UInt, uint32_value = UInt, byte_value = Byte,
         hex_uint32_value = Hex, Uint = Float
