@@ -11120,9 +11120,11 @@ namespace App.Resources
                         ((DSFGKLIENTDATA)hcu).archGroupNames[1] = ArchGroupName2Box.Text;
                     }
 
+                    // Hex gives a uint; the box takes four hex digits (Code2Box two), so the
+                    // narrowing keeps every digit typed.
                     if (sender == Code4Box1 && !hcb.ValidateInput(Code4Box1, ConfigTables.ColumnType.Hex).isSuccess)
                     {
-                        ((DSFGKLIENTDATA)hcu).CRC_seed = (ushort)hcb.ValidateInput(Code4Box1, ConfigTables.ColumnType.Hex).payload;
+                        ((DSFGKLIENTDATA)hcu).CRC_seed = (ushort)(uint)hcb.ValidateInput(Code4Box1, ConfigTables.ColumnType.Hex).payload;
                     }
                     if (sender == Code4Box2 && !hcb.ValidateInput(Code4Box2, ConfigTables.ColumnType.UShort).isSuccess)
                     {
@@ -11144,7 +11146,7 @@ namespace App.Resources
 
                     if (sender == Code2Box && !hcb.ValidateInput(Code2Box, ConfigTables.ColumnType.Hex).isSuccess)
                     {
-                        ((DLMSSERVERDATA)hcu).IM_assocLockSetup.permission = (byte)hcb.ValidateInput(Code2Box, ConfigTables.ColumnType.Hex).payload;
+                        ((DLMSSERVERDATA)hcu).IM_assocLockSetup.permission = (byte)(uint)hcb.ValidateInput(Code2Box, ConfigTables.ColumnType.Hex).payload;
                     }
                     if (sender == CodeBox10B && !hcb.ValidateInput(CodeBox10B, ConfigTables.ColumnType.UInt).isSuccess)
                     {
