@@ -88,9 +88,9 @@ namespace App.Configuration {
             int selectedKind = this.valueKind;
             kind = selectedKind;
             if (kind == 0) {
-                bool isValidSerial = !this.mainWindow.ParseField(this.valueBox, ViewModes.FieldKind.Integer).HasError;
+                bool isValidSerial = !this.mainWindow.ParseField(this.valueBox, ViewModes.FieldKind.SerialNumber).HasError;
                 if (isValidSerial) {
-                    this.result.serialNumber = ((uint)(this.mainWindow.ParseField(this.valueBox, ViewModes.FieldKind.Integer).Value));
+                    this.result.serialNumber = ((uint)(this.mainWindow.ParseField(this.valueBox, ViewModes.FieldKind.SerialNumber).Value));
                     this.confirmButton.IsEnabled = true;
                 }
             }
