@@ -297,11 +297,13 @@ namespace App
         }
         private void OnRangeTextChanged(object sender, TextChangedEventArgs e)
         {
-            // Only a focused box is checked, so text set by code leaves the OK button
-            // as it is, and clearing a box disables it.
+            // Only a focused box's edit changes the OK button, so text set by code leaves it
+            // as it is; OK is enabled only while all four range boxes hold a number.
             if (((System.Windows.Controls.TextBox)(sender)).IsFocused)
             {
-                if (((System.Windows.Controls.TextBox)(sender)).Text != string.Empty && !owner.ValidateTextBox((System.Windows.Controls.TextBox)(sender), DisplayMode.FieldIndex.Number).HasError)
+                if (((System.Windows.Controls.TextBox)(sender)).Text != string.Empty && !owner.ValidateTextBox((System.Windows.Controls.TextBox)(sender), DisplayMode.FieldIndex.Number).HasError &&
+                    double.TryParse(this.workingMinBox.Text, out _) && double.TryParse(this.workingMaxBox.Text, out _) &&
+                    double.TryParse(this.rangeMinBox.Text, out _) && double.TryParse(this.rangeMaxBox.Text, out _))
                     okButton.IsEnabled = true;
                 else
                     okButton.IsEnabled = false;
