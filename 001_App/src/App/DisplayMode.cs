@@ -227,7 +227,6 @@ namespace App
             T_UInt32,
             T_Float,
             Decimal,
-            Number,
             RecordCount,
             T_Int32,
             AplikacniParametry,
@@ -243,7 +242,7 @@ namespace App
             // The names the callers give the kinds ValidateTextBox reads, each parsed as the type
             // its callers cast to, as the twin windows parse the same boxes: the serial numbers,
             // PLMN and DLMS times as UInt32, the timeout, status and password boxes as int, the
-            // port, address and time boxes as UInt16, the archive period as double, the tap
+            // port, address and time boxes as UInt16, the archive period and the analog range as double, the tap
             // change as byte, the CRC seed and the lock permission as hex (the page shows them
             // so), and the codeword keeps its text.
             SerialNumber = UInt,
@@ -252,6 +251,7 @@ namespace App
             None = Int,
             UInt16 = UShort,
             Nastaveni = Double,
+            Number = Double,
             zadanaZmena = Byte,
             Hex16 = HexUShort,
             BinaryByte = HexByte,

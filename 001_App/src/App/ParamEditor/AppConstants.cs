@@ -206,16 +206,16 @@ namespace App.ParamEditor
             Hexa_UInt16,
             Hexa_Byte,
             String_Hexa,
-            Number,
             // The names the callers give the roles ValidateTextBox reads, each parsed as the type
             // its callers cast to, as the twin windows parse the same boxes: the connection
-            // dialog's timeout and pool boxes as int, the calorific value, density and gas
-            // composition as float, the trend's edited value as double, the CRC seed and the lock
+            // dialog's timeout and pool boxes as int, the calorific value, density (also the density
+            // dialog's boxes) and gas composition as float, the trend's edited value as double, the CRC seed and the lock
             // permission as hex, and the codeword keeps its text.
             Integer = Int32,
             Decimal = Float,
             Real = Float,
             CV = Float,
+            Number = Float,
             NumericValue = Double,
             HexUInt16 = Hexa_UInt16,
             HexByte = Hexa_Byte,
