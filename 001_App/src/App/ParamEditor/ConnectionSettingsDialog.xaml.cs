@@ -28,8 +28,8 @@ namespace App.ParamEditor
         public ConnectionOptions Options = new ConnectionOptions();
 
         /// <summary>
-        /// With no grid, only the first database is preselected; with a grid, the selected row
-        /// prefills every field.
+        /// With no grid or no selected row, only the first database is preselected; with a
+        /// selected row, that row prefills every field.
         /// </summary>
         public ConnectionSettingsDialog
             (
@@ -49,7 +49,7 @@ namespace App.ParamEditor
             // SelectedValue.
             DatabaseCombo.SelectedIndex = 0;
 
-            if (dg1 != null)
+            if (dg1 != null && dg1.SelectedIndex != -1)
             {
                 // Prefill reads dt1.Rows directly, so it needs a DataView-backed grid with a
                 // selected row.
