@@ -9,7 +9,8 @@ namespace App.ParamEditor
     // Exists in this program under no name (the calculator's CalorificValueDialog is the same
     // dialog at the same button): its plainest working form. The editor's calorific value starts in
     // both boxes; Convert turns the source, given in the chosen unit and gas preset, into the
-    // system's default calorific unit, and OK hands the result back as LastInput.
+    // system's default calorific unit, and OK hands the result back as LastInput (a result that is
+    // no number keeps the dialog open, as the editor parses it).
     public sealed class TextInputDialog : Window
     {
         public sealed class InputResult
@@ -42,7 +43,7 @@ namespace App.ParamEditor
             Button convertButton = new Button { Content = "=" };
             convertButton.Click += OnConvertClick;
             Button okButton = new Button { Content = "OK", IsDefault = true };
-            okButton.Click += (sender, e) => { Result.LastInput = resultBox.Text; DialogResult = true; };
+            okButton.Click += (sender, e) => { if (mainWindow.ValidateTextBox(resultBox, AppConstants.FieldRole.CV).IsInvalid) return; Result.LastInput = resultBox.Text; DialogResult = true; };
             StackPanel panel = new StackPanel { Margin = new Thickness(10) };
             foreach (UIElement element in new UIElement[] { sourceBox, unitCombo, presetCombo, convertButton, resultBox, okButton })
                 panel.Children.Add(element);
