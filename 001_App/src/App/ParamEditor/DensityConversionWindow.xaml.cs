@@ -59,11 +59,12 @@ namespace App.ParamEditor
 
         /// <summary>
         /// All three buttons share this handler, which dispatches on the sender. Each arrow needs
-        /// both boxes non-empty and converts only when ius is false.
+        /// both boxes non-empty and converts only when ius is false. OK needs a number in the
+        /// result box, which the caller parses.
         /// </summary>
         private void Tlacitko_Click(object k, RoutedEventArgs q)
         {
-            if (k == OkButton)
+            if (k == OkButton && !mainWindow.ValidateTextBox(ResultBox, AppConstants.FieldRole.Real).IsInvalid)
             {
                 Result.ResultText = string.Format(StringLookup.ws(-787214132), ResultBox.Text);
                 DialogResult = true;
