@@ -69,10 +69,11 @@ namespace App {
         }
 
         private void Button_Click(object sender, RoutedEventArgs e) {
-            if (sender == okButton) {
+            if (sender == okButton && !mainWindow.ValidateTextBox(inputTextBox, DisplayMode.FieldIndex.T_Float).HasError) {
 
                 // Returns the input box text, not the result box, formatted with the same table
-                // string.
+                // string; an input box that holds no number keeps the window open, as an edit of
+                // the result box alone enables OK and the density edit parses the input.
                 Output.Value = String.Format(StringTable.Get(-434680670), inputTextBox.Text);
                 DialogResult = true;
             }
