@@ -242,8 +242,8 @@ namespace App
             // The names the callers give the kinds ValidateTextBox reads, each parsed as the type
             // its callers cast to, as the twin windows parse the same boxes: the serial numbers,
             // PLMN and DLMS times as UInt32, the timeout, status and password boxes as int, the
-            // port, address and time boxes as UInt16, the archive period and the analog range as double, the tap
-            // change as byte, the CRC seed and the lock permission as hex (the page shows them
+            // port, address and time boxes as UInt16, the archive battery rate and the analog range as double, the tap
+            // change as byte, the CRC seed and the lock permission as hex (the twins show them
             // so), and the codeword keeps its text.
             SerialNumber = UInt,
             UInt32 = UInt,
