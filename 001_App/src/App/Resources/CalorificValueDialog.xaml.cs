@@ -88,8 +88,9 @@ namespace App.Resources
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            // Setting DialogResult closes the window when it was opened with ShowDialog.
-            if (sender == OkButton)
+            // Setting DialogResult closes the window when it was opened with ShowDialog. A result
+            // box that holds no number keeps the window open, as its caller parses that text.
+            if (sender == OkButton && !mainWindow.ValidateInput(ResultTextBox, ConfigTables.ColumnType.Double).isSuccess)
             {
                 Result.Value = string.Format("{0}", ResultTextBox.Text);
                 DialogResult = true;
