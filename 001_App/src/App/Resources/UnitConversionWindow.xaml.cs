@@ -72,7 +72,9 @@ namespace App.Resources
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            if (sender == okButton)
+            // A right box that holds no number keeps the window open, as its caller reads that
+            // text as a float.
+            if (sender == okButton && !mainWindow.ValidateInput(rightTextBox, ConfigTables.ColumnType.Float).isSuccess)
             {
                 // Callers read result.Value after a true DialogResult. Setting it closes a dialog
                 // opened with ShowDialog.
