@@ -124,10 +124,11 @@ namespace App.Configuration
         private void TextBox_TextChanged(object t, System.Windows.Controls.TextChangedEventArgs n)
         {
             // Only typing by the user counts here. Text written by the arrow buttons arrives
-            // without focus and leaves OK as it is; an emptied box disables OK.
+            // without focus and leaves OK as it is; an emptied box disables OK, and so does a
+            // standard box, the text OK hands on, that holds no number.
             if (((TextBox)t).IsFocused)
             {
-                if (((TextBox)t).Text != string.Empty && mainWindow.ParseField(((TextBox)t), ViewModes.FieldKind.Number).HasError == false)
+                if (((TextBox)t).Text != string.Empty && mainWindow.ParseField(((TextBox)t), ViewModes.FieldKind.Number).HasError == false && mainWindow.ParseField(standardTextBox, ViewModes.FieldKind.Number).HasError == false)
                 {
                     okButton.IsEnabled = true;
                 }
