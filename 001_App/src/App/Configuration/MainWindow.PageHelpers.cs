@@ -103,6 +103,7 @@ namespace App.Configuration
                 case ViewModes.FieldKind.Delitko:
                 case ViewModes.FieldKind.Number:
                 case ViewModes.FieldKind.fractional3:
+                case ViewModes.FieldKind.NEREZERV:
                     { double v; ok = double.TryParse(text, NumberStyles.Float, culture, out v); result.Value = v; }
                     break;
                 case ViewModes.FieldKind.IpAddress:
