@@ -229,7 +229,6 @@ namespace App
             Decimal,
             RecordCount,
             T_Int32,
-            AplikacniParametry,
             UnsignedNumber,
             Short,
             UInt,
@@ -242,9 +241,9 @@ namespace App
             // The names the callers give the kinds ValidateTextBox reads, each parsed as the type
             // its callers cast to, as the twin windows parse the same boxes: the serial numbers,
             // PLMN and DLMS times as UInt32, the timeout, status and password boxes as int, the
-            // port, address and time boxes as UInt16, the archive battery rate and the analog range as double, the tap
-            // change as byte, the CRC seed and the lock permission as hex (the twins show them
-            // so), and the codeword keeps its text.
+            // port, address and time boxes as UInt16, the archive battery rate, the analog range
+            // and the readings' edited value as double, the tap change as byte, the CRC seed and
+            // the lock permission as hex (the twins show them so), and the codeword keeps its text.
             SerialNumber = UInt,
             UInt32 = UInt,
             Integer = Int,
@@ -252,6 +251,7 @@ namespace App
             UInt16 = UShort,
             Nastaveni = Double,
             Number = Double,
+            AplikacniParametry = Double,
             zadanaZmena = Byte,
             Hex16 = HexUShort,
             BinaryByte = HexByte,

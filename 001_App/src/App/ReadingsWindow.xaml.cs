@@ -784,9 +784,9 @@ namespace App
             if (e.EditingElement is TextBox)
             {
                 valueEdited = true;
-                if (mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.Double).HasError == false)
+                if (mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).HasError == false)
                 {
-                    EditedValue = (double)mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.Double).Value;
+                    EditedValue = (double)mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).Value;
                 }
                 ((DataRowView)ValuesGrid.SelectedItem).Row.SetField(2, EditedValue);
             }

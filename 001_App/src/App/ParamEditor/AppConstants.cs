@@ -208,9 +208,9 @@ namespace App.ParamEditor
             String_Hexa,
             // The names the callers give the roles ValidateTextBox reads, each parsed as the type
             // its callers cast to, as the twin windows parse the same boxes: the connection
-            // dialog's timeout and pool boxes as int, the calorific value, density (also the density
-            // dialog's boxes) and gas composition as float, the trend's edited value as double, the CRC seed and the lock
-            // permission as hex, and the codeword keeps its text.
+            // dialog's timeout and pool boxes as int, the calorific value, density (also the
+            // density dialog's boxes) and gas composition as float, the trend's edited value as
+            // double, the CRC seed and the lock permission as hex, and the codeword keeps its text.
             Integer = Int32,
             Decimal = Float,
             Real = Float,
