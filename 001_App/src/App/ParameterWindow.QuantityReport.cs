@@ -207,6 +207,16 @@ namespace App
 
 			win.AppendLabelTexts();
 
+			foreach (List<string> row in BuildRows(overloadObjects, Telves.Comms.Core.Enums.TYP.OVERLOAD_OBJECT.ToString()))
+			{
+				win.firstLineText.Text += row[0] + "\n";
+				win.secondLineText.Text += row[1] + "\n";
+				win.thirdLineText.Text += row[2] + "\n";
+				win.fourthLineText.Text += row[3] + "\n";
+			}
+
+			win.AppendLabelTexts();
+
 			foreach (List<string> row in BuildRows(voltageLines, "4c3206f1084e4e96ebfaaa8d402e1d9dc523c7b06949d60a2a793f11fce3fb4f1"))
 			{
 				win.firstLineText.Text += row[0] + "\n";
