@@ -77,12 +77,13 @@ namespace App
             {
                 if (item.TypOkna != windowType) continue;
                 // For MODBUS_MBUS_MODUL objects each module number has its own entry: number 0
-                // takes MODBUS_MBUS_MODUL_1 and number 1 takes MODBUS_MBUS_MODUL_2. Because found
-                // is set before the check, a non-matching entry is still kept. Example: entries A
-                // (MODUL_1) then B (MODUL_2) with Cislo 1 give found = A, no break, then found = B
-                // and break. If nothing matches, the last entry of windowType remains.
+                // takes MODBUS_MBUS_MODUL_1 and number 1 takes MODBUS_MBUS_MODUL_2. The other
+                // module's entry is skipped; an entry of neither module (a new one) is kept.
+                // Example: entries A (MODUL_1) then B (MODUL_2) with Cislo 1 skip A, then found =
+                // B and break. If only A exists, found stays null and the create prompt follows.
                 if (currentObject.Typ == TYP.MODBUS_MBUS_MODUL)
                 {
+                    if ((item.VolaniMapa == VOLANINA.MODBUS_MBUS_MODUL_1 && ((OBJEKTCISLODATA)currentObject).Cislo != 0) || (item.VolaniMapa == VOLANINA.MODBUS_MBUS_MODUL_2 && ((OBJEKTCISLODATA)currentObject).Cislo != 1)) continue;
                     found = item;          
                     // pro MBUS moduly je to jinak
                     if (found.VolaniMapa == VOLANINA.MODBUS_MBUS_MODUL_1 && ((OBJEKTCISLODATA)currentObject).Cislo == 0) { break; }
