@@ -56,10 +56,10 @@ namespace DeviceConfig
                 if (condition)
                 {
                     mark = PARAM.DejCelouZnackuPromennych(CurrentData, MODDEJCELOUZNACKUPROMENNYCH.Oznaceni, ((PARAM.OBJEKTDATA)CurrentData).OwnerTreeNodeStructure, false);
-                    // Stays null unless the parent check below passes, and that null is then
-                    // stored on the history entry.
+                    // Stays null unless the edited object's own node holds a VELICINADATA, and
+                    // that null is then stored on the history entry.
                     int? databaseId = null;
-                    condition = PARAM.JeTridaZdedena(((PARAM.OBJEKTDATA)CurrentData).OwnerTreeNodeStructure.Parent.Tag.GetType(), "Telves.Comms.Core.DataFabric.PARAM.VELICINADATA");
+                    condition = PARAM.JeTridaZdedena(((PARAM.OBJEKTDATA)CurrentData).OwnerTreeNodeStructure.Tag.GetType(), "Telves.Comms.Core.DataFabric.PARAM.VELICINADATA");
                     if (condition)
                     {
                         databaseId = new int?((int)((PARAM.VELICINADATA)CurrentData).IDVDatabazi);
