@@ -86,9 +86,8 @@ namespace ParameterEditor
                                 }
                             }
                             // The limit depends on the device variant: above 2 for variant A,
-                            // above 3 for variants B and C. The false branch mirrors this with
-                            // "below". So a Quantity with Vstup exactly 2 (A) or exactly 3 (B/C)
-                            // appears in neither list.
+                            // above 3 for variants B and C. The false branch takes the rest, up
+                            // to 2 (A) or 3 (B/C), so each Quantity appears in one list.
                             if (Tree.GetTreeNodeAbsoluteIndex(j).Tag.Typ == NodeTypes.Quantity && controller.IsDeviceVariantA(Tree) && ((VELICINADATA)Tree.GetTreeNodeAbsoluteIndex(j).Tag).Vstup > 2)
                             {
                                 ListEntry ls = new ListEntry();
@@ -110,7 +109,7 @@ namespace ParameterEditor
                         }
                         else
                         {
-                            if (Tree.GetTreeNodeAbsoluteIndex(j).Tag.Typ == NodeTypes.Quantity && controller.IsDeviceVariantA(Tree) && ((VELICINADATA)Tree.GetTreeNodeAbsoluteIndex(j).Tag).Vstup < 2)
+                            if (Tree.GetTreeNodeAbsoluteIndex(j).Tag.Typ == NodeTypes.Quantity && controller.IsDeviceVariantA(Tree) && ((VELICINADATA)Tree.GetTreeNodeAbsoluteIndex(j).Tag).Vstup < 3)
                             {
                                 ListEntry lu = new ListEntry();
                                 lu.Name = ((VELICINADATA)Tree.GetTreeNodeAbsoluteIndex(j).Tag).Nazev;
@@ -118,7 +117,7 @@ namespace ParameterEditor
                                 lu.Tag = Tree.GetTreeNodeAbsoluteIndex(j).Tag;
                                 q.Items.Add(lu);
                             }
-                            if (Tree.GetTreeNodeAbsoluteIndex(j).Tag.Typ == NodeTypes.Quantity && (controller.IsDeviceVariantB(Tree) || controller.IsDeviceVariantC(Tree)) && ((VELICINADATA)Tree.GetTreeNodeAbsoluteIndex(j).Tag).Vstup < 3)
+                            if (Tree.GetTreeNodeAbsoluteIndex(j).Tag.Typ == NodeTypes.Quantity && (controller.IsDeviceVariantB(Tree) || controller.IsDeviceVariantC(Tree)) && ((VELICINADATA)Tree.GetTreeNodeAbsoluteIndex(j).Tag).Vstup < 4)
                             {
                                 ListEntry lv = new ListEntry();
                                 lv.Name = ((VELICINADATA)Tree.GetTreeNodeAbsoluteIndex(j).Tag).Nazev;

@@ -53,9 +53,8 @@ namespace App.DeviceEditor
 						item.Tag = tag;
 						list.Items.Add(item);
 					}
-					// Input numbers split the list by device model. On a two-input device, input 1
-					// goes to the input list and input 3 to the output list. Input 2 goes to
-					// neither.
+					// Input numbers split the list by device model. On a two-input device, inputs
+					// 0 to 2 go to the input list and input 3 and above to the output list.
 					if (tag.Typ == (TYP)31 && presenter.IsTwoInputDevice(DeviceTree) && ((PARAM.VELICINADATA)(object)tag).Vstup > 2)
 					{
 						object quantity = (PARAM.VELICINADATA)(object)tag;
@@ -65,8 +64,8 @@ namespace App.DeviceEditor
 						item.Tag = tag;
 						list.Items.Add(item);
 					}
-					// On three-input devices the split is at 3, so input 3 appears in neither
-					// list.
+					// On three-input devices inputs 0 to 3 go to the input list and input 4 and
+					// above to the output list.
 					if (tag.Typ == (TYP)31 && (presenter.IsThreeInputDevice(DeviceTree) || presenter.IsExtendedThreeInputDevice(DeviceTree)) && ((PARAM.VELICINADATA)(object)tag).Vstup > 3)
 					{
 						object quantity = (PARAM.VELICINADATA)(object)tag;
@@ -79,7 +78,7 @@ namespace App.DeviceEditor
 				}
 				else
 				{
-					if (tag.Typ == (TYP)31 && presenter.IsTwoInputDevice(DeviceTree) && ((PARAM.VELICINADATA)(object)tag).Vstup < 2)
+					if (tag.Typ == (TYP)31 && presenter.IsTwoInputDevice(DeviceTree) && ((PARAM.VELICINADATA)(object)tag).Vstup < 3)
 					{
 						object quantity = (PARAM.VELICINADATA)(object)tag;
 						ArchiveItem item = new ArchiveItem();
@@ -88,7 +87,7 @@ namespace App.DeviceEditor
 						item.Tag = tag;
 						list.Items.Add(item);
 					}
-					if (tag.Typ == (TYP)31 && (presenter.IsThreeInputDevice(DeviceTree) || presenter.IsExtendedThreeInputDevice(DeviceTree)) && ((PARAM.VELICINADATA)(object)tag).Vstup < 3)
+					if (tag.Typ == (TYP)31 && (presenter.IsThreeInputDevice(DeviceTree) || presenter.IsExtendedThreeInputDevice(DeviceTree)) && ((PARAM.VELICINADATA)(object)tag).Vstup < 4)
 					{
 						object quantity = (PARAM.VELICINADATA)(object)tag;
 						ArchiveItem item = new ArchiveItem();
