@@ -535,7 +535,14 @@ namespace App
                     {
                         var debugEnable = new SYNCHRONIZACECASU();
                         debugEnable.flags = 0b1;
-                        mainWindowLogic.DeviceDriver.VanillaExecute(COMMAND.x1F, SUB_COMMAND.NOSUBCOMMAND, debugEnable);
+                        try
+                        {
+                            mainWindowLogic.DeviceDriver.VanillaExecute(COMMAND.x1F, SUB_COMMAND.NOSUBCOMMAND, debugEnable);
+                        }
+                        catch (Exception syncEx)
+                        {
+                            Console.WriteLine(syncEx.Message);
+                        }
 
                     }
                 }

@@ -400,7 +400,14 @@ namespace App.ParamEditor
                 {
                     SYNCHRONIZACECASU datum1 = new SYNCHRONIZACECASU();
                     datum1.flags = 1;
-                    ed.VanillaExecute(COMMAND.COMMAND_31_Synchronization_Date_Time, SUB_COMMAND.COMMAND_31_Synchronization_Date_Time_Command_31_Time, datum1);
+                    try
+                    {
+                        ed.VanillaExecute(COMMAND.COMMAND_31_Synchronization_Date_Time, SUB_COMMAND.COMMAND_31_Synchronization_Date_Time_Command_31_Time, datum1);
+                    }
+                    catch (Exception syncEx)
+                    {
+                        Console.WriteLine(syncEx.Message);
+                    }
                 }
                 //
                 if (((ElgasIIDriver)ed).requestFactory.elgasIIDevice.InformaceZabezpeceniPristroj != null)

@@ -407,7 +407,14 @@ namespace App.Resources
                 {
                     SYNCHRONIZACECASU sc = new SYNCHRONIZACECASU();
                     sc.flags = 1;
-                    device.driver.VanillaExecute(COMMAND.DevicesTime, SUB_COMMAND.Standard, sc);
+                    try
+                    {
+                        device.driver.VanillaExecute(COMMAND.DevicesTime, SUB_COMMAND.Standard, sc);
+                    }
+                    catch (Exception syncEx)
+                    {
+                        Console.WriteLine(syncEx.Message);
+                    }
                 }
                 // The serial number known to the driver replaces the one from this run. It falls
                 // back to the constants text when it is empty, or equal to that resource value
