@@ -309,7 +309,7 @@ namespace App {
                 StringLookup.dje_zR4969SHZ_ejd(-434642333) +
                 textDatabase.Text.Replace("'", "''") +
                 StringLookup.dje_zR4969SHZ_ejd(-434642333) +
-                passwordBox.Password.Replace("'", "''") +
+                (textPasswordPlain.Visibility == System.Windows.Visibility.Visible ? textPasswordPlain.Text : passwordBox.Password).Replace("'", "''") +
                 StringLookup.dje_zR4969SHZ_ejd(-434642407),
           SettingsWindow3.DatabaseType.SQLite);
       }

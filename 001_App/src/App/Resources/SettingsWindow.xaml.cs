@@ -237,7 +237,7 @@ namespace App.Resources
                         + ResourceLookup.GetString(1752803020) + EscapeSqlValue(ServerBox.Text)
                         + ResourceLookup.GetString(1752803020) + EscapeSqlValue(DatabaseBox.Text)
                         + ResourceLookup.GetString(1752803020) + EscapeSqlValue(UserBox.Text)
-                        + ResourceLookup.GetString(1752803020) + EscapeSqlValue(PasswordInput.Password)
+                        + ResourceLookup.GetString(1752803020) + EscapeSqlValue(PasswordText.Visibility == Visibility.Visible ? PasswordText.Text : PasswordInput.Password)
                         + ResourceLookup.GetString(1752803014), DatabaseKind.Sqlite);
                 }
             }
@@ -262,8 +262,7 @@ namespace App.Resources
         {
             PasswordInput.Visibility = Visibility.Visible;
             PasswordText.Visibility = Visibility.Hidden;
-            // The value saved by OnRunClicked comes from PasswordInput, so text edited while shown
-            // reaches it only through this copy.
+            // OnRunClicked reads whichever box is shown; this copy keeps PasswordInput in step.
             PasswordInput.Password = PasswordText.Text;
         }
 
