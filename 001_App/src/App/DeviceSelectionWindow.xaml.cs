@@ -105,8 +105,8 @@ namespace App
 		}
 
 		/// <summary>
-		/// Each box is validated on its own. A value that parses is cast to uint, written into
-		/// Result and enables OK, and an empty start box disables OK.
+		/// Each box is validated on its own, and a value that parses is cast to uint and written
+		/// into Result. An empty box holds no value, and OK is enabled only while both boxes do.
 		/// </summary>
 		private void OnRangeTextChanged(object sender, TextChangedEventArgs e)
 		{
@@ -115,17 +115,21 @@ namespace App
 			{
 				this.okButton.IsEnabled = false;
 			}
-			bool flag2 = !this.mainWindow.ValidateTextBox(this.rangeStartBox, FieldIndex.UnsignedNumber).HasError;
+			bool flag2 = !this.mainWindow.ValidateTextBox(this.rangeStartBox, FieldIndex.UnsignedNumber).HasError && this.rangeStartBox.Text.Length != 0;
 			if (flag2)
 			{
 				this.Result.RangeStart = (uint)this.mainWindow.ValidateTextBox(this.rangeStartBox, FieldIndex.UnsignedNumber).Value;
 				this.okButton.IsEnabled = true;
 			}
-			bool flag3 = !this.mainWindow.ValidateTextBox(this.rangeEndBox, FieldIndex.UnsignedNumber).HasError;
+			bool flag3 = !this.mainWindow.ValidateTextBox(this.rangeEndBox, FieldIndex.UnsignedNumber).HasError && this.rangeEndBox.Text.Length != 0;
 			if (flag3)
 			{
 				this.Result.RangeEnd = (uint)this.mainWindow.ValidateTextBox(this.rangeEndBox, FieldIndex.UnsignedNumber).Value;
-				this.okButton.IsEnabled = true;
+				this.okButton.IsEnabled = flag2;
+			}
+			else
+			{
+				this.okButton.IsEnabled = false;
 			}
 		}
 
