@@ -775,18 +775,23 @@ namespace App
         #endregion
 
         /// <summary>
-        /// A TextBox edit sets the write flag and stores the validated number in EditedValue. When
-        /// validation fails, EditedValue keeps its earlier value, and that value is still placed
-        /// into column 2. Edits made with other editors clear the flag.
+        /// A TextBox edit sets the write flag and stores the validated number in EditedValue. A
+        /// commit of text that is no number keeps the cell in editing, so no earlier EditedValue
+        /// reaches column 2 or the device. Edits made with other editors clear the flag.
         /// </summary>
         private void ValuesGrid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
             if (e.EditingElement is TextBox)
             {
                 valueEdited = true;
-                if (mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).HasError == false)
+                if (mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).HasError == false && ((TextBox)e.EditingElement).Text != string.Empty)
                 {
                     EditedValue = (double)mainWindow.ValidateTextBox((TextBox)e.EditingElement, DisplayMode.FieldIndex.AplikacniParametry).Value;
+                }
+                else if (e.EditAction == DataGridEditAction.Commit)
+                {
+                    e.Cancel = true;
+                    return;
                 }
                 ((DataRowView)ValuesGrid.SelectedItem).Row.SetField(2, EditedValue);
             }

@@ -263,8 +263,8 @@ namespace App.Configuration
     }
 
     /// <summary>
-    /// Only TextBox editors count as a value edit. EditedValue is replaced only when brt is false,
-    /// otherwise the previous EditedValue is written into the row.
+    /// Only TextBox editors count as a value edit. A commit of text that does not parse keeps the
+    /// cell in editing, so the previous EditedValue is not written into the row.
     /// </summary>
     private void OnCellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
     {
@@ -273,6 +273,11 @@ namespace App.Configuration
         valueEdited = true;
         if (!mainWindow.ParseField((TextBox) e.EditingElement, ViewModes.FieldKind.DOUBLE).HasError)
           EditedValue = (double) mainWindow.ParseField((TextBox) e.EditingElement, ViewModes.FieldKind.DOUBLE).Value;
+        else if (e.EditAction == DataGridEditAction.Commit)
+        {
+          e.Cancel = true;
+          return;
+        }
         ((DataRowView) ValuesGrid.SelectedItem).Row.SetField(2, EditedValue);
       }
       else

@@ -396,9 +396,16 @@ namespace App.ParamEditor
                 // Tells OnRowEditEnding to ask for a write; edits in any other element clear the
                 // flag.
                 valueEdited = true;
-                if (!mainWindow.ValidateTextBox(e.EditingElement as TextBox, AppConstants.FieldRole.NumericValue).IsInvalid)
+                // A commit of text that is no number keeps the cell in editing, so no earlier
+                // editedValue is written.
+                if (!mainWindow.ValidateTextBox(e.EditingElement as TextBox, AppConstants.FieldRole.NumericValue).IsInvalid && (e.EditingElement as TextBox).Text != string.Empty)
                 {
                     editedValue = (double)mainWindow.ValidateTextBox(e.EditingElement as TextBox, AppConstants.FieldRole.NumericValue).Value;
+                }
+                else if (e.EditAction == DataGridEditAction.Commit)
+                {
+                    e.Cancel = true;
+                    return;
                 }
                 (valuesGrid.SelectedItem as DataRowView).Row.SetField(2, editedValue);
             }

@@ -430,10 +430,15 @@ namespace App.Resources
             if (e.EditingElement is TextBox)
             {
                 this.isEdited = true;
-                // When validation fails, EditedValue keeps its previous value. That previous value
-                // is what gets written into the cell.
+                // A commit of text that fails validation keeps the cell in editing, so the previous
+                // EditedValue is not written into the cell.
                 if (!this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).isSuccess)
                     this.EditedValue = (double) this.mainWindow.ValidateInput((TextBox) e.EditingElement, ConfigTables.ColumnType.Value).payload;
+                else if (e.EditAction == DataGridEditAction.Commit)
+                {
+                    e.Cancel = true;
+                    return;
+                }
                 ((DataRowView) this.ParameterGrid.SelectedItem).Row.SetField<double>(2, this.EditedValue);
             }
             else
