@@ -18,7 +18,7 @@ namespace App
 {
     public sealed partial class MainWindow2 : Window
     {
-        private async void ConnectButton_Click(object sender, RoutedEventArgs e)
+        private async Task ConnectButton_Click(object sender, RoutedEventArgs e)
         {
             SearchTextBox.Text = string.Empty;
 

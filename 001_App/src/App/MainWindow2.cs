@@ -176,13 +176,13 @@ namespace App
         }
 
         /// <summary>
-        /// The root grid is disabled only for the length of the ConnectButton_Click call and is re-enabled
-        /// when that call returns.
+        /// The root grid is disabled only for the length of the ConnectButton_Click run and is re-enabled
+        /// when that run has ended.
         /// </summary>
-        private void OnConnectClick(object sender, RoutedEventArgs e)
+        private async void OnConnectClick(object sender, RoutedEventArgs e)
         {
             host.rootGrid.IsEnabled = false;
-            ConnectButton_Click(sender, null);
+            await ConnectButton_Click(sender, null);
             host.rootGrid.IsEnabled = true;
         }
         

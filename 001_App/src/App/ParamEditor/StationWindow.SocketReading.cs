@@ -102,12 +102,12 @@ namespace App.ParamEditor
             };
             return channelParams;
         }
-        private void OnSecondaryActionClicked(object sender, RoutedEventArgs e)
+        private async void OnSecondaryActionClicked(object sender, RoutedEventArgs e)
         {
-            // The grid is re-enabled as soon as StartReading returns. That happens at the reading
-            // machine's first pending await.
+            // The grid is re-enabled once the run of StartReading has ended (reads that it starts
+            // without awaiting them may still go on).
             this.Controller.RootGrid.IsEnabled = false;
-            this.StartReading(sender);
+            await this.StartReading(sender);
             this.Controller.RootGrid.IsEnabled = true;
         }
         /// <summary>
@@ -149,7 +149,7 @@ namespace App.ParamEditor
         /// the device of the selected grid row. Errors of the reads go to HandleNackError and end
         /// the run.
         /// </summary>
-        internal async void StartReading(object sender)
+        internal async Task StartReading(object sender)
         {
             // The log box is cleared once per run.
             this.SearchTextBox.Text = string.Empty;

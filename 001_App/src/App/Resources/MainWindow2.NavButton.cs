@@ -66,7 +66,7 @@ namespace App.Resources {
 			}
 		}
 
-		private async void NavButton_Click(object sender, RoutedEventArgs e) {
+		private async Task NavButton_Click(object sender, RoutedEventArgs e) {
 			err.Text = string.Empty;
 
 			try {

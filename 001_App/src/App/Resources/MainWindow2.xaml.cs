@@ -78,9 +78,9 @@ if(AHoHASP.HASP.HaspInfo.Je_VYVOJ_CELY)
             return channelParams;
         }
 
-        private void OnExecuteClick(object sender, System.Windows.RoutedEventArgs e) {
+        private async void OnExecuteClick(object sender, System.Windows.RoutedEventArgs e) {
             controller.mainGrid.IsEnabled = false;
-            NavButton_Click(sender, e);
+            await NavButton_Click(sender, e);
             controller.mainGrid.IsEnabled = true;
         }
 
