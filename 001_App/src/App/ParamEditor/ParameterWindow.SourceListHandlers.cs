@@ -42,7 +42,7 @@ namespace App.ParamEditor {
                 hostWindow.ShowExportedMessage(torpedo, CommonCore.Properties.Resources.sPrikazProveden);
             }
             if (k == ExportOpcButton) {
-                var torpedo = hostWindow.ExportFolder + hostWindow.BuildExportName(TYPE_NAME_DT.STSCADA, ParamTree) + ".sts";
+                var torpedo = hostWindow.ExportFolder + hostWindow.BuildExportName(TYPE_NAME_DT.STSCADA, ParamTree) + ".opc";
                 File.WriteAllLines(torpedo, ParamTree.ToOPC());
                 hostWindow.ShowExportedMessage(torpedo, CommonCore.Properties.Resources.sPrikazProveden);
             }
