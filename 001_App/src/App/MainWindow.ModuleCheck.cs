@@ -30,8 +30,7 @@ namespace App
         /// </summary>
         internal string CollectValidationErrors(TreeStructure root)
         {
-            // Entries are walked in array order, and that order matters for the post-process check
-            // further down.
+            // Entries are walked in array order, and the reported lines follow that order.
             ModuleEntry[] zpravaKontroly = CurrentTest.Entries;
             string sReturn;
             string sNeniVparametrech;
@@ -116,14 +115,16 @@ namespace App
             if (postprocess != null)
             {
                 // Entries are scanned until the first one whose Type equals the post-process Typ.
-                // Every named Event0 to Event9 entry before it is reported as missing. For
-                // example, entries [Event0 "A", Event1 "B", entry with the post-process Typ,
-                // Event2 "C"] add "A" and "B" but not "C". If no entry matches, every named Event
-                // entry is added.
+                // Only if no entry matches is every named Event0 to Event9 entry reported as
+                // missing. For example, entries [Event0 "A", Event1 "B", entry with the
+                // post-process Typ, Event2 "C"] add nothing, and [Event0 "A", Event1 "B"] add
+                // "A" and "B".
+                var sUdalosti = string.Empty;
                 for (k = 0; k < zpravaKontroly.Length; k++)
                 {
                     if (((OBJEKTDATA) postprocess).Typ == zpravaKontroly[k].Type)
                     {
+                        sUdalosti = string.Empty;
                         break;
                     }
 
@@ -139,9 +140,10 @@ namespace App
                          zpravaKontroly[k].Code == ModuleCode.Event8 ||
                          zpravaKontroly[k].Code == ModuleCode.Event9))
                     {
-                        sNeniVparametrech = sNeniVparametrech + zpravaKontroly[k].ModuleName + Environment.NewLine;
+                        sUdalosti = sUdalosti + zpravaKontroly[k].ModuleName + Environment.NewLine;
                     }
                 }
+                sNeniVparametrech = sNeniVparametrech + sUdalosti;
             }
 
             sZprava = string.Empty;

@@ -272,6 +272,7 @@ namespace App.ParamEditor
 			bool flag10 = objektData != null;
 			if (flag10)
 			{
+				string text4 = string.Empty;
 				for (int j = 0; j < array.Length; j++)
 				{
 					bool flag11 = objektData.Typ == array[j].Kind;
@@ -286,9 +287,14 @@ namespace App.ParamEditor
 						bool flag13 = array[j].Name != null && (array[j].State == (ModuleList.ModuleId)36864 || array[j].State == (ModuleList.ModuleId)36865 || array[j].State == (ModuleList.ModuleId)36866 || array[j].State == (ModuleList.ModuleId)36867 || array[j].State == (ModuleList.ModuleId)36869 || array[j].State == (ModuleList.ModuleId)36870 || array[j].State == (ModuleList.ModuleId)36871 || array[j].State == (ModuleList.ModuleId)36872 || array[j].State == (ModuleList.ModuleId)36868);
 						if (flag13)
 						{
-							text = text + array[j].Name + StringLookup.ws(-787202933);
+							text4 = text4 + array[j].Name + StringLookup.ws(-787202933);
 						}
 					}
+				}
+				// The named parameters are listed only when no parameter matches the object.
+				if (!flag9)
+				{
+					text += text4;
 				}
 			}
 			bool flag14 = false;

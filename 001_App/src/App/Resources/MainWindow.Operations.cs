@@ -287,16 +287,21 @@ namespace App.Resources
             OBJEKTCISLODATA pressure = tree.FindObjectTypCislo((Enums.TYP)141, 0);
             if (pressure != null)
             {
+                string pressureSettings = string.Empty;
                 for (int j = 0; j < data.Length; j++)
                 {
-                    // Only entries before the first one whose type equals the pressure object's
-                    // type are checked. The rest are skipped.
+                    // The named pressure entries are listed only when no entry's type equals the
+                    // pressure object's type.
                     if (((OBJEKTDATA)pressure).Typ == data[j].Type)
+                    {
+                        pressureSettings = string.Empty;
                         break;
+                    }
 
                     if (data[j].ModuleName != null && PressureKinds.Contains((int)data[j].Code))
-                        outputSettings += data[j].ModuleName + "\r\n";
+                        pressureSettings += data[j].ModuleName + "\r\n";
                 }
+                outputSettings += pressureSettings;
             }
 
             bool matched = false;
