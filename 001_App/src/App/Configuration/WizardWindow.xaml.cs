@@ -654,6 +654,10 @@ namespace App.Configuration
                     this.ReportTextBox.Text = string.Empty;
                     this.ModelTextBox.Text = string.Empty;
                     this.InformationTextBox.Text = string.Empty;
+                    // A failed read is reported as the wizard's commands report theirs; this
+                    // method is async void, so nothing above it would catch it.
+                    try
+                    {
                     readData = await this.mainWindow.ExecuteCommandAsync(COMMAND.read_param, SUB_COMMAND.UNKNOW, null);
                     readData = this.mainWindow.ReadDeviceData(readData, COMMAND.BLUETOOTH_READ_WIFI_STATIONMODUL, SUB_COMMAND.UNKNOW, null);
                     readData = this.mainWindow.ReadDeviceData(readData, COMMAND.BLUETOOTH_READ_GPRS_REGISTRACE, SUB_COMMAND.UNKNOW, null);
@@ -671,6 +675,11 @@ namespace App.Configuration
                     this.ActualData = ActualStructure.CreateActualStructureFromContentDT(readData.souborDT, false);
                     this.InformationTextBox.Text = this.mainWindow.BuildStatusText(this.ActualData.ActualInformation);
                     this.DataScroller.Visibility = System.Windows.Visibility.Visible;
+                    }
+                    catch (Exception ex)
+                    {
+                        this.mainWindow.HandleNackError(ex, true);
+                    }
                     break;
             }
             timeWindow = null;
