@@ -548,10 +548,10 @@ namespace App
                         }
                         break;
                     case OKNO_PERIOD.Tydenne:
-                        // Each weekday cell gets field masked with 1 << i, which is nonzero only
-                        // when that bit is set. For example, field 5 gives 1 for i = 0, 0 for i =
+                        // Each weekday cell gets field masked with 1 << ((i + AddSeconds(0)) % 7), the bit
+                        // the save set for that day. At offset 0, field 5 gives 1 for i = 0, 0 for i =
                         // 1 and 4 for i = 2.
-                        for (int i = 0; i < 7; i++) { LineInDatataBase[LineInDatataBase.Table.Columns["clm_DOW"].Ordinal + i] = (olData.RadkyOken[index].field & (Byte)(1 << i)); }
+                        for (int i = 0; i < 7; i++) { LineInDatataBase[LineInDatataBase.Table.Columns["clm_DOW"].Ordinal + i] = (olData.RadkyOken[index].field & (Byte)(1 << (Byte)((i + olData.RadkyOken[index].AddSeconds(0)) % 7))); }
 
                         LineInDatataBase["clm_Mesic"] = DBNull.Value;
                         LineInDatataBase["clm_Hodina"] = olData.RadkyOken[index].Hour;

@@ -440,7 +440,7 @@ namespace App.Configuration
 				{
 					for (int j = 0; j < 7; j++)
 					{
-						dataRow[dataRow.Table.Columns["OKNO_Po"].Ordinal + j] = (this.windowData.RadkyOken[i].field & 1 << j);
+						dataRow[dataRow.Table.Columns["OKNO_Po"].Ordinal + j] = (this.windowData.RadkyOken[i].field & 1 << (int)((j + this.windowData.RadkyOken[i].AddSeconds(0u)) % 7u));
 					}
 					dataRow["OKNO_Den"] = DBNull.Value;
 					dataRow["OKNO_Hodiny"] = this.windowData.RadkyOken[i].Hour;

@@ -374,7 +374,7 @@ namespace App.Resources
                         break;
                     case OKNO_PERIOD.TYDEN:
                         for (int i = 0; i < 7; i++)
-                            dr[dr.Table.Columns[ResourceLookup.jl(1752755251)].Ordinal + i] = (windowData.RadkyOken[r].field & (1 << i)) != 0;
+                            dr[dr.Table.Columns[ResourceLookup.jl(1752755251)].Ordinal + i] = (windowData.RadkyOken[r].field & (1 << (Int32)((i + windowData.RadkyOken[r].AddSeconds(0)) % 7))) != 0;
                         dr[ResourceLookup.jl(1752755374)] = DBNull.Value;
                         dr[ResourceLookup.jl(1752755390)] = windowData.RadkyOken[r].Hour;
                         dr[ResourceLookup.jl(1752755535)] = windowData.RadkyOken[r].Minute;
