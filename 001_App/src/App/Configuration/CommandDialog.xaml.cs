@@ -97,11 +97,21 @@ namespace App.Configuration
                Telves.Comms.Core.Communication.ICommunicationChannel channel = null;
                string answer = string.Empty;
                // A new driver replaces mainWindow.DeviceDriver. The channel it opens comes back
-               // through the out parameter and is disconnected after the test.
+               // through the out parameter and is disconnected after the test, also when the
+               // answer call throws.
                mainWindow.DeviceDriver = mainWindow.CreateDeviceDriver(out channel, null);
                // The reply text comes back through answer. It is logged only when the call returns
                // true.
-               bool answered = mainWindow.DeviceDriver.ModemAnswer(PhoneNumberBox.Text, string.Empty, ref answer, 3, 10000);
+               bool answered;
+               try
+               {
+                  answered = mainWindow.DeviceDriver.ModemAnswer(PhoneNumberBox.Text, string.Empty, ref answer, 3, 10000);
+               }
+               catch
+               {
+                  channel.Disconnect();
+                  throw;
+               }
                bool success = answered;
                if (success)
                {
