@@ -192,12 +192,12 @@ namespace App.Configuration
                     }
                     timeData = default(structReadData);
                 }
-                if (sender == (object)this.ApplyButton && this.ChannelComboBox.SelectedItem != null)
+                if (sender == (object)this.ApplyButton && this.ChannelComboBox.SelectedItem != null && !this.mainWindow.ParseField(this.ValueTextBox, ViewModes.FieldKind.Delitko).HasError)
                 {
                     object[] values = new object[3];
                     values[0] = (ActualNodeStructure)((ComboBoxItem)this.ChannelComboBox.SelectedItem).Tag;
-                    // values[1] is filled only when brt is false; otherwise it stays null and
-                    // write_AD is still sent with the node and type.
+                    // Apply acts only on a box that holds a number; any other text stays red, and
+                    // neither write_AD nor the cached value below takes it.
                     if (!this.mainWindow.ParseField(this.ValueTextBox, ViewModes.FieldKind.Delitko).HasError)
                     {
                         values[1] = (double)this.mainWindow.ParseField(this.ValueTextBox, ViewModes.FieldKind.Delitko).Value;

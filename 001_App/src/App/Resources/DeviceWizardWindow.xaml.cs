@@ -203,7 +203,7 @@ namespace App.Resources
                     }
                 }
 
-                if (trigger == ApplyButton && ObjectComboBox.SelectedItem != null)
+                if (trigger == ApplyButton && ObjectComboBox.SelectedItem != null && !mainWindow.ValidateInput(ValueTextBox, ConfigTables.ColumnType.Neg_Double).isSuccess)
                 {
                     object[] parameters = new object[3];
                     parameters[0] = (ActualNodeStructure)((ComboBoxItem)ObjectComboBox.SelectedItem).Tag;
