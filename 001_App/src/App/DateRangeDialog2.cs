@@ -56,6 +56,12 @@ namespace App
         {
             Result.StartDate = startPicker.ReadDate();
             Result.EndDate = endPicker.ReadDate();
+            // A box that ReadDate painted red holds no date of the format, so the dialog stays
+            // open until it is corrected.
+            if (startPicker.DateBox.Background == System.Windows.Media.Brushes.IndianRed || endPicker.DateBox.Background == System.Windows.Media.Brushes.IndianRed)
+            {
+                return;
+            }
             DialogResult = true;
             Close();
         }

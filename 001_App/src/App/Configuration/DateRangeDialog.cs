@@ -35,6 +35,12 @@ namespace App.Configuration
 		{
 			this.Result.StartDate = this.startPicker.ParseDateFromText();
 			this.Result.EndDate = this.endPicker.ParseDateFromText();
+			// A box that ParseDateFromText painted red holds no date of the format, so the dialog
+			// stays open until it is corrected.
+			if (this.startPicker.DateTextBox.Background == System.Windows.Media.Brushes.IndianRed || this.endPicker.DateTextBox.Background == System.Windows.Media.Brushes.IndianRed)
+			{
+				return;
+			}
 			this.DialogResult = new bool?(true);
 			this.Close();
 		}

@@ -58,8 +58,8 @@ namespace App.Configuration
                 System.Globalization.DateTimeStyles.None, out parsed)))
             {
                 DateTextBox.Background = Brushes.IndianRed;
-                // Invalid text yields the current time rather than an exception. Callers cannot
-                // tell this from a valid "now".
+                // Invalid text yields the current time rather than an exception. Callers tell
+                // it from a valid "now" by this red background.
                 return DateTime.Now;
             }
             else

@@ -120,6 +120,12 @@ namespace App.Configuration
             // Fixed.
             this.timeRange.casOd = new DATETIMEFabric(this.MinInput.ParseDateFromText());
 			this.timeRange.casDo = new DATETIMEFabric(this.MaxInput.ParseDateFromText());
+			// For Period, a box that ParseDateFromText painted red holds no date of the format, so
+			// the dialog stays open until it is corrected.
+			if (this.Selection.Mode == ViewModes.ArchiveRange.Period && (this.MinInput.DateTextBox.Background == System.Windows.Media.Brushes.IndianRed || this.MaxInput.DateTextBox.Background == System.Windows.Media.Brushes.IndianRed))
+			{
+				return;
+			}
 
 			Selection.Range = this.timeRange;
 			// In WPF, setting DialogResult only works when the dialog was opened with ShowDialog

@@ -43,6 +43,12 @@ namespace App.Configuration
 		internal void Confirm()
 		{
 			this.Result.SelectedTime = this.TimePicker.ParseDateFromText();
+			// A box that ParseDateFromText painted red holds no date of the format, so the dialog
+			// stays open until it is corrected.
+			if (this.TimePicker.DateTextBox.Background == System.Windows.Media.Brushes.IndianRed)
+			{
+				return;
+			}
 			this.DialogResult = new bool?(true);
 			base.Close();
 		}

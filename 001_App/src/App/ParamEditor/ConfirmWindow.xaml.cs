@@ -48,6 +48,12 @@ namespace App.ParamEditor
     {
       Result.Start = StartDateInput.GetDateTime();
       Result.End = EndDateInput.GetDateTime();
+      // A box that GetDateTime painted red holds no date of the format, so the window stays open
+      // until it is corrected.
+      if (StartDateInput.DateText.Background == System.Windows.Media.Brushes.IndianRed || EndDateInput.DateText.Background == System.Windows.Media.Brushes.IndianRed)
+      {
+        return;
+      }
 
       DialogResult = true;
       Close();

@@ -115,6 +115,12 @@ namespace App.ParamEditor
         {
             this.timeRange.casOd = new DATETIMEFabric(this.fromInput.GetDateTime());
             this.timeRange.casDo = new DATETIMEFabric(this.toInput.GetDateTime());
+            // For Range, a box that GetDateTime painted red holds no date of the format, so the
+            // window stays open until it is corrected.
+            if (this.Result.Mode == AppConstants.ControlHandle.Range && (this.fromInput.DateText.Background == System.Windows.Media.Brushes.IndianRed || this.toInput.DateText.Background == System.Windows.Media.Brushes.IndianRed))
+            {
+                return;
+            }
             this.Result.TimeRange = this.timeRange;
             base.DialogResult = new bool?(true);
             base.Close();
