@@ -47,6 +47,9 @@ namespace App.ParamEditor
 
         private void OnOkClick(object sender, RoutedEventArgs e)
         {
+            // OK keeps the dialog open while any of the four range boxes holds no number.
+            if (!double.TryParse(rawMinBox.Text, out _) || !double.TryParse(rawMaxBox.Text, out _) || !double.TryParse(minValueBox.Text, out _) || !double.TryParse(maxValueBox.Text, out _))
+                return;
             double digit = ((VELICINADIGITFLOATDATA)analog).Digit;
             double min = (double.Parse(rawMinBox.Text) - analog.Offset) / digit;
             double max = (double.Parse(rawMaxBox.Text) - analog.Offset) / digit;
