@@ -93,8 +93,16 @@ namespace App.Resources
         /// </summary>
         internal void Confirm()
         {
-            m_RDFCas.casOd = new DATETIMEFabric(startPicker.GetDateTime());
-            m_RDFCas.casDo = new DATETIMEFabric(endPicker.GetDateTime());
+            try
+            {
+                m_RDFCas.casOd = new DATETIMEFabric(startPicker.GetDateTime());
+                m_RDFCas.casDo = new DATETIMEFabric(endPicker.GetDateTime());
+            }
+            catch (FormatException)
+            {
+                // A box whose text is in none of the picker's forms keeps the dialog open until it is corrected.
+                return;
+            }
 
             state.selectedRange = m_RDFCas;
 

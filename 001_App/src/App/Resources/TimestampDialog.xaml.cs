@@ -54,7 +54,15 @@ namespace App.Resources
         }
         internal void Confirm()
         {
-            Result.SelectedTime = dateRangePicker.GetDateTime();
+            try
+            {
+                Result.SelectedTime = dateRangePicker.GetDateTime();
+            }
+            catch (FormatException)
+            {
+                // Text in none of the picker's forms keeps the dialog open until it is corrected.
+                return;
+            }
             // Setting DialogResult only works on a window opened with ShowDialog, otherwise it
             // throws. SelectedTime is stored first so it is ready when ShowDialog returns.
             this.DialogResult = true;
