@@ -192,12 +192,12 @@ namespace App.Configuration
                     }
                     timeData = default(structReadData);
                 }
-                if (sender == (object)this.ApplyButton && this.ChannelComboBox.SelectedItem != null)
+                if (sender == (object)this.ApplyButton && this.ChannelComboBox.SelectedItem != null && !this.mainWindow.ParseField(this.ValueTextBox, ViewModes.FieldKind.Delitko).HasError)
                 {
                     object[] values = new object[3];
                     values[0] = (ActualNodeStructure)((ComboBoxItem)this.ChannelComboBox.SelectedItem).Tag;
-                    // values[1] is filled only when brt is false; otherwise it stays null and
-                    // write_AD is still sent with the node and type.
+                    // Apply acts only on a box that holds a number; any other text stays red, and
+                    // neither write_AD nor the cached value below takes it.
                     if (!this.mainWindow.ParseField(this.ValueTextBox, ViewModes.FieldKind.Delitko).HasError)
                     {
                         values[1] = (double)this.mainWindow.ParseField(this.ValueTextBox, ViewModes.FieldKind.Delitko).Value;
@@ -654,6 +654,10 @@ namespace App.Configuration
                     this.ReportTextBox.Text = string.Empty;
                     this.ModelTextBox.Text = string.Empty;
                     this.InformationTextBox.Text = string.Empty;
+                    // A failed read is reported as the wizard's commands report theirs; this
+                    // method is async void, so nothing above it would catch it.
+                    try
+                    {
                     readData = await this.mainWindow.ExecuteCommandAsync(COMMAND.read_param, SUB_COMMAND.UNKNOW, null);
                     readData = this.mainWindow.ReadDeviceData(readData, COMMAND.BLUETOOTH_READ_WIFI_STATIONMODUL, SUB_COMMAND.UNKNOW, null);
                     readData = this.mainWindow.ReadDeviceData(readData, COMMAND.BLUETOOTH_READ_GPRS_REGISTRACE, SUB_COMMAND.UNKNOW, null);
@@ -671,6 +675,11 @@ namespace App.Configuration
                     this.ActualData = ActualStructure.CreateActualStructureFromContentDT(readData.souborDT, false);
                     this.InformationTextBox.Text = this.mainWindow.BuildStatusText(this.ActualData.ActualInformation);
                     this.DataScroller.Visibility = System.Windows.Visibility.Visible;
+                    }
+                    catch (Exception ex)
+                    {
+                        this.mainWindow.HandleNackError(ex, true);
+                    }
                     break;
             }
             timeWindow = null;
