@@ -541,6 +541,9 @@ namespace App
                         }
                         catch (Exception syncEx)
                         {
+                            // A failed time sync is the run's error when the command left none,
+                            // so the log and the saved station show it.
+                            if (result.Error == string.Empty) result.Error = syncEx.Message;
                             Console.WriteLine(syncEx.Message);
                         }
 
