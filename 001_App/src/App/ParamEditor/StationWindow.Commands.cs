@@ -406,7 +406,7 @@ namespace App.ParamEditor
                     }
                     catch (Exception syncEx)
                     {
-                        Console.WriteLine(syncEx.Message);
+                        Log(syncEx.Message, VyrobniCislo); // Logovací okno
                     }
                 }
                 //
