@@ -398,7 +398,7 @@ namespace App.ParamEditor
                 valueEdited = true;
                 // A commit of text that is no number keeps the cell in editing, so no earlier
                 // editedValue is written.
-                if (!mainWindow.ValidateTextBox(e.EditingElement as TextBox, AppConstants.FieldRole.NumericValue).IsInvalid && (e.EditingElement as TextBox).Text != string.Empty)
+                if (!mainWindow.ValidateTextBox(e.EditingElement as TextBox, AppConstants.FieldRole.NumericValue).IsInvalid)
                 {
                     editedValue = (double)mainWindow.ValidateTextBox(e.EditingElement as TextBox, AppConstants.FieldRole.NumericValue).Value;
                 }
