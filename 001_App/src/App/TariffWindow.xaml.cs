@@ -438,10 +438,10 @@ namespace App
                         radek["Second"] = zaznam.Second;
                         break;
                     case OKNO_PERIOD.tyden:
-                        // Bit g of field maps to weekday column Monday + g. This matches the save
-                        // side only when the hour rotation c there is 0.
+                        // Weekday column Monday + g reads bit (g + Hour / 24) % 7, the bit the save
+                        // side set for it with its hour rotation c.
                         for (int g = 0; g < 7; g++)
-                            radek[pondeli + g] = zaznam.field & 1 << g;
+                            radek[pondeli + g] = zaznam.field & 1 << (g + zaznam.Hour / 24) % 7;
                         radek["field"] = DBNull.Value;
                         radek["Hour"] = zaznam.Hour;
                         radek["Minute"] = zaznam.Minute;

@@ -625,9 +625,10 @@ namespace App.Configuration
             row[CommonResources.s4] = radekOkna.Second;
             break;
           case OKNO_PERIOD.T_TYDENNI:
-            // Bit den of field maps to column Po + den, so bit 0 is the first weekday column.
+            // Column Po + den reads bit (den + Hour / 24) % 7, the bit the save set for that day;
+            // below hour 24 bit 0 is the first weekday column.
             for (int den = 0; den < 7; den++)
-              row[row.Table.Columns[CommonResources.sPo].Ordinal + den] = (radekOkna.field & (1 << den)) != 0;
+              row[row.Table.Columns[CommonResources.sPo].Ordinal + den] = (radekOkna.field & (1 << (den + radekOkna.Hour / 24) % 7)) != 0;
 
             row[CommonResources.s1] = DBNull.Value;
             row[CommonResources.s2] = radekOkna.Hour;

@@ -552,13 +552,12 @@ namespace App.Resources
                         dataRow[ResourceLookup.jl(1752756026)] = this.tariffData.RadkyOkenTarif[i].Second;
                         break;
                     case OKNO_PERIOD.DAY_WEEK:
-                        // Each weekday column reads one bit, Monday from bit 0 through Sunday from
-                        // bit 6, with no rotation. This matches the encoding in OnApplyClick only
-                        // when Hour / 24 was 0.
+                        // Each weekday column reads the bit OnApplyClick set for it, rotated by
+                        // Hour / 24: Monday from bit 0 through Sunday from bit 6 when that is 0.
                         for (int l = 0; l < 7; l++)
                             dataRow[dataRow.Table.Columns[ResourceLookup.jl(1752755251)].Ordinal + l] =
                                 this.tariffData.RadkyOkenTarif[i].field &
-                                1 << l;
+                                1 << (l + this.tariffData.RadkyOkenTarif[i].Hour / 24) % 7;
                         dataRow[ResourceLookup.jl(1752755992)] = DBNull.Value;
                         dataRow[ResourceLookup.jl(1752755986)] = this.tariffData.RadkyOkenTarif[i].Hour;
                         dataRow[ResourceLookup.jl(1752756005)] = this.tariffData.RadkyOkenTarif[i].Minute;
