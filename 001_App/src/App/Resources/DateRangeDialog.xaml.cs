@@ -100,8 +100,10 @@ namespace App.Resources
             }
             catch (FormatException)
             {
-                // A box whose text is in none of the picker's forms keeps the dialog open until it is corrected.
-                return;
+                // In range mode a box whose text is in none of the picker's forms keeps the dialog
+                // open until it is corrected; the other modes take no date from the boxes.
+                if (state.rangeMode == ConfigTables.DateRangeMode.Range)
+                    return;
             }
 
             state.selectedRange = m_RDFCas;
