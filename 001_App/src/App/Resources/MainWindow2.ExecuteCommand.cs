@@ -413,7 +413,8 @@ namespace App.Resources
                     }
                     catch (Exception syncEx)
                     {
-                        Console.WriteLine(syncEx.Message);
+                        // Logged as the run's other errors are; the steps below still run.
+                        LogMessage(syncEx.Message, text);
                     }
                 }
                 // The serial number known to the driver replaces the one from this run. It falls
