@@ -96,16 +96,19 @@ namespace App.Configuration {
                 this.okButton.IsEnabled = false;
             }
 
-            bool startValid = !this.mainWindow.ParseField(this.startSerialBox, ViewModes.FieldKind.Integer).HasError;
+            bool startValid = !this.mainWindow.ParseField(this.startSerialBox, ViewModes.FieldKind.UInt32).HasError;
             if (startValid) {
-                this.result.startSerial = ((uint)(this.mainWindow.ParseField(this.startSerialBox, ViewModes.FieldKind.Integer).Value));
+                this.result.startSerial = ((uint)(this.mainWindow.ParseField(this.startSerialBox, ViewModes.FieldKind.UInt32).Value));
                 this.okButton.IsEnabled = true;
             }
 
-            bool endValid = !this.mainWindow.ParseField(this.endSerialBox, ViewModes.FieldKind.Integer).HasError;
+            bool endValid = !this.mainWindow.ParseField(this.endSerialBox, ViewModes.FieldKind.UInt32).HasError;
             if (endValid) {
-                this.result.endSerial = ((uint)(this.mainWindow.ParseField(this.endSerialBox, ViewModes.FieldKind.Integer).Value));
-                this.okButton.IsEnabled = true;
+                this.result.endSerial = ((uint)(this.mainWindow.ParseField(this.endSerialBox, ViewModes.FieldKind.UInt32).Value));
+                this.okButton.IsEnabled = startValid;
+            }
+            else {
+                this.okButton.IsEnabled = false;
             }
         }
 
