@@ -677,11 +677,14 @@ namespace App {
         object sender, System.Windows.RoutedEventArgs
                                       e) {
       // Setting Text fires TextChanged, which saves at once. A cancelled dialog returns an empty
-      // string, which clears the folder just as the clear button does.
+      // string, which leaves the folder as it was.
       if (sender == this.buttonBrowse) {
-        this.textFileName.Text =
+        string folder =
             this.ChooseArchiveFolder();
-        this.textFileName.ToolTip = this.mainWindow.CreateWarningPanel(textFileName.Text);
+        if (folder != string.Empty) {
+          this.textFileName.Text = folder;
+          this.textFileName.ToolTip = this.mainWindow.CreateWarningPanel(textFileName.Text);
+        }
       }
       // Clearing the text also saves through TextChanged and removes the warning tooltip that
       // browsing set.

@@ -255,8 +255,11 @@ namespace App.Configuration {
         }
         private void OnPathButtonClick( object sender, RoutedEventArgs e ) {
             if( sender == BrowseButton ) {
-                PathTextBox.Text            = ChooseFolder( );
-                PathTextBox.ToolTip         = mainWindow.CreateErrorBanner( PathTextBox.Text );
+                string path                 = ChooseFolder( );
+                if( path != string.Empty ) {
+                    PathTextBox.Text        = path;
+                    PathTextBox.ToolTip     = mainWindow.CreateErrorBanner( PathTextBox.Text );
+                }
             }
             if( sender == ClearPathButton ) {
                 PathTextBox.Text            = string.Empty;

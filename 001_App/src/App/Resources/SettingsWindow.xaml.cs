@@ -404,8 +404,7 @@ namespace App.Resources
             mainWindow.ActiveVersion = mainWindow.ConfigTable.Rows[0].Field<string>(ResourceLookup.GetString(1752795647));
 
 
-            // An empty path falls back to a folder under DataFolder. Reset and a cancelled browse
-            // both lead here.
+            // An empty path falls back to a folder under DataFolder. The reset button leads here.
             if (mainWindow.ActiveVersion == string.Empty)
             {
                 mainWindow.ActiveVersion = mainWindow.DataFolder + ResourceLookup.GetString(1752800663);
@@ -422,8 +421,12 @@ namespace App.Resources
             // Setting PathBox.Text raises OnPathTextChanged, so the new path is saved at once.
             if (sender == BrowseButton)
             {
-                PathBox.Text = BrowseForFolder();
-                PathBox.ToolTip = mainWindow.CreateMessagePanel(PathBox.Text);
+                string path = BrowseForFolder();
+                if (path != string.Empty)
+                {
+                    PathBox.Text = path;
+                    PathBox.ToolTip = mainWindow.CreateMessagePanel(PathBox.Text);
+                }
             }
             if (sender == ResetPathButton)
             {
