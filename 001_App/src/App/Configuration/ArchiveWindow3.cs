@@ -416,7 +416,9 @@ namespace App.Configuration
 
         internal void OnToggleFilterClick(object sender, RoutedEventArgs e)
         {
-            if (FilterPanel.Visibility == Visibility.Collapsed)
+            // The panel opens only over an archive read from the device: its module texts read
+            // currentArchive, which a window filled from the database or not yet read has not.
+            if (FilterPanel.Visibility == Visibility.Collapsed && currentArchive != null)
             {
                 FilterPanel.Visibility = Visibility.Visible;
                 // Setting the first item raises OnModuleFilterChanged only when the index changes;
