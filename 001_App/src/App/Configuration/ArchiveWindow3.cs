@@ -668,6 +668,9 @@ namespace App.Configuration
                         pridatSloupecVName = true;
                     }
 
+                    // Selected first, as in the null branch below: ShowTable names the database
+                    // table after the selected tab, and Read All shows several archives in turn.
+                    SelectTabForArchive(Type);
 
                     switch (Type)
                     {
@@ -812,7 +815,7 @@ namespace App.Configuration
 
                     // For an empty archive in an editable window, the count is cut from the
                     // selected tab title at the first '(', its grid is hidden, and a no-data note
-                    // is queued. This acts on the selected tab, not on the tab for Type.
+                    // is queued. The selected tab is the tab for Type, selected above.
                     if (currentArchive.Rows.Count == 0 && IsEditable)
                     {
                         ((TextBlock)((TabItem)ArchiveTabs.SelectedItem).Header).Text = GetSelectedTabTitle().Split('(')[0].TrimEnd();
