@@ -116,7 +116,8 @@ namespace App.Configuration {
                     ExecuteCommand( TextLookup.Get(-103234191), DatabaseKind.Hlavni );
                 } else {
                     // The values go as parameters, so the looked-up texts lose the quotes around them.
-                    ExecuteCommand( TextLookup.Get(-103232853).TrimEnd( '\'' ) + "@p0" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p1" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p2" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p3" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p4" + TextLookup.Get(-103232825).TrimStart( '\'' ), DatabaseKind.Hlavni, DateTime.Now.ToString( ), ServerTextBox.Text, UserTextBox.Text, DatabaseTextBox.Text, PasswordInput.Password );
+                    // The password is read from whichever box is shown, so an edit in the visible box counts.
+                    ExecuteCommand( TextLookup.Get(-103232853).TrimEnd( '\'' ) + "@p0" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p1" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p2" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p3" + TextLookup.Get(-103232819).Trim( '\'' ) + "@p4" + TextLookup.Get(-103232825).TrimStart( '\'' ), DatabaseKind.Hlavni, DateTime.Now.ToString( ), ServerTextBox.Text, UserTextBox.Text, DatabaseTextBox.Text, VisiblePasswordText.Visibility == Visibility.Visible ? VisiblePasswordText.Text : PasswordInput.Password );
                 }
             } catch( Exception ex ) {
                 mainWindow.HandleNackError( ex, true );
