@@ -319,11 +319,14 @@ namespace App.ParamEditor
 										donastenka.IkonaObrazek = this.Controller.LoadBitmap("Ico\\FLAG_ERROR_32x32.ico");
 									}
 								}
+								// Column 10 is IDDISTRPRI, the download state, which SaveReading
+								// leaves empty on insert and untouched on update (VYROBNIANALYZA
+								// holds the reading itself). An empty value shows "---".
 								bool flag10 = dataTable.Rows[i].ItemArray[10].ToString() != string.Empty;
 								if (flag10)
 								{
 									INFORMACEDOWNLOADU informacedownload = new INFORMACEDOWNLOADU();
-									informacedownload.Deserialize(new MemoryStream(Convert.FromBase64String((string)dataTable.Rows[i].ItemArray[dataTable.Columns.IndexOf("VYROBNIANALYZA")])));
+									informacedownload.Deserialize(new MemoryStream(Convert.FromBase64String((string)dataTable.Rows[i].ItemArray[dataTable.Columns.IndexOf("IDDISTRPRI")])));
 									double percentage = informacedownload.Percentage;
 									donastenka.ProcentaFW = percentage.ToString() + " %";
 									bool flag11 = percentage.ToString() != "100";
