@@ -274,11 +274,11 @@ namespace App.Configuration
 					statusTextBox.Text = string.Join("\r\n", extParam.StatusList);
 					break;
 				}
-				if (treeStructure.ConstParam.Umi_a_ma_CidloLite)
+				if (treeStructure.ConstParam.Umi_a_ma_CidloLite && serialTextBox.Text != string.Empty)
 				{
 					// Relies on the switch above having left a decimal number in serialTextBox.
-					// For a type not listed there the box keeps its previous text, and uint.Parse
-					// throws on empty or non-numeric text.
+					// For a type not listed there the box keeps its empty text, and nothing is
+					// swapped.
 					serialTextBox.Text = ElgasConvert.ProhodLong(uint.Parse(serialTextBox.Text)).ToString();
 				}
 			}

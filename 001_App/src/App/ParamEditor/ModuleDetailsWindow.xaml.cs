@@ -287,8 +287,9 @@ namespace App.ParamEditor
                 }
 
                 // This must follow the switch, which is what puts the serial number into
-                // serialBox. uint.Parse reads it back from the text.
-                if (m_Tree.ConstParam.Umi_a_ma_CidloLite)
+                // serialBox. uint.Parse reads it back from the text; a type the switch leaves out
+                // keeps the box empty, and there is nothing to swap.
+                if (m_Tree.ConstParam.Umi_a_ma_CidloLite && serialBox.Text != string.Empty)
                 {
                     serialBox.Text = Telves.Comms.Core.ElgasConvert.ProhodLong(uint.Parse(serialBox.Text)).ToString();
                 }

@@ -228,9 +228,9 @@ namespace App.Resources {
                     statusBox.Text = FormatStatus(module.Status, Constants.TXTPoleSStatusEncoderHF);
                 }
 
-                if (tree.ConstParam.Umi_a_ma_CidloLite) {
-                    // This relies on a branch above having put a number in serialBox; uint.Parse
-                    // throws on empty or non-numeric text.
+                if (tree.ConstParam.Umi_a_ma_CidloLite && serialBox.Text != string.Empty) {
+                    // This relies on a branch above having put a number in serialBox; a type in
+                    // none of them leaves it empty, and nothing is swapped.
                     serialBox.Text = ElgasConvert.ProhodLong(uint.Parse(serialBox.Text)).ToString();
                 }
             }
