@@ -479,13 +479,15 @@ namespace App.Configuration
         }
 
         /// <summary>
-        /// Both OpenButton and ViewTreeButton route here. The header table is read without a null
-        /// check, so both buttons need the stored tree table to exist.
+        /// Both OpenButton and ViewTreeButton route here. Both read the header table, so without
+        /// it neither button does anything.
         /// </summary>
         private void OnOpenClick(Object sender, RoutedEventArgs evt)
         {
             DataTable tabHeader = this.Query.ReadTable(this.SelectedPath, "ReportData");
             DataTable tabModules = this.Query.ReadTable(this.SelectedPath, ResourceStrings.jj(-103282510));
+            if (tabHeader == null)
+                return;
             this.structureBytes = System.Convert.FromBase64String((string)tabHeader.Rows[0].ItemArray[tabHeader.Columns.IndexOf("ParamKonst")]);
             this.valueBytes = System.Convert.FromBase64String((string)tabHeader.Rows[0].ItemArray[tabHeader.Columns.IndexOf("TreeData")]);
             // The module list is decoded only when the modules table exists and column 3 of its

@@ -438,6 +438,12 @@ namespace App.Resources
 		{
 			DataTable dataTable = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752815996));
 			DataTable dataTable2 = Repository.QueryTable(CurrentPath, ResourceLookup.GetString(1752800301));
+			// Both buttons read the parameter table, so without it neither does anything.
+			bool flag0 = dataTable == null;
+			if (flag0)
+			{
+				return;
+			}
 			treeDefinition = Convert.FromBase64String((string)dataTable.Rows[0].ItemArray[dataTable.Columns.IndexOf(ResourceLookup.GetString(1752803690))]);
 			treeValues = Convert.FromBase64String((string)dataTable.Rows[0].ItemArray[dataTable.Columns.IndexOf(ResourceLookup.GetString(1752803697))]);
 			// The module layout is replaced for either button whenever the module table exists.
