@@ -1059,9 +1059,10 @@ namespace App.Resources
             {
                 case 0: return true;
 
-                // FLOWMETERREV reaches this archive only when its Rozdil is normalni.
+                // FLOWMETERREV and FLOWMETERROSKUP reach this archive only when their Rozdil is
+                // normalni.
                 case 1:
-                    if (Constants.DejVlastnostiTypu(wrk).VelicinaProDatovyArchiv && (wrk != TYP.FLOWMETERREV || (wrk == TYP.FLOWMETERREV && ((CITACROZDILDATA)wrk1).Rozdil == Rozdil.normalni) && (wrk != TYP.FLOWMETERROSKUP || (wrk == TYP.FLOWMETERROSKUP && ((CITACROZDILDATA)wrk1).Rozdil == Rozdil.normalni))))
+                    if (Constants.DejVlastnostiTypu(wrk).VelicinaProDatovyArchiv && (wrk != TYP.FLOWMETERREV || (wrk == TYP.FLOWMETERREV && ((CITACROZDILDATA)wrk1).Rozdil == Rozdil.normalni)) && (wrk != TYP.FLOWMETERROSKUP || (wrk == TYP.FLOWMETERROSKUP && ((CITACROZDILDATA)wrk1).Rozdil == Rozdil.normalni)))
                         return wrk1.Bit_ArchivDatovy;
 
                     break;
