@@ -638,11 +638,16 @@ namespace App.Resources
                             }
                         }
                         // When there are no counters to offer, a message is shown and the wizard
-                        // skips ahead to the next screen.
+                        // skips ahead to the next screen, which sets the title and buttons itself.
+                        // On the last screen there is none, so this empty screen stays.
                         if (ObjectComboBox.Items.Count == 0)
                         {
                             mainWindow.ShowStatusMessage(Strings.Message047());
-                            GoToNextScreen();
+                            if (screenIndex < screens.Count - 1)
+                            {
+                                GoToNextScreen();
+                                return;
+                            }
                         }
                         else
                         {
