@@ -37,18 +37,18 @@ namespace App.Resources
 
         /// <summary>
         /// Reverse lookup that returns the first resource key whose localized string equals the
-        /// text. Returns the text itself when no key matches.
+        /// text. Returns the text itself when no key matches. The keys are read from the
+        /// program's own embedded resources, the ones the ResourceManager looks them up in.
         /// </summary>
         internal string LookupResourceName(string text)
         {
             string res = null;
-            using (var reader = new ResXResourceReader(@"e:\ELGAS\PlatformaProtocol\wpf_PROTOCOL\Resources\Resource.en.resx"))
+            using (var reader = new ResourceReader(typeof(global::App.Resources.Resources).Assembly.GetManifestResourceStream(global::App.Resources.Resources.ResourceManager().BaseName + ".resources")))
             {
-                reader.UseResXDataNodes = true;
                 var enumerator = reader.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    var name = ((ResXDataNode)enumerator.Value).Name;
+                    var name = (string)enumerator.Key;
                     object val = global::App.Resources.Resources.ResourceManager().GetObject(name);
                     if (val.GetType() == typeof(string) && global::App.Resources.Resources.ResourceManager().GetString(name) == text)
                     {
